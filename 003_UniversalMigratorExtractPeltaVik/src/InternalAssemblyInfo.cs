@@ -1,0 +1,11 @@
+using System;
+
+[assembly: System.Reflection.AssemblyVersionAttribute("26.11.20.1610")]
+
+internal static class InternalAssemblyInfo
+{
+    public static System.DateTimeOffset AssemblyBuildDate { get; } = System.DateTimeOffset.Parse("11/20/2026 16:10:07 -06:00", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+    public const string AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";
+    public static System.Version AssemblyVersion { get; } = new System.Version("26.11.20.1610");
+    public const string AssemblyVersionString = "26.11.20.1610";
+}

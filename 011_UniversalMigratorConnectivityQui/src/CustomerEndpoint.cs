@@ -1,0 +1,7 @@
+using Serilog;
+namespace UniversalMigrator.Connectivity.Quickbooks;
+
+/// <summary>
+/// Customer records, resource "customer".
+/// </summary>
+public class CustomerEndpoint : Endpoint<CustomerJson>;

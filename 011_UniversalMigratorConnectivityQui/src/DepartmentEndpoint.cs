@@ -1,0 +1,7 @@
+using Serilog;
+namespace UniversalMigrator.Connectivity.Quickbooks;
+
+/// <summary>
+/// Department records, resource "department".
+/// </summary>
+public class DepartmentEndpoint : Endpoint<DepartmentJson>;

@@ -1,0 +1,7 @@
+using Serilog;
+namespace UniversalMigrator.Connectivity.Quickbooks;
+
+/// <summary>
+/// Employee records, resource "employee".
+/// </summary>
+public class EmployeeEndpoint : Endpoint<EmployeeJson>;

@@ -1,0 +1,7 @@
+using Serilog;
+namespace UniversalMigrator.Connectivity.Quickbooks;
+
+/// <summary>
+/// Item records, resource "item".
+/// </summary>
+public class ItemEndpoint : Endpoint<ItemJson>;

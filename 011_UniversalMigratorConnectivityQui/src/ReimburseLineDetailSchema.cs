@@ -1,0 +1,36 @@
+using System.Text.Json.Serialization;
+
+namespace UniversalMigrator.Connectivity.Quickbooks
+{
+    /// <summary>
+    /// Keys inside a reimburse line detail. They share names and values with the discount detail
+    /// keys.
+    /// </summary>
+    public static class ReimburseLineDetailSchema
+    {
+        #region Details
+
+        /// <summary json-type="RefSchema">
+        /// 
+        /// </summary>
+        public const string ClassId = "ClassRef";
+        /// <summary json-type="RefSchema">
+        /// 
+        /// </summary>
+        public const string DiscountAccountId = "DiscountAccountRef";
+        /// <summary json-type="RefSchema">
+        /// 
+        /// </summary>
+        public const string TaxCodeId = "TaxCodeRef";
+        /// <summary json-type="System.Boolean">
+        /// 
+        /// </summary>
+        public const string PercentBased = "PercentBased";
+        /// <summary json-type="System.Decimal">
+        /// 
+        /// </summary>
+        public const string PercentDiscount = "DiscountPercent";
+
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+using Serilog;
+namespace UniversalMigrator.Connectivity.Quickbooks;
+
+/// <summary>
+/// Vendor records, resource "vendor".
+/// </summary>
+public class VendorEndpoint : Endpoint<VendorJson>;

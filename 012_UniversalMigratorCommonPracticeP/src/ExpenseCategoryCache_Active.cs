@@ -1,0 +1,9 @@
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.PracticePanther;
+using UniversalMigrator.Data.Options;
+
+namespace UniversalMigrator.Common.PracticePanther.Agents;
+
+[ReferencableClass, Options, Serializable]
+public partial class ExpenseCategoryCache_Active : ListCache<ExpenseCategoryJson> {
+}

@@ -1,0 +1,12 @@
+using System;
+using UniversalMigrator.Extract.Juris.Builders;
+using UniversalMigrator.Storage.Builders;
+namespace UniversalMigrator.Extract.Juris.Legacy
+{
+    /// <summary>
+    /// Cache of MetaTable records keyed by their Guid Id.
+    /// </summary>
+    internal class MetaTableCache : LegacyDatabaseDictionary<LegacyDatabase, Guid, MetaTable>
+    {
+    }
+}

@@ -1,0 +1,3 @@
+using UniversalMigrator.Extract.Galnonix;
+
+[assembly: GenerateExtractApi]

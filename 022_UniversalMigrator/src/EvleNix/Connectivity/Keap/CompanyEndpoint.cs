@@ -1,0 +1,9 @@
+namespace EvleNix.Connectivity.Keap;
+
+public class CompanyEndpoint : JsonEndpoint<CompanyJson>
+{
+	/// <summary>
+	/// Relative to the shard's API host.
+	/// </summary>
+	protected override string GetFragment() => "/v1/companies";
+}

@@ -1,0 +1,10 @@
+namespace UniversalMigrator.Connectivity.ClioGrow;
+
+public class ContactTimelineEntryEndpoint : TimelineEntryEndpoint
+{
+    public override IAsyncEnumerable<TimelineEntryJson> ListAsync([System.Runtime.CompilerServices.EnumeratorCancellation] CancellationToken Token = default)
+    {
+        // The path is built from the parent's slug, so ParentId must be set with a usable slug.
+        return ListTimelineEntriesAsync(Constants.V2ApiContactItemPath + ParentId.Slug + Constants.V2ApiTimelineEntriesPath, ParentId, Token);
+    }
+}

@@ -1,0 +1,58 @@
+using UniversalMigrator.Storage.Legacy;
+
+namespace UniversalMigrator.Extract.SyleTec.Legacy;
+
+/// <summary>
+/// A role a customer can hold; it has the same shape as ContactRole but comes from
+/// identities_customer_role.
+/// </summary>
+internal record CustomerRole : Entity<Int64>
+{
+    required public Boolean IsActive { get; init; }
+    required public String? ReferenceCode { get; init; }
+    required public String? Subject { get; init; }
+
+    public override System.DisplayBuilder GetDebuggerDisplayBuilder(System.DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder)
+                .Prefix.Add(this.ReferenceCode)
+                .Data.Add(this.Subject)
+                .Status.IsEnabled(this.IsActive)
+            ;
+
+    /// <summary>
+    /// Created_By and Updated_By are still read even though the query does not select those
+    /// columns.
+    /// </summary>
+    static CustomerRole Parser(DataReaderParserContext Context) => new()
+    {
+        Id = Context.Id(),
+        IsActive = Context.IsActive(),
+        ReferenceCode = Context.ReferenceCode(),
+        Subject = Context.Description(),
+        Created_By = Context.Created_By(),
+        Updated_By = Context.Updated_By(),
+        Created_At = Context.Created_At(),
+        Updated_At = Context.Updated_At(),
+    };
+
+    public static IAsyncEnumerable<CustomerRole> ListAsync(String ConnectionString,
+                                               DatabaseConnectionType ConnectionType,
+                                               CancellationToken Token = default)
+    {
+        // Unlike the contact-role query, the creator and modifier functions are commented out, so
+        // the audit user ids depend on how the context handles missing columns.
+        var SQL = """
+                  SELECT [id]
+                       , [is_active]
+                       , [ref_code] AS [referenceCode]
+                       , [description] AS [subject]
+                       --, WelvotorBIllingDataEntry.dbo.udfGetCreatorUserId(id) as creator_user_id
+                       --, WelvotorBIllingDataEntry.dbo.udfGetLastModifiedUserId(id) as modified_user_id
+                       , [date_created]
+                       , [date_modified]
+                  FROM [identities_customer_role]
+                  """;
+
+        // Rows are streamed lazily, so the connection is used only while the caller enumerates.
+        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, SQL, Token);
+    }
+}

@@ -1,0 +1,6 @@
+namespace CYNOVIA.FenviRex;
+
+/// <summary>
+/// Uses the shared note request fields unchanged.
+/// </summary>
+public class ContactNoteRequest : NoteRequest;

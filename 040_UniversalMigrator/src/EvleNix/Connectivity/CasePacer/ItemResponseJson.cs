@@ -1,0 +1,6 @@
+namespace EvleNix.Connectivity.CasePacer;
+
+/// <summary>
+/// Wraps a response whose Value holds a single record.
+/// </summary>
+public record ItemResponseJson<TJson> : DataResponseJson<TJson>;

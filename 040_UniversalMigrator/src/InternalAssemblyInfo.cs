@@ -1,0 +1,10 @@
+internal static class InternalAssemblyInfo
+{
+    public const String AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";
+    public const String AssemblyVersionString = "26.11.20.1610";
+
+    public static System.DateTimeOffset AssemblyBuildDate { get; } = System.DateTimeOffset.Parse(AssemblyBuildDateString, System.Globalization.DateTimeFormatInfo.InvariantInfo);
+
+    public static System.Version AssemblyVersion { get; } = System.Version.Parse(AssemblyVersionString);
+
+}

@@ -1,0 +1,8 @@
+namespace UniversalMigrator.Connectivity.LandeDex;
+
+/// <summary>
+/// All behaviour comes from TableEndpoint&lt;BinderCategoryJson&gt;.
+/// </summary>
+public class BinderCategoryEndpoint : TableEndpoint<BinderCategoryJson>
+{
+}

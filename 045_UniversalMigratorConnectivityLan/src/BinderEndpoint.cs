@@ -1,0 +1,8 @@
+namespace UniversalMigrator.Connectivity.LandeDex;
+
+/// <summary>
+/// All behaviour comes from TableEndpoint&lt;BinderJson&gt;.
+/// </summary>
+public class BinderEndpoint : TableEndpoint<BinderJson>
+{
+}

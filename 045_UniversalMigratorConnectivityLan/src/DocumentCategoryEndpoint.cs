@@ -1,0 +1,9 @@
+namespace UniversalMigrator.Connectivity.LandeDex;
+
+/// <summary>
+/// Adds nothing to TableEndpoint and only ties that table to DocumentCategoryJson.
+/// </summary>
+public class DocumentCategoryEndpoint
+: TableEndpoint<DocumentCategoryJson>
+{
+}

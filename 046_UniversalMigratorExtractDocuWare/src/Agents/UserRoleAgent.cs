@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Threading;
+
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.DocuWare;
+using UniversalMigrator.Storage;
+
+namespace UniversalMigrator.Extract.DocuWare.Agents
+{
+    /// <summary>
+    /// Turns each user-to-role membership into a stored record linking the user to the role as a
+    /// user category.
+    /// </summary>
+    internal class UserRoleAgent : Agent<UserRoleJson, Include_Any>
+    {
+
+        public required Include_UserCategoryParticipatingUser Include_UserCategoryParticipatingUser { protected get; init; }
+        public required UserRoleApiQuery Cache { protected get; init; }
+
+        protected override async IAsyncEnumerable<object> ConvertItemAsync(UserRoleJson Input, QueryExtractorInputContext InputContext, AgentContext Context)
+        {
+            // The record id is built from the user and role ids together, so one user holding
+            // several roles gets a distinct record per role.
+            var id = Frame.AggregateId([Input.UserId, Input.RoleId]);
+            // When this option is off, the membership yields nothing and is skipped.
+            if (Include_UserCategoryParticipatingUser.IsEnabled())
+            {
+                var item = new Frame<UserCategoryParticipatingEntityPacket>
+                {
+                    Original =
+                        {
+                            Id =
+                                id,
+                            UserCategory =
+                                {
+                                    Id = Input.RoleId ?? "",
+                                },
+                            Participant =
+                                {
+                                    Type = MigrationDbContextTables.UserPacket,
+                                    Id = GetUserId(Input.UserId),
+                                },
+                        },
+                    Source =
+                        {
+					        Content =
+                                SerializeToString(Input),
+                            View_Url =
+						        Context.ApiClient.GetUserManagementUri(),
+                        },
+                }.Create();
+                yield return item;
+            }
+
+
+        }
+
+        /// <summary>
+        /// Memberships come from the shared query result, so the cancellation token is not passed
+        /// on here.
+        /// </summary>
+        protected override IAsyncEnumerable<UserRoleJson> GetItemsAsync(CancellationToken Token) => Cache;
+
+    }
+}

@@ -1,0 +1,95 @@
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
+using static System.Data.IDataReaderParserContextExtensionsSafe;
+
+namespace UniversalMigrator.Extract.TimeSlips.Legacy;
+
+/// <summary>
+/// One time or expense entry read from the BUCH table, with each property filled by the helper that
+/// matches its column.
+/// </summary>
+internal record Activity : LegacyRecord<long>
+{
+	public required long Classification { get; init; }
+
+	public required long TransactionId { get; init; }
+
+	public required ActivityTransactionType TransactionType { get; init; }
+
+	public required ActivityBillStatus BillStatus { get; init; }
+
+	public required decimal TransactionValue { get; init; }
+
+	public required long MatterId { get; init; }
+
+	public required DateTime StartDate { get; init; }
+
+	public required DateTime EndDate { get; init; }
+
+	public required TimeSpan Duration { get; init; }
+
+	public required decimal Quantity { get; init; }
+
+	public required decimal Price { get; init; }
+
+	public required bool Billed { get; init; }
+
+	/// <summary>
+	/// Nullable because it is read as a foreign key, unlike ArTransaction.RawInvoiceNumber, which
+	/// is a plain long.
+	/// </summary>
+	public required long? RawInvoiceNumber { get; init; }
+
+	public required DateTime InvoiceDate { get; init; }
+
+	public required string? Description { get; init; }
+
+	public required long UserId { get; init; }
+
+	public required long ActivityCategoryId { get; init; }
+
+	public required ActivityRateType RateType { get; init; }
+
+	public required decimal RateValue { get; init; }
+
+	public required decimal BilledSlipValue { get; init; }
+	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
+		base.GetDebuggerDisplayBuilder(Builder).Type.Add(TransactionType).Data.Add(Description);
+	/// <summary>
+	/// Builds one record from the current row. Each property is read under its own name, and none
+	/// of those names matches a column name in the query below. So the column list in ListAsync and
+	/// this initializer have to be changed together.
+	/// </summary>
+	static Activity Parser(DataReaderParserContext Context) =>
+	new()
+	{
+		Id = TSConvert.TryParseRecordId(Context, nameof(Id)),
+		Classification = TSConvert.TryParseClassification(Context, nameof(Classification)),
+		TransactionId = TSConvert.TryParseRecordId(Context, nameof(TransactionId)),
+		TransactionType = Context.TryParseEnum<ActivityTransactionType>(nameof(TransactionType)),
+		BillStatus = Context.TryParseEnum<ActivityBillStatus>(nameof(BillStatus)),
+		TransactionValue = Context.TryParseDecimal(nameof(TransactionValue)),
+		MatterId = TSConvert.TryParseRecordId(Context, nameof(MatterId)),
+		StartDate = TSConvert.TryParseStartDate(Context, nameof(StartDate)),
+		EndDate = TSConvert.TryParseEndDate(Context, nameof(EndDate)),
+		Duration = Context.TryParseTimeSpan(nameof(Duration), TimeSpanFormat.StandardFractionalSeconds),
+		Quantity = Context.TryParseDecimal(nameof(Quantity)),
+		Price = Context.TryParseDecimal(nameof(Price)),
+		Billed = Context.TryParseBool(nameof(Billed)),
+		RawInvoiceNumber = TSConvert.TryParseForeignKey(Context, nameof(RawInvoiceNumber)),
+		InvoiceDate = TSConvert.TryParseDate(Context, nameof(InvoiceDate)),
+		Description = TSConvert.TsDescription(Context, nameof(Description)),
+		UserId = TSConvert.TryParseRecordId(Context, nameof(UserId)),
+		ActivityCategoryId = TSConvert.TryParseRecordId(Context, nameof(ActivityCategoryId)),
+		RateType = Context.TryParseEnum<ActivityRateType>(nameof(RateType)),
+		RateValue = Context.TryParseDecimal(nameof(RateValue)),
+		BilledSlipValue = Context.TryParseDecimal(nameof(BilledSlipValue)),
+	};
+
+	/// <summary>
+	/// Holds 21 columns, one for each property set in Parser. Adding or removing a property means
+	/// changing this list in the same place.
+	/// </summary>
+	public static IAsyncEnumerable<Activity> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default) =>
+		LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, "SELECT \"BCZahler\", \"BCEvent\", \"BCAutonummer\", \"BCTyp\", \"BCStatus\", \"BCBetrag\", \"BCAkte\", \"BCVon\", \"BCBis\", \"BCStunden\", \"BCMenge\", \"BCPreis\", \"BCErstellt\", \"BCRENr\", \"BCRDatum\", \"BCText\", \"BCInit\", \"BCGruppe\", \"BCKPeriode\", \"BCKSatz\", \"BCKBetrag\" FROM \"BUCH\"", Token);
+}

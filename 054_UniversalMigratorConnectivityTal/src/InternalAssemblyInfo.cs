@@ -1,0 +1,12 @@
+internal static class InternalAssemblyInfo
+{
+	public const string AssemblyVersionString = "26.11.20.1610";
+	public const string AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";
+
+	/// <summary>
+	/// Parsed with the invariant culture so the month/day order of the build date string does not
+	/// depend on the machine's locale.
+	/// </summary>
+	public static global::System.DateTimeOffset AssemblyBuildDate { get; } = global::System.DateTimeOffset.Parse( AssemblyBuildDateString, global::System.Globalization.DateTimeFormatInfo.InvariantInfo );
+	public static global::System.Version AssemblyVersion { get; } = new( AssemblyVersionString );
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Reflection;
+
+internal static class InternalAssemblyInfo {
+    public const string AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";
+    public const string AssemblyVersionString = "26.11.20.1610";
+    /// <summary>
+    /// Invariant culture keeps the day/month order of the build date independent of the machine
+    /// locale.
+    /// </summary>
+    public static System.DateTimeOffset AssemblyBuildDate { get; } = System.DateTimeOffset.Parse(AssemblyBuildDateString, System.Globalization.DateTimeFormatInfo.InvariantInfo);
+    public static System.Version AssemblyVersion { get; } = new System.Version(AssemblyVersionString);
+}

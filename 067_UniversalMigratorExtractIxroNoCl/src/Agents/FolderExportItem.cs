@@ -1,0 +1,18 @@
+using CYNOVIA.Clio.Caching;
+using CYNOVIA.Clio.Entities.Json;
+using UniversalMigrator.Extract.IxroNo;
+using UniversalMigrator.Extract.IxroNo.Clio.Service;
+
+namespace UniversalMigrator.Extract.IxroNo.Clio.Agents;
+
+/// <summary>
+/// Represents a <see cref="FolderJson"/> that can be exported to the file system.
+/// </summary>
+internal record FolderExportItem : FileSystemExportItem
+{
+	/// <summary>
+	/// Gets the <see cref="FolderJson"/>.
+	/// </summary>
+	/// <value>The <see cref="FolderJson"/>.</value>
+	public FolderJson Folder { get; init; } = new FolderJson();
+}

@@ -1,0 +1,8 @@
+namespace UpdateFramework.Detect.Results;
+
+/// <summary>
+/// Newer releases exist, none marked mandatory.
+/// </summary>
+public record OptionalUpdatesExistResult : UpdatesExistResult
+{
+}

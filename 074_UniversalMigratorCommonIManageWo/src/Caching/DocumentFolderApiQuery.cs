@@ -1,0 +1,6 @@
+namespace UniversalMigrator.Common.IManageWork.Caching;
+
+/// <summary>
+/// Binds the folder query to the cursor-paged variant.
+/// </summary>
+public class DocumentFolderApiQuery : DocumentFolderApiQuery2;

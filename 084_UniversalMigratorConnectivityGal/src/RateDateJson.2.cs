@@ -1,0 +1,11 @@
+namespace UniversalMigrator.Connectivity.Galnonix;
+
+/// <summary>
+/// A rate with the date it takes effect.
+/// </summary>
+public record RateDateJson : JsonBase
+{
+	public required long EffectiveDate { get; init; }
+
+	public required decimal Rate { get; init; }
+}

@@ -1,0 +1,18 @@
+using System.Text.Json;
+using System.Web;
+using UniversalMigrator.Data.Models;
+
+#pragma warning disable XS9030
+
+#if DEBUG
+#endif
+
+namespace UniversalMigrator.Connectivity.Galnonix;
+
+/// <summary>Endpoint for processing TaxGroup.</summary>
+public class TaxGroupEndpoint : Endpoint<TaxGroupJson>
+{
+	/// <inheritdoc/>
+	protected override IAsyncEnumerable<TaxGroupJson> ListInternalAsync(CancellationToken Token)
+		=> ListAsync<TaxGroupJson>(TaxGroupListPath, Token);
+}

@@ -1,0 +1,14 @@
+using CYNOVIA.Clio.Entities.Json;
+using System.Dynamic;
+using System.Text.Json;
+
+namespace CYNOVIA.Clio.Http.Data;
+
+/// <summary>
+/// Common base so that add, delete and custom matter client bodies can be passed around as one
+/// type.
+/// </summary>
+public abstract class MatterClientRequest : RequestBase
+{
+
+}

@@ -1,0 +1,12 @@
+using CYNOVIA.Clio.Entities.Json;
+using System.Dynamic;
+using System.Text.Json;
+
+namespace CYNOVIA.Clio.Http.Data;
+
+/// <summary>
+/// Common base so that add, update and delete phone bodies can be passed around as one type.
+/// </summary>
+public abstract class PhoneNumberRequest : RequestBase
+{
+}

@@ -1,0 +1,9 @@
+[System.CodeDom.Compiler.GeneratedCode("InternalAssemblyInfoFile.tt", "19.30.20.1627")]
+internal static class InternalAssemblyInfo
+{
+    public const string AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";
+    public const string AssemblyVersionString = "26.11.20.1610";
+
+    public static DateTimeOffset AssemblyBuildDate { get; } = DateTimeOffset.Parse("11/20/2026 16:10:07 -06:00", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+    public static Version AssemblyVersion { get; } = new Version("26.11.20.1610");
+} // class

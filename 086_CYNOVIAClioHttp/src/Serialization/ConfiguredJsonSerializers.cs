@@ -1,0 +1,32 @@
+using System.Text.Json;
+
+namespace CYNOVIA.Clio.Http.Serialization;
+
+public static class ConfiguredJsonSerializers
+{
+	public static ConfiguredJsonSerializer Http { get; } = StaticJsonSerializer<HttpJsonSerializer>.Instance;
+}
+
+public class HttpJsonSerializer : StaticJsonSerializer<HttpJsonSerializer>
+{
+	protected override JsonSerializerOptions GetOptions()
+	{
+		// Lenient reading: trailing commas and any property-name casing are accepted, while names
+		// are written in lower case.
+		JsonSerializerOptions v1 = new()
+		{
+			AllowTrailingCommas = true,
+			WriteIndented = true,
+
+			PropertyNamingPolicy = LowerCaseNamingPolicy.Instance,
+			PropertyNameCaseInsensitive = true,
+			DefaultIgnoreCondition = System.Text.Json.Serialization.JsonIgnoreCondition.WhenWritingNull
+		};
+
+		// Enums travel as their names, not as numbers.
+		v1.Converters.Add(new System.Text.Json.Serialization.JsonStringEnumConverter());
+		v1.Converters.Add(NullableDateTimeOffsetParseJsonConverter.Instance);
+
+		return v1;
+	}
+}

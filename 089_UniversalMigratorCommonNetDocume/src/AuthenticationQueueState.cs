@@ -1,0 +1,14 @@
+namespace UniversalMigrator.Common.NetDocuments;
+
+public record AuthenticationQueueState : DisplayRecord
+{
+        /// <summary>
+        /// Must equal an Application.Key so the callback can find its application.
+        /// </summary>
+        public string Key { get; init; }
+        public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
+        {
+                return base.GetDebuggerDisplayBuilder(Builder)
+                           .Data.Add(Key);
+        }
+}

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace UniversalMigrator.Extract.Dynamics.Wpf.Resources;
+
+public partial class __MigrationEngineHostResources : ResourceDictionary
+{
+
+}

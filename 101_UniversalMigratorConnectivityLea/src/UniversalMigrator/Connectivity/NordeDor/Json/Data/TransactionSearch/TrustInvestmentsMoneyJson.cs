@@ -1,0 +1,8 @@
+using System.Text.Json;
+
+namespace UniversalMigrator.Connectivity.NordeDor.Json.Data.TransactionSearch;
+
+/// <summary>
+/// Represents trust investment money data from a trust account.
+/// </summary>
+public record TrustInvestmentsMoneyJson : JsonRecord;

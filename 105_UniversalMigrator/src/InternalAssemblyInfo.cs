@@ -1,0 +1,10 @@
+using System;
+
+internal static class InternalAssemblyInfo
+{
+	public const string AssemblyVersionString = "26.11.20.1610";
+	public const string AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";
+
+	public static DateTimeOffset AssemblyBuildDate { get; } = DateTimeOffset.Parse(AssemblyBuildDateString, System.Globalization.DateTimeFormatInfo.InvariantInfo);
+	public static Version AssemblyVersion { get; } = new Version(AssemblyVersionString);
+}

@@ -1,0 +1,10 @@
+using UniversalMigrator.Connectivity.SimpleLaw;
+
+namespace UniversalMigrator.Common.SimpleLaw.Agents;
+
+/// <summary>
+/// Pages attorneys with the shared default client.
+/// </summary>
+public class AttorneyApiQuery : ApiQuery<AttorneyJson>
+{
+}

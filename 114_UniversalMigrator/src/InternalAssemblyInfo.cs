@@ -1,0 +1,13 @@
+#pragma warning disable IDE0005
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
+
+internal static class InternalAssemblyInfo
+{
+    public const string AssemblyVersionString = "26.11.20.1610";
+    public const string AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";
+
+    public static DateTimeOffset AssemblyBuildDate { get; } = DateTimeOffset.Parse(AssemblyBuildDateString, DateTimeFormatInfo.InvariantInfo);
+    public static Version AssemblyVersion { get; } = new Version(AssemblyVersionString);
+}

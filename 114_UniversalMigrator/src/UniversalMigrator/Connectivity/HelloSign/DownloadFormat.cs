@@ -1,0 +1,24 @@
+namespace UniversalMigrator.Connectivity.HelloSign;
+
+/// <summary>Represents the Universal Migrator download format enumeration value.</summary>
+public enum DownloadFormat
+{
+    /// <summary>Gets the <c>PDF</c> name value.</summary>
+    // ReSharper disable once InconsistentNaming
+    Pdf = 1,
+
+    /// <summary>Gets the <c>Zip</c> name value.</summary>
+    Zip
+}
+
+/// <summary>
+/// Maps a download format to the file extension to append.
+/// </summary>
+public static class DownloadFormatExtensions
+{
+    /// <summary>
+    /// Only Pdf gives ".pdf"; Zip and any undefined value give ".zip".
+    /// </summary>
+    public static string ToFileType(this DownloadFormat This)
+        => This == DownloadFormat.Pdf ? ".pdf" : ".zip";
+}

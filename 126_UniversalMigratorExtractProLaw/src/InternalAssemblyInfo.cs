@@ -1,0 +1,11 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
+
+internal static class InternalAssemblyInfo
+{
+	public const string AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";
+	public const string AssemblyVersionString = "26.11.20.1610";
+	public static DateTimeOffset AssemblyBuildDate { get; } = DateTimeOffset.Parse("11/20/2026 16:10:07 -06:00", DateTimeFormatInfo.InvariantInfo);
+	public static Version AssemblyVersion { get; } = new Version("26.11.20.1610");
+}

@@ -1,0 +1,14 @@
+namespace UniversalMigrator.Extract.TorviLia.Legacy;
+
+/// <summary>
+/// Numbers are fixed to stored values, so adding a kind means appending a new number rather than
+/// reordering.
+/// </summary>
+enum CustomFieldPresetKind
+{
+    Unknown = 0,
+    User = 1,
+    NotSpecified = 2,
+    StandardOptionDefinition = 3,
+    CustomOptionDefinition = 4
+}

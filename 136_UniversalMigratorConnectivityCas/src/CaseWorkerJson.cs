@@ -1,0 +1,7 @@
+using System.Text.Json;
+
+namespace UniversalMigrator.Connectivity.CasePeer;
+
+public record CaseWorkerJson : JsonBase<string, CaseWorkerJsonAttributes>
+{
+}

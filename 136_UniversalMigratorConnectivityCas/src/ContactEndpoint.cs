@@ -1,0 +1,10 @@
+namespace UniversalMigrator.Connectivity.CasePeer
+{
+    /// <summary>
+    /// The endpoint for querying contacts
+    /// </summary>
+    public class ContactEndpoint : QueryEndpoint<ContactJson, string>
+    {
+
+    }
+}

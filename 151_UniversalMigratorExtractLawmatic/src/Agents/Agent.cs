@@ -1,0 +1,198 @@
+namespace UniversalMigrator.Extract.Lawmatics.Agents;
+
+using UniversalMigrator.Agents;
+using UniversalMigrator.Common.Lawmatics.Agents;
+using UniversalMigrator.Connectivity.Lawmatics;
+using UniversalMigrator.Storage;
+using System.Collections.Immutable;
+using System.Data;
+using System.Text.Json;
+
+internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
+        where TOptions : class
+{
+    public required ApiClientInfoResults ApiClients { protected get; init; }
+
+    protected static string Serialize<T>(T Content) => ApiClientSerializer.Instance.Serialize(Content);
+
+    /// <summary>
+    /// Returns an empty string when no default client is configured.
+    /// </summary>
+    protected string GetViewUri(object? Input)
+    {
+        string result = "";
+
+        if (ApiClients.DefaultClient is { } client)
+        {
+            result = client.GetViewUri(Input);
+        }
+
+        return result;
+    }
+
+    protected static string? GetFolderPath(DocumentFolderApiCache Cache, string? DocumentFolderId)
+    {
+        return GetFolderStack(Cache, DocumentFolderId)
+               .Select(x => x.Attributes?.Name)
+               .JoinFolderName();
+    }
+
+    protected static LinkedList<DocumentFolderJson> GetFolderStack(DocumentFolderApiCache Cache, string? DocumentFolderId)
+    {
+        LinkedList<DocumentFolderJson> result = [];
+
+        var id = DocumentFolderId;
+        // Walks from the given folder up through its parent links, stopping at a blank id, a null
+        // id or an id missing from the cache; a broken chain yields only the ancestors found so
+        // far.
+        while (id is not null and var exec_id
+               && exec_id.IsNotBlank()
+               && Cache.ById.TryGetValue(exec_id, null) is { } folder)
+        {
+            // Prepending keeps the stack ordered root first, so the joined path reads from the top
+            // folder down to the starting folder.
+            result.AddFirst(folder);
+
+            id = folder?.Relationships?.Parent_Folder?.Data?.Id;
+        }
+
+        return result;
+    }
+
+    protected static string GetId<T>(DataJson<T>? Parent)
+            where T : JsonBase
+    {
+        return GetId(Parent?.Data);
+    }
+
+    protected static string GetId(JsonBase? Parent)
+    {
+        return GetId(Parent?.Id, Parent?.Type);
+    }
+
+    protected static string GetId(string? Id, JsonType? Type)
+    {
+        return Frame.PrefixId($"{Type}", Id);
+    }
+
+    protected static (string, string) GetParentId<T>(DataJson<T>? Parent)
+            where T : JsonBase
+    {
+        return GetParentId(Parent?.Data);
+    }
+
+    protected static (string, string) GetParentId(JsonBase? Parent)
+    {
+        return GetParentId(Parent?.Id, Parent?.Type);
+    }
+
+    protected static (string, string) GetParentId(string? Id, JsonType? Type)
+    {
+        string id = GetId(Id, Type);
+        // Paperwork and custom-field relationship types are mapped to the packet table of the
+        // record that owns them, so the parent link points at a stored contact, matter, user or
+        // matter stage; any other type keeps its own name.
+        string type = Type switch
+        {
+            JsonType.ContactPaperwork or
+            JsonType.ContactCustom_Fields
+                => MigrationDbContextTables.ContactPacket,
+            JsonType.LeadsPaperwork or
+            JsonType.Leads_Custom_Fields
+                => MigrationDbContextTables.MatterPacket,
+            JsonType.Users_Custom_Fields
+                => MigrationDbContextTables.UserPacket,
+            JsonType.Matter_StagesPaperwork
+                => MigrationDbContextTables.MatterStagePacket,
+            _ => $"{Type}"
+        };
+
+        return (id, type);
+    }
+
+    public static async IAsyncEnumerable<Frame> GetCustomFieldValuesAsync(JsonBase? Parent, ImmutableDictionary<string, CustomFieldValueJson?>? Values)
+    {
+        (string parentID, string parentType) = GetParentId(Parent);
+
+        foreach (var value in Values?.Values.EmptyIfNull() ?? [])
+        {
+            string?[] values = value switch
+            {
+                CurrencyCustomFieldValueJson v => [$"{v.Value / 100D}"],
+                IntegerCustomFieldValueJson v => [$"{v.Value}"],
+                BooleanCustomFieldValueJson v => [$"{v.Value}"],
+                TextCustomFieldValueJson v => [v.Value ?? ""],
+                StringCustomFieldValueJson v => [v.Value ?? ""],
+                DateCustomFieldValueJson v => [$"{v.Value}"],
+                DateTimeCustomFieldValueJson v => [$"{v.Value}"],
+                TimeCustomFieldValueJson v => [$"{v.Value}"],
+                ListCustomFieldValueJson v => [v.Value ?? ""],
+                LookupCustomFieldValueJson v => [v.Value ?? ""],
+                MultiPicklistCustomFieldValueJson v => [.. v.Value.EmptyIfNull().Select(x => x ?? "")],
+                _ => []
+            };
+
+            // Blank entries are dropped before indexes are assigned, so a multi-picklist of ["A",
+            // "", "B"] yields indexes 0 and 1 with no gap.
+            foreach ((int index, string? item) in values.WhereIsNotBlank().ToArray().WithIndexes())
+            {
+                var entry =
+                        new Frame<CustomFieldValuePacket>
+                        {
+                            Original =
+                            {
+                                Id = [parentID, value.Id, $"{index}"].AggregateId(),
+                                Value = item,
+                                Parent = PolymorphicIds.From(parentID, parentType),
+                                CustomFieldDefinition = { Id = value.Id },
+                            },
+                        }
+                        .CreateIfValid();
+
+                // Frames that fail validation are skipped rather than yielded.
+                if (entry is not null)
+                {
+                    yield return entry;
+                }
+            }
+        }
+    }
+}
+
+internal static class AgentHelpers
+{
+    /// <summary>
+    /// Takes the metadata from the first non-null source; with none, the frame is returned
+    /// unchanged.
+    /// </summary>
+    public static Frame<T> WithMeta<
+                                                   T, TAttributes, TRelationships
+                                           >(this Frame<T>? This, params JsonBase<TAttributes, TRelationships>?[]? Values)
+            where T : Packet, new()
+            where TAttributes : JsonAttributes, new()
+            where TRelationships : JsonLinks, new()
+    {
+        var value = Values.EmptyIfNull().WhereIsNotNull().FirstOrDefault();
+
+        return WithMeta(This, value);
+    }
+
+    public static Frame<T> WithMeta<
+                                                   T, TAttributes, TRelationships
+                                           >(this Frame<T>? This, JsonBase<TAttributes, TRelationships>? Value)
+            where T : Packet, new()
+            where TAttributes : JsonAttributes, new()
+            where TRelationships : JsonLinks, new()
+    {
+        // Created and updated dates are copied only when both frame and source exist; a null frame
+        // is passed straight through as null despite the non-null return type.
+        if (This is not null
+            && Value is not null)
+        {
+            This.Original.Created.At = Value.Attributes?.Created_At;
+            This.Original.Updated.At = Value.Attributes?.Updated_At;
+        }
+
+        return This!;
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections.Immutable;
+using System.Extensions;
+using System.Net.Http;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+
+namespace UniversalMigrator.Connectivity.LexWorkplace;
+
+/// <summary>
+/// Reads every document tag in one request, with no paging.
+/// </summary>
+public class DocumentTagEndpoint : Endpoint<DocumentTagJson>, IGetAllEndpoint<DocumentTagJson>
+{
+    public Task<ImmutableArray<DocumentTagJson>?> GetAllAsync(CancellationToken Token)
+    {
+        // AsDataAsync unwraps the list envelope, and the result may be null.
+        return GetAllResponseAsync(Token).AsDataAsync();
+    }
+
+    public async Task<ListResponseJson<DocumentTagJson>> GetAllResponseAsync(CancellationToken Token)
+    {
+        // The path is empty, so the request targets the shard's API host root.
+        var absUri = ApiClient.Shard.ApiHost.AbsoluteUri("", null);
+        var request = ApiClient
+            .AuthenticatedBuilder
+            .HttpGet()
+            .Uri(absUri);
+
+        return await AcceptListResponseAsync(ApiClient.DefaultSender, request, Token);
+    }
+}

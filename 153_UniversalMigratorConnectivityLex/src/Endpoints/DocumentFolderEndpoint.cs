@@ -1,0 +1,43 @@
+using static UniversalMigrator.Connectivity.LexWorkplace.Endpoints.JsonFields.Documents;
+
+namespace UniversalMigrator.Connectivity.LexWorkplace.Endpoints;
+
+public class DocumentFolderEndpoint : BaseFolderEndpoint<DocumentFolderDataJson>
+{
+    /// <summary>
+    /// Lists the top folder of one matter, named by MatterRootFolderName.
+    /// </summary>
+    public Task<DocumentFolderDataJson?> ListMatterRootAsync(long MatterId, CancellationToken Token = default)
+    {
+        return ListAsync(MatterId, MatterRootFolderName, Token);
+    }
+
+    public Task<DocumentFolderDataJson?> ListFirmRootAsync(CancellationToken Token = default)
+    {
+        // Firm-level folders are requested with matter id 0 and the firm root folder name.
+        return ListAsync(0, FirmRootFolderName, Token);
+    }
+
+    /// <summary>
+    /// Both matter and firm listings go through this one GET; a null folder is sent as an empty
+    /// value.
+    /// </summary>
+    protected async override Task<ItemResponseJson<DocumentFolderDataJson>> ListInternalResponseAsync(long MatterId, string Folder, CancellationToken Token)
+    {
+        string Uri = ApiClient.Shard.ApiHost.AbsoluteUri(ApiPaths.DocumentFolderGetPath, [
+            (ApiFields.MatterIdField, $"{MatterId}"),
+            (ApiFields.FolderField, Folder ?? String.Empty),
+        ]);
+
+        System.Net.Http.IHttpRequestMessageBuilder Request = ApiClient.AuthenticatedBuilder
+            .HttpGet()
+            .Uri(Uri)
+            ;
+
+        ItemResponseJson<DocumentFolderDataJson> Retval = await AcceptItemResponseAsync<DocumentFolderDataJson>(ApiClient.DefaultSender, Request, Token)
+            .DefaultAwait()
+            ;
+
+        return Retval;
+    }
+}

@@ -1,0 +1,3 @@
+namespace UniversalMigrator.Connectivity.LexWorkplace;
+
+public partial record MatterTypeJson : TagJsonBase;

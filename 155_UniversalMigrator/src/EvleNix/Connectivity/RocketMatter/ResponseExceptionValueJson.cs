@@ -1,0 +1,7 @@
+namespace EvleNix.Connectivity.RocketMatter;
+
+/// <summary>
+/// Shape of an error value returned by the service; adds no members.
+/// </summary>
+public record ResponseExceptionValueJson : System.Text.Json.JsonRecord {
+}

@@ -1,0 +1,25 @@
+using System.Collections.Immutable;
+using UniversalMigrator.Connectivity.Json.RocketMatter.TaskEntries;
+using UniversalMigrator.Connectivity.Json.RocketMatter.TaskEntries.SearchRequests;
+
+namespace UniversalMigrator.Connectivity.RocketMatter;
+
+/* SPECIMEN
+ * [POST] /tenant/Editor3/api/services/app/taskentry/GetAllFilteredTaskEntries?_maxResultCount=10&_skipCount=10&_searchText=NULL&_taskType=NULL
+ */
+public class TaskEntryEndpoint : PageEndpoint<long, TaskEntryJson>
+{
+    /// <summary>
+    /// Fetches one page of task entries by POST; a missing response yields null rather than an
+    /// empty array.
+    /// </summary>
+    public override async Task<ImmutableArray<TaskEntryJson>?> GetPageAsync(long Page, bool? ThrowOnException, CancellationToken Token)
+    {
+        // The result count is scaled by Page while the skip stays one page size, so with PageSize
+        // 10 and Page 3 the request asks for 30 entries after skipping 10.
+        var content = new { Input = new { SearchText = (string?)null, TaskType = (string?)null, MaximumResultCount = SearchRequests.PageSize * Page, SkipCount = SearchRequests.PageSize } };
+        var uri = @"GetAllFilteredTaskEntries";
+        var response = await ApiClient.SendResponseAsync<TaskEntryListResponseJson>(HttpMethod.Post, uri, content, ThrowOnException, Token).DefaultAwait();
+        return response?.Data;
+    }
+}

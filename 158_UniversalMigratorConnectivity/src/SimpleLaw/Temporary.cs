@@ -1,0 +1,1 @@
+namespace UniversalMigrator.Connectivity.SimpleLaw;

@@ -1,0 +1,3 @@
+namespace UniversalMigrator.Extract.ZolaSuite.Wpf.Resources {
+   public partial class __MigrationEngineHostResources { }
+}

@@ -1,0 +1,6 @@
+namespace UniversalMigrator.Extract.ValmeTia
+{
+    internal partial class LegacyDatabase : System.Threading.Tasks.LegacyDatabaseBase
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UniversalMigrator.Extract.ValmeRa.Legacy;
+
+namespace UniversalMigrator.Extract.ValmeRa.Agents;
+
+class ContactCategory_TypeCache : LegacyDatabaseDictionary<LegacyDatabase, long, ContactCategory_Type>
+{
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Immutable;
+using UniversalMigrator.Connectivity.LexWorkplace.Endpoints;
+
+namespace UniversalMigrator.Extract.LexWorkplace.Agents;
+
+/// <summary>
+/// Carries the path and parent ids for one node of the document tree; derive child contexts with
+/// "with" so the parent's values stay unchanged.
+/// </summary>
+internal record class DocumentTreeContext : DisplayRecord
+{
+	public required ImmutableArray<string> FolderPath { get; init; }
+	public required ImmutableArray<object> ObjectPath { get; init; }
+
+	public required object Content { get; init; }
+	public required object Parent { get; init; }
+
+	public required DocumentFileJson DocumentContent_Document { get; init; }
+	public required BaseFolderJson DocumentContent_Folder { get; init; }
+	public required DocumentVersionJson DocumentContent_Version { get; init; }
+
+	public required string DocumentContent_Parent_Id { get; init; }
+	public required string DocumentContent_Parent_Type { get; init; }
+
+	public required string Note_Parent_Id { get; init; }
+	public required string Note_Parent_Type { get; init; }
+
+	public required string Tag_Parent_Id { get; init; }
+	public required string Tag_Parent_Type { get; init; }
+
+	public required long? Version_DisplayOrder { get; init; }
+}
+
+internal static class DocumentTreeContextExtensions
+{
+	public static DocumentTreeContext WithError(this DocumentTreeContext This, Exception Error)
+	{
+		// A null error yields the default (null) context, so callers must handle a null result.
+		DocumentTreeContext Result = default;
+
+		if (Error is not null)
+		{
+			// The error replaces Content while the path and parent details are kept.
+			Result = This with { Content = Error };
+		}
+
+		return Result;
+	}
+}

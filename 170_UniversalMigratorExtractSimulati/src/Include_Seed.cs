@@ -1,0 +1,18 @@
+using UniversalMigrator.Common;
+using UniversalMigrator.Engine;
+using UniversalMigrator.Common.Questions;
+using UniversalMigrator.Data;
+using UniversalMigrator.Data.Models;
+using UniversalMigrator.Extract.Simulation;
+using UniversalMigrator.Simulation.AI.Generation.TypeGeneration;
+
+namespace UniversalMigrator.Extract.Simulation
+{
+    /// <summary>
+    /// Seed option whose value is an int. As a record, two instances with equal values compare
+    /// equal.
+    /// </summary>
+    public record Include_Seed : UniversalMigrator.Agents.Include_Value<int>
+    {
+    }
+}

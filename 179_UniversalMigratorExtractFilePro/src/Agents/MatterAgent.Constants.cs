@@ -1,0 +1,7 @@
+using System.Collections.Immutable;
+
+namespace UniversalMigrator.Extract.FilePro.Agents;
+
+partial class MatterAgent
+{
+}

@@ -1,0 +1,8 @@
+namespace EvleNix.Connectivity.Calendly;
+
+/// <summary>
+/// One page of routing form summaries, with paging handled by the shared collection response shape.
+/// </summary>
+public record RoutingFormResultJson : CollectionResponseJson<RoutingFormSummaryJson>
+{
+}

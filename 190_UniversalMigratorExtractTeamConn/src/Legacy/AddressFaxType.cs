@@ -1,0 +1,29 @@
+using System.Runtime.CompilerServices;
+
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
+
+namespace UniversalMigrator.Extract.TeamConnect.Legacy;
+
+internal record AddressFaxType : AddressTypeBase
+{
+	/// <summary>
+	/// Reads the shared address type columns into a fax type; the name goes to Subject.
+	/// </summary>
+	private static AddressFaxType Parser(DataReaderParserContext Context)
+		=> new AddressFaxType()
+		{
+			Id = Context.Id(__Resources.AddressType_Id),
+			IsActive = Context.IsActive(__Resources.AddressType_IsActive),
+			DisplayOrder = Context.DisplayOrder(__Resources.AddressType_DisplayOrder),
+			VersionId = Context.VersionId(__Resources.AddressType_VersionId),
+			Subject = Context.Name(__Resources.AddressType_Name),
+			Parent_Id = Context.Parent_Id(__Resources.AddressType_Parent_Id),
+		};
+
+	/// <summary>
+	/// Only the statement differs from the other type lookups; the column names are shared.
+	/// </summary>
+	public static IAsyncEnumerable<AddressFaxType> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
+		=> LegacyParser.ListAsync<AddressFaxType>(ConnectionString, ConnectionType, Parser, __Resources.AddressFaxType_Statement_List, Token);
+}

@@ -1,0 +1,20 @@
+using System.Collections.Immutable;
+using EvleNix.Common.IxroNo;
+
+namespace EvleNix.Inject.IxroNo;
+
+public record ImportEnumerableOptions : DisplayRecord
+{
+	public string Source_Path { get; init; } = String.Empty;
+
+	public string Destination_MatterId { get; init; } = String.Empty;
+
+	/// <summary>
+	/// An empty list puts the output at the root of the destination.
+	/// </summary>
+	public ImmutableList<string> Destination_Folder { get; init; } = ImmutableList.Create<string>();
+
+	public DocumentFileOptions FileOptions { get; init; } = new();
+
+	public DocumentFolderOptions FolderOptions { get; init; } = new();
+}

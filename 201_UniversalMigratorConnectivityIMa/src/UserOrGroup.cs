@@ -1,0 +1,17 @@
+namespace UniversalMigrator.Connectivity.IManageWork;
+
+/// <summary>
+/// Wire values are lower case, user and group.
+/// </summary>
+public enum UserOrGroup
+{
+
+    Unknown,
+
+    [PropertyName("user")]
+    User,
+
+    [PropertyName("group")]
+    Group
+
+}

@@ -1,0 +1,9 @@
+namespace EvleNix.Connectivity.Harvest;
+
+/// <summary>
+/// Reads user records from the users path.
+/// </summary>
+public class PersonEndpoint: JsonEndpoint<PersonJson>
+{
+ protected override string GetFragment() => Constants.UsersPath;
+}

@@ -1,0 +1,9 @@
+namespace EvleNix.Connectivity.Harvest;
+
+/// <summary>
+/// Reads role records from the roles path.
+/// </summary>
+public class RoleEndpoint: JsonEndpoint<RoleJson>
+{
+ protected override string GetFragment() => Constants.RolesPath;
+}

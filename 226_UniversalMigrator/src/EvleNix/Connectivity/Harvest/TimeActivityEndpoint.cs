@@ -1,0 +1,9 @@
+namespace EvleNix.Connectivity.Harvest;
+
+/// <summary>
+/// Reads task assignment records as time activities.
+/// </summary>
+public class TimeActivityEndpoint: JsonEndpoint<TimeActivityJson>
+{
+ protected override string GetFragment() => Constants.TaskAssignmentsPath;
+}

@@ -1,0 +1,10 @@
+namespace UniversalMigrator.Connectivity.Harvest;
+
+/// <summary>
+/// Payload type is InvoiceJson even though the path is the invoice's payments.
+/// </summary>
+public class InvoicePaymentEndpoint : JsonEndpoint<InvoiceJson> {
+	public required long InvoiceId { protected get; init; }
+
+	protected override string GetFragment() => $"/invoices/{InvoiceId}/payments";
+}

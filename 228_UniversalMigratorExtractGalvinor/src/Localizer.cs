@@ -1,0 +1,15 @@
+using System.Extensions;
+using UniversalMigrator.Extract.Galvinor.Legacy;
+
+namespace UniversalMigrator.Extract.Galvinor;
+
+internal class Localizer : OutputLocalizer
+{
+	/// <summary>
+	/// An empty map, so no type gets a friendly name here.
+	/// </summary>
+	protected override IDictionary<Type, string> CreateFriendlyTypeNames() =>
+		new Dictionary<Type, string>
+		{
+		};
+}

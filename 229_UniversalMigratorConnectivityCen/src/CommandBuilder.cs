@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UniversalMigrator.Connectivity.CenterBase;
+
+/// <summary>
+/// Field/value map for commands where a later value for the same key replaces the earlier one and
+/// blank keys are silently ignored.
+/// </summary>
+public class CommandBuilder : Dictionary<string, string>
+{
+    public void Add(params IEnumerable<KeyValuePair<string, string>>[] Values)
+    {
+        // Flattens all sequences in order, so across them the last pair for a key wins.
+        foreach (KeyValuePair<string, string> val in Values.SelectMany())
+        {
+            Add(val);
+        }
+    }
+    public void Add(CommandBuilder Input)
+    {
+        // A null Input adds nothing.
+        Add(Input.EmptyIfNull().OfType<KeyValuePair<string, string>>());
+    }
+    public void Add(KeyValuePair<string, string> Value)
+    {
+        Add(Value.Key, Value.Value);
+    }
+    public void Add((string Key, string Value) Value)
+    {
+        Add(Value.Key, Value.Value);
+    }
+
+    public void Add(FieldInstanceJson? Input)
+    {
+        // Skipped when the instance or its FieldId is null.
+        if (Input is FieldInstanceJson inst && inst.FieldId is string tmp)
+        {
+            Add(tmp, inst.DataValue);
+        }
+    }
+    public void Add((FieldDefinitionJson? Field, string? Value) Value)
+    {
+        Add(Value.Field, Value.Value);
+    }
+    public void Add(FieldDefinitionJson? Field, bool? Value)
+    {
+        // Interpolating a null gives "", so a null value is stored as an empty string rather than
+        // skipped.
+        Add(Field, $"{Value}");
+    }
+    public void Add(FieldDefinitionJson? Field, long? Value)
+    {
+        Add(Field, $"{Value}");
+    }
+    public void Add(FieldDefinitionJson? Field, int? Value)
+    {
+        Add(Field, $"{Value}");
+    }
+    public void Add(FieldDefinitionJson? Field, decimal? Value)
+    {
+        Add(Field, $"{Value}");
+    }
+    public void Add(FieldDefinitionJson? Field, double? Value)
+    {
+        Add(Field, $"{Value}");
+    }
+    public void Add(FieldDefinitionJson? Field, DateTimeOffset? Value)
+    {
+        // A null date stays null and is stored as a null value under the field id.
+        Add(Field, Value?.Format()?.AsIso8601());
+    }
+    public void Add(FieldDefinitionJson? Field, OptionDefinitionJson? Value)
+    {
+        Add(Field, Value?.Value);
+    }
+    public void Add(FieldDefinitionJson? Field, string? Value)
+    {
+        // Fields without an id are dropped with no error.
+        if (Field is { } && Field.Id is { } key)
+        {
+            Add(key, Value);
+        }
+    }
+    /// <summary>
+    /// Hides Dictionary.Add so duplicate keys overwrite instead of throwing; callers holding a
+    /// Dictionary reference still get the base method.
+    /// </summary>
+    public new void Add(string Key, string? Value)
+    {
+        if (Key.IsNotBlank())
+        {
+            this[Key] = Value;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace UniversalMigrator.Connectivity.CenterBase;
+
+public record DefaultPotentialNewClientDefinition
+	: DefaultObjectDefinition<DefaultPotentialNewClientFieldSet>
+{
+}

@@ -1,0 +1,11 @@
+using System.Text.Json;
+
+
+namespace EvleNix.Connectivity.CenterBase;
+
+
+/// <summary>
+/// Abstract base, so only concrete communication shapes such as the message form get instantiated.
+/// </summary>
+public abstract record CommunicationJson : JsonRecord {
+}

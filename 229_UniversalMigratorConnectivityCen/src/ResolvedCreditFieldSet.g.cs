@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace UniversalMigrator.Connectivity.CenterBase;
+
+using FieldDefinition = FieldDefinitionJson;
+using OptionDefinition = OptionDefinitionJson;
+
+public record ResolvedCreditFieldSet
+	: CreditFieldSet<FieldDefinition, OptionDefinition>;

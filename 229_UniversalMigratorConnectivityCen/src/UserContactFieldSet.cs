@@ -1,0 +1,10 @@
+namespace UniversalMigrator.Connectivity.CenterBase;
+
+/// <summary>
+///     A User contact.
+/// </summary>
+/// <typeparam name="TField"></typeparam>
+/// <typeparam name="TOption"></typeparam>
+public record UserContactFieldSet<TField, TOption> : FieldSet<TField, TOption>
+{
+}

@@ -1,0 +1,12 @@
+namespace UniversalMigrator.Connectivity.Lawcus;
+
+/// <summary>
+/// Numbers are explicit; order here need not match any payment sequence.
+/// </summary>
+public enum InvoiceJsonStatus {
+    Unknown = default,
+    Draft = 1,
+    Partial = 2,
+    Sent = 3,
+    Paid = 4
+}

@@ -1,0 +1,12 @@
+namespace UniversalMigrator.Connectivity.Lawcus;
+
+/// <summary>
+/// Open is 4, not 1; don't assume numeric order means progression.
+/// </summary>
+public enum MatterJsonStatus {
+    Unknown = default,
+    Lead = 1,
+    Not_Hired = 2,
+    Archived = 3,
+    Open = 4
+}

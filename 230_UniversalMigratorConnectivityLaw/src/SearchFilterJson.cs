@@ -1,0 +1,6 @@
+namespace UniversalMigrator.Connectivity.Lawcus;
+
+/// <summary>
+/// Declares no members, so it carries only what DisplayRecord provides.
+/// </summary>
+public record SearchFilterJson : DisplayRecord;

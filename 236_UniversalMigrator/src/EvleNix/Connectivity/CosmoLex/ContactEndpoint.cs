@@ -1,0 +1,12 @@
+namespace EvleNix.Connectivity.CosmoLex;
+
+using Json;
+
+/// <summary>
+/// Lists contacts, keyed by string identifiers.
+/// </summary>
+public class ContactEndpoint : Endpoint<string, ContactJson>
+{
+    protected override string GetPageFragment() =>
+        /*lang=http,strict*/ "contacts";
+}

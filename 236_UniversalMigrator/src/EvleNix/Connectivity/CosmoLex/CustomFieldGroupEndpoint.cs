@@ -1,0 +1,12 @@
+namespace EvleNix.Connectivity.CosmoLex;
+
+using Json;
+
+/// <summary>
+/// Lists custom field groups under the path "group", keyed by long.
+/// </summary>
+public class CustomFieldGroupEndpoint : Endpoint<long, CustomFieldGroupJson>
+{
+    protected override string GetPageFragment() =>
+        /*lang=http,strict*/ "group";
+}

@@ -1,0 +1,19 @@
+namespace EvleNix.Connectivity.CosmoLex;
+
+/// <summary>
+/// CosmoLex login request data.
+/// </summary>
+public record LoginRequestJson : DisplayRecord
+{
+    public string Username { get; init; } = /*lang=json,strict*/ "";
+
+    public string Password { get; init; } = /*lang=json,strict*/ "";
+
+    /// <summary>
+    /// Shows the username and the password value in the debugger display.
+    /// </summary>
+    public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
+        base
+        .GetDebuggerDisplayBuilder(Builder)
+        .Data.AddNameValue(Username, Password);
+}

@@ -1,0 +1,9 @@
+namespace UniversalMigrator.Connectivity.Zoho
+{
+	/// <summary>
+	/// Has no link fields of its own beyond the base links.
+	/// </summary>
+	public record TeamFolderJsonLinks : JsonLinks
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System.Net.Http;
+
+namespace EvleNix.Connectivity.HubSpot;
+
+/// <summary>
+/// Lists deal property definitions, paging through the shared endpoint logic.
+/// </summary>
+public class DealPropertyEndpoint : Endpoint<CustomPropertyJson>
+{
+    protected override UriBuilder GetUri() => AbsoluteUri(__.ur());
+}

@@ -1,0 +1,11 @@
+using System.Net.Http;
+
+namespace EvleNix.Connectivity.HubSpot;
+
+/// <summary>
+/// Lists email property definitions, paging through the shared endpoint logic.
+/// </summary>
+public class EmailPropertyEndpoint : Endpoint<CustomPropertyJson>
+{
+    protected override UriBuilder GetUri() => AbsoluteUri(__.us());
+}

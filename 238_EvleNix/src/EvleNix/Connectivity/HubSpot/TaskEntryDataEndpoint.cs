@@ -1,0 +1,11 @@
+using System;
+
+namespace EvleNix.Connectivity.HubSpot;
+
+public class TaskEntryDataEndpoint : Endpoint<TaskEntryJson>
+{
+    /// <summary>
+    /// Path is joined onto the base address by AbsoluteUri.
+    /// </summary>
+    protected override UriBuilder GetUri() => AbsoluteUri("crm/v3/objects/tasks");
+}

@@ -1,0 +1,3 @@
+namespace CYNOVIA.Clio.Entities.Json;
+
+public record EventListResponseJson<TJson> : PageListResponseJson<EventJson<TJson>> { }

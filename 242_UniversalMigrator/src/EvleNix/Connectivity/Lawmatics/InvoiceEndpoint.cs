@@ -1,0 +1,15 @@
+namespace EvleNix.Connectivity.Lawmatics
+{
+    /// <summary>
+    /// Provides api access for invoices.
+    /// </summary>
+    public class InvoiceEndpoint : Endpoint<InvoiceJson>
+    {
+        /// <inheritdoc/>
+        protected override string UriFragment()
+        {
+            // Resource path for invoices.
+            return "invoices";
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace EvleNix.Connectivity.Lawmatics
+{
+    /// <summary>
+    /// Provides api access for pipelines.
+    /// </summary>
+    public class PipelineEndpoint : Endpoint<PipelineJson>
+    {
+        /// <inheritdoc/>
+        protected override string UriFragment()
+        {
+            // Resource path for pipelines.
+            return "pipelines";
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace EvleNix.Connectivity.Lawmatics
+{
+	/// <summary>
+	/// Provides api access for postal addresses.
+	/// </summary>
+	public class PostalAddressEndpoint : Endpoint<PostalAddressJson>
+	{
+		/// <inheritdoc/>
+		protected override string UriFragment()
+		{
+			// Resource path for postal addresses.
+			return "postal_addresses";
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Dynamic;
+
+namespace UniversalMigrator.Connectivity.Lawmatics;
+
+public abstract record CommandBase : DisplayRecord, ICustomContent<ExpandoObject>
+{
+    /// <summary>
+    /// The explicit interface member forwards to the virtual method so subclasses can extend the
+    /// content.
+    /// </summary>
+    object? ICustomContent<ExpandoObject>.GetNextContent() => GetNextContent();
+    /// <summary>
+    /// The chain starts from an empty object.
+    /// </summary>
+    protected virtual ExpandoObject GetNextContent() => new();
+}

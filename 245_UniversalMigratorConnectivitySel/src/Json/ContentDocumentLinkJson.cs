@@ -1,0 +1,10 @@
+using System.Text.Json.Serialization;
+
+using UniversalMigrator.Connectivity.SalesForceBase.Json;
+
+namespace UniversalMigrator.Connectivity.Seltalio.Json;
+
+/// <summary>
+/// Seltalio form of the shared link record; it adds no fields.
+/// </summary>
+public record ContentDocumentLinkJson : ContentDocumentLinkJsonBase;

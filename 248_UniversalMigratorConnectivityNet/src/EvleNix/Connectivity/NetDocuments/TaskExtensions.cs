@@ -1,0 +1,14 @@
+using System.Data;
+
+namespace EvleNix.Connectivity.NetDocuments;
+
+public static class TaskExtensions
+{
+	/// <summary>
+	/// Turns a null result into a NoNullAllowedException, so callers get a non-null value.
+	/// </summary>
+	internal static async Task<T> ThrowIfNullAsync<T>(this Task<T?> This) where T : class
+	{
+		return await This ?? throw new NoNullAllowedException();
+	}
+}

@@ -1,0 +1,6 @@
+namespace EvleNix.Connectivity.NetDocuments;
+
+/// <summary>
+/// Has no fields beyond the repository id; it lists that repository's users.
+/// </summary>
+public record UserListRequest : RepositoryIdRequest;

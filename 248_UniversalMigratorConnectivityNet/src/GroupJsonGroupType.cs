@@ -1,0 +1,12 @@
+namespace UniversalMigrator.Connectivity.NetDocuments
+{
+    /// <summary>
+    /// Unknown is zero, so an unset group kind reads as Unknown.
+    /// </summary>
+    public enum GroupJsonGroupType
+    {
+        Unknown = 0,
+        Internal = 1,
+        External = 2,
+    }
+}

@@ -1,0 +1,11 @@
+namespace UniversalMigrator.Connectivity.NetDocuments
+{
+    /// <summary>
+    /// Active is zero, so a default value reads as Active, not Deleted.
+    /// </summary>
+    public enum NevStatus
+    {
+        Active = 0,
+        Deleted = 1,
+    }
+}

@@ -1,0 +1,9 @@
+namespace UniversalMigrator.Connectivity.Dordelio;
+
+/// <summary>
+/// Exposes the contact ID as an init-only string property.
+/// </summary>
+public interface IHasContactId
+{
+    string ContactId { get; init; }
+}

@@ -1,0 +1,11 @@
+namespace UniversalMigrator.Connectivity.SalesForceBase;
+
+public class ContactEndpointBase<TDefaultJson, TApiClient> : EndpointBase<TDefaultJson, TApiClient>
+    where TDefaultJson : Json.JsonBase, new()
+    where TApiClient : ApiClientBase
+{
+    /// <summary>
+    /// The string is the API object name the base uses for its requests.
+    /// </summary>
+    public ContactEndpointBase() : base("Contact") { }
+}

@@ -1,0 +1,5 @@
+namespace UniversalMigrator.Connectivity.SalesForceBase.Json;
+
+public record ContentWorkspaceJsonBase : JsonBase
+{
+}

@@ -1,0 +1,6 @@
+namespace UniversalMigrator.Wpf
+{
+    public partial class MigrationDataModel
+    {
+    }
+}

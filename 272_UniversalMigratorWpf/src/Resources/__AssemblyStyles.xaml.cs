@@ -1,0 +1,5 @@
+namespace UniversalMigrator.Wpf.Resources;
+
+public partial class __AssemblyStyles
+{
+}

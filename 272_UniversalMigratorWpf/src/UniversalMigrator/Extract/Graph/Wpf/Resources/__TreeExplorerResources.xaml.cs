@@ -1,0 +1,5 @@
+namespace UniversalMigrator.Extract.Graph.Wpf.Resources;
+
+public partial class __BuilderModelResources
+{
+}

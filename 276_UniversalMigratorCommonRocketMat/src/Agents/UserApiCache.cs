@@ -1,0 +1,12 @@
+using System.Collections.Immutable;
+using UniversalMigrator.Common.FirmWise.Agents;
+using UniversalMigrator.Storage.Database;
+
+namespace UniversalMigrator.Common.RocketMatter.Agents;
+
+/// <summary>
+/// Users come entirely from UserApiCache_ByBrute; this type adds no members.
+/// </summary>
+public class UserApiCache : UserApiCache_ByBrute
+{
+} // End of class

@@ -1,0 +1,28 @@
+using System.Text.Json.Serialization;
+using UniversalMigrator.Connectivity.DynamicsBase;
+
+namespace UniversalMigrator.Connectivity.Tornedex;
+
+public record TransactionJson : AuditBaseJson
+{
+	/// <summary>
+	/// Maps the shared Id to the transaction table's key; only audit fields and Id are read.
+	/// </summary>
+	[JsonPropertyName("curo_transactionid")]
+	public override string? Id
+	{
+		get
+		{
+			return base.Id;
+		}
+		init
+		{
+			base.Id = value;
+		}
+	}
+
+	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
+	{
+		return base.GetDebuggerDisplayBuilder(Builder);
+	}
+}

@@ -1,0 +1,11 @@
+namespace EvleNix.Connectivity.FirmCentral.Matters.Item;
+
+/// <summary>
+/// Carries no members of its own, so everything it holds comes from the base record.
+/// </summary>
+public record ValidatorsJson : JsonBase
+{
+    public ValidatorsJson()
+    {
+    }
+}

@@ -1,0 +1,58 @@
+// ReSharper disable All
+namespace UniversalMigrator.Connectivity.FirmCentral.Contacts
+{
+    public partial record EmailAddressJson
+    {
+        #region ToString
+
+        public override string ToString()
+        {
+            var sb = new System.Text.StringBuilder();
+
+            sb.Append("EmailAddressJson { ");
+
+            if (PrintMembers(sb))
+            {
+                sb.Append(" ");
+            }
+
+            sb.Append("}");
+
+            return sb.ToString();
+        }
+
+        #endregion
+
+        #region PrintMembers
+
+        protected override bool PrintMembers(System.Text.StringBuilder builder)
+        {
+            if (base.PrintMembers(builder))
+            {
+                builder.Append(", ");
+            }
+
+            builder.Append(nameof(Id));
+            builder.Append(" = ");
+            builder.Append(Id);
+
+            builder.Append(", ");
+            builder.Append(nameof(EmailType));
+            builder.Append(" = ");
+            builder.Append(EmailType.ToString());
+
+            builder.Append(", ");
+            builder.Append(nameof(EmailAddress));
+            builder.Append(" = ");
+            builder.Append(EmailAddress);
+
+            builder.Append(", ");
+            builder.Append(nameof(IsPrimary));
+            builder.Append(" = ");
+            builder.Append(IsPrimary.ToString());
+            return true;
+        }
+
+        #endregion
+    }
+}

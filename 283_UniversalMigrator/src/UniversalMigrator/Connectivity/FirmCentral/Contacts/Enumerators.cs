@@ -1,0 +1,31 @@
+namespace UniversalMigrator.Connectivity.FirmCentral.Contacts;
+
+public enum AddressType
+{
+	/// <summary>
+	/// Unknown sits at zero, the default, so an unset address kind reads as Unknown rather than
+	/// Home.
+	/// </summary>
+	Unknown,
+	Home,
+	Work,
+	Other,
+}
+
+public enum EmailType
+{
+	Unknown,
+	Home,
+	Work,
+	Other,
+}
+
+public enum PhoneType
+{
+	Unknown,
+	Home,
+	Work,
+	Mobile,
+	Fax,
+	Other,
+}

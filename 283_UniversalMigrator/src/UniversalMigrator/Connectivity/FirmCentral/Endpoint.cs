@@ -1,0 +1,12 @@
+namespace UniversalMigrator.Connectivity.FirmCentral;
+
+public class Endpoint : DisplayClass
+{
+  /// <summary>
+  /// Shared paging defaults for derived endpoints.
+  /// </summary>
+  protected const int Start_Index = 0;
+  protected const int Result_Per_Page = 100;
+
+  public required ApiClient ApiClient { get; init; }
+}

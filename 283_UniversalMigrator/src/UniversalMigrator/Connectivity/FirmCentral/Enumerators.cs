@@ -1,0 +1,20 @@
+namespace UniversalMigrator.Connectivity.FirmCentral;
+
+public enum CustomFieldDefinitionJsonEntityType
+{
+	/// <summary>
+	/// Unknown is member zero, so it is the default value of any field or variable of this type
+	/// that was never set.
+	/// </summary>
+	Unknown,
+	Contacts,
+	Projects,
+}
+
+public enum CustomFieldDefinitionJsonFieldType
+{
+	Unknown,
+	FreeText,
+	List,
+	Date,
+}

@@ -1,0 +1,3 @@
+#pragma warning disable
+global using UniversalMigrator.Agents;
+#pragma warning restore

@@ -1,0 +1,7 @@
+internal static class InternalAssemblyInfo
+{
+    public static System.DateTimeOffset AssemblyBuildDate { get; } = System.DateTimeOffset.Parse(AssemblyBuildDateString, System.Globalization.DateTimeFormatInfo.InvariantInfo);
+    public static System.Version AssemblyVersion { get; } = new System.Version(AssemblyVersionString);
+    public const string AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";
+    public const string AssemblyVersionString = "26.11.20.1610";
+}

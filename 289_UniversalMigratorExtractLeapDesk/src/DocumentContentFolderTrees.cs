@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Collections.Immutable;
+using System.Linq;
+using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter;
+
+namespace UniversalMigrator.Extract.LeapDesktop.Agents;
+
+internal static class DocumentContentFolderTrees
+{
+    /// <summary>
+    /// This always returns a tree; a null Data or missing lists give an empty root.
+    /// </summary>
+    public static DocumentContentFolderTree? Create(Sync? Data)
+    {
+        return Create(Data?.Documents?.Document, Data?.Folders?.Folder);
+    }
+
+    private static DocumentContentFolderTree Create(IEnumerable<Document>? PotentialDocuments, IEnumerable<Folder>? PotentialFolders)
+    {
+        // ToDictionary throws on duplicate RecordIds, and every document without an id shares the
+        // "" key, so a second such document throws.
+        Dictionary<string, Document> documents = PotentialDocuments.EmptyIfNull().ToDictionary(x => x.RecordId ?? "");
+        ImmutableList<DocumentContentFolderTree> childFolders = PotentialFolders.EmptyIfNull()
+            .ToList()
+            .Select(x => documents.Create(x))
+            .ToImmutableList();
+        // This must run after the folders are built, so the root keeps only the documents that no
+        // folder claimed.
+        ImmutableList<Document> childDocuments = documents.Values.ToImmutableList();
+        return new DocumentContentFolderTree
+        {
+            Folder = null,
+            ChildDocuments = childDocuments,
+            ChildFolders = childFolders
+        };
+    }
+
+    private static DocumentContentFolderTree Create(this IDictionary<string, Document> Documents, Folder Folder)
+    {
+        List<Document> list = [];
+        foreach (DocumentReference item in Folder.Documents.EmptyIfNull())
+        {
+            string key = item.GUID ?? "";
+            Document? document = Documents.TryGetValue(key, null);
+            // The entry is removed even when no document matched, so a later reference to the same
+            // GUID finds nothing.
+            Documents.Remove(key);
+            if (document != null)
+            {
+                list.Add(document);
+            }
+        }
+        List<DocumentContentFolderTree> list2 = [];
+        foreach (Folder item2 in Folder.Folders.EmptyIfNull())
+        {
+            list2.Add(Documents.Create(item2));
+        }
+        return new DocumentContentFolderTree
+        {
+            Folder = Folder,
+            ChildDocuments = ImmutableList.Create(list.ToArray()),
+            ChildFolders = ImmutableList.Create(list2.ToArray())
+        };
+    }
+}

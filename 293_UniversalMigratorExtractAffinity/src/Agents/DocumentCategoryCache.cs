@@ -1,0 +1,6 @@
+namespace UniversalMigrator.Extract.Affinity.Agents;
+
+/// <summary>
+/// Document categories cached by numeric id for lookup.
+/// </summary>
+internal class DocumentCategoryCache() : LegacyDatabaseDictionary<LegacyDatabase, long, Legacy.DocumentCategory>;

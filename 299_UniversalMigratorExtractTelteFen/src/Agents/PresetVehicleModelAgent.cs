@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Data;
+using UniversalMigrator.Extract.TelteFen.Legacy;
+using UniversalMigrator.Storage;
+using AgentExtensions = UniversalMigrator.Extract.TelteFen.Extensions.AgentExtensions;
+
+namespace UniversalMigrator.Extract.TelteFen.Agents;
+
+/// <summary>
+/// Converts each vehicle model row into one preset choice for the vehicle model custom field, or
+/// into nothing when presets are excluded.
+/// </summary>
+internal class PresetVehicleModelAgent
+    : Agent<PresetVehicleModel, Include_Any>
+{
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Style", "IDE1006:Naming Styles", Justification = "Framework")]
+    public required Include_CustomObjectCustomFieldPreset Include_CustomObjectCustomFieldPreset
+    {
+        protected get; init;
+    }
+
+    protected override async IAsyncEnumerable<object> ConvertItemAsync(PresetVehicleModel Input,
+        QueryExtractorInputContext InputContext)
+    {
+        // Same inputs always yield the same definition id, so all model presets attach to one
+        // field definition.
+        var CustomObjectCustomFieldId =
+            Frame.AggregateId(CustomObject_Matter_Vehicle, Custom_Matter_Vehicle_Model);
+
+        // Field id plus source row id keeps preset ids stable across reruns and distinct from body
+        // type and make presets.
+        var CustomObjectCustomFieldPresetId = Frame
+            .AggregateId(CustomObjectCustomFieldId, $"{Input.Id}");
+
+        // With the flag off the agent yields nothing, so no model preset is written.
+        if (!FlagOptions.IsEnabled(Include_CustomObjectCustomFieldPreset)) yield break;
+
+        yield return AgentExtensions.WithMeta(new Frame<CustomFieldPresetPacket>
+        {
+            Original =
+            {
+                Id = CustomObjectCustomFieldPresetId,
+                ReferenceCode = Input.ReferenceCode,
+                Subject = Input.Subject,
+                CustomFieldDefinition =
+                {
+                    Id = CustomObjectCustomFieldId
+                }
+            }
+        }, Input, TargetTimeZone).Create();
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
+
+namespace UniversalMigrator.Extract.TelteFen.Legacy;
+#nullable enable
+/// <summary>
+/// One row of tblNoteCategory, with its display order and audit fields.
+/// </summary>
+internal record NoteCategory : LegacyBase
+{
+    public required String ReferenceCode {get;init;}
+    public required String Subject {get;init;}
+    /// <summary>
+    /// Nullable because the parsed order goes through DefaultIsNull(0) rather than being kept as
+    /// read.
+    /// </summary>
+    public required Int64? DisplayOrder {get;init;}
+    /// <summary>
+    /// The debugger summary shows the code and subject only. DisplayOrder is left out.
+    /// </summary>
+    public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
+    {
+        return base.GetDebuggerDisplayBuilder(Builder)
+            .Data.Add(new[]{ReferenceCode, Subject});
+    }
+    private static NoteCategory Parser(System.Data.DataReaderParserContext Context) => new NoteCategory
+    {
+        Id = (Int64)Context.TryParseLong(7),
+        ReferenceCode=(String)Context.TryParseString(8,true),
+        Subject=(String)Context.TryParseString(9,true),
+        DisplayOrder=(Int64?)Context.TryParseLong(10).DefaultIsNull(0),
+        Created_ById=(Int64?)Context.TryParseLong(11),
+        Created_At=(DateTime?)Context.TryParseDateTime(12).OldIsNull(),
+        Updated_ById=(Int64?)Context.TryParseLong(13),
+        Updated_At=(DateTime?)Context.TryParseDateTime(14).OldIsNull(),
+    };
+    /// <summary>
+    /// Reads every note category with no filter or ORDER BY, so rows arrive in whatever order the
+    /// database returns them.
+    /// </summary>
+    public static IAsyncEnumerable<NoteCategory> ListAsync(String ConnectionString,DatabaseConnectionType ConnectionType,CancellationToken Token=default)
+    {
+        var Query=
+            @"SELECT
+tblNoteCategory.kCategoryID,tblNoteCategory.acRefCode,tblNoteCategory.acSubject,tblNoteCategory.kDisplayOrder,tblNoteCategory.kSAUserID_Create,tblNoteCategory.dSACreateDateTime,tblNoteCategory.kSAUserID_Update,tblNoteCategory.dSAUpdateDateTime
+FROM tblNoteCategory;";
+        return global::UniversalMigrator.Storage.Legacy.LegacyParser.ListAsync<NoteCategory>(ConnectionString,ConnectionType,Parser,Query,Token);
+    }
+}

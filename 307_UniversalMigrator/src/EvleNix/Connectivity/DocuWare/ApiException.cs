@@ -1,0 +1,6 @@
+namespace EvleNix.Connectivity.DocuWare;
+
+/// <summary>
+/// Carries no message or data of its own.
+/// </summary>
+public class ApiException : Exception;

@@ -1,0 +1,20 @@
+using System.Text.Json;
+
+namespace EvleNix.Connectivity.DocuWare;
+
+public record IdentityServiceJson : JsonRecord
+{
+	public String IdentityServiceUrl { get; init; }
+
+	/// <summary>
+	/// Read from the platform response alongside the identity service URL.
+	/// </summary>
+	public Boolean RefreshTokenSupported { get; init; }
+
+	#region DisplayClass
+
+	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
+		=> base.GetDebuggerDisplayBuilder(Builder).Data.Add(IdentityServiceUrl);
+
+	#endregion
+}

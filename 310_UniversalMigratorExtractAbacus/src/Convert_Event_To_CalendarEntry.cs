@@ -1,0 +1,8 @@
+using UniversalMigrator.Agents;
+
+namespace UniversalMigrator.Extract.Abacus;
+
+/// <summary>
+/// Option record whose value selects the conversion applied when an event becomes a calendar entry.
+/// </summary>
+public record Convert_Event_To_CalendarEntry : Include_Value<RecordTypeConversion>;

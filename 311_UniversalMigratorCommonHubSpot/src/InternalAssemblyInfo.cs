@@ -1,0 +1,6 @@
+internal static class InternalAssemblyInfo {
+    public static global::System.DateTimeOffset AssemblyBuildDate { get; } = global::System.DateTimeOffset.Parse(AssemblyBuildDateString, global::System.Globalization.DateTimeFormatInfo.InvariantInfo);
+    public static global::System.Version AssemblyVersion { get; } = new global::System.Version(AssemblyVersionString);
+    public const string AssemblyBuildDateString = @"11/20/2026 16:10:07 -06:00";
+    public const string AssemblyVersionString = @"26.11.20.1610";
+}

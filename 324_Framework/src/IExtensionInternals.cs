@@ -1,0 +1,10 @@
+namespace Framework;
+
+/// <summary>
+/// Start and stop hooks kept internal to the framework.
+/// </summary>
+internal interface IExtensionInternals
+{
+    Task StartAsync();
+    Task StopAsync();
+}

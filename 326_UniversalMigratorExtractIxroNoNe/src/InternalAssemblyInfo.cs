@@ -1,0 +1,13 @@
+using System;
+
+static class InternalAssemblyInfo
+{
+
+    public const string AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";
+
+    public const string AssemblyVersionString = "26.11.20.1610";
+
+    public static DateTimeOffset AssemblyBuildDate { get; } = DateTimeOffset.Parse(a.z.ia(), System.Globalization.DateTimeFormatInfo.InvariantInfo);
+
+    public static Version AssemblyVersion { get; } = new Version(a.z.ib());
+}

@@ -1,0 +1,10 @@
+namespace UniversalMigrator.Extract.Worldox.Agents
+{
+    /// <summary>
+    /// Groups raw document rows by the author stored on each version row.
+    /// </summary>
+    internal class DocumentFileCsvCache_ByAuthor : AsyncLookup<string, DocumentFileCsv, DocumentFileCsv>.FromQuery<DocumentFileCsvCache>
+    {
+        protected override string GetId(DocumentFileCsv Input) => Input.Version_Author;
+    }
+}

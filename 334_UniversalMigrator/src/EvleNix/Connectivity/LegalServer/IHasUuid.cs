@@ -1,0 +1,9 @@
+namespace EvleNix.Connectivity.LegalServer;
+
+public interface IHasUuid
+{
+    /// <summary>
+    /// Identifies a record uniquely; set once at creation.
+    /// </summary>
+    public abstract string Uuid { get; init; }
+}

@@ -1,0 +1,6 @@
+namespace UniversalMigrator.Extract.DocuWare.Wpf.Resources
+{
+    public partial class __InterfaceExtensionDesignerResources
+    {
+    }
+}

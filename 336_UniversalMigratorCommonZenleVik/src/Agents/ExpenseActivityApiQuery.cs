@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+using System.Text.Json.Serialization;
+
+namespace UniversalMigrator.Common.ZenleVik.Agents;
+
+/// <summary>
+/// Uses the base query behaviour unchanged; only key and value types differ.
+/// </summary>
+public class ExpenseActivityApiQuery : ApiQuery<long, ExpenseActivityJson>;

@@ -1,0 +1,18 @@
+using UniversalMigrator.Extract.Dorbevio.Agents;
+
+namespace UniversalMigrator.Extract.Dorbevio;
+
+internal class Localizer : OutputLocalizer
+{
+	protected override IDictionary<Type, string> CreateFriendlyTypeNames()
+	{
+		// Only these agents get readable names.
+		return new Dictionary<Type, string>()
+			{
+				{ typeof(DocumentCategoryAgent), "Document categories" },
+				{ typeof(DocumentFileAgent1), "Document files and external documents" },
+				{ typeof(MatterAgent), "Matters" },
+				{ typeof(UserAgent), "Users" }
+			};
+	}
+}

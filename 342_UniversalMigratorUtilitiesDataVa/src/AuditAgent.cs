@@ -1,0 +1,421 @@
+using System.Collections.Immutable;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
+using App.Text;
+using Microsoft.EntityFrameworkCore;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Framework;
+using UniversalMigrator.Storage;
+using d = UniversalMigrator.Utilities.DataValidation;
+
+namespace UniversalMigrator.Utilities.DataValidation.Agents;
+
+/// <summary>
+/// Reports data validation checks for one migration database snapshot by counting rows.
+/// </summary>
+internal sealed partial class AuditAgent:
+	Agent<Include_Any>
+{
+	public required Func<MigrationDbContext> ContextFactory
+	{
+		protected get;
+		init;
+	}
+
+	/// <inheritdoc/>
+	protected override async IAsyncEnumerable<object> InvokeInternalAsync(
+		[EnumeratorCancellation] CancellationToken Token
+	)
+	{
+		// One context serves every check in turn, and it is disposed only when enumeration ends or
+		// is abandoned.
+		await using var Context = ContextFactory();
+
+		// Each check runs only when the consumer asks for the next item, so the checks never
+		// overlap on the shared context.
+		yield return await Contacts_PeopleNamesAsync(Context, Token);
+		yield return await Contacts_CompanyNamesAsync(Context, Token);
+		yield return await Contacts_NonClientAsync(Context, Token);
+		yield return await ParticipatingRolesAsync(Context, Token);
+		yield return await MatterCategoryUtilizationAsync<MatterClassCategoryPacket>(
+			Context,
+			MigrationDbContextTables.MatterClassesRepresentation,
+			"Disposition classes used by matters.",
+			Value => Value.Represents.Class._,
+			Token
+		);
+
+		yield return await Documents_CategoriesAsync(Context, Token);
+		yield return await Documents_NoFolderAsync(Context, Token);
+		yield return await Documents_DuplicateNamesAsync(Context, Token);
+		yield return await Documents_NoNameAsync(Context, Token);
+		yield return await Documents_ExtensionsAsync(Context, Token);
+
+		yield return await ReferenceCodesAsync<ReferenceCodePacket>(
+			Context,
+			MigrationDbContextTables.ReferenceCodeRepresentation,
+			"Reference codes and their clients.",
+			Token
+		);
+		yield return await Matters_ReferenceCodesAsync(Context, Token);
+		yield return await Matters_NoClientAsync(Context, Token);
+		yield return await Matters_NoSubjectOrDescriptionAsync(Context, Token);
+		yield return await UserCategories_UtilizationAsync(Context, Token);
+
+		// Custom-field checks are computed together and then yielded one at a time, so each parent
+		// type appears as its own check.
+		foreach (var Check in await CustomFields_ByParentAsync(Context, Token))
+		{
+			yield return Check;
+		}
+
+		yield return await Versions_SharedPathsAsync(Context, Token);
+		yield return await Versions_NoContentAsync(Context, Token);
+		yield return await Versions_ExtensionMismatchAsync(Context, Token);
+		yield return await BilledActivityAsync<BilledMinutesPacket>(
+			Context,
+			MigrationDbContextTables.BilledMinutesStatus,
+			"Minute activities used by many clients and/or matters.",
+			Token
+		);
+		yield return await BilledActivityAsync<BilledCostsPacket>(
+			Context,
+			MigrationDbContextTables.BilledCostsStatus,
+			"Cost activities used by many clients and/or matters.",
+			Token
+		);
+	}
+
+	/// <summary>
+	/// Counts the role names of one participant type, blank roles first, then by descending count.
+	/// </summary>
+	static d::DataValidationCheck RolesCheck(
+		string ParticipantType,
+		string Title,
+		string Description,
+		IEnumerable<RoleCount> Rows
+	)
+	{
+		// Type and role are compared after trimming and upper-casing, so " lead" and "LEAD" fall
+		// into the same group.
+		var Wanted = Normalize(ParticipantType);
+		var Segments = Rows.Where(Value => Normalize(Value.Type) == Wanted)
+			.GroupBy(Value => Normalize(Value.Role), StringComparer.Ordinal)
+			.Select(
+				Value =>
+					(
+						Name: DisplayName(Value.Select(Row => Row.Role), StringTable.GetString27()),
+						Count: Value.Sum(Row => Row.Count)
+					)
+			)
+			.OrderBy(Value => Value.Name == StringTable.GetString27() ? 0 : 1)
+			.ThenByDescending(Value => Value.Count)
+			.ThenBy(Value => Value.Name, StringComparer.OrdinalIgnoreCase)
+			.ToList();
+
+		return Bars(
+			MigrationDbContextTables.MatterParticipatingEntityPacket,
+			Title,
+			Description,
+			Segments,
+			$"{Segments.Count.ToString(StringTable.GetString24())}{StringTable.GetString25()}"
+		);
+	}
+
+	async Task<d::DataValidationCheck> SignAsync<TPacket>(
+		MigrationDbContext Context,
+		string Table,
+		string Title,
+		string Description,
+		Expression<Func<Frame<TPacket>, decimal>> Value,
+		CancellationToken Token
+	)
+		where TPacket:
+		Packet,
+		new()
+	{
+		AgentLogger.Information(Title, Array.Empty<object>());
+		var (Query, Total) = (
+			All<TPacket>(Context),
+			await Context.DbSet<TPacket>().AsNoTracking().LongCountAsync(Token)
+		);
+
+		var (Negative, Empty) = (
+			await Query.LongCountAsync(
+				Compare<TPacket>(Value, ExpressionType.LessThan),
+				Token
+			),
+			await Query.LongCountAsync(
+				Compare<TPacket>(Value, ExpressionType.Equal),
+				Token
+			)
+		);
+		return Bars(
+			Table,
+			Title,
+			Description,
+			[
+				("Negative", Negative),
+				("Zero", Empty),
+				("Positive", Rest(Total, Negative + Empty)),
+			]
+		);
+	}
+
+	static IQueryable<Frame<TPacket>> All<TPacket>(MigrationDbContext Context)
+		where TPacket:
+		Packet,
+		new() => Context.DbSet<TPacket>().AsNoTracking();
+
+	static d::DataValidationCheck Bars(
+		string Table,
+		string Title,
+		string Description,
+		IEnumerable<(string Name, long Count)> Segments,
+		string? Detail = null
+	)
+	{
+		var SegmentList = Segments.Select(
+				Value =>
+					new d::DataValidationSegment { Name = Value.Name, Count = Value.Count }
+			)
+			.ToImmutableArray();
+
+		return new d::DataValidationCheck()
+		{
+			Table = Table,
+			Title = Title,
+			Description = Description,
+			Total = SegmentList.Sum(Value => Value.Count),
+			Detail = Detail,
+			Segments = SegmentList
+		};
+	}
+
+	/// <summary>
+	/// Builds a predicate comparing the selected value with zero.
+	/// </summary>
+	static Expression<Func<Frame<TPacket>, bool>> Compare<TPacket>(
+		Expression<Func<Frame<TPacket>, decimal>> Value,
+		ExpressionType Comparison
+	)
+		where TPacket:
+		Packet,
+		new() =>
+		Expression.Lambda<Func<Frame<TPacket>, bool>>(
+			Expression.MakeBinary(Comparison, Value.Body, Expression.Constant(decimal.Zero)),
+			Value.Parameters
+		);
+
+	/// <summary>
+	/// Clamps at zero so a segment never goes negative when the separate counts overlap or the
+	/// table changes between queries; e.g. Total 10 and Counted 12 gives 0, not -2.
+	/// </summary>
+	static long Rest(long Total, long Counted) => Math.Max(0L, Total - Counted);
+
+	static string DisplayName(IEnumerable<string> Values, string BlankName)
+	{
+		var Name = Values.Select(Value => (Value ?? StringTable.GetString26()).Trim())
+			.FirstOrDefault(Value => Value.Length > 0);
+		return string.IsNullOrEmpty(Name) ? BlankName : Name;
+	}
+
+	/// <summary>
+	/// Rows whose keys differ only in case or spaces are merged with their counts added; each
+	/// merged row keeps the normalized key.
+	/// </summary>
+	static List<KeyCount> Merge(IEnumerable<KeyCount> Rows) =>
+		Rows.GroupBy(Value => Normalize(Value.Key), StringComparer.Ordinal)
+			.Select(
+				Value =>
+					new KeyCount
+					{
+						Key = Value.Key,
+						Count = Value.Sum(Row => Row.Count),
+					}
+			)
+			.ToList();
+
+	/// <summary>
+	/// A null value is treated like an empty string, so null and blank keys always normalize to the
+	/// same empty key.
+	/// </summary>
+	static string Normalize(string Value) => (Value ?? StringTable.GetString26()).Trim().ToUpperInvariant();
+
+	static bool IsBlank(string Value) => Normalize(Value).Length == 0;
+
+	/// <summary>
+	/// Counts rows per category subject, blank keys first and every defined category present.
+	/// </summary>
+	static List<(string Name, long Count)> CategorySegments(
+		IEnumerable<CategoryRow> Categories,
+		IEnumerable<KeyCount> Rows
+	)
+	{
+		// Category ids are grouped after trimming and upper-casing, so ids that differ only in
+		// case or surrounding spaces share one name, taken from the first non-blank subject.
+		var Names = Categories.GroupBy(Value => Normalize(Value.Id), StringComparer.Ordinal)
+			.ToDictionary(
+				Value => Value.Key,
+				Value => SubjectName(
+					Value.Select(Row => Row.Subject).FirstOrDefault(Subject => !IsBlank(Subject)),
+					Value.Key
+				),
+				StringComparer.Ordinal
+			);
+		// Case-insensitive so that subject names differing only in case add into one segment.
+		var Counts = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase);
+		var Blank = 0L;
+		foreach (var Row in Rows)
+		{
+			var Key = Normalize(Row.Key);
+			if (Key.Length == 0)
+			{
+				Blank += Row.Count;
+				continue;
+			}
+			// A key with no defined category still gets its own segment, named by the normalized
+			// key itself, so unmatched usage is never dropped.
+			var Name = Names.TryGetValue(Key, out var Known) ? Known : SubjectName(null, Key);
+			Counts[Name] = Counts.GetValueOrDefault(Name) + Row.Count;
+		}
+		// Defined categories that no row uses are added with a zero count, so unused categories
+		// show up as empty segments.
+		foreach (var Name in Names.Values)
+		{
+			Counts.TryAdd(Name, 0L);
+		}
+
+		// The blank segment is always first, even when its count is zero; the named segments
+		// follow in case-insensitive order.
+		List<(string Name, long Count)> Segments = [(StringTable.GetString27(), Blank)];
+		Segments.AddRange(
+			Counts.Keys.Order(StringComparer.OrdinalIgnoreCase)
+				.Select(Name => (Name, Counts[Name]))
+		);
+		return Segments;
+	}
+
+	/// <summary>
+	/// Falls back to the key when the subject is blank, and to the blank label when the key is
+	/// empty too.
+	/// </summary>
+	static string SubjectName(string? Subject, string Fallback)
+	{
+		var Name = (Subject ?? StringTable.GetString26()).Trim();
+		if (Name.Length == 0)
+			Name = Fallback.Length == 0 ? StringTable.GetString27() : Fallback;
+		return Name;
+	}
+
+	/// <summary>
+	/// Every part is normalized, so files that differ only in case or surrounding spaces in any
+	/// part get the same identity.
+	/// </summary>
+	static string FileIdentity(FileCount Row) =>
+		string.Join(
+			StringTable.GetString28(),
+			Normalize(Row.ParentType),
+			Normalize(Row.ParentId),
+			Normalize(Row.Folder),
+			Normalize(Row.Name),
+			Normalize(Row.Extension)
+		);
+
+	sealed class KeyCount
+	{
+		public string Key { get; init; }
+		public long Count { get; init; }
+	}
+
+	/// <summary>
+	/// A normalized display name and the packet count using it.
+	/// </summary>
+	sealed class NameCount
+	{
+		public string First { get; init; }
+		public string Last { get; init; }
+		public long Count { get; init; }
+	}
+
+	/// <summary>
+	/// One client or matter category value and its subject, when that name exists.
+	/// </summary>
+	sealed class CategoryRow
+	{
+		public string Id { get; init; }
+		public string Subject { get; init; }
+	}
+
+	/// <summary>
+	/// One file's direct membership key and its content count.
+	/// </summary>
+	sealed class FileCount
+	{
+		public string ParentType { get; init; }
+		public string ParentId { get; init; }
+		public string Folder { get; init; }
+		public string Name { get; init; }
+		public string Extension { get; init; }
+		public long Count { get; init; }
+	}
+
+	/// <summary>
+	/// One matter-code-and-client frequency row.
+	/// </summary>
+	sealed class CodeClientCount
+	{
+		public string Code { get; init; } = StringTable.GetString26();
+		public string Client { get; init; } = StringTable.GetString26();
+		public long Count { get; init; }
+	}
+
+	/// <summary>
+	/// One packet status and its exact count.
+	/// </summary>
+	sealed class StatusCount
+	{
+		public PacketStatus Status { get; init; }
+		public long Count { get; init; }
+	}
+
+	/// <summary>
+	/// One explicit participant frame kind and its exact count.
+	/// </summary>
+	sealed class ParentKindCount
+	{
+		public string Parent { get; init; }
+		public string Kind { get; init; }
+		public long Count { get; init; }
+	}
+
+	/// <summary>
+	/// One participant role and its exact packet count.
+	/// </summary>
+	sealed class RoleCount
+	{
+		public string Type { get; init; }
+		public string Role { get; init; }
+		public long Count { get; init; }
+	}
+
+	/// <summary>
+	/// One content-type identifier joined to one file extension and its exact count.
+	/// </summary>
+	sealed class IdExtensionCount
+	{
+		public string Id { get; init; }
+		public string Extension { get; init; }
+		public long Count { get; init; }
+	}
+
+	/// <summary>
+	/// One client or matter document or notebook link keyed by participant and category.
+	/// </summary>
+	sealed class CategoryLinkCount
+	{
+		public string CategoryId { get; init; }
+		public string ParticipantId { get; init; }
+		public long Count { get; init; }
+	}
+}

@@ -1,0 +1,8 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Windows;
+
+namespace EvleNix.Utilities.Monitor.RestoreProgress.Wpf.Resources;
+
+public partial class __InterfaceExtensionDesignerResources : ResourceDictionary
+{
+}

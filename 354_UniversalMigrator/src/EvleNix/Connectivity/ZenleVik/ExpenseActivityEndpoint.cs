@@ -1,0 +1,7 @@
+namespace EvleNix.Connectivity.ZenleVik
+{
+	public class ExpenseActivityEndpoint : Endpoint<long, ExpenseActivityJson>
+	{
+		protected override string BaseUriFragment() => a.ay.xh();
+	}
+}

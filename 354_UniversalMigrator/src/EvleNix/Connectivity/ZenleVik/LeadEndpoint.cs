@@ -1,0 +1,7 @@
+namespace EvleNix.Connectivity.ZenleVik
+{
+	public class LeadEndpoint : Endpoint<long, LeadJson>
+	{
+		protected override string BaseUriFragment() => a.ay.xo();
+	}
+}

@@ -1,0 +1,14 @@
+namespace EvleNix.Connectivity.ZenleVik
+{
+	public class MatterEndpoint : Endpoint<long, MatterJson>
+	{
+		protected override string BaseUriFragment() => a.ay.xs();
+
+		protected override IDictionary<string, string> FieldParameters()
+		{
+			var ret = base.FieldParameters();
+			WithCustomFieldType(ret);
+			return ret;
+		}
+	}
+}

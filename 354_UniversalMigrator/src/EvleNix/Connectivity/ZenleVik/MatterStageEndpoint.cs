@@ -1,0 +1,7 @@
+namespace EvleNix.Connectivity.ZenleVik
+{
+	public class MatterStageEndpoint : Endpoint<long, MatterStageJson>
+	{
+		protected override string BaseUriFragment() => a.ay.xu();
+	}
+}

@@ -1,0 +1,7 @@
+namespace EvleNix.Connectivity.ZenleVik
+{
+	public class OfficeEndpoint : Endpoint<long, OfficeJson>
+	{
+		protected override string BaseUriFragment() => a.ay.xy();
+	}
+}

@@ -1,0 +1,7 @@
+namespace EvleNix.Connectivity.ZenleVik
+{
+	public class PhoneCommunicationEndpoint : Endpoint<long, PhoneCommunicationJson>
+	{
+		protected override string BaseUriFragment() => a.ay.ya();
+	}
+}

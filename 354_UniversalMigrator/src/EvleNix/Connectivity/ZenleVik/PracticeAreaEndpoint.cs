@@ -1,0 +1,7 @@
+namespace EvleNix.Connectivity.ZenleVik
+{
+	public class PracticeAreaEndpoint : Endpoint<long, PracticeAreaJson>
+	{
+		protected override string BaseUriFragment() => a.ay.yb();
+	}
+}

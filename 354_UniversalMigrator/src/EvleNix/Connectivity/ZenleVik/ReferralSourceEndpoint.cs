@@ -1,0 +1,7 @@
+namespace EvleNix.Connectivity.ZenleVik
+{
+	public class ReferralSourceEndpoint : Endpoint<long, ReferralSourceJson>
+	{
+		protected override string BaseUriFragment() => a.ay.yc();
+	}
+}

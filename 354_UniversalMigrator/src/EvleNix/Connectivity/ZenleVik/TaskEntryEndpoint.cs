@@ -1,0 +1,7 @@
+namespace EvleNix.Connectivity.ZenleVik
+{
+	public class TaskEntryEndpoint : Endpoint<long, TaskEntryJson>
+	{
+		protected override string BaseUriFragment() => a.ay.yd();
+	}
+}

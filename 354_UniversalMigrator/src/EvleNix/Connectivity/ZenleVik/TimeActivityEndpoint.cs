@@ -1,0 +1,7 @@
+namespace EvleNix.Connectivity.ZenleVik
+{
+	public class TimeActivityEndpoint : Endpoint<long, TimeActivityJson>
+	{
+		protected override string BaseUriFragment() => a.ay.yf();
+	}
+}

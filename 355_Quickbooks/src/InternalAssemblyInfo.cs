@@ -1,0 +1,13 @@
+#nullable enable
+#pragma warning disable
+using System;
+using System.Globalization;
+using System.Reflection;
+
+internal static class InternalAssemblyInfo
+{
+    public const string AssemblyVersionString = "26.11.20.1610";
+    public static Version AssemblyVersion {get;} = new Version(AssemblyVersionString);
+    public const string AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";
+    public static DateTimeOffset AssemblyBuildDate {get;} = DateTimeOffset.Parse(AssemblyBuildDateString, DateTimeFormatInfo.InvariantInfo);
+}

@@ -1,0 +1,36 @@
+using CsvHelper;
+
+namespace UniversalMigrator.Extract.FenteniaCloud.Legacy;
+
+/// <summary>
+/// Columns are matched by header name, so the headers in the exported file must read exactly as
+/// named.
+/// </summary>
+[CsvRecord]
+internal record DocumentCsv : DisplayRecord
+{
+    /// <summary>
+    ///     Gets the value for the Document path.
+    /// </summary>
+    [CsvColumn("Path")]
+    public string? Path { get; init; }
+
+    /// <summary>
+    ///     Gets the value for the Document name.
+    /// </summary>
+    [CsvColumn("Name")]
+    public string? Name { get; init; }
+
+    /// <summary>
+    ///     Gets the value for the Document matter ID.
+    /// </summary>
+    [CsvColumn("Matter ID")]
+    public string? MatterId { get; init; }
+
+    /// <inheritdoc />
+    public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
+    {
+        // The debugger display shows only Path, and Name and MatterId are left out.
+        return base.GetDebuggerDisplayBuilder(Builder).Data.Add(Path);
+    }
+}

@@ -1,0 +1,18 @@
+using Microsoft.Graph.Models;
+using System.Collections.Immutable;
+using System.Diagnostics.CodeAnalysis;
+
+namespace UniversalMigrator.Extract.Graph;
+
+public record class Return_Drives_FromOrganization_Results
+	: ReturnResult<ImmutableArray<Drive>?>
+{
+	/// <summary>
+	/// Record copy constructor for `with` copies; the nullable ImmutableArray lets a null result
+	/// differ from an empty one.
+	/// </summary>
+	[SetsRequiredMembers]
+	protected Return_Drives_FromOrganization_Results(Return_Drives_FromOrganization_Results original)
+		: base(original)
+	{ }
+}

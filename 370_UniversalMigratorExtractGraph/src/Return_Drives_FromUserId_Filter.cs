@@ -1,0 +1,11 @@
+using UniversalMigrator.Agents;
+
+namespace UniversalMigrator.Extract.Graph;
+
+/// <summary>
+/// Optional text filter paired with Return_Drives_FromUserId, holding a string through
+/// Include_Value.
+/// </summary>
+public record class Return_Drives_FromUserId_Filter
+	: Include_Value<string>
+{ }

@@ -1,0 +1,1 @@
+using System.Threading;using System.Collections.Generic;namespace UniversalMigrator.Connectivity.Pelvato;public abstract class Endpoint<TJson>:Endpoint{public abstract IAsyncEnumerable<TJson>ListAsync(CancellationToken Token=default);}

@@ -1,0 +1,13 @@
+/// <summary>
+/// The build date and version here are kept as both strings and parsed values, and each pair must
+/// stay identical when edited.
+/// </summary>
+internal static class InternalAssemblyInfo
+{
+    public const string AssemblyVersionString = "26.11.20.1610";
+    public const string AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";
+
+    public static System.DateTimeOffset AssemblyBuildDate { get; } = System.DateTimeOffset.Parse("11/20/2026 16:10:07 -06:00", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+
+    public static System.Version AssemblyVersion { get; } = new System.Version("26.11.20.1610");
+}

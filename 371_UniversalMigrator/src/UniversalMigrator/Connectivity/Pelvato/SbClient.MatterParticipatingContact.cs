@@ -1,0 +1,5 @@
+namespace UniversalMigrator.Connectivity.Pelvato;
+
+partial class SbClient
+{
+}

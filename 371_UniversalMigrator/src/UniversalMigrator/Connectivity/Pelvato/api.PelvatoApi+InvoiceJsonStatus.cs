@@ -1,0 +1,16 @@
+namespace UniversalMigrator.Connectivity.Pelvato;
+///<summary>
+///  (Unknown = 0,Paid = 1,Void = 2,Final = 3,Draft = 4,Deleted = 5)
+///</summary>
+public enum InvoiceJsonStatus : int
+{
+	/// <summary>
+	/// An unassigned invoice status is zero and reads as Unknown.
+	/// </summary>
+	Unknown = 0,
+	Paid = 1,
+	Void = 2,
+	Final = 3,
+	Draft = 4,
+	Deleted = 5,
+}

@@ -1,0 +1,44 @@
+#nullable enable
+namespace UniversalMigrator.Storage;
+
+public static class AddressPacketLocations
+{
+    /// <summary>
+    /// A label counts as primary when it mentions "main" or "office", so "Main Office" and "office
+    /// 2" both qualify.
+    /// </summary>
+    public static bool IsPrimary(string Input)
+    {
+        RegionalizedString Text = Input.AsText();
+        return Text.Contains("main") || Text.Contains("office");
+    }
+
+    /// <summary>
+    /// Falls back to the caller's default, then Other, so this never returns null.
+    /// </summary>
+    public static AddressPacketLocation Parse(string Input, AddressPacketLocation? Default = null) => TryParse(Input) ?? Default ?? AddressPacketLocation.Other;
+
+    /// <summary>
+    /// Substring checks run top to bottom and the first hit wins, so "home office" becomes Work.
+    /// Put more specific words above general ones.
+    /// </summary>
+    public static AddressPacketLocation? TryParse(string Input)
+    {
+        RegionalizedString Text = Input.AsText();
+        return Text.Contains("work") ? AddressPacketLocation.Work
+            : Text.Contains("office") ? AddressPacketLocation.Work
+            : Text.Contains("branch") ? AddressPacketLocation.Work
+            : Text.Contains("employee") ? AddressPacketLocation.Work
+            : Text.Contains("default") ? AddressPacketLocation.Work
+            : Text.Contains("mobile") ? AddressPacketLocation.Mobile
+            : Text.Contains("cell") ? AddressPacketLocation.Mobile
+            : Text.Contains("mobile") ? AddressPacketLocation.Mobile
+            : Text.Contains("pager") ? AddressPacketLocation.Mobile
+            : Text.Contains("billing") ? AddressPacketLocation.Billing
+            : Text.Contains("invoice") ? AddressPacketLocation.Billing
+            : Text.Contains("home") ? AddressPacketLocation.Home
+            : Text.Contains("personal") ? AddressPacketLocation.Home
+            : Text.Contains("misc") ? AddressPacketLocation.Other
+            : null;
+    }
+}

@@ -1,0 +1,112 @@
+using System.Globalization;
+
+namespace UniversalMigrator.Storage
+{
+	public class CustomFieldValuePacket
+		: PolymorphicPacket, 
+		IHasCustomFieldDefinitionId
+	{
+		/// <summary>
+		/// Must be valid along with a non-blank Value for the packet to be valid.
+		/// </summary>
+		public CustomFieldDefinitionPacketId CustomFieldDefinition { get; set; } = new();
+		public string Value { get; set; } = FrameGlobal.EmptyString;
+		public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
+		{
+			return (base.GetDebuggerDisplayBuilder(Builder)
+				.Data.Add(Value));
+		}
+		public override bool IsValid()
+		{
+			return (base.IsValid()
+				&& CustomFieldDefinition.IsValid()
+				&& Value.IsNotBlank());
+		}
+		/// <summary>
+		/// Converts a raw source value to stored text; numbers and bools use the invariant culture
+		/// so output does not vary with the machine locale.
+		/// </summary>
+		public static string StringValue(object? Input)
+		{
+			string Output;
+			switch (Input)
+			{
+				// Date and time kinds are written as ISO 8601 text.
+				case DateTimeOffset Value:
+				{
+					Output = Value.Format().AsIso8601();
+					break;
+				}
+				case DateTime Value:
+				{
+					Output = Value.Format().AsIso8601();
+					break;
+				}
+				case DateOnly Value:
+				{
+					Output = Value.Format().AsIso8601();
+					break;
+				}
+				case TimeOnly Value:
+				{
+					Output = Value.Format().AsIso8601();
+					break;
+				}
+				case TimeSpan Value:
+				{
+					// TimeSpan uses the default, culture-insensitive constant format.
+					Output = Value.ToString();
+					break;
+				}
+				case string Value:
+				{
+					Output = Value;
+					break;
+				}
+				case long Value:
+				{
+					Output = Value.ToString(CultureInfo.InvariantCulture);
+					break;
+				}
+				case int Value:
+				{
+					Output = Value.ToString(CultureInfo.InvariantCulture);
+					break;
+				}
+				case short Value:
+				{
+					Output = Value.ToString(CultureInfo.InvariantCulture);
+					break;
+				}
+				case double Value:
+				{
+					Output = Value.ToString(CultureInfo.InvariantCulture);
+					break;
+				}
+				case float Value:
+				{
+					Output = Value.ToString(CultureInfo.InvariantCulture);
+					break;
+				}
+				case decimal Value:
+				{
+					Output = Value.ToString(CultureInfo.InvariantCulture);
+					break;
+				}
+				case bool Value:
+				{
+					Output = Value.ToString(CultureInfo.InvariantCulture);
+					break;
+				}
+				// Unlisted types fall back to interpolation, which yields an empty string for null
+				// input.
+				default:
+				{
+					Output = $"{Input}";
+					break;
+				}
+			}
+			return Output;
+		}
+	}
+}

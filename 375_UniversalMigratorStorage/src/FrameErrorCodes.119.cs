@@ -1,0 +1,11 @@
+using UniversalMigrator.Storage;
+
+namespace UniversalMigrator.Storage;
+
+public static partial class FrameErrorCodes
+{
+    /// <summary>
+    /// Message that MissingParentException uses as its DefaultLog.
+    /// </summary>
+    public static string MissingParent_Log => @"Missing required parent.";
+}

@@ -1,0 +1,11 @@
+using UniversalMigrator.Storage;
+
+namespace UniversalMigrator.Storage;
+
+public static partial class FrameErrorCodes
+{
+    /// <summary>
+    /// Message that MissingAuthorException uses as its DefaultLog.
+    /// </summary>
+    public static string MissingAuthor_Log => @"Missing required author.";
+}

@@ -1,0 +1,422 @@
+using System;
+using System.Collections.Generic;
+
+namespace UniversalMigrator.Storage;
+
+/// <summary>
+/// Table names for every staged packet kind. All are built once in the static constructor and never
+/// change afterwards, so the names are fixed for the process lifetime.
+/// </summary>
+public static class MigrationDbContextTables
+{
+	public static string ErrorPacket { get; }
+
+	public static string UnmappedEntityPacket { get; }
+
+	public static string UnmappedRelationshipPacket { get; }
+
+	public static string UnmappedActionPacket { get; }
+
+	public static string Prefix { get; }
+
+	public static string PostalAddressPacket { get; }
+
+	public static string EmailAddressPacket { get; }
+
+	public static string SocialAddressPacket { get; }
+
+	public static string PhoneAddressPacket { get; }
+
+	public static string WebAddressPacket { get; }
+
+	public static string ActivityTagPacket { get; }
+
+	public static string ActivityTagCategoryPacket { get; }
+
+	public static string ActivityTagRelatedEntityPacket { get; }
+
+	public static string UserPacket { get; }
+
+	public static string UserCategoryPacket { get; }
+
+	public static string UserCategoryParticipatingEntityPacket { get; }
+
+	public static string OfficePacket { get; }
+
+	public static string OfficeParticipatingEntityPacket { get; }
+
+	public static string CalendarEntryPacket { get; }
+
+	public static string CalendarEntryCategoryPacket { get; }
+
+	public static string CalendarEntryCategoryParticipatingEntityPacket { get; }
+
+	public static string CalendarEntryRelatedEntityPacket { get; }
+
+	public static string CalendarEntryParticipatingEntityPacket { get; }
+
+	public static string CalendarEntryParticipatingEmailAddressPacket { get; }
+
+	public static string ContactPacket { get; }
+
+	public static string ContactRelatedEntityPacket { get; }
+
+	public static string ContactCategoryPacket { get; }
+
+	public static string ContactCategoryParticipatingEntityPacket { get; }
+
+	public static string CustomObjectDefinitionPacket { get; }
+
+	public static string CustomObjectInstancePacket { get; }
+
+	public static string CustomObjectInstanceRelatedEntityPacket { get; }
+
+	public static string CustomFieldCategoryPacket { get; }
+
+	public static string CustomFieldCategoryParticipatingEntityPacket { get; }
+
+	public static string CustomFieldDefinitionPacket { get; }
+
+	public static string CustomFieldPresetPacket { get; }
+
+	public static string MatterPacket { get; }
+
+	public static string MatterCategoryPacket { get; }
+
+	public static string MatterCategoryParticipatingEntityPacket { get; }
+
+	public static string MatterStagePacket { get; }
+
+	public static string MatterParticipatingEntityPacket { get; }
+
+	public static string PracticeAreaPacket { get; }
+
+	public static string DocumentDrivePacket { get; }
+
+	public static string DocumentFolderPacket { get; }
+
+	public static string DocumentFilePacket { get; }
+
+	public static string DocumentFileVersionPacket { get; }
+
+	public static string DocumentShortcutPacket { get; }
+
+	public static string DocumentCategoryPacket { get; }
+
+	public static string TaskEntryCategoryPacket { get; }
+
+	public static string TaskEntryCategoryParticipatingEntityPacket { get; }
+
+	public static string TaskEntryPacket { get; }
+
+	public static string TaskEntryRelatedEntityPacket { get; }
+
+	public static string TaskEntryAssignedToEntityPacket { get; }
+
+	public static string CommunicationPacket { get; }
+
+	public static string CommunicationRelatedEntityPacket { get; }
+
+	public static string CommunicationParticipatingEntityPacket { get; }
+
+	public static string CommunicationParticipatingEmailAddressPacket { get; }
+
+	public static string CommunicationParticipatingPhoneNumberPacket { get; }
+
+	public static string CommunicationDocumentFilePacket { get; }
+
+	public static string ArInvoicePacket { get; }
+
+	public static string ArInvoiceRelatedEntityPacket { get; }
+
+	public static string ArPaymentPacket { get; }
+
+	public static string ArPaymentAllocationPacket { get; }
+
+	public static string TimeActivityPacket { get; }
+
+	public static string TimeActivityTemplatePacket { get; }
+
+	public static string FeeActivityPacket { get; }
+
+	public static string FeeActivityTemplatePacket { get; }
+
+	public static string ExpenseActivityPacket { get; }
+
+	public static string ExpenseActivityTemplatePacket { get; }
+
+	public static string GlBankAccountPacket { get; }
+
+	public static string GlCategoryPacket { get; }
+
+	public static string GlTransactionPacket { get; }
+
+	public static string GlActivityPacket { get; }
+
+	public static string LibraryFolderPacket { get; }
+
+	public static string LibraryDocumentPacket { get; }
+
+	public static string TextSnippetPacket { get; }
+
+	public static string TextSnippetAssignedToEntityPacket { get; }
+
+	public static string RateClassPacket { get; }
+
+	public static string RateClassParticipatingEntityPacket { get; }
+
+	public static string RateClassAssignedToEntityPacket { get; }
+
+	public static string WorkflowPacket { get; }
+
+	public static string WorkflowMatterPacket { get; }
+
+	public static string WorkflowPracticeAreaPacket { get; }
+
+	public static string ReminderPacket { get; }
+
+	public static string ReminderParticipatingEntityPacket { get; }
+
+	public static string ReminderParticipatingEmailPacket { get; }
+
+	public static string ReminderRelatedEntityPacket { get; }
+
+	public static string NotePacket { get; }
+
+	public static string NoteCategoryPacket { get; }
+
+	public static string NoteCategoryParticipatingEntityPacket { get; }
+
+	public static string SecurityPacket { get; }
+
+	public static string LogPacket { get; }
+
+	public static string CustomFieldValuePacket { get; }
+
+	public static string TagPacket { get; }
+
+	public static string TagRelatedEntityPacket { get; }
+
+	public static string DamagePacket { get; }
+
+	public static string InsurancePolicyPacket { get; }
+
+	public static string InsurancePolicyParticipatingEntityPacket { get; }
+
+	public static string InsurancePolicyRelatedEntityPacket { get; }
+
+	public static string ApInvoicePacket { get; }
+
+	public static string ApPaymentPacket { get; }
+
+	public static string ApPaymentAllocationPacket { get; }
+
+	/// <summary>
+	/// The assignments to Prefix and the local prefixes must come before any name built from them;
+	/// moving a name above its prefix would concatenate with null.
+	/// </summary>
+	static MigrationDbContextTables()
+	{
+		// These four names carry no "mm_" prefix, unlike every other table name set below.
+		ErrorPacket = "ErrorPacket";
+		UnmappedEntityPacket = "UnmappedEntityPacket";
+		UnmappedRelationshipPacket = "UnmappedRelationshipPacket";
+		UnmappedActionPacket = "UnmappedActionPacket";
+		// Every other table name starts with this value, for example "mm_usr_User" or
+		// "mm_cal_CalendarEntry".
+		Prefix = "mm_";
+		// Accounting prefixes nest. "mm_acc_" gives "mm_acc_ar_", "mm_acc_ap_" and "mm_acc_fs_",
+		// so ArInvoicePacket is "mm_acc_ar_Invoice" and GlBankAccountPacket is
+		// "mm_acc_fs_BankAccount".
+		string prefix = Prefix + "acc_";
+		string prefix2 = prefix + "ar_";
+		string prefix3 = prefix + "ap_";
+		string prefix4 = prefix + "fs_";
+		// The core, document and library prefixes give names such as "mm_core_Note", "mm_doc_File"
+		// and "mm_lib_File".
+		string prefix5 = Prefix + "core_";
+		string prefix6 = Prefix + "doc_";
+		string prefix7 = Prefix + "lib_";
+		// These suffixes are appended to a parent name for link tables. For example, CalendarEntry
+		// plus text gives "mm_cal_CalendarEntryParticipant", and Contact plus text2 gives
+		// "mm_cnt_ContactRelatedEntity".
+		string text = "Participant";
+		string text2 = "RelatedEntity";
+		string text3 = "EmailAddress";
+		string text4 = "PhoneNumber";
+		string text5 = "User";
+		// Insurance and damage tables use this prefix, giving names such as
+		// "mm_iab_InsurancePolicyRelatedEntity".
+		string prefix8 = Prefix + "iab_";
+		UserPacket = Prefix + "usr_User";
+		UserCategoryPacket = Prefix + "usr_UserCategory";
+		// Properties named ParticipatingEntity map to tables ending in "Participant", not
+		// "ParticipatingEntity".
+		UserCategoryParticipatingEntityPacket = Prefix + "usr_UserCategory" + text;
+		OfficePacket = Prefix + "ofc_Office";
+		OfficeParticipatingEntityPacket = Prefix + "ofc_Office" + text;
+		PostalAddressPacket = prefix5 + "PostalAddress";
+		EmailAddressPacket = prefix5 + "EmailAddress";
+		SocialAddressPacket = prefix5 + "SocialAddress";
+		PhoneAddressPacket = prefix5 + "PhoneAddress";
+		WebAddressPacket = prefix5 + "WebAddress";
+		NotePacket = prefix5 + "Note";
+		NoteCategoryPacket = prefix5 + "NoteCategory";
+		NoteCategoryParticipatingEntityPacket = prefix5 + "NoteCategory" + text;
+		SecurityPacket = prefix5 + "Security";
+		LogPacket = prefix5 + "Log";
+		CalendarEntryPacket = Prefix + "cal_CalendarEntry";
+		CalendarEntryCategoryPacket = Prefix + "cal_CalendarEntryCategory";
+		CalendarEntryCategoryParticipatingEntityPacket = Prefix + "cal_CalendarEntryCategory" + text;
+		CalendarEntryRelatedEntityPacket = Prefix + "cal_CalendarEntry" + text2;
+		CalendarEntryParticipatingEntityPacket = Prefix + "cal_CalendarEntry" + text;
+		// Email participant tables end in "EmailAddress". For example, this one is
+		// "mm_cal_CalendarEntryEmailAddress".
+		CalendarEntryParticipatingEmailAddressPacket = Prefix + "cal_CalendarEntry" + text3;
+		ContactPacket = Prefix + "cnt_Contact";
+		ContactRelatedEntityPacket = Prefix + "cnt_Contact" + text2;
+		ContactCategoryPacket = Prefix + "cnt_ContactCategory";
+		ContactCategoryParticipatingEntityPacket = Prefix + "cnt_ContactCategory" + text;
+		CustomObjectDefinitionPacket = Prefix + "cst_CustomObjectDefinition";
+		CustomObjectInstancePacket = Prefix + "cst_CustomObjectInstance";
+		CustomObjectInstanceRelatedEntityPacket = Prefix + "cst_CustomObjectInstance" + text2;
+		CustomFieldCategoryPacket = Prefix + "cst_CustomFieldCategory";
+		CustomFieldCategoryParticipatingEntityPacket = Prefix + "cst_CustomFieldCategory" + text;
+		CustomFieldDefinitionPacket = Prefix + "cst_CustomFieldDefinition";
+		CustomFieldPresetPacket = Prefix + "cst_CustomFieldPreset";
+		CustomFieldValuePacket = Prefix + "cst_CustomFieldValue";
+		MatterCategoryPacket = Prefix + "mat_MatterCategory";
+		MatterCategoryParticipatingEntityPacket = Prefix + "mat_MatterCategory" + text;
+		MatterPacket = Prefix + "mat_Matter";
+		MatterStagePacket = Prefix + "mat_MatterStage";
+		MatterParticipatingEntityPacket = Prefix + "mat_Matter" + text;
+		PracticeAreaPacket = Prefix + "mat_PracticeArea";
+		// The document and library tables share the suffixes "Folder" and "File" and are kept
+		// apart only by their "mm_doc_" or "mm_lib_" prefix.
+		DocumentDrivePacket = prefix6 + "Drive";
+		DocumentFolderPacket = prefix6 + "Folder";
+		DocumentFilePacket = prefix6 + "File";
+		DocumentFileVersionPacket = prefix6 + "FileVersion";
+		DocumentShortcutPacket = prefix6 + "Shortcut";
+		DocumentCategoryPacket = prefix6 + "Category";
+		LibraryFolderPacket = prefix7 + "Folder";
+		LibraryDocumentPacket = prefix7 + "File";
+		TaskEntryCategoryPacket = Prefix + "tsk_TaskEntryCategory";
+		TaskEntryCategoryParticipatingEntityPacket = Prefix + "tsk_TaskEntryCategory" + text;
+		TaskEntryPacket = Prefix + "tsk_TaskEntry";
+		TaskEntryRelatedEntityPacket = Prefix + "tsk_TaskEntry" + text2;
+		// AssignedToEntity tables end in "User". For example, this one is "mm_tsk_TaskEntryUser".
+		TaskEntryAssignedToEntityPacket = Prefix + "tsk_TaskEntry" + text5;
+		CommunicationPacket = Prefix + "com_Communication";
+		CommunicationRelatedEntityPacket = Prefix + "com_Communication" + text2;
+		CommunicationParticipatingEntityPacket = Prefix + "com_Communication" + text;
+		CommunicationParticipatingEmailAddressPacket = Prefix + "com_Communication" + text3;
+		CommunicationParticipatingPhoneNumberPacket = Prefix + "com_Communication" + text4;
+		CommunicationDocumentFilePacket = Prefix + "com_CommunicationDocumentFile";
+		ArInvoicePacket = prefix2 + "Invoice";
+		ArInvoiceRelatedEntityPacket = prefix2 + "Invoice" + text2;
+		ArPaymentPacket = prefix2 + "Payment";
+		ArPaymentAllocationPacket = prefix2 + "PaymentAllocation";
+		ActivityTagPacket = prefix + "ActivityTag";
+		ActivityTagCategoryPacket = prefix + "ActivityTagCategory";
+		ActivityTagRelatedEntityPacket = prefix + "ActivityTag" + text2;
+		TimeActivityPacket = prefix + "TimeActivity";
+		TimeActivityTemplatePacket = prefix + "TimeActivityTemplate";
+		FeeActivityPacket = prefix + "FeeActivity";
+		FeeActivityTemplatePacket = prefix + "FeeActivityTemplate";
+		ExpenseActivityPacket = prefix + "ExpenseActivity";
+		ExpenseActivityTemplatePacket = prefix + "ExpenseActivityTemplate";
+		GlBankAccountPacket = prefix4 + "BankAccount";
+		GlCategoryPacket = prefix4 + "Category";
+		GlTransactionPacket = prefix4 + "Transaction";
+		GlActivityPacket = prefix4 + "Activity";
+		TextSnippetPacket = Prefix + "tsp_TextSnippet";
+		TextSnippetAssignedToEntityPacket = Prefix + "tsp_TextSnippet" + text5;
+		// Rate classes sit under the receivables prefix: "mm_acc_ar_RateClass",
+		// "mm_acc_ar_RateClassParticipant" and "mm_acc_ar_RateClassUser".
+		RateClassPacket = prefix2 + "RateClass";
+		RateClassParticipatingEntityPacket = prefix2 + "RateClass" + text;
+		RateClassAssignedToEntityPacket = prefix2 + "RateClass" + text5;
+		WorkflowPacket = Prefix + "wfl_Workflow";
+		WorkflowMatterPacket = Prefix + "wfl_WorkflowMatter";
+		WorkflowPracticeAreaPacket = Prefix + "wfl_WorkflowPracticeArea";
+		ReminderPacket = Prefix + "rmd_Reminder";
+		ReminderParticipatingEntityPacket = Prefix + "rmd_Reminder" + text;
+		ReminderParticipatingEmailPacket = Prefix + "rmd_Reminder" + text3;
+		ReminderRelatedEntityPacket = Prefix + "rmd_Reminder" + text2;
+		TagPacket = prefix5 + "Tag";
+		TagRelatedEntityPacket = prefix5 + "Tag" + text2;
+		// Payables tables use "mm_acc_ap_"; for example, the invoice table is "mm_acc_ap_Invoice".
+		// Its receivables counterpart differs only in the "ar_" segment.
+		ApInvoicePacket = prefix3 + "Invoice";
+		ApPaymentPacket = prefix3 + "Payment";
+		ApPaymentAllocationPacket = prefix3 + "PaymentAllocation";
+		DamagePacket = prefix8 + "Damage";
+		InsurancePolicyPacket = prefix8 + "InsurancePolicy";
+		InsurancePolicyParticipatingEntityPacket = prefix8 + "InsurancePolicy" + text;
+		InsurancePolicyRelatedEntityPacket = prefix8 + "InsurancePolicy" + text2;
+	}
+
+	public static string GetTableNameForPacket<TPacket>() where TPacket : Packet, new()
+	{
+		return GetTableNameForPacket(typeof(TPacket));
+	}
+
+	public static string GetTableNameForPacket(Type Type)
+	{
+		// This looks up the schema's packet map rather than the names above. The indexer throws if
+		// the type was never registered.
+		return MigrationDbContextSchema.Tables_ByPacketType[Type].TableName;
+	}
+
+	public static string GetTableNameForFrame<TFrame>() where TFrame : Frame
+	{
+		return GetTableNameForFrame(typeof(TFrame));
+	}
+
+	public static string GetTableNameForFrame(Type Type)
+	{
+		// This also uses the indexer, so an unregistered frame type throws instead of returning an
+		// empty name.
+		return MigrationDbContextSchema.Tables_ByFrameType[Type].TableName;
+	}
+
+	public static string GetTableNameForInstance(object Instance)
+	{
+		return GetTableNameForType(Instance.GetType());
+	}
+
+	public static string GetTableNameForType<T>()
+	{
+		return GetTableNameForType(typeof(T));
+	}
+
+	/// <summary>
+	/// Frame types are checked first and packet types second. If a type appears in both maps, its
+	/// frame entry wins.
+	/// </summary>
+	public static string GetTableNameForType(Type Type)
+	{
+		string result = "";
+		MigrationDbContextTypeInfo migrationDbContextTypeInfo = DictionaryExtensions_Class_Class.TryGetValue<Type, MigrationDbContextTypeInfo>((IDictionary<Type, MigrationDbContextTypeInfo>)MigrationDbContextSchema.Tables_ByFrameType, Type, (MigrationDbContextTypeInfo)null);
+		if (migrationDbContextTypeInfo != null)
+		{
+			result = migrationDbContextTypeInfo.TableName;
+		}
+		else
+		{
+			MigrationDbContextTypeInfo migrationDbContextTypeInfo2 = DictionaryExtensions_Class_Class.TryGetValue<Type, MigrationDbContextTypeInfo>((IDictionary<Type, MigrationDbContextTypeInfo>)MigrationDbContextSchema.Tables_ByPacketType, Type, (MigrationDbContextTypeInfo)null);
+			if (migrationDbContextTypeInfo2 != null)
+			{
+				result = migrationDbContextTypeInfo2.TableName;
+			}
+			else
+			{
+				// If the type is in neither map, this throws instead of returning the empty
+				// default, so callers never receive an empty table name.
+				throw new InvalidOperationException();
+			}
+		}
+		return result;
+	}
+}

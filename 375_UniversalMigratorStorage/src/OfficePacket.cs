@@ -1,0 +1,17 @@
+namespace UniversalMigrator.Storage;
+
+/// <summary>
+/// Offices form a tree through ParentOffice.
+/// </summary>
+public class OfficePacket
+	: CategoryPacket
+	, IParentCategoryPacket<OfficePacket, OfficePacketId>
+{
+	OfficePacketId IParentCategoryPacket<OfficePacket, OfficePacketId>.ParentCategory
+	{
+		get => ParentOffice;
+		set => ParentOffice = value;
+	}
+
+	public OfficePacketId ParentOffice { get; set; } = new();
+}

@@ -1,0 +1,24 @@
+#nullable enable
+namespace UniversalMigrator.Storage;
+
+public static class PhoneAddressPacketKinds
+{
+
+    public static PhoneAddressPacketKind Parse(string Input, PhoneAddressPacketKind? Default = null) => TryParse(Input) ?? Default ?? PhoneAddressPacketKind.Other;
+
+    /// <summary>
+    /// Pager, fax and TTY are checked before "phone", so "fax phone" becomes Fax. Mobile and cell
+    /// numbers both map to Phone.
+    /// </summary>
+    public static PhoneAddressPacketKind? TryParse(string Input)
+    {
+        RegionalizedString Text = Input.AsText();
+        return Text.Contains("pager") ? PhoneAddressPacketKind.Pager
+            : Text.Contains("fax") ? PhoneAddressPacketKind.Fax
+            : Text.Contains("tty") ? PhoneAddressPacketKind.TTY
+            : Text.Contains("phone") ? PhoneAddressPacketKind.Phone
+            : Text.Contains("mobile") ? PhoneAddressPacketKind.Phone
+            : Text.Contains("cell") ? PhoneAddressPacketKind.Phone
+            : null;
+    }
+}

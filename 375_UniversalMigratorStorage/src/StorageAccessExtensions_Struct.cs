@@ -1,0 +1,75 @@
+using System.Linq.Expressions;
+using UniversalMigrator.Storage.InMemory;
+
+namespace UniversalMigrator.Storage;
+
+/// <summary>
+/// Provides extension methods for <see cref="StorageAccess"/>
+/// </summary>
+public static class StorageAccessExtensions_Struct
+{
+	/// <summary>
+	/// Gets a value that is required to exist not existing
+	/// </summary>
+	/// <typeparam name="TSourcePacket">The type of packet to get the result id from</typeparam>
+	/// <typeparam name="TResultPacket">The type of packet to get the result from</typeparam>
+	/// <typeparam name="TResult">The type of the result</typeparam>
+	/// <param name="This">The storage access instance</param>
+	/// <param name="Input">The frame of the <typeparamref name="TSourcePacket"/> to get the key value from</param>
+	/// <param name="Results">The results to get the value from</param>
+	/// <param name="ValueFunc">The value getter</param>
+	/// <param name="ValueExpression">The expression to get the value</param>
+	/// <returns>The value</returns>
+	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>
+	(
+		this StorageAccess This,
+		Frame<TSourcePacket> Input,
+		Map_Id_To_Result<TResultPacket, TResult> Results,
+		Func<Frame<TSourcePacket>, string> ValueFunc,
+		Expression<Func<Frame<TSourcePacket>, string>> ValueExpression
+	)
+		where TSourcePacket : Packet, new()
+		where TResultPacket : Packet, new()
+		where TResult : struct
+	{
+		// Same as the class variant, but TResult is a struct; the separate class exists because
+		// the nullable return differs for value types.
+		string Value = ValueFunc.Invoke(Input);
+		// The factory is lazy, so a successful lookup costs no column-name resolution.
+		return Results.Id_To_Value.GetOrThrow(Value,
+			(x) => This.MissingResult<TSourcePacket, TResultPacket>(Value, ValueExpression));
+	}
+
+	/// <summary>
+	/// Gets a value that is not required to exist not existing
+	/// Throws if something else went wrong
+	/// </summary>
+	/// <typeparam name="TSourcePacket">The type of packet to get the result id from</typeparam>
+	/// <typeparam name="TResultPacket">The type of packet to get the result from</typeparam>
+	/// <typeparam name="TResult">The type of the result</typeparam>
+	/// <param name="This">The storage access instance</param>
+	/// <param name="Input">The frame of the <typeparamref name="TSourcePacket"/> to get the key value from</param>
+	/// <param name="Results">The results to get the value from</param>
+	/// <param name="ValueFunc">The value getter</param>
+	/// <param name="ValueExpression">The expression to get the value</param>
+	/// <returns>The value</returns>
+	public static TResult? GetIfPresentOrThrow<TSourcePacket, TResultPacket, TResult>
+	(
+		this StorageAccess This,
+		Frame<TSourcePacket> Input,
+		Map_Id_To_Result<TResultPacket, TResult> Results,
+		Func<Frame<TSourcePacket>, string> ValueFunc,
+		Expression<Func<Frame<TSourcePacket>, string>> ValueExpression
+	)
+		where TSourcePacket : Packet, new()
+		where TResultPacket : Packet, new()
+		where TResult : struct
+	{
+		// The key is captured once so the lookup and any error agree on the same value.
+		string Value = ValueFunc.Invoke(Input);
+		// An absent key gives a null Nullable of TResult rather than a default struct, so a
+		// missing entry can be told apart from a zero value.
+		return Results.Id_To_Value.GetIfPresentOrThrow(Value,
+			(x) => This.MissingResult<TSourcePacket, TResultPacket>(Value, ValueExpression));
+	}
+}

@@ -1,0 +1,22 @@
+namespace UniversalMigrator.Storage;
+
+public static class TaskEntryPacketPriorities
+{
+	#region Parse.
+	/// <summary>
+	/// Matching ignores case; "1" is highest and "3" lowest, and anything else, null included,
+	/// gives Unknown or the enum default.
+	/// </summary>
+	public static TaskEntryPacketPriority Parse(string? Input, TaskEntryPacketPriority? Unknown = default)
+	{
+		return Input?.ToUpperInvariant() switch
+		{
+			@"HIGH" => TaskEntryPacketPriority.High,
+			@"1" => TaskEntryPacketPriority.High,
+			@"2" => TaskEntryPacketPriority.Normal,
+			@"3" => TaskEntryPacketPriority.Low,
+			_ => Unknown ?? default,
+		};
+	}
+	#endregion
+}

@@ -1,0 +1,7 @@
+/*|!-----------------------------------------------!|*/
+/*|!         BUILD-GENERATED FILE                  !|*/
+/*|!              DO NOT EDIT!                     !|*/
+/*|!-----------------------------------------------!|*/
+internal static class InternalAssemblyInfo{public const string AssemblyBuildDateString = "11/20/2026 16:10:07 -06:00";public const string AssemblyVersionString = "26.11.20.1610";
+    public static System.Version AssemblyVersion { get; } = new System.Version(Strings.StringTable.GetVersionText());
+    public static System.DateTimeOffset AssemblyBuildDate { get; } = System.DateTimeOffset.Parse(Strings.StringTable.GetBuildDateText(), System.Globalization.DateTimeFormatInfo.InvariantInfo);}

@@ -1,0 +1,8 @@
+namespace UniversalMigrator.Connectivity.DynamicsBase;
+
+public record DateTimeAttributeMetadataJson : AttributeMetadataJson
+{
+    public DateTimeOffset? MinSupportedValue { get; init; }
+
+    public DateTimeOffset? MaxSupportedValue { get; init; }
+}

@@ -1,0 +1,6 @@
+namespace UniversalMigrator.Connectivity.DynamicsBase;
+
+public record EnumAttributeMetadataJson : AttributeMetadataJson
+{
+    public StandardOptionSetDefinitionJson OptionSet { get; init; }
+}

@@ -1,0 +1,8 @@
+namespace UniversalMigrator.Connectivity.DynamicsBase;
+
+/// <summary>
+/// Empty marker subtype: memo columns add no fields beyond the base metadata.
+/// </summary>
+public record MemoAttributeMetadataJson : AttributeMetadataJson
+{
+}

@@ -1,0 +1,5 @@
+namespace UniversalMigrator.Connectivity.DynamicsBase;
+
+public record StatusAttributeMetadataJson : EnumAttributeMetadataJson
+{
+}

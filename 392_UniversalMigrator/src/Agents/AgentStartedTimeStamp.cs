@@ -1,0 +1,10 @@
+using System;
+using System.Diagnostics;
+
+namespace UniversalMigrator.Agents;
+
+/// <summary>
+/// Inherits everything from TimeStamp; only the debugger display type differs.
+/// </summary>
+[DebuggerDisplay(Value1,Type = nameof(AgentStartedTimeStamp))]
+public record AgentStartedTimeStamp : TimeStamp;

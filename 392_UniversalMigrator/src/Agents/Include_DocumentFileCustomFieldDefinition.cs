@@ -1,0 +1,15 @@
+#pragma warning disable CS1591 // Missing XML comment for publicly visible type or method
+
+using UniversalMigrator.Storage;
+
+namespace UniversalMigrator.Agents
+{
+    /// <summary>
+    /// Represents custom-field-definition packets, for reading, search, and filtering.
+    /// </summary>
+    /// <remarks>
+    /// Read-only facts for the document-file+custom-field-definition family, exposed for reading, search, and filtering.
+    /// </remarks>
+    public record Include_DocumentFileCustomFieldDefinition
+        : Include_CustomFieldDefinition<DocumentFilePacket>;
+}

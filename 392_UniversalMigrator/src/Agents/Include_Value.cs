@@ -1,0 +1,4 @@
+namespace UniversalMigrator.Agents;
+
+public record Include_Value()
+   : AgentOptionsFlag;

@@ -1,0 +1,10 @@
+using UniversalMigrator.References;
+
+
+namespace UniversalMigrator.Agents;
+
+public abstract record InjectorAgentOptionsBase
+	: AgentOptionsBase
+
+{
+};

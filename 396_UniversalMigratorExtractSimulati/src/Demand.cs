@@ -1,0 +1,18 @@
+namespace UniversalMigrator.Extract.Simulation.AI;
+
+/// <summary>
+/// Explicit int values fix each member's number, so reordering members will not change stored or
+/// generated values.
+/// </summary>
+public enum PhoneKind : int
+{
+    Home = 0, 
+    Work = 1, 
+    Fax = 2, 
+}
+
+public enum PlaceKind : int
+{
+    Home = 0, 
+    Work = 1, 
+}

@@ -1,0 +1,3 @@
+using System;
+
+[assembly: System.Runtime.Versioning.TargetFrameworkAttribute(".NETCoreApp,Version=v11.0", FrameworkDisplayName = "")]
