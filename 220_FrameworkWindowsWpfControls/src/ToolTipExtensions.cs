@@ -48,11 +48,11 @@ namespace Framework.Windows.Wpf.Controls
                 // element's tree and does not inherit it.
                 if (ToolTipAdapter.Create(sender) is ToolTipAdapter Adapter)
                 {
-                    if (DataContextAdapter.Create(Adapter.ToolTip) is DataContextAdapter DataContextAdapter)
+                    if (DataContextAdapter.Create(Adapter.ToolTip) is DataContextAdapter TipAdapter)
                     {
                         // Has no effect when the tooltip has no DataContext, for example a plain
                         // string.
-                        DataContextAdapter.DataContext = ToolTipExtensions.GetToolTipDataContext(Adapter.Target);
+                        TipAdapter.DataContext = ToolTipExtensions.GetToolTipDataContext(Adapter.Target);
                     }
                 }
             }

@@ -12,6 +12,7 @@ public class PriorityAggregator<T>(IEnumerable<PriorityProvider<T>> Providers, I
         Items
             .Select(x => x.GetPriority(Instance))
             .WhereIsNotNull()
+            .Cast<long?>()
             .FirstOrDefault()
             ;
 }

@@ -1,0 +1,13 @@
+namespace System.Collections.Generic;
+
+public static class CollectionExtensions_Add
+{
+	/// <summary>
+	/// Adds every item of Values, in order.
+	/// </summary>
+	public static void Add<T>(this ICollection<T> This, IEnumerable<T> Values)
+	{
+		foreach (var Item in Values)
+			This.Add(Item);
+	}
+}

@@ -1,0 +1,145 @@
+using System.Globalization;
+
+namespace System.Data;
+
+/// <summary>
+/// Reads a column of the current row, by name or by ordinal, as a typed value. A null (DBNull) value,
+/// or one that does not convert, gives the type's default (null for text and bytes); a column that
+/// the result does not have throws <see cref="IndexOutOfRangeException"/>.
+/// </summary>
+public static class IDataReaderParserContextExtensionsSafe
+{
+	/// <summary>
+	/// The value as text; <paramref name="Trim"/> strips the white space around it.
+	/// </summary>
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool Trim = false) => ToText(This.ReadValue(FieldName), Trim);
+
+	/// <inheritdoc cref="TryParseString(DataReaderParserContext, string, bool)"/>
+	public static string? TryParseString(this DataReaderParserContext This, int Ordinal, bool Trim = false) => ToText(This.ReadValue(Ordinal), Trim);
+
+	public static long TryParseLong(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), ToLong);
+
+	public static long TryParseLong(this DataReaderParserContext This, int Ordinal) => Convert(This.ReadValue(Ordinal), ToLong);
+
+	public static int TryParseInt(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), x => System.Convert.ToInt32(x, CultureInfo.InvariantCulture));
+
+	public static decimal TryParseDecimal(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), ToDecimal);
+
+	public static decimal TryParseDecimal(this DataReaderParserContext This, int Ordinal) => Convert(This.ReadValue(Ordinal), ToDecimal);
+
+	public static double TryParseDouble(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), x => System.Convert.ToDouble(x, CultureInfo.InvariantCulture));
+
+	/// <summary>
+	/// A bit or number is true when not zero; a text is read as true/false or as such a number.
+	/// </summary>
+	public static bool TryParseBool(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), ToBool);
+
+	/// <inheritdoc cref="TryParseBool(DataReaderParserContext, string)"/>
+	public static bool TryParseBool(this DataReaderParserContext This, int Ordinal) => Convert(This.ReadValue(Ordinal), ToBool);
+
+	/// <summary>
+	/// True when the text is Y (in any case, white space aside); a bit column keeps its value.
+	/// </summary>
+	public static bool TryParseBoolYN(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), x => x is bool Value ? Value : "Y".Equals(ToText(x, true), StringComparison.OrdinalIgnoreCase));
+
+	public static DateTime TryParseDateTime(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), ToDateTime);
+
+	public static DateTime TryParseDateTime(this DataReaderParserContext This, int Ordinal) => Convert(This.ReadValue(Ordinal), ToDateTime);
+
+	public static DateOnly TryParseDateOnly(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), ToDateOnly);
+
+	public static DateOnly TryParseDateOnly(this DataReaderParserContext This, int Ordinal) => Convert(This.ReadValue(Ordinal), ToDateOnly);
+
+	/// <summary>
+	/// A date and time without an offset is taken as local time.
+	/// </summary>
+	public static DateTimeOffset TryParseDateTimeOffset(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), x => x switch
+	{
+		DateTimeOffset Value => Value,
+		string Value => DateTimeOffset.Parse(Value, CultureInfo.InvariantCulture),
+		_ => new DateTimeOffset(ToDateTime(x)),
+	});
+
+	/// <summary>
+	/// Reads a uniqueidentifier, its text, or its 16 bytes.
+	/// </summary>
+	public static Guid TryParseGuid(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), x => x switch
+	{
+		Guid Value => Value,
+		string Value => Guid.Parse(Value),
+		byte[] Value => new Guid(Value),
+		_ => throw new InvalidCastException(),
+	});
+
+	/// <summary>
+	/// The value of a binary column; null for any other value.
+	/// </summary>
+	public static byte[]? TryParseBytes(this DataReaderParserContext This, string FieldName) => This.ReadValue(FieldName) as byte[];
+
+	/// <inheritdoc cref="TryParseBytes(DataReaderParserContext, string)"/>
+	public static byte[]? TryParseBytes(this DataReaderParserContext This, int Ordinal) => This.ReadValue(Ordinal) as byte[];
+
+	/// <summary>
+	/// The value of the column, with DBNull as null.
+	/// </summary>
+	static object? ReadValue(this DataReaderParserContext This, string FieldName)
+	{
+		// Checked here so a missing column fails the same way whatever the provider throws.
+		if (!This.ColumnNames.Contains(FieldName))
+		{
+			throw new IndexOutOfRangeException($"The result has no column named '{FieldName}'.");
+		}
+
+		return This.DataReader[FieldName] is var Value and not DBNull ? Value : null;
+	}
+
+	/// <inheritdoc cref="ReadValue(DataReaderParserContext, string)"/>
+	static object? ReadValue(this DataReaderParserContext This, int Ordinal) => This.DataReader.GetValue(Ordinal) is var Value and not DBNull ? Value : null;
+
+	/// <summary>
+	/// Converts a value that is not null; a null value, or one that does not convert, gives the default.
+	/// </summary>
+	static T Convert<T>(object? Value, Func<object, T> Converter) where T : struct
+	{
+		if (Value is null)
+		{
+			return default;
+		}
+
+		try
+		{
+			return Converter(Value);
+		}
+		catch (Exception Ex) when (Ex is FormatException or InvalidCastException or OverflowException or ArgumentException)
+		{
+			return default;
+		}
+	}
+
+	static string? ToText(object? Value, bool Trim)
+	{
+		var Text = Value is null ? null : Value as string ?? System.Convert.ToString(Value, CultureInfo.InvariantCulture);
+		return Trim ? Text?.Trim() : Text;
+	}
+
+	static long ToLong(object Value) => System.Convert.ToInt64(Value, CultureInfo.InvariantCulture);
+
+	static decimal ToDecimal(object Value) => System.Convert.ToDecimal(Value, CultureInfo.InvariantCulture);
+
+	static bool ToBool(object Value) => Value switch
+	{
+		string Text when bool.TryParse(Text, out var Result) => Result,
+		string Text => ToLong(Text) != 0,
+		_ => System.Convert.ToBoolean(Value, CultureInfo.InvariantCulture),
+	};
+
+	static DateTime ToDateTime(object Value) => Value switch
+	{
+		DateTime Result => Result,
+		DateTimeOffset Result => Result.DateTime,
+		DateOnly Result => Result.ToDateTime(TimeOnly.MinValue),
+		_ => System.Convert.ToDateTime(Value, CultureInfo.InvariantCulture),
+	};
+
+	static DateOnly ToDateOnly(object Value) => Value is DateOnly Result ? Result : DateOnly.FromDateTime(ToDateTime(Value));
+}

@@ -1,0 +1,9 @@
+namespace System;
+
+public static class RandomExtensions
+{
+	/// <summary>
+	/// A random duration from zero up to (not including) Max; zero when Max is zero.
+	/// </summary>
+	public static TimeSpan NextTimeSpan(this Random This, TimeSpan Max) => TimeSpan.FromTicks(This.NextInt64(Max.Ticks));
+}

@@ -1,0 +1,65 @@
+namespace System.Security;
+
+/// <summary>
+/// One hash algorithm applied to texts, streams and files; the Try forms give null where the
+/// content cannot be read.
+/// </summary>
+public sealed class HashCodeAlgorithm
+{
+	private Func<Stream, byte[]> Hash { get; }
+
+	public HashCodeAlgorithm(Func<Stream, byte[]> Hash)
+	{
+		this.Hash = Hash;
+	}
+
+	/// <summary>
+	/// Hashes the text's UTF-8 bytes.
+	/// </summary>
+	public byte[] HashString(string Value)
+	{
+		using var Stream = new MemoryStream(Text.Encoding.UTF8.GetBytes(Value));
+		return Hash(Stream);
+	}
+
+	public byte[] HashPath(string FullPath)
+	{
+		using var Stream = File.OpenRead(FullPath);
+		return Hash(Stream);
+	}
+
+	/// <summary>
+	/// Hashes the stream from its current position to its end.
+	/// </summary>
+	public byte[]? TryHash(Stream Content)
+	{
+		try
+		{
+			return Hash(Content);
+		}
+		catch (Exception ex)
+		{
+			ex.Ignore();
+			return null;
+		}
+	}
+
+	/// <summary>
+	/// Opens the stream, hashes it and disposes it.
+	/// </summary>
+	public byte[]? TryHash(Func<Stream> GetStream)
+	{
+		try
+		{
+			using var Stream = GetStream();
+			return Hash(Stream);
+		}
+		catch (Exception ex)
+		{
+			ex.Ignore();
+			return null;
+		}
+	}
+
+	public byte[]? TryHashPath(string FullPath) => TryHash(() => File.OpenRead(FullPath));
+}
