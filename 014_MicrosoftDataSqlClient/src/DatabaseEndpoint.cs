@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Extensions;
-using System.Data.QueryParsers;
 using System.Data.SqlClient.Extensions;
 using System.Diagnostics.CodeAnalysis;
-using System.Extensions;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Threading;
@@ -12,10 +9,11 @@ using System.Threading.Tasks;
 
 
 
-using static System.Data.SqlClient.Extensions.SqlHelper;
-
 namespace Microsoft.Data.SqlClient
 {
+    // Here rather than at the top, so SqlServer names SqlHelper.SqlServer and not the namespace Microsoft.SqlServer.
+    using static System.Data.SqlClient.Extensions.SqlHelper;
+
     public class DatabaseEndpoint : Endpoint
     {
         public required string DbName { get; init; }

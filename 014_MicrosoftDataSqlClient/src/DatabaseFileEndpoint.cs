@@ -1,8 +1,6 @@
 using System.Data;
-using System.Data.QueryParsers;
 using System.Data.SqlClient.Extensions;
 using System.Diagnostics.CodeAnalysis;
-using System.Extensions;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Threading;
@@ -10,10 +8,11 @@ using System.Threading.Tasks;
 
 
 
-using static System.Data.SqlClient.Extensions.SqlHelper;
-
 namespace Microsoft.Data.SqlClient
 {
+    // Here rather than at the top, so SqlServer names SqlHelper.SqlServer and not the namespace Microsoft.SqlServer.
+    using static System.Data.SqlClient.Extensions.SqlHelper;
+
     public class DatabaseFileEndpoint : Endpoint
     {
         public required string DbName { get; init; }

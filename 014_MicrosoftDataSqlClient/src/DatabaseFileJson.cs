@@ -1,5 +1,4 @@
 using System.Data.Common;
-using System.Data.Extensions;
 using System.Data.SqlClient.Extensions;
 
 namespace Microsoft.Data.SqlClient

@@ -1,17 +1,16 @@
 using System.Collections.Generic;
-using System.Data.QueryParsers;
 using System.Data.SqlClient.Extensions;
-using System.Extensions;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Threading;
 
 
 
-using static System.Data.SqlClient.Extensions.SqlHelper;
-
 namespace Microsoft.Data.SqlClient
 {
+    // Here rather than at the top, so SqlServer names SqlHelper.SqlServer and not the namespace Microsoft.SqlServer.
+    using static System.Data.SqlClient.Extensions.SqlHelper;
+
     public class DatabasesEndpoint : Endpoint
     {
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Data.Common;
 using System.Data.SqlClient.Extensions;
-using System.Extensions;
 using System.Text.RegularExpressions;
 
 namespace Microsoft.Data.SqlClient

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Data.QueryParsers;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using Microsoft.Data.SqlClient.InformationSchema;

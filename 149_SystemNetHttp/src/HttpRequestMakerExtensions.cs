@@ -1,4 +1,3 @@
-using System.Extensions;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
@@ -59,7 +58,7 @@ public static class HttpRequestMessageExtensions
 
         // With Encode, each name and value is URL-encoded separately, so ("a b", "x") becomes
         // "a+b=x". The pairs are joined as "a=1; b=2".
-        var RawValue = Values.Select(x => (x, Key: !Encode ? x.Key : System.Web.HttpUtility.UrlEncode(x.Key))).Select(v => (v, Value: !Encode ? v.x.Value : System.Web.HttpUtility.UrlEncode(v.x.Value))).Select(v => (v, StrValue: v.v.Key + "=" + v.Value)).Select(v => v.StrValue).ToList().Join("; ", IgnoreValueTypeDefault: true);
+        var RawValue = Values.Select(x => (x, Key: !Encode ? x.Key : System.Web.HttpUtility.UrlEncode(x.Key))).Select(v => (v, Value: !Encode ? v.x.Value : System.Web.HttpUtility.UrlEncode(v.x.Value))).Select(v => (v, StrValue: v.v.Key + "=" + v.Value)).Select(v => v.StrValue).ToList().Join("; ");
 
         // Added without header validation, so the joined string is sent exactly as built.
         This.Headers.TryAddWithoutValidation(HttpRequestHeaderNames.Cookie, RawValue);

@@ -9,8 +9,7 @@ public record SetAuthorizationOAuthMessageModifier(string Value, bool? Enabled =
     /// <inheritdoc/>
     protected override Task ModifyEnabledAsync(HttpRequestMessage Message, CancellationToken Token)
     {
-        // The returned value is discarded; only the header set on the message matters here.
-        _ = Message.AddAuthorizationOauth(Value);
+        Message.AddAuthorizationOauth(Value);
 
         // The base call runs after the header is set, so any base behavior sees the new
         // authorization.
