@@ -6,3 +6,17 @@ namespace System.Extensions
     {
     }
 }
+
+namespace System.DataExtensions
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace System.CollectionExtensions
+{
+    internal static class NamespaceMarker
+    {
+    }
+}

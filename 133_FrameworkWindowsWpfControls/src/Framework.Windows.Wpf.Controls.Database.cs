@@ -466,7 +466,7 @@ public partial class OracleConnectionStringDesigner : ConnectionStringDesignerBa
 			{
 				Host = Match.Groups["Host"].Value;
 
-				_ = Match.Groups["Port"].Value.Parse().AsInt().TryGetValue(out int? _Port);
+				int? _Port = Match.Groups["Port"].Value.Parse().AsInt().TryGetValue();
 				Port = _Port ?? ConnectionStringPort_Default;
 
 				Instance = Match.Groups["Instance"].Value;

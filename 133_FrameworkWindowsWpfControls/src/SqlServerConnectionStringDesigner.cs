@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using Microsoft.Data.SqlClient;
-using Microsoft.Data.SqlClient.Extensions;
 namespace Framework.Windows.Wpf.Controls
 {
 	/// <summary>
@@ -255,8 +254,7 @@ namespace Framework.Windows.Wpf.Controls
 				// existing or being reachable.
 				Builder.InitialCatalog = "";
 
-				var Helper = new SqlServerHelper();
-				Helper.ConnectionString = Builder.ConnectionString;
+				var Helper = new SqlServerHelper() { ConnectionString = Builder.ConnectionString };
 
 				var x = await Helper.Databases.ListAsync().ToListAsync();
 				d.AddRange(x);
@@ -273,10 +271,10 @@ namespace Framework.Windows.Wpf.Controls
 			}
 
 			// The system filter runs even after a failure. With the default of false, only entries
-			// flagged UserDatabase remain.
+			// flagged User remain.
 			if (IncludeSystem == false)
 			{
-				d = d.Where(x => x.Type.HasFlag(SqlDatabaseType.UserDatabase)).ToList();
+				d = d.Where(x => x.Type.HasFlag(SqlDatabaseType.User)).ToList();
 			}
 
             return d;

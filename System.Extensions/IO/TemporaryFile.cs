@@ -19,6 +19,8 @@ public sealed class TemporaryFile : IDisposable
 
 	public FileStream OpenRead() => File.OpenRead(FullPath);
 
+	public FileStream OpenWrite() => File.OpenWrite(FullPath);
+
 	/// <summary>
 	/// Deletes the file; a file already gone is no error.
 	/// </summary>

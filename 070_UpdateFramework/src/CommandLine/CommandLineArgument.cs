@@ -24,10 +24,10 @@ public static class CommandLineArguments
 public abstract class CommandLineArgument<T> : CommandLineArgument
 {
 	public string Serialize(T Value)
-		=> ConfiguredJsonSerializers.Default.Serialize(Value);
+		=> ConfiguredJsonSerializers.Configuration.Serialize(Value);
 
 	public virtual T Deserialize(string Value)
-		=> ConfiguredJsonSerializers.Default.Deserialize<T>(Value)!;
+		=> ConfiguredJsonSerializers.Configuration.Deserialize<T>(Value)!;
 
 	public string ArgName => ArgPrefix + Name;
 	public string ArgPrefix { get; protected set; } = "--";

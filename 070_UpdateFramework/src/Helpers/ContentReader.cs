@@ -63,7 +63,7 @@ namespace UpdateFramework.Helpers
             return ret;
         }
 
-        public static async Task<Dictionary<ContentJson, TemporaryFile?>> GetAnyStreamAsync(IEnumerable<ContentJson> Files)
+        public static async Task<Dictionary<ContentJson, TemporaryFile?>> GetAnyStreamAsync(this IEnumerable<ContentJson> Files)
         {
             var ret = new Dictionary<ContentJson, TemporaryFile?>();
 

@@ -20,4 +20,9 @@ public abstract class ConfiguredJsonSerializer
 	/// Writes the value as JSON; a value passed as object is written as its actual type.
 	/// </summary>
 	public string Serialize<T>(T Value) => JsonSerializer.Serialize(Value, Options);
+
+	/// <summary>
+	/// Reads the JSON text as T; the JSON literal null gives default.
+	/// </summary>
+	public T? Deserialize<T>(string Json) => JsonSerializer.Deserialize<T>(Json, Options);
 }

@@ -7,8 +7,18 @@ public static class ConfiguredJsonSerializers
 	/// </summary>
 	public static ConfiguredJsonSerializer Default { get; } = new DefaultJsonSerializer();
 
+	/// <summary>
+	/// The defaults, with enums written and read as their names.
+	/// </summary>
+	public static ConfiguredJsonSerializer NamedEnums { get; } = new NamedEnumsJsonSerializer();
+
 	private sealed class DefaultJsonSerializer : ConfiguredJsonSerializer
 	{
 		protected override JsonSerializerOptions GetOptions() => new();
+	}
+
+	private sealed class NamedEnumsJsonSerializer : ConfiguredJsonSerializer
+	{
+		protected override JsonSerializerOptions GetOptions() => new() { Converters = { new Serialization.JsonStringEnumConverter() } };
 	}
 }

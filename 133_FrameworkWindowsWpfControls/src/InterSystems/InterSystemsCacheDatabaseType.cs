@@ -1,0 +1,13 @@
+using System;
+
+namespace InterSystems.Data.CacheClient;
+
+[Flags]
+public enum InterSystemsCacheDatabaseType
+{
+    Unknown = 0,
+
+    User = 16,
+
+    System = 32,
+}

@@ -1,0 +1,8 @@
+namespace MySql;
+
+public enum MySqlDatabaseType
+{
+    NonSystem,
+
+    System,
+}
