@@ -20,3 +20,17 @@ namespace System.CollectionExtensions
     {
     }
 }
+
+namespace System.Data.Json
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace System.Text.Json.Extensions
+{
+    internal static class NamespaceMarker
+    {
+    }
+}

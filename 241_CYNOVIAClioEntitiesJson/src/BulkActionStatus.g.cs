@@ -11,4 +11,12 @@ public enum BulkActionStatus
   Failed = 5,
   Stalled_Out = 6,
   Canceled = 7,
+  Successful = 8,
+  Marking_Exports_Read = 9,
+  Marking_Exports_Read_Failed = 10,
+  Export_Generation_Failed = 11,
+  Initializing = 12,
+  Running = 13,
+  Succeeded = 14,
+  Cancelled = 15,
 }

@@ -3,7 +3,7 @@ namespace System.IO;
 /// <summary>
 /// File operations beyond <see cref="File"/>.
 /// </summary>
-public static class File2
+public static partial class File2
 {
 	/// <summary>
 	/// Copies Source to Destination as the options say; without Overwrite or SkipOverwrite an

@@ -1,0 +1,3 @@
+namespace CYNOVIA.Clio.Entities.Json;
+
+public interface IActivityDescription : IJsonBase<long>;

@@ -1,0 +1,12 @@
+namespace System.Collections.Generic;
+
+public static class DictionaryExtensions_Class_Class
+{
+	/// <summary>
+	/// The value under Key, or Default when the key is absent.
+	/// </summary>
+	public static TValue? TryGetValue<TKey, TValue>(this IDictionary<TKey, TValue> This, TKey Key, TValue? Default)
+		where TKey : class
+		where TValue : class
+		=> This.TryGetValue(Key, out var Value) ? Value : Default;
+}

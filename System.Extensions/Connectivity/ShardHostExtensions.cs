@@ -1,0 +1,31 @@
+using System.Text;
+
+namespace UniversalMigrator.Connectivity;
+
+public static class ShardHostExtensions
+{
+	/// <summary>
+	/// The host's address with the fragment joined on after one slash (leading slashes of the
+	/// fragment are dropped, so a base path in the host name is kept), then the query pairs, escaped,
+	/// after '?' (or '&amp;' where the fragment has a query already).
+	/// </summary>
+	public static string AbsoluteUri(this ShardHost This, string? Fragment = null, params IEnumerable<(string Key, string Value)>? Query)
+	{
+		var Builder = new StringBuilder()
+			.Append(This.Scheme)
+			.Append(Uri.SchemeDelimiter)
+			.Append(This.HostName.TrimEnd('/'))
+			.Append('/')
+			.Append(Fragment.EmptyIfNull().TrimStart('/'));
+
+		var Separator = Fragment.EmptyIfNull().Contains('?') ? '&' : '?';
+
+		foreach (var (Key, Value) in Query.EmptyIfNull())
+		{
+			Builder.Append(Separator).Append(Uri.EscapeDataString(Key)).Append('=').Append(Uri.EscapeDataString(Value.EmptyIfNull()));
+			Separator = '&';
+		}
+
+		return Builder.ToString();
+	}
+}
