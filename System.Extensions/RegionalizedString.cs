@@ -16,7 +16,7 @@ public sealed class RegionalizedString
 
 	private static StringComparison Comparison => StringComparison.CurrentCulture;
 
-	public bool Equals(params IEnumerable<string?> Values) => Values.Any(x => string.Equals(Value, x, Comparison));
+	public bool Equals(params IEnumerable<string?> values) => values.Any(x => string.Equals(Value, x, Comparison));
 
 	public bool Contains(params IEnumerable<string?> Values) => Value is { } This && Values.Any(x => x is not null && This.Contains(x, Comparison));
 

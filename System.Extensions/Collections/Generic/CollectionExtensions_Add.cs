@@ -3,11 +3,11 @@ namespace System.Collections.Generic;
 public static class CollectionExtensions_Add
 {
 	/// <summary>
-	/// Adds every item of Values, in order.
+	/// Adds every item of Values, in order; null adds nothing.
 	/// </summary>
-	public static void Add<T>(this ICollection<T> This, IEnumerable<T> Values)
+	public static void Add<T>(this ICollection<T> This, IEnumerable<T>? Values)
 	{
-		foreach (var Item in Values)
+		foreach (var Item in Values ?? [])
 			This.Add(Item);
 	}
 }

@@ -24,9 +24,23 @@ public static partial class AwaitExtensions
 	/// </summary>
 	public static ConfiguredTaskAwaitable<T> DefaultAwait<T>(this ValueTask<T> This, CancellationToken Token) => This.AsTask().WaitAsync(Token).ConfigureAwait(false);
 
-	public static ConfiguredCancelableAsyncEnumerable<T> DefaultAwait<T>(this IAsyncEnumerable<T> This) => This.ConfigureAwait(false);
+	public static ConfiguredAsyncDisposable DefaultAwait(this IAsyncDisposable This) => This.ConfigureAwait(false);
 
-	public static ConfiguredCancelableAsyncEnumerable<T> DefaultAwait<T>(this IAsyncEnumerable<T> This, CancellationToken Token) => This.WithCancellation(Token).ConfigureAwait(false);
+	/// <summary>
+	/// The same items, read without returning to the captured context; the result is still a
+	/// sequence, so it can be enumerated, configured or awaited again like any other.
+	/// </summary>
+	public static IAsyncEnumerable<T> DefaultAwait<T>(this IAsyncEnumerable<T> This) => ReadAsync(This, CancellationToken.None);
 
-	public static ConfiguredCancelableAsyncEnumerable<T> DefaultAwait<T>(this ConfiguredCancelableAsyncEnumerable<T> This) => This.ConfigureAwait(false);
+	/// <inheritdoc cref="DefaultAwait{T}(IAsyncEnumerable{T})"/>
+	/// <remarks>The token goes to the source, along with any given when enumerating.</remarks>
+	public static IAsyncEnumerable<T> DefaultAwait<T>(this IAsyncEnumerable<T> This, CancellationToken Token) => ReadAsync(This, Token);
+
+	private static async IAsyncEnumerable<T> ReadAsync<T>(IAsyncEnumerable<T> Source, [EnumeratorCancellation] CancellationToken Token)
+	{
+		await foreach (var Item in Source.WithCancellation(Token).ConfigureAwait(false))
+		{
+			yield return Item;
+		}
+	}
 }

@@ -17,7 +17,7 @@ internal class CustomDeployPackage : DeployPackageSilently
     /// </summary>
     protected override void ReplaceFile(InstallLocation Location, string Source, string Dest)
     {
-        if (Location == InstallLocation.AppFolder)
+        if (Location == InstallLocation.ThisExecutable)
         {
             try
             {
@@ -50,7 +50,7 @@ internal class CustomDeployPackage : DeployPackageSilently
         // returned unchanged.
         if (ret is UpdateDeployedResult Result)
         {
-            if (Result.Paths.TryGetValue(InstallLocation.AppFolder) is { } Path)
+            if (Result.Paths.TryGetValue(InstallLocation.ThisExecutable) is { } Path)
             {
                 try
                 {
