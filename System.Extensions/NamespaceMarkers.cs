@@ -34,3 +34,24 @@ namespace System.Text.Json.Extensions
     {
     }
 }
+
+namespace System.Text.Extensions
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace UniversalMigrator.Extensions
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace UniversalMigrator.Connectivity.Extensions
+{
+    internal static class NamespaceMarker
+    {
+    }
+}

@@ -3,7 +3,7 @@ using System.Linq.Expressions;
 
 namespace UniversalMigrator.Storage;
 
-public static class ActionPlanBuilderGrouping
+public static partial class ActionPlanBuilderGrouping
 {
     /// <summary>
     /// Built once when the class is first used and keyed by the closed Frame&lt;TPacket&gt; type,

@@ -24,7 +24,7 @@ namespace UniversalMigrator.Storage
         /// produce the same path, since the name's finest part is derived from minutes.
         /// </summary>
         public static string TemporaryPath(string Extension) =>
-            Path.Combine(ApplicationPaths.TemporaryFolder("ExampleVendor", "ExampleProduct", null, null), GetDatabaseNameTemplate() + Extension);
+            Path.Combine(ApplicationPaths.TemporaryFolder("ExampleVendor", "ExampleProduct"), GetDatabaseNameTemplate() + Extension);
 
         /// <summary>
         /// Builds a file-safe database name from the assembly name, a descending minute counter,

@@ -165,7 +165,7 @@ public abstract class MigrationDbContext : DbContext
                 .GetEntityTypes()
                 .SelectMany(x => x.GetProperties(), (x, y) => y)
                 .ToList();
-            MasterColumnOrderBuilder Builder = [];
+            MasterColumnOrderBuilder Builder = new();
             Builder.Add(PropertiesWithOrder);
             // Order is assigned per table, so each table's columns are numbered independently.
             foreach (var (Table, OrderBuilder) in Builder.Tables)
@@ -318,7 +318,7 @@ public abstract class MigrationDbContext : DbContext
                 Application = new
                 {
                     Website = "https://code.example/migrator/",
-                    AppRoot = Assembly.Entry.Location.FullPath,
+                    AppRoot = System.Entry.Location.FullPath,
                     MD5 = AppTestData.AssemblyMD5,
                     Name = AppTestData.AssemblyProductName,
                     BuildDate = new { At = InternalAssemblyInfo.AssemblyBuildDate }

@@ -40,9 +40,9 @@ public static class MigrationDbContextSchema
     {
         var FrameInfo = Tables_ByFrameType[FrameType];
 
-        // The walk starts at the frame's Packet property. A frame type with no such property
+        // The walk starts at the frame's Final packet. A frame type with no such property
         // yields nothing.
-        var Property = FrameType.GetProperty(nameof(Frame<ErrorPacket>.Packet));
+        var Property = FrameType.GetProperty(nameof(Frame<ErrorPacket>.Final));
         if (Property is not null)
         {
             foreach (var y in GetNamedRelationships(FrameInfo, Property.PropertyType, [Property]))
@@ -78,8 +78,8 @@ public static class MigrationDbContextSchema
                     {
                         // The generic argument is looked up as a packet type. If that packet is
                         // not mapped, this throws KeyNotFoundException during enumeration. IdPath
-                        // runs from the frame's Packet property through to the reference's Id, for
-                        // example Packet, then the property, then Id.
+                        // runs from the frame's Final packet through to the reference's Id, for
+                        // example Final, then the property, then Id.
                         yield return new NamedRelationshipPropertyPath
                         {
                             Source = FrameInfo,
@@ -113,9 +113,9 @@ public static class MigrationDbContextSchema
         // Throws KeyNotFoundException on enumeration when FrameType is not a mapped frame type.
         var FrameInfo = Tables_ByFrameType[FrameType];
 
-        // The walk starts at Packet, as for named relationships. A frame type with no such
+        // The walk starts at Final, as for named relationships. A frame type with no such
         // property yields nothing.
-        var Property = FrameType.GetProperty(nameof(Frame<ErrorPacket>.Packet));
+        var Property = FrameType.GetProperty(nameof(Frame<ErrorPacket>.Final));
         if (Property is not null)
         {
             foreach (var y in GetPolymorphicRelationships(FrameInfo, Property.PropertyType, [Property]))

@@ -7,6 +7,12 @@ namespace UniversalMigrator.Storage
 {
 	public class MigrationDbContext_Npgsql : MigrationDbContext
 	{
+		/// <summary>
+		/// The binary collation, so string comparisons and unique keys are case sensitive, as on
+		/// SQL Server.
+		/// </summary>
+		protected static string DefaultCollation { get; } = "C";
+
 		public MigrationDbContext_Npgsql(DbContextOptions<MigrationDbContext> Options)
 			: base(Options)
 		{

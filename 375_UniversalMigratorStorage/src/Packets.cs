@@ -206,6 +206,10 @@ namespace UniversalMigrator.Storage
         Archived,
         Deleted,
         Purged,
+        // Names that callers at another version use for the statuses above.
+        Normal = Active,
+        Inactive = Archived,
+        Closed = Archived,
     }
     /// <summary>
     /// Payment kinds are plain strings, not an enum, so a kind outside this list can still be
@@ -229,7 +233,9 @@ namespace UniversalMigrator.Storage
         Fax,
         TTY,
         Pager,
-        Other
+        Other,
+        // The name that callers at another version use for a phone.
+        Voice = Phone,
     }
     public enum TaskEntryPacketPriority : int
     {

@@ -99,14 +99,14 @@ public static class StorageInterfaceExtensions
         return Output;
     }
 
-    public static string Subject_Computed<T>(this T This, IEnumerable<Func<T, string>> Values)
+    public static string Subject_Computed<T>(this T This, params IEnumerable<Func<T, string>> Values)
         => Subject_Computed(Values.Select<Func<T, string>, Func<string>>(Value => () => Value(This)));
 
     /// <summary>
     /// Flattens line breaks and repeated spaces before cutting to length, so the limit of 50 by
     /// default applies to the cleaned text.
     /// </summary>
-    public static string GetOneLineDescription(string? Input, int? MaxLength = null)
+    public static string GetOneLineDescription(this string? Input, int? MaxLength = null)
         => Input
           .AsSingleLine()
           .WithoutDuplicateSpaces()

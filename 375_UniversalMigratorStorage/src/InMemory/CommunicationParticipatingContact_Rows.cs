@@ -27,5 +27,5 @@ public class CommunicationParticipatingContact_Rows : Row_Cache<CommunicationPar
 	/// contact participants.
 	/// </summary>
 	protected override IQueryable<Frame<CommunicationParticipatingEntityPacket>> ContextData(MigrationDbContext Context)
-		=> base.ContextData(Context).Where(x => x.Final.Participant.Type == Context.Tables.ContactPacket);
+		=> base.ContextData(Context).Where(x => x.Final.Participant.Type == MigrationDbContextTables.ContactPacket);
 }

@@ -17,7 +17,7 @@ public abstract class ContactMember_Rows<TPacket> : Row_Cache<TPacket> where TPa
 	}
 
 	protected override IQueryable<Frame<TPacket>> ContextData(MigrationDbContext Context)
-		=> base.ContextData(Context).Where(x => x.Final.Parent.Type == Context.Tables.ContactPacket);
+		=> base.ContextData(Context).Where(x => x.Final.Parent.Type == MigrationDbContextTables.ContactPacket);
 
 	protected override async Task InitializeAsync()
 	{

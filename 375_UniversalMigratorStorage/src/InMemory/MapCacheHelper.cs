@@ -1,3 +1,4 @@
+using LinqKit;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -136,14 +137,14 @@ public partial record MapCacheHelper<TPacket, TKey, TValue, TRawKey, TRawValue>(
         using var dbContext = DbContextFactory();
 
         var rows = await dbContext
-            .Set<TPacket>()
+            .DbSet<TPacket>()
             .AsNoTracking()
-            .WithPacketStatuses(QueryFilterPacketStatuses)
+            .WhereStatusIs(QueryFilterPacketStatuses)
             .PipeChain(QueryFilter)
             .Select(x => new
             {
                 x.Row,
-                Id = x.Final.Id.Value,
+                Id = x.Final.Id,
                 Key = GetRawKey.Invoke(x),
                 Value = GetRawValue.Invoke(x),
             })

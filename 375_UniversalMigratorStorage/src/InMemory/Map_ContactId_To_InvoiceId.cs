@@ -8,17 +8,19 @@ public class Map_ContactId_To_InvoiceId : MapCache<string, string>
 {
   protected override IAsyncEnumerable<MapCacheEntry<string, string>> GetValuesAsync()
   {
-    var helper = new MapCacheHelper<ArInvoiceRelatedEntityPacket, string, string, string, string>();
-    helper.DbContextFactory = DbContextFactory;
+    var helper = new MapCacheHelper<ArInvoiceRelatedEntityPacket, string, string, string, string>
+    {
+      DbContextFactory = DbContextFactory,
 
-    helper.GetRawKey = (x) => x.Final.RelatedTo.Id;
-    helper.GetRawValue = (x) => x.Final.ArInvoice.Id;
+      GetRawKey = (x) => x.Final.RelatedTo.Id,
+      GetRawValue = (x) => x.Final.ArInvoice.Id,
 
-    // Only contact links are kept; this is the reverse of the invoice-to-contact map over the same
-    // rows.
-    helper.QueryFilter = x => x
-      .Where(x => x.Final.RelatedTo.Type == nameof(ContactPacket));
-    
+      // Only contact links are kept; this is the reverse of the invoice-to-contact map over the same
+      // rows.
+      QueryFilter = x => x
+        .Where(x => x.Final.RelatedTo.Type == nameof(ContactPacket)),
+    };
+
     return helper.GetValuesAsync();
   }
 }

@@ -19,7 +19,7 @@ public class Map_CustomFieldGroupId_To_CustomFieldDefinitionId : MapCache<string
             DbContextFactory = DbContextFactory,
             GetRawKey = x => x.Final.CustomFieldCategory.Id,
             GetRawValue = x => x.Final.Participant.Id,
-            QueryFilter = x => x.Where(x => x.Final.Participant.Type == UniversalMigrator.Storage.EntityFramework.MigrationDbContextTables.CustomFieldDefinitionPacket),
+            QueryFilter = x => x.Where(x => x.Final.Participant.Type == MigrationDbContextTables.CustomFieldDefinitionPacket),
         }.GetValuesAsync();
     }
 }

@@ -8,16 +8,18 @@ public class Map_TaskId_To_MatterId : MapCache<string, string>
 {
   protected override IAsyncEnumerable<MapCacheEntry<string, string>> GetValuesAsync()
   {
-    var helper = new MapCacheHelper<TaskEntryRelatedEntityPacket, string, string, string, string>();
-    helper.DbContextFactory = DbContextFactory;
+    var helper = new MapCacheHelper<TaskEntryRelatedEntityPacket, string, string, string, string>
+    {
+      DbContextFactory = DbContextFactory,
 
-    helper.GetRawKey = (x) => x.Final.TaskEntry.Id;
-    helper.GetRawValue = (x) => x.Final.RelatedTo.Id;
+      GetRawKey = (x) => x.Final.TaskEntry.Id,
+      GetRawValue = (x) => x.Final.RelatedTo.Id,
 
-    // Only matter links are kept, so tasks related to anything else get no entry.
-    helper.QueryFilter = x => x
-      .Where(x => x.Final.RelatedTo.Type == nameof(MatterPacket));
-    
+      // Only matter links are kept, so tasks related to anything else get no entry.
+      QueryFilter = x => x
+        .Where(x => x.Final.RelatedTo.Type == nameof(MatterPacket)),
+    };
+
     return helper.GetValuesAsync();
   }
 }

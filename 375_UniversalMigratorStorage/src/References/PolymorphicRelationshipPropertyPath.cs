@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Reflection;
 
-namespace UniversalMigrator.Storage.References;
+namespace UniversalMigrator.Storage;
 
 /// <summary>
 /// Provides a polymorphic property access path

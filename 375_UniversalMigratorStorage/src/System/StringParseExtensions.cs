@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace System
 {
-    public static class StringParseExtensions
+    public static partial class StringParseExtensions
     {
         public static void AsPathFullName(this ParseValue This, out string Path, out string FullName)
         {

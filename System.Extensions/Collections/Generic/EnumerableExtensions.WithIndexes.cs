@@ -5,7 +5,7 @@ public static partial class EnumerableExtensions
 	/// <summary>
 	/// Pairs each item with its zero-based position, e.g. ["a", "b"] gives (0, "a"), (1, "b").
 	/// </summary>
-	public static IEnumerable<(int Index, T Value)> WithIndexes<T>(this IEnumerable<T> This) => This.Select((Value, Index) => (Index, Value));
+	public static IEnumerable<IndexedItem<T>> WithIndexes<T>(this IEnumerable<T> This) => This.Select((Item, Index) => new IndexedItem<T>(Index, Item));
 
 	/// <summary>
 	/// The items of all the inner sequences, in order.
@@ -29,4 +29,12 @@ public static partial class EnumerableExtensions
 		}
 		return -1;
 	}
+}
+
+/// <summary>
+/// An item with its position; callers read the item as <see cref="Item"/> or as <see cref="Value"/>.
+/// </summary>
+public readonly record struct IndexedItem<T>(int Index, T Item)
+{
+	public T Value => Item;
 }

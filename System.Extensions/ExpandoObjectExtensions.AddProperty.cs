@@ -1,6 +1,7 @@
+using System.Dynamic;
 using System.Text.Json;
 
-namespace System.Dynamic;
+namespace System;
 
 /// <summary>
 /// Builds request bodies as ExpandoObjects, one property at a time: each call returns the object it
@@ -8,7 +9,7 @@ namespace System.Dynamic;
 /// when missing and shared by the names that start alike ("parent.id" and "parent.type" give one
 /// "parent"). Names are written as given.
 /// </summary>
-public static class ExpandoObjectAddPropertyExtensions
+public static partial class ExpandoObjectExtensions
 {
 	/// <summary>
 	/// Adds value under claim; an absent value adds nothing, a present null is written as null.

@@ -1,0 +1,10 @@
+namespace System;
+
+public static partial class StringExtensions_Join
+{
+	/// <summary>
+	/// Joins with Depth default separators " - " between each two, e.g. ["Unnamed", "42"] with 1
+	/// gives "Unnamed - 42".
+	/// </summary>
+	public static string JoinSeparator<T>(this IEnumerable<T> This, int Depth) => This.Join(" - ", Depth);
+}
