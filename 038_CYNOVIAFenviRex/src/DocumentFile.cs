@@ -186,8 +186,8 @@ DocumentFileRequest
 			.AddProperty(Name, "name")
 			.AddProperty(Summary, "summary")
 			.AddProperty(Is_Deleted, "isDeleted")
-			.AddProperty(Matter_Id, "links.action", Value: StringValue<long?>, IsRelationship: true)
-			.AddProperty(Folder_Id, "links.folder", Value: StringValue<long?>, IsRelationship: true)
+			.AddProperty(Matter_Id, "links.action", StringValue<long?>, true)
+			.AddProperty(Folder_Id, "links.folder", StringValue<long?>, true)
 			.AddProperty(DocumentContent_Id, "links.file")
 		;
 	}

@@ -53,7 +53,7 @@ public abstract class DocumentFolderEndpoint<TAdd, TJson, TLinks> : Endpoint<TAd
                 if (response is null) {
                     // On a miss, every folder in the container is loaded once and indexed by Id so
                     // the whole tree can be cached before anything is created.
-                    var values = await this.LinearSearchAsync(new { SearchCondition = LimitToContainerId(ContainerId), }).ToListAsync().DefaultAwait();
+                    var values = await this.LinearSearchAsync(LimitToContainerId(ContainerId)).ToListAsync().DefaultAwait();
                     var dictionary = values.ToImmutableDictionary(x => x.Id);
                     FindOrCreate_Cache_Add(local_cache, ContainerId, dictionary);
                 }

@@ -71,7 +71,7 @@ public abstract class Endpoint<TAdd, TKey, TJson>: Endpoint<TKey,TJson>
 				var item = new ExpandoObject();
 				item.AddProperty($"{key}", "id");
 				// The id property is set before the content is merged in.
-				items.Add(item.Merge(item, value.GetContent()));
+				items.Add(item.Merge(value.GetContent()));
 			}
 
 			var updateRequest = WrapUpdateRequest(items);

@@ -18,7 +18,7 @@ public record IncludeLinksFieldExtractor<TJson>
 	protected virtual HashSet<String> GetFields()
 	{
 		// Links names the linked-record property on the JSON type.
-		var LinksName = nameof(JsonBase<Int64>.Links);
+		var LinksName = nameof(JsonBase<Int64, ForeignKeysJson>.Links);
 
 		var Output = new HashSet<String>()
 		{

@@ -56,7 +56,6 @@ namespace CYNOVIA.FenviRex
 
 	/// <summary>Unofficial Base Class</summary>
 	public record JsonBase<TKey, TForeignKeys> : JsonBase<TKey>
-		where TForeignKeys : new()
 	{
 		public TForeignKeys Links { get; init; }
 

@@ -1,10 +1,5 @@
 namespace CYNOVIA.FenviRex
 {
-    public record MatterJson
-        : MatterJsonBase<long, MatterForeignKeysJson>
-    {
-    }
-
     public record MatterForeignKeysJson
         : ForeignKeysJson
     {
@@ -53,11 +48,6 @@ namespace CYNOVIA.FenviRex
 
     public class MatterDocumentFileRequest
         : DocumentFileRequest
-    {
-    }
-
-    public class MatterRequest
-        : RequestBase
     {
     }
 

@@ -11,7 +11,7 @@ namespace CYNOVIA.FenviRex;
 /// to Equals, GetHashCode, PrintMembers and the copy constructor, or copies and comparisons will
 /// silently drop it.
 /// </summary>
-public record RateJson
+public partial record RateJson
 	: JsonBase<long, RateForeignKeysJson>
 	, IEquatable<RateJson>
 {
@@ -61,6 +61,8 @@ public record RateJson
 		return base.GetDebuggerDisplayBuilder(Builder)
 			.Data.Add(this.Name)
 			.Data.Add(this.Rate)
+			.Data.Add(this.CustomName)
+			.Data.Add(this.Amount)
 			.Postfix.AddFlag(this.IsActive, nameof(this.IsActive))
 			.Postfix.AddFlag(this.IsFixedFee, nameof(this.IsFixedFee))
 			.Postfix.AddFlag(this.IsCustomRate, nameof(this.IsCustomRate))
@@ -106,6 +108,16 @@ public record RateJson
 		builder.Append(this.IsFixedFee.ToString());
 		builder.Append(", IsCustomRate = ");
 		builder.Append(this.IsCustomRate.ToString());
+		builder.Append(", Amount = ");
+		builder.Append(this.Amount.ToString());
+		builder.Append(", DisplayTimeInMinutes = ");
+		builder.Append(this.DisplayTimeInMinutes.ToString());
+		builder.Append(", StartDate = ");
+		builder.Append(this.StartDate.ToString());
+		builder.Append(", CustomName = ");
+		builder.Append(this.CustomName.ToString());
+		builder.Append(", DecimalPlacesDisplayed = ");
+		builder.Append(this.DecimalPlacesDisplayed.ToString());
 
 		return true;
 	}
@@ -117,7 +129,7 @@ public record RateJson
 	public override int GetHashCode()
 	{
 		return (
-			((((((((((((
+			((((((((((((((((((((((
 			base.GetHashCode()
 			* -1521134295) + global::System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(this.name))
 			* -1521134295) + global::System.Collections.Generic.EqualityComparer<decimal>.Default.GetHashCode(this.rate))
@@ -125,7 +137,12 @@ public record RateJson
 			* -1521134295) + global::System.Collections.Generic.EqualityComparer<decimal>.Default.GetHashCode(this.costRate))
 			* -1521134295) + global::System.Collections.Generic.EqualityComparer<bool>.Default.GetHashCode(this.isActive))
 			* -1521134295) + global::System.Collections.Generic.EqualityComparer<bool>.Default.GetHashCode(this.isFixedFee))
-			* -1521134295) + global::System.Collections.Generic.EqualityComparer<bool>.Default.GetHashCode(this.isCustomRate);
+			* -1521134295) + global::System.Collections.Generic.EqualityComparer<bool>.Default.GetHashCode(this.isCustomRate))
+			* -1521134295) + global::System.Collections.Generic.EqualityComparer<decimal>.Default.GetHashCode(this.Amount))
+			* -1521134295) + global::System.Collections.Generic.EqualityComparer<bool?>.Default.GetHashCode(this.DisplayTimeInMinutes))
+			* -1521134295) + global::System.Collections.Generic.EqualityComparer<DateTime?>.Default.GetHashCode(this.StartDate))
+			* -1521134295) + global::System.Collections.Generic.EqualityComparer<Optional<string?>>.Default.GetHashCode(this.CustomName))
+			* -1521134295) + global::System.Collections.Generic.EqualityComparer<short>.Default.GetHashCode(this.DecimalPlacesDisplayed);
 	}
 
 	/// <summary>
@@ -141,7 +158,12 @@ public record RateJson
 			&& global::System.Collections.Generic.EqualityComparer<decimal>.Default.Equals(this.costRate, other.costRate)
 			&& global::System.Collections.Generic.EqualityComparer<bool>.Default.Equals(this.isActive, other.isActive)
 			&& global::System.Collections.Generic.EqualityComparer<bool>.Default.Equals(this.isFixedFee, other.isFixedFee)
-			&& global::System.Collections.Generic.EqualityComparer<bool>.Default.Equals(this.isCustomRate, other.isCustomRate));
+			&& global::System.Collections.Generic.EqualityComparer<bool>.Default.Equals(this.isCustomRate, other.isCustomRate)
+			&& global::System.Collections.Generic.EqualityComparer<decimal>.Default.Equals(this.Amount, other.Amount)
+			&& global::System.Collections.Generic.EqualityComparer<bool?>.Default.Equals(this.DisplayTimeInMinutes, other.DisplayTimeInMinutes)
+			&& global::System.Collections.Generic.EqualityComparer<DateTime?>.Default.Equals(this.StartDate, other.StartDate)
+			&& global::System.Collections.Generic.EqualityComparer<Optional<string?>>.Default.Equals(this.CustomName, other.CustomName)
+			&& global::System.Collections.Generic.EqualityComparer<short>.Default.Equals(this.DecimalPlacesDisplayed, other.DecimalPlacesDisplayed));
 	}
 
 	/// <summary>
@@ -157,6 +179,11 @@ public record RateJson
 		this.isActive = original.isActive;
 		this.isFixedFee = original.isFixedFee;
 		this.isCustomRate = original.isCustomRate;
+		this.Amount = original.Amount;
+		this.DisplayTimeInMinutes = original.DisplayTimeInMinutes;
+		this.StartDate = original.StartDate;
+		this.CustomName = original.CustomName;
+		this.DecimalPlacesDisplayed = original.DecimalPlacesDisplayed;
 	}
 
 	public RateJson()

@@ -38,13 +38,5 @@ namespace CYNOVIA.FenviRex
         public Optional<string?> CustomName { get; init; }
 
         public required short DecimalPlacesDisplayed { get; init; }
-
-        /// <summary>
-        /// Shows the name and amount beside the base display to identify a rate while debugging.
-        /// </summary>
-        public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => 
-            base.GetDebuggerDisplayBuilder(Builder)
-                .Data.Add(CustomName)
-                .Data.Add(Amount);
     }   
 }

@@ -16,7 +16,14 @@ namespace CYNOVIA.FenviRex
                 .AddProperty<bool?>(DisplayTimeInMinutes, "displayTimeInMinutes")
                 .AddProperty(StartDate, "startDate")
                 .AddProperty(DecimalPlacesDisplayed, "decimalPlacesDisplayed")
-                .AddProperty<long?>(Unit_Id, "links.unit");
+                .AddProperty<long?>(Unit_Id, "links.unit")
+                .AddProperty(this.Name, "name")
+                .AddProperty(this.Rate, "rate")
+                .AddProperty(this.CostRate, "costRate")
+                .AddProperty(this.IncludesTax, "includesTax")
+                .AddProperty(this.IsActive, "isActive", RequestBase.BoolValue, true)
+                .AddProperty(this.IsFixedFee, "isFixedFee", RequestBase.BoolValue, true)
+                .AddProperty(this.IsCustomRate, "isCustomRate", RequestBase.BoolValue, true);
 
         public Optional<string?> CustomName { get; set; } = new Optional<string?>();
         public Optional<decimal> Amount { get; set; } = new Optional<decimal>();
@@ -27,5 +34,12 @@ namespace CYNOVIA.FenviRex
         /// </summary>
         public Optional<short?> DecimalPlacesDisplayed { get; set; } = new Optional<short?>();
         public Optional<long?> Unit_Id { get; set; } = new Optional<long?>();
+        public Optional<string?> Name { get; set; } = new Optional<string?>();
+        public Optional<decimal?> Rate { get; set; } = new Optional<decimal?>();
+        public Optional<decimal?> CostRate { get; set; } = new Optional<decimal?>();
+        public Optional<bool?> IncludesTax { get; set; } = new Optional<bool?>();
+        public Optional<bool?> IsActive { get; set; } = new Optional<bool?>();
+        public Optional<bool?> IsFixedFee { get; set; } = new Optional<bool?>();
+        public Optional<bool?> IsCustomRate { get; set; } = new Optional<bool?>();
     }
 }

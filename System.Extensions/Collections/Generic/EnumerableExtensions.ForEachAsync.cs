@@ -12,4 +12,15 @@ public static partial class EnumerableExtensions
 		{
 		}
 	}
+
+	/// <summary>
+	/// Reads the sequence to its end, running the action on each item in turn.
+	/// </summary>
+	public static async Task ForEachAsync<T>(this IAsyncEnumerable<T> This, Action<T> Action)
+	{
+		await foreach (var Item in This.ConfigureAwait(false))
+		{
+			Action(Item);
+		}
+	}
 }

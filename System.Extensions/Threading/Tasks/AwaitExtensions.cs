@@ -3,7 +3,8 @@ using System.Runtime.CompilerServices;
 namespace System.Threading.Tasks;
 
 /// <summary>
-/// The project's default way to await: without returning to the captured context.
+/// The project's default way to await: without returning to the captured context. Awaitables
+/// that are already configured pass through as they are.
 /// </summary>
 public static partial class AwaitExtensions
 {
@@ -26,21 +27,14 @@ public static partial class AwaitExtensions
 
 	public static ConfiguredAsyncDisposable DefaultAwait(this IAsyncDisposable This) => This.ConfigureAwait(false);
 
+	public static ConfiguredValueTaskAwaitable<T> DefaultAwait<T>(this ConfiguredValueTaskAwaitable<T> This) => This;
+
+	public static ConfiguredCancelableAsyncEnumerable<T> DefaultAwait<T>(this IAsyncEnumerable<T> This) => This.ConfigureAwait(false);
+
 	/// <summary>
-	/// The same items, read without returning to the captured context; the result is still a
-	/// sequence, so it can be enumerated, configured or awaited again like any other.
+	/// Also hands the token to the source.
 	/// </summary>
-	public static IAsyncEnumerable<T> DefaultAwait<T>(this IAsyncEnumerable<T> This) => ReadAsync(This, CancellationToken.None);
+	public static ConfiguredCancelableAsyncEnumerable<T> DefaultAwait<T>(this IAsyncEnumerable<T> This, CancellationToken Token) => This.WithCancellation(Token).ConfigureAwait(false);
 
-	/// <inheritdoc cref="DefaultAwait{T}(IAsyncEnumerable{T})"/>
-	/// <remarks>The token goes to the source, along with any given when enumerating.</remarks>
-	public static IAsyncEnumerable<T> DefaultAwait<T>(this IAsyncEnumerable<T> This, CancellationToken Token) => ReadAsync(This, Token);
-
-	private static async IAsyncEnumerable<T> ReadAsync<T>(IAsyncEnumerable<T> Source, [EnumeratorCancellation] CancellationToken Token)
-	{
-		await foreach (var Item in Source.WithCancellation(Token).ConfigureAwait(false))
-		{
-			yield return Item;
-		}
-	}
+	public static ConfiguredCancelableAsyncEnumerable<T> DefaultAwait<T>(this ConfiguredCancelableAsyncEnumerable<T> This) => This.ConfigureAwait(false);
 }

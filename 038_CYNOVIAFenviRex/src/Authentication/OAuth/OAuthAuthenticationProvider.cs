@@ -18,7 +18,7 @@ public static class OAuthAuthenticationProvider
 
         // The client is built with the same Application that produced the token, since LoginAsync
         // returns the two as a pair.
-        if(await LoginAsync(Request) is (ApiClientToken Token, Application App)) ret = await ApiClient.FromTokenAsync(App, Token);
+        if(await LoginAsync(Request) is (ApiClientToken Token, Application App)) ret = await ApiClient.FromTokenAsync(App, Token, true);
 
         return ret;
     }

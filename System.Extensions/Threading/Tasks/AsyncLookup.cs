@@ -1,0 +1,56 @@
+using System.Collections;
+using System.Data;
+
+namespace System.Threading.Tasks;
+
+/// <summary>
+/// Loads a list of values once (see <see cref="AsyncInitializer"/>) and groups them by id, where
+/// several values may share an id.
+/// </summary>
+public abstract class AsyncLookup<TKey, TValue> : AsyncLookup<TKey, TValue, TValue>
+{
+}
+
+/// <summary>
+/// Loads the inputs once, converts each into a value and groups the values by the inputs' ids.
+/// </summary>
+public abstract class AsyncLookup<TKey, TValue, TInput> : AsyncInitializer, IValues
+{
+	/// <summary>
+	/// The loaded values, in the order they were read; empty until the load is done.
+	/// </summary>
+	public ImmutableArray<TValue> Values { get; private set; } = [];
+
+	/// <summary>
+	/// The loaded values by id; an unknown id has no values.
+	/// </summary>
+	public ILookup<TKey, TValue> ByIds { get; private set; } = ILookups<TKey, TValue>.Empty;
+
+	ICollection IValues.Values => Values;
+
+	protected abstract IAsyncEnumerable<TInput> GetValuesAsync();
+
+	/// <summary>
+	/// The id of an input; by default the id of an <see cref="IHasId{T}"/>.
+	/// </summary>
+	protected virtual TKey GetId(TInput Input) => ((IHasId<TKey>)Input!).Id;
+
+	/// <summary>
+	/// The value kept for an input; by default the input itself.
+	/// </summary>
+	protected virtual TValue GetValue(TInput Input) => (TValue)(object)Input!;
+
+	protected virtual IEqualityComparer<TKey>? GetIdsComparer() => null;
+
+	protected override async Task InitializeAsync()
+	{
+		await base.InitializeAsync().ConfigureAwait(false);
+
+		var Items = new List<(TKey Id, TValue Value)>();
+		await foreach (var Input in GetValuesAsync().ConfigureAwait(false))
+			Items.Add((GetId(Input), GetValue(Input)));
+
+		ByIds = Items.ToLookup(x => x.Id, x => x.Value, GetIdsComparer());
+		Values = [.. Items.Select(x => x.Value)];
+	}
+}
