@@ -16,10 +16,15 @@ public static partial class Retry
 public sealed class RetryActionAsync(Func<Task> Action, ImmutableArray<TimeSpan> Delays)
 {
 	/// <summary>
+	/// The same action with other waits before each retry, e.g. none to run it once.
+	/// </summary>
+	public RetryActionAsync WithDelays(ImmutableArray<TimeSpan> Delays) => new(Action, Delays);
+
+	/// <summary>
 	/// Runs the action, at most once more than there are delays. Cancellation ends the waits and
 	/// is not retried.
 	/// </summary>
-	public async Task InvokeAsync(CancellationToken Token)
+	public async Task InvokeAsync(CancellationToken Token = default)
 	{
 		for (var Attempt = 0; ; Attempt++)
 		{

@@ -17,7 +17,7 @@ public record RawApiResponse : ApiResponse
 	/// Headers are captured from the response up front, while Message stays available for reading
 	/// the body.
 	/// </summary>
-	public RawApiResponse(HttpResponseMessage Response) : base(new(Response)) => Message = Response;
+	public RawApiResponse(HttpResponseMessage Response) : base(new Headers.All(Response)) => Message = Response;
 	public HttpResponseMessage? Message { get; init; }
 }
 

@@ -26,7 +26,7 @@ public class AppAccessTokenHandler: AccessTokenHandler
 	/// <summary>
 	/// Wraps the child so every request gets a bearer Authorization header before it is sent.
 	/// </summary>
-	public override IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> GetMessageSender(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Child) => Child.Transform(transform: MessageSenderAsync);
+	public override IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> GetMessageSender(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Child) => Child.Transform(TransformAsync: MessageSenderAsync);
 	async Task<HttpResponseMessage> MessageSenderAsync(IHttpRequestMessageBuilder Input, IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Child, CancellationToken Token)
 	{
 		// Uses the token captured at construction; the handler never refreshes it.

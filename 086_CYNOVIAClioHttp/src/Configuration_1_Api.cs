@@ -18,7 +18,7 @@ namespace CYNOVIA.Clio.Http
             /// </summary>
             public static FrozenSet<HttpStatusCode> RetryOnHttpStatusCodes { get; } =
                 FrozenSet.Create(
-                    span: (ReadOnlySpan<HttpStatusCode>)HttpStatusCodes
+                    source: (ReadOnlySpan<HttpStatusCode>)HttpStatusCodes
                         .TemporaryErrors
                         .Except([
                             HttpStatusCode.BadRequest

@@ -34,7 +34,7 @@ public class SessionAccessTokenHandler : AccessTokenHandler
 	public SessionAccessToken? AccessToken { get; private set; }
 	public SessionAccessTokenHandler(SessionAccessToken? AccessToken) => this.AccessToken = AccessToken;
 
-	public override IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> GetMessageSender(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Child) => Child.Transform(transform: MessageSenderAsync);
+	public override IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> GetMessageSender(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Child) => Child.Transform(TransformAsync: MessageSenderAsync);
 	/// <summary>
 	/// Attaches the session cookie and anti-forgery header, sends, then adopts any new XSRF-TOKEN
 	/// cookie from the response.

@@ -9,10 +9,11 @@ public static class LicenseValidation
 	public static void ThrowLicenseError(bool ThrowIfNotLicensed,
 		Func<(bool IsLicensed, string? Error)> IsLicensedFunc)
 	{
-		var (IsLicensed, _) = IsLicensedFunc();
+		var (IsLicensed, Error) = IsLicensedFunc();
 
 		if (ThrowIfNotLicensed && !IsLicensed)
 		{
+			ThrowLicenseError(Error);
 		}
 	}
 

@@ -149,6 +149,11 @@ public static class HttpRequestMessageBuilderExtensions
 	/// </summary>
 	public static IHttpRequestMessageBuilder MultiPartContent(this IHttpRequestMessageBuilder This, Action<MultipartFormDataContent> Content) => This.Add(new SetMultiPartFormContentMessageModifier(Content));
 
+	/// <summary>
+	/// The factory gives the whole form, called for each message.
+	/// </summary>
+	public static IHttpRequestMessageBuilder MultiPartContent(this IHttpRequestMessageBuilder This, Func<MultipartFormDataContent> Content) => This.Add(new SetMultiPartFormContentMessageModifier(Content));
+
 	public static IHttpRequestMessageBuilder StringContent(this IHttpRequestMessageBuilder This, string Content) => This.Add(new SetStringContentMessageModifier(Content));
 
 	public static IHttpRequestMessageBuilder BinaryContent(this IHttpRequestMessageBuilder This, ArraySegment<byte> Content) => This.Add(new SetBinaryContentMessageModifier(Content));

@@ -21,7 +21,7 @@ public static class ApplicationAuthenticationProvider
             // the chain ended at, which is where the code is read from.
             var Sender = SessionAuthenticationProvider.CreateMessageSender(HttpClient);
 
-            var AuthorizationUrl = OAuth.AuthorizationUrl.ForApplication(Application, State);
+            var AuthorizationUrl = OAuth.AuthorizationUrl.ForApplication(Application, State: State);
             // The GET to the authorization URL runs before the form post and its response is
             // discarded; only the post's outcome is used.
             var HttpRequestMessageBuilder = HttpRequestMessageBuilders.Default.HttpGet().Uri(AuthorizationUrl);

@@ -35,6 +35,9 @@ public record ContactJson : JsonBase<long, ContactJson>, IHasCustomFieldValues
 	/// <summary>The company a person works for.</summary>
 	public IdReferenceJson<long, ContactJson>? Company { get; init; }
 
+	/// <summary>The contact's root document folder.</summary>
+	public IdReferenceJson<long, FolderJson>? Folder { get; init; }
+
 	public ImmutableArray<IdReferenceJson<string, TagJson>>? Tags { get; init; }
 
 	public ImmutableArray<PostalAddressJson>? Addresses { get; init; }

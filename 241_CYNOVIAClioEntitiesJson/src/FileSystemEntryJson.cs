@@ -4,6 +4,7 @@ namespace CYNOVIA.Clio.Entities.Json;
 public abstract record FileSystemEntryJson<TSelf>
 	: JsonBase<long, TSelf>
 	,IFileSystemEntry
+	,IHasExternalPropertyValues
 	where TSelf : JsonBase<long, TSelf>
 {
 	public required DocumentCreatorJson Creator { get; init; }

@@ -439,14 +439,13 @@ public class ExpenseCategoryStorage :
 /// <summary>
 /// Shared base for DocumentStorage and FolderStorage: it holds the file-system fields both entry
 /// kinds carry. The self-referencing constraint means From receives the concrete JSON type, so
-/// subclasses override it with their own model and no cast. The new() constraint is whatever
-/// StorageBase needs to create the model.
+/// subclasses override it with their own model and no cast.
 /// </summary>
 public abstract class FileSystemEntryStorageBase<TJson> :
 	StorageBase<long, TJson
 	>,
 	IFileSystemEntry
-	where TJson : FileSystemEntryJson<TJson>, new()
+	where TJson : FileSystemEntryJson<TJson>
 {
 	public long? Creator_Id { get; set; }
 	public FileSystemJsonType Type { get; set; }

@@ -32,7 +32,7 @@ public class StorageBase<TKey> : DisplayClass, IJsonBase<TKey>
 /// <summary>
 /// Adds a typed From that subclasses override to copy their own fields after calling the base.
 /// </summary>
-public class StorageBase<TKey, TJson> : StorageBase<TKey> where TJson : JsonBase<TKey, TJson>, new()
+public class StorageBase<TKey, TJson> : StorageBase<TKey> where TJson : JsonBase<TKey, TJson>
 {
     public virtual void From ( TJson Item ) => base.Parse(Item);
 }

@@ -9,7 +9,7 @@ public static class StorageBaseExtensions
     /// </summary>
     public static IEnumerable<TStorage> ToStorage<TKey, TStorage, TJson> ( this IEnumerable<TJson> This, ConfiguredJsonSerializer Serializer )
         where TStorage : StorageBase<TKey, TJson>, new()
-        where TJson : JsonBase<TKey, TJson>, new()
+        where TJson : JsonBase<TKey, TJson>
     {
         foreach (TJson Item in This)
         {

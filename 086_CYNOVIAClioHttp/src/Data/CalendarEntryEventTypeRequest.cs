@@ -1,3 +1,4 @@
+using System.Dynamic;
 using System.Text.Json;
 using CYNOVIA.Clio.Entities.Json;
 
@@ -10,4 +11,8 @@ public class CalendarEntryEventTypeRequest : RequestBase
 {
   public Optional<CalendarJsonColor> Color { get; set; } = new();
   public Optional<string?> Name { get; set; } = new();
+
+  protected override object GetNextContent() => new ExpandoObject()
+    .AddProperty( Color, "color" )
+    .AddProperty( Name, "name" );
 }

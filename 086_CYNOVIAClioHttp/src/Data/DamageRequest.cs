@@ -1,4 +1,5 @@
 using System.Dynamic;
+using System.Text.Json;
 using CYNOVIA.Clio.Entities.Json;
 
 namespace CYNOVIA.Clio.Http.Data;
@@ -16,7 +17,7 @@ public class DamageRequest : RequestBase
             .AddProperty(Matter_Id, "matter_id")
             .AddProperty(Amount, "amount")
             .AddProperty(Description, "description")
-            .AddProperty(Type, "damage_type", LowerStringValue, wasDisabled: true);
+            .AddProperty(Type, "damage_type", LowerStringValue, ignoreNull: true);
     public Optional<long?> Matter_Id { get; set; } = new Optional<long?>();
     public Optional<decimal?> Amount { get; set; } = new Optional<decimal?>();
     public Optional<string?> Description { get; set; } = new Optional<string?>();

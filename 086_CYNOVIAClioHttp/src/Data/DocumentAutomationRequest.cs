@@ -11,5 +11,16 @@ namespace CYNOVIA.Clio.Http.Data {
         public Optional<long?> Matter_Id { get; set; } = new();
         public Optional<string> FileName { get; set; } = new();
         public ImmutableList<DocumentAutomationExportFormat> Export_Formats { get; init; } = [];
+        /// <summary>
+        /// The template and matter go out as id references; the export formats as their lowercased
+        /// names.
+        /// </summary>
+        protected override object GetNextContent() {
+            return new System.Dynamic.ExpandoObject()
+                .AddIdProperty(Document_Template_Id, "document_template")
+                .AddIdProperty(Matter_Id, "matter")
+                .AddProperty(FileName, "filename")
+                .AddProperty(Export_Formats.Select(LowerStringValue).ToList(), "formats");
+        }
     }
 }

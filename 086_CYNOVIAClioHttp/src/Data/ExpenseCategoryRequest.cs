@@ -1,4 +1,5 @@
 using System.Dynamic;
+using System.Text.Json;
 using CYNOVIA.Clio.Entities.Json;
 
 namespace CYNOVIA.Clio.Http.Data;
@@ -11,7 +12,7 @@ public class ExpenseCategoryRequest : RequestBase
     protected override object GetNextContent() =>
         new ExpandoObject()
             .AddIdProperty(Utbms_Code_Id, "utbms_code")
-            .AddProperty(Entry_Type, "entry_type", LowerStringValue, wasDisabled: true)
+            .AddProperty(Entry_Type, "entry_type", LowerStringValue, ignoreNull: true)
             .AddProperty(Name, "name")
             .AddProperty(Rate, "rate");
     public Optional<ExpenseCategoryJsonType> Entry_Type { get; set; } = new();

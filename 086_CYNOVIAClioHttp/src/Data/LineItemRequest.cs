@@ -1,4 +1,5 @@
 using System.Dynamic;
+using System.Text.Json;
 using CYNOVIA.Clio.Entities.Json;
 
 namespace CYNOVIA.Clio.Http.Data;

@@ -1,4 +1,5 @@
 using System.Dynamic;
+using System.Text.Json;
 using CYNOVIA.Clio.Entities.Json;
 
 namespace CYNOVIA.Clio.Http.Data;
@@ -19,7 +20,7 @@ public class NoteRequest
             .AddProperty(Date, "date")
             .AddProperty(Subject, "subject")
             .AddProperty(Detail, "detail")
-            .AddProperty(Detail_Text_Type, "detail_text_type", LowerStringValue, wasDisabled: true);
+            .AddProperty(Detail_Text_Type, "detail_text_type", LowerStringValue, ignoreNull: true);
     public Optional<long?> Contact_Id { get; set; } = new();
     public Optional<long?> Matter_Id { get; set; } = new();
     public Optional<DateTimeOffset?> Date { get; set; } = new();

@@ -1,4 +1,5 @@
 using System.Dynamic;
+using System.Text.Json;
 
 namespace CYNOVIA.Clio.Http.Data;
 /// <summary>

@@ -77,7 +77,7 @@ public static class ApiExceptions
     public static ApiException Parse(ErrorJson ErrorJson)
     {
         // The result is returned, not thrown; callers decide whether to throw it.
-        return ApiExceptions.ErrorConverter.GetValue(ErrorJson.Type, ApiExceptions.UnknownErrorConverter)(ErrorJson);
+        return ApiExceptions.ErrorConverter.GetValueOrDefault(ErrorJson.Type, ApiExceptions.UnknownErrorConverter)(ErrorJson);
     }
 }
 

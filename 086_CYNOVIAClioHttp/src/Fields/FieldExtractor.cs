@@ -235,7 +235,7 @@ public class FieldTreeComparer : IComparer<FieldTree>
         if (Input is not null)
         {
             string[] field_ordering = new string[] { "id", "type", "kind", "etag", "redacted", "created_at", "updated_at", "deleted_at" };
-            Value = field_ordering.WithIndexes().Where(x => x.Item.AsText().Equals(Input.Name)).Select(x => (int?)x?.Index).FirstOrDefault() ?? long.MaxValue;
+            Value = field_ordering.WithIndexes().Where(x => x.Item.AsText().Equals(Input.Name)).Select(x => (int?)x.Index).FirstOrDefault() ?? long.MaxValue;
         }
 
         return Value;

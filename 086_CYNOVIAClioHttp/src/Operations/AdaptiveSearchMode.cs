@@ -9,5 +9,12 @@ namespace CYNOVIA.Clio.Http.Operations
         WhenNecessary,
 
         WhenPredicted,
+
+        /// <summary>The name the caching layer uses for WhenPredicted.</summary>
+        Predictive = WhenPredicted,
+
+        UpTo200,
+
+        Email,
     }
 }

@@ -2,7 +2,6 @@
 using System;
 using System.Dynamic;
 using System.Net.Http;
-using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using CYNOVIA.Clio.Entities.Json;

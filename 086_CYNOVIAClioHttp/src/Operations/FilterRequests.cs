@@ -14,7 +14,7 @@ public static class FilterRequests
     /// Gives the lowercase "true"/"false" text, which differs from bool.ToString()
     /// ("True"/"False").
     /// </summary>
-    public static string BoolString(bool Value) => Value ? TrueString : FalseString;
+    public static string BoolString(this bool Value) => Value ? TrueString : FalseString;
 
     /// <summary>
     /// The parameter defaults to true, so a call with no argument turns the flag on.
@@ -103,7 +103,7 @@ public static class FilterRequests
     {
         FileSystemEntryParentType.Contact => ContactId(ParentId),
         FileSystemEntryParentType.Matter => MatterId(ParentId),
-        FileSystemEntryParentType.FileSystemEntry => Parent_Id<long>(ParentId),
+        FileSystemEntryParentType.Folder => Parent_Id<long>(ParentId),
         _ => throw new NotImplementedException(),
     };
 

@@ -64,7 +64,7 @@ public class UploadDocumentRequest<TJson>(DocumentUploadRequest Data, Func<Strea
                     Name = Data.Name,
                     Multiparts = Partition.ToList()
                 };
-                Result = await Client.Documents.AddItem.ByData(NewDocument).AsJsonOrExceptionAsync(cancelToken:default).AsDataAsync();
+                Result = await Client.Documents.AddItem.ByData(NewDocument).AsJsonOrExceptionAsync(Token:default).AsDataAsync();
 
                 // The version uuid from the creation response identifies the upload for every
                 // later batch and for completion; if it is absent, later batches are skipped and
@@ -82,7 +82,7 @@ public class UploadDocumentRequest<TJson>(DocumentUploadRequest Data, Func<Strea
                     Multiparts = Partition.ToList()
                 };
 
-                Result = await Client.Documents.UpdateItem.WithId(DocId).ByData(UploadRequest).AsJsonOrExceptionAsync(cancelToken: default).AsDataAsync();
+                Result = await Client.Documents.UpdateItem.WithId(DocId).ByData(UploadRequest).AsJsonOrExceptionAsync(Token: default).AsDataAsync();
             }
 
             // Parts are collected from each response's latest version, so every batch's upload
@@ -133,7 +133,7 @@ public class UploadDocumentRequest<TJson>(DocumentUploadRequest Data, Func<Strea
                     Document_Category_Id = Data.Document_Category_Id,
                     External_Properties = Data.External_Properties,
                     Author = Data.Author
-                }).AsJsonOrExceptionAsync(cancelToken: default).AsDataAsync();
+                }).AsJsonOrExceptionAsync(Token: default).AsDataAsync();
             }
             catch (UploadTimeoutErrorException Err)
             {

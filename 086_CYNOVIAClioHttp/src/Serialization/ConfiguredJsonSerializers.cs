@@ -20,7 +20,14 @@ public class HttpJsonSerializer : StaticJsonSerializer<HttpJsonSerializer>
 
 			PropertyNamingPolicy = LowerCaseNamingPolicy.Instance,
 			PropertyNameCaseInsensitive = true,
-			DefaultIgnoreCondition = System.Text.Json.Serialization.JsonIgnoreCondition.WhenWritingNull
+			DefaultIgnoreCondition = System.Text.Json.Serialization.JsonIgnoreCondition.WhenWritingNull,
+
+			// Required members are not required keys: replies leave out what they do not hold (an
+			// error reply has no data, a first page no previous link).
+			TypeInfoResolver = new System.Text.Json.Serialization.Metadata.DefaultJsonTypeInfoResolver
+			{
+				Modifiers = { x => x.Properties.ForEach(y => y.IsRequired = false) }
+			}
 		};
 
 		// Enums travel as their names, not as numbers.

@@ -18,7 +18,7 @@ public static class Shards
   /// An unparsable or null string falls through to a null host name.
   /// </summary>
   public static Shard FromUri(String? Uri)
-    => FromUri(Uri?.Parse()?.AsUri()?.TryGetValue());
+    => FromUri(Uri?.Parse().AsUri().TryGetValue());
 
   public static Shard FromUri(Uri? Uri) => FromHostName(Uri?.Host);
   public static Shard FromHostName(String? HostName)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using CYNOVIA.Clio.Http.Operations;
-using Postulate = CYNOVIA.Clio.Http.Operations.FilterPartJson.Postulate;
 
 namespace CYNOVIA.Clio.Http.Uris;
 

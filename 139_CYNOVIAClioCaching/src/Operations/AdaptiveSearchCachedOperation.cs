@@ -10,7 +10,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// cached endpoint.
 /// </summary>
 public class AdaptiveSearchCachedOperation<TKey, TJson, TStorage> : CachedOperation<TKey, TJson, TStorage>
-    where TJson : JsonBase<TKey, TJson>, new()
+    where TJson : JsonBase<TKey, TJson>
     where TStorage : StorageBase<TKey, TJson>, new()
 {
     public AdaptiveSearchCachedOperation(

@@ -1,7 +1,7 @@
 using CYNOVIA.Clio.Caching.Configuration;
 using CYNOVIA.Clio.Entities.Json;
 using CYNOVIA.Clio.Entities.Storage;
-using CYNOVIA.Clio.Http.Configuration;
+using static CYNOVIA.Clio.Http.Configuration;
 using CYNOVIA.Clio.Http.Operations;
 using System;
 using System.Collections.Generic;
@@ -19,7 +19,7 @@ namespace CYNOVIA.Clio.Caching.Operations
 		:
 		CachedRequest<TKey, TJson, TStorage>,
 		IAsyncEnumerable<PageListResponseJson<TJson>>
-		where TJson : JsonBase< TKey, TJson >, new( )
+		where TJson : JsonBase< TKey, TJson >
 		where TStorage : StorageBase<TKey, TJson>, new( )
 		{
 		protected object Filter { get; private set; }

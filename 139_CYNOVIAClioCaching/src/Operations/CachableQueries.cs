@@ -16,7 +16,7 @@ public static class CachableQueries
 	public static CachableQuery<TStorage> FromQuery<TStorage>(Expression<Func<TStorage, bool>> Expression, String? CacheKey = null) =>
 		new CachableQuery<TStorage>() { Expression = Expression, CacheKey = CacheKey };
 
-	public static CachableQuery<TStorage> Items<TKey, TStorage>(IEnumerable<TKey> Ids, String? Prefix)
+	public static CachableQuery<TStorage> Items<TKey, TStorage>(IEnumerable<TKey> Ids, String? Prefix = null)
 		where TStorage : StorageBase<TKey>
 	{
 		// Ids are sorted first so that the first and last values used in the key are the smallest
@@ -67,7 +67,7 @@ public static class CachableQueries
 	/// </summary>
 	public static CachableQuery<TStorage> ChildItems<TStorage, TJson>(Int64 FolderId, Boolean Include_Active = true, Boolean Include_Deleted = false)
 		where TStorage : FileSystemEntryStorageBase<TJson>
-		where TJson : FileSystemEntryJson<TJson>, new()
+		where TJson : FileSystemEntryJson<TJson>
 	{
 		var CacheKey = new List<String?>
 		{

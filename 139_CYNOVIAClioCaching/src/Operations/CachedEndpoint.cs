@@ -10,7 +10,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// accessor, so they read and write the same local table.
 /// </summary>
 public abstract class CachedEndpoint<TKey, TJson, TStorage>
-	where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+	where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
 {
 	public CachedApiClient ApiClient { get; }
 

@@ -6,11 +6,11 @@ namespace CYNOVIA.Clio.Caching.Operations
 {
     /// <summary>
     /// Base for operations that work through both the remote endpoint and the local table for one
-    /// record type. The constraints require JSON and storage types with parameterless constructors,
+    /// record type. The constraints require a storage type with a parameterless constructor,
     /// where the storage type is tied to the same key and JSON type. A single TKey and TJson
     /// therefore line up across the endpoint, the cached endpoint and the table.
     /// </summary>
-    public abstract class CachedOperation<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+    public abstract class CachedOperation<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
     {
         /// <summary>
         /// The setters are private, so these three references are fixed when the object is built.

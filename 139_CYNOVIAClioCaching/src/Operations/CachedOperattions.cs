@@ -15,7 +15,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// hands it to the table accessor.
 /// </summary>
 public class CachedTableOperation<TKey, TJson, TStorage>
-	where TJson : JsonBase<TKey, TJson>, new()
+	where TJson : JsonBase<TKey, TJson>
 	where TStorage : StorageBase<TKey, TJson>, new()
 {
 	protected TableAccessor<TKey, TJson, TStorage> TableAccessor { get; private set; }
@@ -79,7 +79,7 @@ public static class CachedTableOperationExtensions_Class
 	/// </summary>
 	public static async Task<TJson?> WhereJsonAsync<TKey, TJson, TStorage>(this CachedTableOperation<TKey, TJson, TStorage> This, TKey? Id)
 		where TKey : class
-		where TJson : JsonBase<TKey, TJson>, new()
+		where TJson : JsonBase<TKey, TJson>
 		where TStorage : StorageBase<TKey, TJson>, new() =>
 		Id is { } _Id ? await This.WhereJsonAsync(_Id).DefaultAwait() : default;
 }
@@ -92,13 +92,13 @@ public static class CachedTableOperationExtensions_Struct
 {
 	public static async Task<TJson?> WhereJsonAsync<TKey, TJson, TStorage>(this CachedTableOperation<TKey, TJson, TStorage> This, TKey? Id)
 		where TKey : struct
-		where TJson : JsonBase<TKey, TJson>, new()
+		where TJson : JsonBase<TKey, TJson>
 		where TStorage : StorageBase<TKey, TJson>, new() =>
 		Id is { } _Id ? await This.WhereJsonAsync(_Id).DefaultAwait() : default;
 }
 
 public class AddItemCachedOperation<TKey, TJson, TStorage> : CachedOperation<TKey, TJson, TStorage>
-	where TJson : JsonBase<TKey, TJson>, new()
+	where TJson : JsonBase<TKey, TJson>
 	where TStorage : StorageBase<TKey, TJson>, new()
 {
 	public AddItemCachedOperation(CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint, Endpoint<TKey, TJson> Endpoint, TableAccessor<TKey, TJson, TStorage> Table) : base(CachedEndpoint, Endpoint, Table)
@@ -114,7 +114,7 @@ public class AddItemCachedOperation<TKey, TJson, TStorage> : CachedOperation<TKe
 /// that was sent.
 /// </summary>
 public class AddItemCachedRequestByData<TKey, TJson, TStorage> : CachedRequest<TKey, TJson, TStorage>, IRequest<TJson>
-	where TJson : JsonBase<TKey, TJson>, new()
+	where TJson : JsonBase<TKey, TJson>
 	where TStorage : StorageBase<TKey, TJson>, new()
 {
 	protected Object Data { get; private set; }
@@ -148,7 +148,7 @@ public class AddItemCachedRequestByData<TKey, TJson, TStorage> : CachedRequest<T
 }
 
 public class DeleteItemCachedOperation<TKey, TJson, TStorage> : CachedOperation<TKey, TJson, TStorage>
-	where TJson : JsonBase<TKey, TJson>, new()
+	where TJson : JsonBase<TKey, TJson>
 	where TStorage : StorageBase<TKey, TJson>, new()
 {
 	public DeleteItemCachedOperation(CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint, Endpoint<TKey, TJson> Endpoint, TableAccessor<TKey, TJson, TStorage> Table) : base(CachedEndpoint, Endpoint, Table)

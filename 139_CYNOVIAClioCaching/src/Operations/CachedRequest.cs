@@ -9,7 +9,7 @@ namespace CYNOVIA.Clio.Caching.Operations
     /// the plain endpoint and the table for one record type, and these references cannot be
     /// reassigned.
     /// </summary>
-    public abstract class CachedRequest<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+    public abstract class CachedRequest<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
     {
         protected CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint { get; private set; }
         protected Endpoint<TKey, TJson> Endpoint { get; private set; }

@@ -11,7 +11,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// themselves unsupported are dropped for the life of this instance.
 /// </summary>
 public class CachedSynchronizeOperation<TKey, TJson, TStorage> : CachedOperation<TKey, TJson, TStorage>
-	where TJson : JsonBase<TKey, TJson>, new()
+	where TJson : JsonBase<TKey, TJson>
 	where TStorage : StorageBase<TKey, TJson>, new()
 {
 	public ImmutableList<Synchronizer<TKey, TJson, TStorage>> AllSynchronizers { get; private set; }

@@ -10,7 +10,7 @@ namespace CYNOVIA.Clio.Caching.Operations
 	/// Deletes one record on the remote service and then drops the matching row from the local
 	/// table, so the cache never keeps an item the service has removed.
 	/// </summary>
-	public class DeleteItemCachedRequestWithId<TKey, TJson, TStorage> : CachedRequest<TKey, TJson, TStorage>, IRequest<bool> where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+	public class DeleteItemCachedRequestWithId<TKey, TJson, TStorage> : CachedRequest<TKey, TJson, TStorage>, IRequest<bool> where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
 	{
 		protected TKey Id { get; private set; }
 
@@ -29,7 +29,7 @@ namespace CYNOVIA.Clio.Caching.Operations
 			System.ObjectExtensions.Ignore(
 				await Endpoint.DeleteItem
 					.WithId(Id)
-					.AsJsonOrExceptionAsync<PageItemResponseJson<TJson>>(CancellationToken: Token)
+					.AsJsonOrExceptionAsync<PageItemResponseJson<TJson>>(Token: Token)
 				);
 			// Runs only after the remote delete returned without throwing; a failed remote call
 			// leaves the local row in place.

@@ -33,7 +33,7 @@ namespace CYNOVIA.Clio.Caching.Operations
 		public async Task<Stream> InvokeAsync(CancellationToken Token = default)
 		{
 			// The caller owns the returned stream and must dispose it.
-			return await BillEndpoint.DownloadItem.As(BillId, BillFormat).AsStreamAsync(CancellationToken: Token);
+			return await BillEndpoint.DownloadItem.As(BillId, BillFormat).AsStreamAsync(Token: Token);
 		}
 	}
 }

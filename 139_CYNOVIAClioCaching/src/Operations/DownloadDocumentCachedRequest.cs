@@ -45,8 +45,6 @@ public class DownloadDocumentCachedRequest : CachedRequest<long, DocumentJson, D
     /// </summary>
     public async Task<Stream> InvokeAsync(CancellationToken Token = default) =>
         await DocumentEndpoint.DownloadItem.WithId(
-            Id: DocumentId,
-            DocumentVersionId: DocumentVersionId,
-            DocumentVersionAccessId: default,
-            DocumentVersionCreatedByMatterId: default).AsStreamAsync(Token: Token);
+            DocumentId: DocumentId,
+            DocumentVersionId: DocumentVersionId).AsStreamAsync(Token: Token);
 }

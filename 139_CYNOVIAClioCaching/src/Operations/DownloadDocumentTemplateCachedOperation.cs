@@ -63,5 +63,5 @@ public class DownloadDocumentTemplateCachedRequest : CachedRequest<long, Documen
     /// </summary>
     public async Task<Stream> InvokeAsync(CancellationToken Token = default) =>
         await DocumentTemplateEndpoint.DownloadItem.WithId(
-            Id: DocumentTemplateId).AsStreamAsync(Token: Token);
+            DocumentTemplateId: DocumentTemplateId).AsStreamAsync(Token: Token);
 }

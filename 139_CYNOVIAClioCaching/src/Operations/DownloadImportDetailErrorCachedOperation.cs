@@ -65,5 +65,5 @@ public class DownloadImportDetailErrorCachedRequest : CachedRequest<long, Import
     /// </summary>
     public async Task<Stream> InvokeAsync(CancellationToken Token = default) =>
         await ImportDetailEndpoint.DownloadError.WithId(
-            Id: ImportDetailId).AsStreamAsync(Token: Token);
+            ImportDetailErrorId: ImportDetailId).AsStreamAsync(Token: Token);
 }

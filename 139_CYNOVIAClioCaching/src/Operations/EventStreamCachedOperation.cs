@@ -10,7 +10,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// records.
 /// </summary>
 public class EventStreamCachedOperation<TKey, TJson, TStorage> : CachedOperation<TKey, TJson, TStorage>
-    where TJson : JsonBase<TKey, TJson>, new()
+    where TJson : JsonBase<TKey, TJson>
     where TStorage : StorageBase<TKey, TJson>, new()
 {
     public EventStreamCachedOperation(

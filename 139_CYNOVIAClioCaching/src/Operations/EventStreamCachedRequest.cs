@@ -12,7 +12,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 
 public class EventStreamCachedRequest<TKey, TJson, TStorage> : CachedRequest<TKey, TJson, TStorage>,
     IAsyncEnumerable<PageListResponseJson<TJson>>
-    where TJson : JsonBase<TKey, TJson>, new()
+    where TJson : JsonBase<TKey, TJson>
     where TStorage : StorageBase<TKey, TJson>, new()
 {
     public EventStreamCachedRequest(CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint, Endpoint<TKey, TJson> Endpoint, TableAccessor<TKey, TJson, TStorage> Table) : base(CachedEndpoint, Endpoint, Table)
@@ -26,7 +26,7 @@ public class EventStreamCachedRequest<TKey, TJson, TStorage> : CachedRequest<TKe
         await foreach (var page in Endpoint
             .EventStream
             .Create<IdReferenceJson<TKey>>()
-            .EnumeratePagesAsync(autoAdvance: true, cancellationToken: cancellationToken))
+            .EnumeratePagesAsync(Token: cancellationToken))
         {
             // Events without a record are dropped, so ids can be fewer than the events on the
             // page.
@@ -55,7 +55,9 @@ public class EventStreamCachedRequest<TKey, TJson, TStorage> : CachedRequest<TKe
             {
                 var list = new PageListResponseJson<TJson>
                 {
-                    Data = lists.SelectMany(x => x.Data.EmptyIfNull(), (x, y) => y).ToImmutableArray()
+                    Data = lists.SelectMany(x => x.Data.EmptyIfNull(), (x, y) => y).ToImmutableArray(),
+                    Error = null!,
+                    Meta = null
                 };
                 yield return list;
             }

@@ -9,7 +9,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// Keeps one event-stream cursor across calls; each call advances it by one page.
 /// </summary>
 public class EventsSynchronizer<TKey, TJson, TStorage>(CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint) : PurgeSynchronizer<TKey, TJson, TStorage>(CachedEndpoint)
-	where TJson : JsonBase<TKey, TJson>, new()
+	where TJson : JsonBase<TKey, TJson>
 	where TStorage : StorageBase<TKey, TJson>, new()
 {
 	private IAsyncEnumerator<PageListResponseJson<TJson>> PageWalker = null;

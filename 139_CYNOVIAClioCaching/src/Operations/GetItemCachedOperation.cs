@@ -8,7 +8,7 @@ namespace CYNOVIA.Clio.Caching.Operations
 	/// Groups the three read strategies for one record type, each sharing the same cached endpoint,
 	/// remote endpoint and local table.
 	/// </summary>
-	public class GetItemCachedOperation<TKey, TJson, TStorage> : CachedOperation<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+	public class GetItemCachedOperation<TKey, TJson, TStorage> : CachedOperation<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
 	{
 		public GetItemCachedOperationFromCache<TKey, TJson, TStorage> FromCache { get; protected set; }
 		public GetItemCachedOperationFromWeb<TKey, TJson, TStorage> FromWeb { get; protected set; }

@@ -8,7 +8,7 @@ namespace CYNOVIA.Clio.Caching.Operations
 	/// Base for a read strategy: each subclass decides where WithId reads from and returns a
 	/// request bound to that id.
 	/// </summary>
-	public abstract class GetItemCachedOperationFrom<TKey, TJson, TStorage> : CachedOperation<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+	public abstract class GetItemCachedOperationFrom<TKey, TJson, TStorage> : CachedOperation<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
 	{
 		public abstract GetItemCachedRequestWithId<TKey, TJson, TStorage> WithId(TKey Id);
 

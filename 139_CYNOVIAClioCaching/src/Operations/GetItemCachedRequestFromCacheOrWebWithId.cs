@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace CYNOVIA.Clio.Caching.Operations
 {
-	public class GetItemCachedRequestFromCacheOrWebWithId<TKey, TJson, TStorage> : GetItemCachedRequestWithId<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+	public class GetItemCachedRequestFromCacheOrWebWithId<TKey, TJson, TStorage> : GetItemCachedRequestWithId<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
 	{
 		public GetItemCachedRequestFromCacheOrWebWithId(
 			TKey Id,

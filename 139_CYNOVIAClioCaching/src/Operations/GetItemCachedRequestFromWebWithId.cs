@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace CYNOVIA.Clio.Caching.Operations
 {
-	public class GetItemCachedRequestFromWebWithId<TKey, TJson, TStorage> : GetItemCachedRequestWithId<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+	public class GetItemCachedRequestFromWebWithId<TKey, TJson, TStorage> : GetItemCachedRequestWithId<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
 	{
 		public GetItemCachedRequestFromWebWithId(
 			TKey Id,
@@ -21,7 +21,7 @@ namespace CYNOVIA.Clio.Caching.Operations
 		public async override Task<TJson> InvokeAsync(CancellationToken Token = default)
 		{
 			// Errors from the service surface as exceptions from this call before any table write.
-			var Response = await Endpoint.GetItem.WithId(Id).AsJsonOrExceptionAsync<PageItemResponseJson<TJson>>(CancellationToken: Token);
+			var Response = await Endpoint.GetItem.WithId(Id).AsJsonOrExceptionAsync<PageItemResponseJson<TJson>>(Token: Token);
 
 			var Item = Response?.Data;
 			// A response with no data is treated as a missing id, the same as in the cache-only

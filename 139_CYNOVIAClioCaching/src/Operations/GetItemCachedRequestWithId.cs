@@ -10,7 +10,7 @@ namespace CYNOVIA.Clio.Caching.Operations
 	/// Shared shape for single-record reads; the id is fixed at construction and each subclass
 	/// decides the source in InvokeAsync.
 	/// </summary>
-	public abstract class GetItemCachedRequestWithId<TKey, TJson, TStorage> : CachedRequest<TKey, TJson, TStorage>, IRequest<TJson> where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+	public abstract class GetItemCachedRequestWithId<TKey, TJson, TStorage> : CachedRequest<TKey, TJson, TStorage>, IRequest<TJson> where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
 	{
 		public abstract Task<TJson> InvokeAsync(CancellationToken Token = default);
 

@@ -12,7 +12,7 @@ namespace CYNOVIA.Clio.Caching.Operations
 	public class IdSearchCachedOperation<TKey, TJson, TStorage>
 		:
 		CachedOperation<TKey, TJson, TStorage>
-		where TJson : JsonBase< TKey, TJson >, new( )
+		where TJson : JsonBase< TKey, TJson >
 		where TStorage : StorageBase< TKey, TJson >, new( )
 		{
 		public IdSearchCachedOperation( CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint, Endpoint<TKey, TJson> Endpoint, TableAccessor<TKey, TJson, TStorage> Table )

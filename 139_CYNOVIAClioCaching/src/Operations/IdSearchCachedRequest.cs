@@ -6,7 +6,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// <summary>
 /// Cached object for an ID search request
 /// </summary>
-public class IdSearchCachedRequest<TKey, TJson, TStorage>(IEnumerable<TKey> Ids, CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint, Endpoint<TKey, TJson> Endpoint, TableAccessor<TKey, TJson, TStorage> Table) : CachedRequest<TKey, TJson, TStorage>(CachedEndpoint, Endpoint, Table), IAsyncEnumerable<PageListResponseJson<TJson>> where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+public class IdSearchCachedRequest<TKey, TJson, TStorage>(IEnumerable<TKey> Ids, CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint, Endpoint<TKey, TJson> Endpoint, TableAccessor<TKey, TJson, TStorage> Table) : CachedRequest<TKey, TJson, TStorage>(CachedEndpoint, Endpoint, Table), IAsyncEnumerable<PageListResponseJson<TJson>> where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
 {
     /// <summary>
     /// A null ID list becomes an empty one, so no batches run.
@@ -45,7 +45,7 @@ public class IdSearchCachedRequest<TKey, TJson, TStorage>(IEnumerable<TKey> Ids,
     {
         // Splits the IDs into batches of at most the maximum page size, e.g. 250 IDs with a
         // maximum of 100 give batches of 100, 100 and 50.
-        await foreach (LinkedList<PageListResponseJson<TJson>> List in Ids.Chunk(Configuration.Api.PageSize.Max).ToAsyncEnumerable().WithGracefulCancellation(cancellationToken).ConvertAsync(x => ConvertAsync(x, cancellationToken), Configuration.IdSearch.ConcurrencyMethod).ConfigureAwait(false))
+        await foreach (LinkedList<PageListResponseJson<TJson>> List in Ids.Chunk(Http.Configuration.Api.PageSize.Max).ToAsyncEnumerable().WithGracefulCancellation(cancellationToken).ConvertAsync(x => ConvertAsync(x, cancellationToken), Http.Configuration.IdSearch.ConcurrencyMethod).ConfigureAwait(false))
         {
             foreach (PageListResponseJson<TJson> Item in List)
             {

@@ -5,7 +5,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// <summary>
 /// Class built for working with an index search
 /// </summary>
-public class IndexSearchCachedOperation<TKey, TJson, TStorage>(CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint, Endpoint<TKey, TJson> Endpoint, TableAccessor<TKey, TJson, TStorage> Table) : CachedOperation<TKey, TJson, TStorage>(CachedEndpoint, Endpoint, Table) where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+public class IndexSearchCachedOperation<TKey, TJson, TStorage>(CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint, Endpoint<TKey, TJson> Endpoint, TableAccessor<TKey, TJson, TStorage> Table) : CachedOperation<TKey, TJson, TStorage>(CachedEndpoint, Endpoint, Table) where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
 {
     /// <summary>
     /// Generates a cached request from the provided components

@@ -2,7 +2,7 @@ using System.Collections.Immutable;
 using System.Runtime.CompilerServices;
 using CYNOVIA.Clio.Entities.Json;
 using CYNOVIA.Clio.Entities.Storage;
-using CYNOVIA.Clio.Http.Configuration;
+using static CYNOVIA.Clio.Http.Configuration;
 using CYNOVIA.Clio.Http.Operations;
 using Z.EntityFramework.Extensions;
 
@@ -13,7 +13,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// first, then every other match is fetched by id.
 /// </summary>
 public class IndexSearchCachedRequest<TKey, TJson, TStorage> : CachedRequest<TKey, TJson, TStorage>, IAsyncEnumerable<PageListResponseJson<TJson>>
-where TJson : JsonBase<TKey, TJson>, new()
+where TJson : JsonBase<TKey, TJson>
 where TStorage : StorageBase<TKey, TJson>, new()
 {
     protected object? Filter { get; private set; }
@@ -32,7 +32,7 @@ where TStorage : StorageBase<TKey, TJson>, new()
     {
         // The bulk search returns only ids and version tags, which decide what the cache can
         // serve.
-        BulkListResponseJson<JsonBase<TKey, TJson>>? bulkResponse = await DefaultAwait(Endpoint.BulkSearch
+        BulkListResponseJson<JsonBase<TKey, TJson>>? bulkResponse = await AwaitExtensions.DefaultAwait(Endpoint.BulkSearch
         .ByFilter<JsonBase<TKey, TJson>>(Filter)
         .AsJsonAsync<BulkListResponseJson<JsonBase<TKey, TJson>>>(cancellationToken));
 
@@ -45,7 +45,7 @@ where TStorage : StorageBase<TKey, TJson>, new()
         .Chunk(Database.ChunkSize))
         {
             // One database lookup per chunk keeps each id list within the database chunk size.
-            var orm = await DefaultAwait(Table.WhereJsonAsync(CachableQueries.Items<TKey, TStorage>(chunkedItems.Select(x => x.Id).ToHashSet())));
+            var orm = await AwaitExtensions.DefaultAwait(Table.WhereJsonAsync(CachableQueries.Items<TKey, TStorage>(chunkedItems.Select(x => x.Id).ToHashSet())));
 
             foreach (var item in chunkedItems)
             {
@@ -59,7 +59,7 @@ where TStorage : StorageBase<TKey, TJson>, new()
                     // size.
                     if (data.Count == Api.PageSize.Max)
                     {
-                        yield return new() { Data = data.ToImmutableArray() };
+                        yield return new() { Data = data.ToImmutableArray(), Error = null!, Meta = null };
                         data = new();
                     }
                 }
@@ -73,11 +73,11 @@ where TStorage : StorageBase<TKey, TJson>, new()
         // The last partial page; nothing is yielded when no cached item matched.
         if (data.Count > 0)
         {
-            yield return new() { Data = data.ToImmutableArray() };
+            yield return new() { Data = data.ToImmutableArray(), Error = null!, Meta = null };
         }
 
         // Stale and uncached ids go last, after all cached pages.
-        await foreach (var item in DefaultAwait(CachedEndpoint.IdSearch.AsPages(notFoundIds).WithGracefulCancellation(cancellationToken)))
+        await foreach (var item in AwaitExtensions.DefaultAwait(CachedEndpoint.IdSearch.AsPages(notFoundIds).WithGracefulCancellation(cancellationToken)))
         {
             yield return item;
         }

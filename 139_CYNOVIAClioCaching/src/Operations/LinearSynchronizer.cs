@@ -10,7 +10,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// longer returns; it adds or updates nothing itself.
 /// </summary>
 public class LinearSynchronizer<TKey, TJson, TStorage>(CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint) : Synchronizer<TKey, TJson, TStorage>(CachedEndpoint)
-	where TJson : JsonBase<TKey, TJson>, new()
+	where TJson : JsonBase<TKey, TJson>
 	where TStorage : StorageBase<TKey, TJson>, new()
 {
 	public override SynchronizationScope Scope => SynchronizationScope.AddUpdateDelete;

@@ -8,7 +8,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// Builds paged searches that read through the cache.
 /// </summary>
 public class PageSearchCachedOperation<TKey, TJson, TStorage> : CachedOperation<TKey, TJson, TStorage>
-where TJson : JsonBase<TKey, TJson>, new()
+where TJson : JsonBase<TKey, TJson>
 where TStorage : StorageBase<TKey, TJson>, new()
 {
     public PageSearchCachedOperation(CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint, Endpoint<TKey, TJson> Endpoint, TableAccessor<TKey, TJson, TStorage> Table)

@@ -14,7 +14,7 @@ public class PageSearchCachedRequest<
     TJson,
     TStorage
 > : CachedRequest<TKey, TJson, TStorage>, IAsyncEnumerable<PageListResponseJson<TJson>>
-    where TJson : JsonBase<TKey, TJson>, new()
+    where TJson : JsonBase<TKey, TJson>
     where TStorage : StorageBase<TKey, TJson>, new()
 {
     protected object Filter { get; private set; }

@@ -6,7 +6,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// Runs the changed-since pass and advertises Delete on top of the base scope.
 /// </summary>
 public class PurgeSynchronizer<TKey, TJson, TStorage>(CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint) : UpdatedSinceSynchronizer<TKey, TJson, TStorage>(CachedEndpoint)
-	where TJson : JsonBase<TKey, TJson>, new()
+	where TJson : JsonBase<TKey, TJson>
 	where TStorage : StorageBase<TKey, TJson>, new()
 {
 	public override SynchronizationScope Scope => base.Scope | SynchronizationScope.Delete;

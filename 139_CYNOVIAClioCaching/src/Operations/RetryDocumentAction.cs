@@ -1,4 +1,5 @@
 using CYNOVIA.Clio.Http.Exceptions;
+using Serilog;
 
 namespace CYNOVIA.Clio.Caching.Operations;
 

@@ -5,7 +5,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 /// useful.
 /// </summary>
 public abstract class Synchronizer<TKey, TJson, TStorage>(CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint)
-	where TJson : JsonBase<TKey, TJson>, new()
+	where TJson : JsonBase<TKey, TJson>
 	where TStorage : StorageBase<TKey, TJson>, new()
 {
 	protected CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint { get; } = CachedEndpoint;

@@ -11,7 +11,7 @@ using CYNOVIA.Clio.Caching.Operations.Configuration;
 using CYNOVIA.Clio.Entities.Json;
 using CYNOVIA.Clio.Entities.Storage;
 using CYNOVIA.Clio.Entities.Storage.Serialization;
-using CYNOVIA.Clio.Http.Configuration.Api;
+using static CYNOVIA.Clio.Http.Configuration.Api;
 
 namespace CYNOVIA.Clio.Caching.Operations
 {
@@ -20,7 +20,7 @@ namespace CYNOVIA.Clio.Caching.Operations
     /// key. Both are replaced as whole immutable values rather than changed in place.
     /// </summary>
     public class TableAccessor<TKey, TJson, TStorage>
-    where TJson : JsonBase<TKey, TJson>, new()
+    where TJson : JsonBase<TKey, TJson>
             where TStorage : StorageBase<TKey, TJson>, new()
     {
         protected StorageContext ContextFactory { get; private set; }
@@ -269,7 +269,7 @@ namespace CYNOVIA.Clio.Caching.Operations
 
                 if (EnableCaching)
                 {
-                    if (cachingPreference == CachingPreference.FromConfiguration
+                    if (cachingPreference == CachingPreference.Default
                         || cachingPreference == CachingPreference.Enabled)
                     {
                         // GetOrAdd hands back whichever entry ends up under the key, so if another

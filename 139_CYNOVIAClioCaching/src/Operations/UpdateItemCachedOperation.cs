@@ -4,7 +4,7 @@ using CYNOVIA.Clio.Http.Operations;
 
 namespace CYNOVIA.Clio.Caching.Operations
 {
-	public class UpdateItemCachedOperation<TKey, TJson, TStorage> : CachedOperation<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+	public class UpdateItemCachedOperation<TKey, TJson, TStorage> : CachedOperation<TKey, TJson, TStorage> where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
 	{
 		public UpdateItemCachedOperation(
 			CachedEndpoint<TKey, TJson, TStorage> CachedEndpoint,

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace CYNOVIA.Clio.Caching.Operations
 {
-	public class UpdateItemCachedRequestWithId<TKey, TJson, TStorage> : CachedRequest<TKey, TJson, TStorage>, IRequest<TJson> where TJson : JsonBase<TKey, TJson>, new() where TStorage : StorageBase<TKey, TJson>, new()
+	public class UpdateItemCachedRequestWithId<TKey, TJson, TStorage> : CachedRequest<TKey, TJson, TStorage>, IRequest<TJson> where TJson : JsonBase<TKey, TJson> where TStorage : StorageBase<TKey, TJson>, new()
 	{
 		protected TKey Id { get; private set; }
 		protected object Data { get; private set; }
@@ -30,7 +30,7 @@ namespace CYNOVIA.Clio.Caching.Operations
 			// built.
 			var Request = DynamicDataRequestJson.Create(Data);
 
-			var Response = await Endpoint.UpdateItem.WithId(Id).ByRequest(Request).AsJsonOrExceptionAsync<PageItemResponseJson<TJson>>(CancellationToken: Token);
+			var Response = await Endpoint.UpdateItem.WithId(Id).ByRequest(Request).AsJsonOrExceptionAsync<PageItemResponseJson<TJson>>(Token: Token);
 
 			var Item = Response?.Data;
 			// An update that returns no data counts as an invalid record, not a missing one,

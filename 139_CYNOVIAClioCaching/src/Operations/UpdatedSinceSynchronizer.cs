@@ -13,7 +13,7 @@ namespace CYNOVIA.Clio.Caching.Operations;
 
 public class UpdatedSinceSynchronizer<TKey, TJson, TStorage>
     : Synchronizer<TKey, TJson, TStorage>
-    where TJson : JsonBase<TKey, TJson>, new()
+    where TJson : JsonBase<TKey, TJson>
     where TStorage : StorageBase<TKey, TJson>, new()
 {
     /// <summary>

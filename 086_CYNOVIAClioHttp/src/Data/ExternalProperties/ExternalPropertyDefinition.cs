@@ -36,10 +36,16 @@ public abstract record ExternalPropertyDefinition : DisplayRecord
 
     public ExternalPropertyStateItem? TryGetRawValue(ExternalPropertyState This)
     {
-        ExternalPropertyStateItem? Item = This[this.Name];
+        ExternalPropertyStateItem? Item = This.FirstOrDefault(x => Name == TranslateName(x.Name));
 
         return Item;
     }
+
+    /// <summary>
+    /// Override to map stored names to this definition's name. By default names must match
+    /// exactly.
+    /// </summary>
+    public virtual string TranslateName(string Name) => Name;
 
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder)
                                                                                              .Data.Add(Name);

@@ -7,4 +7,4 @@ namespace CYNOVIA.Clio.Http.Message.Modifiers;
 /// <summary>
 /// Adds "X-Bulk: true" when enabled.
 /// </summary>
-public record SetBulkAction(Boolean? Enabled = null) : SetStaticMessageHeadersModifier("X-Bulk", "true", Enabled);
+public record SetBulkAction(Boolean? Enabled = null) : SetStaticMessageHeadersModifier("X-Bulk", "true", Enabled: Enabled);

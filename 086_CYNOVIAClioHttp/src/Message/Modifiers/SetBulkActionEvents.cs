@@ -7,4 +7,4 @@ namespace CYNOVIA.Clio.Http.Message.Modifiers;
 /// <summary>
 /// Adds "X-Events: true" when enabled.
 /// </summary>
-public record SetBulkActionEvents(Boolean? Enabled = null) : SetStaticMessageHeadersModifier("X-Events", "true", Enabled);
+public record SetBulkActionEvents(Boolean? Enabled = null) : SetStaticMessageHeadersModifier("X-Events", "true", Enabled: Enabled);

@@ -7,4 +7,4 @@ namespace CYNOVIA.Clio.Http.Message.Modifiers;
 /// <summary>
 /// A null version falls back to the configured current API version.
 /// </summary>
-public record SetClioApiVersion(String? Version = null, Boolean? Enabled = null) : SetStaticMessageHeadersModifier(Api.Version_Header, Version ?? Configuration.Api.Current.Version, Enabled);
+public record SetClioApiVersion(String? Version = null, Boolean? Enabled = null) : SetStaticMessageHeadersModifier(Api.Version_Header, Version ?? Configuration.Api.Current.Version, Enabled: Enabled);

@@ -1,0 +1,9 @@
+namespace System.Net.Http;
+
+/// <summary>
+/// Opens the pages of a browser sign-in for the user: the browser authorization of a migration
+/// names the invoker to use, e.g. a private or a shared browser.
+/// </summary>
+public abstract class UrlInvoker
+{
+}

@@ -1,0 +1,29 @@
+namespace System.Text.RegularExpressions;
+
+/// <summary>
+/// Shared expressions and helpers to build them.
+/// </summary>
+public static class RegularExpressions
+{
+	/// <summary>
+	/// Matches every text.
+	/// </summary>
+	public static Regex Any { get; } = new("");
+
+	/// <summary>
+	/// Matches no text.
+	/// </summary>
+	public static Regex None { get; } = new("(?!)");
+
+	public static Regex Create(string Pattern) => new(Pattern);
+
+	/// <summary>
+	/// The pattern that matches the text itself, e.g. "a.b" gives "a\.b".
+	/// </summary>
+	public static string Escape(string Text) => Regex.Escape(Text);
+
+	/// <summary>
+	/// Matches only a whole text that the pattern matches, e.g. Full("ab") matches "ab" but not "abc".
+	/// </summary>
+	public static Regex Full(string Pattern) => new($"^(?:{Pattern})$");
+}
