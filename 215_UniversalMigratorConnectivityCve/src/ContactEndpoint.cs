@@ -442,6 +442,6 @@ fragment OnlineAttendeeDetails on Attendee {
     /// Other variables keep their record defaults, including the en-US locale.
     /// </summary>
     public Task<AttendeeJson?> GetAsync(string AttendeeId, CancellationToken Token = default) =>
-        GetAsync(new() { AttendeeId = AttendeeId }, Token);
+        GetAsync(new GetAttendeeVariablesJson { AttendeeId = AttendeeId }, Token);
     #endregion
 }

@@ -9,7 +9,7 @@ public static class AuthorizationEndpoint
     /// Uses the app's own RedirectUri, which must match the one used when building the sign-in
     /// link.
     /// </summary>
-    public static Task<ApiClient?> GetApiClientAsync(Application App, string Code)
+    public static Task<ApiClient?> GetApiClientAsync(this Application App, string Code)
     {
         return GetApiClientAsync(App, Code, App.RedirectUri);
     }
