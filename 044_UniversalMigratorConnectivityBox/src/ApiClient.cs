@@ -72,10 +72,10 @@ public class ApiClient : DisplayClass
 	/// </summary>
 	public string GetViewUrl(object Input) => Input switch
 	{
-		FolderMini Item => Shard.AppHost.AbsoluteUri(path: "folder/" + Item.Id),
-		FileMini Item => Shard.AppHost.AbsoluteUri(path: "file/" + Item.Id),
-		UserMini Item => Shard.AppHost.AbsoluteUri(path: "user/" + Item.Id),
-		GroupMini Item => Shard.AppHost.AbsoluteUri(path: "group/" + Item.Id),
+		FolderMini Item => Shard.AppHost.AbsoluteUri("folder/" + Item.Id),
+		FileMini Item => Shard.AppHost.AbsoluteUri("file/" + Item.Id),
+		UserMini Item => Shard.AppHost.AbsoluteUri("user/" + Item.Id),
+		GroupMini Item => Shard.AppHost.AbsoluteUri("group/" + Item.Id),
 		_ => "https://box.com"
 	};
 }

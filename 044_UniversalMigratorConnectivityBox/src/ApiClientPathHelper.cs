@@ -160,7 +160,7 @@ public class ApiClientPathHelper : DisplayClass
 							else
 							{
 								Parts[^2] = Parts[^2] + GUIDName;
-								newFileName = Parts.JoinDot(startIndex: 1);
+								newFileName = Parts.JoinDot();
 							}
 
 							//Update file name

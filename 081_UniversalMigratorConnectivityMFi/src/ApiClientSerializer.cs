@@ -1,5 +1,4 @@
 using System.Text.Json;
-using System.Text.Json.Converters;
 
 namespace UniversalMigrator.Connectivity.MFiles;
 
@@ -18,7 +17,7 @@ public class ApiClientSerializer : StaticJsonSerializer<ApiClientSerializer>
 			WriteIndented = true,
 			Converters =
 			{
-				new StringEnumConverter(),
+				Converters.StringEnumConverter(),
 			},
 		};
 	}

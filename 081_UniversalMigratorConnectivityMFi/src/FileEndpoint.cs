@@ -60,12 +60,12 @@ internal static class IHttpRequestMessageBuilderExtensions
     {
         IHttpRequestMessageBuilder Builder = This;
         // The header is sent only for a non-blank vault id; otherwise the request carries no
-        // X-Authentication header.
+        // X-Vault header.
         if (VaultId.IsNotBlank())
         {
             Builder = Builder.MessageHeaders
             (
-                [("X-Authentication",  VaultId)]
+                [("X-Vault",  VaultId)]
             );
         }
         return Builder;

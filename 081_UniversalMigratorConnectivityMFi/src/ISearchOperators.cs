@@ -118,7 +118,7 @@ public static class ISearchOperators
         = new BasicSearchOperator
         {
             Name = "does not match",
-            Operator = "!^",
+            Operator = "!*",
         };
 
     public static ISearchOperator DoesNotContain { get; }

@@ -22,7 +22,7 @@ public static class ShardExtensions
 		(
 		this Shard? Shard,
 		string Fragment,
-		IEnumerable<(string Parameter, string Value)>? Query = null
+		params IEnumerable<(string Parameter, string Value)>? Query
 		) =>
         Shard is null
 		? ""

@@ -519,5 +519,5 @@ public interface ISearchCondition
     /// <summary>
     /// Gets all query parameters as name-value tuples.
     /// </summary>
-    public IEnumerable<(string name, string value)> GetQueryParameters();
+    public IEnumerable<(string Field, string Value)> GetQueryParameters();
 }

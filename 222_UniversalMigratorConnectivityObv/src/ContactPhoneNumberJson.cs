@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
-using UriBuilder.Fluent;
 
 namespace UniversalMigrator.Connectivity.Obvano {
     public record ContactPhoneNumberJson : JsonBase<string> {

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
-using UriBuilder.Fluent;
 
 namespace UniversalMigrator.Connectivity.Obvano
 {

@@ -30,7 +30,7 @@ namespace UniversalMigrator.Connectivity.Obvano
         public override System.DisplayBuilder GetDebuggerDisplayBuilder(System.DisplayBuilder Builder)
             => base.GetDebuggerDisplayBuilder(Builder)
                 .Data.Add(this.Name)
-                .Created.Add(this.Created);
+                .Postfix.Add(this.Created);
 
         /// <summary>
         /// Returning true tells a derived record that members were written and it must add a

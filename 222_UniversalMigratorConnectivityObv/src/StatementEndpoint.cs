@@ -42,7 +42,7 @@ public class StatementEndpoint : Endpoint<StatementJson>, IQueryAllEndpoint<Stat
         {
             // Copies StatementId into Id on every record so statements are keyed consistently
             // downstream.
-            var x = from y in list
+            var x = from y in list.Value
                 select y with
                 {
                     Id = y.StatementId.Coalesce(),

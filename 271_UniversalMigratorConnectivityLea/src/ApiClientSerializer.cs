@@ -1,5 +1,5 @@
 using System.Text.Json;
-using System.Text.Json.Converters;
+using static System.Text.Json.Converters;
 
 namespace UniversalMigrator.Connectivity.LeadDocket;
 
@@ -18,7 +18,7 @@ public class ApiClientSerializer : StaticJsonSerializer<ApiClientSerializer>
 			WriteIndented = false,
 			Converters =
 			    {
-			    new StringEnumConverter(),
+			    StringEnumConverter(),
 			    },
 			};
 		}

@@ -25,11 +25,10 @@ public record LeadDetailJsonSettlement : System.Text.Json.JsonRecord<long>
 	public string Notes { get; init; }
 
 	/// <summary>
-	/// The debugger summary shows Summary as data and Amount as a postfix expression, with 35
-	/// passed alongside it.
+	/// The debugger summary shows Summary as data and Amount as a postfix expression.
 	/// </summary>
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 	=> base.GetDebuggerDisplayBuilder(Builder)
 		.Data.Add(Summary)
-		.Postfix.AddExpression(Amount, 35);
+		.Postfix.AddExpression(Amount);
 }

@@ -7,7 +7,7 @@ public class ApplicationEndpoint : Endpoint<ApplicationInstanceJson>
 {
     public Task<ApplicationInstanceJson?> GetAsync(CancellationToken Token = default!)
     {
-        var endpoint = AbsoluteUri(Application.Id);
+        var endpoint = AbsoluteUri(RemoteNames.Application);
         return GetResponseItemAsync<ApplicationInstanceJson>(endpoint, Token);
     }
 

@@ -11,7 +11,7 @@ public record Shard : DisplayRecord
 
 public static class ShardExtensions
 {
-	public static string InstallerUri(this Shard This) => @"https://{This}";
+	public static string InstallerUri(this Shard This) => $@"https://{This.HostName}";
 }
 
 public static class Shards

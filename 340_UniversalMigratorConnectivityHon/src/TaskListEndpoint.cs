@@ -6,7 +6,7 @@ public class TaskListEndpoint : GetListEndpoint<TaskJson>
         // Tasks are read page by page, with the walker asking for up to 20 records per page.
         global::System.Net.Http.ConcurrentPageWalker<string, TaskJson> walker = new global::System.Net.Http.ConcurrentPageWalker<string, TaskJson>();
         ((global::System.Net.Http.ConcurrentPageWalker<TaskJson>)walker).PageSize = 20;
-        ((global::System.Net.Http.ConcurrentPageWalker<TaskJson>)walker).GetPageAsync = new global::System.Net.Http.GetPageAsync<int, TaskJson>(async (global::System.Net.Http.GetPageRequest<int> request) =>
+        ((global::System.Net.Http.ConcurrentPageWalker<TaskJson>)walker).GetPageAsync = (async (global::System.Net.Http.GetPageRequest<int> request) =>
         {
             // The walker's page index starts at zero, while GetPageAsync adds one before sending
             // it.

@@ -9,7 +9,7 @@ public class TimeEntryListEndpoint : GetListEndpoint<TimeEntryJson>
         // at creation.
         global::System.Net.Http.ConcurrentPageWalker<string, TimeEntryJson> walker = new global::System.Net.Http.ConcurrentPageWalker<string, TimeEntryJson>();
         ((global::System.Net.Http.ConcurrentPageWalker<TimeEntryJson>)walker).PageSize = 20;
-        ((global::System.Net.Http.ConcurrentPageWalker<TimeEntryJson>)walker).GetPageAsync = new global::System.Net.Http.GetPageAsync<int, TimeEntryJson>(async (global::System.Net.Http.GetPageRequest<int> request) =>
+        ((global::System.Net.Http.ConcurrentPageWalker<TimeEntryJson>)walker).GetPageAsync = (async (global::System.Net.Http.GetPageRequest<int> request) =>
         {
             // Company_Id is captured from the endpoint, so every page in one walk uses the same
             // company.

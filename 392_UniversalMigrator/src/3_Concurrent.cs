@@ -18,8 +18,8 @@ namespace UniversalMigrator
 			This with {GetPageAsync =
 				async x =>
 					await Queue.InvokeAsync(
-						async () =>
-							await This.GetPageAsync(x).DefaultAwait()).DefaultAwait()};
+						() =>
+							This.GetPageAsync(x)).DefaultAwait()};
 
 		/// <summary>
 		/// This does the same as the search walker overload: the copy queues each page request, and
@@ -30,8 +30,8 @@ namespace UniversalMigrator
 			This with {GetPageAsync =
 				async x =>
 					await Queue.InvokeAsync(
-						async () =>
-							await This.GetPageAsync(x).DefaultAwait()).DefaultAwait()};
+						() =>
+							This.GetPageAsync(x)).DefaultAwait()};
 
 		/// <summary>
 		/// Only Convert runs inside the queue. Reading the source stream and ordering the results
@@ -91,7 +91,7 @@ namespace UniversalMigrator
 				// Only the MoveNextAsync call runs inside the queue. The yield happens after the
 				// queue call has completed, so the caller's work on each item does not occupy the
 				// queue.
-				More = await Queue.InvokeAsync(async () => await IE.MoveNextAsync().DefaultAwait()).DefaultAwait();
+				More = await Queue.InvokeAsync(() => IE.MoveNextAsync()).DefaultAwait();
 				if(More)
 				{
 					yield return IE.Current;

@@ -40,7 +40,7 @@ public record Activate_Agent : AgentOptionsFlag
 	/// The base receives null and Enabled is then forced to true, so an option of this family is on
 	/// unless it is set off.
 	/// </summary>
-	public Activate_Agent() : base(null)
+	public Activate_Agent() : base((bool?)null)
 	{
 		Enabled = true;
 	}

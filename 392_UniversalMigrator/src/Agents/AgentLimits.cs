@@ -6,10 +6,9 @@ using static System.Convert;
 namespace UniversalMigrator.Agents;
 
 /// <summary>
-/// Value2 and DisplayRecord are not shown, so the debugger text depends on whatever DisplayBuilder
-/// produces for this record.
+/// The debugger text is whatever DisplayBuilder produces for this record.
 /// </summary>
-[DebuggerDisplay(Value2,Type = nameof(AgentLimits))]
+[DebuggerDisplay(DebuggerDisplayString,Type = nameof(AgentLimits))]
 public record AgentLimits : DisplayRecord
 {
     public bool Enabled { get; init; }

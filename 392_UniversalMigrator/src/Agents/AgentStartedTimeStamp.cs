@@ -6,5 +6,5 @@ namespace UniversalMigrator.Agents;
 /// <summary>
 /// Inherits everything from TimeStamp; only the debugger display type differs.
 /// </summary>
-[DebuggerDisplay(Value1,Type = nameof(AgentStartedTimeStamp))]
+[DebuggerDisplay(DebuggerDisplayString,Type = nameof(AgentStartedTimeStamp))]
 public record AgentStartedTimeStamp : TimeStamp;

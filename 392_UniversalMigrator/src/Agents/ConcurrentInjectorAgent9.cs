@@ -4,6 +4,8 @@ using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks.Dataflow;
+using Framework;
+using Microsoft.EntityFrameworkCore;
 
 using UniversalMigrator.Storage;
 

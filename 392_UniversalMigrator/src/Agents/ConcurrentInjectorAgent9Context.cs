@@ -10,7 +10,6 @@ using UniversalMigrator.Mapped_Records;
 using UniversalMigrator.Secrets;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Contexts;
-using ApiRecord = UniversalMigrator.Clients.IntersolP3W.Responses.ApiClientsResponse.DataItem;
 
 namespace UniversalMigrator.Agents;
 

@@ -22,7 +22,7 @@ internal class ConcurrentInjectorAgentProgressTracker
 		this.Phase = new();
 	}
 
-	public async Task SweepAndLogAsync(TimeSpan? Every, CancellationToken Token = default)
+	public async Task SweepAndLogAsync(TimeSpan? Every = null, CancellationToken Token = default)
 	{
 		TimeSpan Duration = Every ?? OneMinute;
 		while(Token.ShouldContinue())

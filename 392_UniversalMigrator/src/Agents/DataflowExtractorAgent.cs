@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
+using System.Diagnostics;
 using System.Linq;
 using System.Text.Json;
 using System.Threading;
@@ -279,7 +280,7 @@ public static class DataflowExtractorAgent
 				{
 					Logger.Error(exx, "HALT THIS MIGRATION.  AN ERROR HAS OCCURRED.  {Items} RECORDS HAVE BEEN SKIPPED.", CurrentBatch.Count);
 
-					Exceptions.FriendlyErrorExceptions.LogErrorDescription(Logger, exx);
+					UniversalMigrator.Exceptions.FriendlyErrorExceptions.LogErrorDescription(Logger, exx);
 
 					// A key conflict gets one error entry that names the conflicting value and
 					// table; a null value or table becomes an empty string. Any other failure is

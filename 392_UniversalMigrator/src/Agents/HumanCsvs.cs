@@ -7,7 +7,7 @@ public static class HumanCsvs
     /// <summary>
     /// Case-insensitive after trimming; null or any text outside the listed tokens counts as false.
     /// </summary>
-    public static bool IsTrue(string? Input)
+    public static bool IsTrue(this string? Input)
         => Input.TrimSafe()
             .ToUpperInvariant() // Mostly, "Y" and "YES"
             .AsText()

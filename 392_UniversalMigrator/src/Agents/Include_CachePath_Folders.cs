@@ -37,6 +37,7 @@ namespace UniversalMigrator.Agents
 		public static string Filter_Ids_FromCsv_CachePath { get; } = "__CSV_FILTERS";
 		public static string Include_DiagnosticContent_CachePath { get; } = "__DIAGNOSTICS";
 		public static string Include_DocumentContent_CachePath { get; } = "__DOCS";
+		public static string Include_EmailContent_CachePath { get; } = "__EMAILS";
 		public static string Include_OutputLog_CachePath { get; } = "__LOGS";
 		public static string Include_DocumentContent_HumanPath { get; } = "__DOCS_FOR_HUMANS";
 		public static string Authorization_UrlInvoker_CachePath { get; } = "__AUTHORIZATION_PRIVATE_BROWSER";

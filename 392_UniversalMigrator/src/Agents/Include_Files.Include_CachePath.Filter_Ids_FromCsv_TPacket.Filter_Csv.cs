@@ -1,9 +1,12 @@
+using CsvHelper;
+
 namespace UniversalMigrator.Agents;
 
 /// <summary>
 /// One CSV row: Include is text read as a flag, and Id is the source id to match.
 /// </summary>
-public record Filter_Csv : DisplayRecord
+[CsvRecord]
+public partial record Filter_Csv : DisplayRecord
 {
     public string Include { get; init; }
     public string Id      { get; init; }

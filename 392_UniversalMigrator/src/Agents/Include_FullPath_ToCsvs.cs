@@ -33,7 +33,7 @@ namespace UniversalMigrator.Agents
 					using (var TemporaryFile = System.IO.TemporaryFile.Create())
 					{
 						CsvHelper.Write.ToFile(TemporaryFile.FullPath, Array.Empty<TCsv>());
-						System.IO.File2.Move(TemporaryFile.FullPath, FullPath, overwrite: true, createDirectory: true);
+						System.IO.File2.Move(TemporaryFile.FullPath, FullPath, true, true);
 						Value = FullPath;
 					}
 				}

@@ -109,7 +109,7 @@ public record ProcessItemsAsyncStrategy<TData> : DisplayRecord
 
 		// Reading starts only after all the links are in place, so no converted item is produced
 		// before the grouper is linked.
-		var Read = ConvertProcess.FillAsync(Source, default, default, Token);
+		var Read = ConvertProcess.FillAsync(Source, Token);
 
 		// Awaits the end of the pipeline first, then the reader, so a fault raised while reading
 		// the source still reaches the caller after the blocks have stopped.

@@ -41,7 +41,7 @@ public abstract class QueryExtractorAgent<TData, TOptions, TArgs>
     protected sealed override async IAsyncEnumerable<Func<Task>>
         GetActionsAsync
             ( ILogger Logger
-            , Framework.Counter<System.Type> TotalsByType
+            , Counter<System.Type> TotalsByType
             , [EnumeratorCancellation] CancellationToken Token )
     {
         // The whole run is one action. Concurrency is handled inside the pipeline, not by yielding
@@ -58,7 +58,7 @@ public abstract class QueryExtractorAgent<TData, TOptions, TArgs>
     /// <param name="Token">Pipeline <see cref="CancellationToken"/>.</param>
     protected virtual async Task ProcessItemsAsync
         ( ILogger Logger
-        , Framework.Counter<System.Type> TotalsByType
+        , Counter<System.Type> TotalsByType
         , CancellationToken Token )
     {
         // The same clamped value limits both the number of items converted in parallel and the
@@ -81,7 +81,7 @@ public abstract class QueryExtractorAgent<TData, TOptions, TArgs>
 
     private DataflowPipelineOption<TData, TData, object?> ItemPipeline
         ( ILogger Logger
-        , Framework.Counter<System.Type> TotalsByType
+        , Counter<System.Type> TotalsByType
         , CancellationToken Token )
     {
         return DataflowPipelineOptions.Default

@@ -15,12 +15,14 @@ internal static class LicenseExtensions
     public static AgentLimits ApplyTo(this CompiledLicenseCodeEngineAction This, AgentLimits C)
     {
         AgentLimits R = C;
-        // Any other action returns the limits unchanged, and each 'with' builds a new record,
-        // leaving C untouched.
+        // Allow and Force enable the run and Deny disables it; the actions come in ascending order
+        // (Allow, Deny, Force), so a Deny overrides an Allow and a Force overrides both. Any other
+        // action returns the limits unchanged, and each 'with' builds a new record, leaving C
+        // untouched.
         if (This.Action == LicenseCodeItemAction.Deny)
             R = R with { Enabled = false };
         else if (This.Action == LicenseCodeItemAction.Allow)
-            R = R with { Enabled = false };
+            R = R with { Enabled = true };
         else if (This.Action == LicenseCodeItemAction.Force)
             R = R with { Enabled = true };
         return R;

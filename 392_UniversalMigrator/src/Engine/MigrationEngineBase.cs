@@ -1,4 +1,5 @@
 using Autofac;
+using Autofac.Features.ResolveAnything;
 using Framework;
 using Framework.IO;
 using System.Reflection;
@@ -210,7 +211,7 @@ namespace UniversalMigrator.Engine
 			// The trailing empty entry makes the joined name end with the separator.
 			Name.Add("");
 
-			return Name.JoinSeparator(" - ");
+			return Name.JoinSeparator(1);
 		}
 
 		private void Logger_CreateOrDefault(ILogger Input, Include_OutputLog_CachePath? Include_OutputLog_CachePath, out ILogger Logger, out IDisposable ToDispose, out ConcurrentQueue<ActionLoggerEntry> LogHistory)
@@ -400,7 +401,7 @@ namespace UniversalMigrator.Engine
 						// last one in license order decides the final value.
 						foreach (var ReplacedValue in ReplacedValues)
 						{
-							var NewRaw = StaticJsonSerializer<MigrationEngineJsonSerializer>.Instance.Serialize((object)ReplacedValue, Property.PropertyType);
+							var NewRaw = StaticJsonSerializer<MigrationEngineJsonSerializer>.Instance.Deserialize(ReplacedValue, Property.PropertyType);
 
 							if (NewRaw is not null)
 							{
@@ -479,11 +480,11 @@ namespace UniversalMigrator.Engine
 				//  The project database (target database for the migration).
 				Func<MigrationDbContext> MigrationDbContextFactory = Project.ConnectionType switch
 				{
-					DatabaseConnectionType.MsSql => () => MigrationDbConnection.SqlServer.ConnectTo(Project.ConnectionString),
+					DatabaseConnectionType.SqlServer => () => MigrationDbConnection.SqlServer.ConnectTo(Project.ConnectionString),
 					DatabaseConnectionType.Sqlite => () => MigrationDbConnection.Sqlite.ConnectTo(Project.ConnectionString),
-					DatabaseConnectionType.Postgres => () => MigrationDbConnection.Npgsql.ConnectTo(Project.ConnectionString),
+					DatabaseConnectionType.Npgsql => () => MigrationDbConnection.Npgsql.ConnectTo(Project.ConnectionString),
 					DatabaseConnectionType.MySql => () => MigrationDbConnection.MySql.ConnectTo(Project.ConnectionString),
-					DatabaseConnectionType.Access => () => MigrationDbConnection.Jet.ConnectTo(Project.ConnectionString),
+					DatabaseConnectionType.Jet => () => MigrationDbConnection.Jet.ConnectTo(Project.ConnectionString),
 					_ => () => MigrationDbConnection.SqlServer.ConnectTo(Project.ConnectionString),
 				};
 

@@ -59,7 +59,7 @@ namespace UniversalMigrator.Engine
                 {
                     // Resolution failures are swallowed so one broken agent does not stop the
                     // phase; only circular dependencies are logged, and only in debug builds.
-                    if (Diagnostics.Build.IsDebug && (Error.InnerException?.Message).AsText().Contains("Circular"))
+                    if (System.Diagnostics.Build.IsDebug && (Error.InnerException?.Message).AsText().Contains("Circular"))
                         Logger.Error(Error);
                     Error.Ignore();
                 } catch (Exception Error) { Logger.Error(Error); }
@@ -107,7 +107,7 @@ namespace UniversalMigrator.Engine
             // The loop only waits in ten-minute steps until the token is cancelled.
             var Delay = TimeSpans.OneMinute * 10;
 
-            RootLogger.Aggregate().WithPrefix(nameof(MetricsAgent)).Build();
+            RootLogger.Aggregate().WithPrefix("MetricsAgent").Build();
 
             while (Token.ShouldContinue())
             {

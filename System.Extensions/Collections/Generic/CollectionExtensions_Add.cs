@@ -5,7 +5,7 @@ public static class CollectionExtensions_Add
 	/// <summary>
 	/// Adds every item of Values, in order; null adds nothing.
 	/// </summary>
-	public static void Add<T>(this ICollection<T> This, IEnumerable<T>? Values)
+	public static void Add<T>(this ICollection<T> This, params IEnumerable<T>? Values)
 	{
 		foreach (var Item in Values ?? [])
 			This.Add(Item);

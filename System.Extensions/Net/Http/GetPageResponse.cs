@@ -9,6 +9,9 @@ public record GetPageResponse<T>
 	public ImmutableArray<T>? Values { get; init; }
 
 	public bool? More { get; init; }
+
+	/// <summary>A page holding Values; null Values (no response) ends the walk.</summary>
+	public static GetPageResponse<T> FromValue(ImmutableArray<T>? Values) => new() { Values = Values };
 }
 
 /// <summary>

@@ -14,12 +14,12 @@ internal class ProjectDeleteAgent : InjectorAgent<Project_Delete, NoAgentArgs>
     /// </summary>
     protected override async IAsyncEnumerable<object> InvokeInternalAsync([EnumeratorCancellation] CancellationToken Token)
     {
-        yield return StatusEvents.ProcessStarted(AgentLogger.LogLevel.Information, "Deleting Project Database");
+        yield return StatusEvents.ProcessStarted(AgentLogger, Framework.LogLevel.Information, "Deleting Project Database");
 
-				await using var dbContext = ContextFactory.Invoke(nameof(ProjectDeleteAgent));
+				await using var dbContext = ContextFactory.Invoke();
 
         // Completes without error when the database does not exist.
         await dbContext.Database.EnsureDeletedAsync(Token);
-        yield return StatusEvents.ProcessSucceeded(AgentLogger.LogLevel.Information, "Project Database Deleted");
+        yield return StatusEvents.ProcessSucceeded(AgentLogger, Framework.LogLevel.Information, "Project Database Deleted");
     }
 }

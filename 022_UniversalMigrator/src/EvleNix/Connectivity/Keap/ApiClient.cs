@@ -4,7 +4,7 @@ using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace EvleNix.Connectivity.Keap;
+namespace UniversalMigrator.Connectivity.Keap;
 
 public class ApiClient : DisplayClass
 {

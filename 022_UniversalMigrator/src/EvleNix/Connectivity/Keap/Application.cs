@@ -6,7 +6,7 @@ using System.Net.Http.Json;
 using System.Runtime.CompilerServices;
 using System.Web;
 
-namespace EvleNix.Connectivity.Keap;
+namespace UniversalMigrator.Connectivity.Keap;
 
 public record Application : DisplayRecord
 {

@@ -1,6 +1,6 @@
 using System.Web;
 
-namespace EvleNix.Connectivity.Keap;
+namespace UniversalMigrator.Connectivity.Keap;
 
 public static class AuthorizationUrl
 {

@@ -2,7 +2,7 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using static System.Text.Json.Converters;
 
-namespace EvleNix.Connectivity.Keap;
+namespace UniversalMigrator.Connectivity.Keap;
 
 public static class ConfiguredJsonSerializers
 {

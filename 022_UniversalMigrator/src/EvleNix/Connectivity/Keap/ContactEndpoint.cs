@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Keap;
+namespace UniversalMigrator.Connectivity.Keap;
 
 public class ContactEndpoint : JsonEndpoint<ContactJson>
 {

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Keap;
+namespace UniversalMigrator.Connectivity.Keap;
 
 /// <summary>
 /// Subclasses supply only the path; all share the field definition JSON type, so

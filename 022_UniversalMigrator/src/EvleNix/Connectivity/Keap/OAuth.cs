@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Web;
 
-namespace EvleNix.Connectivity.Keap;
+namespace UniversalMigrator.Connectivity.Keap;
 
 /// <summary>
 /// Property names use underscores so the case-insensitive serializer matches the snake_case token

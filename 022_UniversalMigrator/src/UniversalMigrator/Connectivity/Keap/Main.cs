@@ -517,7 +517,7 @@ public record ContactJson : JsonBase
   public override DisplayBuilder GetDebuggerDisplayBuilder( DisplayBuilder Builder )
     =>
     base.GetDebuggerDisplayBuilder( Builder )
-    .Data.Add( new[] { Given_Name, Middle_Name, Family_Name } !.ToString( "," )! );
+    .Data.Add( new[] { Given_Name, Middle_Name, Family_Name } !.Join( "," )! );
 
   public override string ToString()
     {

@@ -4,8 +4,8 @@ using System.Collections.Immutable;
 #pragma warning disable CA1708
 using System.Text.Json.Serialization;
 #pragma warning restore CA1708
-using Data;
-using Text.Json;
+using System.Data;
+using System.Text.Json;
 
 public record TaskEntryJson : JsonBase
 {

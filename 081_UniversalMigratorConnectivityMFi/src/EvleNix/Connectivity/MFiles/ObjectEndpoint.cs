@@ -1,8 +1,8 @@
-namespace EvleNix.Connectivity.MFiles;
+namespace UniversalMigrator.Connectivity.MFiles;
 
 using System.Collections.Immutable;
 using System.Net.Http;
-using EvleNix.Connectivity;
+using UniversalMigrator.Connectivity;
 
 /// <summary>
 /// Pages walk the object ID space in fixed windows rather than by result offset, so a page can be

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.MFiles;
+namespace UniversalMigrator.Connectivity.MFiles;
 
 using System.Text.Json;
 using System.Text.Json.Serialization;

@@ -1,6 +1,6 @@
-using PracticePantherInvoiceType = EvleNix.Connectivity.PracticePanther.InvoiceType;
+using PracticePantherInvoiceType = UniversalMigrator.Connectivity.PracticePanther.InvoiceType;
 
-namespace EvleNix.Connectivity.PracticePanther;
+namespace UniversalMigrator.Connectivity.PracticePanther;
 
 /// <summary>
 /// Represents an Invoice record.

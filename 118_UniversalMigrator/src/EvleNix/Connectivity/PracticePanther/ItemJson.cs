@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.PracticePanther;
+namespace UniversalMigrator.Connectivity.PracticePanther;
 
 /// <summary>
 /// Represents an Item record.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.PracticePanther;
+namespace UniversalMigrator.Connectivity.PracticePanther;
 
 /// <summary>
 /// A shard implemented on-top of PracticePanther.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.PracticePanther;
+namespace UniversalMigrator.Connectivity.PracticePanther;
 
 /// <summary>
 /// Serializable record of a task. Every reference, text and list member is nullable, so any of them

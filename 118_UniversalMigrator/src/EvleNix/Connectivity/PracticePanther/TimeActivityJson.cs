@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.PracticePanther;
+namespace UniversalMigrator.Connectivity.PracticePanther;
 
 /// <summary>
 /// Time entry that adds an item, hours and rate to the shared activity members.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.PracticePanther;
+namespace UniversalMigrator.Connectivity.PracticePanther;
 
 /// <summary>
 /// Serializable user record. All name parts and the email may be null.

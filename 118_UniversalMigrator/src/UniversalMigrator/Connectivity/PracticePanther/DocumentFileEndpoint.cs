@@ -4,7 +4,7 @@ namespace UniversalMigrator.Connectivity.PracticePanther;
 
 public class DocumentFileEndpoint : JsonEndpoint<DocumentFileJson>
 {
-    protected override string GetFragment() => "/api/v2/documents";
+    protected override string GetFragment() => "documents";
 
     /// <summary>
     /// Returns null for a blank id; the id is appended to the path without encoding.
@@ -18,7 +18,7 @@ public class DocumentFileEndpoint : JsonEndpoint<DocumentFileJson>
 
         if (Id.IsNotBlank())
         {
-            var Message = ApiClient.Builder.HttpGet().Uri(AbsoluteUri("/api/v2/documents/" + Id));
+            var Message = ApiClient.Builder.HttpGet().Uri(AbsoluteUri("documents/" + Id));
             var Response = await ApiClient.Sender.SendAsync(Message, Token);
 
             ret = await Response.ReadSuccessAsTemporaryFileAsync(Token);

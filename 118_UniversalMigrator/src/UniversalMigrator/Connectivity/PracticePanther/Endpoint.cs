@@ -20,7 +20,7 @@ public class Endpoint : DisplayClass
 
     protected string AbsoluteUri(string Fragment)
     {
-        return $"https://{ApiClient.Shard.HostName}{Fragment}";
+        return $"https://{ApiClient.Shard.HostName}/api/v2/{Fragment}";
     }
 
     protected System.Threading.Tasks.Task<TJson> GetJsonAsync<TJson>(

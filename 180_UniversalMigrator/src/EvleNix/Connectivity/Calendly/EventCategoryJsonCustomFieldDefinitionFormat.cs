@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Calendly;
+namespace UniversalMigrator.Connectivity.Calendly;
 
 /// <summary>
 /// Unknown is first, so an unset or default value reads as Unknown.

@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.Calendly;
+namespace UniversalMigrator.Connectivity.Calendly;
 
 /// <summary>
 /// Marketing tracking tags attached to a submitted routing form; each tag is null when the

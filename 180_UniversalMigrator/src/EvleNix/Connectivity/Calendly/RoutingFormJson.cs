@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.Calendly;
+namespace UniversalMigrator.Connectivity.Calendly;
 
 /// <summary>
 /// Full routing form with its questions, as read before moving the data elsewhere.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Calendly;
+namespace UniversalMigrator.Connectivity.Calendly;
 
 /// <summary>
 /// One page of routing form summaries, with paging handled by the shared collection response shape.

@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.Calendly;
+namespace UniversalMigrator.Connectivity.Calendly;
 
 /// <summary>
 /// Summary entry in a paged list; the questions are only available by reading the full form.

@@ -1,7 +1,6 @@
 using System.Collections.Immutable;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
-using UriBuilder.Fluent;
 
 namespace UniversalMigrator.Connectivity.Calendly;
 

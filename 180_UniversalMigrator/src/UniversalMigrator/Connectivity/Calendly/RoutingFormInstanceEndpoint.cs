@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Text.Json.Serialization.Metadata;
-using UriBuilder.Fluent;
 using Url = System.Uri;
 
 namespace UniversalMigrator.Connectivity.Calendly;

@@ -38,6 +38,21 @@ public static class Shards
             HostName = "calendly.com",
         };
 
+    /// <summary>
+    /// The query parameter that carries the page number (pages count from 1).
+    /// </summary>
+    public static string PageParameterName { get; } = "page";
+
+    /// <summary>
+    /// The path of the scheduled events list, relative to the shard's host.
+    /// </summary>
+    public static string EventUri { get; } = "scheduled_events";
+
+    /// <summary>
+    /// The path of the user groups list, relative to the shard's host.
+    /// </summary>
+    public static string UserCategoryUri { get; } = "groups";
+
     static Shards()
     {
     }

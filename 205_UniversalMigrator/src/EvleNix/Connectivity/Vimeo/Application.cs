@@ -1,6 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 
-namespace EvleNix.Connectivity.Vimeo;
+namespace UniversalMigrator.Connectivity.Vimeo;
 
 /// <summary>
 /// Represents an application for accessing the "Vimeo API".

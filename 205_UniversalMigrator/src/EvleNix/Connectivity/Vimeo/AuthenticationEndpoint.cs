@@ -1,7 +1,7 @@
 using System.Net;
 using System.Net.Http;
 
-namespace EvleNix.Connectivity.Vimeo;
+namespace UniversalMigrator.Connectivity.Vimeo;
 
 /// <summary>
 /// Provides methods for executing the authentication endpoints.

@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.Vimeo;
+namespace UniversalMigrator.Connectivity.Vimeo;
 
 /// <summary>
 /// Represents the response of the "https://identity.vimeo.com/access/session/token" endpoint.

@@ -2,7 +2,7 @@ using System.Net.Http;
 using System.Security.Authorization;
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.Vimeo;
+namespace UniversalMigrator.Connectivity.Vimeo;
 
 /// <summary>
 /// Provides methods for executing the "authorization/token" endpoints.

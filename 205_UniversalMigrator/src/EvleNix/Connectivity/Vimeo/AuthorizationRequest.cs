@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Vimeo;
+namespace UniversalMigrator.Connectivity.Vimeo;
 
 /// <summary>
 /// Represents the authorization request-parameters of the "authorization/token" endpoint.

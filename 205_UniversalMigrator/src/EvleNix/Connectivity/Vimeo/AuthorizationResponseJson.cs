@@ -1,7 +1,7 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.Vimeo;
+namespace UniversalMigrator.Connectivity.Vimeo;
 
 /// <summary>
 /// Represents the response of the "authorization/token" endpoint.

@@ -1,7 +1,7 @@
 using System.Text.Json;
 using static System.Text.Json.Converters;
 
-namespace EvleNix.Connectivity.Vimeo;
+namespace UniversalMigrator.Connectivity.Vimeo;
 
 /// <summary>
 /// Property names match case-insensitively, so the underscored record properties bind to lowercase

@@ -1,6 +1,6 @@
 using System.Net.Http;
 
-namespace EvleNix.Connectivity.Vimeo;
+namespace UniversalMigrator.Connectivity.Vimeo;
 
 public class DocumentVersionEndpoint : Endpoint
 {

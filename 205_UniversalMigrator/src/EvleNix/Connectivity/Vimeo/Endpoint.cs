@@ -1,7 +1,7 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.Vimeo;
+namespace UniversalMigrator.Connectivity.Vimeo;
 
 /// <summary>
 /// Provides usually support for <see href="https://vimeo.com/help/api">Vimeo API</see> endpoint functionality.

@@ -89,5 +89,5 @@ public abstract class FolderEndpointBase : Endpoint
     }
 
     protected FolderItemJson? Fix(FolderItemJson? Input)
-        => Input.WithIdFromUri(Input?.Uri);
+        => WithIdFromUri(Input, Input?.Uri);
 }

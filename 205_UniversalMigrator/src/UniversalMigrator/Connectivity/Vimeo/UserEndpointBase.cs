@@ -17,5 +17,5 @@ public abstract class UserEndpointBase : Endpoint
     }
 
     protected UserJson? Fix(UserJson? Input)
-        => Input.WithIdFromUri(Input?.Uri);
+        => WithIdFromUri(Input, Input?.Uri);
 }

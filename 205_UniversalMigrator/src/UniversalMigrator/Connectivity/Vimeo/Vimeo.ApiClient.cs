@@ -201,7 +201,7 @@ namespace UniversalMigrator.Connectivity.Vimeo
                     if (Cookie != null)
                     {
                         var CurrentAccessToken = AccessToken.AccessToken;
-                        var Sender = HttpRequestMessageSenders.SendUsingHttpClient(null);
+                        var Sender = HttpRequestMessageSenders.SendUsingHttpClient();
                         // With only a cookie, a temporary client with no application, no refresh
                         // and no user info trades the cookie for an access token first.
                         if (CurrentAccessToken.IsBlank())
@@ -266,7 +266,7 @@ namespace UniversalMigrator.Connectivity.Vimeo
             // exception from that probe is swallowed and leads to a null result.
             if (Shard != null && ApiClientToken != null)
             {
-                var TempSender = HttpRequestMessageSenders.SendUsingHttpClient(null);
+                var TempSender = HttpRequestMessageSenders.SendUsingHttpClient();
                 var Temp = new ApiClient(Application, Shard, ApiClientToken, TempSender, TempSender, false, null);
                 UserJson Me = null;
                 try
@@ -285,7 +285,7 @@ namespace UniversalMigrator.Connectivity.Vimeo
                     {
                         HttpStatusCode.BadRequest,
                     };
-                    var Sender = HttpRequestMessageSenders.SendUsingHttpClient(null)
+                    var Sender = HttpRequestMessageSenders.SendUsingHttpClient()
                         .RetryOnHttpStatusCodes(HttpStatusCodes.TemporaryErrors.Except(ExceptionCodes))
                         .RetryOnException();
                     // Document transfers get their own HttpClient with the upload timeout, so long

@@ -1,7 +1,7 @@
 using System.Text;
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.Harvest;
+namespace UniversalMigrator.Connectivity.Harvest;
 
 /// <summary>
 /// Shared fields for records keyed by a long id; Is_Active defaults to true when absent.

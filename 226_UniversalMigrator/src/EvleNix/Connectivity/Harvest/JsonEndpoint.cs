@@ -2,7 +2,7 @@ using System.Collections.Immutable;
 using System.Runtime;
 using System.Diagnostics.CodeAnalysis;
 
-namespace EvleNix.Connectivity.Harvest;
+namespace UniversalMigrator.Connectivity.Harvest;
 
 /// <summary>
 /// Base for endpoints returning one JSON record type; subclasses only supply the path fragment.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Harvest;
+namespace UniversalMigrator.Connectivity.Harvest;
 
 /// <summary>
 /// Reads user records from the users path.

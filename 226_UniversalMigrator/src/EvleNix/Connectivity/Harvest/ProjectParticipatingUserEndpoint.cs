@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Harvest;
+namespace UniversalMigrator.Connectivity.Harvest;
 
 /// <summary>
 /// Reads user assignment records as project participants.

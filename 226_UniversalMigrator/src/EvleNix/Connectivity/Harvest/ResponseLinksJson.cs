@@ -1,7 +1,7 @@
 using System.Text;
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.Harvest;
+namespace UniversalMigrator.Connectivity.Harvest;
 
 /// <summary>
 /// Paging links from a list response; any link may be null.

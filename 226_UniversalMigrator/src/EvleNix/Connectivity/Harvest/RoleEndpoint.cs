@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Harvest;
+namespace UniversalMigrator.Connectivity.Harvest;
 
 /// <summary>
 /// Reads role records from the roles path.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Harvest;
+namespace UniversalMigrator.Connectivity.Harvest;
 
 /// <summary>
 /// Reads task assignment records as time activities.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Harvest;
+namespace UniversalMigrator.Connectivity.Harvest;
 
 /// <summary>
 /// Serves UserJson records from the clients path.

@@ -14,7 +14,7 @@ using System.Web;
 using Nito.AsyncEx;
 using System.Linq;
 
-namespace EvleNix.Connectivity.Wix
+namespace UniversalMigrator.Connectivity.Wix
 {
     public class ApiClient : System.DisplayClass
     {

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.LegalServer;
+namespace UniversalMigrator.Connectivity.LegalServer;
 
 public enum CustomFieldDefinitionJsonType
 {

@@ -32,6 +32,6 @@ public abstract class Endpoint : DisplayClass
     {
         using var response = await ApiClient.MessageSender.SendAsync(Builder, Token);
         var     content  = await response.Content.ReadAsStringAsync(Token);
-        return ConfiguredJsonSerializers.Default.Deserialize<T>(content);
+        return ApiClientSerializer.Instance.Deserialize<T>(content);
     }
 }

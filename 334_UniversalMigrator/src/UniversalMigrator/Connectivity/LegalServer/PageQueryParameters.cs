@@ -21,7 +21,7 @@ public record PageQueryParameters : DisplayRecord, IQueryParameters
     /// <summary>
     /// Writes the page number and page size as decimal strings for the query.
     /// </summary>
-    public IEnumerable<(string Name, string Value)> GetQueryParameters()
+    public IEnumerable<(string Key, string Value)> GetQueryParameters()
     {
         yield return (a.k.aef(), $"{Page_Number}");
         yield return (a.k.aeg(), $"{Page_Size}");

@@ -45,6 +45,6 @@ public record UserJson : UuidBase<long>
     /// as they stand.
     /// </summary>
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder)
-        .Data.Add(collection: new[] { First, Last }!)
+        .Data.Add(new[] { First, Last }!)
         .Postfix.Add(Email);
 }

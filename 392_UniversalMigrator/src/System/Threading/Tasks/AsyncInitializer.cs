@@ -31,9 +31,9 @@ namespace System.Threading.Tasks
 
                 // Only the first row counts; a null or blank schema name leaves the result null so
                 // callers can fall back to unqualified table names.
-                string? Result = (await Connection.ConnectionString.ListAsync(Connection.ConnectionType, Parser, Query).ToListAsync().DefaultAwait())?.FirstOrDefault()?.Id;
+                string? Result = (await LegacyParser.ListAsync(Connection.ConnectionString, Connection.ConnectionType, Parser, Query).ToListAsync().DefaultAwait())?.FirstOrDefault()?.Id;
 
-                if (Result != null && StringExtensions.IsNotBlank(Result))
+                if (Result != null && Result.IsNotBlank())
                 {
                     // Yields a bracketed prefix such as "[dbo]." ready to be placed directly
                     // before a table name.

@@ -1,0 +1,15 @@
+// Namespaces that files import with a using of their own but take nothing from; each marker only
+// makes its namespace exist.
+namespace System.Net.Http.Extensions
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace UniversalMigrator.Content
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
