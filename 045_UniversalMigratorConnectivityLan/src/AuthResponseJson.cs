@@ -1,7 +1,5 @@
 using System.Text;
 
-using DisplayExtensions = UniversalMigrator.Connectivity.DisplayExtensions;
-
 namespace UniversalMigrator.Connectivity.LandeDex;
 /// <returns>response from authentication</returns>
 public record AuthResponseJson :

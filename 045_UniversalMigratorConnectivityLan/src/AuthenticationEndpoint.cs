@@ -2,8 +2,6 @@ using System.Security.Authentication;
 using System.Text.Json;
 using System.Threading.Tasks;
 
-using DisplayExtensions = UniversalMigrator.Connectivity.DisplayExtensions;
-
 namespace UniversalMigrator.Connectivity.LandeDex;
 /// <summary>Server endpoint for authorization services.</summary>
 public class AuthenticationEndpoint :

@@ -1,5 +1,3 @@
-using DisplayExtensions = UniversalMigrator.Connectivity.DisplayExtensions;
-
 namespace UniversalMigrator.Connectivity.LandeDex;
 /// <summary>
 /// Builds the browser sign-in address for the authorization-code flow.
@@ -28,7 +26,7 @@ public static class AuthorizationUrl
         // Each missing input leaves the result EMPTY instead of throwing. The inputs are the
         // client key, non-blank joined scopes, redirect URI, auth host, and the PKCE challenge and
         // its method.
-        var ret = EMPTY;
+        var ret = string.Empty;
         var clientid = Application?.Key;
         if (clientid is { } && clientid.IsNotBlank())
         {

@@ -39,7 +39,7 @@ public static class QueryCompression
         Zipped.Write(Rented);
         // Disposing the DeflateStream is what finishes the block; Flush alone may leave the tail
         // unwritten before ToArray.
-        Zipped.Flush();
+        Zipped.Dispose();
 
         var Bytes = Stream.ToArray();
         return Convert.ToBase64String(Bytes);

@@ -24,7 +24,7 @@ public class TableEndpoint<T>(string TableName, string PrimaryKey) : TableEndpoi
         var sections = new List<string>
         {
             $"select top {Take} * from {TableName}",
-            LastId.HasValue ? $"where {PrimaryKey} > {LastId}" : EMPTY,
+            LastId.HasValue ? $"where {PrimaryKey} > {LastId}" : string.Empty,
             $"order by {PrimaryKey}",
         };
         var ret = sections.WhereIsNotBlank().JoinSpace()!;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 
 using static UniversalMigrator.Connectivity.LandeDex.Euc;
 
-using static UniversalMigrator.Connectivity.LandeDex.ShardHost;
 using System.Net.Http;
 namespace UniversalMigrator.Connectivity.LandeDex;
 

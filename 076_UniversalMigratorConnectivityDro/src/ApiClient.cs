@@ -114,8 +114,8 @@ public class ApiClient : DisplayClass
 	public Task<TJson> PatchAsync<TJson>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, string Uri, object? Content, CancellationToken Token = default) where TJson : class
 		=> SendAsync<TJson>(Sender, HttpMethod.Patch, Uri, Content, Token);
 
-	public Task<TJson> PostAsync<TJson>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, string Uri, object? Content, CancellationToken Token = default) where TJson : class
-		=> SendAsync<TJson>(Sender, HttpMethod.Post, Uri, Content, Token);
+	public Task<TJson> PostAsync<TJson>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, string Uri, object? Argument, CancellationToken Token = default) where TJson : class
+		=> SendAsync<TJson>(Sender, HttpMethod.Post, Uri, Argument, Token);
 
 	public Task<TJson> DeleteAsync<TJson>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, string Uri, CancellationToken Token = default) where TJson : class
 		=> SendAsync<TJson>(Sender, HttpMethod.Delete, Uri, null, Token);

@@ -29,5 +29,5 @@ public class ListGroupMemberRequest : RequestBase
     protected override object GetNextContent() => new ExpandoObject()
         .AddProperty(Limit, nameof(Limit))
         .AddProperty(Group_Id, nameof(Group_Id))
-        .AddProperty("Sort_By", new[] { "Sort_By.Tag", "None" });
+        .AddProperty(new[] { "Sort_By.Tag", "None" }, "Sort_By");
 }

@@ -7,7 +7,7 @@ using Site.Mvc.Diagnostics;
 
 #endregion
 
-namespace EvleNix.Connectivity.LollyLaw;
+namespace UniversalMigrator.Connectivity.LollyLaw;
 
 /// <summary>
 /// Declares no members of its own, so everything it carries comes from JsonRecord.

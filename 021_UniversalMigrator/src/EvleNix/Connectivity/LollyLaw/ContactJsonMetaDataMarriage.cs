@@ -7,7 +7,7 @@ using Site.Mvc.Diagnostics;
 
 #endregion
 
-namespace EvleNix.Connectivity.LollyLaw;
+namespace UniversalMigrator.Connectivity.LollyLaw;
 
 /// <summary>
 /// Marriage details for a contact; the date is held as text, not parsed.

@@ -7,7 +7,7 @@ using Site.Mvc.Diagnostics;
 
 #endregion
 
-namespace EvleNix.Connectivity.LollyLaw;
+namespace UniversalMigrator.Connectivity.LollyLaw;
 
 /// <summary>
 /// Links to another contact; the id is nullable, so unsaved relations can have none.

@@ -7,7 +7,7 @@ using Site.Mvc.Diagnostics;
 
 #endregion
 
-namespace EvleNix.Connectivity.LollyLaw;
+namespace UniversalMigrator.Connectivity.LollyLaw;
 
 /// <summary>
 /// Short contact view keyed by a long id, with company and name parts.

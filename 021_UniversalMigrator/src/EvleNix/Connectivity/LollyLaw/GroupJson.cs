@@ -7,7 +7,7 @@ using Site.Mvc.Diagnostics;
 
 #endregion
 
-namespace EvleNix.Connectivity.LollyLaw;
+namespace UniversalMigrator.Connectivity.LollyLaw;
 
 /// <summary>
 /// Named group with audit fields and a non-null long id.

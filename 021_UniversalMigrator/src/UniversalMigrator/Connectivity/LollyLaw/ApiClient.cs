@@ -10,6 +10,11 @@ public class ApiClient
     public Shard Shard { get; }
 
     /// <summary>
+    /// The firm (tenant) whose users the user pages list; nothing in this repository sets it yet.
+    /// </summary>
+    public string? FirmSlug { get; init; }
+
+    /// <summary>
     /// Retries on HTTP status errors and on exceptions; it is built only after the token has passed
     /// the current-user check.
     /// </summary>

@@ -10,7 +10,7 @@ public class CaseTypeEndpoint : Endpoint<CaseTypeJson>, IQueryEndpoint<CaseTypeJ
 {
   public ConcurrentPageWalker<CaseTypeJson> GetQuery()
   {
-    ConcurrentPageWalker<long, CaseTypeJson> walker = [];
+    ConcurrentPageWalker<long, CaseTypeJson> walker = new();
     // A null response gives null Values, so a failed or empty page yields no items rather than
     // throwing here.
     walker.GetPageAsync = async x =>

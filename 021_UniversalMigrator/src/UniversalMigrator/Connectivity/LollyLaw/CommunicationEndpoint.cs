@@ -9,7 +9,7 @@ public class CommunicationEndpoint : Endpoint<CommunicationJson>
   /// </summary>
   public ConcurrentPageWalker<CommunicationJson> GetQuery( long? ContactId )
   {
-    ConcurrentPageWalker<long, CommunicationJson> walker = [];
+    ConcurrentPageWalker<long, CommunicationJson> walker = new();
     walker.GetPageAsync = async x =>
     {
       var response = await GetPageAsync(ContactId, x.Page, x.PageSize, x.Token)

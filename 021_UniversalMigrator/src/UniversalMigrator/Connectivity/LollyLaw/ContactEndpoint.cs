@@ -9,7 +9,7 @@ public class ContactEndpoint : Endpoint<ContactJson>, IQueryEndpoint<ContactSumm
 {
   public ConcurrentPageWalker<ContactSummaryJson> GetQuery()
   {
-    ConcurrentPageWalker<long, ContactSummaryJson> walker = [];
+    ConcurrentPageWalker<long, ContactSummaryJson> walker = new();
     // A null page response maps to null Values instead of an exception.
     walker.GetPageAsync = async x =>
     {

@@ -6,7 +6,7 @@ public class InvoiceEndpoint : Endpoint<InvoiceJson>, IQueryEndpoint<InvoiceJson
 {
   public ConcurrentPageWalker<InvoiceJson> GetQuery()
   {
-    ConcurrentPageWalker<long, InvoiceJson> walker = [];
+    ConcurrentPageWalker<long, InvoiceJson> walker = new();
     walker.GetPageAsync = async x =>
     {
       var response = await GetPageAsync(x.Page, x.PageSize, x.Token)

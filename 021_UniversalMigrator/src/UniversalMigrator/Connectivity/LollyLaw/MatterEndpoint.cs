@@ -9,7 +9,7 @@ public class MatterEndpoint : Endpoint<MatterJson>, IQueryEndpoint<MatterJson>
 {
   public ConcurrentPageWalker<MatterJson> GetQuery()
   {
-    ConcurrentPageWalker<long, MatterJson> walker = [];
+    ConcurrentPageWalker<long, MatterJson> walker = new();
     walker.GetPageAsync = async x =>
     {
       var response = await GetPageAsync(x.Page, x.PageSize, x.Token)

@@ -9,7 +9,7 @@ public class TaskEntryEndpoint : Endpoint<TaskEntryJson>, IQueryEndpoint<TaskEnt
 {
   public ConcurrentPageWalker<TaskEntryJson> GetQuery()
   {
-    ConcurrentPageWalker<long, TaskEntryJson> walker = [];
+    ConcurrentPageWalker<long, TaskEntryJson> walker = new();
     walker.GetPageAsync = async x =>
     {
       var response = await GetPageAsync(x.Page, x.PageSize, x.Token)

@@ -1,6 +1,6 @@
 namespace UniversalMigrator.Connectivity.LollyLaw;
 
-public class UserEndpoint : Endpoint<UserJson>, IQueryEndpoint<UserJson>
+public partial class UserEndpoint : Endpoint<UserJson>, IQueryEndpoint<UserJson>
 {
     public ConcurrentPageWalker<UserJson> GetQuery()
     {

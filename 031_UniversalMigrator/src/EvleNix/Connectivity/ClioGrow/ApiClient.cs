@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.ClioGrow;
+namespace UniversalMigrator.Connectivity.ClioGrow;
 
 /// <summary>
 /// Holds one sign-in session for one shard and exposes an endpoint object for each record type, all
@@ -126,9 +126,9 @@ public class ApiClient : DisplayClass
 	private static IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> ReliableSender() => HttpRequestMessageSenders
 		.SendUsingHttpClient()
 		.FixedWindowRateLimit(
-		PermitLimit: 19,
+		Limit: 19,
 		Window: TimeSpans.OneSecond,
-		QueueLimit: null)
+		Queue: null)
 		.RetryOnHttpStatusErrors()
 		.RetryOnException();
 

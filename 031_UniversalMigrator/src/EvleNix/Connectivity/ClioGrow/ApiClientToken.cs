@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ClioGrow;
+namespace UniversalMigrator.Connectivity.ClioGrow;
 
 /// <summary>
 /// Carries the session cookie that signs in every authenticated request.

@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.ClioGrow;
+namespace UniversalMigrator.Connectivity.ClioGrow;
 
 public static class ApiClientTokens
 {

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ClioGrow;
+namespace UniversalMigrator.Connectivity.ClioGrow;
 
 /// <summary>
 /// Contact record read from the intake service; the slug base supplies identity, and the debugger

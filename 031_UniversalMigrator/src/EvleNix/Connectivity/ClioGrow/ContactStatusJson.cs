@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ClioGrow;
+namespace UniversalMigrator.Connectivity.ClioGrow;
 
 /// <summary>
 /// Status with its intake stage; the summary shows the stage before the name.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ClioGrow;
+namespace UniversalMigrator.Connectivity.ClioGrow;
 
 public record CustomFieldDefinitionJson : JsonBase
 {

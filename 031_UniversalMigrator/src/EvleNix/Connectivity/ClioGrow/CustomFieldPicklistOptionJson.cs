@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ClioGrow;
+namespace UniversalMigrator.Connectivity.ClioGrow;
 
 /// <summary>
 /// Picklist option with no identity of its own; its summary shows only the name.

@@ -1,7 +1,7 @@
 using System.Text.Json;
 using static System.Text.Json.Converters;
 
-namespace EvleNix.Connectivity.ClioGrow;
+namespace UniversalMigrator.Connectivity.ClioGrow;
 
 internal class CustomJsonSerializer : StaticJsonSerializer<CustomJsonSerializer>
 {

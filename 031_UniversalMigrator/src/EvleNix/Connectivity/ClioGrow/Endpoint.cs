@@ -3,7 +3,7 @@ global using System.Data;
 global using System.Net.Http;
 global using EvleNix.Data.DotFileExchange.Json;
 using System.Runtime.CompilerServices;
-namespace EvleNix.Connectivity.ClioGrow;
+namespace UniversalMigrator.Connectivity.ClioGrow;
 
 /// <summary>
 /// The base for all API endpoint classes.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
 
-namespace EvleNix.Connectivity.ClioGrow;
+namespace UniversalMigrator.Connectivity.ClioGrow;
 
 public static class ResponseJsonExtensions
 {

@@ -16,7 +16,7 @@ public record EmailTimelineEntryJson : JsonBase
 	/// Shows the record's base summary followed by the subject; a null or empty subject leaves only
 	/// the base part.
 	/// </summary>
-	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data (Subject);
+	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data.Add (Subject);
 }
 public record NoteTimelineEntryJson : JsonBase
 {
@@ -31,7 +31,7 @@ public record NoteTimelineEntryJson : JsonBase
 	public long Noteable_Id { get; init; }
 	public PolymorphicJsonType Noteable_Type { get; init; }
 	public string PathName { get; init; }
-	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data (Subject);
+	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data.Add (Subject);
 }
 /// <summary>
 /// Has no fields of its own, so an entry of an unrecognised kind keeps only what the base record
@@ -43,7 +43,7 @@ public record UnknownTimelineEntryJson : JsonBase
 public record FormTimelineEntryJson : JsonBase
 {
 	public string Title { get; init; }
-	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data (Title);
+	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data.Add (Title);
 }
 public record TextMessageTimelineEntryJson : JsonBase
 {
@@ -55,12 +55,12 @@ public record TextMessageTimelineEntryJson : JsonBase
 	public string Message_Type { get; init; }
 	public string Format_Type { get; init; }
 	public string Deliver_At { get; init; }
-	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data (Body);
+	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data.Add (Body);
 }
 public record DocumentTimelineEntryJson : JsonBase
 {
 	public string Title { get; init; }
-	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data (Title);
+	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data.Add (Title);
 }
 public record TaskTimelineEntryJson : JsonBase
 {
@@ -80,5 +80,5 @@ public record TaskTimelineEntryJson : JsonBase
 	/// <summary>
 	/// Adds the completion flag to the debug summary after the description.
 	/// </summary>
-	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data (Description).Status.IsComplete(Completed);
+	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data.Add (Description).Status.IsComplete(Completed);
 }

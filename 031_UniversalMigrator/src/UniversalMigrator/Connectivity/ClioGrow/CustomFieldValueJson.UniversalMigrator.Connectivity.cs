@@ -30,7 +30,7 @@ public record CustomFieldValueJson : JsonBase
 				JsonValueKind.String when Lex_Custom?.Field_Type == CustomFieldDefinitionFieldType.Date
 					=> Element.GetString()!.Parse().AsDateTime().TryGetValue(),
 				JsonValueKind.String when Lex_Custom?.Field_Type == CustomFieldDefinitionFieldType.Money
-					=> Element.GetString()?.Replace(",", ".", StringComparison.InvariantCultureIgnoreCase)?.Parse()?.AsDecimal()?.TryGetValue(),
+					=> Element.GetString()?.Replace(",", ".", StringComparison.InvariantCultureIgnoreCase)?.Parse().AsDecimal().TryGetValue(),
 				JsonValueKind.String
 					=> Element.GetString(),
 				JsonValueKind.Number
