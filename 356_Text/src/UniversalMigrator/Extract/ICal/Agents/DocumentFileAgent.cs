@@ -88,7 +88,7 @@ internal class DocumentFileAgent
                 if (Include_CalendarEntry.IsEnabled())
                 {
                     // The raw serialized event is stored as the entry's source content.
-                    var sb = String
+                    var sb = StringExtensions
                              .Coalesce(new EventSerializer().SerializeToString(x));
 
                     // CreateIfValid is used here, unlike the other packets, so an entry that fails
@@ -98,9 +98,9 @@ internal class DocumentFileAgent
                             Original =
                             {
                                     Id = event_id,
-                                    Subject = String.Coalesce(x.Summary),
+                                    Subject = StringExtensions.Coalesce(x.Summary),
                                     Description = TextMember.FromHtmlOrText(x.Description),
-                                    Location = String.Coalesce(x.Location),
+                                    Location = StringExtensions.Coalesce(x.Location),
                                     Date =
                                     {
                                             From = x
