@@ -10,7 +10,7 @@ namespace UniversalMigrator.Connectivity.VFairs;
 /// Base for typed endpoints; every request goes through the owning ApiClient's builder, sender and
 /// shard host.
 /// </summary>
-public abstract class Endpoint : DisplayClass
+public abstract partial class Endpoint : DisplayClass
 {
     public required ApiClient ApiClient { get; init; }
 
@@ -22,7 +22,7 @@ public abstract class Endpoint : DisplayClass
     {
         var ret = Content;
 
-        if (ret.GetContent<global::System.Dynamic.ExpandoObject>() is { } Result)
+        if (CustomContent.GetContent<global::System.Dynamic.ExpandoObject>(ret) is { } Result)
         {
             ret = Result;
         }

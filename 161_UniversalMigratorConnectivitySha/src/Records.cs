@@ -93,7 +93,7 @@ public static class Shards
     var Inputs = new[] { Input, $"https://{Input}" };
     foreach (var Item in Inputs)
     {
-      if (Uri.TryCreate(Item, UriKind.Absolute, out var Uri))
+      if (System.Uri.TryCreate(Item, UriKind.Absolute, out var Uri))
       {
         Shard = new Shard
         {

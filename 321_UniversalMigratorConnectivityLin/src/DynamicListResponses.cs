@@ -10,7 +10,7 @@ namespace UniversalMigrator.Connectivity.LinkedIn
 		/// Null input or a missing node passes through as null rather than throwing.
 		/// </summary>
 		public static DynamicListResponse Create(
-			ElementsPageResponseJson Input
+			this ElementsPageResponseJson Input
 			)
 			=> Create(
 				Input?.Included,
@@ -21,7 +21,7 @@ namespace UniversalMigrator.Connectivity.LinkedIn
 		/// Profile lookups nest the id list two data levels deep.
 		/// </summary>
 		public static DynamicListResponse Create(
-			GetProfilePageResponseJson Input
+			this GetProfilePageResponseJson Input
 			)
 			=> Create(
 				Input?.Included,

@@ -3,7 +3,7 @@ namespace UniversalMigrator.Connectivity.TimeSolv
     /// <summary>
     /// authorization endpoint
     /// </summary>
-    public static class AuthorizationEndpoint
+    public static partial class AuthorizationEndpoint
     {
         /// <summary>
         /// gets api client for given application and an authorization code

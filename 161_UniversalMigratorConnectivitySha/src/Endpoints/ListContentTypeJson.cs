@@ -59,6 +59,7 @@ public record ListContentTypeJson : DisplayRecord, IHasId<string>, IHasId
     /// the warning but does not stop a null reaching callers.
     /// </summary>
     string IHasId<string>.Id => this.StringId!;
+    string IHasId.Id => this.StringId!;
 
     /// <summary>
     /// Debug view shows StringId as the id and Name as the data, after whatever the base record

@@ -7,11 +7,11 @@ using System.Net.Http.Headers;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace EvleNix.Connectivity.LinkedIn;
+namespace UniversalMigrator.Connectivity.LinkedIn;
 
 public class ContactEndpoint : Endpoint
 {
-    public ConcurrentSearchWalker<ContactJson> ListAsync()
+    public ConcurrentSearchWalker<ContactJson, string> ListAsync()
     {
         // Contacts are keyed by their entity URN, so a person found under several search terms
         // collapses to one entry.

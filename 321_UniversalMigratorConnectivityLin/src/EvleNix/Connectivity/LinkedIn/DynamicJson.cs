@@ -5,7 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.LinkedIn;
+namespace UniversalMigrator.Connectivity.LinkedIn;
 
 public record GetPageRequest : DisplayRecord
 {

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.TimeSolv {
+namespace UniversalMigrator.Connectivity.TimeSolv {
     /// <summary>
     /// Record equality, hashing, printing and copying are all written out by hand below. A property
     /// added here must be added to PrintMembers, GetHashCode, Equals and the copy constructor, or

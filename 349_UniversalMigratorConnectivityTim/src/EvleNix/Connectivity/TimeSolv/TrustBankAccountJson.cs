@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.TimeSolv
+namespace UniversalMigrator.Connectivity.TimeSolv
 {
     /// <summary>
     /// This is a trust bank account record keyed by JsonBase&lt;long&gt;. Its equality, hash, print
