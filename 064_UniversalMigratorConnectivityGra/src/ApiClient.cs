@@ -104,7 +104,7 @@ namespace UniversalMigrator.Connectivity.Graph
 
             // A server error is retried at most three times and throttling up to a hundred times;
             // every other status is never retried.
-            var Handlers = GraphClientFactory.CreateDefaultHandlers(new RetryHandlerOption()
+            var Handlers = Microsoft.Kiota.Http.HttpClientLibrary.KiotaClientFactory.CreateDefaultHandlers([new RetryHandlerOption()
             {
                 ShouldRetry = (Delay, Retry, Request) =>
                 {
@@ -120,7 +120,7 @@ namespace UniversalMigrator.Connectivity.Graph
 
                     return ret;
                 }
-            }.SetMaxRetry(null));
+            }.SetMaxRetry(null)]);
 
             Handlers.Add(new GraphTelemetryHandler());
 

@@ -13,33 +13,8 @@ using Microsoft.Graph.ServicePrincipals;
 using Microsoft.Graph.Users;
 using Microsoft.Graph.Users.Item;
 
-public static class GraphServiceClientExtensions
+public static partial class GraphServiceClientExtensions
 {
-    /// <summary>
-    /// Runs one directory request and translates its failures. Cancellation asked for by the caller
-    /// is rethrown unchanged, a cancellation the caller did not ask for becomes a TimeoutException,
-    /// and other errors pass through.
-    /// </summary>
-    private static async Task<T> InvokeAsync<T>(Func<CancellationToken, Task<T>> invoke, CancellationToken cancellationToken)
-    {
-        try
-        {
-            return await invoke(cancellationToken);
-        }
-        catch (TaskCanceledException) when (cancellationToken.IsCancellationRequested)
-        {
-            throw;
-        }
-        catch (TaskCanceledException)
-        {
-            throw new TimeoutException($"Request timed out: please retry.");
-        }
-        catch (ODataError e) when (e.Error is { Message: var message } && message.IsNotBlank() && e.Error is { Code: var code} && code.IsNotBlank())
-        {
-            throw new ODataException($"{message} (#{code})", e);
-        }
-    }
-
     /// <summary>
     /// Streams every user page by page. A page is fetched only when enumeration reaches it, and a
     /// null response counts as an empty page with no next link.

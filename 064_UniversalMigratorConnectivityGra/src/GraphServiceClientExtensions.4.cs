@@ -18,7 +18,7 @@ public static partial class GraphServiceClientExtensions
         public async IAsyncEnumerable<Group> EnumerateGroupWithPaging(CancellationToken token)
         {
             var page = await InvokeAsync(
-                (cancellation) => This.GetAsGroupGetResponseAsync(cancellationToken: cancellation),
+                (cancellation) => This.GetAsync(cancellationToken: cancellation),
                 token).DefaultAwait();
             // A page with no Value yields nothing and does not stop paging; only the next link
             // decides that.
@@ -44,7 +44,7 @@ public static partial class GraphServiceClientExtensions
                 page = await InvokeAsync(
                     (cancellation) => This
                         .WithUrl(next)
-                        .GetAsGroupGetResponseAsync(cancellationToken: cancellation),
+                        .GetAsync(cancellationToken: cancellation),
                     token).DefaultAwait();
                 foreach (var item in (page?.Value).EmptyIfNull())
                 {

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using Microsoft.Graph.Drives.Item.Items.Item.ListItem.Items.Item;
 using Microsoft.Graph.Models;
 
 namespace UniversalMigrator.Connectivity.Graph;
@@ -17,11 +16,11 @@ public static partial class GraphServiceClientExtensions
 		}
 	}
 
-	extension(Microsoft.Graph.Drives.Item.Items.Item.ListItem.Items.Item.DriveItemVersionRequestBuilder This)
+	extension(Microsoft.Graph.Drives.Item.Items.Item.Versions.Item.DriveItemVersionItemRequestBuilder This)
 	{
 		public async IAsyncEnumerable<DriveItemVersion> GetAllAsync(CancellationToken Token)
 		{
-			if (await InvokeAsync(This.GetAsync, Token) is { } one)
+			if (await InvokeAsync(x => This.GetAsync(null, x), Token) is { } one)
 				yield return one;
 		}
 	}
@@ -44,7 +43,7 @@ public static partial class GraphServiceClientExtensions
 			// blank link ends the loop, so paging stops only when the service omits it.
 			string? Next = response?.OdataNextLink;
 			while (Next is not null && Next.IsNotBlank()) {
-				var nextPage = new Microsoft.Graph.Drives.DrivesRequestBuilder(Next, This.RequestAdapter);
+				var nextPage = new Microsoft.Graph.Drives.DrivesRequestBuilder(Next, This.GetRequestAdapter());
 				response = await InvokeAsync(x => nextPage.GetAsync(Request => Request.QueryParameters.Select = null, x), Token).DefaultAwait();
 				foreach (var item in response?.Value.EmptyIfNull() ?? []) {
 					yield return item;
@@ -69,7 +68,7 @@ public static partial class GraphServiceClientExtensions
 
 			string? Next = response?.OdataNextLink;
 			while (Next is not null && Next.IsNotBlank()) {
-				var nextPage = new Microsoft.Graph.Drives.DrivesRequestBuilder(Next, This.RequestAdapter);
+				var nextPage = new Microsoft.Graph.Drives.DrivesRequestBuilder(Next, This.GetRequestAdapter());
 				response = await InvokeAsync(x => nextPage.GetAsync(Request => Request.QueryParameters.Select = null, x), Token).DefaultAwait();
 				foreach (var item in response?.Value.EmptyIfNull() ?? []) {
 					yield return item;

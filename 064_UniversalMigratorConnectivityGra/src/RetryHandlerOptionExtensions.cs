@@ -15,8 +15,9 @@ public static class RetryHandlerOptionExtensions
     /// <summary>
     /// Writes the field directly, bypassing the public MaxRetry setter; a null value becomes 99999.
     /// </summary>
-    public static void SetMaxRetry(this RetryHandlerOption Input, int? Value = default)
+    public static RetryHandlerOption SetMaxRetry(this RetryHandlerOption Input, int? Value = default)
     {
         Input.MaxRetryRef() = Value ?? 99999;
+        return Input;
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Immutable;
-using System.Display;
 using System.Net.Http;
 using System.Runtime.InteropServices;
 
@@ -247,7 +246,7 @@ public partial class ApiClient : DisplayClass
 		using DisposableValue<AuthorizationResponseJson> AccessToken = await TokenRefreshService.GetTokenAsync(Token).DefaultAwait();
 		// When the token is missing or blank, no Authorization header is added and the request
 		// goes out without one.
-		if (AccessToken.Value?.Access_Token is string Access_Token and { IsNotBlank: true })
+		if (AccessToken.Value?.Access_Token is string Access_Token && Access_Token.IsNotBlank())
 			Input.AddAuthorizationBearer(Access_Token);
 	}
 
@@ -264,7 +263,7 @@ public partial class ApiClient : DisplayClass
 	{
 		// The request stays null unless Application, Code and RedirectUri are all present.
 		// Code_Verifier is passed through as given and may be null.
-		AuthorizationRequest? Request = (null != Application && Code is { IsNotBlank: true } && RedirectUri is { IsNotBlank: true }) ? new AuthorizationRequest
+		AuthorizationRequest? Request = (null != Application && Code.IsNotBlank() && RedirectUri.IsNotBlank()) ? new AuthorizationRequest
 		{
 			Application_Key = Application!.Key,
 			Application_Secret = Application!.Secret,
@@ -287,7 +286,7 @@ public partial class ApiClient : DisplayClass
 	{
 		// A blank token yields a null response, so no client is built. Otherwise the response
 		// holds only the access token, with no refresh token.
-		AuthorizationResponseJson? Response = AccessToken is { IsNotBlank: true } ? new AuthorizationResponseJson
+		AuthorizationResponseJson? Response = AccessToken.IsNotBlank() ? new AuthorizationResponseJson
 		{
 			Access_Token= AccessToken
 		} : null;

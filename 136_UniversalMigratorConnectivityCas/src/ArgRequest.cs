@@ -1,6 +1,32 @@
 namespace UniversalMigrator.Connectivity.CasePeer;
 
 /// <summary>
+/// A filter of a query request: yields its query arguments as name and value pairs.
+/// </summary>
+public abstract record ArgRequest : DisplayRecord
+{
+	public abstract IEnumerable<(string, string?)> GetArgs();
+}
+
+/// <summary>
+/// Sends no arguments: the query without a filter.
+/// </summary>
+internal record NoneArgRequest : ArgRequest
+{
+	public override IEnumerable<(string, string?)> GetArgs() => [];
+}
+
+/// <summary>
+/// Sends the arguments of each of its filters, in order.
+/// </summary>
+internal record AggregateArgRequest : ArgRequest
+{
+	public required ImmutableArray<ArgRequest> Values { get; init; }
+
+	public override IEnumerable<(string, string?)> GetArgs() => Values.SelectMany(x => x.GetArgs());
+}
+
+/// <summary>
 /// Sends one query argument whose key is chosen by the caller, for filters that have no dedicated
 /// record type.
 /// </summary>

@@ -5,6 +5,13 @@ namespace UniversalMigrator.Connectivity.CasePeer;
 public class CasePhotoBlobEndpoint : BlobEndpoint
 {
     /// <summary>
+    /// The path around a photo id, laid out as the document file download path:
+    /// "4/case_photos/{id}/download".
+    /// </summary>
+    const string Id_Placeholder = "4/case_photos/";
+    const string Download_Placeholder = "/download";
+
+    /// <summary>
     /// A null photo passes a null id on, which yields null without any request.
     /// </summary>
     public async Task<TemporaryFile?> DownloadAsync(CasePhotoJson? Input, CancellationToken Token = default) => await DownloadAsync(Input?.Id, Token).DefaultAwait();

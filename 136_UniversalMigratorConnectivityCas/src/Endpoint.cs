@@ -8,7 +8,7 @@ public abstract class Endpoint : DisplayClass
 		=> ApiClient.Shard.ApiHost.AbsoluteUri(Fragment, Query);
 
 	protected string AbsoluteUri(string? Fragment, IEnumerable<KeyValuePair<string, string>>? Query)
-		=> ApiClient.Shard.ApiHost.AbsoluteUri(Fragment, Query);
+		=> ApiClient.Shard.ApiHost.AbsoluteUri(Fragment, Query?.Select(x => (x.Key, x.Value)));
 
 	/// <summary>
 	/// The response is disposed here, so it must not be used after this returns.

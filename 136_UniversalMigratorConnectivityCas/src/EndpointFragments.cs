@@ -86,5 +86,5 @@ public static class EndpointFragments
 			{ typeof(ReminderJson), ReminderJson },
 			{ typeof(TreatmentCategoryJson), TreatmentCategoryJson },
 			{ typeof(YesNoMaybeJson), YesNoMaybeJson },
-		}.TryGetValue(Input) ?? $"{nameof(Input.Name)}.json";
+		}.TryGetValue(Input) ?? $"{Input.Name}.json";
 }

@@ -1,5 +1,3 @@
-using UniversalMigrator.Connectivity.IxbeNia.MatterMate.Endpoints;
-
 namespace UniversalMigrator.Connectivity.CasePeer;
 
 /// <summary>

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Google;
+namespace UniversalMigrator.Connectivity.Google;
 
 /// <summary>
 /// Each operator record renders only its keyword; the base record places it between the left and

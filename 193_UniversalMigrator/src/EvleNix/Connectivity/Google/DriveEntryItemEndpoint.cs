@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Google;
+namespace UniversalMigrator.Connectivity.Google;
 
 /// <summary>
 /// Fetches one entry by id; the id is placed into the path built by EndpointUris.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Google;
+namespace UniversalMigrator.Connectivity.Google;
 
 /// <summary>
 /// Query endpoint returning entries of the given response type; the filter text is a string built

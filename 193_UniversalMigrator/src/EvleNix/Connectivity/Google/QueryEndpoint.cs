@@ -5,7 +5,7 @@ using System.Net.Http.Json;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace EvleNix.Connectivity.Google;
+namespace UniversalMigrator.Connectivity.Google;
 
 public abstract class QueryEndpoint<TJson, TKey, TResponse> : Endpoint<TJson> where TResponse : PageResponseJson<TJson> {
     protected abstract string GetFragment();

@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.Google;
+namespace UniversalMigrator.Connectivity.Google;
 
 /// <summary>
 /// Factory helpers that build criteria trees; rendering to query text happens in the records'

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Google;
+namespace UniversalMigrator.Connectivity.Google;
 
 public static class SearchStrings
 {

@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Linq;
 
-namespace EvleNix.Connectivity.Google;
+namespace UniversalMigrator.Connectivity.Google;
 
 public abstract record SearchText : DisplayRecord {
     public abstract string GetText();

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Google;
+namespace UniversalMigrator.Connectivity.Google;
 
 /// <summary>
 /// Values render to query text; field names appear bare and literals are formatted by type.

@@ -11,6 +11,11 @@ namespace UniversalMigrator.Connectivity.Google;
 /// </summary>
 public record AuthorizationRequest : DisplayRecord
 {
+    /// <summary>
+    /// The grant type of an authorization code exchange.
+    /// </summary>
+    public const string GrantTypeValue_AuthorizationCode = "authorization_code";
+
     public string? Application_Key { get; init; }
     public string? Application_Secret { get; init; }
     public string? Application_RedirectUri { get; init; }

@@ -39,7 +39,7 @@ public static class AuthorizationUrl
         {
             Url = Shard.AuthHost.AbsoluteUri(
                 Query.Path,
-                Parameters:
+                Query:
                 [
                     ($"{nameof(Query.Response_Type)}", $"{nameof(Query.Code)}"),
                     ($"{nameof(AuthorizationRequest.Application_Key)}", Key),

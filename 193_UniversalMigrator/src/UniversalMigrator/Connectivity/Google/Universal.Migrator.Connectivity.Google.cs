@@ -154,12 +154,16 @@ public abstract class Endpoint : DisplayClass
     /// Every address is resolved against the shard's API host of the owning client.
     /// </summary>
     protected string AbsoluteUri(string Fragment=null,System.Collections.Generic.IEnumerable<(string,string)>Query=null)=>ApiClient.Shard.ApiHost.AbsoluteUri(Fragment,Query);
-    protected string AbsoluteUri(string Fragment,System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string,string>>Query)=>ApiClient.Shard.ApiHost.AbsoluteUri(Fragment,Query);
+    protected string AbsoluteUri(string Fragment,System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string,string>>Query)=>ApiClient.Shard.ApiHost.AbsoluteUri(Fragment,Query?.Select(x=>(x.Key,x.Value)));
 }
 public abstract class Endpoint<TJson> : Endpoint
 {}
 public static class EndpointUris
 {
+    /// <summary>
+    /// The token information path on the shard's token host.
+    /// </summary>
+    public static string TokenInfo { get; } = "oauth2/v3/tokeninfo";
     /// <summary>
     /// When the id is blank, the value of pb() is returned in place of an address; every id-taking
     /// method below does the same, and ItemEndpoint then sends nothing.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.DocuWare;
+namespace UniversalMigrator.Connectivity.DocuWare;
 
 /// <summary>
 /// https://developer.docuware.com/rest/index.html?=#paging

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.DocuWare;
+namespace UniversalMigrator.Connectivity.DocuWare;
 
 /// <summary>
 /// Carries no message or data of its own.

@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.DocuWare;
+namespace UniversalMigrator.Connectivity.DocuWare;
 
 public class AuthenticationEndpoint : DisplayClass
 {
@@ -30,8 +30,8 @@ public class AuthenticationEndpoint : DisplayClass
 			{
 				// Discovery runs on a sender without retries, so an unreachable shard fails fast
 				// instead of being retried.
-				var startingSender = HttpRequestMessageSenders.SendUsingHttpClient(null, null);
-				var DefaultSender = HttpRequestMessageSenders.SendUsingHttpClient(null, null).RetryOnHttpStatusErrors().RetryOnException();
+				var startingSender = HttpRequestMessageSenders.SendUsingHttpClient();
+				var DefaultSender = HttpRequestMessageSenders.SendUsingHttpClient().RetryOnHttpStatusErrors().RetryOnException();
 				var tret = new AuthenticationEndpoint(Shard, startingSender);
 				var ws = await tret.GetWellKnownConfigurationAsync(Token);
 

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.DocuWare;
+namespace UniversalMigrator.Connectivity.DocuWare;
 
 public static class AuthenticationEndpointExtensions
 {

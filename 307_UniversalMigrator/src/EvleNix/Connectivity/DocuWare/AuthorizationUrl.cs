@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.DocuWare;
+namespace UniversalMigrator.Connectivity.DocuWare;
 
 public static class AuthorizationUrl
 {

@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.DocuWare;
+namespace UniversalMigrator.Connectivity.DocuWare;
 
 public record IdentityServiceJson : JsonRecord
 {

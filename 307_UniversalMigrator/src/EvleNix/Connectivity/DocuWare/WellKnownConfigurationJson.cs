@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.DocuWare;
+namespace UniversalMigrator.Connectivity.DocuWare;
 
 /// <summary>
 /// Discovery document; only the two endpoint URLs are read in the shown code.

@@ -298,6 +298,11 @@ public class ApiClient : DisplayClass
     {
         return Shard.WebHost.AbsoluteUri("/DocuWare/Platform/ESignature", Query);
     }
+    /// <summary>
+    /// What a web page link gives when it cannot be built: blank, so no link shows.
+    /// </summary>
+    const string UiUriUnavailable = "";
+
     public string GetUserManagementUri()
     {
         return Shard.WebHost.AbsoluteUri($"/Admin/UserManagement");

@@ -1,7 +1,5 @@
 namespace UniversalMigrator.Connectivity.DocuWare;
 
-using a = @_;
-
 public class CabinetEndpoint : Endpoint<CabinetSummaryJson>, IGetAllEndpoint<CabinetSummaryJson>
 {
     public async Task<ImmutableArray<CabinetSummaryJson>?>  GetAllAsync(CancellationToken Token = default)

@@ -13,7 +13,7 @@ public record DownloadRequest
 	{
 		return base.GetDebuggerDisplayBuilder(Builder)
 			.Id.Add(this.FileId)
-			.Data.AddExpression(this.RevisionId, Label: "Rev")
-			.Postfix.AddExpression(this.MimeType, Label: "Type");
+			.Data.AddExpression(this.RevisionId, name: "Rev")
+			.Postfix.AddExpression(this.MimeType, name: "Type");
 	}
 }

@@ -25,7 +25,7 @@ public class DriveEntryDownloadEndpoint
 			&& id.IsNotBlank())
 		{
 			string url = EndpointUris.DriveEntryDownload(
-				FileId: id);
+				Id: id);
 
 			Dictionary<string, string> query
 			= [];
@@ -44,8 +44,8 @@ public class DriveEntryDownloadEndpoint
 
 			string? uri 
 			= this.ApiClient.Shard.ApiHost.AbsoluteUri(
-				relativeUri: url, 
-				query: query);
+				Fragment: url, 
+				Query: query.Select(x => (x.Key, x.Value)));
 
 			IHttpRequestMessageBuilder builder
 			= this.ApiClient.AuthenticatedBuilder
@@ -53,7 +53,7 @@ public class DriveEntryDownloadEndpoint
 				.Uri(uri);
         
 			ret = await this.ApiClient.DefaultSender.AcceptJsonAsync<OperationJson>(
-				builder: builder,
+				Message: builder,
 				Token: Token
 			).DefaultAwait();
 		}
@@ -81,7 +81,7 @@ public class DriveEntryDownloadEndpoint
 		// id.
 		OperationJson? get 
 		= await this.ApiClient.WaitForCompletionAsync(
-			operation: op,
+			Input: op,
 			Token: Token)
 				.DefaultAwait();
 			
