@@ -5,15 +5,15 @@ namespace System;
 public static partial class StringExtensions_Parse
 {
 	/// <summary>
-	/// Reads the text as a regular expression pattern.
+	/// Reads the text as a regular expression pattern, with the given options.
 	/// </summary>
-	public static RegexParserContext AsRegex(this ParseValue This) => new(This);
+	public static RegexParserContext AsRegex(this ParseValue This, RegexOptions Options = RegexOptions.None) => new(This, Options);
 }
 
 /// <summary>
 /// A text to read as a regular expression pattern.
 /// </summary>
-public readonly record struct RegexParserContext(ParseValue Input)
+public readonly record struct RegexParserContext(ParseValue Input, RegexOptions Options = RegexOptions.None)
 {
 	/// <summary>
 	/// The expression, or Default when the text is null or not a valid pattern.
@@ -24,7 +24,7 @@ public readonly record struct RegexParserContext(ParseValue Input)
 		{
 			try
 			{
-				return new Regex(Pattern);
+				return new Regex(Pattern, Options);
 			}
 			catch (ArgumentException)
 			{

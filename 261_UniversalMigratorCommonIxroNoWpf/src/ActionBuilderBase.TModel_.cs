@@ -11,7 +11,6 @@ using System.Xaml;
 using UniversalMigrator.Common.IxroNo;
 using UniversalMigrator.Common.IxroNo.Wpf;
 using UniversalMigrator.Wpf;
-using RootModel = UniversalMigrator.Common.IxroNo.Wpf.PageElementViewModel;
 #nullable enable
 namespace UniversalMigrator.Common.IxroNo.Wpf;
 
@@ -23,6 +22,11 @@ namespace UniversalMigrator.Common.IxroNo.Wpf;
 public class ActionBuilderBase<TModel> : ActionBuilderBase
     where TModel : MainWindowModelBase
 {
+    protected ActionBuilderBase(TModel MainWindowModel) : base(MainWindowModel)
+    {
+        this.MainWindowModel = MainWindowModel;
+    }
+
     /// <summary>
     /// Get-only, so it can be assigned only during construction and stays the same model for the
     /// builder's lifetime.

@@ -19,7 +19,7 @@ namespace UniversalMigrator.Common.IxroNo.Wpf;
 [NotifyPropertyChanged]
 public class ActionBuilderBase
 {
-  protected ActionBuilderBase(MainWindowModelBase MainWindowModel)
+  public ActionBuilderBase(MainWindowModelBase MainWindowModel)
   {
     this.MainWindowModel = MainWindowModel;
   }

@@ -11,7 +11,6 @@ using System.Xaml;
 using UniversalMigrator.Common.IxroNo;
 using UniversalMigrator.Common.IxroNo.Wpf;
 using UniversalMigrator.Wpf;
-using RootModel = UniversalMigrator.Common.IxroNo.Wpf.PageElementViewModel;
 #nullable enable
 namespace UniversalMigrator.Common.IxroNo.Wpf;
 

@@ -1,4 +1,4 @@
-using UniversalMigrator.Wpf.MainWindow;
+using static UniversalMigrator.Wpf.MainWindow;
 using Framework;
 using System.Windows.Threading;
 

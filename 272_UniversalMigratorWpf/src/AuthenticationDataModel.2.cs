@@ -45,7 +45,7 @@
         /// callers must handle null.
         /// </summary>
         public string? Authorization_IsPrivate_CachePath_SubDirectory => this
-            .Authorization_IsPrivate_CachePath ? nameof(Authentication) : default;
+            .Authorization_IsPrivate_CachePath ? "Authentication" : default;
 
         /// <summary>
         /// Unlike the browser picker, this depends only on the caching flag, not on the private
@@ -273,7 +273,7 @@
         /// Null while saving is disabled; otherwise the name of the CSV type, used as the
         /// subfolder.
         /// </summary>
-        public string? Authorization_ServiceTokenCsv_SaveTo_CachePath_SubDirectory => this.Authorization_ServiceTokenCsv_SaveTo_CachePath_Enabled ? nameof(Authorization_CsvDto) : default;
+        public string? Authorization_ServiceTokenCsv_SaveTo_CachePath_SubDirectory => this.Authorization_ServiceTokenCsv_SaveTo_CachePath_Enabled ? "Authorization_CsvDto" : default;
 
         /// <summary>
         /// Unlike the cache path helpers, these always return an object, even when Enabled is

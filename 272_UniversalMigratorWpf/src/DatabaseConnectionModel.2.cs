@@ -1,6 +1,7 @@
 using Framework.Windows.Wpf;
 using UniversalMigrator.Core;
 using PostSharp.Extensions;
+using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Wpf
 {
@@ -13,14 +14,14 @@ namespace UniversalMigrator.Wpf
             {
                 // Each flag is derived from ConnectionType rather than stored, so at most one of
                 // the three flags can read true at a time.
-                return ConnectionType == ConnectionType.SqlServer;
+                return ConnectionType == DatabaseConnectionType.SqlServer;
             }
             set
             {
                 // Assigning false leaves ConnectionType unchanged, so only the true assignment
                 // from a selected option switches the type. Clearing one option therefore never
                 // resets the type, and selecting another option replaces it.
-                ConnectionType = value == true ? ConnectionType.SqlServer : ConnectionType;
+                ConnectionType = value == true ? DatabaseConnectionType.SqlServer : ConnectionType;
             }
         }
 
@@ -29,12 +30,12 @@ namespace UniversalMigrator.Wpf
         {
             get
             {
-                return ConnectionType == ConnectionType.Pervasive;
+                return ConnectionType == DatabaseConnectionType.Pervasive;
             }
             set
             {
                 // Like the SQL Server flag, assigning false here is a no-op on ConnectionType.
-                ConnectionType = value == true ? ConnectionType.Pervasive : ConnectionType;
+                ConnectionType = value == true ? DatabaseConnectionType.Pervasive : ConnectionType;
             }
         }
 
@@ -43,20 +44,22 @@ namespace UniversalMigrator.Wpf
         {
             get
             {
-                return ConnectionType == ConnectionType.Tps;
+                return ConnectionType == DatabaseConnectionType.Tps;
             }
             set
             {
                 // Like the SQL Server flag, assigning false here is a no-op on ConnectionType.
-                ConnectionType = value == true ? ConnectionType.Tps : ConnectionType;
+                ConnectionType = value == true ? DatabaseConnectionType.Tps : ConnectionType;
             }
         }
 
         /// <summary>
         /// Each database type keeps its own connection string, so switching ConnectionType does not
-        /// discard the string entered for another type.
+        /// discard the string entered for another type. An empty-string assignment is ignored and
+        /// the previous connection string is kept, so clearing a bound field leaves the old value
+        /// rather than blanking it.
         /// </summary>
-        [IgnoreValues]
+        [IgnoreValues( "" )]
         public virtual string ConnectionString_Adt
         {
             get;
@@ -70,21 +73,21 @@ namespace UniversalMigrator.Wpf
             set;
         }
 
-        [IgnoreValues]
+        [IgnoreValues( "" )]
         public virtual string ConnectionString_Dbf
         {
             get;
             set;
         }
 
-        [IgnoreValues]
+        [IgnoreValues( "" )]
         public virtual string ConnectionString_Firebird
         {
             get;
             set;
         }
 
-        [IgnoreValues]
+        [IgnoreValues( "" )]
         public virtual string ConnectionString_InterSystemsCache
         {
             get;
@@ -105,49 +108,49 @@ namespace UniversalMigrator.Wpf
             set;
         }
 
-        [IgnoreValues]
+        [IgnoreValues( "" )]
         public virtual string ConnectionString_MySql
         {
             get;
             set;
         }
 
-        [IgnoreValues]
+        [IgnoreValues( "" )]
         public virtual string ConnectionString_Odbc
         {
             get;
             set;
         }
 
-        [IgnoreValues]
+        [IgnoreValues( "" )]
         public virtual string ConnectionString_Oracle
         {
             get;
             set;
         }
 
-        [IgnoreValues]
+        [IgnoreValues( "" )]
         public virtual string ConnectionString_Pervasive
         {
             get;
             set;
         }
 
-        [IgnoreValues]
+        [IgnoreValues( "" )]
         public virtual string ConnectionString_Sqlite
         {
             get;
             set;
         }
 
-        [IgnoreValues]
+        [IgnoreValues( "" )]
         public virtual string ConnectionString_SqlServer
         {
             get;
             set;
         }
 
-        [IgnoreValues]
+        [IgnoreValues( "" )]
         public virtual string ConnectionString_Tps
         {
             get;

@@ -70,35 +70,35 @@ namespace UniversalMigrator.Wpf
         {
             switch (this.ConnectionType)
             {
-                case DatabaseConnectionType.AdtDotNetFileSystemProvider:
+                case DatabaseConnectionType.Adt:
                     return this.ConnectionString_Adt;
-                case DatabaseConnectionType.CsvHelper:
+                case DatabaseConnectionType.Csv:
                     return this.ConnectionString_Csv;
-                case DatabaseConnectionType.DbfDataReader:
+                case DatabaseConnectionType.Dbf:
                     return this.ConnectionString_Dbf;
-                case DatabaseConnectionType.FirebirdSql:
+                case DatabaseConnectionType.Firebird:
                     return this.ConnectionString_Firebird;
                 case DatabaseConnectionType.InterSystemsCache:
                     return this.ConnectionString_InterSystemsCache;
-                case DatabaseConnectionType.Jet_OleDb:
+                case DatabaseConnectionType.Jet:
                     return this.ConnectionString_Jet;
                 case DatabaseConnectionType.MySql:
                     return this.ConnectionString_MySql;
                 case DatabaseConnectionType.Npgsql:
                     return this.ConnectionString_Npgsql;
-                case DatabaseConnectionType.Odbc:
+                case DatabaseConnectionType.ODBC:
                     return this.ConnectionString_Odbc;
                 case DatabaseConnectionType.Oracle:
                     return this.ConnectionString_Oracle;
-                case DatabaseConnectionType.PervasiveDb:
+                case DatabaseConnectionType.Pervasive:
                     return this.ConnectionString_Pervasive;
                 case DatabaseConnectionType.Sqlite:
                     return this.ConnectionString_Sqlite;
-                case DatabaseConnectionType.Sqlserver:
+                case DatabaseConnectionType.SqlServer:
                     return this.ConnectionString_SqlServer;
                 case DatabaseConnectionType.Tps:
                     return this.ConnectionString_Tps;
-                // None and any kind not listed above fall through to the SQL Server text, so this
+                // Unknown and any kind not listed above fall through to the SQL Server text, so this
                 // never returns the text of a different file or server kind.
                 default:
                     return this.ConnectionString_SqlServer;
@@ -111,58 +111,58 @@ namespace UniversalMigrator.Wpf
         /// </summary>
         private bool IsNoneType()
         {
-            return this.ConnectionType == DatabaseConnectionType.None;
+            return this.ConnectionType == DatabaseConnectionType.Unknown;
         }
 
         /// <summary>
-        /// The argument is not read: any call, with true or false, selects None. The same holds for
+        /// The argument is not read: any call, with true or false, selects Unknown. The same holds for
         /// every Set...Type method below.
         /// </summary>
         private void SetNoneType(bool value)
         {
             // Selecting a kind replaces the previous one. No other state changes, so the
             // connection texts entered for other kinds stay as they were.
-            this.ConnectionType = DatabaseConnectionType.None;
+            this.ConnectionType = DatabaseConnectionType.Unknown;
         }
 
         private bool IsAdtType()
         {
-            return this.ConnectionType == DatabaseConnectionType.AdtDotNetFileSystemProvider;
+            return this.ConnectionType == DatabaseConnectionType.Adt;
         }
 
         private void SetAdtType(bool value)
         {
-            this.ConnectionType = DatabaseConnectionType.AdtDotNetFileSystemProvider;
+            this.ConnectionType = DatabaseConnectionType.Adt;
         }
 
         private bool IsCsvType()
         {
-            return this.ConnectionType == DatabaseConnectionType.CsvHelper;
+            return this.ConnectionType == DatabaseConnectionType.Csv;
         }
 
         private void SetCsvType(bool value)
         {
-            this.ConnectionType = DatabaseConnectionType.CsvHelper;
+            this.ConnectionType = DatabaseConnectionType.Csv;
         }
 
         private bool IsDbfType()
         {
-            return this.ConnectionType == DatabaseConnectionType.DbfDataReader;
+            return this.ConnectionType == DatabaseConnectionType.Dbf;
         }
 
         private void SetDbfType(bool value)
         {
-            this.ConnectionType = DatabaseConnectionType.DbfDataReader;
+            this.ConnectionType = DatabaseConnectionType.Dbf;
         }
 
         private bool IsFirebirdType()
         {
-            return this.ConnectionType == DatabaseConnectionType.FirebirdSql;
+            return this.ConnectionType == DatabaseConnectionType.Firebird;
         }
 
         private void SetFirebirdType(bool value)
         {
-            this.ConnectionType = DatabaseConnectionType.FirebirdSql;
+            this.ConnectionType = DatabaseConnectionType.Firebird;
         }
 
         private bool IsInterSystemsCacheType()
@@ -177,12 +177,12 @@ namespace UniversalMigrator.Wpf
 
         private bool IsJetType()
         {
-            return this.ConnectionType == DatabaseConnectionType.Jet_OleDb;
+            return this.ConnectionType == DatabaseConnectionType.Jet;
         }
 
         private void SetJetType(bool value)
         {
-            this.ConnectionType = DatabaseConnectionType.Jet_OleDb;
+            this.ConnectionType = DatabaseConnectionType.Jet;
         }
 
         private bool IsMySqlType()
@@ -207,12 +207,12 @@ namespace UniversalMigrator.Wpf
 
         private bool IsOdbcType()
         {
-            return this.ConnectionType == DatabaseConnectionType.Odbc;
+            return this.ConnectionType == DatabaseConnectionType.ODBC;
         }
 
         private void SetOdbcType(bool value)
         {
-            this.ConnectionType = DatabaseConnectionType.Odbc;
+            this.ConnectionType = DatabaseConnectionType.ODBC;
         }
 
 
@@ -239,26 +239,26 @@ namespace UniversalMigrator.Wpf
 
         private bool IsSqlServerType()
         {
-            return this.ConnectionType == DatabaseConnectionType.Sqlserver;
+            return this.ConnectionType == DatabaseConnectionType.SqlServer;
         }
 
         private void SetSqlServerType(bool value)
         {
-            this.ConnectionType = DatabaseConnectionType.Sqlserver;
+            this.ConnectionType = DatabaseConnectionType.SqlServer;
         }
 
         /// <summary>
-        /// PervasiveDb follows Sqlserver here but sits before Sqlite in the switch above. The order
+        /// Pervasive follows SqlServer here but sits before Sqlite in the switch above. The order
         /// has no effect, since each case matches one value.
         /// </summary>
         private bool IsPervasiveType()
         {
-            return this.ConnectionType == DatabaseConnectionType.PervasiveDb;
+            return this.ConnectionType == DatabaseConnectionType.Pervasive;
         }
 
         private void SetPervasiveType(bool value)
         {
-            this.ConnectionType = DatabaseConnectionType.PervasiveDb;
+            this.ConnectionType = DatabaseConnectionType.Pervasive;
         }
 
         private bool IsTpsType()

@@ -8,8 +8,7 @@ namespace UniversalMigrator.Wpf
     /// PostSharp weaves change notification into every auto-property here, so WPF bindings refresh
     /// without hand-written setters.
     /// </summary>
-    [NotifyPropertyChanged]
-	public class DatabaseConnectionModel
+	public partial class DatabaseConnectionModel
 	{
 		#region Properties
 
@@ -20,33 +19,11 @@ namespace UniversalMigrator.Wpf
 		[IgnoreValues( "" )]
 		public string ConnectionString_Access { get; set; }
 		[IgnoreValues( "" )]
-		public string ConnectionString_Adt { get; set; }
-		[IgnoreValues( "" )]
 		public string ConnectionString_DataSet { get; set; }
-		[IgnoreValues( "" )]
-		public string ConnectionString_Dbf { get; set; }
-		[IgnoreValues( "" )]
-		public string ConnectionString_Firebird { get; set; }
-		[IgnoreValues( "" )]
-		public string ConnectionString_InterSystemsCache { get; set; }
 		[IgnoreValues( "" )]
 		public string ConnectionString_InterSystemsCacheEmbedded { get; set; }
 		[IgnoreValues( "" )]
-		public string ConnectionString_MySql { get; set; }
-		[IgnoreValues( "" )]
-		public string ConnectionString_Odbc { get; set; }
-		[IgnoreValues( "" )]
-		public string ConnectionString_Oracle { get; set; }
-		[IgnoreValues( "" )]
-		public string ConnectionString_Pervasive { get; set; }
-		[IgnoreValues( "" )]
 		public string ConnectionString_PostgreSql { get; set; }
-		[IgnoreValues( "" )]
-		public string ConnectionString_Sqlite { get; set; }
-		[IgnoreValues( "" )]
-		public string ConnectionString_SqlServer { get; set; }
-		[IgnoreValues( "" )]
-		public string ConnectionString_Tps { get; set; }
 		/// <summary>
 		/// Assigning Unknown is ignored, so the selected database kind stays at its last real
 		/// choice.

@@ -67,7 +67,7 @@ namespace UniversalMigrator.Wpf
         /// Built anew on every read, so the value always follows the current type and details; no
         /// notification is raised for it here beyond what the aspect derives.
         /// </summary>
-        public virtual String ConnectionString => GetConnectionString();
+        public virtual String ConnectionString => GetActiveConnectionString();
 
         #region bool ConnectionType_IsAdt_Allowed
         /// <summary>
@@ -262,7 +262,7 @@ namespace UniversalMigrator.Wpf
             }
             set
             {
-                this.ConnectionType = DatabaseConnectionType.Odbc;
+                this.ConnectionType = DatabaseConnectionType.ODBC;
             }
         }
         #endregion

@@ -79,6 +79,13 @@ namespace UniversalMigrator.Wpf
 			return Source.Where(x => SearchText.IsBlank() || SearchTerms.All(y => x.Names.SelectMany().Any(z => z.Contains(y , StringComparison.InvariantCultureIgnoreCase)))).Select(x => x.Instance).ToObservableCollection();
 			}
 
+		/// <summary>
+		/// Keeps the extensions placed at Location.
+		/// </summary>
+		public ExtensionViewDataModel(ObservableCollection<MainWindowExtenderInstance> Extensions , MainWindowExtenderLocation Location) : this(Extensions , x => x.Location == Location)
+			{
+			}
+
 		public ExtensionViewDataModel(ObservableCollection<MainWindowExtenderInstance> Extensions , Func<MainWindowExtenderInstance , Boolean> Filter) : base()
 			{
 			this.Extensions = Extensions;

@@ -115,14 +115,14 @@ public partial class MainWindow
            if (args.Data.Count == 0)
            {
                DataModel.Activate.HasKeys = false;
-               DataModel.Activate.License_Code_Message_Indicator = Framework.Windows.Wpf.Controls.IconMessageIndicator.Critical;
+               DataModel.Activate.License_Code_Message_Indicator = Framework.Windows.Wpf.Controls.IconMessageIndicator.Error;
                DataModel.Activate.License_Code_Message = "No active licenses exist.";
            }
            else
            {
                DataModel.Activate.HasKeys = true;
                DataModel.Activate.License_Code_Message = "License Activated!";
-               DataModel.Activate.License_Code_Message_Indicator = Framework.Windows.Wpf.Controls.IconMessageIndicator.Valid;
+               DataModel.Activate.License_Code_Message_Indicator = Framework.Windows.Wpf.Controls.IconMessageIndicator.Success;
            }
 
            // Re-applies licence actions to the extensions after every load, whatever the outcome.
@@ -361,12 +361,12 @@ public partial class MainWindow
                     {
                         // Only the first error is shown.
                         DataModel.Activate.License_Code_Message = Errors.First().Message;
-                        DataModel.Activate.License_Code_Message_Indicator = Framework.Windows.Wpf.Controls.IconMessageIndicator.Invalid;
+                        DataModel.Activate.License_Code_Message_Indicator = Framework.Windows.Wpf.Controls.IconMessageIndicator.Error;
                     }
                     else
                     {
                         DataModel.Activate.License_Code_Message = "License Activated";
-                        DataModel.Activate.License_Code_Message_Indicator = Framework.Windows.Wpf.Controls.IconMessageIndicator.Valid;
+                        DataModel.Activate.License_Code_Message_Indicator = Framework.Windows.Wpf.Controls.IconMessageIndicator.Success;
                     }
                 }
 
@@ -399,7 +399,7 @@ public partial class MainWindow
                 // Falls back to a generic message when validation returns no errors.
                 var Message = Errors.FirstOrDefault()?.Message ?? "Invalid License Key";
 
-                DataModel.Activate.License_Code_Message_Indicator = Framework.Windows.Wpf.Controls.IconMessageIndicator.Invalid;
+                DataModel.Activate.License_Code_Message_Indicator = Framework.Windows.Wpf.Controls.IconMessageIndicator.Error;
                 DataModel.Activate.License_Code_IsValid = false;
                 DataModel.Activate.License_Code_Message = Message;
             }

@@ -13,20 +13,6 @@ namespace UniversalMigrator.Wpf
     public partial class MigrationDataModel : INotifyPropertyChanged
     {
         //authentication wizard
-        public  SafeCancellationTokenSource Wizard_Page_Authorization_IsAuthenticating_TokenSource
-        {
-            get
-            {
-                return Wizard_Page_Authorization_IsAuthenticating_TokenSourceField;
-            }
-            set
-            {
-                // The setter does not write the backing field directly; every assignment,
-                // including the null in the cancel method, goes through
-                // SetPendingCancellationSource.
-                SetPendingCancellationSource(value);
-            }
-        }
         public void Wizard_Page_Authorization_IsAuthenticating_Start(out System.Threading.CancellationToken Token)
         {
             // The flag is raised before the source exists, so the page shows as authenticating
@@ -65,61 +51,39 @@ namespace UniversalMigrator.Wpf
         /// </summary>
         public UniversalMigrator.Agents.Create_Users ICreate_Users()
         {
-            var output = new UniversalMigrator.Agents.Create_Users();
-
-            output.Include = Create_Users;
+            var output = new UniversalMigrator.Agents.Create_Users() { Include = Create_Users };
 
             return output;
         }
 
         public UniversalMigrator.Agents.Create_Contacts ICreate_Contacts()
         {
-            var output = new UniversalMigrator.Agents.Create_Contacts();
-
-            output.Include = Create_Contacts;
+            var output = new UniversalMigrator.Agents.Create_Contacts() { Include = Create_Contacts };
 
             return output;
         }
 
         public UniversalMigrator.Agents.Create_Matters ICreate_Matters()
         {
-            var output = new UniversalMigrator.Agents.Create_Matters();
-
-            output.Include = Create_Matters;
+            var output = new UniversalMigrator.Agents.Create_Matters() { Include = Create_Matters };
 
             return output;
         }
 
         public UniversalMigrator.Agents.Create_PracticeAreas ICreate_PracticeAreas()
         {
-            var output = new UniversalMigrator.Agents.Create_PracticeAreas();
-
-            output.Include = Create_PracticeAreas;
+            var output = new UniversalMigrator.Agents.Create_PracticeAreas() { Include = Create_PracticeAreas };
 
             return output;
         }
 
         public UniversalMigrator.Agents.Create_DocumentCategories ICreate_DocumentCategories()
         {
-            var output = new UniversalMigrator.Agents.Create_DocumentCategories();
-
-            output.Include = Create_DocumentCategories;
+            var output = new UniversalMigrator.Agents.Create_DocumentCategories() { Include = Create_DocumentCategories };
 
             return output;
         }
         //select ids from csv
-        public virtual string Filter_Ids_FromCsv_CachePath_Path
-        {
-            get
-            {
-                return Filter_Ids_FromCsv_CachePath_PathField;
-            }
-            set
-            {
-                Filter_Ids_FromCsv_CachePath_PathField = value;
-            }
-        }
-
         public virtual bool Filter_Ids_FromCsv_CachePath { get; set; }
 
         /// <summary>
@@ -174,62 +138,37 @@ namespace UniversalMigrator.Wpf
         /// </summary>
         public UniversalMigrator.Agents.Merge_Users IMerge_Users()
         {
-            var output = new UniversalMigrator.Agents.Merge_Users();
-
-            output.Include = Merge_Users;
+            var output = new UniversalMigrator.Agents.Merge_Users() { Include = Merge_Users };
 
             return output;
         }
 
         public UniversalMigrator.Agents.Merge_Contacts IMerge_Contacts()
         {
-            var output = new UniversalMigrator.Agents.Merge_Contacts();
-
-            output.Include = Merge_Contacts;
+            var output = new UniversalMigrator.Agents.Merge_Contacts() { Include = Merge_Contacts };
 
             return output;
         }
 
         public UniversalMigrator.Agents.Merge_Matters IMerge_Matters()
         {
-            var output = new UniversalMigrator.Agents.Merge_Matters();
-
-            output.Include = Merge_Matters;
+            var output = new UniversalMigrator.Agents.Merge_Matters() { Include = Merge_Matters };
 
             return output;
         }
 
         public UniversalMigrator.Agents.Merge_PracticeAreas IMerge_PracticeAreas()
         {
-            var output = new UniversalMigrator.Agents.Merge_PracticeAreas();
-
-            output.Include = Merge_PracticeAreas;
+            var output = new UniversalMigrator.Agents.Merge_PracticeAreas() { Include = Merge_PracticeAreas };
 
             return output;
         }
 
         public UniversalMigrator.Agents.Merge_DocumentCategories IMerge_DocumentCategories()
         {
-            var output = new UniversalMigrator.Agents.Merge_DocumentCategories();
-
-            output.Include = Merge_DocumentCategories;
+            var output = new UniversalMigrator.Agents.Merge_DocumentCategories() { Include = Merge_DocumentCategories };
 
             return output;
-        }
-
-        public DatabaseConnectionModel Project_Connection
-        {
-            get
-            {
-                return Project_ConnectionField;
-            }
-        }
-        public DatabaseConnectionModel Target_Connection
-        {
-            get
-            {
-                return Target_ConnectionField;
-            }
         }
 
 

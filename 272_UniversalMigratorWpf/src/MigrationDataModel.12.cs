@@ -25,40 +25,34 @@ public partial class MigrationDataModel{
     /// picked up by calling the builder again.
     /// </summary>
     public UniversalMigrator.Agents.Include_ContactRelatedContact IInclude_ContactRelatedContact(){
-        var Result = new UniversalMigrator.Agents.Include_ContactRelatedContact();
-        Result.Include = Include_ContactRelatedContact;
+        var Result = new UniversalMigrator.Agents.Include_ContactRelatedContact() { Include = Include_ContactRelatedContact };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_ContactRelatedUser IInclude_ContactRelatedUser(){
-        var Result = new UniversalMigrator.Agents.Include_ContactRelatedUser();
-        Result.Include = Include_ContactRelatedUser;
+        var Result = new UniversalMigrator.Agents.Include_ContactRelatedUser() { Include = Include_ContactRelatedUser };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_CustomFieldDefinition IInclude_CustomFieldDefinition(){
-        var Result = new UniversalMigrator.Agents.Include_CustomFieldDefinition();
-        Result.Include = Include_CustomFieldDefinition;
+        var Result = new UniversalMigrator.Agents.Include_CustomFieldDefinition() { Include = Include_CustomFieldDefinition };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_CustomFieldPreset IInclude_CustomFieldPreset(){
-        var Result = new UniversalMigrator.Agents.Include_CustomFieldPreset();
-        Result.Include = Include_CustomFieldPreset;
+        var Result = new UniversalMigrator.Agents.Include_CustomFieldPreset() { Include = Include_CustomFieldPreset };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_CustomFieldCategoryParticipatingCustomFieldDefinition IInclude_CustomFieldCategoryParticipatingCustomFieldDefinition(){
-        var Result = new UniversalMigrator.Agents.Include_CustomFieldCategoryParticipatingCustomFieldDefinition();
+        var Result = new UniversalMigrator.Agents.Include_CustomFieldCategoryParticipatingCustomFieldDefinition() { Include = Include_CustomFieldCategoryParticipatingCustomFieldDefinitions };
         // The wizard property is plural (…Definitions) while the option type is singular. This is
         // the only Include-style builder where the two names differ.
-        Result.Include = Include_CustomFieldCategoryParticipatingCustomFieldDefinitions;
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_CustomFieldCategory IInclude_CustomFieldCategory(){
-        var Result = new UniversalMigrator.Agents.Include_CustomFieldCategory();
-        Result.Include = Include_CustomFieldCategory;
+        var Result = new UniversalMigrator.Agents.Include_CustomFieldCategory() { Include = Include_CustomFieldCategory };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
@@ -69,16 +63,12 @@ public partial class MigrationDataModel{
     /// the path is empty.
     /// </summary>
     public UniversalMigrator.Agents.Include_DocumentContent_HumanPath IInclude_DocumentContent_HumanPath(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentContent_HumanPath();
-        Result.Enabled = Include_DocumentContent_HumanPath;
-        Result.Value = Include_DocumentContent_HumanPath_Path;
+        var Result = new UniversalMigrator.Agents.Include_DocumentContent_HumanPath() { Enabled = Include_DocumentContent_HumanPath, Value = Include_DocumentContent_HumanPath_Path };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_DocumentContent_CachePath IInclude_DocumentContent_CachePath(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentContent_CachePath();
-        Result.Enabled = Include_DocumentContent_CachePath;
-        Result.Value = Include_DocumentContent_CachePath_Path;
+        var Result = new UniversalMigrator.Agents.Include_DocumentContent_CachePath() { Enabled = Include_DocumentContent_CachePath, Value = Include_DocumentContent_CachePath_Path };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
@@ -87,9 +77,7 @@ public partial class MigrationDataModel{
     /// Enabling one does not enable the other.
     /// </summary>
     public UniversalMigrator.Agents.Include_DocumentContent_ScopePath IInclude_DocumentContent_ScopePath(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentContent_ScopePath();
-        Result.Enabled = Include_DocumentContent_ScopePath;
-        Result.Value = Include_DocumentContent_ScopePath_Value;
+        var Result = new UniversalMigrator.Agents.Include_DocumentContent_ScopePath() { Enabled = Include_DocumentContent_ScopePath, Value = Include_DocumentContent_ScopePath_Value };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
@@ -98,9 +86,7 @@ public partial class MigrationDataModel{
     /// to the engine side.
     /// </summary>
     public UniversalMigrator.Agents.Include_DocumentContent_ScopeDepth IInclude_DocumentContent_ScopeDepth(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentContent_ScopeDepth();
-        Result.Enabled = Include_DocumentContent_ScopeDepth;
-        Result.Value = Include_DocumentContent_ScopeDepth_Value;
+        var Result = new UniversalMigrator.Agents.Include_DocumentContent_ScopeDepth() { Enabled = Include_DocumentContent_ScopeDepth, Value = Include_DocumentContent_ScopeDepth_Value };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
@@ -110,16 +96,12 @@ public partial class MigrationDataModel{
     /// means updating this pairing by hand.
     /// </summary>
     public UniversalMigrator.Agents.Include_SourceFile_FullPath IInclude_SourceFile_FullPath(){
-        var Result = new UniversalMigrator.Agents.Include_SourceFile_FullPath();
-        Result.Enabled = Include_SourceFile;
-        Result.Value = Include_SourceFile_FullPath;
+        var Result = new UniversalMigrator.Agents.Include_SourceFile_FullPath() { Enabled = Include_SourceFile, Value = Include_SourceFile_FullPath };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_DocumentContent_RootPath IInclude_DocumentContent_RootPath(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentContent_RootPath();
-        Result.Enabled = Include_DocumentContent_RootPath;
-        Result.Value = Include_DocumentContent_RootPath_Path;
+        var Result = new UniversalMigrator.Agents.Include_DocumentContent_RootPath() { Enabled = Include_DocumentContent_RootPath, Value = Include_DocumentContent_RootPath_Path };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
@@ -128,9 +110,7 @@ public partial class MigrationDataModel{
     /// can point to different folders or be enabled on their own.
     /// </summary>
     public UniversalMigrator.Agents.Include_EmailContent_RootPath IInclude_EmailContent_RootPath(){
-        var Result = new UniversalMigrator.Agents.Include_EmailContent_RootPath();
-        Result.Enabled = Include_EmailContent_RootPath;
-        Result.Value = Include_EmailContent_RootPath_Path;
+        var Result = new UniversalMigrator.Agents.Include_EmailContent_RootPath() { Enabled = Include_EmailContent_RootPath, Value = Include_EmailContent_RootPath_Path };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
@@ -140,9 +120,7 @@ public partial class MigrationDataModel{
     /// switched separately.
     /// </summary>
     public UniversalMigrator.Agents.Include_CustomFieldDefinition_RootPath IInclude_CustomFieldDefinition_RootPath(){
-        var Result = new UniversalMigrator.Agents.Include_CustomFieldDefinition_RootPath();
-        Result.Enabled = Include_CustomFieldDefinition_RootPath;
-        Result.Value = Include_CustomFieldDefinition_RootPath_Path;
+        var Result = new UniversalMigrator.Agents.Include_CustomFieldDefinition_RootPath() { Enabled = Include_CustomFieldDefinition_RootPath, Value = Include_CustomFieldDefinition_RootPath_Path };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
@@ -152,50 +130,42 @@ public partial class MigrationDataModel{
     /// email or user options below. Each one reflects only its own wizard flag.
     /// </summary>
     public UniversalMigrator.Agents.Include_Communication IInclude_Communication(){
-        var Result = new UniversalMigrator.Agents.Include_Communication();
-        Result.Include = Include_Communication;
+        var Result = new UniversalMigrator.Agents.Include_Communication() { Include = Include_Communication };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_CommunicationRelatedContact IInclude_CommunicationRelatedContact(){
-        var Result = new UniversalMigrator.Agents.Include_CommunicationRelatedContact();
-        Result.Include = Include_CommunicationRelatedContact;
+        var Result = new UniversalMigrator.Agents.Include_CommunicationRelatedContact() { Include = Include_CommunicationRelatedContact };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_CommunicationRelatedMatter IInclude_CommunicationRelatedMatter(){
-        var Result = new UniversalMigrator.Agents.Include_CommunicationRelatedMatter();
-        Result.Include = Include_CommunicationRelatedMatter;
+        var Result = new UniversalMigrator.Agents.Include_CommunicationRelatedMatter() { Include = Include_CommunicationRelatedMatter };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_CommunicationRelatedDocumentFile IInclude_CommunicationRelatedDocumentFile(){
-        var Result = new UniversalMigrator.Agents.Include_CommunicationRelatedDocumentFile();
-        Result.Include = Include_CommunicationRelatedDocumentFile;
+        var Result = new UniversalMigrator.Agents.Include_CommunicationRelatedDocumentFile() { Include = Include_CommunicationRelatedDocumentFile };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_CommunicationParticipatingPhoneNumber IInclude_CommunicationParticipatingPhoneNumber(){
-        var Result = new UniversalMigrator.Agents.Include_CommunicationParticipatingPhoneNumber();
-        Result.Include = Include_CommunicationParticipatingPhoneNumber;
+        var Result = new UniversalMigrator.Agents.Include_CommunicationParticipatingPhoneNumber() { Include = Include_CommunicationParticipatingPhoneNumber };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_CommunicationParticipatingContact IInclude_CommunicationParticipatingContact(){
-        var Result = new UniversalMigrator.Agents.Include_CommunicationParticipatingContact();
-        Result.Include = Include_CommunicationParticipatingContact;
+        var Result = new UniversalMigrator.Agents.Include_CommunicationParticipatingContact() { Include = Include_CommunicationParticipatingContact };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_CommunicationParticipatingEmailAddress IInclude_CommunicationParticipatingEmailAddress(){
-        var Result = new UniversalMigrator.Agents.Include_CommunicationParticipatingEmailAddress();
-        Result.Include = Include_CommunicationParticipatingEmailAddress;
+        var Result = new UniversalMigrator.Agents.Include_CommunicationParticipatingEmailAddress() { Include = Include_CommunicationParticipatingEmailAddress };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_CommunicationParticipatingUser IInclude_CommunicationParticipatingUser(){
-        var Result = new UniversalMigrator.Agents.Include_CommunicationParticipatingUser();
-        Result.Include = Include_CommunicationParticipatingUser;
+        var Result = new UniversalMigrator.Agents.Include_CommunicationParticipatingUser() { Include = Include_CommunicationParticipatingUser };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
@@ -204,50 +174,42 @@ public partial class MigrationDataModel{
     /// parent flag such as Include_DocumentFile before emitting a child option.
     /// </summary>
     public UniversalMigrator.Agents.Include_DocumentCategory IInclude_DocumentCategory(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentCategory();
-        Result.Include = Include_DocumentCategory;
+        var Result = new UniversalMigrator.Agents.Include_DocumentCategory() { Include = Include_DocumentCategory };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_DocumentDrive IInclude_DocumentDrive(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentDrive();
-        Result.Include = Include_DocumentFolder;
+        var Result = new UniversalMigrator.Agents.Include_DocumentDrive() { Include = Include_DocumentFolder };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_DocumentShortcut IInclude_DocumentShortcut(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentShortcut();
-        Result.Include = Include_DocumentShortcut;
+        var Result = new UniversalMigrator.Agents.Include_DocumentShortcut() { Include = Include_DocumentShortcut };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_DocumentFile IInclude_DocumentFile(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentFile();
-        Result.Include = Include_DocumentFile;
+        var Result = new UniversalMigrator.Agents.Include_DocumentFile() { Include = Include_DocumentFile };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_DocumentTemplate IInclude_DocumentTemplate(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentTemplate();
-        Result.Include = Include_DocumentTemplate;
+        var Result = new UniversalMigrator.Agents.Include_DocumentTemplate() { Include = Include_DocumentTemplate };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_DocumentFolder IInclude_DocumentFolder(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentFolder();
-        Result.Include = Include_DocumentFolder;
+        var Result = new UniversalMigrator.Agents.Include_DocumentFolder() { Include = Include_DocumentFolder };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_DocumentFileVersion_Latest IInclude_DocumentFileVersion_Latest(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentFileVersion_Latest();
-        Result.Include = Include_DocumentFileVersion_Latest;
+        var Result = new UniversalMigrator.Agents.Include_DocumentFileVersion_Latest() { Include = Include_DocumentFileVersion_Latest };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_DocumentFileVersion_Historical IInclude_DocumentFileVersion_Historical(){
-        var Result = new UniversalMigrator.Agents.Include_DocumentFileVersion_Historical();
-        Result.Include = Include_DocumentFileVersion_Historical;
+        var Result = new UniversalMigrator.Agents.Include_DocumentFileVersion_Historical() { Include = Include_DocumentFileVersion_Historical };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
@@ -271,26 +233,22 @@ public partial class MigrationDataModel{
     /// builder in this class.
     /// </summary>
     public UniversalMigrator.Agents.Include_TimeActivity_Billed IInclude_TimeActivity_Billed(){
-        var Result = new UniversalMigrator.Agents.Include_TimeActivity_Billed();
-        Result.Include = Include_TimeActivity_Billed;
+        var Result = new UniversalMigrator.Agents.Include_TimeActivity_Billed() { Include = Include_TimeActivity_Billed };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_ExpenseActivity_Billed IInclude_ExpenseActivity_Billed(){
-        var Result = new UniversalMigrator.Agents.Include_ExpenseActivity_Billed();
-        Result.Include = Include_ExpenseActivity_Billed;
+        var Result = new UniversalMigrator.Agents.Include_ExpenseActivity_Billed() { Include = Include_ExpenseActivity_Billed };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_FeeActivity_Billed IInclude_FeeActivity_Billed(){
-        var Result = new UniversalMigrator.Agents.Include_FeeActivity_Billed();
-        Result.Include = Include_FeeActivity_Billed;
+        var Result = new UniversalMigrator.Agents.Include_FeeActivity_Billed() { Include = Include_FeeActivity_Billed };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 
     public UniversalMigrator.Agents.Include_TimeActivity_Unbilled IInclude_TimeActivity_Unbilled(){
-        var Result = new UniversalMigrator.Agents.Include_TimeActivity_Unbilled();
-        Result.Include = Include_TimeActivity_Unbilled;
+        var Result = new UniversalMigrator.Agents.Include_TimeActivity_Unbilled() { Include = Include_TimeActivity_Unbilled };
         return UniversalMigrator.Agents.FlagOptions.DisabledIsNull(Result);
     }
 }

@@ -181,7 +181,7 @@ namespace UniversalMigrator.Wpf
         /// This is the regular-expression form of the role to match. It is passed as the second
         /// argument to FromStrings, after the text form.
         /// </summary>
-        public String Detect_MatterClient_When_ContactHasRole_Regex { get; set; }
+        public String? Detect_MatterClient_When_ContactHasRole_Regex { get; set; }
         public UniversalMigrator.Agents.Detect_MatterClient_When_ContactHasRole IDetect_MatterClient_When_ContactHasRole()
         {
             // Value is built from both the text and the regex field even when the switch is off,
@@ -190,7 +190,5 @@ namespace UniversalMigrator.Wpf
             // of match.
             return new UniversalMigrator.Agents.Detect_MatterClient_When_ContactHasRole() { Enabled=this.Detect_MatterClient_When_ContactHasRole, Value=UniversalMigrator.Agents.MatchOption.FromStrings(this.Detect_MatterClient_When_ContactHasRole_Text, this.Detect_MatterClient_When_ContactHasRole_Regex) }.DisabledIsNull();
         }
-
-        public Boolean Detect_MatterClient_When_ContactHasCategory { get; set; }
     }
 }

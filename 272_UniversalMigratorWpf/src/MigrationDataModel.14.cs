@@ -14,55 +14,6 @@ using global::System.Text;
 public partial class MigrationDataModel
 {
 	/// <summary>
-	/// Each Include_* flag defaults to false, so every inclusion is off until the user turns it on.
-	/// These flags are virtual and the Detect/name-filter flags are not, so only the Include_* ones
-	/// can be overridden in a subclass.
-	/// </summary>
-	public virtual bool Include_Tag { get; set; }
-
-	public virtual bool Include_TagRelatedContact { get; set; }
-
-	public virtual bool Include_TagRelatedMatter { get; set; }
-
-	public virtual bool Include_TagRelatedDocumentFile { get; set; }
-
-	public virtual bool Include_TagRelatedDocumentFolder { get; set; }
-
-	public virtual bool Include_TagRelatedArInvoice { get; set; }
-
-	public virtual bool Include_ContactCustomFieldCategory { get; set; }
-
-	public virtual bool Include_ContactCustomFieldCategoryParticipatingCustomFieldDefinition { get; set; }
-
-	public virtual bool Include_ContactCustomFieldDefinition { get; set; }
-
-	public virtual bool Include_ContactCustomFieldPreset { get; set; }
-
-	public virtual bool Include_ContactCustomFieldValue { get; set; }
-
-	public virtual bool Include_MatterCustomFieldCategory { get; set; }
-
-	public virtual bool Include_MatterCustomFieldCategoryParticipatingCustomFieldDefinition { get; set; }
-
-	public virtual bool Include_MatterCustomFieldDefinition { get; set; }
-
-	public virtual bool Include_MatterCustomFieldPreset { get; set; }
-
-	public virtual bool Include_MatterCustomFieldValue { get; set; }
-
-	public virtual bool Include_MatterParticipatingContactCustomFieldCategory { get; set; }
-
-	public virtual bool Include_MatterParticipatingContactCustomFieldCategoryParticipatingCustomFieldDefinition { get; set; }
-
-	public virtual bool Include_MatterParticipatingContactCustomFieldDefinition { get; set; }
-
-	public virtual bool Include_MatterParticipatingContactCustomFieldPreset { get; set; }
-
-	public virtual bool Include_MatterParticipatingContactCustomFieldValue { get; set; }
-
-	public virtual bool Include_TimeActivityCustomFieldCategory { get; set; }
-
-	/// <summary>
 	/// This flag works together with the _Text and _Regex strings below. The strings are kept even
 	/// when the flag is off, so switching the flag back on brings back the last pattern the user
 	/// entered.
@@ -75,7 +26,10 @@ public partial class MigrationDataModel
 	/// </summary>
 	public string Detect_MatterClient_When_ContactHasCategory_Text { get; set; }
 
-	public string Detect_MatterClient_When_ContactHasCategory_Regex { get; set; }
+	/// <summary>
+	/// The regex is nullable while the paired text is not.
+	/// </summary>
+	public string? Detect_MatterClient_When_ContactHasCategory_Regex { get; set; }
 
 	/// <summary>
 	/// Builds the option from the flag and the two match strings on every call, so the result

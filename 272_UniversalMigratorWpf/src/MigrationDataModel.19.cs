@@ -7,7 +7,7 @@ namespace UniversalMigrator.Wpf {
     
     
     /// <summary>
-    /// Migration view data model: change-notifying wrappers over the source, target and option fields.
+    /// Migration view data model: wrappers over the source, target and option fields.
     /// </summary>
     public partial class MigrationDataModel : INotifyPropertyChanged, INotifyChildPropertyChanged {
         
@@ -26,12 +26,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 DatabaseConnectionType e = value;
-                // The setter never writes the backing field itself. It hands the new value, this
-                // property's binding singleton and its declaration identifier to changeNotifier,
-                // and the getter reads the field directly. Any code that writes connectionType
-                // without this call changes what the getter returns but skips the change
-                // notification.
-                this.changeNotifier.OnFieldSet<DatabaseConnectionType>(MigrationDataModel.ConnectionTypeBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964863));
+                this.connectionType = e;
             }
         }
         
@@ -50,10 +45,9 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 ObservableCollection<DatabaseConnectionType> e = value;
-                // Setting this replaces the whole collection and notifies through the binding.
-                // Adding or removing items on the existing ObservableCollection raises that
-                // collection's own events instead, not this property's.
-                this.changeNotifier.OnFieldSet<ObservableCollection<DatabaseConnectionType>>(MigrationDataModel.ConnectionTypeCollectionBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964862));
+                // Setting this replaces the whole collection. Adding or removing items on the
+                // existing ObservableCollection raises that collection's own events instead.
+                this.connectionTypeOptions = e;
             }
         }
         
@@ -72,7 +66,7 @@ namespace UniversalMigrator.Wpf {
                 string e = value;
                 // The string is passed through as given. No trimming and no null or empty check
                 // happens here, so validation belongs to the caller or the binding.
-                this.changeNotifier.OnFieldSet<string>(MigrationDataModel.SourceConnectionStringBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964861));
+                this.sourceConnectionString = e;
             }
         }
         
@@ -89,9 +83,9 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 ObservableCollection<string> e = value;
-                // As with the other collection properties, null is passed through to the notifier
-                // unchanged. Code that reads this property must handle a null collection.
-                this.changeNotifier.OnFieldSet<ObservableCollection<string>>(MigrationDataModel.SourceTableNamesBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964860));
+                // As with the other collection properties, null is stored unchanged. Code that
+                // reads this property must handle a null collection.
+                this.sourceDatabaseNames = e;
             }
         }
         
@@ -108,9 +102,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 string e = value;
-                // The binding singleton chosen here is what identifies the member to the notifier.
-                // Reusing another property's binding would attribute this change to that member.
-                this.changeNotifier.OnFieldSet<string>(MigrationDataModel.SecondTextBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964859));
+                this.sourceServerName = e;
             }
         }
         
@@ -129,7 +121,7 @@ namespace UniversalMigrator.Wpf {
                 ObservableCollection<string> e = value;
                 // Replacing the schema list swaps the instance. Handlers attached to the old
                 // collection keep watching the old one.
-                this.changeNotifier.OnFieldSet<ObservableCollection<string>>(MigrationDataModel.SecondTextListBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964858));
+                this.sourceSchemaNames = e;
             }
         }
         
@@ -146,9 +138,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 DatabaseConnectionType e = value;
-                // The target type uses a binding separate from the source type's, so a change here
-                // is reported independently of SourceDatabaseType.
-                this.changeNotifier.OnFieldSet<DatabaseConnectionType>(MigrationDataModel.ConnectionTypeBinding2.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964857));
+                this.targetConnectionType = e;
             }
         }
         
@@ -165,7 +155,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 string e = value;
-                this.changeNotifier.OnFieldSet<string>(MigrationDataModel.TargetServerNameBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964856));
+                this.sourceFolderPath = e;
             }
         }
         
@@ -182,7 +172,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 string e = value;
-                this.changeNotifier.OnFieldSet<string>(MigrationDataModel.FourthTextBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964855));
+                this.targetDatabaseName = e;
             }
         }
         
@@ -199,9 +189,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                // Flags are sent through the notifier even when the value is unchanged. Whether a
-                // repeated value raises an event is decided by OnFieldSet, not by this setter.
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.FlagBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964854));
+                this.isSourceReadable = e;
             }
         }
         
@@ -218,7 +206,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.IsTargetValidBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964853));
+                this.isTargetValid = e;
             }
         }
         
@@ -235,7 +223,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 string e = value;
-                this.changeNotifier.OnFieldSet<string>(MigrationDataModel.FifthTextBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964852));
+                this.sourceSchemaName = e;
             }
         }
         
@@ -252,7 +240,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 ObservableCollection<string> e = value;
-                this.changeNotifier.OnFieldSet<ObservableCollection<string>>(MigrationDataModel.TargetTableNamesBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964851));
+                this.sourceTableNames = e;
             }
         }
         
@@ -269,9 +257,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                // The run-state flag goes through the same notifier path as the options, so
-                // observers see it change in the same way as any setting.
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.IsMigrationRunningBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964850));
+                this.isMigrationRunning = e;
             }
         }
         
@@ -288,7 +274,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 string e = value;
-                this.changeNotifier.OnFieldSet<string>(MigrationDataModel.SixthTextBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964849));
+                this.tableFilterPattern = e;
             }
         }
         
@@ -305,9 +291,9 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 string e = value;
-                // The value is handed on as plain text exactly as received. This setter stores and
-                // reports it without any transformation.
-                this.changeNotifier.OnFieldSet<string>(MigrationDataModel.SeventhTextBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964848));
+                // The value is stored as plain text exactly as received, without any
+                // transformation.
+                this.columnFilterPattern = e;
             }
         }
         
@@ -324,7 +310,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.FourthFlagBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964847));
+                this.isColumnFilterEnabled = e;
             }
         }
         
@@ -341,7 +327,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 string e = value;
-                this.changeNotifier.OnFieldSet<string>(MigrationDataModel.EighthTextBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964846));
+                this.outputFolderPath = e;
             }
         }
         
@@ -360,7 +346,7 @@ namespace UniversalMigrator.Wpf {
                 bool e = value;
                 // Each option switch below is a bool that defaults to false until it is set. Every
                 // one is independent, and no setter here enforces a combination between them.
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.CreateTargetSchemaBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964845));
+                this.createTargetSchema = e;
             }
         }
         
@@ -379,7 +365,7 @@ namespace UniversalMigrator.Wpf {
                 bool e = value;
                 // This setter does not check IsMigrationRunning, so the flag can still change
                 // while a run is in progress.
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.DropExistingTablesBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964844));
+                this.dropExistingTables = e;
             }
         }
         
@@ -396,7 +382,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.MigrateDataBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964843));
+                this.isDiagnosticsEnabled = e;
             }
         }
         
@@ -413,7 +399,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.EighthFlagBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964842));
+                this.isHumanReadableOutput = e;
             }
         }
         
@@ -430,7 +416,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.MigrateForeignKeysBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964841));
+                this.isCacheEnabled = e;
             }
         }
         
@@ -447,9 +433,8 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 string e = value;
-                // As with TargetPassword, the text is forwarded unchanged to the notifier along
-                // with its binding.
-                this.changeNotifier.OnFieldSet<string>(MigrationDataModel.NinthTextBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964840));
+                // As with TargetPassword, the text is stored unchanged.
+                this.sourcePassword = e;
             }
         }
         
@@ -469,7 +454,7 @@ namespace UniversalMigrator.Wpf {
                 // The path is passed on without any check that it exists or is well formed. The
                 // shown code sets it separately from GenerateScripts, with no link between the
                 // two.
-                this.changeNotifier.OnFieldSet<string>(MigrationDataModel.ScriptOutputPathBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964839));
+                this.humanFolderPath = e;
             }
         }
         
@@ -486,7 +471,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.GenerateScriptsBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964838));
+                this.generateScripts = e;
             }
         }
         
@@ -503,7 +488,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.EleventhFlagBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964837));
+                this.includeViews = e;
             }
         }
         
@@ -520,7 +505,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.IncludeStoredProceduresBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964836));
+                this.includeStoredProcedures = e;
             }
         }
         
@@ -537,7 +522,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.IncludeTriggersBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964835));
+                this.includeTriggers = e;
             }
         }
         
@@ -554,7 +539,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.FourteenthFlagBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964834));
+                this.includeFunctions = e;
             }
         }
         
@@ -571,7 +556,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.IncludeSequencesBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964833));
+                this.includeSequences = e;
             }
         }
         
@@ -588,7 +573,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.IncludeUserTypesBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964832));
+                this.includeUserTypes = e;
             }
         }
         
@@ -605,7 +590,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.IncludeCommentsBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964831));
+                this.includeComments = e;
             }
         }
         
@@ -622,9 +607,7 @@ namespace UniversalMigrator.Wpf {
             [DebuggerAspectGeneratedCodeAttribute()]
             set {
                 bool e = value;
-                // This is the last property in the sequence. Its identifier is the lowest value
-                // used in this file, which the next added property should keep distinct from.
-                this.changeNotifier.OnFieldSet<bool>(MigrationDataModel.IsLogEnabledBinding.singleton, this, e, new PostSharp.Reflection.DeclarationIdentifier(-1273644492604964830));
+                this.isIssueExportEnabled = e;
             }
         }
     }

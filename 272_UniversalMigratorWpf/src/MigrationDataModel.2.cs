@@ -9,10 +9,13 @@ namespace UniversalMigrator.Wpf
 	/// <summary>
 	/// Primary data container for the binding between the UI and the UniversalMigrator engine.
 	/// </summary>
-	[NotifyPropertyChanged]
 	public partial class MigrationDataModel
 	{
-		[IgnoreValues]
+		/// <summary>
+		/// IgnoreValues(null) marks null as a value to ignore for this property; the Sqlite string
+		/// below carries the same mark.
+		/// </summary>
+		[IgnoreValues(null)]
 		[IgnoreAutoChangeNotification]
 		public virtual string Project_ConnectionString_SqlServer {
 			get;
@@ -22,10 +25,10 @@ namespace UniversalMigrator.Wpf
 		public virtual ObservableCollection<string> Project_ConnectionString_SqlServer_Options {
 			get;
 			private set;
-		}
+		} = new ();
 		
 		
-		[IgnoreValues]
+		[IgnoreValues(null)]
 		[IgnoreAutoChangeNotification]
 		public virtual string Project_ConnectionString_Sqlite {
 			get;
@@ -36,7 +39,7 @@ namespace UniversalMigrator.Wpf
 		public virtual ObservableCollection<string> Project_ConnectionString_Sqlite_Options {
 			get;
 			private set;
-		}
+		} = new ();
 		
 	
 		[IgnoreAutoChangeNotification]
@@ -80,11 +83,15 @@ namespace UniversalMigrator.Wpf
 		public virtual string Target_Path_Template {
 			get;
 			set;
-		}
+		} = ".\\{fileName}.xlsx";
 		
+		/// <summary>
+		/// The first option equals the default template, so the starting value is already one of the
+		/// listed choices.
+		/// </summary>
 		public ObservableCollection<string> Target_Path_Template_Options {
 			get;
-		}
+		} = new () { ".\\{fileName}.xlsx", ".\\{basePath}\\xlsx\\{path}" };
 		
 		public bool Authorization_Dialog_IsOpen { get; set; }
 		

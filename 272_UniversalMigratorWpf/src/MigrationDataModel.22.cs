@@ -42,12 +42,6 @@ namespace UniversalMigrator.Wpf
         /// </summary>
         private bool ReadOnly { get { return isImportPermissionsEnabled; } set { isImportPermissionsEnabled = value; } }
 
-        /// <summary>
-        /// This is the only text value here. It is stored in importOwnerName, so whatever is
-        /// assigned, null included, is kept as given, with no check in this accessor.
-        /// </summary>
-        private string SourcePath { get { return importOwnerName; } set { importOwnerName = value; } }
-
         private bool ShowWarnings { get { return isImportOwnerEnabled; } set { isImportOwnerEnabled = value; } }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using Framework;
 using PostSharp.Patterns.Model;
+using PostSharp.Extensions;
 using UniversalMigrator.Agents;
 
 namespace UniversalMigrator.Wpf;
@@ -23,7 +24,8 @@ public partial class MigrationDataModel
     /// overview the first page shown.
     /// </summary>
     [Reference]
-    public bool Wizard_Page_IsOverview { get; set
+    [Ignore]
+    public virtual bool Wizard_Page_IsOverview { get; set
         {
             field = value;
             OnPropertyChanged();
@@ -33,14 +35,16 @@ public partial class MigrationDataModel
     #region Page General
 
     [Reference]
-    public bool Wizard_Page_IsGeneral { get; set
+    [Ignore]
+    public virtual bool Wizard_Page_IsGeneral { get; set
         {
             field = value;
             OnPropertyChanged();
         } } = false;
 
     [Reference]
-    public bool Wizard_Page_IsGeneralVerifying { get; set
+    [Ignore]
+    public virtual bool Wizard_Page_IsGeneralVerifying { get; set
         {
             field = value;
             OnPropertyChanged();
@@ -52,7 +56,8 @@ public partial class MigrationDataModel
     #region Page DataSelection
 
     [Reference]
-    public bool Wizard_Page_IsDataSelection { get; set
+    [Ignore]
+    public virtual bool Wizard_Page_IsDataSelection { get; set
         {
             field = value;
             OnPropertyChanged();
@@ -62,7 +67,8 @@ public partial class MigrationDataModel
     #region Page Export
 
     [Reference]
-    public bool Wizard_Page_IsExport { get; set
+    [Ignore]
+    public virtual bool Wizard_Page_IsExport { get; set
         {
             field = value;
             OnPropertyChanged();
@@ -104,36 +110,6 @@ public partial class MigrationDataModel
 
     #region Import
 
-    /// <summary>
-    /// Ruft die festgelegten Zeitzonen ab, oder legt diese fest.
-    /// </summary>
-    public ObservableCollection<TimeZoneInfo> TimeZones { get; private set; } = [];
-
-    /// <summary>
-    /// Ruft die ausgewählte Zeitzone für die Ziel-Datensätze ab, oder legt diese fest.
-    /// </summary>
-    public TimeZoneInfo Include_TargetTimeZone_Value
-    {
-        // FindSystemTimeZoneById throws TimeZoneNotFoundException when the id is unknown on the
-        // machine, and that would stop this model from being constructed.
-        get;
-        set
-        {
-            field = value;
-            OnPropertyChanged();
-        }
-    } = TimeZoneInfo.FindSystemTimeZoneById("W. Europe Standard Time");
-
-
-    /// <summary>
-    /// Ruf die Standardzeitzone für den Import ab.
-    /// </summary>
-    public TimeZoneInfo Include_TargetTimeZone_Default
-    {
-        // This has no setter, so it keeps the value it got at construction; it can serve as the
-        // value to go back to after the user picks another zone.
-        get;
-    } = TimeZoneInfo.FindSystemTimeZoneById("W. Europe Standard Time");
 
     /// <summary>
     /// The path is built from the user's Documents folder plus a separator and "Attachments", for
@@ -141,7 +117,7 @@ public partial class MigrationDataModel
     /// exists.
     /// </summary>
     [Reference]
-    public string Include_Communication_Attachments_Path
+    public virtual string Include_Communication_Attachments_Path
     {
         get;
         set
@@ -199,35 +175,6 @@ public partial class MigrationDataModel
     {
         get;
     } = [1, 2, 4, 6, 8, 16, 32, 64];
-
-    /// <summary>
-    /// Ruft die möglichen Umwandlungen von Inputdatensatztypen zu Ausgabedatensatztypen ab.
-    /// </summary>
-    [Reference]
-    public ImmutableList<RecordTypeConversion> Migration_RecordTypeConversion_Options
-    {
-        // The first entry maps a DataTable without a namespace to one without a namespace; the
-        // others map one source namespace to one target namespace each, so adding a pair means
-        // adding one entry with both namespaces.
-        get;
-    } = [
-        new RecordTypeConversion() { Input = new System.Data.DataTable().RecordType(), Output = new System.Data.DataTable().RecordType() },
-        new RecordTypeConversion()
-            {
-                Input = new DataTableList { new System.Data.DataTable { Namespace = "CIC_360" } }.RecordType(),
-                Output = new DataTableList { new System.Data.DataTable { Namespace = "Toastmaster.Orga.PowerPlus" } }.RecordType()
-            },
-        new RecordTypeConversion()
-            {
-                Input = new DataTableList { new System.Data.DataTable { Namespace = "CDM_360" } }.RecordType(),
-                Output = new DataTableList { new System.Data.DataTable { Namespace = "Contato.Verein.PowerPlus" } }.RecordType()
-            },
-        new RecordTypeConversion()
-            {
-                Input = new DataTableList { new System.Data.DataTable { Namespace = "CMS3_360" } }.RecordType(),
-                Output = new DataTableList { new System.Data.DataTable { Namespace = "Citycomm.PowerPlus" } }.RecordType()
-            }
-    ];
     #endregion
 
     #region Undo

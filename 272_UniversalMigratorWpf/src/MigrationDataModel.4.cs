@@ -51,6 +51,10 @@ namespace UniversalMigrator.Wpf
         public virtual bool Include_DocumentFolderCustomFieldPreset { get; set; }
         public virtual bool Include_DocumentFolderCustomFieldValue { get; set; }
         public virtual bool Include_DocumentFileCustomFieldCategory { get; set; }
+        /// <summary>
+        /// This flag is separate from the category and definition flags. The engine receives it as its
+        /// own option, so ticking a category does not by itself include its participating definitions.
+        /// </summary>
         public virtual bool Include_DocumentFileCustomFieldCategoryParticipatingCustomFieldDefinition { get; set; }
         public virtual bool Include_DocumentFileCustomFieldDefinition { get; set; }
         public virtual bool Include_DocumentFileCustomFieldPreset { get; set; }

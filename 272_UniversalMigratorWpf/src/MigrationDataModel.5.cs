@@ -21,7 +21,15 @@ namespace UniversalMigrator.Wpf
         public virtual bool Include_CustomObjectCustomFieldDefinition { get; set; }
         public virtual bool Include_CustomObjectCustomFieldPreset { get; set; }
         public virtual bool Include_CustomObjectInstance { get; set; }
+        /// <summary>
+        /// This property is declared next to the instance flag, but its factory comes after the related
+        /// contact and matter factories. The order of members here does not affect the options produced.
+        /// </summary>
         public virtual bool Include_CustomObjectCustomFieldValue { get; set; }
+        /// <summary>
+        /// Related contacts and matters each have their own flag, separate from
+        /// Include_CustomObjectInstance. Each one turns into its own option, independent of the others.
+        /// </summary>
         public virtual bool Include_CustomObjectInstanceRelatedContact { get; set; }
         public virtual bool Include_CustomObjectInstanceRelatedMatter { get; set; }
         public virtual bool Include_PracticeArea { get; set; }

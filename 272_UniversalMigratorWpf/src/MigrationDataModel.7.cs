@@ -35,12 +35,6 @@ namespace UniversalMigrator.Wpf
         /// </summary>
         public virtual Boolean Include_Communication_Attachments { get; set; }
         /// <summary>
-        /// Left null by default under the disabled nullable context;
-        /// Include_Communication_Attachments_Path_Exists depends on IsNotBlank accepting a null
-        /// path.
-        /// </summary>
-        public virtual string Include_Communication_Attachments_Path { get; set; }
-        /// <summary>
         /// The attribute asserts that this getter reads only
         /// Include_Communication_Attachments_Path, so PostSharp's change tracking can raise a
         /// change notification for this property whenever the path changes; adding other inputs to

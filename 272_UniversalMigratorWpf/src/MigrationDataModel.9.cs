@@ -53,17 +53,13 @@ namespace UniversalMigrator.Wpf
 
         public int Concurrent_Http_Requests { get; set; } = 5;
         public int Http_Requests_Window_Limit { get; set; } = 10;
-        public ImmutableList<int> Http_Requests_Window_Limit_Options { get; } = ImmutableList.Create(new[] { 3, 10, 30, 100 });
         public TimeSpan Http_Requests_Window_Size { get; set; } = TimeSpan.FromSeconds(10);
-        public ImmutableList<TimeSpan> Http_Requests_Window_Size_Options { get; } = ImmutableList.Create(new[] { TimeSpan.FromSeconds(10), TimeSpan.FromSeconds(30), TimeSpan.FromMinutes(1), TimeSpan.FromMinutes(2) });
-        public ImmutableList<int> Concurrent_Http_Requests_Options { get; } = ImmutableList.Create(new[] { 1, 2, 3, 5 });
 
         #endregion
 
         #region Migration
 
         public int Migration_Threads { get; set; } = 1;
-        public ImmutableList<int> Migration_Threads_Options { get; } = ImmutableList.Create(new[] { 1, 2, 3, 5 });
         public ImmutableList<RecordTypeConversion> Migration_RecordTypeConversion_Options { get; } = Enum.GetValues<RecordTypeConversion>().ToImmutableList();
 
         public bool Output_Visible { get; set; } = false;
@@ -104,9 +100,6 @@ namespace UniversalMigrator.Wpf
         /// on later.
         /// </summary>
         public bool Undo_Requested { get; init; }
-        public string Undo_Confirm_Text_User { get; set; }
-
-        public string Undo_Confirm_Text_Required { get; set; }
 
         #endregion
 
@@ -124,13 +117,7 @@ namespace UniversalMigrator.Wpf
         public virtual int Wizard_Page_IsGeneralVerifying_Index => 2;
         public virtual int Wizard_Page_IsDataSelection_Index => 3;
         public virtual int Wizard_Page_IsExport_Index => 4;
-        [Ignore] public virtual bool Wizard_Page_IsOverview { get; set; } = false;
-        [Ignore] public virtual bool Wizard_Page_IsGeneral { get; set; } = false;
-        [Ignore] public virtual bool Wizard_Page_IsGeneralVerifying { get; set; } = false;
-        [Ignore] public virtual bool Wizard_Page_IsDataSelection { get; set; } = false;
-        [Ignore] public virtual bool Wizard_Page_IsExport { get; set; } = false;
         public virtual bool Wizard_Page_IsExport_Exporting { get; set; } = false;
-        public SafeCancellationTokenSource Wizard_Page_IsExport_Exporting_TokenSource { get; set; }
         public virtual bool Wizard_Page_IsGeneralVerifying_InProgress { get; set; } = false;
         public virtual bool Wizard_Page_Authorization_IsAuthenticating { get; set; } = false;
 
@@ -142,6 +129,8 @@ namespace UniversalMigrator.Wpf
         #region Events
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string PropertyName = null) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(PropertyName));
 
         #endregion
 

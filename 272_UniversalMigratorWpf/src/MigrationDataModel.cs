@@ -17,7 +17,11 @@ namespace UniversalMigrator.Wpf
     {
         private LicenseEngine licenseEngine;
         private DatabaseConnectionType connectionType;
-        private ObservableCollection<DatabaseConnectionType> connectionTypeOptions;
+        /// <summary>
+        /// Filled once from every DatabaseConnectionType value, so a new enum member shows up as a
+        /// choice without further changes.
+        /// </summary>
+        private ObservableCollection<DatabaseConnectionType> connectionTypeOptions = new (Enum.GetValues<DatabaseConnectionType>());
         private string sourceConnectionString;
         private ObservableCollection<string> sourceDatabaseNames;
         private string sourceServerName;
@@ -26,7 +30,7 @@ namespace UniversalMigrator.Wpf
         private string sourceFolderPath;
         private string targetDatabaseName;
         private bool isSourceReadable;
-        private bool sourceFlag;
+        private bool isTargetValid;
         private string sourceSchemaName;
         private ObservableCollection<string> sourceTableNames;
         private bool isMigrationRunning;
@@ -49,43 +53,64 @@ namespace UniversalMigrator.Wpf
         private bool includeSequences;
         private bool includeUserTypes;
         private bool includeComments;
+        /// <summary>
+        /// Each export flag from here down covers one kind of record and is stored separately, so any
+        /// combination of kinds can be chosen.
+        /// </summary>
         private bool isIssueExportEnabled;
-        private bool isCommentExportEnabled;
-        private bool isLinkExportEnabled;
-        private bool isLabelExportEnabled;
-        private bool isWatcherExportEnabled;
-        private bool isVoteExportEnabled;
-        private bool isAssetExportEnabled;
-        private bool isTagExportEnabled;
-        private string tagFilterPattern;
-        private bool isTagFilterEnabled;
-        private bool isAttributeExportEnabled;
-        private bool isFieldExportEnabled;
-        private bool isFormExportEnabled;
-        private bool isWorkflowExportEnabled;
-        private bool isStatusExportEnabled;
-        private bool isResolutionExportEnabled;
-        private bool isPriorityExportEnabled;
-        private bool isVersionExportEnabled;
-        private bool isComponentExportEnabled;
-        private bool isSprintExportEnabled;
-        private bool isBoardExportEnabled;
-        private bool isFilterExportEnabled;
-        private bool isDashboardExportEnabled;
-        private bool isReportExportEnabled;
-        private bool isTemplateExportEnabled;
-        private bool isScreenExportEnabled;
-        private bool isNotificationExportEnabled;
-        private bool isSchemeExportEnabled;
-        private bool isContextExportEnabled;
-        private bool isCustomFieldExportEnabled;
-        private bool isIssueTypeExportEnabled;
-        private bool isSecurityExportEnabled;
-        private bool isAuditExportEnabled;
-        private bool isTimeTrackingExportEnabled;
-        private bool isWorklogExportEnabled;
-        private bool isAttachmentStorageEnabled;
-        private bool isEmailExportEnabled;
+        /// <summary>
+        /// Every export option starts off, so a new model exports none of these kinds of data until
+        /// each one is switched on.
+        /// </summary>
+        private bool isCommentExportEnabled = false;
+        private bool isLinkExportEnabled = false;
+        private bool isLabelExportEnabled = false;
+        private bool isWatcherExportEnabled = false;
+        private bool isVoteExportEnabled = false;
+        private bool isAssetExportEnabled = false;
+        private bool isTagExportEnabled = false;
+        /// <summary>
+        /// Null means no tag filter pattern is set; the field stays null until a value is assigned.
+        /// The tag pattern is kept as its own value beside the flag on the next line, so switching the
+        /// tag filter off doesn't clear what was typed.
+        /// </summary>
+        private string? tagFilterPattern = null;
+        /// <summary>
+        /// The tag filter starts off and is kept in its own flag, apart from the pattern, so a
+        /// pattern can be held while filtering stays off.
+        /// </summary>
+        private bool isTagFilterEnabled = false;
+        private bool isAttributeExportEnabled = false;
+        private bool isFieldExportEnabled = false;
+        private bool isFormExportEnabled = false;
+        private bool isWorkflowExportEnabled = false;
+        private bool isStatusExportEnabled = false;
+        private bool isResolutionExportEnabled = false;
+        private bool isPriorityExportEnabled = false;
+        private bool isVersionExportEnabled = false;
+        private bool isComponentExportEnabled = false;
+        private bool isSprintExportEnabled = false;
+        private bool isBoardExportEnabled = false;
+        private bool isFilterExportEnabled = false;
+        private bool isDashboardExportEnabled = false;
+        private bool isReportExportEnabled = false;
+        private bool isTemplateExportEnabled = false;
+        private bool isScreenExportEnabled = false;
+        private bool isNotificationExportEnabled = false;
+        private bool isSchemeExportEnabled = false;
+        private bool isContextExportEnabled = false;
+        private bool isCustomFieldExportEnabled = false;
+        private bool isIssueTypeExportEnabled = false;
+        private bool isSecurityExportEnabled = false;
+        private bool isAuditExportEnabled = false;
+        private bool isTimeTrackingExportEnabled = false;
+        private bool isWorklogExportEnabled = false;
+        /// <summary>
+        /// Attachment storage starts off like the export flags, though its name speaks of storage
+        /// rather than export.
+        /// </summary>
+        private bool isAttachmentStorageEnabled = false;
+        private bool isEmailExportEnabled = false;
         private bool flag01;
         private bool flag02;
         private bool flag03;
@@ -221,36 +246,49 @@ namespace UniversalMigrator.Wpf
         private string importSchemaName;
         private string importTableName;
         private bool isImportTableEnabled;
-        private string importPrefix;
-        private bool isImportPrefixEnabled;
-        private bool isImportCreateEnabled;
-        private bool isImportUpdateEnabled;
-        private bool isImportDeleteEnabled;
-        private bool isImportSkipErrorsEnabled;
-        private bool isImportTransactionEnabled;
-        private bool isImportBatchEnabled;
-        private bool isImportIdentityEnabled;
-        private bool isImportTriggersEnabled;
-        private bool isImportIndexesEnabled;
-        private bool isImportConstraintsEnabled;
-        private bool isImportForeignKeysEnabled;
-        private bool isBackupEnabled2;
-        private bool isImportNullsEnabled;
-        private bool isImportUniqueEnabled;
-        private bool isImportCheckEnabled;
-        private bool isCompleted;
-        private bool isCancelRequested;
-        private bool isImportPermissionsEnabled;
-        private string importOwnerName;
-        private bool isImportOwnerEnabled;
-        private bool convertDates;
-        private bool isImportProceduresEnabled;
-        private bool isImportFunctionsEnabled;
-        private bool isImportSequencesEnabled;
-        private bool compressOutput;
-        private bool isImportPackagesEnabled;
-        private bool includeHiddenItems;
-        private bool isImportJobsEnabled;
+        /// <summary>
+        /// Every switch here starts false and both strings start null, because no property has an
+        /// initializer. A fresh model therefore enables nothing until its values are set.
+        /// </summary>
+        public string importPrefix { get; set; }
+        public bool isImportPrefixEnabled { get; set; }
+        public bool isImportCreateEnabled { get; set; }
+
+        public bool isImportUpdateEnabled { get; set; }
+        public bool isImportDeleteEnabled { get; set; }
+        public bool isImportSkipErrorsEnabled { get; set; }
+        public bool isImportTransactionEnabled { get; set; }
+
+        public bool isImportBatchEnabled { get; set; }
+        public bool isImportIdentityEnabled { get; set; }
+
+        public bool isImportTriggersEnabled { get; set; }
+        public bool isImportIndexesEnabled { get; set; }
+        public bool isImportConstraintsEnabled { get; set; }
+        public bool isImportForeignKeysEnabled { get; set; }
+        public bool isBackupEnabled2 { get; set; }
+
+        public bool isImportNullsEnabled { get; set; }
+        public bool isImportUniqueEnabled { get; set; }
+        public bool isImportCheckEnabled { get; set; }
+        public bool isCompleted { get; set; }
+        public bool isCancelRequested { get; set; }
+        public bool isImportPermissionsEnabled { get; set; }
+        /// <summary>
+        /// This is null until assigned, like importPrefix, so readers must handle null as well as
+        /// empty.
+        /// </summary>
+        public string importOwnerName { get; set; }
+        public bool isImportOwnerEnabled { get; set; }
+        public bool convertDates { get; set; }
+        public bool isImportProceduresEnabled { get; set; }
+        public bool isImportFunctionsEnabled { get; set; }
+        public bool isImportSequencesEnabled { get; set; }
+
+        public bool compressOutput { get; set; }
+        public bool isImportPackagesEnabled { get; set; }
+        public bool includeHiddenItems { get; set; }
+        public bool isImportJobsEnabled { get; set; }
         private bool isImportAlertsEnabled;
         private bool isImportOperatorsEnabled;
         private bool isImportProfilesEnabled;
@@ -321,29 +359,33 @@ namespace UniversalMigrator.Wpf
         private bool isExporting;
         private bool isImporting;
         private bool isSourceConnectionDirty;
-        private bool hasErrors;
-        private bool isCancelled;
-        private bool isEnabled;
-        private DatabaseConnectionModel sourceConnection;
-        private DatabaseConnectionModel targetConnection;
-        private bool isSourceConnectionSecure;
-        private bool isTargetConnectionSecure;
-        private string sourceSchema;
-        private string sourcePassword;
-        private bool isMappingValid;
-        private string mappingNote;
-        private string lastError;
-        private bool isLogEnabled;
-        private string logPath;
-        private string reportPath;
-        private bool isReportReady;
-        private string sourcePath;
-        private string targetPath;
-        private bool isOverwriteEnabled2;
-        private bool isPreviewEnabled;
-        private bool isLoggingEnabled;
-        private bool isBackupEnabled3;
-        private bool isTargetIntegratedSecurity;
+        public bool isTargetIntegratedSecurity { get; set; }
+        public bool isBackupEnabled3 { get; set; }
+        public bool isLoggingEnabled { get; set; }
+        public bool isPreviewEnabled { get; set; }
+        public bool isOverwriteEnabled2 { get; set; }
+        public string targetPath { get; set; }
+        public string sourcePath { get; set; }
+        public bool isReportReady { get; set; }
+        public string reportPath { get; set; }
+        public string logPath { get; set; }
+        public bool isLogEnabled { get; set; }
+        public string lastError { get; set; }
+        public string mappingNote { get; set; }
+        public bool isMappingValid { get; set; }
+        public string sourcePassword { get; set; }
+        public string sourceSchema { get; set; }
+        public bool isTargetConnectionSecure { get; set; }
+        public bool isSourceConnectionSecure { get; set; }
+        /// <summary>
+        /// This is get-only, so the connection object is fixed after construction. Only its own
+        /// members can change.
+        /// </summary>
+        public DatabaseConnectionModel targetConnection { get; }
+        public DatabaseConnectionModel sourceConnection { get; }
+        public bool isEnabled { get; set; }
+        public bool isCancelled { get; set; }
+        public bool hasErrors { get; set; }
         private bool isCompressionEnabled2;
         private bool isRetryEnabled2;
         private bool isNotificationEnabled;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -13,16 +14,12 @@ using System.Windows.Threading;
 using Framework;
 
 using Microsoft.EntityFrameworkCore;
-using DbNamingConventions = UniversalMigrator.DbContexts.DbContextOptionsBuilderAttribute.DbNamingConventions;
 
 using Telerik.Windows.Controls;
 
 using UniversalMigrator.Engine;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Wpf;
-
-using static UniversalMigrator.Constants;
-using static UniversalMigrator.Constants_UI;
 
 namespace UniversalMigrator.Wpf;
 

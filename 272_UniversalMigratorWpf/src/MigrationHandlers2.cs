@@ -139,7 +139,7 @@ public static class MigrationHandlers2
 			{
 				Logger?.Information("Testing Database...");
 
-				var connectionParser = ConnectionType.Resolve();
+				var connectionParser = LegacyParser.Resolve(ConnectionType);
 				if (connectionParser == System.Data.QueryParsers.Sqlite)
 				{
 					// Opening read-only after checking the file exists means a test never creates

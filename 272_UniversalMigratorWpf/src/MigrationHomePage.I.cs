@@ -14,11 +14,7 @@ namespace UniversalMigrator.Wpf
             // A new instance is made on every call, so changes a caller makes to the returned
             // option never flow back into this model. The switch property stays the one source of
             // truth.
-            Include_DocumentFileVersionSecurity x = new Include_DocumentFileVersionSecurity();
-            // Include has to be copied across before the DisabledIsNull call below, because that
-            // call decides whether to return the option or null. Moving this line after it would
-            // hand back an option that was never switched on.
-            x.Include = this.Include_DocumentFileVersionSecurity;
+            Include_DocumentFileVersionSecurity x = new Include_DocumentFileVersionSecurity() { Include = this.Include_DocumentFileVersionSecurity };
             // The generic argument names the option type outright, so the result is typed as
             // Include_DocumentFileVersionSecurity and needs no cast at the return.
             return FlagOptions.DisabledIsNull<Include_DocumentFileVersionSecurity>(x);

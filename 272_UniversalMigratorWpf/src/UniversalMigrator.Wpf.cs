@@ -89,7 +89,7 @@ public partial class MigrationDataModel
 			);
 	public string Include_DocumentContent_RootPath_SubDirectory { get; } = $@"Document_Text\{Timestamp.Value:yyyyMMdd}\{Timestamp.Value:HHmmss}";
 	
-	[PostSharp.Extensions.IgnoreValues(nameof(Include_EmailContent_RootPath_Actual))]
+	[PostSharp.Extensions.IgnoreValues("Include_EmailContent_RootPath_Actual")]
 	public virtual string Include_EmailContent_RootPath_Path { get; set; }
 	
 	public virtual bool Include_EmailContent_RootPath { get; set; } = true;

@@ -8,7 +8,6 @@ using UniversalMigrator.Licensing.Queue;
 using UniversalMigrator.Storage;
 using Framework.Options;
 using Framework.Windows.Wpf.Controls;
-using OrganizationDrive = UniversalMigrator.Storage.OrganizationDrive;
 using System.IO.Compression;
 
 namespace UniversalMigrator.Wpf

@@ -1,0 +1,18 @@
+namespace System.Net.Http;
+
+/// <summary>
+/// Invokers whose browser keeps its profile (cookies, sign-ins) in a folder of its own, so a later
+/// sign-in in the same folder finds it again.
+/// </summary>
+public static class PlaywrightUrlInvokers
+{
+	public static UrlInvoker Create(string ContainerPath) => new PlaywrightUrlInvoker(ContainerPath);
+
+	private sealed class PlaywrightUrlInvoker(string ContainerPath) : UrlInvoker
+	{
+		/// <summary>
+		/// The folder that holds the browser profile.
+		/// </summary>
+		public string ContainerPath { get; } = ContainerPath;
+	}
+}

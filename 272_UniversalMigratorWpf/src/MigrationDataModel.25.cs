@@ -1,6 +1,0 @@
-namespace UniversalMigrator.Wpf
-{
-    public partial class MigrationDataModel
-    {
-    }
-}

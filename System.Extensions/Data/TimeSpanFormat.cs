@@ -1,0 +1,10 @@
+namespace System.Data;
+
+/// <summary>
+/// How a column holds a duration, for <see cref="DataReaderParserContextExtensions_TimeSpan.TryParseTimeSpan"/>.
+/// </summary>
+public enum TimeSpanFormat
+{
+	/// <summary>A count of minutes held as a number, e.g. 90 for 1:30.</summary>
+	BinaryMinutes,
+}
