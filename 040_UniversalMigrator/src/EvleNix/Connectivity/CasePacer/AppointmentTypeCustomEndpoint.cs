@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.CasePacer;
+namespace UniversalMigrator.Connectivity.CasePacer;
 
 #nullable enable
 

@@ -1,11 +1,11 @@
-namespace EvleNix.Connectivity.CasePacer;
+namespace UniversalMigrator.Connectivity.CasePacer;
 
 #nullable enable
 
 using System;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using static EvleNix.Connectivity.CasePacer.CasePacerSchema;
+using static UniversalMigrator.Connectivity.CasePacer.CasePacerSchema;
 
 /// <summary></summary>
 public record AppointmentTypeJson :

@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.CasePacer;
+namespace UniversalMigrator.Connectivity.CasePacer;
 
 public record DataResponseJson<TData> : ResponseJson
 {

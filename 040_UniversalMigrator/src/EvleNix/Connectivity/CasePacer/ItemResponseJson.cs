@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.CasePacer;
+namespace UniversalMigrator.Connectivity.CasePacer;
 
 /// <summary>
 /// Wraps a response whose Value holds a single record.

@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.CasePacer;
+namespace UniversalMigrator.Connectivity.CasePacer;
 
 /// <summary>
 /// Value is nullable, so a missing array stays distinguishable from an empty one.

@@ -1,7 +1,7 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.CasePacer;
+namespace UniversalMigrator.Connectivity.CasePacer;
 
 /// <summary>
 /// Base of every service response; the OData context link is kept as an optional string.

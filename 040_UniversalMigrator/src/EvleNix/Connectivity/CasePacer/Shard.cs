@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.CasePacer;
+namespace UniversalMigrator.Connectivity.CasePacer;
 
 /// <summary>
 /// A regional deployment of the service; all four hosts are required, so none can be left unset.

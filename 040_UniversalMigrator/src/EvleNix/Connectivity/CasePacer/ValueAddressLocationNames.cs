@@ -1,6 +1,6 @@
 using static System.StringExtensions_Text;
 
-namespace EvleNix.Connectivity.CasePacer;
+namespace UniversalMigrator.Connectivity.CasePacer;
 
 /// <summary>
 /// Display names for address-location values; the message address is the one whose text differs

@@ -1,6 +1,6 @@
 using static System.StringExtensions_Text;
 
-namespace EvleNix.Connectivity.CasePacer;
+namespace UniversalMigrator.Connectivity.CasePacer;
 
 /// <summary>
 /// Display names for address-type values; Email's text is "E-mail", so matching by member name

@@ -155,7 +155,7 @@ namespace UniversalMigrator.Connectivity.CasePacer
         /// </summary>
         public Object? GetEndpoint<TJson>()
         {
-            return (Object?)Endpoints.OfType<Endpoint<TJson>>().FirstOrDefault() ?? Endpoints.OfType<IQueryEndpoint<TJson>>().FirstOrDefault() ?? Endpoints.OfType<IListAllEndpoint<TJson>>().FirstOrDefault();
+            return (Object?)Endpoints.OfType<Endpoint<TJson>>().FirstOrDefault() ?? (Object?)Endpoints.OfType<IQueryEndpoint<TJson>>().FirstOrDefault() ?? Endpoints.OfType<IListAllEndpoint<TJson>>().FirstOrDefault();
         }
 
         /// <summary>

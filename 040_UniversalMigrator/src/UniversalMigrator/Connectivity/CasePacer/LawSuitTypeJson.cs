@@ -4,7 +4,7 @@ using System.Text.Json.Serialization;
 
 namespace UniversalMigrator.Connectivity.CasePacer;
 
-public record LawSuitTypeJson : JsonRecord<long>, JsonRecord.IModified
+public record LawSuitTypeJson : JsonRecord<long>, IModified
 {
     /// <summary>
     /// The service names this key LawsuitTypeId, so the attribute maps it onto the shared Id that

@@ -12,7 +12,7 @@ public class PartyPostalAddressEndpoint : QueryEndpoint<PartyPostalAddressJson>
         => "PartyAddress";
 }
 
-public record PartyPostalAddressJson : JsonRecord<long>, JsonRecord.IModified
+public record PartyPostalAddressJson : JsonRecord<long>, IModified
 {
     /// <summary>
     /// Link rows carry their own key, PartyAddressId, distinct from both PartyId and AddressId.

@@ -12,7 +12,7 @@ public class PartyTypeEndpoint : QueryEndpoint<PartyTypeJson>
         => "PartyType";
 }
 
-public record PartyTypeJson : JsonRecord<long>, JsonRecord.IModified
+public record PartyTypeJson : JsonRecord<long>, IModified
 {
     /// <summary>
     /// PartyTypeId is renamed onto Id so party types share the keyed-record handling.

@@ -22,7 +22,7 @@ public class RecordFileEndpoint : QueryEndpoint<RecordFileJson>
 	{
 		// Fetches RecordFile/{Id} on the shard's V1 host with an authenticated GET, apart from the
 		// query path.
-		var Response = await AcceptResponseAsync(ApiClient.DefaultSender, ApiClient.AuthenticatedBuilder.HttpGet().Uri(ApiClient.Shard.V1Host.AbsoluteUri($@"RecordFile/{Id}"), default(bool?)), Token)
+		var Response = await AcceptResponseAsync(ApiClient.DefaultSender, ApiClient.AuthenticatedBuilder.HttpGet().Uri(ApiClient.Shard.V1Host.AbsoluteUri($@"RecordFile/{Id}")), Token)
 			.DefaultAwait();
 
 		// The response is disposed once the body has been copied, or when reading fails.

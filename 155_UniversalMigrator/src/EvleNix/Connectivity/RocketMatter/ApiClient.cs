@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.RocketMatter;
+namespace UniversalMigrator.Connectivity.RocketMatter;
 
 /// <summary>
 /// Facade over one tenant's API: holds the access token, the shared request builder and senders,

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.RocketMatter;
+namespace UniversalMigrator.Connectivity.RocketMatter;
 
 /// <summary>
 /// Settings for one client; ConcurrentHttpRequests is the intended request parallelism.

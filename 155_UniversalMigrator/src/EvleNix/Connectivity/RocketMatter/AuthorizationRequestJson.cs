@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.RocketMatter;
+namespace UniversalMigrator.Connectivity.RocketMatter;
 
 /// <summary>
 /// Token exchange body: grant type, authorization code and application secret.

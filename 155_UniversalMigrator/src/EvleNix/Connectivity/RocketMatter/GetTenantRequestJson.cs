@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.RocketMatter;
+namespace UniversalMigrator.Connectivity.RocketMatter;
 
 /// <summary>
 /// Body of the tenant lookup request, naming the firm's install.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Immutable;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.RocketMatter
+namespace UniversalMigrator.Connectivity.RocketMatter
 {
     public record CalendarEntryJson : LongJsonBase
     {

@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.RocketMatter;
+namespace UniversalMigrator.Connectivity.RocketMatter;
 
 public abstract record PageResponseJson<TData> : ResponseJson<ImmutableArray<TData>?>
 	where TData : notnull {

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.RocketMatter;
+namespace UniversalMigrator.Connectivity.RocketMatter;
 
 /// <summary>
 /// Shape of an error value returned by the service; adds no members.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.RocketMatter;
+namespace UniversalMigrator.Connectivity.RocketMatter;
 
 public record SearchRequestJson : System.DisplayRecord {
 	public string Search {
@@ -40,4 +40,8 @@ public static class SearchRequests {
 	/// Paging steps Offset by this size, e.g. 0, 200, 400.
 	/// </summary>
 	public static long PageSize { get; } = 200;
+	/// <summary>
+	/// Page fragment of the user list, after the user service's endpoint fragment.
+	/// </summary>
+	public static string PageUri { get; } = "GetAllUsers";
 }

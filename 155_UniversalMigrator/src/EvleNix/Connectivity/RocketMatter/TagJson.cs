@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.RocketMatter;
+namespace UniversalMigrator.Connectivity.RocketMatter;
 
 public record TagJson : LongJsonBase {
 	public string Name {
@@ -13,6 +13,6 @@ public record TagJson : LongJsonBase {
 	/// </summary>
 	public override System.DisplayBuilder GetDebuggerDisplayBuilder(System.DisplayBuilder Builder) {
 		return base.GetDebuggerDisplayBuilder(Builder: Builder).Data
-			.Add(Value: this.Name);
+			.Add(this.Name);
 	}
 }

@@ -3,7 +3,7 @@ using System.Text.Json.Serialization;
 
 namespace UniversalMigrator.Connectivity.RocketMatter;
 
-[DebuggerDisplay(ActivityItemResponseJson.DebuggerDisplay)]
+[DebuggerDisplay(ActivityItemResponseJson.DebuggerDisplayString)]
 public record ActivityItemResponseJson : ItemResponseJson<ActivityJson>
 {
     /// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Immutable;
 
 namespace UniversalMigrator.Connectivity.RocketMatter;
 
-[DebuggerDisplay(ActivityListResponseJson.DebuggerDisplay)]
+[DebuggerDisplay(ActivityListResponseJson.DebuggerDisplayString)]
 public record ActivityListResponseJson : PageResponseJson<ActivityJson>
 {
     /// <summary>

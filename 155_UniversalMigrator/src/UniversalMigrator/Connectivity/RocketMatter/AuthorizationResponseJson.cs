@@ -6,7 +6,7 @@ namespace UniversalMigrator.Connectivity.RocketMatter;
 /// Only the access token and expiry go into the debugger display; the refresh token never appears
 /// there.
 /// </summary>
-[DebuggerDisplay(AuthorizationResponseJson.DebuggerDisplay)]
+[DebuggerDisplay(AuthorizationResponseJson.DebuggerDisplayString)]
 public record AuthorizationResponseJson : DisplayRecord
 {
     public string Refresh_Token { get; init; } = null!;

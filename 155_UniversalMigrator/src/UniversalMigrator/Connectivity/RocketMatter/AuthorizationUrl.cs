@@ -4,6 +4,9 @@ namespace UniversalMigrator.Connectivity.RocketMatter;
 
 public static class AuthorizationUrl
 {
+    /// <summary>The link given when there is nothing to sign in to.</summary>
+    private const string DefaultString = "";
+
     public static string SerializeState(object? State, ConfiguredJsonSerializer? StateSerializer = null)
         => (StateSerializer ?? ConfiguredJsonSerializers.AuthorizationState).Serialize(State);
 

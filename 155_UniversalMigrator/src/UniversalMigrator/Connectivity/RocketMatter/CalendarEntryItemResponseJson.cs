@@ -3,7 +3,7 @@ using System.Text.Json.Serialization;
 
 namespace UniversalMigrator.Connectivity.RocketMatter;
 
-[DebuggerDisplay(CalendarEntryItemResponseJson.DebuggerDisplay)]
+[DebuggerDisplay(CalendarEntryItemResponseJson.DebuggerDisplayString)]
 public record CalendarEntryItemResponseJson : ItemResponseJson<CalendarEntryJson>
 {
     /// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Immutable;
 
 namespace UniversalMigrator.Connectivity.RocketMatter;
 
-[DebuggerDisplay(CalendarEntryListResponseJson.DebuggerDisplay)]
+[DebuggerDisplay(CalendarEntryListResponseJson.DebuggerDisplayString)]
 public record CalendarEntryListResponseJson : PageResponseJson<CalendarEntryJson>
 {
     /// <summary>

@@ -20,7 +20,7 @@ public class ClientEndpoint : Endpoint<long, ClientJson, ClientItemResponseJson,
     public override async IAsyncEnumerable<ClientJson> ListAsync(bool? ThrowOnException = null, CancellationToken Token = default)
     {
         // Requests a single page with an empty page argument; only that page is yielded.
-        ClientListResponseJson? Json = await PageResponseAsync([""], ThrowOnException, Token).DefaultAwait();
+        ClientListResponseJson? Json = await PageResponseAsync(new[] { "" }, ThrowOnException, Token).DefaultAwait();
         // A null response or null Data yields nothing instead of throwing.
         foreach (ClientJson Item in (Json?.Data).EmptyIfNull())
         {

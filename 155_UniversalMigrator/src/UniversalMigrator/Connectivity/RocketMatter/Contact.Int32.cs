@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using Thinktecture;
 
 namespace UniversalMigrator.Connectivity.RocketMatter;
 

@@ -2,7 +2,6 @@ using System.Collections.Immutable;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Thinktecture;
 
 namespace UniversalMigrator.Connectivity.RocketMatter;
 

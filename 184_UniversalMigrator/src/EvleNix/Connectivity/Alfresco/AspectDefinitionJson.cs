@@ -1,6 +1,6 @@
 using System.Text;
 
-namespace EvleNix.Connectivity.Alfresco;
+namespace UniversalMigrator.Connectivity.Alfresco;
 
 /// <summary>
 /// An aspect definition adds no fields, so its text form lists only the inherited members.

@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.Alfresco;
+namespace UniversalMigrator.Connectivity.Alfresco;
 
 /// <summary>
 /// Fetches a single aspect definition by id, requesting the aspect includes.

@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.Alfresco;
+namespace UniversalMigrator.Connectivity.Alfresco;
 
 /// <summary>
 /// Lists aspect definitions; includes come before the caller's request.

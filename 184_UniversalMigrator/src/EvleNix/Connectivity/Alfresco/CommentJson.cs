@@ -1,6 +1,6 @@
 using System.Text;
 
-namespace EvleNix.Connectivity.Alfresco;
+namespace UniversalMigrator.Connectivity.Alfresco;
 
 /// <summary>
 /// Immutable record for one comment; every field may be absent from the answer.

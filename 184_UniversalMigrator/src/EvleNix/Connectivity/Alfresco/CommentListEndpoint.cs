@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.Alfresco;
+namespace UniversalMigrator.Connectivity.Alfresco;
 
 /// <summary>
 /// Lists the comments on one node; NodeId must be set when the endpoint is created.

@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.Alfresco;
+namespace UniversalMigrator.Connectivity.Alfresco;
 
 /// <summary>
 /// Base for endpoints that return a list of records; subclasses supply the request and may adjust

@@ -1,6 +1,6 @@
 using System.Text;
 
-namespace EvleNix.Connectivity.Alfresco;
+namespace UniversalMigrator.Connectivity.Alfresco;
 
 /// <summary>
 /// A type definition is an aspect-like definition plus an optional ParentId.

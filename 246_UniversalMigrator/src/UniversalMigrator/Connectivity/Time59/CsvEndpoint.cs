@@ -65,7 +65,7 @@ public abstract class CsvEndpoint<TJson> : Endpoint
         if ( Invoker is null )
             yield break;
 
-        await foreach ( var x in Invoker.InvokeAsync( Path ).DefaultAwait() )
+        await foreach ( var x in Invoker.InvokeAsync( Path, DatabaseConnectionType.Csv, Token ).DefaultAwait() )
             yield return x;
     }
 

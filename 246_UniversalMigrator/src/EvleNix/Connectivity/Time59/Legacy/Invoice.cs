@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading;
-using EvleNix.Data;
-using EvleNix.IO;
-using EvleNix.Storage;
-using EvleNix.Storage.Legacy;
-using EvleNix.Validation;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 
-namespace EvleNix.Connectivity.Time59.Legacy
+namespace UniversalMigrator.Connectivity.Time59.Legacy
 {
     /// <summary>
     /// One invoice row from the legacy time-billing database, keyed by a long Id inherited from

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading;
-using EvleNix.Data;
-using EvleNix.IO;
-using EvleNix.Storage;
-using EvleNix.Storage.Legacy;
-using EvleNix.Validation;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 
-namespace EvleNix.Connectivity.Time59.Legacy
+namespace UniversalMigrator.Connectivity.Time59.Legacy
 {
     /// <summary>
     /// One matter (case) row, which belongs to a contact and a user and carries its billing rate
