@@ -1,6 +1,5 @@
 using System.Collections.Immutable;
 using System.Net.Http;
-using UniversalMigrator.Connectivity.Valravik.Json;
 
 namespace UniversalMigrator.Connectivity.Valravik;
 

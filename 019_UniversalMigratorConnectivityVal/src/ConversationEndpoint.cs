@@ -33,6 +33,6 @@ public class ConversationEndpoint()
     /// </summary>
     public Task<ContinuationResponseJson<ConversationListJson>> GetPageAsync(String? Continuation, CancellationToken Token=default)
     {
-        return this.GetContinuationPageAsync(null, ListUriFragment(), Continuation, Token);
+        return this.GetContinuationPageAsync<ConversationListJson>(null, ListUriFragment(), Continuation, Token);
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Immutable;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using UniversalMigrator.Connectivity.Common;
 
 namespace UniversalMigrator.Connectivity.Valravik
 {

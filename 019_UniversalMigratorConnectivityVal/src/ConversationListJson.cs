@@ -1,7 +1,6 @@
 using System.Collections.Immutable;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using UniversalMigrator.Connectivity.Common;
 
 namespace UniversalMigrator.Connectivity.Valravik
 {

@@ -84,7 +84,7 @@ public class TextMessageEndpoint : Endpoint<ConversationItemListJson, Conversati
     {
         // The conversation messages route is used both for the page request and as the list route,
         // so the continuation token is sent against the same fragment each call.
-        return GetContinuationPageAsync(null, ListUriFragment(), Continuation, Token);
+        return GetContinuationPageAsync<ConversationItemListJson>(null, ListUriFragment(), Continuation, Token);
     }
 }
 

@@ -20,10 +20,8 @@ public class MatterParticipatingUserEndpoint : ListEndpoint<MatterParticipatingU
 
 		if (Input is MatterParticipatingUserJson ParticipatingUser)
 		{
-			(Input as MatterParticipatingUserJson)!.Id=MatterId+"/"+
-				ParticipatingUser.StaffAssignmentId;
-
-			(Input as MatterParticipatingUserJson)!.MatterId=MatterId;
+			Input=(T)(object)(ParticipatingUser with { Id=MatterId+"/"+
+				ParticipatingUser.StaffAssignmentId, MatterId=MatterId });
 		}
 
 		return Input;

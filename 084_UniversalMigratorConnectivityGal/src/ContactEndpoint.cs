@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Text.Json;
 using System.Web;
-using UniversalMigrator.Data.Models;
 
 #pragma warning disable XS9030
 

@@ -11,7 +11,7 @@ namespace UniversalMigrator.Connectivity.Galnonix;
 /// Base for every endpoint of this service; each request URI is the shard URI of ApiClient followed
 /// by a relative path.
 /// </summary>
-public class Endpoint
+public partial class Endpoint
         : DisplayClass
 {
     public required ApiClient     ApiClient { get; init; }

@@ -1,5 +1,4 @@
 using System.Text.Json;
-using UniversalMigrator.Data.Models;
 
 
 #pragma warning disable XS9030

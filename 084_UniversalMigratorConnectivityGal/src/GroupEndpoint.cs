@@ -1,7 +1,6 @@
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Web;
-using UniversalMigrator.Data.Models;
 
 #pragma warning disable XS9030
 

@@ -7,7 +7,7 @@ namespace UniversalMigrator.Connectivity.Galnonix;
 /// Record for the security-question settings block; properties bind to the lowercase JSON keys
 /// given in the attributes.
 /// </summary>
-public record PvqSettingsJson :
+public partial record PvqSettingsJson :
 	DisplayRecord
 {
 	[JsonPropertyName("currq")]

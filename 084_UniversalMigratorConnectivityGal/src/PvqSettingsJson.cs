@@ -7,7 +7,7 @@ namespace UniversalMigrator.Connectivity.Galnonix;
 [System.CodeDom.Compiler.GeneratedCode("ExpressionGenerator", "2026-11-20 16:10:00")]
 [System.Runtime.Versioning.RequiresPreviewFeatures]
 [DebuggerDisplay("{" + nameof(GetDebuggerDisplayBuilder) + "().ToString(),nq}")]
-public record PvqSettingsJson : DisplayRecord
+public partial record PvqSettingsJson : DisplayRecord
 {
 
    protected override Type EqualityContract => typeof(PvqSettingsJson);

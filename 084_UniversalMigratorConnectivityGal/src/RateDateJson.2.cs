@@ -3,7 +3,7 @@ namespace UniversalMigrator.Connectivity.Galnonix;
 /// <summary>
 /// A rate with the date it takes effect.
 /// </summary>
-public record RateDateJson : JsonBase
+public partial record RateDateJson : JsonBase
 {
 	public required long EffectiveDate { get; init; }
 

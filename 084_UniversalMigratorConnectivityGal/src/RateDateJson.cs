@@ -1,6 +1,6 @@
 namespace UniversalMigrator.Connectivity.Galnonix;
 
-public partial record RateDateJson : BeginEndDateJson
+public partial record RateDateJson
 {
     /// <summary>
     /// Links this rate period to its interest rate and owning interest group.

@@ -2,7 +2,7 @@ using static System.String;
 
 namespace UniversalMigrator.Connectivity.Galnonix;
 
-public record ResponseJson : DisplayRecord
+public partial record ResponseJson : DisplayRecord
 {
 	public required string ResultError { get; init; } = Empty;
 	public required string ResultMessage { get; init; } = Empty;

@@ -1,6 +1,5 @@
 using System.Text.Json.Serialization;
 using System.Text.Json;
-using UniversalMigrator.Data.Models;
 
 namespace UniversalMigrator.Connectivity.Galnonix;
 

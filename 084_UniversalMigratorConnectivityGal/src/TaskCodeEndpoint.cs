@@ -1,6 +1,5 @@
 using System.Text.Json;
 using System.Web;
-using UniversalMigrator.Data.Models;
 
 #pragma warning disable XS9030
 

@@ -5,11 +5,11 @@ namespace UniversalMigrator.Connectivity.Galnonix;
 public class UserEndpoint : Endpoint<UserJson>
 {
 	/// <summary>
-	/// Builds the path "User/Data/ListInternalAsync/0/1/asc/0.json?record_deleted=False", so
+	/// Builds the path "/User/Data/ListInternalAsync/0/1/asc/0.json?record_deleted=False", so
 	/// renaming this method changes the request URL.
 	/// </summary>
 	protected override IAsyncEnumerable<UserJson> ListInternalAsync(CancellationToken Token)
-		=> ListAsync<UserJson>("User/Data".Apply(_ => $"{_}/{nameof(ListInternalAsync)}/0").Apply(_ => $"{_}/1/asc/0.json?record_deleted=False"), Token);
+		=> ListAsync<UserJson>("/User/Data".Apply(_ => $"{_}/{nameof(ListInternalAsync)}/0").Apply(_ => $"{_}/1/asc/0.json?record_deleted=False"), Token);
 
 	public async Task<string> SearchAsync(string Email, CancellationToken Token = default)
 	{
@@ -18,7 +18,7 @@ public class UserEndpoint : Endpoint<UserJson>
 			{ "eMail", Email }
 		};
 
-		var Found = await PostJsonAsync<FindExistingUserJson>("User/Data/FindExisting", Dictionary, Token);
+		var Found = await PostJsonAsync<FindExistingUserJson>("/User/Data/FindExisting", Dictionary, Token);
 
 		// Returns null when there is no match, the id does not parse as a Guid, or it parses to
 		// Guid.Empty; callers treat null as "user not found".
@@ -26,7 +26,7 @@ public class UserEndpoint : Endpoint<UserJson>
 	}
 
 	public Task<UserInviteResponseJson> InviteAsync(UserJson Data, CancellationToken Token = default)
-		=> PostJsonAsync<UserInviteResponseJson>("User/Data/SSO_GenerateInvite", Data, Token);
+		=> PostJsonAsync<UserInviteResponseJson>("/User/Data/SSO_GenerateInvite", Data, Token);
 
 	/// <summary>
 	/// New e-mails go straight to insert; an existing e-mail is first invited with no groups and
@@ -55,7 +55,7 @@ public class UserEndpoint : Endpoint<UserJson>
 	}
 
 	public Task<string> InsertAsync(UserJson Data, CancellationToken Token = default)
-		=> PostJsonAsync<string>("User/Data/SSO_InsertNewUser", Data, Token);
+		=> PostJsonAsync<string>("/User/Data/SSO_InsertNewUser", Data, Token);
 
 	public Task<UserJson> AddNewAsync(UserJson Data, CancellationToken Token = default)
 		=> InsertThenGetAsync(Data, InsertAsync, ListAsync, Token);

@@ -11,8 +11,10 @@ public static class ApiClientTokens
         OAuthApiClientToken? ret = null;
         if (Input?.IdToken is String authToken && authToken.IsNotBlank())
         {
-            ret = new OAuthApiClientToken { AuthToken = authToken, RefreshToken = Input.RefreshToken } with
+            ret = new OAuthApiClientToken
             {
+                AuthToken = authToken,
+                RefreshToken = Input.RefreshToken,
                 // A missing expiry counts as never expiring.
                 Expires_At = Input.Expires_At ?? DateTimeOffset.MaxValue
             };

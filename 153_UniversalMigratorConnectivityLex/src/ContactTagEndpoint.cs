@@ -26,6 +26,6 @@ public class ContactTagEndpoint : Endpoint<ContactTagJson>, IGetAllEndpoint<Cont
             .HttpGet()
             .Uri(absUri);
 
-        return await AcceptListResponseAsync(ApiClient.DefaultSender, request, Token);
+        return await AcceptListResponseAsync<ContactTagJson>(ApiClient.DefaultSender, request, Token);
     }
 }

@@ -26,6 +26,6 @@ public class DocumentStatusEndpoint : Endpoint<DocumentStatusJson>, IGetAllEndpo
             .HttpGet()
             .Uri(absUri);
 
-        return await AcceptListResponseAsync(ApiClient.DefaultSender, request, Token);
+        return await AcceptListResponseAsync<DocumentStatusJson>(ApiClient.DefaultSender, request, Token);
     }
 }

@@ -26,6 +26,6 @@ public class DocumentTagEndpoint : Endpoint<DocumentTagJson>, IGetAllEndpoint<Do
             .HttpGet()
             .Uri(absUri);
 
-        return await AcceptListResponseAsync(ApiClient.DefaultSender, request, Token);
+        return await AcceptListResponseAsync<DocumentTagJson>(ApiClient.DefaultSender, request, Token);
     }
 }

@@ -26,6 +26,6 @@ public class DocumentTypeEndpoint : Endpoint<DocumentTypeJson>, IGetAllEndpoint<
             .HttpGet()
             .Uri(absUri);
 
-        return await AcceptListResponseAsync(ApiClient.DefaultSender, request, Token);
+        return await AcceptListResponseAsync<DocumentTypeJson>(ApiClient.DefaultSender, request, Token);
     }
 }

@@ -10,14 +10,14 @@ public abstract class Endpoint : DisplayClass
 {
     public required ApiClient ApiClient { get; init; }
 
-    protected async Task<ListResponseJson<T>?> AcceptListResponseAsync<T>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, IHttpRequestMessageBuilder Input, CancellationToken Token)
+    protected async Task<ListResponseJson<T>?> AcceptListResponseAsync<T>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, IHttpRequestMessageBuilder Request, CancellationToken Token)
     {
-        return await AcceptJsonAsync<ListResponseJson<T>?>(Sender, Input, Token);
+        return await AcceptJsonAsync<ListResponseJson<T>?>(Sender, Request, Token);
     }
 
-    protected async Task<ItemResponseJson<T>?> AcceptItemResponseAsync<T>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, IHttpRequestMessageBuilder Input, CancellationToken Token)
+    protected async Task<ItemResponseJson<T>?> AcceptItemResponseAsync<T>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, IHttpRequestMessageBuilder Request, CancellationToken Token)
     {
-        return await AcceptJsonAsync<ItemResponseJson<T>?>(Sender, Input, Token);
+        return await AcceptJsonAsync<ItemResponseJson<T>?>(Sender, Request, Token);
     }
 
     protected async Task<T?> AcceptJsonAsync<T>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, IHttpRequestMessageBuilder Input, CancellationToken Token)

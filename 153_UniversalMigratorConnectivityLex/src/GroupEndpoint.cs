@@ -21,6 +21,6 @@ public class GroupEndpoint : Endpoint<GroupContainerJson>
             .HttpPost()
             .Uri(absUri);
 
-        return await AcceptItemResponseAsync(ApiClient.DefaultSender, request, Token);
+        return await AcceptItemResponseAsync<GroupContainerJson>(ApiClient.DefaultSender, request, Token);
     }
 }

@@ -127,12 +127,12 @@ public class ApiClient : DisplayClass, IApiMethodContainer
 	}
 
 	private static IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> ReliableSender() =>
-		HttpRequestMessageSenders.SendUsingHttpClient(null, null)
+		HttpRequestMessageSenders.SendUsingHttpClient()
 			.RetryOnHttpStatusErrors()
 			.RetryOnException();
 
 	private static IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> FailFastSender() =>
-		HttpRequestMessageSenders.SendUsingHttpClient(null, null);
+		HttpRequestMessageSenders.SendUsingHttpClient();
 }
 
 [GeneratedCode("ApiClientGenerator", "1.0")]

@@ -16,7 +16,7 @@ public abstract class PageEndpoint<TJson> : Endpoint<TJson>, IAsyncEnumerable<TJ
 	protected virtual async Task<ImmutableArray<TJson>?> InvokeAsync(ListRequest Request, CancellationToken Token)
 	{
 		var url = UriFragment();
-		var parameters = GetParameters(Request);
+		var parameters = GetParameters([Request]);
 
 		var values = await GetDataAsync<ImmutableArray<TJson>?>(url, parameters, Token).DefaultAwait();
 

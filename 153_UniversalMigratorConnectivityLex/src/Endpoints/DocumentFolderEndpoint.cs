@@ -1,3 +1,4 @@
+using UniversalMigrator.Connectivity.LexWorkplace.Requests;
 using static UniversalMigrator.Connectivity.LexWorkplace.Endpoints.JsonFields.Documents;
 
 namespace UniversalMigrator.Connectivity.LexWorkplace.Endpoints;

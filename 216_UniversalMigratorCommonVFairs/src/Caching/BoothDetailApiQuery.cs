@@ -18,6 +18,6 @@ public class BoothDetailApiQuery : ApiQuery<BoothDetailJson>
             .ToAsyncEnumerable()
             .ConvertAsync(async x => await ApiClient.Booths.GetAsync(x.Id, Token), () => AgentConcurrency.WebRequests)
             .WhereIsNotNull()
-            .Where(x => x.Booth_Details?.Booth_Id.HasValue == true);
+            .Where(x => x.Booth_Details?.Booth_Id is not null);
     }
 }

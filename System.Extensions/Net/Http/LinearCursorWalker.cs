@@ -13,6 +13,20 @@ public record LinearCursorWalker<TRow> : QueryWalker<TRow>
 
 	public override async IAsyncEnumerable<TRow> AsItems([EnumeratorCancellation] CancellationToken Token = default)
 	{
+		await foreach (var Page in AsPagesAsync(Token).ConfigureAwait(false))
+		{
+			foreach (var Item in Page)
+			{
+				yield return Item;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The walk a page at a time: the items of each page that were not yielded before.
+	/// </summary>
+	public async IAsyncEnumerable<ImmutableArray<TRow>> AsPagesAsync([EnumeratorCancellation] CancellationToken Token = default)
+	{
 		var Ids = new HashSet<object>();
 		string? Cursor = null;
 
@@ -20,10 +34,7 @@ public record LinearCursorWalker<TRow> : QueryWalker<TRow>
 		{
 			var Response = await GetPageAsync(new() { Page = Cursor!, PageIndex = Index, PageSize = PageSizeOrDefault, Token = Token }).ConfigureAwait(false);
 
-			foreach (var Item in NewItems(Response, Ids))
-			{
-				yield return Item;
-			}
+			yield return [.. NewItems(Response, Ids)];
 
 			if (Response.Next.IsBlank() || Response.Values is null || Response.More is false
 				|| SearchNextPageWhen is { } When && !WantsNextPage(Response, When))

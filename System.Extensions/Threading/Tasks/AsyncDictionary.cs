@@ -15,7 +15,7 @@ public abstract class AsyncDictionary<TKey, TValue> : AsyncDictionary<TKey, TVal
 /// Loads the inputs once, converts each into a value and keeps the values by the inputs' ids; of
 /// several inputs with one id the first is kept, and inputs without an id are left out.
 /// </summary>
-public abstract class AsyncDictionary<TKey, TValue, TInput> : AsyncInitializer, IValues
+public abstract partial class AsyncDictionary<TKey, TValue, TInput> : AsyncInitializer, IValues
 	where TKey : notnull
 {
 	/// <summary>

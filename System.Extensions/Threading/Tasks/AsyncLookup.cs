@@ -14,7 +14,7 @@ public abstract class AsyncLookup<TKey, TValue> : AsyncLookup<TKey, TValue, TVal
 /// <summary>
 /// Loads the inputs once, converts each into a value and groups the values by the inputs' ids.
 /// </summary>
-public abstract class AsyncLookup<TKey, TValue, TInput> : AsyncInitializer, IValues
+public abstract partial class AsyncLookup<TKey, TValue, TInput> : AsyncInitializer, IValues
 {
 	/// <summary>
 	/// The loaded values, in the order they were read; empty until the load is done.

@@ -3,7 +3,7 @@ namespace System.Threading.Tasks;
 /// <summary>
 /// Loads one value once (see <see cref="AsyncInitializer"/>) and keeps it in <see cref="Value"/>.
 /// </summary>
-public abstract class AsyncValue<T> : AsyncInitializer
+public abstract partial class AsyncValue<T> : AsyncInitializer
 {
 	private bool IsLoaded;
 

@@ -1,0 +1,5 @@
+namespace UniversalMigrator.Connectivity.LexWorkplace;
+
+public class MatterEndpoint : Endpoint<MatterJson>
+{
+}

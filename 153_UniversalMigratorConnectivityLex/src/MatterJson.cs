@@ -1,0 +1,6 @@
+namespace UniversalMigrator.Connectivity.LexWorkplace;
+
+/// <summary>
+/// A matter, keyed by its numeric id.
+/// </summary>
+public record MatterJson : JsonRecord<long>;

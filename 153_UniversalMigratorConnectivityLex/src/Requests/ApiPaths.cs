@@ -1,0 +1,17 @@
+namespace UniversalMigrator.Connectivity.LexWorkplace.Requests;
+
+/// <summary>
+/// Paths of the document requests, relative to the shard's API host.
+/// </summary>
+/// <remarks>
+/// The original table is not in this repository and the paths cannot be worked out from the tree;
+/// they are left empty.
+/// </remarks>
+public static class ApiPaths
+{
+    public const string DocumentFileGetPath = "";
+
+    public const string DocumentFolderGetPath = "";
+
+    public const string DocumentVersionDownloadGetPath = "";
+}
