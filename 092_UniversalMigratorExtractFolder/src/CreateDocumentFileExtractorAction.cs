@@ -31,7 +31,7 @@ public record CreateDocumentFileExtractorAction : CreateEntityExtractorAction
         var SubjectPathParts = SubjectField.Split('.').ToHashSet();
         var DigitalSignatureFileExtensions = "app,asc,base64,cer,cert,der,dll,exe,gpg,key,md5,pem,pfx,pub,sig,txt".Split(',').ToHashSet();
 
-        var FileName = Context.Context.Path;
+        var FileName = Context.Context.GetField(StringFieldName.Path_Name);
 
 		// Unlike the set above, this split drops empty pieces and trims each one, so "report .
 		// PDF" still yields "PDF" for the signature check.
@@ -47,7 +47,7 @@ public record CreateDocumentFileExtractorAction : CreateEntityExtractorAction
 
 		// Pieces of the name left after removing the path and file name; with fewer than two left,
 		// the whole name is split again instead.
-		var FileExtensionParts = SubjectPathParts.Except([FileName, Context.Context.FileName]).ToArray();
+		var FileExtensionParts = SubjectPathParts.Except([FileName, Path.GetFileNameWithoutExtension(FileName)]).ToArray();
         var FileNameParts = FileNameFound ? [FileName] : FileExtensionParts.Length < 2 ? SubjectField.Split('.') : FileExtensionParts;
         // With the complete name found, no extension is split off; otherwise the text after the
         // last dot is used, or the whole name when there is no dot, since LastIndexOf gives -1 and
@@ -60,24 +60,29 @@ public record CreateDocumentFileExtractorAction : CreateEntityExtractorAction
         var Folder = PolymorphicIds.From(MatterParentTypeId, ContactParentTypeId);
         var Document = new Frame<DocumentFilePacket>
         {
-            Id = Context.Context.GetDocumentId(),
-            Subject = FileNameParts.Join('.'),
-            ReferenceCode = Context.Context.GetField(StringFieldName.Document_Code),
-            File = new()
+            Original =
             {
-                Folder = Folder,
-                FileExtension = FileExtension,
-                MimeType = MimeType,
-            },
-            DocumentCategory = { Id = Context.Context.GetDocumentCategoryId() },
-            Created =
-            {
-                At = Context.Context.GetCreatedAt(),
-                By = Context.Context.GetUserId().FromUser(),
-            },
-            Updated =
-            {
-                At = Context.Context.GetUpdatedAt()
+                Id = Context.Context.GetDocumentId(),
+                ReferenceCode = Context.Context.GetField(StringFieldName.Document_Code),
+                // The packet keeps the owner in Parent and the folder path in Folder; it has no
+                // member for the MIME type.
+                Parent = Folder,
+                Folder = { RelativePath = FolderNames.JoinFolderName(Context.Context.RelativePath) },
+                File =
+                {
+                    Name = FileNameParts.Join('.'),
+                    Extension = FileExtension,
+                },
+                DocumentCategory = { Id = Context.Context.GetDocumentCategoryId() },
+                Created =
+                {
+                    At = Context.Context.GetCreatedAt(DateFieldName.Document_CreatedAt),
+                    By = PolymorphicIds.FromUser(Context.Context.GetUserId()),
+                },
+                Updated =
+                {
+                    At = Context.Context.GetUpdatedAt(DateFieldName.Document_UpdatedAt)
+                },
             },
             Source =
             {

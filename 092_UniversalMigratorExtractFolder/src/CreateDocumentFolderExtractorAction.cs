@@ -27,19 +27,22 @@ public record CreateDocumentFolderExtractorAction : CreateEntityExtractorAction
         // same id.
         var Folder = new Frame<DocumentFolderPacket>
         {
-            Id = Context.Context.GetFolderId(Context.Context.FullPath),
-            ReferenceCode = Context.Context.GetField(StringFieldName.Folder_Code),
-            Folder = { RelativePath = FolderNames.JoinFolderName(Context.Context.RelativePath) },
-            Parent = PolymorphicIds.From(MatterParentTypeId, ContactParentTypeId),
-            DocumentCategory = { Id = Context.Context.GetDocumentCategoryId() },
-            Created =
+            Original =
             {
-                At = Context.Context.GetCreatedAt(DateFieldName.Folder_CreatedAt),
-                By = Context.Context.GetUserId().FromUser(),
-            },
-            Updated =
-            {
-                At = Context.Context.GetUpdatedAt(DateFieldName.Folder_UpdatedAt)
+                Id = Context.Context.GetFolderId(Context.Context.FullPath),
+                ReferenceCode = Context.Context.GetField(StringFieldName.Folder_Code),
+                Folder = { RelativePath = FolderNames.JoinFolderName(Context.Context.RelativePath) },
+                Parent = PolymorphicIds.From(MatterParentTypeId, ContactParentTypeId),
+                DocumentCategory = { Id = Context.Context.GetDocumentCategoryId() },
+                Created =
+                {
+                    At = Context.Context.GetCreatedAt(DateFieldName.Folder_CreatedAt),
+                    By = PolymorphicIds.FromUser(Context.Context.GetUserId()),
+                },
+                Updated =
+                {
+                    At = Context.Context.GetUpdatedAt(DateFieldName.Folder_UpdatedAt)
+                },
             },
             Source =
             {

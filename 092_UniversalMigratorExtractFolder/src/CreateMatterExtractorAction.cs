@@ -18,21 +18,24 @@ public record CreateMatterExtractorAction : CreateEntityExtractorAction
         var UserId = Context.Context.GetUserId();
         var Matter = new Frame<MatterPacket>
         {
-            Id = Id,
-            PracticeArea = { Id = Context.Context.GetPracticeAreaId() },
-            ClientContact = { Id = Context.Context.GetContactId() },
-            ReferenceCode = Context.Context.GetField(StringFieldName.Matter_Code),
-            Subject = Context.Context.GetField(StringFieldName.Matter_Name),
-            Date_Opened = Context.Context.GetField(DateFieldName.Matter_CreatedAt),
-            Date_Closed = Context.Context.GetField(DateFieldName.Matter_UpdatedAt),
-            Created =
+            Original =
             {
-                At = Context.Context.GetCreatedAt(DateFieldName.Matter_CreatedAt),
-                By = UserId.FromUser(),
-            },
-            Updated =
-            {
-                At = Context.Context.GetUpdatedAt(DateFieldName.Matter_UpdatedAt)
+                Id = Id,
+                PracticeArea = { Id = Context.Context.GetPracticeAreaId() },
+                ClientContact = { Id = Context.Context.GetContactId() },
+                ReferenceCode = Context.Context.GetField(StringFieldName.Matter_Code),
+                Subject = Context.Context.GetField(StringFieldName.Matter_Name),
+                Date_Opened = Context.Context.GetField(DateFieldName.Matter_CreatedAt),
+                Date_Closed = Context.Context.GetField(DateFieldName.Matter_UpdatedAt),
+                Created =
+                {
+                    At = Context.Context.GetCreatedAt(DateFieldName.Matter_CreatedAt),
+                    By = PolymorphicIds.FromUser(UserId),
+                },
+                Updated =
+                {
+                    At = Context.Context.GetUpdatedAt(DateFieldName.Matter_UpdatedAt)
+                },
             },
             Source =
             {
@@ -52,13 +55,16 @@ public record CreateMatterExtractorAction : CreateEntityExtractorAction
             // responsible-attorney link.
             var MatterParticipatingEntity = new Frame<MatterParticipatingEntityPacket>
             {
-                Id = Id,
-                Matter = { Id = Id },
-                Participant =
+                Original =
                 {
-                    Id = UserId,
-                    Type = MigrationDbContextTables.UserPacket,
-                    Role = CustomFieldDefinitionPacketNames.ResponsibleAttorney
+                    Id = Id,
+                    Matter = { Id = Id },
+                    Participant =
+                    {
+                        Id = UserId,
+                        Type = MigrationDbContextTables.UserPacket,
+                        Role = CustomFieldDefinitionPacketNames.ResponsibleAttorney
+                    }
                 }
             };
 

@@ -15,17 +15,20 @@ public record CreatePracticeAreaExtractorAction : CreateEntityExtractorAction
         // One practice area is built per scanned entry, with its id keyed on the full path.
         var PracticeArea = new Frame<PracticeAreaPacket>
         {
-            Id = Context.Context.GetPracticeAreaId(Context.Context.FullPath),
-            ReferenceCode = Context.Context.GetField(StringFieldName.PracticeArea_Code),
-            Subject = Context.Context.GetField(StringFieldName.PracticeArea_Name),
-            Created =
+            Original =
             {
-                At = Context.Context.GetCreatedAt(DateFieldName.PracticeArea_CreatedAt),
-                By = Context.Context.GetUserId().FromUser(),
-            },
-            Updated =
-            {
-                At = Context.Context.GetUpdatedAt(DateFieldName.PracticeArea_UpdatedAt)
+                Id = Context.Context.GetPracticeAreaId(Context.Context.FullPath),
+                ReferenceCode = Context.Context.GetField(StringFieldName.PracticeArea_Code),
+                Subject = Context.Context.GetField(StringFieldName.PracticeArea_Name),
+                Created =
+                {
+                    At = Context.Context.GetCreatedAt(DateFieldName.PracticeArea_CreatedAt),
+                    By = PolymorphicIds.FromUser(Context.Context.GetUserId()),
+                },
+                Updated =
+                {
+                    At = Context.Context.GetUpdatedAt(DateFieldName.PracticeArea_UpdatedAt)
+                },
             },
             Source =
             {

@@ -20,22 +20,25 @@ public record CreateUserExtractorAction : CreateEntityExtractorAction
         ContactPacket.ParseName(FullName, out var Kind, out var Prefix, out var FirstName, out var MiddleName, out var LastName, out var Suffix);
         var User = new Frame<UserPacket>
         {
-            Id = Id,
-            ReferenceCode = Context.Context.GetField(StringFieldName.User_Code),
-            FullName = FullName,
-            Prefix = Prefix,
-            FirstName = FirstName,
-            MiddleName = MiddleName.JoinSpace(),
-            LastName = LastName,
-            Suffix = Suffix,
-            Created =
+            Original =
             {
-                At = Context.Context.GetCreatedAt(DateFieldName.User_CreatedAt),
-                By = Context.Context.GetUserId().FromUser(),
-            },
-            Updated =
-            {
-                At = Context.Context.GetUpdatedAt(DateFieldName.User_UpdatedAt)
+                Id = Id,
+                ReferenceCode = Context.Context.GetField(StringFieldName.User_Code),
+                FullName = FullName,
+                Prefix = Prefix,
+                FirstName = FirstName,
+                MiddleName = MiddleName.JoinSpace(),
+                LastName = LastName,
+                Suffix = Suffix,
+                Created =
+                {
+                    At = Context.Context.GetCreatedAt(DateFieldName.User_CreatedAt),
+                    By = PolymorphicIds.FromUser(Context.Context.GetUserId()),
+                },
+                Updated =
+                {
+                    At = Context.Context.GetUpdatedAt(DateFieldName.User_UpdatedAt)
+                },
             },
             Source =
             {

@@ -214,7 +214,7 @@ public static class PathExtractorContextExtensions
 	/// otherwise, <c>null</c>.
 	/// </returns>
 	public static DateTimeOffset? GetField(this PathExtractorContext This, DateFieldName Field)
-	=> This.DateValues.TryGetValue(Field);
+	=> This.DateValues.TryGetValue(Field, out var Value) ? Value : null;
 
 	/// <summary>
 	/// Retrieves the first non-null <see cref="DateTimeOffset"/> value from the provided <see cref="PathExtractorContext"/> for a sequence of date field names.

@@ -67,12 +67,12 @@ public static class PolymorphicIds
 		return AllValidOrBlank(Values).FirstOrDefault();
 	}
 
-	public static PolymorphicId FromUser(string Id)
+	public static PolymorphicId FromUser(this string Id)
 	{
 		return PolymorphicIds.From(Id, MigrationDbContextTables.UserPacket);
 	}
 
-	public static PolymorphicId FromContact(string Id)
+	public static PolymorphicId FromContact(this string Id)
 	{
 		return PolymorphicIds.From(Id, MigrationDbContextTables.ContactPacket);
 	}

@@ -9,7 +9,7 @@ namespace UniversalMigrator.Common.Alfresco.Caching;
 /// Base for queries that stream every item of one JSON type from the default API client, signed in
 /// as the default user.
 /// </summary>
-public abstract class ApiQuery<TJson> : AsyncQuery<TJson>
+public abstract class ApiQuery<TJson> : AsyncQuery<TJson> where TJson : JsonBase, new()
 {
    public required ApiClientInfoResults ApiClients { protected get; init; }
    protected override async IAsyncEnumerable<TJson> GetValuesAsync(CancellationToken Token)

@@ -29,7 +29,7 @@ public class PersonNodeSearchQuery : ApiQuery<NodeJson>
         var Request = new SearchRequest
         {
             Query = $"TYPE:\"{PersonJson.TypeId}\"",
-            QueryLanguage = SearchRequestLanguage.AlfrescoFullText,
+            QueryLanguage = SearchRequestLanguage.FullText,
             Include = [PropertyNames.CM_HomeFolder]
 
         };

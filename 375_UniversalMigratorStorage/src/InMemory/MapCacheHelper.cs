@@ -139,6 +139,7 @@ public partial record MapCacheHelper<TPacket, TKey, TValue, TRawKey, TRawValue>(
         var rows = await dbContext
             .DbSet<TPacket>()
             .AsNoTracking()
+            .AsExpandable()
             .WhereStatusIs(QueryFilterPacketStatuses)
             .PipeChain(QueryFilter)
             .Select(x => new

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using Framework;
-using EvleNix.Agents;
-using EvleNix.Engine;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Engine;
 
-namespace EvleNix.Inject.Folder;
+namespace UniversalMigrator.Inject.Folder;
 
 /// <summary>
 /// Marks the options as pulling in Include_Contact dynamically; the attribute itself is defined

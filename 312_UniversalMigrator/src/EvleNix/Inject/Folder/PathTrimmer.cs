@@ -1,6 +1,6 @@
 // ReSharper disable ClassNeverInstantiated.Global
 
-namespace EvleNix.Inject.Folder;
+namespace UniversalMigrator.Inject.Folder;
 
 public abstract record PathTrimmer : DisplayRecord
 {
@@ -20,7 +20,7 @@ public abstract record PathTrimmer : DisplayRecord
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 		=> base.GetDebuggerDisplayBuilder(Builder: Builder)
 			.Postfix
-			.AddExpression(Expression: Ellipsize, $"{nameof(Ellipsize)} : {nameof(EvleNix)}.{nameof(EvleNix.Inject)}.{nameof(EllipsizePosition)} = {Ellipsize}");
+			.AddExpression(value: Ellipsize, $"{nameof(Ellipsize)} : {nameof(System)}.{nameof(EllipsizePosition)} = {Ellipsize}");
 
 	/// <summary>
 	/// Middle is the ellipsis position for every trimmer unless an initializer sets Ellipsize.
@@ -54,7 +54,7 @@ public abstract record FolderPathTrimmerBase : PathTrimmer
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 		=> base.GetDebuggerDisplayBuilder(Builder: Builder)
 			.Data
-			.AddExpression(Expression: MaxFolderLength, "Max Folder Length");
+			.AddExpression(value: MaxFolderLength, "Max Folder Length");
 
 	/// <summary>
 	/// int.MaxValue means no folder name is ever shortened until a caller sets a smaller limit; a
@@ -81,7 +81,7 @@ public abstract record FilePathTrimmerBase : PathTrimmer
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 		=> base.GetDebuggerDisplayBuilder(Builder: Builder)
 			.Data
-			.AddExpression(Expression: MaxLength, "Max Length");
+			.AddExpression(value: MaxLength, "Max Length");
 
 	/// <summary>
 	/// As with folders, the file name limit starts at int.MaxValue, so nothing is trimmed until a

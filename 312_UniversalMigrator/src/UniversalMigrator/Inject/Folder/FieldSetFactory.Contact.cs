@@ -31,14 +31,14 @@ namespace UniversalMigrator.Inject.Folder
         v_ContactStatus = GetStatus(ContactValue.Status);
         v_ContactReferenceCode = ContactValue.ReferenceCode;
         
-        // Human contacts get a name built from its parts in the requested format; any other kind
+        // Person contacts get a name built from its parts in the requested format; any other kind
         // uses the stored full name as is.
-        if (ContactValue.Kind == ContactPacketKind.Human)
+        if (ContactValue.Kind == ContactPacketKind.Person)
         {
           v_ContactFullName = new PersonName(
             ContactValue.LastName,
             ContactValue.FirstName,
-            new [] { ContactValue.MiddleName }) 
+            ContactValue.MiddleName) 
           {
               Prefix = ContactValue.Prefix,
               Suffix = ContactValue.Suffix

@@ -12,5 +12,7 @@ namespace UniversalMigrator.Inject.Folder
     protected static string GetStatus(PacketStatus Input) => $"{Input}";
     
     protected static string GetRow(long Input) => $"{Input}";
+
+    protected static string Unknown => PathTemplates.Unknown;
   }
 }

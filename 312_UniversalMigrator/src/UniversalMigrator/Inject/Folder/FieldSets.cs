@@ -12,7 +12,7 @@ namespace UniversalMigrator.Inject.Folder
     /// Takes the first selected value that is not blank, so blank entries fall through to later
     /// ones.
     /// </summary>
-    public static string Coalesce<T>(IEnumerable<T> Values, Func<T, string> Selector) =>
+    public static string Coalesce<T>(this IEnumerable<T> Values, Func<T, string> Selector) =>
       Values
         .Select(x => (x, Output: Selector(x)))
         .Select(v => v.Output)

@@ -26,11 +26,11 @@ internal class ContactAgent : global::UniversalMigrator.Inject.Folder.Agents.Age
 	protected override async Task<string> InjectItemAsync(Frame<ContactPacket> Input, ConcurrentInjectorAgent9Context Context)
 	{
 		List<string> Target_Path_Parts = PathParts_Contact(
-			template: this.AgentOptions.Target_Path_Contact_Template,
-			defaults: this.AgentOptions.Target_Path_Contact_Defaults,
-			Trimmer: this.AgentOptions.Target_Path_Contact_Trimmer,
+			this.AgentOptions.Target_Path_Contact_Template,
+			this.AgentOptions.Target_Path_Contact_Defaults,
+			this.AgentOptions.Target_Path_Contact_Trimmer,
 			Input.Id,
-			Values: Contacts);
+			Contacts);
 
 		string? Target_Path = Include_DocumentContent_CachePath.JoinPath((IEnumerable<string>)[.. Target_Path_Parts ]);
 

@@ -235,7 +235,7 @@ namespace UniversalMigrator.Inject.Folder.Agents
 						Version,
 						ContextFactory,
 						this.GetType().GetFriendlyNameFull())
-					.Create(ref Tracker);
+					.Create(out Tracker);
 
 				Context.Logger.Information(
 					$"Injecting version: {{{nameof(Version.Row)}}}",

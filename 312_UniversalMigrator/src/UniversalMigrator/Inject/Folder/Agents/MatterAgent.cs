@@ -12,7 +12,7 @@ internal class MatterAgent : Agent<UniversalMigrator.Storage.MatterPacket, Inclu
 
 	protected override async System.Threading.Tasks.Task<string> InjectItemAsync(Frame<MatterPacket> Input, ConcurrentInjectorAgent9Context Context)
 	{
-		var AbsoluteFolderParts = PathParts_Matter(template: AgentOptions.Target_Path_Matter_Template, defaults: AgentOptions.Target_Path_Matter_Defaults, trimmer: AgentOptions.Target_Path_Matter_Trimmer, Input.Id, Contacts, Users, Matters, MatterStages, PracticeAreas);
+		var AbsoluteFolderParts = PathParts_Matter(AgentOptions.Target_Path_Matter_Template, AgentOptions.Target_Path_Matter_Defaults, AgentOptions.Target_Path_Matter_Trimmer, Input.Id, Contacts, Users, Matters, MatterStages, PracticeAreas);
 
 		var DestinationFolder = Include_DocumentContent_CachePath.JoinPath(AbsoluteFolderParts.ToArray());
 

@@ -1,0 +1,105 @@
+using System.Text.RegularExpressions;
+using Microsoft.EntityFrameworkCore;
+using UniversalMigrator.Common.Agents;
+using UniversalMigrator.Engine;
+using UniversalMigrator.Extract.Folder;
+using UniversalMigrator.Extract.Folder.Agents;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Tests.Agents;
+using UniversalMigrator.Tests.Folder;
+using LicenseEngine = UniversalMigrator.Licensing.LicenseEngine;
+using FolderLocalizer = UniversalMigrator.Extract.Folder.Localizer;
+using FolderOptions = UniversalMigrator.Extract.Folder.MigrationEngineOptions;
+
+namespace UniversalMigrator.Tests.Extract.Folder;
+
+/// <summary>
+/// The folder extractor: a folder tree into the store, as the engine joins its agent.
+/// </summary>
+public sealed class ExtractFolderTests : IDisposable
+{
+	private readonly TestStore Store = new();
+	private readonly string Source = Directory.CreateTempSubdirectory("extract-folder-").FullName;
+
+	public void Dispose()
+	{
+		Store.Dispose();
+		Directory.Delete(Source, true);
+	}
+
+	/// <summary>
+	/// Files named "Contact - Matter.ext" make their contact and matter and hang under the matter;
+	/// folders keep the module's default.
+	/// </summary>
+	private static TreeExtractor ClientMatterFiles { get; } = TreeExtractors.Empty with
+	{
+		DefaultFile = new()
+		{
+			Actions = ExtractorActions.Create([
+				ExtractorActions.SetField(StringFieldName.Contact_Name, StringValueSources.FromRegex(new Regex("^(?<Value>.+?) - "), StringValueSources.Path_Name)),
+				ExtractorActions.SetField(StringFieldName.Matter_Name, StringValueSources.FromRegex(new Regex(" - (?<Value>[^.]+)"), StringValueSources.Path_Name)),
+				.. ExtractorActions.CreateClientMatter(),
+				ExtractorActions.SetField(StringFieldName.Document_Id, StringValueSources.Full_Hash),
+				.. ExtractorActions.CreateDocumentFile()]),
+		},
+	};
+
+	private FolderOptions Options(string SourcePath) => new()
+	{
+		Project_Database = Store.Connection,
+		Project_Create = new() { Include = true },
+		Include_DocumentContent_RootPath = new() { Enabled = true, Value = SourcePath },
+		TreeExtractor = ClientMatterFiles,
+	};
+
+	private Task<List<object>> ExtractAsync(FolderOptions Options, RunLog Log) => FolderRun.RunAsync(Options, new FolderLocalizer(), Store, Log,
+		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
+		IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<DocumentFileAgent>()));
+
+	[Fact]
+	public async Task Run_WithoutLicence_IsRefused_AndCreatesNothing()
+	{
+		var Log = new RunLog();
+
+		var Items = await (Options(Source) with { License_Engine = new LicenseEngine() }).InvokeAsync(Log, new CancellationTokenSource().Token).ToListAsync();
+
+		Assert.Empty(Items);
+		Assert.Contains(Log.Entries, x => x.Template == "Your license does not allow usage of this feature.");
+		Assert.False(File.Exists(Store.FullPath));
+	}
+
+	[Fact]
+	public async Task Extract_TheTree_MakesContactsMattersFoldersAndFiles()
+	{
+		Directory.CreateDirectory(Path.Combine(Source, "Clients", "Archive"));
+		Directory.CreateDirectory(Path.Combine(Source, "Empty"));
+		File.WriteAllText(Path.Combine(Source, "Clients", "Ann Lee - Lease.pdf"), "lease");
+		File.WriteAllText(Path.Combine(Source, "Clients", "Archive", "John Smith - Sale.docx"), "sale");
+
+		await ExtractAsync(Options(Source), new RunLog());
+
+		using var Context = Store.Connect();
+		Assert.Equal(["Ann Lee", "John Smith"], await Context.DbSet<ContactPacket>().Select(x => x.Final.FullName).OrderBy(x => x).ToListAsync());
+		Assert.Equal([("Lease", "Ann Lee"), ("Sale", "John Smith")], (await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Final.Subject, x.Final.ClientContact.Id)).Order());
+		Assert.Equal(["/Clients/", "/Clients/Archive/", "/Empty/"], await Context.DbSet<DocumentFolderPacket>().Select(x => x.Final.Folder.RelativePath).OrderBy(x => x).ToListAsync());
+
+		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Final.File.Name).ToList();
+		Assert.Equal([("Ann Lee - Lease.pdf", "Lease", "/Clients/"), ("John Smith - Sale.docx", "Sale", "/Clients/Archive/")], Files.Select(x => (x.Final.File.Name, x.Final.Parent.Id, x.Final.Folder.RelativePath)));
+		// Each file's content is its one version.
+		var Versions = await Context.DbSet<DocumentFileVersionPacket>().ToListAsync();
+		Assert.Equal(Files.Select(x => x.Id).Order(), Versions.Select(x => x.Final.DocumentFile.Id).Order());
+		Assert.Contains(Versions, x => x.Final.Content.FromPath == Path.Combine(Source, "Clients", "Ann Lee - Lease.pdf"));
+	}
+
+	[Fact]
+	public async Task MissingSourceFolder_IsLogged_AndExtractsNothing()
+	{
+		var Log = new RunLog();
+
+		await ExtractAsync(Options(Path.Combine(Source, "missing")), Log);
+
+		Assert.Contains(Log.Entries, x => x.Error is DirectoryNotFoundException);
+		using var Context = Store.Connect();
+		Assert.Empty(await Context.DbSet<DocumentFilePacket>().ToListAsync());
+	}
+}

@@ -1,0 +1,119 @@
+using Microsoft.EntityFrameworkCore;
+using UniversalMigrator.Engine;
+using UniversalMigrator.Inject.Folder.Agents;
+using UniversalMigrator.Storage;
+using TestStore = UniversalMigrator.Tests.Agents.TestStore;
+using UniversalMigrator.Tests.Folder;
+using FolderLocalizer = UniversalMigrator.Inject.Folder.Localizer;
+using FolderOptions = UniversalMigrator.Inject.Folder.MigrationEngineOptions;
+using LicenseEngine = UniversalMigrator.Licensing.LicenseEngine;
+
+namespace UniversalMigrator.Tests.Inject.Folder;
+
+/// <summary>
+/// The folder injector: a store's contacts, matters and documents written into a folder through the
+/// path templates, as the engine joins its agents.
+/// </summary>
+public sealed class InjectFolderTests : IDisposable
+{
+	private readonly TestStore Store = new();
+	private readonly string Target = Directory.CreateTempSubdirectory("inject-folder-").FullName;
+
+	public void Dispose()
+	{
+		Store.Dispose();
+		Directory.Delete(Target, true);
+	}
+
+	private FolderOptions Options(params string[] DocumentTemplates) => new()
+	{
+		Project_Database = Store.Connection,
+		Data_Insert = new() { Enabled = true },
+		Include_Contact = new() { Include = true },
+		Include_Matter = new() { Include = true },
+		Include_DocumentFolder = new() { Include = true },
+		Include_DocumentFile = new() { Include = true },
+		Include_DocumentFileVersion = new() { Latest = new() { Include = true } },
+		Include_DocumentContent_HumanPath = new() { Enabled = true, Value = Target },
+		Target_Path_Document_Templates = DocumentTemplates.Length > 0 ? new() { Enabled = true, Value = [.. DocumentTemplates] } : null,
+	};
+
+	/// <summary>
+	/// Ann Lee's matter M-1 "Lease" holds the document "lease.pdf" in its folder "Drafts".
+	/// </summary>
+	private async Task FillStoreAsync()
+	{
+		using var Context = Store.Connect();
+		await Context.EnsureCreatedAsync();
+		var Matter = PolymorphicIds.From("m1", MigrationDbContextTables.MatterPacket);
+		Context.AddRange(
+			new Frame<ContactPacket> { Original = new() { Id = "c1", Kind = ContactPacketKind.Person, FirstName = "Ann", LastName = "Lee" } }.Create(),
+			new Frame<MatterPacket> { Original = new() { Id = "m1", ReferenceCode = "M-1", Subject = "Lease", ClientContact = { Id = "c1" } } }.Create(),
+			new Frame<DocumentFolderPacket> { Original = new() { Id = "f1", Parent = Matter, Folder = { RelativePath = "/Drafts/" } } }.Create(),
+			new Frame<DocumentFilePacket> { Original = new() { Id = "d1", Parent = Matter, Folder = { RelativePath = "/Drafts/" }, File = { Name = "lease", Extension = "pdf" } } }.Create(),
+			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v1", DocumentFile = { Id = "d1" }, Content = { FromText = "the lease" } } }.Create());
+		await Context.SaveChangesAsync();
+	}
+
+	private Task<List<object>> InjectAsync(FolderOptions Options) => FolderRun.RunAsync(Options, new FolderLocalizer(), Store, new RunLog(),
+		IMigrationEnginePhases.Create(
+			IMigrationEngineActions.InvokeAgent<ContactAgent>(),
+			IMigrationEngineActions.InvokeAgent<DocumentFileAgent>(),
+			IMigrationEngineActions.InvokeAgent<MatterAgent>(),
+			IMigrationEngineActions.InvokeAgent<DocumentFolderAgent>()));
+
+	private string Human(params string[] Parts) => Path.Combine([Target, "__DOCS_FOR_HUMANS", .. Parts]);
+
+	[Fact]
+	public async Task Run_WithoutLicence_IsRefused_AndWritesNothing()
+	{
+		var Log = new RunLog();
+
+		var Items = await (Options() with { License_Engine = new LicenseEngine() }).InvokeAsync(Log, new CancellationTokenSource().Token).ToListAsync();
+
+		Assert.Empty(Items);
+		Assert.Contains(Log.Entries, x => x.Template == "Your license does not allow usage of this feature.");
+		Assert.Empty(Directory.EnumerateFileSystemEntries(Target));
+	}
+
+	[Fact]
+	public async Task Inject_WritesTheDocuments_WhereTheDefaultTemplatesPutThem()
+	{
+		await FillStoreAsync();
+
+		await InjectAsync(Options());
+
+		// Contact: "{Contact_FullName}\[ContactDocs]"; matter: "{Contact_FullName}\{Matter_ReferenceCode},{Matter_Subject}";
+		// document: the matter's path, its folder, then "{Document_Name}" and the extension.
+		Assert.True(Directory.Exists(Human("Lee, Ann", "[ContactDocs]")));
+		Assert.Equal("the lease", File.ReadAllText(Human("Lee, Ann", "M-1,Lease", "Drafts", "lease.pdf")));
+	}
+
+	[Fact]
+	public async Task DocumentTemplates_NameTheFile_InTheirOrder()
+	{
+		await FillStoreAsync();
+		Directory.CreateDirectory(Human("Lee, Ann", "M-1,Lease", "Drafts"));
+		File.WriteAllText(Human("Lee, Ann", "M-1,Lease", "Drafts", "lease.pdf"), "older");
+
+		await InjectAsync(Options("{Document_Name}", "{Document_ReferenceCode}-{Document_Name}-{Document_Id}"));
+
+		// The first template's name is taken, so the second one names the file.
+		Assert.Equal("older", File.ReadAllText(Human("Lee, Ann", "M-1,Lease", "Drafts", "lease.pdf")));
+		Assert.Equal("the lease", File.ReadAllText(Human("Lee, Ann", "M-1,Lease", "Drafts", "[unknown]-lease-d1.pdf")));
+	}
+
+	[Fact]
+	public async Task UnknownField_InATemplate_FailsTheDocument()
+	{
+		await FillStoreAsync();
+
+		await InjectAsync(Options("{Document_Title}"));
+
+		// The document's frame keeps the error; its folder holds no file.
+		using var Context = Store.Connect();
+		var Document = await Context.DbSet<DocumentFilePacket>().SingleAsync();
+		Assert.Equal(("KeyNotFoundException", "The token 'Document_Title' has no value."), (Document.Error.ReferenceCode, Document.Error.Subject));
+		Assert.Empty(Directory.EnumerateFiles(Human("Lee, Ann", "M-1,Lease", "Drafts")));
+	}
+}
