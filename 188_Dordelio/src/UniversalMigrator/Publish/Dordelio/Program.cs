@@ -27,12 +27,12 @@ internal static class Program
             KeyConfig = keyConfig,
             Package = PackageConfigs.Default,
             Product = ProductDefinitions.Default,
-            UiConfig = Common.Shared.UiConfig(
+            UiConfig = EntryPoint.Common.Shared.UiConfig(
             [
                 UniversalMigrator.Wpf.Branding.Common.Plugin.Register,
                 EntryPoint.Wpf.All.Plugin.Register,
             ]),
-            ConsoleConfig = Common.Shared.WpfConsoleConfig(
+            ConsoleConfig = EntryPoint.Common.Shared.WpfConsoleConfig(
             [
                 EntryPoint.Console.All.Plugin.Register,
             ]),

@@ -1,0 +1,21 @@
+using Framework;
+
+namespace UniversalMigrator.EntryPoint.Console.All
+{
+    /// <summary>
+    /// The console's plug-ins: each module's engine options, marked scriptable, so that a project
+    /// file's RunScript can name them. The list follows the modules of the desktop list
+    /// (UniversalMigrator.EntryPoint.Wpf.All) in the same order; a module that comes into the build
+    /// adds its line in its place.
+    /// </summary>
+    public static class Plugin
+    {
+        public static ExtensionPipelineBuilder Register(ExtensionPipelineBuilder Builder)
+        {
+            return Builder
+            .EngineIsScriptable<UniversalMigrator.Extract.Folder.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Inject.Folder.MigrationEngineOptions>()
+            ;
+        }
+    }
+}
