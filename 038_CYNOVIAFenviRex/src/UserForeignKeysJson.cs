@@ -1,8 +1,9 @@
 namespace CYNOVIA.FenviRex;
 
 /// <summary>
-/// Users carry no foreign keys that the tool reads.
+/// A user's link to the participant (contact) that stands for the user.
 /// </summary>
 public record UserForeignKeysJson : ForeignKeysJson
 {
+	public long? Participant { get; init; }
 }

@@ -14,7 +14,7 @@ namespace UniversalMigrator.Common.FenviRex.Agents
 	/// Base for queries that stream every record of one JSON type from the API, deduplicated by Id.
 	/// Derived classes that are only declared take the whole behaviour from here.
 	/// </summary>
-	public abstract class ApiQuery<TKey, TJson> : AsyncQuery<TJson> where TJson : JsonBase<TKey>, new()
+	public abstract class ApiQuery<TKey, TJson> : AsyncQuery<TJson> where TJson : JsonBase<TKey>
 	{
 		public required ApiClientInfoResults ApiClients { protected get; init; }
 		public required Http_Requests_Per_Window_Queue ActionLimit { protected get; init; }

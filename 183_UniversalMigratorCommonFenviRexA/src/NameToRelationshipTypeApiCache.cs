@@ -20,6 +20,6 @@ namespace UniversalMigrator.Common.FenviRex.Agents
 		/// <summary>
 		/// Names are matched case-insensitively, so two types differing only in case collide.
 		/// </summary>
-		protected override IEqualityComparer<string> GetIdComparer() => StringComparer.InvariantCultureIgnoreCase;
+		protected override IEqualityComparer<string> GetIdsComparer() => StringComparer.InvariantCultureIgnoreCase;
 	}
 }
