@@ -11,7 +11,7 @@ using CYNOVIA.Clio.Entities.Storage;
 namespace UniversalMigrator.Common.Clio.Agents;
 
 public abstract class DictionaryApiCache<TKey, TJson, TStorage, TSynchronizer> : AsyncDictionary<TKey, TJson>
-	where TJson : JsonBase<TKey, TJson>, new()
+	where TJson : JsonBase<TKey, TJson>
 	where TStorage : StorageBase<TKey, TJson>, new()
 	where TSynchronizer : EndpointSynchronizer<TKey, TJson, TStorage>
 {

@@ -23,7 +23,7 @@ namespace UniversalMigrator.Common.Clio.Agents
         {
             CachedApiClient? ret = null;
 
-            var app = GlobalApplications.FasterSuite;
+            var app = GlobalApplications.SolnoFen;
             var App = app.ForShard(Shard);
             // With no FasterSuite application registered for this shard, no login is requested and
             // null is returned.

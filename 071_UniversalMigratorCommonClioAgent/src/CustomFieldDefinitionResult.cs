@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Text;
-using DefaultJson = System.Text.Json.ConfiguredJsonSerializers.Default;
 
 namespace UniversalMigrator.Common.Clio.Agents;
 
@@ -35,7 +34,7 @@ public record CustomFieldDefinitionResult : DisplayRecord,
 
         try
         {
-            if (DefaultJson.Deserialize<CustomFieldDefinitionResult>(s) is { } parsed)
+            if (System.Text.Json.ConfiguredJsonSerializers.Default.Deserialize<CustomFieldDefinitionResult>(s) is { } parsed)
             {
                 result = parsed;
                 ret = true;
@@ -56,7 +55,7 @@ public record CustomFieldDefinitionResult : DisplayRecord,
     string IHasId<string>.Id => ToString();
 
     public override string ToString() 
-        => DefaultJson.Serialize(this);
+        => System.Text.Json.ConfiguredJsonSerializers.Default.Serialize(this);
 
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
     {

@@ -21,7 +21,7 @@ namespace UniversalMigrator.Common.Clio.Agents
     /// client from the results.
     /// </summary>
     public abstract class EndpointSynchronizer<TKey, TJson, TStorage> : AsyncInitializer
-        where TJson : JsonBase<TKey, TJson>, new()
+        where TJson : JsonBase<TKey, TJson>
         where TStorage : StorageBase<TKey, TJson>, new()
     {
         public CachedApiClient? ApiClient { get; }
@@ -49,7 +49,7 @@ namespace UniversalMigrator.Common.Clio.Agents
                         Endpoint = Entity;
 
                         // Pulls both updated and new records into the local cache.
-                        await Entity.Synchronize.SynchronizeAsync(SynchronizationScope.UpdateAndInsert).DefaultAwait();
+                        await Entity.Synchronize.SynchronizeAsync(SynchronizationScope.AddUpdate).DefaultAwait();
                     }
                     catch (JsonException Ex)
                     {

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Text;
-using DefaultJson = System.Text.Json.ConfiguredJsonSerializers.Default;
 
 namespace UniversalMigrator.Common.Clio.Agents;
 
@@ -80,7 +79,7 @@ public record InvoiceResult : DisplayRecord,
 
 		try
 		{
-            if (DefaultJson.Deserialize<InvoiceResult>(s) is { } parsed)
+            if (System.Text.Json.ConfiguredJsonSerializers.Default.Deserialize<InvoiceResult>(s) is { } parsed)
             {
                 result = parsed;
 				ret = true;
@@ -95,7 +94,7 @@ public record InvoiceResult : DisplayRecord,
 	}
 
     public override string ToString() 
-        => DefaultJson.Serialize(this);
+        => System.Text.Json.ConfiguredJsonSerializers.Default.Serialize(this);
 
     protected override bool PrintMembers(StringBuilder builder)
     {

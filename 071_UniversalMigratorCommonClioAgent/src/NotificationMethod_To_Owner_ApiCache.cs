@@ -25,12 +25,12 @@ namespace UniversalMigrator.Common.Clio.Agents
         protected override async IAsyncEnumerable<(NotificationMethodJson NotificationMethodJson, object OwnerJson)> GetValuesAsync()
         {
             // Contact entries are yielded before user entries.
-            foreach (var (X, Y) in Contacts.Values)
+            foreach (var (X, Y) in Contacts.ById)
             {
                 yield return (X, Y);
             }
 
-            foreach (var (X, Y) in Users.Values)
+            foreach (var (X, Y) in Users.ById)
             {
                 yield return (X, Y);
             }

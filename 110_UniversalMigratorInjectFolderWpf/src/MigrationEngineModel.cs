@@ -57,17 +57,17 @@ namespace UniversalMigrator.Inject.Folder.Wpf
         System.StandardPersonNameFormats nameFormat;
         System.Collections.ObjectModel.ObservableCollection<System.StandardPersonNameFormats> nameFormatOptions;
         int index;
-        System.EllipsizePosition firstNameEllipsize;
-        System.Collections.ObjectModel.ObservableCollection<System.EllipsizePosition> firstNameEllipsizeOptions;
-        int firstNameEllipsizeIndex;
-        System.EllipsizePosition lastNameEllipsize;
-        System.Collections.ObjectModel.ObservableCollection<System.EllipsizePosition> lastNameEllipsizeOptions;
-        int level;
-        System.EllipsizePosition alignment;
-        System.Collections.ObjectModel.ObservableCollection<System.EllipsizePosition> alignments;
-        int suffixEllipsizeIndex;
-        System.EllipsizePosition position;
-        System.Collections.ObjectModel.ObservableCollection<System.EllipsizePosition> positions;
+        System.EllipsizePosition firstNameEllipsize = EllipsizePosition.Left;
+        System.Collections.ObjectModel.ObservableCollection<System.EllipsizePosition> firstNameEllipsizeOptions = [EllipsizePosition.End, EllipsizePosition.Left];
+        int firstNameEllipsizeIndex = -1;
+        System.EllipsizePosition lastNameEllipsize = EllipsizePosition.Left;
+        System.Collections.ObjectModel.ObservableCollection<System.EllipsizePosition> lastNameEllipsizeOptions = [EllipsizePosition.End, EllipsizePosition.Left];
+        int level = -1;
+        System.EllipsizePosition alignment = EllipsizePosition.Left;
+        System.Collections.ObjectModel.ObservableCollection<System.EllipsizePosition> alignments = [EllipsizePosition.End, EllipsizePosition.Left];
+        int suffixEllipsizeIndex = -1;
+        System.EllipsizePosition position = EllipsizePosition.Left;
+        System.Collections.ObjectModel.ObservableCollection<System.EllipsizePosition> positions = [EllipsizePosition.End, EllipsizePosition.Left];
 
         /// <summary>
         /// Overrides the base model's application name for this injector.
@@ -76,20 +76,19 @@ namespace UniversalMigrator.Inject.Folder.Wpf
 
         /// <summary>
         /// Path templates are token text boxes, so a folder path can mix literal text with the
-        /// Token_* placeholders below. Null until assigned, so anything reading the template must
-        /// handle that.
+        /// Token_* placeholders below. Each starts as an empty template box.
         /// </summary>
-        public TokenTextBoxModel Target_Path_Contact { get; set; }
+        public TokenTextBoxModel Target_Path_Contact { get; set; } = new TokenTextBoxModel();
 
-        public TokenTextBoxModel Target_Path_Matter { get; set; }
+        public TokenTextBoxModel Target_Path_Matter { get; set; } = new TokenTextBoxModel();
 
-        public TokenTextBoxModel Target_Path_Document { get; set; }
+        public TokenTextBoxModel Target_Path_Document { get; set; } = new TokenTextBoxModel();
 
         /// <summary>
-        /// Defaults to Zip, so a new settings instance packs document file versions into an archive
-        /// until the user chooses to link or copy them.
+        /// Defaults to FileCopy, so a new settings instance copies document file versions until the
+        /// user chooses to link them.
         /// </summary>
-        public DocumentDeployMethod Include_DocumentFileVersion_Method { get; set; } = DocumentDeployMethod.Zip;
+        public DocumentDeployMethod Include_DocumentFileVersion_Method { get; set; } = DocumentDeployMethod.FileCopy;
 
         /// <summary>
         /// One of the two flags the view binds to for choosing how file versions are deployed,

@@ -45,7 +45,7 @@ AuthenticationAgentHelpers
 			var CompleteTask = global::System.Threading.Tasks.Task.Run(() =>
 			Service.AcceptOneAsync(CTS.Token));
 
-			await global::System.Threading.Tasks.TaskExtensions.WhenAnyAsync([ Delayed, CompleteTask ], CTS.Token)
+			await global::System.Threading.Tasks.TaskExtensions_WhenAnyAsync.WhenAnyAsync([ Delayed, CompleteTask ], CTS.Token)
 			.DefaultAwait();
 
 			// Cancelling here stops the browser when the delay wins the race, so the await below

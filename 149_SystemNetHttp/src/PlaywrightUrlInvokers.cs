@@ -1,3 +1,5 @@
+using Microsoft.Playwright;
+
 namespace System.Net.Http;
 
 /// <summary>
@@ -14,5 +16,15 @@ public static class PlaywrightUrlInvokers
 		/// The folder that holds the browser profile.
 		/// </summary>
 		public string ContainerPath { get; } = ContainerPath;
+
+		public override async Task InvokeAsync(string Uri)
+		{
+			var Driver = await Playwright.CreateAsync().ConfigureAwait(false);
+			var Context = await Driver.Chromium.LaunchPersistentContextAsync(ContainerPath, new() { Headless = false }).ConfigureAwait(false);
+			Context.Close += (_, _) => Driver.Dispose();
+
+			var Page = Context.Pages.FirstOrDefault() ?? await Context.NewPageAsync().ConfigureAwait(false);
+			await Page.GotoAsync(Uri).ConfigureAwait(false);
+		}
 	}
 }

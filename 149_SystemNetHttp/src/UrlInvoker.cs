@@ -6,4 +6,8 @@ namespace System.Net.Http;
 /// </summary>
 public abstract class UrlInvoker
 {
+	/// <summary>
+	/// Opens <paramref name="Uri"/> for the user; the browser stays open until the user closes it.
+	/// </summary>
+	public abstract Task InvokeAsync(string Uri);
 }

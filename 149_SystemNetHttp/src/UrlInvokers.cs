@@ -1,3 +1,5 @@
+using Microsoft.Playwright;
+
 namespace System.Net.Http;
 
 /// <summary>
@@ -18,5 +20,23 @@ public static class UrlInvokers
 	private sealed class SystemBrowserUrlInvoker(bool IsPrivate) : UrlInvoker
 	{
 		public bool IsPrivate { get; } = IsPrivate;
+
+		public override async Task InvokeAsync(string Uri)
+		{
+			if (IsPrivate)
+			{
+				// A browser with a fresh profile, thrown away when its window closes.
+				var Driver = await Playwright.CreateAsync().ConfigureAwait(false);
+				var Browser = await Driver.Chromium.LaunchAsync(new() { Headless = false }).ConfigureAwait(false);
+				Browser.Disconnected += (_, _) => Driver.Dispose();
+
+				var Page = await Browser.NewPageAsync().ConfigureAwait(false);
+				await Page.GotoAsync(Uri).ConfigureAwait(false);
+			}
+			else
+			{
+				Process.Start(new ProcessStartInfo(Uri) { UseShellExecute = true })?.Dispose();
+			}
+		}
 	}
 }

@@ -229,14 +229,14 @@ namespace UniversalMigrator.Extract.Folder.Easy.Wpf
 			{
 				// Visible only when the entity type defines a code field, so types without one
 				// hide this extractor.
-				return Type.CodeField() is not null;
+				return Type.CodeField().Length > 0;
 			}
 		}
 		public bool Extractor_Id_Visible
 		{
 			get
 			{
-				return Type.IdField() is not null;
+				return Type.IdField().Length > 0;
 			}
 		}
 
@@ -244,7 +244,7 @@ namespace UniversalMigrator.Extract.Folder.Easy.Wpf
 		{
 			get
 			{
-				return Type.ExtraContentField() is not null;
+				return Type.ExtraContentField().Length > 0;
 			}
 		}
 

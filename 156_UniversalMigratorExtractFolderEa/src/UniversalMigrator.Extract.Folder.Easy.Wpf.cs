@@ -19,7 +19,7 @@ public
 static class EntityTypeExtensions
 {
 /// <summary>
-/// A ClientMatter entity lists two fields, so one extracted value is written to both Client_Id and
+/// A ClientMatter entity lists two fields, so one extracted value is written to both Contact_Id and
 /// Matter_Id. Kinds with no entry get an empty array, so no field setter is built for them.
 /// </summary>
 [PureAttribute()]public
@@ -28,8 +28,8 @@ static StringFieldName[] IdField
 This switch
 {
 EntityType.User => [StringFieldName.User_Id,],
-EntityType.Client => [StringFieldName.Client_Id,],
-EntityType.ClientMatter => [StringFieldName.Client_Id, StringFieldName.Matter_Id,],
+EntityType.Client => [StringFieldName.Contact_Id,],
+EntityType.ClientMatter => [StringFieldName.Contact_Id, StringFieldName.Matter_Id,],
 EntityType.DocumentCategory => [StringFieldName.DocumentCategory_Id,],
 EntityType.Matter => [StringFieldName.Matter_Id,],
 EntityType.PracticeArea => [StringFieldName.PracticeArea_Id,],
@@ -47,9 +47,9 @@ static StringFieldName[] NameField
 (this EntityType This) =>
 This switch
 {
-EntityType.User => [StringFieldName.User_FullName,],
-EntityType.Client => [StringFieldName.Client_Name,],
-EntityType.ClientMatter => [StringFieldName.Client_Name, StringFieldName.Matter_Name,],
+EntityType.User => [StringFieldName.User_Name,],
+EntityType.Client => [StringFieldName.Contact_Name,],
+EntityType.ClientMatter => [StringFieldName.Contact_Name, StringFieldName.Matter_Name,],
 EntityType.DocumentCategory => [StringFieldName.DocumentCategory_Name,],
 EntityType.Matter => [StringFieldName.Matter_Name,],
 EntityType.PracticeArea => [StringFieldName.PracticeArea_Name,],
@@ -62,8 +62,8 @@ static StringFieldName[] CodeField
 This switch
 {
 EntityType.User => [StringFieldName.User_Code,],
-EntityType.Client => [StringFieldName.Client_Code,],
-EntityType.ClientMatter => [StringFieldName.Client_Code, StringFieldName.Matter_Code,],
+EntityType.Client => [StringFieldName.Contact_Code,],
+EntityType.ClientMatter => [StringFieldName.Contact_Code, StringFieldName.Matter_Code,],
 EntityType.DocumentCategory => [StringFieldName.DocumentCategory_Code,],
 EntityType.Folder => [StringFieldName.Folder_Name,],
 EntityType.Document => [StringFieldName.Document_Name,],
@@ -78,8 +78,8 @@ static StringFieldName[] ExtraContentField
 This switch
 {
 EntityType.User => [StringFieldName.User_ExtraContent,],
-EntityType.Client => [StringFieldName.Client_ExtraContent,],
-EntityType.ClientMatter => [StringFieldName.Client_ExtraContent, StringFieldName.Matter_ExtraContent,],
+EntityType.Client => [StringFieldName.Contact_ExtraContent,],
+EntityType.ClientMatter => [StringFieldName.Contact_ExtraContent, StringFieldName.Matter_ExtraContent,],
 EntityType.DocumentCategory => [StringFieldName.DocumentCategory_ExtraContent,],
 EntityType.Folder => [StringFieldName.Folder_ExtraContent,],
 EntityType.Document => [StringFieldName.Document_ExtraContent,],
@@ -224,7 +224,7 @@ public
 static List<ExtractorAction>GetFieldSetterActions
 (this EntityExtractorModel @Model,ILogger? @Logger = null) {
 // Each visible extractor adds one grouped action. For a ClientMatter with the Id extractor
-// visible, that group holds two SetField actions, one for Client_Id and one for Matter_Id, both
+// visible, that group holds two SetField actions, one for Contact_Id and one for Matter_Id, both
 // fed by the same source.
 List<ExtractorAction>Actions = [];var IdField = Model.Type.IdField();
 var NameField = Model.Type.NameField();
@@ -240,9 +240,9 @@ return Actions;
 public
 static List<ExtractorAction>GetPreCreationActions
 (this EntityExtractorModel @Model,ILogger? @Logger = null) {
-// Only Folder entities append the path to Folder_FullPath. It runs after the field setters and
-// before the creator, following the order in Compile.
-List<ExtractorAction>Actions = [];if (Model.Type == EntityType.Folder) Actions.Add(ExtractorActions.AppendPath(StringFieldName.Folder_FullPath));
+// Only Folder entities add their name (Folder_Name) as a step of the relative path. It runs
+// after the field setters and before the creator, following the order in Compile.
+List<ExtractorAction>Actions = [];if (Model.Type == EntityType.Folder) Actions.Add(ExtractorActions.AppendPath(StringFieldName.Folder_Name));
 return Actions;
 }
 public

@@ -19,14 +19,14 @@ public partial class MigrationDataModel
             get;
 
             private set;
-      }
+      } = new();
 
       public DatabaseConnectionModel? Project_Connection
       {
             get;
 
             private set;
-      }
+      } = new();
 
       public virtual string? Filter_Ids_FromCsv_CachePath_Path
       {

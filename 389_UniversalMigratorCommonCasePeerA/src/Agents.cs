@@ -60,7 +60,7 @@ public class YesNoMaybeApiQuery : ApiQuery<string, YesNoMaybeJson>;
 public class FirmApiQuery : ApiQuery<string, FirmJson>
 {
     /// <summary>
-    /// Requests the current firm with LoadAll set, rather than listing firms.
+    /// Requests the current firm, rather than listing firms.
     /// </summary>
     protected override async IAsyncEnumerable<FirmJson> GetValuesAsync(
         ApiClient ApiClient,
@@ -69,7 +69,7 @@ public class FirmApiQuery : ApiQuery<string, FirmJson>
         // Yields nothing when there is no current firm, so the stream is either empty or holds
         // exactly one firm.
         if (await ApiClient.Firm
-               .GetCurrentFirmAsync(LoadAll: true, Token) is { } Value)
+               .GetCurrentFirmAsync(ThrowOnException: true, Token) is { } Value)
             yield return Value;
     }
 }
@@ -131,7 +131,7 @@ public static class AuthenticationAgentHelpers
     /// </summary>
     public static Task<ApiClient?> BrowserAuthenticationAsync(
         ILogger Logger,
-        Shard Shard = Shard.USA1,
+        Shard Shard,
         UrlInvoker? UrlInvoker = null,
         TimeSpan Delay = default,
         CancellationToken Token = default)
@@ -147,7 +147,7 @@ public static class AuthenticationAgentHelpers
 
     public static async Task<ApiClient?> BrowserAuthenticationAsync(
         ILogger Logger,
-        Shard Shard = Shard.USA1,
+        Shard Shard,
         GlobalApplication? Apps = null,
         UrlInvoker? UrlInvoker = null,
         TimeSpan Delay = default,
@@ -219,7 +219,7 @@ public static class AuthenticationAgentHelpers
     {
         return
             await ApiClient.FromRefreshTokenAsync(
-                       GlobalApplication: GlobalApplication?.ForShard(Shard),
+                       Application: GlobalApplication?.ForShard(Shard),
                        Shard: Shard,
                        RefreshToken: RefreshToken,
                        Token: Token);

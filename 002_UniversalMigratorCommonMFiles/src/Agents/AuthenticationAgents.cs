@@ -1,7 +1,8 @@
+namespace UniversalMigrator.Common.MFiles.Agents;
+
+// Inside the namespace, so that these win over the namespace UniversalMigrator.Connectivity.
 using Connectivity = UniversalMigrator.Connectivity.MFiles;
 using Helpers = UniversalMigrator.Common.MFiles.AuthenticationAgentHelpers;
-
-namespace UniversalMigrator.Common.MFiles.Agents;
 
 /// <summary>
 /// Produces one connection per configured user account, signing each in with its user name and

@@ -1,7 +1,8 @@
+namespace UniversalMigrator.Common.MFiles.Agents;
+
+// Inside the namespace, so that these win over the namespace UniversalMigrator.Connectivity.
 using Connectivity = UniversalMigrator.Connectivity.MFiles;
 using Helpers = UniversalMigrator.Common.MFiles.AuthenticationAgentHelpers;
-
-namespace UniversalMigrator.Common.MFiles.Agents;
 
 /// <summary>
 /// Signs in once through an automated browser and yields that single connection.

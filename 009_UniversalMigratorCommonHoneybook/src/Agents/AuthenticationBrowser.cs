@@ -7,7 +7,7 @@ using UniversalMigrator.Connectivity.Honeybook;
 
 namespace UniversalMigrator.Common.Honeybook.Agents;
 
-public class AuthenticationBrowser : Microsoft.Playwright.AuthenticationBrowser<ApiClient>
+public partial class AuthenticationBrowser : Microsoft.Playwright.AuthenticationBrowser<ApiClient>
 {
 	public required Shard Shard { protected get; init; }
 

@@ -24,7 +24,7 @@ public class UserCsvAuthenticationAgent : AuthenticationAgentBase<Authorization_
 	/// The token is not passed on, so reading the CSV ignores cancellation.
 	/// </summary>
 	protected override IAsyncEnumerable<Authorization_UserAccount> GetContextsAsync(CancellationToken Token)
-		=> CsvAuthenticationAgentHelpers.FromCsvAsync(x => x.ToUserAccount(), Authorization_UserCsv_CachePath);
+		=> CsvAuthenticationAgentHelpers.FromCsvAsync<UserCsv, Authorization_UserAccount>(x => x.ToUserAccount(), Authorization_UserCsv_CachePath);
 
 	protected override async Task<ApiClient> GetClientAsync(Authorization_UserAccount Context, CancellationToken Token)
 		=> await AuthenticationAgentHelpers.UserAuthenticationAsync(AgentLogger, Authorization_Shard.Value, Context.UserName, Context.Password, Token).DefaultAwait();

@@ -65,7 +65,7 @@ public class ApiClientInfoAgent : UniversalMigrator.Agents.ApiClientInfoAgent<Ap
 				x
 					.WithEmail(User.Email)
 					.WithName(User.FirstName, User.LastName)
-					.WithShard()
+					.WithShard(default)
 			);
 		}
 	}

@@ -20,7 +20,7 @@ namespace UniversalMigrator.Common.DropBox.Agents
 				await Service.TryStartHostAsync ();
 				await Service.RequestLoginAsync ( App , UrlInvoker );
 				var SafeDelayTask = SafeDelay.DelayAsync ( Delay , Token );
-				var CompleteTask = Task.Run ( ( ) => Service.AcceptOneAsync ( Verbose: true ) );
+				var CompleteTask = Task.Run ( ( ) => Service.AcceptOneAsync ( true ) );
 				// Waits until either the time limit passes or the login completes, whichever comes
 				// first.
 				await new Task[] { SafeDelayTask , CompleteTask }.WhenAnyAsync ( Token );
@@ -41,7 +41,7 @@ namespace UniversalMigrator.Common.DropBox.Agents
 				{
 					Access_Token = AccessToken
 				};
-				Client = await ApiClient.FromAccessTokenAsync ( App , Token_Instance , Cancel: Token );
+				Client = await ApiClient.FromAccessTokenAsync ( App , Token_Instance , Token );
 			}
 			return Client;
 		}

@@ -26,7 +26,7 @@ public class MatterApiQuery : ApiQuery<MatterJson>
 			.SafeValues
 			.OrderByDescending(x => x.Slug)
 			.ToAsyncEnumerable()
-			.ConvertAsync(x => ApiClient.Matter.GetAsync(x.Slug), () => Agents.AgentConcurrency.WebRequests, default)
+			.ConvertAsync(x => ApiClient.Matter.GetAsync(x.Slug), () => UniversalMigrator.Agents.AgentConcurrency.WebRequests, default)
 			.WhereIsNotNull()
 			.ToQuickListAsync(Token)
 			.DefaultAwait())

@@ -24,7 +24,7 @@ public class MatterDocumentApiQuery : ApiQuery<MatterJson>
 		await foreach(var Value in Cache
 			.SafeValues
 			.ToAsyncEnumerable()
-			.ConvertAsync(x => ApiClient.GenericDocumentFile.ListAsync(x), () => Agents.AgentConcurrency.WebRequests, default)
+			.ConvertAsync(x => ApiClient.GenericDocumentFile.ListAsync(x), () => UniversalMigrator.Agents.AgentConcurrency.WebRequests, default)
 			.WhereIsNotNull()
 			.ToQuickListAsync(Token)
 			.DefaultAwait())

@@ -8,7 +8,6 @@ using System.Collections.Immutable;
 using Framework.Authentication.Proxy;
 using System.Text.Json;
 using static System.Filters.AssertionFilters.Validations;
-using DefaultJson = System.Text.Json.ConfiguredJsonSerializers.Default;
 
 using CYNOVIA.Clio.Entities.Json;
 using UniversalMigrator.Common.Clio.Agents;
@@ -39,11 +38,11 @@ public class AuthenticationQueue
 
 		string state = AuthenticationQueueStateHelpers.ConvertToString(State);
 
-		// The serialized state rides as a query parameter on the host URI, which becomes the
-		// redirect target in the authorization URL.
+		// The serialized state rides as a query parameter on the host URI, which travels as the
+		// state of the authorization URL; the host sends the browser on to it.
 		string Authenticator = new System.UriBuilder(HostUri).WithParameter("state", state).ToString();
 
-        return AuthorizationUrl.ForApplication(Application, Authenticator);
+        return AuthorizationUrl.ForApplication(Application, State: Authenticator);
 	}
 
 	protected override Task ProcessErrorAsync
@@ -79,7 +78,7 @@ public class AuthenticationQueue
                         AccessToken = response.Access_Token
                     };
 
-                    ret = await AuthenticationAgentHelpers.AccessTokenAuthenticationAsync(null, Application.Shard!, OAuth);
+                    ret = await AuthenticationAgentHelpers.AccessTokenAuthenticationAsync(null, Application.Shard!, OAuth, default);
                 }
             }
         }
