@@ -30,9 +30,9 @@ internal class CustomFieldValueCreator : BaseCreator
         {
             // Each lookup in a multi-select becomes its own value, and its position becomes the
             // display order.
-            foreach (var Lookup in Lookups)
+            foreach (var Item in Lookups)
             {
-                var Value = GetLookupValue(Lookup);
+                var Value = GetLookupValue(Item);
 
                 yield return Value;
             }

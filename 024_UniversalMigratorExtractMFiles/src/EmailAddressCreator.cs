@@ -13,7 +13,7 @@ internal class EmailAddressCreator : BaseCreator
 
     public IEnumerable<Frame> Create(string ParentId, string ParentType, System.Collections.Immutable.ImmutableDictionary<long, object?> Properties)
     {
-        // Both entries use display order 1 and are told apart by location, Work versus Alternate.
+        // Both entries use display order 1 and are told apart by location, Work versus Other.
         var Items = new[]
         {
             new
@@ -27,7 +27,7 @@ internal class EmailAddressCreator : BaseCreator
             {
                 Field = App.Fields.Email2,
                 Definition = Property_Email2.Value?.Id,
-                Location = AddressPacketLocation.Alternate,
+                Location = AddressPacketLocation.Other,
                 DisplayOrder = 1,
             },
         };

@@ -14,3 +14,18 @@ internal abstract class NamedPropertyDefinitionApiCache<TSearch>(ImmutableArray<
 
     protected override bool IsMatch(PropertyDefinitionJson Input) => (base.IsMatch(Input) && Input.HasObjectType([Search.Value?.Id]));
 }
+
+/// <summary>
+/// Finds the first property definition of one of the listed data types whose name equals any of
+/// the listed names; null when the vault has none.
+/// </summary>
+internal abstract class NamedPropertyDefinitionApiCache(ImmutableArray<DataType> DataTypes, ImmutableArray<string> Names) : AsyncValue<PropertyDefinitionJson>.FromQuery<PropertyDefinitionApiCache>
+{
+    public ImmutableArray<DataType> DataTypes { get; } = DataTypes;
+
+    public ImmutableArray<string> Names { get; } = Names;
+
+    protected virtual bool IsMatch(PropertyDefinitionJson Input) => DataTypes.Contains(Input.DataType) && Names.Any(x => x.AsText().Equals(Input.Name));
+
+    protected override async Task<PropertyDefinitionJson> GetValueAsync() => Query.Values.Where(x => IsMatch(x)).FirstOrDefault()!;
+}

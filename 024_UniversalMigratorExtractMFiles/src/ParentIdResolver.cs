@@ -114,13 +114,13 @@ internal class ParentIdResolver : AsyncInitializer
     }
 
     /// <summary>
-    /// Only populated multi-select lookups and value lists are considered. A matter wins over a
+    /// Only populated lookups, single and multi-select, are considered. A matter wins over a
     /// client, then a company, then a contact; within a type the first lookup found is taken.
     /// Returns null when none match.
     /// </summary>
     public LookupJson? GetParent(ObjectJson Input)
     {
-        var lookups = C.EmptyIfNull(Input?.Properties).Where(x => x.TypedValue?.HasValue is true && (x.TypedValue.DataType == DataType.MULTISELECTLOOKUP || x.TypedValue.DataType == DataType.MULTISELECTVALUELIST)).SelectMany(x => x.GetLookupValues(), (x, y) => y).ToLookup(x => x.ObjectType);
+        var lookups = C.EmptyIfNull(Input?.Properties).Where(x => x.TypedValue?.HasValue is true && (x.TypedValue.DataType == DataType.MultiSelectLookup || x.TypedValue.DataType == DataType.Lookup)).SelectMany(x => x.GetLookupValues(), (x, y) => y).ToLookup(x => x.ObjectType);
         // If a definition was not found, its id is null and that lookup step yields nothing.
         var parent = lookups.TryGetValue(Matter.Value?.Id).FirstOrDefault() ?? lookups.TryGetValue(Client.Value?.Id).FirstOrDefault() ?? lookups.TryGetValue(Company.Value?.Id).FirstOrDefault() ?? lookups.TryGetValue(Contact.Value?.Id).FirstOrDefault();
 

@@ -31,7 +31,7 @@ internal class PhoneAddressCreator : BaseCreator
             {
                 Field = App.Fields.Phone_Other,
                 Definition = Property_Phone_Other.Value?.Id,
-                Location = AddressPacketLocation.Alternate,
+                Location = AddressPacketLocation.Other,
                 Kind = PhoneAddressPacketKind.Phone,
                 DisplayOrder = 1,
             },

@@ -22,8 +22,8 @@ namespace UniversalMigrator.Extract.MFiles.Wpf
 		#endregion
 		#region Public Properties
 
-		public LoginDataModel Authorization { get; }
-		public ObservableCollection<VaultJson> Authorization_Cabinet_Options { get; }
+		public LoginDataModel Authorization { get; } = new();
+		public ObservableCollection<VaultJson> Authorization_Cabinet_Options { get; } = [];
 		public VaultJson? Authorization_Cabinet_Selected { get; set; }
 		/// <summary>
 		/// The UI binding writes through here; a null from the view (for example while the options

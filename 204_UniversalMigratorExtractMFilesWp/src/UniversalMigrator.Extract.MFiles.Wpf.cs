@@ -85,7 +85,7 @@ namespace UniversalMigrator.Extract.MFiles.Wpf
     public partial class MigrationEngineHost : UniversalMigrator.Wpf.MigrationEngineHostBase, System.Windows.IDataModelGet<UniversalMigrator.Extract.MFiles.Wpf.MigrationEngineModel>, System.Windows.Markup.IComponentConnector
     {
         protected Framework.ILogger Logger { get; }
-        public UniversalMigrator.Extract.MFiles.Wpf.MigrationEngineModel DataModel { get => ((System.Windows.IDataModelGet<UniversalMigrator.Extract.MFiles.Wpf.MigrationEngineModel>)this).DataModel(); }
+        public UniversalMigrator.Extract.MFiles.Wpf.MigrationEngineModel DataModel { get => System.Windows.IDataModelExtensions.DataModel<UniversalMigrator.Extract.MFiles.Wpf.MigrationEngineModel>(this); }
         public MigrationEngineHost(Framework.LogProvider LogProvider, UniversalMigrator.Licensing.LicenseEngine LicenseEngine)
         {
             // Must run first, because Wizard (named in XAML) is read below for its logger.
@@ -93,7 +93,7 @@ namespace UniversalMigrator.Extract.MFiles.Wpf
             DataModel.License_Engine = LicenseEngine;
 
             // LogProvider may be null, and in that case no UI logger is created.
-            var UserInterfaceLogProvider = LogProvider?.CreateLogger(GetType(), category: null, FallbackBehavior: Framework.LogFactoryIsolation.Category);
+            var UserInterfaceLogProvider = LogProvider?.CreateLogger(GetType());
             // Entries go to both the wizard's logger and the UI logger.
             Logger = new[] { Wizard.Logger, UserInterfaceLogProvider }.Aggregate().Build();
         }
@@ -120,19 +120,19 @@ namespace UniversalMigrator.Extract.MFiles.Wpf
             // Options are built fresh for each sign-in, so bot-clicker and interactive settings
             // never mix. The shard comes from the current authorization.
             MigrationEngineOptions Options = new MigrationEngineOptions() { License_Engine = DataModel.License_Engine };
-            Options.Authorization_Shard = new() { Enabled = true, Value = DataModel.Authorization.Shard };
+            Options = Options with { Authorization_Shard = new() { Enabled = true, Value = DataModel.Authorization.Shard } };
             // Only the automated browser sign-in uses the URL invoker cache path.
-            Options.Authorization_UrlInvoker_CachePath = DataModel.Authorization.IAuthorization_UrlInvoker_CachePath_BotClicker();
-            Options.Authorization_BotClicker = new() { Enabled = true };
+            Options = Options with { Authorization_UrlInvoker_CachePath = DataModel.Authorization.IAuthorization_UrlInvoker_CachePath_BotClicker() };
+            Options = Options with { Authorization_BotClicker = new() { Enabled = true } };
             await StartAuthenticationAsync(sender, e, Options);
         }
 
         private async void StartUserAuthentication(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
             MigrationEngineOptions Options = new MigrationEngineOptions() { License_Engine = DataModel.License_Engine };
-            Options.Authorization_Shard = new() { Enabled = true, Value = DataModel.Authorization.Shard };
+            Options = Options with { Authorization_Shard = new() { Enabled = true, Value = DataModel.Authorization.Shard } };
             // Interactive sign-in passes the users chosen for user login mode.
-            Options.Authorization_Users = new() { Enabled = true, Value = DataModel.Authorization.LoginMode_IsUser_Values() };
+            Options = Options with { Authorization_Users = new() { Enabled = true, Value = DataModel.Authorization.LoginMode_IsUser_Values() } };
             await StartAuthenticationAsync(sender, e, Options);
         }
 

@@ -81,6 +81,10 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 		return Frame.PrefixId("group", Id);
 	}
 
+	protected static string GetAuthorityId(string Id) {
+		return Frame.PrefixId("authority", Id);
+	}
+
 	protected static string GetSiteId(string Id) {
 		return Frame.PrefixId("site", Id);
 	}

@@ -62,8 +62,8 @@ internal class CustomFieldDefinitionAgent : Agent<PropertyJson, Include_Any>
                         Subject = Input.Title ?? "",
                         Description = Input.Description ?? "",
                         Cardinality = Input.IsMultiValued
-                                          ? CustomFieldDefinitionPacketCardinality.Multiple_Values
-                                          : CustomFieldDefinitionPacketCardinality.Single_Value,
+                                          ? CustomFieldDefinitionPacketCardinality.ManyValues
+                                          : CustomFieldDefinitionPacketCardinality.OneValue,
                         Parent =
                         {
                             Type = pt,

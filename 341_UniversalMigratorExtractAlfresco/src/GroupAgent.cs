@@ -25,34 +25,40 @@ internal class GroupAgent : Agent<GroupJson, Include_Any>
         // The two blocks are independent; switching both off makes the group yield nothing.
         if (Include_UserCategory.IsEnabled())
         {
-            yield return await new UserCategoryPacket()
+            yield return new Frame<UserCategoryPacket>()
             {
-                Id = id,
-                Subject = Input.DisplayName ?? "Unnamed Private Messaging Folder",
-                ParentUserCategory = GetGroupId(Input.ParentIds.Coalesce()),
+                Original =
+                {
+                    Id = id,
+                    Subject = Input.DisplayName ?? "Unnamed Private Messaging Folder",
+                    ParentUserCategory = { Id = GetGroupId(Input.ParentIds.Coalesce()) },
+                },
 
                 Source =
                 {
                     Content = Serialize(Input),
                     View_Url = GetViewUrl(Input)
                 }
-            }.CreateAsync();
+            }.Create();
         }
 
         if (Include_ContactCategory.IsEnabled())
         {
-            yield return await new ContactCategoryPacket()
+            yield return new Frame<ContactCategoryPacket>()
             {
-                Id = id,
-                Subject = Input.DisplayName ?? "Unnamed Private Messaging Folder",
-                ParentContactCategory = GetGroupId(Input.ParentIds.Coalesce()),
+                Original =
+                {
+                    Id = id,
+                    Subject = Input.DisplayName ?? "Unnamed Private Messaging Folder",
+                    ParentContactCategory = { Id = GetGroupId(Input.ParentIds.Coalesce()) },
+                },
 
                 Source =
                 {
                     Content = Serialize(Input),
                     View_Url = GetViewUrl(Input)
                 }
-            }.CreateAsync();
+            }.Create();
         }
     }
 

@@ -28,7 +28,7 @@ internal class GroupMemberAgent : Agent<GroupMemberJson, Include_Any>
 
         // Users resolve through their person id; any other member type, such as a nested group,
         // resolves through its authority id.
-        var personId = Input.MemberType == GroupMemberJsonMemberType.User
+        var personId = Input.MemberType == GroupMemberJsonMemberType.Person
             ? GetPersonId(Input.Id)
             : GetAuthorityId(Input.Id);
 
@@ -43,15 +43,18 @@ internal class GroupMemberAgent : Agent<GroupMemberJson, Include_Any>
 
         if (Include_UserCategoryParticipatingUser.IsEnabled())
         {
-            yield return await new UserCategoryParticipatingEntityPacket()
+            yield return new Frame<UserCategoryParticipatingEntityPacket>()
             {
-                Id = id,
-                UserCategory = groupId,
-
-                Participant =
+                Original =
                 {
-                    Type = MigrationDbContextTables.UserPacket,
-                    Id = personId
+                    Id = id,
+                    UserCategory = { Id = groupId },
+
+                    Participant =
+                    {
+                        Type = MigrationDbContextTables.UserPacket,
+                        Id = personId
+                    },
                 },
 
                 Source =
@@ -59,20 +62,23 @@ internal class GroupMemberAgent : Agent<GroupMemberJson, Include_Any>
                     Content = Serialize(Input),
                     View_Url = GetViewUrl(Input)
                 }
-            }.CreateAsync();
+            }.Create();
         }
 
         if (Include_ContactCategoryParticipatingContact.IsEnabled())
         {
-            yield return await new ContactCategoryParticipatingEntityPacket()
+            yield return new Frame<ContactCategoryParticipatingEntityPacket>()
             {
-                Id = id,
-                ContactCategory = groupId,
-
-                Participant =
+                Original =
                 {
-                    Type = MigrationDbContextTables.ContactPacket,
-                    Id = personId
+                    Id = id,
+                    ContactCategory = { Id = groupId },
+
+                    Participant =
+                    {
+                        Type = MigrationDbContextTables.ContactPacket,
+                        Id = personId
+                    },
                 },
 
                 Source =
@@ -80,7 +86,7 @@ internal class GroupMemberAgent : Agent<GroupMemberJson, Include_Any>
                     Content = Serialize(Input),
                     View_Url = GetViewUrl(Input)
                 }
-            }.CreateAsync();
+            }.Create();
         }
     }
 

@@ -25,7 +25,7 @@ internal class PersonAgent : Agent<RecordType, Include_Any> {
 		// the contact with the same PersonId.
 		string PolymorphicParent = MigrationDbContextTables.ContactPacket;
 
-		if (Include_User) {
+		if (Include_User.IsEnabled()) {
 			Frame<UserPacket> Packet = new Frame<UserPacket>() {
 				Original = {
 					Status = Input.Enabled ? PacketStatus.Active : PacketStatus.Inactive,
@@ -47,7 +47,7 @@ internal class PersonAgent : Agent<RecordType, Include_Any> {
 			yield return Packet.Create();
 		}
 
-		if (Include_Contact) {
+		if (Include_Contact.IsEnabled()) {
 			Frame<ContactPacket> Packet = new Frame<ContactPacket>() {
 				Original = {
 					Status = Input.Enabled ? PacketStatus.Active : PacketStatus.Inactive,
@@ -67,7 +67,7 @@ internal class PersonAgent : Agent<RecordType, Include_Any> {
 			yield return Packet.Create();
 		}
 
-		if (Include_ContactEmailAddress) {
+		if (Include_ContactEmailAddress.IsEnabled()) {
 			// ComponentId is combined with PersonId into the child Id, so each entry needs a
 			// distinct, stable ComponentId for repeated runs to map to the same record; reordering
 			// or renumbering changes the Ids.
@@ -76,7 +76,7 @@ internal class PersonAgent : Agent<RecordType, Include_Any> {
 			) }) {
 				// CreateIfValid yields nothing for an invalid frame, so a person without an email
 				// produces no email record rather than an empty one.
-				if (Frame<EmailAddressPacket>.CreateIfValid(new() {
+				if (new Frame<EmailAddressPacket>() {
 					Original = {
 						Id = Frame.AggregateId(PersonId, ComponentId),
 						DisplayOrder = DisplayOrder,
@@ -84,20 +84,20 @@ internal class PersonAgent : Agent<RecordType, Include_Any> {
 						Value = Email ?? default!,
 						Parent = PolymorphicIds.From(PersonId, PolymorphicParent),
 					}
-				}) is { } Packet) {
+				}.CreateIfValid() is { } Packet) {
 					yield return Packet;
 				}
 			}
 		}
 
-		if (Include_ContactPhoneNumber) {
+		if (Include_ContactPhoneNumber.IsEnabled()) {
 			// Mobile and work phone both use DisplayOrder 1; they are told apart by Location and
 			// by ComponentId "0" and "1".
 			foreach ((string ComponentId, string Phone, AddressPacketLocation Location, PhoneAddressPacketKind Kind, int DisplayOrder) in new (string, string, AddressPacketLocation, PhoneAddressPacketKind, int)[] {
 				("0", Input.Mobile, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Voice, 1),
 				("1", Input.Telephone, AddressPacketLocation.Work, PhoneAddressPacketKind.Voice, 1)
 			}) {
-				if (Frame<PhoneAddressPacket>.CreateIfValid(new() {
+				if (new Frame<PhoneAddressPacket>() {
 					Original = {
 						Id = Frame.AggregateId(PersonId, ComponentId),
 						Kind = Kind,
@@ -106,13 +106,13 @@ internal class PersonAgent : Agent<RecordType, Include_Any> {
 						PhoneNumber = Phone ?? default!,
 						Parent = PolymorphicIds.From(PersonId, PolymorphicParent),
 					}
-				}) is { } Packet) {
+				}.CreateIfValid() is { } Packet) {
 					yield return Packet;
 				}
 			}
 		}
 
-		if (Include_ContactSocialAddress) {
+		if (Include_ContactSocialAddress.IsEnabled()) {
 			// Skype, Google and the instant message handle are ordered 1 to 3 and all filed under
 			// Location Other; only the Platform value distinguishes them.
 			foreach ((string ComponentId, string Value, string Platform, AddressPacketLocation Location, int DisplayOrder) in new (string, string, string, AddressPacketLocation, int)[] {
@@ -120,7 +120,7 @@ internal class PersonAgent : Agent<RecordType, Include_Any> {
 				("1", Input.GoogleId, SocialAddressPacketPlatforms.Google, AddressPacketLocation.Other, 2),
 				("2", Input.InstantMessageId, SocialAddressPacketPlatforms.Other, AddressPacketLocation.Other, 3)
 			}) {
-				if (Frame<SocialAddressPacket>.CreateIfValid(new() {
+				if (new Frame<SocialAddressPacket>() {
 					Original = {
 						Id = Frame.AggregateId(PersonId, ComponentId),
 						DisplayOrder = DisplayOrder,
@@ -129,13 +129,13 @@ internal class PersonAgent : Agent<RecordType, Include_Any> {
 						Platform = Platform,
 						Parent = PolymorphicIds.From(PersonId, PolymorphicParent),
 					}
-				}) is { } Packet) {
+				}.CreateIfValid() is { } Packet) {
 					yield return Packet;
 				}
 			}
 		}
 
-		if (Include_ContactPostalAddress) {
+		if (Include_ContactPostalAddress.IsEnabled()) {
 			// Every street and the post code come from the person's company, so a person without a
 			// company gives all nulls and the postal record then depends on CreateIfValid
 			// rejecting it.
@@ -144,7 +144,7 @@ internal class PersonAgent : Agent<RecordType, Include_Any> {
 			) }) {
 				// The three street lines are passed separately to WithStreets instead of being set
 				// on the frame directly.
-				if (PostalAddressPackets.WithStreets(new() {
+				if (PostalAddressPackets.WithStreets(new Frame<PostalAddressPacket>() {
 					Original = {
 						Id = Frame.AggregateId(PersonId, ComponentId),
 						DisplayOrder = DisplayOrder,
@@ -159,15 +159,15 @@ internal class PersonAgent : Agent<RecordType, Include_Any> {
 		}
 
 		// Employer and job title are stored as custom field values whose Id uses the field name
-		// instead of a numeric component, for example PersonId with Employer.
-		if (Include_ContactCustomFieldValue) {
+		// instead of a numeric component, for example PersonId with Employer_Name.
+		if (Include_ContactCustomFieldValue.IsEnabled()) {
 			string? AddressOrganization = Input.Company?.Organization;
 			string? AddressJobTitle = Input.JobTitle;
 			foreach ((string CustomFieldName, string? Value) in new (string, string?)[] {
-				(CustomFieldDefinitionPacketNames.Employer, AddressOrganization),
+				(CustomFieldDefinitionPacketNames.Employer_Name, AddressOrganization),
 				(CustomFieldDefinitionPacketNames.Job_Title, AddressJobTitle)
 			}) {
-				if (Frame<CustomFieldValuePacket>.CreateIfValid(new() {
+				if (new Frame<CustomFieldValuePacket>() {
 					Original = {
 						Id = Frame.AggregateId(PersonId, CustomFieldName),
 						Value = Value ?? default!,
@@ -176,7 +176,7 @@ internal class PersonAgent : Agent<RecordType, Include_Any> {
 							Id = GetStaticCustomFieldDefinitionId(PolymorphicParent, CustomFieldName)
 						}
 					}
-				}) is { } Packet) {
+				}.CreateIfValid() is { } Packet) {
 					yield return Packet;
 				}
 			}

@@ -30,7 +30,7 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
             {
                 // A missing site id or title becomes an empty string, never null; Subject and
                 // Description both take the title.
-                Frame<MatterPacket> TagPacket = new()
+                Frame<MatterPacket> TagPacket = new Frame<MatterPacket>()
                 {
                     Original =
                     {

@@ -27,7 +27,7 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
             {
                 // The packet id aggregates matter id then user id, so one user in one site always
                 // maps to the same id; the same user in two sites gives two ids.
-                Frame<MatterParticipatingEntityPacket> MatterParticipatingUserPacket = new()
+                Frame<MatterParticipatingEntityPacket> MatterParticipatingUserPacket = new Frame<MatterParticipatingEntityPacket>()
                 {
                     Original =
                     {

@@ -26,13 +26,13 @@ internal class StaticDataAgent: Agent<object, Include_Any> {
 		(PacketStatus Status, string ParentType, string Name, string Kind)[] custoemFieldTuples =
 			[
 				(
-					Status: PacketStatus.New,
+					Status: PacketStatus.Active,
 					ParentType: MigrationDbContextTables.ContactPacket,
 					Name: CustomFieldDefinitionPacketNames.Employer_Name,
 					Kind: CustomFieldDefinitionPacketKind.TextLine
 				),
 				(
-					Status: PacketStatus.New,
+					Status: PacketStatus.Active,
 					ParentType: MigrationDbContextTables.ContactPacket,
 					Name: CustomFieldDefinitionPacketNames.Job_Title,
 					Kind: CustomFieldDefinitionPacketKind.TextLine

@@ -24,7 +24,7 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 
             if (Include_Tag.IsEnabled())
             {
-                Frame<TagPacket> TagPacket = new()
+                Frame<TagPacket> TagPacket = new Frame<TagPacket>()
                 {
                     Original =
                     {

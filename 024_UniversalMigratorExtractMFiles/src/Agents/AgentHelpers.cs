@@ -101,4 +101,8 @@ internal static class AgentHelpers
         }
         return value;
     }
+
+    public static Exception NoDisplayIdException(ValueListItemJson Input) => new InvalidOperationException($"Value list item {Input.Id} of value list {Input.ValueListId} has no display id.");
+
+    public static Exception NoNameException(ValueListItemJson Input) => new InvalidOperationException($"Value list item {Input.Id} of value list {Input.ValueListId} has no name.");
 }

@@ -75,23 +75,23 @@ internal class CustomFieldDefinitionAgent : Agent<PropertyDefinitionJson, Includ
                 // fixed kind; unmapped data types become Unknown instead of failing.
                 string Kind = Input.DataType switch
                 {
-                    DataType.Text => CustomFieldDefinitionPacketKind.TextLine,
+                    DataType.TextLine => CustomFieldDefinitionPacketKind.TextLine,
                     DataType.Integer => CustomFieldDefinitionPacketKind.Integer,
-                    DataType.FloatingPoint => CustomFieldDefinitionPacketKind.Number,
+                    DataType.Double => CustomFieldDefinitionPacketKind.Number,
                     DataType.Date => CustomFieldDefinitionPacketKind.Date,
                     DataType.Time => CustomFieldDefinitionPacketKind.Time,
                     DataType.Timestamp => CustomFieldDefinitionPacketKind.DateTime,
                     DataType.Boolean => CustomFieldDefinitionPacketKind.CheckBox,
                     DataType.Lookup => ParentIdResolver.GetCustomType(Input.ValueList).CustomType,
                     DataType.MultiSelectLookup => ParentIdResolver.GetCustomType(Input.ValueList).CustomType,
-                    DataType.ExternalObject => CustomFieldDefinitionPacketKind.Integer,
-                    DataType.ExtendedTimestamp => CustomFieldDefinitionPacketKind.DateTime,
-                    DataType.MultiLineText => CustomFieldDefinitionPacketKind.TextArea,
+                    DataType.Long => CustomFieldDefinitionPacketKind.Integer,
+                    DataType.FILETIME => CustomFieldDefinitionPacketKind.DateTime,
+                    DataType.TextArea => CustomFieldDefinitionPacketKind.TextArea,
                     _ => CustomFieldDefinitionPacketKind.Unknown,
                 };
                 // Only multi-select lookups hold several values; every other data type, single
-                // lookup included, is marked List.
-                CustomFieldDefinitionPacketCardinality Cardinality = Input.DataType is DataType.MultiSelectLookup ? CustomFieldDefinitionPacketCardinality.Sequence : CustomFieldDefinitionPacketCardinality.List;
+                // lookup included, holds one value.
+                CustomFieldDefinitionPacketCardinality Cardinality = Input.DataType is DataType.MultiSelectLookup ? CustomFieldDefinitionPacketCardinality.ManyValues : CustomFieldDefinitionPacketCardinality.OneValue;
                 yield return (new Frame<CustomFieldDefinitionPacket>
                 {
                     Original =

@@ -33,7 +33,7 @@ internal class DocumentCategoryAgent : Agent<ValueListItemJson, Include_Any>
             {
                 Original =
                 {
-                    Status = Input.IsDeleted == false ? PacketStatus.Default : PacketStatus.Deleted,
+                    Status = Input.IsDeleted == false ? PacketStatus.Active : PacketStatus.Deleted,
                     Id = objectId,
                     ReferenceCode = Input.DisplayId ?? ExceptionMessages.Unnamed,
                     Subject = Input.Name ?? ExceptionMessages.Unnamed,

@@ -32,7 +32,7 @@ internal class PracticeAreaAgent : Agent<ValueListItemJson, Include_Any>
             {
                 Original =
                 {
-                    Status = Input.IsDeleted ? PacketStatus.Deleted : PacketStatus.Migrate,
+                    Status = Input.IsDeleted ? PacketStatus.Deleted : PacketStatus.Active,
                     Id = Id,
                     ReferenceCode = Input.DisplayId ?? throw AgentHelpers.NoDisplayIdException(Input),
                     Subject = Input.Name ?? throw AgentHelpers.NoNameException(Input)

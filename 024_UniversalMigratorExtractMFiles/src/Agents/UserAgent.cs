@@ -36,7 +36,7 @@ internal class UserAgent : Agent<ValueListItemJson, Include_Any>
             {
                 Original =
                 {
-                    Status = Input.IsDeleted ? PacketStatus.Inactive : PacketStatus.Migrate,
+                    Status = Input.IsDeleted ? PacketStatus.Inactive : PacketStatus.Active,
                     Id = Id,
                     ReferenceCode = Input.DisplayId ?? throw AgentHelpers.NoDisplayIdException(Input),
                     FullName = Input.Name ?? throw AgentHelpers.NoNameException(Input),

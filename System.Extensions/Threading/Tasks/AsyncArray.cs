@@ -3,7 +3,7 @@ namespace System.Threading.Tasks;
 /// <summary>
 /// Loads a list of values once (see <see cref="AsyncInitializer"/>) and keeps it in <see cref="Values"/>.
 /// </summary>
-public abstract class AsyncArray<T> : AsyncInitializer
+public abstract partial class AsyncArray<T> : AsyncInitializer
 {
 	/// <summary>
 	/// The loaded values, in the order they were read; empty until the load is done.

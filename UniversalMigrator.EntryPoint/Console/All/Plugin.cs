@@ -13,7 +13,9 @@ namespace UniversalMigrator.EntryPoint.Console.All
         public static ExtensionPipelineBuilder Register(ExtensionPipelineBuilder Builder)
         {
             return Builder
+            .EngineIsScriptable<UniversalMigrator.Extract.Alfresco.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Folder.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.MFiles.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Folder.MigrationEngineOptions>()
             ;
         }
