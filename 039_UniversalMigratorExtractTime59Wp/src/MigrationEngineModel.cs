@@ -12,7 +12,7 @@ namespace UniversalMigrator.Extract.Time59.Wpf {
 		/// </summary>
 		protected override string AppName => "Time59";
 
-		public LoginDataModel Authorization { get; }
+		public LoginDataModel Authorization { get; } = new();
 
 		/// <summary>
 		/// Builds a new options object on each call from the model's current selections, so later
@@ -23,7 +23,7 @@ namespace UniversalMigrator.Extract.Time59.Wpf {
 			Include_OutputLog_CachePath = IInclude_OutputLog_CachePath(),
 			Project_Database = IProject_Database(),
 			Project_Create = IProject_Create(),
-			Authorization_ApiClients = new Agents.Authorization_ApiClients<Connectivity.Time59.ApiClient>() {
+			Authorization_ApiClients = new UniversalMigrator.Agents.Authorization_ApiClients<Connectivity.Time59.ApiClient>() {
 				Enabled = true, Value = Authorization.Authorization_ApiClients.WhereIsNotNull().ToImmutableArray()
 			},
 			Include_User = IInclude_User(),

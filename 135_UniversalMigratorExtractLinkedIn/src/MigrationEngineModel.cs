@@ -12,7 +12,7 @@ namespace UniversalMigrator.Extract.LinkedIn.Wpf
     #region Partial
         :ExtractorDataModel
     {
-        private LoginDataModel? mAuthorization;
+        private LoginDataModel? mAuthorization = new();
 
         public LoginDataModel? Authorization => mAuthorization;
 

@@ -34,7 +34,7 @@ public class AuthenticationBrowser : AuthenticationBrowser<ApiClient>
                 .Where(x => x.Name.AsText().Equals(ApiClientTokenNames.AccessTokenCookie) && x.Domain.AsText().EndsWith(Shard.HostName))
                 .FirstOrDefault();
             // Every cookie in the browser is passed on, not only the two token cookies.
-            var cxs = new List<Cookie>();
+            var cxs = new List<System.Net.Cookie>();
             foreach (var item in cookies)
                 cxs.Add(item.ToHttpCookie());
             var sessionId = sessionIdCookie?.Value;

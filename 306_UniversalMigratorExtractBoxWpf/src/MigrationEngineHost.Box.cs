@@ -25,7 +25,7 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
 	{
 		InitializeComponent();
 		DataModel.License_Engine = LicenseEngine;
-		var log = LogProvider?.CreateLogger(GetType(), null, LogFactoryIsolation.Isolated);
+		var log = LogProvider?.CreateLogger(GetType(), null, LogFactoryIsolation.ByRequest);
 		// Messages go both to the wizard's log and to this screen's isolated log; a null provider
 		// leaves only the wizard's.
 		Logger = new ILogger[] { Wizard.Logger, log }.Aggregate().Build();

@@ -29,13 +29,13 @@ namespace UniversalMigrator.Extract.Box.Wpf
 		{
 			get;
 			private set;
-		}
+		} = new();
 
 		public ObservableCollection<UniversalMigrator.Wpf.GraphNodeBase> RootGraphNodeContainer
 		{
 			get;
 			private set;
-		}
+		} = new();
 
 		/// <summary>
 		/// This starts as an empty collection, so the scope getter never enumerates null, even
@@ -73,34 +73,34 @@ namespace UniversalMigrator.Extract.Box.Wpf
 				Include_OutputLog_CachePath = IInclude_OutputLog_CachePath(),
 				Project_Database = IProject_Database(),
 				Project_Create = IProject_Create(),
+				Authorization_ApiClients = new Authorization_ApiClients<ApiClient>
+				{
+					Enabled = true,
+					Value = Authorization.Authorization_ApiClients.WhereIsNotNull().ToImmutableArray(),
+				},
+				// The folder scope comes only from the selected drives, not from
+				// RootGraphNodeContainer.
+				Include_Folders = Authorization_Scope_Drives_Get(),
+				Include_UserCategory = IInclude_UserCategory(),
+				Include_UserCategoryParticipatingUser = IInclude_UserCategoryParticipatingUser(),
+				Include_User = IInclude_User(),
+				Include_DocumentDrive = IInclude_DocumentDrive(),
+				Include_DocumentFile = IInclude_DocumentFile(),
+				Include_DocumentFileNote = IInclude_DocumentFileNote(),
+				Include_DocumentFileCustomFieldCategory = IInclude_DocumentFileCustomFieldCategory(),
+				Include_DocumentFileCustomFieldCategoryParticipatingCustomFieldDefinition = IInclude_DocumentFileCustomFieldCategoryParticipatingCustomFieldDefinition(),
+				Include_DocumentFileCustomFieldDefinition = IInclude_DocumentFileCustomFieldDefinition(),
+				Include_DocumentFileCustomFieldPreset = IInclude_DocumentFileCustomFieldPreset(),
+				Include_DocumentFileCustomFieldValue = IInclude_DocumentFileCustomFieldValue(),
+				Include_DocumentFileVersion = IInclude_DocumentFileVersion(),
+				Include_DocumentFolder = IInclude_DocumentFolder(),
+				Include_DocumentFolderCustomFieldCategory = IInclude_DocumentFolderCustomFieldCategory(),
+				Include_DocumentFolderCustomFieldCategoryParticipatingCustomFieldDefinition = IInclude_DocumentFolderCustomFieldCategoryParticipatingCustomFieldDefinition(),
+				Include_DocumentFolderCustomFieldDefinition = IInclude_DocumentFolderCustomFieldDefinition(),
+				Include_DocumentFolderCustomFieldPreset = IInclude_DocumentFolderCustomFieldPreset(),
+				Include_DocumentFolderCustomFieldValue = IInclude_DocumentFolderCustomFieldValue(),
+				Include_DocumentContent_CachePath = IInclude_DocumentContent_CachePath(),
 			};
-			options.Authorization_ApiClients = new Authorization_ApiClients<ApiClient>
-			{
-				Enabled = true,
-				Value = Authorization.Authorization_ApiClients.WhereIsNotNull().ToImmutableArray(),
-			};
-			// The folder scope comes only from the selected drives, not from
-			// RootGraphNodeContainer.
-			options.Include_Folders = Authorization_Scope_Drives_Get();
-			options.Include_UserCategory = IInclude_UserCategory();
-			options.Include_UserCategoryParticipatingUser = IInclude_UserCategoryParticipatingUser();
-			options.Include_User = IInclude_User();
-			options.Include_DocumentDrive = IInclude_DocumentDrive();
-			options.Include_DocumentFile = IInclude_DocumentFile();
-			options.Include_DocumentFileNote = IInclude_DocumentFileNote();
-			options.Include_DocumentFileCustomFieldCategory = IInclude_DocumentFileCustomFieldCategory();
-			options.Include_DocumentFileCustomFieldCategoryParticipatingCustomFieldDefinition = IInclude_DocumentFileCustomFieldCategoryParticipatingCustomFieldDefinition();
-			options.Include_DocumentFileCustomFieldDefinition = IInclude_DocumentFileCustomFieldDefinition();
-			options.Include_DocumentFileCustomFieldPreset = IInclude_DocumentFileCustomFieldPreset();
-			options.Include_DocumentFileCustomFieldValue = IInclude_DocumentFileCustomFieldValue();
-			options.Include_DocumentFileVersion = IInclude_DocumentFileVersion();
-			options.Include_DocumentFolder = IInclude_DocumentFolder();
-			options.Include_DocumentFolderCustomFieldCategory = IInclude_DocumentFolderCustomFieldCategory();
-			options.Include_DocumentFolderCustomFieldCategoryParticipatingCustomFieldDefinition = IInclude_DocumentFolderCustomFieldCategoryParticipatingCustomFieldDefinition();
-			options.Include_DocumentFolderCustomFieldDefinition = IInclude_DocumentFolderCustomFieldDefinition();
-			options.Include_DocumentFolderCustomFieldPreset = IInclude_DocumentFolderCustomFieldPreset();
-			options.Include_DocumentFolderCustomFieldValue = IInclude_DocumentFolderCustomFieldValue();
-			options.Include_DocumentContent_CachePath = IInclude_DocumentContent_CachePath();
 			return options;
 		}
 	}

@@ -62,7 +62,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 
             packet.Original.Id = dynamicJsonId;
 
-            packet.Original.Kind = ContactPacketKind.Contact;
+            packet.Original.Kind = ContactPacketKind.Person;
 
             packet.Original.FirstName = Input.FirstName.Coalesce();
             packet.Original.LastName = Input.LastName.Coalesce();

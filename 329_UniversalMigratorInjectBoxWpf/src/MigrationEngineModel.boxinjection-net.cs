@@ -25,10 +25,7 @@ namespace UniversalMigrator.Inject.Box.Wpf
   [NotifyPropertyChanged]
   public class MigrationEngineModel : InjectorDataModel
   {
-    /// <summary>
-    /// Never assigned in the shown code, so Authorization reads whatever this field holds.
-    /// </summary>
-    private UniversalMigrator.Connectivity.Box.Wpf.LoginDataModel loginData;
+    private UniversalMigrator.Connectivity.Box.Wpf.LoginDataModel loginData = new();
     protected override string AppName
     {
       get
@@ -47,27 +44,29 @@ namespace UniversalMigrator.Inject.Box.Wpf
     public MigrationEngineOptions ToOptions()
     {
       // Builds a fresh options object on each call, so callers never share state between runs.
-      MigrationEngineOptions options = new MigrationEngineOptions();
-      ((MigrationEngineOptionsBase) options).License_Engine = this.License_Engine;
-      ((MigrationEngineOptionsBase) options).Include_OutputLog_CachePath = this.IInclude_OutputLog_CachePath();
-      ((MigrationEngineOptionsBase) options).Project_Database = this.IProject_Database();
-      ((MigrationEngineOptionsBase) options).Project_Create = this.IProject_Create();
-      // Always enabled, so the login's API clients are passed on every run; the array is a
-      // snapshot taken when ToOptions runs, so later edits to the login do not change these
-      // options.
-      options.Authorization_ApiClients = new Authorization_ApiClients<ApiClient>
+      MigrationEngineOptions options = new MigrationEngineOptions
       {
-        Enabled = true,
-        Value = ((AuthenticationDataModel<ApiClient>) this.Authorization).Authorization_ApiClients.ToImmutableArray()
+        License_Engine = this.License_Engine,
+        Include_OutputLog_CachePath = this.IInclude_OutputLog_CachePath(),
+        Project_Database = this.IProject_Database(),
+        Project_Create = this.IProject_Create(),
+        // Always enabled, so the login's API clients are passed on every run; the array is a
+        // snapshot taken when ToOptions runs, so later edits to the login do not change these
+        // options.
+        Authorization_ApiClients = new Authorization_ApiClients<ApiClient>
+        {
+          Enabled = true,
+          Value = ((AuthenticationDataModel<ApiClient>) this.Authorization).Authorization_ApiClients.ToImmutableArray()
+        },
+        // Each setting below comes from the matching value chosen in the view.
+        Data_Insert = this.IData_Insert(),
+        Data_Update = this.IData_Update(),
+        Include_UserCategory = this.IInclude_UserCategory(),
+        Include_UserCategoryParticipatingUser = this.IInclude_UserCategoryParticipatingUser(),
+        Include_User = this.IInclude_User(),
+        Include_DocumentFolder = this.IInclude_DocumentFolder(),
+        Include_DocumentFile = this.IInclude_DocumentFile(),
       };
-      // Each setting below comes from the matching value chosen in the view.
-      options.Data_Insert = this.IData_Insert();
-      options.Data_Update = this.IData_Update();
-      options.Include_UserCategory = this.IInclude_UserCategory();
-      options.Include_UserCategoryParticipatingUser = this.IInclude_UserCategoryParticipatingUser();
-      options.Include_User = this.IInclude_User();
-      options.Include_DocumentFolder = this.IInclude_DocumentFolder();
-      options.Include_DocumentFile = this.IInclude_DocumentFile();
       return options;
     }
   }

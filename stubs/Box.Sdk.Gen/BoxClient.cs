@@ -40,7 +40,7 @@ public class BoxClient
 		Auth = auth;
 		NetworkSession = networkSession ?? new();
 
-		var Network = new BoxNetwork(auth);
+		var Network = new BoxNetwork(auth, NetworkSession);
 		Folders = new FoldersManager(Network);
 		Files = new FilesManager(Network);
 		Downloads = new DownloadsManager(Network);

@@ -26,7 +26,7 @@ namespace UniversalMigrator.Extract.Time59.Agents
         {
             var InvoiceId = $"{Input.Id}";
 
-            if (Include_ArInvoice is { IsEnabled: true })
+            if (Include_ArInvoice.IsEnabled())
             {
                 // Paid is the net of every allocation on this invoice, applied minus refunded. For
                 // allocations of 80 applied with 10 refunded and 50 applied, Paid is 120.
@@ -62,7 +62,7 @@ namespace UniversalMigrator.Extract.Time59.Agents
 
             // The link reuses the invoice id as its own id, so each invoice gets at most one
             // contact link.
-            if (Include_ArInvoiceRelatedContact is { IsEnabled: true })
+            if (Include_ArInvoiceRelatedContact.IsEnabled())
             {
                 var RelatedToId = $"{Input.ContactId}";
                 // The contact id is paired with the contact table so the polymorphic reference

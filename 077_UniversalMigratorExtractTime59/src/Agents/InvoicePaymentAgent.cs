@@ -23,7 +23,7 @@ namespace UniversalMigrator.Extract.Time59.Agents
         {
             var PaymentId = $"{Input.Id}";
 
-            if (Include_ArPayment is { IsEnabled: true })
+            if (Include_ArPayment.IsEnabled())
             {
                 // Refund variants map to the same kind as their base method, so direction is not
                 // carried by Kind. Moves in and out share one kind. Any type not listed, including

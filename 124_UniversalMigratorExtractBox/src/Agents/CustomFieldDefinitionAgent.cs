@@ -47,9 +47,9 @@ internal class CustomFieldDefinitionAgent : Agent<MetadataTemplate, Include_Any>
                 Frame.Original.Id = frameId;
                 Frame.Original.ReferenceCode = Input.TemplateKey ?? global::u0012.v.u000F();
                 Frame.Original.Subject = Input.DisplayName ?? global::u0012.v.u000F();
-                // A missing Hidden flag counts as false, so the category is Shown unless the
+                // A missing Hidden flag counts as false, so the category is Visible unless the
                 // template is explicitly hidden.
-                Frame.Original.Visibility = ((!Input.Hidden.GetValueOrDefault()) ? CustomFieldCategoryPacketVisibility.Shown : CustomFieldCategoryPacketVisibility.Hidden);
+                Frame.Original.Visibility = ((!Input.Hidden.GetValueOrDefault()) ? CustomFieldCategoryPacketVisibility.Visible : CustomFieldCategoryPacketVisibility.Hidden);
                 Frame.Original.Parent.Type = itemType;
                 Frame.Source.Content = Serialize(Input);
                 yield return Frame.Create();
@@ -96,7 +96,7 @@ internal class CustomFieldDefinitionAgent : Agent<MetadataTemplate, Include_Any>
                     // Multiselect fields are always Multiple; taxonomy fields are Multiple only
                     // when OptionsRules.MultiSelect is true, and a missing OptionsRules counts as
                     // Single. Every other type is Single, including enum.
-                    CustomFieldDefinitionPacketCardinality cardinality = (((current.Type?.Value == MetadataTemplateFieldsTypeField.Multiselect) || ((current.Type?.Value == MetadataTemplateFieldsTypeField.Taxonomy) && (current.OptionsRules?.MultiSelect).GetValueOrDefault())) ? CustomFieldDefinitionPacketCardinality.Multiple : CustomFieldDefinitionPacketCardinality.Single);
+                    CustomFieldDefinitionPacketCardinality cardinality = (((current.Type?.Value == MetadataTemplateFieldsTypeField.Multiselect) || ((current.Type?.Value == MetadataTemplateFieldsTypeField.Taxonomy) && (current.OptionsRules?.MultiSelect).GetValueOrDefault())) ? CustomFieldDefinitionPacketCardinality.ManyValues : CustomFieldDefinitionPacketCardinality.OneValue);
                     Frame<CustomFieldDefinitionPacket> Frame2 = new Frame<CustomFieldDefinitionPacket>();
                     Frame2.Original.Id = text;
                     Frame2.Original.Kind = type;
@@ -104,8 +104,8 @@ internal class CustomFieldDefinitionAgent : Agent<MetadataTemplate, Include_Any>
                     Frame2.Original.Subject = current.DisplayName ?? global::u0012.v.u000F();
                     Frame2.Original.Description = current.Description ?? global::u0012.v.u000F();
                     Frame2.Original.Cardinality = cardinality;
-                    // A missing Hidden flag counts as false, so the field is Shown.
-                    Frame2.Original.Visibility = (current.Hidden.GetValueOrDefault() ? CustomFieldDefinitionPacketVisibility.Hidden : CustomFieldDefinitionPacketVisibility.Shown);
+                    // A missing Hidden flag counts as false, so the field is Visible.
+                    Frame2.Original.Visibility = (current.Hidden.GetValueOrDefault() ? CustomFieldDefinitionPacketVisibility.Hidden : CustomFieldDefinitionPacketVisibility.Visible);
                     Frame2.Original.Parent.Type = itemType;
                     yield return Frame2.Create();
                 }

@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Text.Json;
 using Box.Sdk.Gen.Schemas;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Common.Box.Agents;
@@ -44,6 +45,8 @@ internal class DocumentFileAgent
 
 	public required Include_DocumentContent_CachePath Include_DocumentContent_CachePath { protected get; init; }
 
+	public required MetadataTemplateApiCache Templates { protected get; init; }
+
 	protected (string Id, string Tag) GetId(object? Input, string Id_Tag)
 	{
 		switch (Input)
@@ -71,118 +74,203 @@ internal class DocumentFileAgent
 
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(DocumentFileContext Input, QueryExtractorInputContext InputContext, AgentContext Context)
 	{
+		var ApiClient = Context.ApiClients.First();
+		var FolderPath = FolderNames.JoinFolderName(Input.FolderPath);
+
 		switch (Input.Content)
 		{
-			case FileFull Content:
+			// A request that failed is kept as error records on the item it was made for.
+			case Exception Error:
 			{
-				// File Id and tag.
-				var FileId_Tag = GetId(Input.Content, Input.Id_Tag);
-				var FileId = FileId_Tag.Id;
-				var FileTag = FileId_Tag.Tag;
-
-				// Parent Id and tag.
-				var Parent_Id_Tag = GetParentId(Input);
-				var Parent_Id = Parent_Id_Tag.Id;
-				var Parent_Tag = Parent_Id_Tag.Tag;
-
-				// Yield packet.
-				yield return new DocumentFilePacket
-					{
-						// Parent
-						Parent_Id = Parent_Id,
-						Parent_Tag = Parent_Tag,
-						Parent_DataSource_Ids = Input.Folder_Root!.GetDataSourceIds<Common.Box.Agents.Include_Any>(this),
-
-						// Document
-						Id = FileId,
-						Tag = FileTag,
-						DataSource_Ids = Content.GetDataSourceIds<Common.Box.Agents.Include_Any>(this),
-						Name = Content.Name,
-						LatestVersionId = Content.FileVersion?.Id,
-						Revision = (long?)Content.Sequence_Id,
-						ETag = Content.ETag,
-						Description = Content.Description,
-						IsCopyInstance = Content.Is_Copy_Instance,
-
-						// Created
-						Created_At = Content.Created_At,
-						Created_By_Id = Content.Created_By?.Id.GetUserId(),
-						Created_By_Name = Content.Created_By?.Name,
-						Created_By_Login = null,
-						Created_By_DataSource_Ids = Input.Folder_Root.GetDataSourceIds<Common.Box.Agents.Include_Any>(this),
-
-						// Modified
-						Modified_At = Content.Modified_At,
-						Modified_By_Id = Content.Modified_By?.Id.GetUserId(),
-						Modified_By_Name = Content.Modified_By?.Name,
-						Modified_By_Login = null,
-						Modified_By_DataSource_Ids = Input.Folder_Root.GetDataSourceIds<Common.Box.Agents.Include_Any>(this),
-					}
-					.WithTag(Input.Id_Tag);
-
-				if (Include_DocumentDrive.IsEnabled())
+				var (Parent_Id, Parent_Tag) = GetParentId(Input);
+				var Frames = Parent_Id.IsNotBlank() ? Frame.FromExceptions(Error, Parent_Id, Parent_Tag) : Frame.FromExceptions(Error);
+				foreach (var Frame in Frames)
 				{
-					yield return new DocumentFileDrivePacket
-						{
-							// Document
-							Document_Id = FileId,
-							Document_Tag = FileTag,
-							DataSource_Ids = Input.Folder_Root!.GetDataSourceIds<Common.Box.Agents.Include_Any>(this),
-							Name = Content.Name,
-							Path = Input.FolderHierarchicalPath + '/' + Path.GetFileName(Content.Name),
-
-							// File
-							Revision = (long?)Content.Sequence_Id,
-							ETag = Content.ETag,
-
-							// Created
-							Created_At = Content.Created_At,
-							Created_By_Id = Content.Created_By?.Id.GetUserId(),
-							Created_By_Name = Content.Created_By?.Name,
-							Created_By_Login = null,
-							Created_By_DataSource_Ids = Input.Folder_Root.GetDataSourceIds<Common.Box.Agents.Include_Any>(this),
-
-							// Modified
-							Modified_At = Content.Modified_At,
-							Modified_By_Id = Content.Modified_By?.Id.GetUserId(),
-							Modified_By_Name = Content.Modified_By?.Name,
-							Modified_By_Login = null,
-							Modified_By_DataSource_Ids = Input.Folder_Root.GetDataSourceIds<Common.Box.Agents.Include_Any>(this),
-						}
-						.WithTag(Input.Id_Tag);
+					yield return Frame;
 				}
 
-				// This uses the same condition as the comment fetch in GetItemsAsync, so a note
-				// parent record exists exactly when comments are requested.
-				if (Include_DocumentFileNote.IsEnabled() && Content.CommentCount is > 0)
+				break;
+			}
+			// A chosen root stands for a drive; the folders and files under it are placed relative
+			// to it.
+			case FolderFull Content when Input.FolderPath.IsEmpty:
+			{
+				if (Include_DocumentDrive.IsEnabled())
 				{
-					yield return new DocumentFileNotePacket
+					yield return new Frame<DocumentDrivePacket>
+					{
+						Original =
 						{
-							// Parent (File or note)
-							Parent_Id = FileId,
-							Parent_Tag = FileTag,
-							Parent_DataSource_Ids = Input.Folder_Root!.GetDataSourceIds<Common.Box.Agents.Include_Any>(this),
+							Id = GetContentId(Input).Id,
+							Subject = new[] { Content.Name, Content.Id }.WhereIsNotBlank().Coalesce(),
+						},
+						Source = { Content = Serialize(Content), View_Url = ApiClient.GetViewUrl(Content) },
+					}.WithMeta(Content.CreatedAt, Content.CreatedBy, Content.ModifiedAt, Content.ModifiedBy).Create();
+				}
 
-							// Created
-							Created_At = Content.Created_At,
-							Created_By_Id = Content.Created_By?.Id.GetUserId(),
-							Created_By_Name = Content.Created_By?.Name,
-							Created_By_Login = null,
-							Created_By_DataSource_Ids = Input.Folder_Root.GetDataSourceIds<Common.Box.Agents.Include_Any>(this),
+				break;
+			}
+			case FolderFull Content:
+			{
+				if (Include_DocumentFolder.IsEnabled())
+				{
+					yield return new Frame<DocumentFolderPacket>
+					{
+						Original =
+						{
+							Id = GetContentId(Input).Id,
+							Folder = { RelativePath = FolderPath },
+						},
+						Source = { Content = Serialize(Content), View_Url = ApiClient.GetViewUrl(Content) },
+					}.WithMeta(Content.CreatedAt, Content.CreatedBy, Content.ModifiedAt, Content.ModifiedBy).Create();
+				}
 
-							// Modified
-							Modified_At = Content.Modified_At,
-							Modified_By_Id = Content.Modified_By?.Id.GetUserId(),
-							Modified_By_Name = Content.Modified_By?.Name,
-							Modified_By_Login = null,
-							Modified_By_DataSource_Ids = Input.Folder_Root.GetDataSourceIds<Common.Box.Agents.Include_Any>(this),
+				break;
+			}
+			case FileFull Content:
+			{
+				var FileId = GetContentId(Input).Id;
+
+				if (Include_DocumentFile.IsEnabled())
+				{
+					// Box gives the full name and its extension apart; the name is stored without it.
+					var Name = Content.Name ?? string.Empty;
+					var Extension = Content.Extension ?? string.Empty;
+					if (Extension.IsNotBlank() && Name.EndsWith("." + Extension, StringComparison.OrdinalIgnoreCase))
+					{
+						Name = Name[..^(Extension.Length + 1)];
+					}
+
+					yield return new Frame<DocumentFilePacket>
+					{
+						Original =
+						{
+							Id = FileId,
+							Folder = { RelativePath = FolderPath },
+							File = { Name = Name, Extension = Extension },
+						},
+						Source = { Content = Serialize(Content), View_Url = ApiClient.GetViewUrl(Content) },
+					}.WithMeta(Content.CreatedAt, Content.CreatedBy, Content.ModifiedAt, Content.ModifiedBy).Create();
+				}
+
+				// Box lists only the earlier versions of a file, so the current one comes from the
+				// file itself.
+				if (Include_DocumentFileVersion.Includes_Version(true))
+				{
+					var VersionId = (Content.FileVersion?.Id ?? Content.Id).GetDocumentFileVersionId(Input.Id_Tag);
+					await foreach (var Frame in ConvertVersionAsync(Content, Content.Id, null, FileId, VersionId, Content.ModifiedAt, Content.ModifiedBy, ApiClient).DefaultAwait())
+					{
+						yield return Frame;
+					}
+				}
+
+				break;
+			}
+			case FileVersionFull Content when Input.File is { } File:
+			{
+				if (Include_DocumentFileVersion.Includes_Version(false))
+				{
+					var FileId = File.Id.GetDocumentFileId(Input.Id_Tag);
+					var VersionId = Content.Id.GetDocumentFileVersionId(Input.Id_Tag);
+					await foreach (var Frame in ConvertVersionAsync(Content, File.Id, Content.Id, FileId, VersionId, Content.ModifiedAt, Content.ModifiedBy, ApiClient).DefaultAwait())
+					{
+						yield return Frame;
+					}
+				}
+
+				break;
+			}
+			// Comments are notes on the file they were made on.
+			case CommentFull Content when Input.File is { } File:
+			{
+				if (Include_DocumentFileNote.IsEnabled())
+				{
+					yield return new Frame<NotePacket>
+					{
+						Original =
+						{
+							Id = Frame.PrefixId(MigrationDbContextTables.NotePacket, Content.Id),
+							Parent = PolymorphicIds.From(File.Id.GetDocumentFileId(Input.Id_Tag), MigrationDbContextTables.DocumentFilePacket),
+							Description = TextMember.FromText(Content.Message),
+							Date = Content.CreatedAt,
+						},
+						Source = { Content = Serialize(Content) },
+					}.WithMeta(Content.CreatedAt, Content.CreatedBy, Content.ModifiedAt, null).Create();
+				}
+
+				break;
+			}
+			// Each field of a template instance is a custom field value of the file or folder it is
+			// on, read against the template's definition of that field.
+			case Metadata Content:
+			{
+				var (Parent_Id, Parent_Tag) = GetParentId(Input);
+				var IsEnabled = Parent_Tag == MigrationDbContextTables.DocumentFilePacket
+					? Include_DocumentFileCustomFieldValue.IsEnabled()
+					: Include_DocumentFolderCustomFieldValue.IsEnabled();
+
+				if (IsEnabled && Content.ExtraData is { } Data && Data.TryGetValue("$template", out var TemplateKey))
+				{
+					var Template = await Templates.FirstOrDefaultAsync(x => x.TemplateKey == TemplateKey.GetString()).DefaultAwait();
+
+					foreach (var Field in (Template?.Fields).EmptyIfNull())
+					{
+						if (Field.Key is { } Key && Data.TryGetValue(Key, out var Value))
+						{
+							// A multiple-choice field gives one value for each choice.
+							var Values = Value.ValueKind == JsonValueKind.Array ? Value.EnumerateArray().ToList() : [Value];
+							foreach (var (Index, Item) in Values.Index())
+							{
+								var Text = Item.ValueKind == JsonValueKind.String ? Item.GetString() : Item.GetRawText();
+								yield return new Frame<CustomFieldValuePacket>
+								{
+									Original =
+									{
+										Id = Frame.PrefixId(Parent_Id, Field.Id ?? Key, $"{Index}"),
+										Parent = PolymorphicIds.From(Parent_Id, Parent_Tag),
+										CustomFieldDefinition = { Id = AgentExtensions.GetMetadataTemplateFieldId(Parent_Tag, Field.Id) },
+										Value = Text ?? string.Empty,
+									},
+									Source = { Content = Serialize(Content) },
+								}.Create();
+							}
 						}
-						.WithTag(Input.Id_Tag);
+					}
 				}
 
 				break;
 			}
 		}
+	}
+
+	/// <summary>
+	/// Downloads one version of a file into the document cache (once; a copy already there with the
+	/// same date is kept) and gives its record, after error records for a failed download.
+	/// </summary>
+	private async IAsyncEnumerable<object> ConvertVersionAsync(object Source, string BoxFileId, string? BoxVersionId, string FileId, string VersionId, DateTimeOffset? ModifiedAt, UserMini? ModifiedBy, ApiClient ApiClient)
+	{
+		var Path = Include_DocumentContent_CachePath.JoinPath([.. DocumentContentPacket.FolderizeId(VersionId), ApiClientPathHelper.SafeFileName(VersionId)]);
+
+		var Error = await new DocumentFileComparer { FullPath = Path, Updated_At = ModifiedAt }
+			.AcquireAsync(() => FileEndpoint.DownloadAsync(ApiClient.BoxClient.Downloads, BoxFileId, BoxVersionId)!)
+			.DefaultAwait();
+
+		foreach (var Frame in Frame.FromExceptions(Error!, VersionId, MigrationDbContextTables.DocumentFileVersionPacket))
+		{
+			yield return Frame;
+		}
+
+		yield return new Frame<DocumentFileVersionPacket>
+		{
+			Original =
+			{
+				Id = VersionId,
+				DocumentFile = { Id = FileId },
+				Content = { FromPath = Path },
+				Date = ModifiedAt,
+			},
+			Source = { Content = Serialize(Source) },
+		}.WithMeta(ModifiedAt, ModifiedBy, ModifiedAt, ModifiedBy).Create();
 	}
 
 	/// <inheritdoc />

@@ -4,6 +4,7 @@ namespace UniversalMigrator.Extract.Box.Agents
     using System.Collections.Generic;
     using global::Box.Sdk.Gen;
     using global::Box.Sdk.Gen.Schemas;
+    using UniversalMigrator.Agents;
     using UniversalMigrator.Storage;
     using yAgents = UniversalMigrator.Agents;
 
@@ -23,9 +24,9 @@ namespace UniversalMigrator.Extract.Box.Agents
                 string FullName = Input.Name ?? String.Empty;
                 UserPacket.ParseName(FullName, out string FirstName, out string MiddleName, out string LastName);
                 Frame<UserPacket> FrameValue = new Frame<UserPacket>();
-                // Only an explicitly active account is marked Explicit; any other status, or a
-                // missing one, falls back to Assumed.
-                FrameValue.Original.Status = (Input.Status?.Value == UserStatusField.Active ? PacketStatus.Explicit : PacketStatus.Assumed);
+                // Only an explicitly active account is marked Active; any other status, or a
+                // missing one, falls back to Archived.
+                FrameValue.Original.Status = (Input.Status?.Value == UserStatusField.Active ? PacketStatus.Active : PacketStatus.Archived);
                 FrameValue.Original.Id = Id;
                 FrameValue.Original.FullName = FullName;
                 FrameValue.Original.FirstName = FirstName;

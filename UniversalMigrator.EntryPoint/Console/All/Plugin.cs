@@ -14,8 +14,12 @@ namespace UniversalMigrator.EntryPoint.Console.All
         {
             return Builder
             .EngineIsScriptable<UniversalMigrator.Extract.Alfresco.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.Box.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Folder.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.LinkedIn.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.MFiles.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.Time59.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Inject.Box.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Folder.MigrationEngineOptions>()
             ;
         }

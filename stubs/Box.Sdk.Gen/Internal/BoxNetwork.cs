@@ -27,9 +27,12 @@ internal sealed class BoxNetwork
 
 	private IAuthentication Auth { get; }
 
-	public BoxNetwork(IAuthentication Auth)
+	private NetworkSession Session { get; }
+
+	public BoxNetwork(IAuthentication Auth, NetworkSession Session)
 	{
 		this.Auth = Auth;
+		this.Session = Session;
 	}
 
 	/// <summary>
@@ -107,11 +110,25 @@ internal sealed class BoxNetwork
 		return Response;
 	}
 
-	private static Task<HttpResponseMessage> SendOnceAsync(Func<HttpRequestMessage> MakeRequest, AccessToken AccessToken, HttpCompletionOption Completion, CancellationToken Token)
+	private Task<HttpResponseMessage> SendOnceAsync(Func<HttpRequestMessage> MakeRequest, AccessToken AccessToken, HttpCompletionOption Completion, CancellationToken Token)
 	{
 		var Request = MakeRequest();
+		Request.RequestUri = Rebase(Request.RequestUri!);
 		Request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", AccessToken.AccessTokenField);
 		return Client.SendAsync(Request, Completion, Token);
+	}
+
+	/// <summary>
+	/// The calls are built against Box's own hosts; they go to the session's.
+	/// </summary>
+	private Uri Rebase(Uri Address)
+	{
+		var Text = Address.AbsoluteUri;
+		if (Text.StartsWith(ApiUrl, StringComparison.Ordinal))
+			return new(Session.BaseUrls.BaseUrl.TrimEnd('/') + "/2.0" + Text[ApiUrl.Length..]);
+		if (Text.StartsWith(UploadUrl, StringComparison.Ordinal))
+			return new(Session.BaseUrls.UploadUrl.TrimEnd('/') + "/2.0" + Text[UploadUrl.Length..]);
+		return Address;
 	}
 
 	private static async Task ThrowOnErrorAsync(HttpResponseMessage Response, CancellationToken Token)

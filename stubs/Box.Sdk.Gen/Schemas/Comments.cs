@@ -8,6 +8,18 @@ public class CommentFull
 {
 	[JsonPropertyName("id")]
 	public string Id { get; set; } = string.Empty;
+
+	[JsonPropertyName("message")]
+	public string? Message { get; set; }
+
+	[JsonPropertyName("created_at")]
+	public DateTimeOffset? CreatedAt { get; set; }
+
+	[JsonPropertyName("created_by")]
+	public UserMini? CreatedBy { get; set; }
+
+	[JsonPropertyName("modified_at")]
+	public DateTimeOffset? ModifiedAt { get; set; }
 }
 
 public class Comments

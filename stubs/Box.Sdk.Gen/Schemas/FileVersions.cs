@@ -12,6 +12,11 @@ public class FileVersionMini
 
 public class FileVersionFull : FileVersionMini
 {
+	[JsonPropertyName("modified_at")]
+	public DateTimeOffset? ModifiedAt { get; set; }
+
+	[JsonPropertyName("modified_by")]
+	public UserMini? ModifiedBy { get; set; }
 }
 
 public class FileVersions

@@ -18,38 +18,29 @@ public class FileMini : FileBase
 	[JsonPropertyName("name")]
 	public string? Name { get; set; }
 
-	/// <summary>
-	/// Box sends it as text ("3").
-	/// </summary>
-	[JsonPropertyName("sequence_id"), JsonNumberHandling(JsonNumberHandling.AllowReadingFromString)]
-	public long? Sequence_Id { get; set; }
-
 	[JsonPropertyName("file_version")]
 	public FileVersionMini? FileVersion { get; set; }
 }
 
 public class FileFull : FileMini
 {
-	[JsonPropertyName("description")]
-	public string? Description { get; set; }
-
-	[JsonPropertyName("is_copy_instance")]
-	public bool? Is_Copy_Instance { get; set; }
+	[JsonPropertyName("extension")]
+	public string? Extension { get; set; }
 
 	[JsonPropertyName("comment_count")]
 	public long? CommentCount { get; set; }
 
 	[JsonPropertyName("created_at")]
-	public DateTimeOffset? Created_At { get; set; }
+	public DateTimeOffset? CreatedAt { get; set; }
 
 	[JsonPropertyName("created_by")]
-	public UserMini? Created_By { get; set; }
+	public UserMini? CreatedBy { get; set; }
 
 	[JsonPropertyName("modified_at")]
-	public DateTimeOffset? Modified_At { get; set; }
+	public DateTimeOffset? ModifiedAt { get; set; }
 
 	[JsonPropertyName("modified_by")]
-	public UserMini? Modified_By { get; set; }
+	public UserMini? ModifiedBy { get; set; }
 }
 
 /// <summary>

@@ -18,4 +18,15 @@ public class FolderMini : FolderBase
 
 public class FolderFull : FolderMini
 {
+	[JsonPropertyName("created_at")]
+	public DateTimeOffset? CreatedAt { get; set; }
+
+	[JsonPropertyName("created_by")]
+	public UserMini? CreatedBy { get; set; }
+
+	[JsonPropertyName("modified_at")]
+	public DateTimeOffset? ModifiedAt { get; set; }
+
+	[JsonPropertyName("modified_by")]
+	public UserMini? ModifiedBy { get; set; }
 }

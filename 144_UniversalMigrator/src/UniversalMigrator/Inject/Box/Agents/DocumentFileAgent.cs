@@ -59,9 +59,8 @@ internal class DocumentFileAgent : Agent<DocumentFilePacket, FileFull, Include_D
             successfulVersionFrames.Add(versionFrames.Take(versionFrames.IndexOf(lastUploadedFrame) + 1));
         }
 
-        // Starting from a non-blank placeholder means the first upload goes through the
-        // file-version branch unless a stored id replaces it.
-        var fileId = "--";
+        // With no stored id the first upload creates the file; later versions are added to it.
+        var fileId = "";
         if(Input.Result.Id.IsNotBlank())
         {
             var candidateId = Input.Result.Id;

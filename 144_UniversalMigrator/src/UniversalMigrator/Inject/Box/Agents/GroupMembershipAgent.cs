@@ -8,8 +8,6 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
 
-using static UniversalMigrator.Storage.FrameFiltering_WhereChildIn_1;
-
 /// <summary>
 /// Adds a user to a group using the ids already mapped from the user and group agents, which must
 /// have run first.
@@ -31,8 +29,8 @@ internal class GroupMembershipAgent : Agent<
 	{
 		// Throws if the user or group has no mapped id, rather than sending a request with a
 		// missing id.
-		var UserId = StorageAccess.GetOrThrow(Input, Users, x => x.Final.Participant.Id);
-		var GroupId = StorageAccess.GetOrThrow(Input, Groups, x => x.Final.UserCategory.Id);
+		var UserId = StorageAccess.GetOrThrow(Input, Users, x => x.Final.Participant.Id, x => x.Final.Participant.Id);
+		var GroupId = StorageAccess.GetOrThrow(Input, Groups, x => x.Final.UserCategory.Id, x => x.Final.UserCategory.Id);
 		return await AgentContext.ApiClient.BoxClient.Memberships.CreateGroupMembershipAsync(
 			new CreateGroupMembershipRequestBody(
 				user: new(UserId),
