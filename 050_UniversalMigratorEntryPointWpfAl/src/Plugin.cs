@@ -26,11 +26,13 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             // Removing a line only drops that module from this edition. The closing semicolon
             // stands on its own line so entries can be added or removed without touching it.
             return Builder
+            .Include(UniversalMigrator.Extract.FenviRex.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Alfresco.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Box.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Folder.Easy.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.LinkedIn.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.MFiles.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.Selrelin.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Time59.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Box.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Folder.Wpf.Plugin.Register)

@@ -282,28 +282,28 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 	/// </returns>
 	protected static string GetCustomFieldDefinitionType(CustomFieldDefinitionDataType Input)
 	{
-		// Most data types map to a packet kind, but drop-down and hot lists map to the preset
-		// packet table, user links to the contact packet table and calendar entry links to the
+		// Most data types map to a packet kind, but single and multiple drop-downs map to the
+		// preset packet table, participants to the contact packet table and appointments to the
 		// calendar entry packet table, so the result can name either a kind or a table.
 		return Input switch
 		{
-			CustomFieldDefinitionDataType.CheckBox => CustomFieldDefinitionPacketKind.CheckBox,
-			CustomFieldDefinitionDataType.Currency => CustomFieldDefinitionPacketKind.Date,
-			CustomFieldDefinitionDataType.CurrentDate => CustomFieldDefinitionPacketKind.Date,
-			CustomFieldDefinitionDataType.CurrentDateAndTime => CustomFieldDefinitionPacketKind.DateTime,
-			CustomFieldDefinitionDataType.DateAndTime => CustomFieldDefinitionPacketKind.DateTime,
-			CustomFieldDefinitionDataType.DropDownList => MigrationDbContextTables.CustomFieldPresetPacket,
-			CustomFieldDefinitionDataType.HotList => MigrationDbContextTables.CustomFieldPresetPacket,
-			CustomFieldDefinitionDataType.HtmlArea => CustomFieldDefinitionPacketKind.HtmlArea,
+			CustomFieldDefinitionDataType.Boolean => CustomFieldDefinitionPacketKind.CheckBox,
+			CustomFieldDefinitionDataType.Date => CustomFieldDefinitionPacketKind.Date,
+			CustomFieldDefinitionDataType.DateNM => CustomFieldDefinitionPacketKind.Date,
+			CustomFieldDefinitionDataType.DateTimeNM => CustomFieldDefinitionPacketKind.DateTime,
+			CustomFieldDefinitionDataType.DateTime => CustomFieldDefinitionPacketKind.DateTime,
+			CustomFieldDefinitionDataType.DropDown => MigrationDbContextTables.CustomFieldPresetPacket,
+			CustomFieldDefinitionDataType.DropDownMulti => MigrationDbContextTables.CustomFieldPresetPacket,
+			CustomFieldDefinitionDataType.HtmlReadOnly => CustomFieldDefinitionPacketKind.HtmlArea,
 			CustomFieldDefinitionDataType.Money => CustomFieldDefinitionPacketKind.Money,
-			CustomFieldDefinitionDataType.MultipleLines => CustomFieldDefinitionPacketKind.TextLine,
-			CustomFieldDefinitionDataType.SingleLine => CustomFieldDefinitionPacketKind.TextLine,
-			CustomFieldDefinitionDataType.SpellCheckedMultipleLines => CustomFieldDefinitionPacketKind.TextArea,
+			CustomFieldDefinitionDataType.Str255Protected => CustomFieldDefinitionPacketKind.TextLine,
+			CustomFieldDefinitionDataType.Str255 => CustomFieldDefinitionPacketKind.TextLine,
+			CustomFieldDefinitionDataType.TextArea => CustomFieldDefinitionPacketKind.TextArea,
 			CustomFieldDefinitionDataType.Number => CustomFieldDefinitionPacketKind.Number,
-			CustomFieldDefinitionDataType.Integer => CustomFieldDefinitionPacketKind.Integer,
-			CustomFieldDefinitionDataType.VeryShortInteger => CustomFieldDefinitionPacketKind.Integer,
-			CustomFieldDefinitionDataType.UserLink => MigrationDbContextTables.ContactPacket,
-			CustomFieldDefinitionDataType.CalendarEntryLink => MigrationDbContextTables.CalendarEntryPacket,
+			CustomFieldDefinitionDataType.AutoNumber => CustomFieldDefinitionPacketKind.Integer,
+			CustomFieldDefinitionDataType.AutoNumberDC => CustomFieldDefinitionPacketKind.Integer,
+			CustomFieldDefinitionDataType.Participant => MigrationDbContextTables.ContactPacket,
+			CustomFieldDefinitionDataType.Appointment => MigrationDbContextTables.CalendarEntryPacket,
 			_ => CustomFieldDefinitionPacketKind.TextLine,
 		};
 	}

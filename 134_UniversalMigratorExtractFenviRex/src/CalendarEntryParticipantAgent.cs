@@ -43,17 +43,20 @@ internal class CalendarEntryParticipantAgent : Agent<CalendarAppointmentAttendee
 		// packet with the same id.
 		if (this.Include_CalendarEntryParticipatingUser.Includes_Child(participantType))
 		{
-			yield return new CalendarEntryParticipatingEntityPacket()
+			yield return new Frame<CalendarEntryParticipatingEntityPacket>()
 			{
-				Id = participantId,
-				CalendarEntry = { Id = appointmentId },
-				Participant =
+				Original =
 				{
-					Type = participantType,
-					Id = participantLinkId
+					Id = participantId,
+					CalendarEntry = { Id = appointmentId },
+					Participant =
+					{
+						Type = participantType,
+						Id = participantLinkId
+					},
+					Created = { At = Input.CreatedTimestamp },
+					Updated = { At = Input.ModifiedTimestamp },
 				},
-				Created = { At = Input.CreatedTimestamp },
-				Updated = { At = Input.ModifiedTimestamp },
 				Source = { Content = Serialize(Input) }
 			}
 			.Create();
@@ -61,17 +64,20 @@ internal class CalendarEntryParticipantAgent : Agent<CalendarAppointmentAttendee
 
 		if (this.Include_CalendarEntryParticipatingContact.Includes_Child(participantType))
 		{
-			yield return new CalendarEntryParticipatingEntityPacket()
+			yield return new Frame<CalendarEntryParticipatingEntityPacket>()
 			{
-				Id = participantId,
-				CalendarEntry = { Id = appointmentId },
-				Participant =
+				Original =
 				{
-					Type = participantType,
-					Id = participantLinkId
+					Id = participantId,
+					CalendarEntry = { Id = appointmentId },
+					Participant =
+					{
+						Type = participantType,
+						Id = participantLinkId
+					},
+					Created = { At = Input.CreatedTimestamp },
+					Updated = { At = Input.ModifiedTimestamp },
 				},
-				Created = { At = Input.CreatedTimestamp },
-				Updated = { At = Input.ModifiedTimestamp },
 				Source = { Content = Serialize(Input) }
 			}
 			.Create();
@@ -81,17 +87,20 @@ internal class CalendarEntryParticipantAgent : Agent<CalendarAppointmentAttendee
 		// above.
 		if (this.Include_CalendarEntryParticipatingEmailAddress.Includes_Packet(participantType))
 		{
-			yield return new CalendarEntryParticipatingEmailAddressPacket()
+			yield return new Frame<CalendarEntryParticipatingEmailAddressPacket>()
 			{
-				Id = participantId,
-				CalendarEntry = { Id = appointmentId },
-				Participant =
+				Original =
 				{
-					Email = Input.EmailAddress ?? String.Empty,
-					Name = Input.DisplayName ?? String.Empty,
+					Id = participantId,
+					CalendarEntry = { Id = appointmentId },
+					Participant =
+					{
+						Email = Input.EmailAddress ?? String.Empty,
+						Name = Input.DisplayName ?? String.Empty,
+					},
+					Created = { At = Input.CreatedTimestamp },
+					Updated = { At = Input.ModifiedTimestamp },
 				},
-				Created = { At = Input.CreatedTimestamp },
-				Updated = { At = Input.ModifiedTimestamp },
 				Source = { Content = Serialize(Input) }
 			}
 			.Create();

@@ -25,17 +25,20 @@ internal class CommunicationAgent : Agent<EmailJson, Include_Any>
 		//check flags
 		if (this.Include_Communication.IsEnabled())
 		{
-			yield return new CommunicationPacket()
+			yield return new Frame<CommunicationPacket>()
 			{
-				Status = (Input.Status != EmailStatus.Draft) ? PacketStatus.Alive : PacketStatus.Abandoned,
-				Id = conversationRootId,
-				Kind = CommunicationPacketKind.Email,
-				Subject = Input.Subject ?? String.Empty,
-				Body = { Html = Input.BodyHtml ?? String.Empty, Text = Input.BodyText ?? String.Empty },
-				ConversationItemId = Input.UniqueMessageId ?? String.Empty,
-				Date = { From = new[] { Input.SentTimestamp, Input.ReceivedTimestamp }.WhereIsNotNull().Order().AsNullable().FirstOrDefault() },
-				Created = { At = Input.CreatedTimestamp },
-				Updated = { At = Input.ModifiedTimestamp },
+				Original =
+				{
+					Status = (Input.Status != EmailStatus.Draft) ? PacketStatus.Active : PacketStatus.Archived,
+					Id = conversationRootId,
+					Kind = CommunicationPacketKind.Email,
+					Subject = Input.Subject ?? String.Empty,
+					Body = { Html = Input.BodyHtml ?? String.Empty, Text = Input.BodyText ?? String.Empty },
+					ConversationItemId = Input.UniqueMessageId ?? String.Empty,
+					Date = { From = new[] { Input.SentTimestamp, Input.ReceivedTimestamp }.WhereIsNotNull().Order().AsNullable().FirstOrDefault() },
+					Created = { At = Input.CreatedTimestamp },
+					Updated = { At = Input.ModifiedTimestamp },
+				},
 				Source = { Content = Serialize(Input) }
 			}
 			.CreateIfValid();
@@ -46,10 +49,10 @@ internal class CommunicationAgent : Agent<EmailJson, Include_Any>
 		{
 			var participants = new[]
 			{
-				(Input.From, CommunicationParticipatingPacketRole.Sender),
+				(Input.From, CommunicationParticipatingPacketRole.From),
 				(Input.To, CommunicationParticipatingPacketRole.To),
-				(Input.Cc, CommunicationParticipatingPacketRole.Cc),
-				(Input.Bcc, CommunicationParticipatingPacketRole.Bcc),
+				(Input.Cc, CommunicationParticipatingPacketRole.CC),
+				(Input.Bcc, CommunicationParticipatingPacketRole.BCC),
 			};
 
 			foreach (var (addressesString, role) in participants)
@@ -57,7 +60,7 @@ internal class CommunicationAgent : Agent<EmailJson, Include_Any>
 				var addressList = new List<InternetAddress>();
 				// An unparsable or missing header yields no participants for that role instead of
 				// failing the email.
-				if (InternetAddresses.TryParse(addressesString.Coalesce()!, out var addressList2))
+				if (InternetAddressList.TryParse(addressesString.Coalesce()!, out var addressList2))
 				{
 					addressList.AddRange(addressList2);
 				}
@@ -65,15 +68,18 @@ internal class CommunicationAgent : Agent<EmailJson, Include_Any>
 				// Only mailbox addresses are kept; groups in the header are skipped.
 				foreach (var (addressIndex, address) in addressList.OfType<MailboxAddress>().WithIndexes())
 				{
-					yield return new CommunicationParticipatingEmailAddressPacket()
+					yield return new Frame<CommunicationParticipatingEmailAddressPacket>()
 					{
-						Id = Frame.AggregateId(conversationRootId, $"{role}", $"{addressIndex}"),
-						Communication = { Id = conversationRootId },
-						Role = role,
-						Participant =
+						Original =
 						{
-							Email = address.Address ?? String.Empty,
-							Name = address.Name ?? String.Empty
+							Id = Frame.AggregateId(conversationRootId, $"{role}", $"{addressIndex}"),
+							Communication = { Id = conversationRootId },
+							Role = role,
+							Participant =
+							{
+								Email = address.Address ?? String.Empty,
+								Name = address.Name ?? String.Empty
+							}
 						}
 					}
 					.Create();

@@ -45,12 +45,12 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 				lastName = Input.LastName ?? string.Empty,
 				suffix = Input.Suffix ?? string.Empty;
 
-			var typeOf = ContactPacketKind.Personal;
+			var typeOf = ContactPacketKind.Person;
 			var fullName =
 				new[] { Input.FirstName, Input.MiddleName, Input.LastName }.WhereIsNotBlank().JoinSpace();
 			if (Input.IsCompany)
 			{
-				typeOf = ContactPacketKind.Business;
+				typeOf = ContactPacketKind.Company;
 				// Business contacts carry no personal name parts, and the company name becomes the
 				// full name. For a person, blank parts are left out of the full name, so first
 				// "Ann" with last "Lee" gives "Ann Lee" with no double space.
@@ -132,7 +132,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 			foreach (var A in new[]
 			         {
 				         (AddressLocationId: "PHONE1", Location: AddressPacketLocation.Work,
-					         Kind: PhoneAddressPacketKind.Primary,
+					         Kind: PhoneAddressPacketKind.Phone,
 					         DisplayOrder: 1, Label: Input.Phone1Label, CountryCode: Input.Phone1Country,
 					         PhoneNumber: new[]
 					         {
@@ -140,7 +140,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 						         Input.Phone1Number ?? string.Empty,
 					         }.WhereIsNotBlank().JoinSpace()),
 				         (AddressLocationId: "PHONE2", Location: AddressPacketLocation.Work,
-					         Kind: PhoneAddressPacketKind.Primary,
+					         Kind: PhoneAddressPacketKind.Phone,
 					         DisplayOrder: 2, Label: Input.Phone2Label, CountryCode: Input.Phone2Country,
 					         PhoneNumber: new[]
 					         {
@@ -148,7 +148,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 						         Input.Phone2Number ?? string.Empty,
 					         }.WhereIsNotBlank().JoinSpace()),
 				         (AddressLocationId: "PHONE3", Location: AddressPacketLocation.Work,
-					         Kind: PhoneAddressPacketKind.Primary,
+					         Kind: PhoneAddressPacketKind.Phone,
 					         DisplayOrder: 3, Label: Input.Phone3Label, CountryCode: Input.Phone3Country,
 					         PhoneNumber: new[]
 					         {
@@ -156,7 +156,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 						         Input.Phone3Number ?? string.Empty,
 					         }.WhereIsNotBlank().JoinSpace()),
 				         (AddressLocationId: "PHONE4", Location: AddressPacketLocation.Work,
-					         Kind: PhoneAddressPacketKind.Primary,
+					         Kind: PhoneAddressPacketKind.Phone,
 					         DisplayOrder: 4, Label: Input.Phone4Label, CountryCode: Input.Phone4Country,
 					         PhoneNumber: new[]
 					         {
@@ -167,7 +167,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 					         Kind: PhoneAddressPacketKind.Fax,
 					         DisplayOrder: 0, Label: null, CountryCode: null, PhoneNumber: Input.Fax),
 				         (AddressLocationId: "SMS", Location: AddressPacketLocation.Other,
-					         Kind: PhoneAddressPacketKind.Primary,
+					         Kind: PhoneAddressPacketKind.Phone,
 					         DisplayOrder: 0, Label: null, CountryCode: null, PhoneNumber: Input.Sms),
 			         })
 			{
@@ -236,8 +236,8 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 			}
 		}
 
-		// Each custom field value id is the contact id plus the field name, and it points at a
-		// definition with that same name. Dates and flags go through StringValue so that all
+		// Each custom field value id is the contact id plus the field name, and it points at the
+		// definition that StaticDataAgent makes from the contact table and that name. Dates and flags go through StringValue so that all
 		// values are stored as strings. A null value becomes "", and CreateIfValid then decides
 		// whether the frame is kept.
 		if (Include_ContactCustomFieldValue.IsEnabled())
@@ -273,7 +273,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 						Id = Frame.AggregateId(frameId, A.ValueId),
 						Value = A.Value ?? string.Empty,
 						Parent = PolymorphicIds.From(frameId, parentType),
-						CustomFieldDefinition = { Id = A.ValueId },
+						CustomFieldDefinition = { Id = Frame.AggregateId(parentType, A.ValueId) },
 					},
 				}.CreateIfValid();
 	}

@@ -28,7 +28,7 @@ namespace UniversalMigrator.Extract.FenviRex.Agents
             {
                 string CustomFieldDefinitionType = MigrationDbContextTables.CustomFieldDefinitionPacket;
 
-                Frame<CustomFieldCategoryParticipatingEntityPacket> Entity = new()
+                Frame<CustomFieldCategoryParticipatingEntityPacket> Entity = new Frame<CustomFieldCategoryParticipatingEntityPacket>()
                 {
                     Original =
                     {
@@ -53,7 +53,7 @@ namespace UniversalMigrator.Extract.FenviRex.Agents
 
                 string Type = MigrationDbContextTables.ContactPacket;
 
-                Frame<CustomFieldDefinitionPacket> Entity = new()
+                Frame<CustomFieldDefinitionPacket> Entity = new Frame<CustomFieldDefinitionPacket>()
                 {
                     Original =
                     {

@@ -23,7 +23,7 @@ namespace UniversalMigrator.Extract.FenviRex.Agents
 
             if (Include_ContactCustomFieldPreset.IsEnabled())
             {
-                Frame<CustomFieldPresetPacket> Entity = new()
+                Frame<CustomFieldPresetPacket> Entity = new Frame<CustomFieldPresetPacket>()
                 {
                     Original =
                     {

@@ -47,8 +47,8 @@ internal class ContactCustomFieldValueAgent : Agent<RelationshipTypeCustomFieldI
                 (Input.Links?.ParticipantTypeDataField) ?.DataType)
             {
                 // Handle types without human-readable labels...
-                case CustomFieldDefinitionDataType.OptionSet:
-                case CustomFieldDefinitionDataType.MultipleOptionSet:
+                case CustomFieldDefinitionDataType.DropDown:
+                case CustomFieldDefinitionDataType.DropDownMulti:
                     Value = $"{Input.Links?.ParticipantTypeDataField}::{Input.StringValue}";
                     break;
             }

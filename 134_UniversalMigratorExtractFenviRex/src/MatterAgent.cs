@@ -17,12 +17,12 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 
 		if (Include_Matter.IsEnabled())
 		{
-			// Any status other than open or closed maps to unknown.
+			// Any status other than active or closed maps to active, the storage's default status.
 			var Status = Input.Status switch
 			{
-				MatterStatus.Open => PacketStatus.Open,
+				MatterStatus.Active => PacketStatus.Active,
 				MatterStatus.Closed => PacketStatus.Closed,
-				_ => PacketStatus.Unknown
+				_ => PacketStatus.Active
 			};
 
 			// The deleted flag overrides the open or closed status, so a deleted closed matter is

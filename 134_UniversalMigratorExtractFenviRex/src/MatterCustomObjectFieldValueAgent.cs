@@ -38,7 +38,7 @@ internal class MatterCustomObjectFieldValueAgent : Agent<MatterCustomFieldInstan
 			switch (FieldTypes.ById.TryGetValue(Input.Links?.DataCollectionField, default)?.DataType)
 			{
 				case CustomFieldDefinitionDataType.Date:
-				case CustomFieldDefinitionDataType.ShortDateTime:
+				case CustomFieldDefinitionDataType.DateTime:
 					// Date values become "fieldId|value", e.g. "17|2023-04-01" for field 17, so
 					// the importer can look up the field and normalise the date.
 					Value = $"{Input.Links?.DataCollectionField}|{Input.StringValue}";

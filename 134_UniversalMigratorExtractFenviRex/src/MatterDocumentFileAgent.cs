@@ -12,8 +12,8 @@ namespace UniversalMigrator.Extract.FenviRex.Agents
     using UniversalMigrator.Storage;
 
 /// <summary>
-/// Downloads each document's content into the cache folder, then emits a document file packet when
-/// enabled.
+/// Emits each matter document as a file packet and, when enabled, its latest version, whose content
+/// is downloaded into the cache folder.
 /// </summary>
 internal class MatterDocumentFileAgent : Agent<MatterDocumentFileJson, Include_Any>
 {
@@ -33,65 +33,61 @@ internal class MatterDocumentFileAgent : Agent<MatterDocumentFileJson, Include_A
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(
 		MatterDocumentFileJson Input, QueryExtractorInputContext InputContext)
 	{
-		UniversalMigrator.Storage.PacketStatus Status = ((IPacketStatus)Input).ToStoragePacketStatus();
-		string Id = Input.Id ?? string.Empty;
-		string FileName = ((IHasDefaultName)Input).Name ?? string.Empty;
-
-		ErrorInfo? Error;
-		{
-			ApiClient ApiClient = InputContext.Export.FileGenerator.ApiClient;
-			// The download happens before the include check, so content is cached even when no
-			// packet is produced.
-			TemporaryFile File = await ExtractionHost.UseRetryAsync(() => ApiClient.DocumentContent.DownloadAsync(Input));
-			// Cached files are named by document ID alone; an empty ID or empty cache path
-			// collapses into one shared name.
-			string CachePath = Path.Combine(Include_DocumentContent.CachePath ?? string.Empty, Id);
-			FileInfo CachedFile = new FileInfo(CachePath);
-
-			// only copy the file when we actually need it, no need to hit IO
-			if (!CachedFile.Exists || (File.AsFileInfo().Length != CachedFile.Length) ||
-				($"{InputContext.Export.Format.ToLower()}" ==
-				DefaultFormatNames.ApiClient))
-			{
-				File.CopyTo(CachePath);
-			}
-
-			// Any download error is captured but not attached to the packet.
-			Error = File.Error;
-		}
+		// The file and its latest version share one id, which is how the version finds its file.
+		string Id = $"{Input.Id}";
 
 		if (Include_DocumentFile.IsEnabled())
 		{
-			string MatterId = $"{Input.Links?.Action}";
-
-			Frame<DocumentFilePacket> Output2 = new Frame<DocumentFilePacket>()
+			yield return new Frame<DocumentFilePacket>()
 			{
 				Original =
 				{
 					Id = Id,
-					File =
-					{
-						Name = FileName,
-					},
-					RelatedTo =
-					{
-						Type = CYNOVIA.FenviRex.JsonBase.MatterType,
-						Id = MatterId,
-					},
-					Status = Status,
-					CreatedById = $"{Input.CreatedById}",
+					Status = Input.IsDeleted ? PacketStatus.Deleted : PacketStatus.Active,
+					Folder = { RelativePath = GetFolderPath(Folders, Input.Links?.Folder) },
+					File = { Name = Input.Name ?? string.Empty, Extension = $"{Input.Extension}".TrimStart('.') },
+					Parent = PolymorphicIds.From($"{Input.Links?.Action}", MigrationDbContextTables.MatterPacket),
+					Created = { At = Input.CreatedTimestamp, By = PolymorphicIds.FromUser($"{Input.Links?.CreatedBy}") },
+					Updated = { At = Input.ModifiedTimestamp },
 				},
 				Source =
 				{
-					Content = Agent<MatterDocumentFileJson, Include_Any>.Serialize(Input),
+					Content = Serialize(Input),
 				},
-			}.CreateIfValid();
+			}.Create();
+		}
 
-			// CreateIfValid can return null, which is skipped rather than yielded.
-			if (Output2 is not null)
+		if (Include_DocumentFileVersion_Latest.IsEnabled())
+		{
+			string ContentPath = string.Empty;
+			Exception? Error = null;
+
+			// Cached files are named by document id under folders made from that id, so equal
+			// file names of different documents never meet; an unchanged cached file is kept.
+			if (Include_DocumentContent.IsEnabled() && ApiClients.DefaultClient is ApiClient ApiClient)
 			{
-				yield return Output2;
+				string CachePath = Include_DocumentContent.JoinPath([.. DocumentContentPacket.FolderizeId(Input.Id), Input.FileName.Coalesce(Id)]);
+				Error = await new DocumentFileComparer { FullPath = CachePath, Size = Input.FileSize, Updated_At = Input.ModifiedTimestamp }
+					.AcquireAsync(() => ApiClient.DocumentContent.DownloadAsync(Input, InputContext.Token))
+					.DefaultAwait();
+				foreach (var ErrorFrame in Frame.FromExceptions(Error, Id, MigrationDbContextTables.DocumentFileVersionPacket))
+					yield return ErrorFrame;
+				if (Error is null)
+					ContentPath = CachePath;
 			}
+
+			yield return new Frame<DocumentFileVersionPacket>()
+			{
+				Original =
+				{
+					Id = Id,
+					DocumentFile = { Id = Id },
+					Content = { FromPath = ContentPath },
+					Created = { At = Input.CreatedTimestamp },
+					Updated = { At = Input.ModifiedTimestamp },
+					Meta = { ContentSize = Input.FileSize },
+				},
+			}.Create().WithStatus(Error);
 		}
 	}
 

@@ -23,12 +23,12 @@ class MatterParticipantAgent : Agent<RelationshipJson, Include_Any>
     protected override async IAsyncEnumerable<object> ConvertItemAsync(RelationshipJson Input, QueryExtractorInputContext InputContext)
     {
         // Relationships without an id get a fresh one, so their records are never keyed on null.
-        var Id = Input.Id ?? UmState.NewId();
+        var Id = Input.Id ?? Frame.RandomId();
         var Matter = $"{Input.Links?.Action}";
         var Participant = $"{Input.Links?.Participant}";
         // An unknown participant type falls back to a new unique id as the role, so each such
         // relationship gets its own role rather than a shared blank one.
-        var ParticipantRole = RelationshipTypes.ById.TryGetValue(Input.Links?.ParticipantType)?.DisplayName ?? UmState.NewId();
+        var ParticipantRole = RelationshipTypes.ById.TryGetValue(Input.Links?.ParticipantType)?.DisplayName ?? Frame.RandomId();
         var IsUser = IsParticipantUser(ParticipantToUsers, Input.Links?.Participant);
 
         // The two entries are exclusive: a participant is a user or a contact, never both, so at

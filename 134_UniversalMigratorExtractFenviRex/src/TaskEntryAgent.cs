@@ -28,22 +28,22 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
         // all of them key on one value.
         var Id = $"{Input.Id}";
 
-        // The stage is Closed only when the status text equals Complete; any other status,
-        // including an unrecognised one, maps to Open.
+        // The stage is Complete only when the status text equals Complete; any other status,
+        // including an unrecognised one, maps to Incomplete.
         if (Include_TaskEntry.IsEnabled())
             yield return new Frame<TaskEntryPacket>
                          {
                              Original =
                              {
                                  Id = Id,
-                                 Stage = Input.Status.AsText().Equals(TaskEntryJsonStatus.Complete) ? TaskEntryPacketStage.Closed : TaskEntryPacketStage.Open,
+                                 Stage = Input.Status.AsText().Equals(TaskEntryJsonStatus.Complete) ? TaskEntryPacketStage.Complete : TaskEntryPacketStage.Incomplete,
                                  Subject = Input.Name ?? string.Empty,
                                  Description = TextMember.FromText(Input.Description),
                                  Completed = { At = Input.CompletedTimestamp },
                                  Due = { At = Input.DueTimestamp },
                                  Priority = Input.Priority switch
                                             {
-                                                TaskPriority.Critical => TaskEntryPacketPriority.Critical,
+                                                TaskPriority.Low      => TaskEntryPacketPriority.Low,
                                                 TaskPriority.High     => TaskEntryPacketPriority.High,
                                                 _                     => TaskEntryPacketPriority.Normal,
                                             },

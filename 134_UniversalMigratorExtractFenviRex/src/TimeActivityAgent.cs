@@ -20,10 +20,10 @@ internal class TimeActivityAgent : Agent<TimeActivityJson, Include_Any>
 
 		if (Include_TimeActivity.IsEnabled())
 		{
-			// Start from the source amount; only expense entries are overridden to zero, so their
+			// Start from the source amount; only no-charge entries are overridden to zero, so their
 			// hours and rate still carry over while the billed total does not.
 			decimal ComputedBillableAmount = Input.BillableAmount;
-			if (Input.BillingBehavior == TimeActivityBillingBehavior.Expense)
+			if (Input.BillingBehavior == TimeActivityBillingBehavior.NoCharge)
 				ComputedBillableAmount = 0;
 
 			// Interpolating a null link yields an empty string rather than throwing, so entries

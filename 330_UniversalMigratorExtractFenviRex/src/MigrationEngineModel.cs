@@ -72,7 +72,7 @@ namespace UniversalMigrator.Extract.FenviRex.Wpf
         Include_ExpenseActivity = IInclude_ExpenseActivity(),
         Include_DocumentContent = IInclude_DocumentContent_CachePath(),
         Include_DocumentFile = IInclude_DocumentFile(),
-        Include_DocumentFileVersion_Latests = IInclude_DocumentFileVersion_Latest(),
+        Include_DocumentFileVersion_Latest = IInclude_DocumentFileVersion_Latest(),
         Include_DocumentFolder = IInclude_DocumentFolder(),
         Include_CalendarEntry = IInclude_CalendarEntry(),
         Include_CalendarEntryRelatedMatter = IInclude_CalendarEntryRelatedMatter(),

@@ -16,7 +16,24 @@ public static class DataReaderParserContextExtensions_TimeSpan
 		{
 			TimeSpanFormat.BinaryMinutes when double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out var Minutes) => TimeSpan.FromMinutes(Minutes),
 			TimeSpanFormat.BinaryMinutes => TimeSpan.Zero,
+			TimeSpanFormat.SignedHoursMinutes => ParseSignedHoursMinutes(Text),
 			_ => throw new ArgumentOutOfRangeException(nameof(Format), Format, null),
 		};
+	}
+
+	/// <summary>
+	/// "1:30" gives 1 hour 30 minutes and "-0:15" minus 15 minutes; text without the colon, or with
+	/// a part that is not a number, gives TimeSpan.Zero.
+	/// </summary>
+	private static TimeSpan ParseSignedHoursMinutes(string? Text)
+	{
+		var Sign = Text?.StartsWith('-') == true ? -1 : 1;
+		var Parts = Text?.TrimStart('-', '+').Split(':');
+
+		return Parts is [var Hours, var Minutes]
+			&& int.TryParse(Hours, NumberStyles.None, CultureInfo.InvariantCulture, out var H)
+			&& int.TryParse(Minutes, NumberStyles.None, CultureInfo.InvariantCulture, out var M)
+			? Sign * (TimeSpan.FromHours(H) + TimeSpan.FromMinutes(M))
+			: TimeSpan.Zero;
 	}
 }

@@ -7,4 +7,7 @@ public enum TimeSpanFormat
 {
 	/// <summary>A count of minutes held as a number, e.g. 90 for 1:30.</summary>
 	BinaryMinutes,
+
+	/// <summary>Hours and minutes as text, with an optional sign, e.g. "1:30" or "-0:15".</summary>
+	SignedHoursMinutes,
 }

@@ -73,7 +73,7 @@ internal class ActivityAgent : Agent<Activity, Include_Any>
 				Original =
 				{
 					Id = MyId,
-					Stage = (Input.Completed ? TaskEntryPacketStage.Completed : TaskEntryPacketStage.Created),
+					Stage = (Input.Completed ? TaskEntryPacketStage.Complete : TaskEntryPacketStage.Incomplete),
 					Subject = Input.Subject,
 					Description = TextMember.FromText(Input.Description),
 					Completed = { At = (Input.Completed ? new(Input.EndDate) : null) },

@@ -39,7 +39,7 @@ internal class ContactAgent : Agent<Legacy.Contact, Include_Any>
                     Original =
                         {
                             Id = Id,
-                            Location = AddressPacketLocation.Office,
+                            Location = AddressPacketLocation.Work,
                             Value = Input.Email,
                             Parent = PolymorphicIds.From(Id, Parent)
                         }
@@ -56,8 +56,8 @@ internal class ContactAgent : Agent<Legacy.Contact, Include_Any>
                      string AreaCode,
                      string Number)[]
                  {
-                     (PhoneIds.AppTo1stMainPhoneId(), AddressPacketLocation.Physical, PhoneAddressPacketKind.Direct, 1, Input.Phone1_AreaCode, Input.Phone1_Number),
-                     (PhoneIds.AppTo2ndMainPhoneId(), AddressPacketLocation.Physical, PhoneAddressPacketKind.Direct, 2, Input.Phone2_AreaCode, Input.Phone2_Number)
+                     (PhoneIds.AppTo1stMainPhoneId(), AddressPacketLocation.Home, PhoneAddressPacketKind.Phone, 1, Input.Phone1_AreaCode, Input.Phone1_Number),
+                     (PhoneIds.AppTo2ndMainPhoneId(), AddressPacketLocation.Home, PhoneAddressPacketKind.Phone, 2, Input.Phone2_AreaCode, Input.Phone2_Number)
                  })
             {
                 // Two packets share the contact Id here, so each gets its own Id by combining it
@@ -90,7 +90,7 @@ internal class ContactAgent : Agent<Legacy.Contact, Include_Any>
                     Original =
                         {
                             Id = Id,
-                            Location = AddressPacketLocation.Physical,
+                            Location = AddressPacketLocation.Home,
                             City = Input.Address_City,
                             Region = Input.Address_Region,
                             PostalCode = Input.Address_PostalCode,

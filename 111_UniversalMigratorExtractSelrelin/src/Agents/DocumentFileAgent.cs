@@ -4,8 +4,8 @@ using System;
 using System.IO;
 
 /// <summary>
-/// Each legacy file yields three items in order: the document, its latest version, and the content
-/// blob.
+/// Each legacy file yields its document file and its latest version, whose content is unpacked into
+/// the cache folder.
 /// </summary>
 internal class DocumentFileAgent
     : Agent<Legacy.FileSystemFile, Include_Any>
@@ -18,137 +18,54 @@ internal class DocumentFileAgent
 
     protected override async IAsyncEnumerable<object?> ConvertItemAsync(Legacy.FileSystemFile Input, QueryExtractorInputContext InputContext)
     {
-        TemporaryFile? _TempFile = null;
+        // The file and its version share one id, which is how the version finds its file.
+        var _Id = $"{Input.Id}";
 
-        try
+        if (Include_DocumentFile.IsEnabled())
         {
-            var _ContentTask = () => Input.GetContentAsync();
-
-            var _FolderChain = GenerateFolderName(Input.ParentFolderId);
-            var _DocumentFolderSubject = _FolderChain.Count switch {
-                > 0 => string.Join('\\', _FolderChain),
-                _ => null
-            };
-
-            var _Document = new Frame<DocumentPacket> {
-                ParentId = Input.ParentFolderId?.ToString(),
-                Original = {Id = Input.Id.ToString()},
-                Additional = {
-                    ["dest.packet.folder"] = _DocumentFolderSubject
-                }
-            };
-
-            var _DocumentFile = new Frame<DocumentBlobPacket> {
-                ParentId = _Document.Id,
-                Original = {Id = Input.Id.ToString()}
-            };
-
-            // The content is fetched only after both frames are built; the finally block disposes
-            // it even when the caller stops enumerating early.
-            _TempFile = await _ContentTask();
-
-            var _Cached_File_Path = _TempFile.GetFile();
-            var _Detected_Mimetype = MimetypeHelpers.MimetypeFromPath(_Cached_File_Path);
-
-            // The same generated id links the version to the content blob created below.
-            var _DocumentContentId = Guid.NewGuid().ToString();
-            var _DocumentVersion = new Frame<DocumentVersionPacket> {
-                ParentId = _Document.Id,
-                Original = {Id = Guid.NewGuid().ToString()},
-                Additional = {
-                    ["sys.path"] = _Cached_File_Path,
-                    [DocumentConstants.COLLECTION_CONTENT_ID] = _DocumentContentId,
-                    [DocumentConstants.COLLECTION_DETECTED_MIMETYPE] = _Detected_Mimetype
-                }
-            };
-            // A set, so candidate names that come out identical after sanitizing count once;
-            // First() on a HashSet is not guaranteed to follow insertion order.
-            HashSet<string> _FilenameOptions = [];
-
-            if (Input.FileName.IsNotBlank())
+            yield return new Frame<DocumentFilePacket>
             {
-                var _Extension = Path.GetExtension(Input.FileName) ?? "";
-                _FilenameOptions.Add(WindowsInvalidPathCharRegex().ReplaceSystemInvalids(Input.FileName));
-
-                if (_Extension.IsNotBlank())
+                Original =
                 {
-                    // The subject is combined with the original extension, for example subject
-                    // "Lease" and file "scan.pdf" give "Lease.pdf".
-                    _FilenameOptions.Add(WindowsInvalidPathCharRegex().ReplaceSystemInvalids(Input.Subject + _Extension));
-                }
-            }
+                    Id = _Id,
+                    Folder = { RelativePath = FolderNames.JoinFolderName(GenerateFolderName(Input.ParentFolderId)) },
+                    File = { Name = Path.GetFileNameWithoutExtension(Input.Name) ?? "", Extension = Path.GetExtension(Input.Name)?.TrimStart('.') ?? "" },
+                    DocumentCategory = { Id = Input.DocTypeId },
+                    Parent = PolymorphicIds.From($"{Input.MatterId}", MigrationDbContextTables.MatterPacket),
+                    Created = { At = Input.Created_At, By = PolymorphicIds.FromUser($"{Input.UserId}") },
+                },
+            }.Create();
+        }
 
-            if (Input.Subject.IsNotBlank())
-            {
-                var _SubjectBackupFilename = WindowsInvalidPathCharRegex().ReplaceSystemInvalids(Input.Subject);
-                _FilenameOptions.Add(_SubjectBackupFilename);
-            }
-
-            if (Input.Document_Title.IsNotBlank())
-            {
-                var _TitleBasedFilename = WindowsInvalidPathCharRegex().ReplaceSystemInvalids(Input.Document_Title);
-
-                // A title with no extension borrows the extension of the cached file path.
-                if (Path.GetExtension(_TitleBasedFilename).IsBlank())
-                {
-                    _TitleBasedFilename += Path.GetExtension(_Cached_File_Path);
-                }
-
-                _FilenameOptions.Add(_TitleBasedFilename);
-            }
-
-            // With exactly one candidate the bare name is stored, with no folder prefix.
-            if (_FilenameOptions.Count == 1)
-            {
-                _Document.Additional["FileSave.Filename"] = _FilenameOptions.First();
-                _DocumentFile.Additional["FileSave.Filename"] = _FilenameOptions.First();
-            } else if (_FilenameOptions.Count > 1)
-            {
-                var _Document_Filename = _Document.Additional["dest.packet.folder"] switch {
-                    {} Folder => $"{Folder}/" + _FilenameOptions.First(),
-                    _ => _FilenameOptions.First()
-                };
-
-                // With no folder the path still contains an empty segment, for example
-                // "$Documents//a.pdf".
-                var _DocumentFile_Filename =
-                    $"$Documents/{_Document.Additional["dest.packet.folder"]}/{_FilenameOptions.First()}";
-
-                _Document.Additional["FileSave.Filename"] = _Document_Filename;
-                _DocumentFile.Additional["FileSave.Filename"] = _DocumentFile_Filename;
-            } else
-            {
-                // With no usable name the fallback is "document" plus the cached file's extension,
-                // for example "document.docx".
-                var _Document_Filename = _Document.Additional["dest.packet.folder"] switch {
-                    {} Folder => $"{Folder}/document{Path.GetExtension(_Cached_File_Path)}",
-                    _ => $"document{Path.GetExtension(_Cached_File_Path)}"
-                };
-
-                var _DocumentFile_Filename =
-                    $"$Documents/{_Document.Additional["dest.packet.folder"]}/document{Path.GetExtension(_Cached_File_Path)}";
-
-                _Document.Additional["FileSave.Filename"] = _Document_Filename;
-                _DocumentFile.Additional["FileSave.Filename"] = _DocumentFile_Filename;
-            }
-
-            yield return _Document.Create(Include_DocumentFile);
-            yield return _DocumentVersion.Create(Include_DocumentFileVersion_Latest);
-
-            var _DocumentContent =
-                new Frame<DocumentContentBlobPacket>()
-                {
-                    Original = { Id = _DocumentContentId }
-                }
-                .SetFileSource(_Cached_File_Path);
-
-            yield return _DocumentContent.Create(Include_DocumentContent_CachePath);
-        } finally
+        if (Include_DocumentFileVersion_Latest.IsEnabled())
         {
-            if (_TempFile is not null)
+            var _ContentPath = "";
+            Exception? _Error = null;
+
+            // The content is stored in the database, so it is unpacked only when the cached copy
+            // is missing or differs; the cache file is named by id, whatever the source name holds.
+            if (Include_DocumentContent_CachePath.IsEnabled())
             {
-                await _TempFile.DisposeAsync();
+                var _CachePath = Include_DocumentContent_CachePath.JoinPath([.. DocumentContentPacket.FolderizeId(Input.Id), _Id + Path.GetExtension(Input.Name)]);
+                _Error = await new DocumentFileComparer { FullPath = _CachePath, Created_At = Input.Created_At }
+                    .AcquireAsync(async () => (TemporaryFile?)await Input.GetContentAsync())
+                    .DefaultAwait();
+                foreach (var _ErrorFrame in Frame.FromExceptions(_Error, _Id, MigrationDbContextTables.DocumentFileVersionPacket))
+                    yield return _ErrorFrame;
+                if (_Error is null)
+                    _ContentPath = _CachePath;
             }
+
+            yield return new Frame<DocumentFileVersionPacket>
+            {
+                Original =
+                {
+                    Id = _Id,
+                    DocumentFile = { Id = _Id },
+                    Content = { FromPath = _ContentPath },
+                    Created = { At = Input.Created_At },
+                },
+            }.Create().WithStatus(_Error);
         }
     }
 

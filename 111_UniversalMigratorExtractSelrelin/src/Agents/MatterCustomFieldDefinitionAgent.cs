@@ -1,5 +1,5 @@
 using Humanizer;
-using System.Collections.Frozen;
+using System.Collections.Immutable;
 using UniversalMigrator.Extract.Selrelin.Legacy;
 using UniversalMigrator.Storage;
 
@@ -38,7 +38,7 @@ internal class MatterCustomFieldDefinitionAgent : Agent<global::UniversalMigrato
         {
             // Each cached problem code becomes one preset option. The definition and preset flags
             // are passed separately so each can be turned on or off alone.
-            FrozenDictionary<string, PicklistOption> NameCache = ProblemCodes.ById;
+            ImmutableDictionary<string, PicklistOption> NameCache = ProblemCodes.ById;
             string Key = MatterCustomFieldDefinitionNames.ProblemCode;
             foreach (Frame Item in CustomFieldHelpers.FromMenu(Key, Table, NameCache, global::UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_MatterCustomFieldDefinition, false), global::UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_MatterCustomFieldPreset, false)))
                 yield return Item;
@@ -46,7 +46,7 @@ internal class MatterCustomFieldDefinitionAgent : Agent<global::UniversalMigrato
 
         {
             // Same pattern as the problem code block, fed from the special problem code cache.
-            FrozenDictionary<string, PicklistOption> NameCache = SpecialProblemCodes.ById;
+            ImmutableDictionary<string, PicklistOption> NameCache = SpecialProblemCodes.ById;
             string Key = MatterCustomFieldDefinitionNames.SpecialProblemCode;
             foreach (var Item in CustomFieldHelpers.FromMenu(Key, Table, NameCache, global::UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_MatterCustomFieldDefinition, false), global::UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_MatterCustomFieldPreset, false)))
                 yield return Item;
@@ -61,7 +61,7 @@ internal static class MatterCustomFieldDefinitionNames
     /// "Destroy_At" becomes "DestroyAt". The definition agent and the value agent both use these
     /// names, so renaming a property changes both sides together.
     /// </summary>
-    public static string ProblemCode => $"{nameof(Matter.ProblemCode).Underscore().Pascalize()}";
-    public static string SpecialProblemCode => $"{nameof(Matter.SpecialProblemCode).Underscore().Pascalize()}";
+    public static string ProblemCode => $"{nameof(Matter.ProblemCodeId).Underscore().Pascalize()}";
+    public static string SpecialProblemCode => $"{nameof(Matter.SpecialProblemCodeId).Underscore().Pascalize()}";
     public static string DestroyDate => $"{nameof(Matter.Destroy_At).Underscore().Pascalize()}";
 }

@@ -25,7 +25,7 @@ internal class MatterCustomFieldValueAgent : Agent<global::UniversalMigrator.Ext
             string Key = MatterCustomFieldDefinitionNames.ProblemCode;
             // The value refers to the preset id built from the same key, table and code, so it
             // matches the options made by the definition agent.
-            var Item = CustomFieldHelpers.MatterCustomFieldValue(Input, Key, CustomFieldHelpers.DefinitionValueId(Key, Table, Value), Multi_Select: true);
+            var Item = CustomFieldHelpers.MatterCustomFieldValue(Input, Key, CustomFieldHelpers.DefinitionValueId(Key, Table, Value), IsMenuValue: true);
             // A missing code is checked here rather than emitted as an empty selection.
             if (Value.IsNotBlank())
                 yield return Item;
@@ -33,7 +33,7 @@ internal class MatterCustomFieldValueAgent : Agent<global::UniversalMigrator.Ext
         {
             string Value = (Input.SpecialProblemCodeId ?? "");
             string Key = MatterCustomFieldDefinitionNames.SpecialProblemCode;
-            var Item = CustomFieldHelpers.MatterCustomFieldValue(Input, Key, CustomFieldHelpers.DefinitionValueId(Key, Table, Value), Multi_Select: true);
+            var Item = CustomFieldHelpers.MatterCustomFieldValue(Input, Key, CustomFieldHelpers.DefinitionValueId(Key, Table, Value), IsMenuValue: true);
             if (Value.IsNotBlank())
                 yield return Item;
         }

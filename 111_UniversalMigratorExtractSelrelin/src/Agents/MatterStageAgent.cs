@@ -16,7 +16,7 @@ internal class MatterStageAgent : Agent<PicklistOption, Include_MatterStage>
     {
         // Options without an id get a generated one, so each stage packet still has a key;
         // generated ids differ between runs.
-        string id = Input.Id ?? IdGenerator.Next();
+        string id = Input.Id ?? Frame.RandomId();
 
         // DisplayOrder carries the option's Sort value unchanged, keeping the order the older
         // system gave its stages.

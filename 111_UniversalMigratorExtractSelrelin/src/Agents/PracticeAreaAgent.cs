@@ -20,7 +20,7 @@ internal class PracticeAreaAgent : Agent<PicklistOption, Include_PracticeArea>
         {
             Original =
             {
-                Id = Input.Id ?? IdGenerator.Next(),
+                Id = Input.Id ?? Frame.RandomId(),
                 ReferenceCode = Input.Id,
                 Subject = Input.Subject,
             },

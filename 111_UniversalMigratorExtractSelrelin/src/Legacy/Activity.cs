@@ -12,6 +12,28 @@ namespace UniversalMigrator.Extract.Selrelin.Legacy;
 /// </summary>
 internal record Activity : LegacyRecord<long>
 {
+    /// <summary>
+    /// Names of the ACTIVITY table's columns; each name is its member's own.
+    /// </summary>
+    private static class Column
+    {
+        public const string Id = nameof(Id);
+        public const string UserId = nameof(UserId);
+        public const string MatterId = nameof(MatterId);
+        public const string ActivityTypeId = nameof(ActivityTypeId);
+        public const string StartDate = nameof(StartDate);
+        public const string StartTime = nameof(StartTime);
+        public const string EndTime = nameof(EndTime);
+        public const string Hours = nameof(Hours);
+        public const string Completed = nameof(Completed);
+        public const string CategoryId = nameof(CategoryId);
+        public const string FundingId = nameof(FundingId);
+        public const string CaseActivityId = nameof(CaseActivityId);
+        public const string Subject = nameof(Subject);
+        public const string Description = nameof(Description);
+        public const string Updated_At = nameof(Updated_At);
+    }
+
     public required long? UserId { get; init; }
     public required long? MatterId { get; init; }
     public required DateTime StartDate { get; init; }
@@ -65,7 +87,7 @@ internal record Activity : LegacyRecord<long>
     /// </summary>
     public static IAsyncEnumerable<Activity> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
-        SelectQueryBuilder Query = Sql.Table("ACTIVITY");
+        string Query = "SELECT * FROM ACTIVITY";
         return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query, Token);
     }
 }

@@ -8,6 +8,12 @@ namespace UniversalMigrator.Extract.Selrelin.Legacy
     /// </summary>
     internal abstract record FileSystemEntry : LegacyRecord<long>
     {
+        /// <summary>
+        /// The key column, and the prefix of the table names and of the columns that link to a
+        /// table.
+        /// </summary>
+        protected const string ID = nameof(ID);
+
         public required String Name { get; init; }
         /// <summary>
         /// A null MatterId means the entry belongs to no matter.

@@ -36,7 +36,10 @@ internal record FileSystemFile : FileSystemEntry
             // Escapes must be removed before decompressing; zlib would reject or misread the
             // escaped stream.
             byte[] ary = StripSlashes(Content);
-            byte[] dec = System.IO.Compression.Compressors.ZLib.Decompress(ary);
+            using var Compressed = new System.IO.Compression.ZLibStream(new MemoryStream(ary), System.IO.Compression.CompressionMode.Decompress);
+            using var Decompressed = new MemoryStream();
+            await Compressed.CopyToAsync(Decompressed);
+            byte[] dec = Decompressed.ToArray();
             await File.WriteAllBytesAsync(ret.FullPath, dec);
             return ret;
         }
@@ -99,7 +102,7 @@ internal record FileSystemFile : FileSystemEntry
         Name = Context.TryParseString($"{Feature.Name}"),
         Description = Context.TryParseString($"{Feature.Description}"),
         MatterId = Context.TryParseLong($"{Feature.Matter_Id}").ZeroIsNull(),
-        UserId = Context.TryParseLong($"{User.ID}"),
+        UserId = Context.TryParseLong($"{ID}_{Feature.User}"),
         ParentFolderId = Context.TryParseLong($"{ID}_{Feature.File_System_File_Folder}").ZeroIsNull(),
         Created_At = Context.TryParseDateTime($"{Temporal.Created_At}"),
 
@@ -116,7 +119,7 @@ internal record FileSystemFile : FileSystemEntry
         // shared with the folder table name.
         string tableName = $"{ID}_{Feature.File_System_File}";
 
-        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, tableName, Token);
+        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, $"SELECT * FROM {tableName}", Token);
     }
     #endregion Parsing
 

@@ -23,7 +23,7 @@ internal record FileSystemFolder : FileSystemEntry
         Name = Context.TryParseString($"{Feature.Name}"),
         Description = Context.TryParseString($"{Feature.Description}"),
         MatterId = Context.TryParseLong($"{Feature.Matter_Id}").ZeroIsNull(),
-        UserId = Context.TryParseLong($"{User.ID}"),
+        UserId = Context.TryParseLong($"{ID}_{Feature.User}"),
         ParentFolderId = Context.TryParseLong($"{ID}_{Feature.File_System_File_Folder}").ZeroIsNull(),
         Created_At = Context.TryParseDateTime($"{Temporal.Created_At}"),
     };
@@ -35,7 +35,7 @@ internal record FileSystemFolder : FileSystemEntry
         // entry to its containing folder.
         string tableName = $"{ID}_{Feature.File_System_File_Folder}";
 
-        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, tableName, Token);
+        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, $"SELECT * FROM {tableName}", Token);
     }
     #endregion Parsing
 

@@ -11,6 +11,11 @@ namespace UniversalMigrator.Extract.Selrelin.Legacy;
 /// </summary>
 internal record Matter : LegacyRecord<long>
 {
+    /// <summary>
+    /// The prefix of the table names.
+    /// </summary>
+    private const string ID = nameof(ID);
+
     public required string ReferenceCode { get; init; }
 
     public required long Client_Id { get; init; }
@@ -60,7 +65,7 @@ internal record Matter : LegacyRecord<long>
         Description = Context.TryParseString($"{Feature.Description}"),
 
         SupervisorUserId = Context.TryParseLong($"{Feature.Supervisor_User_Id}").ZeroIsNull(),
-        CoCounsel1UserId = Context.TryParseLong($"{User.ID}").ZeroIsNull(),
+        CoCounsel1UserId = Context.TryParseLong($"{Feature.CoCounsel_1_User_Id}").ZeroIsNull(),
         CoCounsel2UserId = Context.TryParseLong($"{Feature.CoCounsel_2_User_Id}").ZeroIsNull(),
         OfficeId = Context.TryParseString($"{Feature.Office_Id}"),
         ProblemCodeId = Context.TryParseString($"{Feature.ProblemCode_Id}"),
@@ -86,7 +91,7 @@ internal record Matter : LegacyRecord<long>
         // pattern the file and folder tables use.
         string tableName = $"{ID}_{Feature.Matter}";
 
-        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, tableName, Token);
+        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, $"SELECT * FROM {tableName}", Token);
     }
     #endregion Parsing
 

@@ -13,11 +13,13 @@ namespace UniversalMigrator.EntryPoint.Console.All
         public static ExtensionPipelineBuilder Register(ExtensionPipelineBuilder Builder)
         {
             return Builder
+            .EngineIsScriptable<UniversalMigrator.Extract.FenviRex.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Alfresco.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Box.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Folder.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.LinkedIn.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.MFiles.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.Selrelin.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Time59.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Box.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Folder.MigrationEngineOptions>()
