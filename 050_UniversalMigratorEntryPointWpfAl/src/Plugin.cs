@@ -28,8 +28,12 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             return Builder
             .Include(UniversalMigrator.Extract.FenviRex.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Alfresco.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.AmazonS3.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Box.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.DropBox.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Folder.Easy.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.GoogleDrive.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.Graph.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.LinkedIn.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.MFiles.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Selrelin.Wpf.Plugin.Register)

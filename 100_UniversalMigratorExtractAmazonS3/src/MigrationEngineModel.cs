@@ -13,7 +13,7 @@ namespace UniversalMigrator.Extract.AmazonS3.Wpf
     public class MigrationEngineModel : ExtractorDataModel
     {
         protected override string AppName => nameof(AmazonS3);
-        public Connectivity.AmazonS3.Wpf.LoginDataModel Authorization { get; }
+        public Connectivity.AmazonS3.Wpf.LoginDataModel Authorization { get; } = new();
         public string Bucket { get; set; }
         /// <summary>
         /// Lets the computed property depend on Bucket without PostSharp rejecting the call to

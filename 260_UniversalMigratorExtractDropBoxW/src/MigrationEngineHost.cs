@@ -29,10 +29,9 @@ namespace UniversalMigrator.Extract.DropBox.Wpf
 	public partial class MigrationEngineHost : UniversalMigrator.Wpf.MigrationEngineHostBase, IDataModelGet<MigrationEngineModel>
     {
         /// <summary>
-        /// The cast goes through the explicit interface implementation, so every read resolves the
-        /// model via IDataModelGet rather than a stored field.
+        /// Every read resolves the model from the data context rather than a stored field.
         /// </summary>
-        public MigrationEngineModel DataModel { get { return ((IDataModelGet<MigrationEngineModel>)(this)).DataModel(); } }
+        public MigrationEngineModel DataModel { get { return IDataModelExtensions.DataModel<MigrationEngineModel>(this); } }
 
         protected Framework.ILogger Logger { get; }
 
@@ -89,7 +88,7 @@ namespace UniversalMigrator.Extract.DropBox.Wpf
         {
 			// Only browser sign-in and permissions are enabled; access-token authorization is left
 			// unset.
-			var Options = new UniversalMigrator.Extract.DropBox.Wpf.MigrationEngineOptions()
+			var Options = new UniversalMigrator.Extract.DropBox.MigrationEngineOptions()
 			{
 				License_Engine = DataModel.License_Engine,
                 Authorization_Browser = new UniversalMigrator.Agents.Authorization_Browser()
@@ -110,7 +109,7 @@ namespace UniversalMigrator.Extract.DropBox.Wpf
         {
 			// Only access-token sign-in and permissions are enabled; browser authorization is left
 			// unset.
-			var Options = new UniversalMigrator.Extract.DropBox.Wpf.MigrationEngineOptions()
+			var Options = new UniversalMigrator.Extract.DropBox.MigrationEngineOptions()
 			{
 				License_Engine = DataModel.License_Engine,
                 Authorization_AccessTokens = new UniversalMigrator.Agents.Authorization_AccessTokens<System.String>()

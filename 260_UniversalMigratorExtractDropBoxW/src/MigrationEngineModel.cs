@@ -13,7 +13,7 @@ namespace UniversalMigrator.Extract.DropBox.Wpf;
 /// </summary>
 public class MigrationEngineModel : ExtractorDataModel
 {
-    private LoginDataModel Authorization0;
+    private LoginDataModel Authorization0 = new();
 
     protected override string AppName
         => "DropBox";

@@ -1,7 +1,9 @@
 using System.Collections.Concurrent;
+using System.IO;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Common.DropBox;
 using UniversalMigrator.Connectivity.DropBox;
+using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.DropBox.Agents;
 
@@ -41,24 +43,97 @@ internal class DocumentFileAgent : Agent<DocumentFileAgentContext, Include_Any>
     {
         // A context without a client cannot produce records, so this fails fast before anything is
         // yielded.
-        var apiClient = Group.ApiClient ?? throw new ResultException(Defaults.Errors with { Message = $"{nameof(Group.ApiClient)} must have a value", Source = $"{nameof(ConvertItemAsync)}({nameof(Group)})" });
+        var apiClient = Group.ApiClient ?? throw new InvalidOperationException($"{nameof(Group.ApiClient)} must have a value");
 
-        // Document
-        if (Group.Content is VersionJson version)
-            yield return version
-                .WithExtractInfo()
-                .WithApiClient(apiClient)
-                .WithProperty(nameof(version.Path_Lower), version.Path_Lower)
-                .WithProperties(version.Visibility)
-                .WithProperty(nameof(version.Version_Upload_Time), ((version.Client_Modified > version.Server_Modified) ? version.Client_Modified : version.Server_Modified) ?? version.Original.Client_Modified ?? version.Original.Server_Modified)
-                .WithIncludes(this.Include_DocumentFile, version.Original)
-                .WithIncludes(this.Include_DocumentFileVersion, version)
-                .WithIncludes(this.Include_DocumentContent_CachePath, version, () =>
+        switch (Group.Content)
+        {
+            // A listing that failed reaches the output as its error.
+            case Exception error:
+                yield return error;
+                break;
+
+            case FileSystemEntryJson { Tag: FileSystemEntryJsonTag.Folder } folder:
+                if (Include_DocumentFolder.IsEnabled())
+                    yield return new Frame<DocumentFolderPacket>
+                    {
+                        Original =
+                        {
+                            Id = folder.Id,
+                            Folder = { RelativePath = FolderNames.JoinFolderName(folder.Path_Display.SplitPath(StringSplitOptions.RemoveEmptyEntries)) },
+                        },
+                        Source = { Content = Serialize(folder) },
+                    }.Create();
+                break;
+
+            // Document
+            case FileSystemEntryJson { Tag: FileSystemEntryJsonTag.File } file:
+                var pathParts = file.Path_Display.SplitPath(StringSplitOptions.RemoveEmptyEntries);
+                if (Include_DocumentFile.IsEnabled())
+                    yield return new Frame<DocumentFilePacket>
+                    {
+                        Original =
+                        {
+                            Id = file.Id,
+                            Folder = { RelativePath = FolderNames.JoinFolderName(pathParts.SkipLast(1)) },
+                            File =
+                            {
+                                Name = Path.GetFileNameWithoutExtension(file.Name),
+                                Extension = Path.GetExtension(file.Name).TrimStart('.'),
+                            },
+                            Created = { At = file.Client_Modified },
+                            Updated = { At = file.Server_Modified },
+                        },
+                        Source = { Content = Serialize(file) },
+                    }.Create();
+
+                if (Include_DocumentFileVersion.IsEnabled())
                 {
-                    // The download is deferred until the include is read, and it fetches the exact
-                    // revision by Rev instead of the latest one.
-                    return apiClient.Blobs.DownloadAsync(version.Path_Lower, version.Rev, default);
-                });
+                    // The revisions are put oldest first, so the last one is the current version and
+                    // each keeps its place as its display order.
+                    var revisions = (await apiClient.Versions.ListAsync(file.Path_Lower, InputContext.Token).DefaultAwait())
+                        .EmptyIfNull()
+                        .OrderBy(x => x.Server_Modified)
+                        .Select((x, i) => (Version: x, Index: (long)i));
+
+                    foreach (var (version, index) in Include_DocumentFileVersion.Filter(revisions))
+                    {
+                        var versionId = Frame.AggregateId([file.Id, version.Rev]);
+                        var uploadTime = ((version.Client_Modified > version.Server_Modified) ? version.Client_Modified : version.Server_Modified) ?? file.Client_Modified ?? file.Server_Modified;
+                        var contentPath = string.Empty;
+
+                        if (Include_DocumentContent_CachePath.IsEnabled())
+                        {
+                            var cachePath = Include_DocumentContent_CachePath.JoinPath([.. DocumentContentPacket.FolderizeId(versionId), version.Name ?? file.Name]);
+                            // The download fetches the exact revision by Rev instead of the latest
+                            // one; a failed download keeps the version, without content.
+                            var error = await new DocumentFileComparer { FullPath = cachePath, Size = version.Size, Updated_At = uploadTime }
+                                .AcquireAsync(() => apiClient.Blobs.DownloadAsync(version.Path_Lower ?? file.Path_Lower, version.Rev, InputContext.Token))
+                                .DefaultAwait();
+                            foreach (var x in Frame.FromExceptions(error, versionId, MigrationDbContextTables.DocumentFileVersionPacket, null))
+                                yield return x;
+                            if (error is null)
+                                contentPath = cachePath;
+                        }
+
+                        yield return new Frame<DocumentFileVersionPacket>
+                        {
+                            Original =
+                            {
+                                Id = versionId,
+                                ReferenceCode = version.Rev,
+                                DisplayOrder = index,
+                                DocumentFile = { Id = file.Id },
+                                Content = { FromPath = contentPath },
+                                Created = { At = uploadTime },
+                                Updated = { At = version.Server_Modified },
+                                Meta = { ContentSize = version.Size },
+                            },
+                            Source = { Content = Serialize(version) },
+                        }.Create();
+                    }
+                }
+                break;
+        }
     }
 
     protected override async IAsyncEnumerable<DocumentFileAgentContext> GetItemsAsync(CancellationToken Token)

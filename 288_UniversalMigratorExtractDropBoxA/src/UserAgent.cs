@@ -26,14 +26,14 @@ internal class UserAgent : Agent<UserJsonBase, Include_Any>
         {
             PacketStatus packetStatus = PacketStatus.Active;
             // The later checks win: disabled beats unverified, so an unverified disabled account
-            // ends up Suspended.
+            // ends up Archived.
             if (!Input.Email_Verified)
             {
-                packetStatus = PacketStatus.Pending;
+                packetStatus = PacketStatus.Prospective;
             }
             if (Input.Disabled)
             {
-                packetStatus = PacketStatus.Suspended;
+                packetStatus = PacketStatus.Archived;
             }
             yield return new Frame<UserPacket>
             {

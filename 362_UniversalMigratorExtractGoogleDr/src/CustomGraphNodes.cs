@@ -44,10 +44,12 @@ public static class CustomGraphNodes
     /// </summary>
     public static FolderGraphNode CreateFolder(GraphNodeBase Parent, DriveEntryJson Value, DriveJson Drive)
     {
-        var @return = new FolderGraphNode();
-        @return.Parent = Parent;
-        @return.Value = Value;
-        @return.Drive = Drive;
+        var @return = new FolderGraphNode
+        {
+            Parent = Parent,
+            Value = Value,
+            Drive = Drive,
+        };
         return @return;
     }
 

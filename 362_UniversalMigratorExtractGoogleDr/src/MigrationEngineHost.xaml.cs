@@ -18,7 +18,7 @@ namespace UniversalMigrator.Extract.GoogleDrive.Wpf;
 /// </summary>
 public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGet<MigrationEngineModel>
 {
-    public MigrationEngineModel DataModel => this.DataModel<MigrationEngineModel>();
+    public MigrationEngineModel DataModel => IDataModelExtensions.DataModel<MigrationEngineModel>(this);
 
     protected ILogger Logger { get; }
 
@@ -57,7 +57,7 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
         CreateProjectDatabaseAsync(
             args: args,
             Logger: Logger,
-            DataModel: DataModel);
+            DM: DataModel);
 
     protected override Task<bool> VerifyTargetHandlerAsync(
         UniversalWizard2EventArgs args) =>
@@ -65,7 +65,7 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
             args: args,
             Logger: Logger,
             DataModel: DataModel,
-            Authorization: DataModel.Authorization);
+            Auth: DataModel.Authorization);
     #endregion
 
     #region ExecuteHandlerAsync
@@ -75,7 +75,7 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
         base.ExecuteHandlerAsync(
             args: args,
             Logger: Logger,
-            ApiOptions: DataModel.ToOptions());
+            Options: DataModel.ToOptions());
 
     #endregion
 
@@ -85,23 +85,23 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
         object sender,
         ExecutedRoutedEventArgs e)
     {
-        var Options = new MigrationEngineOptions
-        {
-            License_Engine = DataModel.License_Engine
-        };
-
         // Browser sign-in carries the shard chosen in the authorization model together with the
         // browser URL invoker.
-        Options.Authorization_Shard = new()
+        var Options = new MigrationEngineOptions
         {
-            Enabled = true,
-            Value = DataModel.Authorization.Shard
-        };
+            License_Engine = DataModel.License_Engine,
 
-        Options.Authorization_Browser = new()
-        {
-            Enabled = true,
-            UrlInvoker = DataModel.Authorization.GetUrlInvoker_Browser()
+            Authorization_Shard = new()
+            {
+                Enabled = true,
+                Value = DataModel.Authorization.Shard
+            },
+
+            Authorization_Browser = new()
+            {
+                Enabled = true,
+                UrlInvoker = DataModel.Authorization.GetUrlInvoker_Browser()
+            }
         };
 
         await StartAuthenticationAsync(
@@ -191,8 +191,8 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
         this.OpenFilterCsv(
             sender: sender,
             e: e,
-            CachePathInfo: DataModel.Filter_Ids_FromCsv_CachePath!,
-            PathInfo: DataModel.Filter_Ids_FromCsv_CachePath_Path!);
+            Filter_Ids_FromCsv_CachePath: DataModel.Filter_Ids_FromCsv_CachePath!,
+            Filter_Ids_FromCsv_CachePath_Path: DataModel.Filter_Ids_FromCsv_CachePath_Path!);
 
     #endregion
 
@@ -393,7 +393,7 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
                 {
                     ret.Add(CustomGraphNodes.CreateFolder(
                         Parent: Parent,
-                        Entry: Child,
+                        Value: Child,
                         Drive: Parent.Value));
                 }
             }
@@ -431,7 +431,7 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
                 {
                     ret.Add(CustomGraphNodes.CreateFolder(
                         Parent: MyDrive,
-                        Entry: Child,
+                        Value: Child,
                         Drive: null));
                 }
             }
@@ -468,7 +468,7 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
             {
                 ret.Add(CustomGraphNodes.CreateFolder(
                     Parent: Folder,
-                    Entry: Item,
+                    Value: Item,
                     Drive: Folder.Drive));
             }
         }
@@ -586,7 +586,7 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
                         WhereIsNotBlank().
                         Join(
                             Separator: " > ",
-                            ParallelThreshold: 1);
+                            Depth: 1);
                 }
 
                 DataModel.
@@ -647,7 +647,7 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
         Func<MigrationEngineOptions, MigrationEngineOptions> ModifyOptions)
     {
         var Values = await MigrationEngineHost.InvokeAsync(
-            Options: CreateLister(ModifyOptions)).
+            Input: CreateLister(ModifyOptions)).
             DefaultAwait();
 
         // Returns the first result of the requested type, or default when the engine produced
@@ -662,12 +662,13 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
     {
         // Each listing starts from fresh options that carry only the API clients, so one listing's
         // settings never leak into another.
-        var Options = new MigrationEngineOptions();
-
-        Options.Authorization_ApiClients = new()
+        var Options = new MigrationEngineOptions
         {
-            Enabled = true,
-            Value = DataModel.Authorization.Authorization_ApiClients.ToImmutableArray()
+            Authorization_ApiClients = new()
+            {
+                Enabled = true,
+                Value = DataModel.Authorization.Authorization_ApiClients.ToImmutableArray()
+            }
         };
 
         // The callback returns a modified copy made with "with", so the returned value must

@@ -19,13 +19,13 @@ namespace UniversalMigrator.Extract.GoogleDrive.Wpf
             }
 
 
-        Connectivity.Google.Wpf.LoginDataModel? loginData;
+        Connectivity.Google.Wpf.LoginDataModel? loginData = new();
         public Connectivity.Google.Wpf.LoginDataModel? Authorization
             {
             get => loginData;
             }
 
-        ObservableCollection<GraphNodeBase>? rootGraphNodeContainer;
+        ObservableCollection<GraphNodeBase>? rootGraphNodeContainer = new();
         public ObservableCollection<GraphNodeBase>? RootGraphNodeContainer
             {
             get => rootGraphNodeContainer;
@@ -46,11 +46,13 @@ namespace UniversalMigrator.Extract.GoogleDrive.Wpf
             return;
             }
 
-        protected Agents.Authorization_Scope<ImmutableArray<Include_Content>?> Authorization_Scope_Drives_Get()
+        protected UniversalMigrator.Agents.Authorization_Scope<ImmutableArray<Include_Content>?> Authorization_Scope_Drives_Get()
             {
-            var by = new Agents.Authorization_Scope<ImmutableArray<Include_Content>?>();
-            by.Enabled = true;
-            by.Value = Authorization_Scope_Drives_Selected.Select(x => x.Value).ToImmutableArray();
+            var by = new UniversalMigrator.Agents.Authorization_Scope<ImmutableArray<Include_Content>?>
+            {
+                Enabled = true,
+                Value = Authorization_Scope_Drives_Selected.Select(x => x.Value).ToImmutableArray(),
+            };
             return by;
             }
 
@@ -61,30 +63,30 @@ namespace UniversalMigrator.Extract.GoogleDrive.Wpf
         /// </summary>
         public MigrationEngineOptions ToOptions()
             {
-            MigrationEngineOptions by = new MigrationEngineOptions();
-            by.License_Engine = this.License_Engine;
-            by.Include_OutputLog_CachePath = IInclude_OutputLog_CachePath();
-            by.Project_Database = IProject_Database();
-            by.Project_Create = IProject_Create();
+            var by1 = new UniversalMigrator.Agents.Authorization_ApiClients<Connectivity.Google.ApiClient>
+            {
+                Enabled = true,
+                // This throws if no sign-in data has been loaded. The clients are copied into an
+                // immutable array, so later changes to the sign-in model do not affect this run.
+                Value = Authorization!.Authorization_ApiClients.ToImmutableArray(),
+            };
 
-            // This is the same object as the one above, not a copy, so setting credentials here
-            // also sets them on the returned options.
-            MigrationEngineOptions @as = by;
-            var by1 = new Agents.Authorization_ApiClients<Connectivity.Google.ApiClient>();
-            by1.Enabled = true;
-            // This throws if no sign-in data has been loaded. The clients are copied into an
-            // immutable array, so later changes to the sign-in model do not affect this run.
-            by1.Value = Authorization!.Authorization_ApiClients.ToImmutableArray();
-            @as.Authorization_ApiClients = by1;
-
-            by.Include_Content = Authorization_Scope_Drives_Get();
-            by.Include_User = IInclude_User();
-            by.Include_DocumentDrive = IInclude_DocumentDrive();
-            by.Include_DocumentShortcut = IInclude_DocumentShortcut();
-            by.Include_DocumentFolder = IInclude_DocumentFolder();
-            by.Include_DocumentFile = IInclude_DocumentFile();
-            by.Include_DocumentFileVersion = IInclude_DocumentFileVersion();
-            by.Include_DocumentContent_CachePath = IInclude_DocumentContent_CachePath();
+            MigrationEngineOptions by = new MigrationEngineOptions
+            {
+                License_Engine = this.License_Engine,
+                Include_OutputLog_CachePath = IInclude_OutputLog_CachePath(),
+                Project_Database = IProject_Database(),
+                Project_Create = IProject_Create(),
+                Authorization_ApiClients = by1,
+                Include_Content = Authorization_Scope_Drives_Get(),
+                Include_User = IInclude_User(),
+                Include_DocumentDrive = IInclude_DocumentDrive(),
+                Include_DocumentShortcut = IInclude_DocumentShortcut(),
+                Include_DocumentFolder = IInclude_DocumentFolder(),
+                Include_DocumentFile = IInclude_DocumentFile(),
+                Include_DocumentFileVersion = IInclude_DocumentFileVersion(),
+                Include_DocumentContent_CachePath = IInclude_DocumentContent_CachePath(),
+            };
             return by;
             }
         }

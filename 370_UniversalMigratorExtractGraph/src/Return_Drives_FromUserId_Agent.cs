@@ -5,8 +5,8 @@ using UniversalMigrator.Connectivity.Graph;
 using Microsoft.Graph.Drives.Item.Root.Content;
 using Microsoft.Graph.Models;
 using Microsoft.Kiota.Abstractions;
-using SerializationWriter = Microsoft.Kiota.Abstractions.Serialization.SerializationWriter;
-using ParseNode = Microsoft.Kiota.Abstractions.Serialization.ParseNode;
+using SerializationWriter = Microsoft.Kiota.Abstractions.Serialization.ISerializationWriter;
+using ParseNode = Microsoft.Kiota.Abstractions.Serialization.IParseNode;
 using System.Security.Cryptography;
 namespace UniversalMigrator.Extract.Graph;
 

@@ -1,4 +1,4 @@
-using Folder = UniversalMigrator.Wpf.GraphFolder;
+using GraphFolder = UniversalMigrator.Wpf.GraphFolder;
 
 using System.Windows;
 using System.Windows.Controls;
@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.Graph.Wpf
 	/// Drive is reassigned.
 	/// </summary>
 	[PostSharp.Patterns.Model.NotifyPropertyChanged]
-	public class FolderGraphNode : Folder
+	public class FolderGraphNode : GraphFolder
 	{
 		/// <summary>
 		/// Required, so an object initializer must set it when the node is created.

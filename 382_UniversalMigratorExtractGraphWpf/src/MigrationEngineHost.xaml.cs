@@ -48,7 +48,7 @@ namespace UniversalMigrator.Extract.Graph.Wpf
 			GraphNodes_Reset();
 		}
 
-		public MigrationEngineModel DataModel => this.DataModel();
+		public MigrationEngineModel DataModel => IDataModelExtensions.DataModel<MigrationEngineModel>(this);
 
 		protected ILogger Logger { get; }
 
@@ -1143,7 +1143,7 @@ namespace UniversalMigrator.Extract.Graph.Wpf
 					GroupGraphNode Group => ($"All Drives for Group {Group.Value.DisplayName}", new Include_Drives_ByGroupId { Group_Id = Group.Value.Id }),
 					SiteGraphNode Site => ($"All Drives for Site {Site.Value.DisplayName}", new Include_Drives_BySiteId { Site_Id = Site.Value.Id }),
 					FolderGraphNode Folder => (null, new Include_Folders_ById { Drive_Id = Folder.Drive.Id, Folder_Id = Folder.Value.Id }),
-					_ => (null, null)
+					_ => ((string?)null, (Include_Content?)null)
 				};
 
 				// Nodes that map to no scope, such as listers for adding by id, are ignored on

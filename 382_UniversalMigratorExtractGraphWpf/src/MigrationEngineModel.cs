@@ -29,10 +29,10 @@ namespace UniversalMigrator.Extract.Graph.Wpf
         /// <summary>
         /// Source of the API clients copied into the options as an always-enabled scope.
         /// </summary>
-        public UniversalMigrator.Connectivity.Graph.Wpf.LoginDataModel Authorization { get; }
-        public ObservableCollection<UniversalMigrator.Wpf.GraphNodeBase> RootGraphNodeContainer { get; }
+        public UniversalMigrator.Connectivity.Graph.Wpf.LoginDataModel Authorization { get; } = new();
+        public ObservableCollection<UniversalMigrator.Wpf.GraphNodeBase> RootGraphNodeContainer { get; } = [];
 
-        public ObservableCollection<SelectionWrapper<Include_Content>> Authorization_Scope_Drives_Selected { get; }
+        public ObservableCollection<SelectionWrapper<Include_Content>> Authorization_Scope_Drives_Selected { get; } = [];
 
         /// <summary>
         /// Takes a list of drives but leaves the selection and the item tree unchanged.

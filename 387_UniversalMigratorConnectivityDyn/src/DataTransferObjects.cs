@@ -99,7 +99,7 @@ namespace UniversalMigrator.Connectivity.DynamicsBase
         /// </summary>
         public static System.IO.TemporaryFile ToTemporaryFile(this BlobJson This)
         {
-            System.IO.TemporaryFile file = System.IO.TemporaryFile.Create(null, null, null, null, null);
+            System.IO.TemporaryFile file = System.IO.TemporaryFile.Create();
             byte[] bytes = System.Array.Empty<byte>();
             string blob = This?.Blob;
             if (blob != null) {
@@ -121,7 +121,7 @@ namespace UniversalMigrator.Connectivity.DynamicsBase
             if (blob != null) {
                 // The file is created before decoding, so a FormatException from bad base64 leaves
                 // a created temporary file behind that is never returned.
-                file = System.IO.TemporaryFile.Create(null, null, null, null, null);
+                file = System.IO.TemporaryFile.Create();
                 byte[] bytes = System.Convert.FromBase64String(blob);
                 System.IO.File.WriteAllBytes(file.FullPath, bytes);
             }

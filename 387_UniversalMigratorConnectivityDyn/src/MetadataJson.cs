@@ -60,6 +60,7 @@ public record BooleanOptionSetDefinitionJson : OptionSetDefinitionJson
     /// The `with` expression uses this constructor. It copies the option references, so the copy
     /// and the original share the same option records.
     /// </summary>
+    [global::System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     protected BooleanOptionSetDefinitionJson(BooleanOptionSetDefinitionJson original) : base(original)
     {
         this.TrueOption = original.TrueOption;

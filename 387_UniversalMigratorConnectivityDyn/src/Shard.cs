@@ -7,7 +7,7 @@ public record Shard : DisplayRecord
 
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 	{
-		return base.GetDebuggerDisplayBuilder(Builder: Builder).Data.Add(Value: Name).Postfix.Add(Value: HostName);
+		return base.GetDebuggerDisplayBuilder(Builder: Builder).Data.Add(Name).Postfix.Add(HostName);
 	}
 }
 

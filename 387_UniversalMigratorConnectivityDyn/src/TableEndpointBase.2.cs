@@ -90,7 +90,7 @@ public abstract class TableEndpointBase<TJson, TApiClient> : TableEndpointBase<T
         object content = Content;
         // When the request wraps an ExpandoObject, that object is sent so that its dynamic members
         // serialize as plain JSON properties.
-        ExpandoObject? expandoObject = Content.GetContent<ExpandoObject>();
+        ExpandoObject? expandoObject = CustomContent.GetContent<ExpandoObject>(Content);
         if (expandoObject != null)
         {
             content = expandoObject;

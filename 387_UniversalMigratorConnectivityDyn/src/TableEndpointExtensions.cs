@@ -100,7 +100,7 @@ public static class TableEndpointExtensions
                 ImmutableArray<T>
                     Chunk =
                         await
-                            This
+                            (await This
                                 .GetCursorWalkerAsync<T>(
                                     new ListArgs
                                     {
@@ -115,7 +115,7 @@ public static class TableEndpointExtensions
         },
                                     Request.Token
                                 )
-                                .DefaultAwait()
+                                .DefaultAwait())
                                 .AsPagesAsync(Request.Token)
                                 .FirstOrDefaultAsync(Request.Token)
                                 .DefaultAwait();
@@ -140,7 +140,7 @@ public static class TableEndpointExtensions
 
                     // Wider than one page splits into two halves at the midpoint; a narrower
                     // positive remainder becomes a single child.
-                    if (Difference > Request.PageSize)
+                    if (Difference > (ulong)Request.PageSize)
                     {
                         UInt128
                             Third = FirstActualNumber + (MyFirstActualNumber - FirstActualNumber) / 2;
@@ -213,7 +213,7 @@ public static class TableEndpointExtensions
                                     .GetCursorWalkerAsync<T>(
                                         new ListArgs
                                         {
-                                            OrderBy = nameof(FieldExtractor<T>.VersionNumber),
+                                            OrderBy = nameof(JsonBase.VersionNumber),
                                             Where = EndpointQueries.And(
                                                 $"{nameof(JsonBase.VersionNumber)} >= {First} AND " +
                                                 $"{nameof(JsonBase.VersionNumber)} <= {Last}",
@@ -358,8 +358,8 @@ public static class TableEndpointExtensions
                     }
 
                     string
-                        WhereContent = $"{nameof(FieldExtractor<T>.VersionNumber)} >= {CurrentFirst} AND " +
-                                        $"{nameof(FieldExtractor<T>.VersionNumber)} <= {CurrentLast}"
+                        WhereContent = $"{nameof(JsonBase.VersionNumber)} >= {CurrentFirst} AND " +
+                                        $"{nameof(JsonBase.VersionNumber)} <= {CurrentLast}"
                                         ;
                     
                     string Where = WhereContent;
@@ -376,17 +376,17 @@ public static class TableEndpointExtensions
                     ImmutableArray<T>
                         Chunk =
                             await
-                                This
+                                (await This
                                     .GetCursorWalkerAsync<T>(
                                         new ListArgs
                                         {
-                                            OrderBy = nameof(FieldExtractor<T>.VersionNumber),
+                                            OrderBy = nameof(JsonBase.VersionNumber),
                                             Where = Where,
                                             PageSize = Request.PageSize,
                                         },
                                         Request.Token
                                     )
-                                    .DefaultAwait()
+                                    .DefaultAwait())
                                     .AsPagesAsync(Request.Token)
                                     .FirstOrDefaultAsync(Request.Token)
                                     .DefaultAwait();

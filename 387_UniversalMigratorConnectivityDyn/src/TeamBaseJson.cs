@@ -20,6 +20,6 @@ public record TeamBaseJson : AuditBaseJson
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 	{
 		return base.GetDebuggerDisplayBuilder(Builder: Builder).Data.Add(
-			Value: Name.AsText());
+			Name.AsText());
 	}
 }

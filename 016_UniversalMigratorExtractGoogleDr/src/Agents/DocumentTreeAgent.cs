@@ -42,9 +42,9 @@ internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_An
         if (Include_User.IsEnabled())
         {
             string? FirstName = null, MiddleName = null, LastName = null;
-            // The display name is split into parts here; parts it cannot fill stay null, while
+            // The display name is split into parts here; parts it cannot fill are left blank, and
             // full name and email fall back to empty strings.
-            UserPacket.ParseName(Input.DisplayName, ref FirstName, ref MiddleName, ref LastName);
+            UserPacket.ParseName(Input.DisplayName, out FirstName, out MiddleName, out LastName);
 
             yield return new Frame<UserPacket>()
             {

@@ -6,6 +6,7 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Common.Graph.Agents;
 using UniversalMigrator.Connectivity.Graph;
 using UniversalMigrator.Storage;
+using static System.String;
 using static UniversalMigrator.Extract.Graph.Agents.AgentConstants;
 
 namespace UniversalMigrator.Extract.Graph.Agents;

@@ -500,14 +500,14 @@ class DocumentFileAgent : Agent<DocumentFileContext, Include_Any>
 			{
 				// The list context carries the SharePoint ids as its Content. The main loop turns
 				// this into a custom-list fetch.
-				yield return Context with {Content = MyIds, Site = MySite, Drive = MyDrive, DriveSharepointIds = MyIds, Parent = Context.Content, ObjectPath = Context.ObjectPath.AddRange([MySite, MyDrive])};
+				yield return Context with {Content = MyIds, Site = MySite, Drive = MyDrive, DriveSharepointIds = MyIds, Parent = Context.Content, ObjectPath = Context.ObjectPath.AddRange(MySite, MyDrive)};
 			}
 
 			if (ResultIsDriveScope && MySite is not null && MyDrive is not null && MyDriveId.IsNotBlank() && YieldedDriveIds.Add(MyDriveId!))
 			{
 				var DisplayName = MyDrive.GetDisplayName();
 
-				yield return Context with {Content = MyDrive, Site = MySite, Drive = MyDrive, DriveSharepointIds = MyIds, Parent = Context.Content, ObjectPath = Context.ObjectPath.AddRange([MySite, MyDrive]), FolderPath = Context.FolderPath.AddRange([DisplayName])};
+				yield return Context with {Content = MyDrive, Site = MySite, Drive = MyDrive, DriveSharepointIds = MyIds, Parent = Context.Content, ObjectPath = Context.ObjectPath.AddRange(MySite, MyDrive), FolderPath = Context.FolderPath.AddRange(DisplayName)};
 			}
 
 			if (ResultIsFolderScope && MyItem is not null && MySite is not null && MyDrive is not null && MyItemId.IsNotBlank() && YieldedFolderIds.Add(MyItemId!))
@@ -518,7 +518,7 @@ class DocumentFileAgent : Agent<DocumentFileContext, Include_Any>
 				// root.
 				var MyStack = await GetFolderStackAsync(Context.GetApiClient(), MySite, MyDrive, MyItem, Token).DefaultAwait();
 
-				yield return Context with {Content = MyItem, Site = MySite, Drive = MyDrive, DriveSharepointIds = MyIds, Parent = Context.Content, ObjectPath = Context.ObjectPath.AddRange([MySite, MyDrive, ..MyStack]), FolderPath = Context.FolderPath.AddRange([DisplayName, ..MyStack.Select(x => x.GetDisplayName())])};
+				yield return Context with {Content = MyItem, Site = MySite, Drive = MyDrive, DriveSharepointIds = MyIds, Parent = Context.Content, ObjectPath = Context.ObjectPath.AddRange(MySite, MyDrive).AddRange(MyStack), FolderPath = Context.FolderPath.Add(DisplayName).AddRange(MyStack.Select(x => x.GetDisplayName()))};
 			}
 		}
 	}

@@ -44,8 +44,8 @@ internal class UserAgent : Agent<User, Include_Any>
         Original =
         {
           Status = (Input.AccountEnabled ?? true) 
-                     ? PacketStatus.Extracted 
-                     : PacketStatus.Disabled,
+                     ? PacketStatus.Active 
+                     : PacketStatus.Inactive,
           Id = userId,
           FullName = Input.DisplayName ?? string.Empty,
           FirstName = Input.GivenName ?? string.Empty,

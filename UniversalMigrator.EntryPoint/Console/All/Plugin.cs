@@ -15,8 +15,12 @@ namespace UniversalMigrator.EntryPoint.Console.All
             return Builder
             .EngineIsScriptable<UniversalMigrator.Extract.FenviRex.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Alfresco.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.AmazonS3.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Box.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.DropBox.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Folder.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.GoogleDrive.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.Graph.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.LinkedIn.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.MFiles.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Selrelin.MigrationEngineOptions>()

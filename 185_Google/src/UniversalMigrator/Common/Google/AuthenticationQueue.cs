@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Immutable;
-using System.Text.Json.ConfiguredJsonSerializers;
+using static System.Text.Json.ConfiguredJsonSerializers;
 using Framework;
 using Framework.Authentication.Proxy.Local;
 using Framework.Authentication.Proxy.Queue;

@@ -8,7 +8,7 @@ public static class AuthenticationAgentHelpers
 	/// Returns null when the shard has no application, or when the delay runs out before the
 	/// browser sign-in completes.
 	/// </summary>
-	public static async Task<Connectivity.Zoho.ApiClient?> BrowserAuthenticationAsync(Framework.ILogger Logger, Connectivity.Zoho.Shard Shard, UrlInvoker UrlInvoker, TimeSpan Delay, CancellationToken Token)
+	public static async Task<Connectivity.Zoho.ApiClient?> BrowserAuthenticationAsync(this Framework.ILogger Logger, Connectivity.Zoho.Shard Shard, UrlInvoker UrlInvoker, TimeSpan Delay, CancellationToken Token)
 	{
 		Connectivity.Zoho.GlobalApplication App = Zoho.GlobalApplications.UniversalMigrator;
 		if (App.ForShard(Shard) is { } UserApplication)
@@ -35,7 +35,7 @@ public static class AuthenticationAgentHelpers
 		return default;
 	}
 
-	public static async Task<Connectivity.Zoho.ApiClient?> AccessTokenAuthenticationAsync(Framework.ILogger Logger, Connectivity.Zoho.Shard Shard, string AccessToken, CancellationToken Token)
+	public static async Task<Connectivity.Zoho.ApiClient?> AccessTokenAuthenticationAsync(this Framework.ILogger Logger, Connectivity.Zoho.Shard Shard, string AccessToken, CancellationToken Token)
 	{
 		// A blank token or a shard without an application gives null.
 		if (Zoho.GlobalApplications.UniversalMigrator.ForShard(Shard) is { } UserApplication && AccessToken.IsNotBlank())

@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
 using System.Threading.Tasks;
-using EvleNix.Agents;
-using EvleNix.Connectivity.Graph;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.Graph;
 
-namespace EvleNix.Common.Graph.Agents;
+namespace UniversalMigrator.Common.Graph.Agents;
 
-public class ApiClientInfoAgent : global::EvleNix.Agents.ApiClientInfoAgent<Microsoft.Graph.Models.DirectoryObject, ApiClient, ApiClient, ApiClientInfoResults, ApiClientInfoAgentOptions>
+public class ApiClientInfoAgent : global::UniversalMigrator.Agents.ApiClientInfoAgent<Microsoft.Graph.Models.DirectoryObject, ApiClient, ApiClient, ApiClientInfoResults, ApiClientInfoAgentOptions>
 {
 	public required Authorization_Scope<string> Authorization_Scope { protected get; init; }
 
@@ -31,7 +31,7 @@ public class ApiClientInfoAgent : global::EvleNix.Agents.ApiClientInfoAgent<Micr
 			Dictionary<string, long> Organizations = [];
 			foreach (var client in ValidApiClients.ApiClients)
 				foreach (var organization in ((await client.Client.Organization.GetAsync().DefaultAwait())?.Value).EmptyIfNull())
-					Organizations[organization.Id!] = (Organizations.TryGetValue(organization.Id!) ?? 0) + 1;
+					Organizations[organization.Id!] = Organizations.GetValueOrDefault(organization.Id!) + 1;
 			// Rejects only when the per-organisation counts differ; equal counts pass.
 			if (Organizations.Values.Distinct().ToList().Count > 1)
 			{

@@ -18,68 +18,57 @@ internal class DocumentFileAgent : Agent<S3Object, Include_Any>
     protected override async IAsyncEnumerable<object> ConvertItemAsync(S3Object Input, QueryExtractorInputContext InputContext, ApiClient ApiClient)
     {
         // Both the file and its latest version must be included, or the object yields no record.
-        var DocumentFileMissingValue = FalseAssert(Include_DocumentFile, nameof(ClassNode.File));
-        if (DocumentFileMissingValue) { yield break; }
-        var DocumentFileVersionLatestMissingValue = FalseAssert(Include_DocumentFileVersion_Latest, nameof(ClassNode.File), nameof(ClassInformation.Version), nameof(ClassVersionInformation.Latest));
-        if (DocumentFileVersionLatestMissingValue) { yield break; }
-        var User = new User
+        if (!Include_DocumentFile.IsEnabled() || !Include_DocumentFileVersion_Latest.IsEnabled()) { yield break; }
+        // The key is the object's path in the bucket: its folders become the document's folder.
+        var KeyParts = Input.Key.SplitPath(StringSplitOptions.RemoveEmptyEntries);
+        var FileName = KeyParts.LastOrDefault() ?? Input.Key;
+        var Extension = Path.GetExtension(FileName).TrimStart('.');
+        var Content_Path = string.Empty;
+        // A failed download is swallowed, so the document is still yielded, just without content.
+        if (Include_DocumentContent.IsEnabled())
         {
-            Identifier = "UNSECURED0",
-        };
-        // Every timestamp comes from LastModified and the ETag serves as the version id, since
-        // only one version is known.
-        var Latest = new Version
-        {
-            Archived = Input.LastModified,
-            Created = Input.LastModified,
-            Modified = Input.LastModified,
-            Name = Input.Key,
-            Id = Input.ETag,
-            CreatedBy = User,
-        };
-        // A failed download is swallowed, so the document is still yielded, just without size or
-        // history.
-        if (((AgentOptionsFlag)Include_DocumentContent).IsEnabled())
-        {
-            try
+            var CachePath = Include_DocumentContent.JoinPath([.. DocumentContentPacket.FolderizeId(Input.Key), FileName]);
+            var Comparer = new DocumentFileComparer
             {
-                using var File = await ApiClient.Document.DownloadAsync(Input.BucketName, Input.Key);
-                var Info = new FileInfo(File.Path);
-                Latest.Size = (ulong)Info.Length;
-                var Content = new Content
-                {
-                    Identifier = ((Include_Value<string>)Include_DocumentContent).Value ?? File.Path,
-                    Produced = File.Path,
-                    Convention = ContentConvention.CachePath
-                };
-                Latest.History = new Version
-                {
-                    Name = "Original",
-                    Id = "0",
-                    Archived = Input.LastModified,
-                    Created = Input.LastModified,
-                    Modified = Input.LastModified,
-                    Action = VersionAction.Created,
-                    CreatedBy = User,
-                    Size = (ulong)Info.Length,
-                    Content = Content,
-                };
-
+                FullPath = CachePath,
+                Size = Input.Size,
+                Updated_At = Input.LastModified,
+            };
+            if (await Comparer.AcquireAsync(() => ApiClient.Document.DownloadAsync(Input.BucketName, Input.Key, InputContext.Token)).DefaultAwait() is null)
+            {
+                Content_Path = CachePath;
             }
-            catch { }
         }
-        var Result = new Document_FileInfo
+        yield return new Frame<DocumentFilePacket>
         {
-            Created = Input.LastModified,
-            Modified = Input.LastModified,
-            Name = Input.Key,
-            Key = Input.Key,
-            Version = new Document_FileInfo_Version
+            Original =
             {
-                Latest = Latest
-            }
-        };
-        yield return Result;
+                Id = Input.Key,
+                Folder = { RelativePath = FolderNames.JoinFolderName(KeyParts.SkipLast(1)) },
+                File =
+                {
+                    Name = Path.GetFileNameWithoutExtension(FileName),
+                    Extension = Extension,
+                },
+                Created = { At = Input.LastModified },
+                Updated = { At = Input.LastModified },
+            },
+        }.Create();
+        // Only one version is known: every timestamp comes from LastModified and the ETag serves as
+        // its reference code.
+        yield return new Frame<DocumentFileVersionPacket>
+        {
+            Original =
+            {
+                Id = Input.Key,
+                ReferenceCode = Input.ETag,
+                DocumentFile = { Id = Input.Key },
+                Content = { FromPath = Content_Path },
+                Created = { At = Input.LastModified },
+                Updated = { At = Input.LastModified },
+                Meta = { ContentSize = Input.Size },
+            },
+        }.Create();
     }
 
     protected override async IAsyncEnumerable<S3Object> GetItemsAsync(ApiClient ApiClient, CancellationToken Token)

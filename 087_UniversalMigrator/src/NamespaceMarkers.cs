@@ -1,0 +1,30 @@
+// Namespaces that the files import with a using of their own but take nothing from; each marker
+// only makes its namespace exist.
+
+namespace UniversalMigrator.Queuing
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
+
+namespace UniversalMigrator.Troubleshooting
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
+
+namespace UniversalMigrator.Common.Json
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
+
+namespace UniversalMigrator.Cryptography
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
