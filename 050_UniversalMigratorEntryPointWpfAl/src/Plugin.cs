@@ -38,6 +38,7 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             .Include(UniversalMigrator.Extract.MFiles.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Selrelin.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Time59.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.Worldox.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Box.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Folder.Wpf.Plugin.Register)
             ;

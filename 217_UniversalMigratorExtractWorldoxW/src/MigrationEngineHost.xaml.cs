@@ -22,7 +22,7 @@ public partial class MigrationEngineHost
     /// <summary>
     /// Helper for XAML file setting of the data model.
     /// </summary>
-    public new MigrationEngineModel DataModel => this.DataModel<MigrationEngineModel>();
+    public new MigrationEngineModel DataModel => IDataModelExtensions.DataModel<MigrationEngineModel>(this);
 
     /// <summary>
     /// Host for the CSV-based extract wizard. It wires the file pickers to column-header reads and

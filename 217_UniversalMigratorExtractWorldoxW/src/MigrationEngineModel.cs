@@ -59,14 +59,6 @@ public partial class MigrationEngineModel : ExtractorDataModel
     }
 
 
-    public bool Include_CustomDefinition1 { get; set; }
-    public bool Include_CustomDefinition2 { get; set; }
-    public bool Include_CustomDefinition3 { get; set; }
-    public bool Include_CustomDefinition4 { get; set; }
-    public bool Include_CustomDefinition5 { get; set; }
-    public bool Include_CustomDefinition6 { get; set; }
-    public bool Include_CustomDefinition7 { get; set; }
-
     /// <summary>
     /// Each *_Enabled getter returns false while the file path is invalid, whatever columns the
     /// model reports.

@@ -17,7 +17,7 @@ internal class ContactAgent : Agent<object, ContactAgentOptions>
     {
         // Entries are grouped by Contact_Id so repeated IDs can be told apart; the first entry in
         // each group keeps the plain ID.
-        foreach (var Contact in Cache.Value.GroupBy(x => x.Contact_Id))
+        foreach (var Contact in Cache.Values.GroupBy(x => x.Contact_Id))
         {
             foreach (var (Index, Entry) in Contact.WithIndexes())
             {

@@ -33,7 +33,7 @@ internal class DocumentFileAgent
     Frame<DocumentFilePacket> DocumentFile = new();
     DocumentFile.Original.Id = Id;
     DocumentFile.Original.ReferenceCode = ReferenceCode;
-    DocumentFile.Original.Folder.RelativePath = Last.Document_FolderName.JoinFolderName();
+    DocumentFile.Original.Folder.RelativePath = FolderNames.JoinFolderName(Last.Document_FolderName);
     DocumentFile.Original.File.Name = DocumentFileName;
     DocumentFile.Original.File.Extension = DocumentFileNameExtension;
     // The owner is the matter when one resolves, else the contact, else blank.

@@ -57,7 +57,7 @@ internal partial class DocumentFileVersionNoteAgent
       s = s.Trim();
       Frame<NotePacket> Note = new();
       Note.Original.Id = Input.Version_Id;
-      Note.Original.Description = s.ToText();
+      Note.Original.Description = TextMember.FromText(s);
       // The note hangs off the version row with the same Version_Id, which DocumentFileAgent emits
       // as DocumentFileVersionPacket.
       Note.Original.Parent = PolymorphicIds.From( Input.Version_Id, MigrationDbContextTables.DocumentFileVersionPacket );

@@ -16,7 +16,7 @@ internal class MatterAgent : Agent<object, MatterAgentOptions>
     {
         // Rows are grouped on the client-and-matter pair, so each group holds every row sharing
         // one pair, in cache order.
-        var lookup = Cache.Value.GroupBy(x => new { x.Contact_Id, x.Matter_Id });
+        var lookup = Cache.Values.GroupBy(x => new { x.Contact_Id, x.Matter_Id });
 
         foreach (var col_group in lookup)
         {

@@ -22,7 +22,7 @@ internal class MissingContactAgent : Agent<string, MissingContactAgentOptions>
 			Comment = FrameComments.Warning(MissingRecords.SynthesizedComment),
 			Original =
 			{
-				Status = PacketStatus.Synthesized,
+				Status = PacketStatus.Deleted,
 				Id = Input,
 				Kind = ContactPacketKind.Person,
 				ReferenceCode = Input,

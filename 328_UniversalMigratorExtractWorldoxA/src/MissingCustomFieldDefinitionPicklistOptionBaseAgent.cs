@@ -21,7 +21,7 @@ internal class MissingCustomFieldDefinitionPicklistOptionBaseAgent(
 	{
 		// Values already in the picklist yield nothing, so only unknown values become
 		// placeholders.
-		if (!ValidValues.ByIds.Contains(Input))
+		if (!ValidValues.ById.ContainsKey(Input))
 		{
 			// The id combines field index and value, so equal values in different fields stay
 			// distinct.
@@ -30,7 +30,7 @@ internal class MissingCustomFieldDefinitionPicklistOptionBaseAgent(
 				Comment = FrameComments.Warning(MissingRecords.SynthesizedComment),
 				Original =
 				{
-					Status = PacketStatus.Synthesized,
+					Status = PacketStatus.Deleted,
 					Id = AgentHelpers.PicklistId(FieldIndex, Input),
 					ReferenceCode = Input,
 					Subject = Input,

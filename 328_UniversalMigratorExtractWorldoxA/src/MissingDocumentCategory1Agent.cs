@@ -27,7 +27,7 @@ internal class MissingDocumentCategory1Agent : Csv.Agents.Agent<string, MissingD
 					Comment = Storage.FrameComments.Warning(MissingRecords.SynthesizedComment),
 					Original =
 					{
-						Status = PacketStatus.Synthetic,
+						Status = PacketStatus.Deleted,
 						Id = packetId,
 						ReferenceCode = Input,
 						Subject = Input,

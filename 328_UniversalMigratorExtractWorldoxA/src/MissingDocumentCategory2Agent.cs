@@ -66,7 +66,7 @@ internal class MissingDocumentCategory2Agent : Agent<(string CODE1, string CODE2
     ///     <see cref="DocumentFileCsvTreeCache_ByDocumentCategory2Id"/> will GroupBy for child.
     /// </returns>
     protected override IAsyncEnumerable<(string CODE1, string CODE2)> GetItemsAsync(CancellationToken Token)
-        => Cache.ByIds.Where(x => x.Key.CODE2.IsNotBlank())
+        => Cache.ByIds.Where(x => x.Key.Document_Category2Id.IsNotBlank())
             .Where(x => !Existing.ByIds.Contains(x.Key))
             .Select(x => x.Key)
             .ToList()

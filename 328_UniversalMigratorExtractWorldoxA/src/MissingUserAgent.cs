@@ -20,7 +20,7 @@ namespace UniversalMigrator.Extract.Worldox.Agents
 
 			Out.Comment	= FrameComments.Warning(MissingRecords.SynthesizedComment);
 
-			Out.Original.Status	= PacketStatus.Inferred;
+			Out.Original.Status	= PacketStatus.Deleted;
 			// The id goes through the same GetUserId call as real users, so references from
 			// documents match either kind.
 			Out.Original.Id		= GetUserId(Input);

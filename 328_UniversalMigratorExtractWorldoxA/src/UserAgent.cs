@@ -31,7 +31,7 @@ namespace UniversalMigrator.Extract.Worldox.Agents
 				// as well.
 				var FullName	= Src.User_FullName;
 				String? FirstName = null, MiddleName = null, Surname = null;
-				UserPacket.ParseName(FullName, ref FirstName, ref MiddleName, ref Surname);
+				UserPacket.ParseName(FullName, out FirstName, out MiddleName, out Surname);
 
 				var Out	= new Frame<UserPacket>();
 

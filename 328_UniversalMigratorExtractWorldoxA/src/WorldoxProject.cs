@@ -14,7 +14,7 @@ namespace UniversalMigrator.Extract.Worldox.Agents
 	{
 		public static Boolean	IsWorldoxProject(this DocumentFileCsv This)
 		{
-			return This.Document_FileNameExtension.AsText().Equals(".wdx");
+			return This.Document_FileNameExtension.AsText().Equals("wdx");
 		}
 		
 		public static Boolean	IsWorldoxProject(this DocumentFileCsvTree This)

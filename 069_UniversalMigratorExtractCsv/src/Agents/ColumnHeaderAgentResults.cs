@@ -2,6 +2,8 @@ namespace UniversalMigrator.Extract.Csv.Agents;
 
 public record ColumnHeaderAgentResults : DisplayRecord
 {
+    private const string NA = "N/A";
+
     /// <summary>
     /// Defaults stand in until both properties are set by an initializer.
     /// </summary>

@@ -25,6 +25,7 @@ namespace UniversalMigrator.EntryPoint.Console.All
             .EngineIsScriptable<UniversalMigrator.Extract.MFiles.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Selrelin.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Time59.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.Worldox.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Box.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Folder.MigrationEngineOptions>()
             ;
