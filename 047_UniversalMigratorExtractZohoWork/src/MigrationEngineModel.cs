@@ -14,10 +14,10 @@ namespace UniversalMigrator.Extract.Zoho.WorkDrive.Wpf
     /// </summary>
     [NotifyPropertyChanged]
     public class MigrationEngineModel
-      : InjectorDataModel
+      : ExtractorDataModel
     {
       /// <summary>
-      /// This name identifies the source application to the shared injector model.
+      /// This name identifies the source application to the shared extractor model.
       /// </summary>
       protected override string AppName
       {
@@ -29,7 +29,7 @@ namespace UniversalMigrator.Extract.Zoho.WorkDrive.Wpf
       /// Get-only, so the sign-in model stays the same instance for this model's lifetime; options
       /// read its current clients on each call.
       /// </summary>
-      public LoginDataModel Authorization { get; }
+      public LoginDataModel Authorization { get; } = new();
 
       public MigrationEngineOptions ToOptions()
       {

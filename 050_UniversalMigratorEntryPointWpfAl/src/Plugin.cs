@@ -34,11 +34,13 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             .Include(UniversalMigrator.Extract.Folder.Easy.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.GoogleDrive.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Graph.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.LegalServer.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.LinkedIn.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.MFiles.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Selrelin.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Time59.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Worldox.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.Zoho.WorkDrive.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Box.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Folder.Wpf.Plugin.Register)
             ;

@@ -1735,6 +1735,32 @@ public static class CustomFieldDefinitionPacketNames
     /// </summary>
     public static string Occupation { get; } = nameof(Occupation);
 
+    /// <summary>
+    /// The disposition a legal-aid case closed with. This and the four below carry the field's
+    /// display name (not their own), the name their values are filed under.
+    /// </summary>
+    public static string Legal_Problem_Code_Disposition_ { get; } = "Case Disposition";
+
+    /// <summary>
+    /// The type of a legal-aid case.
+    /// </summary>
+    public static string Legal_Problem_Code_Type_ { get; } = "Case Type";
+
+    /// <summary>
+    /// The category (grouping) of a legal-aid case's problem code.
+    /// </summary>
+    public static string Legal_Problem_Code_Group_ { get; } = "Legal Problem Category";
+
+    /// <summary>
+    /// The problem code of a legal-aid case.
+    /// </summary>
+    public static string Legal_Problem_Code_ { get; } = "Legal Problem Code";
+
+    /// <summary>
+    /// How a pro bono attorney is engaged on a case.
+    /// </summary>
+    public static string Probono_Engagement_Type_ { get; } = "Pro Bono Engagement Type";
+
 #pragma warning restore IDE1006 // Naming Styles
 #pragma warning restore RCS1016 // Naming Styles
 }

@@ -23,5 +23,32 @@ namespace UniversalMigrator.Storage
 			var Result = new string?[] { a, i }.WhereIsNotBlank().JoinSeparator();
 			return Result;
 		}
+
+		/// <summary>
+		/// Splits a file name from its extension (given without its dot): a given extension is cut
+		/// from the end of the name where the name already ends with it; with none given, the text
+		/// after the name's last dot is the extension.
+		/// </summary>
+		public static (string Name, string Extension) DeduplicateExtension(string? Name, string? Extension = "")
+		{
+			var ResultName = Name ?? "";
+			var ResultExtension = (Extension ?? "").TrimStart('.');
+
+			if (ResultExtension.Length == 0)
+			{
+				var Dot = ResultName.LastIndexOf('.');
+				if (Dot > 0)
+				{
+					ResultExtension = ResultName[(Dot + 1)..];
+					ResultName = ResultName[..Dot];
+				}
+			}
+			else if (ResultName.EndsWith("." + ResultExtension, StringComparison.OrdinalIgnoreCase))
+			{
+				ResultName = ResultName[..^(ResultExtension.Length + 1)];
+			}
+
+			return (ResultName, ResultExtension);
+		}
 	}
 }

@@ -6,6 +6,11 @@ using static System.StringExtensions_NullAndEmpty;
 namespace UniversalMigrator.Storage;
 public static class FrameExtensions
 {
+	/// <summary>
+	/// The values joined into one id, as Frame.AggregateId does.
+	/// </summary>
+	public static string AggregateId(this IEnumerable<string> Values) => Frame.AggregateId(Values);
+
 	[return: NotNullIfNotNull(nameof(This))]
 	public static T WithStatus<T>(this T This, Exception Input = default) where T : Frame
 	{

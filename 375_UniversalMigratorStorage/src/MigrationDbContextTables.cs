@@ -89,6 +89,13 @@ public static class MigrationDbContextTables
 
 	public static string MatterParticipatingEntityPacket { get; }
 
+	/// <summary>
+	/// Id prefixes (no tables) of the contacts made for a matter's adverse and non-adverse parties.
+	/// </summary>
+	public static string MatterPartyGroup { get; } = nameof(MatterPartyGroup);
+
+	public static string MatterNonAdversePartyGroup { get; } = nameof(MatterNonAdversePartyGroup);
+
 	public static string PracticeAreaPacket { get; }
 
 	public static string DocumentDrivePacket { get; }

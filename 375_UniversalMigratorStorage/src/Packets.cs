@@ -17,6 +17,10 @@ namespace UniversalMigrator.Storage
         Mobile,
         Billing,
         Other,
+        // Names that callers at another version use for the locations above.
+        Business = Work,
+        Personal = Home,
+        Mailing = Other,
     }
     public enum CalendarEntryParticipatingPacketStage : int
     {
@@ -40,6 +44,8 @@ namespace UniversalMigrator.Storage
         Unknown,
         Person,
         Company,
+        // The name that callers at another version use for a company.
+        Organization = Company,
     }
     /// <summary>
     /// Default is zero, so a category nobody set is treated as Default rather than Address.
@@ -210,6 +216,9 @@ namespace UniversalMigrator.Storage
         Normal = Active,
         Inactive = Archived,
         Closed = Archived,
+        Default = Active,
+        Pending = Prospective,
+        Suspended = Archived,
     }
     /// <summary>
     /// Payment kinds are plain strings, not an enum, so a kind outside this list can still be
@@ -249,6 +258,8 @@ namespace UniversalMigrator.Storage
         Unknown,
         Incomplete,
         Complete,
+        // The name that callers at another version use for a finished task.
+        Completed = Complete,
     }
 }
 namespace UniversalMigrator.Storage.Legacy

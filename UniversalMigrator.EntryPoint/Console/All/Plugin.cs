@@ -21,11 +21,13 @@ namespace UniversalMigrator.EntryPoint.Console.All
             .EngineIsScriptable<UniversalMigrator.Extract.Folder.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.GoogleDrive.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Graph.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.LegalServer.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.LinkedIn.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.MFiles.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Selrelin.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Time59.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Worldox.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.Zoho.WorkDrive.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Box.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Folder.MigrationEngineOptions>()
             ;

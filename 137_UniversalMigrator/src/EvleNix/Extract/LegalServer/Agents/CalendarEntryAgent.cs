@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using EvleNix.Agents;
-using EvleNix.Common.LegalServer.Agents;
-using EvleNix.Connectivity.LegalServer;
-using EvleNix.Data;
-using EvleNix.Storage;
-using EvleNix.Storage.Mapper;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Common.LegalServer.Agents;
+using UniversalMigrator.Connectivity.LegalServer;
+using UniversalMigrator.Data;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Mapper;
 
-namespace EvleNix.Extract.LegalServer.Agents
+namespace UniversalMigrator.Extract.LegalServer.Agents
 {
 	/// <summary>
 	/// Turns each event into up to four kinds of records, each kind gated by its own include
@@ -35,7 +35,7 @@ namespace EvleNix.Extract.LegalServer.Agents
 			{
 				// The category link points back at the calendar entry itself, so the participant
 				// is the entry and shares its id.
-				const string ParticipantType = MigrationDbContextTables.CalendarEntryPacket;
+				string ParticipantType = MigrationDbContextTables.CalendarEntryPacket;
 
 				// CreateIfValid rather than Create, so an event whose type lookup is missing can
 				// yield no category link.

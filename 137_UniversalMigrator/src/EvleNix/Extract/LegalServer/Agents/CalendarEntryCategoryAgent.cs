@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using EvleNix.Agents;
-using EvleNix.Common.LegalServer.Agents;
-using EvleNix.Connectivity.LegalServer;
-using EvleNix.Storage;
-using EvleNix.Storage.Mapper;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Common.LegalServer.Agents;
+using UniversalMigrator.Connectivity.LegalServer;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Mapper;
 
-namespace EvleNix.Extract.LegalServer.Agents
+namespace UniversalMigrator.Extract.LegalServer.Agents
 {
 	/// <summary>
 	/// Turns each category preset into one category record when its switch is on.

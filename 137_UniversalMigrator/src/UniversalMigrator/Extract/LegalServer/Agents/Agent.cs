@@ -67,17 +67,17 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
     }
 
     protected static string GetUserId(string Uuid)
-        => Frame.PrefixId(MigrationDbContextTables.User, Uuid);
+        => Frame.PrefixId(MigrationDbContextTables.UserPacket, Uuid);
 
     /// <summary>
     /// Companies and people share the Person prefix, so an organization and a contact with the same
     /// uuid would get the same id.
     /// </summary>
     protected static string GetCompanyId(string Uuid)
-        => Frame.PrefixId(MigrationDbContextTables.Person, Uuid);
+        => Frame.PrefixId(MigrationDbContextTables.ContactPacket, Uuid);
 
     protected static string GetPersonId(string Uuid)
-        => Frame.PrefixId(MigrationDbContextTables.Person, Uuid);
+        => Frame.PrefixId(MigrationDbContextTables.ContactPacket, Uuid);
 
     protected static string GetTaskEntryId(string Uuid)
         => Frame.PrefixId(MigrationDbContextTables.TaskEntryPacket, Uuid);
@@ -101,13 +101,13 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
         => Frame.PrefixId(MigrationDbContextTables.TaskEntryCategoryPacket, Uuid);
 
     protected static string GetMatterParticipatingContactId(string Uuid)
-        => Frame.PrefixId(MigrationDbContextTables.MatterContactPolymorphicLink, Uuid);
+        => Frame.PrefixId(MigrationDbContextTables.MatterParticipatingEntityPacket, Uuid);
 
     protected static string GetCalendarEntryCategoryId(string Uuid)
         => Frame.PrefixId(MigrationDbContextTables.CalendarEntryCategoryPacket, Uuid);
 
     protected static string GetDocumentFileId(string Uuid)
-        => Frame.PrefixId(MigrationDbContextTables.DocumentFileLink, Uuid);
+        => Frame.PrefixId(MigrationDbContextTables.DocumentFilePacket, Uuid);
 
     protected static string GetDocumentCategoryId(string Uuid)
         => Frame.PrefixId(MigrationDbContextTables.DocumentCategoryPacket, Uuid);
@@ -130,7 +130,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
     /// value id combines parent id, parent type and field name, so the same field on the same
     /// parent always maps to one record.
     /// </summary>
-    protected static IEnumerable<object> GetCustomFieldPresetValues(string ParentId, string ParentType, IEnumerable<(string FieldName, LookupValueJson LookupValue)> Values)
+    protected static IEnumerable<object> GetCustomFieldPresetValues(string ParentId, string ParentType, params IEnumerable<(string FieldName, LookupValueJson LookupValue)> Values)
     {
         foreach ((string FieldName, LookupValueJson LookupValue) in Values.EmptyIfNull())
         {

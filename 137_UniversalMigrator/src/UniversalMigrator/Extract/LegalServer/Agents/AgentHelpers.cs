@@ -14,24 +14,24 @@ internal static class AgentHelpers
         => StaticJsonSerializer<ApiClientSerializer>.Instance.Serialize(Content);
 
     public static string GetPracticeAreaId(long? Id)
-        => Frame.PrefixId(nameof(PracticeAreaJson), Id);
+        => Frame.PrefixId("PracticeAreaJson", Id);
 
     public static string GetWorkflowId(long? Id)
-        => Frame.PrefixId(nameof(WorkflowJson), Id);
+        => Frame.PrefixId("WorkflowJson", Id);
 
     /// <summary>
     /// Static and dynamic custom fields carry different type names in their ids, so fields with the
     /// same name and parent type stay distinct.
     /// </summary>
     public static string GetStaticCustomFieldId(string Name, string ParentType)
-        => Frame.AggregateId(ParentType, nameof(CustomFeildJson), Name);
+        => Frame.AggregateId(ParentType, "CustomFeildJson", Name);
 
     public static string GetDynamicCustomFieldId(string Name, string ParentType)
-        => Frame.AggregateId(ParentType, nameof(DynamicCustomFeildJson), Name);
+        => Frame.AggregateId(ParentType, "DynamicCustomFeildJson", Name);
 
     public static string GetContactSourceId(long? Id)
-        => Frame.PrefixId(nameof(ContactSourceJson), Id);
+        => Frame.PrefixId("ContactSourceJson", Id);
 
     public static string GetTagId(long? Id)
-        => Frame.PrefixId(nameof(TagLookupJson), Id);
+        => Frame.PrefixId("TagLookupJson", Id);
 }

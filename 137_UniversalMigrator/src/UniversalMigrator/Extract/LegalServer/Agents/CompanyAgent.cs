@@ -58,14 +58,14 @@ internal class CompanyAgent : Agent<CompanyJson, Include_Any>
 
 		if (Include_Contact.IsEnabled())
 		{
-			// Inactive companies still produce a packet, but with Validated status instead of Ok;
+			// Inactive companies still produce a packet, but with Archived status instead of Active;
 			// the contact packet is created unconditionally, while every child packet below uses
 			// CreateIfValid.
 			yield return new Frame<ContactPacket>
 			{
 				Original =
 				{
-					Status = Input.Active ? PacketStatus.Ok : PacketStatus.Validated,
+					Status = Input.Active ? PacketStatus.Active : PacketStatus.Archived,
 					Id = id,
 					Kind = ContactPacketKind.Company,
 					DisplayOrder = Input.Id,
@@ -170,8 +170,8 @@ internal class CompanyAgent : Agent<CompanyJson, Include_Any>
 			// definitions by table-scoped name.
 			var items = new (string FieldId, string? Value, PacketStatus Status)[]
 			{
-				(CustomFieldDefinitionPacketNames.Special_Note, Input.Description, PacketStatus.Ok),
-				(CustomFieldDefinitionPacketNames.External_Id, Input.External_Unique_Id, PacketStatus.Reserved),
+				(CustomFieldDefinitionPacketNames.Special_Note, Input.Description, PacketStatus.Active),
+				(CustomFieldDefinitionPacketNames.External_Id, Input.External_Unique_Id, PacketStatus.Archived),
 			};
 
 			foreach (var item in items)

@@ -36,13 +36,13 @@ internal class DocumentCategoryAgent : Agent<PresetJson, Include_Any>
 
 		if (Include_DocumentCategory.IsEnabled())
 		{
-			// Inactive presets keep their packet but get Validated status instead of Ok; unlike
+			// Inactive presets keep their packet but get Archived status instead of Active; unlike
 			// the company contact packet, this one uses CreateIfValid.
 			yield return new Frame<DocumentCategoryPacket>
 			{
 				Original =
 				{
-					Status = Input.Active ? PacketStatus.Ok : PacketStatus.Validated,
+					Status = Input.Active ? PacketStatus.Active : PacketStatus.Archived,
 					Id = id,
 					Subject = Input.Name ?? "",
 				},

@@ -58,7 +58,7 @@ partial class MatterAgent : Agent<MatterJson, Include_Any>
                     Value = Input.Phone_Home,
                     Note = Input.Phone_Home_Note,
                     Location = AddressPacketLocation.Home,
-                    Kind = PhoneAddressPacketKind.Basic
+                    Kind = PhoneAddressPacketKind.Phone
                 },
                 new
                 {
@@ -66,7 +66,7 @@ partial class MatterAgent : Agent<MatterJson, Include_Any>
                     Value = Input.Phone_Mobile,
                     Note = Input.Phone_Mobile_Note,
                     Location = AddressPacketLocation.Mobile,
-                    Kind = PhoneAddressPacketKind.Basic
+                    Kind = PhoneAddressPacketKind.Phone
                 },
                 new
                 {
@@ -74,7 +74,7 @@ partial class MatterAgent : Agent<MatterJson, Include_Any>
                     Value = Input.Phone_Business,
                     Note = Input.Phone_Business_Note,
                     Location = AddressPacketLocation.Work,
-                    Kind = PhoneAddressPacketKind.Basic
+                    Kind = PhoneAddressPacketKind.Phone
                 },
                 new
                 {

@@ -153,7 +153,7 @@ internal partial class MatterAgent : Agent<MatterJson, Include_Any>
                     Value = Input.Phone_Home,
                     Note = Input.Phone_Home_Note,
                     Location = AddressPacketLocation.Home,
-                    Kind = PhoneAddressPacketKind.Basic
+                    Kind = PhoneAddressPacketKind.Phone
                 },
                 new
                 {
@@ -161,7 +161,7 @@ internal partial class MatterAgent : Agent<MatterJson, Include_Any>
                     Value = Input.Phone_Mobile,
                     Note = Input.Phone_Mobile_Note,
                     Location = AddressPacketLocation.Mobile,
-                    Kind = PhoneAddressPacketKind.Basic
+                    Kind = PhoneAddressPacketKind.Phone
                 },
                 new
                 {
@@ -169,7 +169,7 @@ internal partial class MatterAgent : Agent<MatterJson, Include_Any>
                     Value = Input.Phone_Business,
                     Note = Input.Phone_Business_Note,
                     Location = AddressPacketLocation.Work,
-                    Kind = PhoneAddressPacketKind.Basic
+                    Kind = PhoneAddressPacketKind.Phone
                 },
                 new
                 {
@@ -421,7 +421,7 @@ internal partial class MatterAgent : Agent<MatterJson, Include_Any>
                     Value = Input.Home_Phone,
                     Note = GetIsSafeAndNote(Input.Home_Phone_Safe, Input.Home_Phone_Note),
                     Location = AddressPacketLocation.Home,
-                    Kind = PhoneAddressPacketKind.Basic
+                    Kind = PhoneAddressPacketKind.Phone
                 },
                 new
                 {
@@ -429,7 +429,7 @@ internal partial class MatterAgent : Agent<MatterJson, Include_Any>
                     Value = Input.Mobile_Phone,
                     Note = GetIsSafeAndNote(Input.Mobile_Phone_Safe, Input.Mobile_Phone_Note),
                     Location = AddressPacketLocation.Mobile,
-                    Kind = PhoneAddressPacketKind.Basic
+                    Kind = PhoneAddressPacketKind.Phone
                 },
                 new
                 {
@@ -437,7 +437,7 @@ internal partial class MatterAgent : Agent<MatterJson, Include_Any>
                     Value = Input.Work_Phone,
                     Note = GetIsSafeAndNote(Input.Work_Phone_Safe, Input.Work_Phone_Note),
                     Location = AddressPacketLocation.Work,
-                    Kind = PhoneAddressPacketKind.Basic
+                    Kind = PhoneAddressPacketKind.Phone
                 },
                 new
                 {
@@ -453,7 +453,7 @@ internal partial class MatterAgent : Agent<MatterJson, Include_Any>
                     Value = Input.Other_Phone,
                     Note = GetIsSafeAndNote(Input.Other_Phone_Safe, Input.Other_Phone_Note),
                     Location = AddressPacketLocation.Other,
-                    Kind = PhoneAddressPacketKind.Basic
+                    Kind = PhoneAddressPacketKind.Phone
                 }
             })
                 yield return new Frame<PhoneAddressPacket>
@@ -573,7 +573,7 @@ internal partial class MatterAgent : Agent<MatterJson, Include_Any>
             ))
                 yield return item;
 
-        // External_Id is marked Hidden, while every other field here is Normal.
+        // External_Id is marked Archived, while every other field here is Normal.
         if (FlagOptions.IsEnabled(Include_ContactCustomFieldValue))
             foreach (var item in new[]
             {
@@ -659,7 +659,7 @@ internal partial class MatterAgent : Agent<MatterJson, Include_Any>
                 {
                     Value = Input.External_Id,
                     FieldName = CustomFieldDefinitionPacketNames.External_Id,
-                    Status = PacketStatus.Hidden
+                    Status = PacketStatus.Archived
                 }
             })
                 yield return new Frame<CustomFieldValuePacket>

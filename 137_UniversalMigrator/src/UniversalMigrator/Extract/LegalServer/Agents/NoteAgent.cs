@@ -28,17 +28,17 @@ internal class NoteAgent : Agent<NoteJson, Include_Any>
         {
             // A one-entry candidate list still goes through FirstValidOrBlank, so a missing
             // creator yields a blank id and table.
-            var (CreatedById, CreatedIdTable) = new[]
+            var (CreatedById, CreatedIdTable) = PolymorphicIds.FirstValidOrBlank(new[]
             {
                 (GetUserId(Input.Created_By?.Uuid), MigrationDbContextTables.UserPacket),
-            }.FirstValidOrBlank();
+            });
 
-            var (UpdatedById, UpdatedIdTable) = new[]
+            var (UpdatedById, UpdatedIdTable) = PolymorphicIds.FirstValidOrBlank(new[]
             {
                 (GetUserId(Input.Last_Updated_By?.Uuid), MigrationDbContextTables.UserPacket),
-            }.FirstValidOrBlank();
+            });
 
-            Frame<NotePacket> Output = new()
+            Frame<NotePacket> Output = new Frame<NotePacket>()
             {
                 Original =
                 {

@@ -26,7 +26,7 @@ internal class PersonAgent : Agent<PersonJson, Include_Any>
         string id = GetPersonId(Input.Uuid);
         string aggregateIdPrefix = MigrationDbContextTables.ContactPacket;
     
-        if (Include_Contact.IsEnabled(DryRun: false))
+        if (Include_Contact.IsEnabled(false))
         {
             var frame = new Frame<ContactPacket>
             {
@@ -49,7 +49,7 @@ internal class PersonAgent : Agent<PersonJson, Include_Any>
             yield return frame.Create();
         }
 
-        if (Include_ContactPhoneNumber.IsEnabled(DryRun: false))
+        if (Include_ContactPhoneNumber.IsEnabled(false))
         {
             // The Location label is the suffix of each phone id, so labels must stay unique within
             // this list. Renaming one changes the ids of records that were already migrated.
@@ -58,7 +58,7 @@ internal class PersonAgent : Agent<PersonJson, Include_Any>
                 (Location: "Home", Number: Input.Phone_Home, Subject: Input.Phone_Home_Note,
                     AddressPacketLocation: AddressPacketLocation.Personal, PhoneAddressPacketKind: PhoneAddressPacketKind.Phone),
                 (Location: "Cell", Number: Input.Phone_Mobile, Subject: Input.Phone_Mobile_Note,
-                    AddressPacketLocation: AddressPacketLocation.NotForPublication, PhoneAddressPacketKind: PhoneAddressPacketKind.Phone),
+                    AddressPacketLocation: AddressPacketLocation.Mobile, PhoneAddressPacketKind: PhoneAddressPacketKind.Phone),
                 (Location: "Work", Number: Input.Phone_Business, Subject: Input.Phone_Business_Note,
                     AddressPacketLocation: AddressPacketLocation.Business, PhoneAddressPacketKind: PhoneAddressPacketKind.Phone),
                 (Location: "Fax", Number: Input.Phone_Fax, Subject: Input.Phone_Fax_Note,
@@ -89,7 +89,7 @@ internal class PersonAgent : Agent<PersonJson, Include_Any>
             }
         }
     
-        if (Include_ContactPostalAddress.IsEnabled(DryRun: false))
+        if (Include_ContactPostalAddress.IsEnabled(false))
         {
             // This entry reads the work address and is marked Business, yet its id suffix is
             // "Home". Changing the label would change the ids of addresses that were already
@@ -126,7 +126,7 @@ internal class PersonAgent : Agent<PersonJson, Include_Any>
             }
         }
     
-        if (Include_ContactEmailAddress.IsEnabled(DryRun: false))
+        if (Include_ContactEmailAddress.IsEnabled(false))
         {    
             var items = new[]
             {
@@ -154,7 +154,7 @@ internal class PersonAgent : Agent<PersonJson, Include_Any>
             }
         }
         
-        if (Include_ContactCustomFieldValue.IsEnabled(DryRun: false))
+        if (Include_ContactCustomFieldValue.IsEnabled(false))
         {
             // Gender and Language_Native are always sent with empty values. BarNumber and
             // Name_Nickname carry source data, and Name_Nickname is filled from Donation_Name.

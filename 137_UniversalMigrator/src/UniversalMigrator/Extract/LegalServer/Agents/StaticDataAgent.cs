@@ -46,8 +46,7 @@ internal class StaticDataAgent : Agent<object, Include_Any> {
         // A row is emitted when either custom-field include accepts its parent table, so each
         // table's rows depend only on whether that table is included. Id is built from the table
         // and the name, so External_Id appears on both tables without the two ids colliding. In
-        // the IntakeSpecialist row, Kind holds the user packet table name instead of a field kind,
-        // and the External_Id rows carry ComboTextActive instead of Active.
+        // the IntakeSpecialist row, Kind holds the user packet table name instead of a field kind.
         foreach ((string PacketTable, string Name, string? Kind, PacketStatus Status) in new[] {
 
             #region ContactCustomFieldDefinition
@@ -80,8 +79,8 @@ internal class StaticDataAgent : Agent<object, Include_Any> {
             #endregion
 
             #region ComboCustomFieldDefinition
-            (MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.External_Id, CustomFieldDefinitionPacketKind.TextLine, PacketStatus.ComboTextActive),
-            (MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.External_Id, CustomFieldDefinitionPacketKind.TextLine, PacketStatus.ComboTextActive),
+            (MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.External_Id, CustomFieldDefinitionPacketKind.TextLine, PacketStatus.Active),
+            (MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.External_Id, CustomFieldDefinitionPacketKind.TextLine, PacketStatus.Active),
             #endregion
         })
             if (Include_ContactCustomFieldDefinition.Includes_Parent(PacketTable) || Include_MatterCustomFieldDefinition.Includes_Parent(PacketTable))

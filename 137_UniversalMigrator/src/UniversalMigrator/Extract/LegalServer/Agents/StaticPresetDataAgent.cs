@@ -67,7 +67,7 @@ internal class StaticPresetDataAgent : Agent<object, Include_Any>
 
 			if (Verify_Definition)
 			{
-				var Item = new CustomFieldDefinitionPacket()
+				var Item = new Frame<CustomFieldDefinitionPacket> { Original = new CustomFieldDefinitionPacket()
 					.With(def =>
 					{
 						// The Id is built only from table and field name, so it stays stable
@@ -79,7 +79,7 @@ internal class StaticPresetDataAgent : Agent<object, Include_Any>
 						// equals the singular name.
 						def.Subject = Fake.Name_Plural;
 						def.Parent.Type = Fake.Table;
-					})
+					}) }
 					.Create();
 
 				yield return Item;
@@ -99,7 +99,7 @@ internal class StaticPresetDataAgent : Agent<object, Include_Any>
 
 					foreach (var Fake_Preset in Fake_Presets)
 					{
-						var Item = new CustomFieldPresetPacket()
+						var Item = new Frame<CustomFieldPresetPacket> { Original = new CustomFieldPresetPacket()
 							.With(preset =>
 							{
 								// Inactive lookup entries are kept as archived rather than
@@ -117,10 +117,10 @@ internal class StaticPresetDataAgent : Agent<object, Include_Any>
 								// each option attaches to the definition emitted for that field
 								// even when the definition itself is filtered out here.
 								preset.CustomFieldDefinition.Id = new[] { Fake.Table, Fake.Name_Singular }.AggregateId();
-								// The raw lookup entry is serialized as the option's source
-								// content.
-								preset.Source.Content = Serialize(Fake_Preset);
-							})
+							}),
+							// The raw lookup entry is serialized as the option's source
+							// content.
+							Source = { Content = Serialize(Fake_Preset) } }
 							.Create();
 
 						yield return Item;

@@ -45,20 +45,20 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
 
     protected override async IAsyncEnumerable<object> ConvertItemAsync(TaskEntryJson Input, AgentContext InputContext)
     {
-        string TaskEntryId = Agent.GetTaskEntryId(Input.Uuid);
+        string TaskEntryId = GetTaskEntryId(Input.Uuid);
         string ItemPacketName = MigrationDbContextTables.TaskEntryPacket;
-        (string ModuleId, string ModulePacketName) = Agent.GetModuleId(Input.Module);
+        (string ModuleId, string ModulePacketName) = GetModuleId(Input.Module);
 
         if (Include_TaskEntryCategoryParticipatingTaskEntry.IsEnabled())
         {
             // The link uses the task's own id, so each task gets at most one category link; a task
             // with no type passes a null uuid through GetTaskEntryCategoryId.
-            Frame<TaskEntryCategoryParticipatingEntityPacket> TaskEntryCategoryParticipatingTaskEntry = new()
+            Frame<TaskEntryCategoryParticipatingEntityPacket> TaskEntryCategoryParticipatingTaskEntry = new Frame<TaskEntryCategoryParticipatingEntityPacket>()
             {
                 Original =
                 {
                     Id = TaskEntryId,
-                    TaskEntryCategory = { Id = Agent.GetTaskEntryCategoryId(Input.Task_Type?.Lookup_Value_Uuid) },
+                    TaskEntryCategory = { Id = GetTaskEntryCategoryId(Input.Task_Type?.Lookup_Value_Uuid) },
                     Participant = { Type = ItemPacketName, Id = TaskEntryId }
                 }
             }.CreateIfValid();
@@ -68,22 +68,22 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
             yield return TaskEntryCategoryParticipatingTaskEntry;
         }
 
-        // Active and Completed map to separate fields, so an inactive task gets Completed status
+        // Active and Completed map to separate fields, so an inactive task gets Archived status
         // while its Stage follows the Completed flag.
         if (Include_TaskEntry.IsEnabled())
         {
-            (string AddedById, string AddedByPacketName) = PolymorphicIds.FirstValidOrBlank((Agent.GetUserId(Input.Created_By?.Uuid), MigrationDbContextTables.UserPacket));
-            (string CompletedById, string CompletedByPacketName) = PolymorphicIds.FirstValidOrBlank((Agent.GetUserId(Input.Completed_By?.Uuid), MigrationDbContextTables.UserPacket));
+            (string AddedById, string AddedByPacketName) = PolymorphicIds.FirstValidOrBlank((GetUserId(Input.Created_By?.Uuid), MigrationDbContextTables.UserPacket));
+            (string CompletedById, string CompletedByPacketName) = PolymorphicIds.FirstValidOrBlank((GetUserId(Input.Completed_By?.Uuid), MigrationDbContextTables.UserPacket));
 
             // Due and completion dates get a time zone, but the creation date uses
             // WithOffset(null), so the two kinds of timestamp are handled differently.
-            Frame<TaskEntryPacket> TaskEntryPacket = new()
+            Frame<TaskEntryPacket> TaskEntryPacket = new Frame<TaskEntryPacket>()
             {
                 Original =
                 {
-                    Status = Input.Active ? PacketStatus.Active : PacketStatus.Completed,
+                    Status = Input.Active ? PacketStatus.Active : PacketStatus.Archived,
                     Id = TaskEntryId,
-                    Stage = Input.Completed ? TaskEntryPacketStage.Completed : TaskEntryPacketStage.Assigned,
+                    Stage = Input.Completed ? TaskEntryPacketStage.Completed : TaskEntryPacketStage.Incomplete,
                     DisplayOrder = Input.Id,
                     Subject = Input.Title ?? string.Empty,
                     Due = { At = Input.Due_Date.WithTimeZone() },
@@ -101,7 +101,7 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
                 },
                 Source =
                 {
-                    Content = Agent.Serialize(Input),
+                    Content = Serialize(Input),
                     View_Url = GetViewUrl(Input)
                 }
             }.Create();
@@ -113,11 +113,11 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
         if (Include_TaskEntryAssignedToUser.IsEnabled())
             foreach (UserReferenceJson User in Input.Users.EmptyIfNull())
             {
-                (string UserId, string UserPacketId) = PolymorphicIds.FirstValidOrBlank((Agent.GetUserId(User.Uuid), MigrationDbContextTables.UserPacket));
+                (string UserId, string UserPacketId) = PolymorphicIds.FirstValidOrBlank((GetUserId(User.Uuid), MigrationDbContextTables.UserPacket));
 
                 // The id combines task and user, so it stays unique per pair as long as the same
                 // user is not listed twice on one task.
-                Frame<TaskEntryAssignedToEntityPacket> TaskEntryAssignedEntityPacket = new()
+                Frame<TaskEntryAssignedToEntityPacket> TaskEntryAssignedEntityPacket = new Frame<TaskEntryAssignedToEntityPacket>()
                 {
                     Original =
                     {
@@ -136,7 +136,7 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
             Include_TaskEntryRelatedMatter.Includes_Child(ModulePacketName))
         {
             // The related record reuses the task id, so a task links to exactly one module.
-            Frame<TaskEntryRelatedEntityPacket> TaskEntryRelatedEntityPacket = new()
+            Frame<TaskEntryRelatedEntityPacket> TaskEntryRelatedEntityPacket = new Frame<TaskEntryRelatedEntityPacket>()
             {
                 Original =
                 {

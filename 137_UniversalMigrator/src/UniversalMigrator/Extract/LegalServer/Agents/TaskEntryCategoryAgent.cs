@@ -27,23 +27,23 @@ internal class TaskEntryCategoryAgent : Agent<PresetJson, Include_Any>
     {
         // The id is derived from the uuid with the same helper the task agent uses for task types,
         // so category links resolve to these records.
-        string TaskEntryCategoryId = Agent.GetTaskEntryCategoryId(Input.Uuid);
+        string TaskEntryCategoryId = GetTaskEntryCategoryId(Input.Uuid);
 
         if (Include_TaskEntryCategory.IsEnabled())
         {
-            // Inactive categories are marked Completed, the same mapping used for tasks; a missing
+            // Inactive categories are marked Archived, the same mapping used for tasks; a missing
             // name becomes an empty subject.
-            Frame<TaskEntryCategoryPacket> TaskEntryCategoryPacket = new()
+            Frame<TaskEntryCategoryPacket> TaskEntryCategoryPacket = new Frame<TaskEntryCategoryPacket>()
             {
                 Original =
                 {
-                    Status = Input.Active ? PacketStatus.Active : PacketStatus.Completed,
+                    Status = Input.Active ? PacketStatus.Active : PacketStatus.Archived,
                     Id = TaskEntryCategoryId,
                     Subject = Input.Name ?? string.Empty
                 },
                 Source =
                 {
-                    Content = Agent.Serialize(Input)
+                    Content = Serialize(Input)
                 }
             }.CreateIfValid();
 

@@ -150,7 +150,7 @@ namespace UniversalMigrator.Extract.Zoho.WorkDrive.Agents
                     // under the folder derived from the file id.
                     var File_Extension = new[] { Id, DocumentContent_Version.Attributes?.Extn }.WhereIsNotBlank().JoinDot(1);
                     Include_DocumentContent_CachePath CachePath_Include = this.Include_DocumentContent_CachePath;
-                    var CachePath_Prefix = $"{DocumentContentPacket.DirectoryName}";
+                    var CachePath_Prefix = $"{nameof(DocumentContentPacket)}";
                     string CachePath_File_Extension = File_Extension ?? string.Empty;
                     Content_Path = (CachePath_Include).JoinPath(
                         [

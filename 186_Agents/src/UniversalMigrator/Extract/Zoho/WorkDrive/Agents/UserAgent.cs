@@ -42,31 +42,31 @@ internal class UserAgent
 
 			UserPacket.ParseName(
 				DisplayName,
-				ref FirstName,
-				ref MiddleName,
-				ref LastName);
+				out FirstName,
+				out MiddleName,
+				out LastName);
 
 			PacketStatus
 				Status;
 
 			// Status text is matched case-insensitively; any unrecognised or missing status is
-			// treated like an invitation and maps to NONE.
+			// treated like an invitation and maps to Prospective.
 			switch ((Input.Attributes?.Status?.ToUpperInvariant()))
 			{
 			case "CONFIRMED":
-				Status = PacketStatus.READY;
+				Status = PacketStatus.Active;
 				break;
 			case "INVITED":
-				Status = PacketStatus.NONE;
+				Status = PacketStatus.Prospective;
 				break;
 			case "DECLINED":
-				Status = PacketStatus.CANCELLED;
+				Status = PacketStatus.Deleted;
 				break;
 			case "DEACTIVATED":
-				Status = PacketStatus.BLOCKED;
+				Status = PacketStatus.Archived;
 				break;
 			default:
-				Status = PacketStatus.NONE;
+				Status = PacketStatus.Prospective;
 				break;
 			}
 			;
