@@ -19,10 +19,10 @@ internal static class AgentHelpers
 		new[] { Input.TryGetValue(TypistColumn), Input.TryGetValue(AuthorColumn) }.WhereIsNotBlank().Coalesce();
 
 	public static string DocumentCategoryId(DynamicCsv Input, string Id1Column, string Id2Column) =>
-		Frame.AggregateId(items: [Input.TryGetValue(Id1Column), Input.TryGetValue(Id2Column)]);
+		Frame.AggregateId([Input.TryGetValue(Id1Column), Input.TryGetValue(Id2Column)]);
 
 	public static string GetDocumentCategoryId(string Category1Id, string Category2Id) =>
-		Frame.AggregateId(items: [Category1Id, Category2Id]);
+		Frame.AggregateId([Category1Id, Category2Id]);
 
 	/// <summary>
 	/// The document id is upper-cased so ids that differ only by case map to one record.

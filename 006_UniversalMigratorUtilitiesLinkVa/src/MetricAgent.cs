@@ -129,26 +129,44 @@ internal class MetricAgent : Agent<Include_Any>
     private static IEnumerable<MetricItem> GetLinkInternal<TFrom, TTo>(MigrationDbContext Context,
                                                                        Expression<Func<Frame<TFrom>, string?>> GetId) where TFrom : Packet, new() where TTo : Packet, new()
     {
-        // One query per column. Each value is tagged Blank (null) and Valid (matches an Identifier
-        // in the target table), then grouped, so at most three groups come back.
+        // One query per column. Each value is tagged Blank (null) and Valid (matches an Id in the
+        // target table), then grouped, so at most three groups come back.
         var Grouped = Context.Set<Frame<TFrom>>()
                              .Select(GetId)
                              .Select(x => new
                              {
                                  Blank = x == null,
-                                 Valid = x != null && Context.Set<Frame<TTo>>().Any(y => y.Identifier == x)
+                                 Valid = x != null && Context.Set<Frame<TTo>>().Any(y => y.Id == x)
                              })
                              .GroupBy(x => new { x.Blank, x.Valid })
                              .Select(x => new { x.Key.Blank, x.Key.Valid, Count = x.Count() })
                              .ToList();
 
+        // The same test over the distinct non-blank ids, so a missing target that many rows share
+        // counts once.
+        var GroupedIds = Context.Set<Frame<TFrom>>()
+                                .Select(GetId)
+                                .Where(x => x != null)
+                                .Distinct()
+                                .Select(x => new { Valid = Context.Set<Frame<TTo>>().Any(y => y.Id == x) })
+                                .GroupBy(x => x.Valid)
+                                .Select(x => new { Valid = x.Key, Count = x.Count() })
+                                .ToList();
+
         yield return new MetricItem
         {
-            Type = typeof(TTo).Name,
-            Unique = Grouped.Sum(x => (long)x.Count),
-            Null = Grouped.Where(x => x.Blank).Sum(x => (long)x.Count),
-            Valid = Grouped.Where(x => x.Valid).Sum(x => (long)x.Count),
-            Invalid = Grouped.Where(x => !x.Blank && !x.Valid).Sum(x => (long)x.Count)
+            Source_Table = MigrationDbContextTables.GetTableNameForPacket<TFrom>(),
+            From_Column_Id = Context.GetColumnName(GetId),
+            To_Table = MigrationDbContextTables.GetTableNameForPacket<TTo>(),
+            To_Table_IsUnknown = false,
+            Link_Count = Grouped.Sum(x => (long)x.Count),
+            Link_IsEmpty = Grouped.Where(x => x.Blank).Sum(x => (long)x.Count),
+            Link_IsValid = Grouped.Where(x => x.Valid).Sum(x => (long)x.Count),
+            Link_IsBroken = Grouped.Where(x => !x.Blank && !x.Valid).Sum(x => (long)x.Count),
+            Link_IsUnknown = 0,
+            Link_ValidIds = GroupedIds.Where(x => x.Valid).Sum(x => (long)x.Count),
+            Link_BrokenIds = GroupedIds.Where(x => !x.Valid).Sum(x => (long)x.Count),
+            Link_UnknownIds = 0
         };
     }
 
@@ -218,15 +236,24 @@ internal class MetricAgent : Agent<Include_Any>
 
             string TypeName = Metric.Type;
 
-            // The type column stores the packet class name, so the target table is found by
-            // matching PacketType.Name. If no table matches, Valid stays 0 and every non-blank row
-            // counts as Invalid.
+            // The type column stores the table name, so the target table is found by matching
+            // TableName. If no table matches, Valid stays 0 and every non-blank row counts as
+            // Unknown.
             Type? FrameType = MigrationDbContextSchema.Tables
-                                                      .Where(x => x.PacketType.Name == TypeName)
+                                                      .Where(x => x.TableName == TypeName)
                                                       .Select(x => x.FrameType)
                                                       .FirstOrDefault();
 
+            // Distinct non-blank ids of this type, for the id counts.
+            long Ids = Context.Set<Frame<TFrom>>()
+                              .AsExpandable()
+                              .Where(x => GetType.Invoke(x) == TypeName && GetId.Invoke(x) != null)
+                              .Select(x => GetId.Invoke(x))
+                              .Distinct()
+                              .LongCount();
+
             long Valid = 0;
+            long ValidIds = 0;
 
             if (FrameType is not null)
             {
@@ -235,9 +262,9 @@ internal class MetricAgent : Agent<Include_Any>
                 ParameterExpression Id = Expression.Parameter(typeof(string), "id");
                 ParameterExpression Y  = Expression.Parameter(FrameType, "y");
 
-                // Builds y => y.Identifier == id for a frame type known only at run time.
+                // Builds y => y.Id == id for a frame type known only at run time.
                 // Queryable.Any over the target set then gives a translatable existence test.
-                LambdaExpression Match = Expression.Lambda(Expression.Equal(Expression.Property(Y, nameof(Frame<>.Identifier)), Id), Y);
+                LambdaExpression Match = Expression.Lambda(Expression.Equal(Expression.Property(Y, nameof(Frame<>.Id)), Id), Y);
 
                 Expression<Func<string?, bool>> Exists = Expression.Lambda<Func<string?, bool>>(Expression.Call(typeof(Queryable),
                                                                                                                nameof(Queryable.Any),
@@ -247,20 +274,31 @@ internal class MetricAgent : Agent<Include_Any>
                                                                                                Id);
 
                 // This counts only rows of this type whose id exists in the target table. A null
-                // id cannot equal an Identifier in SQL, so blanks never add to Valid.
-                Valid = Context.Set<Frame<TFrom>>()
-                               .AsExpandable()
-                               .Where(x => GetType.Invoke(x) == TypeName && Exists.Invoke(GetId.Invoke(x)))
-                               .LongCount();
+                // id cannot equal an Id in SQL, so blanks never add to Valid.
+                var ValidRows = Context.Set<Frame<TFrom>>()
+                                       .AsExpandable()
+                                       .Where(x => GetType.Invoke(x) == TypeName && Exists.Invoke(GetId.Invoke(x)));
+
+                Valid = ValidRows.LongCount();
+                ValidIds = ValidRows.Select(x => GetId.Invoke(x)).Distinct().LongCount();
             }
+
+            bool IsUnknown = FrameType is null;
 
             yield return new MetricItem
             {
-                Type = TypeName,
-                Unique = Metric.Count,
-                Null = Metric.Blank,
-                Valid = Valid,
-                Invalid = Metric.Count - Valid - Metric.Blank
+                Source_Table = MigrationDbContextTables.GetTableNameForPacket<TFrom>(),
+                From_Column_Id = Context.GetColumnName(GetId),
+                To_Table = TypeName,
+                To_Table_IsUnknown = IsUnknown,
+                Link_Count = Metric.Count,
+                Link_IsEmpty = Metric.Blank,
+                Link_IsValid = Valid,
+                Link_IsBroken = IsUnknown ? 0 : Metric.Count - Valid - Metric.Blank,
+                Link_IsUnknown = IsUnknown ? Metric.Count - Metric.Blank : 0,
+                Link_ValidIds = ValidIds,
+                Link_BrokenIds = IsUnknown ? 0 : Ids - ValidIds,
+                Link_UnknownIds = IsUnknown ? Ids : 0
             };
         }
     }

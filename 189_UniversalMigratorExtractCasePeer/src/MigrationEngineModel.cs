@@ -16,7 +16,7 @@ public class MigrationEngineModel : ExtractorDataModel
 	/// application name.
 	/// </summary>
 	protected override string AppName => nameof(CasePeer);
-	public LoginDataModel Authorization { get; } = null;
+	public LoginDataModel Authorization { get; } = new();
 	/// <summary>
 	/// Builds a fresh options object from the current screen choices on every call, so edits made
 	/// after this call do not affect an options object already built.

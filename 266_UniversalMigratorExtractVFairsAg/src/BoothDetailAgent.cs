@@ -52,9 +52,9 @@ var ContactId = GetBoothId(Input.Booth_Details?.Booth_Id);
 var ParentPacketNameOfContact = MigrationDbContextTables.ContactPacket;
 if (Include_Contact.IsEnabled()) {
 var ContactStatus = default(PacketStatus);
-if (Input.Booth_Details?.Hide is 1) ContactStatus = PacketStatus.Hidden;
-// The |= keeps Hidden, so a booth that is both hidden and deleted carries both flags; with neither
-// flag set the status stays at its default.
+if (Input.Booth_Details?.Hide is 1) ContactStatus = PacketStatus.Inactive;
+// The |= turns Inactive into Deleted, so a booth that is both hidden and deleted reads as deleted;
+// with neither flag set the status stays at its default.
 if (Input.Booth_Details?.IsDeleted is 1) ContactStatus |= PacketStatus.Deleted;
 
 var Contact = new Frame<ContactPacket> {
@@ -63,8 +63,8 @@ Status = ContactStatus,
 Id = ContactId,
 Kind = ContactPacketKind.Person,
 FullName = Input.Booth_Details?.Booth_Name ?? String.Empty,
-Created = { At = Input.Booth_Details?.Created_At?.Parse()?.AsDateTimeOffset()?.TryGetValue() },
-Updated = { At = Input.Booth_Details?.Updated_At?.Parse()?.AsDateTimeOffset()?.TryGetValue() },
+Created = { At = Input.Booth_Details?.Created_At.Parse().AsDateTimeOffset().TryGetValue() },
+Updated = { At = Input.Booth_Details?.Updated_At.Parse().AsDateTimeOffset().TryGetValue() },
 },
 Source = { Content = Serialize(Input) },
 }.Create();
@@ -72,7 +72,7 @@ yield return Contact;
 }
 if (Include_ContactEmailAddress.IsEnabled()) {
 foreach (var (AddressSubject, AddressValue, AddressLocation, AddressOrder) in new[] {
-(CommonLabel.Email, Input.Booth_Details?.Email_Address, AddressPacketLocation.Hotel, 1),
+(CommonLabel.Email, Input.Booth_Details?.Email_Address, AddressPacketLocation.Work, 1),
 }) {
 var EmailAddress = new Frame<EmailAddressPacket> {
 Original = {
@@ -104,7 +104,7 @@ yield return EmailAddress;
 }
 if (Include_ContactWebAddress.IsEnabled()) {
 foreach (var (AddressSubject, AddressValue, AddressLocation, AddressOrder) in new[] {
-("Booth_Company_Url", Input.Booth_Details?.Booth_Company_Url, AddressPacketLocation.Hotel, 1),
+("Booth_Company_Url", Input.Booth_Details?.Booth_Company_Url, AddressPacketLocation.Work, 1),
 }) {
 var WebAddress = new Frame<WebAddressPacket> {
 Original = {
@@ -134,7 +134,7 @@ yield return WebAddress;
 }
 if (Include_ContactPostalAddress.IsEnabled()) {
 foreach (var (AddressSubject, AddressStreets, AddressCity, AddressRegion, AddressCountry, AddressCounty, AddressLocation, AddressOrder) in new[] {
-(CommonLabel.Location, Input.Booth_Details?.Address, Input.Booth_Details?.City, Input.Booth_Details?.State, Input.Booth_Details?.Country, Input.Booth_Details?.County, AddressPacketLocation.Hotel, 1),
+(CommonLabel.Location, Input.Booth_Details?.Address, Input.Booth_Details?.City, Input.Booth_Details?.State, Input.Booth_Details?.Country, Input.Booth_Details?.County, AddressPacketLocation.Work, 1),
 }) {
 // The street line is passed as a single-element list, so a missing address becomes one empty
 // street.

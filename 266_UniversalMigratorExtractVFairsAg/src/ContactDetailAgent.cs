@@ -89,9 +89,9 @@ namespace UniversalMigrator.Extract.VFairs.Agents
                 // so further email fields can be added as extra tuples, each needing its own Type
                 // so ids stay distinct.
                 foreach (var (Type, Value, Location, Order) in
-                [
+                new[] {
                     (Type: Key_Email, Value: GetValue(Input, Key_Email), Location: AddressPacketLocation.Work, Order: 1)
-                ])
+                })
                     yield return new Frame<EmailAddressPacket>()
                     {
                         Original =
@@ -115,9 +115,9 @@ namespace UniversalMigrator.Extract.VFairs.Agents
             if (FlagOptions.IsEnabled(Include_ContactWebAddress))
             {
                 foreach (var (Type, Value, Location, Order) in
-                [
+                new[] {
                     (Type: Key_WebsiteUrl, Value: GetValue(Input, Key_WebsiteUrl), Location: AddressPacketLocation.Work, Order: 1)
-                ])
+                })
                     yield return new Frame<WebAddressPacket>()
                     {
                         Original =
@@ -140,9 +140,9 @@ namespace UniversalMigrator.Extract.VFairs.Agents
                 // Phone numbers from this source carry no type, so every one is recorded as a work
                 // landline.
                 foreach (var (Type, Value, Location, Kind, Order) in
-                [
-                    (Type: Key_Phone, Value: GetValue(Input, Key_Phone), Location: AddressPacketLocation.Work, Kind: PhoneAddressPacketKind.Landline, Order: 1)
-                ])
+                new[] {
+                    (Type: Key_Phone, Value: GetValue(Input, Key_Phone), Location: AddressPacketLocation.Work, Kind: PhoneAddressPacketKind.Phone, Order: 1)
+                })
                     yield return new Frame<PhoneAddressPacket>()
                     {
                         Original =
@@ -169,9 +169,9 @@ namespace UniversalMigrator.Extract.VFairs.Agents
                 // field name, not from the registrant, so every registrant's employer value points
                 // at one shared definition.
                 foreach (var (Name, Value) in
-                [
+                new[] {
                     (Name: CustomFieldDefinitionPacketNames.Employer_Name, Value: GetValue(Input, Key_CompanyName))
-                ])
+                })
                     yield return new Frame<CustomFieldValuePacket>()
                     {
                         Original =
@@ -200,12 +200,12 @@ namespace UniversalMigrator.Extract.VFairs.Agents
                 // doubles as Subject and as the id suffix; adding a platform means adding one
                 // tuple here, and two tuples with the same key would collide on Id.
                 foreach (var (Key, Value) in
-                [
+                new[] {
                     (Key: SocialAddressPacketPlatforms.Instagram, Value: GetValue(Input, Key_InstagramUrl)),
                     (Key: SocialAddressPacketPlatforms.LinkedIn, Value: GetValue(Input, Key_LinkedInUrl)),
                     (Key: SocialAddressPacketPlatforms.X, Value: GetValue(Input, Key_TwitterUrl)),
                     (Key: SocialAddressPacketPlatforms.Facebook, Value: GetValue(Input, Key_FacebookUrl))
-                ])
+                })
                     yield return new Frame<SocialAddressPacket>()
                     {
                         Original =

@@ -38,7 +38,7 @@ namespace UniversalMigrator.Extract.VFairs.Agents
                     Original =
                     {
                         Id = contactId,
-                        Kind = ContactPacketKind.Visitor,
+                        Kind = ContactPacketKind.Person,
                         FullName = new[] { firstName, lastName }.WhereIsNotBlank().JoinSpace(),
                         FirstName = firstName,
                         LastName = lastName,

@@ -26,8 +26,8 @@ namespace UniversalMigrator.Extract.VFairs.Agents
                 // Any status other than the scheduled setting, including null, is treated as
                 // cancelled.
                 PacketStatus status = Input.Status == Settings.Status_Scheduled
-                    ? PacketStatus.Planned
-                    : PacketStatus.Cancelled;
+                    ? PacketStatus.Active
+                    : PacketStatus.Inactive;
 
                 DateTimeOffset? utcStart = Input.Utc_Start_Time.Parse().AsDateTime().TryGetValue()?.WithOffset();
                 // The end time field is read as a length rather than a clock time; if it does not

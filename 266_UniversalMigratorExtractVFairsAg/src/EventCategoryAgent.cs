@@ -27,7 +27,7 @@ internal class EventCategoryAgent : Agent<EventCategoryJson, Include_Any>
 				{
 					Status = Input.Active == "1" ?
 						PacketStatus.Active :
-						PacketStatus.Suspended,
+						PacketStatus.Inactive,
 					Id = ID,
 					DisplayOrder = Input.Sequence.Parse().AsLong().TryGetValue(),
 					Subject = Input.Name ?? "",

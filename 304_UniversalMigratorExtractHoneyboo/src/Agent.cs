@@ -18,6 +18,10 @@ internal abstract class Agent<TData, TOptions>
 	public static string Custom_Matter_Budget { get; }
 		=
 		"Budget";
+	/// <summary>
+	/// Stands in for a missing value in the records.
+	/// </summary>
+	protected const string FallbackString = "";
 	public required ApiClientInfoResults ApiClients { protected get; init; }
 
 	protected static string Serialize<T>(T Content)

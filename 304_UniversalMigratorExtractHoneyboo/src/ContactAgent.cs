@@ -62,7 +62,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
                 Original =
                 {
                     Id = ContactId,
-                    Kind = PhoneAddressPacketKind.Office,
+                    Kind = PhoneAddressPacketKind.Phone,
                     Location = AddressPacketLocation.Work,
                     PhoneNumber = Input.Phone_Number ?? Resources.UnknownValue,
                     Parent = PolymorphicIds.From(ContactId, ContactParentReference),

@@ -27,7 +27,7 @@ namespace UniversalMigrator.Extract.Honeybook.Agents
                         (Input.Creator?.Id ?? FallbackString, MigrationDbContextTables.ContactPacket)
                     );
                 Frame<NotePacket> Frame
-                   = new()
+                   = new Frame<NotePacket>()
                    {
                        Original =
                        {

@@ -33,14 +33,14 @@ namespace UniversalMigrator.Extract.Honeybook.Agents
 
             if (FlagOptions.IsEnabled(Include_Matter))
             {
-                // When Active_State is null the status is left at its default. True maps to None
+                // When Active_State is null the status is left at its default. True maps to Active
                 // and false maps to Closed.
                 PacketStatus Status = default;
                 if (Input.Active_State is { } IsActiveState)
-                    Status = IsActiveState ? PacketStatus.None : PacketStatus.Closed;
+                    Status = IsActiveState ? PacketStatus.Active : PacketStatus.Closed;
 
                 Frame<MatterPacket> Frame
-                    = new()
+                    = new Frame<MatterPacket>()
                     {
                         Original =
                         {
@@ -76,7 +76,7 @@ namespace UniversalMigrator.Extract.Honeybook.Agents
                     foreach (JsonBase Tag in Tags)
                     {
                         Frame<TagRelatedEntityPacket> TagFrame
-                            = new()
+                            = new Frame<TagRelatedEntityPacket>()
                             {
                                 Original =
                                 {
@@ -116,7 +116,7 @@ namespace UniversalMigrator.Extract.Honeybook.Agents
                 {
                     string CustomFieldId = Frame.AggregateId(ParentExtractor, Label);
                     Frame<CustomFieldValuePacket> CustomFieldValueFrame
-                        = new()
+                        = new Frame<CustomFieldValuePacket>()
                         {
                             Original =
                             {

@@ -27,35 +27,37 @@ internal class TaskAgent : Agent<TaskJson, Include_Any>
         // time stays null.
         DateTime? dueLocal = Input.Due_Date?.ToDateTime(Input.Due_Time ?? TimeOnly.MinValue);
 
-        // The stage stays Pending when the status is absent or has no matching case below.
-        UniversalMigrator.Storage.TaskEntryPacketStage stage = UniversalMigrator.Storage.TaskEntryPacketStage.Pending;
+        // The stage stays Incomplete when the status is absent or has no matching case below.
+        UniversalMigrator.Storage.TaskEntryPacketStage stage = UniversalMigrator.Storage.TaskEntryPacketStage.Incomplete;
         if (Input.Status != null)
         {
             stage = Input.Status switch
             {
-                global::UniversalMigrator.Connectivity.Honeybook.TaskEntryStage.Complete => UniversalMigrator.Storage.TaskEntryPacketStage.Canceled,
-                global::UniversalMigrator.Connectivity.Honeybook.TaskEntryStage.Incomplete => UniversalMigrator.Storage.TaskEntryPacketStage.Completed,
-                global::UniversalMigrator.Connectivity.Honeybook.TaskEntryStage.Pending => UniversalMigrator.Storage.TaskEntryPacketStage.Pending,
-                _ => UniversalMigrator.Storage.TaskEntryPacketStage.Pending,
+                global::UniversalMigrator.Connectivity.Honeybook.TaskEntryStage.completed => UniversalMigrator.Storage.TaskEntryPacketStage.Complete,
+                global::UniversalMigrator.Connectivity.Honeybook.TaskEntryStage.pending => UniversalMigrator.Storage.TaskEntryPacketStage.Incomplete,
+                _ => UniversalMigrator.Storage.TaskEntryPacketStage.Incomplete,
             };
         }
 
         if (Include_TaskEntry.IsEnabled())
-            yield return new TaskEntryPacket
+            yield return new Frame<TaskEntryPacket>
             {
-                Id = taskEntryId,
-                Stage = stage,
-                Due =
+                Original =
                 {
-                    At = dueLocal.WithTimeZone() // unknown time zone of dates
-                },
-                Priority = UniversalMigrator.Storage.TaskEntryPacketPriority.Normal,
-                Subject = Input.Task_Name ?? "",
-                Description = TextMember.FromText(Input.Description),
-                Created =
-                {
-                    At = Input.Created_At,
-                    By = PolymorphicIds.FromUser(Input.Creator?.Id ?? "")
+                    Id = taskEntryId,
+                    Stage = stage,
+                    Due =
+                    {
+                        At = dueLocal.WithTimeZone() // unknown time zone of dates
+                    },
+                    Priority = UniversalMigrator.Storage.TaskEntryPacketPriority.Normal,
+                    Subject = Input.Task_Name ?? "",
+                    Description = TextMember.FromText(Input.Description),
+                    Created =
+                    {
+                        At = Input.Created_At,
+                        By = PolymorphicIds.FromUser(Input.Creator?.Id ?? "")
+                    },
                 },
                 Source =
                 {
@@ -67,21 +69,27 @@ internal class TaskAgent : Agent<TaskJson, Include_Any>
         // Links the task to a matter packet through its project id. The id is empty when the task
         // has no project.
         if (Include_TaskEntryRelatedMatter.IsEnabled())
-            yield return new TaskEntryRelatedEntityPacket
+            yield return new Frame<TaskEntryRelatedEntityPacket>
             {
-                Id = taskEntryId,
-                TaskEntry = { Id = taskEntryId },
-                RelatedTo = PolymorphicIds.From(Input.Project_Id ?? "", MigrationDbContextTables.MatterPacket),
+                Original =
+                {
+                    Id = taskEntryId,
+                    TaskEntry = { Id = taskEntryId },
+                    RelatedTo = PolymorphicIds.From(Input.Project_Id ?? "", MigrationDbContextTables.MatterPacket),
+                },
             }.CreateIfValid();
 
         // The assignee is resolved as a user id, the same way as the creator. It is empty when
         // nobody is assigned.
         if (Include_TaskEntryAssignedToUser.IsEnabled())
-            yield return new TaskEntryAssignedToEntityPacket
+            yield return new Frame<TaskEntryAssignedToEntityPacket>
             {
-                Id = taskEntryId,
-                TaskEntry = { Id = taskEntryId },
-                AssignedTo = PolymorphicIds.FromUser(Input.Assignee?.Id ?? "")
+                Original =
+                {
+                    Id = taskEntryId,
+                    TaskEntry = { Id = taskEntryId },
+                    AssignedTo = PolymorphicIds.FromUser(Input.Assignee?.Id ?? "")
+                },
             }.CreateIfValid();
     }
 

@@ -35,19 +35,22 @@ internal class TimeEntryAgent : Agent<TimeEntryJson, Include_Any>
             duration = TimeSpan.FromHours((double) Input.Hours);
 
         if (Include_TimeActivity.Includes_Invoice(invoiceId))
-            yield return new TimeActivityPacket
+            yield return new Frame<TimeActivityPacket>
             {
-                Id = timeEntryId,
-                Description = Input.Description ?? "",
-                Date = Input.Completed_On.WithTimeZone(),
-                Duration = duration,
-                HourlyRate = Input.Rate ?? 0,
-                IsBillable = Input.Billable ?? false,
-                Total = { Override = Input.Total_Amount ?? 0 },
-                Parent = PolymorphicIds.From(Input.Project_Id ?? "", MigrationDbContextTables.MatterPacket),
-                ArInvoice =
+                Original =
                 {
-                    Id = invoiceId ?? ""
+                    Id = timeEntryId,
+                    Description = Input.Description ?? "",
+                    Date = Input.Completed_On.WithTimeZone(),
+                    Duration = duration,
+                    HourlyRate = Input.Rate ?? 0,
+                    IsBillable = Input.Billable ?? false,
+                    Total = { Override = Input.Total_Amount ?? 0 },
+                    Parent = PolymorphicIds.From(Input.Project_Id ?? "", MigrationDbContextTables.MatterPacket),
+                    ArInvoice =
+                    {
+                        Id = invoiceId ?? ""
+                    },
                 },
                 Source =
                 {

@@ -12,6 +12,7 @@ using System.Windows;
 using System.Windows.Input;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.DocuWare;
+using Framework;
 using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.DocuWare.Agents;
 using UniversalMigrator.Licensing;
@@ -23,7 +24,7 @@ public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGe
 {
     public new MigrationEngineModel DataModel
     {
-        get { return this.DataModel<MigrationEngineModel>(); }
+        get { return IDataModelExtensions.DataModel<MigrationEngineModel>(this); }
     }
 
     protected new Framework.ILogger Logger { get; }

@@ -23,12 +23,10 @@ public class MigrationEngineModel : ExtractorDataModel {
 
 
 	/// <summary>
-	/// Authorization has no setter, so it is only assigned from its backing field, which may be
-	/// null; ToOptions reads its API clients directly.
+	/// Authorization has no setter, so one sign-in model serves the life of this model; ToOptions
+	/// reads its API clients directly.
 	/// </summary>
-	[AllowNull]
-	[field: MaybeNull]
-	public LoginDataModel Authorization { get; }
+	public LoginDataModel Authorization { get; } = new();
 
 
 	/// <summary>

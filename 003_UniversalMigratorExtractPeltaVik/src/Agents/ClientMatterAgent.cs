@@ -63,7 +63,7 @@ internal class ClientMatterAgent : Agent<object, Include_Any>
         {
             // Rows sharing a Matter_Id form one group in export order; the first keeps the id and
             // every later one is treated as a duplicate.
-            foreach (var G in Cache.Value.GroupBy(x => x.Matter_Id))
+            foreach (var G in Cache.Values.GroupBy(x => x.Matter_Id))
             {
                 foreach (var (i, matter) in G.WithIndexes())
                 {

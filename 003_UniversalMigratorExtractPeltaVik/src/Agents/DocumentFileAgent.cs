@@ -41,7 +41,7 @@ internal class DocumentFileAgent : Agent<IGrouping<string, DocumentFileVersionCs
         // Among matching folders the deepest chain wins; for example, a chain three folders long
         // beats one with a single folder. The result falls back to the next candidate when a
         // joined name comes out empty.
-        var FolderName = FolderAttributes.Where(x => x.Key.ClientId == ClientId && x.Key.MatterId == MatterId).OrderByDescending(x => x.Value.Length).Select(x => x.Value.Select(_by => _by.Name).JoinFolderName()).Coalesce();
+        var FolderName = FolderAttributes.Where(x => x.Key.ClientId == ClientId && x.Key.MatterId == MatterId).OrderByDescending(x => x.Value.Length).Select(x => FolderNames.JoinFolderName(x.Value.Select(_by => _by.Name))).Coalesce();
 
         // With no matching folder, or only blank names, the document still gets a placeholder
         // folder, so the caller's null-forgiving use holds.
@@ -109,11 +109,11 @@ internal class DocumentFileAgent : Agent<IGrouping<string, DocumentFileVersionCs
         {
             // The matter is preferred; the contact is used only when the document has no valid
             // matter.
-            var (MatterId, ContactId) = new[]
+            var (MatterId, ContactId) = PolymorphicIds.FirstValidOrBlank(new[]
             {
                 (Item_Last.Document_MatterId, MigrationDbContextTables.MatterPacket),
                 (Item_Last.Document_ContactId, MigrationDbContextTables.ContactPacket),
-            }.FirstValidOrBlank();
+            });
             var DocumentFileName = Item_Last.Document_FileName;
             var DocumentFileExtension = Item_Last.Document_FileNameExtension;
             var DocumentCategoryId = AgentHelpers.GetDocumentCategoryId(Item_Last.Document_Category1Id, Item_Last.Document_Category2Id);

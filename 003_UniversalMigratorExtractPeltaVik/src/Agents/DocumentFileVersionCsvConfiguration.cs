@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using CsvHelper;
 using UniversalMigrator.Extract.Csv;
-using UniversalMigrator.Extract.Csv.Configuration.Members;
 
 namespace UniversalMigrator.Extract.PeltaVik.Agents;
 

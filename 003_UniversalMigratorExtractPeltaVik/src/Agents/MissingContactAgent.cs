@@ -34,7 +34,7 @@ internal class MissingContactAgent : Agent<string, Include_Any>
 				Original =
 				{
 					Id = Input,
-					Kind = ContactPacketKind.Client,
+					Kind = ContactPacketKind.Unknown,
 					ReferenceCode = Input,
 					FullName = Input
 				}

@@ -50,7 +50,7 @@ namespace UniversalMigrator.Extract.PeltaVik.Agents
                         Original =
                         {
                             Status = user.User_Enabled
-                                ? PacketStatus.Valid
+                                ? PacketStatus.Active
                                 : PacketStatus.Deleted,
 
                             Id = user.User_Id,

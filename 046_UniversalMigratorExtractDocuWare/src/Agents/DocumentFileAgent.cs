@@ -73,7 +73,7 @@ internal class DocumentFileAgent : Agent<DocumentFileJson, Include_Any>
     {
         DocumentFileJson Input_Original = Input;
         // The document id is built from both the cabinet and the document id.
-        string _Id = GetDocumentFileId(fileCabinetId: Input.FileCabinetId, documentFileId: Input.Id);
+        string _Id = GetDocumentFileId(Input.FileCabinetId, Input.Id);
         string Parent_Packet_Id;
         string Parent_Db_Table;
         (Parent_Packet_Id, Parent_Db_Table) = PolymorphicIds.FirstValidOrBlank
@@ -82,10 +82,10 @@ internal class DocumentFileAgent : Agent<DocumentFileJson, Include_Any>
         );
 
         // Starts with the listed item as its own single version. This is the fallback when the
-        // version status is Missing or the versions call returns nothing.
+        // version status is Unknown (not given) or the versions call returns nothing.
         List<DocumentFileJson> Versions = new() { Input };
 
-        if (Input.VersionStatus != DocumentFileJsonVersionStatus.Missing)
+        if (Input.VersionStatus != DocumentFileJsonVersionStatus.Unknown)
         {
             DocumentFileJson? Found_Version = await Context.ApiClient.DocumentFile.GetAsync(Input.FileCabinetId, Input.Id).DefaultAwait();
             // Keeps the listed item when the detail fetch returns null. The later steps then still
@@ -100,7 +100,7 @@ internal class DocumentFileAgent : Agent<DocumentFileJson, Include_Any>
 
         string Extension = Input.Fields.GetExtension();
         string Extension_DotLess = Extension;
-        if (Extension_DotLess.StartsWith(Constants.Nothing, StringComparison.CurrentCultureIgnoreCase))
+        if (Extension_DotLess.StartsWith(".", StringComparison.CurrentCultureIgnoreCase))
         {
             Extension_DotLess = Extension_DotLess[1..];
         }

@@ -30,14 +30,14 @@ internal class DocumentFileCustomFieldDefinitionAgent : Agent<CabinetJson, Inclu
                     // field gets a distinct definition per parent and cabinet.
                     var CustomFieldDefinitionPacketId = GetCustomFieldDefinitionId(Parent, Group.Id, Field.DbFieldName);
 
-                    // Field types outside date, date-time, numeric and string map to Unknown
+                    // Field types outside date, date-time, numeric and text map to Unknown
                     // rather than failing.
                     var Kind = Field.DwFieldType switch
                     {
                         CabinetJsonFieldType.Date => CustomFieldDefinitionPacketKind.Date,
                         CabinetJsonFieldType.DateTime => CustomFieldDefinitionPacketKind.DateTime,
                         CabinetJsonFieldType.Numeric => CustomFieldDefinitionPacketKind.Number,
-                        CabinetJsonFieldType.String => CustomFieldDefinitionPacketKind.TextLine,
+                        CabinetJsonFieldType.Text => CustomFieldDefinitionPacketKind.TextLine,
                         _ => CustomFieldDefinitionPacketKind.Unknown
                     };
 

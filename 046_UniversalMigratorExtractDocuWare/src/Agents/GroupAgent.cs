@@ -24,7 +24,7 @@ internal class GroupAgent : Agent<GroupJson, Include_Any>
             {
                 Original =
                 {
-                    Status = Input.Active ? PacketStatus.Unarchived : PacketStatus.NotApplicable,
+                    Status = Input.Active ? PacketStatus.Active : PacketStatus.Deleted,
                     Id = Id,
                     Kind = "URM/UD-UserCategory",
                     Subject = Input.Name ?? "No DocuWare cabinet was found in the DocuWare cabinet location"

@@ -1,12 +1,12 @@
 using System.Runtime.CompilerServices;
 using System.Text.Json;
-using EvleNix.Agents;
-using EvleNix.Connectivity.CasePeer;
-using EvleNix.Extract.CasePeer.Agents;
-using EvleNix.Common.CasePeer.Agents;
-using EvleNix.Storage;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.CasePeer;
+using UniversalMigrator.Extract.CasePeer.Agents;
+using UniversalMigrator.Common.CasePeer.Agents;
+using UniversalMigrator.Storage;
 
-namespace EvleNix.Extract.CasePeer.Agents;
+namespace UniversalMigrator.Extract.CasePeer.Agents;
 
 /// <summary>
 /// One document category can yield up to two packets, a document category and a tag, each behind

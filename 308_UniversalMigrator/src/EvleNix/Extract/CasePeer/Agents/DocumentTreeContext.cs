@@ -1,10 +1,10 @@
 using System.Collections.Immutable;
 using System.Text;
 using System.Text.Json.Serialization;
-using EvleNix.Connectivity.CasePeer;
-using EvleNix.Extract.CasePeer.Agents;
+using UniversalMigrator.Connectivity.CasePeer;
+using UniversalMigrator.Extract.CasePeer.Agents;
 
-namespace EvleNix.Extract.CasePeer.Agents;
+namespace UniversalMigrator.Extract.CasePeer.Agents;
 
 /// <summary>
 /// Carries one step of a folder walk within a case: the folders so far, the object path, the
@@ -20,6 +20,12 @@ internal record DocumentTreeContext : DisplayRecord
 	private readonly long? versionDisplayOrder;
 	private readonly DateTimeOffset? versionCreatedAt;
 	private readonly DateTimeOffset? versionUpdatedAt;
+
+	/// <summary>
+	/// The name and the member separator that ToString writes, as a record's own ToString does.
+	/// </summary>
+	private const string DisplayRecordTypeName = nameof(DocumentTreeContext);
+	private const string DisplayPropertySeparatorText = ", ";
 
 	/// <summary>
 	/// The client is kept out of JSON output, though ToString still prints it.

@@ -3,9 +3,9 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using EvleNix.Connectivity.CasePeer;
+using UniversalMigrator.Connectivity.CasePeer;
 
-namespace EvleNix.Extract.CasePeer.Agents;
+namespace UniversalMigrator.Extract.CasePeer.Agents;
 
 internal static class DocumentTreeContextExtensions
 {

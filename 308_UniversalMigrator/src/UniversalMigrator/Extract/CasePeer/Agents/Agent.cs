@@ -20,6 +20,11 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
     /// </summary>
     protected static string PhoneNumberDefault { get; } = "X";
 
+    /// <summary>
+    /// The text put where a record has no name, as the other agents put an empty one.
+    /// </summary>
+    protected const string Axiom_MissingCasePeerName = "";
+
     public required ApiClientInfoResults ApiClients { protected get; init; }
     /// <summary>
     /// Items run in parallel only up to the web request limit, since each conversion calls the
@@ -89,67 +94,67 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
     /// Each id is prefixed with its record type name, so equal raw ids from different tables do not
     /// collide after migration.
     /// </summary>
-    protected static string GetCaseId(string Id) => Frame.PrefixId(nameof(Case), Id);
+    protected static string GetCaseId(string Id) => Frame.PrefixId("Case", Id);
 
-    protected static string GetCaseDocumentFileId(string Id) => Frame.PrefixId(nameof(CaseDocumentFile), Id);
+    protected static string GetCaseDocumentFileId(string Id) => Frame.PrefixId("CaseDocumentFile", Id);
 
-    protected static string GetCaseDocumentFolderId(string Id) => Frame.PrefixId(nameof(CaseDocumentFolder), Id);
+    protected static string GetCaseDocumentFolderId(string Id) => Frame.PrefixId("CaseDocumentFolder", Id);
 
-    protected static string GetCaseNoteId(string Id) => Frame.PrefixId(nameof(CaseNote), Id);
+    protected static string GetCaseNoteId(string Id) => Frame.PrefixId("CaseNote", Id);
 
-    protected static string GetCasePhotoId(string Id) => Frame.PrefixId(nameof(CasePhoto), Id);
+    protected static string GetCasePhotoId(string Id) => Frame.PrefixId("CasePhoto", Id);
 
-    protected static string GetCaseStatusId(string Id) => Frame.PrefixId(nameof(CaseStatus), Id);
+    protected static string GetCaseStatusId(string Id) => Frame.PrefixId("CaseStatus", Id);
 
-    protected static string GetCaseTaskId(string Id) => Frame.PrefixId(nameof(CaseTask), Id);
+    protected static string GetCaseTaskId(string Id) => Frame.PrefixId("CaseTask", Id);
 
-    protected static string GetCaseTypeId(string Id) => Frame.PrefixId(nameof(CaseType), Id);
+    protected static string GetCaseTypeId(string Id) => Frame.PrefixId("CaseType", Id);
 
-    protected static string GetCaseWorkerId(string Id) => Frame.PrefixId(nameof(CaseWorker), Id);
+    protected static string GetCaseWorkerId(string Id) => Frame.PrefixId("CaseWorker", Id);
 
-    protected static string GetClientId(string Id) => Frame.PrefixId(nameof(Client), Id);
+    protected static string GetClientId(string Id) => Frame.PrefixId("Client", Id);
 
-    protected static string GetClientInsuranceId(string Id) => Frame.PrefixId(nameof(ClientInsurance), Id);
+    protected static string GetClientInsuranceId(string Id) => Frame.PrefixId("ClientInsurance", Id);
 
-    protected static string GetContactId(string Id) => Frame.PrefixId(nameof(Contact), Id);
+    protected static string GetContactId(string Id) => Frame.PrefixId("Contact", Id);
 
-    protected static string GetContactTypeId(string Id) => Frame.PrefixId(nameof(ContactType), Id);
+    protected static string GetContactTypeId(string Id) => Frame.PrefixId("ContactType", Id);
 
-    protected static string GetCostId(string Id) => Frame.PrefixId(nameof(Cost), Id);
+    protected static string GetCostId(string Id) => Frame.PrefixId("Cost", Id);
 
-    protected static string GetDefendantId(string Id) => Frame.PrefixId(nameof(Defendant), Id);
+    protected static string GetDefendantId(string Id) => Frame.PrefixId("Defendant", Id);
 
-    protected static string GetDefendantTypeId(string Id) => Frame.PrefixId(nameof(DefendantType), Id);
+    protected static string GetDefendantTypeId(string Id) => Frame.PrefixId("DefendantType", Id);
 
-    protected static string GetDefendantInsuranceId(string Id) => Frame.PrefixId(nameof(DefendantInsurance), Id);
+    protected static string GetDefendantInsuranceId(string Id) => Frame.PrefixId("DefendantInsurance", Id);
 
-    protected static string GetDocumentCategoryId(string Id) => Frame.PrefixId(nameof(DocumentCategory), Id);
+    protected static string GetDocumentCategoryId(string Id) => Frame.PrefixId("DocumentCategory", Id);
 
-    protected static string GetExpertWitnessTypeId(string Id) => Frame.PrefixId(nameof(ExpertWitnessType), Id);
+    protected static string GetExpertWitnessTypeId(string Id) => Frame.PrefixId("ExpertWitnessType", Id);
 
-    protected static string GetFirmId(string Id) => Frame.PrefixId(nameof(Firm), Id);
+    protected static string GetFirmId(string Id) => Frame.PrefixId("Firm", Id);
 
     /// <summary>
     /// Health liens share the HealthInsurance prefix, so a lien and a health insurance record with
     /// the same raw id map to one id.
     /// </summary>
-    protected static string GetHealthLienId(string Id) => Frame.PrefixId(nameof(HealthInsurance), Id);
+    protected static string GetHealthLienId(string Id) => Frame.PrefixId("HealthInsurance", Id);
 
-    protected static string GetIncidentId(string Id) => Frame.PrefixId(nameof(Incident), Id);
+    protected static string GetIncidentId(string Id) => Frame.PrefixId("Incident", Id);
 
-    protected static string GetInjuryId(string Id) => Frame.PrefixId(nameof(Injury), Id);
+    protected static string GetInjuryId(string Id) => Frame.PrefixId("Injury", Id);
 
-    protected static string GetLanguageId(string Id) => Frame.PrefixId(nameof(Language), Id);
+    protected static string GetLanguageId(string Id) => Frame.PrefixId("Language", Id);
 
-    protected static string GetNoteCategoryId(string Id) => Frame.PrefixId(nameof(NoteCategory), Id);
+    protected static string GetNoteCategoryId(string Id) => Frame.PrefixId("NoteCategory", Id);
 
-    protected static string GetPriorityId(string Id) => Frame.PrefixId(nameof(Priority), Id);
+    protected static string GetPriorityId(string Id) => Frame.PrefixId("Priority", Id);
 
-    protected static string GetReminderId(string Id) => Frame.PrefixId(nameof(Reminder), Id);
+    protected static string GetReminderId(string Id) => Frame.PrefixId("Reminder", Id);
 
-    protected static string GetTreatmentCategoryId(string Id) => Frame.PrefixId(nameof(TreatmentCategory), Id);
+    protected static string GetTreatmentCategoryId(string Id) => Frame.PrefixId("TreatmentCategory", Id);
 
-    protected static string GetYesNoMaybeId(string Id) => Frame.PrefixId(nameof(YesNoMaybe), Id);
+    protected static string GetYesNoMaybeId(string Id) => Frame.PrefixId("YesNoMaybe", Id);
 
     /// <summary>
     /// A null input or the placeholder "X" both give an empty string; any other value is returned

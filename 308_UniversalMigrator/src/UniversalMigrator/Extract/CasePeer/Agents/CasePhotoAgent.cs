@@ -20,76 +20,84 @@ namespace UniversalMigrator.Extract.CasePeer.Agents
 
 		protected override async IAsyncEnumerable<object> ConvertItemAsync(CasePhotoJson Input, QueryExtractorInputContext InputContext, AgentContext AgentContext)
 		{
-			// Only photos attached to a matter become files; photos attached to anything else
-			// yield nothing.
-			if (Include_DocumentFile.IsEnabled(requiresNames: true) && string.Equals(Input.Relationships?.Attached_To?.Data?.Type, "Matter", StringComparison.OrdinalIgnoreCase))
+			// Only photos attached to a case become files, under the case's matter; photos without
+			// a case yield nothing.
+			if (Include_DocumentFile.IsEnabled() && Input.Relationships?.Case?.Data?.Id is { } caseId && caseId.IsNotBlank())
 			{
-				string id = Input.Id;
-				// Safe to force through nulls here because the matter type check above already
-				// read this chain as non-null.
-				string attachedToId = Input.Relationships!.Attached_To!.Data!.Id;
+				string id = GetCasePhotoId(Input.Id);
 				// GetFileName strips any directory part from the supplied name; a missing name
 				// becomes empty and falls through to the generated one.
-				string fileName = Path.GetFileName(Input.Attributes?.Original_File_Name ?? string.Empty);
+				string fileName = Path.GetFileName(Input.Attributes?.FileName ?? string.Empty);
 				if (string.IsNullOrWhiteSpace(fileName))
 				{
-					fileName = $"verified-casefile-photo-{id}";
+					fileName = $"verified-casefile-photo-{Input.Id}";
 				}
 
-				// Falls back to image/jpeg when no extension value is given.
-				string mimeType = Input.Attributes?.Extension ?? "image/jpeg";
-				bool mayConvert = Include_DocumentFile.IsSupportedFormat(mimeType, fileName);
+				string extension = Path.GetExtension(fileName).TrimStart('.');
 
 				Frame<DocumentFilePacket> file = new Frame<DocumentFilePacket>
 				{
 					Original =
 					{
 						Id = id,
-						Title = Path.GetFileNameWithoutExtension(fileName),
-						FileNameWithoutExtension = Path.GetFileNameWithoutExtension(fileName),
-						FileExtension = Path.GetExtension(fileName),
-						MimeType = mimeType,
-						Parent = PolymorphicIds.From(attachedToId, MigrationDbContextTables.MatterPacket),
+						File =
+						{
+							Name = Path.GetFileNameWithoutExtension(fileName),
+							Extension = extension,
+						},
+						Parent = PolymorphicIds.From(GetCaseId(caseId), MigrationDbContextTables.MatterPacket),
 					},
 					Source =
 					{
+						Content = Serialize(Input),
 						View_Url = GetViewUrl(Input),
 					},
-				}.WithMeta(Input);
+				}.WithMeta(Input)!.Create();
 				yield return file;
 
 				if (Include_DocumentFileVersion_Latest.IsEnabled())
 				{
+					string versionId = Frame.AggregateId(id, "Latest");
+					string contentPath = string.Empty;
+
+					// Content is downloaded into the cache only when content is wanted; a failed
+					// download is emitted as an error of the version, which is still emitted.
+					if (Include_DocumentContent.IsEnabled())
+					{
+						string fullPath = Include_DocumentContent.JoinPath([.. DocumentContentPacket.FolderizeId(Input.Id), fileName]);
+						Exception? error = await new DocumentFileComparer
+						{
+							FullPath = fullPath,
+							Updated_At = Input.Attributes?.Modified,
+						}.AcquireAsync(() => AgentContext.ApiClient.CasePhotoBlob.DownloadAsync(Input, InputContext.Token)).DefaultAwait();
+
+						if (error is null)
+						{
+							contentPath = fullPath;
+						}
+
+						foreach (Frame<ErrorPacket> item in Frame.FromExceptions(error, versionId, MigrationDbContextTables.DocumentFileVersionPacket))
+						{
+							yield return item;
+						}
+					}
+
 					Frame<DocumentFileVersionPacket> version = new Frame<DocumentFileVersionPacket>
 					{
 						Original =
 						{
-							Id = Frame.AggregateId(id, DocumentFileVersionPacketVersion.Latest),
-							PrimaryIndex = 1,
-							Mode = DocumentFileVersionPacketMode.Original,
-							Parent = PolymorphicIds.From(id, MigrationDbContextTables.DocumentFilePacket),
-						}
-					}.Create();
-					yield return version;
-
-					// Content needs a format that may be converted, content enabled, and a
-					// non-blank API root to download from.
-					if (mayConvert && Include_DocumentContent.IsEnabled() && !string.IsNullOrWhiteSpace(AgentContext.ApiClient.Root))
-					{
-						Frame<DocumentContentPacket> content = new Frame<DocumentContentPacket>
-						{
-							Original =
+							Id = versionId,
+							DisplayOrder = 1,
+							DocumentFile = { Id = id },
+							File =
 							{
-								Id = Frame.AggregateId(id, version.PrimaryValue),
-								Type = DocumentContentPacketType.Localized,
-								CachePath = await AgentContext.ApiClient.CasePhotoBlob.DownloadAsync(Input).Map(x => x.FullPath),
-								Language = TranslationCode.English,
-								AutoDetectedLanguage = TranslationCode.English,
-								Parent = PolymorphicIds.From(id, version.PrimaryValue, MigrationDbContextTables.DocumentFileVersionPacket),
-							}
-						}.Create();
-						yield return content;
-					}
+								Name = Path.GetFileNameWithoutExtension(fileName),
+								Extension = extension,
+							},
+							Content = { FromPath = contentPath },
+						}
+					}.WithMeta(Input)!.Create();
+					yield return version;
 				}
 			}
 		}

@@ -40,8 +40,8 @@ internal class CaseTaskAgent : Agent<CaseTaskJson, Include_Any> {
 			Frame<TaskEntryPacket> New_TaskEntry = new();
 			New_TaskEntry.Original.Id = NewTaskId;
 			// A missing or null Complete flag counts as not complete, so such tasks come out
-			// Active.
-			New_TaskEntry.Original.Stage = Input.Attributes?.Complete ?? false ? TaskEntryPacketStage.Complete : TaskEntryPacketStage.Active;
+			// Incomplete.
+			New_TaskEntry.Original.Stage = Input.Attributes?.Complete ?? false ? TaskEntryPacketStage.Complete : TaskEntryPacketStage.Incomplete;
 			New_TaskEntry.Original.Description = TextMember.FromHtmlOrText(Input.Attributes?.Task);
 			New_TaskEntry.Original.Due.At = Input.Attributes?.Task_Due_Date;
 			New_TaskEntry.Original.Priority = PriorityName;

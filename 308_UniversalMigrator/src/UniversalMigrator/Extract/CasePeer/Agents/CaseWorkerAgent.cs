@@ -26,8 +26,8 @@ internal class CaseWorkerAgent : Agent<CaseWorkerJson, Include_Any> {
 		if (FlagOptions.IsEnabled(this.Include_User)) {
 			Frame<UserPacket> New_User = new();
 			// Only an explicit true Is_Active keeps the user live; false or a missing value marks
-			// the account Void.
-			New_User.Original.Status = Input.Attributes?.Is_Active ?? false ? PacketStatus.None : PacketStatus.Void;
+			// the account Deleted.
+			New_User.Original.Status = Input.Attributes?.Is_Active ?? false ? PacketStatus.Active : PacketStatus.Deleted;
 			New_User.Original.Id = NewCaseWorkerId;
 			// Missing name and contact fields become empty strings rather than null.
 			New_User.Original.FirstName = Input.Attributes?.FirstName ?? string.Empty;

@@ -139,14 +139,11 @@ internal class ClientAgent : Agent<ClientJson, Include_Any>
                          (2, Input.Attributes?.AddressType2, Input.Attributes?.Street1Address2, Input.Attributes?.Street2Address2, Input.Attributes?.AddressCity2, Input.Attributes?.AddressState2, Input.Attributes?.Zip2, Input.Attributes?.PreferredAddress == "2"),
                      })
             {
-                // An address typed as e-mail still becomes a postal address, filed under Other
-                // like any unrecognised or missing type.
+                // A mailing address, like any unrecognised or missing type, is filed under Other.
                 var location = addressType switch
                 {
-                    ClientJsonAddressType.Permanent => AddressPacketLocation.Home,
-                    ClientJsonAddressType.Mailing => AddressPacketLocation.Mail,
-                    ClientJsonAddressType.Email => AddressPacketLocation.Other,
-                    ClientJsonAddressType.Temporary => AddressPacketLocation.Temporary,
+                    ClientJsonAddressType.Home => AddressPacketLocation.Home,
+                    ClientJsonAddressType.Work => AddressPacketLocation.Work,
                     _ => AddressPacketLocation.Other,
                 };
                 // Child ids join the contact id with the slot number, so slot 2 stays slot 2 even

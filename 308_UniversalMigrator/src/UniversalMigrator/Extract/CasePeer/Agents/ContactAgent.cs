@@ -45,7 +45,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 		// text becomes its full name.
 		if (firstName.IsBlank() && lastName.IsBlank())
 		{
-			kind = ContactPacketKind.Organization;
+			kind = ContactPacketKind.Company;
 
 			organizationFullName = company;
 			// Cleared so an organization's own name is not also written as its employer in the
@@ -53,9 +53,9 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 			company = "";
 		}
 
-		if (Include_Contact)
+		if (Include_Contact.IsEnabled())
 		{
-			Frame<ContactPacket> contactFrame = new()
+			Frame<ContactPacket> contactFrame = new Frame<ContactPacket>()
 			{
 				Original =
 				{
@@ -77,13 +77,13 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 			yield return contactFrame;
 		}
 
-		if (Include_ContactNote)
+		if (Include_ContactNote.IsEnabled())
 		{
 			// The note arrives as HTML and is converted to plain text before storage.
-			string note = TextMember.FromHtml(Input.Attributes?.ContactNote);
+			TextMember note = TextMember.FromHtml(Input.Attributes?.ContactNote);
 
 			// The note reuses the contact ID, giving at most one note per contact.
-			Frame<NotePacket>? noteFrame = new()
+			Frame<NotePacket>? noteFrame = new Frame<NotePacket>()
 			{
 				Original =
 				{
@@ -97,9 +97,9 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 			yield return noteFrame!;
 		}
 
-		if (Include_ContactCategoryParticipatingContact)
+		if (Include_ContactCategoryParticipatingContact.IsEnabled())
 		{
-			Frame<ContactCategoryParticipatingEntityPacket>? categoryParticipatingContactFrame = new()
+			Frame<ContactCategoryParticipatingEntityPacket>? categoryParticipatingContactFrame = new Frame<ContactCategoryParticipatingEntityPacket>()
 			{
 				Original =
 				{
@@ -125,14 +125,14 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 		// packet types.
 		foreach ((int i, string sourceIdSuffix, AddressPacketLocation location, string? locationName, string? attentionTo, string? street1, string? street2, (string? city, string? region, string? postalCode, string? phone, string? phoneExt, string? cell, string? fax, (string? website, string? email))) in ((int i, string, AddressPacketLocation, string?, string?, string?, string?, (string?, string?, string?, string?, string?, string?, string?, (string?, string?)))[])
 		[
-			(1, "Physical", AddressPacketLocation.Primary, Input.Attributes?.Physical_Location_Name, Input.Attributes?.Physical_Payee, Input.Attributes?.Physical_Street1, Input.Attributes?.Physical_Street2, (Input.Attributes?.Physical_City, Input.Attributes?.Physical_State, Input.Attributes?.Physical_ZipCode, Input.Attributes?.Physical_Phone, Input.Attributes?.Physical_Phone_Ext, Input.Attributes?.Physical_Cell, Input.Attributes?.Physical_Fax, (Input.Attributes?.Physical_Website, Input.Attributes?.Physical_Email))),
-			(2, "Records", AddressPacketLocation.Alternate, Input.Attributes?.Records_Location_Name, Input.Attributes?.Records_Payee, Input.Attributes?.Records_Street1, Input.Attributes?.Records_Street2, (Input.Attributes?.Records_City, Input.Attributes?.Records_State, Input.Attributes?.Records_ZipCode, Input.Attributes?.Records_Phone, Input.Attributes?.Records_Phone_Ext, Input.Attributes?.Records_Cell, Input.Attributes?.Records_Fax, (Input.Attributes?.Records_Website, Input.Attributes?.Records_Email))),
-			(3, "Billing", AddressPacketLocation.Fourth, Input.Attributes?.Billing_Location_Name, Input.Attributes?.Billing_Payee, Input.Attributes?.Billing_Street1, Input.Attributes?.Billing_Street2, (Input.Attributes?.Billing_City, Input.Attributes?.Billing_State, Input.Attributes?.Billing_ZipCode, Input.Attributes?.Billing_Phone, Input.Attributes?.Billing_Phone_Ext, Input.Attributes?.Billing_Cell, Input.Attributes?.Billing_Fax, (Input.Attributes?.Billing_Website, Input.Attributes?.Billing_Email))),
+			(1, "Physical", AddressPacketLocation.Work, Input.Attributes?.Physical_Location_Name, Input.Attributes?.Physical_Payee, Input.Attributes?.Physical_Street1, Input.Attributes?.Physical_Street2, (Input.Attributes?.Physical_City, Input.Attributes?.Physical_State, Input.Attributes?.Physical_ZipCode, Input.Attributes?.Physical_Phone, Input.Attributes?.Physical_Phone_Ext, Input.Attributes?.Physical_Cell, Input.Attributes?.Physical_Fax, (Input.Attributes?.Physical_Website, Input.Attributes?.Physical_Email))),
+			(2, "Records", AddressPacketLocation.Other, Input.Attributes?.Records_Location_Name, Input.Attributes?.Records_Payee, Input.Attributes?.Records_Street1, Input.Attributes?.Records_Street2, (Input.Attributes?.Records_City, Input.Attributes?.Records_State, Input.Attributes?.Records_ZipCode, Input.Attributes?.Records_Phone, Input.Attributes?.Records_Phone_Ext, Input.Attributes?.Records_Cell, Input.Attributes?.Records_Fax, (Input.Attributes?.Records_Website, Input.Attributes?.Records_Email))),
+			(3, "Billing", AddressPacketLocation.Billing, Input.Attributes?.Billing_Location_Name, Input.Attributes?.Billing_Payee, Input.Attributes?.Billing_Street1, Input.Attributes?.Billing_Street2, (Input.Attributes?.Billing_City, Input.Attributes?.Billing_State, Input.Attributes?.Billing_ZipCode, Input.Attributes?.Billing_Phone, Input.Attributes?.Billing_Phone_Ext, Input.Attributes?.Billing_Cell, Input.Attributes?.Billing_Fax, (Input.Attributes?.Billing_Website, Input.Attributes?.Billing_Email))),
 		])
 		{
-			if (Include_ContactPostalAddress)
+			if (Include_ContactPostalAddress.IsEnabled())
 			{
-				Frame<PostalAddressPacket>? postalAddressFrame = new()
+				Frame<PostalAddressPacket>? postalAddressFrame = new Frame<PostalAddressPacket>()
 				{
 					Original =
 					{
@@ -153,18 +153,18 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 				yield return postalAddressFrame!;
 			}
 
-			if (Include_ContactPhoneNumber)
+			if (Include_ContactPhoneNumber.IsEnabled())
 			{
 				// Each location yields up to three phone records, told apart by the label that is
 				// also appended to the ID.
-				foreach ((string, string?, string?, AddressPacketLocation, PhoneAddressPacketKind) phoneNumber in
+				foreach ((string, string?, string?, AddressPacketLocation, PhoneAddressPacketKind) phoneNumber in ((string, string?, string?, AddressPacketLocation, PhoneAddressPacketKind)[])
 				[
-					("Phone", phone, phoneExt, AddressPacketLocation.Alternate, PhoneAddressPacketKind.Physical),
-					("Fax", cell, null, AddressPacketLocation.Third, PhoneAddressPacketKind.Physical),
-					("Cell", fax, null, AddressPacketLocation.Alternate, PhoneAddressPacketKind.Mobile),
+					("Phone", phone, phoneExt, location, PhoneAddressPacketKind.Phone),
+					("Fax", fax, null, location, PhoneAddressPacketKind.Fax),
+					("Cell", cell, null, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Phone),
 				])
 				{
-					Frame<PhoneAddressPacket>? phoneAddressFrame = new()
+					Frame<PhoneAddressPacket>? phoneAddressFrame = new Frame<PhoneAddressPacket>()
 					{
 						Original =
 						{
@@ -185,9 +185,9 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 				}
 			}
 
-			if (Include_ContactWebAddress)
+			if (Include_ContactWebAddress.IsEnabled())
 			{
-				Frame<WebAddressPacket>? webAddressFrame = new()
+				Frame<WebAddressPacket>? webAddressFrame = new Frame<WebAddressPacket>()
 				{
 					Original =
 					{
@@ -204,9 +204,9 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 				yield return webAddressFrame!;
 			}
 
-			if (Include_ContactEmailAddress)
+			if (Include_ContactEmailAddress.IsEnabled())
 			{
-				Frame<EmailAddressPacket>? emailAddressFrame = new()
+				Frame<EmailAddressPacket>? emailAddressFrame = new Frame<EmailAddressPacket>()
 				{
 					Original =
 					{
@@ -224,16 +224,16 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 			}
 		}
 
-		if (Include_ContactCustomFieldValue)
+		if (Include_ContactCustomFieldValue.IsEnabled())
 		{
 			// Employer uses the company value as adjusted above, so it is empty for organizations.
-			foreach ((string definitionPacketName, string? value) in
+			foreach ((string definitionPacketName, string? value) in ((string, string?)[])
 			[
 				(CustomFieldDefinitionPacketNames.Employer_Name, company),
 				(CustomFieldDefinitionPacketNames.Tax_IdentificationNumber, Input.Attributes?.Tax_Id),
 			])
 			{
-				Frame<CustomFieldValuePacket>? customFieldValueFrame = new()
+				Frame<CustomFieldValuePacket>? customFieldValueFrame = new Frame<CustomFieldValuePacket>()
 				{
 					Original =
 					{

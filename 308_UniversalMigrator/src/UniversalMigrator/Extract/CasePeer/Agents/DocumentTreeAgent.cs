@@ -234,7 +234,7 @@ internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_An
     {
         // Only matters whose ids pass the CSV filter become roots; each root starts its object
         // path with the matter itself and keeps the matter as Parent for everything below.
-        foreach (CaseJson Input in Cases.Value.Where(x => Cases_Filter.IsIdIncluded(GetCaseId(x.Id))))
+        foreach (CaseJson Input in Cases.Values.Where(x => Cases_Filter.IsIdIncluded(GetCaseId(x.Id))))
         {
             DocumentTreeContext Context_Relative = Context with { Content = Input, Parent = Input };
             {
@@ -369,7 +369,7 @@ internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_An
         CaseDocumentFileJson Input, [EnumeratorCancellation] CancellationToken Token)
     {
         var Result_Exception = default(Exception);
-        var Result_Data = new List<WithIndexItem<CaseDocumentFileVersionJson>>();
+        var Result_Data = new List<(int Count, CaseDocumentFileVersionJson Value)>();
         try
         {
             // The version list is read in full before anything is yielded, so a failure part way

@@ -9,7 +9,6 @@ using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Collections.Immutable;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Framework.Agents;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.CasePeer.Agents
@@ -34,7 +33,7 @@ namespace UniversalMigrator.Extract.CasePeer.Agents
                 // The instance carries the derived identifier, the serialized record and its view
                 // link, then takes source metadata from the same record before it is created.
                 Frame<CustomObjectInstancePacket> Json =
-                    new()
+                    new Frame<CustomObjectInstancePacket>()
                     {
                         Original =
                         {
