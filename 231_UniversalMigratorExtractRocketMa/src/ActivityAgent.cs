@@ -78,7 +78,7 @@ internal class ActivityAgent : Agent<MatterReportItem, Include_Any>
         // The branches are checked in order and each entry yields at most one record; an entry
         // whose type or invoice status is excluded yields nothing.
         if (Include_TimeActivity.Includes_Invoice(OutputInvoice_Id) &&
-            Input.ActivityTypeId is ActivityJsonType.TimerEntry or ActivityJsonType.ManualEntry)
+            Input.ActivityTypeId is ActivityJsonType.Timer or ActivityJsonType.BilledTime)
 
         {
             // Billable units are read as hours, so 1.5 units become a duration of 1 hour 30
@@ -105,7 +105,7 @@ internal class ActivityAgent : Agent<MatterReportItem, Include_Any>
             }.Create();
         }
         else if (Include_ExpenseActivity.Includes_Invoice(OutputInvoice_Id) &&
-            Input.ActivityTypeId is ActivityJsonType.MiscellaneousChargePost)
+            Input.ActivityTypeId is ActivityJsonType.Expense)
         {
             // An expense uses the amount of its matching billable entry when there is one, and
             // otherwise its own amount.

@@ -125,7 +125,7 @@ namespace UniversalMigrator.Extract.RocketMatter.Agents
 				{
 					// Attribute definitions use the preset packet table name as their kind instead
 					// of a definition packet kind.
-					case CustomFieldDefinitionType.Attribute:
+					case CustomFieldDefinitionType.SelectList:
 						kind = MigrationDbContextTables.CustomFieldPresetPacket;
 						break;
 					case CustomFieldDefinitionType.Date:

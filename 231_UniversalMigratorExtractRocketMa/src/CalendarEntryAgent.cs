@@ -40,12 +40,11 @@ internal class CalendarEntryAgent : Agent<CalendarEntryJson, Include_Any>
         {
             // Picks the first valid matter reference, or a blank one when the matter id is not
             // valid. A link is emitted either way.
-            var (MatterId, MatterType) =
+            var (MatterId, MatterType) = PolymorphicIds.FirstValidOrBlank(
                 ((string? MatterId, string MatterType)[])
                 [
                     (GetMatterId(Input.MatterId), MigrationDbContextTables.MatterPacket),
-                ]
-                .FirstValidOrBlank();
+                ]);
 
             var Item = new Frame<CalendarEntryRelatedEntityPacket>();
             Item.Original.Id = LocalId;

@@ -1,5 +1,4 @@
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Runtime;
 using UniversalMigrator.Common.RocketMatter.Agents;
 using UniversalMigrator.Connectivity.RocketMatter;
 using UniversalMigrator.Storage;
@@ -57,7 +56,7 @@ class CommunicationAgent : Agent<MatterReportItem, Include_Any>
 				Original =
 					{
 					Id = Id,
-					Role = CommunicationParticipatingPacketRole.Sender,
+					Role = CommunicationParticipatingPacketRole.From,
 					Communication = { Id = Id },
 					Participant =
 						{

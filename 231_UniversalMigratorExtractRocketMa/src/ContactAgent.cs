@@ -33,7 +33,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
         // id. All records from one contact share this value.
         var XId = $"{Input.Id}";
         var XDefinitionType = MigrationDbContextTables.ContactPacket;
-        var XKind = ContactPacketKind.Individual;
+        var XKind = ContactPacketKind.Person;
         var Fn = Input.FullName;
         var Fn_1 = Input.Name;
         var Fn_2 = Input.MiddleName;
@@ -95,9 +95,9 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
             foreach (var Phone in new[]
             {
                 (PhonePacketForId: Resources.WorkFax, Number: Input.WorkFax, Extension: Resources.EmptyString, Location: AddressPacketLocation.Work, Kind: PhoneAddressPacketKind.Fax),
-                (PhonePacketForId: Resources.Work, Number: Input.WorkPhone, Extension: Input.WorkPhoneExt, Location: AddressPacketLocation.Work, Kind: PhoneAddressPacketKind.Mobile),
-                (PhonePacketForId: Resources.Home, Number: Input.HomePhone, Extension: Resources.EmptyString, Location: AddressPacketLocation.Home, Kind: PhoneAddressPacketKind.Mobile),
-                (PhonePacketForId: Resources.Mobile, Number: Input.MobilePhone, Extension: Resources.EmptyString, Location: AddressPacketLocation.Cell, Kind: PhoneAddressPacketKind.Mobile),
+                (PhonePacketForId: Resources.Work, Number: Input.WorkPhone, Extension: Input.WorkPhoneExt, Location: AddressPacketLocation.Work, Kind: PhoneAddressPacketKind.Phone),
+                (PhonePacketForId: Resources.Home, Number: Input.HomePhone, Extension: Resources.EmptyString, Location: AddressPacketLocation.Home, Kind: PhoneAddressPacketKind.Phone),
+                (PhonePacketForId: Resources.Mobile, Number: Input.MobilePhone, Extension: Resources.EmptyString, Location: AddressPacketLocation.Mobile, Kind: PhoneAddressPacketKind.Phone),
             })
             {
                 yield return new Frame<PhoneAddressPacket>()

@@ -33,7 +33,7 @@ internal class ContactCustomFieldValueAgent : Agent<ContactJson, Include_Any>
 
                     // A multi-select value is keyed by its definition id as well, so the same
                     // option text under two fields gives two different values.
-                    if (type == CustomFieldDefinitionType.MultiSelect)
+                    if (type == CustomFieldDefinitionType.SelectList)
                     {
                         value = Frame.AggregateId($"{field.ContactFieldId}", value);
                     }

@@ -1,6 +1,5 @@
 using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.RocketMatter;
-using UniversalMigrator.Connectivity.RocketMatter.Queries;
 using UniversalMigrator.Common.RocketMatter.Agents;
 using UniversalMigrator.Storage;
 

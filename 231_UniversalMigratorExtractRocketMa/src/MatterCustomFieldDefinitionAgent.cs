@@ -24,8 +24,8 @@ internal class MatterCustomFieldDefinitionAgent : Agent<CustomFieldDefinitionJso
 		ConvertItemsAsync(
 			Input: Input,
 			InputContext: InputContext,
-			DataPacket: MigrationDbContextTables.MatterPacket,
-			IncludeData: Include_MatterCustomFieldDefinition.IsEnabled(),
-			IncludePreset: Include_MatterCustomFieldPreset.IsEnabled());
+			ParentType: MigrationDbContextTables.MatterPacket,
+			Include_CustomFieldDefinition: Include_MatterCustomFieldDefinition.IsEnabled(),
+			Include_CustomFieldPreset: Include_MatterCustomFieldPreset.IsEnabled());
 	protected override IAsyncEnumerable<CustomFieldDefinitionJson> GetItemsAsync(CancellationToken Token) => Cache;
 }

@@ -34,7 +34,7 @@ internal class MatterCustomFieldValueAgent : Agent<MatterJson, Include_Any>
 					// Multiple-choice values are prefixed with the field id so they match that
 					// field's preset ids rather than colliding across fields.
 					CustomFieldDefinitionJson? _Definition = Definitions.ById.TryGetValue(_Field.MatterFieldId);
-					if (_Definition is not null && _Definition.Type == CustomFieldDefinitionType.Unknown_MultipleChoice) _Value = Frame.AggregateId($"{_Field.MatterFieldId}", _Value);
+					if (_Definition is not null && _Definition.Type == CustomFieldDefinitionType.SelectList) _Value = Frame.AggregateId($"{_Field.MatterFieldId}", _Value);
 				}
 				// Blank values produce no record.
 				if (_Value.IsNotBlank())

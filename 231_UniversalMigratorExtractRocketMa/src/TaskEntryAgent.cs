@@ -28,7 +28,7 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
 			TaskEntryPacketStage stage =
 				Input.IsComplete
 					? TaskEntryPacketStage.Complete
-					: TaskEntryPacketStage.AwaitingCompletion;
+					: TaskEntryPacketStage.Incomplete;
 
 			DateTimeOffset? dueDate = null;
 

@@ -29,7 +29,7 @@ internal class TrustAccountAgent
 				Original =
 				{
 					Id = Id,
-					Kind = GlBankAccountPacketKind.Trust,
+					Kind = GlBankAccountPacketKinds.Trust,
 					Subject = Input.AccountName ?? String_.Unknown,
 					Description = Input.Description ?? String_.Unknown
 				},
@@ -48,7 +48,7 @@ internal class TrustAccountAgent
 			if(ApiClients.DefaultClient is ApiClient ApiClient)
 			{
 				// One throttled request per account; a null response yields no activity.
-				TrustAccountResponseJson? response = await Concurrent_Http_Requests.InvokeAsync<TrustAccountResponseJson>(() => ApiClient.TrustAccount.GetAsync(Input.Id)).DefaultAwait();
+				TrustAccountResponseJson? response = await Concurrent_Http_Requests.InvokeAsync<TrustAccountResponseJson>(() => ApiClient.TrustAccount.GetAsync(Input.Id, null, default)).DefaultAwait();
 
 				foreach(TrustAccountJson item in (response?.TrustAccounts).EmptyIfNull())
 				{
@@ -57,7 +57,7 @@ internal class TrustAccountAgent
 
 					// When the client or its contact is not found, the activity keeps the unknown
 					// parent instead of being dropped.
-					if(Clients.ById.TryGetValue(response?.ClientTrustAccountDetail?.ClientId, null)?.ContactId is long contactId)
+					if(Clients.ById.TryGetValue(response?.ClientTrustAccountDetail?.ClientId)?.ContactId is long contactId)
 					{
 						parentId = $"{contactId}";
 						parentType = MigrationDbContextTables.ContactPacket;

@@ -21,7 +21,7 @@ internal class UserAgent : Agent<UserJson, Include_Any>
             // and phone then fall back to empty strings rather than failing the user.
             ContactJson?   Contact     = Contacts.ById.TryGetValue(Input.ContactId);
             
-            yield return new UserFrame()
+            yield return new Frame<UserPacket>()
             {
                 Source =
                 {

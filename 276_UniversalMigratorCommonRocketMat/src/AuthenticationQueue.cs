@@ -74,7 +74,7 @@ public class AuthenticationQueue
                         .FirstOrDefault();
                     if (Product != default)
                     {
-                        Value = await Product.GetApiClientAsync(Code, AuthState).DefaultAwait();
+                        Value = await AuthorizationEndpoint.GetApiClientAsync(Product, Code, AuthState).DefaultAwait();
                     }
                 }
             }

@@ -32,7 +32,6 @@ internal class ClientContactAgent : Agent<ClientJson, Include_Any>
             {
                 ClientStatus.Active => PacketStatus.Active,
                 ClientStatus.Inactive => PacketStatus.Deleted,
-                ClientStatus.Archived => PacketStatus.Archived,
                 _ => PacketStatus.Active,
             };
             // Name parts come only from the full client name; the parsed kind is used as the

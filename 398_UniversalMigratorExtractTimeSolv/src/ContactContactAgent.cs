@@ -39,10 +39,10 @@ internal class ContactContactAgent : Agent<ContactJson, Include_Any>
             // distinct ids that stay the same from run to run.
             foreach ((string Key, string? Value, AddressPacketLocation Location, PhoneAddressPacketKind Kind) in new[]
             {
-                (nameof(ContactJson.OfficePhone), Input.OfficePhone, AddressPacketLocation.Work, PhoneAddressPacketKind.Landline),
-                (nameof(ContactJson.CellPhone), Input.CellPhone, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Mobile),
+                (nameof(ContactJson.OfficePhone), Input.OfficePhone, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone),
+                (nameof(ContactJson.CellPhone), Input.CellPhone, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Phone),
                 (nameof(ContactJson.PagerPhone), Input.PagerPhone, AddressPacketLocation.Work, PhoneAddressPacketKind.Pager),
-                (nameof(ContactJson.Fax), Input.Fax, AddressPacketLocation.Work, PhoneAddressPacketKind.Mobile)
+                (nameof(ContactJson.Fax), Input.Fax, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone)
             })
             {
                 yield return new Frame<PhoneAddressPacket> { Original = { Id = Frame.AggregateId(ContactId, Key), Kind = Kind, Location = Location, PhoneNumber = Value.Coalesce(), Parent = PolymorphicIds.From(ContactId, ContactPacketTable) } }.CreateIfValid();

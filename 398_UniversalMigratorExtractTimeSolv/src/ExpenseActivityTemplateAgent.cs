@@ -28,7 +28,7 @@ internal class ExpenseActivityTemplateAgent :
 				{
 					Status = GetPacketStatus(Input.IsActive),
 					Id = Id,
-					Kind = Input.IsHardCost ? ExpenseActivityPacketKind.PurchasedService : null,
+					Kind = Input.IsHardCost ? ExpenseActivityPacketKind.HardCost : null,
 					ReferenceCode = Input.Code.Coalesce(),
 					Subject = Input.Description.Coalesce(),
 					Description = Input.Narrative.Coalesce(),

@@ -28,10 +28,10 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
             {
                Id = packet_id,
 
-               Stage = Input.IsCompleted ? TaskEntryPacketStage.Completed : TaskEntryPacketStage.Open,
+               Stage = Input.IsCompleted ? TaskEntryPacketStage.Completed : TaskEntryPacketStage.Incomplete,
 
                Subject = Input.Name.Coalesce(),
-               Description = Input.Description.FromText(),
+               Description = TextMember.FromText(Input.Description),
 
                Due =
                {

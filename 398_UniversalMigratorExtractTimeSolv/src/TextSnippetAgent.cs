@@ -1,5 +1,4 @@
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Extract;
 using UniversalMigrator.Common.TimeSolv.Agents;
 using UniversalMigrator.Connectivity.TimeSolv;
 using UniversalMigrator.Storage;

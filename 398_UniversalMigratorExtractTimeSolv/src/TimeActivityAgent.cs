@@ -1,8 +1,8 @@
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Extract;
 using UniversalMigrator.Common.TimeSolv.Agents;
 using UniversalMigrator.Connectivity.TimeSolv;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 
 namespace UniversalMigrator.Extract.TimeSolv.Agents;
 

@@ -2,9 +2,7 @@ using System.Collections.Immutable;
 using System.Runtime.CompilerServices;
 using Framework.Storage;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.ArgsParsing;
 using UniversalMigrator.Connectivity.RocketMatter.Direct;
-using UniversalMigrator.Diagnostics;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Inject.RocketMatter.Agents;

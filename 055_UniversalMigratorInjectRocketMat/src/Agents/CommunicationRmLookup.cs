@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Connectivity.RocketMatter.Direct;
 using UniversalMigrator.Storage;
 
@@ -34,7 +35,7 @@ internal class CommunicationRmLookup(Func<MigrationDbContext> MigrationContext, 
         // Only the packet id and its Result are read, and the query is materialized before any
         // matching starts.
         var sourceKeyValues = MigrationContext.DbSet<CommunicationPacket>()
-            .AsQueryable()
+            .AsNoTracking()
             .Select(x => new { x.Id, x.Result })
             .ToLinkedList();
         var dict = new Dictionary<string, EmailStorage>();
@@ -44,7 +45,7 @@ internal class CommunicationRmLookup(Func<MigrationDbContext> MigrationContext, 
         {
             // A packet is left out when its result id does not parse as an int or no email has
             // that id, so unmatched packets are skipped without error.
-            if (x.Result.Id.Parse().AsInt().TryGetValue(ref id) && IdToObject.TryGetValue(id, out var toObject))
+            if (x.Result.Id.Parse().AsInt().TryGetValue(out id) && IdToObject.TryGetValue(id, out var toObject))
                 dict[x.Id] = toObject;
         }
         // The indexer assignment means a repeated packet id keeps its last match instead of

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Connectivity.RocketMatter.Direct;
 using UniversalMigrator.Storage;
 
@@ -35,7 +36,7 @@ internal class InvoiceRmLookup(Func<MigrationDbContext> MigrationContext, Func<R
         // Only the packet id and its Result are read, and the query is materialized before any
         // matching starts.
         var sourceKeyValues = MigrationContext.DbSet<ArInvoicePacket>()
-            .AsQueryable()
+            .AsNoTracking()
             .Select(x => new { x.Id, x.Result })
             .ToLinkedList();
         var dict = new Dictionary<string, InvoiceStorage>();
@@ -45,7 +46,7 @@ internal class InvoiceRmLookup(Func<MigrationDbContext> MigrationContext, Func<R
         {
             // A packet is left out when its result id does not parse as an int or no invoice has
             // that id, so unmatched packets are skipped without error.
-            if (x.Result.Id.Parse().AsInt().TryGetValue(ref id) && IdToObject.TryGetValue(id, out var toObject))
+            if (x.Result.Id.Parse().AsInt().TryGetValue(out id) && IdToObject.TryGetValue(id, out var toObject))
                 dict[x.Id] = toObject;
         }
         // The indexer assignment means a repeated packet id keeps its last match instead of

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Collections.Immutable;
 using UniversalMigrator.Connectivity.RocketMatter;
 using UniversalMigrator.Connectivity.RocketMatter.Direct;
@@ -29,14 +30,14 @@ namespace UniversalMigrator.Inject.RocketMatter.Agents
         {
             // The packets are loaded fully here so the loop below runs in memory, not against the
             // open query.
-            var AllSourceIds = MigrationContext.DbSet<MatterPacket>().AsQueryable().Select(x => new { x.Id, x.Result }).ToLinkedList();
+            var AllSourceIds = MigrationContext.DbSet<MatterPacket>().AsNoTracking().Select(x => new { x.Id, x.Result }).ToLinkedList();
             var Result = new Dictionary<String, MatterStorage>();
             Int32 SourceId = default;
             foreach (var Item in AllSourceIds)
             {
                 // Packets whose result id does not parse as an int, or whose matter is not in
                 // IdToObject, are left out without error.
-                if (Item.Result.Id.Parse().AsInt().TryGetValue(ref SourceId) && IdToObject.TryGetValue(SourceId, out var SourceMatter))
+                if (Item.Result.Id.Parse().AsInt().TryGetValue(out SourceId) && IdToObject.TryGetValue(SourceId, out var SourceMatter))
                 {
                     // The indexer is used instead of Add, so a repeated packet id keeps the last
                     // matching matter instead of throwing.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Collections.Immutable;
 using UniversalMigrator.Connectivity.RocketMatter;
 using UniversalMigrator.Connectivity.RocketMatter.Direct;
@@ -27,14 +28,14 @@ namespace UniversalMigrator.Inject.RocketMatter.Agents
         protected override ImmutableDictionary<string, UserStorage> CreateSourceIdToObject(MigrationDbContext MigrationContext, RmContext OriginalRmContext)
         {
             // Materialised first so the loop below iterates plain objects instead of a live query.
-            var AllSourceIds = MigrationContext.DbSet<UserPacket>().AsQueryable().Select(x => new { x.Id, x.Result }).ToLinkedList();
+            var AllSourceIds = MigrationContext.DbSet<UserPacket>().AsNoTracking().Select(x => new { x.Id, x.Result }).ToLinkedList();
             var Result = new Dictionary<String, UserStorage>();
             Int32 SourceId = default;
             foreach (var Item in AllSourceIds)
             {
                 // Skips entries whose result id is not an int, or whose user was not loaded into
                 // IdToObject.
-                if (Item.Result.Id.Parse().AsInt().TryGetValue(ref SourceId) && IdToObject.TryGetValue(SourceId, out var SourceUser))
+                if (Item.Result.Id.Parse().AsInt().TryGetValue(out SourceId) && IdToObject.TryGetValue(SourceId, out var SourceUser))
                 {
                     // Last write wins if a packet id repeats.
                     Result[Item.Id] = SourceUser;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Collections.Immutable;
 using UniversalMigrator.Connectivity.RocketMatter;
 using UniversalMigrator.Connectivity.RocketMatter.Direct;
@@ -26,14 +27,14 @@ namespace UniversalMigrator.Inject.RocketMatter.Agents
         protected override ImmutableDictionary<string, WorkflowPracticeAreaStorage> CreateSourceIdToObject(MigrationDbContext MigrationContext, RmContext OriginalRmContext)
         {
             // Loaded into memory before iterating so parsing runs client-side.
-            var AllSourceIds = MigrationContext.DbSet<UserPacket>().AsQueryable().Select(x => new { x.Id, x.Result }).ToLinkedList();
+            var AllSourceIds = MigrationContext.DbSet<UserPacket>().AsNoTracking().Select(x => new { x.Id, x.Result }).ToLinkedList();
             var Result = new Dictionary<String, WorkflowPracticeAreaStorage>();
             Guid SourceId = default;
             foreach (var Item in AllSourceIds)
             {
                 // Only result ids that parse as a Guid and exist in IdToObject are kept; others
                 // are skipped without error.
-                if (Item.Result.Id.Parse().AsGuid().TryGetValue(ref SourceId) && IdToObject.TryGetValue(SourceId, out var SourceWorkflow))
+                if (Item.Result.Id.Parse().AsGuid().TryGetValue(out SourceId) && IdToObject.TryGetValue(SourceId, out var SourceWorkflow))
                 {
                     // Assignment overwrites, so a repeated packet id keeps the last match.
                     Result[Item.Id] = SourceWorkflow;

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
 using System.Threading;
-using UniversalMigrator.Actions;
-using UniversalMigrator.Common.FirmWise.Agents;
 using UniversalMigrator.Connectivity.RocketMatter;
-using UniversalMigrator.Storage.Database;
 
 namespace UniversalMigrator.Common.RocketMatter.Agents;
 

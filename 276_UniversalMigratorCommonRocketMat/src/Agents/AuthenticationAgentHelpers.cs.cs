@@ -1,3 +1,4 @@
+using UniversalMigrator.Connectivity.RocketMatter;
 namespace UniversalMigrator.Common.RocketMatter.Agents;
 
 public static class AuthenticationAgentHelpers
@@ -18,7 +19,7 @@ public static class AuthenticationAgentHelpers
       Task CompleteDelay = SafeDelay.DelayAsync(Delay, Token);
       Task<ApiClient> CompleteTask = Task.Run(() => Service.AcceptOneAsync(true, default));
       // Waits for whichever finishes first, the login or the delay.
-      await TaskExtensions.WhenAnyAsync([CompleteDelay, CompleteTask], Token).DefaultAwait();
+      await TaskExtensions_WhenAnyAsync.WhenAnyAsync([CompleteDelay, CompleteTask], Token).DefaultAwait();
       // The host is stopped before the login result is read, whether the login finished or the
       // delay ran out.
       await Service.StopHostAsync().DefaultAwait();

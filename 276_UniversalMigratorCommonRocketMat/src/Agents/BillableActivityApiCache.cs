@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
-using UniversalMigrator.Actions;
-using UniversalMigrator.Common.FirmWise.Agents;
 using UniversalMigrator.Connectivity.RocketMatter;
-using UniversalMigrator.Storage.Database;
 
 namespace UniversalMigrator.Common.RocketMatter.Agents;
 

@@ -25,7 +25,8 @@ public class CalendarEntryApiQuery : ApiQuery<CalendarEntryJson>
             .Select(x => new CalendarEntryListRequest
             {
                 DateFrom = x.From,
-                DateTill = x.Till
+                DateTill = x.Till,
+                UserIds = ImmutableArray<long>.Empty
             })
             .ToList();
 

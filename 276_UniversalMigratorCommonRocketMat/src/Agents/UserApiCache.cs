@@ -1,6 +1,4 @@
 using System.Collections.Immutable;
-using UniversalMigrator.Common.FirmWise.Agents;
-using UniversalMigrator.Storage.Database;
 
 namespace UniversalMigrator.Common.RocketMatter.Agents;
 

@@ -1,3 +1,4 @@
+using UniversalMigrator.Connectivity.RocketMatter;
 namespace UniversalMigrator.Common.RocketMatter.Agents;
 
 public class UserApiCache_ByContactId : AsyncLookup<long, UserJson>

@@ -34,6 +34,7 @@ namespace UniversalMigrator.EntryPoint.Console.All
             .EngineIsScriptable<UniversalMigrator.Extract.Zoho.WorkDrive.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Box.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Folder.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Inject.RocketMatter.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Utilities.LinkValidation.MigrationEngineOptions>()
             ;
         }

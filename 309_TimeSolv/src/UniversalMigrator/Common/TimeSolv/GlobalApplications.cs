@@ -16,7 +16,7 @@ public static class GlobalApplications
 	{
 		var clientReturnOptions = ProxyHosts.Default;
 		var redirectUris 		= ImmutableArray.ToImmutableArray([ clientReturnOptions.RedirectUri ]);
-		var name =  global::UniversalMigrator.Application.Helpers.Text.ProjectTimeSolvIntegration.AppName;
+		var name =  Text.ProjectTimeSolvIntegration.AppName;
 		var app = new Application()
 				  {
 					  Name 		   = name,

@@ -32,7 +32,7 @@ public static class AuthenticationAgentHelpers
 			var timerTask   = SafeDelay.DelayAsync(Delay, Token);
 			// Runs the accept loop on the thread pool so the timer can win the race.
 			var CompleteTask = Task.Run(() => service.AcceptOneAsync());
-			await TaskExtensions.WhenAnyAsync([timerTask, CompleteTask], Token);
+			await TaskExtensions_WhenAnyAsync.WhenAnyAsync([timerTask, CompleteTask], Token);
 			// Stopping the host is expected to end a pending accept, so the await below returns
 			// null on timeout instead of hanging.
 			await service.StopHostAsync().ConfigureAwait(false);

@@ -1,0 +1,57 @@
+using Microsoft.Data.Sqlite;
+using Microsoft.EntityFrameworkCore;
+using UniversalMigrator.Connectivity.RocketMatter.Direct;
+using UniversalMigrator.Inject.RocketMatter.Agents;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Tests.Agents;
+
+namespace UniversalMigrator.Tests.Inject.RocketMatter;
+
+/// <summary>
+/// The injector matches the store's records to rows already in the firm's database (the module has
+/// lookups but no injecting agents yet): a user packet whose result names an existing user.
+/// </summary>
+public sealed class RocketMatterLookupTests : IDisposable
+{
+	private readonly TestStore Store = new();
+	private readonly string Target = Path.Combine(Path.GetTempPath(), $"rocketmatter-{Guid.NewGuid():N}.sqlite");
+
+	public void Dispose()
+	{
+		Store.Dispose();
+		SqliteConnection.ClearAllPools();
+		File.Delete(Target);
+	}
+
+	private RmContext ConnectTarget() => new(new DbContextOptionsBuilder<RmContext>().UseSqlite($"Data Source={Target}").Options);
+
+	private static Frame<UserPacket> User(string Id, string ResultId)
+	{
+		var Frame = new Frame<UserPacket> { Original = new() { Id = Id, FirstName = Id } }.Create();
+		Frame.Result.Id = ResultId;
+		return Frame;
+	}
+
+	[Fact]
+	public async Task UserLookup_PairsEachPacketWithTheUserItsResultNames()
+	{
+		using (var Context = ConnectTarget())
+		{
+			await Context.Database.EnsureCreatedAsync();
+			Context.Users.AddRange(new UserStorage { Id = 5 }, new UserStorage { Id = 7 });
+			await Context.SaveChangesAsync();
+		}
+		using (var Context = Store.Connect())
+		{
+			await Context.EnsureCreatedAsync();
+			// u2 names a user the firm does not have, u3 was never injected.
+			Context.AddRange(User("u1", "5"), User("u2", "9"), User("u3", ""));
+			await Context.SaveChangesAsync();
+		}
+
+		var Lookup = new UserRmLookup(Store.Connect, ConnectTarget);
+
+		Assert.Equal([KeyValuePair.Create("u1", 5)], Lookup.SourceIdToId);
+		Assert.Equal([5, 7], Lookup.IdToObject.Keys.Order());
+	}
+}

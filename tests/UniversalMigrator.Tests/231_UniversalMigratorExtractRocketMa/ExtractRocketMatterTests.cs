@@ -1,0 +1,110 @@
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using System.Text.Json.Nodes;
+using Framework;
+using Microsoft.EntityFrameworkCore;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Common.Agents;
+using UniversalMigrator.Connectivity.RocketMatter;
+using UniversalMigrator.Engine;
+using UniversalMigrator.Extract.RocketMatter.Agents;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Tests.Agents;
+using ContactAgent = UniversalMigrator.Extract.RocketMatter.Agents.ContactAgent;
+using UniversalMigrator.Tests.Extract.AmazonS3;
+using ApiClientInfoAgent = UniversalMigrator.Common.RocketMatter.Agents.ApiClientInfoAgent;
+using RunLog = UniversalMigrator.Tests.Folder.RunLog;
+
+namespace UniversalMigrator.Tests.Extract.RocketMatter;
+
+/// <summary>
+/// The practice-management extractor's contacts: the contact list merged with each contact's own
+/// record, through the engine's own phases, against an in-memory service.
+/// </summary>
+public sealed class ExtractRocketMatterTests : IDisposable
+{
+	private readonly TestStore Store = new();
+
+	public void Dispose() => Store.Dispose();
+
+	/// <summary>
+	/// The options an extraction of contacts names (the module has no options record of its own).
+	/// </summary>
+	private sealed record Options : ExtractorEngineOptionsBase
+	{
+		public Authorization_ApiClients<ApiClient> Authorization_ApiClients { get; init; }
+
+		public Include_Contact Include_Contact { get; init; }
+
+		public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; }
+
+		public Include_ContactNote Include_ContactNote { get; init; }
+
+		public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => throw new NotSupportedException();
+	}
+
+	/// <summary>
+	/// Answers the signed-in user, the contact list (a person and a company) and each contact's own
+	/// record; the person's record holds a note that the list does not.
+	/// </summary>
+	private sealed class Service : HttpMessageHandler
+	{
+		private static string Answer(string Data = "") => $$"""{"Success":true,"Message":"","ErrorMessage":"","ErrorNumber":0{{Data}}}""";
+
+		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage Request, CancellationToken Token)
+		{
+			var Path = Request.RequestUri!.AbsolutePath;
+			var Body = Request.Content is null ? null : JsonNode.Parse(await Request.Content.ReadAsStringAsync(Token));
+			var Text = Path switch
+			{
+				_ when Path.EndsWith("/user/GetCurrentUser") => Answer(""","User":{"Id":1,"ContactId":10,"FullName":"Ann Lee","Email":"ann@firm.test"}"""),
+				_ when Path.EndsWith("/contact/GetAllContacts") => Answer(""","Contacts":[{"Id":10,"FullName":"Ann Lee","Name":"Ann","LastName":"Lee","WorkEmail":"ann@firm.test"},{"Id":11,"IsCompany":true,"FullName":"Acme Ltd"}]"""),
+				_ when Path.EndsWith("/contact/GetContactById") && (long)Body!["Id"]! == 10 => Answer(""","Contact":{"Id":10,"FullName":"Ann Lee","Notes":"Prefers mail"}"""),
+				_ => Answer(),
+			};
+			return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Text, Encoding.UTF8, "application/json") };
+		}
+	}
+
+	/// <summary>
+	/// A client of one firm, sending through the in-memory service (the client builds its own
+	/// sender, so the test puts its own in place).
+	/// </summary>
+	private static ApiClient Connect(Service Service)
+	{
+		var Client = new ApiClient(new Tenant { Shard = Shards.Production, HostName = ".rocketmatter.test", Install = "firm/" }, "token-1");
+		typeof(ApiClient).GetField("<DefaultSender>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic)!
+			.SetValue(Client, HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(Service)));
+		return Client;
+	}
+
+	[Fact]
+	public async Task Extract_Contacts_MakesAContactPerListedContactWithItsOwnRecordsNote()
+	{
+		var Options = new Options
+		{
+			Project_Database = Store.Connection,
+			Project_Create = new() { Include = true },
+			Authorization_ApiClients = new() { Enabled = true, Value = [Connect(new Service())] },
+			Include_Contact = new() { Include = true },
+			Include_ContactEmailAddress = new() { Include = true },
+			Include_ContactNote = new() { Include = true },
+		};
+
+		await EngineRun.RunAsync(Options, new TestLocalizer(), Store, new RunLog(),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<ContactAgent>()));
+
+		using var Context = Store.Connect();
+		var Contacts = (await Context.DbSet<ContactPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
+		Assert.Equal([("10", ContactPacketKind.Person, "Ann Lee"), ("11", ContactPacketKind.Company, "Acme Ltd")], Contacts.Select(x => (x.Id, x.Final.Kind, x.Final.FullName)));
+		Assert.Equal(["ann@firm.test"], await Context.DbSet<EmailAddressPacket>().Select(x => x.Final.Value).ToListAsync());
+		// The note comes from the contact's own record; the company's record has none, so it gets no note.
+		var Notes = await Context.DbSet<NotePacket>().ToListAsync();
+		Assert.Equal("10", Assert.Single(Notes).Final.Parent.Id);
+	}
+}
