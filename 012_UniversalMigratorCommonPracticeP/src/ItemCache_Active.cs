@@ -1,6 +1,7 @@
 using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.PracticePanther;
 using UniversalMigrator.Data.Options;
+using UniversalMigrator.TestAttributes;
 
 namespace UniversalMigrator.Common.PracticePanther.Agents;
 

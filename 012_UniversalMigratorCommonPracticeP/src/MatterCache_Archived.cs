@@ -90,17 +90,15 @@ public partial class MatterCache_Archived : GetCache<MatterJson, MatterCache_Act
 
 		Output.Add(Cache01.Values.Select(x => x.Matter_Ref?.Id));
 		Output.Add(Cache02.Values.Select(x => x.Matter_Ref?.Id));
-		// These read Value while the two above read Values; both supply the records scanned for
-		// matter refs.
-		Output.Add(Cache03.Value.Select(x => x.Matter_Ref?.Id));
-		Output.Add(Cache04.Value.Select(x => x.Matter_Ref?.Id));
-		Output.Add(Cache05.Value.Select(x => x.Matter_Ref?.Id));
-		Output.Add(Cache06.Value.Select(x => x.Matter_Ref?.Id));
-		Output.Add(Cache07.Value.Select(x => x.Matter_Ref?.Id));
-		Output.Add(Cache08.Value.Select(x => x.Matter_Ref?.Id));
-		Output.Add(Cache09.Value.Select(x => x.Matter_Ref?.Id));
-		Output.Add(Cache10.Value.Select(x => x.Matter_Ref?.Id));
-		Output.Add(Cache11.Value.Select(x => x.Matter_Ref?.Id));
+		Output.Add(Cache03.Values.Select(x => x.Matter_Ref?.Id));
+		Output.Add(Cache04.Values.Select(x => x.Matter_Ref?.Id));
+		Output.Add(Cache05.Values.Select(x => x.Matter_Ref?.Id));
+		Output.Add(Cache06.Values.Select(x => x.Matter_Ref?.Id));
+		Output.Add(Cache07.Values.Select(x => x.Matter_Ref?.Id));
+		Output.Add(Cache08.Values.Select(x => x.Matter_Ref?.Id));
+		Output.Add(Cache09.Values.Select(x => x.Matter_Ref?.Id));
+		Output.Add(Cache10.Values.Select(x => x.Matter_Ref?.Id));
+		Output.Add(Cache11.Values.Select(x => x.Matter_Ref?.Id));
 
 		return Output;
 	}

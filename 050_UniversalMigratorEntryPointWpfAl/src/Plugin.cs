@@ -46,6 +46,10 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             .Include(UniversalMigrator.Extract.Zoho.WorkDrive.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Box.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Folder.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Utilities.Monitor.BackupProgress.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Utilities.Monitor.RestoreProgress.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Utilities.LinkValidation.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Utilities.DataValidation.Wpf.Plugin.Register)
             ;
         }
     }

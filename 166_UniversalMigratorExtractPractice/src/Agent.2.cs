@@ -40,7 +40,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 
         // Link values are combined with the field definition id so the same text under different
         // link fields gives distinct ids.
-        if (Value.Custom_Field_Ref != null && Value.Custom_Field_Ref.Value_Type == CustomFieldType.Link)
+        if (Value.Custom_Field_Ref != null && Value.Custom_Field_Ref.Value_Type == CustomFieldType.DropDownList)
             Output = Frame.AggregateId([Value.Custom_Field_Ref?.Id, Output]);
 
         return Output;
@@ -176,14 +176,14 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
         // unlisted type becomes Unknown.
         string Kind = Input.Value_Type switch
         {
-            CustomFieldType.Text => CustomFieldDefinitionPacketKind.TextLine,
+            CustomFieldType.TextBox => CustomFieldDefinitionPacketKind.TextLine,
             CustomFieldType.Date => CustomFieldDefinitionPacketKind.Date,
             CustomFieldType.DateTime => CustomFieldDefinitionPacketKind.DateTime,
             CustomFieldType.Number => CustomFieldDefinitionPacketKind.Number,
-            CustomFieldType.Money => CustomFieldDefinitionPacketKind.Money,
-            CustomFieldType.Notes => CustomFieldDefinitionPacketKind.HtmlArea,
-            CustomFieldType.Link => MigrationDbContextTables.CustomFieldPresetPacket,
-            CustomFieldType.CheckBox => CustomFieldDefinitionPacketKind.CheckBox,
+            CustomFieldType.Currency => CustomFieldDefinitionPacketKind.Money,
+            CustomFieldType.TextEditor => CustomFieldDefinitionPacketKind.HtmlArea,
+            CustomFieldType.DropDownList => MigrationDbContextTables.CustomFieldPresetPacket,
+            CustomFieldType.Checkbox => CustomFieldDefinitionPacketKind.CheckBox,
             CustomFieldType.Contact => MigrationDbContextTables.ContactPacket,
             _ => CustomFieldDefinitionPacketKind.Unknown,
         };

@@ -1,3 +1,5 @@
+using StorageConstants = UniversalMigrator.Storage.Constants;
+
 namespace UniversalMigrator.Extract.PracticePanther.Agents;
 
 #region Header
@@ -107,7 +109,7 @@ internal class CompanyContactAgent<TCache, TPacketStatusProvider>
 				.Coalesce();
 
 			// Parsing fills the kind and name parts by reference from the chosen full name.
-			ContactPacket.ParseName(FullName, ref PacketKind, ref Prefix, ref FirstName, ref MiddleName, ref LastName, ref Suffix);
+			ContactPacket.ParseName(FullName, out PacketKind, out Prefix, out FirstName, out MiddleName, out LastName, out Suffix);
 
 			Frame<ContactPacket> ContactFrame = new()
 			{

@@ -5,7 +5,6 @@ using UniversalMigrator.Connectivity.PracticePanther;
 using UniversalMigrator.Engine.Converters;
 using UniversalMigrator.Storage;
 using static UniversalMigrator.Storage.CommunicationParticipatingPacketRole;
-using Agent = UniversalMigrator.Agents.Agent;
 
 namespace UniversalMigrator.Extract.PracticePanther.Agents;
 
@@ -77,8 +76,8 @@ internal class EmailCommunicationAgent : Agent<EmailCommunicationJson, Include_A
 			// a null sender gives an empty list.
 			var addresses = new (CommunicationParticipatingPacketRole, ImmutableArray<EmailAddressReferenceJson>?)[]
 			{
-				(Sender   , new[] { Input.From }.WhereIsNotNull().ToImmutableArray()),
-				(Recipient, Input.To),
+				(From     , new[] { Input.From }.WhereIsNotNull().ToImmutableArray()),
+				(To       , Input.To),
 				(CC       , Input.CC),
 			};
 

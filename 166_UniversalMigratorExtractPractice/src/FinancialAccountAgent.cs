@@ -24,12 +24,12 @@ namespace UniversalMigrator.Extract.PracticePanther.Agents
 
             if (Include_GlBankAccount.IsEnabled())
             {
-                // Any account type other than checking or savings, including values added later,
+                // Any account type other than operating or trust, including values added later,
                 // is classed as "Other".
                 var glBankAccountKind = (Input.Type) switch
                 {
-                    BankAccountType.Checking => "Checking",
-                    BankAccountType.Savings => "Savings",
+                    BankAccountType.Operating => "Operating",
+                    BankAccountType.Trust => "Trust",
                     _ => "Other"
                 };
 

@@ -18,9 +18,9 @@ internal class MatterNoteAgent :
     protected override async IAsyncEnumerable<object> ConvertItemAsync(NoteJson Input,
         QueryExtractorInputContext InputContext)
     {
-        // Falls back to AgentHelpers.User when there is no matter reference, though GetItemsAsync
+        // Falls back to the Unknown id when there is no matter reference, though GetItemsAsync
         // already drops such notes.
-        var MatterId = Input.Matter_Ref?.Id ?? AgentHelpers.User;
+        var MatterId = Input.Matter_Ref?.Id ?? CommonHelpers.Unknown;
 
         // Each note yields exactly one record, parented to its matter, with the raw JSON kept as
         // source content.

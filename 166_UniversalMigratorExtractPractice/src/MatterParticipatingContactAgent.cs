@@ -34,7 +34,7 @@ namespace UniversalMigrator.Extract.PracticePanther.Agents
 
       // The participant record is produced only when its flag is enabled; otherwise this
       // relationship yields nothing.
-      if (IsEnabled(Include_MatterParticipatingContact, default))
+      if (FlagOptions.IsEnabled(Include_MatterParticipatingContact, default))
         yield return new Frame<MatterParticipatingEntityPacket>
         {
           // Original

@@ -36,8 +36,8 @@ namespace UniversalMigrator.Extract.PracticePanther.Agents
             var matter  = Input.Matter_Id ?? "";
             var contact = GetContactOrAccountId(Accounts, Contacts, Input.Contact_Id);
 
-            var from = CommunicationParticipatingPacketRole.Sender;
-            var to   = CommunicationParticipatingPacketRole.Recipient;
+            var from = CommunicationParticipatingPacketRole.From;
+            var to   = CommunicationParticipatingPacketRole.To;
 
             // Sender and recipient start from the contact's side and are swapped for messages not
             // sent by the contact.
@@ -53,7 +53,7 @@ namespace UniversalMigrator.Extract.PracticePanther.Agents
                     // Unknown.
                     var kind = Input.Type switch
                     {
-                        MessageJsonType.SMS => CommunicationPacketKind.TextMessage,
+                        MessageJsonType.Text => CommunicationPacketKind.TextMessage,
                         _                   => CommunicationPacketKind.Unknown,
                     };
                     var text = Input.Body.Coalesce();

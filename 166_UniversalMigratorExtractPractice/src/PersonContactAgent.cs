@@ -41,9 +41,9 @@ internal class PersonContactAgent<TCache, TPacketStatusProvider> : Agent<Contact
 
 		if (Include_Contact.IsEnabled() && isContact)
 		{
-			// A contact with first, middle and last name all blank becomes a Standard packet
+			// A contact with first, middle and last name all blank becomes an Unknown packet
 			// rather than a Person packet.
-			var packetKind = new[] { Input.First_Name, Input.Middle_Name, Input.Last_Name }.WhereIsNotBlank().Coalesce().IsBlank() ? ContactPacketKind.Standard : ContactPacketKind.Person;
+			var packetKind = new[] { Input.First_Name, Input.Middle_Name, Input.Last_Name }.WhereIsNotBlank().Coalesce().IsBlank() ? ContactPacketKind.Unknown : ContactPacketKind.Person;
 
 			yield return (new Frame<ContactPacket>()
 				{
@@ -68,9 +68,9 @@ internal class PersonContactAgent<TCache, TPacketStatusProvider> : Agent<Contact
 			// whether a blank number produces a packet.
 			foreach (var (value, innerId, location, kind, order) in new[]
 				{
-					(Input.Phone_Home, KnownPacketFrameInfixes.Home, AddressPacketLocation.Home, PhoneAddressPacketKind.Field, 1),
-					(Input.Phone_Mobile, KnownPacketFrameInfixes.Mobile, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Field, 1),
-					(Input.Phone_Work, KnownPacketFrameInfixes.Work, AddressPacketLocation.Work, PhoneAddressPacketKind.Field, 1),
+					(Input.Phone_Home, KnownPacketFrameInfixes.Home, AddressPacketLocation.Home, PhoneAddressPacketKind.Phone, 1),
+					(Input.Phone_Mobile, KnownPacketFrameInfixes.Mobile, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Phone, 1),
+					(Input.Phone_Work, KnownPacketFrameInfixes.Work, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, 1),
 					(Input.Phone_Fax, KnownPacketFrameInfixes.Fax, AddressPacketLocation.Work, PhoneAddressPacketKind.Fax, 1),
 				})
 			{

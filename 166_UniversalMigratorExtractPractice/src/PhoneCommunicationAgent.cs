@@ -35,12 +35,12 @@ namespace UniversalMigrator.Extract.PracticePanther.Agents
             // A missing account reference is passed on as null rather than replaced.
             var contact     = GetAccountOrContactId(Accounts, Contacts, Input.Account_Ref?.Id);
 
-            var from = CommunicationParticipatingPacketRole.Sender;
-            var to   = CommunicationParticipatingPacketRole.Recipient;
+            var from = CommunicationParticipatingPacketRole.From;
+            var to   = CommunicationParticipatingPacketRole.To;
 
             // By default the users are senders and the contact is the recipient. Incoming calls
             // swap this, so the contact becomes the sender.
-            if (Input.Call_Direction == PhoneCommunicationDirection.In)
+            if (Input.Call_Direction == PhoneCommunicationDirection.Inbound)
             {
                 (from, to) = (to, from);
             }

@@ -33,11 +33,11 @@ namespace UniversalMigrator.Extract.PracticePanther.Agents
       // Any status other than completed, including an unset one, maps to pending.
       var _TPT_Stage = Input.Status == TaskEntryStatus.Completed
         ? TaskEntryPacketStage.Completed
-        : TaskEntryPacketStage.Pending;
+        : TaskEntryPacketStage.Incomplete;
       var _APId = Input.Id;
       var _TPT_MatterId = Input.Matter_Ref?.Id ?? null!;
 
-      if (IsEnabled(Include_TaskEntry))
+      if (FlagOptions.IsEnabled(Include_TaskEntry))
         yield return new Frame<TaskEntryPacket>
         {
           // Original
@@ -64,7 +64,7 @@ namespace UniversalMigrator.Extract.PracticePanther.Agents
 
       // CreateIfValid lets a task with no matter reference be dropped here instead of emitting an
       // empty link.
-      if (IsEnabled(Include_TaskEntryRelatedMatter))
+      if (FlagOptions.IsEnabled(Include_TaskEntryRelatedMatter))
         yield return new Frame<TaskEntryRelatedEntityPacket>
         {
           // Original

@@ -1,4 +1,7 @@
 using Framework.Windows;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
 
 using Telerik.Charting;                    // ValueRange<>
 using Telerik.Windows.Controls.ChartView;  // NumericalAxis, LinearAxis

@@ -1,7 +1,6 @@
 using System.Collections.Immutable;
 using System.Runtime.InteropServices;
 
-using UniversalMigrator.Extender;
 using UniversalMigrator.Wpf;
 
 namespace UniversalMigrator.Utilities.Monitor.BackupProgress.Wpf;

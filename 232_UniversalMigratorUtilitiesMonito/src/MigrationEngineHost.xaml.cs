@@ -16,6 +16,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Threading;
 
 /// <summary>
 /// Defines the <see cref="MigrationEngineHost" />
@@ -32,7 +33,7 @@ public partial class MigrationEngineHost : UniversalMigrator.Wpf.MigrationEngine
     {
         get
         {
-            return ((IDataModelGet<MigrationEngineModel>)this).DataModel();
+            return IDataModelExtensions.DataModel<MigrationEngineModel>(this);
         }
     }
 
@@ -47,7 +48,7 @@ public partial class MigrationEngineHost : UniversalMigrator.Wpf.MigrationEngine
         // Copied into the model here so that ToOptions can pass it on to every run.
         this.DataModel.License_Engine = LicenseEngine;
         // With no LogProvider, Context stays null and only the wizard's logger receives entries.
-        var Context = LogProvider?.CreateLogger(GetType(), null, Framework.LogFactoryIsolation.Instance);
+        var Context = LogProvider?.CreateLogger(GetType(), null, Framework.LogFactoryIsolation.ByRequest);
         this.Logger = new Framework.ILogger[] { Wizard.Logger, Context }.Aggregate().Build();
     }
 

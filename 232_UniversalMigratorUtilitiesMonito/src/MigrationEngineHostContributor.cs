@@ -1,3 +1,7 @@
+using System.Windows.Controls;
+using System.Windows.Threading;
+using Telerik.Windows.Controls;
+using UniversalMigrator.Engine;
 using UniversalMigrator.Utilities.Monitor.BackupProgress.Agents;
 using UniversalMigrator.Wpf;
 

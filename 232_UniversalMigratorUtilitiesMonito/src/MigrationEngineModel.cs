@@ -24,14 +24,16 @@ public class MigrationEngineModel : UniversalMigrator.Wpf.InjectorDataModel
     /// <returns>The <see cref="MigrationEngineOptions"/></returns>
     public MigrationEngineOptions ToOptions()
     {
-        MigrationEngineOptions result = new MigrationEngineOptions();
+        MigrationEngineOptions result = new MigrationEngineOptions()
+        {
         /* Setup */
-        result.License_Engine = License_Engine;
+        License_Engine = License_Engine,
         // Each option is read through the matching accessor when ToOptions runs, so the options
         // hold the model's values at that moment.
-        result.Include_OutputLog_CachePath = this.IInclude_OutputLog_CachePath();
-        result.Project_Create = this.IProject_Create();
-        result.Project_Database = this.IProject_Database();
+        Include_OutputLog_CachePath = this.IInclude_OutputLog_CachePath(),
+        Project_Create = this.IProject_Create(),
+        Project_Database = this.IProject_Database(),
+        };
         return result;
     }
 }

@@ -1,5 +1,4 @@
 using Framework;
-using UniversalMigrator.Migration;
 using UniversalMigrator.Utilities.Monitor.BackupProgress;
 using UniversalMigrator.Wpf;
 

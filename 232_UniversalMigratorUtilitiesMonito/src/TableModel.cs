@@ -36,7 +36,7 @@ namespace UniversalMigrator.Utilities.Monitor.BackupProgress.Wpf
         public string Table_Query_Select
         {
             // Table is inserted into the SQL text as is, with no quoting.
-            get => $"SELECT TOP 1000 * FROM {Table} ORDER BY {nameof(MigrationDbContextRecord.Row)} DESC";
+            get => $"SELECT TOP 1000 * FROM {Table} ORDER BY {nameof(Frame.Row)} DESC";
         }
 
         public bool View_IsExpanded { get; set; } = false;

@@ -19,7 +19,7 @@ namespace UniversalMigrator.Utilities.LinkValidation.Wpf;
 public partial class MigrationEngineHost : UniversalMigrator.Wpf.MigrationEngineHostBase, IDataModelGet<MigrationEngineModel>
 {
 
-	public MigrationEngineModel DataModel => ((IDataModelGet<MigrationEngineModel>)this).DataModel();
+	public MigrationEngineModel DataModel => IDataModelExtensions.DataModel<MigrationEngineModel>(this);
 
 	protected ILogger Logger { get; }
 

@@ -8,34 +8,24 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents;
 
 internal sealed partial class AuditAgent : Agent<Include_Any>
 {
-	/// <summary>
-	/// One row per (Id, Extension) group with its row count.
-	/// </summary>
-	private sealed class IdExtensionCount
-	{
-		public string Id { get; set; } = string.Empty;
-		public string Extension { get; set; } = string.Empty;
-		public long Count { get; set; }
-	}
-
-	public async Task<DataValidationCheck> AggregateContentLengthsAsync(MigrationDbContext Context, CancellationToken Token)
+	public async Task<DataValidationCheck> Versions_NoContentAsync(MigrationDbContext Context, CancellationToken Token)
 	{
 		AgentLogger.Information("Aggregating physical byte length across all version frames...");
 		IQueryable<Frame<DocumentFileVersionPacket>> versionQuery = All<DocumentFileVersionPacket>(Context);
 		long total = await versionQuery.LongCountAsync(Token).DefaultAwait();
 		// Counts versions whose path and text are both null or, after trimming, equal
-		// UTF8Placeholder; the first bar shows these and the second the remaining versions.
+		// string.Empty; the first bar shows these and the second the remaining versions.
 		long kept = await versionQuery.LongCountAsync(v =>
-			(v.Final.Content.FromPath == null || v.Final.Content.FromPath.Trim() == UTF8Placeholder)
-			&& (v.Final.Content.FromText == null || v.Final.Content.FromText.Trim() == UTF8Placeholder),
+			(v.Final.Content.FromPath == null || v.Final.Content.FromPath.Trim() == string.Empty)
+			&& (v.Final.Content.FromText == null || v.Final.Content.FromText.Trim() == string.Empty),
 			Token).DefaultAwait();
 		return Bars(MigrationDbContextTables.DocumentFileVersionPacket, "Aggregating physical byte length across all version frames...", "Aggregated.", new CountMetricList<(string, long)>([
-				new(Bars2048, kept),
-				new(Bars4096, Rest(total, kept))
+				new("No Content", kept),
+				new("Has Content", Rest(total, kept))
 			]));
 	}
 
-	public async Task<DataValidationCheck> AggregateFileVersionCountsByExtensionIdAsync(MigrationDbContext Context, CancellationToken Token)
+	public async Task<DataValidationCheck> Versions_ExtensionMismatchAsync(MigrationDbContext Context, CancellationToken Token)
 	{
 		AgentLogger.Information("Aggregating file and version counts by extension ID...");
 		List<IdExtensionCount> fileData = await All<DocumentFilePacket>(Context)
@@ -79,8 +69,8 @@ internal sealed partial class AuditAgent : Agent<Include_Any>
 				mismatchedCount += row.Count;
 		}
 		return Bars(MigrationDbContextTables.DocumentFileVersionPacket, "Aggregating file and version counts by extension ID...", "Aggregated.", new CountMetricList<(string, long)>([
-				new(Bars2048, mismatchedCount),
-				new(Bars4096, Rest(totalCount, mismatchedCount))
+				new("Mismatch", mismatchedCount),
+				new("Match", Rest(totalCount, mismatchedCount))
 			]));
 	}
 }

@@ -16,7 +16,7 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents
 		/// Counts document file versions per source path and reports two bars: versions whose path
 		/// occurs more than once, and all remaining versions.
 		/// </summary>
-		private async Task<DataValidationCheck> DuplicatesCheckAsync(MigrationDbContext Context, CancellationToken Token)
+		private async Task<DataValidationCheck> Versions_SharedPathsAsync(MigrationDbContext Context, CancellationToken Token)
 		{
 			AgentLogger.Information(StringTable.GetString122());
 			var Paths =

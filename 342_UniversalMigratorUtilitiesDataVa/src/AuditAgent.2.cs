@@ -23,10 +23,10 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents
         /// Issues three separate count queries against the same source. Rows written between them
         /// can make the three bars fail to add up exactly.
         /// </summary>
-        private async Task<DataValidationCheck> AuditFinalActivitiesAsync<TPacket>
+        private async Task<DataValidationCheck> BilledActivityAsync<TPacket>
         (
-            MigrationDbContext Context, CancellationToken Token, string Table,
-            string Description
+            MigrationDbContext Context, string Table,
+            string Description, CancellationToken Token
         )
             where TPacket: ActivityPacket, new()
         {
@@ -67,7 +67,7 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents
             );
         }
 
-        private async Task<DataValidationCheck> AuditFinalContactsAsync
+        private async Task<DataValidationCheck> Contacts_CompanyNamesAsync
         (
             MigrationDbContext Context, CancellationToken Token
         )
@@ -80,7 +80,7 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents
             // collation. Merge then runs in memory over the returned key counts.
             var names                                       =Merge
                                                             (
-                                                                await ( all.Where(x=> x.Final!.Kind==ContactX.Kind_Person)
+                                                                await ( all.Where(x=> x.Final!.Kind==ContactPacketKind.Company)
                                                                         .GroupBy(x=> x.Final!.FullName)
                                                                         .Select(x=> new KeyCount { Key=x.Key, Count= x.LongCount()})
                                                                         .ToListAsync(Token)

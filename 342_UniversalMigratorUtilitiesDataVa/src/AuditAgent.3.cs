@@ -7,7 +7,7 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents
 {
     internal sealed partial class AuditAgent : Agent<Include_Any>
     {
-        private async Task<DataValidationCheck> ContactsAsync(MigrationDbContext Context, CancellationToken Token)
+        private async Task<DataValidationCheck> Contacts_PeopleNamesAsync(MigrationDbContext Context, CancellationToken Token)
         {
             AgentLogger.Information("Contact Names");
             // Grouping runs in the database so only one row per raw name pair is loaded, not one
@@ -32,7 +32,7 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents
             var Singles = Validation.Where(x => !x.Empty && x.Count == 1).Sum(x => x.Count);
             return Bars(MigrationDbContextTables.ContactPacket, "Contact Names", "These agents try to name Contacts based upon some of the Phone/Mail information, but that's not always possible.  You may want to handle these Contacts manually.", [("Unnamed Contacts", Unnamed), ("Duplicate Contact Names", Mismatches), ("Singular Contact Names", Singles)], null);
         }
-        private async Task<IReadOnlyList<DataValidationCheck>> FieldsAsync(MigrationDbContext Context, CancellationToken Token)
+        private async Task<IReadOnlyList<DataValidationCheck>> CustomFields_ByParentAsync(MigrationDbContext Context, CancellationToken Token)
         {
             AgentLogger.Information("Custom Field Types");
             var Counts = await All<CustomFieldDefinitionPacket>(Context).GroupBy(x => new { Parent = x.Final.Parent.Type, x.Final.Kind }).Select(x => new ParentKindCount { Parent = x.Key.Parent, Kind = x.Key.Kind, Count = x.LongCount() }).ToListAsync(Token).DefaultAwait();

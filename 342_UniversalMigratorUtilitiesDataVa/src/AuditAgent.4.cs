@@ -20,7 +20,7 @@ internal sealed partial class AuditAgent : Agent<Include_Any>
     /// Builds the category bar check: lists every category and counts migrated document files per
     /// category id, grouping in the database so only the counts are loaded.
     /// </summary>
-    private async Task<DataValidationCheck> DocumentCategory(MigrationDbContext Context, CancellationToken Token)
+    private async Task<DataValidationCheck> Documents_CategoriesAsync(MigrationDbContext Context, CancellationToken Token)
     {
         AgentLogger.Information("Document category");
 
@@ -41,7 +41,7 @@ internal sealed partial class AuditAgent : Agent<Include_Any>
         return Bars(MigrationDbContextTables.DocumentCategoryPacket, $"Document category", StringTable.GetString51(), CategorySegments(y, z));
     }
 
-    private async Task<DataValidationCheck> DocumentFile(MigrationDbContext Context, CancellationToken Token)
+    private async Task<DataValidationCheck> Documents_DuplicateNamesAsync(MigrationDbContext Context, CancellationToken Token)
     {
         AgentLogger.Information("Document file");
 
@@ -75,36 +75,5 @@ internal sealed partial class AuditAgent : Agent<Include_Any>
             ("Unique", Unique),
             ("Rest", Rest(Relevant, Unique))
         });
-    }
-
-    private class CategoryRow
-    {
-        public string? Id { get; set; }
-
-        public string? Subject { get; set; }
-    }
-
-    private class FileCount
-    {
-        public string? ParentType { get; set; }
-
-        public string? ParentId { get; set; }
-
-        public string? Folder { get; set; }
-
-        public string? Name { get; set; }
-        public string? Extension { get; set; }
-
-        /// <summary>
-        /// LongCount keeps large tables from overflowing an int count.
-        /// </summary>
-        public long Count { get; set; }
-    }
-
-    private class KeyCount
-    {
-        public string? Key { get; set; }
-
-        public long Count { get; set; }
     }
 }

@@ -10,10 +10,8 @@ using System.Diagnostics.CodeAnalysis;
 using App.Text;
 using Framework;
 using UniversalMigrator.Agents;
-using Framework.Configuration;
 using UniversalMigrator.Storage;
 
-using static Framework.Configuration.BackendConfiguration;
 
 namespace UniversalMigrator.Utilities.DataValidation.Agents
 {
@@ -22,7 +20,7 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents
         /// <summary>
         /// Produces one bar per normalized extension for the staged document packets.
         /// </summary>
-        private async Task<DataValidationCheck> AuditByExtensionAsync(MigrationDbContext Context, CancellationToken Token)
+        private async Task<DataValidationCheck> Documents_ExtensionsAsync(MigrationDbContext Context, CancellationToken Token)
         {
             AgentLogger.Information("Auditing SQL server by extension");
 
@@ -50,12 +48,12 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents
                 .ThenBy(x => x.Item1, StringComparer.OrdinalIgnoreCase)
                 .ToList();
 
-            var result = Bars(MigrationDbContextTables.DocumentFilePacket, "Auditing SQL server by extension", nameof(MigrationFolders.Sql), keys);
+            var result = Bars(MigrationDbContextTables.DocumentFilePacket, "Auditing SQL server by extension", "Sql", keys);
 
             return result;
         }
 
-        private async Task<DataValidationCheck> AuditByFolderAsync(MigrationDbContext Context, CancellationToken Token)
+        private async Task<DataValidationCheck> Documents_NoFolderAsync(MigrationDbContext Context, CancellationToken Token)
         {
             AgentLogger.Information("Auditing SQL server by folder");
 
@@ -82,12 +80,12 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents
                 (StringTable.GetString61(), Rest(DocumentCount, EmptyFolderCount))
             });
 
-            var result = Bars(MigrationDbContextTables.DocumentFilePacket, "Auditing SQL server by folder", nameof(MigrationFolders.Sql), keys);
+            var result = Bars(MigrationDbContextTables.DocumentFilePacket, "Auditing SQL server by folder", "Sql", keys);
 
             return result;
         }
 
-        private async Task<DataValidationCheck> AuditByNameAsync(MigrationDbContext Context, CancellationToken Token)
+        private async Task<DataValidationCheck> Documents_NoNameAsync(MigrationDbContext Context, CancellationToken Token)
         {
             AgentLogger.Information("Auditing SQL server by name");
 
@@ -109,7 +107,7 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents
                 (StringTable.GetString65(), Rest(DocumentCount, EmptyNameCount))
             });
 
-            var result = Bars(MigrationDbContextTables.DocumentFilePacket, "Auditing SQL server by name", nameof(MigrationFolders.Sql), keys);
+            var result = Bars(MigrationDbContextTables.DocumentFilePacket, "Auditing SQL server by name", "Sql", keys);
 
             return result;
         }

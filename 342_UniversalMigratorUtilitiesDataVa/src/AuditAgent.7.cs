@@ -11,13 +11,13 @@ internal sealed partial class AuditAgent : Agent<UniversalMigrator.Agents.Includ
     /// Builds a bar-chart check of matter records per category, labelling each bar with the
     /// category subject from the TCategory table.
     /// </summary>
-    private async Task<DataValidationCheck> CategoryCount<
+    private async Task<DataValidationCheck> MatterCategoryUtilizationAsync<
         TCategory>(
         MigrationDbContext context,
-        CancellationToken token,
-        Expression<Func<Frame<MatterPacket>, string>> categoryId,
         string table,
-        string description)
+        string description,
+        Expression<Func<Frame<MatterPacket>, string>> categoryId,
+        CancellationToken token)
         where TCategory : CategoryPacket, new()
     {
         AgentLogger.Information(StringTable.GetString50());
@@ -52,7 +52,7 @@ internal sealed partial class AuditAgent : Agent<UniversalMigrator.Agents.Includ
             null);
     }
 
-    private async Task<DataValidationCheck> Count(
+    private async Task<DataValidationCheck> Matters_NoClientAsync(
         MigrationDbContext context,
         CancellationToken token)
     {

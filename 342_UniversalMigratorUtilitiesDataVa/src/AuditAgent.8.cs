@@ -5,8 +5,6 @@ using App.Text;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 using static Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions;
-using static PracticeManagement.BlockType;
-using static UniversalMigrator.Storage.Constants;
 
 namespace UniversalMigrator.Utilities.DataValidation.Agents
 {
@@ -15,7 +13,7 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents
         /// <summary>
         /// The four bars are blanks, linked, duplicated and the rest of the total.
         /// </summary>
-        public async Task<DataValidationCheck> CodeClientCheck(MigrationDbContext Context, CancellationToken Token)
+        public async Task<DataValidationCheck> Matters_ReferenceCodesAsync(MigrationDbContext Context, CancellationToken Token)
         {
             AgentLogger.Information(StringTable.GetString100());
 
@@ -69,7 +67,7 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents
             ]);
         }
 
-        async Task<List<RoleCount>> Roles(MigrationDbContext Context, CancellationToken Token)
+        async Task<List<RoleCount>> ParticipatingRolesAsync(MigrationDbContext Context, CancellationToken Token)
         {
             AgentLogger.Information("Loading potential role assignments");
 

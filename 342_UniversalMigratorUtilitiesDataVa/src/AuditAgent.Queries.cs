@@ -30,7 +30,7 @@ internal sealed partial class AuditAgent
     /// subject name of <c>Final.Subject</c>, each counted by
     /// the distinct users assigned to the category.
     /// </summary>
-    private async Task<DataValidationCheck> UserCategoryByName
+    private async Task<DataValidationCheck> UserCategories_UtilizationAsync
     (
         MigrationDbContext Context,
         CancellationToken Token

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using App.Text;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Framework;
 using UniversalMigrator.Storage;
 using d = UniversalMigrator.Utilities.DataValidation;
 
@@ -22,68 +21,153 @@ internal sealed partial class AuditAgent:
 		init;
 	}
 
-	/// <inheritdoc/>
+	/// <summary>
+	/// Runs every data-quality check in a fixed order and yields a single report holding all
+	/// results, so a caller gets nothing until every check has finished.
+	/// </summary>
 	protected override async IAsyncEnumerable<object> InvokeInternalAsync(
 		[EnumeratorCancellation] CancellationToken Token
 	)
 	{
-		// One context serves every check in turn, and it is disposed only when enumeration ends or
-		// is abandoned.
-		await using var Context = ContextFactory();
+		// The order of additions here is the order of checks in the report, so inserting or
+		// moving a call changes how the report reads.
+		List<DataValidationCheck> checks = [];
 
-		// Each check runs only when the consumer asks for the next item, so the checks never
-		// overlap on the shared context.
-		yield return await Contacts_PeopleNamesAsync(Context, Token);
-		yield return await Contacts_CompanyNamesAsync(Context, Token);
-		yield return await Contacts_NonClientAsync(Context, Token);
-		yield return await ParticipatingRolesAsync(Context, Token);
-		yield return await MatterCategoryUtilizationAsync<MatterClassCategoryPacket>(
-			Context,
-			MigrationDbContextTables.MatterClassesRepresentation,
-			"Disposition classes used by matters.",
-			Value => Value.Represents.Class._,
-			Token
-		);
+		using MigrationDbContext _ = ContextFactory();
 
-		yield return await Documents_CategoriesAsync(Context, Token);
-		yield return await Documents_NoFolderAsync(Context, Token);
-		yield return await Documents_DuplicateNamesAsync(Context, Token);
-		yield return await Documents_NoNameAsync(Context, Token);
-		yield return await Documents_ExtensionsAsync(Context, Token);
+		// User (UserPacket)
+		checks.Add(
+			await StatusAsync<UserPacket>(_, MigrationDbContextTables.UserPacket, StringTable.GetString66(),
+				Token).DefaultAwait());
+		// Users are checked for status and then reference codes; user categories get their own
+		// code check and a utilization check.
+		checks.Add(
+			await ReferenceCodesAsync<UserPacket>(_, MigrationDbContextTables.UserPacket,
+				StringTable.GetString67(), Token).DefaultAwait());
+		// Categories are checked for codes before utilization, matching the order used for
+		// practice areas and matter stages.
+		checks.Add(
+			await ReferenceCodesAsync<UserCategoryPacket>(_, MigrationDbContextTables.UserCategoryPacket,
+				StringTable.GetString68(), Token).DefaultAwait());
+		checks.Add(
+			await UserCategories_UtilizationAsync(_, Token).DefaultAwait());
 
-		yield return await ReferenceCodesAsync<ReferenceCodePacket>(
-			Context,
-			MigrationDbContextTables.ReferenceCodeRepresentation,
-			"Reference codes and their clients.",
-			Token
-		);
-		yield return await Matters_ReferenceCodesAsync(Context, Token);
-		yield return await Matters_NoClientAsync(Context, Token);
-		yield return await Matters_NoSubjectOrDescriptionAsync(Context, Token);
-		yield return await UserCategories_UtilizationAsync(Context, Token);
+		// Contact
+		checks.Add(
+			await ReferenceCodesAsync<ContactPacket>(_, MigrationDbContextTables.ContactPacket,
+				StringTable.GetString69(), Token).DefaultAwait());
+		// The contact name checks are split into companies and people, so each kind is
+		// reported separately.
+		checks.Add(
+			await Contacts_CompanyNamesAsync(_, Token).DefaultAwait());
+		checks.Add(
+			await Contacts_PeopleNamesAsync(_, Token).DefaultAwait());
+		checks.Add(
+			await Contacts_NonClientAsync(_, Token).DefaultAwait());
 
-		// Custom-field checks are computed together and then yielded one at a time, so each parent
-		// type appears as its own check.
-		foreach (var Check in await CustomFields_ByParentAsync(Context, Token))
-		{
-			yield return Check;
-		}
+		// Matter (MatterPacket)
+		checks.Add(
+			await StatusAsync<MatterPacket>(_, MigrationDbContextTables.MatterPacket, StringTable.GetString70(),
+				Token).DefaultAwait());
+		// Matters use a dedicated reference code check instead of the generic one used for the
+		// other tables.
+		checks.Add(
+			await Matters_ReferenceCodesAsync(_, Token).DefaultAwait());
+		checks.Add(
+			await Matters_NoClientAsync(_, Token).DefaultAwait());
+		checks.Add(
+			await Matters_NoSubjectOrDescriptionAsync(_, Token).DefaultAwait());
+		checks.Add(
+			await ReferenceCodesAsync<PracticeAreaPacket>(_, MigrationDbContextTables.PracticeAreaPacket,
+				StringTable.GetString71(), Token).DefaultAwait());
+		// The selector pulls the category id out of each matter; the null-forgiving operator
+		// assumes the practice area is present wherever this expression is evaluated.
+		checks.Add(
+			await MatterCategoryUtilizationAsync<PracticeAreaPacket>(_, MigrationDbContextTables.PracticeAreaPacket,
+				StringTable.GetString72(), m => m.Final.PracticeArea!.Id, Token).DefaultAwait());
+		checks.Add(
+			await ReferenceCodesAsync<MatterStagePacket>(_, MigrationDbContextTables.MatterStagePacket,
+				StringTable.GetString73(), Token).DefaultAwait());
+		// Same pattern as practice areas, with the stage id taken from each matter.
+		checks.Add(
+			await MatterCategoryUtilizationAsync<MatterStagePacket>(_, MigrationDbContextTables.MatterStagePacket,
+				StringTable.GetString74(), m => m.Final.MatterStage!.Id, Token).DefaultAwait());
 
-		yield return await Versions_SharedPathsAsync(Context, Token);
-		yield return await Versions_NoContentAsync(Context, Token);
-		yield return await Versions_ExtensionMismatchAsync(Context, Token);
-		yield return await BilledActivityAsync<BilledMinutesPacket>(
-			Context,
-			MigrationDbContextTables.BilledMinutesStatus,
-			"Minute activities used by many clients and/or matters.",
-			Token
-		);
-		yield return await BilledActivityAsync<BilledCostsPacket>(
-			Context,
-			MigrationDbContextTables.BilledCostsStatus,
-			"Cost activities used by many clients and/or matters.",
-			Token
-		);
+		// Roles
+		List<RoleCount> roles = await ParticipatingRolesAsync(_, Token).DefaultAwait();
+		// The roles are queried once above and shared by both role checks, so users and
+		// contacts are judged against the same snapshot.
+		checks.Add(RolesCheck(MigrationDbContextTables.UserPacket, StringTable.GetString75(),
+			StringTable.GetString76(), roles));
+		checks.Add(RolesCheck(MigrationDbContextTables.ContactPacket, StringTable.GetString77(),
+			StringTable.GetString78(), roles));
+
+		// Files (DocumentPacket)
+		checks.Add(
+			await ReferenceCodesAsync<DocumentCategoryPacket>(_, MigrationDbContextTables.DocumentCategoryPacket,
+				StringTable.GetString79(), Token).DefaultAwait());
+		checks.Add(
+			await Documents_CategoriesAsync(_, Token).DefaultAwait());
+		checks.Add(
+			await Documents_NoFolderAsync(_, Token).DefaultAwait());
+		checks.Add(
+			await Documents_DuplicateNamesAsync(_, Token).DefaultAwait());
+		checks.Add(
+			await Documents_NoNameAsync(_, Token).DefaultAwait());
+		checks.Add(
+			await Documents_ExtensionsAsync(_, Token).DefaultAwait());
+
+		// Files (VersionPacket)
+		checks.Add(
+			await Versions_SharedPathsAsync(_, Token).DefaultAwait());
+		checks.Add(
+			await Versions_NoContentAsync(_, Token).DefaultAwait());
+		checks.Add(
+			await Versions_ExtensionMismatchAsync(_, Token).DefaultAwait());
+
+		// Signatures
+		checks.Add(
+			await SignAsync<TimeActivityPacket>(_, MigrationDbContextTables.TimeActivityPacket,
+				StringTable.GetString80(), StringTable.GetString81(), m => m.Final.Total.Override,
+				Token).DefaultAwait());
+		// Each activity type gets a sign check and then a billed check; time, expense and fee
+		// follow the same pair.
+		checks.Add(
+			await BilledActivityAsync<TimeActivityPacket>(_, MigrationDbContextTables.TimeActivityPacket,
+				StringTable.GetString82(), Token).DefaultAwait());
+		checks.Add(
+			await SignAsync<ExpenseActivityPacket>(_, MigrationDbContextTables.ExpenseActivityPacket,
+				StringTable.GetString80(), StringTable.GetString83(), m => m.Final.Total.Override,
+				Token).DefaultAwait());
+		checks.Add(
+			await BilledActivityAsync<ExpenseActivityPacket>(_, MigrationDbContextTables.ExpenseActivityPacket,
+				StringTable.GetString84(), Token).DefaultAwait());
+		checks.Add(
+			await SignAsync<FeeActivityPacket>(_, MigrationDbContextTables.FeeActivityPacket,
+				StringTable.GetString80(), StringTable.GetString85(), m => m.Final.Total.Override,
+				Token).DefaultAwait());
+		checks.Add(
+			await BilledActivityAsync<FeeActivityPacket>(_, MigrationDbContextTables.FeeActivityPacket,
+				StringTable.GetString86(), Token).DefaultAwait());
+		checks.Add(
+			await SignAsync<ArInvoicePacket>(_, MigrationDbContextTables.ArInvoicePacket,
+				StringTable.GetString80(), StringTable.GetString87(),
+				m => m.Final.Total.Override, Token).DefaultAwait());
+		// The second invoice check reuses the same sign test on the outstanding balance rather
+		// than the total, so each invoice is checked on both amounts.
+		checks.Add(
+			await SignAsync<ArInvoicePacket>(_, MigrationDbContextTables.ArInvoicePacket,
+				StringTable.GetString88(), StringTable.GetString89(),
+				m => m.Final.Outstanding.Override, Token).DefaultAwait());
+
+		// Custom fields
+		foreach (DataValidationCheck check in await CustomFields_ByParentAsync(_, Token).DefaultAwait())
+			checks.Add(check);
+
+		// The report is the only item this iterator ever yields; the list is copied into an
+		// immutable array so later changes to the local list cannot alter a report already
+		// handed out.
+		yield return new DataValidationReport { Checks = checks.ToImmutableArray() };
 	}
 
 	/// <summary>
@@ -160,6 +244,29 @@ internal sealed partial class AuditAgent:
 				("Positive", Rest(Total, Negative + Empty)),
 			]
 		);
+	}
+
+	internal async Task<DataValidationCheck> ReferenceCodesAsync<TPacket>(
+		MigrationDbContext Context,
+		string Table,
+		string Description,
+		CancellationToken Token)
+		where TPacket : Packet, new()
+	{
+		AgentLogger.Information("Register breakdown");
+		// Each stored code becomes one row carrying how many records share it; the totals below
+		// work on these per-code rows.
+		List<KeyCount> Rows = Merge(await All<TPacket>(Context)
+			.GroupBy(m => m.Final.ReferenceCode)
+			.Select(g => new KeyCount { Key = g.Key, Count = g.LongCount() })
+			.ToListAsync(Token)
+			.DefaultAwait());
+		long Total = Rows.Sum(x => x.Count);
+		long Blank = Rows.Where(x => IsBlank(x.Key)).Sum(x => x.Count);
+		// A repeated code counts every record that carries it, not just the extra copies. A code
+		// held by three records adds 3 here, and blank codes are left out.
+		long Duplicates = Rows.Where(x => !IsBlank(x.Key) && x.Count > 1).Sum(x => x.Count);
+		return Bars(Table, "Register breakdown", Description, [("Registered codes", Blank), ("Review codes", Duplicates), ("Invalid or unclear codes", Rest(Total, Blank + Duplicates))]);
 	}
 
 	static IQueryable<Frame<TPacket>> All<TPacket>(MigrationDbContext Context)
@@ -357,6 +464,9 @@ internal sealed partial class AuditAgent:
 		public string Folder { get; init; }
 		public string Name { get; init; }
 		public string Extension { get; init; }
+		/// <summary>
+		/// LongCount keeps large tables from overflowing an int count.
+		/// </summary>
 		public long Count { get; init; }
 	}
 
@@ -400,12 +510,13 @@ internal sealed partial class AuditAgent:
 	}
 
 	/// <summary>
-	/// One content-type identifier joined to one file extension and its exact count.
+	/// One content-type identifier joined to one file extension and its exact count: one row per
+	/// (Id, Extension) group.
 	/// </summary>
 	sealed class IdExtensionCount
 	{
-		public string Id { get; init; }
-		public string Extension { get; init; }
+		public string Id { get; init; } = string.Empty;
+		public string Extension { get; init; } = string.Empty;
 		public long Count { get; init; }
 	}
 

@@ -35,9 +35,10 @@ public static class DbContextExtensions_GetColumnName
 		if (Body is not ParameterExpression || Members.Count == 0)
 			throw new ArgumentException($"{Member} does not read a member of {typeof(TEntity).Name}.", nameof(Member));
 
-		IReadOnlyEntityType EntityType = Context.Model.FindEntityType(typeof(TEntity))
+		IReadOnlyEntityType Root = Context.Model.FindEntityType(typeof(TEntity))
 			?? throw new ArgumentException($"{typeof(TEntity).Name} is not an entity type of the model.", nameof(Member));
 
+		var EntityType = Root;
 		foreach (var Name in Members.SkipLast(1))
 		{
 			EntityType = EntityType.FindNavigation(Name)?.TargetEntityType
@@ -47,7 +48,8 @@ public static class DbContextExtensions_GetColumnName
 		var Property = EntityType.FindProperty(Members[^1])
 			?? throw new ArgumentException($"{Members[^1]} is not a property of {EntityType.DisplayName()}.", nameof(Member));
 
-		return Property.GetColumnName();
+		// Owned members share the root's table, where their columns carry the owner's prefix.
+		return Property.GetColumnName(StoreObjectIdentifier.Table(Root.GetTableName()!, Root.GetSchema()))!;
 	}
 
 	/// <inheritdoc cref="GetColumnName{TEntity, TValue}(DbContext, Expression{Func{TEntity, TValue}})"/>

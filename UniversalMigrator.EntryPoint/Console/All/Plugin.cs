@@ -29,13 +29,18 @@ namespace UniversalMigrator.EntryPoint.Console.All
             .EngineIsScriptable<UniversalMigrator.Extract.MFiles.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.PeltaVik.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Selrelin.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.RocketMatter.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Time59.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.TimeSolv.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Worldox.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Zoho.WorkDrive.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Box.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Folder.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.RocketMatter.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Utilities.Monitor.BackupProgress.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Utilities.Monitor.RestoreProgress.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Utilities.LinkValidation.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Utilities.DataValidation.MigrationEngineOptions>()
             ;
         }
     }

@@ -16,6 +16,7 @@ using ContactAgent = UniversalMigrator.Extract.RocketMatter.Agents.ContactAgent;
 using UniversalMigrator.Tests.Extract.AmazonS3;
 using ApiClientInfoAgent = UniversalMigrator.Common.RocketMatter.Agents.ApiClientInfoAgent;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
+using Module = UniversalMigrator.Extract.RocketMatter;
 
 namespace UniversalMigrator.Tests.Extract.RocketMatter;
 
@@ -28,22 +29,6 @@ public sealed class ExtractRocketMatterTests : IDisposable
 	private readonly TestStore Store = new();
 
 	public void Dispose() => Store.Dispose();
-
-	/// <summary>
-	/// The options an extraction of contacts names (the module has no options record of its own).
-	/// </summary>
-	private sealed record Options : ExtractorEngineOptionsBase
-	{
-		public Authorization_ApiClients<ApiClient> Authorization_ApiClients { get; init; }
-
-		public Include_Contact Include_Contact { get; init; }
-
-		public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; }
-
-		public Include_ContactNote Include_ContactNote { get; init; }
-
-		public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => throw new NotSupportedException();
-	}
 
 	/// <summary>
 	/// Answers the signed-in user, the contact list (a person and a company) and each contact's own
@@ -83,7 +68,7 @@ public sealed class ExtractRocketMatterTests : IDisposable
 	[Fact]
 	public async Task Extract_Contacts_MakesAContactPerListedContactWithItsOwnRecordsNote()
 	{
-		var Options = new Options
+		var Options = new Module.MigrationEngineOptions
 		{
 			Project_Database = Store.Connection,
 			Project_Create = new() { Include = true },
@@ -93,7 +78,7 @@ public sealed class ExtractRocketMatterTests : IDisposable
 			Include_ContactNote = new() { Include = true },
 		};
 
-		await EngineRun.RunAsync(Options, new TestLocalizer(), Store, new RunLog(),
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),

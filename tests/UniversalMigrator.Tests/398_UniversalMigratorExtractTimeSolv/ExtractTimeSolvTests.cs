@@ -15,6 +15,7 @@ using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Extract.AmazonS3;
 using ApiClientInfoAgent = UniversalMigrator.Common.TimeSolv.Agents.ApiClientInfoAgent;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
+using Module = UniversalMigrator.Extract.TimeSolv;
 
 namespace UniversalMigrator.Tests.Extract.TimeSolv;
 
@@ -27,20 +28,6 @@ public sealed class ExtractTimeSolvTests : IDisposable
 	private readonly TestStore Store = new();
 
 	public void Dispose() => Store.Dispose();
-
-	/// <summary>
-	/// The options an extraction of contacts names (the module has no options record of its own).
-	/// </summary>
-	private sealed record Options : ExtractorEngineOptionsBase
-	{
-		public Authorization_ApiClients<ApiClient> Authorization_ApiClients { get; init; }
-
-		public Include_Contact Include_Contact { get; init; }
-
-		public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; }
-
-		public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => throw new NotSupportedException();
-	}
 
 	/// <summary>
 	/// Lists the users (one) and the contacts one per page, two pages; a page past the last is empty.
@@ -84,7 +71,7 @@ public sealed class ExtractTimeSolvTests : IDisposable
 	public async Task Extract_Contacts_ReadsEveryPageIntoContactsWithTheirEmail()
 	{
 		var Service = new Service();
-		var Options = new Options
+		var Options = new Module.MigrationEngineOptions
 		{
 			Project_Database = Store.Connection,
 			Project_Create = new() { Include = true },
@@ -93,7 +80,7 @@ public sealed class ExtractTimeSolvTests : IDisposable
 			Include_ContactEmailAddress = new() { Include = true },
 		};
 
-		await EngineRun.RunAsync(Options, new TestLocalizer(), Store, new RunLog(),
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),

@@ -14,10 +14,10 @@ global using global::System.Windows.Input;
 global using global::System.Windows.Media;
 global using global::Telerik.Windows.Controls;
 global using global::Telerik.Windows.Controls.Navigation;
-global using global::EvleNix.Utilities.Monitor.Wpf;
+global using global::UniversalMigrator.Utilities.Monitor.Wpf;
 using PostSharp.Patterns.Model;
 
-namespace EvleNix.Utilities.Monitor.RestoreProgress.Wpf;
+namespace UniversalMigrator.Utilities.Monitor.RestoreProgress.Wpf;
 
 /// <summary>
 /// PostSharp weaves change notification into this class, so the user interface is told when

@@ -1,9 +1,8 @@
 using Framework;
-using EvleNix.MigrationEngine.ExtensionPipeline;
-using EvleNix.Utilities.Monitor.RestoreProgress.Wpf;
-using EvleNix.Utilities.Monitor.Wpf;
+using UniversalMigrator.Utilities.Monitor.RestoreProgress.Wpf;
+using UniversalMigrator.Utilities.Monitor.Wpf;
 
-namespace EvleNix.Utilities.Monitor.RestoreProgress.Wpf;
+namespace UniversalMigrator.Utilities.Monitor.RestoreProgress.Wpf;
 
 /// <summary>
 /// Entry point through which this plug-in adds its WPF view to the host's extension pipeline.

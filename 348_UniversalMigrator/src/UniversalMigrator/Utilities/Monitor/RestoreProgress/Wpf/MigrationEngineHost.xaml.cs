@@ -17,7 +17,7 @@ namespace UniversalMigrator.Utilities.Monitor.RestoreProgress.Wpf;
 public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGet<MigrationEngineModel>
 {
 
-    public MigrationEngineModel DataModel => this.DataModel();
+    public MigrationEngineModel DataModel => IDataModelExtensions.DataModel<MigrationEngineModel>(this);
 
     protected ILogger? Logger { get; }
 

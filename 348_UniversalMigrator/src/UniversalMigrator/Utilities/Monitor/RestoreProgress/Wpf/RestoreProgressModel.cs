@@ -21,6 +21,9 @@ internal sealed class RestoreProgressModel : DisplayClass, INotifyPropertyChange
 	public long Total { get; private set; } = 0;
 	public bool IsRunning { get; private set; } = false;
 
+	// The weaver implemented this event; nothing raises it here.
+	public event PropertyChangedEventHandler? PropertyChanged;
+
 	public void Start()
 	{
 		// Clears every collection so a restarted run shares no rows with the previous one.

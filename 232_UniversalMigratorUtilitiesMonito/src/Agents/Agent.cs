@@ -1,0 +1,11 @@
+using UniversalMigrator.Agents;
+
+namespace UniversalMigrator.Utilities.Monitor.BackupProgress.Agents;
+
+/// <summary>
+/// Common base of the agents here: they take no arguments, only their option.
+/// </summary>
+internal abstract class Agent<TOptions> : AgentBase<TOptions, NoAgentArgs>
+	where TOptions : class
+{
+}

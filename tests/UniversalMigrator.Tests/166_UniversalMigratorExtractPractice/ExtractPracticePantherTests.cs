@@ -1,0 +1,88 @@
+using System.Net;
+using System.Net.Http;
+using Framework;
+using Microsoft.EntityFrameworkCore;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Common.Agents;
+using UniversalMigrator.Common.PracticePanther.Agents;
+using UniversalMigrator.Connectivity.PracticePanther;
+using UniversalMigrator.Engine;
+using UniversalMigrator.Extract.PracticePanther.Agents;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Tests.Agents;
+using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
+using RunLog = UniversalMigrator.Tests.Folder.RunLog;
+
+namespace UniversalMigrator.Tests.Extract.PracticePanther;
+
+/// <summary>
+/// The extractor's contact and matter agents over its caches, against an in-memory service that
+/// answers the API's list and current-user requests.
+/// </summary>
+public sealed class ExtractPracticePantherTests : IDisposable
+{
+	private readonly TestStore Store = new();
+
+	public void Dispose() => Store.Dispose();
+
+	/// <summary>
+	/// Answers each list with its body, and every list it does not hold with an empty one.
+	/// </summary>
+	private sealed class Service(Dictionary<string, string> Lists) : HttpMessageHandler
+	{
+		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage Request, CancellationToken Token)
+		{
+			var Path = Request.RequestUri!.AbsolutePath["/api/v2/".Length..];
+			var Body = Path == "users/current-user"
+				? """{"id":"u1","display_name":"Ann Lee","email":"ann@firm.example","is_active":true}"""
+				: Lists.GetValueOrDefault(Path, "[]");
+			return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Body) };
+		}
+	}
+
+	private sealed class Client(Service Service) : ApiClient(Shards.Default, new ApiClientToken { Access_Token = "token-1" }, HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(Service)));
+
+	private sealed record Options : ExtractorEngineOptionsBase
+	{
+		public Authorization_ApiClients<ApiClient> Authorization_ApiClients { get; init; } = new();
+		public Include_Contact Include_Contact { get; init; } = new() { Include = true };
+		public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; } = new() { Include = true };
+		public Include_ContactRelatedContact Include_ContactRelatedContact { get; init; } = new() { Include = true };
+		public Include_Matter Include_Matter { get; init; } = new() { Include = true };
+
+		public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => throw new NotSupportedException();
+	}
+
+	[Fact]
+	public async Task Extract_ContactsAndMatters_NameEachMattersClientByItsAccountsPrimaryContact()
+	{
+		var Service = new Service(new()
+		{
+			["accounts"] = """[{"id":"a1","display_name":"Lee, Ann","primary_contact":{"id":"c1"},"company_custom_field_values":[]},{"id":"a2","display_name":"Beta Corp","company_name":"Beta Corp","primary_contact":{"id":"c2"},"company_custom_field_values":[]}]""",
+			["contacts"] = """[{"id":"c1","account_ref":{"id":"a1"},"display_name":"Ann Lee","first_name":"Ann","last_name":"Lee","email":"ann@client.example"},{"id":"c2","account_ref":{"id":"a2"},"email":"office@beta.example"}]""",
+			["matters"] = """[{"id":"m1","name":"Lee estate","status":"Open","account_ref":{"id":"a1"}},{"id":"m2","name":"Beta lease","status":"Closed","account_ref":{"id":"a2"}}]""",
+		});
+		var Log = new RunLog();
+
+		await EngineRun.RunAsync(new Options { Project_Database = Store.Connection, Project_Create = new() { Include = true }, Authorization_ApiClients = new() { Enabled = true, Value = [new Client(Service)] } }, new TestLocalizer(), Store, Log,
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
+			IMigrationEnginePhases.Create(
+				IMigrationEngineActions.InvokeAgent<PersonContactAgent_Active>(),
+				IMigrationEngineActions.InvokeAgent<CompanyContactAgent_Active>(),
+				IMigrationEngineActions.InvokeAgent<MatterAgent<MatterCache_Active, ActivePacketStatusProvider>>()));
+
+		Assert.DoesNotContain(Log.Entries, x => x.Level >= LogLevel.Error);
+		using var Context = Store.Connect();
+		var Contacts = (await Context.DbSet<ContactPacket>().ToListAsync()).ToDictionary(x => x.Id, x => (x.Final.Kind, x.Final.FullName));
+		var Matters = (await Context.DbSet<MatterPacket>().ToListAsync()).ToDictionary(x => x.Id, x => (x.Final.Subject, x.Final.Status, x.Final.ClientContact.Id));
+		// Ann is her account's primary contact, so she stands for it; Beta's primary contact has no
+		// name, so the company stands for itself.
+		Assert.Equal([(ContactPacketKind.Person, "Ann Lee"), (ContactPacketKind.Company, "Beta Corp")], Contacts.Values.OrderBy(x => x.FullName));
+		var Ann = Contacts.Single(x => x.Value.FullName == "Ann Lee").Key;
+		var Beta = Contacts.Single(x => x.Value.FullName == "Beta Corp").Key;
+		Assert.Equal(("Lee estate", PacketStatus.Active, Ann), Matters["m1"]);
+		Assert.Equal(("Beta lease", PacketStatus.Archived, Beta), Matters["m2"]);
+	}
+}

@@ -1,0 +1,68 @@
+using UniversalMigrator.Common.Agents;
+using UniversalMigrator.Engine;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Tests.Agents;
+using UniversalMigrator.Tests.Folder;
+using UniversalMigrator.Utilities.DataValidation;
+using UniversalMigrator.Utilities.DataValidation.Agents;
+using AuditOptions = UniversalMigrator.Utilities.DataValidation.MigrationEngineOptions;
+using AuditLocalizer = UniversalMigrator.Utilities.DataValidation.Localizer;
+
+namespace UniversalMigrator.Tests.Utilities.DataValidation;
+
+/// <summary>
+/// The data validation: every check of the audit runs against the store and comes back in one
+/// report.
+/// </summary>
+public sealed class DataValidationTests : IDisposable
+{
+	private readonly TestStore Store = new();
+
+	public void Dispose() => Store.Dispose();
+
+	private static Frame<TPacket> Frame<TPacket>(TPacket Packet) where TPacket : Packet, new() => new Frame<TPacket> { Original = Packet }.Create();
+
+	private static (string, long)[] Segments(DataValidationCheck Check) => [.. Check.Segments.Select(x => (x.Name, x.Count))];
+
+	[Fact]
+	public async Task Audit_ReportsEveryCheck_WithItsCounts()
+	{
+		var Options = new AuditOptions { Project_Database = Store.Connection, Project_Create = new() { Include = true } };
+		var Log = new RunLog();
+		await FolderRun.RunAsync(Options, new AuditLocalizer(), Store, Log,
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()));
+
+		using (var Context = Store.Connect())
+		{
+			Context.AddRange(
+				Frame(new ContactPacket { Id = "c1", Kind = ContactPacketKind.Person, FirstName = "Ann", LastName = "Lee" }),
+				Frame(new ContactPacket { Id = "c2", Kind = ContactPacketKind.Person, FirstName = " ann", LastName = "LEE " }),
+				Frame(new ContactPacket { Id = "c3", Kind = ContactPacketKind.Person }),
+				Frame(new ContactPacket { Id = "c4", Kind = ContactPacketKind.Company, FullName = "Acme", Status = PacketStatus.Archived }));
+			Context.AddRange(
+				Frame(new MatterPacket { Id = "m1", Subject = "Lease", ClientContact = new() { Id = "c1" } }),
+				Frame(new MatterPacket { Id = "m2", Description = " ", ClientContact = new() { Id = "c4" } }),
+				Frame(new MatterPacket { Id = "m3", Description = "Will" }));
+			await Context.SaveChangesAsync();
+		}
+
+		var Results = await FolderRun.RunAsync(Options, new AuditLocalizer(), Store, Log,
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<AuditAgent>()));
+
+		Assert.Empty(Log.Entries.Where(x => x.Error is not null).Select(x => x.Error!.Message));
+		var Checks = Assert.Single(Results.OfType<DataValidationReport>()).Checks;
+
+		// Names match once trimmed and upper-cased: two people share one, one has none.
+		var People = Assert.Single(Checks, x => x.Title == "Contact Names");
+		Assert.Equal([("Unnamed Contacts", 1L), ("Duplicate Contact Names", 2L), ("Singular Contact Names", 0L)], Segments(People));
+
+		var Clients = Assert.Single(Checks, x => x.Title == "Clients");
+		Assert.Equal([("Client", 2L), ("Non-Client", 2L)], Segments(Clients));
+
+		var Statuses = Assert.Single(Checks, x => x.Title == "Statuses" && x.Table == MigrationDbContextTables.MatterPacket);
+		Assert.Equal(3L, Statuses.Total);
+
+		var Texts = Assert.Single(Checks, x => x.Title == "Matter subjects and descriptions");
+		Assert.Equal([("No Subject or Description", 1L), ("Has a Subject or Description", 2L)], Segments(Texts));
+	}
+}
