@@ -89,13 +89,13 @@ partial class DocumentFileAgent : Agent<
 					var id = $"{User_when.Id}";
 
 					ContactPacket.ParsePersonName(
-						 fullName: User_when.Name,
-						 kind: out var kind,
-						 prefix: out var prefix,
-						 firstName: out var firstName,
-						 middleName: out var middleName,
-						 lastName: out var lastName,
-						 suffix: out var suffix);
+						 FullName: User_when.Name,
+						 Type: out var kind,
+						 Prefix: out var prefix,
+						 First: out var firstName,
+						 Middle: out var middleName,
+						 Last: out var lastName,
+						 Suffix: out var suffix);
 
 					var contact = new Frame<ContactPacket>
 					{
@@ -236,8 +236,8 @@ partial class DocumentFileAgent : Agent<
 						// A video with no download renditions is still emitted as a document, but
 						// marked NotFound instead of Pushed.
 						var documentStatus = Video_when.Download.EmptyIfNull().Any()
-							? PacketStatus.Pushed
-							: PacketStatus.NotFound;
+							? PacketStatus.Active
+							: PacketStatus.Deleted;
 
 						var document = new Frame<DocumentFilePacket>
 						{

@@ -154,8 +154,8 @@ internal class ApplicationAgent : Agent<ResponseJson, Include_Any>
                             Location = calendarEntry.Attributes?.Location ?? StringTable.GetString23(),
                             Date =
                             {
-                                From = dates.From,
-                                Till = dates.Till,
+                                From = dates.Start,
+                                Till = dates.End,
                             },
                         },
                         Source =
@@ -244,7 +244,7 @@ internal class ApplicationAgent : Agent<ResponseJson, Include_Any>
                                     Subject = subject ?? StringTable.GetString23(),
                                     Location = location,
                                     Value = value ?? StringTable.GetString23(),
-                                    Parent = PolymorphicIds.From(id, table: tableName),
+                                    Parent = PolymorphicIds.From(id, tableName),
                                 },
                             }
                             .CreateIfValid();
@@ -268,7 +268,7 @@ internal class ApplicationAgent : Agent<ResponseJson, Include_Any>
                                     Subject = subject ?? StringTable.GetString23(),
                                     Location = location,
                                     Value = value ?? StringTable.GetString23(),
-                                    Parent = PolymorphicIds.From(id, table: tableName),
+                                    Parent = PolymorphicIds.From(id, tableName),
                                 },
                             }
                             .CreateIfValid();
@@ -279,8 +279,8 @@ internal class ApplicationAgent : Agent<ResponseJson, Include_Any>
                     {
                         var addresses = new[]
                         {
-                            (StringTable.GetString26(), value: contact.Attributes?.Phone, AddressPacketLocation.Work, PhoneAddressPacketKind.Landline, DisplayOrder: 1),
-                            (StringTable.GetString27(), value: contact.Attributes?.Mobile, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Landline, DisplayOrder: 1),
+                            (StringTable.GetString26(), value: contact.Attributes?.Phone, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, DisplayOrder: 1),
+                            (StringTable.GetString27(), value: contact.Attributes?.Mobile, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Phone, DisplayOrder: 1),
                         };
                         foreach (var (subject, value, location, kind, DisplayOrder)  in addresses)
                         {
@@ -294,7 +294,7 @@ internal class ApplicationAgent : Agent<ResponseJson, Include_Any>
                                     Subject = subject ?? StringTable.GetString23(),
                                     Location = location,
                                     PhoneNumber = value ?? StringTable.GetString23(),
-                                    Parent = PolymorphicIds.From(id, table: tableName),
+                                    Parent = PolymorphicIds.From(id, tableName),
                                 },
                             }
                             .CreateIfValid();
@@ -327,7 +327,7 @@ internal class ApplicationAgent : Agent<ResponseJson, Include_Any>
                                     Subject = subject ?? StringTable.GetString23(),
                                     Alias = alias ?? StringTable.GetString23(),
                                     Platform = subject ?? StringTable.GetString23(),
-                                    Parent = PolymorphicIds.From(id, table: tableName),
+                                    Parent = PolymorphicIds.From(id, tableName),
                                 },
                             }
                             .CreateIfValid();

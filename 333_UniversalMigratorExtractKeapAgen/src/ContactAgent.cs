@@ -45,7 +45,7 @@ namespace UniversalMigrator.Extract.Keap.Agents
 						Original =
 						{
 								Id = packetId,
-								Kind = ContactPacketKind.Contact,
+								Kind = ContactPacketKind.Person,
 								FullName = new[] { Input.Given_Name, Input.Middle_Name, Input.Family_Name }
 										.WhereIsNotBlank()
 										.JoinSpace(),

@@ -85,7 +85,7 @@ internal class MatterAgent : Agent<OpportunityJson,
 					var	frame	= new Frame<TaskEntryPacket>();
 
 					frame.Original.Id			= task_entry_id;
-					frame.Original.Stage		= TaskEntryPacketStage.Open;
+					frame.Original.Stage		= TaskEntryPacketStage.Incomplete;
 					frame.Original.Description	= TextMember.FromText(Notes);
 
 					yield return FrameExtensions.Create<TaskEntryPacket>(frame);

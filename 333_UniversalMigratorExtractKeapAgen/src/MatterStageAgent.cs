@@ -18,7 +18,7 @@ internal class MatterStageAgent : Agent<StageJson, Include_MatterStage>
 		// type is.
 		string stage_id = $"{Input.Stage_Id}";
 
-		Frame<MatterStagePacket> packet = new()
+		Frame<MatterStagePacket> packet = new Frame<MatterStagePacket>()
 		{
 			Original =
 			{

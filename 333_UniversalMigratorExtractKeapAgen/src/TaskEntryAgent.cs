@@ -89,7 +89,7 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
 				Original =
 				{
 					Id = id,
-					Stage = Input.Completed ? TaskEntryPacketStage.Done : TaskEntryPacketStage.Todo,
+					Stage = Input.Completed ? TaskEntryPacketStage.Complete : TaskEntryPacketStage.Incomplete,
 					Subject = Input.Title ?? "",
 					Description = TextMember.FromText(Input.Description),
 					Due = { At = Input.Due_Date },

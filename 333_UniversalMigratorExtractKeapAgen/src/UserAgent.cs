@@ -11,7 +11,7 @@ namespace UniversalMigrator.Extract.Keap.Agents
     /// Turns each cached user into one storage frame, which always yields exactly one record per
     /// input, including invalid users.
     /// </summary>
-    internal class UserAgent : global::UniversalMigrator.Agents.Agent<UserJson, global::UniversalMigrator.Agents.Include_User>
+    internal class UserAgent : Agent<UserJson, global::UniversalMigrator.Agents.Include_User>
     {
         public required JsonCache<UserJson> Cache { protected get; init; }
 
@@ -25,7 +25,7 @@ namespace UniversalMigrator.Extract.Keap.Agents
 
             // Invalid source accounts are still emitted but marked Deleted, so the target keeps
             // the record instead of dropping it.
-            qbde_user.Original.Status = keap_user.Status == UserJsonStatus.Invalid ? PacketStatus.Deleted : PacketStatus.Active;
+            qbde_user.Original.Status = keap_user.Status == UserJsonStatus.Inactive ? PacketStatus.Deleted : PacketStatus.Active;
 
             qbde_user.Original.Id = id;
 

@@ -30,7 +30,7 @@ internal class CommunicationParticipatingContactAgent : Agent<CampaignRecipientJ
                 var Frame = new Frame<CommunicationParticipatingEntityPacket>();
 
                 Frame.Original.Id = Id;
-                Frame.Original.Role = CommunicationParticipatingPacketRole.Recipient;
+                Frame.Original.Role = CommunicationParticipatingPacketRole.To;
                 // Missing campaign or contact ids fall back to a fixed string table value, which
                 // keeps the link fields non-null.
                 Frame.Original.Communication.Id = Input.CampaignId ?? StringTable.GetString20();

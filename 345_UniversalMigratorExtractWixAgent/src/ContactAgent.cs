@@ -12,7 +12,7 @@ internal class ContactAgent
       UniversalMigrator.Agents.Include_Any
    >
 {
-   protected override IAsyncEnumerable<object>
+   protected override async IAsyncEnumerable<object>
    ConvertItemAsync(
       UniversalMigrator.Connectivity.Wix.ContactJson Input,
       UniversalMigrator.Agents.QueryExtractorInputContext InputContext
@@ -28,7 +28,7 @@ internal class ContactAgent
       // The second argument is passed when the switch gives no answer; here every record kind is
       // off unless it is switched on.
       if(
-         FlagOptions.IsEnabled( Input_: this.Include_Contact, false ) == true
+         FlagOptions.IsEnabled( this.Include_Contact, false ) == true
       )
       {
          string FirstName =
@@ -70,7 +70,7 @@ internal class ContactAgent
                Source =
                {
                   Content =
-                     Serialize( Input_: Input ),
+                     Serialize( Input ),
                },
             }
             .Create();
@@ -80,7 +80,7 @@ internal class ContactAgent
 
       if(
          FlagOptions.IsEnabled(
-            Input_: this.Include_ContactPhoneNumber,
+            this.Include_ContactPhoneNumber,
             false
          ) == true
       )
@@ -120,14 +120,14 @@ internal class ContactAgent
 
                      Kind =
                         UniversalMigrator.Storage.PhoneAddressPacketKinds.Parse(
-                           Input_: Subject
+                           Subject
                         ),
                      Subject =
                         Subject,
 
                      Location =
                         UniversalMigrator.Storage.AddressPacketLocations.Parse(
-                           Input_: Subject
+                           Subject
                         ),
 
                      IsPrimary =
@@ -141,7 +141,7 @@ internal class ContactAgent
 
                      Parent =
                         UniversalMigrator.Storage.PolymorphicIds.From(
-                           Value: ContactId,
+                           Id: ContactId,
                            Type: ContactPacketType
                         ),
                   },
@@ -150,7 +150,7 @@ internal class ContactAgent
                   {
                      Content =
                         Serialize< UniversalMigrator.Connectivity.Wix.PhoneAddressJson >(
-                           Input_: PhoneEntry
+                           PhoneEntry
                         ),
                   },
                }
@@ -162,7 +162,7 @@ internal class ContactAgent
 
       if(
          FlagOptions.IsEnabled(
-            Input_: this.Include_ContactEmailAddress,
+            this.Include_ContactEmailAddress,
             false
          ) == true
       )
@@ -202,7 +202,7 @@ internal class ContactAgent
 
                      Location =
                         UniversalMigrator.Storage.AddressPacketLocations.Parse(
-                           Input_: Subject
+                           Subject
                         ),
 
                      IsPrimary =
@@ -213,7 +213,7 @@ internal class ContactAgent
 
                      Parent =
                         UniversalMigrator.Storage.PolymorphicIds.From(
-                           Value: ContactId,
+                           Id: ContactId,
                            Type: ContactPacketType
                         ),
                   },
@@ -222,7 +222,7 @@ internal class ContactAgent
                   {
                      Content =
                         Serialize< UniversalMigrator.Connectivity.Wix.EmailAddressJson >(
-                           Input_: EmailEntry
+                           EmailEntry
                         ),
                   },
                }
@@ -234,7 +234,7 @@ internal class ContactAgent
 
       if(
          FlagOptions.IsEnabled(
-            Input_: this.Include_ContactPostalAddress,
+            this.Include_ContactPostalAddress,
             false
          ) == true
       )
@@ -299,7 +299,7 @@ internal class ContactAgent
 
                      Location =
                         UniversalMigrator.Storage.AddressPacketLocations.Parse(
-                           Input_: Subject
+                           Subject
                         ),
 
                      IsPrimary =
@@ -316,7 +316,7 @@ internal class ContactAgent
 
                      Parent =
                         UniversalMigrator.Storage.PolymorphicIds.From(
-                           Value: ContactId,
+                           Id: ContactId,
                            Type: ContactPacketType
                         ),
                   },
@@ -325,7 +325,7 @@ internal class ContactAgent
                   {
                      Content =
                         Serialize< UniversalMigrator.Connectivity.Wix.PostalAddressJson >(
-                           Input_: AddressEntry
+                           AddressEntry
                         ),
                   },
                }
@@ -340,7 +340,7 @@ internal class ContactAgent
 
       if(
          FlagOptions.IsEnabled(
-            Input_: this.Include_ContactCategoryParticipatingContact,
+            this.Include_ContactCategoryParticipatingContact,
             false
          ) == true
       )
@@ -399,7 +399,7 @@ internal class ContactAgent
       if(
          FlagOptions
          .IsEnabled(
-               Input_: this.Include_ContactCustomFieldValue,
+               this.Include_ContactCustomFieldValue,
                false
          ) == true
       )
@@ -437,7 +437,7 @@ internal class ContactAgent
 
                      Parent =
                         UniversalMigrator.Storage.PolymorphicIds.From(
-                           Value: ContactId,
+                           Id: ContactId,
                            Type: ContactPacketType
                         ),
 

@@ -3,7 +3,8 @@ namespace System.Text.Json;
 public static class ConfiguredJsonSerializers
 {
 	/// <summary>
-	/// The serializer used where a caller names none: System.Text.Json's own defaults.
+	/// The serializer used where a caller names none: System.Text.Json's own defaults, reading member names in
+	/// any case (services send "id" for Id).
 	/// </summary>
 	public static ConfiguredJsonSerializer Default { get; } = new DefaultJsonSerializer();
 
@@ -14,11 +15,11 @@ public static class ConfiguredJsonSerializers
 
 	private sealed class DefaultJsonSerializer : ConfiguredJsonSerializer
 	{
-		protected override JsonSerializerOptions GetOptions() => new();
+		protected override JsonSerializerOptions GetOptions() => new() { PropertyNameCaseInsensitive = true };
 	}
 
 	private sealed class NamedEnumsJsonSerializer : ConfiguredJsonSerializer
 	{
-		protected override JsonSerializerOptions GetOptions() => new() { Converters = { new Serialization.JsonStringEnumConverter() } };
+		protected override JsonSerializerOptions GetOptions() => new() { PropertyNameCaseInsensitive = true, Converters = { new Serialization.JsonStringEnumConverter() } };
 	}
 }

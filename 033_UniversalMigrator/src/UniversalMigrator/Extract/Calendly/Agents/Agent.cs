@@ -29,12 +29,12 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 	protected static string GetCustomFieldDefinitionPacketKind(EventCategoryJsonCustomFieldDefinitionFormat? Input)
 		=> Input switch
 		{
-			EventCategoryJsonCustomFieldDefinitionFormat.TextArea => CustomFieldDefinitionPacketKind.TextArea,
-			EventCategoryJsonCustomFieldDefinitionFormat.TextLine => CustomFieldDefinitionPacketKind.TextLine,
-			EventCategoryJsonCustomFieldDefinitionFormat.Checkbox => CustomFieldDefinitionPacketKind.TextLine,
-			EventCategoryJsonCustomFieldDefinitionFormat.Checkboxes => CustomFieldDefinitionPacketKind.CheckBoxList,
-			EventCategoryJsonCustomFieldDefinitionFormat.Dropdown => MigrationDbContextTables.CustomFieldPresetPacket,
-			EventCategoryJsonCustomFieldDefinitionFormat.Radios => MigrationDbContextTables.CustomFieldPresetPacket,
+			EventCategoryJsonCustomFieldDefinitionFormat.Text => CustomFieldDefinitionPacketKind.TextArea,
+			EventCategoryJsonCustomFieldDefinitionFormat.String => CustomFieldDefinitionPacketKind.TextLine,
+			EventCategoryJsonCustomFieldDefinitionFormat.Phone_Number => CustomFieldDefinitionPacketKind.TextLine,
+			EventCategoryJsonCustomFieldDefinitionFormat.Choices_Many => CustomFieldDefinitionPacketKind.CheckBoxList,
+			EventCategoryJsonCustomFieldDefinitionFormat.Select => MigrationDbContextTables.CustomFieldPresetPacket,
+			EventCategoryJsonCustomFieldDefinitionFormat.Choices_One => MigrationDbContextTables.CustomFieldPresetPacket,
 			_ => CustomFieldDefinitionPacketKind.TextLine,
 		};
 }

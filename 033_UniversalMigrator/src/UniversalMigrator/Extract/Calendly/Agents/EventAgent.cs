@@ -41,7 +41,7 @@ class EventAgent
 
         // The category link uses the event itself as participant. With no event type the category
         // id is an empty string, and CreateIfValid is left to reject that record.
-        if (Include_CalendarEntryCategoryParticipatingCalendarEntry.Is_Enabled(false))
+        if (Include_CalendarEntryCategoryParticipatingCalendarEntry.IsEnabled(false))
             yield return new Frame<CalendarEntryCategoryParticipatingEntityPacket>
                 {
                     Original =
@@ -60,11 +60,11 @@ class EventAgent
                 }
                 .CreateIfValid();
 
-        if (Include_CalendarEntry.Is_Enabled(false))
+        if (Include_CalendarEntry.IsEnabled(false))
         {
             // Only an explicit true marks the entry cancelled. Null and false both count as
             // active.
-            PacketStatus status = Input.Cancelled == true ? PacketStatus.Cancelled : PacketStatus.Active;
+            PacketStatus status = Input.Cancelled == true ? PacketStatus.Archived : PacketStatus.Active;
             // The location keeps only the non-blank parts among the plain location, the join URL
             // and the phone number, in that order, one per line. For example, a null location with
             // a URL and a phone gives two lines.
@@ -99,7 +99,7 @@ class EventAgent
                 .Create();
         }
 
-        if (Include_CalendarEntryParticipatingUser.Is_Enabled(false))
+        if (Include_CalendarEntryParticipatingUser.IsEnabled(false))
         {
             // Each staff member becomes its own participation record. Its id combines the entry
             // and user ids, so the same user on two entries stays distinct. A member with no Uuid
@@ -129,7 +129,7 @@ class EventAgent
 
         // The invitee's own Id is used as the record id as it is. A null Id gives an empty string,
         // which is left to CreateIfValid.
-        if (Include_CalendarEntryParticipatingEmailAddress.Is_Enabled(false) &&
+        if (Include_CalendarEntryParticipatingEmailAddress.IsEnabled(false) &&
             Input.Invitee is EventJsonInvitee invitee)
         {
             yield return new Frame<CalendarEntryParticipatingEmailAddressPacket>
@@ -151,7 +151,7 @@ class EventAgent
                 .CreateIfValid();
         }
 
-        if (Include_CalendarEntryParticipatingEmailAddress.Is_Enabled(false) &&
+        if (Include_CalendarEntryParticipatingEmailAddress.IsEnabled(false) &&
             Input.Event_Guest_Emails.EmptyIfNull().ToHashSet(StringComparer.InvariantCultureIgnoreCase) is { } guest_emails)
             foreach (string guest_email in guest_emails)
                 yield return new Frame<CalendarEntryParticipatingEmailAddressPacket>
@@ -171,7 +171,7 @@ class EventAgent
                     }
                     .CreateIfValid();
 
-        if (Include_CalendarEntryCustomFieldValue.Is_Enabled(false))
+        if (Include_CalendarEntryCustomFieldValue.IsEnabled(false))
         {
             ILookup<string, CustomFieldDefinitionJson> eventTypeCustomFieldsByName = (Input.Event_Type?.Custom_Fields).EmptyIfNull().ToLookup(x => x.Name);
             foreach (EventJsonField jsonField in (Input.Invitee?.Event_Fields).EmptyIfNull())

@@ -62,7 +62,7 @@ internal class EventCategoryAgent : Agent<EventCategoryJson, Include_Any>
                 {
                     Original =
                     {
-                        Status = CustomField.Enabled ? PacketStatus.Imported : PacketStatus.Custom,
+                        Status = CustomField.Enabled ? PacketStatus.Active : PacketStatus.Archived,
                         Id = customFieldDefinitionId,
                         Kind = customFieldDefinitionKind,
                         DisplayOrder = CustomField.Position,

@@ -19,7 +19,7 @@ class RoutingFormInstanceAgent : Agent<RoutingFormInstanceSummaryJson, Include_A
 		RoutingFormInstanceJson? RoutingFormInstance = null;
 
 		if (ApiClients.DefaultClient is { } Client && Group.Booked)
-			RoutingFormInstance = await Client.RoutingFormInstances(Group.RoutingFormId).GetAsync(Group.Id).DefaultAwait();
+			RoutingFormInstance = await Client.RoutingFormInstances(Group.RoutingFormId).GetAsync(Group.Id, default).DefaultAwait();
 		var PacketId = new[] { RoutingFormInstance?.Event?.Uuid, $"{Group.Id}" }.WhereIsNotBlank().Coalesce();
 
 		string CalendarEntryCategoryParticipatingCalendarEntryName = MigrationDbContextTables.CalendarEntryPacket;
@@ -44,7 +44,7 @@ class RoutingFormInstanceAgent : Agent<RoutingFormInstanceSummaryJson, Include_A
 				{
 					Original =
 					{
-						Status = PacketStatus.Incomplete,
+						Status = PacketStatus.Prospective,
 						Id = PacketId,
 						Subject = RoutingForm?.Name ?? "",
 						Created = { At = Group.Created_At }

@@ -1,5 +1,8 @@
 namespace UniversalMigrator.Extract.Calendly.Agents;
 
+// The agents' string table is Support.StringDecoder; this agent names it under CalendarFields.
+using CalendarFields = Support;
+
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 

@@ -32,11 +32,11 @@ namespace UniversalMigrator.Extract.Cvent.Agents
 			var fieldDefinitions = new[]
 			{
 				// Contact
-				(PacketStatus.Imported, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Job_Title, CustomFieldDefinitionPacketKind.TextLine),
-				(PacketStatus.Imported, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Employer_Name, CustomFieldDefinitionPacketKind.TextLine),
-				(PacketStatus.Imported, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Pronouns, CustomFieldDefinitionPacketKind.TextLine),
-				(PacketStatus.Imported, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Biography, CustomFieldDefinitionPacketKind.TextArea),
-				(PacketStatus.Imported, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Headline, CustomFieldDefinitionPacketKind.TextLine),
+				(PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Job_Title, CustomFieldDefinitionPacketKind.TextLine),
+				(PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Employer_Name, CustomFieldDefinitionPacketKind.TextLine),
+				(PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Pronouns, CustomFieldDefinitionPacketKind.TextLine),
+				(PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Biography, CustomFieldDefinitionPacketKind.TextArea),
+				(PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Headline, CustomFieldDefinitionPacketKind.TextLine),
 			};
 
 			foreach (var (status, parent, subject, kind) in fieldDefinitions)

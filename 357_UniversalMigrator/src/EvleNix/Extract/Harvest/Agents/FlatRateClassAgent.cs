@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using EvleNix.Agents;
-using EvleNix.Connectivity.Harvest;
-using EvleNix.Storage;
-using EvleNix.Common.Harvest.Agents;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.Harvest;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Common.Harvest.Agents;
 
-namespace EvleNix.Extract.Harvest.Agents;
+namespace UniversalMigrator.Extract.Harvest.Agents;
 
 internal class FlatRateClassAgent : Agent<IGrouping<decimal, ProjectJson>, Include_Any>
 {

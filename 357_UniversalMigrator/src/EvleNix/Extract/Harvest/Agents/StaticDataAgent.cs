@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using EvleNix.Agents;
-using EvleNix.Connectivity.Harvest;
-using EvleNix.Storage;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.Harvest;
+using UniversalMigrator.Storage;
 
-namespace EvleNix.Extract.Harvest.Agents;
+namespace UniversalMigrator.Extract.Harvest.Agents;
 
 internal class StaticDataAgent : Agent<object, Include_Any>
 {

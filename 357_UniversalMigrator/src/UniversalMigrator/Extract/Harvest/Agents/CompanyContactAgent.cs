@@ -26,7 +26,7 @@ internal class CompanyContactAgent
 				Original = {
 					Status = ActiveStatus(Input),
 					Id = CompanyId,
-					Kind = ContactPacketKind.Corporation,
+					Kind = ContactPacketKind.Company,
 					FullName = Input.Name ?? NeverEmptyOptions.DefaultValue,
 					Created = { At = Input.Created_At },
 					Updated = { At = Input.Updated_At },
@@ -44,7 +44,7 @@ internal class CompanyContactAgent
 				Table,
 				CompanyId,
 				NeverEmptyOptions.DefaultValue,
-				AddressPacketLocation.Office,
+				AddressPacketLocation.Work,
 				0,
 				Input.Address
 			);

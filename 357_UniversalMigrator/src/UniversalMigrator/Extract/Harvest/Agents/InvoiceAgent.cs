@@ -35,7 +35,7 @@ internal class InvoiceAgent : Agent<InvoiceJson, Include_Any>
         // Each record kind is gated by its own flag, defaulting to off when the flag is not set.
         if (FlagOptions.IsEnabled(Include_ArInvoice, false))
         {
-            yield return await new Frame<ArInvoicePacket>
+            yield return new Frame<ArInvoicePacket>
             {
                 Original =
                 {
@@ -88,7 +88,7 @@ internal class InvoiceAgent : Agent<InvoiceJson, Include_Any>
         {
             // CreateIfValid rather than Create, so an invoice whose client id does not resolve can
             // yield no link instead of failing.
-            yield return await new Frame<ArInvoiceRelatedEntityPacket>
+            yield return new Frame<ArInvoiceRelatedEntityPacket>
             {
                 Original =
                 {
@@ -118,7 +118,7 @@ internal class InvoiceAgent : Agent<InvoiceJson, Include_Any>
                 var stringId = $"{matterId}";
                 var tableName = MigrationDbContextTables.MatterPacket;
 
-                yield return await new Frame<ArInvoiceRelatedEntityPacket>
+                yield return new Frame<ArInvoiceRelatedEntityPacket>
                 {
                     Original =
                     {

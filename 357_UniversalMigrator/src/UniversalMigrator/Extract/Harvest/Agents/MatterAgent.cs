@@ -17,7 +17,7 @@ internal class MatterAgent : Agent<ProjectJson, Include_Any>
 
         if (FlagOptions.IsEnabled(Include_Matter, false))
         {
-            yield return await new Frame<MatterPacket>
+            yield return new Frame<MatterPacket>
             {
                 Original =
                 {

@@ -32,7 +32,7 @@ internal class PersonContactAgent: Agent<PersonJson, Include_Any> {
 
         if (FlagOptions.IsEnabled(Include_ContactEmailAddress)) {
             foreach (var (Suffix, Location, Format, SubOrder) in new[] {
-                ("Email", AddressPacketLocation.Office, Input.Email, 0)
+                ("Email", AddressPacketLocation.Work, Input.Email, 0)
             }) {
                 var Email = new Frame<EmailAddressPacket> {
 
@@ -48,9 +48,9 @@ internal class PersonContactAgent: Agent<PersonJson, Include_Any> {
 
         if (FlagOptions.IsEnabled(Include_ContactPhoneNumber)) {
             foreach (var (Suffix, Location, Kind, SubOrder, Format) in new[] {
-                ("PhoneOffice", AddressPacketLocation.Office, PhoneAddressPacketKind.Plain, 0, Input.Phone_Office),
-                ("PhoneCell", AddressPacketLocation.Mobile, PhoneAddressPacketKind.Plain, 0, Input.Phone_Mobile),
-                ("PhoneFax", AddressPacketLocation.Office, PhoneAddressPacketKind.Fax, 0, Input.Fax)
+                ("PhoneOffice", AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, 0, Input.Phone_Office),
+                ("PhoneCell", AddressPacketLocation.Mobile, PhoneAddressPacketKind.Phone, 0, Input.Phone_Mobile),
+                ("PhoneFax", AddressPacketLocation.Work, PhoneAddressPacketKind.Fax, 0, Input.Fax)
             }) {
                 var Phone_ = new Frame<PhoneAddressPacket> {
 

@@ -20,7 +20,7 @@ internal class TimeActivityAgent : Agent<TimeActivityJson, Include_Any>
 
         // A draft invoice replaces its id with the not-ready status, so the entry is treated as
         // not yet billed.
-        if (Invoices.ById.TryGetValue(Input.Invoice?.Id, null)?.State == InvoiceJsonState.Draft)
+        if (Invoices.ById.TryGetValue(Input.Invoice?.Id)?.State == InvoiceJsonState.Draft)
             billingStatus = BillingStatuses.NotReady;
 
         string trackingId = $"{Input.Id}";
