@@ -45,6 +45,7 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             .Include(UniversalMigrator.Extract.Worldox.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Zoho.WorkDrive.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Box.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Inject.CenterBase.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Folder.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Utilities.Monitor.BackupProgress.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Utilities.Monitor.RestoreProgress.Wpf.Plugin.Register)

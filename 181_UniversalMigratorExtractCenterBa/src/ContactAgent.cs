@@ -135,9 +135,9 @@ internal class ContactAgent : DefinitionAgentBase<Include_Any>
                         case 1:
                             UserPacket.ParseName(
                                 Names.Length == 0 ? Name_Full : Names.Coalesce(),
-                                ref Name_First,
-                                ref Name_Middle,
-                                ref Name_Last);
+                                out Name_First,
+                                out Name_Middle,
+                                out Name_Last);
                             break;
                     }
                 }

@@ -46,7 +46,7 @@ internal abstract class DefinitionAgentBase<TOptions> : Agent<ObjectInstanceJson
         return PacketType;
     }
 
-    protected async IAsyncEnumerable<ObjectInstanceJson> ExtractItemsAsync(ResolvedObjectDefinition Definition, ImmutableDictionary<string, FieldDefinitionJson>? DefinitionFields, ResolvedPostalAddressDefinitionCache PostalAddressDefinition, FieldDefinitionJson[] Include, [EnumeratorCancellation] CancellationToken Token )
+    protected async IAsyncEnumerable<ObjectInstanceJson> ExtractItemsAsync(ResolvedObjectDefinition Definition, ImmutableDictionary<string, FieldDefinitionJson>? DefinitionFields, ResolvedPostalAddressDefinitionCache PostalAddressDefinition = null, FieldDefinitionJson[] Include = null, [EnumeratorCancellation] CancellationToken Token = default)
     {
         List<FieldDefinitionJson> Fields = new();
         List<FieldDefinitionJson> DefaultFields;

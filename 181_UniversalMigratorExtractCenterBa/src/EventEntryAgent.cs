@@ -35,7 +35,7 @@ class EventEntryAgent : DefinitionAgentBase<Include_Any>
 	protected override int? Maximum_Concurrent_Items() => AgentConcurrency.WebRequests;
 
 	protected override IAsyncEnumerable<ObjectInstanceJson> GetItemsAsync(CancellationToken Token) =>
-		ExtractItemsAsync(Definition.Value, Definition.Fields, ct: Token);
+		ExtractItemsAsync(Definition.Value, Definition.Fields, Token: Token);
 
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(ObjectInstanceJson Input, AgentContext InputContext)
 	{

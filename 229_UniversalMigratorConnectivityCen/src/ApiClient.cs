@@ -8,7 +8,7 @@ using System.Text.Json;
 
 namespace UniversalMigrator.Connectivity.CenterBase
 {
-    public class ApiClient : DisplayClass
+    public partial class ApiClient : DisplayClass
     {
         public Shard Shard { get; }
         public ApiClientToken AccessToken { get; }
@@ -99,7 +99,7 @@ namespace UniversalMigrator.Connectivity.CenterBase
         }
 
 
-        public async Task<HttpResponseMessage> GetResponseAsync(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, string Uri, IEnumerable<KeyValuePair<string, string>> FormParams, IHttpRequestMessageBuilder Request, CancellationToken Token = default)
+        public async Task<HttpResponseMessage> GetResponseAsync(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, string Uri, IEnumerable<KeyValuePair<string, string>> FormParams = null, IHttpRequestMessageBuilder Request = null, CancellationToken Token = default)
         {
             // A null request means a plain GET that already carries the session cookie.
             Request ??= HttpRequestMessageBuilder
@@ -133,7 +133,7 @@ namespace UniversalMigrator.Connectivity.CenterBase
                 .Deserialize<T>(Content);
         }
 
-        public async Task<T> GetJsonAsync<T>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, string Uri, IEnumerable<KeyValuePair<string, string>> FormParams, IHttpRequestMessageBuilder Request, CancellationToken Token = default)
+        public async Task<T> GetJsonAsync<T>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, string Uri, IEnumerable<KeyValuePair<string, string>> FormParams = null, IHttpRequestMessageBuilder Request = null, CancellationToken Token = default)
         {
             var Result = await GetResponseAsync(Sender, Uri, FormParams, Request, Token);
             return await AcceptJsonAsync<T>(Result, Token);
@@ -143,7 +143,7 @@ namespace UniversalMigrator.Connectivity.CenterBase
         /// Returns an empty array, not null, when the body is JSON null or anything other than an
         /// array, such as an error object.
         /// </summary>
-        public async Task<ImmutableArray<T>> GetListAsync<T>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, string Uri, IEnumerable<KeyValuePair<string, string>> FormParams, IHttpRequestMessageBuilder Request, CancellationToken Token = default)
+        public async Task<ImmutableArray<T>> GetListAsync<T>(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, string Uri, IEnumerable<KeyValuePair<string, string>> FormParams = null, IHttpRequestMessageBuilder Request = null, CancellationToken Token = default)
         {
             ImmutableArray<T> Return = [];
             var Json = await GetJsonAsync<JsonDocument>(Sender, Uri, FormParams, Request, Token);

@@ -88,7 +88,34 @@ public enum FieldDefinitionDataType
     /// <summary>
     /// Represents a scheduled users field data type.
     /// </summary>
-    ScheduledUsers = 16
+    ScheduledUsers = 16,
+
+    // The data type names the agents read, beside the names above: the same types under the
+    // names the service sends for them (enums travel as their names), and the types only those
+    // names cover.
+    TextLine = Text,
+    TextBlock = Memo,
+    Boolean = YesNo,
+    Decimal = Numeric,
+    PostalAddress = Address,
+    Postal = Address,
+    Email = EmailAddress,
+    Email_Address = EmailAddress,
+    Phone = PhoneNumber,
+    Phone_Number = PhoneNumber,
+    Web = Url,
+    WebAddress = Url,
+    WebSite = Url,
+    Web_Address = Url,
+    Number = 17,
+    SingleSelect = 18,
+    MultiSelect = 19,
+    LookupSingleSelect = 20,
+    ParentIds = 21,
+    PncActive = 22,
+    PncDate = 23,
+    PncStatus = 24,
+    PncType = 25
 }
 
 /// <summary>
@@ -115,6 +142,7 @@ public enum RecordStatus
 /// <summary>
 /// Represents the type of a file system entry.
 /// </summary>
+[JsonConverter(typeof(JsonStringEnumConverter))]
 public enum FileSystemEntryJsonType
 {
     /// <summary>

@@ -38,7 +38,7 @@ public class CommunicationEndpoint
 				("synchronous", "true"),
 			});
 
-		DownloadResponseJson? resJson = await ApiClient.GetJsonAsync<DownloadResponseJson>(ApiClient.DefaultSender, uri, cancellationToken: Token).DefaultAwait();
+		DownloadResponseJson? resJson = await ApiClient.GetJsonAsync<DownloadResponseJson>(ApiClient.DefaultSender, uri, Token: Token).DefaultAwait();
 		if (resJson?.Success == true
 		    && resJson?.Url is string url
 		    && url.IsNotBlank()
@@ -70,7 +70,7 @@ public class CommunicationEndpoint
 		{
 			// The link is resolved against the shard's API host.
 			string uri = ApiClient.Shard.ApiHost.AbsoluteUri(url);
-			ret = await (await ApiClient.GetResponseAsync(ApiClient.BlobSender, uri, cancellationToken: Token).DefaultAwait())
+			ret = await (await ApiClient.GetResponseAsync(ApiClient.BlobSender, uri, Token: Token).DefaultAwait())
 				.ReadSuccessAsTemporaryFileAsync(Token).DefaultAwait();
 		}
 		return ret;

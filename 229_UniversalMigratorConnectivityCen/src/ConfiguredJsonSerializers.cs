@@ -26,5 +26,16 @@ namespace UniversalMigrator.Connectivity.CenterBase
 		/// One shared instance, so every caller uses the same options.
 		/// </summary>
 		public static ConfiguredJsonSerializer Default { get; } = CustomJsonSerializer.Instance;
+
+		/// <summary>
+		/// The names the service's JSON uses, e.g. snake_case ids.
+		/// </summary>
+		public static class Naming
+		{
+			/// <summary>
+			/// "ContactCategory_Contact" gives "contact_category_contact".
+			/// </summary>
+			public static string ToSnakeCase(string Name) => JsonNamingPolicy.SnakeCaseLower.ConvertName(Name);
+		}
 	}
 }

@@ -35,7 +35,7 @@ public class FieldDefinitionEndpoint
 		return await ApiClient.GetListAsync<FieldDefinitionJson>(
 			ApiClient.DefaultSender,
 			uri,
-			cancellationToken: Token
+			Token: Token
 		).DefaultAwait();
 	}
 }

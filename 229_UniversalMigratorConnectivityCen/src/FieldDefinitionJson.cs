@@ -14,7 +14,7 @@ public record FieldDefinitionJson : JsonBase, IHasId<string>
 
     public object? DisplayValue { get; init; } = null;
 
-    public FieldDefinitionDataType DataType { get; init; } = FieldDefinitionDataType.text;
+    public FieldDefinitionDataType DataType { get; init; } = FieldDefinitionDataType.Text;
 
     public bool CanEdit { get; init; } = false;
 

@@ -2,9 +2,6 @@ using System.Text.Json.Serialization;
 
 namespace UniversalMigrator.Connectivity.CenterBase;
 
-[JsonConverter(typeof(JsonStringEnumConverter))]
-public enum FileSystemEntryJsonType { Unknown, Folder, Email, Attachment }
-
 public static class FileSystemEntryJsonExtensions
 {
 	/// <summary>

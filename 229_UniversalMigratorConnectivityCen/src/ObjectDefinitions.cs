@@ -340,7 +340,7 @@ public record ResolvedObjectDefinition<TFieldSet> : ResolvedObjectDefinition
 /// touched. Some property names do not match their sources: PracticeAreas reads the practice-area
 /// category definition, and MatterParticipatingContacts reads the participating-contact definition.
 /// </summary>
-public static class ProtectedObjectDefinitionNames
+public static partial class ProtectedObjectDefinitionNames
 {
 	/// <summary>
 	/// The values come from the definitions rather than being written out here, so renaming a

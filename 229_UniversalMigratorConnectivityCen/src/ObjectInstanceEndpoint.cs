@@ -40,7 +40,7 @@ public class ObjectInstanceEndpoint : Endpoint
         Query               ??= SearchFilters.AllRecords(ObjectDefinitionId);
         var url             = ApiClient.Shard.ApiHost.AbsoluteUri("api/v1/objectinstances/queries/executequery");
         var request         = ApiClient.HttpRequestMessageBuilder.HttpPost().JsonContent(Query);
-        var x               = await ApiClient.GetJsonAsync<QueryResultsJson>(ApiClient.DefaultSender, url, Builder: request, Token: Token);
+        var x               = await ApiClient.GetJsonAsync<QueryResultsJson>(ApiClient.DefaultSender, url, Request: request, Token: Token);
         ResultSetJson? ret  = null;
         // A result set with zero hits is reported as null, the same as no response, so callers
         // cannot tell an empty query from a failed one.
@@ -263,7 +263,7 @@ public class ObjectInstanceEndpoint : Endpoint
         {
             var url         = ApiClient.Shard.ApiHost.AbsoluteUri("api/v1/objectinstances/instance/editinstancedata", ("objectInstanceId", Id ?? String.Empty));
             var req         = ApiClient.HttpRequestMessageBuilder.HttpGet();
-            ret             = await (await ApiClient.GetResponseAsync(ApiClient.DefaultSender, url, Builder: req, Token: Token)).Content.ReadAsStringAsync(Token);
+            ret             = await (await ApiClient.GetResponseAsync(ApiClient.DefaultSender, url, Request: req, Token: Token)).Content.ReadAsStringAsync(Token);
         }
         return ret;
     }

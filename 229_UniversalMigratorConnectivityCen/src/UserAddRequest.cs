@@ -5,7 +5,9 @@ namespace UniversalMigrator.Connectivity.CenterBase;
 /// <summary>
 /// Describes a user to add; every unset field keeps the default value given below.
 /// </summary>
-public record UserAddRequest : JsonBase
+// Written as the rows of the user import (UserEndpoint.AddAsync), its own columns only.
+[CsvHelper.CsvRecord, CsvHelper.CsvIgnoreBase]
+public partial record UserAddRequest : JsonBase
 {
 	public string FirstName { get; init; } = a.bd.zo();
 

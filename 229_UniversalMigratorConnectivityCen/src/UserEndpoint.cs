@@ -65,7 +65,7 @@ public class UserEndpoint : Endpoint
         IHttpRequestMessageBuilder bld = ApiClient.HttpRequestMessageBuilder.HttpPost().MultiPartContent(x =>
         {
             // The file name is the API host plus today's UTC date, e.g. "<host>-2024-05-01.csv".
-            x.Add(new StringContent(Content, null, "text/csv"), "users_file_upload", $"{ApiClient!.Shard!.ApiHost.AbsoluteUri().GetUri()}-{TimeProvider.System.GetUtcNow():yyyy-MM-dd}.csv");
+            x.Add(new StringContent(Content, null, "text/csv"), "users_file_upload", $"{ApiClient!.Shard!.ApiHost.HostName}-{TimeProvider.System.GetUtcNow():yyyy-MM-dd}.csv");
         });
         string uri = ApiClient!.Shard!.ApiHost.AbsoluteUri("/api/admin/data-io/userimport-v2/upload");
         return await ApiClient.GetJsonAsync<UploadUserCsvResponseJson>(ApiClient.DefaultSender, uri, null, bld, Token);

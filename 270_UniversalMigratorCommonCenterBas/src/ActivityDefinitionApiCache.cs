@@ -30,7 +30,7 @@ namespace UniversalMigrator.Common.CenterBase
         protected override string[] Field_Subject_Labels()
         {
             // The event-entry Subject label is listed ahead of the labels the base class supplies.
-            var list = new List<string> { nameof(DefaultEventEntryFieldSet.Subject) };
+            var list = new List<string> { "Subject" };
             list.Add(base.Field_Subject_Labels());
 
 			return list.ToArray();
@@ -50,7 +50,7 @@ namespace UniversalMigrator.Common.CenterBase
             Field_MatterId = Values.FindField(def, x => x.MatterId);
             Field_Location = Field_Location ?? Values.FindField(def, x => x.Location);
             // All-day flag is matched by its label rather than through the object definition.
-            Field_AllDayEvent = Field_AllDayEvent ?? Values.WhereLabel(nameof(DefaultEventEntryFieldSet.AllDayEvent)).FirstOrDefault();
+            Field_AllDayEvent = Field_AllDayEvent ?? Values.WhereLabel("AllDayEvent").FirstOrDefault();
             Field_Completion_Date = Field_Completion_Date ?? Values.FindField(def, x => x.Completion_Date);
             Field_Completion_Status = Field_Completion_Status ?? Values.FindField(def, x => x.Completion_Status);
             Field_Due_At = Field_Due_At ?? Values.FindField(def, x => x.Date_Due);

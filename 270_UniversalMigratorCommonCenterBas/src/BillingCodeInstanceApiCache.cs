@@ -24,11 +24,11 @@ namespace UniversalMigrator.Common.CenterBase
 
             // Each lookup keeps the first instance whose name text equals the default name; when
             // none matches, the property stays null, so callers must check before use.
-            TimeEntry = Value.Where(x => x.Name.AsText().Equals(DefaultBillingCodes.TimeEntry)).FirstOrDefault();
+            TimeEntry = Values.Where(x => x.Name.AsText().Equals(DefaultBillingCodes.TimeEntry)).FirstOrDefault();
 
-            HardCost = Value.Where(x => x.Name.AsText().Equals(DefaultBillingCodes.HardCost)).FirstOrDefault();
+            HardCost = Values.Where(x => x.Name.AsText().Equals(DefaultBillingCodes.HardCost)).FirstOrDefault();
 
-            SoftCost = Value.Where(x => x.Name.AsText().Equals(DefaultBillingCodes.SoftCost)).FirstOrDefault();
+            SoftCost = Values.Where(x => x.Name.AsText().Equals(DefaultBillingCodes.SoftCost)).FirstOrDefault();
         }
     }
 }

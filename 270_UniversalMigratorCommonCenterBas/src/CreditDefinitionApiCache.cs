@@ -20,6 +20,11 @@ namespace UniversalMigrator.Common.CenterBase
         public OptionDefinitionJson Field_Type_WriteOff { get; private set; }
 
         /// <summary>
+        /// The type written on a credit that only logs an adjustment of an invoice's balance.
+        /// </summary>
+        public static string Field_Name_Log { get; } = "Log";
+
+        /// <summary>
         /// Every credit field is matched by label, so a renamed label leaves that property null.
         /// </summary>
         protected override void InitializeFields()

@@ -39,7 +39,7 @@ namespace UniversalMigrator.Common.CenterBase
         public FieldDefinitionJson? Field_Created_By { get; private set; } = null!;
         public FieldDefinitionJson? Field_Owner { get; private set; } = null!;
         public FieldDefinitionJson? Field_LegacyId { get; private set; } = null!;
-        public ImmutableArray<FieldDefinitionJson> Fields => Values;
+        public ImmutableArray<FieldDefinitionJson> Fields => Values.ToImmutableArray();
         /// <summary>
         /// Overrides may add labels; an empty array means the field is never found.
         /// </summary>

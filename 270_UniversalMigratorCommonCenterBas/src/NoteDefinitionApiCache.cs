@@ -32,7 +32,7 @@ namespace UniversalMigrator.Common.CenterBase
             if (Field_MatterId == null)
             {
                 Field_MatterId
-                    = Value.FindField(DefaultObjectDefinitions.Note, x => x.MatterId);
+                    = Values.FindField(DefaultObjectDefinitions.Note, x => x.MatterId);
             }
         }
 

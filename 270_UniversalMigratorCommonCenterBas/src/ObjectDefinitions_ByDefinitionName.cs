@@ -10,7 +10,7 @@ public class ObjectDefinitions_ByDefinitionName : AsyncDictionary<string, long, 
 	public required ObjectDefinitions Cache { protected get; init; }
 
 
-	protected override IEqualityComparer<string> GetIdComparer()
+	protected override IEqualityComparer<string> GetIdsComparer()
 	{
 		// Names match regardless of case, e.g. "Patients" and "PATIENTS" find the same id.
 		return StringComparer.InvariantCultureIgnoreCase;

@@ -30,11 +30,7 @@ namespace UniversalMigrator.Inject.CenterBase.Wpf
 
         }
 
-        /// <summary>
-        /// Nothing in this class assigns this field; Authorization returns whatever the field
-        /// holds.
-        /// </summary>
-        private UniversalMigrator.Connectivity.CenterBase.Wpf.LoginDataModel v;
+        private UniversalMigrator.Connectivity.CenterBase.Wpf.LoginDataModel v = new();
 
         public UniversalMigrator.Connectivity.CenterBase.Wpf.LoginDataModel Authorization
         {

@@ -25,9 +25,9 @@ public class CommunicationPacket : Packet, ISubject, IKind<string>
 		var Body = this.Body.GetText();
 
 		// Body is read first so the subject fallback can summarize the same text that is returned.
-		var Subject = this.Subject_Computed(
+		var Subject = this.Subject_Computed([
 			x => x.Subject_Computed(),
-			x => Body.GetOneLineDescription());
+			x => Body.GetOneLineDescription()]);
 
 		return (
 			Subject,

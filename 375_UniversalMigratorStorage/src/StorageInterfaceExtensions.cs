@@ -99,7 +99,7 @@ public static class StorageInterfaceExtensions
         return Output;
     }
 
-    public static string Subject_Computed<T>(this T This, params IEnumerable<Func<T, string>> Values)
+    public static string Subject_Computed<T>(this T This, IEnumerable<Func<T, string>> Values)
         => Subject_Computed(Values.Select<Func<T, string>, Func<string>>(Value => () => Value(This)));
 
     /// <summary>

@@ -22,7 +22,7 @@ public class AccessTokenAuthenticationAgent : AuthenticationAgentBase<ApiClientT
     protected override async Task<ApiClient?> GetClientAsync(ApiClientToken Context, CancellationToken Token) =>
         await ApiClient.FromAccessTokenAsync(
             Shard: Authorization_Shard.TryGetValue(),
-            AccessToken: Context,
+            ApiToken: Context,
             Token);
 
     #endregion Overridden Methods

@@ -58,7 +58,7 @@ public class AuthenticationBrowser : AuthenticationBrowser<ApiClient>
                     if (Goal.AccessToken != null && Goal.Shard != null)
                         ret = await ApiClient.FromAccessTokenAsync(
                             Shard: Goal.Shard,
-                            AccessToken: Goal.AccessToken,
+                            ApiToken: Goal.AccessToken,
                             Token);
         }
         catch(Exception tp)

@@ -96,7 +96,7 @@ internal class ContactAgent : Agent<ContactPacket, string, Include_Contact>
 
         if (Field.Label.AsText().Contains(LabelKeywords.Bill()))
             Result = Values
-                .GetConsumingEnumerableFirst(x => x.Final.Location == AddressPacketLocation.Bill)
+                .GetConsumingEnumerableFirst(x => x.Final.Location == AddressPacketLocation.Billing)
                 .FirstOrDefault();
 
         return Result;
@@ -176,7 +176,7 @@ internal class ContactAgent : Agent<ContactPacket, string, Include_Contact>
 
     protected CommandBuilder PostalCommands(string Id, IEnumerable<FieldDefinitionJson> FieldList)
     {
-        Dictionary<FieldDefinitionJson, Frame<PostalAddressPacket>?> Frames = GetMapping(Id, PostalRows.Value_To_Rows, FieldList,
+        Dictionary<FieldDefinitionJson, Frame<PostalAddressPacket>?> Frames = GetMapping<PostalAddressPacket>(Id, PostalRows.Value_To_Rows, FieldList,
             values =>
             [
                 .. values
@@ -206,7 +206,7 @@ internal class ContactAgent : Agent<ContactPacket, string, Include_Contact>
 
     protected CommandBuilder EmailCommands(string Id, IEnumerable<FieldDefinitionJson> FieldList)
     {
-        Dictionary<FieldDefinitionJson, Frame<EmailAddressPacket>?> Frames = GetMapping(Id, EmailRows.Value_To_Rows, FieldList,
+        Dictionary<FieldDefinitionJson, Frame<EmailAddressPacket>?> Frames = GetMapping<EmailAddressPacket>(Id, EmailRows.Value_To_Rows, FieldList,
             values =>
             [
                 .. values
@@ -226,7 +226,7 @@ internal class ContactAgent : Agent<ContactPacket, string, Include_Contact>
 
     protected CommandBuilder WebCommands(string Id, IEnumerable<FieldDefinitionJson> FieldList)
     {
-        Dictionary<FieldDefinitionJson, Frame<WebAddressPacket>?> Frames = GetMapping(Id, WebRows.Value_To_Rows, FieldList,
+        Dictionary<FieldDefinitionJson, Frame<WebAddressPacket>?> Frames = GetMapping<WebAddressPacket>(Id, WebRows.Value_To_Rows, FieldList,
             values =>
             [
                 .. values
@@ -248,7 +248,7 @@ internal class ContactAgent : Agent<ContactPacket, string, Include_Contact>
     {
         // Kind is sorted between location and display order, so numbers of the same kind stay
         // together within one location before the fallback pass picks from them.
-        Dictionary<FieldDefinitionJson, Frame<PhoneAddressPacket>?> Frames = GetMapping(Id, PhoneRows.Value_To_Rows, FieldList,
+        Dictionary<FieldDefinitionJson, Frame<PhoneAddressPacket>?> Frames = GetMapping<PhoneAddressPacket>(Id, PhoneRows.Value_To_Rows, FieldList,
             values =>
             [
                 .. values

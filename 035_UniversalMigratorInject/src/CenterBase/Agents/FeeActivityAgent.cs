@@ -51,7 +51,7 @@ internal class FeeActivityAgent : Agent<FeeActivityPacket, string, Include_FeeAc
             if (NonBillable)
                 TotalExpected = 0m;
 
-            CommandBuilder CommandBuilder = new()
+            CommandBuilder CommandBuilder = new CommandBuilder()
             {
                 { Model.Field_Matter, MatterId },
                 { Model.Field_User, UserId },

@@ -49,7 +49,7 @@ internal class InvoiceAgent : Agent<ArInvoicePacket, string, Include_ArInvoice>
             // unknown minimum, so it is never empty.
             DateTimeOffset IssuedAt = Input.Final.Created_At_Computed() ?? Input.Final.Due.At ?? DateTimeOffsets.UnknownMin;
 
-            CommandBuilder CommandBuilder = new()
+            CommandBuilder CommandBuilder = new CommandBuilder()
             {
                 { Model.Field_Client, ClientRegardingId },
                 { Model.Field_Matter, MatterRegardingId },

@@ -44,9 +44,9 @@ namespace UniversalMigrator.Inject.CenterBase.Agents {
 
                 if(role is not null) {
 
-                    CommandBuilder command = [
+                    CommandBuilder command = new() {
                         (role, uid)
-                    ];
+                    };
                     
                     // The key is the matter's id, so this updates the already migrated matter. Two
                     // participants whose roles resolve to the same field write to the same field.

@@ -24,7 +24,7 @@ internal class TaskEntryAgent : Agent<TaskEntryPacket, string, Include_TaskEntry
 
             // A completed task without its own completion date falls back to the due date, then to
             // the earliest unknown date, so the completion field is never empty.
-            if (Input.Final.Stage is TaskEntryPacketStage.COMPLETED)
+            if (Input.Final.Stage is TaskEntryPacketStage.Completed)
                 Completed ??= Input.Final.Due.At ?? DateTimeOffsets.UnknownMin;
             else
                 Completed = null;
@@ -36,7 +36,7 @@ internal class TaskEntryAgent : Agent<TaskEntryPacket, string, Include_TaskEntry
                 .Add(Model.Field_AllDayEvent, (bool?)true)
                 .Add(Model.Field_Due_At, Input.Final.Due.At)
                 .Add(Model.Field_Completion_Date, Completed)
-                .Add(Model.Field_Completion_Status, Input.Final.Stage is TaskEntryPacketStage.COMPLETED ? Model.Field_Status_Complete : null)
+                .Add(Model.Field_Completion_Status, Input.Final.Stage is TaskEntryPacketStage.Completed ? Model.Field_Status_Complete : null)
                 .WithMeta(Model, Input);
 
             Id = await ApiClient.ObjectInstances.UpsertAsync(TypeId, Input.Result.Id, Command).DefaultAwait();

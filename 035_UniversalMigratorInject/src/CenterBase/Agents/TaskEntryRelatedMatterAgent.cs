@@ -8,6 +8,7 @@ using UniversalMigrator.Storage;
 namespace UniversalMigrator.Inject.CenterBase.Agents;
 
 using PacketType = TaskEntryRelatedEntityPacket;
+using InMemory = UniversalMigrator.Storage.InMemory;
 
 /// <summary>
 /// Links a task to its related matter by upserting against the task's own instance rather than

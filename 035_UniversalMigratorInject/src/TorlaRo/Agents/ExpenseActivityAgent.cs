@@ -11,14 +11,14 @@ using Framework.Validation;
 using UniversalMigrator;
 using UniversalMigrator.Agents;   
 using UniversalMigrator.Repository;
-using UniversalMigrator.Common.TorlaRo;
-using UniversalMigrator.Connectivity.TorlaRo;   
+using UniversalMigrator.Common.CenterBase;
+using UniversalMigrator.Connectivity.CenterBase;   
 using UniversalMigrator.Storage;
 using ArgsType = UniversalMigrator.Agents.NoAgentArgs;
 using ContextType = UniversalMigrator.Agents.ConcurrentInjectorAgent9Context;
 using IncType = UniversalMigrator.Agents.Include_ExpenseActivity;
 #pragma warning restore format
-namespace UniversalMigrator.Inject.TorlaRo.Agents;
+namespace UniversalMigrator.Inject.CenterBase.Agents;
 /// <summary>
 /// Migrates one expense entry into the billing system, linking it to the matter, user and invoice
 /// that were already migrated.
@@ -55,7 +55,7 @@ internal class ExpenseActivityAgent:Agent<ExpenseActivityPacket,string,IncType>
             {
                 {Model.Field_Matter,matter},{Model.Field_User,user},{Model.Field_Bill,bill},
                 {Model.Field_Class,Model.Field_Class_Expense},{Model.Field_Type,Model.Field_Type_Expense},
-                {Model.Field_Date,Input.Final.Date_Computed},{Model.Field_Description,Input.Final.Description_Computed},
+                {Model.Field_Date,Input.Final.Date_Computed()},{Model.Field_Description,Input.Final.Description_Computed()},
                 {Model.Field_BillingCode,code?.Id},
                 {Model.Field_Actual_Units,units},{Model.Field_Actual_Rate,rate},
                 {Model.Field_Billable_Units,units},{Model.Field_Billable_Rate,rate},

@@ -1,10 +1,10 @@
-namespace UniversalMigrator.Inject.TorlaRo.Agents;
+namespace UniversalMigrator.Inject.CenterBase.Agents;
 
 using Framework;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Agents.Lookups;
-using Common.TorlaRo;
-using Connectivity.TorlaRo;
+using Common.CenterBase;
+using Connectivity.CenterBase;
 using Storage;
 
 internal class InvoiceAdjustmentAgent

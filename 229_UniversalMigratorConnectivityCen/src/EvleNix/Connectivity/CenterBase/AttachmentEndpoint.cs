@@ -2,7 +2,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 
 
-namespace EvleNix.Connectivity.CenterBase;
+namespace UniversalMigrator.Connectivity.CenterBase;
 
 
 public class AttachmentEndpoint : Endpoint {

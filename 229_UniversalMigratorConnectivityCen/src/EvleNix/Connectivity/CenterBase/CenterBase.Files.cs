@@ -1,7 +1,8 @@
 using System.Collections.Immutable;
 using System.Text.Json.Serialization;
+using CYNOVIA.Clio.Entities.Json;
 
-namespace EvleNix.Connectivity.CenterBase;
+namespace UniversalMigrator.Connectivity.CenterBase;
 
 public record ObjectDefinitionJson : IdRecord<long>
 {

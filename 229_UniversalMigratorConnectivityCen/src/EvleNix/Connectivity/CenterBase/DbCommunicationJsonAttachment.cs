@@ -1,7 +1,7 @@
 using System.Text.Json;
 
 
-namespace EvleNix.Connectivity.CenterBase;
+namespace UniversalMigrator.Connectivity.CenterBase;
 
 
 public record DbCommunicationJsonAttachment : JsonRecord {

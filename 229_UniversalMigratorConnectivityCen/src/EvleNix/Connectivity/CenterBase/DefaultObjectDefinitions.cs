@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.CenterBase;
+namespace UniversalMigrator.Connectivity.CenterBase;
 
 /// <summary>
 /// Static catalogue of the built-in record types. Each entry pairs a type Id with the field ids and

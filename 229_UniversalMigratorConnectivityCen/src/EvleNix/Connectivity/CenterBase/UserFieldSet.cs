@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.CenterBase;
+namespace UniversalMigrator.Connectivity.CenterBase;
 
 
 /// <summary>
