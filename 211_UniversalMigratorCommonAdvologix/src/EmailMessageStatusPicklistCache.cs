@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using UniversalMigrator.Common.SalesForceBase.Api;
 using UniversalMigrator.Connectivity.Advologix.Api;
 using UniversalMigrator.Connectivity.SalesForceBase;
 using EndpointTablePicklistItems = UniversalMigrator.Connectivity.Advologix.EndpointTablePicklistItems;

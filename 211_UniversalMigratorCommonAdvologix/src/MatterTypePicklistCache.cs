@@ -1,4 +1,3 @@
-using UniversalMigrator.Common.SalesForceBase.Api;
 using UniversalMigrator.Connectivity.Advologix.Api;
 using UniversalMigrator.Connectivity.SalesForceBase;
 

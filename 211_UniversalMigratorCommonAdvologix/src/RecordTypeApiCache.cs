@@ -17,8 +17,8 @@ namespace UniversalMigrator.Common.Advologix.Agents
 		protected override async Task InitializeAsync()
 		{
 			await base.InitializeAsync().DefaultAwait();
-			Item_Account_Business = await FirstOrDefaultAsync(x => x.Value.Name == "Business");
-			Item_Account_Individual = await FirstOrDefaultAsync(x => x.Value.Name == "Personal");
+			Item_Account_Business = ById.FirstOrDefault(x => x.Value.Name == "Business").Value;
+			Item_Account_Individual = ById.FirstOrDefault(x => x.Value.Name == "Personal").Value;
 		}
 	}
 }

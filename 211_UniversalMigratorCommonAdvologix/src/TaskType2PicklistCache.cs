@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using UniversalMigrator.Common.SalesForceBase.Api;
 using UniversalMigrator.Connectivity.Advologix.Api;
 using UniversalMigrator.Connectivity.SalesForceBase;
 

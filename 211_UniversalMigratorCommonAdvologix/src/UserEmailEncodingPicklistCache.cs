@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Threading.Tasks;
 using UniversalMigrator;
 using UniversalMigrator.Connectivity.SalesForceBase;
+using User = UniversalMigrator.Connectivity.Advologix.Json.UserJson;
 
 namespace UniversalMigrator.Common.Advologix.Agents
 {

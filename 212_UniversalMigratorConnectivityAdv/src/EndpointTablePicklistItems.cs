@@ -27,5 +27,10 @@ namespace UniversalMigrator.Connectivity.Advologix
         public static string EmailMessageRelation_Type_BccAddress { get; } = EndpointTablePicklistItemsBase.EmailMessageRelation_Type_BccAddress;
         public static string EmailMessageRelation_Type_FromAddress { get; } = EndpointTablePicklistItemsBase.EmailMessageRelation_Type_FromAddress;
         public static string EmailMessageRelation_Type_OtherAddress { get; } = EndpointTablePicklistItemsBase.EmailMessageRelation_Type_OtherAddress;
+
+        // The matter status values of the managed package's own Matter object (advpm__Status__c).
+        public static string Matter_Status_Open { get; } = "Open";
+        public static string Matter_Status_Closed { get; } = "Closed";
+        public static string Matter_Status_Pending { get; } = "Pending";
     }
 }

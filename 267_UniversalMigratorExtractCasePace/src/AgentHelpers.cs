@@ -6,6 +6,8 @@ namespace UniversalMigrator.Extract.CasePacer.Agents;
 
 internal static class AgentHelpers
 {
+    public const String EmptyString = "";
+
     /// <summary>
     /// Mutates This.Final in place and returns the same frame, so calls can be chained.
     /// </summary>
@@ -115,7 +117,7 @@ internal static class AgentHelpers
         }
         else if (RTS1 is not null)
         {
-            Components = [RTS1?.RecordTypeName].WhereIsNotBlank().ToArray();
+            Components = new[] { RTS1?.RecordTypeName }.WhereIsNotBlank().ToArray();
         }
         return FolderNames.JoinFolderName(Components);
     }

@@ -36,20 +36,19 @@ internal class FirmCustomFieldDefinitionAgent
 			// A type id missing from the type cache gives a null TypeName, and that falls to
 			// Unknown along with any unlisted type name.
 			var Kind = CustomFieldTypes.ById.TryGetValue(
-				Input.CustomFieldTypeId,
-				null
+				Input.CustomFieldTypeId
 			)?.TypeName switch
 			{
-				CustomFieldTypeJsonTypeName.CheckBox => CustomFieldDefinitionPacketKind.CheckBox,
+				CustomFieldTypeJsonTypeName.Bool => CustomFieldDefinitionPacketKind.CheckBox,
 				CustomFieldTypeJsonTypeName.Currency => CustomFieldDefinitionPacketKind.Money,
-				CustomFieldTypeJsonTypeName.Date => CustomFieldDefinitionPacketKind.DateTime,
-				CustomFieldTypeJsonTypeName.DateOnly => CustomFieldDefinitionPacketKind.Date,
-				CustomFieldTypeJsonTypeName.MultipleSelect => MigrationDbContextTables.CustomFieldPresetPacket,
-				CustomFieldTypeJsonTypeName.Number => CustomFieldDefinitionPacketKind.Number,
-				CustomFieldTypeJsonTypeName.Phone => CustomFieldDefinitionPacketKind.TextLine,
-				CustomFieldTypeJsonTypeName.SingleSelect => CustomFieldDefinitionPacketKind.TextLine,
-				CustomFieldTypeJsonTypeName.Text => CustomFieldDefinitionPacketKind.TextArea,
-				CustomFieldTypeJsonTypeName.Website => CustomFieldDefinitionPacketKind.WebAddress,
+				CustomFieldTypeJsonTypeName.DateTime => CustomFieldDefinitionPacketKind.DateTime,
+				CustomFieldTypeJsonTypeName.Date => CustomFieldDefinitionPacketKind.Date,
+				CustomFieldTypeJsonTypeName.DropDown => CustomFieldDefinitionPacketKind.TextLine,
+				CustomFieldTypeJsonTypeName.Decimal => CustomFieldDefinitionPacketKind.Number,
+				CustomFieldTypeJsonTypeName.State => CustomFieldDefinitionPacketKind.TextLine,
+				CustomFieldTypeJsonTypeName.String => CustomFieldDefinitionPacketKind.TextLine,
+				CustomFieldTypeJsonTypeName.TextArea => CustomFieldDefinitionPacketKind.TextArea,
+				CustomFieldTypeJsonTypeName.Url => CustomFieldDefinitionPacketKind.WebAddress,
 				_ => CustomFieldDefinitionPacketKind.Unknown,
 			};
 

@@ -22,25 +22,25 @@ internal class PartyPostalAddressAgent : Agent<PartyPostalAddressJson, Include_A
         var PartyId = AgentHelpers.GetPartyId(Input.PartyId);
         var ContactPacketTable = MigrationDbContextTables.ContactPacket;
         var DestinationId = AgentHelpers.GetPartyPostalAddressId(Input.Id);
-        var Address = Addresses.ById.TryGetValue(Input.AddressId, null);
+        var Address = Addresses.ById.TryGetValue(Input.AddressId);
         // A missing address or an unknown type id leaves the type name null, so every later field
         // falls back to Nil instead of failing.
-        var Location_AddressTypeName = Locations.ById.TryGetValue(Address?.AddressTypeId, null)?.AddressTypeName;
-        // Several source types share a target: billing, shipping and mailing become Temporary;
+        var Location_AddressTypeName = Locations.ById.TryGetValue(Address?.AddressTypeId)?.AddressTypeName;
+        // Several source types share a target: billing, shipping and mailing become Other;
         // affected and other become Unknown. An unrecognised or missing name gives null here.
         AddressPacketLocation? LocationPacket = Location_AddressTypeName switch
         {
             _ when PostalAddressLocationNames.Home.Equals(Location_AddressTypeName) => AddressPacketLocation.Home,
             _ when PostalAddressLocationNames.Work.Equals(Location_AddressTypeName) => AddressPacketLocation.Business,
-            _ when PostalAddressLocationNames.Billing.Equals(Location_AddressTypeName) => AddressPacketLocation.Temporary,
-            _ when PostalAddressLocationNames.Shipping.Equals(Location_AddressTypeName) => AddressPacketLocation.Temporary,
-            _ when PostalAddressLocationNames.Mailing.Equals(Location_AddressTypeName) => AddressPacketLocation.Temporary,
+            _ when PostalAddressLocationNames.Billing.Equals(Location_AddressTypeName) => AddressPacketLocation.Other,
+            _ when PostalAddressLocationNames.Shipping.Equals(Location_AddressTypeName) => AddressPacketLocation.Other,
+            _ when PostalAddressLocationNames.Mailing.Equals(Location_AddressTypeName) => AddressPacketLocation.Other,
             _ when PostalAddressLocationNames.Affected.Equals(Location_AddressTypeName) => AddressPacketLocation.Unknown,
             _ when PostalAddressLocationNames.Other.Equals(Location_AddressTypeName) => AddressPacketLocation.Unknown,
             _ => null
         };
         // The raw type name is kept as the subject, so the original label survives even when the
-        // location collapses to Temporary or Unknown.
+        // location collapses to Other or Unknown.
         var Subject = Location_AddressTypeName ?? Nil<string>.String;
         var Description = Address?.Description ?? Nil<string>.String;
         if (FlagOptions.IsEnabled(Include_ContactPostalAddress))

@@ -55,7 +55,7 @@ class PersonAgent : Agent<PersonJson, Include_Any>
 				Original =
 				{
 					Id = contactId,
-					Kind = ContactPacketKind.Individual,
+					Kind = ContactPacketKind.Person,
 					FullName = Input.DisplayName ?? "",
 					Prefix = Input.NamePrefix ?? "",
 					FirstName = Input.FirstName ?? "",

@@ -29,7 +29,7 @@ internal class ValueAddressAgent : Agent<ValueAddressJson, Include_Any>
         String valueAddressId = AgentHelpers.GetValueAddressId(Input.Id);
         String packetName = AgentHelpers.EmptyString;
         
-        ValueAddressTypeJson? valueAddressType = Types.ById.TryGetValue(Input.ValueAddressTypeId, null);
+        ValueAddressTypeJson? valueAddressType = Types.ById.TryGetValue(Input.ValueAddressTypeId);
         // Null when the type id is not cached. The Equals checks below then all fail and never
         // throw, since the call is made on the constant name.
         String type = valueAddressType?.ContactInfoTypeName!;
@@ -102,7 +102,7 @@ internal class ValueAddressAgent : Agent<ValueAddressJson, Include_Any>
             location = AddressPacketLocation.Mailing;
         }
 
-        String? locationTypeName = Locations.ById.TryGetValue(Input.ValueAddressLocationId, null)?.ContactTypeName;
+        String? locationTypeName = Locations.ById.TryGetValue(Input.ValueAddressLocationId)?.ContactTypeName;
         
         // The location record is used only when the type gave no location, so a fax or website
         // entry stays Work even when its stored location is Home or Mobile.

@@ -26,6 +26,16 @@ namespace UniversalMigrator.Extract.LeadDocket.Agents
 			return output;
 		}
 
+		/// <summary>
+		/// A missing option counts as disabled.
+		/// </summary>
+		protected static bool IsEnabled(IFlagOption? Option) => Option.IsEnabled();
+
+		/// <summary>
+		/// The description of a matter whose lead names no case type.
+		/// </summary>
+		protected const string DESCRIPTION_NONE = "";
+
 		protected static string GetContactId(long? Id)
 		{
 			return Frame.PrefixId("Contact", Id);

@@ -125,7 +125,7 @@ class ReferralSourceAgent : Agent<ReferralSourceJson, Include_Any>
 		if (IsEnabled(Include_ContactPhoneNumber))
 		{
 			foreach (var (PhoneAddressLocalPartId, PhoneNumber, Location, Kind, I) in ((string Id, string? Value, AddressPacketLocation Location, PhoneAddressPacketKind Kind, int Index)[])[
-				(PhoneAddressId, Input.PhoneNumber, AddressPacketLocation.Work, PhoneAddressPacketKind.Landline, 1),
+				(PhoneAddressId, Input.PhoneNumber, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, 1),
 			])
 			{
 				var PhoneFrame = new Frame<PhoneAddressPacket>

@@ -29,31 +29,31 @@ internal class StaticDataAgent : Agent<object, Include_Any>
 
 		(PacketStatus Status, string Parent, string Name, string? Subject, string Kind)[] Definitions =
 		[
-			(PacketStatus.Insert, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Birth_Date,
+			(PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Birth_Date,
 				null, CustomFieldDefinitionPacketKind.Date),
 
-			(PacketStatus.Insert, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Death_IsDeceased,
+			(PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Death_IsDeceased,
 				null, CustomFieldDefinitionPacketKind.CheckBox),
 
-			(PacketStatus.Insert, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Gender,
+			(PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Gender,
 				null, MigrationDbContextTables.CustomFieldPresetPacket),
 
-			(PacketStatus.Insert, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Language_Native,
+			(PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Language_Native,
 				null, CustomFieldDefinitionPacketKind.TextLine),
 
-			(PacketStatus.Existing, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Tallerel_Id,
+			(PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Tallerel_Id,
 				CustomFieldDefinitionPacketNames.Tallerel_Id, CustomFieldDefinitionPacketKind.TextLine),
 
-			(PacketStatus.Insert, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Incident_Date,
+			(PacketStatus.Active, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Incident_Date,
 				null, CustomFieldDefinitionPacketKind.DateTime),
 
-			(PacketStatus.Insert, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Lead_Source,
+			(PacketStatus.Active, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Lead_Source,
 				null, MigrationDbContextTables.CustomFieldPresetPacket),
 
-			(PacketStatus.Insert, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Marketing_Source,
+			(PacketStatus.Active, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Marketing_Source,
 				null, MigrationDbContextTables.CustomFieldPresetPacket),
 
-			(PacketStatus.Insert, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.ReferredBy,
+			(PacketStatus.Active, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.ReferredBy,
 				null, MigrationDbContextTables.ContactPacket),
 		];
 

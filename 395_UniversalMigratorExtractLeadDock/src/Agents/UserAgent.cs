@@ -24,14 +24,17 @@ namespace UniversalMigrator.Extract.LeadDocket.Agents
             {
                 // Missing code, names or email are stored as empty strings rather than null, so
                 // every stored entry has all four fields set.
-                yield return new UserPacket
+                yield return new Frame<UserPacket>
                 {
-                    Id = UserId,
-                    ReferenceCode = Input.Code ?? "",
-                    FirstName = Input.FirstName ?? "",
-                    LastName = Input.LastName ?? "",
-                    Email = Input.Email ?? "",
-                    Source = new()
+                    Original =
+                    {
+                        Id = UserId,
+                        ReferenceCode = Input.Code ?? "",
+                        FirstName = Input.FirstName ?? "",
+                        LastName = Input.LastName ?? "",
+                        Email = Input.Email ?? "",
+                    },
+                    Source =
                     {
                         Content = SerializeToString(Input),
                         View_Url = GetViewUrl(Input),

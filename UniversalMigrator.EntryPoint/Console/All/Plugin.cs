@@ -29,6 +29,7 @@ namespace UniversalMigrator.EntryPoint.Console.All
             .EngineIsScriptable<UniversalMigrator.Extract.Harvest.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Honeybook.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Keap.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.LeadDocket.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.LegalServer.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.LinkedIn.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.MailChimp.MigrationEngineOptions>()

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.SalesForceBase;
+namespace UniversalMigrator.Connectivity.SalesForceBase;
 
 public class ContentVersionEndpointBase<TDefaultJson, TApiClient> : EndpointBase<TDefaultJson, TApiClient>
 	where TDefaultJson : Json.JsonBase, new()
@@ -14,7 +14,7 @@ public class ContentVersionEndpointBase<TDefaultJson, TApiClient> : EndpointBase
 		TemporaryFile? ret = null;
 		if (Id.IsNotBlank())
 		{
-			var uri = ApiClient.MyUri($"services/data/{Configuration.ApiVersion}/sobjects/ContentVersion/{Id}/VersionData");
+			var uri = ApiClient.MyUri($"/services/data/{Configuration.ApiVersion}/sobjects/ContentVersion/{Id}/VersionData");
 			var request = ApiClient.AuthenticatedBuilder.HttpGet().Uri(uri);
 			ret = await ApiClient.Sender.SendAsync(request, Token).ReadSuccessAsTemporaryFileAsync(Token);
 		}

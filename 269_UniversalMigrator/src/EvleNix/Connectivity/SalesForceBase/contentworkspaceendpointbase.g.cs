@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.SalesForceBase;
+namespace UniversalMigrator.Connectivity.SalesForceBase;
 
 public class ContentWorkspaceEndpointBase<TDefaultJson, TApiClient> : EndpointBase<TDefaultJson, TApiClient>
 	where TDefaultJson : Json.JsonBase, new()

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.SalesForceBase;
+namespace UniversalMigrator.Connectivity.SalesForceBase;
 
 public class ProfileEndpointBase<TDefaultJson, TApiClient> : EndpointBase<TDefaultJson, TApiClient>
 	where TDefaultJson : Json.JsonBase, new()

@@ -1,27 +1,6 @@
-using EvleNix.Connectivity.SalesForceBase.Json;
+using UniversalMigrator.Connectivity.SalesForceBase.Json;
 
-namespace EvleNix.Connectivity.SalesForceBase;
-
-public record AddressJson : DisplayRecord
-{
-	public String? Accuracy { get; init; }
-	public String? City { get; init; }
-	public String? Country { get; init; }
-	public String? CountryCode { get; init; }
-	public String? Latitude { get; init; }
-	public String? Longitude { get; init; }
-	public String? PostalCode { get; init; }
-	public String? State { get; init; }
-	public String? StateCode { get; init; }
-	public String? Street { get; init; }
-
-	/// <summary>
-	/// Only the street is shown when debugging, to keep the display short.
-	/// </summary>
-	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
-		=> base.GetDebuggerDisplayBuilder(Builder)
-			.Data.Add(Street);
-}
+namespace UniversalMigrator.Connectivity.SalesForceBase;
 
 public record UserInfoJson : DisplayRecord
 {
@@ -91,7 +70,7 @@ public abstract class UserEndpointBase<TDefaultJson, TApiClient> : EndpointBase<
 		{
 			// The filter takes a single id, so at most one record is expected; the first match is
 			// returned, or null if the user record is not visible.
-			ret = await FilterAsync([id], Cache: null, Token).FirstOrDefaultAsync(Token);
+			ret = await FilterAsync([id], Token: Token).FirstOrDefaultAsync(Token);
 		}
 		return ret;
 	}

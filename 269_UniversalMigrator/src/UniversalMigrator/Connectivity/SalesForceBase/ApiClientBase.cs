@@ -42,7 +42,7 @@ namespace UniversalMigrator.Connectivity.SalesForceBase
 			this.AccessToken  = AccessToken;
 
 			var Handler = HttpClientHandlers.Create();
-			Handler.CookieContainer.Add(AccessToken.Cookies);
+			Handler.CookieContainer.Add(AccessToken.Cookies ?? []);
 
 			var Client = HttpClientFactory.Create(Handler);
 
@@ -112,8 +112,7 @@ namespace UniversalMigrator.Connectivity.SalesForceBase
 
 		public virtual EndpointBase<TJson> GetCustomEndpoint<TJson>(string TableName) where TJson: JsonBase, new()
 		{
-			var EndPoint = new EndpointBase<TJson, ApiClientBase>(TableName);
-			EndPoint.ApiClient = this;
+			var EndPoint = new EndpointBase<TJson, ApiClientBase>(TableName) { ApiClient = this };
 
 			return EndPoint;
 		}
@@ -279,7 +278,7 @@ namespace UniversalMigrator.Connectivity.SalesForceBase
 
 				// queryAll is used only when Search_All is exactly true. Null or false both select
 				// query.
-				var v = $@"/services/data/v{Configuration.ApiVersion}/" + (Input.Search_All == true ? "queryAll" : "query");
+				var v = $@"/services/data/{Configuration.ApiVersion}/" + (Input.Search_All == true ? "queryAll" : "query");
 				// The whole statement travels as the q parameter, so the URI builder handles its
 				// escaping.
 				var AbsoluteUri = new UriBuilder(MyUri(v)).WithParameter([("q", SOQL)]).ToUriString();
@@ -340,7 +339,7 @@ namespace UniversalMigrator.Connectivity.SalesForceBase
 				ret = new ForceClient
 				(
 					InstanceUris.MyUri,
-					"API_VERSION_PREFIX" + ApiVersions.Version,
+					"v" + ApiVersions.Version,
 					AccessToken.ApiToken
 				);
 

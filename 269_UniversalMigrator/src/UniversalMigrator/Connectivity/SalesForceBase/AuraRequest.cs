@@ -13,4 +13,8 @@ public record AuraRequest : DisplayRecord
 		init => _Message = value;
 	}
 	private readonly AuraRequestMessageJson _Message;
+
+	public string? AuraContext { get; init; }
+
+	public string? AuraToken { get; init; }
 }

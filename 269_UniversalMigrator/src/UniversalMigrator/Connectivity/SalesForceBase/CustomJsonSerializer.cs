@@ -1,5 +1,5 @@
 using System.Text.Json;
-using System.Text.Json.Converters;
+using static System.Text.Json.Converters;
 
 namespace UniversalMigrator.Connectivity.SalesForceBase
 {
@@ -31,7 +31,7 @@ namespace UniversalMigrator.Connectivity.SalesForceBase
                 // Add converters
                 Converters =
                 {
-                    new StringEnumConverter(),
+                    StringEnumConverter(),
                     DateTimeOffsetParseJsonConverter.Instance
                 }
             };

@@ -32,8 +32,7 @@ namespace UniversalMigrator.Connectivity.SalesForceBase
             }
             else
             {
-                var item = new TJson();
-                item.Id = await IdAsync(Token).DefaultAwait();
+                var item = new TJson { Id = await IdAsync(Token).DefaultAwait() };
                 return item;
             }
         }
@@ -145,7 +144,6 @@ namespace UniversalMigrator.Connectivity.SalesForceBase
         {
             // The record copy gets its own Where. The caller's request is never changed, so it can
             // be reused without required filters piling up.
-            var request = Input with {};
             List<ISearchRequestFilter> filters = new List<ISearchRequestFilter>();
             foreach (var x in Input.Where) {
                 filters.Add(x);
@@ -155,20 +153,19 @@ namespace UniversalMigrator.Connectivity.SalesForceBase
             filters.AddRange(RequiredFilters());
             // This wraps the new array without copying it. That is only sound because the array is
             // local and nothing else holds it.
-            request.Where = ImmutableCollectionsMarshal.AsImmutableArray(filters.ToArray());
+            var request = Input with { Where = ImmutableCollectionsMarshal.AsImmutableArray(filters.ToArray()) };
             return ApiClient.GetPageAsync<TJson>(TableName, request, Token);
         }
         public override IAsyncEnumerable<TJson> ListAsync(SearchRequest Input, [EnumeratorCancellation] CancellationToken Token = default)
         {
             // This works like GetPageAsync: the caller's request is left as it was, and the
             // table's required filters are always added.
-            var request = Input with {};
             List<ISearchRequestFilter> filters = new List<ISearchRequestFilter>();
             foreach (var x in Input.Where) {
                 filters.Add(x);
             }
             filters.AddRange(RequiredFilters());
-            request.Where = ImmutableCollectionsMarshal.AsImmutableArray(filters.ToArray());
+            var request = Input with { Where = ImmutableCollectionsMarshal.AsImmutableArray(filters.ToArray()) };
             return ApiClient.SearchAsync<TJson>(TableName, request, Token);
         }
         /// <summary>

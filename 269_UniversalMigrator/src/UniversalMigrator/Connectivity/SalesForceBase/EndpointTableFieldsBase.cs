@@ -47,4 +47,8 @@ public enum FieldJsonType
     Time             = 21,
     TextArea         = 22,
     Url              = 23,
+    // Kinds the custom-field readers name; the describe answer gives neither, so they are never
+    // read (the converter gives Unknown for a name the enum does not have).
+    Html             = 24,
+    Number           = 25,
 }

@@ -478,7 +478,6 @@ namespace UniversalMigrator.Connectivity.SalesForceBase
 		/// </summary>
 		/// <value>Can the field be used as the foreign key in a multi-type relationship.</value>
 		[JsonInclude]
-		[JsonRequired]
 		[JsonConverter(typeof(JsonStringBooleanConverter))]
 		[JsonPropertyName("polymorphicForgeinKey")]
 		public bool PolymorphicForgeinKey { get; init; }
@@ -621,7 +620,6 @@ namespace UniversalMigrator.Connectivity.SalesForceBase
 		/// </summary>
 		/// <value>Is this field can be updated.</value>
 		[JsonInclude]
-		[JsonRequired]
 		[JsonConverter(typeof(JsonStringBooleanConverter))]
 		[JsonPropertyName("updatable")]
 		public bool Updatable { get; init; }

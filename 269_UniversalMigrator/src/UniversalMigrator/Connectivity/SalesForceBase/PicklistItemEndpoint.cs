@@ -20,8 +20,8 @@ public class PicklistItemEndpoint(ApiClientBase ApiClient, String EntityName, St
 	public async IAsyncEnumerable<PicklistItemJson> ListAsync(CancellationToken Token = default)
 	{
 		// Copying into a list fixes the set of values before the first one is yielded.
-		foreach(PicklistItemJson Item in (await ApiClient.Schemas.GetAsync(EntityName: EntityName, Token: Token)
-			.DefaultAwait())?.Fields?.TryGetValue(key: EntityField)?.PicklistValues?
+		foreach(PicklistItemJson Item in (await ApiClient.Schemas.GetAsync(TableName: EntityName, Token: Token)
+			.DefaultAwait())?.Fields?.TryGetValue(Key: EntityField)?.PicklistValues?
 			.EmptyIfNull().ToList() ?? [])
 		{
 			yield return Item;

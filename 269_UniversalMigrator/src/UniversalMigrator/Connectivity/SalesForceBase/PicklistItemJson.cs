@@ -1,3 +1,4 @@
+using System.Data;
 using System.Collections.Immutable;
 using System.Diagnostics.CodeAnalysis;
 using System.Text.Json;

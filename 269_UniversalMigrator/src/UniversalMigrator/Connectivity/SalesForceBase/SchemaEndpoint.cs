@@ -162,7 +162,7 @@ public class SchemaEndpoint : InfrastructureEndpoint
 					(
 						MyUri
 						(
-							$"/services/data/v{Configuration.ApiVersion}/sobjects/{TableName}/describe"
+							$"/services/data/{Configuration.ApiVersion}/sobjects/{TableName}/describe"
 						),
 						Token
 					)

@@ -4,7 +4,6 @@ using System.Text.Json;
 using System.Threading.Channels;
 using Microsoft.Extensions.Primitives;
 using NetCoreForce.Client;
-using UniversalMigrator.Entities;
 
 namespace UniversalMigrator.Connectivity.SalesForceBase;
 

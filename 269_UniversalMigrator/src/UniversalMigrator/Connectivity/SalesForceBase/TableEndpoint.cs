@@ -5,6 +5,11 @@ namespace UniversalMigrator.Connectivity.SalesForceBase;
 [AutoConstructor]
 public partial class TableEndpoint : InfrastructureEndpoint
 {
+    // The constructor [AutoConstructor] would generate: the client goes to the base.
+    public TableEndpoint(ApiClientBase ApiClient) : base(ApiClient)
+    {
+    }
+
     private ImmutableArray<TableJson> RefreshAsyncCache { get; set; } = ImmutableArray<TableJson>.Empty;
 
     public async Task<ImmutableArray<TableJson>> ListAsync(CancellationToken Token = default)

@@ -1,4 +1,5 @@
 using System.Collections.Immutable;
+using System.ComponentModel;
 using System.Text.Json;
 
 namespace UniversalMigrator.Connectivity.SalesForceBase;

@@ -24,6 +24,16 @@ public record AddressJson : DisplayRecord
     public string? PostalCode { get; init; }
 
     public string? State { get; init; }
+
+    public string? Accuracy { get; init; }
+
+    public string? CountryCode { get; init; }
+
+    public string? Latitude { get; init; }
+
+    public string? Longitude { get; init; }
+
+    public string? StateCode { get; init; }
 }
 
 public static class AddressJsonExtensions

@@ -11,6 +11,6 @@ public record ContentFolderJsonBase : JsonBase
 
     public override global::System.DisplayBuilder GetDebuggerDisplayBuilder(global::System.DisplayBuilder Builder)
     {
-        return base.GetDebuggerDisplayBuilder(Builder: Builder).Data.Add(item: Name);
+        return base.GetDebuggerDisplayBuilder(Builder: Builder).Data.Add(Name);
     }
 }

@@ -10,6 +10,6 @@ public record ContentVersionCommentJsonBase : JsonBase
 
     public override global::System.DisplayBuilder GetDebuggerDisplayBuilder(global::System.DisplayBuilder Builder)
     {
-        return base.GetDebuggerDisplayBuilder(Builder: Builder).Data.Add(item: UserComment);
+        return base.GetDebuggerDisplayBuilder(Builder: Builder).Data.Add(UserComment);
     }
 }

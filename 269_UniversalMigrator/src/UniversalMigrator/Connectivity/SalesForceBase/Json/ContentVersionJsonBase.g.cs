@@ -41,6 +41,6 @@ public record ContentVersionJsonBase : JsonBase
 
     public override global::System.DisplayBuilder GetDebuggerDisplayBuilder(global::System.DisplayBuilder Builder)
     {
-        return base.GetDebuggerDisplayBuilder(Builder: Builder).Data.Add(item: global::System.String.Concat(str0: Title, str1: Environs.Harness.Constants.Dot, str2: FileExtension));
+        return base.GetDebuggerDisplayBuilder(Builder: Builder).Data.Add(global::System.String.Concat(str0: Title, str1: ".", str2: FileExtension));
     }
 }

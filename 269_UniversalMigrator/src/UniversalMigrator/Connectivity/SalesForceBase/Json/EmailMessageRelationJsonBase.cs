@@ -1,6 +1,4 @@
 using System.Text.Json.Serialization;
-using UniversalMigrator.Utilities.Json;
-using UniversalMigrator.Utilities.Strings;
 
 namespace UniversalMigrator.Connectivity.SalesForceBase.Json;
 

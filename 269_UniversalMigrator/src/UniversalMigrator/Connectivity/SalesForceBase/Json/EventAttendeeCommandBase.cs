@@ -1,4 +1,3 @@
-using UniversalMigrator.Connectivity.Data;
 namespace UniversalMigrator.Connectivity.SalesForceBase.Json;
 /// <summary>
 /// Event Attendee Command Base.

@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using UniversalMigrator.Connectivity.Data;
 namespace UniversalMigrator.Connectivity.SalesForceBase.Json;
 /// <summary>
 /// Event Attendee JSON.

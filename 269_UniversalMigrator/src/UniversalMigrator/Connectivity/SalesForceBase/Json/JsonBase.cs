@@ -4,7 +4,7 @@ using System.Text.Json.Serialization;
 
 namespace UniversalMigrator.Connectivity.SalesForceBase.Json;
 /// <summary>Define record type for use by Universal Migrator.</summary>
-public record JsonBase : JsonRecord<string>
+public record JsonBase : JsonRecord<string>, IHasJsonExtensionData
 {
 	/// <summary>
 	/// Audit fields shared by every record type that derives from this one.

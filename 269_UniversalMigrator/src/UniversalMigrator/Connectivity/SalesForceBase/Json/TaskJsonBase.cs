@@ -1,6 +1,5 @@
 using System.Text.Json.Serialization;
 
-using UniversalMigrator.Connectivity.Core.Primitives;
 
 namespace UniversalMigrator.Connectivity.SalesForceBase.Json
 {

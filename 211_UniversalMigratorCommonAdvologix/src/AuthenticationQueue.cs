@@ -1,0 +1,66 @@
+using System.Collections.Immutable;
+using Framework;
+using Framework.Authentication.Proxy.Local;
+using Framework.Authentication.Proxy.Queue;
+using UniversalMigrator.Connectivity.Advologix;
+using UniversalMigrator.Connectivity.SalesForceBase;
+
+namespace UniversalMigrator.Common.Advologix.Agents;
+
+/// <summary>
+/// Serves the browser sign-in: builds the authorization address (token flow) and turns the
+/// returned access token and instance address into a checked API client.
+/// </summary>
+public class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClient>
+{
+	public AuthenticationQueue(ILogger Logger, ImmutableArray<Application> Apps)
+	{
+		this.Logger = Logger;
+		this.Apps = Apps;
+	}
+
+	protected ImmutableArray<Application> Apps { get; }
+
+	/// <summary>
+	/// The state carries the local address the sign-in is handed back to, and the key of the
+	/// application that asked for it.
+	/// </summary>
+	public override Task<string> RequestLoginUriAsync(Application Application, string HostUri)
+	{
+		var State = new AuthenticationQueueState
+		{
+			Redirect_To = HostUri,
+			Key = Application.Key,
+		};
+		return Task.FromResult(AuthorizationUrl.ForApplication(Application, ApiClientBaseSerializers.Default.Serialize(State)));
+	}
+
+	/// <summary>
+	/// Gives null when the state does not parse, no application has the key, or no token or
+	/// instance address came back.
+	/// </summary>
+	protected override async Task<ApiClient?> ProcessRequestAsync(AuthAcceptanceEventArgs arg)
+	{
+		ApiClient? ret = null;
+		var State = arg.State is { } Text ? ApiClientBaseSerializers.Default.Deserialize<AuthenticationQueueState>(Text) : null;
+		var AccessToken = arg.QueryValues["access_token"].FirstOrDefault();
+		var InstanceUrl = arg.QueryValues["instance_url"].FirstOrDefault();
+		if (State is not null && Apps.FirstOrDefault(x => x.Key == State.Key) is { } App && AccessToken.IsNotBlank() && InstanceUrl.IsNotBlank())
+		{
+			ret = await AuthenticationAgentHelpers.AccessTokenAuthenticationAsync(Logger, App.Shard,
+				new ApiClientBaseUris { MyUri = InstanceUrl },
+				new ApiClientBaseToken { ApiToken = AccessToken },
+				default).DefaultAwait();
+		}
+		return ret;
+	}
+}
+
+public record AuthenticationQueueState : DisplayRecord
+{
+	public string Redirect_To { get; init; } = "";
+	public string Key { get; init; } = "";
+
+	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
+		base.GetDebuggerDisplayBuilder(Builder).Data.Add(Redirect_To).Data.Add(Key);
+}
