@@ -25,9 +25,9 @@ public class MigrationEngineModel : ExtractorDataModel
 {
     protected override string AppName => "Sharepoint";
 
-    public LoginDataModel Authorization { get; }
+    public LoginDataModel Authorization { get; } = new();
 
-    public ObservableCollection<SelectionWrapper<ListJson>> Authorization_Scope_Lists_All { get; }
+    public ObservableCollection<SelectionWrapper<ListJson>> Authorization_Scope_Lists_All { get; } = new();
     
     /// <summary>
     /// Replaces the whole list, sorted by title, and carries over earlier ticks.

@@ -126,7 +126,7 @@ namespace UniversalMigrator.Extract.Obvano.Agents
 					Frame.FromExceptions(
 						Exception,
 						DocumentFileVersionId,
-						Table: DocumentFileVersionTable);
+						ParentType: DocumentFileVersionTable);
 				foreach (Frame<ErrorPacket> Error in Exceptions)
 					yield return Error;
 

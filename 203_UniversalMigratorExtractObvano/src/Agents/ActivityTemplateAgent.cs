@@ -23,7 +23,7 @@ internal class ActivityTemplateAgent : Agent<ActivityCodeJson, Include_Any>
         var CodeType = ActivityCodeTypes.Parse(Input.CodeType);
 
         // Only Task codes become time templates, even when the switch is on.
-        if (FlagOptions.IsEnabled(Include_TimeActivityTemplate) && CodeType == ActivityCodeType.Task)
+        if (FlagOptions.IsEnabled(Include_TimeActivityTemplate) && CodeType == ActivityCodeType.Fee)
         {
             var Packet = new Frame<TimeActivityTemplatePacket>
             {
@@ -46,7 +46,7 @@ internal class ActivityTemplateAgent : Agent<ActivityCodeJson, Include_Any>
 
         // Only Expense codes become expense templates, so one code never yields both template
         // kinds.
-        if (FlagOptions.IsEnabled(Include_ExpenseActivityTemplate) && CodeType == ActivityCodeType.Expense)
+        if (FlagOptions.IsEnabled(Include_ExpenseActivityTemplate) && CodeType == ActivityCodeType.Cost)
         {
             var Packet = new Frame<ExpenseActivityTemplatePacket>
             {

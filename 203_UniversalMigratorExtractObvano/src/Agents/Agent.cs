@@ -42,7 +42,7 @@ abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoA
 	/// All agents serialize through one shared configured serializer so the JSON output stays
 	/// consistent across record kinds.
 	/// </summary>
-	protected static string Serialize<T>(T Content) => ConfiguredJsonSerializers.Default.Serialize(value: Content);
+	protected static string Serialize<T>(T Content) => ConfiguredJsonSerializers.Default.Serialize(Value: Content);
 
 	/// <inheritdoc/>
 	protected override int? Maximum_Concurrent_Items() => AgentConcurrency.WebRequests;

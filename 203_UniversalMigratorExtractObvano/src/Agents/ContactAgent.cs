@@ -81,7 +81,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
                 Original =
                 {
                     Id = Id,
-                    Location = AddressPacketLocation.OfficeAddress,
+                    Location = AddressPacketLocation.Work,
                     AttentionTo = Input.AddressName ?? "<MISSING>",
                     Parent = PolymorphicIds.From(Id, TableType),
                 },

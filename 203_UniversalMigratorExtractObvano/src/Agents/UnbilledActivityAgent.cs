@@ -42,7 +42,7 @@ internal class UnbilledActivityAgent : Agent<UnbilledActivityJson, Include_Any>
 
 		// Both outputs default to off, so an entry yields nothing unless its matching switch is
 		// enabled.
-		if (Include_TimeActivity_Unbilled.IsEnabled(Defaults: false) && type is ActivityType.TimeEntry)
+		if (Include_TimeActivity_Unbilled.IsEnabled(Default: false) && type is ActivityType.Fee)
 		{
 			yield return new Frame<TimeActivityPacket>
 			{
@@ -54,17 +54,17 @@ internal class UnbilledActivityAgent : Agent<UnbilledActivityJson, Include_Any>
 					Date                = activityDate,
 					Duration            = duration,
 					HourlyRate          = rate,
-					Total.Override      = total,
+					Total               = { Override = total },
 					Parent              = PolymorphicIds.From(parent, parentRef),
-					User.Id             = user,
-					Created.At          = sourceDate,
+					User                = { Id = user },
+					Created             = { At = sourceDate },
 				},
 				Source = { Content = sourceJson },
 			}.Create();
 		}
 
 		// Expenses carry no rate or duration, only the total.
-		if (Include_ExpenseActivity_Unbilled.IsEnabled(Defaults: false) && type is ActivityType.Expense)
+		if (Include_ExpenseActivity_Unbilled.IsEnabled(Default: false) && type is ActivityType.Cost)
 		{
 			yield return new Frame<ExpenseActivityPacket>
 			{
@@ -74,10 +74,10 @@ internal class UnbilledActivityAgent : Agent<UnbilledActivityJson, Include_Any>
 					ReferenceCode       = reference,
 					Description         = description,
 					Date                = activityDate,
-					Total.Override      = total,
+					Total               = { Override = total },
 					Parent              = PolymorphicIds.From(parent, parentRef),
-					User.Id             = user,
-					Created.At          = sourceDate,
+					User                = { Id = user },
+					Created             = { At = sourceDate },
 				},
 				Source = { Content = sourceJson },
 			}.Create();

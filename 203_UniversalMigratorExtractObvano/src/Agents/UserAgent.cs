@@ -20,7 +20,7 @@ internal class UserAgent : Agent<UserJson, Include_Any>
 		// them.
 		var id = Input.Id ?? Generate.Id();
 
-		if (Include_User.IsEnabled(Defaults: false))
+		if (Include_User.IsEnabled(Default: false))
 		{
 			UserPacket.ParseName(Input.Name, out var first, out var middle, out var surname);
 
@@ -38,14 +38,14 @@ internal class UserAgent : Agent<UserJson, Include_Any>
 					UserName          = Input.Username ?? Generate.Id(),
 					Password          = Input.Password ?? Generate.Id(),
 					Email             = Input.EmailAddress ?? Generate.Id(),
-					Created.At        = Input.Created,
-					Updated.At        = Input.Modified?.WithOffset(),
+					Created           = { At = Input.Created },
+					Updated           = { At = Input.Modified?.WithOffset() },
 				},
 				Source = { Content = Serialize(Input) },
 			}.Create();
 		}
 
-		if (Include_UserCategoryParticipatingUser.IsEnabled(Defaults: false))
+		if (Include_UserCategoryParticipatingUser.IsEnabled(Default: false))
 		{
 			// With no role id the category id is empty, and CreateIfValid decides whether a
 			// membership is emitted.

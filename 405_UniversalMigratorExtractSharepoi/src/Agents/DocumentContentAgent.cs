@@ -161,7 +161,7 @@ internal class DocumentContentAgent : Agent<StreamItemJson, Include_Any>
         // empty scope therefore yields nothing.
         var Lists = AuthorizedLists.Where(x => ValidIds.Contains(x.Id)).ToList();
         var AccessibleLists = Lists.ToDictionary(x => x.Id);
-        var ListFieldDefinitions = await AccessibleLists.Values.Select(x => ApiClient.ListFieldDefinitions(x.Id).ListAsync(Token).Select(y => new { List = x, Definition = y })).MergeAsync(CONCURRENCY: () => AgentConcurrency.WebRequests).ToListAsync(Token).DefaultAwait();
+        var ListFieldDefinitions = await AccessibleLists.Values.Select(x => ApiClient.ListFieldDefinitions(x.Id).ListAsync(Token).Select(y => new { List = x, Definition = y })).MergeAsync(Proposed_Concurrency: () => AgentConcurrency.WebRequests).ToListAsync(Token).DefaultAwait();
         // Field definitions are de-duplicated by id within each list before their field names are
         // gathered for the item query.
         var ListFields = ListFieldDefinitions.GroupBy(x => x.List).ToDictionary(x => x.Key, x => x.ToDictionary(y => y.Definition.Id.Coalesce(), y => y.Definition)).ToDictionary(x => x.Key, x => x.Value.Values.SelectMany(v => v.FieldNames()).ToList());
@@ -186,7 +186,7 @@ internal class DocumentContentAgent : Agent<StreamItemJson, Include_Any>
         while (Queries.Any())
         {
             var ChildQueries = new List<DocumentContentContext>();
-            await foreach ((var Context, var Json) in Queries.ToAsyncEnumerable().Select(x => x.Endpoint.ListAsync(Token).Select(y => (x, y))).MergeAsync(CONCURRENCY: () => AgentConcurrency.WebRequests).DefaultAwait())
+            await foreach ((var Context, var Json) in Queries.ToAsyncEnumerable().Select(x => x.Endpoint.ListAsync(Token).Select(y => (x, y))).MergeAsync(Proposed_Concurrency: () => AgentConcurrency.WebRequests).DefaultAwait())
             {
                 // An out-of-scope item is neither yielded nor descended into. An excluded folder's
                 // whole subtree is never requested.

@@ -22,7 +22,7 @@ internal class UserAgent : Agent<UserJson, Include_Any>
 
 			if (Input.Title == Input.LoginName && Input.PrincipalType != PrincipalType.User)
 			{
-				Status = PacketStatus.Invisible;
+				Status = PacketStatus.Inactive;
 			}
 
 			UserProfileJson? Profile = Profiles.ById.TryGetValue(Input.LoginName, null);

@@ -12,6 +12,7 @@ using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
+using Module = UniversalMigrator.Extract.PracticePanther;
 
 namespace UniversalMigrator.Tests.Extract.PracticePanther;
 
@@ -42,29 +43,29 @@ public sealed class ExtractPracticePantherTests : IDisposable
 
 	private sealed class Client(Service Service) : ApiClient(Shards.Default, new ApiClientToken { Access_Token = "token-1" }, HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(Service)));
 
-	private sealed record Options : ExtractorEngineOptionsBase
-	{
-		public Authorization_ApiClients<ApiClient> Authorization_ApiClients { get; init; } = new();
-		public Include_Contact Include_Contact { get; init; } = new() { Include = true };
-		public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; } = new() { Include = true };
-		public Include_ContactRelatedContact Include_ContactRelatedContact { get; init; } = new() { Include = true };
-		public Include_Matter Include_Matter { get; init; } = new() { Include = true };
-
-		public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => throw new NotSupportedException();
-	}
-
 	[Fact]
 	public async Task Extract_ContactsAndMatters_NameEachMattersClientByItsAccountsPrimaryContact()
 	{
 		var Service = new Service(new()
 		{
-			["accounts"] = """[{"id":"a1","display_name":"Lee, Ann","primary_contact":{"id":"c1"},"company_custom_field_values":[]},{"id":"a2","display_name":"Beta Corp","company_name":"Beta Corp","primary_contact":{"id":"c2"},"company_custom_field_values":[]}]""",
+			["accounts"] = """[{"id":"a1","display_name":"Lee, Ann","primary_contact":{"id":"c1"},"company_custom_field_values":[]},{"id":"a2","display_name":"Beta Corp","company_name":"Beta Corp","primary_contact":{"id":"c2"},"company_custom_field_values":[]},{"id":"a3","display_name":"Gamma LLC","company_name":"Gamma LLC","company_custom_field_values":[]}]""",
 			["contacts"] = """[{"id":"c1","account_ref":{"id":"a1"},"display_name":"Ann Lee","first_name":"Ann","last_name":"Lee","email":"ann@client.example"},{"id":"c2","account_ref":{"id":"a2"},"email":"office@beta.example"}]""",
-			["matters"] = """[{"id":"m1","name":"Lee estate","status":"Open","account_ref":{"id":"a1"}},{"id":"m2","name":"Beta lease","status":"Closed","account_ref":{"id":"a2"}}]""",
+			["matters"] = """[{"id":"m1","name":"Lee estate","status":"Open","account_ref":{"id":"a1"}},{"id":"m2","name":"Beta lease","status":"Closed","account_ref":{"id":"a2"}},{"id":"m3","name":"Gamma loan","status":"Open","account_ref":{"id":"a3"}}]""",
 		});
 		var Log = new RunLog();
 
-		await EngineRun.RunAsync(new Options { Project_Database = Store.Connection, Project_Create = new() { Include = true }, Authorization_ApiClients = new() { Enabled = true, Value = [new Client(Service)] } }, new TestLocalizer(), Store, Log,
+		var Options = new Module.MigrationEngineOptions
+		{
+			Project_Database = Store.Connection,
+			Project_Create = new() { Include = true },
+			Authorization_ApiClients = new() { Enabled = true, Value = [new Client(Service)] },
+			Include_Contact = new() { Include = true },
+			Include_ContactEmailAddress = new() { Include = true },
+			Include_ContactRelatedContact = new() { Include = true },
+			Include_Matter = new() { Include = true },
+		};
+
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, Log,
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
@@ -78,11 +79,12 @@ public sealed class ExtractPracticePantherTests : IDisposable
 		var Contacts = (await Context.DbSet<ContactPacket>().ToListAsync()).ToDictionary(x => x.Id, x => (x.Final.Kind, x.Final.FullName));
 		var Matters = (await Context.DbSet<MatterPacket>().ToListAsync()).ToDictionary(x => x.Id, x => (x.Final.Subject, x.Final.Status, x.Final.ClientContact.Id));
 		// Ann is her account's primary contact, so she stands for it; Beta's primary contact has no
-		// name, so the company stands for itself.
-		Assert.Equal([(ContactPacketKind.Person, "Ann Lee"), (ContactPacketKind.Company, "Beta Corp")], Contacts.Values.OrderBy(x => x.FullName));
+		// name, so the company stands for itself, as Gamma, without a primary contact, does.
+		Assert.Equal([(ContactPacketKind.Person, "Ann Lee"), (ContactPacketKind.Company, "Beta Corp"), (ContactPacketKind.Company, "Gamma LLC")], Contacts.Values.OrderBy(x => x.FullName));
 		var Ann = Contacts.Single(x => x.Value.FullName == "Ann Lee").Key;
 		var Beta = Contacts.Single(x => x.Value.FullName == "Beta Corp").Key;
 		Assert.Equal(("Lee estate", PacketStatus.Active, Ann), Matters["m1"]);
 		Assert.Equal(("Beta lease", PacketStatus.Archived, Beta), Matters["m2"]);
+		Assert.Equal(("Gamma loan", PacketStatus.Active, Contacts.Single(x => x.Value.FullName == "Gamma LLC").Key), Matters["m3"]);
 	}
 }
