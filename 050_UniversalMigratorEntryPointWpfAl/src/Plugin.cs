@@ -27,6 +27,7 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             // stands on its own line so entries can be added or removed without touching it.
             return Builder
             .Include(UniversalMigrator.Extract.FenviRex.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.Advologix.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Alfresco.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.AmazonS3.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Box.Wpf.Plugin.Register)

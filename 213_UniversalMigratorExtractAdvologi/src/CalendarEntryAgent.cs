@@ -32,7 +32,7 @@ internal class CalendarEntryAgent : Agent<EventJson, Include_Any>
         // the source gave them.
         if (Input.IsChild)
         {
-            Status = PacketStatus.Invalid;
+            Status = PacketStatus.Deleted;
         }
 
         // The link frame below does not depend on this setting. A link can be emitted even when

@@ -54,8 +54,8 @@ class ContactAgent
         if (Include_ContactPostalAddress.IsEnabled())
             foreach (var (where, address) in new[]
                      {
-                         (nameof(where), Input.BillingAddress),
-                         (nameof(address), Input.ShippingAddress)
+                         ("where", Input.BillingAddress),
+                         ("address", Input.ShippingAddress)
                      })
             {
                 // Null or blank addresses are skipped, so an account yields zero, one or two
@@ -115,8 +115,8 @@ class ContactAgent
         if (Include_ContactPhoneNumber.IsEnabled())
             foreach (var (where, number, location, type) in new[]
                      {
-                         (nameof(where), Input.Phone, AddressPacketLocation.Business, PhoneAddressPacketKind.Voice),
-                         (nameof(number), Input.Fax, AddressPacketLocation.Business, PhoneAddressPacketKind.Fax),
+                         ("where", Input.Phone, AddressPacketLocation.Business, PhoneAddressPacketKind.Voice),
+                         ("number", Input.Fax, AddressPacketLocation.Business, PhoneAddressPacketKind.Fax),
                      })
             {
                 // A null or blank phone or fax is skipped. The tag ("where" for voice, "number"

@@ -2,7 +2,7 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Common.Advologix.Agents;
 using UniversalMigrator.Connectivity.Advologix;
 using UniversalMigrator.Connectivity.Advologix.Json;
-using UniversalMigrator.Connectivity.SalesForceBase.Json.ContentDocuments;
+using static UniversalMigrator.Connectivity.SalesForceBase.Json.ContentDocuments;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Advologix.Agents;

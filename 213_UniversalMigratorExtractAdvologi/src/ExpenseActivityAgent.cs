@@ -53,7 +53,7 @@ internal class ExpenseActivityAgent : Agent<ExpenseActivityJson, Include_Any>
 						Rate = Input.Amount ?? default,
 						Count = Input.Quantity ?? default
 					},
-                    Parent = PolymorphicIds.From(parent),
+                    Parent = PolymorphicIds.From(parent.Id, parent.Type),
 					ArInvoice = { Id = test },
 					ExpenseActivityTemplate = { Id = Input.Type ?? empty },
 					User = { Id = userid },

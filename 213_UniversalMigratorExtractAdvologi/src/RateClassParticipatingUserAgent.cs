@@ -1,6 +1,7 @@
 namespace UniversalMigrator.Extract.Advologix.Agents
 {
-    using static UniversalMigrator.Agents.Agent;
+    using UniversalMigrator.Agents;
+    using UniversalMigrator.Storage;
 
     /// <summary>
     /// Turns each rate record into a packet linking its rate class to a participating user. Nothing

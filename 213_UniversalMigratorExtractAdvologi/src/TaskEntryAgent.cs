@@ -87,8 +87,8 @@ internal class TaskEntryAgent : Agent<TaskJson, Include_Any>
             // time, is marked Superseded. Every other task is marked Draft.
             TaskEntryPacketStage packet_stage = Input.Status.AsText().Equals(Strings.Status__NotStarted)
                || Input.CompletedDateTime.HasValue
-               ? TaskEntryPacketStage.Superseded
-               : TaskEntryPacketStage.Draft;
+               ? TaskEntryPacketStage.Complete
+               : TaskEntryPacketStage.Incomplete;
 
             TaskEntryPacketPriority packet_priority = TaskEntryPacketPriorities.Parse(Input.Priority);
 
@@ -246,12 +246,12 @@ internal class TaskEntryAgent : Agent<TaskJson, Include_Any>
             (
                Strings.RelatedToRefs__WhoId,
                Input.OwnerId,
-               CommunicationParticipatingPacketRole.Author
+               CommunicationParticipatingPacketRole.From
             ),
             (
                Strings.RelatedToRefs__WhatId,
                Input.WhoId,
-               CommunicationParticipatingPacketRole.Addressee
+               CommunicationParticipatingPacketRole.To
             )
          };
 

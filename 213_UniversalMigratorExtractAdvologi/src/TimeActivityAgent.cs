@@ -8,7 +8,7 @@ using UniversalMigrator.Connectivity.Advologix.Json;
 using UniversalMigrator.Connectivity.SalesForceBase.Json;
 using UniversalMigrator.Extract.SalesForceBase;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.VirtualRecords;
+using static UniversalMigrator.Storage.VirtualRecords;
 using UniversalMigrator.Connectivity;
 
 namespace UniversalMigrator.Extract.Advologix.Agents;
@@ -56,7 +56,7 @@ internal class TimeActivityAgent : Agent<TimeActivityJson, Include_Any>
 					Duration = TimeSpan.FromHours(Input.Duration_In_Hours ?? default),
 					HourlyRate = Input.Rate ?? default,
 					Total = { Override = Input.Total ?? default },
-                    Parent = PolymorphicIds.From(parent),
+                    Parent = PolymorphicIds.From(parent.Id, parent.Type),
 					ArInvoice = { Id = test },
 					User = { Id = userid }
 				}

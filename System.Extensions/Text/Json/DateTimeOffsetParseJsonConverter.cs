@@ -24,6 +24,12 @@ public sealed class DateTimeOffsetParseJsonConverter : JsonConverter<DateTimeOff
 			: throw new JsonException($"'{Text}' is not a date.");
 	}
 
+	/// <summary>
+	/// Parses a date text the same way Read does; false for null or a text that does not parse.
+	/// </summary>
+	public static bool TryParse(string? Text, out DateTimeOffset Value)
+		=> DateTimeOffset.TryParse(Text, CultureInfo.InvariantCulture, DateTimeStyles.None, out Value);
+
 	public override void Write(Utf8JsonWriter writer, DateTimeOffset value, JsonSerializerOptions options)
 		=> writer.WriteStringValue(value);
 }

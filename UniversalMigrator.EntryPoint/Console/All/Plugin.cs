@@ -14,6 +14,7 @@ namespace UniversalMigrator.EntryPoint.Console.All
         {
             return Builder
             .EngineIsScriptable<UniversalMigrator.Extract.FenviRex.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.Advologix.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Alfresco.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.AmazonS3.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Box.MigrationEngineOptions>()

@@ -77,7 +77,7 @@ public abstract class SchemaReader<TJson> : SchemaReader
 				// kind. GetCustomFieldPicklistItems and GetCustomFieldValues build it from the
 				// same parts, so they resolve to this definition.
 				var Id = GetCustomFieldId(ParentType, Schema.KeyPrefix, Field.Name, Type);
-				var Status = PacketStatus.AddCreate;
+				var Status = PacketStatus.Active;
 				
 				var ReferenceCode = GetFieldReferenceCode(TableNames, Schema, Field, Type).Coalesce();
 				var Subject = GetFieldSubject(TableNames, Schema, Field, Type).Coalesce();
@@ -87,7 +87,7 @@ public abstract class SchemaReader<TJson> : SchemaReader
 				// Calculated fields are still emitted but are marked for merging, with a different
 				// warning, so the target system can deal with them.
 				if (Field.Calculated) {
-					Status = PacketStatus.MergeRequired;
+					Status = PacketStatus.Prospective;
 					Warning = StringTable.GetFourthText();
 				}
 
@@ -138,8 +138,8 @@ public abstract class SchemaReader<TJson> : SchemaReader
 					// values in records keep a target.
 					Model.Original.Status = Picklist.Active switch
 					{
-						false => PacketStatus.AddIgnore,
-						_ => PacketStatus.AddCreate
+						false => PacketStatus.Archived,
+						_ => PacketStatus.Active
 					};
 					Model.Original.CustomFieldDefinition.Id = Id;
 					Model.Original.ReferenceCode = Picklist.Value.Coalesce();
@@ -171,7 +171,7 @@ public abstract class SchemaReader<TJson> : SchemaReader
 		{
 			yield return CustomFieldDefinitionPacketKind.TextLine;
 		}
-		else if (Field.Type is FieldJsonType.Checkbox)
+		else if (Field.Type is FieldJsonType.Boolean)
 		{
 			yield return CustomFieldDefinitionPacketKind.CheckBox;
 		}
@@ -187,7 +187,7 @@ public abstract class SchemaReader<TJson> : SchemaReader
 		{
 			yield return CustomFieldDefinitionPacketKind.Date;
 		}
-		else if (Field.Type is FieldJsonType.TimeOnly)
+		else if (Field.Type is FieldJsonType.Time)
 		{
 			yield return CustomFieldDefinitionPacketKind.Time;
 		}
@@ -205,7 +205,7 @@ public abstract class SchemaReader<TJson> : SchemaReader
 				}
 			}
 		}
-		else if (Field.Type is FieldJsonType.CurrencyValue)
+		else if (Field.Type is FieldJsonType.Currency)
 		{
 			yield return CustomFieldDefinitionPacketKind.Money;
 		}
@@ -229,15 +229,15 @@ public abstract class SchemaReader<TJson> : SchemaReader
 		{
 			yield return CustomFieldDefinitionPacketKind.EmailAddress;
 		}
-		else if (Field.Type is FieldJsonType.Combobox)
+		else if (Field.Type is FieldJsonType.ComboBox)
 		{
 			yield return MigrationDbContextTables.CustomFieldPresetPacket;
 		}
-		else if (Field.Type is FieldJsonType.Picklist)
+		else if (Field.Type is FieldJsonType.PickList)
 		{
 			yield return MigrationDbContextTables.CustomFieldPresetPacket;
 		}
-		else if (Field.Type is FieldJsonType.MultiPicklist)
+		else if (Field.Type is FieldJsonType.MultiPickList)
 		{
 			yield return CustomFieldDefinitionPacketKind.CheckBoxList;
 		}
@@ -305,14 +305,14 @@ public abstract class SchemaReader<TJson> : SchemaReader
 							var (Value, Name) = TableNames.GetParent(ApiNames);
 							// Only contact, matter and user parents are kept; a reference that
 							// resolves to any other table produces no value.
-							if (Name is MigrationDbContextTables.ContactPacket or MigrationDbContextTables.MatterPacket or MigrationDbContextTables.UserPacket)
+							if (Name == MigrationDbContextTables.ContactPacket || Name == MigrationDbContextTables.MatterPacket || Name == MigrationDbContextTables.UserPacket)
 							{
 								yield return (Name, Value);
 							}
 						}
 						else
 						{
-							if (Field.Type is FieldJsonType.Combobox or FieldJsonType.Picklist) 
+							if (Field.Type is FieldJsonType.ComboBox or FieldJsonType.PickList) 
 							{
 								var Type = MigrationDbContextTables.CustomFieldPresetPacket;
 								// The value becomes an option id built the same way as in
@@ -322,7 +322,7 @@ public abstract class SchemaReader<TJson> : SchemaReader
 								yield return (Type, StringValueId);
 							}
 							
-							if (Field.Type is FieldJsonType.MultiPicklist)
+							if (Field.Type is FieldJsonType.MultiPickList)
 							{
 								var Type = CustomFieldDefinitionPacketKind.CheckBoxList;
 								var StringValueId = GetCustomItemId(Schema, Field, Type, StringValue, Data);
@@ -353,7 +353,7 @@ public abstract class SchemaReader<TJson> : SchemaReader
 										yield return (Type, DateString);
 									}	
 								}
-							} else if (Field.Type is FieldJsonType.TimeOnly && DateTimeOffsetParseJsonConverter.TryParse(StringValue, out var TimeValue)) 
+							} else if (Field.Type is FieldJsonType.Time && DateTimeOffsetParseJsonConverter.TryParse(StringValue, out var TimeValue)) 
 							{
 								// Only the time of day is kept; the date and offset parts of the
 								// parsed value are discarded.
@@ -373,7 +373,7 @@ public abstract class SchemaReader<TJson> : SchemaReader
 					// below, such as a number arriving for a text field.
 					var NumberValue = StringTable.GetThirdText();
 
-					if (Field.Type is FieldJsonType.CurrencyValue or FieldJsonType.Number)
+					if (Field.Type is FieldJsonType.Currency or FieldJsonType.Number)
 					{
 						var DecimalValue = JE.GetDecimal();
 						NumberValue = CustomFieldValuePacket.StringValue(DecimalValue);

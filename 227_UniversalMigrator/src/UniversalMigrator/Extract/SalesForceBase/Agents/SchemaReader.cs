@@ -6,7 +6,6 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Common.SalesForceBase.Caching;
-using static System.Collections.Generic.CollectionExtensions;
 using System.Diagnostics.CodeAnalysis;
 using UniversalMigrator.Connectivity.SalesForceBase;
 
@@ -19,7 +18,7 @@ public abstract class SchemaReader : DisplayClass
 
 	protected static string GetCustomFieldId(string ParentType, string? KeyPrefix, string FieldName, string? FieldType)
 	{
-		return Frame.AggregateId(ParentType, Frame.Coalesce(KeyPrefix), FieldName, Frame.Coalesce(FieldType));
+		return Frame.AggregateId(ParentType, KeyPrefix.Coalesce(), FieldName, FieldType.Coalesce());
 	}
 
 	protected static string GetCustomItemId(SchemaJson Schema, FieldJson? Field, string? FieldType, string? Value, IHasJsonExtensionData Values)
@@ -56,6 +55,6 @@ public abstract class SchemaReader : DisplayClass
 	protected static string GetCustomItemId(string SchemaName, string? FieldName, string? FieldType, string? Value, ImmutableHashSet<int>? ValidFor)
 	{
 		var valid_for = SalesforceValidForConverter.ToBase64String(ValidFor);
-		return Frame.AggregateId(SchemaName, FieldName, Frame.Coalesce(FieldType), Value, valid_for);
+		return Frame.AggregateId(SchemaName, FieldName, FieldType.Coalesce(), Value, valid_for);
 	}
 }
