@@ -272,16 +272,16 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 		{
 			(PacketStatus fieldStatus, string customFieldName, string value)[] values =
 			[
-				(PacketStatus.ReferenceOnly, CustomFieldDefinitionPacketNames.FenviRex_Id, Input.FenviRexId ?? default!),
-				(PacketStatus.ReferenceOnly, CustomFieldDefinitionPacketNames.FenviRex_Url, Input.FenviRexUrl ?? default!),
-				(PacketStatus.ReferenceOnly, CustomFieldDefinitionPacketNames.Clio_Id, Input.ClioContactId ?? default!),
-				(PacketStatus.ReferenceOnly, CustomFieldDefinitionPacketNames.External_Id, Input.ExternalId ?? default!),
-				(PacketStatus.ReferenceOnly, CustomFieldDefinitionPacketNames.NetDocuments_Url, Input.NetDocumentsUrl ?? default!),
-				(PacketStatus.Automatic, CustomFieldDefinitionPacketNames.Language_Native, Input.Language ?? default!),
-				(PacketStatus.Automatic, CustomFieldDefinitionPacketNames.ReferredBy, GetContactId(Input.ReferralContactId)),
-				(PacketStatus.Automatic, CustomFieldDefinitionPacketNames.Referral_Source, Input.ReferralSourceName ?? default!),
-				(PacketStatus.Automatic, CustomFieldDefinitionPacketNames.SourcedBy, GetUserId(Input.ReferralUser)),
-				(PacketStatus.Automatic, CustomFieldDefinitionPacketNames.Tax_IdentificationNumber, Input.TaxNumber ?? default!),
+				(PacketStatus.Inactive, CustomFieldDefinitionPacketNames.FenviRex_Id, Input.FenviRexId ?? default!),
+				(PacketStatus.Inactive, CustomFieldDefinitionPacketNames.FenviRex_Url, Input.FenviRexUrl ?? default!),
+				(PacketStatus.Inactive, CustomFieldDefinitionPacketNames.Clio_Id, Input.ClioContactId ?? default!),
+				(PacketStatus.Inactive, CustomFieldDefinitionPacketNames.External_Id, Input.ExternalId ?? default!),
+				(PacketStatus.Inactive, CustomFieldDefinitionPacketNames.NetDocuments_Url, Input.NetDocumentsUrl ?? default!),
+				(PacketStatus.Active, CustomFieldDefinitionPacketNames.Language_Native, Input.Language ?? default!),
+				(PacketStatus.Active, CustomFieldDefinitionPacketNames.ReferredBy, GetContactId(Input.ReferralContactId)),
+				(PacketStatus.Active, CustomFieldDefinitionPacketNames.Referral_Source, Input.ReferralSourceName ?? default!),
+				(PacketStatus.Active, CustomFieldDefinitionPacketNames.SourcedBy, GetUserId(Input.ReferralUser)),
+				(PacketStatus.Active, CustomFieldDefinitionPacketNames.Tax_IdentificationNumber, Input.TaxNumber ?? default!),
 			];
 
 			for (var i = 0; i < values.Length; i += 1)

@@ -35,7 +35,7 @@ internal class ContactCategoryAgent : Agent<RoleJson, Include_Any>
             Master.Original.Subject = Input.Name ?? "";
             Master.Original.Description = Input.Description ?? "";
             // Keeps the whole source record as serialized content beside the mapped fields.
-            Master.Source.Content = this.Serialize(Input);
+            Master.Source.Content = Serialize(Input);
             yield return Master.Create();
         }
     }

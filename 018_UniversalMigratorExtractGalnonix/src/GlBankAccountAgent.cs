@@ -35,7 +35,7 @@ internal class GlBankAccountAgent : Agent<BankAccountJson, Include_Any>
             Master.Original.Description = Input.Description ?? "";
             Master.Original.Currency = Input.CurrencyCode ?? "";
             // Stores the full source record serialized, so fields not mapped above are still kept.
-            Master.Source.Content = this.Serialize(Input);
+            Master.Source.Content = Serialize(Input);
             yield return Master.Create();
         }
     }

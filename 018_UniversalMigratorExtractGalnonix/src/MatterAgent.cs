@@ -28,7 +28,7 @@ internal class MatterAgent : Agent<CaseFileJson, Include_Any>
         {
             // Only an exact match on the active status text migrates; any other or missing status,
             // null included, becomes inactive.
-            var status = ActivityStatus.Active.AsText().Equals(Input.ActivityStatus) ? PacketStatus.Migrating : PacketStatus.Inactive;
+            var status = ActivityStatus.Active.AsText().Equals(Input.ActivityStatus) ? PacketStatus.Active : PacketStatus.Inactive;
 
             var matter = new Frame<MatterPacket>
             {

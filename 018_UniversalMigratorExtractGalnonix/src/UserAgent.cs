@@ -32,13 +32,13 @@ internal class UserAgent : Agent<UserJson, Include_Any>
             // ParseName fills these by reference; they start as null, so any part it does not set
             // stays null.
             string firstName = default, middleName = default, lastName = default;
-            UserPacket.ParseName(Input.FullName, ref firstName, ref middleName, ref lastName);
+            UserPacket.ParseName(Input.FullName, out firstName, out middleName, out lastName);
 
             yield return (new Frame<UserPacket>
             {
                 Original = 
                 {
-                    Status = Input.Disabled ? PacketStatus.Disabled : PacketStatus.Enabled,
+                    Status = Input.Disabled ? PacketStatus.Inactive : PacketStatus.Active,
                     Id = entityUserId!,
                     ReferenceCode = Input.EmployeeNumber ?? string.Empty,
                 

@@ -43,6 +43,7 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             .Include(UniversalMigrator.Extract.PeltaVik.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Selrelin.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Sharepoint.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.Galnonix.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Time59.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Worldox.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Zoho.WorkDrive.Wpf.Plugin.Register)

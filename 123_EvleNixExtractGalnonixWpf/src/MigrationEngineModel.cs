@@ -3,18 +3,18 @@ using PostSharp.Extensions;
 using PostSharp.Patterns.Model;
 using System.Collections.ObjectModel;
 using System.Extensions.Collections.Generic;
-using EvleNix.Agents;
-using EvleNix.Connectivity.Galnonix;
-using EvleNix.Connectivity.Galnonix.Wpf;
-using EvleNix.Wpf;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.Galnonix;
+using UniversalMigrator.Connectivity.Galnonix.Wpf;
+using UniversalMigrator.Wpf;
 
-namespace EvleNix.Extract.Galnonix.Wpf
+namespace UniversalMigrator.Extract.Galnonix.Wpf
 {
     [NotifyPropertyChanged]
     public class MigrationEngineModel : ExtractorDataModel
     {
-        public LoginDataModel Authorization { get; }
-        public ObservableCollection<string> Authorization_Browser_Shards { get; }
+        public LoginDataModel Authorization { get; } = new();
+        public ObservableCollection<string> Authorization_Browser_Shards { get; } = new();
 
         /// <summary>
         /// The selected region is kept out of whatever the base model saves as values.

@@ -35,9 +35,9 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
     /// from an empty suffix.
     /// </summary>
     protected static string GetIntakeStatusId(IntakeStatus? Input) =>
-        Frame.PrefixId(MigrationDbContextTables.IntakeStatusPacket, $"{Input}");
+        Frame.PrefixId(MigrationDbContextTables.CustomFieldPresetPacket, $"{Input}");
     protected static string GetReferralSourceId(long? Id) =>
-        Frame.PrefixId(MigrationDbContextTables.ReferralSourcePacket, Id);
+        Frame.PrefixId(MigrationDbContextTables.CustomFieldPresetPacket, Id);
 
     protected static string Warning { get; } = "";
 }

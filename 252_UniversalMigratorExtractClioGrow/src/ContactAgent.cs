@@ -36,7 +36,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any> {
         Original = {
           Id = contactId,
 
-          Kind = Input.Type == ContactJsonType.Person ? ContactPacketKind.LegalPerson : ContactPacketKind.NaturalPerson,
+          Kind = Input.Type == ContactJsonType.Person ? ContactPacketKind.Person : ContactPacketKind.Company,
           ReferenceCode = Input.Slug.Coalesce(),
           FullName = Input.Full_Name.Coalesce(),
           Prefix = Input.Prefix.Coalesce(),
@@ -45,10 +45,10 @@ internal class ContactAgent : Agent<ContactJson, Include_Any> {
 
           Created = { At = Input.Created_At?.Iso },
           Updated = { At = Input.Updated_At?.Iso },
-          Source = {
-            Content = Serialize(Input),
-            View_Url = GetViewUrl(Input),
-          },
+        },
+        Source = {
+          Content = Serialize(Input),
+          View_Url = GetViewUrl(Input),
         },
       };
 
@@ -88,13 +88,12 @@ internal class ContactAgent : Agent<ContactJson, Include_Any> {
     if (FlagOptions.IsEnabled(Include_ContactPhoneNumber)) {
       foreach (var (index, phoneNumber) in Input.Phone_Numbers.WithIndexes()) {
         var (location, kind) = phoneNumber.Name switch {
-          PhoneNumberJsonName.Home => (AddressPacketLocation.Home, PhoneAddressPacketKind.Telefono),
-          PhoneNumberJsonName.Work => (AddressPacketLocation.Work, PhoneAddressPacketKind.Telefono),
-          PhoneNumberJsonName.Main => (AddressPacketLocation.Main, PhoneAddressPacketKind.Telefono),
-          PhoneNumberJsonName.Mobile => (AddressPacketLocation.Work, PhoneAddressPacketKind.Celular),
-          PhoneNumberJsonName.Work_Fax => (AddressPacketLocation.Work, PhoneAddressPacketKind.Fax),
-          PhoneNumberJsonName.Other => (AddressPacketLocation.Other, PhoneAddressPacketKind.Telefono),
-          _ => (AddressPacketLocation.Other, PhoneAddressPacketKind.Telefono)
+          PhoneNumberJsonName.Home => (AddressPacketLocation.Home, PhoneAddressPacketKind.Phone),
+          PhoneNumberJsonName.Work => (AddressPacketLocation.Work, PhoneAddressPacketKind.Phone),
+          PhoneNumberJsonName.Mobile => (AddressPacketLocation.Work, PhoneAddressPacketKind.Phone),
+          PhoneNumberJsonName.Fax => (AddressPacketLocation.Work, PhoneAddressPacketKind.Fax),
+          PhoneNumberJsonName.Other => (AddressPacketLocation.Other, PhoneAddressPacketKind.Phone),
+          _ => (AddressPacketLocation.Other, PhoneAddressPacketKind.Phone)
         };
 
         var phoneAddress = new Frame<PhoneAddressPacket> {
@@ -109,8 +108,8 @@ internal class ContactAgent : Agent<ContactJson, Include_Any> {
 
             Created = { At = phoneNumber.Created_At },
             Updated = { At = phoneNumber.Updated_At },
-            Source = { Content = Serialize(phoneNumber) },
           },
+          Source = { Content = Serialize(phoneNumber) },
         };
 
         yield return phoneAddress.CreateIfValid()!;
@@ -135,8 +134,8 @@ internal class ContactAgent : Agent<ContactJson, Include_Any> {
             Value = emailAddress.Address.Coalesce(),
             Parent = PolymorphicIds.From(contactId, contactType),
 
-            Source = { Content = Serialize(emailAddress) },
           },
+          Source = { Content = Serialize(emailAddress) },
         };
 
         yield return phoneAddress.CreateIfValid()!;
@@ -167,8 +166,8 @@ internal class ContactAgent : Agent<ContactJson, Include_Any> {
 
             Created = { At = address.Created_At },
             Updated = { At = address.Updated_At },
-            Source = { Content = Serialize(address) },
           },
+          Source = { Content = Serialize(address) },
         };
 
         var streets = address.Street.Coalesce();
@@ -184,7 +183,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any> {
         var simpleValue = CustomFieldValuePacket.StringValue(customFieldValueJson.GetValue());
         // In case of collections,
         // prefix values with collection ID to track them per each collection
-        if (customFieldValueJson.Lex_Custom?.Field_Type == CustomFieldDefinitionFieldType.MultiSelect) {
+        if (customFieldValueJson.Lex_Custom?.Field_Type == CustomFieldDefinitionFieldType.DropDown) {
           simpleValue = Frame.PrefixId(customFieldDefinitionId, simpleValue);
         }
 

@@ -49,23 +49,21 @@ internal class CustomFieldDefinitionAgent
             {
                 CustomFieldDefinitionFieldType.Checkbox
                     => CustomFieldDefinitionPacketKind.CheckBox,
-                CustomFieldDefinitionFieldType.Currency
+                CustomFieldDefinitionFieldType.Money
                     => CustomFieldDefinitionPacketKind.Money,
-                CustomFieldDefinitionFieldType.Dropdown
+                CustomFieldDefinitionFieldType.DropDown
                     => MigrationDbContextTables.CustomFieldPresetPacket,
-                CustomFieldDefinitionFieldType.Free_Text
+                CustomFieldDefinitionFieldType.Single_Line_Text
                     => CustomFieldDefinitionPacketKind.TextLine,
-                CustomFieldDefinitionFieldType.Time
+                CustomFieldDefinitionFieldType.Date
                     => CustomFieldDefinitionPacketKind.Date,
                 CustomFieldDefinitionFieldType.Email
                     => CustomFieldDefinitionPacketKind.EmailAddress,
                 CustomFieldDefinitionFieldType.Integer
                     => CustomFieldDefinitionPacketKind.Integer,
-                CustomFieldDefinitionFieldType.Text
+                CustomFieldDefinitionFieldType.Paragraph_Text
                     => CustomFieldDefinitionPacketKind.TextArea,
-                CustomFieldDefinitionFieldType.Textarea
-                    => CustomFieldDefinitionPacketKind.TextLine,
-                CustomFieldDefinitionFieldType.Website_URL
+                CustomFieldDefinitionFieldType.Website
                     => CustomFieldDefinitionPacketKind.WebAddress,
                 _
                     => CustomFieldDefinitionPacketKind.Unknown

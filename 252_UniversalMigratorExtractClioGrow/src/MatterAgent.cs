@@ -1,6 +1,7 @@
 using System.Collections.Immutable;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Common.ClioGrow;
+using Caching = UniversalMigrator.Common.ClioGrow.Caching;
 using UniversalMigrator.Connectivity.ClioGrow;
 using UniversalMigrator.Storage;
 
@@ -38,10 +39,10 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 			// status never archives a matter.
 			var status = stage?.Category switch
 			{
-				IntakeStatus.Lead => PacketStatus.Lead,
-				IntakeStatus.Opened => PacketStatus.Available,
-				IntakeStatus.Closed => PacketStatus.Archived,
-				_ => PacketStatus.Lead,
+				IntakeStatus.Intake => PacketStatus.Prospective,
+				IntakeStatus.Hired => PacketStatus.Active,
+				IntakeStatus.Declined => PacketStatus.Archived,
+				_ => PacketStatus.Prospective,
 			};
 
 			// matter
@@ -59,13 +60,13 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 					PracticeArea = { Id = $"{Input.Matter_Type?.Id}" },
 					Created = { At = Input.Created_At?.Iso },
 					Updated = { At = Input.Updated_At?.Iso },
+				},
 
-					// source
-					Source =
-					{
-						Content = Serialize(Input),
-						View_Url = GetViewUrl(Input),
-					},
+				// source
+				Source =
+				{
+					Content = Serialize(Input),
+					View_Url = GetViewUrl(Input),
 				},
 			};
 
@@ -92,8 +93,8 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 		foreach (var participant in participants)
 		{
 			// filter
-			if (Include_MatterParticipatingContact.Includes_Child(TableName: participant.TableName) is false)
-				if (Include_MatterParticipatingUser.Includes_Child(TableName: participant.TableName) is false)
+			if (Include_MatterParticipatingContact.Includes_Child(Value: participant.TableName) is false)
+				if (Include_MatterParticipatingUser.Includes_Child(Value: participant.TableName) is false)
 					continue;
 
 			// build
@@ -126,7 +127,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 				var customFieldValue = CustomFieldValuePacket.StringValue(custom.GetValue());
 
 				// exceptions
-				if (custom.Lex_Custom?.Field_Type is CustomFieldDefinitionFieldType.FirmUserDropdown)
+				if (custom.Lex_Custom?.Field_Type is CustomFieldDefinitionFieldType.DropDown)
 					customFieldValue = Frame.PrefixId(customFieldDefinitionId, customFieldValue);
 
 				// create
@@ -136,7 +137,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 					{
 						Id = $"{custom.Id}",
 						Value = customFieldValue,
-						Parent = PolymorphicIds.From(packetId, TableName: tableName),
+						Parent = PolymorphicIds.From(packetId, Type: tableName),
 						CustomFieldDefinition = { Id = customFieldDefinitionId },
 					},
 				};
@@ -147,7 +148,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 			// custom status fields
 			{
 				// variables
-				var matterLocationName = Locations.ById.TryGetValue(Input.Location?.Id, NoValue: null)?.Name;
+				var matterLocationName = Locations.ById.TryGetValue(Input.Location?.Id)?.Name;
 				// The value is turned into text and parsed as a decimal; input that does not parse
 				// is passed on through TryGetValue's no-value result.
 				var matterEstimatedValue = $"{Input.Value}".Parse().AsDecimal().TryGetValue();
@@ -155,10 +156,10 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 				// create
 				var customFields = new (PacketStatus Status, string Name, string Value)[]
 				{
-					(Status: PacketStatus.Available, Name: CustomFieldDefinitionPacketNames.Location, Value: CustomFieldValuePacket.StringValue(matterLocationName)),
-					(Status: PacketStatus.Available, Name: CustomFieldDefinitionPacketNames.Intake_EstimatedValue, Value: CustomFieldValuePacket.StringValue(matterEstimatedValue)),
-					(Status: PacketStatus.Available, Name: CustomFieldDefinitionPacketNames.Intake_Status, Value: GetIntakeStatusId(Input.Matter_Status?.Category)),
-					(Status: PacketStatus.Internal, Name: CustomFieldDefinitionPacketNames.Clio_Id, Value: CustomFieldValuePacket.StringValue(Input.Clio_Id)),
+					(Status: PacketStatus.Active, Name: CustomFieldDefinitionPacketNames.Location, Value: CustomFieldValuePacket.StringValue(matterLocationName)),
+					(Status: PacketStatus.Active, Name: CustomFieldDefinitionPacketNames.Intake_EstimatedValue, Value: CustomFieldValuePacket.StringValue(matterEstimatedValue)),
+					(Status: PacketStatus.Active, Name: CustomFieldDefinitionPacketNames.Intake_Status, Value: GetIntakeStatusId(Input.Matter_Status?.Category)),
+					(Status: PacketStatus.Active, Name: CustomFieldDefinitionPacketNames.Clio_Id, Value: CustomFieldValuePacket.StringValue(Input.Clio_Id)),
 				};
 
 				// create
@@ -173,7 +174,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 							Status = customField.Status,
 							Id = Frame.AggregateId(packetId, customField.Name),
 							Value = customField.Value,
-							Parent = PolymorphicIds.From(packetId, TableName: tableName),
+							Parent = PolymorphicIds.From(packetId, Type: tableName),
 							CustomFieldDefinition = { Id = Frame.AggregateId(MigrationDbContextTables.MatterPacket, customField.Name) },
 						},
 					};

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.StringExtensions;
+using static System.StringExtensions;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.ClioGrow;
 using UniversalMigrator.Storage;
@@ -33,8 +33,8 @@ namespace UniversalMigrator.Extract.ClioGrow.Agents
 		{
 			return
 				State == SignableDocumentFileJsonState.Draft ? "st-rasa-drafts" :
-				State == SignableDocumentFileJsonState.Sent ? "st-rasa-sent" :
-				State == SignableDocumentFileJsonState.Completed ? "st-rasa-completed" :
+				State == SignableDocumentFileJsonState.PendingSignature ? "st-rasa-sent" :
+				State == SignableDocumentFileJsonState.Signed ? "st-rasa-completed" :
 				throw new NotImplementedException();
 		}
 
@@ -98,14 +98,14 @@ namespace UniversalMigrator.Extract.ClioGrow.Agents
 			if (State == SignableDocumentFileJsonState.Draft)
 				Folders.Add((GetFolderName(SignableDocumentFileJsonState.Draft), false));
 
-			if (State == SignableDocumentFileJsonState.Sent ||
-				State == SignableDocumentFileJsonState.Completed)
-				Folders.Add((GetFolderName(SignableDocumentFileJsonState.Sent), false));
+			if (State == SignableDocumentFileJsonState.PendingSignature ||
+				State == SignableDocumentFileJsonState.Signed)
+				Folders.Add((GetFolderName(SignableDocumentFileJsonState.PendingSignature), false));
 
 			// Only the Completed version asks the download for the completed PDF; every earlier
 			// stage passes false.
-			if (State == SignableDocumentFileJsonState.Completed)
-				Folders.Add((GetFolderName(SignableDocumentFileJsonState.Completed), true));
+			if (State == SignableDocumentFileJsonState.Signed)
+				Folders.Add((GetFolderName(SignableDocumentFileJsonState.Signed), true));
 
 			// Each state adds the versions it passed through, so Completed yields Sent then
 			// Completed (indexes 0 and 1), Sent yields only Sent, and Draft yields only Draft.

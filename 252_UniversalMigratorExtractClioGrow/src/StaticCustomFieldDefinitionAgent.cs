@@ -26,14 +26,14 @@ internal class StaticCustomFieldDefinitionAgent : Agent<object, Include_Any>
   {
     (PacketStatus Status, string Schema, string Id, string Subject, string Kind)[] customFieldDefinitions = new[]
     {
-      ( PacketStatus.Readable, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Clio_Id, CustomFieldDefinitionPacketNames.Clio_Id, CustomFieldDefinitionPacketKind.Integer ),
-      ( PacketStatus.Writable, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Birth_Date, CustomFieldDefinitionPacketNames.Birth_Date, CustomFieldDefinitionPacketKind.Date ),
-      ( PacketStatus.Writable, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Referral_Source, CustomFieldDefinitionPacketNames.Referral_Source, MigrationDbContextTables.CustomFieldPresetPacket ),
-      ( PacketStatus.Writable, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.ReferredBy, CustomFieldDefinitionPacketNames.ReferredBy, MigrationDbContextTables.ContactPacket ),
-      ( PacketStatus.Writable, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Location, CustomFieldDefinitionPacketNames.Location, CustomFieldDefinitionPacketKind.TextLine ),
-      ( PacketStatus.Writable, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Intake_EstimatedValue, CustomFieldDefinitionPacketNames.Intake_EstimatedValue, CustomFieldDefinitionPacketKind.Money ),
-      ( PacketStatus.Writable, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Intake_Status, CustomFieldDefinitionPacketNames.Intake_Status, MigrationDbContextTables.CustomFieldPresetPacket ),
-      ( PacketStatus.Readable, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Clio_Id, CustomFieldDefinitionPacketNames.Clio_Id, CustomFieldDefinitionPacketKind.Integer )
+      ( PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Clio_Id, CustomFieldDefinitionPacketNames.Clio_Id, CustomFieldDefinitionPacketKind.Integer ),
+      ( PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Birth_Date, CustomFieldDefinitionPacketNames.Birth_Date, CustomFieldDefinitionPacketKind.Date ),
+      ( PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Referral_Source, CustomFieldDefinitionPacketNames.Referral_Source, MigrationDbContextTables.CustomFieldPresetPacket ),
+      ( PacketStatus.Active, MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.ReferredBy, CustomFieldDefinitionPacketNames.ReferredBy, MigrationDbContextTables.ContactPacket ),
+      ( PacketStatus.Active, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Location, CustomFieldDefinitionPacketNames.Location, CustomFieldDefinitionPacketKind.TextLine ),
+      ( PacketStatus.Active, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Intake_EstimatedValue, CustomFieldDefinitionPacketNames.Intake_EstimatedValue, CustomFieldDefinitionPacketKind.Money ),
+      ( PacketStatus.Active, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Intake_Status, CustomFieldDefinitionPacketNames.Intake_Status, MigrationDbContextTables.CustomFieldPresetPacket ),
+      ( PacketStatus.Active, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Clio_Id, CustomFieldDefinitionPacketNames.Clio_Id, CustomFieldDefinitionPacketKind.Integer )
     };
     // Tuple element names are not part of the type, so this loop reads the tuples by position: the
     // third value becomes Name and the fourth becomes Description.
@@ -64,9 +64,9 @@ internal class StaticCustomFieldDefinitionAgent : Agent<object, Include_Any>
 
     (PacketStatus Status, string Schema, string Name, string Id, string Subject)[] customFieldPresets = new[]
     {
-      ( PacketStatus.Writable, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Intake_Status, Agent<object, Include_Any>.GetIntakeStatusId(IntakeStatus.Open), "<intake status subject 1>" ),
-      ( PacketStatus.Writable, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Intake_Status, Agent<object, Include_Any>.GetIntakeStatusId(IntakeStatus.Closed), "<intake status subject 2>" ),
-      ( PacketStatus.Writable, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Intake_Status, Agent<object, Include_Any>.GetIntakeStatusId(IntakeStatus.Pending), "<intake status subject 3>" )
+      ( PacketStatus.Active, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Intake_Status, Agent<object, Include_Any>.GetIntakeStatusId(IntakeStatus.Hired), "<intake status subject 1>" ),
+      ( PacketStatus.Active, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Intake_Status, Agent<object, Include_Any>.GetIntakeStatusId(IntakeStatus.Declined), "<intake status subject 2>" ),
+      ( PacketStatus.Active, MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Intake_Status, Agent<object, Include_Any>.GetIntakeStatusId(IntakeStatus.Intake), "<intake status subject 3>" )
     };
     foreach ((PacketStatus Status, string ParentType, string Name, string Id, string Subject) customFieldPreset in customFieldPresets)
     {

@@ -17,7 +17,7 @@ internal class BinderAgent: Agent<BinderJson, Include_Any>
     if(Include_Matter.IsEnabled())
     {
       // A null or zero IsActive counts as closed; only a positive value opens the matter.
-      var status = Input.IsActive is > 0 ? PacketStatus.Open : PacketStatus.Closed;
+      var status = Input.IsActive is > 0 ? PacketStatus.Active : PacketStatus.Closed;
 
       // according to the old code, deleted should take precedence over open/closed
       if(Input.Deleted is > 0)

@@ -48,7 +48,7 @@ internal class ClientAgent : Agent<ClientJson, Include_Any>
             {
                 Original =
                 {
-                    Status = Input.IsActive > 0 ? PacketStatus.Active : PacketStatus.Disabled,
+                    Status = Input.IsActive > 0 ? PacketStatus.Active : PacketStatus.Inactive,
 
                     Id = Id,
 

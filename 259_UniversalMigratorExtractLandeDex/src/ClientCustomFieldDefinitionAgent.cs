@@ -40,7 +40,7 @@ internal class ClientCustomFieldDefinitionAgent : Agent<ClientCustomFieldDefinit
             {
                 Original =
                 {
-                    Status = Input.Enable ? PacketStatus.Active : PacketStatus.Reference,
+                    Status = Input.Enable ? PacketStatus.Active : PacketStatus.Inactive,
 
                     Id = Id,
 

@@ -22,7 +22,7 @@ namespace UniversalMigrator.Extract.LandeDex.Agents
             // the contact table.
             var EmailAddressId = GetClientEmailAddressId(Input.Id);
             var ClientId = GetClientId(Input.ClientId);
-            var ParentTable = ContactPacket;
+            var ParentTable = MigrationDbContextTables.ContactPacket;
 
             if (Include_ContactEmailAddress.IsEnabled())
             {

@@ -46,17 +46,17 @@ internal class NoteAgent : Agent<NoteJson, Include_Any>
 
 		// The table name decides which id converter runs on ParentId; the same raw number maps to
 		// a matter, contact or document file id depending on it.
-		if (Input.AssocTable.AsText().Equals(LandeDexTableNames.MatterPackets))
+		if (Input.AssocTable.AsText().Equals(TableEndpointNames.Binder))
 		{
 			parentTargetId = GetBinderId(Input.ParentId);
 			parentTargetKind = MigrationDbContextTables.MatterPacket;
 		}
-		else if (Input.AssocTable.AsText().Equals(LandeDexTableNames.ContactPackets))
+		else if (Input.AssocTable.AsText().Equals(TableEndpointNames.Client))
 		{
 			parentTargetId = GetClientId(Input.ParentId);
 			parentTargetKind = MigrationDbContextTables.ContactPacket;
 		}
-		else if (Input.AssocTable.AsText().Equals(LandeDexTableNames.DocumentFilePackets))
+		else if (Input.AssocTable.AsText().Equals(TableEndpointNames.DocumentFile))
 		{
 			parentTargetId = GetDocumentFileId(Input.ParentId);
 			parentTargetKind = MigrationDbContextTables.DocumentFilePacket;

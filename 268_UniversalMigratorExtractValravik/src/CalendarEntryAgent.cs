@@ -96,7 +96,7 @@ internal class CalendarEntryAgent : Agent<CalendarEntryListJson, Include_Any>
 
                 Source =
                 {
-                    Content = Input.Serialize()
+                    Content = Serialize(Input)
                 }
             }.Create();
         }

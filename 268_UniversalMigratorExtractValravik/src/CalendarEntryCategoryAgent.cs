@@ -25,14 +25,14 @@ internal class CalendarEntryCategoryAgent : Agent<AppointmentTypeJson, Include_A
             {
                 Original =
                 {
-                    Status = Input.Active ? PacketStatus.Database : PacketStatus.Deleted,
+                    Status = Input.Active ? PacketStatus.Active : PacketStatus.Deleted,
                     Id = Id,
                     Subject = Input.Title ?? Errors.CalendarEntryCategoryWithoutSubject().Throw()
                 },
 
                 Source =
                 {
-                    Content = Input.Serialize()
+                    Content = Serialize(Input)
                 }
             }.Create();
         }

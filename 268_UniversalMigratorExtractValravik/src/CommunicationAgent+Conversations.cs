@@ -106,8 +106,8 @@ CommunicationAgent_Conversations : Agent<ConversationListJson, Include_Any>
                 // role1 and the contact takes role2. By default the staff member is the sender and
                 // the contact is the receiver.
                 CommunicationParticipatingPacketRole
-                    role1 = CommunicationParticipatingPacketRole.SenderEmailAddress,
-                    role2 = CommunicationParticipatingPacketRole.ReceiverEmailAddress;
+                    role1 = CommunicationParticipatingPacketRole.From,
+                    role2 = CommunicationParticipatingPacketRole.To;
 
                 var direction    = item.TextMessage?.Direction;
                 // The roles are swapped for every direction that does not equal the s.c.lp text,

@@ -24,7 +24,7 @@ class ContactAgent : Agent<NameJson, Include_Any>
         string contactId = Input.Id ?? throw new FormatException();
         // Every attribute value below hangs off the contact under this type, so the value keeps
         // its link even when contact records themselves are not produced.
-        PolymorphicType parent = MigrationDbContextTables.ContactPacket;
+        string parent = MigrationDbContextTables.ContactPacket;
 
         if (FlagOptions.IsEnabled(Include_Contact))
         {

@@ -32,7 +32,7 @@ namespace UniversalMigrator.Extract.Valravik.Agents
 			if (Include_DocumentCategory.IsEnabled())
 			{
 				Frame<DocumentCategoryPacket> frame = new();
-				frame.Original.Status = Input.Active ? PacketStatus.Active : PacketStatus.Hidden;
+				frame.Original.Status = Input.Active ? PacketStatus.Active : PacketStatus.Archived;
 				frame.Original.Id = id;
 				// A missing title is stored as an empty subject.
 				frame.Original.Subject = Input.Title.Coalesce("");

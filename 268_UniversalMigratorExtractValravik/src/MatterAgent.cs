@@ -52,7 +52,7 @@ internal class MatterAgent :
 			// other status counts as Open.
 			var status = CaseType?.CaseStatus is MatterJsonCaseStatus.Closed
 				             ? PacketStatus.Closed
-				             : PacketStatus.Open;
+				             : PacketStatus.Active;
 
 			// Interpolation turns a null case number into an empty string rather than null.
 			var referenceCode = $"{CaseType?.CaseNumber}";

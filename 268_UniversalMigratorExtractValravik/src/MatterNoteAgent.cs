@@ -31,7 +31,7 @@ namespace UniversalMigrator.Extract.Valravik.Agents
 
       // Only standard notes are kept, and only when this include is on. Other note types yield
       // nothing.
-      if (Include_MatterNote.IsEnabled() && Input.NoteType is MatterNoteJsonType.Standard)
+      if (Include_MatterNote.IsEnabled() && Input.NoteType is MatterNoteJsonType.General)
       {
         // A missing matter link throws only here, for kept notes. The creator and last editor are
         // stored as user references.

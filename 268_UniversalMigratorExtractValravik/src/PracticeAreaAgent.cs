@@ -26,7 +26,7 @@ internal class PracticeAreaAgent : Agent<CaseTypeListJson, Include_Any>
             {
                 Original =
                 {
-                    Status = Input.Active ? PacketStatus.Visible : PacketStatus.Invalid,
+                    Status = Input.Active ? PacketStatus.Active : PacketStatus.Archived,
                     Id = packetId,
                     Subject = Input.Header.Coalesce(),
                     Description = Input.Description.Coalesce()

@@ -39,10 +39,10 @@ internal class TaskEntryAgent : Agent<TaskEntryGetJson, Include_Any>
                 {
                     Id = packetId,
                     Stage = Input.CompletedDate.HasValue
-                        ? TaskEntryPacketStage.Closed
-                        : TaskEntryPacketStage.Created,
+                        ? TaskEntryPacketStage.Complete
+                        : TaskEntryPacketStage.Incomplete,
                     Subject = subject,
-                    Description = Input.Notes.FromHtml(),
+                    Description = TextMember.FromHtml(Input.Notes),
                     Completed =
                     {
                         At = Input.CompletedDate,

@@ -17,7 +17,7 @@ internal class UserAgent : Agent<UserGetJson, Include_Any>
 	{
 		// When the record has no Id, the literal name of IdRecord.Id is used, so every such record
 		// gets the same Id.
-		string UserId = Input.Id ?? nameof(IdRecord.Id);
+		string UserId = Input.Id ?? nameof(System.Data.IdRecord<string>.Id);
 
 		// No packet is yielded when user export is off; the record is still read from the cache
 		// but produces nothing.
@@ -28,7 +28,7 @@ internal class UserAgent : Agent<UserGetJson, Include_Any>
 				{
 					Original =
 					{
-						Status = Input.Active ? PacketStatus.Valid : PacketStatus.Deleted,
+						Status = Input.Active ? PacketStatus.Active : PacketStatus.Deleted,
 						
 						Id = UserId,
 						

@@ -30,7 +30,7 @@ namespace UniversalMigrator.Extract.LollyLaw.Agents
       var packetId = AgentHelpers.GetActivityId(Input.Id);
       // Stays the ignored table when no branch below matches, for example a time activity whose
       // secondary type is neither null nor fee; then none of the four main records is produced.
-      var packetTable = MigrationDbContextTables.IgnoredActivityPacket;
+      var packetTable = MigrationDbContextTables.UnmappedEntityPacket;
 
       if(Input.Type == ActivityJsonType1.Time)
       {
@@ -40,12 +40,12 @@ namespace UniversalMigrator.Extract.LollyLaw.Agents
             packetTable = MigrationDbContextTables.TimeActivityPacket;
             break;
 
-          case ActivityJsonType2.Fee:
+          case ActivityJsonType2.FixedFee:
             packetTable = MigrationDbContextTables.FeeActivityPacket;
             break;
         }
       }
-      else if(Input.Type == ActivityJsonType1.Calendar)
+      else if(Input.Type == ActivityJsonType1.Event)
       {
         packetTable = MigrationDbContextTables.CalendarEntryPacket;
       }
@@ -121,7 +121,7 @@ namespace UniversalMigrator.Extract.LollyLaw.Agents
         frame.Original.Status = packetStatus;
         frame.Original.Id = packetId;
         frame.Original.Subject = Input.Title ?? Em_Dash.Em_Dash__;
-        frame.Original.Description = Convert.FromHtmlToTxt(Input.Description);
+        frame.Original.Description = HtmlAgilityPack.Convert.FromHtmlToTxt(Input.Description);
         frame.Original.Date = Input.StartTime;
 
         // Total is preferred over amount, and zero is used when both are missing.
@@ -145,7 +145,7 @@ namespace UniversalMigrator.Extract.LollyLaw.Agents
         frame.Original.Status = packetStatus;
         frame.Original.Id = packetId;
         frame.Original.Subject = Input.Title ?? Em_Dash.Em_Dash__;
-        frame.Original.Description = Convert.FromHtmlToTxt(Input.Description);
+        frame.Original.Description = HtmlAgilityPack.Convert.FromHtmlToTxt(Input.Description);
         frame.Original.Date = Input.StartTime;
         // Time entries take the duration from the same millisecond value used for calendar
         // entries, not from start and end.
@@ -172,7 +172,7 @@ namespace UniversalMigrator.Extract.LollyLaw.Agents
         frame.Original.Status = packetStatus;
         frame.Original.Id = packetId;
         frame.Original.Subject = Input.Title ?? Em_Dash.Em_Dash__;
-        frame.Original.Description = Convert.FromHtmlToTxt(Input.Description);
+        frame.Original.Description = HtmlAgilityPack.Convert.FromHtmlToTxt(Input.Description);
         frame.Original.Date = Input.StartTime;
 
         frame.Original.Total.Override = (Input.Total ?? Input.Amount) ?? default;

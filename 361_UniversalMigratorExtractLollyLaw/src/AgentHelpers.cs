@@ -48,12 +48,12 @@ internal static class AgentHelpers
     /// </summary>
     public static string GetActivityTypeId(string Id)
     {
-        return Frame.PrefixId(MigrationDbContextTables.ActivityTypePacket, Id);
+        return Frame.PrefixId(MigrationDbContextTables.TimeActivityTemplatePacket, Id);
     }
 
     public static string GetExpenseCategoryId(string Id)
     {
-        return Frame.PrefixId(MigrationDbContextTables.ExpenseCategoryPacket, Id);
+        return Frame.PrefixId(MigrationDbContextTables.ExpenseActivityTemplatePacket, Id);
     }
 
     public static string GetCommunicationId(long? Id)
@@ -68,7 +68,7 @@ internal static class AgentHelpers
 
     public static string GetGroupId(long? Id)
     {
-        return Frame.PrefixId(MigrationDbContextTables.GroupPacket, Id);
+        return Frame.PrefixId(MigrationDbContextTables.UserCategoryPacket, Id);
     }
 
     public static string GetTaskEntryId(long? Id)
@@ -89,7 +89,7 @@ internal static class AgentHelpers
         string Result = string.Empty;
         if (ContactId is not null &&
             Id is not null)
-            Result = Frame.PrefixId(MigrationDbContextTables.ContactRelatedContactPacket, $"{ContactId}", $"{Id}");
+            Result = Frame.PrefixId(MigrationDbContextTables.ContactRelatedEntityPacket, $"{ContactId}", $"{Id}");
 
         return Result;
     }
@@ -101,21 +101,36 @@ internal static class AgentHelpers
 
     public static string GetActivityId(long? Id)
     {
-        return Frame.PrefixId(MigrationDbContextTables.ActivityPacket, Id);
+        return Frame.PrefixId(MigrationDbContextTables.TimeActivityPacket, Id);
     }
 
     public static string GetInvoiceId(long? Id)
     {
-        return Frame.PrefixId(MigrationDbContextTables.InvoicePacket, Id);
+        return Frame.PrefixId(MigrationDbContextTables.ArInvoicePacket, Id);
     }
 
     public static string GetCaseTypeId(long? Id)
     {
-        return Frame.PrefixId(MigrationDbContextTables.CaseTypePacket, Id);
+        return Frame.PrefixId(MigrationDbContextTables.PracticeAreaPacket, Id);
     }
 
     /// <summary>
     /// An empty string marks an item with no invoice.
     /// </summary>
     public static string NoInvoiceId { get; } = string.Empty;
+
+    /// <summary>
+    /// The pairs whose id and type are both set, without repeats (see PolymorphicIds.AllValid).
+    /// </summary>
+    public static List<(string Id, string PacketType)> AllValid(this IEnumerable<(string Id, string Type)> This) => PolymorphicIds.AllValid(This);
+
+    /// <summary>
+    /// The first pair whose id and type are both set, or a blank pair.
+    /// </summary>
+    public static (string Id, string Type) FirstValidOrBlank(this IEnumerable<(string Id, string Type)> This) => PolymorphicIds.FirstValidOrBlank(This);
+
+    /// <summary>
+    /// The text as HTML when it starts with an HTML tag, else as plain text (see TextMember.FromHtmlOrText).
+    /// </summary>
+    public static TextMember FromHtmlOrText(this string? This) => TextMember.FromHtmlOrText(This);
 }

@@ -75,6 +75,7 @@ namespace UniversalMigrator.Extract.LollyLaw.Agents
 					// "Ana", "", "Ruiz" gives "Ana Ruiz"; an organization keeps Company and drops
 					// the name parts.
 					fullName = new[] { firstName, middleName, lastName }.WhereIsNotBlank().JoinSpace();
+					kind = ContactPacketKind.Person;
 				}
 				else
 				{
@@ -140,7 +141,7 @@ namespace UniversalMigrator.Extract.LollyLaw.Agents
 					var location = AddressPacketLocations.TryParse(item.Type) ?? AddressPacketLocations.TryParse(item.Description) ?? AddressPacketLocation.Other;
 					// Every number is marked Cellular; the source gives no kind that is mapped
 					// here.
-					var kind = PhoneAddressPacketKind.Cellular;
+					var kind = PhoneAddressPacketKind.Phone;
 					var frame = new Frame<PhoneAddressPacket>();
 
 					frame.Original.Id = Frame.AggregateId(Id, $"{index}");

@@ -39,7 +39,7 @@ internal class ContactCommunicationAgent : Agent<ContactSummaryJson, Include_Any
 			// Both communication and phone-number participants default to off, so they are emitted
 			// only when explicitly enabled.
 			if (Include_Communication.IsEnabled(
-				Default_Behaviour: false
+				Default: false
 				)
 				)
 				{
@@ -63,14 +63,14 @@ internal class ContactCommunicationAgent : Agent<ContactSummaryJson, Include_Any
 				}
 
 			if (Include_CommunicationParticipatingPhoneNumber.IsEnabled(
-				Default_Behaviour: false
+				Default: false
 				)
 				)
 			{
 				// Generate two participants - who was sender and receiver
 				foreach (var (recipient, proxystring, role) in new[] {
-					("user", item.From, CommunicationParticipatingPacketRole.Sender),
-					("contact", item.To, CommunicationParticipatingPacketRole.Recipient),
+					("user", item.From, CommunicationParticipatingPacketRole.From),
+					("contact", item.To, CommunicationParticipatingPacketRole.To),
 				}
 				)
 				{
@@ -102,8 +102,8 @@ internal class ContactCommunicationAgent : Agent<ContactSummaryJson, Include_Any
 			// recipient; every other mode, including unrecognised values, treats the user as
 			// sender.
 			var (senderrole, recipientrole) = item.Mode switch {
-				CommunicationJsonMode.Incoming => (CommunicationParticipatingPacketRole.Recipient, CommunicationParticipatingPacketRole.Sender),
-				_ => (CommunicationParticipatingPacketRole.Sender, CommunicationParticipatingPacketRole.Recipient)
+				CommunicationJsonMode.Inbound => (CommunicationParticipatingPacketRole.To, CommunicationParticipatingPacketRole.From),
+				_ => (CommunicationParticipatingPacketRole.From, CommunicationParticipatingPacketRole.To)
 			};
 
 			foreach (var (recipient, packet, participantid, role) in new[] {

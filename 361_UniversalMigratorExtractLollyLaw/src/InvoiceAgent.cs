@@ -139,7 +139,7 @@ internal class InvoiceAgent : Agent<InvoiceJson, UniversalMigrator.Agents.Includ
             if (Include_DocumentFileVersion.IsEnabled() == false)
                 continue;
 
-            var docFullPath = Include_DocumentContent_CachePath.JoinPath([FolderNames.RootFolder(), .. DocumentContentPacket.FolderizeId(Input.Id), $"{Input.Id}-{extension}"]);
+            var docFullPath = Include_DocumentContent_CachePath.JoinPath([nameof(LollyLaw), .. DocumentContentPacket.FolderizeId(Input.Id), $"{Input.Id}-{extension}"]);
 
             var comparer = new DocumentFileComparer
             {

@@ -1,9 +1,6 @@
 using System.Data;
 using Path = System.IO.Path;
-using static UniversalMigrator.Agents.StringConstants;
-using static UniversalMigrator.Agents.CustomClientParticipatingRoleExtensions;
 using static UniversalMigrator.Agents.AgentString;
-using StringConstants = UniversalMigrator.Agents.StringConstants;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
 using System.Diagnostics.CodeAnalysis;
@@ -15,14 +12,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using UniversalMigrator.Processing;
-using ITask = Framework.Abstractions.ITask;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Common;
 using UniversalMigrator.Common.Abstractions;
 using UniversalMigrator.Connectivity.LollyLaw;
 using UniversalMigrator.Services;
 using UniversalMigrator.Storage;
-using static UniversalMigrator.LoggingExtensions;
 using Framework.BuildingBlocks.DddCqrs;
 
 namespace UniversalMigrator.Extract.LollyLaw.Agents;
@@ -46,8 +41,8 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
             var Status = Input.Status switch
             {
                 MatterJsonStatus.Open => PacketStatus.Active,
-                MatterJsonStatus.Closed => PacketStatus.Inactive,
-                _ => PacketStatus.Migrated
+                MatterJsonStatus.Close => PacketStatus.Inactive,
+                _ => PacketStatus.Active
             };
 
             // Takes the first contact flagged as client, in list order. With no client, or a

@@ -28,7 +28,7 @@ internal class TaskEntryAgent
             PacketStatus status = AgentHelpers.GetPacketStatus(Input);
             // Only the Completed status maps to the Completed stage; every other status, including
             // an unrecognized one, counts as incomplete.
-            TaskEntryPacketStage stage = (Input.Status == TaskEntryJsonStatus.Completed) ? TaskEntryPacketStage.Completed
+            TaskEntryPacketStage stage = (Input.Status == TaskEntryJsonStatus.Done) ? TaskEntryPacketStage.Completed
                                                                                          : TaskEntryPacketStage.Incomplete;
             var packet = new Frame<TaskEntryPacket>
                     {

@@ -24,7 +24,7 @@ internal class UserAgent : Agent<UserJson, Include_Any>
             {
                 Original =
                 {
-                    Status    = Input.Status switch { UserJsonStatus.Active => PacketStatus.Active, UserJsonStatus.Inactive => PacketStatus.Inactive, _ => PacketStatus.Stub },
+                    Status    = Input.Status switch { UserJsonStatus.Active => PacketStatus.Active, UserJsonStatus.Suspended => PacketStatus.Inactive, _ => PacketStatus.Active },
                     Id        = userId,
                     FirstName = Input.FirstName  ?? "",
                     MiddleName= Input.MiddleName ?? "",

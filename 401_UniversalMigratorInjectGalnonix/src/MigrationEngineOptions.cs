@@ -27,6 +27,8 @@ public record MigrationEngineOptions : InjectorEngineOptionsBase
 
   public Authorization_ApiClients<ApiClient> Authorization_ApiClients { get; init; }
 
+  public Data_Insert Data_Insert { get; init; }
+
   public Include_User Include_User { get; init; }
 
   public Include_PracticeArea Include_PracticeArea { get; init; }

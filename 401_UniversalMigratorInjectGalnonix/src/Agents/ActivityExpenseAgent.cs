@@ -44,7 +44,7 @@ namespace UniversalMigrator.Inject.Galnonix.Agents
 				{
 					// With no template, a zero override total picks the non-billable task code,
 					// anything else the billable one; if neither is set, the task stays Keys.None.
-					TaskId = ((Input.Final.Total.Override == 0 ? TaskCodes_NonBillable : TaskCodes_Billable).Value)?.Id ?? Keys.None;
+					TaskId = (Input.Final.Total.Override == 0 ? TaskCodes_NonBillable.Value : TaskCodes_Billable.Value)?.Id ?? Keys.None;
 				}
 
 				var Date = Input.Final.Date;

@@ -282,7 +282,7 @@ internal class ContactAgent : Agent<ContactPacket, string, ContactJson, Include_
 		if (Input.Final.Kind == PhoneAddressPacketKind.Fax) { PhoneType = PhoneTypes.Fax; }
 		else if (Input.Final.Location == AddressPacketLocation.Work) { PhoneType = PhoneTypes.Work; }
 		else if (Input.Final.Location == AddressPacketLocation.Home) { PhoneType = PhoneTypes.Home; }
-		else if (Input.Final.Location == AddressPacketLocation.WorkMobile) { PhoneType = PhoneTypes.WorkMobile; }
+		else if (Input.Final.Location == AddressPacketLocation.Mobile) { PhoneType = PhoneTypes.WorkMobile; }
 
 		//	Create a phone record for this address.
 		return new PhoneJson()

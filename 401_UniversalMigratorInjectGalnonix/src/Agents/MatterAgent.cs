@@ -1,4 +1,5 @@
 using System.Collections.Immutable;
+using static System.String;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.Galnonix;
 using UniversalMigrator.Storage;
@@ -86,9 +87,9 @@ internal class MatterAgent :
         CaseFileJson Info = new CaseFileJson
         {
             Id = Id,
-            CloseDate = Input.Final.Date_Closed.ToLongDate(),
-            InactiveDate = Input.Final.Date_Pended.ToLongDate(),
-            OpenDate = Input.Final.Date_Opened.ToLongDate(),
+            CloseDate = Converters.ToLongDate(Input.Final.Date_Closed),
+            InactiveDate = Converters.ToLongDate(Input.Final.Date_Pended),
+            OpenDate = Converters.ToLongDate(Input.Final.Date_Opened),
             AreaOfLawId = PracticeAreaId,
             Staff = [..StaffDetails],
             CasefileNumber = DisplayNumber,

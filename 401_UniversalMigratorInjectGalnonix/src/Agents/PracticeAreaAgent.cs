@@ -2,6 +2,8 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.Galnonix;
 using UniversalMigrator.Storage;
 
+using static System.String;
+
 using ApiClient = UniversalMigrator.Connectivity.Galnonix.ApiClient;
 
 namespace UniversalMigrator.Inject.Galnonix.Agents
@@ -42,6 +44,9 @@ namespace UniversalMigrator.Inject.Galnonix.Agents
                         Name = DisplayNumber,
                         Description = DisplayName,
                         TransactionLevyType = Empty,
+                        ExtraFlags = default,
+                        Modified = default,
+                        Status = default,
                     };
 
                     // Only reached when nothing matched.

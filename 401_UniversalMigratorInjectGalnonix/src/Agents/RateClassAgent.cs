@@ -32,6 +32,9 @@ internal class RateClassAgent :
                 {
                     UserId = UserId,
                     Rate = RateClassUser.Final.HourlyRate,
+                    TaskId = default!,
+                    Effective = default,
+                    RateGroupId = default!,
                 };
                 Rates.Add(RateEntry);
             }
@@ -46,6 +49,8 @@ internal class RateClassAgent :
                 Name = Name,
                 Description = Input.Final.Description,
                 Rates = [..Rates],
+                ParentRateGroupId = default!,
+                SubRateGroup = default,
             };
 
             // Always adds a new rate class; existing ones are not searched, so running again can

@@ -25,7 +25,7 @@ internal class UserAgent : Agent<UserPacket, string, UserJson, Include_User>
                 // The e-mail takes precedence over the user name, and blank entries are dropped
                 // before the coalesce.
                 var Final_UserName = StringExtensions.Coalesce(
-                    [Input.Final.Email, Input.Final.UserName!].WhereIsNotBlank()
+                    new[] { Input.Final.Email, Input.Final.UserName! }.WhereIsNotBlank()
                 );
                 // An existing account matches on either the e-mail or the coalesced user name, so
                 // a staff member without an e-mail can still reuse an account whose address equals
@@ -35,7 +35,7 @@ internal class UserAgent : Agent<UserPacket, string, UserJson, Include_User>
                     Users.ById.Values.Where(x => x.EMail.AsText().Equals(Final_Email) || x.EMail.AsText().Equals(Final_UserName)).FirstOrDefault() is { } v1
                     ? v1
                     : Final_Email.IsBlank()
-                    ? throw Input.Final.Email.MissingValue()
+                    ? throw FrameExceptions.BlankIsInvalid(Input.Final.Email)
                     : null;
                 if (UserAlreadyOnServer is null)
                 {
@@ -46,7 +46,7 @@ internal class UserAgent : Agent<UserPacket, string, UserJson, Include_User>
                         FullName = new PersonName(Input.Final.LastName, Input.Final.FirstName, Input.Final.MiddleName).Format().AsString(PersonNameFormats.FirstMiddleLast),
                         Password = Input.Final.Password_Computed(),
                         PasswordNeverExpires = true,
-                        Disabled = Input.Final.Status != Statuses.Active,
+                        Disabled = Input.Final.Status != PacketStatus.Active,
                         EMail = Input.Final.Email,
                         CanRecordTime = true,
                         GLFeeName = $"{Constants.TimeAndFeeDefaultFeeNamePrefix}{ReferenceCode}",

@@ -1,0 +1,22 @@
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.Valravik;
+
+namespace UniversalMigrator.Common.Valravik.Agents;
+
+/// <summary>
+/// Passes ready clients through, with no sign-in step.
+/// </summary>
+public class ApiClientAuthenticationAgent : AuthenticationAgentBase<ApiClient, ApiClient, Include_All, NoAgentArgs>
+{
+    public required Authorization_ApiClients<ApiClient> Authorization_ApiClients { protected get; init; }
+
+    protected override IAsyncEnumerable<ApiClient> GetContextsAsync(CancellationToken Token)
+    {
+        return Authorization_ApiClients.TryGetValues().WithGracefulCancellation(Token).ToAsyncEnumerable();
+    }
+
+    protected override async Task<ApiClient> GetClientAsync(ApiClient Context, CancellationToken Token)
+    {
+        return Context;
+    }
+}
