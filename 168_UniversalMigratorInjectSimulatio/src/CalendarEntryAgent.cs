@@ -19,7 +19,7 @@ internal class CalendarEntryAgent : Agent<CalendarEntryPacket, Include_CalendarE
         // An entry without a start date cannot be placed, so a missing From value is rejected even
         // when the rest is set.
         if (!Input.Final.Date.From.HasValue)
-            throw StorageAccess.InvalidValue(Input, Input.Final.Date.From);
+            throw StorageAccess.InvalidValue(Input, Input.Final.Date.From, x => x.Final.Date.From);
 
         // Throws when the creator id has no result in Users, so users must be processed before
         // their calendar entries.

@@ -2,7 +2,6 @@
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
-using UniversalMigrator.Storage.Simulation;
 
 namespace UniversalMigrator.Inject.Simulation.Agents;
 
@@ -32,8 +31,8 @@ internal class CalendarEntryParticipatingUserAgent
     {
         // Each lookup throws when its id has no migrated result, so the link is accepted only when
         // both ends exist.
-        StorageAccess.GetOrThrow(Input, CalendarEntries, x => x.Final.CalendarEntry.Id, x => x.Final.CalendarEntry);
-        StorageAccess.GetOrThrow(Input, Users, x => x.Final.Participant.Id, x => x.Final.Participant);
+        StorageAccess.GetOrThrow(Input, CalendarEntries, x => x.Final.CalendarEntry.Id, x => x.Final.CalendarEntry.Id);
+        StorageAccess.GetOrThrow(Input, Users, x => x.Final.Participant.Id, x => x.Final.Participant.Id);
 
         return Task.FromResult(Accept(Input));
     }

@@ -2,7 +2,6 @@
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
-using UniversalMigrator.Storage.Simulation;
 
 namespace UniversalMigrator.Inject.Simulation.Agents;
 
@@ -20,8 +19,8 @@ internal class CalendarEntryRelatedCalendarEntryCategoryAgent
     {
         // Both the category and the calendar entry, held in Participant, must already be migrated
         // or this throws before Accept.
-        StorageAccess.GetOrThrow(Input, Categories, x => x.Final.CalendarEntryCategory.Id, x => x.Final.CalendarEntryCategory);
-        StorageAccess.GetOrThrow(Input, CalendarEntries, x => x.Final.Participant.Id, x => x.Final.Participant);
+        StorageAccess.GetOrThrow(Input, Categories, x => x.Final.CalendarEntryCategory.Id, x => x.Final.CalendarEntryCategory.Id);
+        StorageAccess.GetOrThrow(Input, CalendarEntries, x => x.Final.Participant.Id, x => x.Final.Participant.Id);
 
         return Task.FromResult(Accept(Input));
     }

@@ -2,7 +2,6 @@
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
-using UniversalMigrator.Storage.Simulation;
 
 namespace UniversalMigrator.Inject.Simulation.Agents;
 
@@ -31,8 +30,8 @@ internal class CalendarEntryRelatedMatterAgent
     protected override Task<string> InjectItemAsync(Frame<CalendarEntryRelatedEntityPacket> Input, ConcurrentInjectorAgent9Context Context)
     {
         // A missing entry or matter throws here instead of accepting the link.
-        StorageAccess.GetOrThrow(Input, CalendarEntries, x => x.Final.CalendarEntry.Id, x => x.Final.CalendarEntry);
-        StorageAccess.GetOrThrow(Input, Matters, x => x.Final.RelatedTo.Id, x => x.Final.RelatedTo);
+        StorageAccess.GetOrThrow(Input, CalendarEntries, x => x.Final.CalendarEntry.Id, x => x.Final.CalendarEntry.Id);
+        StorageAccess.GetOrThrow(Input, Matters, x => x.Final.RelatedTo.Id, x => x.Final.RelatedTo.Id);
 
         return Task.FromResult(Accept(Input));
     }

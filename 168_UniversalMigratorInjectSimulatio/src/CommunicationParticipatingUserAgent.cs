@@ -2,8 +2,6 @@ using System.Collections.Concurrent;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
-using UniversalMigrator.Stratification;
-using Framework.Data.EntityFrameworkCore;
 using System;
 using System.Data;
 using System.Linq;

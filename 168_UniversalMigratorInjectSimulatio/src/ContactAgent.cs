@@ -13,11 +13,11 @@ Include_Contact
     {
 	StorageAccess
 	.AssertIfInvalid(Input, _=> _.Final.Kind,
-ContactPacketKind.Customer, ContactPacketKind.Company );
+ContactPacketKind.Person, ContactPacketKind.Company );
 
 	Input.Final.FullName_Parse(out var First, out var _, out var Last);
 	
-	if (Input.Final.Kind == ContactPacketKind.Customer)
+	if (Input.Final.Kind == ContactPacketKind.Person)
 	{
 
 	    // A customer passes if any one of first name, last name or full name is non-blank.

@@ -88,3 +88,9 @@ internal class ContactCustomFieldValueAgent : CustomFieldValueAgent<ContactPacke
 internal class MatterCustomFieldValueAgent : CustomFieldValueAgent<MatterPacket, Include_MatterCustomFieldValue>
 {
 }
+
+
+
+internal class DocumentFileCustomFieldValueAgent : CustomFieldValueAgent<DocumentFilePacket, Include_DocumentFileCustomFieldValue>
+{
+}

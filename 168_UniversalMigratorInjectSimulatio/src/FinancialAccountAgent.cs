@@ -9,7 +9,7 @@ internal class FinancialAccountAgent : NamedCatalogAgent<GlBankAccountPacket, In
     {
         // Only Checking and Savings kinds pass; this runs before the inherited
         // subject-or-description check.
-        StorageAccess.AssertIfInvalid(Input, x => x.Final.Kind, AccountKind.Checking, AccountKind.Savings);
+        StorageAccess.AssertIfInvalid(Input, x => x.Final.Kind, GlBankAccountPacketKinds.Checking, GlBankAccountPacketKinds.Savings);
         return base.InjectItemAsync(Input, Context);
     }
 }

@@ -22,7 +22,7 @@ namespace UniversalMigrator.Inject.Simulation.Agents
 
             Require(Input, Input.Final.Subject);
             // Only Draft, Ready and Closed are accepted; any other status fails the matter.
-            StorageAccess.AssertIfInvalid(Input, Input.Final.Status, [ PacketStatus.Draft, PacketStatus.Ready, PacketStatus.Closed ]);
+            StorageAccess.AssertIfInvalid(Input, Input.Final.Status, x => x.Final.Status, [ PacketStatus.Prospective, PacketStatus.Active, PacketStatus.Closed ]);
 
             return Task.FromResult(Accept(Input));
         }

@@ -1,8 +1,6 @@
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.Tweaks;
 using System.Threading.Tasks;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Storage.Models.Identifable;
 using UniversalMigrator.Storage.InMemory;
 
 namespace UniversalMigrator.Inject.Simulation.Agents

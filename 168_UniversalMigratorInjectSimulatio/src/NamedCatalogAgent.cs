@@ -1,3 +1,4 @@
+using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Inject.Simulation.Agents;

@@ -1,7 +1,6 @@
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
-using UniversalMigrator.Storage.Migrations;
 
 namespace UniversalMigrator.Inject.Simulation.Agents;
 

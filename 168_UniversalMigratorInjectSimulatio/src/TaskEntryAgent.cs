@@ -15,7 +15,7 @@ namespace UniversalMigrator.Inject.Simulation.Agents
         {
             Require(Input, Input.Final.Subject);
             // Any stage other than Open or Closed rejects the entry.
-            StorageAccess.AssertIfInvalid(Input, Input.Final.Stage, [ TaskEntryPacketStage.Open, TaskEntryPacketStage.Closed ]);
+            StorageAccess.AssertIfInvalid(Input, Input.Final.Stage, x => x.Final.Stage, [ TaskEntryPacketStage.Incomplete, TaskEntryPacketStage.Complete ]);
 
             return Task.FromResult(Accept(Input));
         }

@@ -1,11 +1,7 @@
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.Tweaks;
 using System.Linq;
 using System.Threading.Tasks;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Delivery.Slack;
-using UniversalMigrator.Agents.Shared;
-using UniversalMigrator.Storage.Models.Identifable;
 using UniversalMigrator.Storage.InMemory;
 
 namespace UniversalMigrator.Inject.Simulation.Agents

@@ -10,6 +10,12 @@ namespace UniversalMigrator.Connectivity.Egnyte
         public static string Header_XsrfToken { get; } = "EGNYTE-XSRF-TOKEN";
 
         /// <summary>
+        /// The fields of the sign-in form that the session sign-in posts.
+        /// </summary>
+        public static string Form_UserName { get; } = "username";
+        public static string Form_Password { get; } = "password";
+
+        /// <summary>
         /// Cookie names are compared ignoring case, so "jsessionid" and "JSESSIONID" count as the
         /// same cookie.
         /// </summary>

@@ -29,6 +29,11 @@ public record CustomFieldValueJson : JsonRecord
   }
 
   /// <summary>
+  /// Joins a namespace and a key where the key is shown qualified.
+  /// </summary>
+  public const string NamespaceSeparator = ".";
+
+  /// <summary>
   /// Null when the field has no value; read it by ValueKind before converting to a number, string
   /// or array.
   /// </summary>

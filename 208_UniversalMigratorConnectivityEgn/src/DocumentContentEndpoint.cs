@@ -5,8 +5,6 @@ using System.Net.Http;
 using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
-using UniversalMigrator.Connectivity.Requests;
-using UriBuilder.Fluent;
 
 namespace UniversalMigrator.Connectivity.Egnyte;
 

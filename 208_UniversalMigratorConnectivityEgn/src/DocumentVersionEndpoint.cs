@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
-using UniversalMigrator.Connectivity.Requests;
 
 namespace UniversalMigrator.Connectivity.Egnyte;
 

@@ -1,7 +1,6 @@
 using System.Collections.Immutable;
 using System.Threading;
 using System.Threading.Tasks;
-using UniversalMigrator.Connectivity.Requests;
 
 namespace UniversalMigrator.Connectivity.Egnyte;
 

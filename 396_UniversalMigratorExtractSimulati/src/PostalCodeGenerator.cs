@@ -4,6 +4,14 @@ namespace UniversalMigrator.Extract.Simulation.AI;
 //
 public abstract class PostalCodeGenerator
 {
+	// Between the two halves of a code that has them.
+	//
+	public const Char Space = ' ';
+
+	// Twenty-six capital letters, for the codes whose letters are not restricted.
+	//
+	private const String Alphabet = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+
 	/// <summary>
 	/// Each subclass builds one kind of code from the dice.
 	/// </summary>
@@ -22,6 +30,13 @@ public abstract class PostalCodeGenerator
 	{
 		// The alphabet must not be empty. Each of its characters is equally likely.
 		return alphabet[dice.Next(alphabet.Length)];
+	}
+
+	// One capital letter.
+	//
+	protected static Char Letter(Dice dice)
+	{
+		return Letter(dice, Alphabet);
 	}
 
 	// Random digits, which may start with a zero.

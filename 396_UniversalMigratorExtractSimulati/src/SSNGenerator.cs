@@ -8,7 +8,7 @@ public static class SSNGenerator {
 
     public static string Generate (Dice dice) {
         // Area is shifted by Area so that 666 is never produced.
-        var area   = Area(dice.Next(898)),
+        int area   = Area(dice.Next(898)),
             group  = dice.Next(1, 100),
             serial = dice.Next(1, 10000);
         // Each part is padded to a fixed width; for example, area 7, group 5 and serial 42 become

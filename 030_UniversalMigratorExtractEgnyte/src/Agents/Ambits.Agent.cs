@@ -17,7 +17,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 {
     public required ApiClientInfoResults ApiClients { protected get; init; }
     protected static string Serialize<T>(T Content) =>
-        ConfiguredJsonSerializers.Default.Serialize(Content);
+        UniversalMigrator.Connectivity.Egnyte.ConfiguredJsonSerializers.Default.Serialize(Content);
     /// <summary>
     /// Definition ids are built from group and definition id together, so the same key in two
     /// groups stays distinct.
@@ -39,31 +39,31 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
         {
             switch (type)
             {
-                case CustomFieldDefinitionJsonType.Timestamp:
+                case CustomFieldDefinitionJsonType.Date:
                     // Timestamps are Unix milliseconds; 1700000000000 becomes
                     // 2023-11-14T22:13:20+00:00 before formatting.
                     if (jsonElement.ValueKind == JsonValueKind.Number && jsonElement.TryGetInt64(out long timestamp))
                         result = CustomFieldValuePacket.StringValue(DateTimeOffset.FromUnixTimeMilliseconds(timestamp));
                     break;
-                case CustomFieldDefinitionJsonType.Numeric:
+                case CustomFieldDefinitionJsonType.Decimal:
                     if (jsonElement.ValueKind == JsonValueKind.Number && jsonElement.TryGetDecimal(out decimal numeric))
                         result = CustomFieldValuePacket.StringValue(numeric);
                     break;
-                case CustomFieldDefinitionJsonType.Boolean:
+                case CustomFieldDefinitionJsonType.Integer:
                     // Booleans are accepted only as JSON numbers and are stored as their integer
                     // value; JSON true or false falls through to "null".
                     if (jsonElement.ValueKind == JsonValueKind.Number && jsonElement.TryGetInt64(out long boolean))
                         result = CustomFieldValuePacket.StringValue(boolean);
                     break;
-                case CustomFieldDefinitionJsonType.Text:
+                case CustomFieldDefinitionJsonType.String:
                     // Text uses JsonElement.ToString, which yields raw text for strings and the
                     // JSON form for other kinds.
                     result = $"{Input.Value}";
                     break;
-                case CustomFieldDefinitionJsonType.TextMulti:
+                case CustomFieldDefinitionJsonType.Multi_Value_String:
                     result = $"{Input.Value}";
                     break;
-                case CustomFieldDefinitionJsonType.Options:
+                case CustomFieldDefinitionJsonType.Enum:
                     string optionText = $"{Input.Value}";
                     // Options are stored as an option id, not the label, so they match ids
                     // produced by GetCustomFieldOptionId elsewhere.

@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Base;
 using UniversalMigrator.Common.Egnyte.Caching;
 using UniversalMigrator.Connectivity.Egnyte;
 using UniversalMigrator.Storage;

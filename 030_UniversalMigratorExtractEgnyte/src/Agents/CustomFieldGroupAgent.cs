@@ -92,9 +92,9 @@ namespace UniversalMigrator.Extract.Egnyte.Agents
                     string customFieldDefinitionPacketKind = customFieldDefinition.Type switch
                     {
                         CustomFieldDefinitionJsonType.Date => CustomFieldDefinitionPacketKind.Date,
-                        CustomFieldDefinitionJsonType.Double => CustomFieldDefinitionPacketKind.Number,
+                        CustomFieldDefinitionJsonType.Decimal => CustomFieldDefinitionPacketKind.Number,
                         CustomFieldDefinitionJsonType.Integer => CustomFieldDefinitionPacketKind.Integer,
-                        CustomFieldDefinitionJsonType.Preset => MigrationDbContextTables.CustomFieldPresetPacket,
+                        CustomFieldDefinitionJsonType.Enum => MigrationDbContextTables.CustomFieldPresetPacket,
                         CustomFieldDefinitionJsonType.String => CustomFieldDefinitionPacketKind.TextLine,
                         _ => throw new Exception(),
                     };

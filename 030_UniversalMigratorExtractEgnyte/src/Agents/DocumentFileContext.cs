@@ -1,5 +1,4 @@
 #nullable enable
-extern alias Framework;
 
 using System;
 using System.Collections.Generic;
@@ -9,9 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using UniversalMigrator.Connectivity.Egnyte;
-using Framework::System;
-using Framework::System.Text.Json;
-using Framework::System.Text.Json.Extensions;
+using System.Text.Json.Extensions;
 
 namespace UniversalMigrator.Extract.Egnyte.Agents;
 

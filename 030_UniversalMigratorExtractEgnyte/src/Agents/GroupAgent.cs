@@ -1,5 +1,4 @@
 #nullable enable
-extern alias Framework;
 
 using System;
 using System.Collections.Generic;
@@ -10,10 +9,8 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.Egnyte;
 using UniversalMigrator.Common.Egnyte.Caching;
 using UniversalMigrator.Storage;
-using Framework::System.Collections.Generic;
-using Framework::System.EnumerableExtensions;
-using Framework::System.Text.Json;
-using Framework::System.Text.Json.Extensions;
+using System.Text.Json;
+using System.Text.Json.Extensions;
 
 namespace UniversalMigrator.Extract.Egnyte.Agents;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Base;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Egnyte.Agents;

@@ -63,6 +63,9 @@ public sealed class ExtractLeadDocketTests : IDisposable
 				"/" when Query[2] == "1" && StagesListed.Add(Query[2]) => """{"records":[{"id":10,"caseType":"Auto Accident","contactId":20,"statusId":1},{"id":11,"caseType":"Other","contactId":21,"statusId":1,"subStatusId":2}]}""",
 				_ => """{"records":[]}""",
 			};
+			// One connection a request: a kept-alive connection can be dropped under load, and a retried
+			// stage listing would then find its leads already given.
+			Context.Response.KeepAlive = false;
 			await Context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(Body));
 			Context.Response.Close();
 		}

@@ -40,6 +40,17 @@ namespace UniversalMigrator.Inject.Simulation
                 throw StorageAccess.InvalidValue(Input, Value, ValueExpression);
         }
 
+        /// <summary>
+        /// Throws when the value is blank; the error names the value as the caller wrote it.
+        /// </summary>
+        protected void Require(Frame<TPacket> Input,
+            string? Value,
+            [System.Runtime.CompilerServices.CallerArgumentExpression(nameof(Value))] string Property = "")
+        {
+            if (Value.IsBlank())
+                throw FrameExceptions.InvalidValue(Value, Property);
+        }
+
         protected void RequireContactOrMatter(Frame<TPacket> Input,
             Map_Id_To_Result<ContactPacket, string> Contacts,
             Map_Id_To_Result<MatterPacket, string> Matters,
