@@ -1,7 +1,5 @@
 using System.Dynamic;
 using System.Text.Json;
-using UniversalMigrator.Connectivity.Shared;
-using UniversalMigrator.Connectivity.Utilities;
 
 namespace UniversalMigrator.Connectivity.IManageWork;
 

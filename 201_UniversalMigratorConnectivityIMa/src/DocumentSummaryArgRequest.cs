@@ -7,7 +7,7 @@ public record DocumentSummaryArgRequest : ArgRequest
     /// Defaults to true, so a summary leaves out older versions unless a caller sets this to false.
     /// </summary>
     public bool PreviousVersions_Exclude { get; init; } = true;
-    public override List<(string arg, string? value)> GetArgs()
+    public override List<(string Element, string Value)> GetArgs()
     {
         return new()
             {

@@ -9,7 +9,7 @@ public record FolderArgRequest : ArgRequest
 {
     public string Name { get; init; } = null!;
 
-    public override List<(string arg, string? value)> GetArgs() => new()
+    public override List<(string Element, string Value)> GetArgs() => new()
     {
         ("name", ArgRequests.GetString(Name))
     };

@@ -1,8 +1,6 @@
 using System.Collections.Immutable;
 using System.Dynamic;
 using System.Text.Json;
-using UniversalMigrator.Connectivity.Shared;
-using UniversalMigrator.Connectivity.Utilities;
 
 namespace UniversalMigrator.Connectivity.IManageWork;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Immutable;
 using System.Text.Json;
-using System.Text.Json.Serialization.Filters;
 
 namespace UniversalMigrator.Connectivity.IManageWork;
 

@@ -1,4 +1,3 @@
-using System.Connectivity;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;

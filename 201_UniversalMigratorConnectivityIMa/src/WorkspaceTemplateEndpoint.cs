@@ -1,4 +1,3 @@
-using System.Connectivity;
 using System.Threading;
 using System.Threading.Tasks;
 using UniversalMigrator.Connectivity.IManageWork;

@@ -14,7 +14,7 @@ public class AttributeDefinitionEndpoint(ApiClient Client):
 	{
 		return
 			ListAsync(
-				new() { RepositoryId = RepositoryId },
+				new AttributeDefinitionListRequest() { RepositoryId = RepositoryId },
 				Token);
 	}
 

@@ -25,7 +25,7 @@ public record AuthResponseJson : JsonRecord
     {
         StringBuilder sb = new();
         sb.Append(nameof(AuthResponseJson));
-        sb.Append(Braces);
+        sb.Append(Braces.Left);
         if (PrintMembers(sb))
         {
             sb.Append(' ');

@@ -19,7 +19,7 @@ public record CodeLoginResult : DisplayRecord
     {
         StringBuilder sb = new();
         sb.Append(nameof(CodeLoginResult));
-        sb.Append(Braces);
+        sb.Append(Braces.Left);
         if (PrintMembers(sb))
         {
             sb.Append(' ');

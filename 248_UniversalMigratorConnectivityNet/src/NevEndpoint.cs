@@ -134,7 +134,7 @@ public class NevEndpoint(
 		// SafeGetPageAsync. By default up to 8 groups are fetched at a time.
 		return DocumentIds.Chunk(PageSize).WithGracefulCancellation(Token).ConvertAsync(
 			x => SafeGetPageAsync(x, Token),
-			Concurrency: Concurrency
+			Proposed_Concurrency: Concurrency
 		).SelectMany(x => x);
 	}
 
@@ -168,7 +168,7 @@ public class NevEndpoint(
 	}
 
 	//get the paged results in search
-	private async IAsyncEnumerable<SearchResultPageJson<TJson>> GetSearchPagesAsync<TJson>(string CabinetId, SearchCondition Filter, long? PageSize, ImmutableArray<string> Fields, [EnumeratorCancellation] CancellationToken Token = default) {
+	private async IAsyncEnumerable<SearchResultPageJson<TJson>> GetSearchPagesAsync<TJson>(string CabinetId, SearchCondition Filter, long? PageSize, ImmutableArray<string> Fields, [EnumeratorCancellation] CancellationToken Token = default) where TJson : JsonBase {
 		var Next =
 			await GetSearchPageAsync<TJson>(CabinetId, Filter, PageSize, Fields, SkipToken: null!, Token).DefaultAwait();
 		while (Next != null) {
@@ -181,7 +181,7 @@ public class NevEndpoint(
 		}
 	}
 
-	private Task<SearchResultPageJson<TJson>> GetSearchPageAsync<TJson>(string CabinetId, SearchCondition Filter, long? PageSize, ImmutableArray<string> Fields, string SkipToken, CancellationToken Token = default) {
+	private Task<SearchResultPageJson<TJson>> GetSearchPageAsync<TJson>(string CabinetId, SearchCondition Filter, long? PageSize, ImmutableArray<string> Fields, string SkipToken, CancellationToken Token = default) where TJson : JsonBase {
 		var ActualPageSize = PageSize ?? SearchPageSize_Default();
 		// Values below 1 or above 500 are clamped into that range, so a requested size of 1000 is
 		// sent as 500.

@@ -1,6 +1,7 @@
 #region
 
 using System;
+using CYNOVIA.Clio.Entities.Json;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Text;

@@ -15,7 +15,7 @@ public record OAuthLoginResult : DisplayRecord
     {
        StringBuilder sb = new();
         sb.Append(nameof(OAuthLoginResult));
-        sb.Append(Braces);
+        sb.Append(Braces.Left);
         if (PrintMembers(sb))
         {
             sb.Append(' ');

@@ -19,7 +19,7 @@ public record SessionLoginResult : DisplayRecord
     {
         StringBuilder sb = new();
         sb.Append(nameof(SessionLoginResult));
-        sb.Append(Braces);
+        sb.Append(Braces.Left);
         if (PrintMembers(sb))
         {
             sb.Append(' ');

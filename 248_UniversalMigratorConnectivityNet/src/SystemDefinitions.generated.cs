@@ -77,6 +77,7 @@ namespace UniversalMigrator.Connectivity.NetDocuments
 		/// the record itself.
 		/// </summary>
 		long IHasId<long>.Id => 0L;
+		string IHasId.Id => $"{((IHasId<long>)this).Id}";
 	}
 	#endregion
 }

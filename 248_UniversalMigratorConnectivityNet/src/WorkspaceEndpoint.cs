@@ -3,7 +3,7 @@ namespace UniversalMigrator.Connectivity.NetDocuments;
 using System.Collections.Immutable;
 using System.Runtime.CompilerServices;
 using System.Web;
-using Net.Http.Json;
+using System.Net.Http.Json;
 
 public class WorkspaceEndpoint(ApiClient Client) : Endpoint(Client)
 {

@@ -7,7 +7,7 @@ public class WorkspaceOverviewApiCache : ApiDictionaryCache<string, ContainerOve
 {
     public required WorkspaceSearchApiCache Cache { protected get; init; }
 
-    protected override IEqualityComparer<string> GetIdComparer() => EnvIdComparers.StringComparer;
+    protected override IEqualityComparer<string> GetIdsComparer() => EnvIdComparers.StringComparer;
 
     /// <summary>
     /// Overviews are fetched concurrently, capped by the web request limit; null responses are

@@ -23,7 +23,7 @@ public class DocumentFileApiCache
     /// listing with null files contributes nothing. Matter listings come first.
     /// </summary>
     protected override IAsyncEnumerable<DocumentFileItemJson> GetValuesAsync() =>
-        new ImmutableArray<DocumentFolderChildrenJson>[]
+        new IEnumerable<DocumentFolderChildrenJson>[]
         {
             Cache1.SafeValues,
             Cache2.SafeValues

@@ -23,7 +23,7 @@ public class DocumentFolderApiCache
     /// listing with null folders contributes nothing. Matter listings come first.
     /// </summary>
     protected override IAsyncEnumerable<DocumentFolderItemJson> GetValuesAsync() =>
-        new ImmutableArray<DocumentFolderChildrenJson>[]
+        new IEnumerable<DocumentFolderChildrenJson>[]
         {
             Cache1.SafeValues,
             Cache2.SafeValues

@@ -23,7 +23,7 @@ public class FolderDocumentFolderChildrenApiCache : DictionaryApiCache<string, D
     {
         // Seeds the walk with the folders found directly under each matter; a matter with no
         // folder list adds nothing.
-        var Folders = Cache.Value.SelectMany(x => x.Folders.EmptyIfNull()).OrderByDescending(x => x.Id).ToList();
+        var Folders = Cache.SafeValues.SelectMany(x => x.Folders.EmptyIfNull()).OrderByDescending(x => x.Id).ToList();
 
         // Each pass requests the children of the current level; the loop ends once a level yields
         // no subfolders.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.IManage.Legacy;
-using UniversalMigrator.Extract.IManage.Queries;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.IManage.Agents {

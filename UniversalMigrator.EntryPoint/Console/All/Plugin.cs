@@ -61,6 +61,7 @@ namespace UniversalMigrator.EntryPoint.Console.All
             .EngineIsScriptable<UniversalMigrator.Inject.Valravik.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.RocketMatter.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Simulation.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Inject.Pelvato.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Inject.Galnonix.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Utilities.Monitor.BackupProgress.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Utilities.Monitor.RestoreProgress.MigrationEngineOptions>()

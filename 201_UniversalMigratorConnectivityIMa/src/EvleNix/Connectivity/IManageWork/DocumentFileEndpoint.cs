@@ -1,7 +1,7 @@
 using System.IO;
 using System.Net.Http.Headers;
 using System.Net.Mime;
-namespace EvleNix.Connectivity.IManageWork;
+namespace UniversalMigrator.Connectivity.IManageWork;
 
 public class DocumentFileEndpoint : Endpoint
 {

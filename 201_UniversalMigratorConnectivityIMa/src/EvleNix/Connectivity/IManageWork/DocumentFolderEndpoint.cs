@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.IManageWork;
+namespace UniversalMigrator.Connectivity.IManageWork;
 
 public class DocumentFolderEndpoint : Endpoint
 {

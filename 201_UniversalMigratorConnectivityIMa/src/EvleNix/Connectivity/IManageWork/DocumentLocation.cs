@@ -1,5 +1,5 @@
 using System.Text;
-namespace EvleNix.Connectivity.IManageWork;
+namespace UniversalMigrator.Connectivity.IManageWork;
 
 /// <summary>
 /// One resolved position of a document or folder in the tree: the top entry, the immediate

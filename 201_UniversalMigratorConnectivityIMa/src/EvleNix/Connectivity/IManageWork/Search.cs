@@ -1,5 +1,5 @@
 using System.Net.Http;
-namespace EvleNix.Connectivity.IManageWork;
+namespace UniversalMigrator.Connectivity.IManageWork;
 
 /// <summary>
 /// Defaults for tree searches that enumerate name prefixes: alphanumeric starting terms, allowed

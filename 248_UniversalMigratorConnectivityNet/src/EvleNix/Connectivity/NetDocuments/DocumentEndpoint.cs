@@ -9,12 +9,10 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
-using EvleNix.Connectivity;
-using EvleNix.Connectivity.NetDocuments;
-using EvleNix.Connectivity.NetDocuments.CommandApi.Json;
-using EvleNix.Connectivity.NetDocuments.Core.Json;
+using UniversalMigrator.Connectivity;
+using UniversalMigrator.Connectivity.NetDocuments;
 
-namespace EvleNix.Connectivity.NetDocuments;
+namespace UniversalMigrator.Connectivity.NetDocuments;
 
 /// <summary>
 /// Endpoint for single-document operations; every request is built from the client's authenticated

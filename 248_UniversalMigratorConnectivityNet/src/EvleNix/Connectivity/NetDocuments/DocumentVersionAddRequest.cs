@@ -4,11 +4,10 @@ using System.IO;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
-using EvleNix.Connectivity;
-using EvleNix.Connectivity.NetDocuments;
-using EvleNix.Connectivity.NetDocuments.Core.Json;
+using UniversalMigrator.Connectivity;
+using UniversalMigrator.Connectivity.NetDocuments;
 
-namespace EvleNix.Connectivity.NetDocuments;
+namespace UniversalMigrator.Connectivity.NetDocuments;
 
 /// <summary>
 /// Request data for adding a version to a document.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.NetDocuments;
+namespace UniversalMigrator.Connectivity.NetDocuments;
 
 /// <summary>
 /// User identified by Id and email. Organization and PrimaryCabinet are not set by the constructor

@@ -1,6 +1,6 @@
 using System.Text.RegularExpressions;
 
-namespace EvleNix.Connectivity.NetDocuments;
+namespace UniversalMigrator.Connectivity.NetDocuments;
 
 public partial class SystemInfoEndpoint : Endpoint
 {

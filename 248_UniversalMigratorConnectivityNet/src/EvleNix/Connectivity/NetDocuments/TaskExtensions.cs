@@ -1,6 +1,6 @@
 using System.Data;
 
-namespace EvleNix.Connectivity.NetDocuments;
+namespace UniversalMigrator.Connectivity.NetDocuments;
 
 public static class TaskExtensions
 {

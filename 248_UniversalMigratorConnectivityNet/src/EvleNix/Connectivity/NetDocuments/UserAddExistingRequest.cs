@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.NetDocuments;
+namespace UniversalMigrator.Connectivity.NetDocuments;
 
 /// <summary>
 /// Adds a user who already exists to the repository given by RepositoryId; External is sent with

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.NetDocuments;
+namespace UniversalMigrator.Connectivity.NetDocuments;
 
 public record UserAddRequest : RepositoryIdRequest
 {

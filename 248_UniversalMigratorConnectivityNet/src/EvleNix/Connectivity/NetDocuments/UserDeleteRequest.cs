@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.NetDocuments;
+namespace UniversalMigrator.Connectivity.NetDocuments;
 
 public record UserDeleteRequest : RepositoryIdRequest
 {

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.NetDocuments;
+namespace UniversalMigrator.Connectivity.NetDocuments;
 
 /// <summary>
 /// Has no fields beyond the repository id; it lists that repository's users.

@@ -2,7 +2,7 @@ using System.Collections.Immutable;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.Pelvato;
+namespace UniversalMigrator.Connectivity.Pelvato;
 
 public record ContactItemJsonEntity : JsonRecord
 {

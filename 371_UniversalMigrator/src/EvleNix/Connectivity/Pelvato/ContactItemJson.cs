@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Text.Json.Serialization;
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.Pelvato
+namespace UniversalMigrator.Connectivity.Pelvato
 {
 	#pragma warning disable CA1707
 

@@ -1,7 +1,7 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.Pelvato;
+namespace UniversalMigrator.Connectivity.Pelvato;
 
 /// <summary>
 /// https://docs.pelvato.com/reference/get-trustcheckoutput

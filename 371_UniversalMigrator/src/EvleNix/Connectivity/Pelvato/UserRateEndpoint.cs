@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Threading;
 
-namespace EvleNix.Connectivity.Pelvato;
+namespace UniversalMigrator.Connectivity.Pelvato;
 
 /// <summary>
 /// https://docs.pelvato.com/reference/get-userrateoutput

@@ -1,5 +1,5 @@
-using System.DisplayBuilder;
-using System.StringExtensions;
+using static System.DisplayBuilder;
+using static System.StringExtensions;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Serialization;

@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
-using System.DisplayBuilder;
-using System.StringExtensions;
+using static System.DisplayBuilder;
+using static System.StringExtensions;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Serialization;

@@ -1,5 +1,5 @@
-using System.DisplayBuilder;
-using System.StringExtensions;
+using static System.DisplayBuilder;
+using static System.StringExtensions;
 using System.Text;
 
 namespace UniversalMigrator.Connectivity.Pelvato;

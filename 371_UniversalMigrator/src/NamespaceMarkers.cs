@@ -1,0 +1,16 @@
+// Namespaces that the files import with a using of their own but take nothing from; each marker
+// only makes its namespace exist.
+
+namespace UniversalMigrator.Connectivity.Pelvato.Contracts
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
+
+namespace UniversalMigrator.Connectivity.Database
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
