@@ -34,6 +34,7 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             .Include(UniversalMigrator.Extract.CasePeer.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.DocuWare.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.DropBox.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.Dynamics.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Folder.Easy.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.GoogleDrive.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Graph.Wpf.Plugin.Register)

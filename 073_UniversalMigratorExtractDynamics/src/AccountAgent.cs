@@ -111,16 +111,16 @@ namespace UniversalMigrator.Extract.Dynamics.Agents
                     (FA.ContactPhoneAddresses.Tertiary, Input.Telephone3, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, 0),
                     (FA.ContactPhoneAddresses.Fax, Input.Fax, AddressPacketLocation.Work, PhoneAddressPacketKind.Fax, 0),
 
-                    (FA.ContactPhoneAddresses.Address1_Fax, Input.Address1_Fax, AddressPacketLocation.Alternate1, PhoneAddressPacketKind.Fax, 10),
-                    (FA.ContactPhoneAddresses.Address2_Fax, Input.Address2_Fax, AddressPacketLocation.Alternate1, PhoneAddressPacketKind.Fax, 20),
+                    (FA.ContactPhoneAddresses.Address1_Fax, Input.Address1_Fax, AddressPacketLocation.Other, PhoneAddressPacketKind.Fax, 10),
+                    (FA.ContactPhoneAddresses.Address2_Fax, Input.Address2_Fax, AddressPacketLocation.Other, PhoneAddressPacketKind.Fax, 20),
 
-                    (FA.ContactPhoneAddresses.Address1_Telephone1, Input.Address1_Telephone1, AddressPacketLocation.Alternate1, PhoneAddressPacketKind.Phone, 11),
-                    (FA.ContactPhoneAddresses.Address1_Telephone2, Input.Address1_Telephone2, AddressPacketLocation.Alternate1, PhoneAddressPacketKind.Phone, 12),
-                    (FA.ContactPhoneAddresses.Address1_Telephone3, Input.Address1_Telephone3, AddressPacketLocation.Alternate1, PhoneAddressPacketKind.Phone, 13),
+                    (FA.ContactPhoneAddresses.Address1_Telephone1, Input.Address1_Telephone1, AddressPacketLocation.Other, PhoneAddressPacketKind.Phone, 11),
+                    (FA.ContactPhoneAddresses.Address1_Telephone2, Input.Address1_Telephone2, AddressPacketLocation.Other, PhoneAddressPacketKind.Phone, 12),
+                    (FA.ContactPhoneAddresses.Address1_Telephone3, Input.Address1_Telephone3, AddressPacketLocation.Other, PhoneAddressPacketKind.Phone, 13),
 
-                    (FA.ContactPhoneAddresses.Address2_Telephone1, Input.Address2_Telephone1, AddressPacketLocation.Alternate1, PhoneAddressPacketKind.Phone, 21),
-                    (FA.ContactPhoneAddresses.Address2_Telephone2, Input.Address2_Telephone2, AddressPacketLocation.Alternate1, PhoneAddressPacketKind.Phone, 22),
-                    (FA.ContactPhoneAddresses.Address2_Telephone3, Input.Address2_Telephone3, AddressPacketLocation.Alternate1, PhoneAddressPacketKind.Phone, 23),
+                    (FA.ContactPhoneAddresses.Address2_Telephone1, Input.Address2_Telephone1, AddressPacketLocation.Other, PhoneAddressPacketKind.Phone, 21),
+                    (FA.ContactPhoneAddresses.Address2_Telephone2, Input.Address2_Telephone2, AddressPacketLocation.Other, PhoneAddressPacketKind.Phone, 22),
+                    (FA.ContactPhoneAddresses.Address2_Telephone3, Input.Address2_Telephone3, AddressPacketLocation.Other, PhoneAddressPacketKind.Phone, 23),
                 })
                 {
                     yield return new Frame<PhoneAddressPacket>
@@ -190,7 +190,7 @@ namespace UniversalMigrator.Extract.Dynamics.Agents
                 foreach (var (Subject, Value, Location, DisplayOrder) in new[]
                 {
                     (FA.ContactWebAddresses.Primary, Input.WebSiteUrl, AddressPacketLocation.Work, 1),
-                    (FA.ContactWebAddresses.Secondary, Input.FtpSiteUrl, AddressPacketLocation.Alternate1, 1),
+                    (FA.ContactWebAddresses.Secondary, Input.FtpSiteUrl, AddressPacketLocation.Other, 1),
                 })
                 {
                     yield return new Frame<WebAddressPacket>

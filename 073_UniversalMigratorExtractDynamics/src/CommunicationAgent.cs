@@ -28,8 +28,10 @@ internal class CommunicationAgent
 			// from activityId point at it.
 			var exchangeItemId = activityId;
 
-			var value = Frame.Create(Input.WithMeta(new CommunicationPacket
+			var value = new Frame<CommunicationPacket>
 			{
+				Original =
+				{
 				Id = exchangeItemId,
 				Kind = CommunicationPacketKind.Email,
 				Subject = Input.Subject.Coalesce(),
@@ -40,7 +42,9 @@ internal class CommunicationAgent
 				{
 					From = Input.SentOn ?? Input.ActualStart,
 				},
-			}.FillSourceWithJson(Input, GetViewUrl(Input))));
+				},
+				Source = { Content = Serialize(Input), View_Url = GetViewUrl(Input) },
+			}.WithMeta(Input).Create();
 
 			yield return value;
 		}
@@ -71,10 +75,10 @@ internal class CommunicationAgent
 			// Roles other than sender, to, cc and bcc are kept as Unknown rather than dropped.
 			var role2 = role switch
 			{
-				ActivityPartyJsonRole.From => CommunicationParticipatingPacketRole.From,
-				ActivityPartyJsonRole.ToRecipient => CommunicationParticipatingPacketRole.To,
-				ActivityPartyJsonRole.CcRecipient => CommunicationParticipatingPacketRole.Cc,
-				ActivityPartyJsonRole.BccRecipient => CommunicationParticipatingPacketRole.Bcc,
+				ActivityPartyJsonRole.Email_From => CommunicationParticipatingPacketRole.From,
+				ActivityPartyJsonRole.Email_To => CommunicationParticipatingPacketRole.To,
+				ActivityPartyJsonRole.Email_CC => CommunicationParticipatingPacketRole.CC,
+				ActivityPartyJsonRole.Email_BCC => CommunicationParticipatingPacketRole.BCC,
 				_ => CommunicationParticipatingPacketRole.Unknown
 			};
 
@@ -85,32 +89,40 @@ internal class CommunicationAgent
 			if (Include_CommunicationParticipatingContact.Includes_Child(participantContactType)
 				|| Include_CommunicationParticipatingUser.Includes_Child(participantContactType))
 			{
-				var value = new CommunicationParticipatingEntityPacket
+				var value = new Frame<CommunicationParticipatingEntityPacket>
 				{
+					Original =
+					{
 					Id = participantId,
 					Role = role2,
-					Communication = new(activityId),
+					Communication = { Id = activityId },
 					Participant = new()
 					{
 						Type = participantContactType,
 						Id = participantContactId,
 					},
-				}.CreateIfValid(valueSource);
+					},
+					Source = { Content = valueSource },
+				}.CreateIfValid();
 
 				yield return value;
 			}
 			else if (Include_CommunicationParticipatingEmailAddress.Includes_Packet(participantContactType))
 			{
-				var value = new CommunicationParticipatingEmailAddressPacket
+				var value = new Frame<CommunicationParticipatingEmailAddressPacket>
 				{
+					Original =
+					{
 					Id = participantId,
 					Role = role2,
-					Communication = new(activityId),
+					Communication = { Id = activityId },
 					Participant =
 					{
 						Email = participantEmail,
 					},
-				}.CreateIfValid(valueSource);
+					},
+					Source = { Content = valueSource },
+				}.CreateIfValid();
 
 				yield return value;
 			}
@@ -133,11 +145,14 @@ internal class CommunicationAgent
 				continue;
 			}
 
-			var value = new CommunicationRelatedEntityPacket
+			var value = new Frame<CommunicationRelatedEntityPacket>
 			{
+				Original =
+				{
 				Id = Frame.AggregateId(activityId, item.Id),
-				Communication = new(activityId),
+				Communication = { Id = activityId },
 				RelatedTo = PolymorphicIds.From(item.RelatedToId, item.RelatedToIdType),
+				},
 			}.CreateIfValid();
 
 			yield return value;

@@ -68,9 +68,9 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
             // stay distinct within one contact or two packets would collide.
             foreach (var (subject, value, location, order) in new[]
             {
-                ("home", Input.EmailAddress1, AddressPacketLocation.Earth, 1),
-                ("work", Input.EmailAddress2, AddressPacketLocation.Earth, 2),
-                ("other", Input.EmailAddress3, AddressPacketLocation.Earth, 3),
+                ("home", Input.EmailAddress1, AddressPacketLocation.Work, 1),
+                ("work", Input.EmailAddress2, AddressPacketLocation.Work, 2),
+                ("other", Input.EmailAddress3, AddressPacketLocation.Work, 3),
             })
             {
                 var aggregate = new Frame<EmailAddressPacket>
@@ -107,20 +107,20 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
                 ("mobile", Input.MobilePhone, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Voice, 0),
                 ("pager", Input.Pager, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Pager, 0),
 
-                ("business_fax", Input.Fax, AddressPacketLocation.Earth, PhoneAddressPacketKind.Fax, 0),
-                ("mailing_fax", Input.Address1_Fax, AddressPacketLocation.Water, PhoneAddressPacketKind.Fax, 10),
-                ("other_fax", Input.Address2_Fax, AddressPacketLocation.Water, PhoneAddressPacketKind.Fax, 20),
-                ("shipping_fax", Input.Address3_Fax, AddressPacketLocation.Water, PhoneAddressPacketKind.Fax, 30),
+                ("business_fax", Input.Fax, AddressPacketLocation.Work, PhoneAddressPacketKind.Fax, 0),
+                ("mailing_fax", Input.Address1_Fax, AddressPacketLocation.Other, PhoneAddressPacketKind.Fax, 10),
+                ("other_fax", Input.Address2_Fax, AddressPacketLocation.Other, PhoneAddressPacketKind.Fax, 20),
+                ("shipping_fax", Input.Address3_Fax, AddressPacketLocation.Other, PhoneAddressPacketKind.Fax, 30),
 
-                ("business_phone1", Input.Address1_Telephone1, AddressPacketLocation.Water, PhoneAddressPacketKind.Voice, 11),
-                ("business_phone2", Input.Address1_Telephone2, AddressPacketLocation.Water, PhoneAddressPacketKind.Voice, 12),
-                ("business_phone3", Input.Address1_Telephone3, AddressPacketLocation.Water, PhoneAddressPacketKind.Voice, 13),
-                ("other_phone1", Input.Address2_Telephone1, AddressPacketLocation.Water, PhoneAddressPacketKind.Voice, 21),
-                ("other_phone2", Input.Address2_Telephone2, AddressPacketLocation.Water, PhoneAddressPacketKind.Voice, 22),
-                ("other_phone3", Input.Address2_Telephone3, AddressPacketLocation.Water, PhoneAddressPacketKind.Voice, 23),
-                ("shipping_phone1", Input.Address3_Telephone1, AddressPacketLocation.Water, PhoneAddressPacketKind.Voice, 31),
-                ("shipping_phone2", Input.Address3_Telephone2, AddressPacketLocation.Water, PhoneAddressPacketKind.Voice, 32),
-                ("shipping_phone3", Input.Address3_Telephone3, AddressPacketLocation.Water, PhoneAddressPacketKind.Voice, 33),
+                ("business_phone1", Input.Address1_Telephone1, AddressPacketLocation.Other, PhoneAddressPacketKind.Voice, 11),
+                ("business_phone2", Input.Address1_Telephone2, AddressPacketLocation.Other, PhoneAddressPacketKind.Voice, 12),
+                ("business_phone3", Input.Address1_Telephone3, AddressPacketLocation.Other, PhoneAddressPacketKind.Voice, 13),
+                ("other_phone1", Input.Address2_Telephone1, AddressPacketLocation.Other, PhoneAddressPacketKind.Voice, 21),
+                ("other_phone2", Input.Address2_Telephone2, AddressPacketLocation.Other, PhoneAddressPacketKind.Voice, 22),
+                ("other_phone3", Input.Address2_Telephone3, AddressPacketLocation.Other, PhoneAddressPacketKind.Voice, 23),
+                ("shipping_phone1", Input.Address3_Telephone1, AddressPacketLocation.Other, PhoneAddressPacketKind.Voice, 31),
+                ("shipping_phone2", Input.Address3_Telephone2, AddressPacketLocation.Other, PhoneAddressPacketKind.Voice, 32),
+                ("shipping_phone3", Input.Address3_Telephone3, AddressPacketLocation.Other, PhoneAddressPacketKind.Voice, 33),
             })
             {
                 var aggregate = new Frame<PhoneAddressPacket>
@@ -152,9 +152,9 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
             // contact id and the slot name, not from the source address id.
             foreach (var (subject, location, order, pid, l1, l2, l3, (city, region, county, postalCode, country)) in new[]
             {
-                ("location1", AddressPacketLocation.Earth, 1, Input.Address1_AddressId, Input.Address1_Line1, Input.Address1_Line2, Input.Address1_Line3, (Input.Address1_City, Input.Address1_StateOrProvince, Input.Address1_County, Input.Address1_PostalCode, Input.Address1_Country)),
-                ("location2", AddressPacketLocation.Earth, 2, Input.Address2_AddressId, Input.Address2_Line1, Input.Address2_Line2, Input.Address2_Line3, (Input.Address2_City, Input.Address2_StateOrProvince, Input.Address2_County, Input.Address2_PostalCode, Input.Address2_Country)),
-                ("location3", AddressPacketLocation.Earth, 3, Input.Address3_AddressId, Input.Address3_Line1, Input.Address3_Line2, Input.Address3_Line3, (Input.Address3_City, Input.Address3_StateOrProvince, Input.Address3_County, Input.Address3_PostalCode, Input.Address3_Country)),
+                ("location1", AddressPacketLocation.Work, 1, Input.Address1_AddressId, Input.Address1_Line1, Input.Address1_Line2, Input.Address1_Line3, (Input.Address1_City, Input.Address1_StateOrProvince, Input.Address1_County, Input.Address1_PostalCode, Input.Address1_Country)),
+                ("location2", AddressPacketLocation.Work, 2, Input.Address2_AddressId, Input.Address2_Line1, Input.Address2_Line2, Input.Address2_Line3, (Input.Address2_City, Input.Address2_StateOrProvince, Input.Address2_County, Input.Address2_PostalCode, Input.Address2_Country)),
+                ("location3", AddressPacketLocation.Work, 3, Input.Address3_AddressId, Input.Address3_Line1, Input.Address3_Line2, Input.Address3_Line3, (Input.Address3_City, Input.Address3_StateOrProvince, Input.Address3_County, Input.Address3_PostalCode, Input.Address3_Country)),
             })
             {
                 var aggregate = new Frame<PostalAddressPacket>
@@ -188,8 +188,8 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
             // Water for FTP, so the shared order does not clash.
             foreach (var (subject, value, location, order) in new[]
             {
-                ("website", Input.WebSiteUrl, AddressPacketLocation.Earth, 1),
-                ("ftp", Input.FtpSiteUrl, AddressPacketLocation.Water, 1),
+                ("website", Input.WebSiteUrl, AddressPacketLocation.Work, 1),
+                ("ftp", Input.FtpSiteUrl, AddressPacketLocation.Other, 1),
             })
             {
                 var aggregate = new Frame<WebAddressPacket>

@@ -1,5 +1,3 @@
-using static UniversalMigrator.Storage.CategoryPacketExtensions;
-using static UniversalMigrator.Storage.CustomFieldPresetPacketExtensions;
 
 namespace UniversalMigrator.Extract.Dynamics.Agents;
 
@@ -41,7 +39,7 @@ internal class GenderPicklistAgent : Agent<OptionSetDefinitionJsonOption, Includ
 
     protected override IAsyncEnumerable<OptionSetDefinitionJsonOption> GetItemsAsync(CancellationToken Token)
     {
-        return (CustomFieldDefinitions.Value
+        return (CustomFieldDefinitions.Values
             .OfType<PicklistAttributeMetadataJson>()
             .Where(x => (x.OptionSet?.Name).AsText().Equals(MigrationNames.Gender.Custom_field_definition))
             .FirstOrDefault()?.OptionSet).GetOptions()

@@ -1,5 +1,3 @@
-using static UniversalMigrator.Storage.CategoryPacketExtensions;
-using static UniversalMigrator.Storage.CustomFieldPresetPacketExtensions;
 
 namespace UniversalMigrator.Extract.Dynamics.Agents;
 
@@ -42,7 +40,7 @@ internal class MaritalStatusPicklistAgent : Agent<OptionSetDefinitionJsonOption,
 
     protected override IAsyncEnumerable<OptionSetDefinitionJsonOption> GetItemsAsync(CancellationToken Token)
     {
-        return (CustomFieldDefinitions.Value
+        return (CustomFieldDefinitions.Values
             .OfType<PicklistAttributeMetadataJson>()
             .Where(x => (x.OptionSet?.Name).AsText().Equals(MigrationNames.MaritalStatus.Custom_field_definition))
             .FirstOrDefault()?.OptionSet).GetOptions()

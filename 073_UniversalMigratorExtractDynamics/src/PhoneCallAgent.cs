@@ -82,11 +82,11 @@ namespace UniversalMigrator.Extract.Dynamics.Agents
                 // failing.
                 var Role = ActivityPartyJsonRoles.Parse(Party.Party_Role) switch
                 {
-                    ActivityPartyJsonRole.From => CommunicationParticipatingPacketRole.From,
-                    ActivityPartyJsonRole.To => CommunicationParticipatingPacketRole.To,
-                    ActivityPartyJsonRole.Cc => CommunicationParticipatingPacketRole.Cc,
-                    ActivityPartyJsonRole.Bcc => CommunicationParticipatingPacketRole.Bcc,
-                    _ => CommunicationParticipatingPacketRole.Unspecified
+                    ActivityPartyJsonRole.Email_From => CommunicationParticipatingPacketRole.From,
+                    ActivityPartyJsonRole.Email_To => CommunicationParticipatingPacketRole.To,
+                    ActivityPartyJsonRole.Email_CC => CommunicationParticipatingPacketRole.CC,
+                    ActivityPartyJsonRole.Email_BCC => CommunicationParticipatingPacketRole.BCC,
+                    _ => CommunicationParticipatingPacketRole.Unknown
                 };
 
                 string Source_Content = Serialize(Party);

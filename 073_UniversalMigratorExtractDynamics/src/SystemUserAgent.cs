@@ -30,7 +30,7 @@ internal class SystemUserAgent : Agent<SystemUserJson, Include_Any>
             var FullName = Input.FullName.Coalesce();
             // The packet id comes from the record's own Id, so a user keeps the same id in every
             // run.
-            var PacketIdent = Input.Coalesce(_ => _.Id);
+            var PacketIdent = Input.Id.Coalesce();
 
             // Email, fax and phone each take the first non-blank value in array order. For
             // example, a blank internal address and a set personal address give the personal one.

@@ -30,7 +30,7 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
 
         // All three packets use the task's id, so each link packet shares its id with the task it
         // points to.
-        var PacketIdent = Input.Coalesce(_ => _.Id);
+        var PacketIdent = Input.Id.Coalesce();
 
         if (FlagOptions.IsEnabled(Include_TaskEntry))
         {
@@ -41,9 +41,9 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
                 Original =
                 {
                     Id = PacketIdent,
-                    Stage = Input.PercentComplete >= PercentComplete ? TaskEntryPacketStage.Completed : TaskEntryPacketStage.New,
+                    Stage = Input.PercentComplete >= PercentComplete ? TaskEntryPacketStage.Completed : TaskEntryPacketStage.Incomplete,
                     Subject = Input.Subject.Coalesce(),
-                    Description = Input.Description.FromText(),
+                    Description = TextMember.FromText(Input.Description),
                     Due =
                     {
                         At = Input.ScheduledEnd,

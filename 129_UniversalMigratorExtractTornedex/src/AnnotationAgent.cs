@@ -50,7 +50,7 @@ internal class AnnotationAgent : QueryAgent<AnnotationJson, Include_Any>
         {
             DocumentContentAgent = new AnnotationExtractor.DocumentContentAgentBase
             {
-                Include_DocumentContent = Include_Any.Instance,
+                Include_DocumentContent = new Include_Any(),
                 Include_DocumentFile = Include_DocumentFile,
                 Include_DocumentFileVersion_Latest = Include_DocumentFileVersion_Latest,
                 Include_DocumentContent_CachePath = Include_DocumentContent_CachePath,

@@ -21,10 +21,10 @@ class CalendarEntryParticipantAgent : QueryAgent<ActivityPartyJson, Include_Any>
 		string ParticipantEmail = Input.Party_Address ?? String.Empty;
 		string ParticipantId = Input.Party_Id ?? String.Empty;
 		string ParticipantType = GetTableType(Input.Party_Type);
-		string ParticipantName = WhereIsNotBlank(Input.Party_Name, Input.Party_Name_External).Coalesce();
+		string ParticipantName = new[] { Input.Party_Name, Input.Party_Name_External }.WhereIsNotBlank().Coalesce();
 		// A deleted party, or one with no known table type but an address, is kept only as an
 		// e-mail address participant.
-		if (Input.Party_IsDeleted == true || ( IsBlank(ParticipantType) && IsNotBlank(ParticipantEmail) ))
+		if (Input.Party_IsDeleted == true || ( ParticipantType.IsBlank() && ParticipantEmail.IsNotBlank() ))
 		{
 			ParticipantType = MigrationDbContextTables.CalendarEntryParticipatingEmailAddressPacket;
 		}

@@ -49,11 +49,11 @@ internal class CommunicationParticipantAgent :
 		// dropping the party.
 		var Role_Packet = Role switch
 		{
-			ActivityPartyJsonRole.Sender => CommunicationParticipatingPacketRole.From,
-			ActivityPartyJsonRole.Recipient => CommunicationParticipatingPacketRole.To,
-			ActivityPartyJsonRole.CC => CommunicationParticipatingPacketRole.CC,
-			ActivityPartyJsonRole.BCC => CommunicationParticipatingPacketRole.BCC,
-			_ => CommunicationParticipatingPacketRole.Default
+			ActivityPartyJsonRole.Email_From => CommunicationParticipatingPacketRole.From,
+			ActivityPartyJsonRole.Email_To => CommunicationParticipatingPacketRole.To,
+			ActivityPartyJsonRole.Email_CC => CommunicationParticipatingPacketRole.CC,
+			ActivityPartyJsonRole.Email_BCC => CommunicationParticipatingPacketRole.BCC,
+			_ => CommunicationParticipatingPacketRole.Unknown
 		};
 		var Serialized_Input = Serialize(Input);
 		var View_Url = GetViewUrl(Input);

@@ -28,7 +28,7 @@ internal class ConnectionAgent
         // A record without an id still gets a fresh one, so every packet from it carries an id,
         // though a rerun may give a different value.
         var id = Input.Id
-                 ?? IdGenerator.NewId();
+                 ?? Frame.RandomId();
 
         var link1 = Input.GetLink1();
         var link2 = Input.GetLink2();
@@ -41,11 +41,11 @@ internal class ConnectionAgent
 
         // No reverse or inverse flags here, so only the plain ordering against the contact types
         // is tried.
-        var contacts2contacts = Input.MatchLink(ConnectionBaseJsonLinkMatchResultFlags.None, link1, link2, contactTypes, contactTypes);
+        var contacts2contacts = ConnectionBaseJsonLinks.MatchLink(Input, ConnectionBaseJsonLinkMatchResultFlags.None, link1, link2, contactTypes, contactTypes);
         // Reverse and inverse matches are allowed, so a record whose matter sits on either link
         // still matches; the first out value of TryGetLinks is always used as the matter.
-        var users2matters = Input.MatchLink(ConnectionBaseJsonLinkMatchResultFlags.AllowReverse | ConnectionBaseJsonLinkMatchResultFlags.AllowInverse, link1, link2, matterTypes, userTypes);
-        var matters2contacts = Input.MatchLink(ConnectionBaseJsonLinkMatchResultFlags.AllowReverse | ConnectionBaseJsonLinkMatchResultFlags.AllowInverse, link1, link2, matterTypes, contactTypes);
+        var users2matters = ConnectionBaseJsonLinks.MatchLink(Input, ConnectionBaseJsonLinkMatchResultFlags.AllowReverseCheck, link1, link2, matterTypes, userTypes);
+        var matters2contacts = ConnectionBaseJsonLinks.MatchLink(Input, ConnectionBaseJsonLinkMatchResultFlags.AllowReverseCheck, link1, link2, matterTypes, contactTypes);
 
         // Order of the checks sets precedence: contact-to-contact first, then user-to-matter, then
         // matter-to-contact, and unmapped only when none matched.
@@ -97,7 +97,7 @@ internal class ConnectionAgent
             {
                 if (users2matters.TryGetLinks(out var matter, out var user))
                 {
-                    var status = PacketStatus.Unknown;
+                    var status = PacketStatus.Default;
 
                     // The reverse check reads matters2contacts, not users2matters, so a user
                     // participant's status follows how the record matched as matter-to-contact;
@@ -105,7 +105,7 @@ internal class ConnectionAgent
                     // packet is marked as related to the one produced from the reverse record.
                     if (matters2contacts.IsReverseMatch)
                         if (Input.InverseConnection_Id.IsNotBlank())
-                            status = PacketStatus.ReleatedPacketOnReverse;
+                            status = PacketStatus.Deleted;
 
                     var frame = new Frame<MatterParticipatingEntityPacket>
                                 {
@@ -148,13 +148,13 @@ internal class ConnectionAgent
                 // The second out value is named user but holds the contact end of the link.
                 if (matters2contacts.TryGetLinks(out var matter, out var user))
                 {
-                    var status = PacketStatus.Unknown;
+                    var status = PacketStatus.Default;
 
                     // Same rule as for users: a reversed match with an inverse connection id is
                     // marked as related to the packet from the reverse record.
                     if (matters2contacts.IsReverseMatch)
                         if (Input.InverseConnection_Id.IsNotBlank())
-                            status = PacketStatus.ReleatedPacketOnReverse;
+                            status = PacketStatus.Deleted;
 
                     var frame = new Frame<MatterParticipatingEntityPacket>
                                 {

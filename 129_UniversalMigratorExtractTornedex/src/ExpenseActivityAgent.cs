@@ -18,7 +18,7 @@ internal class ExpenseActivityAgent : QueryAgent<ExpenseActivityJson, Include_An
         QueryExtractorInputContext InputContext, ApiClient ApiClient)
     {
         string Id = Input.Id ?? UnknownId;
-        const string ParentTypeKey = MigrationDbContextTables.ExpenseActivityPacket;
+        string ParentTypeKey = MigrationDbContextTables.ExpenseActivityPacket;
         // An expense whose invoice is not included yields neither the expense nor its code links,
         // so no link points at an expense that was left out.
         var IsPublic = Include_ExpenseActivity.Includes_Invoice(Input.Invoice_Id);
@@ -47,9 +47,9 @@ internal class ExpenseActivityAgent : QueryAgent<ExpenseActivityJson, Include_An
         {
             (string name, string? code)[] relations =
             [
-                (MigrationDbContextTables.UtbmsActivityCode_ExpenseActivity, Input.UtbmsActivityCode_Id),
-                (MigrationDbContextTables.UtbmsTaskCode_ExpenseActivity, Input.UtbmsTaskCode_Id),
-                (MigrationDbContextTables.UtbmsExpenseCode_ExpenseActivity, Input.UtbmsExpenseCode_Id)
+                (nameof(Input.UtbmsActivityCode_Id), Input.UtbmsActivityCode_Id),
+                (nameof(Input.UtbmsTaskCode_Id), Input.UtbmsTaskCode_Id),
+                (nameof(Input.UtbmsExpenseCode_Id), Input.UtbmsExpenseCode_Id)
             ];
             foreach (var relation in relations)
                 yield return new Frame<ActivityTagRelatedEntityPacket>

@@ -31,7 +31,7 @@ internal class ExpenseActivityTemplateAgent : QueryAgent<ExpenseActivityTemplate
 
         if (Include_ExpenseActivityTemplate.IsEnabled())
         {
-            Frame<ExpenseActivityTemplatePacket> NewExpenseActivityTemplatePacket = new()
+            Frame<ExpenseActivityTemplatePacket> NewExpenseActivityTemplatePacket = new Frame<ExpenseActivityTemplatePacket>()
             {
                 Original =
                 {

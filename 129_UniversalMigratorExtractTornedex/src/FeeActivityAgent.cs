@@ -39,7 +39,7 @@ internal class FeeActivityAgent : QueryAgent<FeeActivityJson, Include_Any>
 
         if (CanYield && Include_FeeActivity.IsEnabled())
         {
-            Frame<FeeActivityPacket> NewFeeActivityPacket = new()
+            Frame<FeeActivityPacket> NewFeeActivityPacket = new Frame<FeeActivityPacket>()
             {
                 Original =
                 {
@@ -89,7 +89,7 @@ internal class FeeActivityAgent : QueryAgent<FeeActivityJson, Include_Any>
                 (UtbmsTaskCode_Id, Input.UtbmsTaskCode_Id),
             })
             {
-                Frame<ActivityTagRelatedEntityPacket> NewActivityTagRelatedEntityPacket = new()
+                Frame<ActivityTagRelatedEntityPacket> NewActivityTagRelatedEntityPacket = new Frame<ActivityTagRelatedEntityPacket>()
                 {
                     Original =
                     {

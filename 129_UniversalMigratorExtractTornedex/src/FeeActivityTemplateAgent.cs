@@ -28,7 +28,7 @@ internal class FeeActivityTemplateAgent : QueryAgent<FeeActivityTemplateJson, In
 
         if (Include_FeeActivityTemplate.IsEnabled())
         {
-            Frame<FeeActivityTemplatePacket> NewFeeActivityTemplatePacket = new()
+            Frame<FeeActivityTemplatePacket> NewFeeActivityTemplatePacket = new Frame<FeeActivityTemplatePacket>()
             {
                 Original =
                 {

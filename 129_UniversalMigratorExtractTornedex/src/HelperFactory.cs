@@ -1,10 +1,8 @@
 using UniversalMigrator.Agents;
-using UniversalMigrator.Connectivity.Common.Agents;
 using UniversalMigrator.Connectivity.Tornedex;
 using UniversalMigrator.Connectivity.DynamicsBase;
 using UniversalMigrator.Extract.DynamicsBase;
 using UniversalMigrator.Extract.DynamicsBase.Agents;
-using Entity = UniversalMigrator.Connectivity.Common.Entity;
 
 namespace UniversalMigrator.Extract.Tornedex.Agents;
 

@@ -49,7 +49,7 @@ internal class MatterAgent
             {
                 // If the matter is closed, set the closed date to the updated date if the close date hasn't been given to us.
 
-                matter_date_closed ??= Input.UpdatedAt;
+                matter_date_closed ??= Input.ModifiedAt;
             }
 
             var output_matter = new Frame<MatterPacket>

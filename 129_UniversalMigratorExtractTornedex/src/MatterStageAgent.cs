@@ -22,11 +22,14 @@ internal class MatterStageAgent : Agent<OptionSetDefinitionJsonOption, Include_A
 
         if (Include_MatterStage.IsEnabled())
         {
-            Packet.MatterStagePacket Result = new()
+            Frame<MatterStagePacket> Result = new()
             {
-                Id = Id,
-                Subject = Input.Label?.UserLocalizedLabel?.Label ?? "",
-                Description = Input.Description?.UserLocalizedLabel?.Label ?? "",
+                Original =
+                {
+                    Id = Id,
+                    Subject = Input.Label?.UserLocalizedLabel?.Label ?? "",
+                    Description = Input.Description?.UserLocalizedLabel?.Label ?? "",
+                }
             };
 
             Result.Source.Content = Serialize(Input);
@@ -39,7 +42,7 @@ internal class MatterStageAgent : Agent<OptionSetDefinitionJsonOption, Include_A
     {
         // Only the first status attribute whose option set name matches the localized matter stage
         // name is used; if none matches, the options come from a null option set.
-        StatusAttributeMetadataJson? MatterStage = CustomFieldDefinitions.Value.OfType<StatusAttributeMetadataJson>().Where(x => (x.OptionSet?.Name).AsText().Equals(Localized.MatterStage)).FirstOrDefault();
+        StatusAttributeMetadataJson? MatterStage = CustomFieldDefinitions.Values.OfType<StatusAttributeMetadataJson>().Where(x => (x.OptionSet?.Name).AsText().Equals(Localized.MatterStage)).FirstOrDefault();
         return (MatterStage?.OptionSet).GetOptions().ToAsyncEnumerable();
     }
 }

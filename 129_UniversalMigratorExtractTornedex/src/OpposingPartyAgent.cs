@@ -33,16 +33,19 @@ internal class OpposingPartyAgent : QueryAgent<OpposingPartyJson, Include_Any>
                 // is skipped without a record.
                 if (Table == MigrationDbContextTables.ContactPacket)
                 {
-                    Packet.MatterParticipatingEntityPacket Result = new()
+                    Frame<MatterParticipatingEntityPacket> Result = new()
                     {
-                        Id = Frame.AggregateId(Id, Candidate.Role),
-                        Matter = { Id = Matter_Id },
-                        Participant =
+                        Original =
                         {
-                            Type = Table,
-                            Id = Candidate.Id ?? "",
-                            Role = Candidate.Role,
-                        },
+                            Id = Frame.AggregateId(Id, Candidate.Role),
+                            Matter = { Id = Matter_Id },
+                            Participant =
+                            {
+                                Type = Table,
+                                Id = Candidate.Id ?? "",
+                                Role = Candidate.Role,
+                            },
+                        }
                     };
 
                     Result.Source.Content = Serialize(Input);

@@ -2,10 +2,8 @@ using System.Net.Http;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.Tornedex;
 using UniversalMigrator.Connectivity.DynamicsBase;
-using UniversalMigrator.Connectivity.Primitives;
 using UniversalMigrator.Extract.DynamicsBase;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.Dsl;
 
 namespace UniversalMigrator.Extract.Tornedex.Agents
 {
@@ -41,10 +39,10 @@ namespace UniversalMigrator.Extract.Tornedex.Agents
             ActivityPartyJsonRole participantRoleCode = ActivityPartyJsonRoles.Parse(Input.Party_Role);
             CommunicationParticipatingPacketRole participantRole = participantRoleCode switch
             {
-                ActivityPartyJsonRole.Sender => CommunicationParticipatingPacketRole.Author,
-                ActivityPartyJsonRole.ToRecipient => CommunicationParticipatingPacketRole.Recipient,
-                ActivityPartyJsonRole.CcRecipient => CommunicationParticipatingPacketRole.Carbon,
-                ActivityPartyJsonRole.BccRecipient => CommunicationParticipatingPacketRole.Blind,
+                ActivityPartyJsonRole.Email_From => CommunicationParticipatingPacketRole.From,
+                ActivityPartyJsonRole.Email_To => CommunicationParticipatingPacketRole.To,
+                ActivityPartyJsonRole.Email_CC => CommunicationParticipatingPacketRole.CC,
+                ActivityPartyJsonRole.Email_BCC => CommunicationParticipatingPacketRole.BCC,
                 _ => CommunicationParticipatingPacketRole.Unknown,
             };
 

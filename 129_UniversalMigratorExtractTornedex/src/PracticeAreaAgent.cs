@@ -15,10 +15,13 @@ internal class PracticeAreaAgent : QueryAgent<PracticeAreaJson, Include_Any>
 
         if (Include_PracticeArea.IsEnabled())
         {
-            Packet.PracticeAreaPacket Result = new()
+            Frame<PracticeAreaPacket> Result = new()
             {
-                Id = Id,
-                Subject = Input.Subject ?? "",
+                Original =
+                {
+                    Id = Id,
+                    Subject = Input.Subject ?? "",
+                }
             };
 
             Result.Source.Content = Serialize(Input);

@@ -1,8 +1,5 @@
 namespace UniversalMigrator.Extract.Tornedex.Agents;
 
-using DynamicsBase;
-using DynamicsBase.Storage;
-using NonCommon;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.Tornedex;
 using UniversalMigrator.Storage;

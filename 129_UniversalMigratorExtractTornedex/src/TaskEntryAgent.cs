@@ -57,7 +57,7 @@ internal class TaskEntryAgent
 				Original =
 				{
 					Id = id,
-					Stage = Input.PercentComplete >= 100 ? TaskEntryPacketStage.Completed : TaskEntryPacketStage.Open,
+					Stage = Input.PercentComplete >= 100 ? TaskEntryPacketStage.Completed : TaskEntryPacketStage.Incomplete,
 					Subject = Input.Subject.Coalesce(),
 					Description = TextMember.FromText(Input.Description),
 					Due =

@@ -19,7 +19,7 @@ namespace UniversalMigrator.Extract.Tornedex.Agents
             {
                 // An email without an Id gets a freshly generated one, so repeated runs give it a
                 // different identity each time.
-                var id = Input.Id ?? Identifiers.NewId();
+                var id = Input.Id ?? UniversalMigrator.Storage.Frame.RandomId();
 
                 var Frame = new Frame<UnmappedEntityPacket>()
                 {

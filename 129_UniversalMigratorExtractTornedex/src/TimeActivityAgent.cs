@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Abstraction;
 using UniversalMigrator.Connectivity.Tornedex;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Extract.DynamicsBase;
@@ -65,8 +64,8 @@ class TimeActivityAgent : QueryAgent<TimeActivityJson, Include_Any>
         if (allowed && FlagOptions.IsEnabled(Include_ActivityTagRelatedTimeActivity, false))
         {
             (string PolymorphicId, string TagId)[] Assignments = [
-                (PolymorphicIds.UtbmsActivityCode, Input.UtbmsActivityCode_Id),
-                (PolymorphicIds.UtbmsTaskCode, Input.UtbmsTaskCode_Id),
+                (nameof(Input.UtbmsActivityCode_Id), Input.UtbmsActivityCode_Id),
+                (nameof(Input.UtbmsTaskCode_Id), Input.UtbmsTaskCode_Id),
             ];
 
             for (var Count = 0; Count < Assignments.Length; Count++)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Abstraction;
 using UniversalMigrator.Connectivity.Tornedex;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Extract.DynamicsBase;

@@ -7,6 +7,21 @@ public record ActivityPartyJson : UniversalMigrator.Connectivity.DynamicsBase.Ac
 {
     protected override System.Type EqualityContract => typeof(ActivityPartyJson);
 
+    /// <summary>
+    /// The party's display name, as the service formats the party lookup.
+    /// </summary>
+    [System.Text.Json.Serialization.JsonPropertyName("_partyid_value@OData.Community.Display.V1.FormattedValue")]
+    public string? Party_Name { get; init; }
+
+    /// <summary>
+    /// The name given for a party that is not a record of the service (an unresolved address).
+    /// </summary>
+    [System.Text.Json.Serialization.JsonPropertyName("unresolvedpartyname")]
+    public string? Party_Name_External { get; init; }
+
+    [System.Text.Json.Serialization.JsonPropertyName("ispartydeleted")]
+    public bool? Party_IsDeleted { get; init; }
+
     public override string ToString()
     {
         System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();

@@ -10,6 +10,21 @@ public record AnnotationJson : UniversalMigrator.Connectivity.DynamicsBase.Annot
     /// </summary>
     protected override System.Type EqualityContract => typeof(AnnotationJson);
 
+    [System.Text.Json.Serialization.JsonPropertyName("subject")]
+    public string? Subject { get; init; }
+
+    [System.Text.Json.Serialization.JsonPropertyName("notetext")]
+    public string? NoteText { get; init; }
+
+    /// <summary>
+    /// The record the note is about, and its table's item name (e.g. "contact").
+    /// </summary>
+    [System.Text.Json.Serialization.JsonPropertyName("_objectid_value")]
+    public string? Regarding_Id { get; init; }
+
+    [System.Text.Json.Serialization.JsonPropertyName("_objectid_value@Microsoft.Dynamics.CRM.lookuplogicalname")]
+    public string? Regarding_Type { get; init; }
+
     public override string ToString()
     {
         System.Text.StringBuilder stringBuilder = new();

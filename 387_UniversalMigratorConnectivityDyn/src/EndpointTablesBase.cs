@@ -12,7 +12,7 @@ public static class EndpointTablesBase
 	public static string ActivityParty { get; } = "activityparty";
 	public static string Annotation { get; } = "annotation";
 	public static string Appointment { get; } = "appointment";
-	public static string Attachment { get; } = "activitymimeattachment";
+	public static string Attachment { get; } = "attachment";
 	public static string Contact { get; } = "contact";
 	public static string Email { get; } = "email";
 	public static string PhoneCall { get; } = "phonecall";

@@ -13,7 +13,7 @@ public abstract class TableEndpointBase : EndpointBase
 		=> DataUri($"Tables/{TableName}");
 
 	protected virtual string DataUri(string Suffix)
-		=> AbsoluteUri($"Data/{Suffix}");
+		=> AbsoluteUri($"/Data/{Suffix}");
 
 	protected virtual string RootUri()
 		=> TableUri(TableName);

@@ -169,8 +169,8 @@ internal static class AgentHelpers
                                                    T, TAttributes, TRelationships
                                            >(this Frame<T>? This, params JsonBase<TAttributes, TRelationships>?[]? Values)
             where T : Packet, new()
-            where TAttributes : JsonAttributes, new()
-            where TRelationships : JsonLinks, new()
+            where TAttributes : JsonAttributes
+            where TRelationships : JsonLinks
     {
         var value = Values.EmptyIfNull().WhereIsNotNull().FirstOrDefault();
 
@@ -181,8 +181,8 @@ internal static class AgentHelpers
                                                    T, TAttributes, TRelationships
                                            >(this Frame<T>? This, JsonBase<TAttributes, TRelationships>? Value)
             where T : Packet, new()
-            where TAttributes : JsonAttributes, new()
-            where TRelationships : JsonLinks, new()
+            where TAttributes : JsonAttributes
+            where TRelationships : JsonLinks
     {
         // Created and updated dates are copied only when both frame and source exist; a null frame
         // is passed straight through as null despite the non-null return type.

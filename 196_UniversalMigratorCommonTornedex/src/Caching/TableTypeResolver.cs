@@ -1,6 +1,5 @@
 using System.Collections.Frozen;
 using UniversalMigrator.Connectivity.DynamicsBase;
-using UniversalMigrator.Storage;
 using static UniversalMigrator.Connectivity.Tornedex.EndpointTables;
 using static UniversalMigrator.Connectivity.DynamicsBase.EndpointTablesBase;
 using static UniversalMigrator.Storage.MigrationDbContextTables;

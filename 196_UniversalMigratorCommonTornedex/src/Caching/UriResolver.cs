@@ -1,5 +1,6 @@
 namespace UniversalMigrator.Common.Tornedex.Caching;
 
+using System.Data;
 using UniversalMigrator;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Common;

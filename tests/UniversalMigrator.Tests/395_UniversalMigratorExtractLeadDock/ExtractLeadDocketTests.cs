@@ -26,7 +26,6 @@ public sealed class ExtractLeadDocketTests : IDisposable
 	private readonly TestStore Store = new();
 	private readonly HttpListener Listener = new();
 	private readonly string HostName;
-	private readonly HashSet<string> StagesListed = [];
 
 	public ExtractLeadDocketTests()
 	{
@@ -46,7 +45,8 @@ public sealed class ExtractLeadDocketTests : IDisposable
 
 	/// <summary>
 	/// Answers the users, the practice areas, the stages (the root without a query) and the leads of
-	/// a stage (the root with a query whose third value is the stage), each stage's leads once.
+	/// a stage (the root with a query whose third value is the stage and fourth the page): the first
+	/// page holds them, the pages after it, which the walker asks for side by side, are empty.
 	/// </summary>
 	private async Task AnswerAsync()
 	{
@@ -60,12 +60,9 @@ public sealed class ExtractLeadDocketTests : IDisposable
 				"/users" => """[{"id":7,"firstname":"Ann","lastname":"Lee","email":"ann@firm.example"}]""",
 				"/practice-type/add-data" => """[{"id":3,"typeName":"Auto Accident"}]""",
 				"/" when Url.Query.Length == 0 => """[{"data":{"id":1,"statusName":"Intake","isWanted":true,"subStatuses":[{"id":2,"subStatusName":"Signed","isClosed":true}]}}]""",
-				"/" when Query[2] == "1" && StagesListed.Add(Query[2]) => """{"records":[{"id":10,"caseType":"Auto Accident","contactId":20,"statusId":1},{"id":11,"caseType":"Other","contactId":21,"statusId":1,"subStatusId":2}]}""",
+				"/" when Query[2] == "1" && Query[3] == "1" => """{"records":[{"id":10,"caseType":"Auto Accident","contactId":20,"statusId":1},{"id":11,"caseType":"Other","contactId":21,"statusId":1,"subStatusId":2}]}""",
 				_ => """{"records":[]}""",
 			};
-			// One connection a request: a kept-alive connection can be dropped under load, and a retried
-			// stage listing would then find its leads already given.
-			Context.Response.KeepAlive = false;
 			await Context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(Body));
 			Context.Response.Close();
 		}
@@ -83,12 +80,14 @@ public sealed class ExtractLeadDocketTests : IDisposable
 			Include_Matter = new() { Include = true },
 		};
 
-		await EngineRun.RunAsync(Options, new LeadDocketLocalizer(), Store, new RunLog(),
+		var Log = new RunLog();
+		await EngineRun.RunAsync(Options, new LeadDocketLocalizer(), Store, Log,
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<AccessTokenAuthenticationAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
 			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<LeadSummaryAgent>()));
 
+		Assert.Empty(Log.Entries.Where(x => x.Level >= global::Framework.LogLevel.Warning).Select(x => $"{x.Template} {x.Error}"));
 		using var Context = Store.Connect();
 		var Matters = (await Context.DbSet<MatterPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Status, x.Final.ClientContact.Id, x.Final.MatterStage.Id, x.Final.PracticeArea.Id));
 		// The second lead's sub-stage is closed, which archives it; the other's stage is wanted.

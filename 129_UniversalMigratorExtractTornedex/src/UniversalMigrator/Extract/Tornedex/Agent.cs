@@ -6,7 +6,6 @@ using UniversalMigrator.Common.Tornedex.Caching;
 using UniversalMigrator.Connectivity.Tornedex;
 using UniversalMigrator.Connectivity.DynamicsBase;
 using UniversalMigrator.Data.Models;
-using UniversalMigrator.Data.Models.Shared;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Tornedex;
@@ -19,7 +18,7 @@ namespace UniversalMigrator.Extract.Tornedex;
 /// </remarks>
 /// <typeparam name="TData">The Tornedex item type converted by the agent.</typeparam>
 /// <typeparam name="TOptions">The runner options type.</typeparam>
-internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
+internal abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
     where TOptions : class
 {
     /// <summary>
@@ -146,7 +145,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
                         var customFieldValues = new List<string>();
                         foreach (var value in values)
                         {
-                            if (value.AsLong().TryGetValue(out var fieldValueParsed))
+                            if (value.Parse().AsLong().TryGetValue(out var fieldValueParsed))
                             {
                                 customFieldValues.Add(GetCustomFieldPresetId(
                                     customField.EntityLogicalName, customField.LogicalName, fieldValueParsed));
@@ -212,7 +211,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
             IntegerAttributeMetadataJson => CustomFieldDefinitionPacketKind.Integer,
             MemoAttributeMetadataJson => CustomFieldDefinitionPacketKind.TextArea,
             MoneyAttributeMetadataJson => CustomFieldDefinitionPacketKind.Money,
-            _ => Strings.Empty
+            _ => string.Empty
         };
 
     protected ImmutableArray<AttributeMetadataJson> GetCustomFields(ImmutableArray<AttributeMetadataJson> CustomFields)
@@ -221,7 +220,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
         // "_back", "_left" or "_right" in any case, and the metadata marks it as a custom
         // attribute. A null name counts as empty, so it always fails the underscore test.
         var flattened = CustomFields
-            .Select(x => new { X = x, Name = x.LogicalName ?? Strings.Empty })
+            .Select(x => new { X = x, Name = x.LogicalName ?? string.Empty })
             .Where(x =>
                 x.Name.Contains("_", StringComparison.InvariantCultureIgnoreCase) &&
                 !x.Name.Contains("_back", StringComparison.InvariantCultureIgnoreCase) &&
@@ -244,7 +243,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
     }
     protected static string GetCustomFieldDefinitionId(string EntityLogicalName, string FieldLogicalName)
     {
-        var customFieldDefinitionId = Strings.Empty;
+        var customFieldDefinitionId = string.Empty;
         // If either name is blank the id stays empty, and every value and preset of that field
         // then carries an empty definition id.
         if (EntityLogicalName.IsNotBlank() && FieldLogicalName.IsNotBlank())
@@ -256,7 +255,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
     }
     protected static string GetCustomFieldPresetId(string Table, string LogicalName, long? Value)
     {
-        var customFieldPresetId = Strings.Empty;
+        var customFieldPresetId = string.Empty;
         // Needs both names and a value; a null option value gives an empty preset id.
         if (Table.IsNotBlank() && LogicalName.IsNotBlank() && Value.HasValue)
         {
@@ -301,8 +300,8 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
                         {
                             Id = customFieldDefinitionId,
                             Kind = customFieldDefinitionType,
-                            Subject = customField.DisplayName?.UserLocalizedLabel?.Label ?? Strings.Empty,
-                            Description = customField.Description?.UserLocalizedLabel?.Label ?? Strings.Empty,
+                            Subject = customField.DisplayName?.UserLocalizedLabel?.Label ?? string.Empty,
+                            Description = customField.Description?.UserLocalizedLabel?.Label ?? string.Empty,
                             Parent = { Type = ParentType }
                         },
                         Source = { Content = Serialize(customField) }
@@ -322,8 +321,8 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
                             Original =
                             {
                                 Id = customFieldPresetId,
-                                Subject = item.Label?.UserLocalizedLabel?.Label ?? Strings.Empty,
-                                Description = item.Description?.UserLocalizedLabel?.Label ?? Strings.Empty,
+                                Subject = item.Label?.UserLocalizedLabel?.Label ?? string.Empty,
+                                Description = item.Description?.UserLocalizedLabel?.Label ?? string.Empty,
                                 CustomFieldDefinition = { Id = customFieldDefinitionId }
                             },
                             Source = { Content = Serialize(item) }

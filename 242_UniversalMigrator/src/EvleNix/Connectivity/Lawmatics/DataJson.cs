@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Lawmatics
+namespace UniversalMigrator.Connectivity.Lawmatics
 {
 	/// <summary>
 	/// Provides primitive data resource representation.

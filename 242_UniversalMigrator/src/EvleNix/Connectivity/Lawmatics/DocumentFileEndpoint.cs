@@ -1,6 +1,6 @@
 using System.Net.Http.Headers;
 
-namespace EvleNix.Connectivity.Lawmatics
+namespace UniversalMigrator.Connectivity.Lawmatics
 {
 	public class DocumentFileEndpoint : Endpoint<DocumentFileJson>
 	{
@@ -53,7 +53,7 @@ namespace EvleNix.Connectivity.Lawmatics
 
 			// assertData is true, so an upload response without a data object is treated as a
 			// failure.
-			return await GetResponseDataAsync(assertData: true, () => ApiClient.SendAsync<ResponseJson<DocumentFileJson>>(Request, Token));
+			return await GetResponseDataAsync(ThrowOnError: true, () => ApiClient.SendAsync<ResponseJson<DocumentFileJson>>(Request, Token));
 		}
 
 		public async Task<TemporaryFile> DownloadAsync(string Id, CancellationToken Token = default)
@@ -69,7 +69,7 @@ namespace EvleNix.Connectivity.Lawmatics
 				var Response = await ApiClient.MessageSender.SendAsync(Request, Token);
 				// Only a success response is read into a temporary file; the caller owns and
 				// disposes it.
-				Output = await Response.ReadSuccessAsTemporaryFileAsync(cancellationToken: Token);
+				Output = await Response.ReadSuccessAsTemporaryFileAsync(Token: Token);
 			}
 
 			return Output;

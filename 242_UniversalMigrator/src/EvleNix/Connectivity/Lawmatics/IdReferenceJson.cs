@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Lawmatics
+namespace UniversalMigrator.Connectivity.Lawmatics
 {
 	/// <summary>
 	/// Represents a minimal JSON:API reference object with only an ID as defined by the specification. 

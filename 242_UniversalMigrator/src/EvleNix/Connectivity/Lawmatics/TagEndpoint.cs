@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace EvleNix.Connectivity.Lawmatics
+namespace UniversalMigrator.Connectivity.Lawmatics
 {
 	/// <summary>
 	/// Provides api access for tags.

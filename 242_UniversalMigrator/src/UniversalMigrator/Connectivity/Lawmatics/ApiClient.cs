@@ -269,7 +269,7 @@ public partial class ApiClient : DisplayClass
         // serialization works on a dynamic copy; otherwise the original object is sent. Null
         // content reaches JsonContent unchanged for GET and DELETE.
         var content = Content as object;
-        var dynamicContent    = content.GetContent<ExpandoObject>();
+        var dynamicContent    = CustomContent.GetContent<ExpandoObject>(content);
         if (dynamicContent is not null) content = dynamicContent;
         var Message = 
         MessageBuilder

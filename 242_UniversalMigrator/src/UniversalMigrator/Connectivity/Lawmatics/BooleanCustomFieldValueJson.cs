@@ -37,6 +37,7 @@ public partial record BooleanCustomFieldValueJson
     /// </summary>
     public virtual bool Equals(BooleanCustomFieldValueJson? other) => object.ReferenceEquals(this, other) || base.Equals(other);
 
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     protected BooleanCustomFieldValueJson(BooleanCustomFieldValueJson original) : base(original)
     {
     }

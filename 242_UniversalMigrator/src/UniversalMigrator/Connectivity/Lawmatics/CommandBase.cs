@@ -13,4 +13,8 @@ public abstract record CommandBase : DisplayRecord, ICustomContent<ExpandoObject
     /// The chain starts from an empty object.
     /// </summary>
     protected virtual ExpandoObject GetNextContent() => new();
+    /// <summary>
+    /// An absent value, so a property that starts with it is left out of the body until set.
+    /// </summary>
+    protected static Optional<T> Empty<T>() => Optional<T>.Undefined;
 }

@@ -37,6 +37,7 @@ public partial record CurrencyCustomFieldValueJson
     /// </summary>
     public virtual bool Equals(CurrencyCustomFieldValueJson? other) => object.ReferenceEquals(this, other) || base.Equals(other);
 
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     protected CurrencyCustomFieldValueJson(CurrencyCustomFieldValueJson original) : base(original)
     {
     }

@@ -37,6 +37,7 @@ public partial record DateCustomFieldValueJson
     /// </summary>
     public virtual bool Equals(DateCustomFieldValueJson? other) => object.ReferenceEquals(this, other) || base.Equals(other);
 
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     protected DateCustomFieldValueJson(DateCustomFieldValueJson original) : base(original)
     {
     }

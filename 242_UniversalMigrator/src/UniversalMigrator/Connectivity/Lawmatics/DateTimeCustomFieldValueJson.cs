@@ -35,6 +35,7 @@ public partial record DateTimeCustomFieldValueJson
     /// </summary>
     public virtual bool Equals(DateTimeCustomFieldValueJson? other) => object.ReferenceEquals(this, other) || base.Equals(other);
 
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     protected DateTimeCustomFieldValueJson(DateTimeCustomFieldValueJson original) : base(original)
     {
     }

@@ -37,8 +37,8 @@ internal static class FieldExtractor<TJson>
 
     HashSet<string> SkippedFields = new HashSet<string>(StringComparer.InvariantCultureIgnoreCase)
     {
-      nameof(JsonBase.Data),
-      nameof(JsonBase.Included)
+      "Data",
+      "Included"
     };
 
     while (Queue.GetConsumingEnumerableFirst().FirstOrDefault() is { } Type)

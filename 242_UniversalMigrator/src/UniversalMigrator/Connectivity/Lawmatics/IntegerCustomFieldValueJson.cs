@@ -37,6 +37,7 @@ public partial record IntegerCustomFieldValueJson
     /// </summary>
     public virtual bool Equals(IntegerCustomFieldValueJson? other) => object.ReferenceEquals(this, other) || base.Equals(other);
 
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     protected IntegerCustomFieldValueJson(IntegerCustomFieldValueJson original) : base(original)
     {
     }

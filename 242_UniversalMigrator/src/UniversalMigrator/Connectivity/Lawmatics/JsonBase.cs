@@ -20,8 +20,8 @@ namespace UniversalMigrator.Connectivity.Lawmatics {
     /// concrete pair.
     /// </summary>
     public record JsonBase<TAttributes, TRelationships> : JsonBase
-        where TAttributes : JsonAttributes, new()
-        where TRelationships : JsonLinks, new() {
+        where TAttributes : JsonAttributes
+        where TRelationships : JsonLinks {
 
         public TAttributes Attributes { get; init; }
         public TRelationships Relationships { get; init; }

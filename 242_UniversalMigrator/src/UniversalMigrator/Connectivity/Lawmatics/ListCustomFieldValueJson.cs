@@ -35,6 +35,7 @@ public partial record ListCustomFieldValueJson
     /// </summary>
     public virtual bool Equals(ListCustomFieldValueJson? other) => object.ReferenceEquals(this, other) || base.Equals(other);
 
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     protected ListCustomFieldValueJson(ListCustomFieldValueJson original) : base(original)
     {
     }

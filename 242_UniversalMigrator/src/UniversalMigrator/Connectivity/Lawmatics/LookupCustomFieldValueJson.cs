@@ -35,6 +35,7 @@ public partial record LookupCustomFieldValueJson
     /// </summary>
     public virtual bool Equals(LookupCustomFieldValueJson? other) => object.ReferenceEquals(this, other) || base.Equals(other);
 
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     protected LookupCustomFieldValueJson(LookupCustomFieldValueJson original) : base(original)
     {
     }

@@ -37,6 +37,7 @@ public partial record MultiPicklistCustomFieldValueJson
     /// </summary>
     public virtual bool Equals(MultiPicklistCustomFieldValueJson? other) => object.ReferenceEquals(this, other) || base.Equals(other);
 
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     protected MultiPicklistCustomFieldValueJson(MultiPicklistCustomFieldValueJson original) : base(original)
     {
     }

@@ -36,6 +36,7 @@ public partial record StringCustomFieldValueJson
     /// </summary>
     public virtual bool Equals(StringCustomFieldValueJson? other) => object.ReferenceEquals(this, other) || base.Equals(other);
 
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     protected StringCustomFieldValueJson(StringCustomFieldValueJson original) : base(original)
     {
     }

@@ -36,6 +36,7 @@ public partial record TextCustomFieldValueJson
     /// </summary>
     public virtual bool Equals(TextCustomFieldValueJson? other) => object.ReferenceEquals(this, other) || base.Equals(other);
 
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     protected TextCustomFieldValueJson(TextCustomFieldValueJson original) : base(original)
     {
     }

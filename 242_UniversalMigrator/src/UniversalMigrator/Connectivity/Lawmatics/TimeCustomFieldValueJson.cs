@@ -35,6 +35,7 @@ public partial record TimeCustomFieldValueJson
     /// </summary>
     public virtual bool Equals(TimeCustomFieldValueJson? other) => object.ReferenceEquals(this, other) || base.Equals(other);
 
+    [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
     protected TimeCustomFieldValueJson(TimeCustomFieldValueJson original) : base(original)
     {
     }

@@ -73,4 +73,19 @@ internal static class __ExpandoObjectExtensions
 		
 		return result;
 	}
+
+	/// <summary>
+	/// A two-step path writes the value into a nested object: ("assets", "custom_field_id") gives
+	/// assets.custom_field_id.
+	/// </summary>
+	public static ExpandoObject AddCustom<T>(
+			this ExpandoObject This,
+			Optional<T> Value,
+			(string Parent, string Name) PropertyPath)
+	{
+		return AddCustom(
+			This,
+			Value,
+			$"{PropertyPath.Parent}.{PropertyPath.Name}");
+	}
 }

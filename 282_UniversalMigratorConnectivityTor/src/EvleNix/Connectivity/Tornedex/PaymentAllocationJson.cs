@@ -1,8 +1,8 @@
 using System.Text;
 using System.Text.Json.Serialization;
-using EvleNix.Connectivity.DynamicsBase;
+using UniversalMigrator.Connectivity.DynamicsBase;
 
-namespace EvleNix.Connectivity.Tornedex{
+namespace UniversalMigrator.Connectivity.Tornedex{
     /// <summary>
     /// Record for one payment allocation row; every field is nullable because the service may omit
     /// any column.

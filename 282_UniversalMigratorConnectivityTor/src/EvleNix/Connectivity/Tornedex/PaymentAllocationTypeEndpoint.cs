@@ -1,10 +1,10 @@
-namespace EvleNix.Connectivity.Tornedex{
+namespace UniversalMigrator.Connectivity.Tornedex{
     using System.Text;
 
     /// <summary>
     /// Allocation type row that carries only its id and the inherited audit fields.
     /// </summary>
-    public record PaymentAllocationTypeJson : EvleNix.Connectivity.DynamicsBase.AuditBaseJson{
+    public record PaymentAllocationTypeJson : UniversalMigrator.Connectivity.DynamicsBase.AuditBaseJson{
         [global::System.Text.Json.Serialization.JsonPropertyName ("curo_paymentallocationtypeid")]
         public override string? Id { get; init; }
 
@@ -45,8 +45,8 @@ namespace EvleNix.Connectivity.Tornedex{
     /// <summary>
     /// Binds the type record to its table; all querying is done by the base.
     /// </summary>
-    public class PaymentAllocationTypeEndpoint : EvleNix.Connectivity.DynamicsBase.TableEndpointBase<PaymentAllocationTypeJson, ApiClient>{
-        public PaymentAllocationTypeEndpoint () : base (table: EndpointTables.PaymentAllocationType){
+    public class PaymentAllocationTypeEndpoint : UniversalMigrator.Connectivity.DynamicsBase.TableEndpointBase<PaymentAllocationTypeJson, ApiClient>{
+        public PaymentAllocationTypeEndpoint () : base (TableName: EndpointTables.PaymentAllocationType){
         }
     }
 

@@ -1,9 +1,9 @@
 using System;
 using System.Text;
 using System.Text.Json.Serialization;
-using EvleNix.Connectivity.DynamicsBase;
+using UniversalMigrator.Connectivity.DynamicsBase;
 
-namespace EvleNix.Connectivity.Tornedex{
+namespace UniversalMigrator.Connectivity.Tornedex{
 
     /// <summary>
     /// Payment row; the id column name differs from the record name, so the attribute must match
@@ -160,7 +160,7 @@ namespace EvleNix.Connectivity.Tornedex{
     public class PaymentEndpoint 
         : TableEndpointBase<PaymentJson, ApiClient> {
         public PaymentEndpoint ()
-            : base (table: EndpointTables.Payment) {
+            : base (TableName: EndpointTables.Payment) {
 
         }
     }

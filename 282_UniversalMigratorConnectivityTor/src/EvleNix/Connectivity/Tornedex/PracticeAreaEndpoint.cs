@@ -1,8 +1,8 @@
 using System.Text;
 using System.Text.Json.Serialization;
-using EvleNix.Connectivity.DynamicsBase;
+using UniversalMigrator.Connectivity.DynamicsBase;
 
-namespace EvleNix.Connectivity.Tornedex{
+namespace UniversalMigrator.Connectivity.Tornedex{
     /// <summary>
     /// Practice area row; its id column belongs to the matter type table.
     /// </summary>
@@ -67,7 +67,7 @@ namespace EvleNix.Connectivity.Tornedex{
     public class PracticeAreaEndpoint 
         : TableEndpointBase<PracticeAreaJson, ApiClient> {
         public PracticeAreaEndpoint ()
-            : base (table: EndpointTables.PracticeArea) {
+            : base (TableName: EndpointTables.PracticeArea) {
 
         }
     }

@@ -1,8 +1,8 @@
 using System.Text;
 using System.Text.Json.Serialization;
-using EvleNix.Connectivity.DynamicsBase;
+using UniversalMigrator.Connectivity.DynamicsBase;
 
-namespace EvleNix.Connectivity.Tornedex{
+namespace UniversalMigrator.Connectivity.Tornedex{
     /// <summary>
     /// Rate class row; its id column belongs to the rate type table.
     /// </summary>
@@ -74,7 +74,7 @@ namespace EvleNix.Connectivity.Tornedex{
     public class RateClassEndpoint 
         : TableEndpointBase<RateClassJson, ApiClient> {
         public RateClassEndpoint ()
-            : base (table: EndpointTables.RateClass) {
+            : base (TableName: EndpointTables.RateClass) {
 
         }
     }

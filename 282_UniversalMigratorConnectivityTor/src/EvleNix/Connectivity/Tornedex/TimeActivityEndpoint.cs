@@ -1,6 +1,6 @@
-using EvleNix.Connectivity.DynamicsBase;
+using UniversalMigrator.Connectivity.DynamicsBase;
 
-namespace EvleNix.Connectivity.Tornedex{
+namespace UniversalMigrator.Connectivity.Tornedex{
 
     /// <summary>
     /// Binds time entry records to their table; the record type is declared elsewhere in this
@@ -9,7 +9,7 @@ namespace EvleNix.Connectivity.Tornedex{
     public class TimeActivityEndpoint 
         : TableEndpointBase<TimeActivityJson, ApiClient> {
         public TimeActivityEndpoint ()
-            : base (table: EndpointTables.TimeActivity) {
+            : base (TableName: EndpointTables.TimeActivity) {
 
         }
     }

@@ -3,14 +3,14 @@ using System.Collections.Immutable;
 using System.ComponentModel;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using EvleNix;
-using EvleNix.Agents;
-using EvleNix.Common.Lawmatics.Agents;
-using EvleNix.Connectivity.Lawmatics;
+using UniversalMigrator;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Common.Lawmatics.Agents;
+using UniversalMigrator.Connectivity.Lawmatics;
 using Framework;
-using EvleNix.Storage;
+using UniversalMigrator.Storage;
 
-namespace EvleNix.Extract.Lawmatics.Agents;
+namespace UniversalMigrator.Extract.Lawmatics.Agents;
 
 /// <summary>
 /// Turns each cached time entry into at most one packet: hourly entries become time records and

@@ -1,0 +1,34 @@
+using UniversalMigrator.Common.Dynamics.Agents;
+using UniversalMigrator.Extract.Dynamics.Agents;
+
+namespace UniversalMigrator.Extract.Dynamics;
+
+internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Localizer>
+{
+	/// <summary>
+	/// Sign-in and client info run locked before the extraction, whose agents read the tables
+	/// through the default client these phases resolve. The e-mail attachments' agent is not in this
+	/// build (see the project file).
+	/// </summary>
+	protected override IEnumerable<IMigrationEnginePhase> GetCustomMigrationEnginePhases() => CreatePhases(
+		CreateLockedPhase(
+			InvokeAgent<AccessTokenAuthenticationAgent>(),
+			InvokeAgent<ApiClientAuthenticationAgent>(),
+			InvokeAgent<BotClickerAuthenticationAgent>()),
+		CreateLockedPhase(
+			InvokeAgent<ApiClientInfoAgent>()),
+		CreatePhase(
+			InvokeAgent<SystemUserAgent>(),
+			InvokeAgent<TeamAgent>(),
+			InvokeAgent<TeamMemberAgent>(),
+			InvokeAgent<RoleAgent>(),
+			InvokeAgent<RoleMemberAgent>(),
+			InvokeAgent<AccountAgent>(),
+			InvokeAgent<ContactAgent>(),
+			InvokeAgent<GenderPicklistAgent>(),
+			InvokeAgent<MaritalStatusPicklistAgent>(),
+			InvokeAgent<CalendarEntryAgent>(),
+			InvokeAgent<CommunicationAgent>(),
+			InvokeAgent<PhoneCallAgent>(),
+			InvokeAgent<TaskEntryAgent>()));
+}
