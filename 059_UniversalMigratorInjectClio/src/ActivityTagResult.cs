@@ -133,9 +133,9 @@ internal record ActivityTagResult : DisplayRecord, IHasId<string>, IParsable<Act
 
         return this with
         {
-            UtbmsActivities = AddItem(UtbmsActivities, oGroupings?[UtbmsCodeType.UTBMS_ACTIVITIES]),
-            UtbmsExpenses = AddItem(UtbmsExpenses, oGroupings?[UtbmsCodeType.UTBMS_EXPENSES]),
-            UtbmsTasks = AddItem(UtbmsTasks, oGroupings?[UtbmsCodeType.UTBMS_TASKS])
+            UtbmsActivities = AddItem(UtbmsActivities, oGroupings?[UtbmsCodeType.UtbmsActivity]),
+            UtbmsExpenses = AddItem(UtbmsExpenses, oGroupings?[UtbmsCodeType.UtbmsExpense]),
+            UtbmsTasks = AddItem(UtbmsTasks, oGroupings?[UtbmsCodeType.UtbmsTask])
         };
     }
 

@@ -16,6 +16,7 @@ using UniversalMigrator.Agents.Lookups;
 using UniversalMigrator.Common.Clio.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
+using static CYNOVIA.Clio.Http.Configuration;
 
 internal abstract class Agent<TPacket, TJson, TOptions> : ConcurrentInjectorAgent9<TPacket, TJson, TOptions, NoAgentArgs>
 		where TPacket : Packet, new()
@@ -112,14 +113,14 @@ internal abstract class Agent<TPacket, TJson, TOptions> : ConcurrentInjectorAgen
 		Result ??= Search
 			.EmptyIfNull()
 			.Where(x => Condition(x))
-			.OrderByDescending(x => x.Modified)
+			.OrderByDescending(x => x.Updated_At)
 			.FirstOrDefault()
 			;
 
 		// Last line of defense, we just grab the latest Id..
 		Result ??= Search
 			.EmptyIfNull()
-			.OrderByDescending(x => x.Modified ?? x.Created)
+			.OrderByDescending(x => x.Updated_At)
 			.FirstOrDefault()
 			;
 		return Result;
@@ -131,11 +132,11 @@ internal abstract class Agent<TPacket, TJson, TOptions> : ConcurrentInjectorAgen
 	protected static (string Description, TextFormat Format) GetText(TextMember Input)
 		{
 		var Text = Input.Text;
-		var Format = TextFormat.Plain;
+		var Format = TextFormat.Plain_Text;
 		if (Input.Html.IsNotBlank())
 			{
 			Text = Input.Html;
-			Format = TextFormat.Html;
+			Format = TextFormat.Rich_Text;
 			}
 		return (Text, Format);
 		}
@@ -210,9 +211,9 @@ internal abstract class Agent<TPacket, TJson, TOptions> : ConcurrentInjectorAgen
 			}
 		return Result_String;
 		}
-	protected override JsonNode? SerializeToNode<TInput>(TInput? Input)
+	protected override JsonNode? SerializeToNode<TInput>(TInput Input)
 		{
-		return ConfiguredJsonSerializers.Http.SerializeToNode(Input);
+		return CYNOVIA.Clio.Http.Serialization.ConfiguredJsonSerializers.Http.SerializeToNode(Input);
 		}
 
 	/// <summary>

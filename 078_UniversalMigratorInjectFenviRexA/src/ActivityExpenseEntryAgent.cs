@@ -13,7 +13,7 @@ using UniversalMigrator.Storage.InMemory;
 namespace UniversalMigrator.Inject.FenviRex.Agents
 {
     internal class ActivityExpenseEntryAgent
-        : Agent<ExpenseActivityPacket, long, ExpenseActivityJson, Include_ExpenseActivity>
+        : Agent<ExpenseActivityPacket, long, ExpenseActivityJson, Include_ExpenseActivity_Unbilled>
     {
         public required Map_Id_To_Result<MatterPacket, long> Matters { protected get; init; }
 
@@ -40,7 +40,7 @@ namespace UniversalMigrator.Inject.FenviRex.Agents
                 decimal quantity = default, units = default, portion = default;
                 // The three values start at zero and are filled in by the packet's own
                 // computation.
-                Input.Final.Values_Computed(ref quantity, ref units, ref portion);
+                Input.Final.Values_Computed(out quantity, out units, out portion);
 
                 // Non-billable expenses keep their quantity but get a zero unit price.
                 if (!Input.Final.IsBillable)

@@ -13,7 +13,7 @@ namespace UniversalMigrator.Inject.FenviRex.Agents
     /// fails.
     /// </summary>
     internal class ActivityFeeEntryAgent
-        : Agent<FeeActivityPacket, long, TimeActivityJson, Include_FeeActivity>
+        : Agent<FeeActivityPacket, long, TimeActivityJson, Include_FeeActivity_Unbilled>
     {
         public required Map_Id_To_Result<MatterPacket, long> Matters { protected get; init; }
 

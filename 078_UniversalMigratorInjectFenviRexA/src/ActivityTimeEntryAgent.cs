@@ -12,10 +12,10 @@ namespace UniversalMigrator.Inject.FenviRex.Agents;
 /// Creates one time entry per record, returning null when no default API client exists, when the
 /// record already has a result id, or when its invoice is excluded by the options.
 /// </summary>
-internal class ActivityTimeEntryAgent : Agent<TimeActivityPacket, long, TimeActivityJson, Include_TimeActivity>
+internal class ActivityTimeEntryAgent : Agent<TimeActivityPacket, long, TimeActivityJson, Include_TimeActivity_Unbilled>
 {
 	public required Map_Id_To_Result<MatterPacket, long> Matters { protected get; init; }
-	public required Map_Id_To_Result<MatterPacket, long> Users { protected get; init; }
+	public required Map_Id_To_Result<UserPacket, long> Users { protected get; init; }
 
 	public required UserApiCache UserApiCache { protected get; init; }
 	public required RateApiCache_CustomRate CustomRates { protected get; init; }
@@ -37,7 +37,7 @@ internal class ActivityTimeEntryAgent : Agent<TimeActivityPacket, long, TimeActi
 				RateJson? rateJson = CustomRates.Value;
 				TimeSpan duration = default;
 				decimal unitPrice = default, totalPrice = default;
-				Input.Final.Values_Computed(ref duration, ref unitPrice, ref totalPrice);
+				Input.Final.Values_Computed(out duration, out unitPrice, out totalPrice);
 				// Non-billable work keeps its hours but is sent with zero unit and total price, so
 				// no amount is charged.
 				if (!Input.Final.IsBillable) { unitPrice = 0m; totalPrice = 0m; }
@@ -46,7 +46,7 @@ internal class ActivityTimeEntryAgent : Agent<TimeActivityPacket, long, TimeActi
 					{
 						Contact_Id = Contact_Id,
 						Matter_Id = Matter_Id,
-						BillingBehavior = TimeActivityBillingBehavior.Billable,
+						BillingBehavior = TimeActivityBillingBehavior.Bill,
 						ActualHours = (decimal?)duration.TotalHours,
 						BillableHours = (decimal?)duration.TotalHours,
 						RateUnitPrice = unitPrice,

@@ -33,7 +33,7 @@ internal class CommunicationAgent : Agent<CommunicationPacket, long, EmailJson, 
 				// Outbound and sent is the default; any user in the From role turns the whole
 				// message inbound and received.
 				EmailDirection Direction = EmailDirection.Outbound;
-				EmailStatus Status = EmailStatus.SentInClient;
+				EmailStatus Status = EmailStatus.Sent;
 
 				var xBuilder = new CommunicationTextBuilder();
 				foreach (var xUser in UserParticipants.ByCommunication.SafeGetValue(Input.Id))
@@ -47,7 +47,7 @@ internal class CommunicationAgent : Agent<CommunicationPacket, long, EmailJson, 
 					if (xUser.Final.Role == CommunicationParticipatingPacketRole.From)
 					{
 						Direction = EmailDirection.Inbound;
-						Status = EmailStatus.ReceivedInClient;
+						Status = EmailStatus.Read;
 					}
 				}
 				foreach (var xContact in ContactParticipants.ByCommunication.SafeGetValue(Input.Id))

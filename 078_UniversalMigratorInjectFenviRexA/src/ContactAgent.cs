@@ -76,14 +76,14 @@ internal class ContactAgent : Agent<ContactPacket, long, ContactJson, Include_Co
 				// Preference order is Mailing, then Physical, then any remaining address, each by
 				// lowest DisplayOrder.
 				Frame<PostalAddressPacket>? PrimaryAddress = PostalAddresses.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Mailing).FirstOrDefault() ??
-					PostalAddresses.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Physical).FirstOrDefault() ??
+					PostalAddresses.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Work).FirstOrDefault() ??
 					PostalAddresses.GetConsumingEnumerableFirst().FirstOrDefault();
 
 				// The same search as the primary one, run on what is left. With one Mailing and
 				// one Physical address, the Mailing one becomes primary and the Physical one
 				// secondary.
 				Frame<PostalAddressPacket>? SecondaryAddress = PostalAddresses.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Mailing).FirstOrDefault() ??
-					PostalAddresses.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Physical).FirstOrDefault() ??
+					PostalAddresses.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Work).FirstOrDefault() ??
 					PostalAddresses.GetConsumingEnumerableFirst().FirstOrDefault();
 
 				if (PrimaryAddress is not null)
@@ -111,7 +111,7 @@ internal class ContactAgent : Agent<ContactPacket, long, ContactJson, Include_Co
 			LinkedList<Frame<EmailAddressPacket>> EmailAddresses = this.EmailAddresses.ByContact[Input.Id].OrderBy(x => x.Final.DisplayOrder).ToLinkedList();
 			{
 				Frame<EmailAddressPacket>? SelectedEmail = EmailAddresses.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Mailing).FirstOrDefault() ??
-					EmailAddresses.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Physical).FirstOrDefault() ??
+					EmailAddresses.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Work).FirstOrDefault() ??
 					EmailAddresses.GetConsumingEnumerableFirst().FirstOrDefault();
 
 				Request.Email = SelectedEmail?.Final?.Value;
@@ -120,7 +120,7 @@ internal class ContactAgent : Agent<ContactPacket, long, ContactJson, Include_Co
 			LinkedList<Frame<WebAddressPacket>> WebsiteAddresses = this.WebAddresses.ByContact[Input.Id].OrderBy(x => x.Final.DisplayOrder).ToLinkedList();
 			{
 				Frame<WebAddressPacket>? SelectedWebsite = WebsiteAddresses.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Mailing).FirstOrDefault() ??
-					WebsiteAddresses.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Physical).FirstOrDefault() ??
+					WebsiteAddresses.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Work).FirstOrDefault() ??
 					WebsiteAddresses.GetConsumingEnumerableFirst().FirstOrDefault();
 
 				Request.Website = SelectedWebsite?.Final?.Value;
@@ -130,7 +130,7 @@ internal class ContactAgent : Agent<ContactPacket, long, ContactJson, Include_Co
 			{
 				// A FullTime-located phone goes to Sms and the first Fax-kind phone goes to Fax.
 				// Both are removed from the list, so the numbered phones never repeat them.
-				Frame<PhoneAddressPacket>? MobilePhone = PhoneNumbers.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.FullTime).FirstOrDefault();
+				Frame<PhoneAddressPacket>? MobilePhone = PhoneNumbers.GetConsumingEnumerableFirst(x => x.Final.Location is AddressPacketLocation.Mobile).FirstOrDefault();
 				Request.Sms = MobilePhone?.Final?.PhoneAndExtension();
 
 				Frame<PhoneAddressPacket>? Fax = PhoneNumbers.GetConsumingEnumerableFirst(x => x.Final.Kind is PhoneAddressPacketKind.Fax).FirstOrDefault();

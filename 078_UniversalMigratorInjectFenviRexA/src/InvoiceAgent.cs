@@ -32,7 +32,7 @@ internal class InvoiceAgent : Agent<ArInvoicePacket, long, TimeActivityJson, Inc
       // An empty or blank matter list means the join to a related entity is missing.
       if (MatterId.IsBlank())
       {
-        throw FrameExceptions.MissingJoin<ArInvoiceRelatedEntityPacket>.WithId(Input.Id, ArInvoiceRelatedEntityPacket.Input.InvoiceId);
+        throw FrameExceptions.MissingJoin<ArInvoiceRelatedEntityPacket>.WithId(Input.Id);
       }
 
       // Throws when the matter was never migrated, before reaching the unsupported-invoice

@@ -91,13 +91,13 @@ internal class MatterAgent : Agent<MatterPacket, long, MatterJson, Include_Matte
             MatterStatus Status = Input.Final.Status switch
             {
                 PacketStatus.Active =>
-                    MatterStatus.Open,
+                    MatterStatus.Active,
 
                 PacketStatus.Archived =>
-                    MatterStatus.Open,
+                    MatterStatus.Active,
 
                 _ =>
-                    MatterStatus.Lead
+                    MatterStatus.Inactive
             };
 
             Output = await Client.Matters.AddAsync(

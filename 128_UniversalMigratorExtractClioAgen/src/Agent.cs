@@ -13,6 +13,11 @@ using FolderCache = UniversalMigrator.Common.Clio.Agents.FolderApiCache;
 
 abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs> where TOptions : class
 {
+	/// <summary>
+	/// Put before the ids this extraction makes up for the source's records; none.
+	/// </summary>
+	protected const string TRANSLATION_PREFIX = "";
+
 	protected static string MedicalRecordCustomObjectDefinitionId { get; } = "1223";
 
 	protected static string DamageCustomObjectDefinitionId { get; } = "1234";

@@ -6,7 +6,7 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Common.Clio.Agents;
 using UniversalMigrator.Data;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.VirtualRecords;
+using static UniversalMigrator.Storage.VirtualRecords;
 
 using CYNOVIA.Clio.Caching;
 using CYNOVIA.Clio.Entities.Json;
@@ -14,8 +14,8 @@ using CYNOVIA.Clio.Entities.Json;
 using Framework;
 
 #pragma warning disable IDE0001, IDE0005, IDE0007
-	using static FlagOptions;
-	using static PacketEngineOption;
+	using static UniversalMigrator.Agents.FlagOptions;
+	using static UniversalMigrator.Agents.PacketEngineOption;
 	using static AgentHelpers;
 	using static Storage.MigrationDbContextTables;
 #pragma warning restore IDE0001, IDE0005, IDE0007
@@ -44,19 +44,21 @@ internal class BankAccountAgent : Agent<BankAccountJson, Include_Any>
 			// checking.
 			var kind = Input.Type switch
 			{
-				BankAccountType.CreditCard => GlBankAccountPacketKinds.CreditCard(),
-				BankAccountType.SavingsAccount => GlBankAccountPacketKinds.SavingsAccount(),
-				_ => GlBankAccountPacketKinds.CheckingAccount(),
+				BankAccountType.Operating => GlBankAccountPacketKinds.Operating,
+				BankAccountType.Trust => GlBankAccountPacketKinds.Trust,
+				_ => GlBankAccountPacketKinds.Checking,
 			};
 
 			// A missing account number or name is replaced by the checking kind value, so neither
 			// field is ever null.
-			yield return FrameExtensions.Create(WithMeta(new Frame<GlBankAccountPacket>
+			yield return FrameExtensions.Create(AgentHelpers.WithMeta(new Frame<GlBankAccountPacket>
 			{
+				Original = {
 				Id = id,
 				Kind = kind,
-				ReferenceCode = Input.Account_Number ?? GlBankAccountPacketKinds.CheckingAccount(),
-				Subject = Input.Name ?? GlBankAccountPacketKinds.CheckingAccount(),
+				ReferenceCode = Input.Account_Number ?? GlBankAccountPacketKinds.Checking,
+				Subject = Input.Name ?? GlBankAccountPacketKinds.Checking,
+				},
 				Source =
 				{
 					Content = Serialize(Input),

@@ -45,15 +45,15 @@ class BilledLineItemAgent : Agent<BillJson, Include_Any>
         {
             // A line item with no activity looks up a null key and gets null back. Such items can
             // only pass the write-down check below.
-            var MyActivity = MyActivities.TryGetValue(MyLineItem.Activity?.Id, null);
+            var MyActivity = MyActivities.TryGetValue(MyLineItem.Activity?.Id);
 
             // The order of these checks decides which include option admits an item. A write-down
             // line item is taken only when its activity matched none of the checks above, and
             // ConvertItem builds a record for it only when it has no activity at all.
-            if (Include_TimeActivity_Billed.IsEnabled() && MyActivity is { Flat_Rate: false, Type: ActivityJsonType.Time }) { }
-            else if (Include_FeeActivity_Billed.IsEnabled() && MyActivity is { Flat_Rate: true, Type: ActivityJsonType.Time }) { }
-            else if (Include_ExpenseActivity_Billed.IsEnabled() && MyActivity is { Type: ActivityJsonType.OneTimeExpense or ActivityJsonType.VendorExpense or ActivityJsonType.DisbursementCost }) { }
-            else if (Include_ExpenseActivity_Billed.IsEnabled() && MyLineItem is { Type: LineItemType.ReceivableAdjustmentWriteDown }) { }
+            if (Include_TimeActivity_Billed.IsEnabled() && MyActivity is { Flat_Rate: false, Type: ActivityJsonType.TimeEntry }) { }
+            else if (Include_FeeActivity_Billed.IsEnabled() && MyActivity is { Flat_Rate: true, Type: ActivityJsonType.TimeEntry }) { }
+            else if (Include_ExpenseActivity_Billed.IsEnabled() && MyActivity is { Type: ActivityJsonType.ExpenseEntry or ActivityJsonType.HardCostEntry or ActivityJsonType.SoftCostEntry }) { }
+            else if (Include_ExpenseActivity_Billed.IsEnabled() && MyLineItem is { Type: LineItemType.LineItem }) { }
             else
             {
                 continue;
@@ -85,7 +85,7 @@ class BilledLineItemAgent : Agent<BillJson, Include_Any>
         var Date = Input.Activity?.Date ?? Input.LineItem.Date;
         // Blank texts are dropped. The line item note, then its description, then the activity
         // note, in that order.
-        var Note = (string[]?)[Input.LineItem.Note, Input.LineItem.Description, Input.Activity?.Note].WhereIsNotBlank().Coalesce();
+        var Note = ((string?[])[Input.LineItem.Note, Input.LineItem.Description, Input.Activity?.Note]).WhereIsNotBlank().Coalesce();
 
         // A line item with no activity counts as billable.
         var Billable = !(Input.Activity?.Non_Billable ?? false);
@@ -96,7 +96,7 @@ class BilledLineItemAgent : Agent<BillJson, Include_Any>
         var Cost = Input.LineItem.Total;
         var Source = GetSourceContent(Input.Activity, Input.LineItem);
 
-        if (Input.Activity is { Type: ActivityJsonType.Time, Flat_Rate: false })
+        if (Input.Activity is { Type: ActivityJsonType.TimeEntry, Flat_Rate: false })
         {
             MyFrame = new Frame<TimeActivityPacket>
             {
@@ -118,14 +118,14 @@ class BilledLineItemAgent : Agent<BillJson, Include_Any>
             }.WithMeta(Input.Activity, Input.LineItem).Create();
 
         }
-        else if (Input.Activity is { Type: ActivityJsonType.OneTimeExpense or ActivityJsonType.VendorExpense or ActivityJsonType.DisbursementCost })
+        else if (Input.Activity is { Type: ActivityJsonType.ExpenseEntry or ActivityJsonType.HardCostEntry or ActivityJsonType.SoftCostEntry })
         {
             // OneTimeExpense falls through to the general Expense kind.
             var MyKind = Input.Activity.Type switch
             {
-                ActivityJsonType.VendorExpense => ExpenseActivityPacketKind.Vendor,
-                ActivityJsonType.DisbursementCost => ExpenseActivityPacketKind.Disbursement,
-                _ => ExpenseActivityPacketKind.Expense,
+                ActivityJsonType.HardCostEntry => ExpenseActivityPacketKind.HardCost,
+                ActivityJsonType.SoftCostEntry => ExpenseActivityPacketKind.SoftCost,
+                _ => ExpenseActivityPacketKind.Default,
             };
 
             MyFrame = new Frame<ExpenseActivityPacket>
@@ -152,7 +152,7 @@ class BilledLineItemAgent : Agent<BillJson, Include_Any>
                 Source = { Content = Source },
             }.WithMeta(Input.Activity, Input.LineItem).Create();
         }
-        else if (Input.Activity is { Type: ActivityJsonType.Time, Flat_Rate: true })
+        else if (Input.Activity is { Type: ActivityJsonType.TimeEntry, Flat_Rate: true })
         {
             MyFrame = new Frame<FeeActivityPacket>
             {
@@ -171,7 +171,7 @@ class BilledLineItemAgent : Agent<BillJson, Include_Any>
                 Source = { Content = Source },
             }.WithMeta(Input.Activity, Input.LineItem).Create();
         }
-        else if (Input.Activity is null && Input.LineItem is { Type: LineItemType.ReceivableAdjustmentWriteDown })
+        else if (Input.Activity is null && Input.LineItem is { Type: LineItemType.LineItem })
         {
             // A write-down has no activity, so rate and count come from the line item, and no
             // template or vendor is set.

@@ -50,7 +50,7 @@ class CalendarEntryAgent
       // The interpolation turns a missing calendar or creator into a blank string, which the check
       // below tests.
       var Original_Creator_CalendarEntryId = $"{Calendars.TryGetValue(Input.Calendar_Owner?.Id)?.Creator?.Id }";
-      var Status                           = PacketStatus.Visible;
+      var Status                           = PacketStatus.Active;
       var Comment                          = (string)FrameComments.Default;
       var Source_View_Url                  = GetViewUrl(Input);
       // A blank creator only counts as an error when the entry names a calendar owner; with no
@@ -58,7 +58,7 @@ class CalendarEntryAgent
       if(Original_Creator_CalendarEntryId.IsBlank() &&
          Input.Calendar_Owner is not null)
         {
-        Status                              = PacketStatus.Error;
+        Status                              = PacketStatus.Deleted;
         Comment                             = FrameComments.Warning($"Could not find creator of calendar with id '{Input.Calendar_Owner?.Id}' and therefore the calendar entry packet was Excluded from the specified extraction's output: {Source_View_Url}");
         }
       // The error record comes before the entry it points at, and only when a warning was set,
@@ -159,7 +159,7 @@ class CalendarEntryAgent
     var Y =
       Participants
         .EmptyIfNull()
-        .Where(x => x.Type == CalendarAttendeeType.User)
+        .Where(x => x.Type == CalendarAttendeeType.Calendar)
         .Select(x => x.Id)
         .ToHashSet();
 

@@ -28,7 +28,7 @@ internal class ClientPortalCommunicationAgent : Agent<ClientPortalJson, Include_
 
         string x when Input is
         {
-            Type: PolymorphicObjectType.ClientPortalContact or
+            Type: PolymorphicObjectType.Company or
                   PolymorphicObjectType.Contact or
                   PolymorphicObjectType.Person
         } => (x, MigrationDbContextTables.ContactPacket),
@@ -109,7 +109,7 @@ internal class ClientPortalCommunicationAgent : Agent<ClientPortalJson, Include_
 
             foreach ((string Id, string Type) x in Participants)
             {
-                CommunicationParticipatingPacketRole Role = CommunicationParticipatingPacketRole.Unspecified;
+                CommunicationParticipatingPacketRole Role = CommunicationParticipatingPacketRole.Unknown;
 
                 // Matches on both id and table. A contact and a user sharing an id string are not
                 // confused. A sender of unknown type ("", "") matches the collapsed unknown
@@ -117,7 +117,7 @@ internal class ClientPortalCommunicationAgent : Agent<ClientPortalJson, Include_
                 if (x.Id == SenderId &&
                     x.Type == SenderType)
                 {
-                    Role = CommunicationParticipatingPacketRole.Sender;
+                    Role = CommunicationParticipatingPacketRole.From;
                 }
 
                 // Each participant is filtered by its own table. Users and contacts can be

@@ -38,8 +38,8 @@ internal class CommunicationAgent : Agent<CommunicationJson, Include_Any>
             // A type other than call or e-mail is still migrated, with the unknown kind.
             string Kind = Input.Type switch
             {
-                CommunicationType.Call => CommunicationPacketKind.PhoneCall,
-                CommunicationType.Email => CommunicationPacketKind.Email,
+                CommunicationType.PhoneCommunication => CommunicationPacketKind.PhoneCall,
+                CommunicationType.EmailCommunication => CommunicationPacketKind.Email,
                 _ => CommunicationPacketKind.Unknown,
             };
 
@@ -83,15 +83,15 @@ internal class CommunicationAgent : Agent<CommunicationJson, Include_Any>
         // id.
         foreach ((int Index, (ContactOrUserJson Participant, CommunicationParticipatingPacketRole Role)) in new List<(ContactOrUserJson, CommunicationParticipatingPacketRole)>
         {
-            Input.Senders.EmptyIfNull().Select(x => (x, CommunicationParticipatingPacketRole.Sender)),
-            Input.Receivers.EmptyIfNull().Select(x => (x, CommunicationParticipatingPacketRole.Receiver)),
+            Input.Senders.EmptyIfNull().Select(x => (x, CommunicationParticipatingPacketRole.From)),
+            Input.Receivers.EmptyIfNull().Select(x => (x, CommunicationParticipatingPacketRole.To)),
         }.WithIndexes())
         {
             string ParticipantId = $"{Participant.Id}";
             string ParticipantType = Participant.Type switch
             {
                 ContactOrUserType.User => MigrationDbContextTables.UserPacket,
-                ContactOrUserType.Client or ContactOrUserType.Person or ContactOrUserType.Organization => MigrationDbContextTables.ContactPacket,
+                ContactOrUserType.Contact or ContactOrUserType.Person or ContactOrUserType.Company => MigrationDbContextTables.ContactPacket,
                 _ => SH.Empty,
             };
             // A participant of an unmapped type gets an empty type string and is emitted only if

@@ -53,7 +53,7 @@ internal class ContactAgent
 					Id = id,
 					Kind = Input.Type switch {
 						ContactType.Company => ContactPacketKind.Organization,
-						_ => ContactPacketKind.Individual
+						_ => ContactPacketKind.Person
 					},
 
 					FullName = Input.Name.Coalesce(),
@@ -133,8 +133,8 @@ internal class ContactAgent
 					var item1 when PhoneNumberJsonNames.MobileText.Equals(item1) => (AddressPacketLocation.Mobile, PhoneAddressPacketKind.Voice),
 					var item1 when PhoneNumberJsonNames.FaxText.Equals(item1) => (AddressPacketLocation.Work, PhoneAddressPacketKind.Fax),
 					var item1 when PhoneNumberJsonNames.PagerText.Equals(item1) => (AddressPacketLocation.Mobile, PhoneAddressPacketKind.Pager),
-					var item1 when PhoneNumberJsonNames.SkypeText.Equals(item1) => (AddressPacketLocation.Mobile, PhoneAddressPacketKind.Social),
-					_ => (AddressPacketLocation.Other, PhoneAddressPacketKind.Social)
+					var item1 when PhoneNumberJsonNames.SkypeText.Equals(item1) => (AddressPacketLocation.Mobile, PhoneAddressPacketKind.Other),
+					_ => (AddressPacketLocation.Other, PhoneAddressPacketKind.Other)
 				};
 
 				// Blank numbers are skipped before a frame is built, so DisplayOrder keeps the

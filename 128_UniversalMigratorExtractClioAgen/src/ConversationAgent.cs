@@ -87,8 +87,8 @@ class ConversationAgent : Agent<ConversationMessageJson, Include_Any>
 		// part of each participant record id, so a person named twice still gets distinct ids.
 		var participants = new List<(ConversationParticipantJson Participant, CommunicationParticipatingPacketRole Role)>
 		{
-			new[] { Input.Sender }.Select(x => (Participant: x, Role: CommunicationParticipatingPacketRole.Sender)),
-			Input.Receivers.EmptyIfNull().Select(x => (Participant: x, Role: CommunicationParticipatingPacketRole.Receiver)),
+			new[] { Input.Sender }.Select(x => (Participant: x, Role: CommunicationParticipatingPacketRole.From)),
+			Input.Receivers.EmptyIfNull().Select(x => (Participant: x, Role: CommunicationParticipatingPacketRole.To)),
 		};
 		foreach (var (index, (participant, role)) in participants.WithIndexes())
 		{

@@ -26,13 +26,13 @@ internal class CustomFieldDefinitionAgent : Agent<CustomFieldDefinitionJson, Inc
 		// type still produces a definition record instead of being dropped.
 		var kind = Input.Field_Type switch
 		{
-			CustomFieldDefinitionJsonFieldType.TextLine => CustomFieldDefinitionPacketKind.TextLine,
-			CustomFieldDefinitionJsonFieldType.TextArea => CustomFieldDefinitionPacketKind.TextArea,
-			CustomFieldDefinitionJsonFieldType.CheckBox => CustomFieldDefinitionPacketKind.CheckBox,
-			CustomFieldDefinitionJsonFieldType.Money => CustomFieldDefinitionPacketKind.Money,
-			CustomFieldDefinitionJsonFieldType.Integer => CustomFieldDefinitionPacketKind.Integer,
-			CustomFieldDefinitionJsonFieldType.EmailAddress => CustomFieldDefinitionPacketKind.EmailAddress,
-			CustomFieldDefinitionJsonFieldType.WebAddress => CustomFieldDefinitionPacketKind.WebAddress,
+			CustomFieldDefinitionJsonFieldType.Text_Line => CustomFieldDefinitionPacketKind.TextLine,
+			CustomFieldDefinitionJsonFieldType.Text_Area => CustomFieldDefinitionPacketKind.TextArea,
+			CustomFieldDefinitionJsonFieldType.Checkbox => CustomFieldDefinitionPacketKind.CheckBox,
+			CustomFieldDefinitionJsonFieldType.Currency => CustomFieldDefinitionPacketKind.Money,
+			CustomFieldDefinitionJsonFieldType.Numeric => CustomFieldDefinitionPacketKind.Integer,
+			CustomFieldDefinitionJsonFieldType.Email => CustomFieldDefinitionPacketKind.EmailAddress,
+			CustomFieldDefinitionJsonFieldType.Url => CustomFieldDefinitionPacketKind.WebAddress,
 			CustomFieldDefinitionJsonFieldType.Date => CustomFieldDefinitionPacketKind.Date,
 			CustomFieldDefinitionJsonFieldType.Time => CustomFieldDefinitionPacketKind.Time,
 			CustomFieldDefinitionJsonFieldType.Picklist => MigrationDbContextTables.CustomFieldPresetPacket,

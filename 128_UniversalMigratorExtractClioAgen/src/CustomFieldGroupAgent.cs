@@ -32,13 +32,13 @@ internal class CustomFieldGroupAgent : Agent<CustomFieldGroupJson, Include_Any>
 		};
 		if (this.Include_ContactCustomFieldCategory.Includes_Parent(parentType) || this.Include_MatterCustomFieldCategory.Includes_Parent(parentType))
 		{
-			var visibility = Input.Displayed ? CustomFieldCategoryPacketVisibility.Shown : CustomFieldCategoryPacketVisibility.Hidden;
+			var visibility = Input.Displayed ? CustomFieldCategoryPacketVisibility.Visible : CustomFieldCategoryPacketVisibility.Hidden;
 			yield return new Frame<CustomFieldCategoryPacket>()
 			{
 				Original =
 				{
 					Id = id,
-					Kind = CustomFieldCategoryPacketKind.CustomField,
+					Kind = CustomFieldCategoryPacketKind.Default,
 					Subject = Input.Name ?? string.Empty,
 					Visibility = visibility,
 					Parent =

@@ -26,7 +26,7 @@ internal class DocumentCategoryAgent : Agent<DocumentCategoryJson, Include_Any>
     {
         string? ItemId = $"{Input.Id}";
 
-        if (Include_DocumentCategory.IsEnabled(defaultValue: false))
+        if (Include_DocumentCategory.IsEnabled(false))
         {
             Frame<DocumentCategoryPacket> Output = new();
 
@@ -36,7 +36,7 @@ internal class DocumentCategoryAgent : Agent<DocumentCategoryJson, Include_Any>
             Output.Source.Content = Serialize(Input);
             Output.Source.View_Url = GetViewUrl(Input);
 
-            yield return WithMeta(Output, Input).Create();
+            yield return AgentHelpers.WithMeta(Output, Input).Create();
         }
     }
 

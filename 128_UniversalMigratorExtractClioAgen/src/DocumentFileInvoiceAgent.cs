@@ -40,8 +40,8 @@ internal class DocumentFileInvoiceAgent : Agent<BillJson, Include_Any>
 
         foreach (var Matter in Validated)
         {
-            var MatterId = Matter.Id;
-            var MatterTableName = Matter.TableName;
+            var MatterId = Matter.Item1;
+            var MatterTableName = Matter.Item2;
             // The per-parent id keeps the document and its version distinct when the same invoice
             // is linked to several matters and the client.
             var MatterCombinedId = Frame.AggregateId(CombinedId, MatterId, MatterTableName);
@@ -73,7 +73,7 @@ internal class DocumentFileInvoiceAgent : Agent<BillJson, Include_Any>
             {
                 // The cache path depends only on the invoice id, so every parent of the same
                 // invoice shares one downloaded PDF.
-                var FullPath = Include_DocumentContent.JoinPath([FolderNames.BILLS, ..DocumentContentPacket.FolderizeId(Input.Id), $"{Input.Id}.pdf"]);
+                var FullPath = Include_DocumentContent.JoinPath(["Bills", ..DocumentContentPacket.FolderizeId(Input.Id), $"{Input.Id}.pdf"]);
 
                 var Query = new DocumentFileComparer()
                 {
@@ -86,7 +86,7 @@ internal class DocumentFileInvoiceAgent : Agent<BillJson, Include_Any>
                 // reused rather than downloaded again. A failure is returned as a value instead of
                 // being thrown.
                 var TempFileException = await Query.AcquireAsync(
-                    () => ApiClient.Bills.DownloadItem.ById(Input.Id, DownloadBillFormat.FileBlob).AsTempoaryFileAsync()).DefaultAwait();
+                    () => ApiClient.Bills.DownloadItem.ById(Input.Id, DownloadBillFormat.Pdf).AsTempoaryFileAsync()).DefaultAwait();
 
                 var Exceptions = Frame.FromExceptions(TempFileException, MatterCombinedId, MigrationDbContextTables.DocumentFileVersionPacket);
 

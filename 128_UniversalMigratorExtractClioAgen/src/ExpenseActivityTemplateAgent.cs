@@ -24,8 +24,8 @@ class ExpenseActivityTemplateAgent : Agent<ExpenseCategoryJson, Include_Any>
 			// Default.
 			var Kind = Input.Entry_Type switch
 			{
-				ExpenseCategoryJsonType.FlatFee      => ExpenseActivityPacketKind.Flat_Fee,
-				ExpenseCategoryJsonType.ExpenseCount => ExpenseActivityPacketKind.Quantity,
+				ExpenseCategoryJsonType.Hard_Cost    => ExpenseActivityPacketKind.HardCost,
+				ExpenseCategoryJsonType.Soft_Cost    => ExpenseActivityPacketKind.SoftCost,
 				_ => ExpenseActivityPacketKind.Default,
 			};
 

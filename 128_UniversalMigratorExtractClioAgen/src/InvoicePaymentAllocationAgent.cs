@@ -53,7 +53,7 @@ class InvoicePaymentAllocationAgent : Agent<AllocationJson, Include_Any>
       {
         // Only allocations whose parent is of type ApReceived are yielded; any other parent type
         // is skipped, as is an allocation with no parent.
-        if (Input.Parent is { Type: PolymorphicObjectType.ApReceived })
+        if (Input.Parent is { Type: PolymorphicObjectType.Payment })
         {
           yield return Input;
         }

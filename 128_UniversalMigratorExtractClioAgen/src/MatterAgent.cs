@@ -38,7 +38,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 		var PacketStatus_Final = Input.Status switch
 		{
 			MatterJsonStatus.Open    => PacketStatus.Active,
-			MatterJsonStatus.Closed  => PacketStatus.ReadOnly,
+			MatterJsonStatus.Closed  => PacketStatus.Closed,
 			MatterJsonStatus.Pending => PacketStatus.Archived,
 			_                           => PacketStatus.Active,
 		};
@@ -48,29 +48,35 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 			var Frame = new Frame<MatterPacket>
 			{
 				// Id
-				Original = { Status           = PacketStatus_Final, },
-				Original = { Id               = Id,          },
-				Original = { ReferenceCode    = Input.Display_Number       ?? throw new NullException(Input) },
-				Original = { Description      = Input.Description          ?? throw new NullException(Input) },
-				Original = { Date_Closed      = Input.Close_Date,   },
-				Original = { Date_Opened      = Input.Open_Date,    },
-				Original = { Date_Pended      = Input.Pending_Date, },
-				Original = { ClientContact    =
+				Original =
+				{
+					Status           = PacketStatus_Final,
+					Id               = Id,
+					ReferenceCode    = Input.Display_Number       ?? throw new NullException(Input),
+					Description      = Input.Description          ?? throw new NullException(Input),
+					Date_Closed      = Input.Close_Date,
+					Date_Opened      = Input.Open_Date,
+					Date_Pended      = Input.Pending_Date,
+					ClientContact    =
 				{
 					Id = $"{Input.Client?.Id}",
-				}},
-				Original = { MatterStage =
+				},
+					MatterStage =
 				{
 					Id = $"{Input.Matter_Stage?.Id}",
-				}},
-				Original = { PracticeArea =
+				},
+					PracticeArea =
 				{
 					Id = $"{Input.Practice_Area?.Id}",
-				}},
+				},
+				},
 
 				// Source
-				Source = { Content  = Serialize(Input), },
-				Source = { View_Url = GetViewUrl(Input), },
+				Source =
+				{
+					Content  = Serialize(Input),
+					View_Url = GetViewUrl(Input),
+				},
 			}.WithMeta(Input).Create();
 			yield return Frame;
 		}
@@ -93,14 +99,17 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 				var Id_Final = Frame.AggregateId([Id, Role]);
 				var Item = new Frame<MatterParticipatingEntityPacket>
 				{
-					Original = { Id               = Id_Final },
-					Original = { Matter           = { Id = Id }, },
-					Original = { Participant      =
+					Original =
+					{
+						Id               = Id_Final,
+						Matter           = { Id = Id },
+						Participant      =
 					{
 						Type = ParticipantUserType,
 						Id   = ParticipantUserId,
 						Role = Role,
-					}},
+					},
+					},
 				}.CreateIfValid();
 				yield return Item;
 			}
@@ -125,14 +134,17 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 					var Id_Final = Frame.AggregateId([Id, Role, $"{ParticipantId}"]);
 					var Item = new Frame<MatterParticipatingEntityPacket>
 					{
-						Original = { Id               = Id_Final },
-						Original = { Matter           = { Id = Id }, },
-						Original = { Participant      =
+						Original =
+						{
+							Id               = Id_Final,
+							Matter           = { Id = Id },
+							Participant      =
 						{
 							Type = MigrationDbContextTables.ContactPacket,
 							Id   = $"{ParticipantId}",
 							Role = Role,
-						}},
+						},
+						},
 					}.Create();
 					yield return Item;
 				}
@@ -152,14 +164,17 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 					var Id_Final = Frame.AggregateId([Id, Role, $"{ParticipantId}"]);
 					var Item = new Frame<MatterParticipatingEntityPacket>
 					{
-						Original = { Id               = Id_Final },
-						Original = { Matter           = { Id = Id }, },
-						Original = { Participant      =
+						Original =
+						{
+							Id               = Id_Final,
+							Matter           = { Id = Id },
+							Participant      =
 						{
 							Type = MigrationDbContextTables.ContactPacket,
 							Id   = $"{ParticipantId}",
 							Role = Role,
-						}},
+						},
+						},
 					}.Create();
 					yield return Item;
 				}
@@ -176,16 +191,22 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 				var Frame = new Frame<CustomFieldValuePacket>()
 				{
 					// Id
-					Original = { Id               = CustomField.Id          ?? throw new NullException(Input) },
-					Original = { Value            = CustomField.Value       ?? throw new NullException(Input) },
+					Original =
+					{
+						Id               = CustomField.Id          ?? throw new NullException(Input),
+						Value            = CustomField.Value       ?? throw new NullException(Input),
 
-					Original = { Parent           = PolymorphicIds.From(Id, MatterTable) },
-					Original = { CustomFieldDefinition =
+						Parent           = PolymorphicIds.From(Id, MatterTable),
+						CustomFieldDefinition =
 					{
 						Id = $"{CustomField.Custom_Field?.Id}",
-					}},
+					},
+					},
+					Source =
+					{
 
-					Source = { Content  = Serialize(CustomField), },
+						Content  = Serialize(CustomField),
+					},
 				}.WithMeta(CustomField).CreateIfValid();
 				yield return Frame;
 			}
@@ -210,14 +231,17 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 					var Item = new Frame<CustomFieldValuePacket>()
 					{
 						// Id
-						Original = { Id               = Frame.AggregateId(Id, MatterTable, CustomFieldDefinitionPacketName) },
-						Original = { Value            = CustomFieldValue                                                    },
+						Original =
+						{
+							Id               = Frame.AggregateId(Id, MatterTable, CustomFieldDefinitionPacketName),
+							Value            = CustomFieldValue,
 
-						Original = { Parent           = PolymorphicIds.From(Id, MatterTable) },
-						Original = { CustomFieldDefinition =
+							Parent           = PolymorphicIds.From(Id, MatterTable),
+							CustomFieldDefinition =
 						{
 							Id = Frame.AggregateId(MatterTable, CustomFieldDefinitionPacketName),
-						}},
+						},
+						},
 					}.CreateIfValid();
 					yield return Item;
 				}
@@ -236,9 +260,12 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 				{
 					var Item = new Frame<TagRelatedEntityPacket>
 					{
-						Original = { Id               = Frame.AggregateId(Id, RelatedToType, RelatedTagId) },
-						Original = { Tag              = { Id = RelatedTagId }, },
-						Original = { RelatedTo        = PolymorphicIds.From(Id, RelatedToType), },
+						Original =
+						{
+							Id               = Frame.AggregateId(Id, RelatedToType, RelatedTagId),
+							Tag              = { Id = RelatedTagId },
+							RelatedTo        = PolymorphicIds.From(Id, RelatedToType),
+						},
 					}.CreateIfValid();
 					yield return Item;
 				}

@@ -45,7 +45,7 @@ namespace UniversalMigrator.Extract.Clio.Agents
 			if(Amount != 0)
 			{
 				Frame<GlActivityPacket> GlActivity =
-				new()
+				new Frame<GlActivityPacket>()
 				{
 					Original =
 					{

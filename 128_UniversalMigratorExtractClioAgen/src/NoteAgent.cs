@@ -48,7 +48,7 @@ internal class NoteAgent
 				{
 					Id = $"{Input.Id}",
 					Subject = Input.Subject ?? Res.Untitled(),
-					Description = TextMember.FromHtmlOrText(Input.Detail, Input.Detail_Text_Type == TextFormat.Text),
+					Description = TextMember.FromHtmlOrText(Input.Detail, Input.Detail_Text_Type == TextFormat.Rich_Text),
 					Date = Input.Date,
 					Parent = PolymorphicIds.FromContact($"{Input.Contact?.Id}"),
 					Created = { By = PolymorphicIds.FromUser($"{Input.Author?.Id}") },
@@ -73,7 +73,7 @@ internal class NoteAgent
 				{
 					Id = $"{Input.Id}",
 					Subject = Input.Subject ?? Res.Untitled(),
-					Description = TextMember.FromHtmlOrText(Input.Detail, Input.Detail_Text_Type == TextFormat.Text),
+					Description = TextMember.FromHtmlOrText(Input.Detail, Input.Detail_Text_Type == TextFormat.Rich_Text),
 					Date = Input.Date,
 					Parent = PolymorphicIds.From($"{Input.Matter?.Id}", MigrationDbContextTables.MatterPacket),
 					Created = { By = PolymorphicIds.FromUser($"{Input.Author?.Id}") },

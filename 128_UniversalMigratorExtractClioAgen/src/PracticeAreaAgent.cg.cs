@@ -16,11 +16,13 @@ partial class PracticeAreaAgent
         if (!Include_PracticeArea.IsEnabled())
             yield break;
 
-        yield return new PracticeAreaPacket
+        yield return new Frame<PracticeAreaPacket>
         {
+            Original = {
             Id = $"{Input.Id}",
             ReferenceCode = Input.Code ?? throw new MissingEntityException(),
             Subject = Input.Name ?? throw new MissingEntityException(),
+            },
 
             Source =
             {

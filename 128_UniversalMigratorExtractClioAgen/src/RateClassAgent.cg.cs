@@ -73,10 +73,12 @@ partial class RateClassAgent
 	        if (!distinctRows.ContainsKey(userId)) distinctRows[userId] = rate;
 
         if (Include_RateClass.IsEnabled())
-            yield return new RateClassPacket
+            yield return new Frame<RateClassPacket>
             {
+                Original = {
                 Id = aggregateId,
                 Subject = RateClassPackets.CustomDescription(),
+                },
 
                 Source =
                 {

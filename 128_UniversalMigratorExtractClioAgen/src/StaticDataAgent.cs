@@ -4,14 +4,13 @@ using System.Collections.Generic;
 
 using UniversalMigrator.Agents;
 using UniversalMigrator.Common.Clio.Agents;
-using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.VirtualRecords;
+using static UniversalMigrator.Storage.VirtualRecords;
 
 using CYNOVIA.Clio.Caching;
 
 #pragma warning disable IDE0001, IDE0005, IDE0007
-	using static FlagOptions;
-	using static PacketEngineOption;
+	using static UniversalMigrator.Agents.FlagOptions;
+	using static UniversalMigrator.Agents.PacketEngineOption;
 	using static AgentHelpers;
 	using static Storage.MigrationDbContextTables;
 	using static Storage.CustomFieldDefinitionPacketKind;
@@ -68,8 +67,10 @@ internal class StaticDataAgent : Agent<object, Include_Any>
 			{
 				yield return FrameExtensions.Create(new Frame<CustomObjectDefinitionPacket>
 				{
+					Original = {
 					Id = customObjectDefinitionId,
 					Subject = customObjectDefinitionId,
+					},
 				});
 			}
 		}
@@ -105,12 +106,14 @@ internal class StaticDataAgent : Agent<object, Include_Any>
 				// distinct records.
 				yield return FrameExtensions.Create(new Frame<CustomFieldDefinitionPacket>
 				{
+					Original = {
 					Id = Frame.AggregateId(customField.ParentId, customField.Key),
 					Kind = customField.Kind,
 					Subject = customField.Key,
 					Parent =
 					{
 						Type = customField.ParentId,
+					},
 					},
 				});
 			}
@@ -123,8 +126,10 @@ internal class StaticDataAgent : Agent<object, Include_Any>
 			var rateClassId = RateClassPackets.DefaultId();
 			yield return FrameExtensions.Create(new Frame<RateClassPacket>
 			{
+				Original = {
 				Id = rateClassId,
 				Subject = RateClassPackets.DefaultSubject(),
+				},
 			});
 		}
 	}

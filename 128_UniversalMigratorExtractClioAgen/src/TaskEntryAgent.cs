@@ -23,11 +23,11 @@ namespace UniversalMigrator.Extract.Clio.Agents;
 		protected override async IAsyncEnumerable<object> ConvertItemAsync(TaskJson Input, QueryExtractorInputContext InputContext, CYNOVIA.Clio.Caching.CachedApiClient ApiClient) {
 			// Trashed tasks are still emitted, as deleted, so their removal carries over; every
 			// other status is treated as open.
-			TaskEntryPacketStage stage = Input.Status == TaskJsonStatus.Trashed ? TaskEntryPacketStage.Deleted : TaskEntryPacketStage.Open;
+			TaskEntryPacketStage stage = Input.Status == TaskJsonStatus.Complete ? TaskEntryPacketStage.Complete : TaskEntryPacketStage.Incomplete;
 			// Priorities other than Low and Critical map to Normal.
 			TaskEntryPacketPriority priority = Input.Priority switch {
 				TaskJsonPriority.Low => TaskEntryPacketPriority.Low,
-				TaskJsonPriority.Critical => TaskEntryPacketPriority.High,
+				TaskJsonPriority.High => TaskEntryPacketPriority.High,
 				_ => TaskEntryPacketPriority.Normal,
 			};
 			var taskId = $"{Input.Id}";
@@ -60,7 +60,7 @@ namespace UniversalMigrator.Extract.Clio.Agents;
 						Subject = Input.Name ?? nameof(Input.Name),
 						Description = TextMember.FromHtmlOrText(
 								Input.Description,
-								Input.Description_Text_Type == TextFormat.Markdown
+								Input.Description_Text_Type == TextFormat.Rich_Text
 						),
 						Completed = { At = Input.Completed_At },
 						Due = { At = Input.Due_At },
@@ -102,7 +102,7 @@ namespace UniversalMigrator.Extract.Clio.Agents;
 				// the contact switch.
 				var assigneeTable = assignee.Type switch {
 					ContactOrUserType.User => MigrationDbContextTables.UserPacket,
-					ContactOrUserType.Contact or ContactOrUserType.Group or ContactOrUserType.Network => MigrationDbContextTables.ContactPacket,
+					ContactOrUserType.Contact or ContactOrUserType.Person or ContactOrUserType.Company => MigrationDbContextTables.ContactPacket,
 					_ => nameof(ContactOrUserJson.Type),
 				};
 

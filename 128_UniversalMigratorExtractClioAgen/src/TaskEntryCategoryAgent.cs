@@ -21,7 +21,7 @@ internal class TaskEntryCategoryAgent : Agent<TaskTypeJson,
         {
             var Frame = new Frame<TaskEntryCategoryPacket>
             {
-                Original = new() { Id = Id, Subject = Input.Name ?? Empty },
+                Original = new() { Id = Id, Subject = Input.Name ?? string.Empty },
                 Source =
                 {
                     Content = Serialize(Input), View_Url = GetViewUrl(Input)

@@ -1,6 +1,7 @@
 using System.Runtime.CompilerServices;
 using CYNOVIA.Clio.Caching;
 using CYNOVIA.Clio.Entities.Json;
+using CYNOVIA.Clio.Http.Operations;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 

@@ -25,7 +25,7 @@ internal class TimeActivityTemplateAgent : Agent<ActivityDescriptionJson, Includ
 
 		// Only the first matching rate type yields a frame, so one description gives at most one
 		// template; a missing rate or any other type yields nothing.
-		if(Input.Rate is { Type: ActivityDescriptionRateType.PER_HOUR } && Include_TimeActivityTemplate.IsEnabled())
+		if(Input.Rate is { Type: ActivityDescriptionRateType.User } && Include_TimeActivityTemplate.IsEnabled())
 		{
 			var frame = new Frame<TimeActivityTemplatePacket>();
 			frame.Original.Id = id;
@@ -36,7 +36,7 @@ internal class TimeActivityTemplateAgent : Agent<ActivityDescriptionJson, Includ
 				.WithMeta(Input)
 				.Create();
 		}
-		else if(Input.Rate is { Type: ActivityDescriptionRateType.CUSTOM } && Include_TimeActivityTemplate.IsEnabled())
+		else if(Input.Rate is { Type: ActivityDescriptionRateType.Custom } && Include_TimeActivityTemplate.IsEnabled())
 		{
 			var frame = new Frame<TimeActivityTemplatePacket>();
 			frame.Original.Id = id;
@@ -48,7 +48,7 @@ internal class TimeActivityTemplateAgent : Agent<ActivityDescriptionJson, Includ
 				.WithMeta(Input)
 				.Create();
 		}
-		else if(Input.Rate is { Type: ActivityDescriptionRateType.FLAT_RATE } && Include_FeeActivityTemplate.IsEnabled())
+		else if(Input.Rate is { Type: ActivityDescriptionRateType.FlatRate } && Include_FeeActivityTemplate.IsEnabled())
 		{
 			var frame = new Frame<FeeActivityTemplatePacket>();
 			frame.Original.Id = id;

@@ -6,7 +6,6 @@ using System.Collections.Frozen;
 using System.Collections.Immutable;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Common.Clio.Agents;
-using UniversalMigrator.Extract.Clio.System;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Clio.Agents
@@ -83,16 +82,16 @@ namespace UniversalMigrator.Extract.Clio.Agents
 
   protected override async IAsyncEnumerable<object> ConvertItemAsync(ActivityJson Input, QueryExtractorInputContext InputContext, CachedApiClient ApiClient)
   {
-   var _Id = ActivityId(Input.Id);
+   var _Id = ActivityId(Input.Id, null);
    var _User = $@"{Input.User?.Id}";
    // The matter is the only parent candidate; with no matter the parent is left blank.
-   var (_Parent, _Table) = new[] { ($@"{Input.Matter?.Id}", MigrationDbContextTables.MatterPacket), }.FirstValidOrBlank();
+   var (_Parent, _Table) = PolymorphicIds.FirstValidOrBlank(new[] { ($@"{Input.Matter?.Id}", MigrationDbContextTables.MatterPacket), });
    var _Date = Input.Date;
    var _Description = Input.Note ?? "";
    var _IsBillable = !Input.Non_Billable;
    // A missing total becomes zero so the override is always set.
    var _Amount = Input.Total() ?? 0;
-   var _Content = GetSourceContent(Input);
+   var _Content = GetSourceContent(Input, null!);
    var _View_Url = GetViewUrl(Input);
 
    // This test must come before the switch: a flat-rate time entry falls through to the fee case,

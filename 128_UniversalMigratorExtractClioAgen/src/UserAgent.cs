@@ -45,11 +45,11 @@ internal class UserAgent : Agent<UserJson, Include_Any>
 		// handled differently downstream.
 		if (Include_User.IsEnabled())
 		{
-			Frame<UserPacket> Packet = new()
+			Frame<UserPacket> Packet = new Frame<UserPacket>()
 			{
 				Original =
 				{
-					Status = Input.Enabled ? PacketStatus.Acknowledged : PacketStatus.Complete,
+					Status = Input.Enabled ? PacketStatus.Active : PacketStatus.Inactive,
 					Id = Id,
 					ReferenceCode = Input.Initials ?? "",
 					FirstName = Input.First_Name ?? "",
@@ -73,7 +73,7 @@ internal class UserAgent : Agent<UserJson, Include_Any>
 			// A user with no account yields an empty office id, since interpolating null gives an
 			// empty string.
 			string OfficeId = $"{Input.Account?.Id}";
-			Frame<OfficeParticipatingEntityPacket> Packet = new()
+			Frame<OfficeParticipatingEntityPacket> Packet = new Frame<OfficeParticipatingEntityPacket>()
 			{
 				Original =
 				{
@@ -98,7 +98,7 @@ internal class UserAgent : Agent<UserJson, Include_Any>
 		if (Include_RateClassParticipatingUser.IsEnabled())
 		{
 			string DefaultRateClassId = RateClassPackets.DefaultId();
-			Frame<RateClassParticipatingEntityPacket> Packet = new()
+			Frame<RateClassParticipatingEntityPacket> Packet = new Frame<RateClassParticipatingEntityPacket>()
 			{
 				Original =
 				{

@@ -31,11 +31,11 @@ internal class UserContactAgent : Agent<ContactJson, Include_Any>
         // apart from the contact records themselves.
         if (Include_User.IsEnabled())
         {
-            Frame<UserPacket> Packet = new()
+            Frame<UserPacket> Packet = new Frame<UserPacket>()
             {
                 Original =
                 {
-                    Status = PacketStatus.Incomplete,
+                    Status = PacketStatus.Prospective,
                     Id = $"{Input.Client_Connect_User_Id}",
                     Kind = UserPacketKind.External,
                     ReferenceCode = Input.Initials ?? string.Empty,

@@ -16,7 +16,7 @@ public class EmailMessageStatusPicklistCache : PicklistItemApiCache
     public PicklistItemJson Item_Forwarded { get; private set; }
     public PicklistItemJson Item_Draft { get; private set; }
 
-    public EmailMessageStatusPicklistCache() : base(null, EndpointTablePicklists.EmailMessage_Status)
+    public EmailMessageStatusPicklistCache() : base(EndpointTables.EmailMessage, EndpointTablePicklists.EmailMessage_Status)
     {
     }
 

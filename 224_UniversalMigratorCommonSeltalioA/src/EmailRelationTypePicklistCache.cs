@@ -9,7 +9,7 @@ namespace UniversalMigrator.Common.Seltalio.Agents;
 /// </summary>
 public class EmailRelationTypePicklistCache : PicklistItemApiCache
 {
-    public EmailRelationTypePicklistCache() : base(null, EndpointTablePicklists.EmailMessageRelation_Type)
+    public EmailRelationTypePicklistCache() : base(EndpointTables.EmailMessageRelation, EndpointTablePicklists.EmailMessageRelation_Type)
     {
     }
 

@@ -9,7 +9,7 @@ namespace UniversalMigrator.Common.Seltalio.Agents;
 /// </summary>
 public class ExpenseActivityStatusPicklistCache : PicklistItemApiCache
 {
-    public ExpenseActivityStatusPicklistCache() : base(null, EndpointTablePicklists.ExpenseActivity_Status)
+    public ExpenseActivityStatusPicklistCache() : base(EndpointTables.ExpenseActivity, EndpointTablePicklists.ExpenseActivity_Status)
     {
     }
 

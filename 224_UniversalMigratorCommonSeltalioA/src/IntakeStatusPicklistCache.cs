@@ -13,7 +13,7 @@ public class IntakeStatusPicklistCache : PicklistItemApiCache
     public PicklistItemJson Item_Retained { get; private set; }
     public PicklistItemJson Item_Canceled { get; private set; }
 
-    public IntakeStatusPicklistCache() : base(null, EndpointTablePicklists.Intake_Status)
+    public IntakeStatusPicklistCache() : base(EndpointTables.Intake, EndpointTablePicklists.Intake_Status)
     {
     }
 

@@ -19,7 +19,7 @@ public class TableNameResolver
     : TableNameResolverBase<KeyPrefixApiCache>
 {
     /// <inheritdoc />
-    public override (string ParentTable, string ParentId) GetParent(params IEnumerable<string> Ids)
+    public override (string Id, string KeyPart) GetParent(params IEnumerable<string> Ids)
     {
         string
             ParentId = string.Empty,

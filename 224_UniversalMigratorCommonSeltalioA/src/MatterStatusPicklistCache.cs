@@ -13,7 +13,7 @@ public class MatterStatusPicklistCache : PicklistItemApiCache
     public PicklistItemJson Item_Closed { get; private set; }
     public PicklistItemJson Item_Pending { get; private set; }
 
-    public MatterStatusPicklistCache() : base(null, EndpointTablePicklists.Matter_Status)
+    public MatterStatusPicklistCache() : base(EndpointTables.Matter, EndpointTablePicklists.Matter_Status)
     {
     }
 

@@ -7,7 +7,7 @@ namespace UniversalMigrator.Common.Seltalio.Agents;
 /// </summary>
 public class NoteCategoryPicklistCache : PicklistItemApiCache
 {
-    public NoteCategoryPicklistCache() : base(null, EndpointTablePicklists.Note_Topic)
+    public NoteCategoryPicklistCache() : base(EndpointTables.Note, EndpointTablePicklists.Note_Topic)
     {
     }
 }

@@ -20,7 +20,7 @@ public class TaskPriorityPicklistCache : PicklistItemApiCache
 	/// The connection is taken from the current batch when the cache is built, so an instance
 	/// belongs to the batch active at construction.
 	/// </summary>
-	public TaskPriorityPicklistCache() : base(BaseMigratorImplementation.CurrentBatch.Connectivity_Seltalio, EndpointTablePicklists.Task_Priority)
+	public TaskPriorityPicklistCache() : base(EndpointTables.Task, EndpointTablePicklists.Task_Priority)
 	{
 	}
 
@@ -45,7 +45,7 @@ public class TaskPriorityPicklistCache : PicklistItemApiCache
 /// </summary>
 public class TransactionAccountPicklistCache : PicklistItemApiCache
 {
-	public TransactionAccountPicklistCache() : base(BaseMigratorImplementation.CurrentBatch.Connectivity_Seltalio, EndpointTablePicklists.Transaction_Account)
+	public TransactionAccountPicklistCache() : base(EndpointTables.Transaction, EndpointTablePicklists.Transaction_Account)
 	{
 	}
 }
@@ -58,7 +58,7 @@ public class TaskStatusPicklistCache : PicklistItemApiCache
 
 	public PicklistItemJson? Item_Complete { get; private set; }
 
-	public TaskStatusPicklistCache() : base(BaseMigratorImplementation.CurrentBatch.Connectivity_Seltalio, EndpointTablePicklists.Task_Status)
+	public TaskStatusPicklistCache() : base(EndpointTables.Task, EndpointTablePicklists.Task_Status)
 	{
 	}
 
@@ -75,14 +75,14 @@ public class TaskStatusPicklistCache : PicklistItemApiCache
 
 public class TaskType1PicklistCache : PicklistItemApiCache
 {
-	public TaskType1PicklistCache() : base(BaseMigratorImplementation.CurrentBatch.Connectivity_Seltalio, EndpointTablePicklists.Task_Type1)
+	public TaskType1PicklistCache() : base(EndpointTables.Task, EndpointTablePicklists.Task_Type1)
 	{
 	}
 }
 
 public class TaskType2PicklistCache : PicklistItemApiCache
 {
-	public TaskType2PicklistCache() : base(BaseMigratorImplementation.CurrentBatch.Connectivity_Seltalio, EndpointTablePicklists.Task_Type2)
+	public TaskType2PicklistCache() : base(EndpointTables.Task, EndpointTablePicklists.Task_Type2)
 	{
 	}
 }
@@ -97,7 +97,7 @@ public class TimeActivityStatusPicklistCache : PicklistItemApiCache
 	/// Reads the deprecated time activity status field, so the paid and unpaid entries come from
 	/// that field's values.
 	/// </summary>
-	public TimeActivityStatusPicklistCache() : base(BaseMigratorImplementation.CurrentBatch.Connectivity_Seltalio, EndpointTablePicklists.DeprecatedTimeActivity_Status)
+	public TimeActivityStatusPicklistCache() : base(EndpointTables.DeprecatedTimeActivity, EndpointTablePicklists.DeprecatedTimeActivity_Status)
 	{
 	}
 
@@ -119,7 +119,7 @@ public class UserLanguageLocalePicklistCache : PicklistItemApiCache
 {
 	public PicklistItemJson? Item_En_Us { get; private set; }
 
-	public UserLanguageLocalePicklistCache() : base(BaseMigratorImplementation.CurrentBatch.Connectivity_Seltalio, EndpointTablePicklists.User_LanguageLocale)
+	public UserLanguageLocalePicklistCache() : base(EndpointTables.User, EndpointTablePicklists.User_LanguageLocale)
 	{
 	}
 
@@ -136,7 +136,7 @@ public class UserLocalePicklistCache : PicklistItemApiCache
 {
 	public PicklistItemJson? Item_En_Us { get; private set; }
 
-	public UserLocalePicklistCache() : base(BaseMigratorImplementation.CurrentBatch.Connectivity_Seltalio, EndpointTablePicklists.User_LocaleSid)
+	public UserLocalePicklistCache() : base(EndpointTables.User, EndpointTablePicklists.User_LocaleSid)
 	{
 	}
 
@@ -153,7 +153,7 @@ public class UserEmailEncodingPicklistCache : PicklistItemApiCache
 {
 	public PicklistItemJson? Item_UTF8 { get; private set; }
 
-	public UserEmailEncodingPicklistCache() : base(BaseMigratorImplementation.CurrentBatch.Connectivity_Seltalio, EndpointTablePicklists.User_EmailEncoding)
+	public UserEmailEncodingPicklistCache() : base(EndpointTables.User, EndpointTablePicklists.User_EmailEncoding)
 	{
 	}
 
@@ -173,7 +173,7 @@ public class UserTimeZonePicklistCache : PicklistItemApiCache
 {
 	public PicklistItemJson? Item_GMT { get; private set; }
 
-	public UserTimeZonePicklistCache() : base(BaseMigratorImplementation.CurrentBatch.Connectivity_Seltalio, EndpointTablePicklists.User_TimezoneSid)
+	public UserTimeZonePicklistCache() : base(EndpointTables.User, EndpointTablePicklists.User_TimezoneSid)
 	{
 	}
 

@@ -420,7 +420,7 @@ namespace UniversalMigrator.Common.Seltalio.Agents
             Item_Account_Business 
                 = Values
                     .Where(x => 
-                           x.SObjectType
+                           x.SobjectType
                                .AsText()
                                .Equals("Account") 
                            &&
@@ -433,7 +433,7 @@ namespace UniversalMigrator.Common.Seltalio.Agents
             Item_Account_Individual
                 = Values
                     .Where(x => 
-                           x.SObjectType
+                           x.SobjectType
                                .AsText()
                                .Equals("Account") 
                            &&

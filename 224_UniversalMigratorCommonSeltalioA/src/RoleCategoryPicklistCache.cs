@@ -12,7 +12,7 @@ public class RoleCategoryPicklistCache : PicklistItemApiCache
     public PicklistItemJson Item_Client { get; private set; }
     public PicklistItemJson Item_Other { get; private set; }
 
-    public RoleCategoryPicklistCache() : base(null, EndpointTablePicklists.Role_Category)
+    public RoleCategoryPicklistCache() : base(EndpointTables.Role, EndpointTablePicklists.Role_Category)
     {
     }
 

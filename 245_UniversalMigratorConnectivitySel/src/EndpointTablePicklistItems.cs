@@ -52,5 +52,21 @@ namespace UniversalMigrator.Connectivity.Seltalio
         public static string EmailMessageRelation_Type_FromAddress => UniversalMigrator.Connectivity.SalesForceBase.EndpointTablePicklistItemsBase.EmailMessageRelation_Type_FromAddress;
 
         public static string EmailMessageRelation_Type_OtherAddress => UniversalMigrator.Connectivity.SalesForceBase.EndpointTablePicklistItemsBase.EmailMessageRelation_Type_OtherAddress;
+
+        /// <summary>
+        /// The values a new user is given for language, locale, e-mail encoding and time zone, and
+        /// the paid and unpaid statuses of the older time entry table.
+        /// </summary>
+        public static string User_LanguageLocale_en_US => "en_US";
+
+        public static string User_LocaleSid_en_US => "en_US";
+
+        public static string User_EmailEncoding_UTF_8 => "UTF-8";
+
+        public static string User_TimezoneSid_GMT => "GMT";
+
+        public static string DeprecatedTimeActivity_Status_Paid => "Paid";
+
+        public static string DeprecatedTimeActivity_Status_Unpaid => "Unpaid";
     }
 }

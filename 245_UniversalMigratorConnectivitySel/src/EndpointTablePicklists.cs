@@ -41,15 +41,15 @@ namespace UniversalMigrator.Connectivity.Seltalio
         /// </summary>
         public static string Task_Type2 => Constants.Task_Type2;
 
-        public static string User_LanguageLocale => Constants.User_LanguageLocale;
+        public static string User_LanguageLocale => Constants.User_LanguageLocaleKey;
 
-        public static string User_LocaleSid => Constants.User_LocaleSid;
+        public static string User_LocaleSid => Constants.User_LocaleSidKey;
 
-        public static string User_EmailEncoding => Constants.User_EmailEncoding;
+        public static string User_EmailEncoding => Constants.User_EmailEncodingKey;
 
-        public static string User_TimezoneSid => Constants.User_TimezoneSid;
+        public static string User_TimezoneSid => Constants.User_TimezoneSidKey;
 
-        public static string DocumentFile_DocumentCategory => Constants.DocumentFile_DocumentCategory;
+        public static string DocumentFile_DocumentCategory => "seltalio_docs__Document_Category__c";
 
         public static string DeprecatedTimeActivity_Status => "seltalio_pm__Status__c";
     }

@@ -70,7 +70,7 @@ public class AccountSchemaReader : SchemaReader<AccountJson>
     /// <summary>
     /// Values are passed straight through from the base class; no field gets special handling here.
     /// </summary>
-    protected override IEnumerable<(string Subject, string Text)> GetStringValues(TableApiCacheBase Tables, TableNameResolverBase TableNames, AccountJson Input, SchemaJson Schema, FieldJson Field)
+    protected override IEnumerable<(string Type, string Value)> GetStringValues(TableApiCacheBase Tables, TableNameResolverBase TableNames, AccountJson Input, SchemaJson Schema, FieldJson Field)
     {
         var FieldName = Field.Name.AsText();
 

@@ -95,7 +95,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
         {
             var Status = GetPacketStatus(bill);
 
-            if (Status is PacketStatus.InProgress 
+            if (Status is PacketStatus.Prospective 
                        or PacketStatus.Deleted)
             {
                 ret = strings.Get();
@@ -129,7 +129,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
         if (!Input.seltalio_pm__IsComplete__c &&
             ret is not PacketStatus.Deleted)
         {
-            ret = PacketStatus.InProgress;
+            ret = PacketStatus.Prospective;
         }
 
         return ret;
@@ -143,7 +143,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
         if (Input.seltalio_time__lit_Status__c.AsText().Equals(strings.Get()) &&
             ret is not PacketStatus.Deleted)
         {
-            ret = PacketStatus.InProgress;
+            ret = PacketStatus.Prospective;
         }
 
         return ret;

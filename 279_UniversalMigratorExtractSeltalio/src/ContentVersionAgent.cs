@@ -12,7 +12,7 @@ using System.IO;
 using System.Net.Http;
 using MimeTypesMap;
 using UniversalMigrator.Common.SalesForceBase;
-using UniversalMigrator.Connectivity.SalesForceBase.Json.ContentDocuments;
+using static UniversalMigrator.Connectivity.SalesForceBase.Json.ContentDocuments;
 using UniversalMigrator.Connectivity.Seltalio;
 using Framework;
 

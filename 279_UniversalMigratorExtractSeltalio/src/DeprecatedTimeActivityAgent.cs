@@ -40,7 +40,7 @@ internal class DeprecatedTimeActivityAgent : Agent<DeprecatedTimeActivityJson, I
             // blank.
             var (parentId, parentType) =
                 PolymorphicIds.FirstValidOrBlank(
-                    new(Input.seltalio_pm__Matter__c, MigrationDbContextTables.MatterPacket)
+                    (Input.seltalio_pm__Matter__c, MigrationDbContextTables.MatterPacket)
                 );
 
             var frame = new Frame<TimeActivityPacket>

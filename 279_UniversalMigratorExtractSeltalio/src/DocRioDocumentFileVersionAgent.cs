@@ -5,6 +5,7 @@ using UniversalMigrator.Connectivity.Seltalio;
 using UniversalMigrator.Connectivity.Seltalio.Json;
 using UniversalMigrator.Storage;
 using MimeTypesMap;
+using ApiClient = UniversalMigrator.Connectivity.Seltalio.ApiClient;
 
 namespace UniversalMigrator.Extract.Seltalio.Agents;
 
@@ -30,7 +31,7 @@ internal class DocRioDocumentFileVersionAgent : Agent<DocumentFileVersionJson, I
 		// A blank version id overrides whatever status the input produced and marks the packet
 		// Skipped, but it still gets cached and emitted.
 		if (Input.seltalio_docs__Version_Id__c.IsBlank())
-			packetStatus = PacketStatus.Skipped;
+			packetStatus = PacketStatus.Deleted;
 
 		var fileExtension = MimeTypes.GetExtension(Input.seltalio_docs__File_Type__c);
 

@@ -61,9 +61,9 @@ internal class ExpenseActivityAgent : Agent<ExpenseActivityJson, Include_Any>
             // or any other value falls back to a plain Expense.
             var
             mKind_ = (Input.seltalio_time__lit_Type__c?.ToUpperInvariant()) switch {
-                SeltalioConstants.ActivityTypeTimeEntry            => ExpenseActivityPacketKind.TimeBasedExpense,
-                SeltalioConstants.ActivityTypeProgressPaymen       => ExpenseActivityPacketKind.ProgressPayment,
-                _                                                => ExpenseActivityPacketKind.Expense,
+                SeltalioConstants.ActivityTypeTimeEntry            => ExpenseActivityPacketKind.SoftCost,
+                SeltalioConstants.ActivityTypeProgressPaymen       => ExpenseActivityPacketKind.Unknown,
+                _                                                => ExpenseActivityPacketKind.Default,
             };
 
 

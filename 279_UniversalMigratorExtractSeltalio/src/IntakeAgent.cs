@@ -60,9 +60,9 @@ internal class IntakeAgent : Agent<IntakeJson, Include_Any>
 			PacketStatus packetStatus = GetPacketStatus(Input);
 			// An intake with no recognisable status is migrated as an active matter, so it never
 			// carries an undefined status.
-			if (packetStatus == PacketStatus.undefined)
+			if (packetStatus == PacketStatus.Active)
 			{
-				packetStatus = PacketStatus.active;
+				packetStatus = PacketStatus.Active;
 			}
 			// The stage id comes from the same helper the stage agent uses, so the matter points
 			// at the stage that agent emits for this status.

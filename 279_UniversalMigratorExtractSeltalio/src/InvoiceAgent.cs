@@ -37,7 +37,7 @@ internal class InvoiceAgent : Agent<BillJson, Include_Any>
             PacketStatus Status = GetPacketStatus(Input);
             // Outstanding is total minus amount paid minus write-off, with missing values as zero:
             // a total of 500, 200 paid and 50 written off leaves 250.
-            decimal? Calculated_Outstanding = (0m
+            decimal Calculated_Outstanding = (0m
                 + (Input.seltalio_time__lit_Bill_Total__c ?? 0)
                 - (Input.seltalio_time__lit_Amount_Paid_Sum__c ?? 0)
                 - (Input.Write_Off_Discount__c ?? 0));

@@ -38,12 +38,12 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
             PacketStatus Status = GetPacketStatus(Input);
             // Only a non-cancelled matter takes its status from the picklist; a cancelled one
             // stays cancelled even when its status text matches the open or closed item.
-            if (Status !=  PacketStatus.Cancelled ) 
+            if (Status !=  PacketStatus.Archived ) 
             {
                 // The status text is compared exactly against the picklist values; text matching
                 // neither item keeps the status from GetPacketStatus. When the open or closed item
                 // is missing, that comparison is against null.
-                if (Input.seltalio_pm__Status__c.AsText().Equals(StatusList.Item_Open?.Value)) { Status = PacketStatus.Open; }
+                if (Input.seltalio_pm__Status__c.AsText().Equals(StatusList.Item_Open?.Value)) { Status = PacketStatus.Active; }
                 else if (Input.seltalio_pm__Status__c.AsText().Equals(StatusList.Item_Closed?.Value)) { Status = PacketStatus.Closed; }
             }
             
@@ -52,13 +52,14 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
             // The stage comes from the original stage of the matter's stage activity. When the
             // activity is missing from the cache or has no original stage, the stage id stays
             // empty.
-            if (MatterStageActivityCache.ById.TryGetValue(Input.seltalio_pm__Matter_Stage_Activity__c, null)?.seltalio_pm__Original_Matter_Stage__c is {} StageIdValue)
+            if (MatterStageActivityCache.ById.TryGetValue(Input.seltalio_pm__Matter_Stage_Activity__c)?.seltalio_pm__Original_Matter_Stage__c is {} StageIdValue)
             {
                 MatterStageId = StageIdValue;
             }
 
-            yield return new MatterPacket
+            yield return new Frame<MatterPacket>
             {
+                Original = {
                 Status = Status,
 
                 Id = MatterId,
@@ -71,6 +72,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
                 ClientContact = { Id = Input.seltalio_pm__Client__c ?? "" },
                 MatterStage = { Id = MatterStageId },
                 PracticeArea = { Id = Input.seltalio_pm__Case_Type__c ?? "" },
+                },
                 Source =
                 {
                     Content = Serialize(Input),

@@ -55,7 +55,7 @@ internal class QuestionnaireOutputAgent : Agent<QuestionnaireOutputJson,
                 // Uses the questionnaire type's name when it is known and not blank, otherwise
                 // "Questionnaire".
                 var metaName =
-                    new[] { Types.ById.TryGetValue(json.seltalio_pm__Questionnaire__c, null)?.Name, "Questionnaire" }
+                    new[] { Types.ById.TryGetValue(json.seltalio_pm__Questionnaire__c)?.Name, "Questionnaire" }
                        .WhereIsNotBlank()
                        .Coalesce();
 

@@ -22,7 +22,7 @@ namespace UniversalMigrator.Extract.Seltalio.Wpf
 		/// Exposed read-only; this class itself never assigns it, so it stays null unless set by
 		/// other means.
 		/// </summary>
-		private LoginDataModel? _authorization;
+		private LoginDataModel? _authorization = new();
 
 		public LoginDataModel? Authorization
 		{

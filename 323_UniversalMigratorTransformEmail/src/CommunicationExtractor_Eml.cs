@@ -57,10 +57,10 @@ namespace UniversalMigrator.Transform.Email
             // because each holds a single address.
             List<Frame> communication_Extract =
                 [.. Participants_Extract(Communication_Id, Message.Headers.From, CommunicationParticipatingPacketRole.From, 0),
-                .. Participants_Extract(Communication_Id, Message.Headers.Sender, CommunicationParticipatingPacketRole.Sender, 0),
+                .. Participants_Extract(Communication_Id, Message.Headers.Sender, CommunicationParticipatingPacketRole.From, 0),
                 .. Participants_Extract(Communication_Id, Message.Headers.To, CommunicationParticipatingPacketRole.To),
-                .. Participants_Extract(Communication_Id, Message.Headers.Cc, CommunicationParticipatingPacketRole.Cc),
-                .. Participants_Extract(Communication_Id, Message.Headers.Bcc, CommunicationParticipatingPacketRole.Bcc),
+                .. Participants_Extract(Communication_Id, Message.Headers.Cc, CommunicationParticipatingPacketRole.CC),
+                .. Participants_Extract(Communication_Id, Message.Headers.Bcc, CommunicationParticipatingPacketRole.BCC),
                 ];
             communication_Extract.Add(new Frame<UniversalMigrator.Storage.CommunicationPacket>
             {

@@ -89,8 +89,8 @@ internal class CommunicationExtractor_Msg : CommunicationExtractor
                 {
                     RecipientType.To => CommunicationParticipatingPacketRole.To,
                     RecipientType.Cc => CommunicationParticipatingPacketRole.CC,
-                    RecipientType.Bcc => CommunicationParticipatingPacketRole.Bcc,
-                    _ => CommunicationParticipatingPacketRole.Recipient
+                    RecipientType.Bcc => CommunicationParticipatingPacketRole.BCC,
+                    _ => CommunicationParticipatingPacketRole.To
                 };
 
             result.Add(new()
@@ -279,7 +279,7 @@ internal class CommunicationExtractor_Msg : CommunicationExtractor
             else if (Attachment is OutlookStorage.Attachment Blob)
             {
                 // Name and extension come from the attachment's file name as parsed here.
-                Blob.FileAccess.Parse().AsNameExt(out var Name, out var Extension);
+                Blob.FileName.Parse().AsNameExt(out var Name, out var Extension);
 
                 var Related_Document_File_Version_Content = Blob.Data;
 

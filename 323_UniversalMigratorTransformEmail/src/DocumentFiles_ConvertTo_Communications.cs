@@ -51,12 +51,12 @@ class DocumentFiles_ConvertTo_Communications : Agent<Frame<DocumentFilePacket>, 
 
       if (Communications.Count > 0)
       {
-        foreach (WithIndexItem<Frame<CommunicationPacket>> Item in Communications.OfType<Frame<CommunicationPacket>>().WithIndexes()) // Explode communications
+        foreach (IndexedItem<Frame<CommunicationPacket>> Item in Communications.OfType<Frame<CommunicationPacket>>().WithIndexes()) // Explode communications
         {
           // Ids are derived from the source document id and the position among extracted
           // communications, so a rerun over the same file produces the same ids.
           string CommunicationId = Frame.AggregateId(Input.Id, $"{Item.Index}");
-          Item.Item.Id = CommunicationId;
+          Item.Item.Original.Id = CommunicationId;
           // Keeps only the text after the last "|", so the "No Extractor|name" subject of the
           // default template ends up as just the file name; a subject without "|" is kept whole.
           Item.Item.Original.Subject = Item.Item.Original.Subject.Split(@"|").LastOrDefault().Coalesce();
@@ -95,7 +95,7 @@ class DocumentFiles_ConvertTo_Communications : Agent<Frame<DocumentFilePacket>, 
 
         if (Options.Include_Attachments)
         {
-          foreach (WithIndexItem<Frame<DocumentFilePacket>> Document in Communications.OfType<Frame<DocumentFilePacket>>().WithIndexes()) // Create documents
+          foreach (IndexedItem<Frame<DocumentFilePacket>> Document in Communications.OfType<Frame<DocumentFilePacket>>().WithIndexes()) // Create documents
           {
             // Attachment documents are numbered separately from communications, so a document and
             // a communication from the same file can receive the same aggregate id.
@@ -108,7 +108,7 @@ class DocumentFiles_ConvertTo_Communications : Agent<Frame<DocumentFilePacket>, 
 
             // Versions are matched on the new document id, so they only attach if the extractor
             // had already set their document reference to this same derived id.
-            foreach (WithIndexItem<Frame<DocumentFileVersionPacket>> DocVersion in Communications.OfType<Frame<DocumentFileVersionPacket>>().Where(x => x.Final.DocumentFile.Id == DocumentId).ToList().WithIndexes())
+            foreach (IndexedItem<Frame<DocumentFileVersionPacket>> DocVersion in Communications.OfType<Frame<DocumentFileVersionPacket>>().Where(x => x.Final.DocumentFile.Id == DocumentId).ToList().WithIndexes())
             {
               string DocVersionId = Frame.AggregateId(DocumentId, $"{DocVersion.Index}");
               DocVersion.Item.Id = DocVersionId;

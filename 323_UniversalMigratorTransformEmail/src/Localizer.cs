@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UniversalMigrator.Transform.Email;
 
-internal class Localizer : OutputLocalizer
+internal partial class Localizer : OutputLocalizer
 {
     /// <summary>
     /// Maps the conversion agent's type to its localized display name.

@@ -31,7 +31,7 @@ namespace UniversalMigrator.Extract.Clio.Wpf
 			// because every Start*Authentication handler copies it from there into its options.
 			this.DataModel.License_Engine = LicenseEngine;
 
-			ILogger Logger0 = LogProvider?.CreateLogger(this.GetType(), null, LogFactoryIsolation.DependencyInjection);
+			ILogger Logger0 = LogProvider?.CreateLogger(this.GetType(), null, LogFactoryIsolation.ByRequest);
 			// Aggregate the wizard's own logger with the injected one so entries reach both;
 			// LogProvider may be null, so Logger0 can be null and the builder receives it as
 			// given.
@@ -72,8 +72,8 @@ namespace UniversalMigrator.Extract.Clio.Wpf
 		)
 		{
 			MigrationEngineOptions Options = new MigrationEngineOptions{ License_Engine = this.DataModel.License_Engine };
-			Options.Authorization_Shard = new Authorization_Shard<Shard>{ Enabled = true, Value = this.DataModel.Authorization.Shard };
-			Options.Authorization_Browser = new Authorization_Browser{ Enabled = true, UrlInvoker = this.DataModel.Authorization.GetUrlInvoker_Browser() };
+			Options = Options with { Authorization_Shard = new Authorization_Shard<Shard>{ Enabled = true, Value = this.DataModel.Authorization.Shard } };
+			Options = Options with { Authorization_Browser = new Authorization_Browser{ Enabled = true, UrlInvoker = this.DataModel.Authorization.GetUrlInvoker_Browser() } };
 			// ContinueOnThisThread keeps the continuation on the UI thread that raised the
 			// command.
 			await this.StartAuthenticationAsync(sender, e, Options)
@@ -90,8 +90,8 @@ namespace UniversalMigrator.Extract.Clio.Wpf
 		)
 		{
 			MigrationEngineOptions Options = new MigrationEngineOptions{ License_Engine = this.DataModel.License_Engine };
-			Options.Authorization_Shard = new Authorization_Shard<Shard>{ Enabled = true, Value = this.DataModel.Authorization.Shard };
-			Options.Authorization_AccessTokens = new Authorization_AccessTokens{ Enabled = true, Value = this.DataModel.Authorization.LoginMode_IsAccessToken_Values() };
+			Options = Options with { Authorization_Shard = new Authorization_Shard<Shard>{ Enabled = true, Value = this.DataModel.Authorization.Shard } };
+			Options = Options with { Authorization_AccessTokens = new Authorization_AccessTokens{ Enabled = true, Value = this.DataModel.Authorization.LoginMode_IsAccessToken_Values() } };
 			await this.StartAuthenticationAsync(sender, e, Options)
 				.ContinueOnThisThread()
 				;
@@ -106,8 +106,8 @@ namespace UniversalMigrator.Extract.Clio.Wpf
 		)
 		{
 			MigrationEngineOptions Options = new MigrationEngineOptions{ License_Engine = this.DataModel.License_Engine };
-			Options.Authorization_Shard = new Authorization_Shard<Shard>{ Enabled = true, Value = this.DataModel.Authorization.Shard };
-			Options.Authorization_RefreshTokens = new Authorization_RefreshTokens{ Enabled = true, Value = this.DataModel.Authorization.LoginMode_IsRefreshToken_Values() };
+			Options = Options with { Authorization_Shard = new Authorization_Shard<Shard>{ Enabled = true, Value = this.DataModel.Authorization.Shard } };
+			Options = Options with { Authorization_RefreshTokens = new Authorization_RefreshTokens{ Enabled = true, Value = this.DataModel.Authorization.LoginMode_IsRefreshToken_Values() } };
 			await this.StartAuthenticationAsync(sender, e, Options)
 				.ContinueOnThisThread()
 				;
@@ -122,11 +122,11 @@ namespace UniversalMigrator.Extract.Clio.Wpf
 		)
 		{
 			MigrationEngineOptions Options = new MigrationEngineOptions{ License_Engine = this.DataModel.License_Engine };
-			Options.Authorization_Shard = new Authorization_Shard<Shard>{ Enabled = true, Value = this.DataModel.Authorization.Shard };
+			Options = Options with { Authorization_Shard = new Authorization_Shard<Shard>{ Enabled = true, Value = this.DataModel.Authorization.Shard } };
 			// Automated login also needs the URL invoker cache path, which the other modes do not
 			// set.
-			Options.Authorization_UrlInvoker_CachePath = this.DataModel.Authorization.IAuthorization_UrlInvoker_CachePath_BotClicker();
-			Options.Authorization_BotClicker = new Authorization_BotClicker{ Enabled = true };
+			Options = Options with { Authorization_UrlInvoker_CachePath = this.DataModel.Authorization.IAuthorization_UrlInvoker_CachePath_BotClicker() };
+			Options = Options with { Authorization_BotClicker = new Authorization_BotClicker{ Enabled = true } };
 			await this.StartAuthenticationAsync(sender, e, Options)
 				.ContinueOnThisThread()
 				;
@@ -141,8 +141,8 @@ namespace UniversalMigrator.Extract.Clio.Wpf
 		)
 		{
 			MigrationEngineOptions Options = new MigrationEngineOptions{ License_Engine = this.DataModel.License_Engine };
-			Options.Authorization_Shard = new Authorization_Shard<Shard>{ Enabled = true, Value = this.DataModel.Authorization.Shard };
-			Options.Authorization_SessionTokens = new Authorization_SessionTokens{ Enabled = true, Value = this.DataModel.Authorization.LoginMode_IsSessionToken_Values() };
+			Options = Options with { Authorization_Shard = new Authorization_Shard<Shard>{ Enabled = true, Value = this.DataModel.Authorization.Shard } };
+			Options = Options with { Authorization_SessionTokens = new Authorization_SessionTokens{ Enabled = true, Value = this.DataModel.Authorization.LoginMode_IsSessionToken_Values() } };
 			await this.StartAuthenticationAsync(sender, e, Options)
 				.ContinueOnThisThread()
 				;

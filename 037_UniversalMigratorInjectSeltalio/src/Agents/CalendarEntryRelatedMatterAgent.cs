@@ -44,7 +44,7 @@ namespace UniversalMigrator.Inject.Seltalio.Agents
 			var NewPredicate = Expression.Lambda<Func<Frame<CalendarEntryRelatedEntityPacket>, bool>>(
 				Expression.Equal(
 				Expression.Property(Expression.Property(Expression.Property(Parameter,
-				nameof(Frame<CalendarEntryRelatedEntityPacket>.Final)), nameof(CalendarEntryRelatedEntityPacket.RelatedTo)), nameof(PolymorphicId.Type)),
+				nameof(Frame<CalendarEntryRelatedEntityPacket>.Final)), nameof(Storage.CalendarEntryRelatedEntityPacket.RelatedTo)), nameof(PolymorphicId.Type)),
 				Expression.Property(null, typeof(MigrationDbContextTables), nameof(MigrationDbContextTables.MatterPacket))
 				), Parameter);
 			return BaseSet.Where(NewPredicate);

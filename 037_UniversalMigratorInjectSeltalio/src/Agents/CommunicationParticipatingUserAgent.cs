@@ -34,11 +34,11 @@ internal class CommunicationParticipatingUserAgent : Agent<CommunicationParticip
             // "other". A role missing from the picklist cache yields a null RelationType.
             string? RelationType = Input.Final.Role switch
             {
-                CommunicationParticipatingPacketRole.Sender => Roles.Item_FromAddress?.Value,
+                CommunicationParticipatingPacketRole.OnBehalfOf => Roles.Item_FromAddress?.Value,
                 CommunicationParticipatingPacketRole.From => Roles.Item_FromAddress?.Value,
                 CommunicationParticipatingPacketRole.To => Roles.Item_ToAddress?.Value,
-                CommunicationParticipatingPacketRole.Cc => Roles.Item_CcAddress?.Value,
-                CommunicationParticipatingPacketRole.Bcc => Roles.Item_BccAddress?.Value,
+                CommunicationParticipatingPacketRole.CC => Roles.Item_CcAddress?.Value,
+                CommunicationParticipatingPacketRole.BCC => Roles.Item_BccAddress?.Value,
                 _ => Roles.Item_OtherAddress?.Value,
             };
 

@@ -77,12 +77,12 @@ internal class ContactAgent
 				// fills at most one field. The specific matches (main phone, any fax, then mobile,
 				// work, home, other) run before the catch-all passes below, so a typed number is
 				// claimed by its own field first.
-				if (accountBusinessPhone.IsBlank()) accountBusinessPhone = phoneAddressPackets.GetConsumingEnumerableFirst(x => x.Final.Kind == PhoneAddressPacketKind.Account_Phone && x.Final.Location == AddressPacketLocation.Main).FirstOrDefault()?.Final?.PhoneAndExtension();
-				if (accountBusinessFax.IsBlank()) accountBusinessFax = phoneAddressPackets.GetConsumingEnumerableFirst(x => x.Final.Kind == PhoneAddressPacketKind.Account_Fax).FirstOrDefault()?.Final?.PhoneAndExtension();
-				if (personMobilePhone.IsBlank()) personMobilePhone = phoneAddressPackets.GetConsumingEnumerableFirst(x => x.Final.Kind == PhoneAddressPacketKind.Account_Phone && x.Final.Location == AddressPacketLocation.Mobile).FirstOrDefault()?.Final?.PhoneAndExtension();
-				if (personWorkPhone.IsBlank()) personWorkPhone = phoneAddressPackets.GetConsumingEnumerableFirst(x => x.Final.Kind == PhoneAddressPacketKind.Account_Phone && x.Final.Location == AddressPacketLocation.Work).FirstOrDefault()?.Final?.PhoneAndExtension();
-				if (personHomePhone.IsBlank()) personHomePhone = phoneAddressPackets.GetConsumingEnumerableFirst(x => x.Final.Kind == PhoneAddressPacketKind.Account_Phone && x.Final.Location == AddressPacketLocation.Home).FirstOrDefault()?.Final?.PhoneAndExtension();
-				if (personOtherPhone.IsBlank()) personOtherPhone = phoneAddressPackets.GetConsumingEnumerableFirst(x => x.Final.Kind == PhoneAddressPacketKind.Account_Phone && x.Final.Location == AddressPacketLocation.Other).FirstOrDefault()?.Final?.PhoneAndExtension();
+				if (accountBusinessPhone.IsBlank()) accountBusinessPhone = phoneAddressPackets.GetConsumingEnumerableFirst(x => x.Final.Kind == PhoneAddressPacketKind.Phone && x.Final.Location == AddressPacketLocation.Work).FirstOrDefault()?.Final?.PhoneAndExtension();
+				if (accountBusinessFax.IsBlank()) accountBusinessFax = phoneAddressPackets.GetConsumingEnumerableFirst(x => x.Final.Kind == PhoneAddressPacketKind.Fax).FirstOrDefault()?.Final?.PhoneAndExtension();
+				if (personMobilePhone.IsBlank()) personMobilePhone = phoneAddressPackets.GetConsumingEnumerableFirst(x => x.Final.Kind == PhoneAddressPacketKind.Phone && x.Final.Location == AddressPacketLocation.Mobile).FirstOrDefault()?.Final?.PhoneAndExtension();
+				if (personWorkPhone.IsBlank()) personWorkPhone = phoneAddressPackets.GetConsumingEnumerableFirst(x => x.Final.Kind == PhoneAddressPacketKind.Phone && x.Final.Location == AddressPacketLocation.Work).FirstOrDefault()?.Final?.PhoneAndExtension();
+				if (personHomePhone.IsBlank()) personHomePhone = phoneAddressPackets.GetConsumingEnumerableFirst(x => x.Final.Kind == PhoneAddressPacketKind.Phone && x.Final.Location == AddressPacketLocation.Home).FirstOrDefault()?.Final?.PhoneAndExtension();
+				if (personOtherPhone.IsBlank()) personOtherPhone = phoneAddressPackets.GetConsumingEnumerableFirst(x => x.Final.Kind == PhoneAddressPacketKind.Phone && x.Final.Location == AddressPacketLocation.Other).FirstOrDefault()?.Final?.PhoneAndExtension();
 
 				// Fallback passes take whatever phone packet is left, in Kind then DisplayOrder
 				// order, for any field still blank. With three phones and six fields, three fields
@@ -145,7 +145,7 @@ internal class ContactAgent
 				// Main is claimed first for billing, then Work for shipping, then any remaining
 				// packet for shipping. Each claim removes the packet, so billing and shipping
 				// never point at the same packet unless the line below copies it.
-				postalPacket1 ??= postalPackets.GetConsumingEnumerableFirst(x => x.Final.Location == AddressPacketLocation.Main).FirstOrDefault();
+				postalPacket1 ??= postalPackets.GetConsumingEnumerableFirst(x => x.Final.Location == AddressPacketLocation.Work).FirstOrDefault();
 				postalPacket2 ??= postalPackets.GetConsumingEnumerableFirst(x => x.Final.Location == AddressPacketLocation.Work).FirstOrDefault();
 				postalPacket2 ??= postalPackets.GetConsumingEnumerableFirst().FirstOrDefault();
 

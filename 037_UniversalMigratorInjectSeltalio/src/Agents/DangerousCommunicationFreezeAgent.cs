@@ -2,6 +2,7 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Common.Seltalio.Agents;
 using UniversalMigrator.Connectivity.Seltalio.Json;
 using UniversalMigrator.Storage;
+using SELTALIO_API_CLIENT = UniversalMigrator.Connectivity.Seltalio.ApiClient;
 
 namespace UniversalMigrator.Inject.Seltalio.Agents;
 

@@ -1,3 +1,4 @@
+using UniversalMigrator.Agents;
 using UniversalMigrator.Agents.Lookups;
 using UniversalMigrator.Common.Seltalio.Agents;
 using UniversalMigrator.Common.Seltalio.Definitions.UserDefinition;
@@ -10,7 +11,7 @@ using Tools = UniversalMigrator.Agents.FrameOperationExtension;
 
 namespace UniversalMigrator.Inject.Seltalio.Agents;
 
-internal class DangerousUserStatusAgent : Agents.Agent<UserPacket, UserJson, DangerousUserStatusAgentOptions>
+internal class DangerousUserStatusAgent : Agent<UserPacket, UserJson, DangerousUserStatusAgentOptions>
 {
     /// <summary>
     /// Only frames marked updatable are sent; the base filter still applies first, so this narrows
@@ -31,7 +32,7 @@ internal class DangerousUserStatusAgent : Agents.Agent<UserPacket, UserJson, Dan
         {
             // A frame whose final status is anything other than Ok deactivates the user, unless
             // ForceEnable overrides it below.
-            bool isActive = Input.Final.Status == PacketStatus.Ok;
+            bool isActive = Input.Final.Status == PacketStatus.Active;
 
             if(this.Options.ForceEnable)
             {

@@ -36,7 +36,7 @@ internal class MatterParticipatingUserAgent : Agent<MatterParticipatingEntityPac
 			// a failed item.
 			if (!SupportedRoles.Contains(Input.Final.Participant.Role))
 			{
-				var SupportedRolesText = SupportedRoles.JoinSeparator(", ");
+				var SupportedRolesText = SupportedRoles.Join(", ");
 				throw new NotImplementedException($"Seltalio Matter Participant Role Support Missing: Can't find a custom field for ({Input.Final.Participant.Role}) supported options: {SupportedRolesText}");
 			}
 

@@ -38,7 +38,7 @@ internal class PracticeAreaAgent : Agent<PracticeAreaPacket, CaseTypeJson, Inclu
 				// No match exists, so the area is upserted under this frame's result id. That id
 				// is asserted non-null.
 				ret = await ApiClient.CaseType
-					.UpsertDynamicAsync(Input.Result!.Id, Input: Data);
+					.UpsertDynamicAsync(Input.Result!.Id, Data: Data);
 			}
 		}
 		return ret;

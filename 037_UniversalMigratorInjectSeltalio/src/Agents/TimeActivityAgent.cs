@@ -3,6 +3,7 @@ using UniversalMigrator.Common.Seltalio.Agents;
 using UniversalMigrator.Connectivity.Seltalio.Json;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
+using SELTALIO_API_CLIENT = UniversalMigrator.Connectivity.Seltalio.ApiClient;
 
 namespace UniversalMigrator.Inject.Seltalio.Agents;
 

@@ -45,7 +45,7 @@ internal class CalendarEntryAgent : Agent<CalendarEntryPacket, CalendarEntryJson
             throw new NoValidApiClientException();
         }
         CalendarJson User_Calendar = await Client.Calendars.Cache
-            .WhereEnumerableAsync(x => x.Type == CalendarJsonType.UserCalendar && x.Creator_Id == User)
+            .WhereEnumerableAsync(x => x.Type == CalendarType.UserCalendar && x.Creator_Id == User)
             .FirstOrDefaultAsync()
             .DefaultAwait();
         // A known creator without a user calendar is an error rather than a silent fallback, so
@@ -55,7 +55,7 @@ internal class CalendarEntryAgent : Agent<CalendarEntryPacket, CalendarEntryJson
             ThrowNoCalendarPermissions();
         }
         var Firm_Calendar = await Client.Calendars.Cache
-            .WhereEnumerableAsync(x => x.Type == CalendarJsonType.FirmCalendar)
+            .WhereEnumerableAsync(x => x.Type == CalendarType.AccountCalendar)
             .FirstOrDefaultAsync()
             .DefaultAwait();
         // With neither calendar found the owner id stays null and the choice is left to the

@@ -41,7 +41,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
             CalendarEntryEventTypeRequest Data = new CalendarEntryEventTypeRequest()
             {
                 Name = Name,
-                Color = CalendarJsonColor.BlueBlue1, // Looks like a valid half-teal blue!
+                Color = CalendarJsonColor.Blue_Astral, // Looks like a valid half-teal blue!
             };
             
             CachedApiClient ApiClient = ApiClients.DefaultClient;

@@ -40,7 +40,6 @@ namespace UniversalMigrator.Inject.Clio.Agents
 						// attendee notifies nobody.
 						Type = CalendarAttendeeType.Contact,
 						Id = ParticipantId,
-						Email = Input.Final.Email,
 						Notification_Type_Selected_Value = NotificationTypes.None,
 						Notification_Type_ClioForClients_IsEnabled = false,
 						Notification_Type_ClioForCoCounsel_IsEnabled = false,

@@ -40,7 +40,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
             // none found means the user has no calendar of their own.
             var userCalendar = Calendars.Values.Where(x =>
             {
-                return x.Type == CalendarType.user && x.Creator?.Id == UserId;
+                return x.Type == CalendarType.UserCalendar && x.Creator?.Id == UserId;
             }).FirstOrDefault()?.Id;
 
             if (userCalendar is long UserCalendarId)
@@ -52,7 +52,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
                         new AddCalendarAttendeeRequest
                         {
                             Id = UserCalendarId,
-                            Type = CalendarAttendeeType.calendar_entry
+                            Type = CalendarAttendeeType.Calendar
                         }
                     }, 
                     Send_Email_Notification = false

@@ -2,7 +2,7 @@ using Framework.Storage;
 using CYNOVIA.Clio.Http.Data;
 using System.Linq;
 using System.Linq.Expressions;
-using System.Security.HashCodeAlgorithms;
+using static System.Security.HashCodeAlgorithms;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Agents.Arguments;
 using UniversalMigrator.Storage;
@@ -74,10 +74,10 @@ class CommunicationAgent : Agent<CommunicationPacket, CYNOVIA.Clio.Entities.Json
 
         var CommunicationType = Input.Final.Kind switch
         {
-            _ when Input.Final.Kind.AsText().Equals(CommunicationPacketKind.Email) => CYNOVIA.Clio.Entities.Json.CommunicationType.Email,
-            _ when Input.Final.Kind.AsText().Equals(CommunicationPacketKind.PhoneCall) => CYNOVIA.Clio.Entities.Json.CommunicationType.Call,
-            _ when Input.Final.Kind.AsText().Equals(CommunicationPacketKind.TextMessage) => CYNOVIA.Clio.Entities.Json.CommunicationType.Call,
-            _ => CYNOVIA.Clio.Entities.Json.CommunicationType.Email
+            _ when Input.Final.Kind.AsText().Equals(CommunicationPacketKind.Email) => CYNOVIA.Clio.Entities.Json.CommunicationType.EmailCommunication,
+            _ when Input.Final.Kind.AsText().Equals(CommunicationPacketKind.PhoneCall) => CYNOVIA.Clio.Entities.Json.CommunicationType.PhoneCommunication,
+            _ when Input.Final.Kind.AsText().Equals(CommunicationPacketKind.TextMessage) => CYNOVIA.Clio.Entities.Json.CommunicationType.PhoneCommunication,
+            _ => CYNOVIA.Clio.Entities.Json.CommunicationType.EmailCommunication
         };
 
         // Received_At falls back to the computed creation time and then to the current time when

@@ -46,7 +46,7 @@ internal class CommunicationParticipatingContactAgent
         switch (Input.Final.Role)
         {
             case CommunicationParticipatingPacketRole.From:
-            case CommunicationParticipatingPacketRole.Sent:
+            case CommunicationParticipatingPacketRole.OnBehalfOf:
                 SenderList = senders;
                 break;
             default:
@@ -67,7 +67,7 @@ internal class CommunicationParticipatingContactAgent
             Senders = senders,
             Receivers = receivers,
         };
-        if (ApiClients.FirstOrDefault() is { } ApiClient)
+        if (ApiClients.Any() is { } ApiClient)
         {
             // The update is skipped when the frame already holds a result id, so a rerun does not
             // attach the same contact twice; that frame then returns null.

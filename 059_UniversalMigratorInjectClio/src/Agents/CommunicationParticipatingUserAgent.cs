@@ -41,7 +41,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
             // is recorded as a receiver.
             switch (Input.Final.Role)
             {
-                case CommunicationParticipatingPacketRole.Sender:
+                case CommunicationParticipatingPacketRole.OnBehalfOf:
                 case CommunicationParticipatingPacketRole.From:
                     SenderRequests.Add(new AddContactOrUserRequest() { Id = ParticipantUserId, Type = ContactOrUserType.User });
                     break;

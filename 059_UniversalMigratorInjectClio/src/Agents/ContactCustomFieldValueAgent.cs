@@ -46,7 +46,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
         {
             object Request = null;
 
-            const string Birth_Date = nameof(Matter.Birth_Date);
+            const string Birth_Date = "Birth_Date";
 
             // Maps packet field names to the contact's core field names, ignoring case. For
             // example, a tax identification number maps to the name of Tax_ID_Number. Any name not
@@ -54,8 +54,8 @@ namespace UniversalMigrator.Inject.Clio.Agents
             string FixedCoreFieldName = new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase)
             {
                 { CustomFieldDefinitionPacketNames.Birth_Date, Birth_Date },
-                { CustomFieldDefinitionPacketNames.Ledes_ClientId, nameof(Client.Client_Id) },
-                { CustomFieldDefinitionPacketNames.Tax_IdentificationNumber, nameof(Client.Tax_ID_Number) }
+                { CustomFieldDefinitionPacketNames.Ledes_ClientId, "Client_Id" },
+                { CustomFieldDefinitionPacketNames.Tax_IdentificationNumber, "Tax_ID_Number" }
             }
             .TryGetValue(CoreFieldName, out string Output2) ? Output2 : CoreFieldName;
 

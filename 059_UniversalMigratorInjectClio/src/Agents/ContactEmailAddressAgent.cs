@@ -84,12 +84,12 @@ namespace UniversalMigrator.Inject.Clio.Agents
 
             ContactRequest updater = new ContactRequest
             {
-                Email_Addresses = new() { target }
+                Email_Addresses = new List<EmailAddressRequest> { target }
             };
 
             {
 
-                if (Context.ApiClients.BestOrAny([Input]) is { } best)
+                if (ApiClients.BestOrAny([Input]) is { } best)
                 {
                     var ParentResult = await best
                         .WithoutCaching

@@ -60,10 +60,10 @@ namespace UniversalMigrator.Inject.Clio.Agents
 
             ContactRequest updater = new ContactRequest
             {
-                Instant_Messengers = new() { target }
+                Instant_Messengers = new List<InstantMessengerRequest> { target }
             };
 
-            if (Context.ApiClients.BestOrAny([Input]) is { } best)
+            if (ApiClients.BestOrAny([Input]) is { } best)
             {
                 var ParentResult = await best
                     .WithoutCaching

@@ -23,7 +23,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
          // are left for other agents.
          return
             base.ActionPlanBuilder_ApplyFilter(DbSet)
-               .Where(x => x.Final.Parent.Type == MigrationDbContext.Tables.ContactPacket);
+               .Where(x => x.Final.Parent.Type == MigrationDbContextTables.ContactPacket);
       }
 
       /// <inheritdoc/>
@@ -32,7 +32,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
          // Resolves the parent contact's id in the service, and throws when that contact has no
          // stored result.
          var data =
-            StorageAccess.GetOrThrow<ContactPacket, long>(
+            StorageAccess.GetOrThrow(
                Input,
                Contacts,
                x => x.Final.Parent.Id);
@@ -46,7 +46,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
             new NoteRequest
             {
                Contact_Id = data,
-               Type = NoteJsonType.Other,
+               Type = NoteJsonType.Contact,
                Date = Input.Final.Date_Computed(),
                Subject = subject,
                Detail = detail,

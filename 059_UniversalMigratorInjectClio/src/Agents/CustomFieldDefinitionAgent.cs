@@ -58,19 +58,19 @@ internal class CustomFieldDefinitionAgent : Agent<CustomFieldDefinitionPacket, C
 		else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.DateTime)
 			Field_Type = CustomFieldDefinitionJsonFieldType.Date;
 		else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Money)
-			Field_Type = CustomFieldDefinitionJsonFieldType.Decimal;
+			Field_Type = CustomFieldDefinitionJsonFieldType.Numeric;
 		else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Number)
-			Field_Type =  CustomFieldDefinitionJsonFieldType.Decimal;
+			Field_Type =  CustomFieldDefinitionJsonFieldType.Numeric;
 		else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Integer)
-			Field_Type = CustomFieldDefinitionJsonFieldType.Integer;
+			Field_Type = CustomFieldDefinitionJsonFieldType.Numeric;
 		else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.TextArea)
-			Field_Type = CustomFieldDefinitionJsonFieldType.Text_Multiline;
+			Field_Type = CustomFieldDefinitionJsonFieldType.Text_Area;
 		else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.TextLine)
-			Field_Type = CustomFieldDefinitionJsonFieldType.Text_SingleLine;
+			Field_Type = CustomFieldDefinitionJsonFieldType.Text_Line;
 		else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Time)
 			Field_Type = CustomFieldDefinitionJsonFieldType.Time;
 		else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.WebAddress)
-			Field_Type = CustomFieldDefinitionJsonFieldType.WebLink;
+			Field_Type = CustomFieldDefinitionJsonFieldType.Url;
 		else if (Input.Final.Kind == MigrationDbContextTables.CustomFieldPresetPacket)
 			Field_Type = CustomFieldDefinitionJsonFieldType.Picklist;	
 		else if (Input.Final.Kind == MigrationDbContextTables.ContactPacket)
@@ -94,7 +94,7 @@ internal class CustomFieldDefinitionAgent : Agent<CustomFieldDefinitionPacket, C
 			]);
 		
 		bool Required;
-		if (Input.Final.Visibility == CustomFieldDefinitionPacketVisibility.Required)
+		if (Input.Final.Required)
 			Required = true;
 		else
 			Required = false;
@@ -179,13 +179,13 @@ internal class CustomFieldDefinitionAgent : Agent<CustomFieldDefinitionPacket, C
 			ContactOrMatterType Parent_Type;
 			switch (Input.Final.Parent.Type)
 			{
-				case MigrationDbContextTables.ContactPacket:
+				case var _ when Input.Final.Parent.Type == MigrationDbContextTables.ContactPacket:
 					Parent_Type = ContactOrMatterType.Contact;
 					break;
-				case MigrationDbContextTables.MatterPacket:
+				case var _ when Input.Final.Parent.Type == MigrationDbContextTables.MatterPacket:
 					Parent_Type = ContactOrMatterType.Matter;
 					break;
-				case MigrationDbContextTables.DocumentFilePacket:
+				case var _ when Input.Final.Parent.Type == MigrationDbContextTables.DocumentFilePacket:
 					// Document files can still map to the built-in Author_Name above. Any other
 					// document field stops here, because only contacts and matters take custom
 					// fields.

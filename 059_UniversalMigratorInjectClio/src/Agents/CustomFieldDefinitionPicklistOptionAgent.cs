@@ -1,5 +1,5 @@
 using CYNOVIA.Clio.Entities.Json;
-using CYNOVIA.Clio.Http.Configuration;
+using static CYNOVIA.Clio.Http.Configuration;
 using CYNOVIA.Clio.Http.Data;
 using System.Data;
 using System.Text.Json;

@@ -183,7 +183,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
                         // The result is read back from the entity the update returned, not from
                         // the request, so it reflects what the server stored; a missing entry
                         // yields null rather than throwing.
-                        result = customFields2?.TryGetValue(customFieldDefinitionId, null);
+                        result = customFields2?.TryGetValue(customFieldDefinitionId);
 
                     }
                     catch (Exception ex)

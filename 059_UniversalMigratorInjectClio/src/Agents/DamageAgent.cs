@@ -26,11 +26,11 @@ namespace UniversalMigrator.Inject.Clio.Agents
 				// Kind must match one of the three names exactly, case included; any other value
 				// throws.
 				var Kind = Input.Final.Kind switch {
-					"Credit" => DamageJsonType.Credit,
-					"Debit" => DamageJsonType.Debit,
-					"Loss" => DamageJsonType.Loss,
+					"General" => DamageJsonType.General,
+					"Special" => DamageJsonType.Special,
+					"Other" => DamageJsonType.Other,
 					_ => throw StorageAccess.InvalidEnum(Input, Input.Final.Kind, x => x.Final.Kind,
-							"Credit", "Debit", "Loss"),
+							"General", "Special", "Other"),
 				};
 
 				var Request = new DamageRequest {

@@ -176,7 +176,7 @@ namespace UniversalMigrator.Inject.Clio.Agents {
 			foreach (Frame<DocumentFileVersionPacket> item in documentFileVersionPackets) {
 				EasyProgressTracker tracker;
 
-				await using var progress = item.WithParameters( ContextFactory
+				await using var progress = ProgressTrackers.WithParameters( item, ContextFactory
 					, GetType().GetFriendlyNameFull()
 				).Create( out tracker );
 

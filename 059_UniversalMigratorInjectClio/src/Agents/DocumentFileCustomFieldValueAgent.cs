@@ -71,6 +71,15 @@ internal class DocumentFileCustomFieldValueAgent : CustomFieldValueAgent<Documen
         return result;
     }
 
+    /// <summary>
+    /// Documents carry no custom fields in the service, so only core fields (the author) can be
+    /// written; a value for any other definition fails its input.
+    /// </summary>
+    protected override Task<DocumentJson> UpdateCustomFieldAsync(CachedApiClient ApiClient
+                                                               , DocumentJson    Entity
+                                                               , List<CustomFieldValueRequest> Operations)
+        => throw new NotSupportedException($"{nameof(DocumentJson)} has no custom field values; only {CustomFieldDefinitionPacketNames.Author_Name} can be written.");
+
     protected override async Task<DocumentJson> UpdateCoreFieldAsync(CachedApiClient ApiClient
                                                                    , long           EntityId
                                                                    , object         Request)

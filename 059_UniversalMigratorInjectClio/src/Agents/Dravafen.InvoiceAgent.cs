@@ -68,7 +68,7 @@ class InvoiceAgent : Agent<ArInvoicePacket, ActivityJson, Include_ArInvoiceAsExp
             {
                 // Nothing is created for a zero outstanding amount or for a packet already marked
                 // historically migrated, and null is returned instead.
-                if (Price != decimal.Zero && Input.Final.Status != PacketStatus.HistoricalMigrated && Activity is null)
+                if (Price != decimal.Zero && Input.Final.Status != PacketStatus.Archived && Activity is null)
                 {
                     Activity = await Client.WithoutCaching.Activities.AddItem
                         .ByData(Request).AsDataOrExceptionAsync();

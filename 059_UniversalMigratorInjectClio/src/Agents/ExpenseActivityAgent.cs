@@ -65,8 +65,8 @@ internal class ExpenseActivityAgent
             {
                 var Tag = ActivityTags.Id_To_Value.GetOrThrow(TagId, FrameExceptions.MissingActivityTag);
 
-                Categories.Add([Tag.ExpenseCategories?.Values?.AsNullable()]);
-                Expenses.Add([Tag.UtbmsExpenses?.Values?.AsNullable()]);
+                Categories.Add(Tag.ExpenseCategories?.Values?.AsNullable());
+                Expenses.Add(Tag.UtbmsExpenses?.Values?.AsNullable());
             }
 
             // Nulls are stripped so FirstOrDefault picks the first real value, or null when no tag
@@ -100,7 +100,7 @@ internal class ExpenseActivityAgent
                     Utbms_Expense_Id = Expenses.FirstOrDefault(),
                     Non_Billable = !Input.Final.IsBillable,
                     Date = Input.Final.Date ?? MigrationStartedAt.Value,
-                    Note = Input.Final.SubjectAndDescription_Computed,
+                    Note = Input.Final.SubjectAndDescription_Computed(),
                     Price = Input.Final.Total.Override
                 };
 

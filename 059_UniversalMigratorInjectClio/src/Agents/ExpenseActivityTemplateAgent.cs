@@ -52,12 +52,12 @@ namespace UniversalMigrator.Inject.Clio.Agents
 				// request.
 				switch(Input.Final.Kind)
 				{
-				case ExpenseActivityPacketKind.Mileage:
-					Request.Entry_Type = ExpenseCategoryJsonType.Mileage;
+				case ExpenseActivityPacketKind.HardCost:
+					Request.Entry_Type = ExpenseCategoryJsonType.Hard_Cost;
 					break;
 
-				case ExpenseActivityPacketKind.Travel:
-					Request.Entry_Type = ExpenseCategoryJsonType.Travel;
+				case ExpenseActivityPacketKind.SoftCost:
+					Request.Entry_Type = ExpenseCategoryJsonType.Soft_Cost;
 					break;
 				}
 

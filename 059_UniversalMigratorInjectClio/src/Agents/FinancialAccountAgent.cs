@@ -39,13 +39,13 @@ namespace UniversalMigrator.Inject.Clio.Agents
 				var Type =
 					Input.Final.Kind switch
 					{
-						GlBankAccountPacket.ASSET => BankAccountType.Cash,
-						GlBankAccountPacket.LIABILITY => BankAccountType.Credit_Card,
+						GlBankAccountPacketKinds.Operating => BankAccountType.Operating,
+						GlBankAccountPacketKinds.Trust => BankAccountType.Trust,
 						_ => BankAccountType.Unknown,
 					};
 
 				// Asserts the kind is ASSET or LIABILITY.
-				StorageAccess.AssertIfInvalid(Input, x => x.Final.Kind, x => x.Final.Kind, [GlBankAccountPacket.ASSET, GlBankAccountPacket.LIABILITY]);
+				StorageAccess.AssertIfInvalid(Input, x => x.Final.Kind, x => x.Final.Kind, [GlBankAccountPacketKinds.Operating, GlBankAccountPacketKinds.Trust]);
 
 				//	Sample: API?Examples:BankAccounts?1948b1de-1072-4eb4-91b6-19d1d824b60e
 				if(ret is null)
@@ -64,7 +64,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
 							Name = Name,
 							Account_Number = Number,
 							Type = Type,
-							Currency = GlBankAccountPacket.USD,
+							Currency = "USD",
 						}).InvokeAsync(CancellationToken.None);
 			}
 

@@ -96,7 +96,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
 
                     if (ClientUuid != null)
                     {
-                        var ContactId = ContactResults.Id_To_Value.TryGetValue(ClientUuid);
+                        var ContactId = ContactResults.Id_To_Value.TryGetValue(ClientUuid, null);
 
                         if (ContactId.HasValue)
                         {
@@ -282,7 +282,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
                             {
                                 BillRequest = new BillRequest()
                                 {
-                                    Discount_Type = DiscountType.Amount,
+                                    Discount_Type = DiscountType.Money,
                                     Discount_Rate = PositiveBalance,
                                     Discount_Note = Discount
                                 };
@@ -319,7 +319,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
                         {
                             BillRequest = new()
                             {
-                                State = BillState.Archived
+                                State = BillState.Paid
                             };
 
                             Result = await DefaultClient.Bills.UpdateItem.WithId(BillId, BillRequest).InvokeAsync();
@@ -370,7 +370,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
                         .AsJsonResponseAsync()
                         .AsJsonAsync();
 
-                    if (QuickBillStatusJson?.Status == QuickBillStatus.Compled_Successfully)
+                    if (QuickBillStatusJson?.Status == QuickBillStatus.Finished)
                     {
                         var BillId = QuickBillStatusJson?.First_Bill_Id;
 

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 
 using CYNOVIA.Clio.Entities.Json;
-using CYNOVIA.Clio.Http.Configuration;
+using static CYNOVIA.Clio.Http.Configuration;
 using CYNOVIA.Clio.Http.Data;
 using CYNOVIA.Clio.Http.Operations;
 
@@ -50,7 +50,7 @@ internal class MatterAgent : Agent<MatterPacket, MatterJson, Include_Matter>
 		{
 			PacketStatus.Active => MatterJsonStatus.Open,
 			PacketStatus.Closed => MatterJsonStatus.Closed,
-			PacketStatus.Deferred => MatterJsonStatus.Pending,
+			PacketStatus.Pending => MatterJsonStatus.Pending,
 			_ => MatterJsonStatus.Closed,
 		};
 		string? Description = Input.Final.SubjectAndDescription_Computed().Ellipsize(Matters.Description.MaxLength);

@@ -4,7 +4,7 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 
 using CYNOVIA.Clio.Entities.Json;
-using CYNOVIA.Clio.Http.Configuration;
+using static CYNOVIA.Clio.Http.Configuration;
 using CYNOVIA.Clio.Http.Data;
 using CYNOVIA.Clio.Http.Operations;
 
@@ -50,7 +50,7 @@ internal class MatterNoteAgent : Agent<NotePacket, NoteJson, Include_MatterNote>
 		{
 			Matter_Id = MatterId,
 
-			Type = NoteJsonType.General,
+			Type = NoteJsonType.Matter,
 
 			Date = Input.Final.Date_Computed(),
 

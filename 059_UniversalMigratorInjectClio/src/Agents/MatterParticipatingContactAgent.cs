@@ -48,7 +48,7 @@ class MatterParticipatingContactAgent
                             .AsDataOrExceptionAsync()
                             .DefaultAwait();
                 }
-                else if (Input.Result.Id.Parse().AsLong() is { Value: var resultId })
+                else if (Input.Result.Id.Parse().AsLong().TryGetValue(out var resultId))
                 {
                     result ??=
                         await target.WithoutCaching.Relationships.UpdateItem

@@ -64,7 +64,7 @@ internal class TextSnippetUserAgent : Agent<TextSnippetAssignedToEntityPacket,Te
 				ById = Input.Result.Id.Parse().AsLong().TryGetValue();
 			}
 
-			if (ById is not null and var Part)
+			if (ById is { } Part)
 			{
 				ret ??= await ApiClient.WithoutCaching.TextSnippets.UpdateItem.WithId(Part).ByData(Data).AsDataOrExceptionAsync();
 			}

@@ -137,14 +137,14 @@ internal class TimeActivityAgent :
 				utbmsTasks.Any()
 			)
 			{
-				var missing = "Expected " + (nameof(ActivityTag)
+				var missing = "Expected " + (nameof(ActivityTagResult)
 					+ "s. time activity.");
 
 				if (utbmsActivities.IsEmpty())
 				{
 					throw new
 						InvalidOperationException("Missing "
-							+ (nameof(ActivityTag.UtbmsActivities)
+							+ (nameof(ActivityTagResult.UtbmsActivities)
 								+ missing));
 				}
 
@@ -152,7 +152,7 @@ internal class TimeActivityAgent :
 				{
 					throw new
 						InvalidOperationException("Missing "
-							+ nameof(ActivityTag.UtbmsTasks));
+							+ nameof(ActivityTagResult.UtbmsTasks));
 				}
 			}
 
@@ -194,9 +194,9 @@ internal class TimeActivityAgent :
 				.Final
 				.Values_Computed
 				(
-					ref duration,
-					ref totalAmount,
-					ref amount
+					out duration,
+					out totalAmount,
+					out amount
 				);
 
 			// If we have be given a direct utbms {X}

@@ -34,7 +34,7 @@ internal class UserAgent : Agent<UserPacket, UserJson, Include_User>
 				ret ??= Cache.Values.Where(x => x.Email.AsText().Equals(Input.Final.Email)).OrderByDescending(x => x.Enabled).FirstOrDefault();
 				if (ret is null)
 				{
-					throw FrameExceptions.CannotResolveEmailToUser(Input.Final.Email,Game.Launcher.GetClio());
+					throw FrameExceptions.CannotResolveEmailToUser(Input.Final.Email);
 				}
 			}
 		}

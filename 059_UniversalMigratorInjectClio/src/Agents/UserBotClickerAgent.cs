@@ -143,7 +143,7 @@ internal class UserBotClickerAgent : Agent<
             where x.Result.Id.IsBlank() && x.Final.Email.IsNotBlank()
             let FirstName = new[] { x.Final.FirstName, None }.WhereIsNotBlank().Coalesce()
             let Last_Name = new[] { x.Final.LastName, None }.WhereIsNotBlank().Coalesce()
-            let Enabled = x.Final.Status == PacketStatus.New
+            let Enabled = x.Final.Status == PacketStatus.Active
             let V = new UserCsv
             {
                 Id = x.Id,
@@ -153,7 +153,7 @@ internal class UserBotClickerAgent : Agent<
                 Email = x.Final.Email,
                 Initials = x.Final.ReferenceCode,
                 Enabled = Enabled,
-                Subscription_Type = UserSubscriptionType.Read_Write.ToString(),
+                Subscription_Type = UserSubscriptionType.Attorney.ToString(),
                 City = "",
                 Region = "",
                 PostalCode = "",
@@ -161,7 +161,7 @@ internal class UserBotClickerAgent : Agent<
                 Country = "",
                 Time_Zone = "",
             }
-            orderby x.Final.Status == PacketStatus.New
+            orderby x.Final.Status == PacketStatus.Active
             group V by V?.Email?.ToUpperInvariant() into G
             select G.First()
         ).ToLinkedList();
@@ -173,9 +173,9 @@ internal class UserBotClickerAgent : Agent<
             string JsonMapping = ConfiguredJsonSerializers.Http.Serialize(JsonContent);
             ImportDetailRequest UploadDetails = new()
             {
-                Importer_Type = ImportDetailImporterType.Global_Users,
+                Importer_Type = ImportDetailImporterType.User,
                 DataFile_FileType = ImportDetailFileType.Csv,
-                Source = ImportDetailSource.Bot,
+                Source = ImportDetailSource.Custom,
                 DataFile_Content = System.Text.Encoding.UTF8.GetBytes(Content),
                 MappingFile_Content = System.Text.Encoding.UTF8.GetBytes(JsonMapping),
             };
@@ -187,7 +187,7 @@ internal class UserBotClickerAgent : Agent<
             Request = await WaitUntilAsync(
                 ApiClient,
                 Request.Id,
-                x => x.Status is ImportDetailStatus.Succeeded or ImportDetailStatus.Failed,
+                x => x.Status is ImportDetailStatus.Completed or ImportDetailStatus.Failed,
                 Token);
 
             // The error file is keyed by the CSV Id column, which holds the frame Id, so each
@@ -225,7 +225,7 @@ internal class UserBotClickerAgent : Agent<
                 Request = await WaitUntilAsync(
                     ApiClient,
                     Request.Id,
-                    x => x.Status is ImportDetailStatus.Succeeded or ImportDetailStatus.Failed && x.Undone,
+                    x => x.Status is ImportDetailStatus.Completed or ImportDetailStatus.Failed && x.Undone,
                     Token);
                 await ApiClient.ImportDetails.DeleteItem.WithId(Request.Id).InvokeAsync(Token);
             }

@@ -7,7 +7,7 @@ namespace UniversalMigrator.Inject.Clio.Agents;
 
 // ReSharper disable once InconsistentNaming
 [CsvRecord]
-record UserCsv: DisplayRecord
+partial record UserCsv: DisplayRecord
 {
     /// <summary>
     /// Nullable, like Initials and Time_Zone, so a row may leave these blank.

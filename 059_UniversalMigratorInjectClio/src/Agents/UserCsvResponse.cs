@@ -6,7 +6,7 @@ namespace UniversalMigrator.Inject.Clio.Agents;
 /// Response rows carry every user column plus the error column.
 /// </summary>
 [CsvRecord()]
-internal record UserCsvResponse : UserCsv
+internal partial record UserCsvResponse : UserCsv
 {
     /// <summary>
     /// If the object failed to import, this column will have a message explaining why.

@@ -19,6 +19,7 @@ public class HttpJsonSerializer : StaticJsonSerializer<HttpJsonSerializer>
 			WriteIndented = true,
 
 			PropertyNamingPolicy = LowerCaseNamingPolicy.Instance,
+			DictionaryKeyPolicy = LowerCaseNamingPolicy.Instance,
 			PropertyNameCaseInsensitive = true,
 			DefaultIgnoreCondition = System.Text.Json.Serialization.JsonIgnoreCondition.WhenWritingNull,
 

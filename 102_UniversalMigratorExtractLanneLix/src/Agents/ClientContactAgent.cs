@@ -52,7 +52,7 @@ internal class ClientContactAgent : Agent<Client, Include_Any>
         Original =
         {
           Id = id,
-          Location = AddressPacketLocation.Contact,
+          Location = AddressPacketLocation.Home,
           Value = Input.Client_Email,
           Parent = PolymorphicIds.From(id, parentTable)
         }
@@ -66,7 +66,7 @@ internal class ClientContactAgent : Agent<Client, Include_Any>
         Original =
         {
           Id = id,
-          Location = AddressPacketLocation.Contact,
+          Location = AddressPacketLocation.Home,
           City = Input.Client_Address_City,
           Region = Input.Client_Address_Region,
           PostalCode = Input.Client_Address_PostalCode,
@@ -86,8 +86,8 @@ internal class ClientContactAgent : Agent<Client, Include_Any>
         Original =
         {
           Id = Frame.AggregateId(id, StringResources.GetString120()),
-          Kind = PhoneAddressPacketKind.Telephone,
-          Location = AddressPacketLocation.Contact,
+          Kind = PhoneAddressPacketKind.Phone,
+          Location = AddressPacketLocation.Home,
           PhoneNumber = Input.Client_Phone_Home_Number,
           Extension = Input.Client_Phone_Home_Extension,
           Parent = PolymorphicIds.From(id, parentTable)
@@ -99,8 +99,8 @@ internal class ClientContactAgent : Agent<Client, Include_Any>
     if (FlagOptions.IsEnabled(this.Include_ContactPhoneNumber))
       foreach (var (idPostfix, location, kind, number, extension) in new[]
       {
-        (StringResources.GetString121(), AddressPacketLocation.Organization, PhoneAddressPacketKind.Telephone, Input.Client_Phone_Work_Number, Input.Client_Phone_Work_Extension),
-        (StringResources.GetString122(), AddressPacketLocation.Preferred, PhoneAddressPacketKind.Telephone, Input.Client_Phone_Other_Number, Input.Client_Phone_Other_Extension)
+        (StringResources.GetString121(), AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, Input.Client_Phone_Work_Number, Input.Client_Phone_Work_Extension),
+        (StringResources.GetString122(), AddressPacketLocation.Other, PhoneAddressPacketKind.Phone, Input.Client_Phone_Other_Number, Input.Client_Phone_Other_Extension)
       })
         yield return new Frame<PhoneAddressPacket>
         {

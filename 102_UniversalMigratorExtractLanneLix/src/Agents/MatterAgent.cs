@@ -31,7 +31,7 @@ internal class MatterAgent : Agent<Client, Include_Any>
         Original =
         {
           Id = id,
-          Status = PacketStatuses.Parse(Input.Matter_Status) ?? PacketStatus.Open,
+          Status = PacketStatuses.Parse(Input.Matter_Status) ?? PacketStatus.Active,
           ReferenceCode = Input.Matter_DisplayNumber,
           Description = Input.Matter_Description,
           Date_Closed = Input.Matter_Closed_At,

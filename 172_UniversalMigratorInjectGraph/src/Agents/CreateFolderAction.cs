@@ -1,7 +1,7 @@
 using Microsoft.Graph.Models;
 using System.Runtime.CompilerServices;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.ActionPlan;
+using static UniversalMigrator.Storage.ActionPlan;
 using UniversalMigrator.Storage.InMemory;
 
 namespace UniversalMigrator.Inject.Graph.Agents;

@@ -8,6 +8,7 @@ using Framework;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Graph;
 using Microsoft.Graph.Models;
+using FileSystemInfo = Microsoft.Graph.Models.FileSystemInfo;
 
 namespace UniversalMigrator.Inject.Graph.Agents
 {
@@ -71,7 +72,7 @@ namespace UniversalMigrator.Inject.Graph.Agents
                     ChunkToIndex.Add(OrderedQuery.Take(IndexToStopBefore));
                 }
 
-                var ItemId = "01";
+                string? ItemId = null;
 
                 bool HasRecord = false;
                 bool ChunkAlreadyExists = false;

@@ -1,12 +1,13 @@
 using System.Threading;
 using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.Graph;
 using GraphDrive = Microsoft.Graph.Models.Drive;
 using GraphSite = Microsoft.Graph.Models.Site;
 using GraphUser = Microsoft.Graph.Models.User;
 
 namespace UniversalMigrator.Inject.Graph.Agents;
 
-internal class DriveApiCache : AsyncDictionary<string, GraphDrive, (GraphSite Site, GraphDrive Drive)>.FromQuery<DriveApiCache_BySite>
+internal class DriveApiCache : AsyncDictionary<string, GraphDrive, (GraphSite Site, GraphDrive Drive)>.FromQuery<DriveApiQuery_BySite>
 {
 	protected override string GetId((GraphSite Site, GraphDrive Drive) Input)
 	{
@@ -24,7 +25,7 @@ internal class DriveApiCache : AsyncDictionary<string, GraphDrive, (GraphSite Si
 /// Keys are the site plus the upper-cased drive name, so lookups by name ignore case; an unnamed
 /// drive is keyed as "_".
 /// </summary>
-internal class DriveApiCache_BySite_ByName : AsyncDictionary<(GraphSite Site, string Name), GraphDrive, (GraphSite Site, GraphDrive Drive)>.FromQuery<DriveApiCache_BySite>
+internal class DriveApiCache_BySite_ByName : AsyncDictionary<(GraphSite Site, string Name), GraphDrive, (GraphSite Site, GraphDrive Drive)>.FromQuery<DriveApiQuery_BySite>
 {
 	protected override (GraphSite Site, string Name) GetId((GraphSite Site, GraphDrive Drive) Input)
 	{
@@ -38,7 +39,12 @@ internal class DriveApiCache_BySite_ByName : AsyncDictionary<(GraphSite Site, st
 	}
 }
 
-internal class DriveApiCache_BySite : AsyncLookup<GraphSite, GraphDrive, (GraphSite Site, GraphDrive Drive)>.FromQuery<DriveApiQuery_BySite> { }
+internal class DriveApiCache_BySite : AsyncLookup<GraphSite, GraphDrive, (GraphSite Site, GraphDrive Drive)>.FromQuery<DriveApiQuery_BySite>
+{
+	protected override GraphSite GetId((GraphSite Site, GraphDrive Drive) Input) => Input.Site;
+
+	protected override GraphDrive GetValue((GraphSite Site, GraphDrive Drive) Input) => Input.Drive;
+}
 
 internal class DriveApiQuery_BySite : ApiQuery<(GraphSite Site, GraphDrive Drive)>
 {

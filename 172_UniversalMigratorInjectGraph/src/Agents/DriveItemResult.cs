@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using System.Data;
 using System.Text.Json;
 
 namespace UniversalMigrator.Inject.Graph.Agents;

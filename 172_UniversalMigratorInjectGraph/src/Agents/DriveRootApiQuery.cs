@@ -8,11 +8,16 @@ using GraphSite = Microsoft.Graph.Models.Site;
 
 namespace UniversalMigrator.Inject.Graph.Agents;
 
-internal class DriveRootApiCache : AsyncDictionary<GraphDrive, GraphDriveItem, (GraphDrive Drive, GraphDriveItem DriveItem)>.FromQuery<DriveRootApiQuery> { }
+internal class DriveRootApiCache : AsyncDictionary<GraphDrive, GraphDriveItem, (GraphDrive Drive, GraphDriveItem DriveItem)>.FromQuery<DriveRootApiQuery>
+{
+	protected override GraphDrive GetId((GraphDrive Drive, GraphDriveItem DriveItem) Input) => Input.Drive;
+
+	protected override GraphDriveItem GetValue((GraphDrive Drive, GraphDriveItem DriveItem) Input) => Input.DriveItem;
+}
 
 internal class DriveRootApiQuery : ApiQuery<(GraphDrive Drive, GraphDriveItem DriveItem)>
 {
-	public required DriveApiCache Cache
+	public required DriveApiCache_BySite Cache
 	{
 		protected get;
 
@@ -26,8 +31,8 @@ internal class DriveRootApiQuery : ApiQuery<(GraphDrive Drive, GraphDriveItem Dr
 		var x = Cache.Values.ToAsyncEnumerable().ConvertAsync(async y =>
 		{
 			// This request gets no cancellation token, so Token does not stop it.
-			var z = await ApiClient.Client.Drives[y.Drive.Id].Root.GetAsync();
-			return (Drive: y.Drive, DriveItem: z);
+			var z = await ApiClient.Client.Drives[y.Id].Root.GetAsync();
+			return (Drive: y, DriveItem: z);
 		});
 
 		// A pair is yielded only when both the drive and its root are non-null.

@@ -89,7 +89,7 @@ internal class MatterAgent : Agent<MatterPacket, Site, Include_Matter>
         var searches = 0;
         // Starts as every cached site. If no search matches, this full list stays unused, because
         // searches then ends at zero.
-        var candidates = Sites.Values;
+        var candidates = Sites.Values.ToImmutableArray();
 
         // Search strategy 1: Search by ReferenceCode
         if (result is null && Input.Final.ReferenceCode.IsNotBlank())

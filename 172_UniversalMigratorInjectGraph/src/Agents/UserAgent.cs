@@ -99,7 +99,7 @@ internal class UserAgent : Agent<UserPacket, User, Include_User>
 
             // Pairs each source value with the property it sets, so one loop can skip the blank
             // values.
-            var properties = new[]
+            var properties = new (string, Action<User, string>)[]
             {
                 (Input.Final.FullName_Computed(), (User x, string y) => x.DisplayName = y),
                 (Input.Final.FirstName, (User x, string y) => x.GivenName = y),

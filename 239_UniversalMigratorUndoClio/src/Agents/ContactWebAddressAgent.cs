@@ -52,7 +52,7 @@ internal class ContactWebAddressAgent : Agent<WebAddressPacket, long, Include_Co
 			.WithId(id)
 			.ByData(Data)
 			.InvokeAsync()
-			.AsJsonOrExceptionAsync(strict: true)
+			.AsJsonOrExceptionAsync(ThrowOnException: true)
 			.DefaultAwait()).Ignore();
 	}
 }

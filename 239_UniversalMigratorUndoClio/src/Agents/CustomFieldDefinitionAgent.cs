@@ -30,7 +30,7 @@ internal class CustomFieldDefinitionAgent : Agent<CustomFieldDefinitionPacket, C
 			(await ApiClient.CustomFieldDefinitions.WithoutCaching.DeleteItem
 				.WithId(Id)
 				.InvokeAsync()
-				.AsJsonOrExceptionAsync(strict: true)
+				.AsJsonOrExceptionAsync(ThrowOnException: true)
 				.DefaultAwait()).Ignore();
 		}
 	}

@@ -15,7 +15,7 @@ internal class CustomFieldGroupAgent : Agent<CustomFieldCategoryPacket, long, In
 		(await ApiClient.CustomFieldDefinitionSets.WithoutCaching.DeleteItem
 			.WithId(Id)
 			.InvokeAsync()
-			.AsJsonOrExceptionAsync(strict: true)
+			.AsJsonOrExceptionAsync(ThrowOnException: true)
 			.DefaultAwait()).Ignore();
 	}
 }

@@ -41,7 +41,7 @@ internal class ContactAgent : Agent<Client, Include_Any>
                     Original =
                     {
                         Id = ContactIdAdditional,
-                        Kind = ContactPacketKind.Individual,
+                        Kind = ContactPacketKind.Person,
                         ReferenceCode = Input.Id,
                         FirstName = Input.FirstName,
                         MiddleName = Input.MiddleName,
@@ -63,7 +63,7 @@ internal class ContactAgent : Agent<Client, Include_Any>
             {
                 ( Tags.Main, AddressPacketLocation.Home, PhoneAddressPacketKind.Voice, Input.Home_Phone ),
                 ( Tags.Work, AddressPacketLocation.Work, PhoneAddressPacketKind.Voice, Input.Work_Phone ),
-                ( Tags.Fax, AddressPacketLocation.Home, PhoneAddressPacketKind.FaxMachine, Input.Home_Fax ),
+                ( Tags.Fax, AddressPacketLocation.Home, PhoneAddressPacketKind.Fax, Input.Home_Fax ),
             };
 
             foreach (var Item in PhoneNumbers)
@@ -128,7 +128,7 @@ internal class ContactAgent : Agent<Client, Include_Any>
             var EmailAddresses = new[]
             {
                 ( Tags.Main, AddressPacketLocation.Home, Input.Address_Main, true ),
-                ( Tags.Work, AddressPacketLocation.Office, Input.Address_Bill, false ),
+                ( Tags.Work, AddressPacketLocation.Work, Input.Address_Bill, false ),
             };
 
             foreach (var Item in EmailAddresses)

@@ -3,10 +3,10 @@ namespace System.Collections.Generic;
 public static class DictionaryExtensions_Class_Class
 {
 	/// <summary>
-	/// The value under Key, or Default when the key is absent.
+	/// The value under Key, or Default when Key is null or absent.
 	/// </summary>
-	public static TValue? TryGetValue<TKey, TValue>(this IDictionary<TKey, TValue> This, TKey Key, TValue? Default)
+	public static TValue? TryGetValue<TKey, TValue>(this IDictionary<TKey, TValue> This, TKey? Key, TValue? Default)
 		where TKey : class
 		where TValue : class
-		=> This.TryGetValue(Key, out var Value) ? Value : Default;
+		=> Key is not null && This.TryGetValue(Key, out var Value) ? Value : Default;
 }

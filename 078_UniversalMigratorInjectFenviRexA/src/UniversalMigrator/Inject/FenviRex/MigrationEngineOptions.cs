@@ -37,6 +37,7 @@ namespace UniversalMigrator.Inject.FenviRex
         public Authorization_Shard<Shard> Authorization_Shard { get; init { field = value; } }
         public Authorization_ApiClients<ApiClient> Authorization_ApiClients { get; init { field = value; } }
         public Authorization_RefreshTokens Authorization_RefreshTokens { get; init { field = value; } }
+        public Data_Insert Data_Insert { get; init { field = value; } }
 
         /// <summary>
         /// The Include_ switches mirror the record kinds: users, contacts, matters, notes,

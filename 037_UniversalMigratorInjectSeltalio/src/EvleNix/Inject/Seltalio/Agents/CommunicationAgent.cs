@@ -1,16 +1,16 @@
 using System.Collections.Immutable;
-using EvleNix.Agents;
-using EvleNix.Agents.Lookups;
-using EvleNix.Common.Seltalio;
-using EvleNix.Common.Seltalio.Agents;
-using EvleNix.Connectivity.Seltalio;
-using EvleNix.Connectivity.Seltalio.Json;
-using EvleNix.Extensions;
-using EvleNix.Storage;
-using EvleNix.Storage.InMemory;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Agents.Lookups;
+using UniversalMigrator.Common.Seltalio;
+using UniversalMigrator.Common.Seltalio.Agents;
+using UniversalMigrator.Connectivity.Seltalio;
+using UniversalMigrator.Connectivity.Seltalio.Json;
+using UniversalMigrator.Extensions;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.InMemory;
 using static System.DateTimeOffsets;
 
-namespace EvleNix.Inject.Seltalio.Agents;
+namespace UniversalMigrator.Inject.Seltalio.Agents;
 
 internal class CommunicationAgent : Agent<CommunicationPacket, EmailMessageJson, Include_Communication>
 {
@@ -23,9 +23,9 @@ internal class CommunicationAgent : Agent<CommunicationPacket, EmailMessageJson,
 		var roleList = Role switch
 		{
 			CommunicationParticipatingPacketRole.From => FromAddress,
-			CommunicationParticipatingPacketRole.Sender => FromAddress,
-			CommunicationParticipatingPacketRole.Cc => CcAddress,
-			CommunicationParticipatingPacketRole.Bcc => BccAddress,
+			CommunicationParticipatingPacketRole.OnBehalfOf => FromAddress,
+			CommunicationParticipatingPacketRole.CC => CcAddress,
+			CommunicationParticipatingPacketRole.BCC => BccAddress,
 			_ => ToAddress,
 		};
 		if (roleList == FromAddress)

@@ -1,14 +1,14 @@
 using System.Linq;
 using System.Linq.Expressions;
-using EvleNix.Agents;
-using EvleNix.Agents.Lookups;
-using EvleNix.Common.Seltalio.Agents;
-using EvleNix.Connectivity.Seltalio;
-using EvleNix.Connectivity.Seltalio.Json;
-using EvleNix.Storage;
-using EvleNix.Storage.InMemory;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Agents.Lookups;
+using UniversalMigrator.Common.Seltalio.Agents;
+using UniversalMigrator.Connectivity.Seltalio;
+using UniversalMigrator.Connectivity.Seltalio.Json;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.InMemory;
 
-namespace EvleNix.Inject.Seltalio.Agents;
+namespace UniversalMigrator.Inject.Seltalio.Agents;
 
 /// <summary>
 /// Handles participant rows whose participant is a contact.

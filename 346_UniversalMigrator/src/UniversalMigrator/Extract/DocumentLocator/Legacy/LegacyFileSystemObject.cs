@@ -90,7 +90,7 @@ namespace UniversalMigrator.Extract.DocumentLocator.Legacy
         private static LegacyFileSystemObject Parser(DataReaderParserContext Context)
         {
             // Any nonzero type id counts as a folder.
-            var Folder = Context.TryParseLong("d_object_type_id") != 0;
+            var Folder = Context.TryParseLong("f_object_type_id") != 0;
 
             string Extension = string.Empty;
 

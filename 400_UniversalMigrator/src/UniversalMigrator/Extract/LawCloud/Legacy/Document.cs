@@ -69,11 +69,11 @@ internal static class Document
                         var DocumentFileLabel = Labels[Index];
                         var DocumentFileExtension = Path.GetExtension(DocumentFilePath);
                         // The parent is the matter when its Id is valid, otherwise the client.
-                        var (ParentId, ParentTable) = new TypeSafeEnumerable<(string, string)>(
+                        var (ParentId, ParentTable) = PolymorphicIds.FirstValidOrBlank(
                         [
                             ($"{Matter.MatterId}", MigrationDbContextTables.MatterPacket),
                             ($"{Matter.ClientId}", MigrationDbContextTables.ContactPacket)
-                        ]).FirstValidOrBlank();
+                        ]);
                         var DocumentFile = FrameExtensions.Create(new Frame<DocumentFilePacket>
                         {
                             Original =
@@ -130,11 +130,11 @@ internal static class Document
                     // activity belongs to a single matter.
                     var ActivityToken = $"legacy.act-{Activity.Id}";
 
-                    var (ParentId, ParentTable) = new TypeSafeEnumerable<(string, string)>(
+                    var (ParentId, ParentTable) = PolymorphicIds.FirstValidOrBlank(
                     [
                         ($"{Matter.MatterId}", MigrationDbContextTables.MatterPacket),
                         ($"{Matter.ClientId}", MigrationDbContextTables.ContactPacket)
-                    ]).FirstValidOrBlank();
+                    ]);
 
                     var DocumentFile = FrameExtensions.Create(new Frame<DocumentFilePacket>
                     {
