@@ -1,7 +1,7 @@
 namespace UniversalMigrator.Extract.HubSpot.Agents;
 
-using Agents;
-using Caching;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Common.HubSpot.Caching;
 using Common.HubSpot.Agents;
 using Connectivity.HubSpot;
 using HubSpot;

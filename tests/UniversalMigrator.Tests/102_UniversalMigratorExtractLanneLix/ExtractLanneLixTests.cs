@@ -11,6 +11,8 @@ using Module = UniversalMigrator.Extract.LanneLix;
 
 namespace UniversalMigrator.Tests.Extract.LanneLix;
 
+using Client = UniversalMigrator.Extract.LanneLix.Legacy.Client;
+
 /// <summary>
 /// The LanneLix extractor. Its column names and queries sit in a hidden text table that is not in
 /// this repository, so the rows the caches would read are put in place of those queries.

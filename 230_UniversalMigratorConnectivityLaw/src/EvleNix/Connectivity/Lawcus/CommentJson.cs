@@ -1,6 +1,6 @@
 #nullable enable
 
-namespace EvleNix.Connectivity.Lawcus;
+namespace UniversalMigrator.Connectivity.Lawcus;
 
 using System.Collections.Immutable;
 using System.Text.Json;

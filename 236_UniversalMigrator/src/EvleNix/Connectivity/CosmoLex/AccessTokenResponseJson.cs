@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.CosmoLex;
+namespace UniversalMigrator.Connectivity.CosmoLex;
 
 /// <summary>
 /// CosmoLex API access token response data.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.CosmoLex;
+namespace UniversalMigrator.Connectivity.CosmoLex;
 
 public static class ApiClientTokens
 {

@@ -1,7 +1,7 @@
 using System.Net.Http.Headers;
 using System.Net.Http;
 
-namespace EvleNix.Connectivity.CosmoLex;
+namespace UniversalMigrator.Connectivity.CosmoLex;
 
 public class AttachmentEndpoint : Endpoint
 {

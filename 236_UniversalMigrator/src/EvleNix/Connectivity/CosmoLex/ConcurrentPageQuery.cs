@@ -2,7 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
 
-namespace EvleNix.Connectivity.CosmoLex;
+namespace UniversalMigrator.Connectivity.CosmoLex;
 
 /// <summary>
 /// Streams items of an endpoint in pages; defaults fetch fifty items per page on one thread, one

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.CosmoLex;
+namespace UniversalMigrator.Connectivity.CosmoLex;
 
 using Json;
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace EvleNix.Connectivity.CosmoLex;
+namespace UniversalMigrator.Connectivity.CosmoLex;
 
 public record DateFormatEnumerationJson : LongEnumerationJson
 {

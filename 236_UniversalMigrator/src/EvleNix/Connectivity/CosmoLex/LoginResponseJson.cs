@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.CosmoLex;
+namespace UniversalMigrator.Connectivity.CosmoLex;
 
 /// <summary>
 /// CosmoLex login response data.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.CosmoLex;
+namespace UniversalMigrator.Connectivity.CosmoLex;
 
 /// <summary>
 /// The key is a non-nullable long, unlike the event records, which allow a missing id.

@@ -1,7 +1,7 @@
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 using System.Collections.Immutable;
-using UriBuilder.Fluent;
+using UriBuilderFluent;
 
 /// <summary>
 /// Holds the OAuth application registration used to exchange an authorization code for a token.

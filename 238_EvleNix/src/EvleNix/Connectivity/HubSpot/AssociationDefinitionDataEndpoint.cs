@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 /// <summary>
 /// Represents a REST API endpoint that provides HubSpot <see cref="AssociationDefinitionJson"/> instances.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 /// <summary>
 /// A filtering structure for <see cref="AssociationDefinitionDataEndpoint"/>.

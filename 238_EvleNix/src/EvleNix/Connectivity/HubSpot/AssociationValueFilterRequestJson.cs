@@ -1,6 +1,6 @@
-using EvleNix;
+using UniversalMigrator;
 
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 public record AssociationValueFilterRequestJson : FilterRequestJson
 {

@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
-using EvleNix;
+using UniversalMigrator;
 
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 /// <summary>
 /// Batch form of the single-record association filter; FromIds may be null, unlike an empty array.

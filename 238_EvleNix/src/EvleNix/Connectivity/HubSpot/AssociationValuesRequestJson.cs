@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
-using EvleNix;
+using UniversalMigrator;
 
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 /// <summary>
 /// Request body for a batch association read, one input per source record.

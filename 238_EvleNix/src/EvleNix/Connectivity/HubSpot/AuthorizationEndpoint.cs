@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 public static class AuthorizationEndpoint
 {

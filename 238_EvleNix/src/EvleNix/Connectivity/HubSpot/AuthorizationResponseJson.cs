@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 /// <summary>
 /// https://developers.hubspot.com/docs/api/oauth/tokens

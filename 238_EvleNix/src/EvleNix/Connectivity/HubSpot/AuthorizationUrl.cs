@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 /// <summary>
 /// https://developers.hubspot.com/docs/api/oauth/overview

@@ -1,7 +1,7 @@
 using System.Text.Json;
 using static System.Text.Json.Converters;
 
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 /// <summary>
 /// default Program json serializer

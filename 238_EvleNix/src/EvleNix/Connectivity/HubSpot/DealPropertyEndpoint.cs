@@ -1,6 +1,6 @@
 using System.Net.Http;
 
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 /// <summary>
 /// Lists deal property definitions, paging through the shared endpoint logic.

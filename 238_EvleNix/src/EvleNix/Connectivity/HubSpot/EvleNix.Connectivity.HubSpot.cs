@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 using System;
 using System.Collections.Generic;
@@ -8,7 +8,7 @@ using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Threading;
 
-using UriBuilder.Fluent;
+using UriBuilderFluent;
 
 /// <summary>
 /// Represents the association of objects with each other. These association are sourced from HubSpot,

@@ -1,6 +1,6 @@
 using System;
 
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 public class MeetingDataEndpoint : Endpoint<MeetingJson>
 {

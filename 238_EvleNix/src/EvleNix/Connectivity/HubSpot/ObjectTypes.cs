@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 /// <summary>
 /// Object type names as they appear in the endpoint paths; PostalMail uses an underscore and

@@ -1,6 +1,6 @@
 using System.Net.Http;
 
-namespace EvleNix.Connectivity.HubSpot;
+namespace UniversalMigrator.Connectivity.HubSpot;
 
 /// <summary>
 /// Lists person property definitions, paging through the shared endpoint logic.

@@ -1,0 +1,23 @@
+// Namespaces that the files import with a using of their own but take nothing from; each marker
+// only makes its namespace exist.
+
+namespace UniversalMigrator.Storage.Extract
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
+
+namespace UniversalMigrator.Common.Exceptions
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
+
+namespace UniversalMigrator.Disassemble.Chunks
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
