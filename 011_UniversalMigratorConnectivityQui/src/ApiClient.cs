@@ -7,7 +7,6 @@ using Intuit.Ipp.OAuth2PlatformClient;
 using Intuit.Ipp.QueryFilter;
 using Intuit.Ipp.Security;
 using UniversalMigrator.Connectivity.Quickbooks.Common;
-using UniversalMigrator.Connectivity.Quickbooks.Endpoints;
 
 namespace UniversalMigrator.Connectivity.Quickbooks;
 
@@ -135,8 +134,9 @@ public partial class ApiClient : DisplayClass
     public ConcurrentPageWalker<T> GetQueryAsync<T>() where T : IntuitEntity
     {
         // Pages are keyed by Id, and each page index times its size gives the offset.
-        ConcurrentPageWalker<T> Result = new (x => x.Id)
+        ConcurrentPageWalker<T> Result = new ()
         {
+            GetId = x => x.Id,
             GetPageAsync = async x =>
             {
                 ImmutableArray<T> Values = await GetPageAsync<T>(x.Page * x.PageSize, x.PageSize, x.Token);
@@ -287,8 +287,8 @@ public partial class ApiClient : DisplayClass
 
             // The concurrency permit is taken before the window permit, so a waiting call holds a
             // concurrency slot while waiting on the window; both are released when Func completes.
-            using (await Limiter1.AcquireAsync(Token))
-            using (await Limiter2.AcquireAsync(Token))
+            using (await Limiter1.AcquireAsync(cancellationToken: Token))
+            using (await Limiter2.AcquireAsync(cancellationToken: Token))
                 return await Func(ServiceContext, Token);
         }
     }

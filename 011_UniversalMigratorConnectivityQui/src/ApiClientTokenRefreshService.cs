@@ -1,4 +1,3 @@
-using UniversalMigrator.Connectivity.Quickbooks.Oauth2.Responses;
 
 namespace UniversalMigrator.Connectivity.Quickbooks;
 

@@ -3,7 +3,6 @@ using Intuit.Ipp.Core;
 using Intuit.Ipp.Data;
 using Intuit.Ipp.QueryFilter;
 using Intuit.Ipp.Security;
-using UniversalMigrator.Connectivity.Quickbooks.Endpoints;
 
 namespace UniversalMigrator.Connectivity.Quickbooks;
 

@@ -16,7 +16,7 @@ public record CustomerTypeRequest : RequestBase, IRequest<CustomerTypeJson>
 	/// </summary>
 	protected override object GetNextContent()
 		=> new ExpandoObject()
-		    .AddProperty(SyncToken, SyncTokenName)
+		    .AddProperty(SyncToken, JsonBaseSchema.SyncToken)
 		    .AddProperty(Name, nameof(Name))
 		    .AddProperty(IsActive, nameof(IsActive));
 }

@@ -38,6 +38,8 @@ public static class ExpandoObjectExtensions
 {
     public static ExpandoObject AddRef<T>(this ExpandoObject This, Optional<T> Value, string PropertyPath) => This.AddValueProperty(Value, PropertyPath, "id");
 
+    public static ExpandoObject AddRef<T>(this ExpandoObject This, string PropertyPath, Optional<T> Value) => This.AddRef(Value, PropertyPath);
+
     public static ExpandoObject AddEmail<T>(this ExpandoObject This, Optional<T> Value, string PropertyPath) => This.AddValueProperty(Value, PropertyPath, "Address");
 
     public static ExpandoObject AddPhone<T>(this ExpandoObject This, Optional<T> Value, string PropertyPath) => This.AddValueProperty(Value, PropertyPath, "FreeFormNumber");

@@ -35,8 +35,8 @@ public record PaymentMethodRequest:
 
 	protected override object? GetNextContent()
 		=> new ExpandoObject()
-			.AddProperty(SyncToken, "SyncToken"u8)
-			.AddProperty(Type, "PaymentMethodType"u8)
-			.AddProperty(Name, "Name"u8)
-			.AddProperty(IsActive, "Active"u8);
+			.AddProperty(SyncToken, "SyncToken")
+			.AddProperty(Type, "PaymentMethodType")
+			.AddProperty(Name, "Name")
+			.AddProperty(IsActive, "Active");
 }

@@ -16,5 +16,5 @@ public record PaymentRequest:
 
 	protected override object? GetNextContent()
 		=> new ExpandoObject()
-			.AddProperty(SyncToken, "SyncToken"u8);
+			.AddProperty(SyncToken, "SyncToken");
 }

@@ -1,3 +1,4 @@
+using UniversalMigrator.Connectivity.Quickbooks.Common;
 using System.Collections.Immutable;
 using System.Net.Http;
 using System.Threading;

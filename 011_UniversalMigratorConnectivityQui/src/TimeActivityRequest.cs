@@ -26,7 +26,7 @@ namespace UniversalMigrator.Connectivity.Quickbooks;
 /// https://developer.intuit.com/app/developer/qbo/docs/api/accounting/all-entities/timeactivity#create-a-billable-time-activity-with-a-rate-purchasecost-taxable-and-description<p/>
 /// <inheritdoc cref="RequestBase"/>
 /// </summary>
-public record TimeActivityRequest : RequestBase, IRequest<TimeActivityJson> {
+public partial record TimeActivityRequest : RequestBase, IRequest<TimeActivityJson> {
   /// <summary>
   /// Each field holds an Optional, so a request can carry only the values that were actually
   /// supplied.

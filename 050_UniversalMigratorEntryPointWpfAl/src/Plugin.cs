@@ -53,6 +53,7 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             .Include(UniversalMigrator.Inject.Box.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.CenterBase.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Folder.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Undo.ZenleVik.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Utilities.Monitor.BackupProgress.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Utilities.Monitor.RestoreProgress.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Utilities.LinkValidation.Wpf.Plugin.Register)

@@ -37,6 +37,11 @@ namespace UniversalMigrator.Undo.ZenleVik
             protected get; init;
         }
 
+        /// <summary>
+        /// The log line written before each delete, with the id tried.
+        /// </summary>
+        protected static string Agent_DeleteItem { get; } = "Deleting {Id}";
+
         protected override IEnumerable<Expression<Func<Frame<TPacket>, object>>> ActionPlanBuilder_GroupBy()
         {
             yield return ActionPlanBuilderGrouping.GroupByItem<TPacket>();

@@ -6,7 +6,6 @@ using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.Quickbooks;
-using UniversalMigrator.Extract.Quickbooks.Engine;
 
 namespace UniversalMigrator.Extract.Quickbooks.Agents
 {

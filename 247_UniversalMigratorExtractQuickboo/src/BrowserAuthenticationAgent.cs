@@ -10,7 +10,6 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Common.Quickbooks.Agents;
 using UniversalMigrator.Connectivity.Quickbooks;
 using UniversalMigrator.Engine;
-using UniversalMigrator.Extract.Quickbooks.Engine;
 
 namespace UniversalMigrator.Extract.Quickbooks.Agents
 {

@@ -4,8 +4,6 @@ using UniversalMigrator.Connectivity.Quickbooks;
 using UniversalMigrator.Data;
 using UniversalMigrator.Extract.Quickbooks;
 using UniversalMigrator.Extract.Quickbooks.Agents;
-using UniversalMigrator.Extract.Quickbooks.Interfaces;
-using UniversalMigrator.Framework;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Quickbooks.Agents

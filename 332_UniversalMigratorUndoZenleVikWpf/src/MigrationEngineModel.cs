@@ -18,7 +18,7 @@ namespace UniversalMigrator.Undo.ZenleVik.Wpf
         protected override string AppName => "ZenleVik";
 
         public UniversalMigrator.Connectivity.ZenleVik.Wpf.LoginDataModel Authorization => _Authorization;
-        UniversalMigrator.Connectivity.ZenleVik.Wpf.LoginDataModel? _Authorization;
+        UniversalMigrator.Connectivity.ZenleVik.Wpf.LoginDataModel? _Authorization = new();
 
         public MigrationEngineOptions ToOptions()
         {
@@ -43,7 +43,7 @@ namespace UniversalMigrator.Undo.ZenleVik.Wpf
                 Include_Matter = IInclude_Matter(),
                 Include_MatterStage = IInclude_MatterStage(),
                 Include_MatterNote = IInclude_MatterNote(),
-                Include_ArInvoiceAsExpenseActivity = IInclude_ArInvoiceAsExpenseActivity(),
+                Include_ArInvoiceAsTimeActivity = IInclude_ArInvoiceAsTimeActivity(),
                 Include_TimeActivity = IInclude_TimeActivity(),
                 Include_ExpenseActivity = IInclude_ExpenseActivity(),
                 Include_FeeActivity = IInclude_FeeActivity(),

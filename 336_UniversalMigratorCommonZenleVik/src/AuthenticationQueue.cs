@@ -77,11 +77,11 @@ public static class AuthenticationQueueStateHelpers
 {
     public static string ConvertToString(AuthenticationQueueState State)
     {
-        return ConfiguredJsonSerializers.NamedEnums.Serialize(State);
+        return System.Text.Json.ConfiguredJsonSerializers.NamedEnums.Serialize(State);
     }
 
     public static AuthenticationQueueState? ConvertFromString(string State)
     {
-        return ConfiguredJsonSerializers.NamedEnums.Deserialize<AuthenticationQueueState>(State);
+        return System.Text.Json.ConfiguredJsonSerializers.NamedEnums.Deserialize<AuthenticationQueueState>(State);
     }
 }

@@ -53,7 +53,7 @@ namespace UniversalMigrator.Extract.ZenleVik.Agents
 
 		protected static string GetNoteId(long? Id)
 		{
-			var od = nameof(NoteParentEntityType.Note).ToLower();
+			var od = "Note".ToLower();
 			return Frame.PrefixId(od, Id);
 		}
 
@@ -61,13 +61,13 @@ namespace UniversalMigrator.Extract.ZenleVik.Agents
 		{
 			// Matters use the "case" tag, the same one notes use for case parents, so both resolve
 			// to one id.
-			var od = nameof(NoteParentEntityType.Case).ToLower();
+			var od = "Case".ToLower();
 			return Frame.PrefixId(od, Id);
 		}
 
 		protected static string GetUserId(long? Id)
 		{
-			var od = nameof(User).ToLower();
+			var od = "User".ToLower();
 			return Frame.PrefixId(od, Id);
 		}
 
@@ -147,7 +147,7 @@ namespace UniversalMigrator.Extract.ZenleVik.Agents
 
 		protected static string GetDocumentId(long? Id)
 		{
-			var od = nameof(UniversalMigrator.Connectivity.ZenleVik.Document).ToLower();
+			var od = "Document".ToLower();
 			return Frame.PrefixId(od, Id);
 		}
 
@@ -159,7 +159,7 @@ namespace UniversalMigrator.Extract.ZenleVik.Agents
 
 		protected static string GetInvoiceId(long? Id)
 		{
-			var od = nameof(Invoice).ToLower();
+			var od = "Invoice".ToLower();
 			return Frame.PrefixId(od, Id);
 		}
 
@@ -171,7 +171,7 @@ namespace UniversalMigrator.Extract.ZenleVik.Agents
 
 		protected static string GetExpenseId(long? Id)
 		{
-			var od = nameof(Expense).ToLower();
+			var od = "Expense".ToLower();
 			return Frame.PrefixId(od, Id);
 		}
 
@@ -187,12 +187,17 @@ namespace UniversalMigrator.Extract.ZenleVik.Agents
 			return Frame.PrefixId(od, Id, ParentType);
 		}
 
-		protected static string GetUserId(IdReferenceJson<long, UserJson> Input)
+		protected static string GetUserId(UniversalMigrator.Connectivity.ZenleVik.IdReferenceJson<long, UserJson> Input)
 		{
 			return GetUserId(Input?.Id);
 		}
 
 		protected static string UNKNOWN { get; } = "Unknown";
+
+		/// <summary>
+		/// The template of an activity without a name, the one the time and fee activities take.
+		/// </summary>
+		protected static string Empty_Template { get; } = "Uncategorized";
 
 		protected static string GetId(TData Input)
 		{
@@ -236,7 +241,7 @@ namespace UniversalMigrator.Extract.ZenleVik.Agents
 				var customfielddefinition_id = GetCustomFieldDefinitionId(CustomFieldValue.Custom_Field?.Id, ParentType);
 				// Multi-select values are prefixed with the definition id so each option maps to a
 				// value scoped to its own field.
-				if (CustomFieldValue.Custom_Field?.Field_Type == UniversalMigrator.Connectivity.ZenleVik.CustomFieldDefinitionFieldType.MULTI_SELECT)
+				if (CustomFieldValue.Custom_Field?.Field_Type == UniversalMigrator.Connectivity.ZenleVik.CustomFieldDefinitionFieldType.List)
 				{
 					customfieldvalue_stringvalue = Frame.PrefixId(customfielddefinition_id, customfieldvalue_stringvalue);
 				}

@@ -92,10 +92,10 @@ internal class CalendarEntryAgent : Agent<CalendarEntryJson, Include_Any>
             if (Input.All_Day)
             {
                 if (CalendarEntryStart is { } _CalendarEntryStart)
-                    CalendarEntryStart = _CalendarEntryStart.WithTimeZone(TargetTimeZone?.Value);
+                    CalendarEntryStart = _CalendarEntryStart.DateTime.WithTimeZone(TargetTimeZone?.Value);
                 
                 if (CalendarEntryEnd is { } _CalendarEntryEnd)
-                    CalendarEntryEnd = _CalendarEntryEnd.AddDays(1).WithTimeZone(TargetTimeZone?.Value);
+                    CalendarEntryEnd = _CalendarEntryEnd.AddDays(1).DateTime.WithTimeZone(TargetTimeZone?.Value);
             }
 
             Frame<CalendarEntryPacket> Calendar_Entry = new Frame<CalendarEntryPacket>()

@@ -52,7 +52,7 @@ namespace UniversalMigrator.Extract.ZenleVik.Agents
                         Status =
                             Input.Archived
                                 ? PacketStatus.Deleted
-                                : PacketStatus.Plain,
+                                : PacketStatus.Active,
 
                         Id = id,
 
@@ -120,15 +120,15 @@ namespace UniversalMigrator.Extract.ZenleVik.Agents
                 (string, string, AddressPacketLocation, PhoneAddressPacketKind, int)[] PhoneNumbers =
                 [
                     (
-                        PhoneAddressPacket.MainPhoneNumberId,
+                        "MainPhoneNumber",
                         Input.Main_Phone_Number,
                         AddressPacketLocation.Work,
-                        PhoneAddressPacketKind.Main,
+                        PhoneAddressPacketKind.Phone,
                         1
                     ),
 
                     (
-                        PhoneAddressPacket.FaxPhoneNumberId,
+                        "FaxPhoneNumber",
                         Input.Fax_Phone_Number,
                         AddressPacketLocation.Work,
                         PhoneAddressPacketKind.Fax,

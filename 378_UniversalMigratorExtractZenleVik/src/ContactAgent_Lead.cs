@@ -1,6 +1,5 @@
 using System.Text.Json;
 using App;
-using UniversalMigrator.Abstract;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Common.ZenleVik.Agents;
 using UniversalMigrator.Connectivity.ZenleVik;
@@ -28,11 +27,11 @@ namespace UniversalMigrator.Extract.ZenleVik.Agents
             // custom field ids combine it with a kind or field name, which keeps them distinct per
             // lead.
             string contactPacketId = GetLeadPersonCompanyId(Input.Id);
-            const string ContactParentTableName = MigrationDbContextTables.ContactPacket;
+            string ContactParentTableName = MigrationDbContextTables.ContactPacket;
             // The matter is keyed on the lead's case id, not the lead id. Matter packets and
             // matter custom field values therefore hang off the case.
             string matterPacketId = GetMatterId(Input.Case?.Id);
-            const string MatterParentTableName = MigrationDbContextTables.MatterPacket;
+            string MatterParentTableName = MigrationDbContextTables.MatterPacket;
             if (FlagOptions.IsEnabled(Include_Contact, false))
             {
                 Frame<ContactPacket> contactPacket = new Frame<ContactPacket>()
@@ -40,7 +39,7 @@ namespace UniversalMigrator.Extract.ZenleVik.Agents
                     Original =
                     {
                         Id = contactPacketId,
-                        Kind = ContactPacketKind.Individual,
+                        Kind = ContactPacketKind.Person,
                         FullName = new[] { Input.First_Name, Input.Middle_Initial, Input.Last_Name }.WhereIsNotBlank().JoinSpace(),
                         FirstName = Input.First_Name ?? StringTable.Text79(),
                         MiddleName = Input.Middle_Initial ?? StringTable.Text79(),
@@ -77,9 +76,9 @@ namespace UniversalMigrator.Extract.ZenleVik.Agents
             {
                 (string Kind, string? Number, AddressPacketLocation PhoneAddressPacketLocation, PhoneAddressPacketKind PhoneAddressPacketKind, int PhoneAddressPacketOrder)[] phoneAddress = new[]
                 {
-                    (StringTable.Text116(), Input.Cell_Phone_Number, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Selected, 1),
-                    (StringTable.Text117(), Input.Home_Phone_Number, AddressPacketLocation.Home, PhoneAddressPacketKind.Selected, 1),
-                    (StringTable.Text118(), Input.Work_Phone_Number, AddressPacketLocation.Work, PhoneAddressPacketKind.Selected, 1),
+                    (StringTable.Text116(), Input.Cell_Phone_Number, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Phone, 1),
+                    (StringTable.Text117(), Input.Home_Phone_Number, AddressPacketLocation.Home, PhoneAddressPacketKind.Phone, 1),
+                    (StringTable.Text118(), Input.Work_Phone_Number, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, 1),
                 };
                 // All three numbers get kind Selected and display order 1. Only their location and
                 // the kind label in the id tell them apart.

@@ -47,7 +47,7 @@ CustomFieldDefinitionAgent :
 
         switch (Input.Parent_Type)
         {
-            case CustomFieldDefinitionParentType.Contact:
+            case CustomFieldDefinitionParentType.Client:
                 parents = [MigrationDbContextTables.ContactPacket];
                 break;
 
@@ -56,13 +56,13 @@ CustomFieldDefinitionAgent :
                 parents = [MigrationDbContextTables.ContactPacket];
                 break;
 
-            case CustomFieldDefinitionParentType.Matter:
+            case CustomFieldDefinitionParentType.Case:
                 parents = [MigrationDbContextTables.MatterPacket];
                 break;
 
             // A time entry field applies to both time and fee activities, so it fans out into two
             // definitions.
-            case CustomFieldDefinitionParentType.TimeEntry:
+            case CustomFieldDefinitionParentType.Time:
                 parents = [MigrationDbContextTables.TimeActivityPacket, MigrationDbContextTables.FeeActivityPacket];
                 break;
 
@@ -72,14 +72,14 @@ CustomFieldDefinitionAgent :
 
             // An activity field covers time, fee and expense activities, so it fans out into three
             // definitions.
-            case CustomFieldDefinitionParentType.Activity:
+            case CustomFieldDefinitionParentType.Time_and_Expense:
                 parents = [MigrationDbContextTables.TimeActivityPacket, MigrationDbContextTables.FeeActivityPacket, MigrationDbContextTables.ExpenseActivityPacket];
                 break;
 
             // An unrecognised parent type still makes one pass, with Unknown as its parent, and is
             // then subject to the include checks.
             default:
-                parents = [Unknown];
+                parents = [UNKNOWN];
                 break;
         }
 
@@ -103,13 +103,13 @@ CustomFieldDefinitionAgent :
             // Any field type not listed here maps to the Unknown kind instead of throwing.
             var kind = Input.Field_Type switch
             {
-                CustomFieldDefinitionFieldType.Checkbox => CustomFieldDefinitionPacketKind.CheckBox,
+                CustomFieldDefinitionFieldType.Boolean => CustomFieldDefinitionPacketKind.CheckBox,
                 CustomFieldDefinitionFieldType.Currency => CustomFieldDefinitionPacketKind.Money,
                 CustomFieldDefinitionFieldType.Date => CustomFieldDefinitionPacketKind.Date,
-                CustomFieldDefinitionFieldType.Picklist => MigrationDbContextTables.CustomFieldPresetPacket,
-                CustomFieldDefinitionFieldType.TextArea => CustomFieldDefinitionPacketKind.TextArea,
-                CustomFieldDefinitionFieldType.TextNumber => CustomFieldDefinitionPacketKind.Number,
-                CustomFieldDefinitionFieldType.TextString => CustomFieldDefinitionPacketKind.TextLine,
+                CustomFieldDefinitionFieldType.List => MigrationDbContextTables.CustomFieldPresetPacket,
+                CustomFieldDefinitionFieldType.Long_Text => CustomFieldDefinitionPacketKind.TextArea,
+                CustomFieldDefinitionFieldType.Numeric => CustomFieldDefinitionPacketKind.Number,
+                CustomFieldDefinitionFieldType.Short_Text => CustomFieldDefinitionPacketKind.TextLine,
                 _ => CustomFieldDefinitionPacketKind.Unknown
             };
 
@@ -120,7 +120,7 @@ CustomFieldDefinitionAgent :
                 {
                     Id = id,
                     Kind = kind,
-                    Subject = Input.Name ?? Unknown,
+                    Subject = Input.Name ?? UNKNOWN,
                     Parent = { Type = parent }
                 },
 

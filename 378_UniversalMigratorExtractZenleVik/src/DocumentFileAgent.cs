@@ -37,7 +37,7 @@ internal class DocumentFileAgent : Agent<DocumentFileContext, Include_Any>
         // sequence ends empty.
         if (ApiClients.DefaultClient is not ApiClient Api
             || ApiClients.DefaultUser is not UserJson User
-            || User.Id is not long UserId)
+            || (long?)User.Id is not long UserId)
         {
             yield break;
         }
@@ -46,7 +46,7 @@ internal class DocumentFileAgent : Agent<DocumentFileContext, Include_Any>
 
         ConcurrentStack<IAsyncEnumerable<DocumentFileContext>> WorkQueue =
         [
-            Matters.Values.Select(x => ExtractRootFolderAsync(Root, x, Token))
+            .. Matters.Values.Select(x => ExtractRootFolderAsync(Root, x, Token))
         ];
 
         // Items handled inside the foreach can add new sources to the stack, so the outer loop

@@ -43,7 +43,7 @@ class ExpenseActivityAgent : Agent<ExpenseActivityJson, Include_Any>
             entry.Original.Unit.Rate = cost;
             entry.Original.Unit.Count = units;
             // A missing case passes a null identifier to GetMatterId.
-            entry.Original.Parent = GetMatterId(Input.Case?.Id).From(MigrationDbContextTables.MatterPacket);
+            entry.Original.Parent = PolymorphicIds.From(GetMatterId(Input.Case?.Id), MigrationDbContextTables.MatterPacket);
             entry.Original.ArInvoice.Id = invoiceId;
             // Entries without an activity name fall back to Empty_Template.
             entry.Original.ExpenseActivityTemplate.Id = Input.Activity_Name ?? Empty_Template;

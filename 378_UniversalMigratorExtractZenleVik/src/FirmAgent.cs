@@ -18,7 +18,7 @@ internal class FirmAgent : Agent<FirmJson, Include_Any>
         var resource_id = GetFirmId(Input.Name);
 
         if (Include_Office.IsEnabled())
-            yield return new FrameBuilder<OfficePacket>()
+            yield return new Frame<OfficePacket>()
             {
                 Original =
                 {
@@ -30,7 +30,7 @@ internal class FirmAgent : Agent<FirmJson, Include_Any>
                     Content = Serialize(Input),
                     View_Url = GetViewUrl(Input)
                 }
-            }.ToFrame().WithMeta(Input);
+            }.WithMeta(Input).Create();
   }
 
     protected override async IAsyncEnumerable<FirmJson> GetItemsAsync(CancellationToken Token)

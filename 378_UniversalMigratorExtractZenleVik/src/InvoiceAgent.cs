@@ -25,17 +25,17 @@ internal class InvoiceAgent : Agent<InvoiceJson, Include_Any>
 
             // A filled invoice is treated as fully paid, so its outstanding value becomes zero
             // whatever the paid field says.
-            if (Input.Status == InvoiceJsonStatus.filled)
+            if (Input.Status == InvoiceJsonStatus.Paid)
                 outstanding = total;
 
             // Saved invoices are still emitted but marked Deleted; every other status is Normal.
             var status = Input.Status switch
             {
-                InvoiceJsonStatus.saved => PacketStatus.Deleted,
+                InvoiceJsonStatus.Draft => PacketStatus.Deleted,
                 _ => PacketStatus.Normal
             };
 
-            yield return new FrameBuilder<ArInvoicePacket>()
+            yield return new Frame<ArInvoicePacket>()
             {
                 Original =
                 {
@@ -52,7 +52,7 @@ internal class InvoiceAgent : Agent<InvoiceJson, Include_Any>
                     Content = Serialize(Input),
                     View_Url = GetViewUrl(Input)
                 }
-            }.ToFrame().WithMeta(Input);
+            }.WithMeta(Input).Create();
         }
 
         if (Include_ArInvoiceRelatedMatter.IsEnabled())
@@ -61,7 +61,7 @@ internal class InvoiceAgent : Agent<InvoiceJson, Include_Any>
             // invoice. The packet is dropped when it fails validation.
             var matter_id = GetMatterId(Input.Case?.Id);
             var matter_table = MigrationDbContextTables.MatterPacket;
-            yield return new FrameBuilder<ArInvoiceRelatedEntityPacket>()
+            yield return new Frame<ArInvoiceRelatedEntityPacket>()
             {
                 Original =
                 {
@@ -69,7 +69,7 @@ internal class InvoiceAgent : Agent<InvoiceJson, Include_Any>
                     ArInvoice = { Id = resource_id },
                     RelatedTo = PolymorphicIds.From(matter_id, matter_table)
                 }
-            }.ToFrameIfValid();
+            }.CreateIfValid();
         }
 
   }

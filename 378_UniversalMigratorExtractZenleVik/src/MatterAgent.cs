@@ -80,7 +80,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
                 {
                     Original =
                     {
-                        Id = Frame.AggregateId($"{Input.Id}", nameof(MigrationDbContext.MatterParticipatingEntityPacket), contact_id),
+                        Id = Frame.AggregateId($"{Input.Id}", nameof(MatterParticipatingEntityPacket), contact_id),
                         Matter = { Id = matter_id, },
                         Participant =
                         {

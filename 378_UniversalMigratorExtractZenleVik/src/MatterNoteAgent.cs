@@ -39,7 +39,7 @@ class MatterNoteAgent
                     Subject = Input.Subject.Coalesce(),
                     Description = Storage.TextMember.FromHtmlOrText(Input.Note),
                     Date = Input.Date,
-                    Parent = Storage.PolymorphicIds.From(PacketId: MatterId, Database: Database),
+                    Parent = Storage.PolymorphicIds.From(MatterId, Database),
                     Created =
                     {
                         By = Storage.PolymorphicIds.FromUser(GetUserId(Input.Created_By))

@@ -28,15 +28,15 @@ class PhoneCommunicationAgent : Agent<PhoneCommunicationJson, Include_Any>
 
 		// Roles default to an outbound call, where the user places the call and the contact
 		// receives it.
-		CommunicationParticipatingPacketRole Caller = CommunicationParticipatingPacketRole.SenderOrAuthor;
-		CommunicationParticipatingPacketRole Callee = CommunicationParticipatingPacketRole.Recipient;
+		CommunicationParticipatingPacketRole Caller = CommunicationParticipatingPacketRole.From;
+		CommunicationParticipatingPacketRole Callee = CommunicationParticipatingPacketRole.To;
 
 		// On an inbound call the roles swap, so the contact becomes the sender and the user the
 		// recipient.
-		if (Input.Call_Type == PhoneCommunicationType.Inbound_Call)
+		if (Input.Call_Type == PhoneCommunicationType.Incoming)
 			(Callee, Caller) = (Caller, Callee);
 
-		if (Include_Communication)
+		if (Include_Communication.IsEnabled())
 			yield return new Frame<CommunicationPacket>()
 			{
 				Original = {
@@ -54,19 +54,19 @@ class PhoneCommunicationAgent : Agent<PhoneCommunicationJson, Include_Any>
 
 		// A blank matter id yields no related-matter packet, because CreateIfValid drops a frame
 		// that fails validation.
-		if (Include_CommunicationRelatedMatter)
+		if (Include_CommunicationRelatedMatter.IsEnabled())
 			yield return new Frame<CommunicationRelatedEntityPacket>()
 			{
 				Original = {
 					Id = Id,
 					Communication = { Id = Id },
-					RelatedTo = PolymorphicIds.From(new[] { GetMatterId(Input.Case?.Id) }.WhereIsNotBlank().Coalesce(), MatterPacket),
+					RelatedTo = PolymorphicIds.From(new[] { GetMatterId(Input.Case?.Id) }.WhereIsNotBlank().Coalesce(), MigrationDbContextTables.MatterPacket),
 				}
 			}.CreateIfValid();
 
 		(bool Enabled, string? ParticipantId, string Type, CommunicationParticipatingPacketRole Role)[] ParticipatingEntities = [
-			(Include_CommunicationParticipatingUser, GetUserId(Input.Call_For?.Id), UserPacket, Caller),
-			(Include_CommunicationParticipatingContact, GetLeadPersonCompanyId(Input.Client?.Id), ContactPacket, Callee),
+			(Include_CommunicationParticipatingUser.IsEnabled(), GetUserId(Input.Call_For?.Id), MigrationDbContextTables.UserPacket, Caller),
+			(Include_CommunicationParticipatingContact.IsEnabled(), GetLeadPersonCompanyId(Input.Client?.Id), MigrationDbContextTables.ContactPacket, Callee),
 		];
 
 		// Both participant packets share the communication id, so the participant type is
@@ -88,7 +88,7 @@ class PhoneCommunicationAgent : Agent<PhoneCommunicationJson, Include_Any>
 
 		// Raw caller number and name are emitted only when no client is linked, and take the
 		// contact's role for the call direction.
-		if (Include_CommunicationParticipatingPhoneNumber && Input.Client?.Id == null)
+		if (Include_CommunicationParticipatingPhoneNumber.IsEnabled() && Input.Client?.Id == null)
 			yield return new Frame<CommunicationParticipatingPhoneNumberPacket>()
 			{
 				Original = {

@@ -21,7 +21,7 @@ class PracticeAreaAgent : Agent<PracticeAreaJson, Include_Any>
 		string Id = GetPracticeAreaId(Input.Name);
 
 		// With the include flag off, nothing is emitted for the item.
-		if (!Include_PracticeArea)
+		if (!Include_PracticeArea.IsEnabled())
 			yield break;
 
 		yield return new Frame<PracticeAreaPacket>()

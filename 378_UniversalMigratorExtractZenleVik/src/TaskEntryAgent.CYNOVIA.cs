@@ -24,16 +24,16 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
             var priority = Input.Priority switch
             {
                 TaskEntryPriority.Low => TaskEntryPacketPriority.Low,
-                TaskEntryPriority.Urgent => TaskEntryPacketPriority.Urgent,
+                TaskEntryPriority.High => TaskEntryPacketPriority.High,
                 _ => TaskEntryPacketPriority.Normal,
             };
 
             yield return new TaskEntryPacket()
             {
                 Id = id,
-                Stage = Input.Completed == true ? TaskEntryPacketStage.Completed : TaskEntryPacketStage.Not_Started,
+                Stage = Input.Completed == true ? TaskEntryPacketStage.Completed : TaskEntryPacketStage.Incomplete,
                 Subject = Input.Name.Coalesce(),
-                Description = Input.Description,
+                Description = TextMember.FromText(Input.Description),
                 Due = { At = Input.Due_Date },
                 Priority = priority,
             }
@@ -57,8 +57,8 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
                 Id = id,
                 TaskEntry = { Id = id },
                 RelatedTo = PolymorphicIds.From(
-                    id: matterId,
-                    table: matterTable
+                    matterId,
+                    matterTable
                 )
             }
                 .CreateIfValid();

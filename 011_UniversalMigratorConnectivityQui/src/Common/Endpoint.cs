@@ -1,4 +1,3 @@
-using UniversalMigrator.Connectivity.Quickbooks.Common.Json;
 
 namespace UniversalMigrator.Connectivity.Quickbooks.Common;
 

@@ -16,7 +16,7 @@ internal class MatterAgent : Agent<MatterPacket, Include_Matter>
     {
         // Any failure here is swallowed, for example when the matter is already closed, so the
         // delete below is still attempted.
-        try { await ApiClient.Matter.UpdateAsync(Input.Id, new MatterCommand { Status = MatterJsonStatus.Closed }).ConfigureAwait(false); }
+        try { await ApiClient.Matter.UpdateAsync(Input.Result.Id, new MatterCommand { Status = MatterJsonStatus.Closed }).ConfigureAwait(false); }
         catch (Exception ex) { ex.Ignore(); }
 
         return await base.DeleteItemAsync(Input, Context, ApiClient).ConfigureAwait(false);

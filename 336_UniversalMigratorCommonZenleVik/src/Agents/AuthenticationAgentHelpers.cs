@@ -1,7 +1,6 @@
 using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.ZenleVik;
 using Framework;
-using OAuthProxy.Authentication;
 using System;
 using System.Net.Http;
 using System.Threading;

@@ -43,15 +43,15 @@ public record CustomFieldDefinitionResult : DisplayRecord, IHasId<string>, IHasI
     public CustomFieldDefinitionResult SetItem(CustomFieldDefinitionParentType Type, CustomFieldDefinitionResultItem Value)
     {
         var ret = this;
-        if (Type is CustomFieldDefinitionParentType.Matter)
+        if (Type is CustomFieldDefinitionParentType.Case)
         {
             ret = ret with { Matter = Value };
         }
-        else if (Type is CustomFieldDefinitionParentType.Contact_Person)
+        else if (Type is CustomFieldDefinitionParentType.Client)
         {
             ret = ret with { Contact_Person = Value };
         }
-        else if (Type is CustomFieldDefinitionParentType.Contact_Company)
+        else if (Type is CustomFieldDefinitionParentType.Company)
         {
             ret = ret with { Contact_Company = Value };
         }
@@ -70,9 +70,9 @@ public record CustomFieldDefinitionResult : DisplayRecord, IHasId<string>, IHasI
     {
 		return Type switch
 		{
-			CustomFieldDefinitionParentType.Matter => Matter,
-			CustomFieldDefinitionParentType.Contact_Person => Contact_Person,
-			CustomFieldDefinitionParentType.Contact_Company => Contact_Company,
+			CustomFieldDefinitionParentType.Case => Matter,
+			CustomFieldDefinitionParentType.Client => Contact_Person,
+			CustomFieldDefinitionParentType.Company => Contact_Company,
 			_ => throw new NotImplementedException()
 		};
 	}
@@ -82,6 +82,7 @@ public record CustomFieldDefinitionResult : DisplayRecord, IHasId<string>, IHasI
     /// any change to a slot changes the id.
     /// </summary>
     string IHasId<string>.Id => ToString();
+    string IHasId.Id => ToString();
 
 	// Parsers
 	public static CustomFieldDefinitionResult Parse(string s, IFormatProvider? provider)

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ZenleVik;
+namespace UniversalMigrator.Connectivity.ZenleVik;
 
 /// <summary>
 /// Provides a method for obtaining an ApiClientConfiguration with common values.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ZenleVik;
+namespace UniversalMigrator.Connectivity.ZenleVik;
 
 /// <summary>
 /// Represents a JSON-formatted response from the ZenleVik authorization endpoint.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ZenleVik
+namespace UniversalMigrator.Connectivity.ZenleVik
 {
 	/// <summary>
 	/// Contacts scoped to one company; every path is built from CompanyId.

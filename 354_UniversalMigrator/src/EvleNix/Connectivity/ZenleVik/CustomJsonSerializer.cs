@@ -1,7 +1,7 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.ZenleVik;
+namespace UniversalMigrator.Connectivity.ZenleVik;
 
 /// <summary>
 /// Implements a JSON serializer.

@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Net.Http;
 
-namespace EvleNix.Connectivity.ZenleVik
+namespace UniversalMigrator.Connectivity.ZenleVik
 {
 	/// <summary>
 	/// Sends document bytes to an upload URL given by the service, not to the API host.

@@ -1,6 +1,6 @@
 using System.Net.Http;
 
-namespace EvleNix.Connectivity.ZenleVik
+namespace UniversalMigrator.Connectivity.ZenleVik
 {
 	/// <summary>
 	/// Versions of one document, keyed by long ids.

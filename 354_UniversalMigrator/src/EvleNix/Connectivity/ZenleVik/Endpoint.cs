@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ZenleVik;
+namespace UniversalMigrator.Connectivity.ZenleVik;
 
 /// <summary>
 /// A ZenleVik Endpoint.

@@ -1,10 +1,12 @@
-namespace EvleNix.Connectivity.ZenleVik
+namespace UniversalMigrator.Connectivity.ZenleVik
 {
 	/// <summary>
 	/// The firm is read only through the current-user path, so its key type is string.
 	/// </summary>
 	public class FirmEndpoint : Endpoint<string, FirmJson>
 	{
+		protected override string BaseUriFragment() => MeUriFragment();
+
 		protected virtual string MeUriFragment() => a.ay.xi();
 
 		public virtual Task<ResponseJson<FirmJson>?> GetCurrentFirmResponseAsync(

@@ -2,9 +2,8 @@ using System.Collections.Immutable;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using static System.Text.Json.JsonSerializer;
-using static EvleNix.Settings;
 
-namespace EvleNix.Connectivity.ZenleVik;
+namespace UniversalMigrator.Connectivity.ZenleVik;
 
 public record InvoiceJson : JsonBase<long>
 {

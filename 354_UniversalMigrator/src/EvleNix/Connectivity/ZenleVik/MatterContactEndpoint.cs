@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ZenleVik
+namespace UniversalMigrator.Connectivity.ZenleVik
 {
 	/// <summary>
 	/// Links contacts to matters; the insert path depends on whether the contact is a company or a
@@ -17,14 +17,14 @@ namespace EvleNix.Connectivity.ZenleVik
 				// A company contact posts to the matter's company path.
 				if (command is {ContactType.Value: ContactJsonType.Company})
 				{
-					ret = $"{a.ay.xq()}{command.Matter?.Id?.Value}{a.ay.xr()}";
+					ret = $"{a.ay.xq()}{command.Matter?.Id.Value}{a.ay.xr()}";
 				}
 				else
 				{
 					// Any other contact type keeps the base insert path.
 					if (command is {ContactType.Value: ContactJsonType.Person})
 					{
-						ret = $"{a.ay.xq()}{command.Matter?.Id?.Value}{a.ay.wy()}";
+						ret = $"{a.ay.xq()}{command.Matter?.Id.Value}{a.ay.wy()}";
 					}
 				}
 			}

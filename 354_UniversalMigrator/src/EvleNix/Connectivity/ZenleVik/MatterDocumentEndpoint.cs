@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ZenleVik
+namespace UniversalMigrator.Connectivity.ZenleVik
 {
 	/// <summary>
 	/// Documents scoped to one matter; listing and insert both use the matter path.

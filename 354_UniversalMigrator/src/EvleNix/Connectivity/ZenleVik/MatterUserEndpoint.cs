@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ZenleVik
+namespace UniversalMigrator.Connectivity.ZenleVik
 {
 	/// <summary>
 	/// Assigns users to matters; a MatterUserCommand posts under its own matter.
@@ -13,7 +13,7 @@ namespace EvleNix.Connectivity.ZenleVik
 
 			if (Request is MatterUserCommand command)
 			{
-				ret = $"{a.ay.xq()}{command.Matter?.Id?.Value}{a.ay.ww()}";
+				ret = $"{a.ay.xq()}{command.Matter?.Id.Value}{a.ay.ww()}";
 			}
 
 			return ret;

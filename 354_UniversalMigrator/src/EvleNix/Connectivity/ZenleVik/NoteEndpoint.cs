@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ZenleVik
+namespace UniversalMigrator.Connectivity.ZenleVik
 {
 	/// <summary>
 	/// Notes at the base path, with helpers building company, person and matter paths.
@@ -22,15 +22,15 @@ namespace EvleNix.Connectivity.ZenleVik
 			{
 				// The order matters: company wins over client, and client over case, when several
 				// are set.
-				if (command is {Company.Id.HasValue: true, Company.Id.Value: { } companyId})
+				if (command is {Company.Id.IsPresent: true, Company.Id.Value: { } companyId})
 				{
 					ret = CompanyUri(companyId);
 				}
-				else if (command is {Client.Id.HasValue: true, Client.Id.Value: { } clientId})
+				else if (command is {Client.Id.IsPresent: true, Client.Id.Value: { } clientId})
 				{
 					ret = PersonUri(clientId);
 				}
-				else if (command is {Case.Id.HasValue: true, Case.Id.Value: { } caseId})
+				else if (command is {Case.Id.IsPresent: true, Case.Id.Value: { } caseId})
 				{
 					ret = MatterUri(caseId);
 				}

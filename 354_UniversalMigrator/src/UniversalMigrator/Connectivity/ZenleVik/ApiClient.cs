@@ -480,7 +480,7 @@ public class ApiClient : System.DisplayClass
         CancellationToken Token = default)
     {
         var uri = Shard.ApiHost
-            .AbsoluteUri(Fragment, UriParams);
+            .AbsoluteUri(Fragment, UriParams.Select(x => (x.Key, x.Value)));
         // Any request body is first turned into an ExpandoObject and then sent as JSON.
         var content = System.Data.CustomContent.GetContent<ExpandoObject>(Content);
             

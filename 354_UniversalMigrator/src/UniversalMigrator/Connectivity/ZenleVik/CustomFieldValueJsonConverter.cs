@@ -56,6 +56,6 @@ namespace UniversalMigrator.Connectivity.ZenleVik
         /// Serialized as object, so the runtime subtype's Value is written too.
         /// </summary>
         public override void Write(Utf8JsonWriter writer, CustomFieldValueJson value, JsonSerializerOptions options)
-            => ConfiguredJsonSerializers.NamedEnums.Serialize<object>(writer, value);
+            => System.Text.Json.ConfiguredJsonSerializers.NamedEnums.Serialize<object>(writer, value);
     }
 }

@@ -59,7 +59,7 @@ public abstract class Endpoint<TKey, TJson> : Endpoint where TJson : JsonBase<TK
 
         // Each page asks for 100 items. An ExtraParameters entry named page_size, in any letter
         // case, replaces this value.
-        Result.Set("page_size", "100");
+        Result["page_size"] = "100";
 
         return Result;
     }

@@ -12,7 +12,7 @@ internal static class ExpandoObjectExtensions
 	/// Each command in the list is turned into its own content before being added under one
 	/// property.
 	/// </summary>
-	public static ExpandoObject McAdd<TCommand>(this ExpandoObject This, ImmutableList<TCommand>? Value, [CallerArgumentExpression(nameof(Value))] string? PropertyPath = null)
+	public static ExpandoObject McAdd<TCommand>(this ExpandoObject This, ImmutableList<TCommand>? Value, [CallerArgumentExpression(nameof(Value))] string? key = null)
 	where TCommand : CommandBase
 	{
 		ExpandoObject output = This;
@@ -26,7 +26,7 @@ internal static class ExpandoObjectExtensions
 						.Select(x => x.GetContent())
 						.ToList()
 				);
-			output = output.McAdd(value, PropertyPath);
+			output = output.McAdd(value, key);
 		}
 	
 		return output;
@@ -35,7 +35,7 @@ internal static class ExpandoObjectExtensions
 	/// <summary>
 	/// A null command adds nothing; otherwise its content is nested as one object.
 	/// </summary>
-	public static ExpandoObject McAdd(this ExpandoObject This, CommandBase? Value, [CallerArgumentExpression(nameof(Value))] string? PropertyPath = null)
+	public static ExpandoObject McAdd(this ExpandoObject This, CommandBase? Value, [CallerArgumentExpression(nameof(Value))] string? key = null)
 	{
 		ExpandoObject output = This;
 
@@ -43,13 +43,13 @@ internal static class ExpandoObjectExtensions
 		{
 			Optional<ExpandoObject> value =
 				Optional.Create(Value.GetContent());
-			output = output.McAdd(value, PropertyPath);
+			output = output.McAdd(value, key);
 		}
 	
 		return output;
 	}
 	
-	public static ExpandoObject McAdd<T>(this ExpandoObject This, Optional<T> Value, [CallerArgumentExpression(nameof(Value))] string? PropertyPath = null)
+	public static ExpandoObject McAdd<T>(this ExpandoObject This, Optional<T> Value, [CallerArgumentExpression(nameof(Value))] string? key = null)
 	{
 		ExpandoObject output = This;
 
@@ -58,7 +58,7 @@ internal static class ExpandoObjectExtensions
 		{
 			// The property name is the caller's argument text lowercased, so passing Cost yields
 			// "cost"; an expression like x.Cost would become "x.cost".
-			string name = PropertyPath?.ToLowerInvariant() ?? string.Empty;
+			string name = key?.ToLowerInvariant() ?? string.Empty;
 			object? value = Value.Value;
 			// Enum values are sent as their lowercased member name rather than their number.
 			if( value?.GetType()?.IsEnum == true )
@@ -77,14 +77,14 @@ internal static class ExpandoObjectExtensions
 		this ExpandoObject This,
 		Optional<T> Value,
 		Func<T,string> GetStringValue,
-		[CallerArgumentExpression(nameof(Value))] string? PropertyPath = null
+		[CallerArgumentExpression(nameof(Value))] string? key = null
 	)
 	{
 		ExpandoObject output = This;
 
 		if( Value.IsPresent )
 		{
-			string name = PropertyPath?.ToLowerInvariant() ?? string.Empty;
+			string name = key?.ToLowerInvariant() ?? string.Empty;
 			T value = Value.Value;
 			string nextValue = GetStringValue(value);
 			output = This.AddProperty(nextValue, name);

@@ -47,6 +47,6 @@ public record MatterUserCommand : Command
 
         // The user properties are merged into the base content to form one request body.
         return base.GetNextContent()
-            .Merge([subContent]);
+            .Merge(subContent);
     }
 }

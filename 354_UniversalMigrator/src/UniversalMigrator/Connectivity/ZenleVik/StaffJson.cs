@@ -10,7 +10,7 @@ public record StaffJson : IdRecord<long>
 	/// </summary>
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 		=> base.GetDebuggerDisplayBuilder(Builder)
-		.Status.AddExpression(ex: Lead_Lawyer)
-		.Status.AddExpression(ex: Originating_Lawyer)
+		.Status.AddExpression(value: Lead_Lawyer)
+		.Status.AddExpression(value: Originating_Lawyer)
 		;
 }

@@ -2,7 +2,6 @@
 
 using System.Collections.Immutable;
 using System.Text.Json;
-using System.TerribleDevUriExtensions;
 using Framework.Authentication.Proxy.Local;
 using Framework.Authentication.Proxy.Queue;
 using Intuit.Ipp.OAuth2PlatformClient;
@@ -18,6 +17,11 @@ public class AuthenticationQueue(IEnumerable<Application> Applications) :
     AuthenticationQueueBase<Application, ApiClient>
 {
     protected ImmutableList<Application> Apps {get;} = Applications.ToImmutableList();
+
+    // The query names of the sign-in callback: the state the queue sent, and the company (realm) id
+    // that the provider adds.
+    protected static string CommonState => QueueParameter;
+    protected const string CommonRealmId = "realmId";
 
     public override async Task<string> RequestLoginUriAsync(Application Application, string HostUri)
     {

@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
-using EvleNix.Storage;
-using EvleNix.Storage.InMemory;
-namespace EvleNix.Inject.ZenleVik.Agents;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.InMemory;
+namespace UniversalMigrator.Inject.ZenleVik.Agents;
 /// <summary>
 /// Holds one named value, the predicates used to pick a frame for it, and how to derive the value
 /// from the packet.

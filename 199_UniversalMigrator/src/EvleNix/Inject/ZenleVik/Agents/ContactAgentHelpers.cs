@@ -1,8 +1,8 @@
 using System.Collections.Immutable;
-using EvleNix.Inject.ZenleVik.Models.UnitedStates;
-using EvleNix.Storage;
-using EvleNix.Utility;
-namespace EvleNix.Inject.ZenleVik.Agents;
+using UniversalMigrator.Inject.ZenleVik.Models.UnitedStates;
+using UniversalMigrator.Storage;
+using static UniversalMigrator.Utility.Characters;
+namespace UniversalMigrator.Inject.ZenleVik.Agents;
 internal static class ContactAgentHelpers
 {
     public static string Custom_PhoneOrThrow(this PhoneAddressPacket This)

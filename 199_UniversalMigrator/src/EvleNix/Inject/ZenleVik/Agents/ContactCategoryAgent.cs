@@ -1,9 +1,9 @@
-using EvleNix.Agents;
-using EvleNix.Connectivity.ZenleVik;
-using EvleNix.Storage;
-using EvleNix.Storage.InMemory;
-using EvleNix.Storage.Json;
-namespace EvleNix.Inject.ZenleVik.Agents;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.ZenleVik;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.InMemory;
+using UniversalMigrator.Storage.Json;
+namespace UniversalMigrator.Inject.ZenleVik.Agents;
 
 internal class ContactCategoryAgent : Agent<ContactCategoryPacket, Include_ContactCategory, JsonBase<long>>
 {

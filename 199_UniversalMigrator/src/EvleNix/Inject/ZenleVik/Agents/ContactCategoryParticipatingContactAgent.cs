@@ -1,9 +1,9 @@
-using EvleNix.Agents;
-using EvleNix.Connectivity.ZenleVik;
-using EvleNix.Storage;
-using EvleNix.Storage.InMemory;
-using EvleNix.Storage.Json;
-namespace EvleNix.Inject.ZenleVik.Agents;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.ZenleVik;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.InMemory;
+using UniversalMigrator.Storage.Json;
+namespace UniversalMigrator.Inject.ZenleVik.Agents;
 /// <summary>
 /// Assigns a person to a category by updating the person's group. No separate link record is
 /// created, so the result carries the person's id.
@@ -22,7 +22,7 @@ internal class ContactCategoryParticipatingContactAgent : Agent<ContactCategoryP
         var ContactType = ContactTypes.Id_To_Value.GetOrThrow(Input.Final.Participant.Id, FrameExceptions.MissingContact);
         if (ContactType != ContactPacketKind.Person)
         {
-            throw StorageAccess.InvalidEnumForType<Frame<ContactPacket>, ContactPacketKind>(ContactType, v => v.Final.Kind, ContactPacketKind.Person);
+            throw StorageAccess.InvalidEnumForType<Frame<ContactPacket>, ContactPacketKind>(ContactType, v => v.Final.Kind, [ContactPacketKind.Person]);
         }
 
         // Both the contact and the category must already have been injected. A missing result

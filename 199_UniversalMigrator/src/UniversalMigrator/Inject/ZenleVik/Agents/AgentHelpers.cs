@@ -1,5 +1,6 @@
 using System.Collections.Immutable;
 using Framework;
+using UniversalMigrator.Common.ZenleVik.Agents;
 using UniversalMigrator.Connectivity.ZenleVik;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
@@ -38,7 +39,7 @@ internal static class AgentHelpers
 		};
 
 		// A blank creator, or one not found in the user map, leaves Created_By_Id unchanged.
-		if (Members.Created_By_Computed() is { } Created_By_Computed and { IsNotBlank: true } &&
+		if (Members.Created_By_Computed() is { } Created_By_Computed && Created_By_Computed.IsNotBlank() &&
 			Users.Id_To_Value.TryGetValue(Created_By_Computed, out var Created_By_Computed_Id))
 		{
 			Result = Result with
@@ -47,7 +48,7 @@ internal static class AgentHelpers
 			};
 		}
 
-		if (Members.Updated_By_Computed() is { } Updated_By_Computed and { IsNotBlank: true } &&
+		if (Members.Updated_By_Computed() is { } Updated_By_Computed && Updated_By_Computed.IsNotBlank() &&
 			Users.Id_To_Value.TryGetValue(Updated_By_Computed, out var Updated_By_Computed_Id))
 		{
 			Result = Result with
@@ -55,6 +56,45 @@ internal static class AgentHelpers
 				Updated_By_Id = $"{Updated_By_Computed_Id}",
 			};
 		}
+
+		return Result;
+	}
+
+	/// <summary>
+	/// The update that sets one custom field value on its contact or matter. The definition made
+	/// for ParentType gives a custom field id (sent under custom_field_values) or a core field name
+	/// (sent as that field); a pick-list value is sent as the option text made for ParentType.
+	/// </summary>
+	public static Command GetCustomFieldCommand(StorageAccess StorageAccess, Frame<CustomFieldValuePacket> Input, CustomFieldDefinitionParentType ParentType,
+		Map_Id_To_Result<ContactPacket, long> ContactResults, Map_Id_To_Result<MatterPacket, long> MatterResults,
+		Map_Id_To_CustomFieldDefinitionFieldType CustomFieldDefinitionFieldTypes,
+		Map_Id_To_Result<CustomFieldDefinitionPacket, CustomFieldDefinitionResult> CustomFieldDefinitions,
+		Map_Id_To_Result<CustomFieldPresetPacket, CustomFieldDefinitionPicklistOptionResult> CustomFieldPresetResults)
+	{
+		var Definition = StorageAccess.GetOrThrow(Input, CustomFieldDefinitions, x => x.Final.CustomFieldDefinition.Id);
+		var Item = Definition.GetItem(ParentType)
+			?? throw new InvalidOperationException($"The custom field definition {Input.Final.CustomFieldDefinition.Id} has no field for {ParentType}.");
+
+		string Value = Input.Final.Value;
+
+		// Pick-list values hold the preset's id; the service takes the option's text.
+		if (CustomFieldDefinitionFieldTypes.Id_To_Value.TryGetValue(Input.Final.CustomFieldDefinition.Id, out var Kind)
+			&& (Kind == MigrationDbContextTables.CustomFieldPresetPacket || Kind == CustomFieldDefinitionPacketKind.CheckBoxList))
+		{
+			var Options = StorageAccess.GetOrThrow(Input, CustomFieldPresetResults, x => x.Final.Value);
+			Value = Options.TryGetValue(ParentType, out var Option) ? Option : Value;
+		}
+
+		Command Result = Item.CustomFieldId is long Id
+			? new CustomFieldValuesCommand
+			{
+				Custom_Field_Values = [new CustomFieldValueCommand { Id = Id, Value = Value }],
+			}
+			: new CoreFieldCommand
+			{
+				Name = Item.CoreFieldName!,
+				Value = Value,
+			};
 
 		return Result;
 	}

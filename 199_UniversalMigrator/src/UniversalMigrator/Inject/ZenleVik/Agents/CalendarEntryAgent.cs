@@ -25,8 +25,8 @@ internal class CalendarEntryAgent
 		var Today = DateTimeOffset.UtcNow;
 		var AllDay = Input.Final.Kind == CalendarEntryPacketKind.AllDay;
 		string
-			Subject = Input.Final.Subject_Computed,
-			Description = Input.Final.DescriptionAndLocation_Computed.EllipsizeLeft(8000);
+			Subject = Input.Final.Subject_Computed(),
+			Description = Input.Final.DescriptionAndLocation_Computed().EllipsizeLeft(8000);
 		CalendarEntryCommand
 			Request = new CalendarEntryCommand
 			{

@@ -41,7 +41,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
         // The whole person or company run, including the clearing and attaching steps, happens
         // inside one Concurrent_Http_Requests invocation, so one contact's requests are throttled
         // together.
-        await Concurrent_Http_Requests.InvokeAsync(async () =>
+        await Concurrent_Http_Requests.InvokeAsync(async Task () =>
         {
             if (Input.Final.Kind == ContactPacketKind.Person)
             {
@@ -181,7 +181,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
             .Select(x => new
             {
                 x,
-                IsFax = x.Final.Kind == PhoneAddressPacketKind.Fax_Phone
+                IsFax = x.Final.Kind == PhoneAddressPacketKind.Fax
             })
             .OrderBy(x => x.IsFax)
             .ThenBy(x => x.x.Final.Location)
@@ -457,8 +457,8 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
                     Modifier = With_Phone_Main,
                     Preferences =
                     [
-                        x => x.Final.Location == AddressPacketLocation.MainOffice && x.Final.Kind == PhoneAddressPacketKind.Main_Phone,
-                        x => x.Final.Location == AddressPacketLocation.Work && x.Final.Kind == PhoneAddressPacketKind.Main_Phone,
+                        x => x.Final.Location == AddressPacketLocation.Work && x.Final.Kind == PhoneAddressPacketKind.Phone,
+                        x => x.Final.Location == AddressPacketLocation.Work && x.Final.Kind == PhoneAddressPacketKind.Phone,
                     ],
                 },
                 new()
@@ -467,7 +467,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
                     Modifier = With_Phone_Fax,
                     Preferences =
                     [
-                        x => x.Final.Kind == PhoneAddressPacketKind.Fax_Phone,
+                        x => x.Final.Kind == PhoneAddressPacketKind.Fax,
                     ],
                 },
             };
@@ -500,7 +500,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
                     Modifier = With_Email,
                     Preferences =
                     [
-                        x => x.Final.Location == AddressPacketLocation.MainOffice,
+                        x => x.Final.Location == AddressPacketLocation.Work,
                         x => x.Final.Location == AddressPacketLocation.Work,
                     ],
                 },
@@ -530,7 +530,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
                     Modifier = With_Address,
                     Preferences =
                     [
-                        x => x.Final.Location == AddressPacketLocation.MainOffice,
+                        x => x.Final.Location == AddressPacketLocation.Work,
                         x => x.Final.Location == AddressPacketLocation.Work,
                     ],
                 },
@@ -561,7 +561,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
                     Modifier = With_Website,
                     Preferences =
                     [
-                        x => x.Final.Location == AddressPacketLocation.MainOffice,
+                        x => x.Final.Location == AddressPacketLocation.Work,
                         x => x.Final.Location == AddressPacketLocation.Work,
                     ],
                 },
@@ -735,7 +735,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
                     Modifier = With_Phone_Home,
                     Preferences =
                     [
-                        x => x.Final.Location == AddressPacketLocation.Secondary && x.Final.Kind == PhoneAddressPacketKind.Main_Phone,
+                        x => x.Final.Location == AddressPacketLocation.Home && x.Final.Kind == PhoneAddressPacketKind.Phone,
                     ],
                 },
                 new()
@@ -744,7 +744,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
                     Modifier = With_Phone_Cell,
                     Preferences =
                     [
-                        x => x.Final.Location == AddressPacketLocation.Cell && x.Final.Kind == PhoneAddressPacketKind.Main_Phone,
+                        x => x.Final.Location == AddressPacketLocation.Mobile && x.Final.Kind == PhoneAddressPacketKind.Phone,
                     ],
                 },
                 new()
@@ -753,7 +753,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
                     Modifier = With_Phone_Work,
                     Preferences =
                     [
-                        x => x.Final.Location == AddressPacketLocation.Work && x.Final.Kind == PhoneAddressPacketKind.Main_Phone,
+                        x => x.Final.Location == AddressPacketLocation.Work && x.Final.Kind == PhoneAddressPacketKind.Phone,
                     ],
                 },
                 new()
@@ -762,7 +762,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
                     Modifier = With_Phone_Fax,
                     Preferences =
                     [
-                        x => x.Final.Kind == PhoneAddressPacketKind.Fax_Phone,
+                        x => x.Final.Kind == PhoneAddressPacketKind.Fax,
                     ],
                 },
             };
@@ -793,7 +793,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
                     Modifier = With_Email,
                     Preferences =
                     [
-                        x => x.Final.Location == AddressPacketLocation.MainOffice,
+                        x => x.Final.Location == AddressPacketLocation.Work,
                         x => x.Final.Location == AddressPacketLocation.Work,
                     ],
                 },
@@ -823,7 +823,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
                     Modifier = With_Address,
                     Preferences =
                     [
-                        x => x.Final.Location == AddressPacketLocation.MainOffice,
+                        x => x.Final.Location == AddressPacketLocation.Work,
                         x => x.Final.Location == AddressPacketLocation.Work,
                     ],
                 },
@@ -853,7 +853,7 @@ class ContactAgent : Agent<ContactPacket, Include_Any, JsonBase<long>>
                     Modifier = With_Website,
                     Preferences =
                     [
-                        x => x.Final.Location == AddressPacketLocation.MainOffice,
+                        x => x.Final.Location == AddressPacketLocation.Work,
                         x => x.Final.Location == AddressPacketLocation.Work,
                     ],
                 },

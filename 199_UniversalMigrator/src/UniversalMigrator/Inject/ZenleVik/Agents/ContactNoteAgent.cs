@@ -38,10 +38,10 @@ internal class ContactNoteAgent : Agent<NotePacket, Include_ContactNote, JsonBas
 			Input.Final.Subject_Computed();
 
 		var body =
-			Convert
-			.FromTxtToP
+			HtmlAgilityPack.Convert
+			.FromTxtToHtml
 			(
-				Input.Final.Description_Computed()
+				Input.Final.Description_Computed(), HtmlNewLine.Paragraph
 			);
 
 		var request =

@@ -59,14 +59,12 @@ internal class ContactRelatedContactAgent
 		await Concurrent_Http_Requests.InvokeAsync(() =>
 			ApiClient
 				.CompanyContact(Company_Id)
-				.InsertAsync(Command)
-				.DefaultAwait());
+				.InsertAsync(Command));
 
 		// The insert's own response is not returned; the company is read back instead.
 		return await Concurrent_Http_Requests.InvokeAsync(() =>
 			ApiClient
 				.Company
-				.SelectAsync(Company_Id)
-				.DefaultAwait());
+				.SelectAsync(Company_Id));
 	}
 }

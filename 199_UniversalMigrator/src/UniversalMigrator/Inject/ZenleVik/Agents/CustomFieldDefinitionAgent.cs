@@ -64,33 +64,33 @@ namespace UniversalMigrator.Inject.ZenleVik.Agents
 
 			// A contact field becomes two target definitions, one for individuals and one for
 			// companies, so the output gets one entry for each.
-			if (Input.Final.Parent.Type is MigrationDbContextTables.ContactPacket)
+			if (Input.Final.Parent.Type == MigrationDbContextTables.ContactPacket)
 			{
 				parentTypes =
 				[
-					CustomFieldDefinitionParentType.INDIVIDUAL,
-					CustomFieldDefinitionParentType.COMPANY,
+					CustomFieldDefinitionParentType.Client,
+					CustomFieldDefinitionParentType.Company,
 				];
 			}
-			else if (Input.Final.Parent.Type is MigrationDbContextTables.MatterPacket)
+			else if (Input.Final.Parent.Type == MigrationDbContextTables.MatterPacket)
 			{
 				parentTypes =
 				[
-					CustomFieldDefinitionParentType.MATTER,
+					CustomFieldDefinitionParentType.Case,
 				];
 			}
-			else if (Input.Final.Parent.Type is MigrationDbContextTables.TimeActivityPacket)
+			else if (Input.Final.Parent.Type == MigrationDbContextTables.TimeActivityPacket)
 			{
 				parentTypes =
 				[
-					CustomFieldDefinitionParentType.TIME_ENTRY,
+					CustomFieldDefinitionParentType.Time,
 				];
 			}
-			else if (Input.Final.Parent.Type is MigrationDbContextTables.ExpenseActivityPacket)
+			else if (Input.Final.Parent.Type == MigrationDbContextTables.ExpenseActivityPacket)
 			{
 				parentTypes =
 				[
-					CustomFieldDefinitionParentType.EXPENSE,
+					CustomFieldDefinitionParentType.Expense,
 				];
 			}
 			else
@@ -107,105 +107,105 @@ namespace UniversalMigrator.Inject.ZenleVik.Agents
 			{
 				// Several source kinds share a target type: Integer and Number both become
 				// FREE_TYPE_NUMBER, and DateTime is stored as a plain date.
-				if (Input.Final.Kind is CustomFieldDefinitionPacketKind.CheckBox)
+				if (Input.Final.Kind == CustomFieldDefinitionPacketKind.CheckBox)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.CHECKBOX;
+					fieldTypes = CustomFieldDefinitionFieldType.Boolean;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.TextArea)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.TextArea)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT_AREA;
+					fieldTypes = CustomFieldDefinitionFieldType.Long_Text;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.Integer)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Integer)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_NUMBER;
+					fieldTypes = CustomFieldDefinitionFieldType.Numeric;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.Number)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Number)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_NUMBER;
+					fieldTypes = CustomFieldDefinitionFieldType.Numeric;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.Date)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Date)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_DATE;
+					fieldTypes = CustomFieldDefinitionFieldType.Date;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.Money)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Money)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_MONETARY;
+					fieldTypes = CustomFieldDefinitionFieldType.Currency;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.CheckBoxList)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.CheckBoxList)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.PICKLIST;
+					fieldTypes = CustomFieldDefinitionFieldType.List;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.DateTime)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.DateTime)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_DATE; // Date & time
+					fieldTypes = CustomFieldDefinitionFieldType.Date; // Date & time
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.TextLine)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.TextLine)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT;
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.Base64Blob)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Base64Blob)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT_AREA; // Large block of text
+					fieldTypes = CustomFieldDefinitionFieldType.Long_Text; // Large block of text
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.HtmlArea)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.HtmlArea)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT_AREA; // Large block of text
+					fieldTypes = CustomFieldDefinitionFieldType.Long_Text; // Large block of text
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.Time)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Time)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT; // Time
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text; // Time
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.SocialSecurityNumber)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.SocialSecurityNumber)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT;
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.Recipient_Line1)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Recipient_Line1)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT;
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.Recipient_Line2)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Recipient_Line2)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT;
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.Address_Line1)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Address_Line1)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT;
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.Address_Line2)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.Address_Line2)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT;
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.City)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.City)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT;
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.State)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.State)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT;
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.ZipCode)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.ZipCode)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT;
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text;
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.EmailAddress)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.EmailAddress)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT; // email address
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text; // email address
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.PhoneNumber)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.PhoneNumber)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT; // phone
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text; // phone
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.FaxNumber)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.FaxNumber)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT; // phone
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text; // phone
 				}
-				else if (Input.Final.Kind is CustomFieldDefinitionPacketKind.WebAddress)
+				else if (Input.Final.Kind == CustomFieldDefinitionPacketKind.WebAddress)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.FREE_TYPE_TEXT; // website
+					fieldTypes = CustomFieldDefinitionFieldType.Short_Text; // website
 				}
-				else if (Input.Final.Kind is MigrationDbContextTables.CustomFieldPresetPacket)
+				else if (Input.Final.Kind == MigrationDbContextTables.CustomFieldPresetPacket)
 				{
-					fieldTypes = CustomFieldDefinitionFieldType.PICKLIST; // List of options
+					fieldTypes = CustomFieldDefinitionFieldType.List; // List of options
 				}
 				else
 				{
@@ -256,7 +256,7 @@ namespace UniversalMigrator.Inject.ZenleVik.Agents
 
 				// Pick-list options are only attached when a new definition will be created; a
 				// reused pick-list keeps its own options.
-				if (fieldTypes == CustomFieldDefinitionFieldType.PICKLIST &&
+				if (fieldTypes == CustomFieldDefinitionFieldType.List &&
 					ExistingId is null)
 				{
 					var options = CustomFieldPresetPacketNames.TemporaryList(0, 2);
@@ -276,8 +276,8 @@ namespace UniversalMigrator.Inject.ZenleVik.Agents
 					// A date field named as a birth date on an individual maps to the built-in
 					// "birth_date" field, so no custom definition is created for it.
 					if (name_Standardized_Name == CustomFieldDefinitionPacketNames.Birth_Date &&
-						parentType == CustomFieldDefinitionParentType.INDIVIDUAL &&
-						fieldTypes == CustomFieldDefinitionFieldType.FREE_TYPE_DATE)
+						parentType == CustomFieldDefinitionParentType.Client &&
+						fieldTypes == CustomFieldDefinitionFieldType.Date)
 					{
 						ExistingId = "birth_date".ToLowerInvariant();
 					}

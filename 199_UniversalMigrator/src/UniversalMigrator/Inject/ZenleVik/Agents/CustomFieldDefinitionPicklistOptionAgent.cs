@@ -37,15 +37,15 @@ internal class CustomFieldDefinitionPicklistOptionAgent: Agent<CustomFieldPreset
 		var Items = (new[]
 			{
 				(
-					ParentType: CustomFieldDefinitionParentType.Contact_Person,
+					ParentType: CustomFieldDefinitionParentType.Client,
 					CFDIA: CFDAs?.Contact_Person?.CustomFieldId
 				),
 				(
-					ParentType: CustomFieldDefinitionParentType.Contact_Company,
+					ParentType: CustomFieldDefinitionParentType.Company,
 					CFDIA: CFDAs?.Contact_Company?.CustomFieldId
 				),
 				(
-					ParentType: CustomFieldDefinitionParentType.Matter,
+					ParentType: CustomFieldDefinitionParentType.Case,
 					CFDIA: CFDAs?.Matter?.CustomFieldId
 				)
 			})

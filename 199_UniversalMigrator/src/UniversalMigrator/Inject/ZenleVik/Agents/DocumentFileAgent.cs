@@ -11,11 +11,6 @@ using UniversalMigrator.Common.ZenleVik;
 using UniversalMigrator.Connectivity.ZenleVik;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
-using static Universal.Common.Text.TextFormatterSlim;
-using ContentResult = UniversalMigrator.Agents.InjectAgentShared.ContentResult;
-using GetResult = UniversalMigrator.Agents.InjectAgentShared.GetResult;
-using PostResult = UniversalMigrator.Agents.InjectAgentShared.PostResult;
-using PutResult = UniversalMigrator.Agents.InjectAgentShared.PutResult;
 
 namespace UniversalMigrator.Inject.ZenleVik.Agents;
 
@@ -78,10 +73,12 @@ internal class DocumentFileAgent : Agent<DocumentFilePacket, Include_DocumentFil
 				}
 				Context.Logger.Information(@"Using {FileName} {Path}", FileName, Path);
 
-				var Request = new DocumentFileCommand();
-				Request.Description = Input.Final.ReferenceCode;
-				Request.Path = Path;
-				Request.Filename = SafeFileName;
+				var Request = new DocumentFileCommand
+				{
+					Description = Input.Final.ReferenceCode,
+					Path = Path,
+					Filename = SafeFileName,
+				};
 				Request = AgentHelpers.WithMeta(Request, Context.Logger, Input.Final, Users);
 
 				if (DocumentId is null)
@@ -96,7 +93,7 @@ internal class DocumentFileAgent : Agent<DocumentFilePacket, Include_DocumentFil
 						DocumentId = Response.Id;
 						Put_Url = Response.Put_Url;
 						Put_Headers = Response.Put_Headers;
-						Put_Result = Frame.AggregateId(nameof(PutResult), $"{Response.Id}");
+						Put_Result = Frame.AggregateId("PutResult", $"{Response.Id}");
 					}
 				}
 				else
@@ -142,7 +139,7 @@ internal class DocumentFileAgent : Agent<DocumentFilePacket, Include_DocumentFil
 							{
 								await Concurrent_Http_Requests.InvokeAsync(async ValueTask () =>
 								{
-									Func<Task<bool>> Put_Action = () => ApiClient.DocumentContent.UploadAsync(Put_Url, Put_Headers, Version.Final.Content.GetStream);
+									Func<CancellationToken, Task<bool>> Put_Action = _ => ApiClient.DocumentContent.UploadAsync(Put_Url, Put_Headers, Version.Final.Content.GetStream);
 									await Put_Action.WithActionAsync().InvokeAsync();
 									// The result is recorded only after the upload call completes
 									// inside the concurrency limit.

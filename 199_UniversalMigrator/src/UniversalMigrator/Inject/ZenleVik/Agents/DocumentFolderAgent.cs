@@ -34,7 +34,7 @@ internal class DocumentFolderAgent : Agent<
 		ReprocessedFolderPath.Add(FolderNames.SplitFolderName
 			(Input.Final.Folder));
 		// The path is joined in web form with the top segment skipped.
-		String? FolderPath = ReprocessedFolderPath.JoinPathWeb(skipTop: 1);
+		String? FolderPath = ReprocessedFolderPath.Skip(1).JoinPathWeb();
 
 		FolderCommand Request = new FolderCommand()
 		{

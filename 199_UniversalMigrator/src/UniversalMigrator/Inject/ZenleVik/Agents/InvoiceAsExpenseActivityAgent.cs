@@ -32,7 +32,7 @@ internal class InvoiceAsExpenseActivityAgent : Agent<ArInvoicePacket, Include_Ar
         if (MatterId.IsBlank())
         {
             throw FrameExceptions.MissingJoin<ArInvoiceRelatedEntityPacket>.WithId(Input.Id,
-                UniversalMigrator.Data.Keys.RelatedMatter.Id);
+                "RelatedMatter.Id");
         }
 
         var CaseId = MatterResults.Id_To_Value.GetOrThrow(MatterId, FrameExceptions.MissingMatter);

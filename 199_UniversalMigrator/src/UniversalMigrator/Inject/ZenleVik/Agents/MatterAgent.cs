@@ -45,13 +45,12 @@ internal class MatterAgent: Agent<MatterPacket, Include_Matter, JsonBase<Int64>>
 		// closed.
 		var Status = Input.Final.Status switch
 		{
-			PacketStatus.Status_Unknown => MatterJsonStatus.StatusOpen,
-			PacketStatus.Open => MatterJsonStatus.StatusOpen,
-			PacketStatus.Closed => MatterJsonStatus.StatusClosed,
-			_ => MatterJsonStatus.StatusClosed,
+			PacketStatus.Active => MatterJsonStatus.Open,
+			PacketStatus.Closed => MatterJsonStatus.Closed,
+			_ => MatterJsonStatus.Closed,
 		};
 		// An open matter never carries a closed date, even when the packet has one.
-		if(Status == MatterJsonStatus.StatusOpen)
+		if(Status == MatterJsonStatus.Open)
 		{
 			Date_Closed = default;
 		}

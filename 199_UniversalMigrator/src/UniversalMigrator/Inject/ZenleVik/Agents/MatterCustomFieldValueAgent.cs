@@ -54,7 +54,7 @@ internal class MatterCustomFieldValueAgent
         var Request = AgentHelpers.GetCustomFieldCommand(
             StorageAccess,
             Input,
-            CustomFieldDefinitionParentType.Matter,
+            CustomFieldDefinitionParentType.Case,
             ContactResults,
             MatterResults,
             CustomFieldDefinitionFieldTypes,

@@ -35,7 +35,7 @@ internal class MatterNoteAgent
         var Date = Input.Final.Date_Computed();
         var Subject = Input.Final.Subject_Computed();
         // Plain text is wrapped into paragraph HTML, since the note body is sent as markup.
-        var Note = HtmlAgilityPack.Convert.FromTxtToP(Input.Final.Description_Computed());
+        var Note = HtmlAgilityPack.Convert.FromTxtToHtml(Input.Final.Description_Computed(), HtmlAgilityPack.HtmlNewLine.Paragraph);
         var Request = AgentHelpers.WithMeta(new NoteCommand()
         {
             Date = Date,

@@ -26,7 +26,7 @@ class MatterParticipatingContactAgent : Agent<MatterParticipatingEntityPacket, I
 
         // Any contact kind other than organization is sent as a person.
         ContactJsonType ContactType = this.ContactTypes.Id_To_Value.GetOrThrow(Input.Final.Participant.Id,
-            FrameExceptions.MissingContact) is ContactPacketKind.Organization ? ContactJsonType.Organization : ContactJsonType.Person;
+            FrameExceptions.MissingContact) is ContactPacketKind.Organization ? ContactJsonType.Company : ContactJsonType.Person;
 
         var Request = new MatterContactCommand
         {

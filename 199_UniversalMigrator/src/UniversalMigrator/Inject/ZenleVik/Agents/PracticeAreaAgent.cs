@@ -27,7 +27,7 @@ namespace UniversalMigrator.Inject.ZenleVik.Agents
 		{
 			var Result				 = default(JsonBase<long>);
 			
-			var Subject					 = Subject_Computed(Input.Final);
+			var Subject					 = Input.Final.Subject_Computed();
 
 			if (Result is null)
 				Result				 = (await ApiClient.PracticeArea.ListAsync().ToListAsync()).Where(x => x.Name.TrimSafe().AsText().Equals(Subject)).FirstOrDefault();

@@ -33,8 +33,8 @@ namespace UniversalMigrator.Inject.ZenleVik.Agents
 
 			var Request				 = new TaskEntryCommand
 			{
-				Name					 = Subject_Computed(Input.Final),
-				Description				 = Description_Computed(Input.Final),
+				Name					 = Input.Final.Subject_Computed(),
+				Description				 = Input.Final.Description_Computed(),
 				Priority				 = Priority,
 				Completed				 = Completed,
 				Due_Date				 = Due,

@@ -1,3 +1,5 @@
+using InMemory = UniversalMigrator.Storage.InMemory;
+
 namespace UniversalMigrator.Inject.ZenleVik.Agents;
 
 internal class TimeActivityAgent : Agent<TimeActivityPacket, Include_TimeActivity_Unbilled, JsonBase<long>>

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using EvleNix.Agents;
-using EvleNix.Connectivity.ZenleVik;
-using EvleNix.Extract.ZenleVik.Agents;
-using EvleNix.Storage;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.ZenleVik;
+using UniversalMigrator.Extract.ZenleVik.Agents;
+using UniversalMigrator.Storage;
 
-namespace EvleNix.Extract.ZenleVik.Agents;
+namespace UniversalMigrator.Extract.ZenleVik.Agents;
 
 /// <summary>
 /// Turns one person record into packets; each kind is produced only when its own include option is
@@ -98,9 +98,9 @@ internal class ContactAgent_Person : Agent<PersonJson, Include_Any>
             // drops an empty number without stopping the others.
             foreach (var (aggregateId, number, location, kind, displayOrder) in new[]
             {
-                ("CellPhone", Input.Cell_Phone_Number, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Receiving, 1),
-                ("HomePhone", Input.Home_Phone_Number, AddressPacketLocation.Home, PhoneAddressPacketKind.Receiving, 1),
-                ("WorkPhone", Input.Work_Phone_Number, AddressPacketLocation.Business, PhoneAddressPacketKind.Receiving, 1),
+                ("CellPhone", Input.Cell_Phone_Number, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Phone, 1),
+                ("HomePhone", Input.Home_Phone_Number, AddressPacketLocation.Home, PhoneAddressPacketKind.Phone, 1),
+                ("WorkPhone", Input.Work_Phone_Number, AddressPacketLocation.Business, PhoneAddressPacketKind.Phone, 1),
             })
             {
                 yield return new Frame<PhoneAddressPacket>

@@ -1,14 +1,13 @@
 using System.Collections.Immutable;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.ZenleVik;
-using UniversalMigrator.Common.ZenleVik.Agents;
 
-namespace UniversalMigrator.Inject.ZenleVik.Agents;
+namespace UniversalMigrator.Common.ZenleVik.Agents;
 
 /// <summary>
 /// Passes through clients that were built elsewhere, so no sign-in happens in this agent.
 /// </summary>
-internal class ApiClientAuthenticationAgent : AuthenticationAgentBase<ApiClient, ApiClient, Include_All, NoAgentArgs>
+public class ApiClientAuthenticationAgent : AuthenticationAgentBase<ApiClient, ApiClient, Include_All, NoAgentArgs>
 {
 	public required Authorization_ApiClients<ApiClient> Authorization_ApiClients { protected get; init; }
 

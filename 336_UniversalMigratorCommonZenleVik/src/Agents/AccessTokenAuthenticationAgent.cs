@@ -1,15 +1,14 @@
 using System.Collections.Immutable;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.ZenleVik;
-using UniversalMigrator.Common.ZenleVik.Agents;
 
-namespace UniversalMigrator.Inject.ZenleVik.Agents;
+namespace UniversalMigrator.Common.ZenleVik.Agents;
 
 /// <summary>
 /// Each configured access token is one context, and each context yields its own signed-in client
 /// for the shard.
 /// </summary>
-internal class AccessTokenAuthenticationAgent : AuthenticationAgentBase<string, ApiClient, Include_All, NoAgentArgs>
+public class AccessTokenAuthenticationAgent : AuthenticationAgentBase<string, ApiClient, Include_All, NoAgentArgs>
 {
 	public required Authorization_AccessTokens Authorization_AccessTokens { protected get; init; }
 	public required Authorization_Shard<Shard> Authorization_Shard { protected get; init; }

@@ -1,0 +1,13 @@
+using UniversalMigrator.Agents;
+using UniversalMigrator.Storage;
+
+namespace UniversalMigrator.Undo.ZenleVik.Agents;
+
+/// <summary>
+/// Removes the notes migrated onto contacts, using the base delete.
+/// </summary>
+internal class ContactNoteAgent : Agent<NotePacket, Include_ContactNote>
+{
+	protected override IQueryable<Frame<NotePacket>> ActionPlanBuilder_ApplyFilter(IQueryable<Frame<NotePacket>> DbSet)
+		=> base.ActionPlanBuilder_ApplyFilter(DbSet).Where(x => x.Final.Parent.Type == MigrationDbContextTables.ContactPacket);
+}

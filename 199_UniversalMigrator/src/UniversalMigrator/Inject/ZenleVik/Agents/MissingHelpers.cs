@@ -1,0 +1,130 @@
+using System.Linq.Expressions;
+using System.Text.Json;
+using UniversalMigrator.Common.ZenleVik.Agents;
+using UniversalMigrator.Connectivity.ZenleVik;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.InMemory;
+
+namespace UniversalMigrator.Inject.ZenleVik.Agents;
+
+// Helpers the agents call that no part holds; part-local until the store (GetOrThrow and
+// GetIfPresentOrThrow with one key expression, AssertIfInvalid with an expression alone) and
+// System.Extensions (GetConsumingEnumerableFirst with a condition, the Optional conversions) hold
+// them, as other parts call them too.
+
+internal static class StorageAccessExtensions_OneExpression
+{
+	/// <summary>
+	/// <see cref="StorageAccessExtensions_Struct.GetOrThrow"/> with the key read by the expression.
+	/// </summary>
+	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
+		where TSourcePacket : Packet, new()
+		where TResultPacket : Packet, new()
+		where TResult : struct
+		=> This.GetOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
+
+	/// <summary>
+	/// <see cref="StorageAccessExtensions_Struct.GetIfPresentOrThrow"/> with the key read by the expression.
+	/// </summary>
+	public static TResult? GetIfPresentOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
+		where TSourcePacket : Packet, new()
+		where TResultPacket : Packet, new()
+		where TResult : struct
+		=> This.GetIfPresentOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
+
+	/// <summary>
+	/// As above with the results last, the key read by an expression on the frame.
+	/// </summary>
+	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression, Map_Id_To_Result<TResultPacket, TResult> Results)
+		where TSourcePacket : Packet, new()
+		where TResultPacket : Packet, new()
+		where TResult : struct
+		=> This.GetOrThrow(Input, Results, ValueExpression);
+
+	/// <summary>
+	/// As above with the key read by an expression on the final packet.
+	/// </summary>
+	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Expression<Func<TSourcePacket, string>> ValueExpression, Map_Id_To_Result<TResultPacket, TResult> Results)
+		where TSourcePacket : Packet, new()
+		where TResultPacket : Packet, new()
+		where TResult : struct
+	{
+		var Frame = Expression.Parameter(typeof(Frame<TSourcePacket>), ValueExpression.Parameters[0].Name);
+		var Body = new ParameterReplacer(ValueExpression.Parameters[0], Expression.Property(Frame, nameof(Frame<TSourcePacket>.Final))).Visit(ValueExpression.Body);
+		return This.GetOrThrow(Input, Results, Expression.Lambda<Func<Frame<TSourcePacket>, string>>(Body, Frame));
+	}
+
+	/// <summary>
+	/// <see cref="StorageAccess.AssertIfInvalid{TInput, TValue}(TInput, Func{TInput, TValue}, Expression{Func{TInput, TValue}}, IEnumerable{TValue})"/>
+	/// with the value read by the expression.
+	/// </summary>
+	public static void AssertIfInvalid<TInput, TValue>(this StorageAccess This, TInput Input, Expression<Func<TInput, TValue>> ValueExpression, params IEnumerable<TValue> ValidValues)
+		=> This.AssertIfInvalid(Input, ValueExpression.Compile(), ValueExpression, ValidValues);
+
+	private sealed class ParameterReplacer(ParameterExpression From, Expression To) : ExpressionVisitor
+	{
+		protected override Expression VisitParameter(ParameterExpression Node) => Node == From ? To : base.VisitParameter(Node);
+	}
+}
+
+internal static class StorageAccessExtensions_OneExpression_Class
+{
+	/// <summary>
+	/// <see cref="StorageAccessExtensions_Class.GetOrThrow"/> with the key read by the expression.
+	/// </summary>
+	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
+		where TSourcePacket : Packet, new()
+		where TResultPacket : Packet, new()
+		where TResult : class
+		=> This.GetOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
+}
+
+internal static class CollectionExtensions_ConsumingWhere
+{
+	/// <summary>
+	/// Takes the first item that meets the condition out of the collection and yields it, again and
+	/// again until no item meets it.
+	/// </summary>
+	public static IEnumerable<T> GetConsumingEnumerableFirst<T>(this ICollection<T> This, Func<T, bool> Predicate)
+	{
+		while (This.Where(Predicate).Take(1).ToList() is [var Item])
+		{
+			This.Remove(Item);
+			yield return Item;
+		}
+	}
+}
+
+internal static class OptionalConversions
+{
+	/// <summary>
+	/// The value as a present Optional.
+	/// </summary>
+	public static Optional<T> ToOptional<T>(this T This) => new(This);
+
+	/// <summary>
+	/// Absent when the text is null or blank, else unchanged.
+	/// </summary>
+	public static Optional<string> BlankIsMissing(this Optional<string> This) => This.IsPresent && This.Value.IsBlank() ? default : This;
+
+	/// <summary>
+	/// Absent when the value is null, else unchanged.
+	/// </summary>
+	public static Optional<T?> NullIsMissing<T>(this Optional<T?> This) where T : struct => This.IsPresent && This.Value is null ? default : This;
+}
+
+/// <summary>
+/// Texts the agents log or send.
+/// </summary>
+internal static class ZenleVik_Constants
+{
+	public const string Backup_Zip_Entry_Meta_Created_At_is_greater_than_Updated_At__Ignoring = "Backup zip entry meta: Created_At is greater than Updated_At; ignoring";
+}
+
+/// <summary>
+/// The participant roles of a matter that no packet names class holds.
+/// </summary>
+internal static class MatterParticipantsPacketKindNames
+{
+	public static string BillingContact { get; } = nameof(BillingContact);
+}
