@@ -49,7 +49,7 @@ public class EndpointTests
 		Assert.Equal(HttpMethod.Get, First.Method);
 		Assert.Equal("https://app.clio.com/api/v4/groups?", First.RequestUri!.ToString());
 		Assert.Equal("Bearer secret", First.Headers.Authorization!.ToString());
-		Assert.Equal(Configuration.Api.Current.Version, First.Headers.GetValues("X-API-VERSION").Single());
+		Assert.Equal(CYNOVIA.Clio.Http.Configuration.Api.Current.Version, First.Headers.GetValues("X-API-VERSION").Single());
 		using var Json = JsonDocument.Parse(Body!);
 		Assert.Equal("Part", Json.RootElement.GetProperty("query").GetString());
 		Assert.Equal(1, Json.RootElement.GetProperty("limit").GetInt64());
