@@ -1,5 +1,4 @@
 using Framework;
-using CYNOVIA.Clio.Api;
 using CYNOVIA.Clio.Caching;
 using System;
 using System.Collections.Generic;

@@ -83,7 +83,7 @@ namespace UniversalMigrator.Extract.ContactEase
 		{
 			// A missing entry gives the same fixed text used for a null custom-field index.
 			string OutId = StringTable.LoadText007();
-			if(Cache.ByIds[Id].FirstOrDefault() is MetaTable MetaValue)
+			if(Cache.ById.GetValueOrDefault(Id) is MetaTable MetaValue)
 				OutId = MetaValue.Subject;
 			return OutId;
 		}

@@ -8,7 +8,7 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.ContactEase.Legacy;
 using UniversalMigrator.Storage;
-using static UniversalMigrator.Extract.ContactEase.Legacy.LegacyDatabase;
+using static UniversalMigrator.Extract.ContactEase.LegacyDatabase;
 
 namespace UniversalMigrator.Extract.ContactEase
 {

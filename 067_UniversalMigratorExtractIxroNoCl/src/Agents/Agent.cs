@@ -1,4 +1,3 @@
-using CYNOVIA.Clio.Api;
 using CYNOVIA.Clio.Caching;
 using System.Collections.Immutable;
 using UniversalMigrator.Agents;

@@ -1,4 +1,3 @@
-using CYNOVIA.Clio.Api;
 using CYNOVIA.Clio.Caching;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.IxroNo.Clio;

@@ -24,5 +24,5 @@ internal record ContactMatterJson : DisplayRecord
 	/// Gets the <see cref="FolderJson"/>.
 	/// </summary>
 	/// <value>The <see cref="FolderJson"/>.</value>
-	public FolderJson MatterRootFolder { get; init; } = new FolderJson();
+	public FolderJson MatterRootFolder { get; init; } = null!;
 }

@@ -1,7 +1,6 @@
 using CYNOVIA.Clio.Caching;
 using CYNOVIA.Clio.Entities.Json;
 using UniversalMigrator.Extract.IxroNo;
-using UniversalMigrator.Extract.IxroNo.Clio.Service;
 
 namespace UniversalMigrator.Extract.IxroNo.Clio.Agents;
 
@@ -11,7 +10,7 @@ namespace UniversalMigrator.Extract.IxroNo.Clio.Agents;
 internal record DocumentExportItem : FileSystemExportItem
 {
 	/// <inheritdoc cref="Document"/>
-	private readonly DocumentJson	_document = new DocumentJson();
+	private readonly DocumentJson	_document = null!;
 
 	/// <summary>
 	/// Gets the <see cref="DocumentJson"/>.
@@ -31,7 +30,7 @@ internal record DocumentExportItem : FileSystemExportItem
 	/// Gets the latest <see cref="DocumentVersionJson"/>.
 	/// </summary>
 	/// <value>The <see cref="DocumentVersionJson"/>.</value>
-	public DocumentVersionJson DocumentVersion { get; init; } = new DocumentVersionJson();
+	public DocumentVersionJson DocumentVersion { get; init; } = null!;
 
 	/// <inheritdoc/>
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>

@@ -12,8 +12,6 @@ using System.Runtime.ExceptionServices;
 using System.Security;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.IxroNo;
-using UniversalMigrator.Storage.MissingRecords;
-using UniversalMigrator.Time;
 
 namespace UniversalMigrator.Extract.IxroNo.Clio.Agents
 {

@@ -1,7 +1,6 @@
 using CYNOVIA.Clio.Caching;
 using CYNOVIA.Clio.Entities.Json;
 using UniversalMigrator.Extract.IxroNo;
-using UniversalMigrator.Extract.IxroNo.Clio.Service;
 
 namespace UniversalMigrator.Extract.IxroNo.Clio.Agents;
 
@@ -14,5 +13,5 @@ internal record FolderExportItem : FileSystemExportItem
 	/// Gets the <see cref="FolderJson"/>.
 	/// </summary>
 	/// <value>The <see cref="FolderJson"/>.</value>
-	public FolderJson Folder { get; init; } = new FolderJson();
+	public FolderJson Folder { get; init; } = null!;
 }

@@ -29,16 +29,16 @@ internal class CustomFieldAgent
         if (Include_ContactCustomFieldDefinition.IsEnabled())
         {
             var
-                Input_CustomLongNames = Input.CustomLongNames,
-                Input_CustomLongTypes = Input.CustomLongTypes;
+                Input_CustomLongNames = Input.CustomLongNames;
+                var Input_CustomLongTypes = Input.CustomLongTypes;
 
             // Indexes both the name and type arrays up to CustomFieldCounts.CustomLongs, so each
             // array must hold at least that many entries.
             for (var CustomFieldIndex = 0; CustomFieldIndex < CustomFieldCounts.CustomLongs; CustomFieldIndex++)
             {
                 var
-                    CustomFieldName = Input_CustomLongNames[CustomFieldIndex],
-                    CustomFieldType = Input_CustomLongTypes[CustomFieldIndex];
+                    CustomFieldName = Input_CustomLongNames[CustomFieldIndex];
+                    var CustomFieldType = Input_CustomLongTypes[CustomFieldIndex];
 
                 // Unset slots get an empty kind and are passed through CreateIfValid, while every
                 // other type maps to a storage kind; social security and federal id numbers become

@@ -55,8 +55,8 @@ internal class CustomFieldValueHelper
     private static string GetSsn(long Number)
     {
         var
-            pInput = $"{Number:000000000}",
-            result = pInput;
+            pInput = $"{Number:000000000}";
+            var result = pInput;
 
         // Zero-padded to nine digits, e.g. 12345678 becomes 012-34-5678; longer or negative
         // numbers are returned unformatted, and zero becomes empty.
@@ -75,8 +75,8 @@ internal class CustomFieldValueHelper
     private static string GetTin(long Number)
     {
         var
-            pInput = $"{Number:000000000}",
-            result = pInput;
+            pInput = $"{Number:000000000}";
+            var result = pInput;
 
         if (pInput.Length is 9)
         {

@@ -4,7 +4,6 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.ContactEase.Agents;
 using UniversalMigrator.Extract.ContactEase.Legacy;
 using UniversalMigrator.Storage;
-using static UniversalMigrator.Storage.MigrationDbContextTableIndexExtensions;
 using static UniversalMigrator.Storage.MigrationDbContextTables;
 
 namespace UniversalMigrator.Extract.ContactEase.Agents;
@@ -28,8 +27,8 @@ internal class MetaTableAgent
         // task category table, so with this mapping they pass whichever include check accepts that
         // table.
         var
-            oId = GetMetaTableId(Input.Id),
-            oKind = Input.MetaType switch
+            oId = GetMetaTableId(Input.Id);
+            var oKind = Input.MetaType switch
             {
                 MetaGroup.ContactCategory => MigrationDbContextTables.ContactCategoryPacket,
                 MetaGroup.CustomField => MigrationDbContextTables.CustomFieldDefinitionPacket,

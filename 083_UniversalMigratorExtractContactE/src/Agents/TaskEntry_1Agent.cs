@@ -68,7 +68,7 @@ internal class TaskEntry_1Agent : Agent<TaskEntry_1, Include_Any>
             string? ReferenceCode = GetMetaTableId(Input.StatusId);
             // A task with any completion time counts as closed, whatever its status says. With no
             // completion time it stays open.
-            TaskEntryPacketStage Stage = Input.Completed_At is not null ? TaskEntryPacketStage.Closed : TaskEntryPacketStage.Open;
+            TaskEntryPacketStage Stage = Input.Completed_At is not null ? TaskEntryPacketStage.Complete : TaskEntryPacketStage.Incomplete;
             string? Subject = GetMetaTableSubject(Input.SubjectId, Cache);
 
             // All times are converted into the target time zone, so every converted record uses

@@ -34,16 +34,16 @@ internal class TaskEntry_2Agent : Agent<TaskEntry_2, Include_Any>
             // the conversion.
             var taskEntryPriority = Input.TaskEntryPriority switch
             {
-                TaskEntryPriority.Low => TaskEntryPriority_ValueSet.Low,
-                TaskEntryPriority.Normal => TaskEntryPriority_ValueSet.Normal,
-                TaskEntryPriority.High => TaskEntryPriority_ValueSet.High,
-                TaskEntryPriority.Unknown => TaskEntryPriority_ValueSet.Unknown,
-                _ => TaskEntryPriority_ValueSet.Unknown
+                TaskEntryPriority.Low => TaskEntryPacketPriority.Low,
+                TaskEntryPriority.Normal => TaskEntryPacketPriority.Normal,
+                TaskEntryPriority.High => TaskEntryPacketPriority.High,
+                TaskEntryPriority.Unknown => TaskEntryPacketPriority.Unknown,
+                _ => TaskEntryPacketPriority.Unknown
             };
             var taskEntryStatusCode = GetMetaTableId(Input.StatusId);
             // Stage is derived only from whether Completed_At is set; the status id is carried
             // separately as the reference code and does not affect it.
-            var taskEntryStage = Input.Completed_At is not null ? TaskEntryStage_ValueSet.Completed : TaskEntryStage_ValueSet.Pending;
+            var taskEntryStage = Input.Completed_At is not null ? TaskEntryPacketStage.Complete : TaskEntryPacketStage.Incomplete;
             var taskEntrySubject = GetMetaTableSubject(Input.SubjectId, MetaCache);
 
             var taskEntryPacket = Frames.For<TaskEntryPacket>()
@@ -53,17 +53,17 @@ internal class TaskEntry_2Agent : Agent<TaskEntry_2, Include_Any>
                     Stage = taskEntryStage,
                     ReferenceCode = taskEntryStatusCode,
                     Subject = taskEntrySubject,
-                    Description = [.. Input.Description],
-                    Completed = { At = Input.Completed_At.WithTimeZone(await TargetTimeZone.Value) },
-                    Due = { At = Input.Due_At.WithTimeZone(await TargetTimeZone.Value) },
+                    Description = TextMember.FromText(Input.Description),
+                    Completed = { At = Input.Completed_At.WithTimeZone(TargetTimeZone.Value) },
+                    Due = { At = Input.Due_At.WithTimeZone(TargetTimeZone.Value) },
                     IsPrivate = Input.IsPrivate,
                     Priority = taskEntryPriority,
                     Created =
                     {
-                        At = Input.Created_At.WithTimeZone(await TargetTimeZone.Value),
+                        At = Input.Created_At.WithTimeZone(TargetTimeZone.Value),
                         By = PolymorphicIds.FromUser(GetUserId(Input.CreatedById))
                     },
-                    Updated = { At = Input.Updated_At.WithTimeZone(await TargetTimeZone.Value) },
+                    Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value) },
                 })
                 .CreateIfValid();
             yield return taskEntryPacket;
@@ -114,7 +114,7 @@ internal class TaskEntry_2Agent : Agent<TaskEntry_2, Include_Any>
                 .New(new()
                 {
                     Id = taskEntryId,
-                    Remind_At = Input.Remind_At.WithTimeZone(await TargetTimeZone.Value)
+                    Remind_At = Input.Remind_At.WithTimeZone(TargetTimeZone.Value)
                 })
                 .CreateIfValid();
             yield return reminderPacket;

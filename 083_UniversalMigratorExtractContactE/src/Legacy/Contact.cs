@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
-using System.DateTimeProperties;
 using System.Diagnostics.CodeAnalysis;
-using System.StringProperties;
 using System.Text;
 using System.Threading;
 using UniversalMigrator.Storage;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.DateTimeProperties;
 using System.Diagnostics.CodeAnalysis;
 using System.Text;
 using System.Threading;

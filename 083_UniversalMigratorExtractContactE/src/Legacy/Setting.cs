@@ -44,10 +44,10 @@ namespace UniversalMigrator.Extract.ContactEase.Legacy
     {
       return new Setting
       {
-        Id = Context.TryParseString(@"UNIQUE_NAME", allowNull: true),
+        Id = Context.TryParseString(@"UNIQUE_NAME"),
         Type = SettingTypes.Parse(Context.TryParseLong(@"SETTING_TYPE")),
-        Description = Context.TryParseString(@"DESCRIPTION", allowNull: true),
-        Owner = Context.TryParseString(@"OWNER", allowNull: true),
+        Description = Context.TryParseString(@"DESCRIPTION"),
+        Owner = Context.TryParseString(@"OWNER"),
         Data = Context.TryParseBytes(@"DATA")
       };
     }

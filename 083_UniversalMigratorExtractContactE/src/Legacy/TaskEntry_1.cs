@@ -68,10 +68,10 @@ namespace UniversalMigrator.Extract.ContactEase.Legacy
         GuidId = Context.GuidId(@"UNIQUE_NAME"),
         ContactId = Context.TryParseLong(@"LINK_ID"),
         SubjectId = Context.TryParseLong(@"LINK_SUBJECT"),
-        Description = Context.TryParseString(@"DESCRIPTION", allowNull: true),
+        Description = Context.TryParseString(@"DESCRIPTION"),
         TaskEntryPriority = TaskEntryPriorities.Parse(Context.TryParseLong(@"PRIORITY")),
         TaskCategoryId = Context.TryParseLong(@"SETTING_TYPE"),
-        AssignedToId = Context.TryParseString(@"ASSIGNED_TO", allowNull: true),
+        AssignedToId = Context.TryParseString(@"ASSIGNED_TO"),
         IsPrivate = Context.TryParseBool(@"PRIVATE"),
         StatusId = Context.TryParseLong(@"TASK_COMPLETED"),
         Flag = Context.TryParseLong(@"Follow_Up_Flag"),
@@ -80,7 +80,7 @@ namespace UniversalMigrator.Extract.ContactEase.Legacy
         Completed_At = Context.ContactEaseParseDateTime(@"COMPLETED_DATE").OldIsNull(default(DateTime?)),
         Remind_At = Context.ContactEaseParseDateTime(@"REMINDER_DATE").OldIsNull(default(DateTime?)),
         Created_At = Context.ContactEaseParseDateTime(@"DATE_ADDED").OldIsNull(default(DateTime?)),
-        CreatedById = Context.TryParseString(@"CREATED_BY", allowNull: true),
+        CreatedById = Context.TryParseString(@"CREATED_BY"),
         Updated_At = Context.ContactEaseParseDateTime(@"LAST_MODIFIED_DATE").OldIsNull(default(DateTime?))
       };
     }

@@ -24,6 +24,7 @@ namespace UniversalMigrator.EntryPoint.Console.All
             .EngineIsScriptable<UniversalMigrator.Extract.CenterBase.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.ClioGrow.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Clio.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.ContactEase.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Tornedex.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Cvent.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.LandeDex.MigrationEngineOptions>()

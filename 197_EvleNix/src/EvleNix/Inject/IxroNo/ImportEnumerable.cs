@@ -4,10 +4,10 @@ using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
 using Framework;
-using EvleNix.Common.IxroNo;
-using EvleNix.Storage;
+using UniversalMigrator.Common.IxroNo;
+using UniversalMigrator.Storage;
 
-namespace EvleNix.Inject.IxroNo;
+namespace UniversalMigrator.Inject.IxroNo;
 
 public partial class ImportEnumerable(ImportEnumerableOptions Options, ILogger Logger) : IEnumerable<Frame>
 {
@@ -89,7 +89,7 @@ public partial class ImportEnumerable(ImportEnumerableOptions Options, ILogger L
 		{
 			// The folder's last name segment becomes one more part of the output path, so the
 			// relative path mirrors the source tree below the start folder.
-			var Folder = StringParseExtensions.Parse(FullPath).AsPath();
+			var Folder = FullPath.Parse().AsPath();
 			var OutputDirectoryPartsThisLevel = OutputDirectoryParts.Add(Folder.FileName);
 			var OutputDirectory = FolderNames.JoinFolderName(OutputDirectoryPartsThisLevel);
 			var Frame = InjectFolder(FullPath, OutputDirectory);
@@ -119,7 +119,7 @@ public partial class ImportEnumerable(ImportEnumerableOptions Options, ILogger L
 			if (Options.FolderOptions.Matches(FileSystemAttributes))
 			{
 				var SourceFolder = new DirectoryInfo(FullPath);
-				var Folder = StringParseExtensions.Parse(FullPath).AsPath();
+				var Folder = FullPath.Parse().AsPath();
 				var FolderName = Folder.FileName;
 				var Order = 0;
 				// The id is built from the full source path, so the same folder seen from a

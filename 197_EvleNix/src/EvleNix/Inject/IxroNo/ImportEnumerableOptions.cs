@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
-using EvleNix.Common.IxroNo;
+using UniversalMigrator.Common.IxroNo;
 
-namespace EvleNix.Inject.IxroNo;
+namespace UniversalMigrator.Inject.IxroNo;
 
 public record ImportEnumerableOptions : DisplayRecord
 {

@@ -1,8 +1,8 @@
 using System.Collections.Immutable;
-using EvleNix.Common.IxroNo;
-using EvleNix.Storage;
+using UniversalMigrator.Common.IxroNo;
+using UniversalMigrator.Storage;
 
-namespace EvleNix.Inject.IxroNo;
+namespace UniversalMigrator.Inject.IxroNo;
 
 public record ImportTree : DisplayRecord
 {

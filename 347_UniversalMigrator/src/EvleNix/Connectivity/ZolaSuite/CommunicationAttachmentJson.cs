@@ -1,7 +1,7 @@
 using System.Text.Json.Serialization;
 
 
-namespace EvleNix.Connectivity.ZolaSuite;
+namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 /// <summary>
 /// Attachment metadata for one communication, keyed by a long id through the base record; equality

@@ -1,7 +1,7 @@
 using System.Text.Json.Serialization;
 
 
-namespace EvleNix.Connectivity.ZolaSuite;
+namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 /// <summary>
 /// Type names a communication's TypeId can be matched against; the values come from shared

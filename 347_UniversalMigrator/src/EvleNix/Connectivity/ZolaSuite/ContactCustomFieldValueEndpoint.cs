@@ -4,7 +4,7 @@ using System.Net.Http;
 using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
-namespace EvleNix.Connectivity.ZolaSuite
+namespace UniversalMigrator.Connectivity.ZolaSuite
 {
 	public class ContactCustomFieldValueEndpoint : AbstractCustomFieldValueEndpoint
 	{

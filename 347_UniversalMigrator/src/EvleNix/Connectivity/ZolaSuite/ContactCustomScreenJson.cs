@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Data.Json.Schema;
 using System.Text;
 
-namespace EvleNix.Connectivity.ZolaSuite;
+namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 public partial record ContactCustomScreenJson
 	: CustomScreenJson

@@ -4,7 +4,7 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace EvleNix.Connectivity.ZolaSuite
+namespace UniversalMigrator.Connectivity.ZolaSuite
 {
 	public class ContactEndpoint : Endpoint,
 		IQueryEndpoint<ContactSummaryJson>

@@ -2,7 +2,7 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.ZolaSuite
+namespace UniversalMigrator.Connectivity.ZolaSuite
 {
     public record ContactMethodJson : JsonRecord
     {

@@ -2,7 +2,7 @@ using System.Collections.Immutable;
 using System.Text.Json.Serialization;
 
 
-namespace EvleNix.Connectivity.ZolaSuite;
+namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 /// <summary>
 /// A role a contact plays in a matter; the name and colour default to empty strings so a record

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ZolaSuite;
+namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 /// <summary>
 /// JSON record for a matter form's custom field values; its debugger display adds Role to the base

@@ -2,7 +2,7 @@ using System.Collections.Immutable;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.ZolaSuite
+namespace UniversalMigrator.Connectivity.ZolaSuite
 {
     /// <summary>
     /// Forms defined for one practice area, with the area id and its list of forms.

@@ -4,7 +4,7 @@ using System.Collections.Immutable;
 using System.Text;
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.ZolaSuite;
+namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 public partial record CustomScreenJson
 	: JsonRecord<String>

@@ -3,7 +3,7 @@ using System.Collections.Immutable;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.ZolaSuite;
+namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 /// <summary>
 /// Wraps the expenses array. It is nullable so that a missing or null array can be told apart from

@@ -6,7 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using HtmlAgilityPack;
 
-namespace EvleNix.Connectivity.ZolaSuite;
+namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 public class ExportEndpoint : Endpoint
 {

@@ -2,7 +2,7 @@ using System.Collections.Immutable;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.ZolaSuite
+namespace UniversalMigrator.Connectivity.ZolaSuite
 {
     internal record MatterNoteContainerJson : JsonRecord
     {

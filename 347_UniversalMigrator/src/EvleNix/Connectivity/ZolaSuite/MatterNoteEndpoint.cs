@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ZolaSuite;
+namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 /// <summary>
 /// Wraps the practice-management web API's note calls for one matter: folders, note create, update

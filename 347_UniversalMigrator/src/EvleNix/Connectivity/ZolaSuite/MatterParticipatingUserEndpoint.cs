@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ZolaSuite;
+namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 public class MatterParticipatingUserEndpoint : Endpoint
 {

@@ -4,7 +4,7 @@ using System.Collections.Immutable;
 using System.Net.Http;
 using System.Threading;
 
-namespace EvleNix.Connectivity.ZolaSuite
+namespace UniversalMigrator.Connectivity.ZolaSuite
 {
 	/// <summary>
 	/// Lists the practice area custom screen definitions, fetched in a single request and yielded

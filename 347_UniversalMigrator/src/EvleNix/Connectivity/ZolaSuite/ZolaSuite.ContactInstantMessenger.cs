@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.ZolaSuite;
+namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 /// <summary>
 /// Declares its own Id, since it derives from the non-generic JsonRecord.

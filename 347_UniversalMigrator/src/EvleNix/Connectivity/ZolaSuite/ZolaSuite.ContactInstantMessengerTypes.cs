@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.ZolaSuite;
+namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 /// <summary>
 /// Fixed codes for ContactInstantMessengerJson.MessengerType; values 1 to 7 must match the source
