@@ -4,8 +4,8 @@ namespace UniversalMigrator.Extract.ZalroRio {
     using System.Collections.Immutable;
     using System.Diagnostics.CodeAnalysis;
     using Framework;
-    using Framework.Configuration;
-    using Framework.Diagnostics.Contracts;
+
+
     using Framework.IO;
     using Framework.Text;
     using UniversalMigrator;
@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.ZalroRio {
     using UniversalMigrator.Engine;
     using UniversalMigrator.Extract.ZalroRio.Agents;
     using LegacyModelLib = UniversalMigrator.Extract.ZalroRio.Legacy;
-    using TargetModelLib = UniversalMigrator.Data.Conceptual.Attachments;
+
     
     /// <summary>
     /// Source side of the migration: declares which legacy tables can be read, and nothing else.

@@ -30,6 +30,8 @@ public record CustomFieldDefinitionFieldTypeJson : JsonBase, IHasId<long>, IHasI
 	/// </summary>
 	long IHasId<long>.Id => Value;
 
+	string IHasId.Id => Value.ToString();
+
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder)
 		.Data.Add(Label);
 }

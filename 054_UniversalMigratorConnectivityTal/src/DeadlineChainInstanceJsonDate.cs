@@ -1,3 +1,5 @@
+using System.Text.Json;
+
 namespace UniversalMigrator.Connectivity.Tallerel;
 
 public record DeadlineChainInstanceJsonDate : JsonRecord<long>

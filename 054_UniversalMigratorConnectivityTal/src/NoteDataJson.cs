@@ -1,11 +1,19 @@
 using System.Collections.Immutable;
+using System.Text.Json;
 
 namespace UniversalMigrator.Connectivity.Tallerel;
 
 /// <summary>
-/// Only the Notes list of a notes page response is read.
+/// Wraps the note list of one response; the debugger display shows only how many notes it holds.
 /// </summary>
-public record NoteDataJson : ApiResponseJson
+public record NoteDataJson : ResponseJson
 {
-	public ImmutableArray<NoteJson>? Notes { get; init; }
+    /// <summary>
+    /// Nullable, so a missing list stays null rather than becoming an empty array.
+    /// </summary>
+    public ImmutableArray<NoteJson>? Notes { get; init; }
+	// --------------------
+
+    public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
+        base.GetDebuggerDisplayBuilder(Builder).Data.AddCount(Notes, "");
 }

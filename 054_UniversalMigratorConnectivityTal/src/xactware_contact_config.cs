@@ -5,6 +5,7 @@ namespace UniversalMigrator.Connectivity.Tallerel;
 /// <summary>
 /// Reads the list of contact record configurations
 /// </summary>
+/// <seealso cref="ContactConfigEndpoint"/>
 public record ContactConfigJson : JsonBase
 {
 	#region Properties

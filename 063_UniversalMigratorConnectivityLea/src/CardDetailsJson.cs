@@ -187,44 +187,44 @@ public record CardDetailsJson : ContactDetailsJson
 		// Two arrays with equal elements hash differently, and a default (uninitialised) array
 		// hashes consistently with other default arrays.
 		var hashCode = base.GetHashCode() * -1521134295 + EqualityComparer<ImmutableArray<PersonDetailsJson>>.Default
-			.GetHashCode(item: PersonList);
+			.GetHashCode(obj: PersonList);
 
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: Description);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: Description);
 		hashCode = hashCode * -1521134295 +
-		           EqualityComparer<CardType>.Default.GetHashCode(item: Type);
+		           EqualityComparer<CardType>.Default.GetHashCode(obj: Type);
 
 		hashCode = hashCode * -1521134295 +
-		           EqualityComparer<bool>.Default.GetHashCode(item: IsSupplier);
+		           EqualityComparer<bool>.Default.GetHashCode(obj: IsSupplier);
 
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: FullName);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: FullName);
 		hashCode = hashCode * -1521134295 + EqualityComparer<ImmutableArray<PostalAddressJson>>
-			.Default.GetHashCode(item: OriginalAddressList);
+			.Default.GetHashCode(obj: OriginalAddressList);
 
 		hashCode = hashCode * -1521134295 + EqualityComparer<ImmutableArray<PostalAddressJson>>
-			.Default.GetHashCode(item: AlternativeAddressList);
+			.Default.GetHashCode(obj: AlternativeAddressList);
 
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: BankAccountBsb);
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: BankAccountName);
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: BankAccountNumber);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: BankAccountBsb);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: BankAccountName);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: BankAccountNumber);
 		hashCode = hashCode * -1521134295 +
-		           EqualityComparer<bool>.Default.GetHashCode(item: MarketingConsent);
+		           EqualityComparer<bool>.Default.GetHashCode(obj: MarketingConsent);
 
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: ShortName);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: ShortName);
 		hashCode = hashCode * -1521134295 +
-		           EqualityComparer<string>.Default.GetHashCode(item: TradingNameTrustName);
+		           EqualityComparer<string>.Default.GetHashCode(obj: TradingNameTrustName);
 
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: TradingTitle);
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: Acn);
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: AcnArbnEtc);
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: BusinessType);
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: CompanyTitle);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: TradingTitle);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: Acn);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: AcnArbnEtc);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: BusinessType);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: CompanyTitle);
 		hashCode = hashCode * -1521134295 +
-		           EqualityComparer<string>.Default.GetHashCode(item: CompanyOwnerName);
+		           EqualityComparer<string>.Default.GetHashCode(obj: CompanyOwnerName);
 
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: Comments);
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: DateOfTrust);
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: Title);
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: Dear);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: Comments);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: DateOfTrust);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: Title);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: Dear);
 		return hashCode;
 	}
 

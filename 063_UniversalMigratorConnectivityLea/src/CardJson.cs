@@ -78,14 +78,14 @@ public record CardJson : ContactJson
 	/// </summary>
 	public override int GetHashCode()
 	{
-		var hashCode = base.GetHashCode() * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: CardId);
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: FullName);
-		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(item: ShortName);
+		var hashCode = base.GetHashCode() * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: CardId);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: FullName);
+		hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(obj: ShortName);
 		hashCode = hashCode * -1521134295 +
-		           EqualityComparer<CardType>.Default.GetHashCode(item: Type);
+		           EqualityComparer<CardType>.Default.GetHashCode(obj: Type);
 
 		hashCode = hashCode * -1521134295 +
-		           EqualityComparer<ImmutableArray<string>>.Default.GetHashCode(item: Persons);
+		           EqualityComparer<ImmutableArray<string>>.Default.GetHashCode(obj: Persons);
 
 		return hashCode;
 	}

@@ -77,15 +77,15 @@ public record ContactDetailsJson : DisplayRecord
 	public override int GetHashCode()
 	{
 		var hashCode = base.GetHashCode() * -1521134295 +
-		               EqualityComparer<string>.Default.GetHashCode(item: __Id);
+		               EqualityComparer<string>.Default.GetHashCode(obj: __Id);
 
-		hashCode = hashCode * -1521134295 + EqualityComparer<long>.Default.GetHashCode(item: DeleteCode);
-		hashCode = hashCode * -1521134295 + EqualityComparer<long>.Default.GetHashCode(item: Version);
+		hashCode = hashCode * -1521134295 + EqualityComparer<long>.Default.GetHashCode(obj: DeleteCode);
+		hashCode = hashCode * -1521134295 + EqualityComparer<long>.Default.GetHashCode(obj: Version);
 		hashCode = hashCode * -1521134295 + EqualityComparer<ImmutableArray<PhoneNumberJson>>
-			.Default.GetHashCode(item: PhoneNumberList);
+			.Default.GetHashCode(obj: PhoneNumberList);
 
 		hashCode = hashCode * -1521134295 + EqualityComparer<ImmutableArray<WebAddressJson>>
-			.Default.GetHashCode(item: WebAddressList);
+			.Default.GetHashCode(obj: WebAddressList);
 
 		return hashCode;
 	}

@@ -8,19 +8,19 @@ public record SearchTermJson : DisplayRecord
     /// <summary>
     /// Gets the name of the search term.
     /// </summary>
-    [JsonProperty("term_name")]
+    [JsonPropertyName("term_name")]
     public string TermName { get; init; } = "";
 
     /// <summary>
     /// Gets the value of the search term.
     /// </summary>
-    [JsonProperty("term_value")]
+    [JsonPropertyName("term_value")]
     public string TermValue { get; init; } = "";
 
     /// <summary>
     /// Gets the option of the search term.
     /// </summary>
-    [JsonProperty("term_option")]
+    [JsonPropertyName("term_option")]
     public long TermOption { get; init; } = SearchTermOptions.Contains;
 
     /// <inheritdoc/>

@@ -8,19 +8,19 @@ public record Shard : DisplayRecord
     /// <summary>
     /// Gets the application host name for the shard.
     /// </summary>
-    [JsonProperty("app_host")]
+    [JsonPropertyName("app_host")]
     public string AppHostName { get; init; } = "";
 
     /// <summary>
     /// Gets the authentication host name for the shard.
     /// </summary>
-    [JsonProperty("auth_host_name")]
+    [JsonPropertyName("auth_host_name")]
     public string AuthHostName { get; init; } = "";
 
     /// <summary>
     /// Gets the client identifier for the shard.
     /// </summary>
-    [JsonProperty("client_id")]
+    [JsonPropertyName("client_id")]
     public string ClientId { get; init; } = "";
 
     

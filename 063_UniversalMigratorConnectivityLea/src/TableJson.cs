@@ -8,19 +8,19 @@ public record TableJson : DisplayRecord
     /// <summary>
     /// Gets or sets the table identifier.
     /// </summary>
-    [JsonProperty("id")]
+    [JsonPropertyName("id")]
     public string TableId { get; init; } = "";
 
     /// <summary>
     /// Gets or sets the JavaScript name of the table.
     /// </summary>
-    [JsonProperty("jsname")]
+    [JsonPropertyName("jsname")]
     public string JsName { get; init; } = "";
 
     /// <summary>
     /// Gets or sets the name of the table.
     /// </summary>
-    [JsonProperty("tablename")]
+    [JsonPropertyName("tablename")]
     public string TableName { get; init; } = "";
 
     /// <inheritdoc/>

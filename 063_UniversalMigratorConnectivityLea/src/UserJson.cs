@@ -8,73 +8,73 @@ public record UserJson : DisplayRecord
     /// <summary>
     /// Gets the unique identifier of the branch associated with the user.
     /// </summary>
-    [JsonProperty("branch_guid")]
+    [JsonPropertyName("branch_guid")]
     public string BranchGuid { get; init; } = "";
 
     /// <summary>
     /// Gets the email address of the user.
     /// </summary>
-    [JsonProperty("email")]
+    [JsonPropertyName("email")]
     public string Email { get; init; } = "";
 
     /// <summary>
     /// Gets a value indicating whether login functionality is enabled.
     /// </summary>
-    [JsonProperty("enable_login")]
+    [JsonPropertyName("enable_login")]
     public bool EnableLogin { get; init; }
 
     /// <summary>
     /// Gets the unique identifier of the firm associated with the user.
     /// </summary>
-    [JsonProperty("firm_guid")]
+    [JsonPropertyName("firm_guid")]
     public string FirmGuid { get; init; } = "";
 
     /// <summary>
     /// Gets the unique user identifier.
     /// </summary>
-    [JsonProperty("guid")]
+    [JsonPropertyName("guid")]
     public string Guid { get; init; } = "";
 
     /// <summary>
     /// Gets the initials of the user.
     /// </summary>
-    [JsonProperty("initials")]
+    [JsonPropertyName("initials")]
     public string Initials { get; init; } = "";
 
     /// <summary>
     /// Gets the first name of the user.
     /// </summary>
-    [JsonProperty("name_first")]
+    [JsonPropertyName("name_first")]
     public string FirstName { get; init; } = "";
 
     /// <summary>
     /// Gets the middle name of the user.
     /// </summary>
-    [JsonProperty("name_middle")]
+    [JsonPropertyName("name_middle")]
     public string MiddleName { get; init; } = "";
 
     /// <summary>
     /// Gets the last name of the user.
     /// </summary>
-    [JsonProperty("name_last")]
+    [JsonPropertyName("name_last")]
     public string LastName { get; init; } = "";
 
     /// <summary>
     /// Gets the status code of the user.
     /// </summary>
-    [JsonProperty("status")]
+    [JsonPropertyName("status")]
     public int Status { get; init; }
 
     /// <summary>
     /// Gets the type code of the user.
     /// </summary>
-    [JsonProperty("type")]
+    [JsonPropertyName("type")]
     public int Type { get; init; }
 
     /// <summary>
     /// Gets the phone number of the user.
     /// </summary>
-    [JsonProperty("phone")]
+    [JsonPropertyName("phone")]
     public string Phone { get; init; } = "";
 
     /// <inheritdoc/>

@@ -1,3 +1,6 @@
+using Manifest = UniversalMigrator.Extract.Simulation.AI;
+using Types = UniversalMigrator.Extract.Simulation.AI;
+
 namespace UniversalMigrator.Extract.Simulation.AI;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using d = UniversalMigrator.Extract.Simulation.Data.Content;
 
 namespace UniversalMigrator.Extract.Simulation.AI
 {

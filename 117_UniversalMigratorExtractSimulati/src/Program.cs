@@ -1,4 +1,4 @@
-using EvleNix.Extract.Simulation.AI;
+using UniversalMigrator.Extract.Simulation.AI;
 
 // Passing the printed seed as the first argument replays the same run.
 int seed = args.Length > 0 ? int.Parse(args[0]) : Random.Shared.Next();

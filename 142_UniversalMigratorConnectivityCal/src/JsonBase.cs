@@ -8,3 +8,16 @@ namespace UniversalMigrator.Connectivity.Cal;
 public record JsonBase<T> : JsonRecord<T>
 {
 }
+
+/// <summary>
+/// A reference to another object by its id.
+/// </summary>
+public record IdReferenceJson<TKey> : JsonBase<TKey>
+{
+}
+
+/// <summary>
+/// A reference to another object of type TJson by its id.
+/// </summary>
+public record IdReferenceJson<TKey, TJson> : IdReferenceJson<TKey>
+	where TJson : JsonBase<TKey>;

@@ -1,39 +1,29 @@
 using System.Collections.Immutable;
 using System.Net.Http;
+using System.Text.Json;
 using System.Text.Json.Serialization;
 
 namespace UniversalMigrator.Connectivity.Cal;
 
 /// <summary>
-/// Every item carries an "id" so endpoints can constrain their item types on it.
+/// Common wrapper for every API response, carrying the status.
 /// </summary>
-public abstract record JsonBase<TId>
+public record ResponseJson : JsonRecord
 {
-    [JsonPropertyName("id")]
-    public virtual required TId Id { get; init; }
+    public ResponseJsonStatus Status { get; init; }
+
+    public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
+    {
+        return base.GetDebuggerDisplayBuilder(Builder).Status.Add((object)Status);
+    }
 }
 
 /// <summary>
-/// Envelope holding a status string and a data payload that may be absent.
+/// Adds the typed payload, which stays default when the response has no data.
 /// </summary>
-public record ResponseJson<TData>
+public record ResponseJson<T> : ResponseJson
 {
-    [JsonPropertyName("status")]
-    public required string Status { get; init; }
-
-    [JsonPropertyName("data")]
-    public virtual required TData? Data { get; init; }
-}
-
-public record ItemResponseJson<TData> : ResponseJson<TData>;
-
-/// <summary>
-/// List data is nullable, so a response without data deserializes instead of failing.
-/// </summary>
-public record ListResponseJson<TData> : ResponseJson<ImmutableArray<TData>?>
-{
-    [JsonPropertyName("pagination")]
-    public required PaginationJson Pagination { get; init; }
+    public T Data { get; init; }
 }
 
 /// <summary>

@@ -1,4 +1,4 @@
-using MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource;
+using static MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes.ImageSource;
 using SixLabors.ImageSharp;
 using ns = SixLabors.ImageSharp;
 using ns2 = SixLabors.ImageSharp.Formats.Bmp;

@@ -1,6 +1,6 @@
-using System.StringExtensions;
+using static System.StringExtensions;
 using UniversalMigrator.Extract.Juris.Legacy;
-using UniversalMigrator.Application;
+
 using UniversalMigrator.Storage;
 using UniversalMigrator.Agents;
 

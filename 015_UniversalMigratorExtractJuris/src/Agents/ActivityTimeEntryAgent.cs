@@ -1,7 +1,7 @@
-using System.DateTimeExtensions;
-using System.StringExtensions;
+using static System.DateTimeExtensions;
+using static System.StringExtensions;
 using UniversalMigrator.Extract.Juris.Legacy;
-using UniversalMigrator.Application;
+
 using UniversalMigrator.Storage;
 using UniversalMigrator.Agents;
 

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 namespace UniversalMigrator.Extract.Juris.Agents;
 
 using Pks = MigrationDbContextTables;
-using Extractor = JurisExtractor;
+
 
 internal class MatterAgent : Agent<Matter, Include_Any>
 {

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 namespace UniversalMigrator.Extract.Juris.Agents;
 
 using Pks = MigrationDbContextTables;
-using Extractor = JurisExtractor;
+
 
 internal class MatterNoteAgent : Agent<MatterNote, Include_Any>
 {

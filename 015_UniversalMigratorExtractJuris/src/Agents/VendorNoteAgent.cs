@@ -1,9 +1,9 @@
 namespace UniversalMigrator.Extract.Juris.Agents;
 
-using Universal;
-using Universal.Frames;
-using Universal.Members;
-using Universal.Mapping;
+
+
+
+
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Juris.Legacy;
 using UniversalMigrator.Storage;

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
-using UniversalMigrator.TypeGraph;
-using UniversalMigrator.TypeGraph.Xml;
+
+
 
 namespace UniversalMigrator.Extract.Juris.Legacy
 {

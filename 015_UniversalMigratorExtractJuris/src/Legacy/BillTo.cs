@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
-using UniversalMigrator.TypeGraph;
-using UniversalMigrator.TypeGraph.Xml;
+
+
 
 namespace UniversalMigrator.Extract.Juris.Legacy
 {

@@ -1,6 +1,6 @@
 using System;
-using UniversalMigrator.Extract.Juris.Builders;
-using UniversalMigrator.Storage.Builders;
+
+
 namespace UniversalMigrator.Extract.Juris.Legacy
 {
     /// <summary>

@@ -3,6 +3,7 @@ using System.Threading;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
+using UniversalMigrator.Extract.EvlaVel.Legacy;
 
 namespace UniversalMigrator.Extract.EvlaVel.Agents;
 

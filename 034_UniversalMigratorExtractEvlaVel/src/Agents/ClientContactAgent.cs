@@ -1,5 +1,4 @@
 using UniversalMigrator.Agents;
-using UniversalMigrator.Contracts;
 using UniversalMigrator.Extract.EvlaVel.Legacy;
 using UniversalMigrator.Storage;
 using AddressPackets = UniversalMigrator.Storage.AddressPackets;

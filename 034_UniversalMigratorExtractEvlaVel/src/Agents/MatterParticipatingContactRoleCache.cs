@@ -2,7 +2,6 @@
 
 using System.Collections.Concurrent;
 using UniversalMigrator.Extract.EvlaVel.Legacy;
-using UniversalMigrator.Identities;
 using UniversalMigrator.Storage;
 
 #endregion

@@ -1,4 +1,3 @@
-using IdentityMap;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading;

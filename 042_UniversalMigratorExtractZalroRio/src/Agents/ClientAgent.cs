@@ -2,7 +2,7 @@ using System.Collections.Immutable;
 using UniversalMigrator.Agents;
 using static UniversalMigrator.Agents.FlagOptions;
 using UniversalMigrator.Extract.ZalroRio.Legacy;
-using UniversalMigrator.Extract.ZalroRio.Models;
+
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.ZalroRio.Agents;

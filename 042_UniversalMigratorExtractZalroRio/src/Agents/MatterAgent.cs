@@ -9,15 +9,15 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Data;
 using UniversalMigrator.Data.Tables;
 using UniversalMigrator.Storage;
-using Language = UniversalMigrator.Data.Language;
 
-using Context = Legacy.Context;
-using T_FIRM = Legacy.FIRM;
+
+
+
 using T_MATTER = Legacy.Matter;
-using T_CONTACT = Legacy.Contact;
-using T_USER = Legacy.User_User;
-using T_CUSTOM_VALUE_DEFINITION = Legacy.CustomValueDefinition;
-using T_RELATEDCLIENTSINRELATIONSHIP = Legacy.vRelatedClientsInRelationship;
+
+
+
+
 
 /// <summary>
 /// Turns one legacy case row into migration frames for the case, its participants, notes, custom

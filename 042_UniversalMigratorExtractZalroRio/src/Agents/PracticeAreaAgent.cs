@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UniversalMigrator;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Extract.ZalroRio.Legacy;
-using UniversalMigrator.Extract.ZalroRio.Parent;
+
 using UniversalMigrator.Extract.ZalroRio;
 using UniversalMigrator.Extract;
 using UniversalMigrator.Agents;

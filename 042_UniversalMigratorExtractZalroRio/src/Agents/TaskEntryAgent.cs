@@ -2,7 +2,7 @@ using UniversalMigrator.Extract.ZalroRio.Legacy;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Data;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Variations;
+
 using System.Collections.Immutable;
 using System.Security.Principal;
 using System.Collections.Concurrent;

@@ -1,5 +1,5 @@
 using UniversalMigrator.Storage.Legacy;
-using UniversalMigrator.Extract.ZalroRio.Legacy.Metadata;
+
 
 namespace UniversalMigrator.Extract.ZalroRio.Legacy;
 

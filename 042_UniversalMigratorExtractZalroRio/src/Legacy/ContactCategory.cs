@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 using System.Runtime.InteropServices;
-using UniversalMigrator.Extract.ZalroRio.Legacy.Metadata;
+
 using UniversalMigrator.Storage.Legacy;
 
 namespace UniversalMigrator.Extract.ZalroRio.Legacy;

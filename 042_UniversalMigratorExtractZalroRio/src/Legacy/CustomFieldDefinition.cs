@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Runtime.InteropServices;
 using UniversalMigrator.Storage.Legacy;
-using UniversalMigrator.Extract.ZalroRio.Legacy.Metadata;
+
 
 namespace UniversalMigrator.Extract.ZalroRio.Legacy;
 

@@ -1,4 +1,4 @@
-using UniversalMigrator.Extract.ZalroRio.Legacy.Metadata;
+
 using UniversalMigrator.Storage.Legacy;
 
 namespace UniversalMigrator.Extract.ZalroRio.Legacy;

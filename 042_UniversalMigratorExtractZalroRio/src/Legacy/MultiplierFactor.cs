@@ -1,9 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
-using Framework.Caching;
+
 using Framework.Data;
 using UniversalMigrator.Data;
-using Framework.Licensing;
+
 using System.Collections.Immutable;
 
 #nullable enable

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
-using Framework.Caching;
+
 using Framework.Data;
 using UniversalMigrator.Data;
-using Framework.Licensing;
+
 using System.Collections.Immutable;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;

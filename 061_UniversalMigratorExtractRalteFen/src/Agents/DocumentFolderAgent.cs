@@ -3,7 +3,7 @@ using UniversalMigrator.Extract.RalteFen.Legacy;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.RalteFen.Agents;
-using static MigratorF.Functions;
+
 
 /// <summary>
 /// Turns one legacy document folder into storage records: the folder itself, one value per custom

@@ -3,7 +3,7 @@ using UniversalMigrator.Extract.RalteFen.Legacy;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.RalteFen.Agents;
-using static MigratorF.Functions;
+
 
 /// <summary>
 /// Turns a stored folder-tag link into a tag relation record that points at a document folder.

@@ -1,6 +1,6 @@
 using UniversalMigrator.Storage;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Caches;
+
 using UniversalMigrator.Extract.RalteFen;
 using UniversalMigrator.Extract.RalteFen.Legacy;
 

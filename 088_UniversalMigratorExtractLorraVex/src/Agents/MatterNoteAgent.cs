@@ -2,8 +2,6 @@ using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using System.Runtime.CompilerServices;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Memory;
-using UniversalMigrator.Common.MigrationSeed;
 using UniversalMigrator.Extract.LorraVex.Legacy;
 using UniversalMigrator.Storage;
 

@@ -1,6 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using UniversalMigrator.Storage.Legacy;
-using LegacyExtensions = UniversalMigrator.Storage.Legacy.Extensions;
+
 using System.Collections.Immutable;
 
 

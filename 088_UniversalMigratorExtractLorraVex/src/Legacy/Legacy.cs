@@ -8,32 +8,12 @@ namespace UniversalMigrator.Extract.LorraVex.Legacy;
 /// subclasses can chain to it the same way.
 /// </summary>
 public abstract record CoreRecord
-	: UniversalMigrator.LegacyRecord
+	: LegacyRecord
 {
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder builder)
 	{
 		return base.GetDebuggerDisplayBuilder(builder);
 	}
-}
-
-/// <summary>
-/// Audit columns shared by every view read here. They are marked JsonIgnore, so they are left out
-/// of the serialized record and live only on the object.
-/// </summary>
-public abstract record AuditRecord
-	: CoreRecord
-{
-	[JsonIgnore]
-	public DateTimeOffset Created_At { get; init; }
-
-	[JsonIgnore]
-	public required string Created_By_StaffId { get; init; }
-
-	[JsonIgnore]
-	public DateTimeOffset Updated_At { get; init; }
-
-	[JsonIgnore]
-	public required string Updated_By_StaffId { get; init; }
 }
 
 internal record Office : AuditRecord

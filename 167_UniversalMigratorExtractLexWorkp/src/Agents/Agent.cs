@@ -40,7 +40,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 	/// </summary>
 	protected static PacketStatus GetStatus(long? IsDeleted)
 	{
-		var Result = PacketStatus.None;
+		var Result = PacketStatus.Active;
 		if (IsDeleted > 0)
 		{
 			Result = PacketStatus.Deleted;
@@ -54,8 +54,8 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 	/// </summary>
 	protected static PacketStatus GetStatus(RecordStatus Status, long? IsDeleted = default)
 	{
-		var Result = PacketStatus.None;
-		if (Status == RecordStatus.Closed)
+		var Result = PacketStatus.Active;
+		if (Status == RecordStatus.Inactive)
 		{
 			Result = PacketStatus.Closed;
 		}
@@ -71,7 +71,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 	/// </summary>
 	protected static PacketStatus GetStatus(DateTimeOffset? DateClosed, long? IsDeleted = default)
 	{
-		var Result = PacketStatus.None;
+		var Result = PacketStatus.Active;
 		if (DateClosed != null)
 		{
 			Result = PacketStatus.Closed;
@@ -91,7 +91,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 
 	protected static string GetContactTagId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(ContactTagPacket), Id);
+		var Result = Frame.PrefixId("ContactTagPacket", Id);
 		return Result;
 	}
 
@@ -103,37 +103,37 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 
 	protected static string GetOfficeId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(Office), Id);
+		var Result = Frame.PrefixId("Office", Id);
 		return Result;
 	}
 
 	protected static string GetNoteId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(Note), Id);
+		var Result = Frame.PrefixId("Note", Id);
 		return Result;
 	}
 
 	protected static string GetEmailId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(Email), Id);
+		var Result = Frame.PrefixId("Email", Id);
 		return Result;
 	}
 
 	protected static string GetDocumentTagId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(DocumentTag), Id);
+		var Result = Frame.PrefixId("DocumentTag", Id);
 		return Result;
 	}
 
 	protected static string GetMatterTypeId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(MatterType), Id);
+		var Result = Frame.PrefixId("MatterType", Id);
 		return Result;
 	}
 
 	protected static string GetMatterId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(Matter), Id);
+		var Result = Frame.PrefixId("Matter", Id);
 		return Result;
 	}
 
@@ -145,31 +145,31 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 
 	protected static string GetDocumentId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(Document), Id);
+		var Result = Frame.PrefixId("Document", Id);
 		return Result;
 	}
 
 	protected static string GetDocumentVersionId(string Id)
 	{
-		var Result = Frame.PrefixId(nameof(DocumentVersionPacket), Id);
+		var Result = Frame.PrefixId("DocumentVersionPacket", Id);
 		return Result;
 	}
 
 	protected static string GetDocumentTypeId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(DocumentType), Id);
+		var Result = Frame.PrefixId("DocumentType", Id);
 		return Result;
 	}
 
 	protected static string GetDocumentStatusId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(DocumentStatus), Id);
+		var Result = Frame.PrefixId("DocumentStatus", Id);
 		return Result;
 	}
 
 	protected static string GetUserId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(User), Id);
+		var Result = Frame.PrefixId("User", Id);
 		return Result;
 	}
 
@@ -180,7 +180,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 	protected static string GetUserId_FromName(string? UserName, GroupUserCache_ByName Users)
 	{
 		var Result = UserName ?? string.Empty;
-		var User = Users.ByIds.TryGetValue(UserName, null).FirstOrDefault();
+		var User = Users.ByIds.TryGetValue(UserName).FirstOrDefault();
 		if (User != null)
 		{
 			Result = GetUserId(User.Id);
@@ -195,7 +195,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 	protected static string GetUserId_FromSub(string? Sub, GroupUserCache_BySub Users)
 	{
 		var Result = Sub ?? string.Empty;
-		var User = Users.ByIds.TryGetValue(Sub, null).FirstOrDefault();
+		var User = Users.ByIds.TryGetValue(Sub).FirstOrDefault();
 		if (User != null)
 		{
 			Result = GetUserId(User.Id);
@@ -205,7 +205,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 
 	protected static string GetGroupId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(Group), Id);
+		var Result = Frame.PrefixId("Group", Id);
 		return Result;
 	}
 
@@ -218,14 +218,14 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 		var Result = string.Empty;
 		if (GroupId != null && UserSub.IsNotBlank())
 		{
-			Result = Frame.PrefixId(nameof(GroupMember), $"{GroupId}", UserSub);
+			Result = Frame.PrefixId("GroupMember", $"{GroupId}", UserSub);
 		}
 		return Result;
 	}
 
 	protected static string GetContactId(long? Id)
 	{
-		var Result = Frame.PrefixId(nameof(Contact), Id);
+		var Result = Frame.PrefixId("Contact", Id);
 		return Result;
 	}
 

@@ -25,14 +25,14 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 		string contactId = GetContactId(Input.Id);
 		string contactMigrationTableName = MigrationDbContextTables.ContactPacket;
 
-		if (Include_Contact)
+		if (Include_Contact.IsEnabled())
 		{
 			// Splits the display name into kind and name parts; the full name is kept unchanged
 			// alongside them.
 			ContactPacket.ParseName(Input.ClientName, out ContactPacketKind kind, out string prefix, out string firstName, out string middleName, out string lastName, out string suffix);
 
 			{
-				Frame<ContactPacket> add = new()
+				Frame<ContactPacket> add = new Frame<ContactPacket>()
 				{
 					Original =
 					{
@@ -62,7 +62,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 
 		// Existing comment aside, attorney ids are deduplicated through a set so a repeated
 		// attorney yields one link, and a null list yields none.
-		if (Include_ContactRelatedUser)
+		if (Include_ContactRelatedUser.IsEnabled())
 		{
 			// Create supervising attorneys relationship
 			// The "PrimaryAttorneys" internal name is mapped to "SupervisingAttorneys" semantic field with strong typed contact/system user ID fields
@@ -71,7 +71,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 			{
 				// The link id combines contact id and user id, so it stays stable and unique per
 				// pair.
-				Frame<ContactRelatedEntityPacket> add = new()
+				Frame<ContactRelatedEntityPacket> add = new Frame<ContactRelatedEntityPacket>()
 				{
 					Original =
 					{
@@ -97,12 +97,12 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
 			}
 		}
 
-		if (Include_ContactCategoryParticipatingContact)
+		if (Include_ContactCategoryParticipatingContact.IsEnabled())
 		{
 			// Tag ids are deduplicated the same way; a null tag list emits no memberships.
 			foreach (long tagId in Input.Tags.EmptyIfNull().Select(x => x.Id).ToHashSet())
 			{
-				Frame<ContactCategoryParticipatingEntityPacket> add = new()
+				Frame<ContactCategoryParticipatingEntityPacket> add = new Frame<ContactCategoryParticipatingEntityPacket>()
 				{
 					Original =
 					{

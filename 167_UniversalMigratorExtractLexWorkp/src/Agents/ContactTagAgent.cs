@@ -21,10 +21,10 @@ internal class ContactTagAgent : Agent<ContactTagJson, Include_Any>
 		// category.
 		string tagId = GetContactTagId(Input.Id);
 
-		if (Include_ContactCategory)
+		if (Include_ContactCategory.IsEnabled())
 		{
 			{
-				Frame<ContactCategoryPacket> add = new()
+				Frame<ContactCategoryPacket> add = new Frame<ContactCategoryPacket>()
 				{
 					Original =
 					{

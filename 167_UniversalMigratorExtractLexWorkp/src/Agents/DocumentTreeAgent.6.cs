@@ -5,7 +5,7 @@ using UniversalMigrator.Data;
 using UniversalMigrator.Connectivity.LexWorkplace;
 using UniversalMigrator.Connectivity.LexWorkplace.Endpoints;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.VirtualRecords.Matter;
+using static UniversalMigrator.Storage.VirtualRecords.Matter;
 namespace UniversalMigrator.Extract.LexWorkplace.Agents;
 
 internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_Any>

@@ -11,7 +11,7 @@ internal partial class DocumentTreeAgent
 {
 	#region Methods
 	/// <inheritdoc />
-	public override async IAsyncEnumerable<DocumentTreeContext> GetExecuteAsync(CancellationToken Token = default)
+	protected override async IAsyncEnumerable<DocumentTreeContext> GetItemsAsync([EnumeratorCancellation] CancellationToken Token = default)
 	{
 		// Without a default client nothing can be fetched, so the walk yields no items at all
 		// rather than throwing.
@@ -43,8 +43,8 @@ internal partial class DocumentTreeAgent
 		// sees.
 		ConcurrentStack<IAsyncEnumerable<DocumentTreeContext>> ExecuteAgent = new ConcurrentStack<IAsyncEnumerable<DocumentTreeContext>>
 		{
-			ExtractFirmFolderAsync(DocumentTreeContext, ApiClient, Token),
-			ExtractMattersAsync(DocumentTreeContext, ApiClient, Matters, Token)
+			CreateAsync(DocumentTreeContext, ApiClient, Token),
+			ExtractMatterAsync(DocumentTreeContext, Matters)
 		};
 
 		// The outer loop re-drains the stack, because branches added while one merged pass is
@@ -65,21 +65,21 @@ internal partial class DocumentTreeAgent
 					// One matter fans out into three independent branches, for documents, notes
 					// and e-mail folders, each starting from this matter's context.
 					case MatterJson MatterJson:
-						ExecuteAgent.Add(ExtractDocumentItemsAsync(DocumentTreeContextAgent, ApiClient, MatterJson, Token));
+						ExecuteAgent.Add(ExtractMatterDocumentTreeAsync(DocumentTreeContextAgent, ApiClient, MatterJson, Token));
 						ExecuteAgent.Add(ExtractNoteItemsAsync(DocumentTreeContextAgent, ApiClient, MatterJson, Token));
-						ExecuteAgent.Add(ExtractEmailItemsAsync(DocumentTreeContextAgent, ApiClient, MatterJson, Token));
+						ExecuteAgent.Add(CreateAsync(DocumentTreeContextAgent, ApiClient, MatterJson, Token));
 						break;
 					case global::UniversalMigrator.Connectivity.LexWorkplace.Endpoints.DocumentFolderJson DocumentFolderJson:
-						ExecuteAgent.Add(ExtractDocumentFolderAsync(DocumentTreeContextAgent, ApiClient, DocumentFolderJson, Token));
+						ExecuteAgent.Add(ReadAllAsync(DocumentTreeContextAgent, ApiClient, DocumentFolderJson, Token));
 						break;
 					case global::UniversalMigrator.Connectivity.LexWorkplace.Endpoints.NoteFolderJson NoteFolderJson:
-						ExecuteAgent.Add(ExtractNoteFolderAsync(DocumentTreeContextAgent, ApiClient, NoteFolderJson, Token));
+						ExecuteAgent.Add(ExtractDocumentTreeAsync(DocumentTreeContextAgent, ApiClient, NoteFolderJson, Token));
 						break;
 					case global::UniversalMigrator.Connectivity.LexWorkplace.Endpoints.EmailFolderJson EmailFolderJson:
-						ExecuteAgent.Add(ExtractEmailFolderAsync(DocumentTreeContextAgent, ApiClient, EmailFolderJson, Token));
+						ExecuteAgent.Add(ExtractDocumentTreeGroupAsync(DocumentTreeContextAgent, ApiClient, EmailFolderJson, Token));
 						break;
 					case global::UniversalMigrator.Connectivity.LexWorkplace.Endpoints.DocumentFileJson DocumentFileJson:
-						ExecuteAgent.Add(ExtractDocumentVersionsAsync(DocumentTreeContextAgent, ApiClient, DocumentFileJson, Token));
+						ExecuteAgent.Add(ExtractDocumentFileVersionsAsync(DocumentTreeContextAgent, ApiClient, DocumentFileJson, Token));
 						break;
 					// Versions, note entries and e-mails are leaves, so no further branch is
 					// queued for them.

@@ -26,7 +26,7 @@ namespace UniversalMigrator.Extract.LexWorkplace.Agents
                 // field means adding a tuple here, and each gets its own packet.
                 foreach (var (Status, Name, Value) in new[]
                 {
-                    (PacketStatus.Added, CustomFieldDefinitionPacketNames.Clio_Id, CustomFieldValuePacket.StringValue(Input.Matter?.FirstOrDefault()?.ClioMatterId)),
+                    (PacketStatus.Active, CustomFieldDefinitionPacketNames.Clio_Id, CustomFieldValuePacket.StringValue(Input.Matter?.FirstOrDefault()?.ClioMatterId)),
                 })
                 {
                     // CreateIfValid lets a frame that fails validation be left out, unlike the

@@ -2,7 +2,7 @@
 
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.VirtualRecords;
+using static UniversalMigrator.Storage.VirtualRecords;
 
 namespace UniversalMigrator.Extract.LexWorkplace.Agents;
 
@@ -39,12 +39,12 @@ internal class StaticDataAgent : Agent<object, Include_Any> {
 			string Name,
 			string Kind
 		)[] customFields = [
-			(MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Custom_ReferenceCode, PacketStatus.New, CustomFieldDefinitionPacketNames.Custom_ReferenceCode, CustomFieldDefinitionPacketKind.TextLine),
-			(MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Clio_Id, PacketStatus.ReadOnly, CustomFieldDefinitionPacketNames.Clio_Id, CustomFieldDefinitionPacketKind.TextLine),
-			(MigrationDbContextTables.DocumentFilePacket, CustomFieldDefinitionPacketNames.Custom_Status, PacketStatus.New, CustomFieldDefinitionPacketNames.Custom_Status, MigrationDbContextTables.CustomFieldPresetPacket),
-			(MigrationDbContextTables.DocumentFilePacket, CustomFieldDefinitionPacketNames.Email_From, PacketStatus.New, CustomFieldDefinitionPacketNames.Email_From, CustomFieldDefinitionPacketKind.TextLine),
-			(MigrationDbContextTables.DocumentFilePacket, CustomFieldDefinitionPacketNames.Email_To, PacketStatus.New, CustomFieldDefinitionPacketNames.Email_To, CustomFieldDefinitionPacketKind.TextLine),
-			(MigrationDbContextTables.DocumentFilePacket, CustomFieldDefinitionPacketNames.Email_Subject, PacketStatus.New, CustomFieldDefinitionPacketNames.Email_Subject, CustomFieldDefinitionPacketKind.TextLine)
+			(MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Custom_ReferenceCode, PacketStatus.Active, CustomFieldDefinitionPacketNames.Custom_ReferenceCode, CustomFieldDefinitionPacketKind.TextLine),
+			(MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Clio_Id, PacketStatus.Active, CustomFieldDefinitionPacketNames.Clio_Id, CustomFieldDefinitionPacketKind.TextLine),
+			(MigrationDbContextTables.DocumentFilePacket, CustomFieldDefinitionPacketNames.Custom_Status, PacketStatus.Active, CustomFieldDefinitionPacketNames.Custom_Status, MigrationDbContextTables.CustomFieldPresetPacket),
+			(MigrationDbContextTables.DocumentFilePacket, CustomFieldDefinitionPacketNames.Email_From, PacketStatus.Active, CustomFieldDefinitionPacketNames.Email_From, CustomFieldDefinitionPacketKind.TextLine),
+			(MigrationDbContextTables.DocumentFilePacket, CustomFieldDefinitionPacketNames.Email_To, PacketStatus.Active, CustomFieldDefinitionPacketNames.Email_To, CustomFieldDefinitionPacketKind.TextLine),
+			(MigrationDbContextTables.DocumentFilePacket, CustomFieldDefinitionPacketNames.Email_Subject, PacketStatus.Active, CustomFieldDefinitionPacketNames.Email_Subject, CustomFieldDefinitionPacketKind.TextLine)
 			];
 		foreach ((string customFieldDefinitionTypeName, string staticDataId, PacketStatus status, string name, string kind) in customFields)
 			if (Include_MatterCustomFieldDefinition.Includes_Parent(customFieldDefinitionTypeName) || Include_DocumentFileCustomFieldDefinition.Includes_Parent(customFieldDefinitionTypeName)) {

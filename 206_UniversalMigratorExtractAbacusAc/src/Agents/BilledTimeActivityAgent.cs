@@ -13,9 +13,7 @@ namespace UniversalMigrator.Extract.AbacusAccounting.Agents
     using global::System.Threading.Tasks;
     using global::UniversalMigrator;
     using global::UniversalMigrator.Agents;
-    using global::UniversalMigrator.CommandLine;
     using global::UniversalMigrator.Common;
-    using global::UniversalMigrator.Common.Converters;
     using global::UniversalMigrator.Data;
     using global::UniversalMigrator.Data.Models;
     using global::UniversalMigrator.Data.Tables;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UniversalMigrator;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.AbacusAccounting.Legacy;
-using UniversalMigrator.Extract.AbacusAccounting.Queries;
 using UniversalMigrator.Storage;
 
 /// <summary>

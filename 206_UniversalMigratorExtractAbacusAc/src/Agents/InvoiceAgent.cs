@@ -5,7 +5,6 @@ using System.Threading;
 using UniversalMigrator;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.AbacusAccounting.Legacy;
-using UniversalMigrator.Extract.AbacusAccounting.Queries;
 using UniversalMigrator.Storage;
 
 /// <summary>

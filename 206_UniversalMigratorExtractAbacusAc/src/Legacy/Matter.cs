@@ -1,3 +1,6 @@
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
+
 namespace UniversalMigrator.Extract.AbacusAccounting.Legacy;
 
 /// <summary>

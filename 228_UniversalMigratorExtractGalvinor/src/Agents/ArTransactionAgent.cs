@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using UniversalMigrator.Extract.Galvinor.Legacy;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Logical;
 
 namespace UniversalMigrator.Extract.Galvinor.Agents
 {

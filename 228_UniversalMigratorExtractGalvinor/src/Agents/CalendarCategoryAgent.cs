@@ -2,7 +2,6 @@ using System.Linq;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Galvinor.Legacy;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Logical;
 using System.Collections.Generic;
 using System.Threading;
 

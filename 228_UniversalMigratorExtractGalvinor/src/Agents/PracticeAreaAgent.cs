@@ -1,10 +1,7 @@
-using Framework.Architecture;
 using UniversalMigrator;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Galvinor;
-using UniversalMigrator.Interfaces;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.Extensions;
 
 namespace UniversalMigrator.Extract.Galvinor.Agents;
 

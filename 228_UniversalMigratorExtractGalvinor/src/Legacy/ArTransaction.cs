@@ -2,7 +2,6 @@
 using System.Runtime.CompilerServices;
 using System.Text;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.DataReaders;
 using UniversalMigrator.Storage.Legacy;
 
 namespace UniversalMigrator.Extract.Galvinor.Legacy;

@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Runtime.CompilerServices;
 
-namespace EvleNix.Connectivity.Tallerel;
+namespace UniversalMigrator.Connectivity.Tallerel;
 
 /// <summary>Tallerel CalendarEntry API endpoint.</summary>
 /// <seealso cref="UriPaths.Connectivity_Tallerel.CalendarEntry"/>

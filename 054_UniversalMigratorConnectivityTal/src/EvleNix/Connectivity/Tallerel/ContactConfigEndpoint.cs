@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Tallerel;
+namespace UniversalMigrator.Connectivity.Tallerel;
 
 /// <summary>Configuration methods.</summary>
 /// <seealso cref="UriPaths.Connectivity_Tallerel.ContactConfig"/>

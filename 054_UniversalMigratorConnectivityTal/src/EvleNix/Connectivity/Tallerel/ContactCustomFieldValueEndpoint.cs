@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Tallerel;
+namespace UniversalMigrator.Connectivity.Tallerel;
 
 /// <summary>Contact's tab-based custom field value methods.</summary>
 /// <seealso cref="UriPaths.Connectivity_Tallerel.ContactCustomFieldValues"/>

@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.Tallerel;
+namespace UniversalMigrator.Connectivity.Tallerel;
 
 public record ContactReportItemJson : JsonRecord, IHasId<long> {
   public required long ContactId { get; init; }

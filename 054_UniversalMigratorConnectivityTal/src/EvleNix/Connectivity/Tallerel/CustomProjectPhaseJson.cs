@@ -1,6 +1,6 @@
 using System.Text;
 
-namespace EvleNix.Connectivity.Tallerel;
+namespace UniversalMigrator.Connectivity.Tallerel;
 
 /// <summary>
 /// One phase of a project type; SortOrder sets its position among the phases.

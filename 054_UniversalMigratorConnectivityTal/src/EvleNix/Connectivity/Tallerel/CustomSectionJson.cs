@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Text;
 
-namespace EvleNix.Connectivity.Tallerel;
+namespace UniversalMigrator.Connectivity.Tallerel;
 
 /// <summary>
 /// Section of a project type with its custom field definitions; the base record supplies the key

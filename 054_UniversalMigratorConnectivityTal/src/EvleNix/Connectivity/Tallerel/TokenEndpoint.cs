@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Tallerel;
+namespace UniversalMigrator.Connectivity.Tallerel;
 
 public class TokenEndpoint : Endpoint
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.LeanLaw
+namespace UniversalMigrator.Connectivity.LeanLaw
 {
 	/// <summary>
 	/// One activity record with its references to account, client, matter and invoice held as

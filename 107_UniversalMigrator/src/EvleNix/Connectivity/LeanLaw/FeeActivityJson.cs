@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.LeanLaw
+namespace UniversalMigrator.Connectivity.LeanLaw
 {
 	/// <summary>
 	/// A fee activity record. Unlike an expense it has no client reference, and its printing and

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.LeanLaw
+namespace UniversalMigrator.Connectivity.LeanLaw
 {
 	/// <summary>
 	/// A template for fee activities. Here the date is nullable, so a template can leave it unset,

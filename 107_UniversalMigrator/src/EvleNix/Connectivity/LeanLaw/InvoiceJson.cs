@@ -4,7 +4,7 @@ using System.Collections.Immutable;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.LeanLaw
+namespace UniversalMigrator.Connectivity.LeanLaw
 {
 	/// <summary>
 	/// Invoice header record. It carries a single matter and client, an optional list of matters,

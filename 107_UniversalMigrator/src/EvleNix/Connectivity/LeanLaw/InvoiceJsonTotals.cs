@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.LeanLaw
+namespace UniversalMigrator.Connectivity.LeanLaw
 {
 	/// <summary>
 	/// Totals record built on JsonRecord rather than JsonBase. It holds the amount and the billed

@@ -5,7 +5,7 @@ using System.Text.Json;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
-using UriBuilder.Fluent;
+using UriBuilderFluent;
 using UniversalMigrator;
 
 /// <summary>

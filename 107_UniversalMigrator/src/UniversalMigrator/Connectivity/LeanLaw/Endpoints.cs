@@ -13,7 +13,7 @@ public class ContactEndpoint
 		var Response2 = await ListAsync(false, Token).DefaultAwait();
 		// Ordering by Id keeps the result the same from run to run, whatever order the two calls
 		// return.
-		return EnumerableHelpers.SelectMany<ContactSummaryJson>([Response1, Response2]).DistinctBy(x => x.Id).OrderBy(x => x.Id).ToImmutableArray();
+		return EnumerableExtensions.SelectMany<ContactSummaryJson>([Response1, Response2]).DistinctBy(x => x.Id).OrderBy(x => x.Id).ToImmutableArray();
 	}
 	
 	public Task<ImmutableArray<ContactSummaryJson>> ListAsync(bool Orphan, CancellationToken Token)

@@ -5,7 +5,6 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Web;
 using UriBuilderFluent;
-using static UniversalMigrator.Connectivity.LeanLaw.JsonHelper;
 
 
 namespace UniversalMigrator.Connectivity.LeanLaw;

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.NordVpn;
+namespace UniversalMigrator.Connectivity.NordVpn;
 
 /// <summary>Represents a single item in the connection history.</summary>
 public record HistoryEntry : DisplayRecord {

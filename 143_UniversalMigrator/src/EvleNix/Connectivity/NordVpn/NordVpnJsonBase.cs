@@ -3,7 +3,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Text.Json;
 using Nito.AsyncEx;
 
-namespace EvleNix.Connectivity.NordVpn;
+namespace UniversalMigrator.Connectivity.NordVpn;
 
 /// <summary>
 /// A server technology entry whose metadata list may be absent altogether.

@@ -5,7 +5,7 @@ using System.Net;
 using System.Text.RegularExpressions;
 using Nito.AsyncEx;
 
-namespace EvleNix.Connectivity.NordVpn;
+namespace UniversalMigrator.Connectivity.NordVpn;
 
 public record ServiceJson : JsonBase
 {

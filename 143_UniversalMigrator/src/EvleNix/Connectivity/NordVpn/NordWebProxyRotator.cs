@@ -5,18 +5,18 @@ using System.Numerics;
 using System.Runtime.CompilerServices;
 using Nito.AsyncEx;
 using UriBuilder.Fluent;
-using EvleNix.Connectivity.NordVpn.Connectivity;
-using EvleNix.Connectivity.NordVpn.Invariant;
-using EvleNix.Connectivity.NordVpn.Invariant.Service;
-using EvleNix.Connectivity.NordVpn.Invariant.Service.Attribute;
-using EvleNix.Connectivity.NordVpn.Invariant.Service.Connectivity;
-using EvleNix.Connectivity.NordVpn.Invariant.Service.HardwareSpecifications;
-using EvleNix.Connectivity.NordVpn.Invariant.Service.Location;
-using EvleNix.Connectivity.NordVpn.Invariant.Service.Technology;
-using EvleNix.Connectivity.NordVpn.Service;
-using static EvleNix.Connectivity.NordVpn.Connectivity.OrderByHandle;
+using UniversalMigrator.Connectivity.NordVpn.Connectivity;
+using UniversalMigrator.Connectivity.NordVpn.Invariant;
+using UniversalMigrator.Connectivity.NordVpn.Invariant.Service;
+using UniversalMigrator.Connectivity.NordVpn.Invariant.Service.Attribute;
+using UniversalMigrator.Connectivity.NordVpn.Invariant.Service.Connectivity;
+using UniversalMigrator.Connectivity.NordVpn.Invariant.Service.HardwareSpecifications;
+using UniversalMigrator.Connectivity.NordVpn.Invariant.Service.Location;
+using UniversalMigrator.Connectivity.NordVpn.Invariant.Service.Technology;
+using UniversalMigrator.Connectivity.NordVpn.Service;
+using static UniversalMigrator.Connectivity.NordVpn.Connectivity.OrderByHandle;
 
-namespace EvleNix.Connectivity.NordVpn
+namespace UniversalMigrator.Connectivity.NordVpn
 {
     public class NordWebProxyRotator
     {

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.NordVpn;
+namespace UniversalMigrator.Connectivity.NordVpn;
 
 /// <summary>Represents the options used to determine the specific recurring interval between the cancellations of a <see cref="CancellationTokenSource"/>.</summary>
 /// <seealso cref="ToString"/>

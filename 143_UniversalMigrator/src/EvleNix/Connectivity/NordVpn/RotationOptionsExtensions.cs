@@ -1,6 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 
-namespace EvleNix.Connectivity.NordVpn;
+namespace UniversalMigrator.Connectivity.NordVpn;
 
 /// <summary>Represents the extensions related to <see cref="RotationOptions"/>.</summary>
 public static class RotationOptionsExtensions {

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.NordVpn;
+namespace UniversalMigrator.Connectivity.NordVpn;
 
 using System.Collections.Immutable;
 

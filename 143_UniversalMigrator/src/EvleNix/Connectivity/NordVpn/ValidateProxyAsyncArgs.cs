@@ -1,6 +1,6 @@
 using System.Net;
 
-namespace EvleNix.Connectivity.NordVpn;
+namespace UniversalMigrator.Connectivity.NordVpn;
 
 /// <summary>Encapsulates all the arguments related to a check that verifies a <see cref="Shard"/> satisfies all the requirements of a given <see cref="IWebProxy"/>.</summary>
 public record ValidateProxyAsyncArgs() : DisplayRecord {

@@ -1,6 +1,6 @@
 using System;
 
-namespace EvleNix.Connectivity.SimpleLaw;
+namespace UniversalMigrator.Connectivity.SimpleLaw;
 
 /// <summary>
 /// Holds one application's registration with a shard; Key, Secret and RedirectUri feed the sign-in

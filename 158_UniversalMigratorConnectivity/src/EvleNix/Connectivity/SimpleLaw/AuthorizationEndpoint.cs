@@ -5,7 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Store = SimpleLaw.Externally.API;
 
-namespace EvleNix.Connectivity.SimpleLaw;
+namespace UniversalMigrator.Connectivity.SimpleLaw;
 
 public static class AuthorizationEndpoint
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace EvleNix.Connectivity.SimpleLaw;
+namespace UniversalMigrator.Connectivity.SimpleLaw;
 
 /// <summary>
 /// Form fields for the token exchange; set Code for an authorization code grant or Refresh_Token

@@ -1,6 +1,6 @@
 using System;
 
-namespace EvleNix.Connectivity.SimpleLaw;
+namespace UniversalMigrator.Connectivity.SimpleLaw;
 
 /// <summary>
 /// Token exchange result; field names follow the service's snake-case JSON.

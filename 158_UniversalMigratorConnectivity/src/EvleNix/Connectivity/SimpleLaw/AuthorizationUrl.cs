@@ -2,7 +2,7 @@ using System;
 using System.Net;
 using Store = SimpleLaw.Externally.API;
 
-namespace EvleNix.Connectivity.SimpleLaw;
+namespace UniversalMigrator.Connectivity.SimpleLaw;
 
 public static class AuthorizationUrl
 {

@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.SimpleLaw;
+namespace UniversalMigrator.Connectivity.SimpleLaw;
 
 /// <summary>
 /// Single shared serializer so every endpoint parses with the same options.

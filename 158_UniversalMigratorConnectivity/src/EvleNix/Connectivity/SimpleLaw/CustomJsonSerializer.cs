@@ -1,7 +1,7 @@
 using System.Text.Json;
 using static System.Text.Json.Converters;
 
-namespace EvleNix.Connectivity.SimpleLaw;
+namespace UniversalMigrator.Connectivity.SimpleLaw;
 
 internal class CustomJsonSerializer : StaticJsonSerializer<CustomJsonSerializer>
 {

@@ -6,7 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Store = simplelaw.API.Model;
 
-namespace EvleNix.Connectivity.SimpleLaw;
+namespace UniversalMigrator.Connectivity.SimpleLaw;
 
 /// <summary>
 /// Subclasses give their resource path; it is combined with RootFragment into an absolute URI

@@ -8,10 +8,10 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 
-using EvleNix.Connectivity.FirmCentral.Calendar;
-using EvleNix.Connectivity.FirmCentral.Calendar.Events;
+using UniversalMigrator.Connectivity.FirmCentral.Calendar;
+using UniversalMigrator.Connectivity.FirmCentral.Calendar.Events;
 
-namespace EvleNix.Connectivity.FirmCentral {
+namespace UniversalMigrator.Connectivity.FirmCentral {
   public class CalendarEntryEndpoint : Endpoint {
     public async Task<ImmutableArray<CalendarEntryFilterJson>> GetFiltersAsync( CancellationToken Token = default ) {
       // Returns an empty array when the response is null or carries no filters, so callers never

@@ -6,11 +6,11 @@ using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Threading;
 
-using EvleNix.Connectivity.FirmCentral.Calendar;
-using EvleNix.Connectivity.FirmCentral.Calendar.Events;
-using EvleNix.Connectivity.FirmCentral.ClientAccountTypes;
+using UniversalMigrator.Connectivity.FirmCentral.Calendar;
+using UniversalMigrator.Connectivity.FirmCentral.Calendar.Events;
+using UniversalMigrator.Connectivity.FirmCentral.ClientAccountTypes;
 
-namespace EvleNix.Connectivity.FirmCentral {
+namespace UniversalMigrator.Connectivity.FirmCentral {
   public class ClientAccountTypeEndpoint : Endpoint {
     public async IAsyncEnumerable<ClientAccountTypeJson> ListAsync(
       [EnumeratorCancellation]

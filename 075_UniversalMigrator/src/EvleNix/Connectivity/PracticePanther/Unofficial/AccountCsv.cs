@@ -1,7 +1,7 @@
 using System;
 using CsvHelper;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial
 {
     /// <summary>
     /// One record per contact row of the CSV export; each property binds to the header text in its

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.PracticePanther.Unofficial
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial
 {
     /// <summary>
     /// Binds AccountCsv rows to the contact CSV export path.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.PracticePanther.Unofficial
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial
 {
     /// <summary>
     /// Requests the first page, up to 100 contacts, ordered by name ascending.

@@ -1,6 +1,6 @@
-using EvleNix.Contracts.Mapping;
+using UniversalMigrator.Contracts.Mapping;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial;
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial;
 
 /// <summary>Account list item.</summary>
 public record class AccountListJson : JsonBase

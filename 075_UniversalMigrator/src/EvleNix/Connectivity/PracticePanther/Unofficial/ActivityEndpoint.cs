@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.PracticePanther.Unofficial
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial
 {
     /// <summary>
     /// Requests page index 0 with up to 100 rows, ordered by name ascending.

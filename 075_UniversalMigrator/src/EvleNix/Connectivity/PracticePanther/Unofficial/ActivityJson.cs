@@ -1,6 +1,6 @@
-using EvleNix.Connectivity.PracticePanther.Unofficial;
+using UniversalMigrator.Connectivity.PracticePanther.Unofficial;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial;
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial;
 
 /// <summary>Activity.</summary>
 public record class ActivityJson : JsonBase

@@ -1,8 +1,8 @@
 using System.Collections.Immutable;
 using System.Text.Json.Serialization;
-using EvleNix.Data.Tables;
+using UniversalMigrator.Data.Tables;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial;
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial;
 
 /// <summary>
 /// https://app.practicepanther.com/Services/MainGridService.svc/<br />

@@ -1,6 +1,6 @@
 using System.Net.Http;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial;
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial;
 
 /// <summary>
 /// Root of the connector: holds one authenticated sender and hands it, through this instance, to

@@ -1,7 +1,7 @@
 using HtmlAgilityPack;
 using System.Net.Http;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial
 {
     internal static class ApiClientHelpers
     {

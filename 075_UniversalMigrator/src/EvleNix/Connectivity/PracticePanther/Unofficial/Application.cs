@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial;
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial;
 
 public record Application : DisplayRecord
 {

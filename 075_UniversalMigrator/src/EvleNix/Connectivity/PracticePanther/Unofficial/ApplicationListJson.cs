@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial;
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial;
 
 /// <summary>
 /// https://app.practicepanther.com/Services/MainGridService.svc/

@@ -1,6 +1,6 @@
 using System.Text;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial;
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial;
 
 /// <summary>
 /// Attachment entry as listed by the practice-management service; nested references may be null

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.PracticePanther.Unofficial {
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial {
     /// <summary>
     /// Value equality covers every property, so two expenses match only if their nested account,
     /// project, user and receipt records also compare equal.

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.PracticePanther.Unofficial {
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial {
     /// <summary>
     /// Strings here have no initialiser, so a field absent from the feed stays null. Related
     /// entities are held as name and guid pairs, not nested records.

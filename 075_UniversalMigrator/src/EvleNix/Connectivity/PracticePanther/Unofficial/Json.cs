@@ -5,7 +5,7 @@ using System.Text.Json.Serialization;
 
 #nullable enable
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial
 {
     public record RoleReferenceJson() : JsonBase
     {

@@ -1,7 +1,7 @@
 using System.Diagnostics;
 using System.Text;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial;
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial;
 
 /// <summary>
 /// Represents common properties for all JSON objects discussed by the PracticePanther API

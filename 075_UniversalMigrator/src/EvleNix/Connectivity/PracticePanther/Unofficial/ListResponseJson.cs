@@ -2,7 +2,7 @@ using System.Diagnostics;
 using System.Text;
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial;
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial;
 /// <summary>
 /// Represents a response for a request to list data returning <c>TJson</c>
 /// </summary>

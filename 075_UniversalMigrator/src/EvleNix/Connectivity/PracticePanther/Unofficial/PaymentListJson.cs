@@ -1,6 +1,6 @@
 using System;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial
 {
     /// <summary>
     /// Payment row from the billing service's payment list; init-only properties so a deserialized

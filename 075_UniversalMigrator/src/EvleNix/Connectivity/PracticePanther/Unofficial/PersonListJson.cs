@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.PracticePanther.Unofficial;
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial;
 
 /// <summary>
 /// Contact person row; the list properties start empty rather than null, so callers can enumerate

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.PracticePanther.Unofficial;
+namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial;
 
 public record QuickReferenceJson : JsonBase
 {

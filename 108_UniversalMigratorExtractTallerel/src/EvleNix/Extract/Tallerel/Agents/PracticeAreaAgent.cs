@@ -1,13 +1,13 @@
 using System.Runtime.CompilerServices;
 
-using EvleNix.Agents;
-using EvleNix.Common;
-using EvleNix.Connectivity.Tallerel;
-using EvleNix.Storage;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Common;
+using UniversalMigrator.Connectivity.Tallerel;
+using UniversalMigrator.Storage;
 
 #pragma warning disable CS9113 // Parameter is unread.
 
-namespace EvleNix.Extract.Tallerel.Agents;
+namespace UniversalMigrator.Extract.Tallerel.Agents;
 
 /// <summary>
 /// Turns each practice-area item from the cache into at most one practice-area record, and none

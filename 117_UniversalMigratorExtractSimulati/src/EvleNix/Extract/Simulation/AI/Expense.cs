@@ -1,4 +1,4 @@
-namespace EvleNix.Extract.Simulation.AI;
+namespace UniversalMigrator.Extract.Simulation.AI;
 
 /// <summary>
 /// A business expense incurred in maintaining a matter.

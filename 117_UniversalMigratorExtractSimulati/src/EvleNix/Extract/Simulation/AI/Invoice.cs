@@ -1,6 +1,6 @@
 using System.Linq; // Sum
 
-namespace EvleNix.Extract.Simulation.AI;
+namespace UniversalMigrator.Extract.Simulation.AI;
 
 /// <summary>
 /// A bill for services rendered (and expenses incurred) on a matter.

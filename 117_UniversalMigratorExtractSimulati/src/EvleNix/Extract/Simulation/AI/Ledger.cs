@@ -1,7 +1,7 @@
 using System.Linq; // Sum
                // Where
 
-namespace EvleNix.Extract.Simulation.AI;
+namespace UniversalMigrator.Extract.Simulation.AI;
 
 /// <summary>
 /// Our transactions with a client.

@@ -3,7 +3,7 @@ using System.Linq; // FirstOrDefault
                // ToList
                // Where
 
-namespace EvleNix.Extract.Simulation.AI;
+namespace UniversalMigrator.Extract.Simulation.AI;
 
 /// <summary>
 /// Monthly billing, overhead, and collections for the firm's open matters.

@@ -1,7 +1,6 @@
 #pragma warning disable CS8618, CS0414
-using d = EvleNix.Extract.Simulation.Data.Describe;
 
-namespace EvleNix.Extract.Simulation.AI
+namespace UniversalMigrator.Extract.Simulation.AI
 {
     public class OfficeFenviRex : ScenarioStep
     {

@@ -1,4 +1,4 @@
-namespace EvleNix.Extract.Simulation.AI;
+namespace UniversalMigrator.Extract.Simulation.AI;
 
 /// <summary>
 /// The portion of a payment that cleared a particular invoice.

@@ -3,7 +3,7 @@ using System.Linq; // First
                // Sum
                // Where
 
-namespace EvleNix.Extract.Simulation.AI;
+namespace UniversalMigrator.Extract.Simulation.AI;
 
 /// <summary>
 /// Monthly or biweekly payment of time-driven charges.

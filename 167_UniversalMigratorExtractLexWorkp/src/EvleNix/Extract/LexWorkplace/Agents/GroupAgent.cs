@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Threading;
-using EvleNix.Storage;
-using EvleNix.Connectivity.LexWorkplace;
-using EvleNix.Agents;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Connectivity.LexWorkplace;
+using UniversalMigrator.Agents;
 
-namespace EvleNix.Extract.LexWorkplace.Agents;
+namespace UniversalMigrator.Extract.LexWorkplace.Agents;
 
 /// <summary>
 /// Turns each cached group into at most one user-category record; nothing is emitted when that
@@ -29,7 +29,7 @@ class GroupAgent
 			{
 				Original =
 				{
-					Status = Input.Status == GroupJsonStatus.Active ? PacketStatus.Active : PacketStatus.Inactive,
+					Status = Input.Status == GroupJsonStatus.Enabled ? PacketStatus.Active : PacketStatus.Inactive,
 					Id = id,
 					Kind = $"{Input.Type}",
 					Subject = Input.Name ?? "Untitled",

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Threading;
-using EvleNix.Storage;
-using EvleNix.Connectivity.LexWorkplace;
-using EvleNix.Agents;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Connectivity.LexWorkplace;
+using UniversalMigrator.Agents;
 
-namespace EvleNix.Extract.LexWorkplace.Agents;
+namespace UniversalMigrator.Extract.LexWorkplace.Agents;
 
 class GroupMembershipAgent
 	:   Agent<GroupMembershipJson, Include_Any>

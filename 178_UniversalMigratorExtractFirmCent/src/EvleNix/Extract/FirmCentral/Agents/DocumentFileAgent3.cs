@@ -2,21 +2,21 @@ using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using System.IO;
 using System.Runtime.CompilerServices;
-using EvleNix.Agents;
-using EvleNix.Connectivity.FirmCentral;
-using EvleNix.Connectivity.FirmCentral.Document;
-using EvleNix.Connectivity.FirmCentral.Document.FolderContent;
-using EvleNix.Connectivity.FirmCentral.Document.Information;
-using EvleNix.Connectivity.FirmCentral.Document.SpecialFolders;
-using EvleNix.Connectivity.FirmCentral.Document.Versions;
-using EvleNix.Connectivity.FirmCentral.Matters.List;
-using EvleNix.Connectivity.FirmCentral.Users.List;
-using EvleNix.Data;
-using EvleNix.Data.Tables;
-using EvleNix.Storage;
-using DataTypes = EvleNix.Data.Tables.ClientMatter.Documents.DataTypes;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.FirmCentral;
+using UniversalMigrator.Connectivity.FirmCentral.Document;
+using UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent;
+using UniversalMigrator.Connectivity.FirmCentral.Document.Information;
+using UniversalMigrator.Connectivity.FirmCentral.Document.SpecialFolders;
+using UniversalMigrator.Connectivity.FirmCentral.Document.Versions;
+using UniversalMigrator.Connectivity.FirmCentral.Matters.List;
+using UniversalMigrator.Connectivity.FirmCentral.Users.List;
+using UniversalMigrator.Data;
+using UniversalMigrator.Data.Tables;
+using UniversalMigrator.Storage;
+using DataTypes = UniversalMigrator.Data.Tables.ClientMatter.Documents.DataTypes;
 
-namespace EvleNix.Extract.FirmCentral.Agents;
+namespace UniversalMigrator.Extract.FirmCentral.Agents;
 
 /// <summary>
 /// Turns the firm library, each user's personal documents and every matter into a tree of contexts,

@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.FirmCentral.ClientAccountTypes
+namespace UniversalMigrator.Connectivity.FirmCentral.ClientAccountTypes
 {
 	/// <inheritdoc/>
 	public record ClientAccountTypeJson : JsonBase<string>, IEquatable<ClientAccountTypeJson>

@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.FirmCentral.InvoiceBalances;
+namespace UniversalMigrator.Connectivity.FirmCentral.InvoiceBalances;
 
 /// <summary>
 /// Record for one bill's balance row; every scalar is nullable, so absent fields stay null instead

@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.FirmCentral.ContactGroups.List
+namespace UniversalMigrator.Connectivity.FirmCentral.ContactGroups.List
 {
 	/// <summary>
 	/// Exposes GroupId through the id interface only explicitly, so callers holding the concrete

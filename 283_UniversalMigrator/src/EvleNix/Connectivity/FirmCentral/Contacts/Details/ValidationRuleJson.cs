@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
-namespace EvleNix.Connectivity.FirmCentral.Contacts.Details;
+namespace UniversalMigrator.Connectivity.FirmCentral.Contacts.Details;
 
 #pragma warning disable CS9113, CA1034, CA1054, CA1056, CA1062, CA1819, CA2227, CS0109, S1104
 /// <summary>

@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 
-namespace EvleNix.Connectivity.FirmCentral.Matters.Item;
+namespace UniversalMigrator.Connectivity.FirmCentral.Matters.Item;
 
 /// <summary>
 /// Immutable record of one matter's billing settings; every member is nullable, so a value absent

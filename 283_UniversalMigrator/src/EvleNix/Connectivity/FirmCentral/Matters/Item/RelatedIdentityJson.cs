@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
-using EvleNix.Connectivity.FirmCentral.Contacts;
+using UniversalMigrator.Connectivity.FirmCentral.Contacts;
 
-namespace EvleNix.Connectivity.FirmCentral.Matters.Item;
+namespace UniversalMigrator.Connectivity.FirmCentral.Matters.Item;
 
 /// <summary>
 /// Record for a person tied to a matter, keyed by a string id through the generic base.

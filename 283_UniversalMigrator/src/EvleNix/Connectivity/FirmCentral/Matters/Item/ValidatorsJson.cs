@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.FirmCentral.Matters.Item;
+namespace UniversalMigrator.Connectivity.FirmCentral.Matters.Item;
 
 /// <summary>
 /// Carries no members of its own, so everything it holds comes from the base record.

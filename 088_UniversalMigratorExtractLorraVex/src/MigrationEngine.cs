@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UniversalMigrator.Engine;
+using UniversalMigrator.Extract.LorraVex.Agents;
+
+namespace UniversalMigrator.Extract.LorraVex;
+
+class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Localizer>
+{
+	/// <summary>
+	/// One phase over the database: contacts and the lookup tables first, then matters and what
+	/// hangs off them.
+	/// </summary>
+	protected override IEnumerable<IMigrationEnginePhase> GetCustomMigrationEnginePhases() => CreatePhases(
+		CreatePhase(
+			InvokeAgent<ContactAgent>(),
+			InvokeAgent<ContactEmailAddressAgent>(),
+			InvokeAgent<ContactPhoneAddressAgent>(),
+			InvokeAgent<ContactPostalAddressAgent>(),
+			InvokeAgent<DateLabelAgent>(),
+			InvokeAgent<DocumentCategoryAgent>(),
+			InvokeAgent<MatterCategoryAgent>(),
+			InvokeAgent<MatterAgent>(),
+			InvokeAgent<MatterCategoryParticipantAgent>(),
+			InvokeAgent<MatterParticipatingContactAgent>(),
+			InvokeAgent<MatterCustomFieldDefinitionAgent>(),
+			InvokeAgent<MatterCustomFieldValueAgent>(),
+			InvokeAgent<MatterDateAgent>(),
+			InvokeAgent<MatterNoteAgent>(),
+			InvokeAgent<InsurancePolicyAgent>()
+		)
+	);
+}
