@@ -3,75 +3,20 @@ using System.Linq.Expressions;
 
 namespace UniversalMigrator.Inject.Clio;
 
-// Helpers and texts the agents call that no part holds; part-local until the store
-// (StorageAccess with one key expression, InvalidEnum with the valid values listed) and
-// System.Extensions (SafeSubstring, EllipsizeMiddle, ErrorIfNullAsync, StopElapsed, ...) hold
-// them, as other parts call some of them too.
-
-internal static class StorageAccessExtensions_OneExpression_Class
-{
-	/// <summary>
-	/// <see cref="StorageAccessExtensions_Class.GetOrThrow"/> with the key read by the expression.
-	/// </summary>
-	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
-		where TSourcePacket : Packet, new()
-		where TResultPacket : Packet, new()
-		where TResult : class
-		=> This.GetOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
-
-	/// <summary>
-	/// <see cref="StorageAccessExtensions_Class.GetIfPresentOrThrow"/> with the key read by the expression.
-	/// </summary>
-	public static TResult? GetIfPresentOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
-		where TSourcePacket : Packet, new()
-		where TResultPacket : Packet, new()
-		where TResult : class
-		=> This.GetIfPresentOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
-}
-
-internal static class StorageAccessExtensions_OneExpression_Struct
-{
-	/// <summary>
-	/// <see cref="StorageAccessExtensions_Struct.GetOrThrow"/> with the key read by the expression.
-	/// </summary>
-	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
-		where TSourcePacket : Packet, new()
-		where TResultPacket : Packet, new()
-		where TResult : struct
-		=> This.GetOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
-
-	/// <summary>
-	/// <see cref="StorageAccessExtensions_Struct.GetIfPresentOrThrow"/> with the key read by the expression.
-	/// </summary>
-	public static TResult? GetIfPresentOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
-		where TSourcePacket : Packet, new()
-		where TResultPacket : Packet, new()
-		where TResult : struct
-		=> This.GetIfPresentOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
-}
+// Helpers and texts the agents call that no part holds; part-local until System.Extensions
+// (SafeSubstring, EllipsizeMiddle, ErrorIfNullAsync, StopElapsed, ...) holds them, as other parts
+// call some of them too. GetOrThrow with one key expression, InvalidEnum with the valid values
+// listed and AssertIfInvalid with one value expression are in the store; InvalidEnum with the value
+// read by the expression stays here, as only this part calls it.
 
 internal static class StorageAccessExtensions_Values
 {
-	/// <summary>
-	/// <see cref="StorageAccess.InvalidEnum{TInput, TValue}(TInput, TValue, Expression{Func{TInput, TValue}}, IEnumerable{TValue})"/>
-	/// with the valid values listed.
-	/// </summary>
-	public static Exception InvalidEnum<TInput, TValue>(this StorageAccess This, TInput Input, TValue Value, Expression<Func<TInput, TValue>> ValueExpression, params TValue[] ValidValues)
-		=> This.InvalidEnum(Input, Value, ValueExpression, (IEnumerable<TValue>)ValidValues);
-
 	/// <summary>
 	/// <see cref="StorageAccess.InvalidEnum{TInput, TValue}(TInput, TValue, Expression{Func{TInput, TValue}}, IEnumerable{TValue})"/>
 	/// with the value read by the expression.
 	/// </summary>
 	public static Exception InvalidEnum<TInput, TValue>(this StorageAccess This, TInput Input, Expression<Func<TInput, TValue>> ValueExpression, IEnumerable<TValue> ValidValues)
 		=> This.InvalidEnum(Input, ValueExpression.Compile().Invoke(Input), ValueExpression, ValidValues);
-
-	/// <summary>
-	/// <see cref="StorageAccess.AssertIfInvalid{TInput, TValue}(TInput, Func{TInput, TValue}, Expression{Func{TInput, TValue}}, IEnumerable{TValue})"/>
-	/// with the value read by the expression.
-	/// </summary>
-	public static void AssertIfInvalid<TInput, TValue>(this StorageAccess This, TInput Input, Expression<Func<TInput, TValue>> ValueExpression, IEnumerable<TValue> ValidValues)
-		=> This.AssertIfInvalid(Input, ValueExpression.Compile(), ValueExpression, ValidValues);
 }
 
 internal static class AgentExtensions

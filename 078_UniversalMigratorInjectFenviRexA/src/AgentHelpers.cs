@@ -4,45 +4,10 @@ using UniversalMigrator.Storage.InMemory;
 
 namespace UniversalMigrator.Inject.FenviRex.Agents;
 
-// Helpers the agents call that no part holds; part-local until the store (GetOrThrow with one
-// key expression, InvalidEnum and AssertIfInvalid with the valid values listed) and
-// System.Extensions (GetConsumingEnumerableFirst with a condition) hold them, as other parts
-// call them too.
-
-internal static class StorageAccessExtensions_OneExpression
-{
-	/// <summary>
-	/// <see cref="StorageAccessExtensions_Struct.GetOrThrow"/> with the key read by the expression.
-	/// </summary>
-	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> lookKeySelector)
-		where TSourcePacket : Packet, new()
-		where TResultPacket : Packet, new()
-		where TResult : struct
-		=> This.GetOrThrow(Input, Results, lookKeySelector.Compile(), lookKeySelector);
-
-	/// <summary>
-	/// <see cref="StorageAccessExtensions_Struct.GetIfPresentOrThrow"/> with the key read by the expression.
-	/// </summary>
-	public static TResult? GetIfPresentOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> lookKeySelector)
-		where TSourcePacket : Packet, new()
-		where TResultPacket : Packet, new()
-		where TResult : struct
-		=> This.GetIfPresentOrThrow(Input, Results, lookKeySelector.Compile(), lookKeySelector);
-
-	/// <summary>
-	/// <see cref="StorageAccess.InvalidEnum{TInput, TValue}(TInput, TValue, Expression{Func{TInput, TValue}}, IEnumerable{TValue})"/>
-	/// with the valid values listed.
-	/// </summary>
-	public static Exception InvalidEnum<TInput, TValue>(this StorageAccess This, TInput Input, TValue Value, Expression<Func<TInput, TValue>> ValueExpression, params TValue[] ValidValues)
-		=> This.InvalidEnum(Input, Value, ValueExpression, (IEnumerable<TValue>)ValidValues);
-
-	/// <summary>
-	/// <see cref="StorageAccess.AssertIfInvalid{TInput, TValue}(TInput, Func{TInput, TValue}, Expression{Func{TInput, TValue}}, IEnumerable{TValue})"/>
-	/// with the value read by the expression.
-	/// </summary>
-	public static void AssertIfInvalid<TInput, TValue>(this StorageAccess This, TInput Input, Expression<Func<TInput, TValue>> ValueExpression, IEnumerable<TValue> ValidValues)
-		=> This.AssertIfInvalid(Input, ValueExpression.Compile(), ValueExpression, ValidValues);
-}
+// Helpers the agents call that no part holds; part-local until System.Extensions
+// (GetConsumingEnumerableFirst with a condition) holds them, as other parts call them too.
+// GetOrThrow with one key expression, InvalidEnum and AssertIfInvalid with the valid values
+// listed are in the store.
 
 internal static class CollectionExtensions_ConsumingWhere
 {

@@ -49,7 +49,7 @@ internal class
 					StorageAccess.GetIfPresentOrThrow(
 						Input!,
 						Users,
-						lookKeySelector: x => x.Final.Created.By.Id );
+						ValueExpression: x => x.Final.Created.By.Id );
 
 				// A creator with no mapped user leaves the placeholder name in place.
 				if( assigningMember != default )

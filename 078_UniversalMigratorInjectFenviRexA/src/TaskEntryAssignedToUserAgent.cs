@@ -49,12 +49,12 @@ internal class
 				long taskEntryId = StorageAccess.GetOrThrow(
 								Input,
 								TaskEntries,
-								lookKeySelector: x => x.Final.TaskEntry.Id );
+								ValueExpression: x => x.Final.TaskEntry.Id );
 
 				long userId = StorageAccess.GetOrThrow(
 								Input,
 								Users,
-								lookKeySelector: x => x.Final.AssignedTo.Id );
+								ValueExpression: x => x.Final.AssignedTo.Id );
 
 
 				// get the assigned to API-side ID; this should already be pre-warmed...

@@ -3,19 +3,9 @@ using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Inject.Graph.Agents;
 
-// Forms of the store's checks and of the shared helpers that the agents call and no part holds;
-// part-local until the store and System.Extensions hold them (AssertIfInvalid with one value
-// expression is called by other parts too, e.g. 168; FileSystem.SafeFilePath by 317 and 326).
-
-internal static class StorageAccessExtensions_OneExpression
-{
-	/// <summary>
-	/// <see cref="StorageAccess.AssertIfInvalid{TInput, TValue}(TInput, Func{TInput, TValue}, Expression{Func{TInput, TValue}}, IEnumerable{TValue})"/>
-	/// with the value read by the expression and the valid values listed.
-	/// </summary>
-	public static void AssertIfInvalid<TInput, TValue>(this StorageAccess This, TInput Input, Expression<Func<TInput, TValue>> ValueExpression, params TValue[] ValidValues)
-		=> This.AssertIfInvalid(Input, ValueExpression.Compile(), ValueExpression, (IEnumerable<TValue>)ValidValues);
-}
+// Forms of the shared helpers that the agents call and no part holds; part-local until
+// System.Extensions holds them (FileSystem.SafeFilePath is called by 317 and 326 too).
+// AssertIfInvalid with one value expression is in the store.
 
 internal static class FileSystem
 {

@@ -73,4 +73,24 @@ public static class StorageAccessExtensions_Class
 		return Results.Id_To_Value.GetIfPresentOrThrow(Value,
 			(x) => This.MissingResult<TSourcePacket, TResultPacket>(Value, ValueExpression));
 	}
+
+	/// <summary>
+	/// <see cref="GetOrThrow{TSourcePacket, TResultPacket, TResult}(StorageAccess, Frame{TSourcePacket}, Map_Id_To_Result{TResultPacket, TResult}, Func{Frame{TSourcePacket}, string}, Expression{Func{Frame{TSourcePacket}, string}})"/>
+	/// with the key read by the expression
+	/// </summary>
+	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
+		where TSourcePacket : Packet, new()
+		where TResultPacket : Packet, new()
+		where TResult : class
+		=> This.GetOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
+
+	/// <summary>
+	/// <see cref="GetIfPresentOrThrow{TSourcePacket, TResultPacket, TResult}(StorageAccess, Frame{TSourcePacket}, Map_Id_To_Result{TResultPacket, TResult}, Func{Frame{TSourcePacket}, string}, Expression{Func{Frame{TSourcePacket}, string}})"/>
+	/// with the key read by the expression
+	/// </summary>
+	public static TResult? GetIfPresentOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
+		where TSourcePacket : Packet, new()
+		where TResultPacket : Packet, new()
+		where TResult : class
+		=> This.GetIfPresentOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
 }

@@ -4,30 +4,10 @@ using UniversalMigrator.Storage.InMemory;
 
 namespace UniversalMigrator.Inject.CenterBase.Agents;
 
-// Helpers the agents call that no part holds; part-local until the store (GetOrThrow with one
-// key expression, UserPacket.IsActive and MissingUser) and System.Extensions
-// (GetConsumingEnumerableFirst with a condition) hold them, as other parts call them too.
-
-internal static class StorageAccessExtensions_OneExpression
-{
-	/// <summary>
-	/// <see cref="StorageAccessExtensions_Class.GetOrThrow"/> with the key read by the expression.
-	/// </summary>
-	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
-		where TSourcePacket : Packet, new()
-		where TResultPacket : Packet, new()
-		where TResult : class
-		=> This.GetOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
-
-	/// <summary>
-	/// <see cref="StorageAccessExtensions_Class.GetIfPresentOrThrow"/> with the key read by the expression.
-	/// </summary>
-	public static TResult? GetIfPresentOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
-		where TSourcePacket : Packet, new()
-		where TResultPacket : Packet, new()
-		where TResult : class
-		=> This.GetIfPresentOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
-}
+// Helpers the agents call that no part holds; part-local until the store (UserPacket.IsActive and
+// MissingUser) and System.Extensions (GetConsumingEnumerableFirst with a condition) hold them, as
+// other parts call them too. GetOrThrow with one key expression is in the store
+// (StorageAccessExtensions_Class).
 
 internal static class CollectionExtensions_ConsumingWhere
 {

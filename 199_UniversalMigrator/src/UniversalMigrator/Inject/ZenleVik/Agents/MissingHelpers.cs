@@ -7,33 +7,17 @@ using UniversalMigrator.Storage.InMemory;
 
 namespace UniversalMigrator.Inject.ZenleVik.Agents;
 
-// Helpers the agents call that no part holds; part-local until the store (GetOrThrow and
-// GetIfPresentOrThrow with one key expression, AssertIfInvalid with an expression alone) and
-// System.Extensions (GetConsumingEnumerableFirst with a condition, the Optional conversions) hold
-// them, as other parts call them too.
+// Helpers the agents call that no part holds; part-local until System.Extensions
+// (GetConsumingEnumerableFirst with a condition, the Optional conversions) holds them, as other
+// parts call them too. GetOrThrow and GetIfPresentOrThrow with one key expression and
+// AssertIfInvalid with an expression alone are in the store; the forms with the results last stay
+// here, as only this part calls them.
 
 internal static class StorageAccessExtensions_OneExpression
 {
 	/// <summary>
-	/// <see cref="StorageAccessExtensions_Struct.GetOrThrow"/> with the key read by the expression.
-	/// </summary>
-	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
-		where TSourcePacket : Packet, new()
-		where TResultPacket : Packet, new()
-		where TResult : struct
-		=> This.GetOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
-
-	/// <summary>
-	/// <see cref="StorageAccessExtensions_Struct.GetIfPresentOrThrow"/> with the key read by the expression.
-	/// </summary>
-	public static TResult? GetIfPresentOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
-		where TSourcePacket : Packet, new()
-		where TResultPacket : Packet, new()
-		where TResult : struct
-		=> This.GetIfPresentOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
-
-	/// <summary>
-	/// As above with the results last, the key read by an expression on the frame.
+	/// The store's GetOrThrow with one key expression, with the results last and the key read by an
+	/// expression on the frame.
 	/// </summary>
 	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression, Map_Id_To_Result<TResultPacket, TResult> Results)
 		where TSourcePacket : Packet, new()
@@ -54,29 +38,10 @@ internal static class StorageAccessExtensions_OneExpression
 		return This.GetOrThrow(Input, Results, Expression.Lambda<Func<Frame<TSourcePacket>, string>>(Body, Frame));
 	}
 
-	/// <summary>
-	/// <see cref="StorageAccess.AssertIfInvalid{TInput, TValue}(TInput, Func{TInput, TValue}, Expression{Func{TInput, TValue}}, IEnumerable{TValue})"/>
-	/// with the value read by the expression.
-	/// </summary>
-	public static void AssertIfInvalid<TInput, TValue>(this StorageAccess This, TInput Input, Expression<Func<TInput, TValue>> ValueExpression, params IEnumerable<TValue> ValidValues)
-		=> This.AssertIfInvalid(Input, ValueExpression.Compile(), ValueExpression, ValidValues);
-
 	private sealed class ParameterReplacer(ParameterExpression From, Expression To) : ExpressionVisitor
 	{
 		protected override Expression VisitParameter(ParameterExpression Node) => Node == From ? To : base.VisitParameter(Node);
 	}
-}
-
-internal static class StorageAccessExtensions_OneExpression_Class
-{
-	/// <summary>
-	/// <see cref="StorageAccessExtensions_Class.GetOrThrow"/> with the key read by the expression.
-	/// </summary>
-	public static TResult GetOrThrow<TSourcePacket, TResultPacket, TResult>(this StorageAccess This, Frame<TSourcePacket> Input, Map_Id_To_Result<TResultPacket, TResult> Results, Expression<Func<Frame<TSourcePacket>, string>> ValueExpression)
-		where TSourcePacket : Packet, new()
-		where TResultPacket : Packet, new()
-		where TResult : class
-		=> This.GetOrThrow(Input, Results, ValueExpression.Compile(), ValueExpression);
 }
 
 internal static class CollectionExtensions_ConsumingWhere
