@@ -16,4 +16,9 @@ public static partial class StringExtensions_Split
 	/// Splits at every "_", e.g. "Final_Id" gives ["Final", "Id"]; null gives no parts.
 	/// </summary>
 	public static string[] SplitUnderscore(this string? This, StringSplitOptions Options = StringSplitOptions.None) => This?.Split('_', Options) ?? [];
+
+	/// <summary>
+	/// Splits at every ";", e.g. "a;b" gives ["a", "b"]; null gives no parts.
+	/// </summary>
+	public static string[] SplitSemicolon(this string? This, StringSplitOptions Options = StringSplitOptions.None) => This?.Split(';', Options) ?? [];
 }

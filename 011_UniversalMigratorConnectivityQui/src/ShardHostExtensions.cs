@@ -8,10 +8,10 @@ public static class ShardHostExtensions
 {
 
     /// <summary>
-    /// Fragment is appended right after the realm id, so it must start with its own separator.
+    /// Fragment follows the realm id after a slash, e.g. "query" gives realmID/{RealmId}/query.
     /// </summary>
     public static string RealmUri(this ShardHost This, string RealmId, string Fragment, params IEnumerable<(string Key, string Value)> Query)
     {
-        return This.AbsoluteUri($"realmID/{RealmId}{Fragment}", Query);
+        return This.AbsoluteUri($"realmID/{RealmId}/{Fragment}", Query);
     }
 }

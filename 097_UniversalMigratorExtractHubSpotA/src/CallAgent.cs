@@ -27,8 +27,8 @@ namespace UniversalMigrator.Extract.HubSpot.Agents
 			CallJson Input, QueryExtractorInputContext InputContext)
 		{
 			var Id = GetCallId(Input.Id);
-			var Role = CommunicationParticipatingPacketRole.TargetCalled;
-			var OtherRole = CommunicationParticipatingPacketRole.HostCaller;
+			var Role = CommunicationParticipatingPacketRole.To;
+			var OtherRole = CommunicationParticipatingPacketRole.From;
 			// Only the exact text "OUTBOUND" swaps the roles; any other or missing direction keeps
 			// the user as the one called and contacts as callers.
 			if (GetString(Input, CustomProperties.Call_Direction).AsText().Equals("OUTBOUND"))

@@ -106,7 +106,7 @@ internal class DealAgent : Agent<
                 Original =
                 {
                     Status = closed is null
-                        ? PacketStatus.Open
+                        ? PacketStatus.Active
                         : PacketStatus.Closed,
 
                     Id = id,

@@ -42,11 +42,11 @@ internal class EmailAgent : Agent<EmailJson, Include_Any>
             // under two roles.
             if (participants?.Sender?.Email == participants?.From?.Email)
             {
-                participantGroups.Add((CommunicationParticipatingPacketRole.Sender, new[] { participants?.From }.WhereIsNotNull().ToImmutableArray()));
+                participantGroups.Add((CommunicationParticipatingPacketRole.From, new[] { participants?.From }.WhereIsNotNull().ToImmutableArray()));
             }
             else
             {
-                participantGroups.Add((CommunicationParticipatingPacketRole.Sender, new[] { participants?.Sender }.WhereIsNotNull().ToImmutableArray()));
+                participantGroups.Add((CommunicationParticipatingPacketRole.From, new[] { participants?.Sender }.WhereIsNotNull().ToImmutableArray()));
                 participantGroups.Add((CommunicationParticipatingPacketRole.From, new[] { participants?.From }.WhereIsNotNull().ToImmutableArray()));
             }
 

@@ -35,7 +35,7 @@ namespace UniversalMigrator.Extract.HubSpot.Agents
                 // and CreateIfValid decides whether a packet is made.
                 NoteJson? InputNote = Values.ById.TryGetValue(Input.FromObjectId);
 
-                Frame<OutputPacket> Result = new()
+                Frame<OutputPacket> Result = new Frame<OutputPacket>()
                 {
                     Original =
                     {

@@ -23,7 +23,7 @@ namespace UniversalMigrator.Extract.HubSpot.Agents
             // reference as authors.
             string RecordId = GetOwnerId(Input.Id);
             
-            Frame<OutputPacket> Result = new()
+            Frame<OutputPacket> Result = new Frame<OutputPacket>()
             {
                 Original =
                 {

@@ -36,11 +36,11 @@ internal class PersonAgent : Agent<PersonJson, Include_Any>
     {
         // Computed once, outside every flag check, so each record emitted for this person shares
         // the same contact id even when the contact packet itself is switched off.
-        var id = Agent.GetPersonId(Input.Id);
+        var id = GetPersonId(Input.Id);
         if (FlagOptions.IsEnabled(Include_Contact))
         {
-            var person_FirstName = Agent.GetString(Input, CustomProperties.Person_FirstName);
-            var person_LastName = Agent.GetString(Input, CustomProperties.Person_LastName);
+            var person_FirstName = GetString(Input, CustomProperties.Person_FirstName);
+            var person_LastName = GetString(Input, CustomProperties.Person_LastName);
             // The full name keeps only the non-blank name parts, joined by a space: "Ana" and ""
             // give "Ana", and two blank parts give an empty name.
             var packet = new Frame<ContactPacket>
@@ -60,44 +60,44 @@ internal class PersonAgent : Agent<PersonJson, Include_Any>
                                  Created =
                                  {
                                      At = Input.CreatedAt,
-                                     By = Agent.GetCreatedBy(Input)
+                                     By = GetCreatedBy(Input)
                                                .FromUser()
                                  },
                                  Updated =
                                  {
                                      At = Input.UpdatedAt,
-                                     By = Agent.GetUpdatedBy(Input)
+                                     By = GetUpdatedBy(Input)
                                                .FromUser()
                                  }
                              },
-                             Source = { Content = Agent.Serialize(Input) }
+                             Source = { Content = Serialize(Input) }
                          }.Create();
             // The raw input is serialized into the source content so the original record travels
             // with the contact.
             yield return packet;
         }
 
-        if (FlagOptions.IsEnabled(Include_ContactPostalAddress)) yield return Agent.Contact_PostalAddress1(id, Input.Properties);
+        if (FlagOptions.IsEnabled(Include_ContactPostalAddress)) yield return Contact_PostalAddress1(id, Input.Properties);
 
         if (FlagOptions.IsEnabled(Include_ContactPhoneNumber))
         {
             // Three phone records are yielded per person, whether or not each property holds a
             // value.
-            yield return Agent.Contact_Phone_Primary(id, Input.Properties);
-            yield return Agent.Contact_Phone_Cell(id, Input.Properties);
-            yield return Agent.Contact_Phone_WhatsApp(id, Input.Properties);
+            yield return Contact_Phone_Primary(id, Input.Properties);
+            yield return Contact_Phone_Cell(id, Input.Properties);
+            yield return Contact_Phone_WhatsApp(id, Input.Properties);
         }
 
-        if (FlagOptions.IsEnabled(Include_ContactWebAddress)) yield return Agent.Contact_Web_Website1(id, Input.Properties);
+        if (FlagOptions.IsEnabled(Include_ContactWebAddress)) yield return Contact_Web_Website1(id, Input.Properties);
 
-        if (FlagOptions.IsEnabled(Include_ContactEmailAddress)) yield return Agent.Contact_Email_Email1(id, Input.Properties);
+        if (FlagOptions.IsEnabled(Include_ContactEmailAddress)) yield return Contact_Email_Email1(id, Input.Properties);
 
-        if (FlagOptions.IsEnabled(Include_ContactSocialAddress)) yield return Agent.Contact_Social_Twitter(id, Input.Properties);
+        if (FlagOptions.IsEnabled(Include_ContactSocialAddress)) yield return Contact_Social_Twitter(id, Input.Properties);
 
         if (FlagOptions.IsEnabled(Include_ContactCategoryParticipatingContact))
         {
             // The lead status property is passed explicitly as the category source.
-            yield return Agent.Contact_ContactCategoryParticipatingContacts(id, Input.Properties, CustomProperties.Contact_LeadStatus);
+            yield return Contact_ContactCategoryParticipatingContacts(id, Input.Properties, CustomProperties.Contact_LeadStatus);
         }
     }
 

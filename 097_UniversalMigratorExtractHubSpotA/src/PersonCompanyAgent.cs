@@ -24,8 +24,8 @@ internal class PersonCompanyAgent : Agent<AssociationValueJson, Include_Any>
     {
         // The person is the target of the association and the company its source; swapping these
         // would invert parent and child.
-        var personId = Agent.GetPersonId(Input.ToObjectId);
-        var companyId = Agent.GetCompanyId(Input.FromObjectId);
+        var personId = GetPersonId(Input.ToObjectId);
+        var companyId = GetCompanyId(Input.FromObjectId);
 
         // The association definition id is part of the key, so one person and one company linked
         // under several definitions yield distinct relations; a missing definition contributes

@@ -32,14 +32,14 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
         {
             // A missing or unrecognised priority falls back to Medium rather than failing the
             // packet.
-            TaskEntryPacketPriority Priority = TaskEntryPacketPriorities.Parse(GetString(Input, CustomProperties.TaskEntry_Priority), TaskEntryPacketPriority.Medium);
+            TaskEntryPacketPriority Priority = TaskEntryPacketPriorities.Parse(GetString(Input, CustomProperties.TaskEntry_Priority), TaskEntryPacketPriority.Normal);
             TaskEntryPacketStage Stage;
             // Only a status equal to COMPLETED, ignoring case, marks the task completed; any other
             // value, including empty, leaves it opened.
             if (GetString(Input, CustomProperties.TaskEntry_Status).ToUpperInvariant() is "COMPLETED")
                 Stage = TaskEntryPacketStage.Completed;
             else
-                Stage = TaskEntryPacketStage.Opened;
+                Stage = TaskEntryPacketStage.Incomplete;
             // Both dates are nullable, so an open task can carry no completion time and a task
             // without a due date still converts.
             DateTimeOffset? DueAt = GetDateTimeOffset(Input, CustomProperties.TaskEntry_DueAt);

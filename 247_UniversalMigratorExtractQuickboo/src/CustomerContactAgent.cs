@@ -102,14 +102,14 @@ internal partial class CustomerContactAgent : Agent<CustomerJson, Include_Any>
 		}
 		if (FlagOptions.IsEnabled(this.Include_ContactPhoneNumber, false))
 		{
-			// Display order restarts per location: primary and secondary share the shipping
+			// Display order restarts per location: primary and secondary share the work
 			// location as 1 and 2, while mobile is filed under billing.
 			foreach (var (src, number, location, kind, displayOrder) in new[]
 			{
-				("phone.primary", Input.Phone_Primary, AddressPacketLocation.Shipping, PhoneAddressPacketKind.Phone, 1),
-				("phone.secondary", Input.Phone_Secondary, AddressPacketLocation.Shipping, PhoneAddressPacketKind.Phone, 2),
+				("phone.primary", Input.Phone_Primary, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, 1),
+				("phone.secondary", Input.Phone_Secondary, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, 2),
 				("phone.mobile", Input.Phone_Mobile, AddressPacketLocation.Billing, PhoneAddressPacketKind.Phone, 1),
-				("phone.fax", Input.Phone_Fax, AddressPacketLocation.Shipping, PhoneAddressPacketKind.Fax, 1),
+				("phone.fax", Input.Phone_Fax, AddressPacketLocation.Work, PhoneAddressPacketKind.Fax, 1),
 			})
 			{
 				// Every slot is yielded even when its number is missing. A null becomes an empty
@@ -149,7 +149,7 @@ internal partial class CustomerContactAgent : Agent<CustomerJson, Include_Any>
 					{
 						Id = Frame.AggregateId(Input.Id, "address", $"{displayOrder}"),
 						DisplayOrder = displayOrder,
-						Location = AddressPacketLocation.Shipping,
+						Location = AddressPacketLocation.Work,
 						City = address.City ?? string.Empty,
 						Region = address.Region ?? string.Empty,
 						PostalCode = address.PostalCode ?? string.Empty,
@@ -169,7 +169,7 @@ internal partial class CustomerContactAgent : Agent<CustomerJson, Include_Any>
 		{
 			foreach (var (src, number, location, displayOrder) in new[]
 			{
-				("email.main", Input.Email_Primary, AddressPacketLocation.Shipping, 1),
+				("email.main", Input.Email_Primary, AddressPacketLocation.Work, 1),
 			})
 			{
 				yield return new Frame<EmailAddressPacket>
@@ -191,7 +191,7 @@ internal partial class CustomerContactAgent : Agent<CustomerJson, Include_Any>
 			// stays distinct only if the packet types are stored apart.
 			foreach (var (src, number, location, displayOrder) in new[]
 			{
-				("email.main", Input.WebAddress, AddressPacketLocation.Shipping, 1),
+				("email.main", Input.WebAddress, AddressPacketLocation.Work, 1),
 			})
 			{
 				yield return new Frame<WebAddressPacket>
@@ -272,7 +272,7 @@ internal partial class CustomerContactAgent : Agent<CustomerJson, Include_Any>
 		}
 		foreach (var (status, parentTable, customFieldName, customFieldValue) in new[]
 		{
-			(PacketStatus.Warnings, contactPacketTable, CustomFieldDefinitionPacketNames.Clio_Id, Input.Name_Display.Parse().AsValues(GetClioContactIdRegex).GetValue().FirstOrDefault()),
+			(PacketStatus.Active, contactPacketTable, CustomFieldDefinitionPacketNames.Clio_Id, Input.Name_Display.Parse().AsValues(GetClioContactIdRegex).GetValue().FirstOrDefault()),
 			(PacketStatus.Normal, contactPacketTable, CustomFieldDefinitionPacketNames.Employer_Name, orgName),
 		})
 		{

@@ -49,12 +49,14 @@ internal class InvoiceAgent
       // directory.
       var cachedFilePath = this.Include_DocumentContent_CachePath.JoinPath(["Invoices", .. DocumentContentPacket.FolderizeId(Input.Id), $"{Input.Id}.pdf"]);
 
-      var fileComparer = new DocumentFileComparer { FullPath = cachedFilePath };
-
       // Created and updated stamps let the comparer judge whether the cached file is still current
       // before it downloads again.
-      fileComparer.Created_At = Input.Meta?.Created_At;
-      fileComparer.Updated_At = Input.Meta?.Updated_At;
+      var fileComparer = new DocumentFileComparer
+      {
+        FullPath   = cachedFilePath,
+        Created_At = Input.Meta?.Created_At,
+        Updated_At = Input.Meta?.Updated_At,
+      };
 
       // A download failure does not stop the version from being emitted. Failure records are
       // yielded first, then the version carries the same exception as its status.
@@ -81,8 +83,8 @@ internal class InvoiceAgent
       invoice.Original.DisplayOrder             = Input.ReferenceCode.Parse().AsLong().TryGetValue();
       invoice.Original.ReferenceCode            = Input.ReferenceCode                      ?? String.Empty;
       invoice.Original.Description              = Input.Note                               ?? String.Empty;
-      invoice.Original.Due.At                   = Input.DueDate?.WithTimeZone(Target_TimeZone.Value);
-      invoice.Original.Issued.At                = Input.Date?.WithTimeZone(Target_TimeZone.Value);
+      invoice.Original.Due.At                   = Input.DueDate.WithTimeZone(Target_TimeZone.Value);
+      invoice.Original.Issued.At                = Input.Date.WithTimeZone(Target_TimeZone.Value);
       invoice.Original.Outstanding.Override     = Input.Balance;
       invoice.Original.Total.Override           = Input.Total;
       invoice.Source.Content                    = Serialize(Input);

@@ -24,7 +24,7 @@ internal class UserAgent : Agent<EmployeeJson, Include_Any>
             {
                 Original =
                 {
-                    Status        = (Input.IsActive ? PacketStatus.Open : PacketStatus.Deleted),
+                    Status        = (Input.IsActive ? PacketStatus.Active : PacketStatus.Deleted),
                     Id            = id,
                     ReferenceCode = Input.Identifier_EmployeeNumber ?? "",
                     FirstName     = Input.Name_First ?? "",

@@ -103,7 +103,7 @@ internal class VendorContactAgent
 
           //  Packet members
 
-          FullName = IsPerson ? Person.Full : Company,
+          FullName = IsPerson ? Person.Format().AsString(PersonNameFormats.FirstMiddleLast) : Company,
 
           Prefix = IsPerson ? Person.Prefix ?? String.Empty : String.Empty,
           FirstName = IsPerson ? Person.First ?? String.Empty : String.Empty,
@@ -129,10 +129,10 @@ internal class VendorContactAgent
       // while mobile and fax each start again at 1.
       foreach (var (PhoneNumberPacketName, PhoneNumber, Location, Kind, Order) in new []
       {
-        (nameof(Input.Phone_Primary), Input.Phone_Primary, AddressPacketLocation.Work, PhoneAddressPacketKind.Formatted, 1),
-        (nameof(Input.Phone_Secondary), Input.Phone_Secondary, AddressPacketLocation.Work, PhoneAddressPacketKind.Formatted, 2),
+        (nameof(Input.Phone_Primary), Input.Phone_Primary, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, 1),
+        (nameof(Input.Phone_Secondary), Input.Phone_Secondary, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, 2),
 
-        (nameof(Input.Phone_Mobile), Input.Phone_Mobile, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Formatted, 1),
+        (nameof(Input.Phone_Mobile), Input.Phone_Mobile, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Phone, 1),
 
         (nameof(Input.Phone_Fax), Input.Phone_Fax, AddressPacketLocation.Work, PhoneAddressPacketKind.Fax, 1),
       })
