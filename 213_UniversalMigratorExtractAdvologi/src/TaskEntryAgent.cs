@@ -84,7 +84,7 @@ internal class TaskEntryAgent : Agent<TaskJson, Include_Any>
          if (Include_TaskEntry.IsEnabled(false))
          {
             // A task whose status text equals the not-started value, or that has a completion
-            // time, is marked Superseded. Every other task is marked Draft.
+            // time, is marked Complete. Every other task is marked Incomplete.
             TaskEntryPacketStage packet_stage = Input.Status.AsText().Equals(Strings.Status__NotStarted)
                || Input.CompletedDateTime.HasValue
                ? TaskEntryPacketStage.Complete
@@ -255,7 +255,7 @@ internal class TaskEntryAgent : Agent<TaskJson, Include_Any>
             )
          };
 
-         // The owner is recorded as Author and WhoId as Addressee. The ids are built from the same
+         // The owner is recorded as From and WhoId as To. The ids are built from the same
          // two reference names as the related links, but they belong to a different packet type.
          foreach ((string, string, CommunicationParticipatingPacketRole)
          tuple in role_refs)
