@@ -80,7 +80,7 @@ public sealed class ExtractPeltaVikTests : IDisposable
 			Include_DocumentFileAttributeCsv_Config = new() { Enabled = true, Value = new() },
 		};
 
-		await FolderRun.RunAsync(Options, new PeltaVikLocalizer(), Store, new RunLog(),
+		await EngineRun.RunAsync(Options, new PeltaVikLocalizer(), Store, new RunLog(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.Create(
 				IMigrationEngineActions.InvokeAgent<ClientMatterAgent>(),
@@ -139,7 +139,7 @@ public sealed class ExtractPeltaVikTests : IDisposable
 			Return_ClientMatterCsv_ColumnHeaders = new() { Include = true },
 		};
 
-		var Results = await FolderRun.RunAsync(Options, new PeltaVikLocalizer(), Store, new RunLog(),
+		var Results = await EngineRun.RunAsync(Options, new PeltaVikLocalizer(), Store, new RunLog(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ClientMatter_Header>()));
 
 		var Header = Assert.Single(Results.OfType<ColumnHeaderAgentResults>()).Header;

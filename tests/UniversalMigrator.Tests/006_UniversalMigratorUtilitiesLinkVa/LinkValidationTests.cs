@@ -28,7 +28,7 @@ public sealed class LinkValidationTests : IDisposable
 	{
 		var Options = new LinkOptions { Project_Database = Store.Connection, Project_Create = new() { Include = true } };
 		var Log = new RunLog();
-		await FolderRun.RunAsync(Options, new LinkLocalizer(), Store, Log,
+		await EngineRun.RunAsync(Options, new LinkLocalizer(), Store, Log,
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()));
 
 		using (var Context = Store.Connect())
@@ -46,7 +46,7 @@ public sealed class LinkValidationTests : IDisposable
 			await Context.SaveChangesAsync();
 		}
 
-		var Results = await FolderRun.RunAsync(Options, new LinkLocalizer(), Store, Log,
+		var Results = await EngineRun.RunAsync(Options, new LinkLocalizer(), Store, Log,
 			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<MetricAgent>()));
 
 		var Metrics = Assert.Single(Results.OfType<MetricResult>()).Metrics;

@@ -12,7 +12,6 @@ using UniversalMigrator.Extract.GoogleDrive.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using ApiClientInfoAgent = UniversalMigrator.Common.Google.Agents.ApiClientInfoAgent;
-using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
 using GoogleLocalizer = UniversalMigrator.Extract.GoogleDrive.Localizer;
 using GoogleOptions = UniversalMigrator.Extract.GoogleDrive.MigrationEngineOptions;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;

@@ -128,7 +128,7 @@ public sealed class ExtractMFilesTests : IDisposable
 	/// <summary>
 	/// The engine's phases: connections, their users, the vault, then the extracting agents.
 	/// </summary>
-	private Task<List<object>> ExtractAsync(RunLog Log) => FolderRun.RunAsync(Options(), new MFilesLocalizer(), Store, Log,
+	private Task<List<object>> ExtractAsync(RunLog Log) => EngineRun.RunAsync(Options(), new MFilesLocalizer(), Store, Log,
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),

@@ -89,7 +89,7 @@ public sealed class ExtractEgnyteTests : IDisposable
 			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
 		};
 
-		await FolderRun.RunAsync(Options, new EgnyteLocalizer(), Store, new RunLog(),
+		await EngineRun.RunAsync(Options, new EgnyteLocalizer(), Store, new RunLog(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
 			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<DocumentFileAgent>()));

@@ -58,7 +58,7 @@ public sealed class InjectCenterBaseTests : IDisposable
 			Include_Matter = new() { Include = true },
 		};
 
-		await FolderRun.RunAsync(Options, new CenterLocalizer(), Store, new RunLog(),
+		await EngineRun.RunAsync(Options, new CenterLocalizer(), Store, new RunLog(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
 			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<ContactAgent>()),

@@ -151,7 +151,7 @@ public sealed class ExtractDocuWareTests : IDisposable
 	/// <summary>
 	/// The engine's phases: the connection, its user, then the given agents.
 	/// </summary>
-	private Task<List<object>> ExtractAsync(DocuWareOptions Options, RunLog Log, params IMigrationEngineAction[] Agents) => FolderRun.RunAsync(Options, new DocuWareLocalizer(), Store, Log,
+	private Task<List<object>> ExtractAsync(DocuWareOptions Options, RunLog Log, params IMigrationEngineAction[] Agents) => EngineRun.RunAsync(Options, new DocuWareLocalizer(), Store, Log,
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),

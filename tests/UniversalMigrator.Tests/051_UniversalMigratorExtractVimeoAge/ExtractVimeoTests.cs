@@ -10,7 +10,6 @@ using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
-using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
 using Module = UniversalMigrator.Extract.Vimeo;
 
 namespace UniversalMigrator.Tests.Extract.Vimeo;

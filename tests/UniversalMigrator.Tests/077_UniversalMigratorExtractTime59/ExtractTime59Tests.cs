@@ -87,7 +87,7 @@ public sealed class ExtractTime59Tests : IDisposable
 		Include_TimeActivity = TimeActivity,
 	};
 
-	private Task<List<object>> ExtractAsync(Include_TimeActivity TimeActivity) => ModuleRun.RunAsync(Options(TimeActivity), new Module.Localizer(), Store, new RunLog(), Sources,
+	private Task<List<object>> ExtractAsync(Include_TimeActivity TimeActivity) => EngineRun.RunAsync(Options(TimeActivity), new Module.Localizer(), Store, new RunLog(), Sources,
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 		IMigrationEnginePhases.Create(
 			IMigrationEngineActions.InvokeAgent<Module.Agents.UserAgent>(),

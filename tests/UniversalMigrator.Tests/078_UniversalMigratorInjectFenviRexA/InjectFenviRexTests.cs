@@ -99,7 +99,7 @@ public sealed class InjectFenviRexTests : IDisposable
 		};
 
 		var Log = new RunLog();
-		await FolderRun.RunAsync(Options, new Module.Localizer(), Store, Log,
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, Log,
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<Module.Agents.ApiClientAuthenticationAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
 			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<Module.Agents.ContactAgent>()),

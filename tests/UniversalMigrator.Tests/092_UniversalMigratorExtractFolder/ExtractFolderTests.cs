@@ -52,7 +52,7 @@ public sealed class ExtractFolderTests : IDisposable
 		TreeExtractor = ClientMatterFiles,
 	};
 
-	private Task<List<object>> ExtractAsync(FolderOptions Options, RunLog Log) => FolderRun.RunAsync(Options, new FolderLocalizer(), Store, Log,
+	private Task<List<object>> ExtractAsync(FolderOptions Options, RunLog Log) => EngineRun.RunAsync(Options, new FolderLocalizer(), Store, Log,
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 		IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<DocumentFileAgent>()));
 

@@ -72,7 +72,7 @@ public sealed class ExtractLanneLixTests : IDisposable
 	[Fact]
 	public async Task Extract_UsersClientsAndMatters()
 	{
-		await ModuleRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
 			Builder =>
 			{
 				Builder.RegisterInstance(new Clients { LegacyDb = null! }).As<ClientCache>();

@@ -106,7 +106,7 @@ public sealed class ExtractSelrelinTests : IDisposable
 	[Fact]
 	public async Task Extract_UsersContactsMattersActivitiesAndFiles()
 	{
-		await ModuleRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
 			Builder => Builder.RegisterInstance(new SpecialProblemCodes { Picklists = null!, LegacyDb = null! }).As<PicklistOptionsByPicklistCache>(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.Create(

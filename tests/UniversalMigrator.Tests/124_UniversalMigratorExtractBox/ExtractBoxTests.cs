@@ -52,7 +52,7 @@ public sealed class ExtractBoxTests : IDisposable
 		Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
 	};
 
-	private Task<List<object>> ExtractAsync(BoxOptions Options, params IMigrationEngineAction[] Agents) => FolderRun.RunAsync(Options, new BoxLocalizer(), Store, new RunLog(),
+	private Task<List<object>> ExtractAsync(BoxOptions Options, params IMigrationEngineAction[] Agents) => EngineRun.RunAsync(Options, new BoxLocalizer(), Store, new RunLog(),
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),

@@ -113,7 +113,7 @@ public sealed class ExtractFenviRexTests : IDisposable
 		Server.Listings["rest/actionfolders"] = """{"actionfolders":[{"id":"41","name":"Pleadings","links":{"action":"20"}}]}""";
 		Server.Listings["rest/actiondocuments"] = """{"actiondocuments":[{"id":"40","name":"Lease","fileName":"Lease.pdf","extension":"pdf","fileSize":5,"file":"abc","isDeleted":"F","links":{"action":"20","folder":"41"}}]}""";
 
-		await FolderRun.RunAsync(await OptionsAsync(), new Module.Localizer(), Store, new RunLog(),
+		await EngineRun.RunAsync(await OptionsAsync(), new Module.Localizer(), Store, new RunLog(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<Module.Agents.ApiClientAuthenticationAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),

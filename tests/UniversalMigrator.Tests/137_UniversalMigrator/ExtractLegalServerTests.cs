@@ -10,7 +10,6 @@ using UniversalMigrator.Extract.LegalServer.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using ApiClientInfoAgent = UniversalMigrator.Common.LegalServer.Agents.ApiClientInfoAgent;
-using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
 using LegalServerLocalizer = UniversalMigrator.Extract.LegalServer.Localizer;
 using LegalServerOptions = UniversalMigrator.Extract.LegalServer.MigrationEngineOptions;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;

@@ -60,7 +60,7 @@ public sealed class InjectBoxTests : IDisposable
 	/// <summary>
 	/// The injector's phases after the sign-in, in its order.
 	/// </summary>
-	private Task<List<object>> InjectAsync(BoxOptions Options) => FolderRun.RunAsync(Options, new BoxLocalizer(), Store, new RunLog(),
+	private Task<List<object>> InjectAsync(BoxOptions Options) => EngineRun.RunAsync(Options, new BoxLocalizer(), Store, new RunLog(),
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
 		IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<UserAgent_Archived>(), IMigrationEngineActions.InvokeAgent<GroupAgent>()),

@@ -31,7 +31,7 @@ public sealed class RestoreProgressTests : IDisposable
 	[Fact]
 	public async Task Metrics_SortRecentRows_IntoRunningLongSucceededAndFailed()
 	{
-		await FolderRun.RunAsync(new RestoreOptions { Project_Database = Store.Connection, Project_Create = new() { Include = true } }, new RestoreLocalizer(), Store, new RunLog(),
+		await EngineRun.RunAsync(new RestoreOptions { Project_Database = Store.Connection, Project_Create = new() { Include = true } }, new RestoreLocalizer(), Store, new RunLog(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()));
 
 		using (var Context = Store.Connect())

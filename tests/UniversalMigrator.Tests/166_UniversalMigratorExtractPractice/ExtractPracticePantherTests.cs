@@ -10,7 +10,6 @@ using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.PracticePanther.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
-using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
 using Module = UniversalMigrator.Extract.PracticePanther;
 

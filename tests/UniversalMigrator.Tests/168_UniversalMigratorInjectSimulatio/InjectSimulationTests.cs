@@ -39,7 +39,7 @@ public sealed class InjectSimulationTests : IDisposable
 			Include_Matter = new() { Include = true },
 		};
 
-		await FolderRun.RunAsync(Options, new SimulationLocalizer(), Store, new RunLog(),
+		await EngineRun.RunAsync(Options, new SimulationLocalizer(), Store, new RunLog(),
 			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<ContactAgent>()),
 			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<MatterAgent>()));
 

@@ -11,7 +11,6 @@ using UniversalMigrator.Engine;
 using UniversalMigrator.Inject.Graph.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
-using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
 using GraphLocalizer = UniversalMigrator.Inject.Graph.Localizer;
 using GraphOptions = UniversalMigrator.Inject.Graph.MigrationEngineOptions;

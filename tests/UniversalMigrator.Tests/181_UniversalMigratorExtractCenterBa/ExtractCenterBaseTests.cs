@@ -8,7 +8,6 @@ using UniversalMigrator.Tests.Connectivity.CenterBase;
 using ContactAgent = UniversalMigrator.Extract.CenterBase.Agents.ContactAgent;
 using CenterLocalizer = UniversalMigrator.Extract.CenterBase.Localizer;
 using CenterOptions = UniversalMigrator.Extract.CenterBase.MigrationEngineOptions;
-using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
 
 namespace UniversalMigrator.Tests.Extract.CenterBase;

@@ -9,7 +9,6 @@ using UniversalMigrator.Extract.Zoho.WorkDrive.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using ApiClientInfoAgent = UniversalMigrator.Common.Zoho.Agents.ApiClientInfoAgent;
-using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
 using ZohoLocalizer = UniversalMigrator.Extract.Zoho.WorkDrive.Localizer;
 using ZohoOptions = UniversalMigrator.Extract.Zoho.WorkDrive.MigrationEngineOptions;

@@ -12,7 +12,6 @@ using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.DropBox.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
-using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
 using DropBoxLocalizer = UniversalMigrator.Extract.DropBox.Localizer;
 using DropBoxOptions = UniversalMigrator.Extract.DropBox.MigrationEngineOptions;

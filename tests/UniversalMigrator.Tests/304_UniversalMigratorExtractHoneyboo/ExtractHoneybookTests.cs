@@ -89,7 +89,7 @@ public sealed class ExtractHoneybookTests : IDisposable
 	[Fact]
 	public async Task Extract_CompanyContactsAndProjects()
 	{
-		await ModuleRun.RunAsync(Options(), new Module.Localizer(), Store, new RunLog(), _ => { },
+		await EngineRun.RunAsync(Options(), new Module.Localizer(), Store, new RunLog(), _ => { },
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<Module.Agents.ApiClientInfoAgent>()),

@@ -64,7 +64,7 @@ public sealed class ExtractFenteniaAccountingTests : IDisposable
 	[Fact]
 	public async Task Extract_UsersPracticeAreasClientsAndMatters()
 	{
-		await FolderRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.Create(
 				IMigrationEngineActions.InvokeAgent<Module.Agents.UserAgent>(),

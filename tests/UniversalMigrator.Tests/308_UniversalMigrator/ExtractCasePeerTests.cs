@@ -97,7 +97,7 @@ public sealed class ExtractCasePeerTests : IDisposable
 	{
 		var Log = new RunLog();
 
-		await FolderRun.RunAsync(Options(), new CasePeerLocalizer(), Store, Log,
+		await EngineRun.RunAsync(Options(), new CasePeerLocalizer(), Store, Log,
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),

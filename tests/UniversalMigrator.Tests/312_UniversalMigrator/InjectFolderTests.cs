@@ -55,7 +55,7 @@ public sealed class InjectFolderTests : IDisposable
 		await Context.SaveChangesAsync();
 	}
 
-	private Task<List<object>> InjectAsync(FolderOptions Options) => FolderRun.RunAsync(Options, new FolderLocalizer(), Store, new RunLog(),
+	private Task<List<object>> InjectAsync(FolderOptions Options) => EngineRun.RunAsync(Options, new FolderLocalizer(), Store, new RunLog(),
 		IMigrationEnginePhases.Create(
 			IMigrationEngineActions.InvokeAgent<ContactAgent>(),
 			IMigrationEngineActions.InvokeAgent<DocumentFileAgent>(),

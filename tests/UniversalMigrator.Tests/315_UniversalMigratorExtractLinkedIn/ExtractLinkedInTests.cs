@@ -56,7 +56,7 @@ public sealed class ExtractLinkedInTests : IDisposable
     [Fact]
     public async Task Extract_TheContacts_WithTheirAddresses()
     {
-        await ModuleRun.RunAsync(Options(), new LinkedInLocalizer(), Store, new RunLog(),
+        await EngineRun.RunAsync(Options(), new LinkedInLocalizer(), Store, new RunLog(),
             x => x.RegisterInstance(new ServedContacts { ApiClients = new() }).As<ContactDetailApiQuery>(),
             IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
             IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<LinkedInContactAgent>()));

@@ -3,7 +3,6 @@ using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Transform.Email;
-using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
 using EmailLocalizer = UniversalMigrator.Transform.Email.Localizer;
 using EmailOptions = UniversalMigrator.Transform.Email.MigrationEngineOptions;

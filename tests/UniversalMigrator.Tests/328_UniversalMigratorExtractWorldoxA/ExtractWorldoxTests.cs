@@ -69,7 +69,7 @@ public sealed class ExtractWorldoxTests : IDisposable
 			Include_MissingContact = true,
 		};
 
-		await FolderRun.RunAsync(Options, new WorldoxLocalizer(), Store, new RunLog(),
+		await EngineRun.RunAsync(Options, new WorldoxLocalizer(), Store, new RunLog(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.Create(
 				IMigrationEngineActions.InvokeAgent<ContactAgent>(),
@@ -115,7 +115,7 @@ public sealed class ExtractWorldoxTests : IDisposable
 			Return_Contact_ColumnHeaders = new() { Include = true },
 		};
 
-		var Results = await FolderRun.RunAsync(Options, new WorldoxLocalizer(), Store, new RunLog(),
+		var Results = await EngineRun.RunAsync(Options, new WorldoxLocalizer(), Store, new RunLog(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<Contact_Header>()));
 
 		var Header = Assert.Single(Results.OfType<ColumnHeaderAgentResults>()).Header;

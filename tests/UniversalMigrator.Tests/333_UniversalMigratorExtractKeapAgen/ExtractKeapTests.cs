@@ -81,7 +81,7 @@ public sealed class ExtractKeapTests : IDisposable
 			Include_TaskEntryRelatedMatter = new() { Include = true },
 		};
 
-		await ModuleRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(), _ => { },
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(), _ => { },
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<Module.Agents.ApiClientAuthenticationAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<Module.Agents.ApiClientInfoAgent>()),

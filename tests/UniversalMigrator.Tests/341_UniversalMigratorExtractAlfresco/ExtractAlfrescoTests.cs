@@ -89,7 +89,7 @@ public sealed class ExtractAlfrescoTests : IDisposable
 	/// <summary>
 	/// The engine's phases: connections, their users, then the extracting agents.
 	/// </summary>
-	private Task<List<object>> ExtractAsync(RunLog Log) => FolderRun.RunAsync(Options(), new AlfrescoLocalizer(), Store, Log,
+	private Task<List<object>> ExtractAsync(RunLog Log) => EngineRun.RunAsync(Options(), new AlfrescoLocalizer(), Store, Log,
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
 		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),

@@ -29,7 +29,7 @@ public sealed class DataValidationTests : IDisposable
 	{
 		var Options = new AuditOptions { Project_Database = Store.Connection, Project_Create = new() { Include = true } };
 		var Log = new RunLog();
-		await FolderRun.RunAsync(Options, new AuditLocalizer(), Store, Log,
+		await EngineRun.RunAsync(Options, new AuditLocalizer(), Store, Log,
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()));
 
 		using (var Context = Store.Connect())
@@ -46,7 +46,7 @@ public sealed class DataValidationTests : IDisposable
 			await Context.SaveChangesAsync();
 		}
 
-		var Results = await FolderRun.RunAsync(Options, new AuditLocalizer(), Store, Log,
+		var Results = await EngineRun.RunAsync(Options, new AuditLocalizer(), Store, Log,
 			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<AuditAgent>()));
 
 		Assert.Empty(Log.Entries.Where(x => x.Error is not null).Select(x => x.Error!.Message));

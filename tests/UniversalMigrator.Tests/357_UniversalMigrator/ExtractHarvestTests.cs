@@ -90,7 +90,7 @@ public sealed class ExtractHarvestTests : IDisposable
 			Include_TimeActivity = new(Billed: new() { Include = true }),
 		};
 
-		await ModuleRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(), _ => { },
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(), _ => { },
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<Module.Agents.ApiClientAuthenticationAgent>()),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<Module.Agents.ApiClientInfoAgent>()),

@@ -13,7 +13,6 @@ using UniversalMigrator.Extract.Graph;
 using UniversalMigrator.Extract.Graph.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
-using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
 using GraphLocalizer = UniversalMigrator.Extract.Graph.Localizer;
 using GraphOptions = UniversalMigrator.Extract.Graph.MigrationEngineOptions;

@@ -10,7 +10,6 @@ using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.LeadDocket.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
-using EngineRun = UniversalMigrator.Tests.Extract.AmazonS3.EngineRun;
 using LeadDocketLocalizer = UniversalMigrator.Extract.LeadDocket.Localizer;
 using LeadDocketOptions = UniversalMigrator.Extract.LeadDocket.MigrationEngineOptions;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;

@@ -6,15 +6,20 @@ using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 
-namespace UniversalMigrator.Tests.Folder;
+namespace UniversalMigrator.Tests;
 
 /// <summary>
-/// Runs phases as the engine does once a licence lets a run go: the phase invoker over a container
-/// holding the options, their engine options, the localizer, the log and the store.
+/// Runs phases as the engine does once a licence lets a run go, with every engine option of the
+/// options registered, the nested ones too (a version option's Latest and Historical); the module
+/// tests share it. Sources registers what a test puts in place of a module's queries (whose own
+/// reader cannot run here).
 /// </summary>
-internal static class FolderRun
+internal static class EngineRun
 {
-	public static async Task<List<object>> RunAsync(MigrationEngineOptionsBase Options, Localizer Localizer, TestStore Store, ILogger Log, params IMigrationEnginePhase[] Phases)
+	public static Task<List<object>> RunAsync(MigrationEngineOptionsBase Options, Localizer Localizer, TestStore Store, ILogger Log, params IMigrationEnginePhase[] Phases)
+		=> RunAsync(Options, Localizer, Store, Log, _ => { }, Phases);
+
+	public static async Task<List<object>> RunAsync(MigrationEngineOptionsBase Options, Localizer Localizer, TestStore Store, ILogger Log, Action<ContainerBuilder> Sources, params IMigrationEnginePhase[] Phases)
 	{
 		var Builder = new ContainerBuilder();
 		Builder.RegisterInstance(Options).As(Options.GetType().AllBaseTypes().ToArray());
@@ -24,8 +29,9 @@ internal static class FolderRun
 		Builder.Register(x => new PhaseStartedTimeStamp()).InstancePerLifetimeScope();
 		Builder.Register(x => new AgentStartedTimeStamp()).InstancePerDependency();
 		Builder.Register<MigrationDbContext>(x => Store.Connect()).InstancePerDependency().ExternallyOwned();
-		foreach (var Option in Options.GetType().GetProperties().Select(x => x.GetValue(Options)).OfType<IEngineOption>())
+		foreach (var Option in EngineOptions(Options))
 			Builder.RegisterInstance(Option).As(Option.GetType().AllBaseTypes().ToArray());
+		Sources(Builder);
 		Builder.RegisterSource(new AnyConcreteTypeNotAlreadyRegisteredSource().WithRegistrationsAs(x => x.InstancePerLifetimeScope()));
 		using var Container = Builder.Build();
 
@@ -47,22 +53,15 @@ internal static class FolderRun
 		}
 		return Results;
 	}
-}
 
-/// <summary>
-/// Keeps what is logged, with its exception.
-/// </summary>
-internal sealed class RunLog : ILogger
-{
-	public List<(LogLevel Level, Exception? Error, string Template)> Entries { get; } = [];
-
-	public void Log(LogLevel Type, Exception? exception, string messageTemplate, params object?[] propertyValues)
+	private static HashSet<IEngineOption> EngineOptions(object Options)
 	{
-		lock (Entries)
-			Entries.Add((Type, exception, messageTemplate));
-	}
-
-	public void Dispose()
-	{
+		var Found = new HashSet<IEngineOption>();
+		var Pending = new Stack<object>([Options]);
+		while (Pending.TryPop(out var Current))
+			foreach (var Property in Current.GetType().GetProperties().Where(x => x.PropertyType.IsAssignableTo(typeof(IEngineOption))))
+				if (Property.GetValue(Current) is IEngineOption Option && Found.Add(Option))
+					Pending.Push(Option);
+		return Found;
 	}
 }
