@@ -19,4 +19,7 @@ public static class DateOnlyExtensions_WithTimeZone
 
 		return Result;
 	}
+
+	/// <inheritdoc cref="WithTimeZone(DateOnly?, TimeZoneInfo?)"/>
+	public static DateTimeOffset WithTimeZone(this DateOnly This, TimeZoneInfo? TimeZone = null) => ((DateOnly?)This).WithTimeZone(TimeZone)!.Value;
 }

@@ -7,4 +7,7 @@ public static class DateTimeOffsetExtensions_WithOffset
 	/// stays null.
 	/// </summary>
 	public static DateTimeOffset? WithOffset(this DateTimeOffset? This, TimeSpan? Offset = null) => Offset is { } Value ? This?.ToOffset(Value) : This;
+
+	/// <inheritdoc cref="WithOffset(DateTimeOffset?, TimeSpan?)"/>
+	public static DateTimeOffset WithOffset(this DateTimeOffset This, TimeSpan? Offset = null) => Offset is { } Value ? This.ToOffset(Value) : This;
 }

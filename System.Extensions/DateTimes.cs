@@ -14,4 +14,10 @@ public static class DateTimes
 	/// The placeholder for an unknown late date: 9999-12-31.
 	/// </summary>
 	public static DateTime UnknownMax { get; } = new(9999, 12, 31, 0, 0, 0, DateTimeKind.Utc);
+
+	/// <summary>
+	/// True when the two times fall within one second of each other, as a file system that keeps
+	/// times to the second or to two seconds gives them back, e.g. 10:00:00.4 and 10:00:00.9.
+	/// </summary>
+	public static bool Match(DateTime A, DateTime B) => (A - B).Duration() < TimeSpan.FromSeconds(1);
 }

@@ -39,6 +39,34 @@ public static partial class ExpandoObjectExtensions
 	}
 
 	/// <summary>
+	/// Adds converter(value) under claim; with force an absent value is written too, as
+	/// converter(default), so the name is always in the body. With ignoreNull a present null adds
+	/// nothing.
+	/// </summary>
+	public static ExpandoObject AddProperty<T, TOut>(this ExpandoObject This, Optional<T> value, string claim, Func<T, TOut> converter, bool force, bool ignoreNull = false)
+	{
+		if ((value.IsPresent || force) && !(ignoreNull && value.IsPresent && value.Value is null))
+		{
+			This.SetProperty(claim, converter(value.Value));
+		}
+
+		return This;
+	}
+
+	/// <summary>
+	/// Adds value under claim only when it is present and When holds (e.g. a non-blank text).
+	/// </summary>
+	public static ExpandoObject AddProperty<T>(this ExpandoObject This, Optional<T> value, string claim, bool When)
+	{
+		if (value.IsPresent && When)
+		{
+			This.SetProperty(claim, value.Value);
+		}
+
+		return This;
+	}
+
+	/// <summary>
 	/// Adds a plain value under claim, always.
 	/// </summary>
 	public static ExpandoObject AddProperty<T>(this ExpandoObject This, T value, string claim)

@@ -20,4 +20,10 @@ public static class Math2
 			Remainder += Math.Abs(Multiple);
 		return Value - Remainder;
 	}
+
+	/// <summary>
+	/// The latest multiple of Interval that is not after Value, keeping its kind, e.g. 10:15:30.900
+	/// floored to a second gives 10:15:30.
+	/// </summary>
+	public static DateTime Floor(DateTime Value, TimeSpan Interval) => new(Floor(Value.Ticks, Interval.Ticks), Value.Kind);
 }

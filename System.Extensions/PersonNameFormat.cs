@@ -27,6 +27,12 @@ public record PersonNameFormat
 
 	public bool Initials { get; init; }
 
+	/// <summary>
+	/// When reading, a name without a comma is taken in either order, as
+	/// <see cref="EntityName.ParsePersonName"/> takes it, rather than in <see cref="Order"/>.
+	/// </summary>
+	public bool AnyOrder { get; init; }
+
 	public string FormatName(PersonName Name, PersonNameFields Fields = PersonNameFields.All)
 	{
 		var Parts = new List<(PersonNameFields Field, string Text)>();
@@ -88,6 +94,16 @@ public static class PersonNameFormats
 	{
 		Order = [PersonNameFields.First, PersonNameFields.Middle, PersonNameFields.Last],
 		Initials = true,
+	};
+
+	/// <summary>
+	/// Every part, written as <see cref="FirstMiddleLast"/>; read in either order (see
+	/// <see cref="PersonNameFormatExtensions.TryParse"/>).
+	/// </summary>
+	public static PersonNameFormat All { get; } = new()
+	{
+		Order = [PersonNameFields.Prefix, PersonNameFields.First, PersonNameFields.Middle, PersonNameFields.Last, PersonNameFields.Suffix],
+		AnyOrder = true,
 	};
 }
 

@@ -10,7 +10,7 @@ public static partial class Retry
 	public static ImmutableArray<TimeSpan> FailureImmediately { get; } = [];
 }
 
-public static class RetryActionAsyncExtensions
+public static partial class RetryActionAsyncExtensions
 {
 	/// <summary>
 	/// The waits before each retry after a failure, e.g. <see cref="Retry.FailureImmediately"/>.

@@ -7,4 +7,9 @@ public static partial class StringExtensions_Join
 	/// "Data Source=(local);Initial Catalog=ZZZ".
 	/// </summary>
 	public static string JoinSemicolon<T>(this IEnumerable<T> This) => This.Join(";");
+
+	/// <summary>
+	/// Joins with "|", e.g. ["a", "b"] gives "a|b".
+	/// </summary>
+	public static string JoinPipe<T>(this IEnumerable<T> This) => This.Join("|");
 }

@@ -7,4 +7,9 @@ public static partial class StringExtensions_Join
 	/// gives "Unnamed - 42".
 	/// </summary>
 	public static string JoinSeparator<T>(this IEnumerable<T> This, int Depth) => This.Join(" - ", Depth);
+
+	/// <summary>
+	/// Joins with the given separator, e.g. ["00009", "Dow estate"] with " " gives "00009 Dow estate".
+	/// </summary>
+	public static string JoinSeparator<T>(this IEnumerable<T> This, string Separator) => This.Join(Separator);
 }

@@ -28,4 +28,9 @@ public static partial class StringExtensions_Text
 	/// As <see cref="Ellipsize"/> with the "…" at the start, so the end of the string is kept.
 	/// </summary>
 	public static string EllipsizeLeft(this string? This, int MaxLength) => This.Ellipsize(MaxLength, EllipsizePosition.Left);
+
+	/// <summary>
+	/// As <see cref="Ellipsize"/> with the "…" in the middle, so the start and the end of the string both stay.
+	/// </summary>
+	public static string EllipsizeMiddle(this string? This, int MaxLength) => This.Ellipsize(MaxLength, EllipsizePosition.Middle);
 }

@@ -22,6 +22,12 @@ public static partial class StringExtensions_Text
 	public static string WithoutDuplicateSpaces(this string? This) => Spaces.Replace(This ?? "", " ");
 
 	/// <summary>
+	/// The string with every white-space character removed, e.g. "Legacy Id" gives "LegacyId";
+	/// null gives "".
+	/// </summary>
+	public static string WithoutWhitespace(this string? This) => string.Concat((This ?? "").Where(x => !char.IsWhiteSpace(x)));
+
+	/// <summary>
 	/// Cuts the string to at most MaxLength characters, the last of them "…" when cut; e.g.
 	/// "abcdef" with 4 gives "abc…".
 	/// </summary>

@@ -20,7 +20,7 @@ namespace UniversalMigrator.Common.ZolaSuite.Agents
                 .ToAsyncEnumerable()
                 .ConvertAsync(x =>
                     ApiClient.CustomFormInstance.GetAllAsync(x.MatterId, Token),
-                    maximumConcurrency: () => AgentConcurrency.WebRequests)
+                    () => AgentConcurrency.WebRequests)
                 .Where(x => x is {} && x.Value.Any());
     }
 }

@@ -33,7 +33,7 @@ namespace UniversalMigrator.Common.ZolaSuite.Agents
         /// Entry names compare without regard to case, so two entries differing only in case map to
         /// the same id.
         /// </summary>
-        protected override IEqualityComparer<string> GetIdComparer() => 
+        protected override IEqualityComparer<string> GetIdsComparer() => 
             StringComparer.InvariantCultureIgnoreCase;
 
         protected override async IAsyncEnumerable<(string Name, System.IO.TemporaryFile File)> GetValuesAsync(ApiClient ApiClient)

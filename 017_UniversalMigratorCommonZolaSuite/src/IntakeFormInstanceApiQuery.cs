@@ -19,7 +19,7 @@ namespace UniversalMigrator.Common.ZolaSuite.Agents
                 .ToAsyncEnumerable()
                 .ConvertAsync(x =>
                     ApiClient.IntakeFormCustomFieldValues.GetAllAsync(x.MatterId, Token),
-                    maximumConcurrency: () => AgentConcurrency.WebRequests)
+                    () => AgentConcurrency.WebRequests)
                 .SelectMany(x => x.EmptyIfNull().ToAsyncEnumerable());
     }
 }

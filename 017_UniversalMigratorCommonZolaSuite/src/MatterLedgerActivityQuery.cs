@@ -23,7 +23,7 @@ public class MatterLedgerActivityQuery : ApiQuery<MatterLedgerActivityListJson>
 	{
 		// Cases are fetched in parallel, capped by the web-request concurrency limit, so output
 		// order is not case order.
-		return Cache.Value.Select(x => GetValuesAsync(ApiClient, x.MatterId, Token)).MergeAsync(
+		return Cache.Values.Select(x => GetValuesAsync(ApiClient, x.MatterId, Token)).MergeAsync(
 			() => AgentConcurrency.WebRequests);
 	}
 

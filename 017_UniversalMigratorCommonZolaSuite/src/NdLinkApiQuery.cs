@@ -22,7 +22,7 @@ public class NdLinkApiQuery : ApiQuery<NdLinkJson>
 		{
 			// One link request per case, run concurrently up to the web-request limit; cases
 			// without a link are dropped.
-			result = Cache.Value.ToAsyncEnumerable().ConvertAsync(
+			result = Cache.Values.ToAsyncEnumerable().ConvertAsync(
 					x => ApiClient.ExternalDms.GetNdLinkAsync(x.MatterId, Token),
 					() => AgentConcurrency.WebRequests)
 				.WhereIsNotNull();

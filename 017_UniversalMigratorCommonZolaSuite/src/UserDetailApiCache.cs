@@ -20,7 +20,7 @@ namespace UniversalMigrator.Common.ZolaSuite.Agents
                 Cache.SafeValues.ToAsyncEnumerable()
                     .ConvertAsync(x =>
                         ApiClient.User.GetAsync(x),
-                        maximumConcurrency: () => AgentConcurrency.WebRequests)
+                        () => AgentConcurrency.WebRequests)
                     .WhereIsNotNull()
                     .DefaultAwait())
             {

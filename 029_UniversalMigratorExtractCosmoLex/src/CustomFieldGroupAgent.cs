@@ -38,8 +38,8 @@ internal class CustomFieldGroupAgent : Agent<CustomFieldGroupJson, Include_Any> 
 		// Only contact and matter groups can be migrated; any other resource type stops conversion
 		// of this group with an exception.
 		String participantType = Input.ResourceType switch {
-			CustomFieldParentType.Contact => ContactPacket,
-			CustomFieldParentType.Matter => MatterPacket,
+			CustomFieldParentType.Contact => MigrationDbContextTables.ContactPacket,
+			CustomFieldParentType.Matter => MigrationDbContextTables.MatterPacket,
 			_ => throw new ApplicationException()
 		};
 
@@ -47,7 +47,7 @@ internal class CustomFieldGroupAgent : Agent<CustomFieldGroupJson, Include_Any> 
 		    Include_MatterCustomFieldCategory.Includes_Parent(participantType)) {
 			// Title and description are required here, so a group lacking either throws instead of
 			// yielding a category without them.
-			Frame<CustomFieldCategoryPacket> frame = new() {
+			Frame<CustomFieldCategoryPacket> frame = new Frame<CustomFieldCategoryPacket>() {
 				Original = {
 					Id = key,
 					Subject = Input.Title ?? throw new ApplicationException(),
@@ -68,14 +68,14 @@ internal class CustomFieldGroupAgent : Agent<CustomFieldGroupJson, Include_Any> 
 			foreach (IdReference<Int64, CustomFieldDefinitionJson> i in Input.CustomFieldDefinitions.EmptyIfNull()) {
 				// The link id combines the group id and the definition id, so the same definition
 				// in two groups gets two distinct links.
-				Frame<CustomFieldCategoryParticipatingEntityPacket> frame = new() {
+				Frame<CustomFieldCategoryParticipatingEntityPacket> frame = new Frame<CustomFieldCategoryParticipatingEntityPacket>() {
 					Original = {
 						Id = AggregateId(key, $"{i.Id}"),
 						CustomFieldCategory = {
 							Id = key
 						},
 						Participant = {
-							Type = CustomFieldDefinitionPacket,
+							Type = MigrationDbContextTables.CustomFieldDefinitionPacket,
 							Id = $"{i.Id}"
 						}
 					}

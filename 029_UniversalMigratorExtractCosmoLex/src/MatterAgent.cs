@@ -20,7 +20,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 	{
 		// A missing Active flag counts as active; only an explicit false marks the matter
 		// archived.
-		PacketStatus? Status = Input.Active is null or true
+		PacketStatus Status = Input.Active is null or true
 			? PacketStatus.Normal
 			: PacketStatus.Archived;
 		// Resolved before any record is built, so the lookup runs even when the participant record

@@ -39,7 +39,7 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
 				TaskEntryPriority.High => TaskEntryPacketPriority.High,
 				_ => TaskEntryPacketPriority.Normal,
 			};
-			Frame<TaskEntryPacket> Packet = new()
+			Frame<TaskEntryPacket> Packet = new Frame<TaskEntryPacket>()
 			{
 				Original =
 				{
@@ -64,7 +64,7 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
 			string MatterId = Input.MatterId ?? throw new NullReferenceException();
 			string EntityTable = MigrationDbContextTables.MatterPacket;
 			// CreateIfValid is used here instead of Create, unlike the other packets.
-			Frame<TaskEntryRelatedEntityPacket> Packet = new()
+			Frame<TaskEntryRelatedEntityPacket> Packet = new Frame<TaskEntryRelatedEntityPacket>()
 			{
 				Original =
 				{
@@ -84,7 +84,7 @@ internal class TaskEntryAgent : Agent<TaskEntryJson, Include_Any>
 			List<long> UserIds = new List<long?> { Input.AssignedToUserId, Input.AdditionalAssignees.EmptyIfNull().Select(x => x?.AssignedToUserId) }.WhereIsNotNull().Distinct().ToList();
 			foreach (long AssigneeId in UserIds)
 			{
-				Frame<TaskEntryAssignedToEntityPacket> Packet = new()
+				Frame<TaskEntryAssignedToEntityPacket> Packet = new Frame<TaskEntryAssignedToEntityPacket>()
 				{
 					Original =
 					{

@@ -19,7 +19,7 @@ internal class TextSnippetAgent : Agent<TextSnippetJson, Include_Any>
 		{
 			yield break;
 		}
-		Frame<TextSnippetPacket> Packet = new()
+		Frame<TextSnippetPacket> Packet = new Frame<TextSnippetPacket>()
 		{
 			Original =
 			{

@@ -62,7 +62,7 @@ class UserAttorneyAgent : Agent<AttorneyJson, Include_Any>
 				string? MiddleName = null;
 				string? LastName = null;
 
-				UserPacket.ParseName(Input.AttorneyName, ref FirstName, ref MiddleName, ref LastName);
+				UserPacket.ParseName(Input.AttorneyName, out FirstName, out MiddleName, out LastName);
 
 				// Inactive attorneys become terminated users; a missing name, initials or e-mail
 				// is stored as an empty string, while the split name parts may stay null.

@@ -28,7 +28,7 @@ class UserTimekeeperAgent : Agent<TimeKeeperJson, Include_Any>
 				string? MiddleName = null;
 				string? LastName = null;
 
-				UserPacket.ParseName(Input.Name, ref FirstName, ref MiddleName, ref LastName);
+				UserPacket.ParseName(Input.Name, out FirstName, out MiddleName, out LastName);
 
 				// Inactive timekeepers are marked terminated, and null name, initials or e-mail
 				// become empty strings; the raw row is kept as source content.

@@ -50,6 +50,7 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             .Include(UniversalMigrator.Extract.Time59.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Worldox.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Zoho.WorkDrive.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.ZolaSuite.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Box.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.CenterBase.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Inject.Folder.Wpf.Plugin.Register)

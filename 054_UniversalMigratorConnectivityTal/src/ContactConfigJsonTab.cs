@@ -61,9 +61,8 @@ public record ContactConfigJsonTab : JsonRecord<long>, IEquatable<ContactConfigJ
         // closing brace is added only when PrintMembers reports that it wrote something.
         var Builder = new System.Text.StringBuilder();
         Builder.Append($"{nameof(ContactConfigJsonTab)} {{");
-        // The cast does not bypass the override: PrintMembers is virtual, so this overload's
-        // member list is still printed.
-        if (((DisplayRecord)this).PrintMembers(Builder))
+        // PrintMembers is virtual, so the override below supplies the member list.
+        if (PrintMembers(Builder))
         {
             Builder.Append(' ');
         }

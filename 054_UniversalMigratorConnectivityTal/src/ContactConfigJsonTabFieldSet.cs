@@ -63,9 +63,8 @@ public record ContactConfigJsonTabFieldSet : JsonRecord<long>, IEquatable<Contac
         // when PrintMembers returns true.
         var Builder = new System.Text.StringBuilder();
         Builder.Append($"{nameof(ContactConfigJsonTabFieldSet)} {{");
-        // PrintMembers is virtual, so calling it through the DisplayRecord cast still runs the
-        // override below.
-        if (((DisplayRecord)this).PrintMembers(Builder))
+        // PrintMembers is virtual, so the override below supplies the member list.
+        if (PrintMembers(Builder))
         {
             Builder.Append(' ');
         }

@@ -4,7 +4,7 @@ namespace UniversalMigrator.Connectivity.Tallerel
 {
     public record DocumentSearchRequest : JsonBase
     {
-        public required long offset { get; init; }
+        public long offset { get; init; }
 
         /// <summary>
         /// Defaults to empty rather than null so the serialized request always carries a filter
@@ -14,7 +14,7 @@ namespace UniversalMigrator.Connectivity.Tallerel
 
         public string sort { get; init; } = "Document.CreatedDate";
 
-        public required long filterSingleDocID { get; init; }
+        public long filterSingleDocID { get; init; }
 
         /// <summary> Includes everything you'd expect to see in this folder, not just docs located in this folder but also its subfolders. </summary>
         public required long? folderID { get; init; }

@@ -58,9 +58,8 @@ public record EmailAddressJson : JsonBase<long>, IEquatable<EmailAddressJson>
         // is written only when members were printed.
         var Builder = new System.Text.StringBuilder();
         Builder.Append($"{nameof(EmailAddressJson)} {{");
-        // Because PrintMembers is virtual, the cast to DisplayRecord still dispatches to the
-        // override in this record.
-        if (((DisplayRecord)this).PrintMembers(Builder))
+        // PrintMembers is virtual, so the override below supplies the member list.
+        if (PrintMembers(Builder))
         {
             Builder.Append(' ');
         }

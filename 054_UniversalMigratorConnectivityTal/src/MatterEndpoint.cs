@@ -16,7 +16,7 @@ public class MatterEndpoint : Endpoint
 		CancellationToken Token = default)
 	{
 		return GetDataItemAsync<ProjectJson>(
-			$"fv-app-api/projects/{ProjectId}", Token);
+			$"/fv-app-api/projects/{ProjectId}", Token);
 	}
 
 	public async Task<ProjectOverviewJson> GetOverviewAsync(
@@ -24,7 +24,7 @@ public class MatterEndpoint : Endpoint
 		CancellationToken Token = default)
 	{
 		var Out = await GetDataItemAsync<ProjectOverviewJson>(
-			$"fv-app-api/app/api/pmCore/project-overview/{ProjectId}", Token).DefaultAwait();
+			$"/fv-app-api/app/api/pmCore/project-overview/{ProjectId}", Token).DefaultAwait();
 
 		// The overview's own Id is replaced with the requested project id so callers can rely on
 		// it matching.

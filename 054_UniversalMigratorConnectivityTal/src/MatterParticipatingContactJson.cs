@@ -65,8 +65,8 @@ public record MatterParticipatingContactJson : JsonBase<String>, IEquatable<Matt
         // space is added only when PrintMembers returns true.
         var Builder = new System.Text.StringBuilder();
         Builder.Append($"{nameof(MatterParticipatingContactJson)} {{");
-        // The cast does not stop virtual dispatch, so the override below supplies the member list.
-        if (((DisplayRecord)this).PrintMembers(Builder))
+        // PrintMembers is virtual, so the override below supplies the member list.
+        if (PrintMembers(Builder))
         {
             Builder.Append(' ');
         }

@@ -69,7 +69,7 @@ public record PersonSearchResultJson
   {
     return base.GetDebuggerDisplayBuilder(Builder)
       .Data.Add(value: FullName)
-      .Type.AddCondition(condition: IsIndividual, ifTrue: nameof(Person), ifFalse: nameof(Organization))
+      .Type.AddCondition(condition: IsIndividual, ifTrue: "Person", ifFalse: "Organization")
       .Status.IsArchived(isArchived: IsArchived);
   }
 }

@@ -1,3 +1,6 @@
+using static System.String;
+using static UniversalMigrator.Connectivity.Leap.Constants;
+
 namespace UniversalMigrator.Connectivity.Leap;
 
 public record DocumentJson : DisplayRecord
@@ -11,7 +14,7 @@ public record DocumentJson : DisplayRecord
 	/// Computed on every read, not stored. Blank parts are filtered out before joining, so an empty
 	/// extension leaves only the name.
 	/// </summary>
-	public string FileName => [DocName,Ext]
+	public string FileName => new[] { DocName, Ext }
 		.WhereIsNotBlank()
 		.JoinDot();
 

@@ -11,7 +11,8 @@ public enum CardType
     Company = 2,
     Government = 3,
     People = 4,
-    Trust = 5
+    Trust = 5,
+    PrivatePerson = 6,
 }
                
 public enum PhoneNumberType
@@ -32,6 +33,15 @@ public enum PhoneNumberType
     Mobile2 = 10,
     Mobile3 = 11,
     Mobile4 = 12,
+    Faxsimile = 13,
+    Other = 14,
+    Pager = 15,
+    Personal = 16,
+    Private = 17,
+    SchoolFaxsimile = 18,
+    SchoolMobile = 19,
+    SchoolPhone = 20,
+    WorkFaxsimile = 21,
 }
               
 public enum PostalAddressType
@@ -39,6 +49,7 @@ public enum PostalAddressType
     Unknown = 0,
     Street = 1,
     POBox = 2,
+    Physical = 3,
 }
                
 public enum WebAddressType
@@ -48,4 +59,7 @@ public enum WebAddressType
     Email2 = 2,
     Web = 3,
     Web2 = 4,
+    Fax = 5,
+    Link = 6,
+    Other = 7,
 }

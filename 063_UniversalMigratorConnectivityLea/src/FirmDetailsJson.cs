@@ -59,7 +59,7 @@ public record FirmDetailsJson : DisplayRecord
     /// Initialised to a new instance so a missing currency object never leaves this property null.
     /// </summary>
     [JsonPropertyName ("currency")]
-    public CurrencyJson Currency { get; init; } = new ();
+    public CurrencyJson Currency { get; init; } = new () { CurrencyId = 0, Code = "", Symbol = "", Word = "", FractionalWord = "", IsDefault = false };
 
     [JsonPropertyName ("countryCode")]
     public long CountryCode { get; init; }

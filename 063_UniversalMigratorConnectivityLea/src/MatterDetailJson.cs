@@ -23,7 +23,7 @@ namespace UniversalMigrator.Connectivity.Leap
         /// A fresh instance per record, so DetailInfo is never null even when the JSON has no such
         /// field.
         /// </summary>
-        public MatterDetailInfoJson DetailInfo { get; init; } = new();
+        public MatterDetailInfoJson DetailInfo { get; init; } = new() { MatterDescription = "", CustomDescription = "", MatterFileNumber = "", MatterTypeId = "", MatterType = "" };
         public ImmutableArray<MatterDetailRelationJson> Relations { get; init; }
             = ImmutableArray<MatterDetailRelationJson>.Empty;
 

@@ -56,69 +56,91 @@ internal class CommunicationDocumentFileAgent
 		var fileId = fileName.GeneratePathKey();
 		var fileVersion = 1;
 
-		var fileVersionType = CommunicationDocumentFilePacketVersionTypes.Attachment;
+		var fileVersionType = CommunicationRelatedDocumentFilePacketKind.Attachment;
 
 		// The format prefers the original suffix, computed before the name was rewritten, and
-		// falls back to the MIME extension.
-		var fileFormat = fileExt.Coalesce(fileMimeExt).ToLowerOrNull().To<string, DocumentFilePacketFormat>();
-		var fileMime2 = fileFormat.GetMimeType();
+		// falls back to the MIME extension; it is the extension the version's file keeps.
+		var fileFormat = fileExt.Coalesce(fileMimeExt).ToLowerOrNull();
+		var (fileBaseName, fileNameExt) = FileNames.DeduplicateExtension(fileName);
 
 		{
 			// Each attachment is stored as version 1; the link, file and version records share
 			// fileId and all require Activity_Id.
-			var value = new CommunicationRelatedDocumentFilePacket
+			var value = new Frame<CommunicationRelatedDocumentFilePacket>
 			{
-				Id = AggregateId(id, fileId, fileVersion.ToString()),
+				Original =
+				{
+				Id = Frame.AggregateId(id, fileId, fileVersion.ToString()),
 				Communication = { Id = Input.Activity_Id ?? throw new Community.Exceptions.ValueNotPreparedException($"{nameof(Input)}.{nameof(Input.Activity_Id)}") },
 				DocumentFile =
 				{
 					Id = fileId,
-					Name = fileName,
-					Version = fileVersion.ToString(),
-					VersionType = fileVersionType,
+					Kind = fileVersionType,
 				}
-			}.CreateIfValid(Serialize(Input));
+				},
+				Source = { Content = Serialize(Input) },
+			}.CreateIfValid();
 
 			yield return value;
 		}
 
 		{
-			var value = new DocumentFilePacket
+			var value = new Frame<DocumentFilePacket>
 			{
+				Original =
+				{
 				Id = fileId,
-				Name = fileName,
-				Link =
+				File = { Name = fileBaseName, Extension = fileNameExt },
+				Parent =
 				{
 					Id = Input.Activity_Id ?? throw new Community.Exceptions.ValueNotPreparedException($"{nameof(Input)}.{nameof(Input.Activity_Id)}"),
+					Type = MigrationDbContextTables.CommunicationPacket,
 				},
-				ParentType = CommunicationDocumentFilePacket.TableType,
-			}.CreateIfValid(Serialize(Input));
+				},
+				Source = { Content = Serialize(Input) },
+			}.CreateIfValid();
 
 			yield return value;
 		}
 
 		{
-			var value = new DocumentFileVersionPacket
+			var value = new Frame<DocumentFileVersionPacket>
 			{
-				Id = AggregateId(fileId, fileVersion.ToString()),
-				Document =
+				Original =
+				{
+				Id = Frame.AggregateId(fileId, fileVersion.ToString()),
+				DocumentFile =
 				{
 					Id = fileId,
 				},
-				Version = fileVersion.ToString(),
-				Format = fileFormat,
-				Date = new()
-				{
-					From = Input.CreatedOn,
-				},
+				DisplayOrder = fileVersion,
+				File = { Name = fileBaseName, Extension = fileFormat.Coalesce() },
+				Date = Input.CreatedAt,
 				Content =
 				{
-					Package = bodyPath,
-					Mime = fileMime2,
+					FromPath = bodyPath,
 				}
-			}.CreateIfValid(Serialize(Input));
+				},
+				Source = { Content = Serialize(Input) },
+			}.CreateIfValid();
 
 			yield return value;
 		}
 	}
+
+	/// <summary>
+	/// The attachment's content, downloaded into the cache path under its id unless a file of its
+	/// size is there already; a failed download fails the attachment.
+	/// </summary>
+	protected async Task<CachedContent> CacheContent(ActivityMimeAttachmentJson Input, Func<Task<TemporaryFile?>> Download)
+	{
+		var FilePath = Include_DocumentContent_CachePath.JoinPath([.. DocumentContentPacket.FolderizeId(Input.Id), Input.Id]);
+		var Error = await new DocumentFileComparer { FullPath = FilePath, Size = Input.FileSize }.AcquireAsync(Download).DefaultAwait();
+		return Error is null ? new(FilePath) : throw Error;
+	}
+
+	/// <summary>
+	/// Where an attachment's content lies in the cache.
+	/// </summary>
+	protected record CachedContent(string FilePath);
 }

@@ -30,6 +30,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<ExpenseActivityAgent>(),
 			InvokeAgent<FeeActivityAgent>(),
 			InvokeAgent<InvoiceAgent>(),
+			InvokeAgent<InvoicePaymentAgent>(),
 			InvokeAgent<InvoicePaymentAllocationAgent>(),
 			InvokeAgent<ContactTrustAccountBalanceAgent>()));
 }

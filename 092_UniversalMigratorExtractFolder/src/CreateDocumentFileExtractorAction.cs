@@ -49,10 +49,9 @@ public record CreateDocumentFileExtractorAction : CreateEntityExtractorAction
 		// the whole name is split again instead.
 		var FileExtensionParts = SubjectPathParts.Except([FileName, Path.GetFileNameWithoutExtension(FileName)]).ToArray();
         var FileNameParts = FileNameFound ? [FileName] : FileExtensionParts.Length < 2 ? SubjectField.Split('.') : FileExtensionParts;
-        // With the complete name found, no extension is split off; otherwise the text after the
-        // last dot is used, or the whole name when there is no dot, since LastIndexOf gives -1 and
-        // the slice starts at 0.
-        var FileExtension = FileNameFound ? "" : SubjectField[(SubjectField.LastIndexOf('.') + 1)..];
+        // With the complete name found, or a name without a dot, no extension is split off;
+        // otherwise the text after the last dot is used.
+        var FileExtension = FileNameFound || FileNameParts.Length < 2 ? "" : SubjectField[(SubjectField.LastIndexOf('.') + 1)..];
 
         // The extension doubles as the MIME type only when it is in the known list,
         // case-insensitively; otherwise it stays null.
@@ -70,7 +69,9 @@ public record CreateDocumentFileExtractorAction : CreateEntityExtractorAction
                 Folder = { RelativePath = FolderNames.JoinFolderName(Context.Context.RelativePath) },
                 File =
                 {
-                    Name = FileNameParts.Join('.'),
+                    // The store keeps the name and the extension apart (FileNameMember), so a
+                    // split-off extension is no longer the name's last piece.
+                    Name = (FileExtension.Length > 0 && FileNameParts[^1] == FileExtension ? FileNameParts[..^1] : FileNameParts).Join('.'),
                     Extension = FileExtension,
                 },
                 DocumentCategory = { Id = Context.Context.GetDocumentCategoryId() },

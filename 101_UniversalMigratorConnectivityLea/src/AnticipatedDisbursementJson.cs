@@ -1,6 +1,6 @@
-using UniversalMigrator.System.Text.Json;
-using UniversalMigrator.System.Text;
-using UniversalMigrator.System;
+using System.Text.Json;
+using System.Text;
+using System;
 using UniversalMigrator;
 using System;
 using System.Text;

@@ -125,16 +125,16 @@ public class ApiClientCache
         OfficeLedger            = new OfficeLedgerEndpointCache()               { Base = Wrap.OfficeLedger            , Options = Options, ApiClient = this };
         Person                  = new PersonEndpointCache()                     { Base = Wrap.Person                  , Options = Options, ApiClient = this };
         Precedent               = new PrecedentEndpointCache()                  { Base = Wrap.Precedent               , Options = Options, ApiClient = this };
-        RateClass               = new RateClassEndpointCache()                  { Base = Wrap.RateClass               , Options = Options, ApiClient = this };
+        RateClass               = new RateClassEndpointCache(Wrap.RateClass)                  { Base = Wrap.RateClass               , Options = Options, ApiClient = this };
         // The two rate-class assignment endpoints follow the same pattern as the rest and are
         // cached in the same way.
-        RateClassAssignedToContact = new RateClassAssignedToContactEndpointCache() { Base = Wrap.RateClassAssignedToContact , Options = Options, ApiClient = this };
-        RateClassAssignedToMatter  = new RateClassAssignedToMatterEndpointCache()  { Base = Wrap.RateClassAssignedToMatter  , Options = Options, ApiClient = this };
-        ResyncPackage           = new ResyncPackageEndpointCache()              { Base = Wrap.ResyncPackage           , Options = Options, ApiClient = this };
-        Transaction             = new TransactionEndpointCache()                { Base = Wrap.Transaction             , Options = Options, ApiClient = this };
-        TrustLedger             = new TrustLedgerEndpointCache()                { Base = Wrap.TrustLedger             , Options = Options, ApiClient = this };
-        TrustOffice             = new TrustOfficeEndpointCache()                { Base = Wrap.TrustOffice             , Options = Options, ApiClient = this };
-        User                    = new UserEndpointCache()                       { Base = Wrap.User                    , Options = Options, ApiClient = this };
+        RateClassAssignedToContact = new RateClassAssignedToContactEndpointCache(Wrap.RateClassAssignedToContact) { Base = Wrap.RateClassAssignedToContact , Options = Options, ApiClient = this };
+        RateClassAssignedToMatter  = new RateClassAssignedToMatterEndpointCache(Wrap.RateClassAssignedToMatter)  { Base = Wrap.RateClassAssignedToMatter  , Options = Options, ApiClient = this };
+        ResyncPackage           = new ResyncPackageEndpointCache(Wrap.ResyncPackage)              { Base = Wrap.ResyncPackage           , Options = Options, ApiClient = this };
+        Transaction             = new TransactionEndpointCache(Wrap.Transaction)                { Base = Wrap.Transaction             , Options = Options, ApiClient = this };
+        TrustLedger             = new TrustLedgerEndpointCache(Wrap.TrustLedger)                { Base = Wrap.TrustLedger             , Options = Options, ApiClient = this };
+        TrustOffice             = new TrustOfficeEndpointCache(Wrap.TrustOffice)                { Base = Wrap.TrustOffice             , Options = Options, ApiClient = this };
+        User                    = new UserEndpointCache(Wrap.User)                       { Base = Wrap.User                    , Options = Options, ApiClient = this };
     }
 
     /// <summary>

@@ -122,38 +122,38 @@ public class ApiClientThrottle
 
         // Service wrappers take the same Options, so service calls share the invokers with
         // endpoint calls and do not get a separate limit.
-        AuthenticationService   = new AuthenticationServiceThrottle()          { Base = Wrap.AuthenticationService , Options = Options, ApiClient = this };
+        AuthenticationService   = new AuthenticationServiceThrottle(Wrap.AuthenticationService)          { Base = Wrap.AuthenticationService , Options = Options, ApiClient = this };
         QueryService            = new QueryServiceThrottle()                   { Base = Wrap.QueryService          , Options = Options, ApiClient = this };
-        FileService             = new FileServiceThrottle()                    { Base = Wrap.FileService           , Options = Options, ApiClient = this };
+        FileService             = new FileServiceThrottle(Wrap.FileService)                    { Base = Wrap.FileService           , Options = Options, ApiClient = this };
         SubscriptionService     = new SubscriptionServiceThrottle()            { Base = Wrap.SubscriptionService   , Options = Options, ApiClient = this };
 
         // All four blob endpoints use the same wrapper type, each over its own base, so they are
         // limited the same way as each other.
-        DocumentBlob            = new BlobEndpointThrottle()                   { Base = Wrap.DocumentBlob          , Options = Options, ApiClient = this };
-        DocumentRegisterBlob    = new BlobEndpointThrottle()                   { Base = Wrap.DocumentRegisterBlob  , Options = Options, ApiClient = this };
-        FileBlob                = new BlobEndpointThrottle()                   { Base = Wrap.FileBlob              , Options = Options, ApiClient = this };
-        PrecedentBlob           = new BlobEndpointThrottle()                   { Base = Wrap.PrecedentBlob         , Options = Options, ApiClient = this };
+        DocumentBlob            = new BlobEndpointThrottle(Wrap.DocumentBlob)                   { Base = Wrap.DocumentBlob          , Options = Options, ApiClient = this };
+        DocumentRegisterBlob    = new BlobEndpointThrottle(Wrap.DocumentRegisterBlob)                   { Base = Wrap.DocumentRegisterBlob  , Options = Options, ApiClient = this };
+        FileBlob                = new BlobEndpointThrottle(Wrap.FileBlob)                   { Base = Wrap.FileBlob              , Options = Options, ApiClient = this };
+        PrecedentBlob           = new BlobEndpointThrottle(Wrap.PrecedentBlob)                   { Base = Wrap.PrecedentBlob         , Options = Options, ApiClient = this };
 
         TokenSwap               = Wrap.TokenSwap;
 
         // One wrapper per endpoint, all over the matching endpoint of the wrapped client. Each
         // wrapper picks DefaultInvoker or AccountingInvoker for its calls. A new IApiClient
         // endpoint has to be added here as well as in ApiClientCache.
-        Activity                = new ActivityEndpointThrottle()               { Base = Wrap.Activity              , Options = Options, ApiClient = this };
-        ActivityTemplate        = new ActivityTemplateEndpointThrottle()       { Base = Wrap.ActivityTemplate      , Options = Options, ApiClient = this };
-        AnticipatedDisbursement = new AnticipatedDisbursementEndpointThrottle(){ Base = Wrap.AnticipatedDisbursement, Options = Options, ApiClient = this };
-        Cards                   = new CardEndpointThrottle()                   { Base = Wrap.Cards                 , Options = Options, ApiClient = this };
-        ConflictReport          = new ConflictReportEndpointThrottle()         { Base = Wrap.ConflictReport        , Options = Options, ApiClient = this };
-        ContentPackage          = new ContentPackageEndpointThrottle()         { Base = Wrap.ContentPackage        , Options = Options, ApiClient = this };
-        CostRecovery            = new CostRecoveryEndpointThrottle()           { Base = Wrap.CostRecovery          , Options = Options, ApiClient = this };
-        CostRecoveryTemplate    = new CostRecoveryTemplateEndpointThrottle()   { Base = Wrap.CostRecoveryTemplate  , Options = Options, ApiClient = this };
-        DocumentPacket          = new DocumentPacketEndpointThrottle()         { Base = Wrap.DocumentPacket        , Options = Options, ApiClient = this };
-        DocumentRegister        = new DocumentRegisterEndpointThrottle()       { Base = Wrap.DocumentRegister      , Options = Options, ApiClient = this };
-        DocumentVersion         = new DocumentVersionEndpointThrottle()        { Base = Wrap.DocumentVersion       , Options = Options, ApiClient = this };
-        DesignTokens            = new DesignTokenEndpointThrottle()            { Base = Wrap.DesignTokens          , Options = Options, ApiClient = this };
-        GlobalCostRecovery      = new GlobalCostRecoveryEndpointThrottle()     { Base = Wrap.GlobalCostRecovery    , Options = Options, ApiClient = this };
-        InterestBearingDeposit  = new InterestBearingDepositEndpointThrottle() { Base = Wrap.InterestBearingDeposit, Options = Options, ApiClient = this };
-        Invoice                 = new InvoiceEndpointThrottle()                { Base = Wrap.Invoice               , Options = Options, ApiClient = this };
+        Activity                = new ActivityEndpointThrottle(Wrap.Activity)               { Base = Wrap.Activity              , Options = Options, ApiClient = this };
+        ActivityTemplate        = new ActivityTemplateEndpointThrottle(Wrap.ActivityTemplate)       { Base = Wrap.ActivityTemplate      , Options = Options, ApiClient = this };
+        AnticipatedDisbursement = new AnticipatedDisbursementEndpointThrottle(Wrap.AnticipatedDisbursement){ Base = Wrap.AnticipatedDisbursement, Options = Options, ApiClient = this };
+        Cards                   = new CardEndpointThrottle(Wrap.Cards)                   { Base = Wrap.Cards                 , Options = Options, ApiClient = this };
+        ConflictReport          = new ConflictReportEndpointThrottle(Wrap.ConflictReport)         { Base = Wrap.ConflictReport        , Options = Options, ApiClient = this };
+        ContentPackage          = new ContentPackageEndpointThrottle(Wrap.ContentPackage)         { Base = Wrap.ContentPackage        , Options = Options, ApiClient = this };
+        CostRecovery            = new CostRecoveryEndpointThrottle(Wrap.CostRecovery)           { Base = Wrap.CostRecovery          , Options = Options, ApiClient = this };
+        CostRecoveryTemplate    = new CostRecoveryTemplateEndpointThrottle(Wrap.CostRecoveryTemplate)   { Base = Wrap.CostRecoveryTemplate  , Options = Options, ApiClient = this };
+        DocumentPacket          = new DocumentPacketEndpointThrottle(Wrap.DocumentPacket)         { Base = Wrap.DocumentPacket        , Options = Options, ApiClient = this };
+        DocumentRegister        = new DocumentRegisterEndpointThrottle(Wrap.DocumentRegister)       { Base = Wrap.DocumentRegister      , Options = Options, ApiClient = this };
+        DocumentVersion         = new DocumentVersionEndpointThrottle(Wrap.DocumentVersion)        { Base = Wrap.DocumentVersion       , Options = Options, ApiClient = this };
+        DesignTokens            = new DesignTokenEndpointThrottle(Wrap.DesignTokens)            { Base = Wrap.DesignTokens          , Options = Options, ApiClient = this };
+        GlobalCostRecovery      = new GlobalCostRecoveryEndpointThrottle(Wrap.GlobalCostRecovery)     { Base = Wrap.GlobalCostRecovery    , Options = Options, ApiClient = this };
+        InterestBearingDeposit  = new InterestBearingDepositEndpointThrottle(Wrap.InterestBearingDeposit) { Base = Wrap.InterestBearingDeposit, Options = Options, ApiClient = this };
+        Invoice                 = new InvoiceEndpointThrottle(Wrap.Invoice)                { Base = Wrap.Invoice               , Options = Options, ApiClient = this };
         Matter                  = new MatterEndpointThrottle()                 { Base = Wrap.Matter                , Options = Options, ApiClient = this };
         MatterReport            = new MatterReportEndpointThrottle()           { Base = Wrap.MatterReport          , Options = Options, ApiClient = this };
         OfficeLedger            = new OfficeLedgerEndpointThrottle()           { Base = Wrap.OfficeLedger          , Options = Options, ApiClient = this };

@@ -4,6 +4,8 @@ using System.Xml.Serialization;
 using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.AdminData;
 using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.MatterCategories;
 using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.MatterTypes;
+using MatterCategories = UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.MatterCategories.MatterCategories;
+using MatterCategory = UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.MatterCategories.MatterCategory;
 
 namespace UniversalMigrator.Connectivity.LeapDesktop;
 

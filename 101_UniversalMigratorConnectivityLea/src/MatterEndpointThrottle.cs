@@ -74,7 +74,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop
   /// Throttled wrapper over the SOAP query service. Each method defers the SOAP call into
   /// InvokeAsync so it waits for the throttle.
   /// </summary>
-  public class QueryServiceThrottle : DefaultEndpointThrottle<Soap.Web.WebServiceReference.IQueryServiceAsync>, Soap.Web.WebServiceReference.IQueryServiceAsync
+  public class QueryServiceThrottle : DefaultEndpointThrottle<IQueryServiceAsync>, IQueryServiceAsync
   {
     public Task<string> CheckAppVersion(string currentVersion)
     {
@@ -200,7 +200,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop
   /// <summary>
   /// Subscription calls go through the default throttle, just like the query service.
   /// </summary>
-  public class SubscriptionServiceThrottle : DefaultEndpointThrottle<Soap.Web.WebServiceReference.ISubscriptionServiceAsync>, Soap.Web.WebServiceReference.ISubscriptionServiceAsync
+  public class SubscriptionServiceThrottle : DefaultEndpointThrottle<ISubscriptionServiceAsync>, ISubscriptionServiceAsync
   {
     public Task<RequestResult> SubscribeCard(AccessToken token, Guid requestId, string cardId)
     {

@@ -30,14 +30,14 @@ namespace UniversalMigrator.Connectivity.LeapDesktop
 		/// the MatterId that was asked for. A null response stays null, unlike the interest-bearing
 		/// deposit endpoint, which always returns an object.
 		/// </summary>
-		public async Task<UniversalMigrator.Connectivity.LeapDesktop.Json.Data.OfficeLedger.OfficeLedgerResponseJson?> GetAsync(string MatterId, CancellationToken Token = default)
+		public async Task<OfficeLedgerResponseJson?> GetAsync(string MatterId, CancellationToken Token = default)
 		{
 			const string CategorySearch = "accounting/matter(";
 			const string CategoryOption = ")/officeledger/";
 
 			var uri = AccountingUri($"{CategorySearch}{MatterId}{CategoryOption}");
 
-			var response = await GetJsonAsync<UniversalMigrator.Connectivity.LeapDesktop.Json.Data.OfficeLedger.OfficeLedgerResponseJson?>(uri, Token);
+			var response = await GetJsonAsync<OfficeLedgerResponseJson?>(uri, Token);
 
 			if (response != null)
 				response = response with { MatterId = MatterId };

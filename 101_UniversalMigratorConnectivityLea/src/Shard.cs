@@ -46,6 +46,11 @@ namespace UniversalMigrator.Connectivity.LeapDesktop
   public static partial class ShardExtensions
   {
     /// <summary>
+    /// The key under which each shard keeps its fallback environment, a copy of the first one.
+    /// </summary>
+    public const string DefaultEnviromentKey = "";
+
+    /// <summary>
     /// Gets environment with the named passed in. If the named environment does not exist, then their 
     /// is default environment value given back.
     /// </summary>

@@ -188,19 +188,4 @@ internal partial record ClientCsv : DisplayRecord
 	/// <inheritdoc/>
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
 		base.GetDebuggerDisplayBuilder(Builder).Id.Add(Client_Id).Data.Add(ClientName);
-
-	/// <summary>
-	/// Reads a CSV object <see cref="ClientCsv"/>. For internal use only.
-	/// </summary>
-	/// <param name="reader">The CSV reader object.</param>
-	/// <param name="columnPrefix">The column name prefix to use.</param>
-	[EditorBrowsable(EditorBrowsableState.Never)]
-	internal static CsvRecordMapper<ClientCsv> CreateCsvMapper(CsvReader reader, string columnPrefix) => new GeneratedCsvMapper(reader, columnPrefix);
-
-	/// <summary>
-	/// Writes a CSV object <see cref="ClientCsv"/>. For internal use only.
-	/// </summary>
-	/// <param name="columnPrefix">The column name prefix to use.</param>
-	[EditorBrowsable(EditorBrowsableState.Never)]
-	internal static CsvRecordWriter<ClientCsv> CreateCsvWriter(string columnPrefix) => new GeneratedCsvWriter(columnPrefix);
 }

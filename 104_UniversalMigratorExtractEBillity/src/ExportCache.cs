@@ -21,7 +21,7 @@ internal class ExportCache : AsyncValue<TemporaryFile>
     {
         TemporaryFile ret = null;
 
-        string CachePath = Include_DiagnosticContent_CachePath.JoinPath("extract.zip");
+        string CachePath = Include_DiagnosticContent_CachePath.JoinPath(["extract.zip"]);
         // A cached archive is read only when a cache path is configured and the file exists; a
         // read failure is ignored and falls through to a fresh download.
         if ((ret is null) && CachePath.IsNotBlank() && File.Exists(CachePath))

@@ -30,16 +30,16 @@ internal abstract class ExportQuery<TCsv> : AsyncQuery<TCsv>
         // unmapped record type throws rather than reading the wrong table.
         switch (typeof(TCsv))
         {
-            case var type when type == typeof(global::UniversalMigrator.Common.EBillity.Agents.TimeActivityTemplateCsv): ret = "01_time_activity_template.csv"; break;
-            case var type when type == typeof(global::UniversalMigrator.Common.EBillity.Agents.ClientCsv): ret = "02_client.csv"; break;
-            case var type when type == typeof(global::UniversalMigrator.Common.EBillity.Agents.ContactCsv): ret = "03_contact.csv"; break;
-            case var type when type == typeof(global::UniversalMigrator.Common.EBillity.Agents.ExpenseActivityCsv): ret = "04_expense_activity.csv"; break;
-            case var type when type == typeof(global::UniversalMigrator.Common.EBillity.Agents.InvoiceCsv): ret = "05_invoice.csv"; break;
-            case var type when type == typeof(global::UniversalMigrator.Common.EBillity.Agents.InvoicePaymentAllocationCsv): ret = "06_invoice_payment_allocation.csv"; break;
-            case var type when type == typeof(global::UniversalMigrator.Common.EBillity.Agents.InvoicePaymentTransactionCsv): ret = "07_invoice_payment_transaction.csv"; break;
-            case var type when type == typeof(global::UniversalMigrator.Common.EBillity.Agents.MatterCsv): ret = "08_matter.csv"; break;
-            case var type when type == typeof(global::UniversalMigrator.Common.EBillity.Agents.TimeActivityCsv): ret = "09_time_activity.csv"; break;
-            case var type when type == typeof(global::UniversalMigrator.Common.EBillity.Agents.UserCsv): ret = "10_user.csv"; break;
+            case var type when type == typeof(TimeActivityTemplateCsv): ret = "01_time_activity_template.csv"; break;
+            case var type when type == typeof(ClientCsv): ret = "02_client.csv"; break;
+            case var type when type == typeof(ContactCsv): ret = "03_contact.csv"; break;
+            case var type when type == typeof(ExpenseActivityCsv): ret = "04_expense_activity.csv"; break;
+            case var type when type == typeof(InvoiceCsv): ret = "05_invoice.csv"; break;
+            case var type when type == typeof(InvoicePaymentAllocationCsv): ret = "06_invoice_payment_allocation.csv"; break;
+            case var type when type == typeof(InvoicePaymentTransactionCsv): ret = "07_invoice_payment_transaction.csv"; break;
+            case var type when type == typeof(MatterCsv): ret = "08_matter.csv"; break;
+            case var type when type == typeof(TimeActivityCsv): ret = "09_time_activity.csv"; break;
+            case var type when type == typeof(UserCsv): ret = "10_user.csv"; break;
             default: throw new OperationNotImplementedForTypeException<TCsv>();
         };
         return ret;

@@ -8,7 +8,7 @@ namespace UniversalMigrator.Extract.EBillity.Agents;
 /// built.
 /// </summary>
 [CsvRecord()]
-record InvoiceCsv : DisplayRecord
+partial record InvoiceCsv : DisplayRecord
 {
 	public long Invoice_Id { get; init; }
 	public long Client_Id { get; init; }

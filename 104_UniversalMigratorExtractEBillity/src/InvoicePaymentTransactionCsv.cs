@@ -7,7 +7,7 @@ namespace UniversalMigrator.Extract.EBillity.Agents;
 /// property names double as column headers, so renaming a property changes the file layout.
 /// </summary>
 [CsvRecord]
-internal record class InvoicePaymentTransactionCsv : DisplayRecord
+internal partial record class InvoicePaymentTransactionCsv : DisplayRecord
 {
     public long InvoicePaymentTransaction_Id { get; init; }
     public DateTime PaymentDate { get; init; }

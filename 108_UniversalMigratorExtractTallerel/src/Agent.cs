@@ -168,7 +168,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
             }
             // Routes the pair through FirstValidOrBlank so any filtering applies the same rule as
             // GetUserTypes.
-            Id = new[] { ($"{UserId}", NewUserType) }.FirstValidOrBlank();
+            Id = PolymorphicIds.FirstValidOrBlank(new[] { ($"{UserId}", NewUserType) });
         }
         return Id;
     }
@@ -181,7 +181,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
     /// <summary>
     /// Extracts the Id and Type
     /// </summary>
-    protected static List<(string Id, string Type)> GetUserTypes(IEnumerable<UserJson> Input) => Input.EmptyIfNull().Select(x => GetUserType(x)).ToList().AllValid();
+    protected static List<(string Id, string Type)> GetUserTypes(IEnumerable<UserJson> Input) => PolymorphicIds.AllValid(Input.EmptyIfNull().Select(x => GetUserType(x)).ToList());
 
     /// <summary>
     /// Contact Custom Field Definition

@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Http;
 using Microsoft.Playwright;
+using Cookie = System.Net.Cookie;
 using UniversalMigrator.Connectivity.Tallerel;
 
 namespace UniversalMigrator.Extract.Tallerel.Agents;

@@ -18,6 +18,6 @@ internal class ContactConfigApiCache : ApiCache<long, ContactConfigJson>
     protected override IAsyncEnumerable<ContactConfigJson> GetValuesAsync(ApiClient ApiClient) 
         => Organizations.Values
             .ToAsyncEnumerable()
-            .ConvertAsync(x => ApiClient.ContactConfig.GetAsync(x.Id), Concurrency: () => AgentConcurrency.WebRequests)
+            .ConvertAsync(x => ApiClient.ContactConfig.GetAsync(x.Id), Proposed_Concurrency: () => AgentConcurrency.WebRequests)
             .WhereIsNotNull();
 }

@@ -35,7 +35,7 @@ internal class ContactIdApiQuery_FromSearch
 	{
 		// Organizations are searched one after another with no thread concurrency inside each
 		// search, and only contacts whose id passes the filter are yielded.
-		foreach (var org in Orgs.Value)
+		foreach (var org in Orgs.Values)
 			await foreach (var party in (ApiClient
 				.Contact.SearchAllAsync(org.Id) with { Threads = AgentConcurrency.None })
 				.Where(x => Filter.Includes(x.ContactId))

@@ -24,7 +24,7 @@ internal class ContactIdApiQuery_FromReport : ApiQuery<ContactReportItemJson>
 		[EnumeratorCancellation]
 		System.Threading.CancellationToken Token )
 	{
-		var orgs = Orgs.Value;
+		var orgs = Orgs.Values;
 		// Orgs are walked one after another, so results arrive grouped by org in list order.
 		foreach ( var org in orgs )
 		{

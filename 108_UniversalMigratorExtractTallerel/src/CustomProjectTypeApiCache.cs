@@ -14,5 +14,5 @@ internal class CustomProjectTypeApiCache : ApiCache<long, CustomProjectTypeJson>
         => Organizations.Values
             .Select(x => (x, ApiClient.CustomProjectType.ListAsync(x.Id)))
             .Select(x => x.Item2)
-            .MergeAsync(Concurrency: () => AgentConcurrency.WebRequests);
+            .MergeAsync(Proposed_Concurrency: () => AgentConcurrency.WebRequests);
 }

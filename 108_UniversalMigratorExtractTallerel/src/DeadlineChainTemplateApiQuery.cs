@@ -19,7 +19,7 @@ internal class DeadlineChainTemplateApiQuery : ApiQuery<DeadlineChainTemplateJso
     /// </summary>
     protected override async IAsyncEnumerable<DeadlineChainTemplateJson> GetValuesAsync( ApiClient ApiClient, CancellationToken Token )
     {
-        foreach (OrganizationJson Org in Orgs.Value)
+        foreach (OrganizationJson Org in Orgs.Values)
         {
             // A null result is treated as no templates, so an organization without any is skipped
             // instead of ending the run.

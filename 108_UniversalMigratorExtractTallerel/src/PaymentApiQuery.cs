@@ -16,7 +16,7 @@ internal class PaymentApiQuery :
 
     protected override async IAsyncEnumerable<PaymentJson> GetValuesAsync(ApiClient ApiClient, CancellationToken Token)
     {
-        ImmutableArray<ProjectReportItemJson> KeySource = Cache.SafeValues;
+        ImmutableArray<ProjectReportItemJson> KeySource = [.. Cache.SafeValues];
 
         foreach (ProjectReportItemJson Item in KeySource)
         {

@@ -24,7 +24,7 @@ internal class ProjectIdApiQuery_FromReport : ApiQuery<ProjectReportItemJson>
 	    [EnumeratorCancellation]
 		System.Threading.CancellationToken Token )
 	{
-		var orgs = Orgs.Value;
+		var orgs = Orgs.Values;
 		foreach ( var org in orgs )
 		{
 			// Each org's report is read without extra concurrency, and the orgs are visited one at

@@ -15,5 +15,5 @@ internal class TagDefinitionApiCache : ApiCache<long, TagDefinitionJson>
         => Organizations.Values
             .Select(x => (x, ApiClient.TagDefinition.ListAsync(x.Id)))
             .Select(x => x.Item2)
-            .MergeAsync(Concurrency: () => AgentConcurrency.WebRequests);
+            .MergeAsync(Proposed_Concurrency: () => AgentConcurrency.WebRequests);
 }

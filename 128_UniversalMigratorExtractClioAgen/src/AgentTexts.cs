@@ -103,15 +103,3 @@ class NullException(object? Record) : ArgumentNullException(null, $"A required v
 /// A record lacks a member the extraction needs.
 /// </summary>
 class MissingEntityException() : Exception("A required value is missing.");
-
-/// <summary>
-/// Makes a packet into its frame, for agents that build the packet first; and lets an id make its
-/// polymorphic reference.
-/// </summary>
-static class PacketFrameExtensions
-{
-	public static Frame<TPacket> Create<TPacket>(this TPacket This) where TPacket : Packet, new()
-		=> new Frame<TPacket> { Original = This }.Create();
-
-	public static PolymorphicId From(this string Id, string Type) => PolymorphicIds.From(Id, Type);
-}

@@ -15,8 +15,11 @@ public static class HttpHeadersExtensions
             foreach (var Header in Values.EmptyIfNull())
                 This.Remove(Header.Key);
 
-        // A null Values changes nothing. Add throws for content-only or invalid header names.
+        // A null Values changes nothing. Values are sent as given, also where the header's own
+        // parser would refuse them (e.g. a Range that is not in bytes); Add throws for content-only
+        // or invalid header names.
         foreach (var Header in Values.EmptyIfNull())
-            This.Add(Header.Key, Header.Value);
+            if (!This.TryAddWithoutValidation(Header.Key, Header.Value))
+                This.Add(Header.Key, Header.Value);
     }
 }

@@ -60,6 +60,12 @@ public static class HttpRequestMessageBuilderExtensions
 	public static IHttpRequestMessageBuilder MessageHeaders(this IHttpRequestMessageBuilder This, string Name, string Value) => This.Add(new SetStaticMessageHeadersModifier(Name, Value));
 
 	/// <summary>
+	/// As <see cref="MessageHeaders(IHttpRequestMessageBuilder, string, string)"/>, left out of the
+	/// message when Enabled is false.
+	/// </summary>
+	public static IHttpRequestMessageBuilder MessageHeaders(this IHttpRequestMessageBuilder This, string Name, string Value, bool? Enabled) => This.Add(new SetStaticMessageHeadersModifier(Name, Value, Enabled: Enabled));
+
+	/// <summary>
 	/// Sets headers on the content, so a content step must come first.
 	/// </summary>
 	public static IHttpRequestMessageBuilder ContentHeaders(this IHttpRequestMessageBuilder This, IEnumerable<KeyValuePair<string, string>> Headers) => This.Add(new SetStaticContentHeadersModifier(Headers));

@@ -26,7 +26,7 @@ namespace UniversalMigrator.Extract.ZolaSuite.Wpf {
         /// through bindings. ToOptions dereferences it without a check, so it must be assigned
         /// before any conversion.
         /// </summary>
-        public LoginDataModel Authorization { get; private set; }
+        public LoginDataModel Authorization { get; private set; } = new();
 
         /// <summary>
         /// Builds a fresh options object on each call from the current UI state. Every value is

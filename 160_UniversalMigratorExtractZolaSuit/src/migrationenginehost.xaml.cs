@@ -17,7 +17,7 @@ namespace UniversalMigrator.Extract.ZolaSuite.Wpf
 	public partial class MigrationEngineHost
 			: MigrationEngineHostBase, IDataModelGet<MigrationEngineModel>
 	{
-		public MigrationEngineModel DataModel => this.DataModel();
+		public MigrationEngineModel DataModel => IDataModelExtensions.DataModel<MigrationEngineModel>(this);
 
 		protected ILogger Logger { get; }
 

@@ -17,7 +17,6 @@ namespace UniversalMigrator.Extract.FirmCentral
                 {typeof(ExpenseActivityAgent), "financial transactions"},
                 {typeof(TimeActivityAgent), "time entries"},
                 {typeof(CalendarEntryAgent), "events"},
-                {typeof(DocumentFileAgent3), "documents"},
                 {typeof(InvoiceAgent), "bills"},
                 {typeof(MatterAgent), "matters"},
                 {typeof(MatterNoteAgent), "notes"},

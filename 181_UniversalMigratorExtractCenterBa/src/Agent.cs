@@ -135,6 +135,21 @@ internal abstract class Agent<TData, TOptions>
 	/// </summary>
 	protected override int? Maximum_Concurrent_Items()
 		=> AgentConcurrency.WebRequests;
+
+	/// <summary>
+	/// A document version whose content is downloaded to the comparer's path, unless a file of the
+	/// same size and dates is there already. A failed download is kept as an error of the version,
+	/// which is still made.
+	/// </summary>
+	protected static async IAsyncEnumerable<object> ConvertVersionAsync(Frame<DocumentFileVersionPacket> Version, DocumentFileComparer Content, Func<Task<TemporaryFile?>> Download)
+	{
+		var Error = await Content.AcquireAsync(Download).DefaultAwait();
+		foreach (var Item in Frame.FromExceptions(Error, Version.Original.Id, MigrationDbContextTables.DocumentFileVersionPacket))
+			yield return Item;
+
+		Version.Original.Content.FromPath = Content.FullPath;
+		yield return Version.Create().WithStatus(Error);
+	}
 }
 
 internal record AgentContext : QueryExtractorInputContext

@@ -150,6 +150,94 @@ internal class DocumentFileAgent
         }
     }
 
+    /// <summary>
+    /// A folder becomes a document folder of its root's matter, contact or invoice (an entry that
+    /// is itself that root makes none); a file becomes a document file in its folder, with one
+    /// version, its newest entry, downloaded into the cache path: e-mails through the
+    /// communications, other files through the attachments. A failed listing is kept as an error.
+    /// </summary>
+    protected override async IAsyncEnumerable<object> ConvertItemAsync(DocumentFileContext Input, AgentContext InputContext)
+    {
+        if (Input.Content is Exception Error)
+        {
+            yield return Error;
+        }
+        else if (Input.Content is AggregateFileSystemEntryJson Entry)
+        {
+            var Type = Entry.First.GetEntryType();
+            var Parent = PolymorphicIds.From(Input.RootId, Input.RootType);
+            var RelativePath = FolderNames.JoinFolderName(Input.FolderPath);
+
+            if (Type == FileSystemEntryJsonType.Folder)
+            {
+                if (Include_DocumentFolder.IsEnabled() && Input.FolderPath.Length > 0)
+                {
+                    yield return new Frame<DocumentFolderPacket>
+                    {
+                        Original =
+                        {
+                            Id = Entry.Id,
+                            Parent = Parent,
+                            Folder = { RelativePath = RelativePath },
+                            Created = { At = Entry.Last.DateCreated },
+                            Updated = { At = Entry.First.DateModified },
+                        },
+                        Source = { Content = Serialize(Entry) },
+                    }.Create();
+                }
+            }
+            else if (Include_DocumentFile.IsEnabled())
+            {
+                var FileName = new[] { Entry.First.Value?.Trim(), Entry.Id }.WhereIsNotBlank().Coalesce();
+                var (Name, Extension) = FileNames.DeduplicateExtension(FileName);
+
+                yield return new Frame<DocumentFilePacket>
+                {
+                    Original =
+                    {
+                        Id = Entry.Id,
+                        Parent = Parent,
+                        Folder = { RelativePath = RelativePath },
+                        File = { Name = Name, Extension = Extension },
+                        Created = { At = Entry.Last.DateCreated },
+                        Updated = { At = Entry.First.DateModified },
+                    },
+                    Source = { Content = Serialize(Entry) },
+                }.Create();
+
+                if (Include_DocumentFileVersion.IsEnabled())
+                {
+                    var Version = new Frame<DocumentFileVersionPacket>
+                    {
+                        Original =
+                        {
+                            Id = Entry.Id,
+                            ReferenceCode = $"{Entry.First.Version}",
+                            DocumentFile = { Id = Entry.Id },
+                            File = { Name = Name, Extension = Extension },
+                            Created = { At = Entry.First.DateCreated },
+                            Updated = { At = Entry.First.DateModified },
+                        },
+                        Source = { Content = Serialize(Entry.First) },
+                    };
+                    var Content = new DocumentFileComparer
+                    {
+                        FullPath = Include_DocumentContent_CachePath.JoinPath([.. DocumentContentPacket.FolderizeId(Entry.Id), FileName]),
+                        Size = Entry.First.Size,
+                    };
+                    Func<Task<TemporaryFile?>> Download = Type == FileSystemEntryJsonType.Email
+                        ? () => InputContext.ApiClient.Communications.DownloadAsync(Entry.Id, InputContext.Token)
+                        : () => InputContext.ApiClient.Attachments.DownloadAsync(Entry.Id, InputContext.Token);
+
+                    await foreach (var Item in ConvertVersionAsync(Version, Content, Download).DefaultAwait())
+                    {
+                        yield return Item;
+                    }
+                }
+            }
+        }
+    }
+
     internal record AggregateFileSystemEntryJson
         : JsonRecord<string>
     {

@@ -8,5 +8,10 @@ public enum AddressJsonType {
     Work = 1,
     Home = 2,
     Billing = 3,
-    Other = 4
+    Other = 4,
+    // Types that callers name and the list above lacks.
+    Physical,
+    Mailing,
+    Shipping,
+    Security,
 }

@@ -59,7 +59,12 @@ public static class UriParamBuilderExtensions
 
 public abstract class Endpoint<TJson>
 	: Endpoint
-{ }
+{
+	/// <summary>
+	/// Every item the endpoint reads, in the service's order.
+	/// </summary>
+	public abstract IAsyncEnumerable<TJson> EnumerateAsync(CancellationToken Token = default);
+}
 
 /// <summary>
 /// Base for all endpoints: builds absolute URIs on the scope's shard host and sends bearer-signed
@@ -136,7 +141,7 @@ public abstract class Endpoint : DisplayClass
 	protected static ImmutableArray<TOut> Customize<TIn, TOut>(ImmutableArray<TIn>? Input, Func<TIn, TOut> CustomizeItem)
 		where TIn : class
 		where TOut : class
-		=> Customize(Input.EmptyIfNull(), CustomizeItem);
+		=> Customize((IEnumerable<TIn>)Input.EmptyIfNull(), CustomizeItem);
 
 	/// <summary>
 	/// Items for which CustomizeItem returns null are dropped from the result.
@@ -156,6 +161,15 @@ public abstract class ListAllEndpoint<TJson>
 	: Endpoint<TJson>
 {
 	public abstract Task<ImmutableArray<TJson>> ListAsync(CancellationToken Token = default);
+
+	/// <summary>
+	/// The items of the one list call.
+	/// </summary>
+	public override async IAsyncEnumerable<TJson> EnumerateAsync([System.Runtime.CompilerServices.EnumeratorCancellation] CancellationToken Token = default)
+	{
+		foreach (var Item in await ListAsync(Token))
+			yield return Item;
+	}
 }
 
 
@@ -171,6 +185,12 @@ public abstract class SearchEndpoint<TJson>
 {
 	public abstract Task<ImmutableArray<TJson>?> GetPageAsync(SearchRequestJson Request, CancellationToken Token = default);
 	public abstract ConcurrentPageWalker<TJson> GetQuery(SearchRequestJson? Request = null);
+
+	/// <summary>
+	/// The items of every page of the default search.
+	/// </summary>
+	public override IAsyncEnumerable<TJson> EnumerateAsync(CancellationToken Token = default)
+		=> GetQuery().AsItems(Token);
 
 	protected Task<ImmutableArray<TJson>?> GetPageAsync(string RelativeUri, UriParamBuilder? Params, SearchRequestJson Request, CancellationToken Token)
 		=> GetPageAsync<TJson>(RelativeUri, Params, Request, Token);

@@ -20,6 +20,11 @@ public class ApiClient : DisplayClass
   internal IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> MessageSender { get; }
   public ImmutableDictionary<string, ApiClientScope> Scopes { get; }
 
+  /// <summary>
+  /// The shard's address, as the endpoints join their paths to it.
+  /// </summary>
+  public string BaseUri => "https://" + Shard.HostName;
+
   private ApiClient(
     Shard Shard,
     ApiClientToken AccessToken,

@@ -6,5 +6,8 @@ namespace UniversalMigrator.Connectivity.Lawcus;
 public enum CustomFieldDefinitionJsonParentType {
     Unknown = default,
     Contact = 1,
-    Matter = 2
+    Matter = 2,
+    // The names that callers at another version use for the parents above.
+    CONTACT = Contact,
+    MATTER = Matter,
 }

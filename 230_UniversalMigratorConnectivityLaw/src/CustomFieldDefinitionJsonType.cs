@@ -15,5 +15,19 @@ public enum CustomFieldDefinitionJsonType {
     Email_Address = 8,
     Contacts = 9,
     Integer = 10,
-    Matters = 11
+    Matters = 11,
+    // The names that callers at another version use for the types above.
+    TEXT_LINE = Text,
+    TEXT_AREA = Text_MultiLine,
+    DATE = Date,
+    CHECKBOX = CheckBox,
+    SELECT = DropDown_List,
+    Dropdown = DropDown_List,
+    Choice = DropDown_List,
+    DIVIDER = Group,
+    EMAIL = Email_Address,
+    NUMBER = Integer,
+    USER = Team_User,
+    CONTACT = Contacts,
+    MATTER = Matters,
 }

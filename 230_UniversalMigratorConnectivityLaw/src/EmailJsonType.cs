@@ -7,5 +7,7 @@ public enum EmailJsonType {
     Unknown = default,
     Work = 1,
     Home = 2,
-    Other = 3
+    Other = 3,
+    // A type that callers name and the list above lacks.
+    Spam,
 }

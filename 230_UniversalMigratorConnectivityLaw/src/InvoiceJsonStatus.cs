@@ -8,5 +8,7 @@ public enum InvoiceJsonStatus {
     Draft = 1,
     Partial = 2,
     Sent = 3,
-    Paid = 4
+    Paid = 4,
+    // The name that callers at another version use for a paid invoice.
+    FullyPaid = Paid,
 }

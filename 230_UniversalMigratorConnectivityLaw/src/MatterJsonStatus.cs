@@ -8,5 +8,9 @@ public enum MatterJsonStatus {
     Lead = 1,
     Not_Hired = 2,
     Archived = 3,
-    Open = 4
+    Open = 4,
+    // A status that callers name and the list above lacks.
+    Closed,
+    // The name that callers at another version use for an open matter.
+    Active = Open,
 }

@@ -92,6 +92,88 @@ internal class DocumentContentAgent : Agent<DocumentFileContext, Include_Any>
         }
     }
 
+    /// <summary>
+    /// A folder becomes a document folder of its matter; a document becomes a document file in
+    /// its folder with one version, whose content is downloaded into the cache path. A deleted
+    /// entry is kept as deleted; a failed listing or download is kept as an error.
+    /// </summary>
+    protected override async IAsyncEnumerable<object> ConvertItemAsync(DocumentFileContext Input, AgentContext InputContext)
+    {
+        if (Input.Content is Exception Error)
+        {
+            yield return Error;
+        }
+        else if (Input.Content is DocumentContentJson Document)
+        {
+            var Id = $"{Document.DocumentId ?? Document.Id}";
+            var Parent = PolymorphicIds.From(GetMatterId(Input.Matter.Matter_MatterLinkId), MigrationDbContextTables.MatterPacket);
+            var Status = Document.IsDeleted ? PacketStatus.Deleted : PacketStatus.Active;
+            var Created_At = Document.CreatedDate.WithTimeZone(TimeZone.Value);
+            var Created_By = PolymorphicIds.FromUser($"{Document.User?.Id}");
+
+            if (Document.IsFolder)
+            {
+                if (Include_DocumentFolder.IsEnabled())
+                {
+                    yield return new Frame<DocumentFolderPacket>
+                    {
+                        Original =
+                        {
+                            Id = Id,
+                            Status = Status,
+                            Parent = Parent,
+                            Folder = { RelativePath = FolderNames.JoinFolderName(Input.FolderPath) },
+                            Created = { At = Created_At, By = Created_By },
+                        },
+                        Source = { Content = Serialize(Document), View_Url = GetViewUrl(Document) },
+                    }.Create();
+                }
+            }
+            else if (Include_DocumentFile.IsEnabled())
+            {
+                var (Name, Extension) = FileNames.DeduplicateExtension(Document.Name);
+
+                yield return new Frame<DocumentFilePacket>
+                {
+                    Original =
+                    {
+                        Id = Id,
+                        Status = Status,
+                        Parent = Parent,
+                        Folder = { RelativePath = FolderNames.JoinFolderName(Input.FolderPath) },
+                        File = { Name = Name, Extension = Extension },
+                        Created = { At = Created_At, By = Created_By },
+                    },
+                    Source = { Content = Serialize(Document), View_Url = GetViewUrl(Document) },
+                }.Create();
+
+                if (Include_DocumentFileVersion_Latest.IsEnabled())
+                {
+                    var FullPath = Include_DocumentContent.JoinPath([.. DocumentContentPacket.FolderizeId(Id), Document.Name.Coalesce(Id)]);
+                    var Acquired = await new DocumentFileComparer { FullPath = FullPath }
+                        .AcquireAsync(() => InputContext.ApiClient.Document.DownloadAsync(Document, true, InputContext.Token))
+                        .DefaultAwait();
+                    foreach (var Item in Frame.FromExceptions(Acquired, Id, MigrationDbContextTables.DocumentFileVersionPacket))
+                    {
+                        yield return Item;
+                    }
+
+                    yield return new Frame<DocumentFileVersionPacket>
+                    {
+                        Original =
+                        {
+                            Id = Id,
+                            DocumentFile = { Id = Id },
+                            File = { Name = Name, Extension = Extension },
+                            Content = { FromPath = FullPath },
+                            Created = { At = Created_At, By = Created_By },
+                        },
+                    }.Create().WithStatus(Acquired);
+                }
+            }
+        }
+    }
+
     private async IAsyncEnumerable<DocumentFileContext> ExtractRootsAsync(ImmutableArray<MatterReportItem> Matters, CancellationToken Token)
     {
         foreach (var ProjectEntry in Matters)

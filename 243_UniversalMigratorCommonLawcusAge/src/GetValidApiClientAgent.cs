@@ -73,7 +73,7 @@ public class GetValidApiClientAgent(IEnumerable<AuthenticationAgentResults<ApiCl
         }
         // A client with no access token or no team list fails this check, because the null falls
         // through to true.
-        if (ok && Input.Valid.ToList().Where(x => !x.AccessToken?.Teams?.EmptyIfNull().Contains(Input.DefaultScope?.Scope, StringComparer.InvariantCultureIgnoreCase) ?? true).Any())
+        if (ok && Input.Valid.ToList().Where(x => !x.AccessToken?.Teams.EmptyIfNull().Contains(Input.DefaultScope?.Scope, StringComparer.InvariantCultureIgnoreCase) ?? true).Any())
         {
             need_information = true;
             AgentLogger.Warning("Scope {Scope} was not available in some users.", Scope.Value);

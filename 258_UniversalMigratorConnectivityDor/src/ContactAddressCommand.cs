@@ -33,13 +33,13 @@ public record ContactAddressCommand :
     /// </summary>
     protected override ExpandoObject GetNextContent() =>
         base.GetNextContent().
-            AddCustom(value: Label, jsonName: $"{nameof(Label)}").
-            AddCustom(value: StreetAddress, jsonName: $"{nameof(StreetAddress)}").
-            AddCustom(value: City, jsonName: $"{nameof(City)}").
-            AddCustom(value: State, jsonName: $"{nameof(State)}").
-            AddCustom(value: ZipCode, jsonName: $"{nameof(ZipCode)}").
-            AddCustom(value: County, jsonName: $"{nameof(County)}").
-            AddCustom(value: Country, jsonName: $"{nameof(Country)}");
+            AddCustom(Label, $"{nameof(Label)}").
+            AddCustom(StreetAddress, $"{nameof(StreetAddress)}").
+            AddCustom(City, $"{nameof(City)}").
+            AddCustom(State, $"{nameof(State)}").
+            AddCustom(ZipCode, $"{nameof(ZipCode)}").
+            AddCustom(County, $"{nameof(County)}").
+            AddCustom(Country, $"{nameof(Country)}");
 
     /// <summary>
     /// Hand-written ToString keeps the record's usual "Name { ... }" shape; the trailing space is

@@ -34,13 +34,13 @@ public record ContactCommand : JsonCommandBase
         // The contact type goes under its own JSON key and is written by its name rather than as a
         // number.
         return base.GetNextContent()
-            .AddCustom(content: ContactType, fields: fields, key: JsonFields.ContactJsonType, getValue: it => it.GetName())
-            .AddCustom(content: Name, fields: fields, key: nameof(Name))
-            .AddCustom(content: FirstName, fields: fields, key: nameof(FirstName))
-            .AddCustom(content: MiddleName, fields: fields, key: nameof(MiddleName))
-            .AddCustom(content: LastName, fields: fields, key: nameof(LastName))
-            .AddCustom(content: Prefix, fields: fields, key: nameof(Prefix))
-            .AddCustom(content: Suffix, fields: fields, key: nameof(Suffix));
+            .AddCustom(ContactType, fields, JsonFields.ContactJsonType)
+            .AddCustom(Name, fields, nameof(Name))
+            .AddCustom(FirstName, fields, nameof(FirstName))
+            .AddCustom(MiddleName, fields, nameof(MiddleName))
+            .AddCustom(LastName, fields, nameof(LastName))
+            .AddCustom(Prefix, fields, nameof(Prefix))
+            .AddCustom(Suffix, fields, nameof(Suffix));
     }
 
     /// <summary>

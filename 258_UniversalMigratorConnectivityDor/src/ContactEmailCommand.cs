@@ -20,8 +20,8 @@ public record ContactEmailCommand : JsonCommandBase
     protected override ExpandoObject GetNextContent()
     {
         return base.GetNextContent()
-            .AddCustom(content: Value, key: nameof(Value))
-            .AddCustom(content: Label, key: nameof(Label));
+            .AddCustom(Value, nameof(Value))
+            .AddCustom(Label, nameof(Label));
     }
 
     public override string ToString()

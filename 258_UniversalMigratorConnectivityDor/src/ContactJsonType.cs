@@ -25,4 +25,7 @@ public enum ContactJsonType
     /// </summary>
     [EnumJson("ORGANISATION")] Organization = 2,
 
+    // A type that the inject agents name and the list above lacks.
+    Person,
+
 }

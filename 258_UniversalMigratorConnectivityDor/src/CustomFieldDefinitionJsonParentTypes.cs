@@ -3,7 +3,7 @@ namespace UniversalMigrator.Connectivity.Dordelio;
 /// <summary>
 /// Accepted parentType strings; each value is the property's own name, fixed at compile time.
 /// </summary>
-public static class CustomFieldDefinitionJsonParentTypes
+public static partial class CustomFieldDefinitionJsonParentTypes
 {
 	#region Public properties
 	

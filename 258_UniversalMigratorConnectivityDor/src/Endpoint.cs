@@ -242,7 +242,7 @@ public abstract class MatterSubEndpoint<TJson> : Endpoint<TJson> where TJson : D
          // never mutated. Casting to DisplayRecord and back keeps the runtime type, so subclass
          // properties survive the copy.
          TJson copy = (TJson)((DisplayRecord)ret with { });
-         copy.CaseId = MatterId;
+         typeof(IHasCaseId).GetProperty(nameof(IHasCaseId.CaseId))!.SetValue(copy, MatterId);
          ret = copy;
       }
 
@@ -272,8 +272,8 @@ public abstract class PolymorphicParentEndpoint<TJson> : Endpoint<TJson> where T
       // Unlike the matter and task variants, this always copies, even when both values already
       // came from the item.
       TJson copy = (TJson)((DisplayRecord)ret with { });
-      copy.ParentId = parentId;
-      copy.ParentType = parentType;
+      typeof(IHasParentId).GetProperty(nameof(IHasParentId.ParentId))!.SetValue(copy, parentId);
+      typeof(IHasParentId).GetProperty(nameof(IHasParentId.ParentType))!.SetValue(copy, parentType);
       ret = copy;
 
       return ret;
@@ -292,7 +292,7 @@ public abstract class TaskEntrySubEndpoint<TJson> : Endpoint<TJson> where TJson 
       if (ret.CaseTaskId.IsBlank())
       {
          TJson copy = (TJson)((DisplayRecord)ret with { });
-         copy.CaseTaskId = TaskEntryId;
+         typeof(IHasCaseTaskId).GetProperty(nameof(IHasCaseTaskId.CaseTaskId))!.SetValue(copy, TaskEntryId);
          ret = copy;
       }
 

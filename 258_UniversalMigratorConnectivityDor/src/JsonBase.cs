@@ -7,4 +7,8 @@ namespace UniversalMigrator.Connectivity.Dordelio;
 /// </summary>
 public record JsonBase : JsonRecord
 {
+	/// <summary>
+	/// The <see cref="System.Diagnostics.DebuggerDisplayAttribute"/> text of the records: their display.
+	/// </summary>
+	public const string DebuggerDisplay = DebuggerDisplayString;
 }

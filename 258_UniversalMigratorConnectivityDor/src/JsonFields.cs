@@ -3,7 +3,7 @@ using System.Collections.Immutable;
 namespace UniversalMigrator.Connectivity.Dordelio;
 
 /// <include file="Docs.xml" path='Root/JsonFields/*' />
-public static class JsonFields
+public static partial class JsonFields
 {
 	public static ImmutableHashSet<string> ContactJson { get; }
 	public static ImmutableHashSet<string> ContactJsonType { get; }
@@ -186,6 +186,7 @@ public static class JsonFields
 			"Id",
 			"Date",
 			"Name",
+			"Title",
 		]);
 		
 		CalendarEntryCategoryJson = Create([

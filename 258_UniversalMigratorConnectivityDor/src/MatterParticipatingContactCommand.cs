@@ -20,9 +20,9 @@ public record MatterParticipatingContactCommand
     {
         ImmutableHashSet<string> fields = JsonFields.MatterParticipatingContactJson;
         return base.GetNextContent()
-            .AddCustom(Value: CaseId, FieldsFilter: fields, PropertyName: "caseId")
-            .AddCustom(Value: ContactId, FieldsFilter: fields, PropertyName: "contactId")
-            .AddCustom(Value: RoleOnCase, FieldsFilter: fields, PropertyName: "roleOnCase");
+            .AddCustom(CaseId, fields, "caseId")
+            .AddCustom(ContactId, fields, "contactId")
+            .AddCustom(RoleOnCase, fields, "roleOnCase");
     }
 
     /// <summary>

@@ -32,11 +32,11 @@ public record ResourceCommand :
         var fieldNames = JsonFields.ResourceJson;
         var content =
             base.GetNextContent().
-            AddCustom(value: Name, fieldNames, jsonName: $"{nameof(Name)}").
-            AddCustom(value: ResourceType, fieldNames, jsonName: $"{nameof(ResourceType)}").
-            AddCustom(value: S3ObjKey, fieldNames, jsonName: $"{nameof(S3ObjKey)}").
-            AddCustom(value: Size, fieldNames, jsonName: $"{nameof(Size)}").
-            AddCustom(value: UrlRefLink, fieldNames, jsonName: $"{nameof(UrlRefLink)}");
+            AddCustom(Name, fieldNames, $"{nameof(Name)}").
+            AddCustom(ResourceType, fieldNames, $"{nameof(ResourceType)}").
+            AddCustom(S3ObjKey, fieldNames, $"{nameof(S3ObjKey)}").
+            AddCustom(Size, fieldNames, $"{nameof(Size)}").
+            AddCustom(UrlRefLink, fieldNames, $"{nameof(UrlRefLink)}");
 
         // The parent link is written only when both IDs are present, so setting ParentResourceId
         // on its own adds nothing.
@@ -44,16 +44,8 @@ public record ResourceCommand :
         {
             var customRelationships = new (string Name, string Value)[]
             {
-                new
-                (
-                    Name: $"{nameof(ParentResourceId)}",
-                    Value: ParentResourceId.Value
-                ),
-                new
-                (
-                    Name: $"{nameof(ResourceId)}",
-                    Value: ResourceId.Value
-                )
+                (Name: $"{nameof(ParentResourceId)}", Value: ParentResourceId.Value),
+                (Name: $"{nameof(ResourceId)}", Value: ResourceId.Value)
             };
             // Each relationship becomes a dotted key under the relationships field, for example
             // the relationships field name, a period and the mapped parent-id name.

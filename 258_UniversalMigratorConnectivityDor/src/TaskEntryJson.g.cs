@@ -89,6 +89,7 @@ namespace UniversalMigrator.Connectivity.Dordelio
         /// The IHasId.Id.
         /// </value>
         global::System.String global::System.Data.IHasId<global::System.String>.Id => this.TaskId;
+        global::System.String global::System.Data.IHasId.Id => this.TaskId;
         /// <summary>
         /// Gets the DisplayBuilder for the debugger display.
         /// </summary>

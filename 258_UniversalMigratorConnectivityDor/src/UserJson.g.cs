@@ -60,6 +60,7 @@ namespace UniversalMigrator.Connectivity.Dordelio
         /// The IHasId.Id.
         /// </value>
         global::System.String global::System.Data.IHasId<global::System.String>.Id => this.UserName;
+        global::System.String global::System.Data.IHasId.Id => this.UserName;
         /// <summary>
         /// Gets the DisplayBuilder for the debugger display.
         /// </summary>

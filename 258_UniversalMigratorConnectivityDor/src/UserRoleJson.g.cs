@@ -52,6 +52,7 @@ namespace UniversalMigrator.Connectivity.Dordelio
         /// The IHasId.Id.
         /// </value>
         global::System.String global::System.Data.IHasId<global::System.String>.Id => this.RoleId;
+        global::System.String global::System.Data.IHasId.Id => this.RoleId;
         /// <summary>
         /// Gets the DisplayBuilder for the debugger display.
         /// </summary>

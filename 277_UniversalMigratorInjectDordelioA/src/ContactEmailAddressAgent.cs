@@ -23,8 +23,8 @@ internal class ContactEmailAddressAgent : Agent<EmailAddressPacket, Include_Cont
 
             // Blank parts are dropped before joining, so a missing subject or location leaves no
             // stray dash.
-            string subject = new[] { Input.Final.Subject, $"{Input.Final.Location}" }.WhereIsNotBlank().JoinSeparator(Separator.Dash);
-            ContactEmailCommand command = new()
+            string subject = new[] { Input.Final.Subject, $"{Input.Final.Location}" }.WhereIsNotBlank().JoinDash();
+            ContactEmailCommand command = new ContactEmailCommand()
             {
                 Label = subject,
                 Value = Input.Final.Value

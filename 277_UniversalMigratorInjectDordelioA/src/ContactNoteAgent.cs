@@ -22,8 +22,8 @@ internal class ContactNoteAgent : Agent<NotePacket, Include_ContactNote>
             string contactKey = this.StorageAccess.GetOrThrow(Input, this.Contacts, x => x.Final.Parent.Id, x => x.Final!.Parent.Id);
             // The same parent type goes both in the command and in the endpoint path, keeping them
             // consistent.
-            const string parentType = NoteJsonParentTypes.Contact;
-            NoteCommand command = new()
+            string parentType = NoteJsonParentTypes.Contact;
+            NoteCommand command = new NoteCommand()
             {
                 Message = Input.Final.SubjectAndDescription_Computed(),
                 ParentType = parentType

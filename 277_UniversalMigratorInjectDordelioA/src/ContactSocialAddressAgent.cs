@@ -43,7 +43,7 @@ internal class ContactSocialAddressAgent : Agent<SocialAddressPacket, Include_Co
                 Input.Final.Subject,
                 $"{Input.Final.Location!}",
                 Input.Final.Platform ?? "Unknown"
-            }.WhereIsNotBlank().JoinSeparator(Separator.Space);
+            }.WhereIsNotBlank().JoinSpace();
 
             var CreateCommand = new ContactWebAddressCommand()
             {

@@ -2,6 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Text;
 using System.Text.Json;
 using UniversalMigrator.Connectivity.Dordelio;
+using ConfiguredJsonSerializers = UniversalMigrator.Connectivity.Dordelio.ConfiguredJsonSerializers;
 
 namespace UniversalMigrator.Inject.Dordelio.Agents;
 

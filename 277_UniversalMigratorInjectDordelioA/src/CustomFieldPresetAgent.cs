@@ -25,7 +25,7 @@ internal class CustomFieldPresetAgent : Agent<CustomFieldPresetPacket, Include_C
             // definition was never mapped, so definitions must be injected first.
             var DefinitionId = StorageAccess.GetOrThrow(Input, CustomFields, x => x.Final.CustomFieldDefinition.Id, x => x.Final.CustomFieldDefinition.Id);
             // A blank subject is dropped, leaving an empty label rather than whitespace.
-            var Label = new string[] { Input.Final.Subject }.WhereIsNotBlank().JoinSeparator(SeparatorKind.Space);
+            var Label = new string[] { Input.Final.Subject }.WhereIsNotBlank().JoinSpace();
             var Command = new CustomFieldPresetCommand { Label = Label }.WithMeta(Input);
 
             // The command goes to the collection keyed by the definition id, and whatever the

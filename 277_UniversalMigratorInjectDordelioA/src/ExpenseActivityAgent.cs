@@ -15,7 +15,7 @@ namespace UniversalMigrator.Inject.Dordelio.Agents;
 
 #nullable enable
 
-internal class ExpenseActivityAgent: InjectorAgent<ExpenseActivityPacket, Include_ExpenseActivity, NoAgentArgs> {
+internal class ExpenseActivityAgent: Agent<ExpenseActivityPacket, Include_ExpenseActivity> {
     public required Map_Id_To_Result<MatterPacket, string> Matters {
         protected get;
         init;

@@ -73,7 +73,7 @@ class MatterAgent : Agent<MatterPacket, Include_Matter>
 					.FirstOrDefault()?.CaseStatusId;
 			}
 
-			MatterCommand Command = new()
+			MatterCommand Command = new MatterCommand()
 			{
 				CaseTitle = Input.Final.Subject_Computed(),
 				CaseOpenDate = Input.Final.Date_Opened

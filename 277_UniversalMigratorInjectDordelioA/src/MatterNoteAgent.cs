@@ -36,7 +36,7 @@ namespace UniversalMigrator.Inject.Dordelio.Agents
 				// missing case.
 				string ParentId = StorageAccess.GetOrThrow(Input, Matters, x => x.Final.Parent.Id);
 				string ParentType = NoteJsonParentTypes.Matter;
-				NoteCommand Command = new()
+				NoteCommand Command = new NoteCommand()
 				{
 					Message = Input.Final.SubjectAndDescription_Computed(),
 					ParentType = ParentType

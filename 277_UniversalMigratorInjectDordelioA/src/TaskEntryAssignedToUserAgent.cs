@@ -49,7 +49,7 @@ namespace UniversalMigrator.Inject.Dordelio.Agents
 
                 var cmd = new TaskAssigneeCommand().WithMeta(Input);
 
-                cmd.UserAssigned = UserId;
+                cmd = cmd with { UserAssigned = UserId };
 
 
                 // The assignment is posted under the task, so the task id selects the endpoint and

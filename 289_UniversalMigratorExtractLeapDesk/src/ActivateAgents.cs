@@ -13,7 +13,7 @@ namespace UniversalMigrator.Extract.LeapDesktop.Agents;
 /// the record and the attribute's type argument must stay paired; renaming either without the other
 /// activates the wrong job.
 /// </summary>
-[UniversalMigrator.Agents.Activate_AgentAttribute(typeof(UniversalMigrator.Extract.LeapDesktop.Agents.Generate_DocumentContentAgent))]
+[UniversalMigrator.Agents.Activate_AgentAttribute(typeof(UniversalMigrator.Extract.LeapDesktop.Agents.DocumentContentAgent))]
 public record Activate_DocumentContentAgent : Activate_Agent
 {
 }
@@ -22,7 +22,7 @@ public record Activate_DocumentContentAgent : Activate_Agent
 /// Card document files get their own activation record, so card extraction can run independently of
 /// content extraction.
 /// </summary>
-[UniversalMigrator.Agents.Activate_AgentAttribute(typeof(UniversalMigrator.Extract.LeapDesktop.Agents.Generate_DocumentFileAgent_Card))]
+[UniversalMigrator.Agents.Activate_AgentAttribute(typeof(UniversalMigrator.Extract.LeapDesktop.Agents.DocumentFileAgent_Card))]
 public record Activate_DocumentFileAgent_Card : Activate_Agent
 {
 }
@@ -31,12 +31,12 @@ public record Activate_DocumentFileAgent_Card : Activate_Agent
 /// Custom and default precedent files are activated separately; enabling one does not enable the
 /// other.
 /// </summary>
-[UniversalMigrator.Agents.Activate_AgentAttribute(typeof(UniversalMigrator.Extract.LeapDesktop.Agents.Generate_DocumentFileAgent_Precedent_Custom))]
+[UniversalMigrator.Agents.Activate_AgentAttribute(typeof(UniversalMigrator.Extract.LeapDesktop.Agents.DocumentFileAgent_Precedent_Custom))]
 public record Activate_DocumentFileAgent_Precedent_Custom : Activate_Agent
 {
 }
 
-[UniversalMigrator.Agents.Activate_AgentAttribute(typeof(UniversalMigrator.Extract.LeapDesktop.Agents.Generate_DocumentFileAgent_Precedent_Default))]
+[UniversalMigrator.Agents.Activate_AgentAttribute(typeof(UniversalMigrator.Extract.LeapDesktop.Agents.DocumentFileAgent_Precedent_Default))]
 public record Activate_DocumentFileAgent_Precedent_Default : Activate_Agent
 {
 }

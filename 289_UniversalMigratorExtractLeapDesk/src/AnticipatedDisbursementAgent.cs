@@ -50,7 +50,7 @@ internal class AnticipatedDisbursementAgent
         var matterId            = GetMatterId                 (Group.MatterId );
         var invoiceId         = GetInvoiceId                (Detail.InvoiceGuid             );
         // Anything other than NotBillable, including an unset mode, counts as billable.
-        var billable            = Input.BillingMode is BillingModes.NotBillable is false;
+        var billable            = (Input.BillingMode == BillingModes.NotBillable) is false;
 
         // Items whose invoice is excluded by the options yield no frame at all.
         if(Options.Includes_Invoice(invoiceId))

@@ -55,8 +55,8 @@ public static class AuthenticationAgentHelpers
     {
         // Cache and logging paths are derived from the same base path and table name, differing
         // only by querystring.
-        var Cache = Include_DiagnosticContent_CachePath.TryJoinPath(DiagnosticContentJsons.TableName, CachedHttpClient_IncludingCache.Querystring);
-        var Logging = Include_DiagnosticContent_CachePath.TryJoinPath(DiagnosticContentJsons.TableName, CachedHttpClient_IncludingLogging.Querystring);
+        var Cache = Include_DiagnosticContent_CachePath.TryJoinPath([DiagnosticContentJsons.TableName, CachedHttpClient_IncludingCache.Querystring]);
+        var Logging = Include_DiagnosticContent_CachePath.TryJoinPath([DiagnosticContentJsons.TableName, CachedHttpClient_IncludingLogging.Querystring]);
 
         return new ApiClientCacheOptions()
         {

@@ -56,10 +56,10 @@ internal class CalendarEntryAgent_CriticalDates
 						Id = Id,
 						DisplayOrder = DisplayOrder,
 						Subject = d.DisplayName ?? throw new NullReferenceException(),
-						Description = [
+						Description = new[] {
 							d.Status,
 							d.ConfirmStatus,
-						]
+						}
 							.WhereIsNotBlank()
 							.JoinSeparator(1)
 							.FromText(),

@@ -1,5 +1,6 @@
 using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeCard;
 using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribePerson;
+using Person = UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeCard.Person;
 using UniversalMigrator.Extract.LeapDesktop.Agents.Lookups;
 using UniversalMigrator.Storage;
 

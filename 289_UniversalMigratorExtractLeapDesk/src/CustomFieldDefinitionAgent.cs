@@ -31,7 +31,7 @@ internal class CustomFieldDefinitionAgent : Agent<CustomField, Include_Any>
             {
                 Original =
                 {
-                    Status = GetPacketStatus(Input),
+                    Status = AgentHelpers.GetPacketStatus(Input),
                     Id = Id,
                     Kind = CustomFieldType,
                     ReferenceCode = Input.JSName.Coalesce(),

@@ -8,6 +8,9 @@ using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents;
 
+using Folder = UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter.Folder;
+using File = System.IO.File;
+
 /// <summary>
 /// Turns each folder or document of a client matter into migration packets: a folder packet, a
 /// document packet, one packet per stored version, and a matter note for note documents.

@@ -3,6 +3,8 @@ using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents;
 
+using Folder = UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter.Folder;
+
 /// <summary>
 /// One node of the rebuilt folder tree. The root node has a null Folder and holds the documents no
 /// folder claimed.

@@ -5,6 +5,8 @@ using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents;
 
+using Folder = UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter.Folder;
+
 internal static class DocumentContentFolderTrees
 {
     /// <summary>

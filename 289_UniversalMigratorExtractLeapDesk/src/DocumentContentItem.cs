@@ -4,6 +4,8 @@ using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents;
 
+using Folder = UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter.Folder;
+
 internal abstract record DocumentContentItem : DisplayRecord
 {
     public required Sync Matter { get; init; }

@@ -23,7 +23,7 @@ internal abstract class DocumentFileAgent_Precedent<TPrecedent> : Agent<TPrecede
 	/// Builds the folder chain from the root down to the item, adding the item itself only when it
 	/// is a folder.
 	/// </summary>
-	protected LinkedList<PrecedentBase> GetFolderStack<TItem>(PrecedentBase Input, FrozenDictionary<String, TItem> Cache) where TItem : PrecedentBase
+	protected LinkedList<PrecedentBase> GetFolderStack<TItem>(PrecedentBase Input, System.Collections.Immutable.ImmutableDictionary<String, TItem> Cache) where TItem : PrecedentBase
 	{
 		LinkedList<PrecedentBase> Output = new();
 		if (IsFolder(Input)) Output.Add(Input);
@@ -45,7 +45,7 @@ internal abstract class DocumentFileAgent_Precedent<TPrecedent> : Agent<TPrecede
 	/// <summary>
 	/// Joins folder names root first.
 	/// </summary>
-	protected String GetFolderPath<TItem>(PrecedentBase Input, FrozenDictionary<String, TItem> Cache) where TItem : PrecedentBase => GetFolderStack(Input, Cache)
+	protected String GetFolderPath<TItem>(PrecedentBase Input, System.Collections.Immutable.ImmutableDictionary<String, TItem> Cache) where TItem : PrecedentBase => GetFolderStack(Input, Cache)
 		.Select(x => x.Name)
 		.ToList()
 		.JoinFolderName();

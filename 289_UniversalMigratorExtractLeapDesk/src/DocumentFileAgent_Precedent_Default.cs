@@ -9,7 +9,7 @@ using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.Precedent;
 using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.PrecedentProfiles;
 using UniversalMigrator.Extract.LeapDesktop.Agents.Lookups;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.VirtualRecords.Matter;
+using static UniversalMigrator.Storage.VirtualRecords.Matter;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents;
 
@@ -32,7 +32,7 @@ internal class DocumentFileAgent_Precedent_Default : DocumentFileAgent_Precedent
 		if (ApiClients.DefaultClient is { } ApiClient)
 		{
 			// Folders and files share the folder table id space, keyed by template id.
-			var Id = Frame.AggregateId(MigrationDbContextTables.FolderPacket, Input.PrecedentId);
+			var Id = Frame.AggregateId(MigrationDbContextTables.DocumentFolderPacket, Input.PrecedentId);
 			var Folder = GetFolderPath(Input);
 
 			var PacketStatus = AgentHelpers.GetPacketStatus(Input);

@@ -109,7 +109,7 @@ abstract class InvoiceAgent_Payments
 		>
 		GetItemsAsync
 		(
-			[CancellationForIteratorMethod]
+			[System.Runtime.CompilerServices.EnumeratorCancellation]
 				CancellationToken
 				Token
 		)

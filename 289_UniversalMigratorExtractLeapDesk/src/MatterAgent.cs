@@ -33,8 +33,8 @@ internal class MatterAgent : Agent<Sync, Include_Any>
             .Where(x => x.JSName.AsText().Equals([JsName]))
             .FirstOrDefault()?
             .Value?
-            .Parse()?
-            .AsDateTimeOffset()?
+            .Parse()
+            .AsDateTimeOffset()
             .TryGetValue();
     }
 

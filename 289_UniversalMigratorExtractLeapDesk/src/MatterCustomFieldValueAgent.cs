@@ -128,7 +128,7 @@ internal class MatterCustomFieldValueAgent
    // Coalesce.
    foreach (
     var (key, value) in
-    [
+    new (string, string?)[] {
      // Archive Fields
      (CustomFieldDefinitionPacketNames.Archive_Box, Input.Matter?.Archive?.BoxNumber),
      (CustomFieldDefinitionPacketNames.Archive_Date, Input.Matter?.Archive?.ArchiveDate),
@@ -148,7 +148,7 @@ internal class MatterCustomFieldValueAgent
      (StaticData.CustomFieldDefinitionNames.Matter.Type, GetMatterTypeId(matterType?.Name)),
      (StaticData.CustomFieldDefinitionNames.Matter.MinimumTrustBalance, Input.Matter?.Financial?.MinimumTrustRetainerBalance),
      (StaticData.CustomFieldDefinitionNames.Matter.ReportingGroup, GetReportingGroupId(Input.Matter?.ReportingGroupId))
-    ]
+    }
    )
    {
     var customFieldValueFrame = new Frame<CustomFieldValuePacket>

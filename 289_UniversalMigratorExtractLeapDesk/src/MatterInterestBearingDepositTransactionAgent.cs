@@ -43,7 +43,7 @@ namespace UniversalMigrator.Extract.LeapDesktop.Agents
                     {
                         Original =
                         {
-                            Id = [matterId, item.Id ?? ""],
+                            Id = Frame.AggregateId(matterId, item.Id ?? ""),
                             Kind = Convert_TransactionTypeId_To_GlActivityType(item.TransactionTypeId),
                             ReferenceCode = item.TransactionNumber ?? "",
 
@@ -52,7 +52,7 @@ namespace UniversalMigrator.Extract.LeapDesktop.Agents
 
                             Amount = item.AmountDeposit - item.AmountWithdrawal,
 
-                            Parent = .. PolymorphicIds.From(matterId, parentContext),
+                            Parent = PolymorphicIds.From(matterId, parentContext),
 
                             GlBankAccount = { Id = item.BankAccountGUID ?? "" },
                             GlCategory = { Id = StaticData.GlCategoryNames.InterestBearingAccounts },

@@ -17,6 +17,7 @@ using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.AdminData;
 using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SharedXml;
 using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter;
 using UniversalMigrator.Extract.LeapDesktop.Agents.Lookups;
+using Table = UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.AdminData.Table;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents;
 
@@ -42,13 +43,13 @@ internal class MatterParticipatingContactAgent : Agent<UniversalMigrator.Connect
     /// <summary>
     /// Per-row opt-in for matter-participating contacts. Off by default.
     /// </summary>
-    public required Agents.Include_MatterParticipatingContact Include_MatterParticipatingContact { protected get; init; }
+    public required UniversalMigrator.Agents.Include_MatterParticipatingContact Include_MatterParticipatingContact { protected get; init; }
 
     /// <summary>
     /// Per-row opt-in for custom-field values sourced from card tables.
     /// Off by default.
     /// </summary>
-    public required Agents.Include_MatterParticipatingContactCustomFieldValue Include_MatterParticipatingContactCustomFieldValue { protected get; init; }
+    public required UniversalMigrator.Agents.Include_MatterParticipatingContactCustomFieldValue Include_MatterParticipatingContactCustomFieldValue { protected get; init; }
 
     /// <summary>Per-book matter package cache (subscription data).</summary>
     public required Lookups.MatterPackageCacheQuery Cache { protected get; init; }

@@ -35,7 +35,7 @@ namespace UniversalMigrator.Extract.LeapDesktop.Agents
                     {
                         Original =
                         {
-                            Id = [matterId, item.TransactionItemGUID ?? ""],
+                            Id = Frame.AggregateId(matterId, item.TransactionItemGUID ?? ""),
                             Kind = Convert_MatterTrustTransactionType_To_GlActivityType(item.TransactionType),
                             ReferenceCode = item.TransactionNumber ?? "",
 
@@ -45,7 +45,7 @@ namespace UniversalMigrator.Extract.LeapDesktop.Agents
 
                             Amount = item.AmountDeposit - item.AmountWithdrawal,
                             
-                            Parent = .. PolymorphicIds.From(matterId, parentContext),
+                            Parent = PolymorphicIds.From(matterId, parentContext),
 
                             GlBankAccount = { Id = item.AccountGUID ?? "" },
                             GlCategory = { Id = StaticData.GlCategoryNames.TrustAccounts },

@@ -25,7 +25,7 @@ internal class OfficeLedgerTransactionAgent : Agent<OfficeLedgerResponseJson, In
 				const PacketStatus Status = PacketStatus.Active;
 				// Entries without an OVOMLIGUID get a random id, so their packet id differs on
 				// every run.
-				var Id = Frame.PrefixId( PacketTypes.GlActivityPacket, Qualifier_NormalActivity, MatterId, item.OVOMLIGUID ?? R.Random_Text );
+				var Id = Frame.PrefixId( MigrationDbContextTables.GlActivityPacket, Qualifier_NormalActivity, MatterId, item.OVOMLIGUID ?? R.Random_Text );
 				// Credits count positive and debits negative; 0.0M forces decimal arithmetic.
 				// Debtors credit 100, disbursement debit 30 gives 70.
 				var Amount_Account = 0.0M + item.AmountDebtorsCredit + item.AmountDisbCredit - item.AmountDebtorsDebit - item.AmountDisbDebit;
@@ -49,11 +49,11 @@ internal class OfficeLedgerTransactionAgent : Agent<OfficeLedgerResponseJson, In
 			}
 
 		if ( Include_GlActivity.IsEnabled() )
-			foreach ( WithIndexItem<OfficeLedgerResponseJsonActive> item in Group.OfficeLedgerMatterList.EmptyIfNull().GroupBy( x => x.AbsSeqNum ).SelectMany( x => x.WithIndexes(), ( x, y ) => y ).ToList() )
+			foreach ( IndexedItem<OfficeLedgerResponseJsonActive> item in Group.OfficeLedgerMatterList.EmptyIfNull().GroupBy( x => x.AbsSeqNum ).SelectMany( x => x.WithIndexes(), ( x, y ) => y ).ToList() )
 			{
 				var ( Index, Entry ) = item;
 
-				var Id = Frame.PrefixId( PacketTypes.GlActivityPacket, Qualifier_CaseActivity, MatterId, $"{Entry.AbsSeqNum}", $"{Index}" );
+				var Id = Frame.PrefixId( MigrationDbContextTables.GlActivityPacket, Qualifier_CaseActivity, MatterId, $"{Entry.AbsSeqNum}", $"{Index}" );
 				// Current matter entries are marked Cleared, while history entries above are
 				// marked Active.
 				var Status = PacketStatus.Cleared;

@@ -2,6 +2,7 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.AdminData;
 using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.FirmUserList;
 using UniversalMigrator.Extract.LeapDesktop.Agents.Lookups;
+using Item = UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.AdminData.Item;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents;
@@ -20,7 +21,7 @@ internal class PersonContactCustomFieldDefinitionAgent : Agent<(int Key, PersonL
 
     protected override IAsyncEnumerable<(int Key, PersonLabel Value)> GetItemsAsync(CancellationToken Token)
     {
-        return Cache.Values.ToAsyncEnumerable();
+        return Cache.ById.Select(x => (x.Key, x.Value)).ToAsyncEnumerable();
     }
 
     protected override async IAsyncEnumerable<object?> ConvertItemAsync((int Key, PersonLabel Value) Pair, QueryExtractorInputContext InputContext)
@@ -73,7 +74,7 @@ internal class PersonContactCustomFieldDefinitionAgent : Agent<(int Key, PersonL
                     Original =
                     {
                         Id = Frame.AggregateId(aggregateId, option.Text),
-                        DisplayOrder = option.Order.Parse().AsLong() ?? 0,
+                        DisplayOrder = option.Order.Parse().AsLong().TryGetValue() ?? 0,
                         Subject = option.Text.Coalesce(),
 
                         CustomFieldDefinition =

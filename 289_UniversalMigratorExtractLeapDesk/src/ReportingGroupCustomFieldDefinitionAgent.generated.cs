@@ -5,7 +5,7 @@ using System.Threading.Channels;
 using System.Runtime.CompilerServices;
 using Microsoft.Playwright;
 using Nito.AsyncEx;
-using StaticData = UniversalMigrator.Links.StaticData;
+using StaticData = UniversalMigrator.Extract.LeapDesktop.Agents.StaticData;
 using Path = System.IO.Path;
 using File = System.IO.File;
 using UniversalMigrator.Extract.LeapDesktop.Agents.Lookups;
@@ -19,7 +19,7 @@ namespace UniversalMigrator.Extract.LeapDesktop.Agents;
 /// Turns each reporting group into at most one custom field preset record, tied to the matter
 /// reporting group field definition.
 /// </summary>
-internal class ReportingGroupCustomFieldDefinitionAgent : global::UniversalMigrator.Extract.LeapDesktop.Agents.Agent<UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.ReportingGroupList.ReportingGroup, Include_Any>
+internal class ReportingGroupCustomFieldDefinitionAgent : global::UniversalMigrator.Extract.LeapDesktop.Agent<UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.ReportingGroupList.ReportingGroup, Include_Any>
 {
     #region Dependencies
     public required Include_MatterCustomFieldPreset Include_MatterCustomFieldPreset { protected get; init; }

@@ -1,6 +1,6 @@
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.VirtualRecords;
+using static UniversalMigrator.Storage.VirtualRecords;
 namespace UniversalMigrator.Extract.LeapDesktop.Agents;
 /// <summary>
 /// Emits fixed records the import expects, instead of reading them from the source system. Each

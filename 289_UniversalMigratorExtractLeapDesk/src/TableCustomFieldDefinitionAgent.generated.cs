@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Playwright;
 using Nito.AsyncEx;
-using StaticData = UniversalMigrator.Links.StaticData;
+using StaticData = UniversalMigrator.Extract.LeapDesktop.Agents.StaticData;
 using Path = System.IO.Path;
 using File = System.IO.File;
 using UniversalMigrator.Extract.LeapDesktop.Agents.Lookups;
@@ -23,7 +23,7 @@ namespace UniversalMigrator.Extract.LeapDesktop.Agents;
 /// Turns each source table into an optional category record, plus one link record and one
 /// definition record per field, each depending on its own switch.
 /// </summary>
-internal class TableCustomFieldDefinitionAgent : global::UniversalMigrator.Extract.LeapDesktop.Agents.Agent<UniversalMigrator.Connectivity.LeapDesktop.Xml.TableEndpoint.Table, Include_Any>
+internal class TableCustomFieldDefinitionAgent : global::UniversalMigrator.Extract.LeapDesktop.Agent<UniversalMigrator.Connectivity.LeapDesktop.Xml.TableEndpoint.Table, Include_Any>
 {
     #region Dependencies
     public required Include_MatterCustomFieldDefinition Include_MatterCustomFieldDefinition { protected get; init; }

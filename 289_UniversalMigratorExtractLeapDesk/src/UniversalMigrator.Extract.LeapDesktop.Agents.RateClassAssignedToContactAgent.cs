@@ -22,7 +22,7 @@ internal class RateClassAssignedToContactAgent : Agent<RateClassAssignedToContac
     {
         var RateClassId = GetRateClassId(Group.RateClassId);
 
-        const string AssignedToEntityType = MigrationDbContextTables.ContactPacket;
+        string AssignedToEntityType = MigrationDbContextTables.ContactPacket;
 
         if (Include_RateClassAssignedToContact.IsEnabled())
         {

@@ -20,7 +20,7 @@ internal class UserCsvAuthenticationAgent : AuthenticationAgentBase<Authorizatio
     {
         // Accounts come from the cached CSV that the user agent writes, not from settings; the
         // token is not passed on to the reader.
-        return CsvAuthenticationAgentHelpers.FromCsvAsync(x => x.ToUserAccount(), Authorization_UserCsv_CachePath);
+        return CsvAuthenticationAgentHelpers.FromCsvAsync<UserCsv, Authorization_UserAccount>(x => x.ToUserAccount(), Authorization_UserCsv_CachePath);
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ public record NordVpnExe : DisplayRecord
         .Data.Add(FullPath);
 }
 
-public static class NordVpnExeExtensions
+public static partial class NordVpnExeExtensions
 {
     /// <summary>
     /// Starts the client and waits until it exits. If Process.Start returns null, it returns at

@@ -73,6 +73,28 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 		return Frame.PrefixId("node", Id);
 	}
 
+	/// <summary>
+	/// A file's id is its node's id, which its notes and tags point at too; so is a folder's.
+	/// </summary>
+	internal static string GetFileId(string Id) => GetNodeId(Id);
+
+	internal static string GetFolderId(string Id) => GetNodeId(Id);
+
+	/// <summary>
+	/// A version's comment as a note on its file or folder; a blank comment makes none.
+	/// </summary>
+	protected static IEnumerable<object> DocumentContentNotes(string Id, string Type, string? Comment) {
+		if (Comment is not null && Comment.IsNotBlank()) {
+			yield return new Frame<NotePacket> {
+				Original = {
+					Id = Frame.AggregateId(Id, Frame.GetHash(Comment)),
+					Description = TextMember.FromText(Comment),
+					Parent = PolymorphicIds.From(Id, Type),
+				},
+			}.Create();
+		}
+	}
+
 	protected static string GetPersonId(string Id) {
 		return Frame.PrefixId("person", Id);
 	}

@@ -271,7 +271,7 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 						MigrationDbContextTables.DocumentFilePacket :
 						MigrationDbContextTables.DocumentFolderPacket;
 					foreach (var __ in Include_DocumentFileNote.Includes_Parent(Type) ?
-						DocumentContentNotes(Id, Type, Parent.VersionComment) : [])
+						DocumentContentNotes(Id, Type, Input.VersionComment) : [])
 						yield return __;
 				}
 			}
@@ -436,7 +436,7 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 		}
 		async IAsyncEnumerable<DocumentTreeContext> ExtractVersionItemsAsync(DocumentTreeContext Context, NodeJson Input, ApiClient ApiClient, [EnumeratorCancellation] CancellationToken Token)
 		{
-			List<WithIndexItem<VersionJson>>? Items = null;
+			List<IndexedItem<VersionJson>>? Items = null;
 			Exception? Exception = null;
 			try
 			{
@@ -464,7 +464,7 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 				}
 				// Indexes are assigned before the include filter runs, so a kept version keeps its
 				// position in the full history.
-				Items = [.. VersionItems.WithCounts()];
+				Items = [.. VersionItems.WithIndexes()];
 				Items = [.. Include_DocumentFileVersion.Filter(Items)];
 			}
 			catch (Exception __Exception4)

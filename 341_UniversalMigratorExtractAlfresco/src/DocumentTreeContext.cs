@@ -27,12 +27,12 @@ internal record DocumentTreeContext : DisplayRecord
 internal static class DocumentTreeContextExtensions
 {
     /// <summary>
-    /// Returns null, not the unchanged context, when Error is null, so a caller can test the result
-    /// to learn whether an error occurred. Otherwise it returns a copy with only Content replaced
-    /// by the exception, leaving the paths and parent references as they were.
+    /// Returns the unchanged context when Error is null, as the tree walk goes on from it.
+    /// Otherwise it returns a copy with only Content replaced by the exception, leaving the paths
+    /// and parent references as they were.
     /// </summary>
-    public static DocumentTreeContext? WithError(this DocumentTreeContext This, Exception? Error) => Error switch {
+    public static DocumentTreeContext WithError(this DocumentTreeContext This, Exception? Error) => Error switch {
         not null => This with { Content = Error },
-        null => default,
+        null => This,
     };
 }

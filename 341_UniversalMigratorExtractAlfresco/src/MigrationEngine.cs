@@ -27,7 +27,8 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
             InvokeAgent<SitePersonAgent>(),
             InvokeAgent<TagAgent>(),
             InvokeAgent<CustomFieldCategoryAgent>(),
-            InvokeAgent<CustomFieldDefinitionAgent>()
+            InvokeAgent<CustomFieldDefinitionAgent>(),
+            InvokeAgent<DocumentTreeAgent>()
         ])
     );
 }

@@ -24,4 +24,9 @@ internal static class AgentHelpers
         // Invoiced.
         return Input.InvoiceId.HasValue || Input.InvoiceStatus.AsText().Equals(InvoiceStatusTypes.Invoiced.Glob());
     }
+
+    /// <summary>
+    /// The texts that a status given as a pattern matches: the pattern itself.
+    /// </summary>
+    public static IEnumerable<string?> Glob(this string Input) => [Input];
 }

@@ -1,3 +1,5 @@
+using StorageFrame = UniversalMigrator.Storage.Frame;
+
 namespace UniversalMigrator.Extract.ZolaSuite.Agents;
 
 /// <summary>
@@ -90,7 +92,7 @@ internal class CalendarEntryAgent : Agent<CalendarEntrySummaryJson, Include_Any>
         // A participant whose email resolves to a user is recorded by user id; only unmatched
         // emails become email-address participants. Blank emails are dropped entirely.
         foreach (var Participant in Input.Participants.EmptyIfNull())
-            if (Participant.Email is { IsNotBlank: true } Email)
+            if (Participant.Email is { } Email && Email.IsNotBlank())
                 if (Users.ByIds[Email].FirstOrDefault()?.UserId is long UserId)
                     UserIds.Add(UserId);
                 else

@@ -7,7 +7,7 @@ using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.ZolaSuite.Agents
 {
-	internal abstract class Agent<TData, TOptions>
+	internal abstract partial class Agent<TData, TOptions>
 		: QueryExtractorAgent<TData, TOptions, NoAgentArgs>
 		where TOptions : class
 	{
@@ -118,7 +118,7 @@ namespace UniversalMigrator.Extract.ZolaSuite.Agents
 			return Frame.PrefixId(MigrationDbContextTables.FormTemplatePacket, Input);
 		}
 
-		protected static IEnumerable<WithIndexItem<CustomFieldDefinitionJson>> GetCustomControlList(IEnumerable<CustomFieldDefinitionJson>? Input)
+		protected static IEnumerable<IndexedItem<CustomFieldDefinitionJson>> GetCustomControlList(IEnumerable<CustomFieldDefinitionJson>? Input)
 		{
 			// Definitions are grouped by Cid and numbered within each group, so repeated Cids get
 			// distinct indexes. ToList makes the result a finished list instead of a lazy query.
@@ -188,7 +188,7 @@ namespace UniversalMigrator.Extract.ZolaSuite.Agents
 
 		protected static string Serialize<T>(T Content)
 		{
-			return ConfiguredJsonSerializers.Default.Serialize(Content);
+			return UniversalMigrator.Connectivity.ZolaSuite.ConfiguredJsonSerializers.Default.Serialize(Content);
 		}
 
 		protected static object ConvertActivity(TimeActivityJson Input, QueryExtractorInputContext InputContext, ActivityToInvoiceApiCache ActivityToInvoice)

@@ -11,7 +11,7 @@ internal class MatterCustomFieldValueAgent : Agent<MatterSummaryJson, Include_Ma
 	public required MatterSummaryApiCache Cache { protected get; init; }
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(MatterSummaryJson Group, AgentContext InputContext) {
 		string MatPacId = $"{Group.MatterId}";
-		const string MatPacTp = MigrationDbContextTables.MatterPacket;
+		string MatPacTp = MigrationDbContextTables.MatterPacket;
 		ImmutableDictionary<string, CustomFieldDefinitionJson> CustomFields = await InputContext.ApiClient.MatterCustomFieldValue.ListAsync(Group).DefaultAwait();
 		foreach ((_, CustomFieldDefinitionJson CFDef) in CustomFields) {
 			string CFDefinitionId = GetCustomFieldDefinitionId(MatPacTp, CFDef.Cid);

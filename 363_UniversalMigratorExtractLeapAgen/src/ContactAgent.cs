@@ -163,7 +163,7 @@ internal class ContactAgent : Agent<ContactAgent.CardPerson, UniversalMigrator.A
             {
                 Id = $"{Original_ContactId}.{x.Index}",
                 DisplayOrder = x.Index,
-                Location = PostalAddressPacketLocation.Contact,
+                Location = AddressPacketLocation.Contact,
 
                 City = x.Item.Suburb,
                 Region = x.Item.State,
@@ -286,8 +286,8 @@ internal class ContactAgent : Agent<ContactAgent.CardPerson, UniversalMigrator.A
     {
         return Value switch
         {
-            PhoneNumberType.Faxsimile => PhoneAddressPacketKind.Phone,
-            PhoneNumberType.Home => PhoneAddressPacketKind.Fax,
+            PhoneNumberType.Faxsimile => PhoneAddressPacketKind.Fax,
+            PhoneNumberType.Home => PhoneAddressPacketKind.Phone,
             PhoneNumberType.Mobile => PhoneAddressPacketKind.Phone,
             PhoneNumberType.Other => PhoneAddressPacketKind.Phone,
             PhoneNumberType.Pager => PhoneAddressPacketKind.Phone,

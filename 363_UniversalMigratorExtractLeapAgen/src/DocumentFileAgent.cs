@@ -62,7 +62,7 @@ internal class DocumentFileAgent : Agent<DocumentInFolder, Include_Any>
 			string LatestVersion = Input.Document.LatestVersion;
 			// The cache file goes under folders derived from the document id and is named by the
 			// id plus the extension, so documents sharing a name cannot collide.
-			string Full = Include_DocumentContent.JoinPath([Include_DocumentContent.CachePath, .. DocumentContentPacket.FolderizeId(Input.Document.DocumentId), $"{Input.Document.DocumentId}{Input.Document.Ext}"]);
+			string Full = Include_DocumentContent.JoinPath([.. DocumentContentPacket.FolderizeId(Input.Document.DocumentId), $"{Input.Document.DocumentId}{Input.Document.Ext}"]);
 
 			// Download the latest version to a file
 			Exception? ex = await new DocumentFileComparer()

@@ -1761,6 +1761,41 @@ public static class CustomFieldDefinitionPacketNames
     /// </summary>
     public static string Probono_Engagement_Type_ { get; } = "Pro Bono Engagement Type";
 
+    /// <summary>
+    /// Whether the client waived a trial and took the other course.
+    /// </summary>
+    public static string Trial_Waiver { get; } = nameof(Trial_Waiver);
+
+    /// <summary>
+    /// How a matter stands or how it ended.
+    /// </summary>
+    public static string Matter_Status { get; } = nameof(Matter_Status);
+
+    /// <summary>
+    /// Whether the liability of a matter is seen as joint or as the other side's alone.
+    /// </summary>
+    public static string Liability_View { get; } = nameof(Liability_View);
+
+    /// <summary>
+    /// How ready the other side is to litigate.
+    /// </summary>
+    public static string Risk_Profile { get; } = nameof(Risk_Profile);
+
+    /// <summary>
+    /// The contingency rate of a matter that is no personal injury matter.
+    /// </summary>
+    public static string NonPI_Contingency_rate { get; } = nameof(NonPI_Contingency_rate);
+
+    /// <summary>
+    /// The most a matter can recover.
+    /// </summary>
+    public static string Maximum_Recovery { get; } = nameof(Maximum_Recovery);
+
+    /// <summary>
+    /// Whether, and how, an appeal of the judgment was considered.
+    /// </summary>
+    public static string Appeal_Considered { get; } = nameof(Appeal_Considered);
+
 #pragma warning restore IDE1006 // Naming Styles
 #pragma warning restore RCS1016 // Naming Styles
 }

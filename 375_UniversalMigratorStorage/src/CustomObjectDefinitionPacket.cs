@@ -7,5 +7,10 @@ namespace UniversalMigrator.Storage
 		/// Kind is not checked by IsValid.
 		/// </summary>
 		public string Kind { get; set; } = FrameGlobal.EmptyString;
+
+		/// <summary>
+		/// The kind of a definition that stands under no parent.
+		/// </summary>
+		public const string No_Parent = nameof(No_Parent);
 	}
 }

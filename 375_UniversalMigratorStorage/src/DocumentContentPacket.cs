@@ -8,6 +8,11 @@ namespace UniversalMigrator.Storage
 		public DocumentCategoryPacketId DocumentCategory { get; set; } = new();
 		public DateTimeOffset? Date { get; set; }
 		/// <summary>
+		/// The folder under the content path that holds the downloaded contents; its text is not in
+		/// this repository, so it gives its own name.
+		/// </summary>
+		public const string ContentRoot = nameof(ContentRoot);
+		/// <summary>
 		/// Numeric ids are hashed from their decimal text, so id 42 and string "42" map to the same
 		/// folders.
 		/// </summary>

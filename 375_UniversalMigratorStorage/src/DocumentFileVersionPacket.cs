@@ -202,6 +202,12 @@ namespace UniversalMigrator.Storage
 		/// </summary>
 		[NotMapped()]
 		public DocumentFileVersionPacketId ParentVersion { get; set; } = new();
+		/// <summary>
+		/// The compressions that the content may be kept with, in order of preference; not stored in
+		/// the database.
+		/// </summary>
+		[NotMapped()]
+		public DocumentFileVersionPacketCompression[] CompressionMethods { get; set; } = [];
 		public FileNameMember File { get; set; } = new();
 		public StreamMember Content { get; set; } = new();
 		public DateTimeOffset? Date { get; set; }

@@ -142,4 +142,13 @@ namespace UniversalMigrator.Storage
 			return Result;
 		}
 	}
+
+	/// <summary>
+	/// JoinFolderName in the form of an extension, for callers that join a sequence of parts they hold
+	/// (the static form stays plain, so that callers importing FolderNames statically still reach it).
+	/// </summary>
+	public static class FolderNameExtensions
+	{
+		public static string JoinFolderName(this IEnumerable<string>? PathParts) => FolderNames.JoinFolderName(PathParts);
+	}
 }

@@ -24,6 +24,30 @@ public  class Frame<TFields>:Frame
 		Original = new TFields();
 	}
 
+	/// <summary>
+	/// A frame for a file read whole from its source (<paramref name="Content"/>), named by the path
+	/// that the source gives it (<paramref name="InputName"/>): the packet takes the source's address
+	/// as its id, a document its folders and file name from that path and the matter that it hangs
+	/// under (where one is named); the content is kept where <see cref="FrameContent.Path"/> says.
+	/// </summary>
+	public Frame(FrameContent Content, string? Matter, string InputName) : this()
+	{
+		this.InputName = InputName;
+		Source.View_Url = Content.Uri;
+		Original.Id = Content.Uri;
+		string[] Parts = InputName.Split(['/', '\\'], StringSplitOptions.RemoveEmptyEntries);
+		if (Original is DocumentContentPacket Document)
+		{
+			Document.Folder.RelativePath = FolderNames.JoinFolderName(Parts.SkipLast(1));
+			if (Matter.IsNotBlank())
+				Document.Parent = Matter.From(MigrationDbContextTables.MatterPacket);
+		}
+		if (Original is DocumentFilePacket File)
+			File.File.Name = Parts.LastOrDefault() ?? string.Empty;
+		Content.Save();
+		this.Create();
+	}
+
 	#endregion
 	//=========================================================================================================================
 	#region PROPERTIES_INLINE

@@ -14,6 +14,13 @@ public abstract class Frame : DisplayClass, System.Data.IHasId<string>, System.D
 
 	public string Hash { get; set; } = None;
 
+	/// <summary>
+	/// The path within its source of the input that the frame was read from, where the agent names
+	/// one (a file under the folders it was found in). It travels with the frame and is not stored.
+	/// </summary>
+	[System.ComponentModel.DataAnnotations.Schema.NotMapped]
+	public string InputName { get; set; } = None;
+
 	public abstract Packet Final_Get();
 
 	public abstract Packet Original_Get();
@@ -43,6 +50,11 @@ public abstract class Frame : DisplayClass, System.Data.IHasId<string>, System.D
 
     public static string Separator { get; } = Data.SeparatorComma;
 
+	/// <summary>
+	/// The id a query gives where it finds nothing: blank, so callers drop it with WhereIsNotBlank.
+	/// </summary>
+	public static string QueryWhereNotFoundResultNone => None;
+
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 	{
 		DisplayBuilder x = base.GetDebuggerDisplayBuilder(Builder);
@@ -53,6 +65,18 @@ public abstract class Frame : DisplayClass, System.Data.IHasId<string>, System.D
 	public static string AggregateId<TKey, TValue>(IEnumerable<KeyValuePair<string, string>> Values) => AggregateId(Values.SelectMany(x => new[] { x.Key, x.Value }, (x, y) => y).ToArray());
 
 	public static string PrefixId(string Prefix, long? Id, params string[] Additional) => PrefixId(Prefix, $"{Id}", Additional);
+
+	/// <summary>
+	/// The prefix of the ids that the program makes itself, which keeps them apart from the ids that a
+	/// source gives.
+	/// </summary>
+	public static string InternalPrefix { get; } = nameof(InternalPrefix);
+
+	/// <summary>
+	/// Stops a conversion where a value that the record needs is missing: it throws, and being typed
+	/// as text it stands where the value would (<c>Input.Id ?? Frame.Trap()</c>).
+	/// </summary>
+	public static string Trap() => throw new System.Data.DataException("A value that the record needs is missing.");
 
 	/// <summary>
 	/// A blank Id gives None rather than an id made of the prefix alone.
@@ -113,6 +137,31 @@ public abstract class Frame : DisplayClass, System.Data.IHasId<string>, System.D
 	public static string AggregateId(bool? Include_Blank, params string[] Values) => AggregateIdInternal(Values, Include_Blank);
 
 	public static string AggregateId(bool? Include_Blank, IEnumerable<string> Values) => AggregateIdInternal(Values, Include_Blank);
+
+	/// <summary>
+	/// The values joined by hyphens into a stem that a file can be named with: the characters that a
+	/// file name may not hold become hyphens, and blank values are left out.
+	/// </summary>
+	public static string AggregateStem(IEnumerable<string> Values)
+	{
+		var Invalid = System.IO.Path.GetInvalidFileNameChars();
+		return string.Join("-", Values.WhereIsNotBlank().Select(x => new string([.. x.Select(y => Invalid.Contains(y) ? '-' : y)])));
+	}
+
+	/// <summary>
+	/// A new packet with each setter applied to it, created as a frame (see FrameExtensions.Create);
+	/// null when <paramref name="Include"/> is false.
+	/// </summary>
+	public static Frame<TPacket>? Create<TPacket>(bool Include, params Action<TPacket>[] Setters) where TPacket : Packet, new()
+	{
+		if (!Include)
+			return null;
+
+		var Packet = new TPacket();
+		foreach (var Setter in Setters)
+			Setter(Packet);
+		return Packet.Create();
+	}
 
 	/// <summary>
 	/// Null values become None first; by default blanks are kept as Data.SpacePeriod so positions

@@ -30,6 +30,16 @@ public static class FrameComments
 
 	public static string Message(string Message) => StringValue(MessageProperty, Message);
 
+	/// <summary>
+	/// Warning and skip messages that the agents hand to <see cref="Warning"/>; their text is not in
+	/// this repository, so each gives its own name.
+	/// </summary>
+	public static string Warning_UnableToTranslateStatus() => nameof(Warning_UnableToTranslateStatus);
+
+	public static string Warning_Test() => nameof(Warning_Test);
+
+	public static string Skipped_EmptyFolder() => nameof(Skipped_EmptyFolder);
+
     /// <summary>
     /// A JSON object literal built from the name Original, used as the comment of a new frame.
     /// </summary>

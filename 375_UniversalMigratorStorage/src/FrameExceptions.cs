@@ -12,7 +12,7 @@ namespace UniversalMigrator.Storage
 		/// Property is filled from the caller's argument text, e.g.
 		/// AssertBlankIsInvalid(packet.Name) reports "packet.Name".
 		/// </summary>
-		public static void AssertBlankIsInvalid(string Value, [CallerArgumentExpression("Value")] string Property = null)
+		public static void AssertBlankIsInvalid(this string Value, [CallerArgumentExpression("Value")] string Property = null)
 		{
 			if (Value.IsBlank()) throw BlankIsInvalid(Value, Property);
 		}

@@ -38,6 +38,22 @@ public static class FrameExtensions
 	}
 
 	/// <summary>
+	/// A frame made of the packet alone (no source), then created as a frame is; a null packet gives
+	/// null. A call that fits both (a target-typed new) takes the frame's Create.
+	/// </summary>
+	[return: NotNullIfNotNull(nameof(This))]
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static Frame<TPacket>? Create<TPacket>(this TPacket? This) where TPacket : Packet, new()
+		=> This is null ? null : new Frame<TPacket> { Original = This }.Create();
+
+	/// <summary>
+	/// As Create, but an invalid or null packet gives null.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static Frame<TPacket>? CreateIfValid<TPacket>(this TPacket? This) where TPacket : Packet, new()
+		=> This is null ? null : new Frame<TPacket> { Original = This }.CreateIfValid();
+
+	/// <summary>
 	/// Invalid or null frames are dropped, and the list is materialised at once so each Create runs
 	/// exactly once.
 	/// </summary>

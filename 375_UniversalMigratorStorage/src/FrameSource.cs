@@ -22,6 +22,10 @@ public class FrameSource : OwnedMember
 	public TimeSpan? Duration { get; set; }
 	public string View_Url { get; set; } = string.Empty;
 	public string Content { get; set; } = string.Empty;
+	/// <summary>
+	/// The source system that the frame was read from, where the agent names one.
+	/// </summary>
+	public string Provider { get; set; } = string.Empty;
 	#endregion
 	//=========================================================================================================================
 	#region METHODS

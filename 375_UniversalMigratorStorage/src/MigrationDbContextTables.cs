@@ -96,6 +96,68 @@ public static class MigrationDbContextTables
 
 	public static string MatterNonAdversePartyGroup { get; } = nameof(MatterNonAdversePartyGroup);
 
+	// Names that callers use as id prefixes and that no table above has: forms and their templates,
+	// contact referrals and document contents.
+	public static string FormPacket { get; } = nameof(FormPacket);
+
+	public static string FormTemplatePacket { get; } = nameof(FormTemplatePacket);
+
+	public static string ContactReferralPacket { get; } = nameof(ContactReferralPacket);
+
+	public static string DocumentContentPacket { get; } = nameof(DocumentContentPacket);
+
+	// Names that callers use as id prefixes and that no table above has: durable person types, the
+	// person custom field tabs, deadline chain templates and the chains of matters, with their dates.
+	public static string DurablePersonType { get; } = nameof(DurablePersonType);
+
+	public static string PacketPersonCustomFields { get; } = nameof(PacketPersonCustomFields);
+
+	public static string DeadlineChainTemplate { get; } = nameof(DeadlineChainTemplate);
+
+	public static string DeadlineChainTemplateDate { get; } = nameof(DeadlineChainTemplateDate);
+
+	public static string MatterDeadlineChain { get; } = nameof(MatterDeadlineChain);
+
+	public static string MatterDeadlineChainDate { get; } = nameof(MatterDeadlineChainDate);
+
+	// Names that callers use as id prefixes and that no table above has: document folders, files and
+	// categories, roles, tasks and their two category levels, calls and their matter notes, the two
+	// levels of practice areas and matter stages, users, calendar entries and their categories, and
+	// contacts.
+	public static string DocumentFolder { get; } = nameof(DocumentFolder);
+
+	public static string FilePacket { get; } = nameof(FilePacket);
+
+	public static string DocumentCategory { get; } = nameof(DocumentCategory);
+
+	public static string Role { get; } = nameof(Role);
+
+	public static string TaskEntries { get; } = nameof(TaskEntries);
+
+	public static string TaskEntriesCategory_1 { get; } = nameof(TaskEntriesCategory_1);
+
+	public static string TaskEntriesCategory_2 { get; } = nameof(TaskEntriesCategory_2);
+
+	public static string FirmCall { get; } = nameof(FirmCall);
+
+	public static string FirmCallMatterNoteMap { get; } = nameof(FirmCallMatterNoteMap);
+
+	public static string AssociationPracticeArea1Packet { get; } = nameof(AssociationPracticeArea1Packet);
+
+	public static string AssociationPracticeArea2Packet { get; } = nameof(AssociationPracticeArea2Packet);
+
+	public static string AssociationMatterStage1Packet { get; } = nameof(AssociationMatterStage1Packet);
+
+	public static string AssociationMatterStage2Packet { get; } = nameof(AssociationMatterStage2Packet);
+
+	public static string AssociationUserPacket { get; } = nameof(AssociationUserPacket);
+
+	public static string CalEntryCat { get; } = nameof(CalEntryCat);
+
+	public static string CalendarEntries { get; } = nameof(CalendarEntries);
+
+	public static string ContactPacketIdPrefix { get; } = nameof(ContactPacketIdPrefix);
+
 	public static string PracticeAreaPacket { get; }
 
 	public static string DocumentDrivePacket { get; }
@@ -217,6 +279,20 @@ public static class MigrationDbContextTables
 	public static string ApPaymentPacket { get; }
 
 	public static string ApPaymentAllocationPacket { get; }
+
+	/// <summary>
+	/// Names that callers at another version use for the subjects of a contact's office, mobile, home
+	/// and fax numbers and for invoices; no table of this store has them, so each gives its own name.
+	/// </summary>
+	public static string OfficePhonePacket { get; } = nameof(OfficePhonePacket);
+
+	public static string MobilePhonePacket { get; } = nameof(MobilePhonePacket);
+
+	public static string HomePhonePacket { get; } = nameof(HomePhonePacket);
+
+	public static string FaxPacket { get; } = nameof(FaxPacket);
+
+	public static string Invoice { get; } = nameof(Invoice);
 
 	/// <summary>
 	/// The assignments to Prefix and the local prefixes must come before any name built from them;
@@ -426,4 +502,18 @@ public static class MigrationDbContextTables
 		}
 		return result;
 	}
+
+	// Names that callers use as id prefixes and that no table above has: vendors, offices, the two
+	// activity tag lists, attachments and contact categories.
+	public static string Vendor { get; } = nameof(Vendor);
+
+	public static string Office { get; } = nameof(Office);
+
+	public static string ActivityTag1 { get; } = nameof(ActivityTag1);
+
+	public static string ActivityTag2 { get; } = nameof(ActivityTag2);
+
+	public static string Attachment { get; } = nameof(Attachment);
+
+	public static string ContactCategory { get; } = nameof(ContactCategory);
 }

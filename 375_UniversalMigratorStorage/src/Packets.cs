@@ -17,10 +17,30 @@ namespace UniversalMigrator.Storage
         Mobile,
         Billing,
         Other,
+        // Locations that callers name and the list above lacks: the contact itself, its owner and
+        // an assignment.
+        Contact,
+        Owner,
+        Assignment,
+        // Locations that callers name and the list above lacks: a shipping and a physical address,
+        // a security address and a junk mail address.
+        Shipping,
+        Physical,
+        Security,
+        Junk,
+        // A location that callers name and the list above lacks: a private one.
+        Private,
+        // A location that callers name and the list above lacks: the full address of a contact.
+        Full,
+        // A location that callers name and the list above lacks: the primary address of a contact.
+        Primary,
         // Names that callers at another version use for the locations above.
         Business = Work,
         Personal = Home,
         Mailing = Other,
+        Office = Work,
+        Archive = Other,
+        Cell = Mobile,
     }
     public enum CalendarEntryParticipatingPacketStage : int
     {
@@ -28,6 +48,9 @@ namespace UniversalMigrator.Storage
         Accepted,
         Declined,
         Tentative,
+        // The names that callers at another version use for a required and an optional attendee.
+        Approved = Accepted,
+        Waiting = Tentative,
     }
     public enum CommunicationParticipatingPacketRole : int
     {
@@ -38,14 +61,32 @@ namespace UniversalMigrator.Storage
         CC,
         BCC,
         Other,
+        // A role that callers name and the list above lacks: a party the communication refers to.
+        Referer,
+        // Names that callers at another version use for the roles above.
+        Sender = From,
+        Recipient = To,
+        Copied = CC,
+        BlindCopied = BCC,
+        Author = From,
     }
     public enum ContactPacketKind : int
     {
         Unknown,
         Person,
         Company,
-        // The name that callers at another version use for a company.
+        // Kinds that callers name and the list above lacks: a group of contacts and the firm itself.
+        Group,
+        Firm,
+        // The names that callers at another version use for a company and for a person.
         Organization = Company,
+        Individual = Person,
+        Business = Company,
+        CompanyOrOrganization = Company,
+        Organisation = Company,
+        Unspecified = Unknown,
+        Contact_Person = Person,
+        Contact_Company = Company,
     }
     /// <summary>
     /// Default is zero, so a category nobody set is treated as Default rather than Address.
@@ -66,6 +107,9 @@ namespace UniversalMigrator.Storage
         Default,
         OneValue,
         ManyValues,
+        // The names that callers at another version use for the cardinalities above.
+        One_to_One = OneValue,
+        One_to_Many = ManyValues,
     }
     public enum CustomFieldDefinitionPacketSecurity : int
     {
@@ -77,6 +121,10 @@ namespace UniversalMigrator.Storage
         Default,
         Visible,
         Hidden,
+        // The names that callers at another version use for a field everyone sees and a private one.
+        GLOBAL = Visible,
+        PRIVATE = Hidden,
+        VisibleFinished = Visible,
     }
     /// <summary>
     /// Unknown is zero, so a connection whose type was never assigned reads as Unknown rather than
@@ -106,6 +154,13 @@ namespace UniversalMigrator.Storage
         Default,
         HardCost,
         SoftCost,
+        // Kinds that callers name and the list above lacks: a user's markup, a miscellaneous fee and
+        // a billed expense line.
+        UserMarkup,
+        MiscellaneousFee,
+        Billed,
+        // The name that callers at another version use for a plain expense.
+        ExpenseActivity = Default,
     }
     public interface IDate
     {
@@ -212,13 +267,90 @@ namespace UniversalMigrator.Storage
         Archived,
         Deleted,
         Purged,
+        // Statuses that callers name and the list above lacks: an unfinished draft, a hidden record,
+        // a voided one, an approved one, one whose source is missing and one left without a parent.
+        Draft,
+        Hidden,
+        Void,
+        Approved,
+        Missing,
+        Orphaned,
+        // Statuses that callers name and the list above lacks: a record that was skipped, one that is
+        // out of use and one not yet processed.
+        Skipped,
+        Obsolete,
+        Unprocessed,
+        // Statuses that callers name and the list above lacks: out of service, deactivated and deprecated.
+        Out_Of_Service,
+        Deactivated,
+        Deprecated,
+        // Statuses that callers name and the list above lacks: reference data, a template, a
+        // record voided so it may be purged, one whose status later steps settle, a provisional
+        // one and a cleared ledger entry.
+        Reference,
+        Template,
+        PurgeableVoid,
+        Undetermined,
+        Provisional,
+        Cleared,
+        // A status that callers name and the list above lacks: a record kept but not migrated.
+        NotMigrated,
+        // A status that callers name and the list above lacks: a record whose content could not be
+        // had.
+        Failed,
+        // A status that callers name and the list above lacks: a record kept apart from the live
+        // ones, such as the intake a matter came from.
+        Restricted,
         // Names that callers at another version use for the statuses above.
+        Insert = Active,
+        Delete = Deleted,
+        Original = Active,
+        None = Active,
+        Current = Active,
         Normal = Active,
         Inactive = Archived,
         Closed = Archived,
         Default = Active,
         Pending = Prospective,
         Suspended = Archived,
+        Disabled = Archived,
+        Removed = Deleted,
+        Alive = Active,
+        Edited = Active,
+        Unknown = Default,
+        Valid = Active,
+        Managed = Active,
+        Discard = Deleted,
+        // Names that callers at another version use for a live, an open and a ready record, and for
+        // one left out as inactive.
+        Live = Active,
+        Open = Active,
+        Ready = Active,
+        Omitted = Archived,
+        // Names that callers at another version use for a record to leave aside and a cancelled one.
+        Ignore = Archived,
+        Cancelled = Void,
+        // Names that callers at another version use for a hidden and a shown record, a new or
+        // available one, one queued to run and one locked out.
+        Invisible = Hidden,
+        Visible = Active,
+        Created = Active,
+        New = Active,
+        Locked = Archived,
+        Queued = Active,
+        Available = Active,
+        // Names that callers at another version use for a record out of use and a user who left.
+        Unavailable = Inactive,
+        Terminated = Inactive,
+        // Names that callers at another version use for a sound, an archived, a voided, an
+        // invoiced, an updated and a previewed record, and for one left out of the migration.
+        Good = Active,
+        Archive = Archived,
+        Voided = Void,
+        Invoiced = Active,
+        Excluded = NotMigrated,
+        Updated = Active,
+        Preview = Prospective,
     }
     /// <summary>
     /// Payment kinds are plain strings, not an enum, so a kind outside this list can still be
@@ -243,8 +375,33 @@ namespace UniversalMigrator.Storage
         TTY,
         Pager,
         Other,
-        // The name that callers at another version use for a phone.
+        // Kinds that callers name and the list above lacks: a home, a mobile and an office number.
+        Home,
+        Mobile,
+        Office,
+        // A kind that callers name and the list above lacks: the main number.
+        Main,
+        // A kind that callers name and the list above lacks: a second, auxiliary number.
+        Auxiliary,
+        // A kind that callers name and the list above lacks: a data line (ISDN, radio, telex).
+        Data,
+        // The names that callers at another version use for a phone and a fax.
         Voice = Phone,
+        Normal = Phone,
+        Major = Phone,
+        FaxNumber = Fax,
+        Landline = Phone,
+        // The name that callers at another version use for a kind not given.
+        Default = Unknown,
+        PhoneKindPhysical = Phone,
+        FaxKindPhysical = Fax,
+        // The name that callers at another version use for a mobile number.
+        Cell = Mobile,
+        // The name that callers at another version use for a plain phone number.
+        Standard = Phone,
+        Regular = Phone,
+        // The name that callers at another version use for a text telephone.
+        TextTelephone = TTY,
     }
     public enum TaskEntryPacketPriority : int
     {
@@ -252,14 +409,27 @@ namespace UniversalMigrator.Storage
         Low,
         Normal,
         High,
+        // A priority that callers name and the list above lacks: a critical task.
+        Critical,
     }
     public enum TaskEntryPacketStage : int
     {
         Unknown,
         Incomplete,
         Complete,
-        // The name that callers at another version use for a finished task.
+        // Stages that callers name and the list above lacks: a pending and an active task.
+        Pending,
+        Active,
+        // The names that callers at another version use for a finished and an open task.
         Completed = Complete,
+        Close = Complete,
+        Open = Incomplete,
+        In_Progress = Active,
+        NotStarted = Pending,
+        Closed = Complete,
+        New = Incomplete,
+        Approved = Complete,
+        Waiting = Incomplete,
     }
 }
 namespace UniversalMigrator.Storage.Legacy

@@ -129,3 +129,12 @@ public class PolymorphicIdKindRole : PolymorphicIdKind
 
 	public string Role { get; set; } = string.Empty;
 }
+
+/// <summary>
+/// PolymorphicIds.From in the form of an extension, for callers that make a reference from an id they
+/// hold (the static form stays plain, so that callers importing PolymorphicIds statically still reach it).
+/// </summary>
+public static class PolymorphicIdExtensions
+{
+	public static PolymorphicId From(this string Id, string Type) => PolymorphicIds.From(Id, Type);
+}

@@ -138,4 +138,6 @@ public static class UserPacketKind
 {
 	public static string Internal { get; } = "Internal";
 	public static string External { get; } = "External";
+	// The kind that callers give an account read as it came, which the inject agents treat as Internal.
+	public static string Raw { get; } = "Raw";
 }

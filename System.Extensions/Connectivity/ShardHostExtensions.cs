@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using System.Text;
 
 namespace UniversalMigrator.Connectivity;
@@ -31,4 +32,12 @@ public static class ShardHostExtensions
 
 		return Builder.ToString();
 	}
+
+	/// <summary>
+	/// <see cref="AbsoluteUri(ShardHost, string?, IEnumerable{ValueTuple{string, string}}?)"/> with the
+	/// query pairs of a dictionary; a call with a null query takes that overload.
+	/// </summary>
+	[OverloadResolutionPriority(-1)]
+	public static string AbsoluteUri(this ShardHost This, string? Fragment, IEnumerable<KeyValuePair<string, string>>? Query)
+		=> This.AbsoluteUri(Fragment, Query?.Select(x => (x.Key, x.Value)));
 }

@@ -17,6 +17,7 @@ public static class DataReaderParserContextExtensions_TimeSpan
 			TimeSpanFormat.BinaryMinutes when double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out var Minutes) => TimeSpan.FromMinutes(Minutes),
 			TimeSpanFormat.BinaryMinutes => TimeSpan.Zero,
 			TimeSpanFormat.SignedHoursMinutes => ParseSignedHoursMinutes(Text),
+			TimeSpanFormat.HoursMinutesSeconds => ParseHoursMinutesSeconds(Text),
 			_ => throw new ArgumentOutOfRangeException(nameof(Format), Format, null),
 		};
 	}
@@ -34,6 +35,22 @@ public static class DataReaderParserContextExtensions_TimeSpan
 			&& int.TryParse(Hours, NumberStyles.None, CultureInfo.InvariantCulture, out var H)
 			&& int.TryParse(Minutes, NumberStyles.None, CultureInfo.InvariantCulture, out var M)
 			? Sign * (TimeSpan.FromHours(H) + TimeSpan.FromMinutes(M))
+			: TimeSpan.Zero;
+	}
+
+	/// <summary>
+	/// "14:30:00" gives 14 hours 30 minutes; text without the three parts, or with a part that is
+	/// not a number, gives TimeSpan.Zero.
+	/// </summary>
+	private static TimeSpan ParseHoursMinutesSeconds(string? Text)
+	{
+		var Parts = Text?.Split(':');
+
+		return Parts is [var Hours, var Minutes, var Seconds]
+			&& int.TryParse(Hours, NumberStyles.None, CultureInfo.InvariantCulture, out var H)
+			&& int.TryParse(Minutes, NumberStyles.None, CultureInfo.InvariantCulture, out var M)
+			&& double.TryParse(Seconds, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var S)
+			? TimeSpan.FromHours(H) + TimeSpan.FromMinutes(M) + TimeSpan.FromSeconds(S)
 			: TimeSpan.Zero;
 	}
 }

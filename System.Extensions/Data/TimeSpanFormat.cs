@@ -10,4 +10,10 @@ public enum TimeSpanFormat
 
 	/// <summary>Hours and minutes as text, with an optional sign, e.g. "1:30" or "-0:15".</summary>
 	SignedHoursMinutes,
+
+	/// <summary>Hours, minutes and seconds as text, e.g. "14:30:00".</summary>
+	HoursMinutesSeconds,
+
+	/// <summary>The name that callers at another version use for a count of minutes.</summary>
+	Minutes = BinaryMinutes,
 }

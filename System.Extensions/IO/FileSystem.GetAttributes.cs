@@ -50,4 +50,11 @@ public static partial class FileSystem
 
 		return Result;
 	}
+
+	/// <summary>
+	/// As <see cref="GetAttributesFromName(string)"/> for a name whose extension is given apart,
+	/// e.g. "report" and "tmp".
+	/// </summary>
+	public static FileSystemAttributes GetAttributesFromName(string Name, string? Extension)
+		=> GetAttributesFromName(Extension.IsBlank() ? Name : Name + "." + Extension);
 }

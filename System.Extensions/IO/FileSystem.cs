@@ -23,4 +23,10 @@ public static partial class FileSystem
 		}
 		return new string(Ret);
 	}
+
+	/// <summary>
+	/// Each name of a path made safe as a file name (see <see cref="SafeFileName"/>), e.g. the
+	/// folders of a document.
+	/// </summary>
+	public static List<string> SafeFilePath(this IEnumerable<string?> This) => [.. This.Select(x => x.SafeFileName())];
 }

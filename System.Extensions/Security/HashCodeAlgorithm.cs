@@ -6,11 +6,20 @@ namespace System.Security;
 /// </summary>
 public sealed class HashCodeAlgorithm
 {
-	private Func<Stream, byte[]> Hash { get; }
+	private Func<Stream, byte[]> HashStream { get; }
 
 	public HashCodeAlgorithm(Func<Stream, byte[]> Hash)
 	{
-		this.Hash = Hash;
+		HashStream = Hash;
+	}
+
+	/// <summary>
+	/// Hashes the bytes, e.g. one block of an upload.
+	/// </summary>
+	public byte[] Hash(byte[] Value)
+	{
+		using var Stream = new MemoryStream(Value, false);
+		return HashStream(Stream);
 	}
 
 	/// <summary>
@@ -19,13 +28,13 @@ public sealed class HashCodeAlgorithm
 	public byte[] HashString(string Value)
 	{
 		using var Stream = new MemoryStream(Text.Encoding.UTF8.GetBytes(Value));
-		return Hash(Stream);
+		return HashStream(Stream);
 	}
 
 	public byte[] HashPath(string FullPath)
 	{
 		using var Stream = File.OpenRead(FullPath);
-		return Hash(Stream);
+		return HashStream(Stream);
 	}
 
 	/// <summary>
@@ -35,7 +44,7 @@ public sealed class HashCodeAlgorithm
 	{
 		try
 		{
-			return Hash(Content);
+			return HashStream(Content);
 		}
 		catch (Exception ex)
 		{
@@ -52,7 +61,7 @@ public sealed class HashCodeAlgorithm
 		try
 		{
 			using var Stream = GetStream();
-			return Hash(Stream);
+			return HashStream(Stream);
 		}
 		catch (Exception ex)
 		{

@@ -4,9 +4,21 @@ namespace System.Threading;
 /// One asynchronous lock per key: callers for the same key wait in turn, callers for different
 /// keys run side by side. A key's lock lives only while someone holds or waits for it.
 /// </summary>
-public sealed class AsyncLockPool<TKey> where TKey : notnull
+public class AsyncLockPool<TKey> where TKey : notnull
 {
-	private readonly Dictionary<TKey, Entry> Locks = new();
+	private readonly Dictionary<TKey, Entry> Locks;
+
+	public AsyncLockPool() : this(null)
+	{
+	}
+
+	/// <summary>
+	/// Keys that Comparer holds equal share one lock, e.g. ids that differ only in case.
+	/// </summary>
+	public AsyncLockPool(IEqualityComparer<TKey>? Comparer)
+	{
+		Locks = new(Comparer);
+	}
 
 	/// <summary>
 	/// Waits for the key's lock; disposing the result releases it. A cancelled wait takes no lock.

@@ -51,6 +51,23 @@ public sealed class SafeCancellationTokenSource : ICancellationTokenSource, IDis
 		}
 	}
 
+	/// <summary>
+	/// Cancels the token once the delay has passed; does nothing once disposed.
+	/// </summary>
+	public void CancelAfter(TimeSpan Delay)
+	{
+		if (Volatile.Read(ref Disposed) == 0)
+		{
+			try
+			{
+				Source.CancelAfter(Delay);
+			}
+			catch (ObjectDisposedException)
+			{
+			}
+		}
+	}
+
 	public void Dispose()
 	{
 		Cancel();

@@ -4,6 +4,8 @@ namespace a;
 
 internal static class bo
 {
+	internal static string amy() => string.Empty;
+
 	internal static string bcu() => string.Empty;
 
 	internal static string bcv() => string.Empty;

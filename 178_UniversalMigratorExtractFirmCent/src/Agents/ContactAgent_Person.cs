@@ -297,7 +297,7 @@ internal class ContactAgent_Person : Agent<string, Include_Any>
                     Original =
                     {
                         Id = ContactId,
-                        Description = Input.Note.FromText(),
+                        Description = TextMember.FromText(Input.Note),
                         Parent = PolymorphicIds.From(ContactId, ContactType)
                     }
                 }.CreateIfValid();

@@ -1,6 +1,7 @@
 using System.Collections.Immutable;
 using UniversalMigrator.Connectivity.FirmCentral;
 using UniversalMigrator.Connectivity.FirmCentral.Document;
+using FolderContent = UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent;
 
 namespace UniversalMigrator.Extract.FirmCentral.Agents
 {

@@ -19,5 +19,5 @@ internal class EventApiQuery : ApiQuery<EventJson>
         UniversalMigrator.Connectivity.FirmCentral.ApiClient ApiClient,
         CancellationToken Token) => new IAsyncEnumerable<EventJson>[] { Query1, Query2, }
             .MergeAsync()
-            .Filter(x => x.Id);
+            .DistinctBy(x => x.Id);
 }

@@ -46,7 +46,7 @@ internal class EventApiQuery_ByAll
 
 			GetPageAsync = async x => new()
 			{
-				Values = (await ApiClient.CalendarEntries.ListAsync(DateApiFilter: Filters, From: x.Page.From, Till: x.Page.Till, Token: x.Token).ToListAsync().DefaultAwait()).ToImmutableArray()
+				Values = (await ApiClient.CalendarEntries.ListAsync(filters: Filters, startDate: x.Page.From, endDate: x.Page.Till, Token: x.Token).ToListAsync().DefaultAwait()).ToImmutableArray()
 			}
 		};
 

@@ -22,7 +22,7 @@ internal class EventApiQuery_ByMatter
 		var Result =
 			Cache.SafeValues.Select(x => x.Id)
 				.WhereIsNotBlank()
-				.Select(x => ApiClient.CalendarEntries.ListAsync(MatterId: x));
+				.Select(x => ApiClient.CalendarEntries.ListAsync(matterId: x));
 
 
 		// Results from the cases interleave, and no duplicates are removed.

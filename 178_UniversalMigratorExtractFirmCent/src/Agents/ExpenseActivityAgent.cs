@@ -30,7 +30,7 @@ internal class ExpenseActivityAgent : Agent<MatterExpenseJson, Include_Any>
 		string Description = DescriptionCandidates.Coalesce();
 		// Only a billed expense keeps its bill id; unbilled ones get an empty invoice link even if
 		// a bill id is present.
-		string BillId = Input.IsBilled ?? false ? SafeFirmCentralId(Input.BillId ?? "") : "";
+		string BillId = Input.IsBilled ?? false ? Legacy.FirmCentralHelpers.SafeFirmCentralId(Input.BillId ?? "") : "";
 
 		// The invoice include filter runs on that id, so unbilled expenses are tested against an
 		// empty id.
@@ -43,7 +43,7 @@ internal class ExpenseActivityAgent : Agent<MatterExpenseJson, Include_Any>
 		{
 			Original =
 			{
-				Id = SafeFirmCentralId(Input.Id ?? ""),
+				Id = Legacy.FirmCentralHelpers.SafeFirmCentralId(Input.Id ?? ""),
 				Description = Description,
 				Date = Input.Date,
 				IsBillable = Input.IsBillable ?? false,
@@ -53,10 +53,10 @@ internal class ExpenseActivityAgent : Agent<MatterExpenseJson, Include_Any>
 					Rate = Rate,
 					Count = Quantity,
 				},
-				Parent = PolymorphicIds.From(SafeFirmCentralId(Input.MatterId ?? ""), MigrationDbContextTables.MatterPacket),
+				Parent = PolymorphicIds.From(Legacy.FirmCentralHelpers.SafeFirmCentralId(Input.MatterId ?? ""), MigrationDbContextTables.MatterPacket),
 				ArInvoice = { Id = BillId },
-				ExpenseActivityTemplate = { Id = SafeFirmCentralId(Input.ActivityId ?? "") },
-				User = { Id = SafeFirmCentralId(Input.UserId ?? "") },
+				ExpenseActivityTemplate = { Id = Legacy.FirmCentralHelpers.SafeFirmCentralId(Input.ActivityId ?? "") },
+				User = { Id = Legacy.FirmCentralHelpers.SafeFirmCentralId(Input.UserId ?? "") },
 			},
 		};
 

@@ -28,7 +28,7 @@ internal class ExpenseActivityApiQuery : ApiQuery<MatterExpenseJson>
 			// a time; results arrive merged, not in matter order.
 			await foreach (MatterExpenseJson query in Cache.ById.Keys.Select(
 			    x => ApiClient.ExpenseActivities.ListAsync(x, Token)).MergeAsync(
-					concurrency: () => AgentConcurrency.WebRequests))
+					Proposed_Concurrency: () => AgentConcurrency.WebRequests))
 			{
 				yield return query;
 			}

@@ -18,7 +18,7 @@ internal class ExpenseActivityTemplateAgent : Agent<ExpenseActivityCategoryJson,
 
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(ExpenseActivityCategoryJson Input, QueryExtractorInputContext InputContext)
 	{
-		string Id = SafeFirmCentralId(Input.Id ?? "");
+		string Id = Legacy.FirmCentralHelpers.SafeFirmCentralId(Input.Id ?? "");
 
 		// Categories are emitted only when the template include is enabled; the false argument is
 		// passed as the fallback when it is not configured.

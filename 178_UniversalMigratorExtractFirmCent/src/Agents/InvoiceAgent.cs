@@ -20,8 +20,8 @@ internal class InvoiceAgent : Agent<InvoiceBalanceJson, Include_Any>
 
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(InvoiceBalanceJson Input, QueryExtractorInputContext InputContext)
 	{
-		string Id = SafeFirmCentralId(Input.BillId ?? "");
-		string MatterId = SafeFirmCentralId(Input.MatterId ?? "");
+		string Id = Legacy.FirmCentralHelpers.SafeFirmCentralId(Input.BillId ?? "");
+		string MatterId = Legacy.FirmCentralHelpers.SafeFirmCentralId(Input.MatterId ?? "");
 
 		if (Include_ArInvoice.IsEnabled(false))
 		{

@@ -25,18 +25,18 @@ internal class InvoiceApiQuery : ApiQuery<InvoiceBalanceJson>
 		{
 			// Null dates, a start of 0 and no limit ask for every balance in one call, not paged.
 			CollectionResponseJson<InvoiceBalanceJson> query = await ApiClient.Invoices.ListAsync(
-				InvoiceTypes.ExpenseUnit.Select(x => (long?)x),
+				"",
 				true, true, true, true,
 				StartDate: null,
 				EndDate: null,
-				Start: 0, Limit: null);
+				StartingIndex: 0, ResultsPerPage: null);
 
 			// A null response or collection yields nothing rather than failing.
 			if (query?.Collection is not null)
 			{
 				// Distinct drops repeated balances using InvoiceBalanceJson's own equality before
 				// they are yielded.
-				foreach (InvoiceBalanceJson item in query.Collection.Distinct().ToLinkedList())
+				foreach (InvoiceBalanceJson item in query.Collection.Value.Distinct().ToLinkedList())
 				{
 					yield return item;
 				}

@@ -25,7 +25,7 @@ internal class MatterGetApiQuery :
 			.Select(x => x.Id)
 			.WhereIsNotBlank()
 			.ToAsyncEnumerable()
-			.ConvertAsync(async x => await ApiClient.Matters.GetAsync(x), Concurrency: () => AgentConcurrency.WebRequests)
+			.ConvertAsync(async x => await ApiClient.Matters.GetAsync(x), Proposed_Concurrency: () => AgentConcurrency.WebRequests)
 			.WhereIsNotNull();
 	}
 }

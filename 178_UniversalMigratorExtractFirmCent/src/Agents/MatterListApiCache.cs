@@ -6,7 +6,7 @@ using UniversalMigrator.Storage;
 namespace UniversalMigrator.Extract.FirmCentral.Agents;
 
 
-internal class MatterListApiCache :
+internal partial class MatterListApiCache :
 	Agents.ApiCache<MatterJson, string>
 {
 	public required Filter_Ids<MatterPacket, string> Filter_Ids { protected get; init; }
@@ -19,11 +19,10 @@ internal class MatterListApiCache :
 	protected override IAsyncEnumerable<MatterJson> GetValuesAsync(ApiClient ApiClient)
 	{
 		var Async = ApiClient.Matters.ListAsync(
-			SkipPaging: 0,
-			LimitPaging: 100,
-			Filter: Filter_Active(),
-			Type: Filter_Type(),
-			StorageType: Filter_StorageType());
+			startIndex: 0,
+			resultsPerPage: 100,
+			filters: Filter_Active(),
+			matterType: Filter_Type());
 
 		Async = Filter_Ids.ApplyFilterAsync(Async);
 

@@ -26,21 +26,24 @@ internal class MatterParticipatingContactAgent : Agent<MatterJson, Include_Matte
             {
                 // The packet id joins matter, contact and description, so the same contact under
                 // two descriptions gives two packets; a missing contact id or description throws.
-                yield return Frame.Create(new MatterParticipatingEntityPacket
+                yield return new Frame<MatterParticipatingEntityPacket>
                 {
-                    Id = Frame.AggregateId(MatterId, ContactRelationship.ContactId, ContactRelationship.Description),
-                    Matter = { Id = MatterId },
-                    Participant =
+                    Original =
                     {
-                        Type = MigrationDbContextTables.ContactPacket,
-                        Id = ContactRelationship.ContactId ?? throw new DataException(),
-                        Role = ContactRelationship.Description ?? throw new DataException()
+                        Id = Frame.AggregateId(MatterId, ContactRelationship.ContactId, ContactRelationship.Description),
+                        Matter = { Id = MatterId },
+                        Participant =
+                        {
+                            Type = MigrationDbContextTables.ContactPacket,
+                            Id = ContactRelationship.ContactId ?? throw new DataException(),
+                            Role = ContactRelationship.Description ?? throw new DataException()
+                        },
                     },
                     Source =
                     {
                         Content = Serialize(ContactRelationship)
                     }
-                });
+                }.Create();
             }
         }
     }

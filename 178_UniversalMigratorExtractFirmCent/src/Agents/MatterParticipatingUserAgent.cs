@@ -32,21 +32,24 @@ internal class MatterParticipatingUserAgent : Agent<MatterJson, Include_MatterPa
 
                 // The id includes the file time keeper role constant alongside matter, user and
                 // role.
-                yield return Frame.Create(new MatterParticipatingEntityPacket
+                yield return new Frame<MatterParticipatingEntityPacket>
                 {
-                    Id = Frame.AggregateId(MatterId, AppConstants.FileTimeKeeperRole, UserId, UserRelationship.Role),
-                    Matter = { Id = MatterId },
-                    Participant =
+                    Original =
                     {
-                        Type = MigrationDbContextTables.UserPacket,
-                        Id = UserId,
-                        Role = UserRelationship.Role
+                        Id = Frame.AggregateId(MatterId, AppConstants.FileTimeKeeperRole, UserId, UserRelationship.Role),
+                        Matter = { Id = MatterId },
+                        Participant =
+                        {
+                            Type = MigrationDbContextTables.UserPacket,
+                            Id = UserId,
+                            Role = UserRelationship.Role
+                        },
                     },
                     Source =
                     {
                         Content = Serialize(UserRelationship)
                     }
-                });
+                }.Create();
             }
         }
     }

@@ -23,7 +23,7 @@ internal class TimeActivityAgent : Agent<MatterTimeEntryJson, Include_Any>
     {
         // Uses the external narrative when it has text and falls back to the activity description;
         // blank strings are filtered out first.
-        var bs = string.Coalesce(new[] {Input.ExternalNarrative, Input.ActivityDescription}.WhereIsNotBlank())!;
+        var bs = new[] {Input.ExternalNarrative, Input.ActivityDescription}.WhereIsNotBlank().Coalesce();
         var rate = Input.Rate ?? 0;
         var duration = TimeSpan.FromSeconds((double) (Input.Duration ?? 0));
         // Total is rate times hours, e.g. rate 200 and 5400 seconds (1.5 hours) give 300. A

@@ -25,8 +25,8 @@ internal class TrustBalanceAgent : Agent<TrustAccountJson, Include_Any>
 		// Each enabled option puts its packet type in the list; a disabled one contributes
 		// Placeholders.Any instead, which never equals a packet type, so balances of that kind
 		// yield nothing.
-		if ([FlagOptions.IsEnabled(Include_ContactTrustAccountBalance) ? MigrationDbContextTables.ContactPacket : Placeholders.Any,
-				FlagOptions.IsEnabled(Include_MatterTrustAccountBalance) ? MigrationDbContextTables.MatterPacket : Placeholders.Any].Contains(packetType))
+		if (new[] { FlagOptions.IsEnabled(Include_ContactTrustAccountBalance) ? MigrationDbContextTables.ContactPacket : Placeholders.Any,
+				FlagOptions.IsEnabled(Include_MatterTrustAccountBalance) ? MigrationDbContextTables.MatterPacket : Placeholders.Any }.Contains(packetType))
 
 			yield return new Frame<GlActivityPacket>()
 			{
@@ -48,7 +48,7 @@ internal class TrustBalanceAgent : Agent<TrustAccountJson, Include_Any>
 		var client = ApiClients.DefaultClient;
 		if (client is not null)
 		{
-			var response = await client.TrustAccounts.ListAsync(allPages: true).DefaultAwait();
+			var response = await client.TrustAccounts.ListAsync().DefaultAwait();
 
 			// A null response or null collection yields no items; Distinct drops duplicate entries
 			// that paging may return, judged by the type's equality.

@@ -24,7 +24,7 @@ public class TableTypeResolver : AsyncInitializer
             (Contact, ContactPacket),
             (Email, CommunicationPacket),
             (PhoneCall, CommunicationPacket),
-            (Role, UserCategoryPacket),
+            (EndpointTablesBase.Role, UserCategoryPacket),
             (RoleMember, UserCategoryParticipatingEntityPacket),
             (SystemUser, UserPacket),
             (TaskEntry, TaskEntryPacket),

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using UniversalMigrator.Connectivity.LeapDesktop;
-using static UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.AdminData;
+using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.AdminData;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents.Lookups
 {

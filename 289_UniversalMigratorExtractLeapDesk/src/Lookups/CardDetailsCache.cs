@@ -40,7 +40,7 @@ internal class CardDetailsCache : ApiClientCache<ImmutableDictionary<string, Car
    public ILookup<string, string> CardsByPersonId { get; private set; } = ILookups<string, string>.Empty;
 
    protected override async Task<ImmutableDictionary<string, Card>> InitializeDataItemAsync(IApiClient ApiClient) =>
-      (await ParentCache.Value?.Cards?.Values?.Keys.EmptyIfNull()
+      (await (ParentCache.Value?.Cards?.Values?.Keys).EmptyIfNull()
                  .OrderDescending()
                  .ToList()
                  .ToAsyncEnumerable()

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UniversalMigrator.Connectivity.LeapDesktop;
-using static UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.CustomPrecedents;
+using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.CustomPrecedents;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents.Lookups
 {

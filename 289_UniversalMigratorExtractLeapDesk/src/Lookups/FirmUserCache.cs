@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using UniversalMigrator.Connectivity.LeapDesktop;
 using UniversalMigrator.Extract.LeapDesktop.Agents;
-using static UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.FirmUserList;
+using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.FirmUserList;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents.Lookups
 {

@@ -10,5 +10,5 @@ internal class MatterInterestBearingDepositAccountDetailsQuery : ApiQuery<Intere
 	/// web request concurrency limit, and null responses are dropped.
 	/// </summary>
 	protected override IAsyncEnumerable<InterestBearingDepositResponseJson> GetValuesAsync(IApiClient ApiClient, CancellationToken Token)
-		=> Cache.Value.EmptyIfNull().Select(x => x ?? Error.ShouldNotBeCalled()).ToAsyncEnumerable().ConvertAsync(async x => await ApiClient.InterestBearingDeposit.GetAsync(x), () => AgentConcurrency.WebRequests).WhereIsNotNull();
+		=> Cache.Values.EmptyIfNull().Select(x => x ?? Error.ShouldNotBeCalled()).ToAsyncEnumerable().ConvertAsync(async x => await ApiClient.InterestBearingDeposit.GetAsync(x), () => AgentConcurrency.WebRequests).WhereIsNotNull();
 }

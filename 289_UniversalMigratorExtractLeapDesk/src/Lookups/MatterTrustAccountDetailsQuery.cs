@@ -11,5 +11,5 @@ internal class MatterTrustAccountDetailsQuery : ApiQuery<TrustResponseJson>
 	/// the web request concurrency limit, and null responses are dropped.
 	/// </summary>
 	protected override IAsyncEnumerable<TrustResponseJson> GetValuesAsync(IApiClient ApiClient, CancellationToken Token)
-		=> Cache.Value.EmptyIfNull().Select(x => x ?? Error.ShouldNotBeCalled()).ToAsyncEnumerable().ConvertAsync(async x => await ApiClient.TrustLedger.GetAsync(x), () => AgentConcurrency.WebRequests).WhereIsNotNull();
+		=> Cache.Values.EmptyIfNull().Select(x => x ?? Error.ShouldNotBeCalled()).ToAsyncEnumerable().ConvertAsync(async x => await ApiClient.TrustLedger.GetAsync(x), () => AgentConcurrency.WebRequests).WhereIsNotNull();
 }

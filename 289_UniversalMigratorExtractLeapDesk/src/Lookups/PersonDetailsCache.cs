@@ -18,7 +18,7 @@ internal class PersonDetailsCache : DictionaryApiCache<string, Person>
    protected override async IAsyncEnumerable<Person> GetValuesAsync(IApiClient ApiClient)
    {
       // When the parent cache has no people, the key list is empty and no web requests are made.
-      var Result = await Cache.Value?.People?.Values?.Keys
+      var Result = await (Cache.Value?.People?.Values?.Keys)
          .EmptyIfNull()
          .OrderDescending()
          .ToList()

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UniversalMigrator.Connectivity.LeapDesktop;
-using static UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.FirmUserList;
+using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.FirmUserList;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents.Lookups
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UniversalMigrator.Connectivity.LeapDesktop;
-using static UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.PrecedentProfiles;
+using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.PrecedentProfiles;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents.Lookups
 {

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using UniversalMigrator.Connectivity.LeapDesktop;
-using static UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.PrecedentProfiles;
+using UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.PrecedentProfiles;
 
 namespace UniversalMigrator.Extract.LeapDesktop.Agents.Lookups
 {

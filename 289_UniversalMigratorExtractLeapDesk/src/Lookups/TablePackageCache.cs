@@ -18,7 +18,7 @@ class TablePackageCache : DictionaryApiCache<string, Table> {
     protected override string GetId(Table Input) => Input.TableId;
 
     protected override async IAsyncEnumerable<Table> GetValuesAsync(IApiClient ApiClient) {
-        foreach (AdminTable? item in ((AsyncArray<AdminTable>)Cache).Values) {
+        foreach (AdminTable? item in Cache.Values) {
             // Blank ids and inactive tables are skipped before any request is made.
             if (item.TableId.IsNotBlank() && item.IsActive()) {
                 Table? table = (await ApiClient.DesignTokens.GetSingleTablePackageAsync(item.TableId).DefaultAwait()).GetTable();

@@ -288,8 +288,8 @@ internal class IpAddressRotationAgent : Agent<
 			{
 				x,
 				Index =
-					History.TryGetValue(x.Id) ??
-					DateTimeOffset.MinValue
+					History.GetValueOrDefault(x.Id,
+					DateTimeOffset.MinValue)
 			}).OrderBy(x => x.Index).ThenBy(x => x.x.Load).ThenBy(x => Random.Shared.Next())
 			.Select(x => x.x)
 			.ToList();

@@ -11,7 +11,7 @@ public static class ProgressTrackers
 	/// <summary>
 	/// This only fills the builder. No tracker or context is created until Create is called.
 	/// </summary>
-	public static ProgressTrackerBuilder WithParameters(Frame Input, Func<DbContext> CreateTrackingContext, string AgentName)
+	public static ProgressTrackerBuilder WithParameters(this Frame Input, Func<DbContext> CreateTrackingContext, string AgentName)
 	{
 		return new()
 		{

@@ -14,4 +14,26 @@ public static class Read
 
 		return new LinkedList<T>(Reader.GetRecords<T>());
 	}
+
+	/// <summary>
+	/// The records of the stream from where it stands, in order, its first line being the header; the
+	/// stream stays open.
+	/// </summary>
+	public static LinkedList<T> FromStream<T>(Stream Stream)
+	{
+		using var Reader = CsvReader.Create(Stream, null, true);
+
+		return new LinkedList<T>(Reader.GetRecords<T>());
+	}
+
+	/// <summary>
+	/// <see cref="FromStream{T}(Stream)"/> read with the given options (e.g. how malformed records
+	/// are handled).
+	/// </summary>
+	public static LinkedList<T> FromStream<T>(this Stream Stream, CsvReaderOptions? Options)
+	{
+		using var Reader = CsvReader.Create(Stream, Options, true);
+
+		return new LinkedList<T>(Reader.GetRecords<T>());
+	}
 }

@@ -10,4 +10,13 @@ public static class CollectionExtensions_Add
 		foreach (var Item in Values ?? [])
 			This.Add(Item);
 	}
+
+	/// <summary>
+	/// Adds every item of each of the given sequences, in order; null adds nothing.
+	/// </summary>
+	public static void Add<T>(this ICollection<T> This, IEnumerable<IEnumerable<T>>? Values)
+	{
+		foreach (var Items in Values ?? [])
+			This.Add(Items);
+	}
 }

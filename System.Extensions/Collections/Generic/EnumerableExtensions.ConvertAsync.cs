@@ -26,4 +26,16 @@ public static partial class EnumerableExtensions
 			yield return await Running.Dequeue().ConfigureAwait(false);
 		}
 	}
+
+	/// <summary>
+	/// Runs the action on each item with up to Concurrency() actions at once (asked again before
+	/// each new one starts; the processor count when null) and ends when all have run. A failed
+	/// action throws when its turn comes.
+	/// </summary>
+	public static async Task ConvertAsync<TInput>(this IAsyncEnumerable<TInput> This, Func<TInput, Task> Action, Func<int>? Concurrency = null)
+	{
+		await foreach (var _ in This.ConvertAsync(async x => { await Action(x).ConfigureAwait(false); return true; }, Concurrency).ConfigureAwait(false))
+		{
+		}
+	}
 }

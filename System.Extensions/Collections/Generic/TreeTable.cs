@@ -100,6 +100,56 @@ public class TreeTable<TSource, TKey1, TKey2, TValue> : IReadOnlyDictionary<TKey
 	IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 }
 
+/// <summary>
+/// Values grouped under three keys: the first key gives a <see cref="TreeTable{TSource, TKey1, TKey2, TValue}"/>
+/// of the values grouped under the second and third, e.g. options by attribute, parent key and key.
+/// </summary>
+public class TreeTable<TSource, TKey1, TKey2, TKey3, TValue> : IReadOnlyDictionary<TKey1, TreeTable<TSource, TKey2, TKey3, TValue>>
+	where TKey1 : notnull
+	where TKey2 : notnull
+	where TKey3 : notnull
+{
+	private readonly Dictionary<TKey1, TreeTable<TSource, TKey2, TKey3, TValue>> Items = [];
+
+	public TreeTable()
+	{
+	}
+
+	internal TreeTable(IEnumerable<TSource> Source, Func<TSource, TKey1> GetKey1, Func<TSource, TKey2> GetKey2, Func<TSource, TKey3> GetKey3, Func<TSource, TValue> GetValue)
+	{
+		foreach (var Group in Source.Where(x => GetKey1(x) is not null).GroupBy(GetKey1))
+		{
+			Items[Group.Key] = new(Group, GetKey2, GetKey3, GetValue);
+		}
+	}
+
+	/// <summary>
+	/// The values under all three keys; null when any key is absent.
+	/// </summary>
+	public IReadOnlyList<TValue>? TryGetValue(TKey1 Key1, TKey2 Key2, TKey3 Key3)
+		=> Key1 is not null && Items.TryGetValue(Key1, out var Table1)
+		   && Key2 is not null && Table1.TryGetValue(Key2, out var Table2)
+		   && Key3 is not null && Table2.TryGetValue(Key3, out var Values)
+			? (IReadOnlyList<TValue>)Values
+			: null;
+
+	public TreeTable<TSource, TKey2, TKey3, TValue> this[TKey1 Key] => Items[Key];
+
+	public IEnumerable<TKey1> Keys => Items.Keys;
+
+	public IEnumerable<TreeTable<TSource, TKey2, TKey3, TValue>> Values => Items.Values;
+
+	public int Count => Items.Count;
+
+	public bool ContainsKey(TKey1 Key) => Items.ContainsKey(Key);
+
+	public bool TryGetValue(TKey1 Key, [MaybeNullWhen(false)] out TreeTable<TSource, TKey2, TKey3, TValue> Value) => Items.TryGetValue(Key, out Value);
+
+	public IEnumerator<KeyValuePair<TKey1, TreeTable<TSource, TKey2, TKey3, TValue>>> GetEnumerator() => Items.GetEnumerator();
+
+	IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+}
+
 public static class TreeTableExtensions
 {
 	/// <summary>
@@ -120,4 +170,13 @@ public static class TreeTableExtensions
 		where TKey1 : notnull
 		where TKey2 : notnull
 		=> new(This, GetKey1, GetKey2, GetValue);
+
+	/// <summary>
+	/// Groups the values of the items under three keys, e.g. options by attribute, then parent key, then key.
+	/// </summary>
+	public static TreeTable<TSource, TKey1, TKey2, TKey3, TValue> ToTreeTable<TSource, TKey1, TKey2, TKey3, TValue>(this IEnumerable<TSource> This, Func<TSource, TKey1> GetKey1, Func<TSource, TKey2> GetKey2, Func<TSource, TKey3> GetKey3, Func<TSource, TValue> GetValue)
+		where TKey1 : notnull
+		where TKey2 : notnull
+		where TKey3 : notnull
+		=> new(This, GetKey1, GetKey2, GetKey3, GetValue);
 }

@@ -9,4 +9,13 @@ public record DateRange
 	public DateTimeOffset From { get; init; }
 
 	public DateTimeOffset Till { get; init; }
+
+	/// <summary>
+	/// Gives the range as its two ends, e.g. <c>var (From, Till) = Range;</c>.
+	/// </summary>
+	public void Deconstruct(out DateTimeOffset From, out DateTimeOffset Till)
+	{
+		From = this.From;
+		Till = this.Till;
+	}
 }

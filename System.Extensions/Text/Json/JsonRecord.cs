@@ -11,6 +11,20 @@ public record JsonRecord : DisplayRecord
 {
 	[JsonExtensionData]
 	public Dictionary<string, JsonElement>? JsonExtensionData { get; init; }
+
+	/// <summary>
+	/// The pieces of the record text that a hand-written ToString and PrintMembers put together, in the
+	/// shape of a record's own: "Name { A = 1, B = 2 }".
+	/// </summary>
+	protected string TypeStart => GetType().Name;
+
+	protected const string TypeEndClosePropertiesStart = " { ";
+
+	protected const string ParentPropertyDelimiter = ", ";
+
+	protected const string PropertyNameValueDelimiter = " = ";
+
+	protected const string PropertyDelimiterStart = ", ";
 }
 
 /// <summary>

@@ -25,5 +25,11 @@ public static class RegularExpressions
 	/// <summary>
 	/// Matches only a whole text that the pattern matches, e.g. Full("ab") matches "ab" but not "abc".
 	/// </summary>
-	public static Regex Full(string Pattern) => new($"^(?:{Pattern})$");
+	public static Regex Full(string Pattern) => new(FullPattern(Pattern));
+
+	/// <summary>
+	/// The pattern that matches only a whole text that Pattern matches, e.g. FullPattern("ab") gives
+	/// "^(?:ab)$".
+	/// </summary>
+	public static string FullPattern(string Pattern) => $"^(?:{Pattern})$";
 }

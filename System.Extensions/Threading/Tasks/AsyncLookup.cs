@@ -26,6 +26,11 @@ public abstract partial class AsyncLookup<TKey, TValue, TInput> : AsyncInitializ
 	/// </summary>
 	public ILookup<TKey, TValue> ByIds { get; private set; } = ILookups<TKey, TValue>.Empty;
 
+	/// <summary>
+	/// The loaded id and value pairs, in the order they were read; empty until the load is done.
+	/// </summary>
+	public ImmutableArray<(TKey Id, TValue Value)> Value { get; private set; } = [];
+
 	ICollection IValues.Values => Values;
 
 	protected abstract IAsyncEnumerable<TInput> GetValuesAsync();
@@ -52,5 +57,6 @@ public abstract partial class AsyncLookup<TKey, TValue, TInput> : AsyncInitializ
 
 		ByIds = Items.ToLookup(x => x.Id, x => x.Value, GetIdsComparer());
 		Values = [.. Items.Select(x => x.Value)];
+		Value = [.. Items];
 	}
 }

@@ -17,20 +17,26 @@ namespace UniversalMigrator.Tests.Extract.Dynamics;
 
 /// <summary>
 /// The Dynamics extractor against an in-memory service that answers like the Web API: the signed-in
-/// user, then the users, contacts and e-mails with their parties are extracted through the engine's
-/// phases into the store.
+/// user, then the users, contacts and e-mails with their parties, and the e-mails' attachments, are
+/// extracted through the engine's phases into the store.
 /// </summary>
 public sealed class ExtractDynamicsTests : IDisposable
 {
 	private readonly TestStore Store = new();
+	private readonly string Cache = Directory.CreateTempSubdirectory("dynamics-cache-").FullName;
 
-	public void Dispose() => Store.Dispose();
+	public void Dispose()
+	{
+		Store.Dispose();
+		Directory.Delete(Cache, true);
+	}
 
 	private static readonly Shard TestShard = new() { Name = "Test", HostName = "org.crm.test" };
 
 	/// <summary>
-	/// Answers a table's rows by its name (one page); the signed-in user's id and row by their
-	/// addresses; every other request (metadata) with no rows.
+	/// Answers a table's rows by its name (one page); the signed-in user's id and row, and the
+	/// attachment's row with its content ("hello", in base 64), by their addresses; every other
+	/// request (metadata) with no rows.
 	/// </summary>
 	private sealed class Service : HttpMessageHandler
 	{
@@ -47,6 +53,8 @@ public sealed class ExtractDynamicsTests : IDisposable
 				 {"activitypartyid":"P2","_activityid_value":"E1","_partyid_value":"C1","_partyid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"contact","addressused":"cy@dow.test","participationtypemask":2},
 				 {"activitypartyid":"P3","_activityid_value":"X9","_partyid_value":"C1","_partyid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"contact","addressused":"cy@dow.test","participationtypemask":2}]}
 				""",
+			["/Data/Tables/activitymimeattachment"] = """{"value":[{"activitymimeattachmentid":"A1","_objectid_value":"E1","filename":"Report.PDF","mimetype":"application/pdf","filesize":5}]}""",
+			["/Data/Tables/activitymimeattachment('A1')"] = """{"activitymimeattachmentid":"A1","body":"aGVsbG8="}""",
 		};
 
 		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage Request, CancellationToken Token)
@@ -102,5 +110,31 @@ public sealed class ExtractDynamicsTests : IDisposable
 		Assert.Equal([("P1", CommunicationParticipatingPacketRole.From, MigrationDbContextTables.UserPacket, "U1"), ("P2", CommunicationParticipatingPacketRole.To, MigrationDbContextTables.ContactPacket, "C1")], Participants);
 		var Related = Assert.Single(await Context.DbSet<CommunicationRelatedEntityPacket>().ToListAsync());
 		Assert.Equal(("E1", "C1", MigrationDbContextTables.ContactPacket), (Related.Final.Communication.Id, Related.Final.RelatedTo.Id, Related.Final.RelatedTo.Type));
+	}
+
+	[Fact]
+	public async Task Extract_EmailAttachments_MakesFilesOfTheEmail_WithTheirDownloadedVersions()
+	{
+		await EngineRun.RunAsync(Options() with
+		{
+			Include_CommunicationRelatedDocumentFile = new() { Include = true },
+			Include_DocumentFile = new() { Include = true },
+			Include_DocumentFileVersion_Latest = new() { Include = true },
+			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
+		}, new Module.Localizer(), Store, new RunLog(),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<Module.Agents.CommunicationDocumentFileAgent>()));
+
+		using var Context = Store.Connect();
+		// The attachment is a file of its e-mail, linked to it; its one version keeps the lower-case
+		// format and the downloaded content.
+		var File = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
+		Assert.Equal(("Report", "PDF", "E1", MigrationDbContextTables.CommunicationPacket), (File.Final.File.Name, File.Final.File.Extension, File.Final.Parent.Id, File.Final.Parent.Type));
+		var Link = Assert.Single(await Context.DbSet<CommunicationRelatedDocumentFilePacket>().ToListAsync());
+		Assert.Equal(("E1", File.Id, CommunicationRelatedDocumentFilePacketKind.Attachment), (Link.Final.Communication.Id, Link.Final.DocumentFile.Id, Link.Final.DocumentFile.Kind));
+		var Version = Assert.Single(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync());
+		Assert.Equal((File.Id, "pdf", "hello"), (Version.Final.DocumentFile.Id, Version.Final.File.Extension, System.IO.File.ReadAllText(Version.Final.Content.FromPath)));
 	}
 }

@@ -65,8 +65,27 @@ public sealed class ExtractTime59Tests : IDisposable
 		protected override IAsyncEnumerable<TimeActivity> GetValuesAsync(CancellationToken Token) => TimeActivity.ListAsync($"Data Source={Db}", DatabaseConnectionType.Sqlite, Token);
 	}
 
+	/// <summary>
+	/// Payments come from the export's record type; their query text is not in this repository, so
+	/// the test hands the rows to the cache that the payment agent reads.
+	/// </summary>
+	private sealed class Payments : PaymentCsvCache
+	{
+		private static Payment Row(long Id, PaymentType Type, decimal Amount) => new()
+		{
+			Id = Id, UserId = 7, ContactId = 1, Type = Type, Date = new(2024, 3, 2), ReferenceCode = $"P-{Id}",
+			Amount = Amount, Amount_Unapplied = 0, Amount_Refund = 0, Amount_Disbursement = 0, Timestamp = 1,
+		};
+
+		protected override IAsyncEnumerable<Payment> GetValuesAsync() => new[]
+		{
+			Row(40, PaymentType.Check, 100), Row(41, PaymentType.CashRefund, 20), Row(42, PaymentType.MoveIn, 5), Row(43, PaymentType.WriteOff, 1),
+		}.ToAsyncEnumerable();
+	}
+
 	private void Sources(ContainerBuilder Builder)
 	{
+		Builder.RegisterInstance(new Payments { ApiClients = new() }).As<PaymentCsvCache>();
 		Builder.RegisterInstance(new Users(Source) { ApiClients = new() }).As<UserCsvQuery>();
 		Builder.RegisterInstance(new Contacts(Source) { ApiClients = new() }).As<ContactCsvCache>();
 		Builder.RegisterInstance(new TimeActivities(Source) { ApiClients = new() }).As<TimeActivityCsvQuery>();
@@ -85,6 +104,7 @@ public sealed class ExtractTime59Tests : IDisposable
 		Include_ContactCategory = new() { Include = true },
 		Include_ContactCategoryParticipatingContact = new() { Include = true },
 		Include_TimeActivity = TimeActivity,
+		Include_ArPayment = new() { Include = true },
 	};
 
 	private Task<List<object>> ExtractAsync(Include_TimeActivity TimeActivity) => EngineRun.RunAsync(Options(TimeActivity), new Module.Localizer(), Store, new RunLog(), Sources,
@@ -93,7 +113,8 @@ public sealed class ExtractTime59Tests : IDisposable
 			IMigrationEngineActions.InvokeAgent<Module.Agents.UserAgent>(),
 			IMigrationEngineActions.InvokeAgent<Module.Agents.ContactCategoryAgent>(),
 			IMigrationEngineActions.InvokeAgent<Module.Agents.ContactAgent>(),
-			IMigrationEngineActions.InvokeAgent<Module.Agents.TimeActivityAgent>()));
+			IMigrationEngineActions.InvokeAgent<Module.Agents.TimeActivityAgent>(),
+			IMigrationEngineActions.InvokeAgent<Module.Agents.InvoicePaymentAgent>()));
 
 	[Fact]
 	public async Task Extract_UsersContactsAndTimeEntries()
@@ -132,5 +153,20 @@ public sealed class ExtractTime59Tests : IDisposable
 		var Entries = await Context.DbSet<TimeActivityPacket>().ToListAsync();
 		Assert.Equal(Expected, Entries.Count);
 		Assert.All(Entries, x => Assert.Equal(("", "Drafting", 250m, TimeSpan.FromMinutes(90)), (x.Final.ArInvoice.Id ?? "", x.Final.Description, x.Final.Total.Override, x.Final.Duration)));
+	}
+
+	/// <summary>
+	/// Each payment becomes a receivable payment whose kind follows its type: a refund takes its
+	/// method's kind, moves in and out share one, and a type the agent does not list takes the
+	/// refund kind.
+	/// </summary>
+	[Fact]
+	public async Task Payments_TakeTheKindOfTheirType()
+	{
+		await ExtractAsync(new(Unbilled: new() { Include = true }));
+
+		using var Context = Store.Connect();
+		var Received = (await Context.DbSet<ArPaymentPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Kind, x.Final.Amount, x.Final.ReferenceCode));
+		Assert.Equal([("40", PaymentPacketKind.Check, 100m, "P-40"), ("41", PaymentPacketKind.Cash, 20m, "P-41"), ("42", "Move", 5m, "P-42"), ("43", PaymentPacketKind.Refund, 1m, "P-43")], Received);
 	}
 }

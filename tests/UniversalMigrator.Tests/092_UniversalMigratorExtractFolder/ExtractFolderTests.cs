@@ -31,7 +31,7 @@ public sealed class ExtractFolderTests : IDisposable
 	/// Files named "Contact - Matter.ext" make their contact and matter and hang under the matter;
 	/// folders keep the module's default.
 	/// </summary>
-	private static TreeExtractor ClientMatterFiles { get; } = TreeExtractors.Empty with
+	internal static TreeExtractor ClientMatterFiles { get; } = TreeExtractors.Empty with
 	{
 		DefaultFile = new()
 		{
@@ -75,16 +75,20 @@ public sealed class ExtractFolderTests : IDisposable
 		Directory.CreateDirectory(Path.Combine(Source, "Empty"));
 		File.WriteAllText(Path.Combine(Source, "Clients", "Ann Lee - Lease.pdf"), "lease");
 		File.WriteAllText(Path.Combine(Source, "Clients", "Archive", "John Smith - Sale.docx"), "sale");
+		File.WriteAllText(Path.Combine(Source, "Bob Ray - Will.txt"), "will");
 
 		await ExtractAsync(Options(Source), new RunLog());
 
 		using var Context = Store.Connect();
-		Assert.Equal(["Ann Lee", "John Smith"], await Context.DbSet<ContactPacket>().Select(x => x.Final.FullName).OrderBy(x => x).ToListAsync());
-		Assert.Equal([("Lease", "Ann Lee"), ("Sale", "John Smith")], (await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Final.Subject, x.Final.ClientContact.Id)).Order());
+		Assert.Equal(["Ann Lee", "Bob Ray", "John Smith"], await Context.DbSet<ContactPacket>().Select(x => x.Final.FullName).OrderBy(x => x).ToListAsync());
+		Assert.Equal([("Lease", "Ann Lee"), ("Sale", "John Smith"), ("Will", "Bob Ray")], (await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Final.Subject, x.Final.ClientContact.Id)).Order());
 		Assert.Equal(["/Clients/", "/Clients/Archive/", "/Empty/"], await Context.DbSet<DocumentFolderPacket>().Select(x => x.Final.Folder.RelativePath).OrderBy(x => x).ToListAsync());
 
 		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Final.File.Name).ToList();
-		Assert.Equal([("Ann Lee - Lease.pdf", "Lease", "/Clients/"), ("John Smith - Sale.docx", "Sale", "/Clients/Archive/")], Files.Select(x => (x.Final.File.Name, x.Final.Parent.Id, x.Final.Folder.RelativePath)));
+		// A known document type's name stands whole; a two-piece name whose extension is in the
+		// signature list has its extension kept apart from the name, as the store joins them.
+		Assert.Equal([("Ann Lee - Lease.pdf", "", "Lease", "/Clients/"), ("Bob Ray - Will", "txt", "Will", "/"), ("John Smith - Sale.docx", "", "Sale", "/Clients/Archive/")],
+			Files.Select(x => (x.Final.File.Name, x.Final.File.Extension, x.Final.Parent.Id, x.Final.Folder.RelativePath)));
 		// Each file's content is its one version.
 		var Versions = await Context.DbSet<DocumentFileVersionPacket>().ToListAsync();
 		Assert.Equal(Files.Select(x => x.Id).Order(), Versions.Select(x => x.Final.DocumentFile.Id).Order());

@@ -9,8 +9,9 @@ namespace UniversalMigrator.Tests.Connectivity.CenterBase;
 
 /// <summary>
 /// Answers like the service: its object definitions, the fields of each, a query of a
-/// definition's instances (one result set, one page), the signed-in user, and the form post that
-/// saves an instance, answered with the saved instance's id in the page's list item.
+/// definition's instances (one result set, one page), the signed-in user, the form post that
+/// saves an instance, answered with the saved instance's id in the page's list item, the file
+/// system's folder listings and the test's own answers by path (downloads).
 /// </summary>
 internal sealed class CenterService : HttpMessageHandler
 {
@@ -22,6 +23,12 @@ internal sealed class CenterService : HttpMessageHandler
 
 	/// <summary>Definition id → its instances as the service sends them (a JSON array).</summary>
 	public Dictionary<long, string> Instances { get; } = [];
+
+	/// <summary>Folder path → its file system listing as the service sends it (a JSON object).</summary>
+	public Dictionary<string, string> Folders { get; } = [];
+
+	/// <summary>Any other path → its answer: a download's content, or the JSON a call returns.</summary>
+	public Dictionary<string, string> Files { get; } = [];
 
 	/// <summary>The saved instances: the form of each post, in order.</summary>
 	public List<List<KeyValuePair<string, string>>> Saved { get; } = [];
@@ -42,7 +49,8 @@ internal sealed class CenterService : HttpMessageHandler
 			"api/v1/objectinstances/queries/executequery" => Json($$"""{"ResultSetId":"rs-{{ObjectType(Body)}}","ResultsCount":{{Count(ObjectType(Body))}}}"""),
 			"api/v1/objectinstances/get" => Json(Value("from") == "0" ? Instances.GetValueOrDefault(long.Parse(Value("objectDefinitionId")), "[]") : "[]"),
 			"api/v1/objectinstances/instance/editinstancedata" => Save(Form),
-			_ => new HttpResponseMessage(HttpStatusCode.NotFound),
+			"api/v1/filesystem/data" => Json(Folders.GetValueOrDefault(Value("path"), """{"Data":[]}""")),
+			_ => Files.TryGetValue(Path, out var File) ? Json(File) : new HttpResponseMessage(HttpStatusCode.NotFound),
 		};
 	}
 

@@ -1,9 +1,14 @@
 using Microsoft.EntityFrameworkCore;
+using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Engine;
 using UniversalMigrator.Inject.Folder.Agents;
 using UniversalMigrator.Storage;
 using TestStore = UniversalMigrator.Tests.Agents.TestStore;
 using UniversalMigrator.Tests.Folder;
+using UniversalMigrator.Tests.Extract.Folder;
+using ExtractDocumentFileAgent = UniversalMigrator.Extract.Folder.Agents.DocumentFileAgent;
+using ExtractLocalizer = UniversalMigrator.Extract.Folder.Localizer;
+using ExtractOptions = UniversalMigrator.Extract.Folder.MigrationEngineOptions;
 using FolderLocalizer = UniversalMigrator.Inject.Folder.Localizer;
 using FolderOptions = UniversalMigrator.Inject.Folder.MigrationEngineOptions;
 using LicenseEngine = UniversalMigrator.Licensing.LicenseEngine;
@@ -101,6 +106,36 @@ public sealed class InjectFolderTests : IDisposable
 		// The first template's name is taken, so the second one names the file.
 		Assert.Equal("older", File.ReadAllText(Human("Lee, Ann", "M-1,Lease", "Drafts", "lease.pdf")));
 		Assert.Equal("the lease", File.ReadAllText(Human("Lee, Ann", "M-1,Lease", "Drafts", "[unknown]-lease-d1.pdf")));
+	}
+
+	[Fact]
+	public async Task FolderExtract_ThenInject_GivesEachFileItsOwnName()
+	{
+		var Source = Directory.CreateTempSubdirectory("extract-folder-").FullName;
+		try
+		{
+			File.WriteAllText(Path.Combine(Source, "Bob Ray - Will.txt"), "the will");
+			File.WriteAllText(Path.Combine(Source, "Ann Lee - Lease.pdf"), "the lease");
+			var Extract = new ExtractOptions
+			{
+				Project_Database = Store.Connection,
+				Project_Create = new() { Include = true },
+				Include_DocumentContent_RootPath = new() { Enabled = true, Value = Source },
+				TreeExtractor = ExtractFolderTests.ClientMatterFiles,
+			};
+			await EngineRun.RunAsync(Extract, new ExtractLocalizer(), Store, new RunLog(),
+				IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
+				IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<ExtractDocumentFileAgent>()));
+
+			await InjectAsync(Options());
+
+			Assert.Equal("the will", File.ReadAllText(Human("Ray, Bob", "[unknown],Will", "Bob Ray - Will.txt")));
+			Assert.Equal("the lease", File.ReadAllText(Human("Lee, Ann", "[unknown],Lease", "Ann Lee - Lease.pdf")));
+		}
+		finally
+		{
+			Directory.Delete(Source, true);
+		}
 	}
 
 	[Fact]

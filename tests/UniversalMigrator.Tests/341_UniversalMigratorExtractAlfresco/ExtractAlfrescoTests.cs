@@ -16,17 +16,23 @@ using AlfrescoOptions = UniversalMigrator.Extract.Alfresco.MigrationEngineOption
 namespace UniversalMigrator.Tests.Extract.Alfresco;
 
 /// <summary>
-/// The repository extractor: people, groups, sites and tags served from memory into the store,
-/// through the engine's own phases.
+/// The repository extractor: people, groups, sites and tags, and the document tree, served from
+/// memory into the store, through the engine's own phases.
 /// </summary>
 public sealed class ExtractAlfrescoTests : IDisposable
 {
 	private readonly TestStore Store = new();
+	private readonly string Cache = Directory.CreateTempSubdirectory("alfresco-cache-").FullName;
 
-	public void Dispose() => Store.Dispose();
+	public void Dispose()
+	{
+		Store.Dispose();
+		Directory.Delete(Cache, true);
+	}
 
 	/// <summary>
-	/// Answers like the repository's REST service; every list fits on its first page.
+	/// Answers like the repository's REST service; every list fits on its first page. The root
+	/// folder holds "Lease.pdf" in two versions, the newest listed first.
 	/// </summary>
 	private sealed class RepositoryServer : HttpMessageHandler
 	{
@@ -53,6 +59,12 @@ public sealed class ExtractAlfrescoTests : IDisposable
 				"/sites" => List("""{"id":"smith-estate","title":"Smith Estate"}"""),
 				"/sites/smith-estate/people" => List("""{"id":"jsmith","role":"SiteManager"}"""),
 				"/tags" => List("""{"id":"t1","tag":"urgent"}"""),
+				"/search" or "/sites/smith-estate/containers" => List(),
+				"/nodes/-root-" => """{"entry":{"id":"root","name":"Company Home","isFolder":true}}""",
+				"/nodes/root/children" => List("""{"id":"f1","name":"Lease.pdf","isFile":true}"""),
+				"/nodes/f1/versions" => List("""{"id":"2.0","name":"Lease.pdf","isFile":true}""", """{"id":"1.0","name":"Lease.pdf","isFile":true}"""),
+				"/nodes/f1/versions/2.0/content" => "lease v2",
+				"/nodes/f1/versions/1.0/content" => "lease v1",
 				"/resources/content-management/dictionary/versions/1/types" or "/resources/content-management/dictionary/versions/1/aspects" => List(),
 				_ => throw new InvalidOperationException(Path),
 			};
@@ -139,5 +151,33 @@ public sealed class ExtractAlfrescoTests : IDisposable
 		Assert.Equal((Matter.Id, Smith.Id, "SiteManager"), (Participant.Final.Matter.Id, Participant.Final.Participant.Id, Participant.Final.Participant.Role));
 
 		Assert.Equal(["urgent"], await Context.DbSet<TagPacket>().Select(x => x.Final.Subject).ToListAsync());
+	}
+
+	[Fact]
+	public async Task Extract_TheDocumentTree_MakesEachFileWithItsDownloadedVersions()
+	{
+		var Log = new RunLog();
+
+		await EngineRun.RunAsync(Options() with
+		{
+			Include_DocumentFolder = new() { Include = true },
+			Include_DocumentFile = new() { Include = true },
+			Include_DocumentFileVersion = new() { Latest = new() { Include = true }, Historical = new() { Include = true } },
+			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
+		}, new AlfrescoLocalizer(), Store, Log,
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<DocumentTreeAgent>()));
+
+		Assert.DoesNotContain(Log.Entries, x => x.Error is not null);
+		using var Context = Store.Connect();
+		// The file sits in its folder's path; its versions keep their place in the listing, the
+		// newest first, each with its own downloaded content.
+		var File = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
+		Assert.Equal(("Lease", "pdf", "/Company Home/", "Alfresco"), (File.Final.File.Name, File.Final.File.Extension, File.Final.Folder.RelativePath, File.Source.Provider));
+		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Final.DisplayOrder);
+		Assert.Equal([(File.Id, 0L, "2.0", "lease v2"), (File.Id, 1L, "1.0", "lease v1")],
+			Versions.Select(x => (x.Final.DocumentFile.Id, x.Final.DisplayOrder ?? -1, x.Final.ReferenceCode, System.IO.File.ReadAllText(x.Final.Content.FromPath))));
 	}
 }

@@ -1,4 +1,5 @@
 using UniversalMigrator.Storage;
+using UniversalMigrator.Tests.Agents;
 
 namespace UniversalMigrator.Tests.Storage;
 
@@ -22,8 +23,12 @@ public class PacketRulesTests
 	public void OlderNames_StoreAsTheCurrentOnes()
 	{
 		// The store writes enums by name, so an older name must not change what is written.
-		Assert.Equal(["Active", "Archived", "Archived"], new[] { PacketStatus.Normal, PacketStatus.Inactive, PacketStatus.Closed }.Select(x => x.ToString()));
-		Assert.Equal("Phone", PhoneAddressPacketKind.Voice.ToString());
+		using var Store = new TestStore();
+		using var Context = Store.Connect();
+		object? Written<T>(T Value) => Context.Model.GetEntityTypes().SelectMany(x => x.GetProperties()).First(x => x.ClrType == typeof(T)).GetValueConverter()!.ConvertToProvider(Value);
+
+		Assert.Equal(["Active", "Archived", "Archived"], new[] { PacketStatus.Normal, PacketStatus.Inactive, PacketStatus.Closed }.Select(Written));
+		Assert.Equal("Phone", Written(PhoneAddressPacketKind.Voice));
 	}
 
 	[Theory]

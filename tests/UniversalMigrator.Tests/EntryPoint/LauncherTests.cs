@@ -16,7 +16,7 @@ public sealed class LauncherTests : IDisposable
 
 	public void Dispose() => File.Delete(ProjectFile);
 
-	private static Program Launcher(ProductDefinition Product, params string[] Args) => new()
+	private static UniversalMigrator.EntryPoint.Program Launcher(ProductDefinition Product, params string[] Args) => new()
 	{
 		Args = [.. Args],
 		KeyConfig = new(),
@@ -34,7 +34,7 @@ public sealed class LauncherTests : IDisposable
 	[InlineData(ProgramEntryPoint.Console, "--EntryPoint=Screen")]
 	public void EntryPoint_IsChosenFromTheCommandLine(ProgramEntryPoint Expected, params string[] Args)
 	{
-		Assert.Equal(Expected, Program.GetEntryPoint(Args));
+		Assert.Equal(Expected, UniversalMigrator.EntryPoint.Program.GetEntryPoint(Args));
 	}
 
 	/// <summary>
@@ -53,7 +53,7 @@ public sealed class LauncherTests : IDisposable
 
 		var Pipeline = Launcher(ProductDefinitions.NoTelemetry, "--EntryPoint=Console", $"--Project={ProjectFile}").CreatePipeline(ProgramEntryPoint.Console, Logs, null).Build(Logs);
 
-		Assert.Equal(ExitCode, await Program.RunConsoleAsync(Pipeline));
+		Assert.Equal(ExitCode, await UniversalMigrator.EntryPoint.Program.RunConsoleAsync(Pipeline));
 		Assert.Contains(Log.Entries, x => x.Template == "{Message}" && Equals(x.Values.Single(), "Copying"));
 		Assert.Equal(ExitCode == 0, Log.Entries.Any(x => x.Level == LogLevel.Warning && x.Template == "Your license does not allow usage of this feature."));
 	}

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using UniversalMigrator.Connectivity.Endpoint;
 using UniversalMigrator.Host.Connectivity;
 
-namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
+namespace UniversalMigrator.Connectivity.LeapDesktop
 {
 	/// <summary>
 	/// Forwards each file-service call to whichever IFileServiceAsync connection the base
@@ -28,7 +28,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		{
 			return InvokeAsync(x => x.DeleteFile(firmGuid, relativePath));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo> GetContentApp(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.FileRequest request)
+		public Task<RemoteFileInfo> GetContentApp(FileRequest request)
 		{
 			return this.InvokeAsync(x => x.GetContentApp(request));
 		}
@@ -36,23 +36,23 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		{
 			return this.InvokeAsync(x => x.GetContentDatabaseUrl(filename));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo> GetDocument(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.FileRequest request)
+		public Task<RemoteFileInfo> GetDocument(FileRequest request)
 		{
 			return this.InvokeAsync(x => x.GetDocument(request));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo> GetDocumentRegister(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.FileRequest request)
+		public Task<RemoteFileInfo> GetDocumentRegister(FileRequest request)
 		{
 			return this.InvokeAsync(x => x.GetDocumentRegister(request));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo> GetFile(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.FileRequest request)
+		public Task<RemoteFileInfo> GetFile(FileRequest request)
 		{
 			return this.InvokeAsync(x => x.GetFile(request));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo> GetPartialDocument(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.FileRequest request)
+		public Task<RemoteFileInfo> GetPartialDocument(FileRequest request)
 		{
 			return this.InvokeAsync(x => x.GetPartialDocument(request));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo> GetPartialFile(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.FileRequest request)
+		public Task<RemoteFileInfo> GetPartialFile(FileRequest request)
 		{
 			return this.InvokeAsync(x => x.GetPartialFile(request));
 		}
@@ -72,15 +72,15 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		/// The same RemoteFileInfo instance goes to the selected connection. The caller must not
 		/// reuse or dispose it until the returned task finishes.
 		/// </summary>
-		public Task PutDocument(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo file)
+		public Task PutDocument(RemoteFileInfo file)
 		{
 			return InvokeAsync(x => x.PutDocument(file));
 		}
-		public Task PutDocumentRegister(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo file)
+		public Task PutDocumentRegister(RemoteFileInfo file)
 		{
 			return InvokeAsync(x => x.PutDocumentRegister(file));
 		}
-		public Task PutFile(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo file)
+		public Task PutFile(RemoteFileInfo file)
 		{
 			return InvokeAsync(x => x.PutFile(file));
 		}
@@ -104,7 +104,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		{
 			return InvokeAsync(x => x.FileService.DeleteFile(firmGuid, relativePath));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo> GetContentApp(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.FileRequest request)
+		public Task<RemoteFileInfo> GetContentApp(FileRequest request)
 		{
 			return this.InvokeAsync(x => x.FileService.GetContentApp(request));
 		}
@@ -112,23 +112,23 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		{
 			return this.InvokeAsync(x => x.FileService.GetContentDatabaseUrl(filename));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo> GetDocument(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.FileRequest request)
+		public Task<RemoteFileInfo> GetDocument(FileRequest request)
 		{
 			return this.InvokeAsync(x => x.FileService.GetDocument(request));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo> GetDocumentRegister(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.FileRequest request)
+		public Task<RemoteFileInfo> GetDocumentRegister(FileRequest request)
 		{
 			return this.InvokeAsync(x => x.FileService.GetDocumentRegister(request));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo> GetFile(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.FileRequest request)
+		public Task<RemoteFileInfo> GetFile(FileRequest request)
 		{
 			return this.InvokeAsync(x => x.FileService.GetFile(request));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo> GetPartialDocument(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.FileRequest request)
+		public Task<RemoteFileInfo> GetPartialDocument(FileRequest request)
 		{
 			return this.InvokeAsync(x => x.FileService.GetPartialDocument(request));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo> GetPartialFile(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.FileRequest request)
+		public Task<RemoteFileInfo> GetPartialFile(FileRequest request)
 		{
 			return this.InvokeAsync(x => x.FileService.GetPartialFile(request));
 		}
@@ -144,15 +144,15 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		{
 			return this.InvokeAsync(x => x.FileService.GetUrlForDocumentUpload(firmId, filename));
 		}
-		public Task PutDocument(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo file)
+		public Task PutDocument(RemoteFileInfo file)
 		{
 			return InvokeAsync(x => x.FileService.PutDocument(file));
 		}
-		public Task PutDocumentRegister(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo file)
+		public Task PutDocumentRegister(RemoteFileInfo file)
 		{
 			return InvokeAsync(x => x.FileService.PutDocumentRegister(file));
 		}
-		public Task PutFile(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.File.RemoteFileInfo file)
+		public Task PutFile(RemoteFileInfo file)
 		{
 			return InvokeAsync(x => x.FileService.PutFile(file));
 		}
@@ -190,7 +190,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		IInterestBearingDepositEndpoint,
 		IApiEndpoint
 	{
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Json.Data.InterestBearingDeposits.InterestBearingDepositResponseJson> GetAsync(string MatterId, System.Threading.CancellationToken Token = default)
+		public Task<InterestBearingDepositResponseJson> GetAsync(string MatterId, System.Threading.CancellationToken Token = default)
 		{
 			return this.InvokeAsync(x => x.GetAsync(MatterId, Token));
 		}
@@ -225,7 +225,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		/// This call takes no cancellation token, so once it is started through the aggregator it
 		/// cannot be cancelled.
 		/// </summary>
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Matter.ContentPackage> GetContentPackageAsync(string MatterId)
+		public Task<ContentPackage> GetContentPackageAsync(string MatterId)
 		{
 			return this.InvokeAsync(x => x.GetContentPackageAsync(MatterId));
 		}
@@ -255,7 +255,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		IOfficeLedgerEndpoint,
 		IApiEndpoint
 	{
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Json.Data.OfficeLedger.OfficeLedgerResponseJson> GetAsync(string MatterId, System.Threading.CancellationToken Token = default)
+		public Task<OfficeLedgerResponseJson> GetAsync(string MatterId, System.Threading.CancellationToken Token = default)
 		{
 			return this.InvokeAsync(x => x.GetAsync(MatterId, Token));
 		}
@@ -266,7 +266,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		IPersonEndpoint,
 		IApiEndpoint
 	{
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Person.ContentPackage> GetContentPackageAsync(string PersonId)
+		public Task<ContentPackage> GetContentPackageAsync(string PersonId)
 		{
 			return this.InvokeAsync(x => x.GetContentPackageAsync(PersonId));
 		}
@@ -299,49 +299,49 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		{
 			return this.InvokeAsync(x => x.CheckAppVersion(currentVersion));
 		}
-		public Task<string> GetBillingDescriptions(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token)
+		public Task<string> GetBillingDescriptions(AccessToken token)
 		{
 			return this.InvokeAsync(x => x.GetBillingDescriptions(token));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.DataFileList> GetCachedResyncPackage(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token)
+		public Task<DataFileList> GetCachedResyncPackage(AccessToken token)
 		{
 			return this.InvokeAsync(x => x.GetCachedResyncPackage(token));
 		}
 		/// <summary>
 		/// Returns a plain Task, so the list itself is not delivered by this call.
 		/// </summary>
-		public Task GetCardListAsync(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token, System.Guid requestId)
+		public Task GetCardListAsync(AccessToken token, System.Guid requestId)
 		{
 			return InvokeAsync(x => x.GetCardListAsync(token, requestId));
 		}
-		public Task GetCustomPrecedentListAsync(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token, System.Guid requestId)
+		public Task GetCustomPrecedentListAsync(AccessToken token, System.Guid requestId)
 		{
 			return InvokeAsync(x => x.GetCustomPrecedentListAsync(token, requestId));
 		}
-		public Task GetMatterListAsync(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token, System.Guid requestId)
+		public Task GetMatterListAsync(AccessToken token, System.Guid requestId)
 		{
 			return InvokeAsync(x => x.GetMatterListAsync(token, requestId));
 		}
-		public Task GetNonArchivedMatterListAsync(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token, System.Guid requestId)
+		public Task GetNonArchivedMatterListAsync(AccessToken token, System.Guid requestId)
 		{
 			return InvokeAsync(x => x.GetNonArchivedMatterListAsync(token, requestId));
 		}
-		public Task GetPersonListAsync(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token, System.Guid requestId)
+		public Task GetPersonListAsync(AccessToken token, System.Guid requestId)
 		{
 			return InvokeAsync(x => x.GetPersonListAsync(token, requestId));
 		}
 		/// <summary>
 		/// Takes the token and requestId in the same order as the request-starting calls.
 		/// </summary>
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AsyncResponse> GetResonseOfAsyncRequest(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token, System.Guid requestId)
+		public Task<AsyncResponse> GetResonseOfAsyncRequest(AccessToken token, System.Guid requestId)
 		{
 			return this.InvokeAsync(x => x.GetResonseOfAsyncRequest(token, requestId));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.DataFileList> GetResyncPackage(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token)
+		public Task<DataFileList> GetResyncPackage(AccessToken token)
 		{
 			return this.InvokeAsync(x => x.GetResyncPackage(token));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.SyncData> GetResyncPackageDelta(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token, UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.UserDataListVersion version)
+		public Task<SyncData> GetResyncPackageDelta(AccessToken token, UserDataListVersion version)
 		{
 			return this.InvokeAsync(x => x.GetResyncPackageDelta(token, version));
 		}
@@ -349,19 +349,19 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		/// Parameter order is requestId then token, the reverse of the other query members.
 		/// Positional arguments of the wrong order will not compile, because the types differ.
 		/// </summary>
-		public Task NotifyWhenCachedResyncPackageReady(System.Guid requestId, UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token)
+		public Task NotifyWhenCachedResyncPackageReady(System.Guid requestId, AccessToken token)
 		{
 			return InvokeAsync(x => x.NotifyWhenCachedResyncPackageReady(requestId, token));
 		}
-		public Task NotifyWhenResyncPackageReady(System.Guid requestId, UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token)
+		public Task NotifyWhenResyncPackageReady(System.Guid requestId, AccessToken token)
 		{
 			return InvokeAsync(x => x.NotifyWhenResyncPackageReady(requestId, token));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.SyncData> QueryAdminData(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token, UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AdminDataType dataType)
+		public Task<SyncData> QueryAdminData(AccessToken token, AdminDataType dataType)
 		{
 			return this.InvokeAsync(x => x.QueryAdminData(token, dataType));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AdminDataVersionList> QueryAdminDataVersionList(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token)
+		public Task<AdminDataVersionList> QueryAdminDataVersionList(AccessToken token)
 		{
 			return this.InvokeAsync(x => x.QueryAdminDataVersionList(token));
 		}
@@ -369,18 +369,18 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		/// The key is typed object and forwarded without conversion. Its expected runtime type
 		/// depends on dataType and is not checked here.
 		/// </summary>
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.SyncData> QueryData(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token, UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.SyncDataType dataType, object key)
+		public Task<SyncData> QueryData(AccessToken token, SyncDataType dataType, object key)
 		{
 			return this.InvokeAsync(x => x.QueryData(token, dataType, key));
 		}
-		public Task QueryDataAsynch(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token, System.Guid requestId, UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.SyncDataType dataType, object key)
+		public Task QueryDataAsynch(AccessToken token, System.Guid requestId, SyncDataType dataType, object key)
 		{
 			return InvokeAsync(x => x.QueryDataAsynch(token, requestId, dataType, key));
 		}
 		/// <summary>
 		/// The keys list is captured by reference, like the table id list in GetTableFiles.
 		/// </summary>
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.SyncData> QueryDataList(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.AccessToken token, UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Query.SyncDataType dataType, System.Collections.Generic.List<object> keys)
+		public Task<SyncData> QueryDataList(AccessToken token, SyncDataType dataType, System.Collections.Generic.List<object> keys)
 		{
 			return this.InvokeAsync(x => x.QueryDataList(token, dataType, keys));
 		}
@@ -391,7 +391,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		IRateClassAssignedToContactEndpoint,
 		IApiEndpoint
 	{
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Json.Data.RateClassesAssignedToContacts.RateClassAssignedToContactResponseJson> GetAsync(string RateClassId, System.Threading.CancellationToken Token = default)
+		public Task<RateClassAssignedToContactResponseJson> GetAsync(string RateClassId, System.Threading.CancellationToken Token = default)
 		{
 			return this.InvokeAsync(x => x.GetAsync(RateClassId, Token));
 		}
@@ -402,7 +402,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		IRateClassAssignedToMatterEndpoint,
 		IApiEndpoint
 	{
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Json.Data.RateClassesAssignedToMatters.RateClassAssignedToMatterResponseJson> GetAsync(string RateClassId, System.Threading.CancellationToken Token = default)
+		public Task<RateClassAssignedToMatterResponseJson> GetAsync(string RateClassId, System.Threading.CancellationToken Token = default)
 		{
 			return this.InvokeAsync(x => x.GetAsync(RateClassId, Token));
 		}
@@ -417,7 +417,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		/// Deleted selects which set is requested and is always sent. Getting both deleted and
 		/// current rate classes takes two calls.
 		/// </summary>
-		public Task<System.Collections.Immutable.ImmutableArray<UniversalMigrator.Connectivity.LeapDesktop.Json.Data.RateClass.RateClassJson>?> GetAsync(bool Deleted, System.Threading.CancellationToken Token = default)
+		public Task<System.Collections.Immutable.ImmutableArray<RateClassJson>?> GetAsync(bool Deleted, System.Threading.CancellationToken Token = default)
 		{
 			return this.InvokeAsync(x => x.GetAsync(Deleted, Token));
 		}
@@ -431,7 +431,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		/// <summary>
 		/// No arguments and no token. The cached package is whatever the chosen connection returns.
 		/// </summary>
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Matter.ContentPackage> GetCachedAsync()
+		public Task<ContentPackage> GetCachedAsync()
 		{
 			return this.InvokeAsync(x => x.GetCachedAsync());
 		}
@@ -449,15 +449,15 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		/// The requestId is forwarded unchanged. Any de-duplication or correlation by it happens
 		/// beyond the aggregator.
 		/// </summary>
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Subscription.RequestResult> SubscribeCard(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Subscription.AccessToken token, System.Guid requestId, string cardId)
+		public Task<RequestResult> SubscribeCard(AccessToken token, System.Guid requestId, string cardId)
 		{
 			return this.InvokeAsync(x => x.SubscribeCard(token, requestId, cardId));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Subscription.RequestResult> SubscribeMatterNoDocs(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Subscription.AccessToken token, System.Guid requestId, string matterId)
+		public Task<RequestResult> SubscribeMatterNoDocs(AccessToken token, System.Guid requestId, string matterId)
 		{
 			return this.InvokeAsync(x => x.SubscribeMatterNoDocs(token, requestId, matterId));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Subscription.RequestResult> SubscribePerson(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Subscription.AccessToken token, System.Guid requestId, string personId)
+		public Task<RequestResult> SubscribePerson(AccessToken token, System.Guid requestId, string personId)
 		{
 			return this.InvokeAsync(x => x.SubscribePerson(token, requestId, personId));
 		}
@@ -467,15 +467,15 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Endpoint.Aggregator
 		EndpointAggregator<ISubscriptionServiceAsync>,
 		ISubscriptionServiceAsync
 	{
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Subscription.RequestResult> SubscribeCard(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Subscription.AccessToken token, System.Guid requestId, string cardId)
+		public Task<RequestResult> SubscribeCard(AccessToken token, System.Guid requestId, string cardId)
 		{
 			return this.InvokeAsync(x => x.SubscribeCard(token, requestId, cardId));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Subscription.RequestResult> SubscribeMatterNoDocs(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Subscription.AccessToken token, System.Guid requestId, string matterId)
+		public Task<RequestResult> SubscribeMatterNoDocs(AccessToken token, System.Guid requestId, string matterId)
 		{
 			return this.InvokeAsync(x => x.SubscribeMatterNoDocs(token, requestId, matterId));
 		}
-		public Task<UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Subscription.RequestResult> SubscribePerson(UniversalMigrator.Connectivity.LeapDesktop.Soap.Endpoint.Subscription.AccessToken token, System.Guid requestId, string personId)
+		public Task<RequestResult> SubscribePerson(AccessToken token, System.Guid requestId, string personId)
 		{
 			return this.InvokeAsync(x => x.SubscribePerson(token, requestId, personId));
 		}

@@ -1,5 +1,6 @@
 using System.Reflection;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 
 namespace Framework.Storage;
 
@@ -44,7 +45,24 @@ public static class ModelBuilderExtensions
 	}
 
 	/// <summary>
-	/// Stores the enum as its member name rather than its number.
+	/// Stores the enum as its member name rather than its number: the first name declared for the
+	/// value, so that the names callers at another version use for the same value (declared after
+	/// it) never change what is written; any declared name reads back.
 	/// </summary>
-	public static PropertyBuilder<T> StoreEnumsUsingStrings<T>(this PropertyBuilder<T> This) => This.HasConversion<string>();
+	public static PropertyBuilder<T> StoreEnumsUsingStrings<T>(this PropertyBuilder<T> This) where T : struct, Enum
+		=> This.HasConversion(new ValueConverter<T, string>(x => DeclaredName(x), x => Enum.Parse<T>(x)));
+
+	/// <inheritdoc cref="StoreEnumsUsingStrings{T}(PropertyBuilder{T})"/>
+	public static PropertyBuilder<T?> StoreEnumsUsingStrings<T>(this PropertyBuilder<T?> This) where T : struct, Enum
+		=> This.HasConversion(new ValueConverter<T, string>(x => DeclaredName(x), x => Enum.Parse<T>(x)));
+
+	internal static string DeclaredName<T>(T Value) where T : struct, Enum => DeclaredNames<T>.Names.TryGetValue(Value, out var Name) ? Name : Value.ToString();
+
+	private static class DeclaredNames<T> where T : struct, Enum
+	{
+		// Fields come in the order they are declared; the first name of each value wins.
+		public static readonly Dictionary<T, string> Names = typeof(T).GetFields(BindingFlags.Public | BindingFlags.Static)
+			.GroupBy(x => (T)x.GetValue(null)!)
+			.ToDictionary(x => x.Key, x => x.First().Name);
+	}
 }

@@ -119,6 +119,17 @@ internal static class Community
 		public class ValueNotPreparedException(string Name) : InvalidOperationException($"The value {Name} is missing.");
 	}
 
+	public static class Mime
+	{
+		public static class MimeMap
+		{
+			/// <summary>
+			/// The file extension (without a dot) of a MIME type, or an empty text for a blank type.
+			/// </summary>
+			public static string GetExtension(string MimeType) => MimeType.IsBlank() ? string.Empty : MimeTypesMap.MimeTypes.GetExtension(MimeType);
+		}
+	}
+
 	public static class DynamicsConstants
 	{
 		public static class Entity
@@ -134,4 +145,24 @@ internal static class CommunityExtensions
 	/// The text as an aggregate id part (see Frame.AggregateId).
 	/// </summary>
 	public static string CreateAggregateId(this string This) => Frame.AggregateId(This);
+
+	/// <summary>
+	/// The text after the file name's last dot, e.g. "pdf" for "a.b.pdf"; empty without one.
+	/// </summary>
+	public static string GetFileSuffix(this string This) => Path.GetExtension(This).TrimStart('.');
+
+	/// <summary>
+	/// Whether the file name ends in a suffix after a dot.
+	/// </summary>
+	public static bool HasFileSuffix(this string This) => This.GetFileSuffix().IsNotBlank();
+
+	/// <summary>
+	/// The text in lower case, or null for a blank text.
+	/// </summary>
+	public static string? ToLowerOrNull(this string? This) => This.IsBlank() ? null : This!.ToLowerInvariant();
+
+	/// <summary>
+	/// A key made from the path or name alone (see Frame.GetHash): equal texts give equal keys.
+	/// </summary>
+	public static string GeneratePathKey(this string This) => Frame.GetHash(This);
 }

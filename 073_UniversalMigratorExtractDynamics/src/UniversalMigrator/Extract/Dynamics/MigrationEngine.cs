@@ -7,8 +7,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 {
 	/// <summary>
 	/// Sign-in and client info run locked before the extraction, whose agents read the tables
-	/// through the default client these phases resolve. The e-mail attachments' agent is not in this
-	/// build (see the project file).
+	/// through the default client these phases resolve.
 	/// </summary>
 	protected override IEnumerable<IMigrationEnginePhase> GetCustomMigrationEnginePhases() => CreatePhases(
 		CreateLockedPhase(
@@ -29,6 +28,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<MaritalStatusPicklistAgent>(),
 			InvokeAgent<CalendarEntryAgent>(),
 			InvokeAgent<CommunicationAgent>(),
+			InvokeAgent<CommunicationDocumentFileAgent>(),
 			InvokeAgent<PhoneCallAgent>(),
 			InvokeAgent<TaskEntryAgent>()));
 }

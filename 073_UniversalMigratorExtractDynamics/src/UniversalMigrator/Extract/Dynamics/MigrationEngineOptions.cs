@@ -85,7 +85,8 @@ public record MigrationEngineOptions
 	public Include_CommunicationParticipatingEmailAddress Include_CommunicationParticipatingEmailAddress { get; init; }
 
 	/// <summary>
-	/// The e-mail attachments are read by CommunicationDocumentFileAgent, which is not in this build (see the project file); the desktop form still sets these four.
+	/// The e-mail attachments are read by CommunicationDocumentFileAgent into files of their e-mail,
+	/// whose content is downloaded into the cache path.
 	/// </summary>
 	public Include_CommunicationRelatedDocumentFile Include_CommunicationRelatedDocumentFile { get; init; }
 

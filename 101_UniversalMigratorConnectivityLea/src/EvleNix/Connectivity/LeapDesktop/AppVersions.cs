@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.LeapDesktop;
+namespace UniversalMigrator.Connectivity.LeapDesktop;
 
 public static class AppVersions
 {

@@ -1,6 +1,6 @@
 using System.ServiceModel;
 
-namespace EvleNix.Connectivity.LeapDesktop;
+namespace UniversalMigrator.Connectivity.LeapDesktop;
 
 [MessageContract]
 public record FileRequest

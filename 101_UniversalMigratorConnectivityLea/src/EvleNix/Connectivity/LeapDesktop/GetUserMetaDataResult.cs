@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace EvleNix.Connectivity.LeapDesktop;
+namespace UniversalMigrator.Connectivity.LeapDesktop;
 
 /// <summary>
 /// The namespace must match the service's data contract namespace exactly, or the members will not

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.LeapDesktop;
+namespace UniversalMigrator.Connectivity.LeapDesktop;
 
 /// <summary>
 /// Exposes one IFileService both synchronously and as IFileServiceAsync. The async members are

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace EvleNix.Connectivity.LeapDesktop;
+namespace UniversalMigrator.Connectivity.LeapDesktop;
 
 /// <summary>
 /// Members are serialised by name under this contract namespace, so renaming a member changes what

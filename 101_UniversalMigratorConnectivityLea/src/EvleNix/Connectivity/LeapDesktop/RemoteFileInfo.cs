@@ -1,6 +1,6 @@
 using System.ServiceModel;
 
-namespace EvleNix.Connectivity.LeapDesktop;
+namespace UniversalMigrator.Connectivity.LeapDesktop;
 
 /// <summary>
 /// WCF streamed messages allow only one body member, which must be the stream. All other values

@@ -1,6 +1,6 @@
 namespace UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.FirmUserList;
 
-using System.Xml.Serialization;
+using global::System.Xml.Serialization;
 
 /// <summary>Container object</summary>
 [XmlRoot(ElementName = "Security_Disallow")]

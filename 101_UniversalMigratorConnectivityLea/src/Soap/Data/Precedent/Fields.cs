@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 
 [XmlRoot(ElementName = "Fields")]
-public record Fields : UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.Precedent.DisplayRecord
+public record Fields : DisplayRecord
 {
     /// <summary>
     /// XmlElement on a list means repeated Field children sit directly under Fields, with no

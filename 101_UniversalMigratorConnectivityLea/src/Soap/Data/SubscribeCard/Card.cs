@@ -25,6 +25,21 @@ public record Card
 
     [XmlElement(ElementName = "CardNumber")]
     public string? CardNumber { get; init { field = value; } }
+
+    [XmlElement(ElementName = "ArchiveKey")]
+    public string? ArchiveKey { get; init { field = value; } }
+
+    [XmlElement(ElementName = "Prefix")]
+    public string? Prefix { get; init { field = value; } }
+
+    [XmlElement(ElementName = "FirstName")]
+    public string? FirstName { get; init { field = value; } }
+
+    [XmlElement(ElementName = "MiddleName")]
+    public string? MiddleName { get; init { field = value; } }
+
+    [XmlElement(ElementName = "LastName")]
+    public string? LastName { get; init { field = value; } }
     
     /// <summary>
     /// Implements IDeleteCode; null means the element was absent, which is distinct from an empty

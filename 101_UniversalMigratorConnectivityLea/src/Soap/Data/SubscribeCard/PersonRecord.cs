@@ -17,6 +17,12 @@ public record PersonRecord : DisplayRecord
     [XmlElement(ElementName = "RecordId")]
     public string RecordId { get; init; }
 
+    [XmlElement(ElementName = "ArchiveKey")]
+    public string? ArchiveKey { get; init; }
+
+    [XmlElement(ElementName = "Version")]
+    public Version? Version { get; init; }
+
     /// <summary>
     /// Adds RecordId to the Id part of the debugger display built by the base record.
     /// </summary>

@@ -80,6 +80,9 @@ public record Version :
 		init => ModifiedUserId0 = value;
 	}
 
+	[XmlElement("VersionNum")]
+	public String? VersionNum { get; init; }
+
 	/// <summary>
 	/// Output has the shape "Version { BaseVersion = ..., ModifiedUserId = ... }".
 	/// </summary>

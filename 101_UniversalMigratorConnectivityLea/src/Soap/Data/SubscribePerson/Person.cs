@@ -16,6 +16,9 @@ public record Person : System.DisplayRecord, IDeleteCode
     [XmlElement("PersonId")]
     public required string PersonId { get; init; }
 
+    [XmlElement("ArchiveKey")]
+    public string? ArchiveKey { get; init; }
+
     /// <summary>
     /// Required only makes callers set it in code; the type stays nullable, so an absent element
     /// still leaves it null, and readers through IDeleteCode must allow for that.

@@ -86,4 +86,7 @@ public record Version : DisplayRecord
 		get{ return this._modifiedStaffId; }
 		init{ this._modifiedStaffId = value; }
 	}
+
+	[XmlElement(ElementName = "VersionNum")]
+	public string? VersionNum { get; init; }
 }

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using System.Collections.Immutable;
 using System.Linq;
 
-namespace EvleNix.Connectivity.HelloSign;
+namespace UniversalMigrator.Connectivity.HelloSign;
 
 #nullable disable
 

@@ -1,7 +1,7 @@
 #nullable enable
 using System.Runtime.CompilerServices;
 
-namespace EvleNix.Connectivity.HelloSign;
+namespace UniversalMigrator.Connectivity.HelloSign;
 
 #nullable disable
 

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using System.Net.Http;
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.HelloSign;
+namespace UniversalMigrator.Connectivity.HelloSign;
 
 #nullable disable
 

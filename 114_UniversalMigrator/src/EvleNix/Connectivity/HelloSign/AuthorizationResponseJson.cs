@@ -2,7 +2,7 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.HelloSign;
+namespace UniversalMigrator.Connectivity.HelloSign;
 
 #nullable disable
 

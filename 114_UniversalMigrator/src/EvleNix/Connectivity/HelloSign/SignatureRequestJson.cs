@@ -2,7 +2,7 @@ using System.Collections.Immutable;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.HelloSign;
+namespace UniversalMigrator.Connectivity.HelloSign;
 
 [PublicAPI]
 public record SignatureRequestJson : JsonRecord, IHasId<string>

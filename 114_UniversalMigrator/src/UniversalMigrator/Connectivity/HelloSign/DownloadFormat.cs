@@ -1,6 +1,8 @@
 namespace UniversalMigrator.Connectivity.HelloSign;
 
-/// <summary>Represents the Universal Migrator download format enumeration value.</summary>
+/// <summary>
+/// File formats a signed document can be downloaded in; Zip bundles multiple files, Pdf gives one.
+/// </summary>
 public enum DownloadFormat
 {
     /// <summary>Gets the <c>PDF</c> name value.</summary>

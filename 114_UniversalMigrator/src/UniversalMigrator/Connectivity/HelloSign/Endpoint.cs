@@ -54,7 +54,7 @@ public class Endpoint : DisplayClass
         var Value = Content;
         // When the content holds an ExpandoObject, that object is serialized instead of the
         // wrapper.
-        var ExpandoContent = Content.GetContent<ExpandoObject>();
+        var ExpandoContent = CustomContent.GetContent<ExpandoObject>(Content);
 
         if (ExpandoContent != null)
             Value = ExpandoContent;
@@ -72,7 +72,7 @@ public class Endpoint : DisplayClass
     public async Task<TemporaryFile> DownloadAsync(HttpMethod Method, String Uri, Object? Content, CancellationToken Token = default)
     {
         var Value = Content;
-        var ExpandoContent = Content.GetContent<ExpandoObject>();
+        var ExpandoContent = CustomContent.GetContent<ExpandoObject>(Content);
 
         if (ExpandoContent != null)
             Value = ExpandoContent;

@@ -21,7 +21,7 @@ public class UserEndpoint : Endpoint<UserJson>
     {
         var Parameters = new Dictionary<String, String>() 
         { 
-            { nameof(AccountJson.Id), Id }
+            { nameof(UserJson.Account_Id), Id }
         };
 
         return this.ApiClient.Shard.ApiHost.AbsoluteUri("/v3/user/me", Parameters);
@@ -34,7 +34,7 @@ public class UserEndpoint : Endpoint<UserJson>
     {
         var Parameters = new Dictionary<String, String>()
         {
-            { nameof(AccountJson.EmailAddress), Email }
+            { nameof(UserJson.Email_Address), Email }
         };
 
         return GetUserAsync(Parameters, Token);

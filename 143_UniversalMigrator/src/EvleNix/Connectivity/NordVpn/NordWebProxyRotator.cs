@@ -4,7 +4,7 @@ using System.Net.Http;
 using System.Numerics;
 using System.Runtime.CompilerServices;
 using Nito.AsyncEx;
-using UriBuilder.Fluent;
+using UriBuilderFluent;
 using UniversalMigrator.Connectivity.NordVpn.Connectivity;
 using UniversalMigrator.Connectivity.NordVpn.Invariant;
 using UniversalMigrator.Connectivity.NordVpn.Invariant.Service;
@@ -142,11 +142,12 @@ namespace UniversalMigrator.Connectivity.NordVpn
                     .OrderByDescending<ServerView, int>(x => SortByBits(x, Results))
                     .ThenBy<ServerView, long>(static x => x.Load);
 
-                var OrderByArgs = new OrderByArgs();
+                var OrderByArgs = new OrderByArgs
+                {
+                    History = Results,
 
-                OrderByArgs.History = Results;
-
-                OrderByArgs.Source = Servers;
+                    Source = Servers,
+                };
 
                 var Ordered = Config.OrderBy(OrderByArgs)
                     .ToList()
@@ -218,9 +219,9 @@ namespace UniversalMigrator.Connectivity.NordVpn
             // Servers without a proxy URI yield null and are filtered out by WhereIsNotNull.
             if (NordProxyUris.GetProxyUri(Server) is { } V)
             {
-                // Picks one credential at random per proxy. With an empty Credentials array,
-                // FirstOrDefault gives null and the proxy runs without credentials.
-                var ProxyCredentials = Random.Shared.GetItems(Credentials.AsSpan(), 1).FirstOrDefault();
+                // Picks one credential at random per proxy. With an empty Credentials array the
+                // credentials are null and the proxy runs without them.
+                var ProxyCredentials = Credentials.IsDefaultOrEmpty ? null : Random.Shared.GetItems(Credentials.AsSpan(), 1).FirstOrDefault();
                 
                 var HttpHandler = new RotateWebProxy()
                 {

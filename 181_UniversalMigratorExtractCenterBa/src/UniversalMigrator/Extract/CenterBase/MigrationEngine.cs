@@ -36,5 +36,8 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<ActivityTagAgent>(),
 			InvokeAgent<ActivityAgent>(),
 			InvokeAgent<InvoiceAgent>(),
+			InvokeAgent<DocumentFileAgent>(),
+			InvokeAgent<AttachmentDocumentFileAgent>(),
+			InvokeAgent<CommunicationAgent>(),
 			InvokeAgent<EventEntryAgent>()));
 }

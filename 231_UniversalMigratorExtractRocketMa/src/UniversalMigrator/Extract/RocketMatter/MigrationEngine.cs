@@ -30,6 +30,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<CalendarEntryAgent>(),
 			InvokeAgent<TaskEntryAgent>(),
 			InvokeAgent<CommunicationAgent>(),
+			InvokeAgent<DocumentContentAgent>(),
 			InvokeAgent<ActivityAgent>(),
 			InvokeAgent<InvoiceAgent>(),
 			InvokeAgent<TrustAccountAgent>()));

@@ -99,6 +99,17 @@ public record MigrationEngineOptions
 
 	public Include_CommunicationParticipatingUser Include_CommunicationParticipatingUser { get; init; }
 
+	public Include_DocumentFolder Include_DocumentFolder { get; init; }
+
+	public Include_DocumentFile Include_DocumentFile { get; init; }
+
+	public Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest { get; init; }
+
+	/// <summary>
+	/// The folder the documents' content is downloaded into.
+	/// </summary>
+	public Include_DocumentContent_CachePath Include_DocumentContent_CachePath { get; init; }
+
 	public Include_TimeActivity Include_TimeActivity { get; init; }
 
 	/// <summary>

@@ -4,7 +4,7 @@ using System.Net.Http;
 
 namespace UniversalMigrator.Connectivity.CosmoLex;
 
-public abstract class Endpoint : DisplayClass
+public abstract partial class Endpoint : DisplayClass
 {
     public required ApiClient ApiClient { get; init; }
 }

@@ -42,7 +42,7 @@ public partial record ActivityCodeExpenseJson : JsonRecord<string>, IEquatable<A
 		base
 		.GetDebuggerDisplayBuilder(Builder: Builder)
 		.Data
-		.Add(Value: Name)
+		.Add(Name)
 		;
 	}
 

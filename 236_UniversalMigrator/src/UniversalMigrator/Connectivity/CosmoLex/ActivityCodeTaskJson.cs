@@ -54,7 +54,7 @@ public partial record ActivityCodeTaskJson : JsonRecord, IHasId<string>
 		base
 		.GetDebuggerDisplayBuilder(Builder: Builder)
 		.Data
-		.Add(Value: Name)
+		.Add(Name)
 		;
 	}
 

@@ -53,7 +53,7 @@ public partial record ActivityCodeTaskJsonRate : JsonRecord, IHasId<string>
 		base
 		.GetDebuggerDisplayBuilder(Builder: Builder)
 		.Data
-		.AddExpression(Value: this.Rate, ValueExpression: $"@{this.Rate}")
+		.AddExpression(this.Rate, $"@{this.Rate}")
 		;
 	}
 

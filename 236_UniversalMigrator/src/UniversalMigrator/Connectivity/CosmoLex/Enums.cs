@@ -37,14 +37,25 @@ namespace UniversalMigrator.Connectivity.CosmoLex
     Money = 6,
     Number = 7,
     OptionList = 8,
-    Contact = 9
+    Contact = 9,
+    // A renderer that callers name and the list above lacks.
+    DropdownContactCategory,
+    // The names that callers at another version use for the renderers above.
+    TextArea = String_MultiLine,
+    TextUrl = Url,
+    DropdownPreset = PickList,
+    TextLinePreset = OptionList,
+    TextLineContactId = Contact,
   }
 
   public enum CustomFieldParentType
   {
     Unknown = 0,
     Contact = 1,
-    Matter = 2
+    Matter = 2,
+    // The names that callers at another version use for the parents above.
+    Contacts = Contact,
+    Matters = Matter,
   }
 
   /// <summary>
@@ -78,6 +89,10 @@ namespace UniversalMigrator.Connectivity.CosmoLex
     Unknown = -1,
     NotStarted = 0,
     InProgress = 1,
-    Completed = 2
+    Completed = 2,
+    // The names that callers at another version use for the statuses above.
+    New = NotStarted,
+    Open = InProgress,
+    Complete = Completed,
   }
 }

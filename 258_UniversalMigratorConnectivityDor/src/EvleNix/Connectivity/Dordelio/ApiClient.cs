@@ -6,7 +6,7 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace EvleNix.Connectivity.Dordelio;
+namespace UniversalMigrator.Connectivity.Dordelio;
 
 /// <summary>
 /// A client for accessing the Dordelio API.

@@ -6,7 +6,7 @@ using System.Net.Http;
 using System.Text;
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.Dordelio;
+namespace UniversalMigrator.Connectivity.Dordelio;
 
 /// <summary>
 /// An access token.

@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace EvleNix.Connectivity.Dordelio;
+namespace UniversalMigrator.Connectivity.Dordelio;
 
 /// <summary>
 /// Specific json serializer.

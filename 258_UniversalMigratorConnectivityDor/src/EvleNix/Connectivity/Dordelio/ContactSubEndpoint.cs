@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.Dordelio;
+namespace UniversalMigrator.Connectivity.Dordelio;
 
 /// <summary>
 /// A base class for Contact sub-endpoints, that both require an external Id and post-process JSON values.

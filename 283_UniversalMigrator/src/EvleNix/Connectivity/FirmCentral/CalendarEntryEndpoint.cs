@@ -12,7 +12,7 @@ using UniversalMigrator.Connectivity.FirmCentral.Calendar;
 using UniversalMigrator.Connectivity.FirmCentral.Calendar.Events;
 
 namespace UniversalMigrator.Connectivity.FirmCentral {
-  public class CalendarEntryEndpoint : Endpoint {
+  public partial class CalendarEntryEndpoint : Endpoint {
     public async Task<ImmutableArray<CalendarEntryFilterJson>> GetFiltersAsync( CancellationToken Token = default ) {
       // Returns an empty array when the response is null or carries no filters, so callers never
       // see a default array.
@@ -81,10 +81,10 @@ namespace UniversalMigrator.Connectivity.FirmCentral {
         .HttpRequestBuilder
         .HttpGet()
         .Uri( url )
-        .JsonContent( parameters: parameters )
+        .JsonContent( parameters )
         .MessageHeaders( headers );
       var response = await this.ApiClient.GetJsonAsync<ResponseJson>(
-        request: request,
+        Request: request,
         Token: Token
       );
       return response;

@@ -60,6 +60,6 @@ public record ActivityCategoryJson : JsonBase<String>
     /// </summary>
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
         => base.GetDebuggerDisplayBuilder(Builder)
-               .Prefix("C:{Code}")
-               .Data("\"{Description}\"");
+               .Prefix.Add($"C:{Code}")
+               .Data.Add($"\"{Description}\"");
 }

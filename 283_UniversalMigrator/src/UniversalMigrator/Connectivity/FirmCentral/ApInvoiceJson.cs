@@ -58,6 +58,6 @@ public record ApInvoiceJson : JsonBase<String>
     /// </summary>
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
         => base.GetDebuggerDisplayBuilder(Builder)
-               .Data("\"{Note}\"")
-               .Postfix("N:{Number}");
+               .Data.Add($"\"{Note}\"")
+               .Postfix.Add($"N:{Number}");
 }

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 
 using UniversalMigrator.Connectivity.FirmCentral.Contacts.Details;
 using UniversalMigrator.Connectivity.FirmCentral.Contacts.Many;
+using ContactJson = UniversalMigrator.Connectivity.FirmCentral.Contacts.Details.ContactJson;
 
 namespace UniversalMigrator.Connectivity.FirmCentral
 {

@@ -1,6 +1,6 @@
 namespace UniversalMigrator.Connectivity.FirmCentral;
 
-public class Endpoint : DisplayClass
+public partial class Endpoint : DisplayClass
 {
   /// <summary>
   /// Shared paging defaults for derived endpoints.

@@ -9,6 +9,9 @@ public enum CustomFieldDefinitionJsonEntityType
 	Unknown,
 	Contacts,
 	Projects,
+	// Types that the extract agents map and the list above lacks.
+	Contact,
+	Matter,
 }
 
 public enum CustomFieldDefinitionJsonFieldType
@@ -17,4 +20,7 @@ public enum CustomFieldDefinitionJsonFieldType
 	FreeText,
 	List,
 	Date,
+	// Types that the extract agents map and the list above lacks.
+	TypeOption,
+	TextArea,
 }

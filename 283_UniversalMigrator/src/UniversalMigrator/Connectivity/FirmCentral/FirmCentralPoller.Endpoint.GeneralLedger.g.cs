@@ -15,8 +15,7 @@ public class GeneralLedgerEndpoint : Endpoint
 		var past = await ApiClient.GetJsonFromContactsAsync<GeneralLedgerSummaryJson?>(uri, Token).DefaultAwait();
 		if (past is null) return null;
 
-		var result = past with { };
-		((IdRecord<string>)result).Id = Id;
+		var result = past with { Id = Id };
 		return result;
 	}
 }

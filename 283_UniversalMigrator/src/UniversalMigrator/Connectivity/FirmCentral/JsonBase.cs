@@ -9,6 +9,9 @@ namespace UniversalMigrator.Connectivity.FirmCentral;
 /// </summary>
 public record JsonBase : JsonRecord
 {
+	/// <summary>The start of the records' <see cref="System.Diagnostics.DebuggerDisplayAttribute"/> texts: this object's display.</summary>
+	protected const string DebuggerDisplayFormat = DebuggerDisplayString;
+
 	public override String ToString()
 	{
 		StringBuilder builder = new StringBuilder();

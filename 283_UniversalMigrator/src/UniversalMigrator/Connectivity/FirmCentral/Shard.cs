@@ -87,7 +87,7 @@ namespace UniversalMigrator.Connectivity.FirmCentral
 		/// Shows the full address as the data and the bare host after it.
 		/// </summary>
 		public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
-			=> base.GetDebuggerDisplayBuilder(Builder: Builder).Data.Add(Value: Name)
-			       .Postfix.Add(Value: HostName);
+			=> base.GetDebuggerDisplayBuilder(Builder: Builder).Data.Add(value: Name)
+			       .Postfix.Add(value: HostName);
 	}
 }

@@ -37,6 +37,6 @@ namespace UniversalMigrator.Connectivity.FirmCentral
 		/// passed as they stand, even when the JSON left them unset.
 		/// </summary>
 		public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
-			=> base.GetDebuggerDisplayBuilder(Builder: Builder).Id.Add(Value: Id).Data.AddMapping(Key: TextKey, Value: TextValue);
+			=> base.GetDebuggerDisplayBuilder(Builder: Builder).Id.Add(value: Id).Data.AddMapping(Key: TextKey, Value: TextValue);
 	}
 }

@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.LeapDesktop;
 /// and converters that turn a contact's field values, phones, web addresses and postal addresses
 /// into packets.
 /// </summary>
-internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
+internal abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
 		where TOptions : class
 {
 	public required ApiClientBuilder ApiClients { protected get; init; }

@@ -54,9 +54,9 @@ public class ExportEndpoint : Endpoint
     {
         String uriString = this.AbsoluteUri(RelativeUri: RelativeUri);
         IHttpRequestMessageBuilder builder =
-            HttpRequestMessageBuilders.Default.HttpGet().Uri(Uri: uriString);
+            HttpRequestMessageBuilders.Default.HttpGet().Uri(uriString);
         HttpResponseMessage response =
-            await this.ApiClient.DefaultClient.SendAsync(builder: builder, Token: Token).DefaultAwait();
+            await this.ApiClient.DefaultClient.SendAsync(builder, Token: Token).DefaultAwait();
         String content = await response.Content.ReadAsStringAsync(cancellationToken: Token).DefaultAwait();
         HtmlDocument ret = new();
 
@@ -75,17 +75,17 @@ public class ExportEndpoint : Endpoint
 
         String uriString = this.AbsoluteUri(RelativeUri: RelativeUri);
         IHttpRequestMessageBuilder builder =
-            HttpRequestMessageBuilders.Default.HttpPost().Uri(Uri: uriString).FormContent(
+            HttpRequestMessageBuilders.Default.HttpPost().Uri(uriString).FormContent(
                 Content: Content);
 
         HttpResponseMessage response =
-            await this.ApiClient.DefaultClient.SendAsync(builder: builder, Token: Token).DefaultAwait();
+            await this.ApiClient.DefaultClient.SendAsync(builder, Token: Token).DefaultAwait();
         // This is the final request URI after any redirects, not the URI that was posted to.
         String? locUri = response.RequestMessage?.RequestUri?.ToString();
 
         // The server signals failure by redirecting to a URI that contains "Error". In that case
         // the body is not saved.
-        if (locUri is not null && locUri.AsText().Contains(values: ["Error"]))
+        if (locUri is not null && locUri.AsText().Contains(["Error"]))
         {
             shouldDownload = false;
         }

@@ -19,7 +19,7 @@ public class ExternalDmsEndpoint : Endpoint
         String uriString =
             this.AbsoluteUri(RelativeUri: $"/ZSuiteApi/Api/ExternalDMS/GetNDLink/{MatterId}");
         NdLinkJson? ret =
-            await this.ApiClient.GetUriAsync<NdLinkJson>(uriString: uriString, Token: Token).DefaultAwait();
+            await this.ApiClient.GetUriAsync<NdLinkJson>(uriString, Token: Token).DefaultAwait();
 
         if (ret is not null)
         {

@@ -49,7 +49,7 @@ public class FeeActivityEndpoint : Endpoint, IQueryEndpoint<FeeActivityJson>
         String uriString = this.AbsoluteUri(
         RelativeUri: $"/Admin/Reports/OutstandingActivities?page={PageIndex + 1}&pageSize={PageSize}&settings={settings}");
         FeeEntryContainerJson? container =
-            await this.ApiClient.GetUriAsync<FeeEntryContainerJson>(uriString: uriString,
+            await this.ApiClient.GetUriAsync<FeeEntryContainerJson>(uriString,
             Token: Token).DefaultAwait();
         // A missing container or a null fee list yields an empty array rather than null.
         ImmutableArray<FeeActivityJson> ret =

@@ -13,9 +13,9 @@ public record FeeActivityJson : JsonRecord, IHasId<Int64>
 {
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
         => base.GetDebuggerDisplayBuilder(Builder)
-        .Id.Add(Value: this.FlatFeeEntryId)
-        .Type.Add(Value: this.ServiceName)
-        .Data.Add(Value: this.Description);
+        .Id.Add(this.FlatFeeEntryId)
+        .Type.Add(this.ServiceName)
+        .Data.Add(this.Description);
 
     public Int64 FlatFeeEntryId { get; init; }
     public Int64 MatterId { get; init; }

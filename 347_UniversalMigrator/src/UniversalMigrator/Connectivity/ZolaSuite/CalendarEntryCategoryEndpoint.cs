@@ -20,7 +20,7 @@ public class CalendarEntryCategoryEndpoint : Endpoint, IListEndpoint<CalendarEnt
 		CalendarEntryCategoryContainerJson? container = await ApiClient.GetUriAsync<CalendarEntryCategoryContainerJson>(url, Token);
 
 		// A missing container or a null category list yields nothing instead of throwing.
-		foreach (CalendarEntryCategoryJson x in container?.Categories.EmptyIfNull() ?? Array.Empty<CalendarEntryCategoryJson>())
+		foreach (CalendarEntryCategoryJson x in container?.Categories.EmptyIfNull() ?? [])
 			yield return x;
 	}
 }

@@ -43,7 +43,7 @@ public class CommunicationAttachmentEndpoint : Endpoint
 		{
 			// Throws FormatException if the content is not valid base64, and no file has been
 			// created yet at that point.
-			var bytes = Convert.FromBase64String(attachmentString);
+			var bytes = System.Convert.FromBase64String(attachmentString);
 			ret = TemporaryFile.Create();
 
 			await File.WriteAllBytesAsync(ret.FullPath, bytes, Token);

@@ -17,4 +17,7 @@ public enum ContactAddressType
 	Billing,
 	/// <summary>Other</summary>
 	Other,
+	// Types that callers name and the list above lacks.
+	Shipping,
+	Physical,
 }

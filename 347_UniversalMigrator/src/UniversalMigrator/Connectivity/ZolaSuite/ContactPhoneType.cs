@@ -25,4 +25,7 @@ public enum ContactPhoneType
 	Direct = 7,
 	/// <summary>Other</summary>
 	Other = 8,
+	// Types that callers name and the list above lacks.
+	Phone,
+	Office,
 }

@@ -22,4 +22,16 @@ public enum CustomFieldDefinitionFieldType
 	Price = 12,
 	Address = 13,
 	FirmUsers = 14,
+	// Types that callers name and the list above lacks.
+	DateTime,
+	MultiLineText,
+	// The names that callers at another version use for the types above.
+	ShortText = Text,
+	LongText = Paragraph,
+	MultiSelect = CheckBoxes,
+	SingleSelect = DropDown,
+	Quantity = Number,
+	Url = Website,
+	Currency = Price,
+	User = FirmUsers,
 }

@@ -174,7 +174,7 @@ namespace UniversalMigrator.Connectivity.ZolaSuite
 			return (await ApiClient.GetJsonAsync<ImmutableArray<DocumentUploadStatusContainerJson>?>(
 				Method: HttpMethod.Post,
 				Uri: complete_uploads_url,
-				Body: upload,
+				RequestJson: upload,
 				Token: Token)
 				.DefaultAwait())
 				.EmptyIfNull()
@@ -204,7 +204,7 @@ namespace UniversalMigrator.Connectivity.ZolaSuite
 				(await ApiClient.GetJsonAsync<DocumentToUploadContainerJson>(
 					Method: HttpMethod.Post,
 					Uri: uploads_url,
-					Body: upload)
+					RequestJson: upload)
 					.DefaultAwait()
 				) ?? new DocumentToUploadContainerJson()
 				).DocumentsToUpload

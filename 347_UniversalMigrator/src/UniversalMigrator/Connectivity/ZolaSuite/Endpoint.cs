@@ -4,11 +4,17 @@ using System.Net.Http.Json;
 
 namespace UniversalMigrator.Connectivity.ZolaSuite;
 
-public class Endpoint : DisplayClass
+public partial class Endpoint : DisplayClass
 {
     #region Properties
 
     public required ApiClient ApiClient { get; init; }
+
+    /// <summary>
+    /// Put before a shard's host name to make an absolute address: the service is reached over
+    /// HTTPS, the only scheme its secure session cookie is sent on.
+    /// </summary>
+    public static string ProtocolSeparator { get; } = Uri.UriSchemeHttps + Uri.SchemeDelimiter;
 
     #endregion
 

@@ -12,4 +12,6 @@ public enum InvoicedStatus
 	/// </summary>
 	Unknown_1 = 1,
 	Billed = 2,
+	// The name that callers at another version use for a billed entry.
+	Invoiced = Billed,
 }

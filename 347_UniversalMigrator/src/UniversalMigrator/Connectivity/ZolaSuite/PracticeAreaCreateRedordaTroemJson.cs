@@ -31,6 +31,6 @@ public record PracticeAreaCreateRedordaTroemJson : JsonRecord
     /// </summary>
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder).
         Data.Add(value: PracticeAreaName).
-        If(predicate: TemplateId.HasValue, action: Then => Then.Postfix.AddExpression(value: TemplateId));
+        If(TemplateId.HasValue, Then => Then.Postfix.AddExpression(value: TemplateId));
     public PracticeAreaCreateRedordaTroemJson() : base() { }
 }

@@ -1,3 +1,4 @@
+using HtmlAgilityPack;
 namespace UniversalMigrator.Connectivity.ZolaSuite;
 
 public class UserEndpoint : Endpoint, IListEndpoint<UserSummaryJson>
@@ -40,7 +41,7 @@ public class UserEndpoint : Endpoint, IListEndpoint<UserSummaryJson>
       };
 
       var Uri = AbsoluteUri($"/zbw/service/user/DeactivateUser");
-      ret = await ApiClient.GetJsonAsync<bool>(HttpMethod.Put, Uri, Params: Params, Token: Token);
+      ret = await ApiClient.GetJsonAsync<bool>(HttpMethod.Put, Uri, RequestJson: Params, Token: Token);
     }
     return ret;
   }

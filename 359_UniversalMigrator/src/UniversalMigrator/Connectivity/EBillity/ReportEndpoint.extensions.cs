@@ -247,7 +247,7 @@ namespace UniversalMigrator.Connectivity.EBillity
             string RelativeUri, 
             CancellationToken Token)
         {
-            Uri _Uri = GetUri(RelativeUri);
+            IHttpRequestMessageBuilder _Uri = GetUri(RelativeUri);
             return GetStringAsync(_Uri, Token);
         }
         #endregion

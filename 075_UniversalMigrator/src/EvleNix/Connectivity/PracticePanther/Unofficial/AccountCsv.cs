@@ -8,7 +8,7 @@ namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial
     /// CsvColumn attribute, so a renamed export header must be matched here.
     /// </summary>
     [CsvRecord]
-    public record AccountCsv : DisplayRecord, IHasId<string>
+    public partial record AccountCsv : DisplayRecord, IHasId<string>
     {
         /// <summary>
         /// DisplayName and Contact_Url are declared non-nullable, unlike the other columns;

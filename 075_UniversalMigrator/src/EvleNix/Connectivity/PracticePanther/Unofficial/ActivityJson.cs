@@ -27,7 +27,7 @@ public record class ActivityJson : JsonBase
 	/// <inheritdoc/>
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
 		base.GetDebuggerDisplayBuilder(Builder).Type.Add(
-			Value: new(value: this.Type)
+			this.Type
 		)
 		.Data.Add(this.Name);
 }

@@ -8,7 +8,9 @@ public enum ActivityStatus
     /// <summary>
     /// Conditional is 4 and no member takes 3.
     /// </summary>
-    Conditional = 4
+    Conditional = 4,
+    // The name that callers at another version use for a complete activity.
+    Completed = Complete,
 }
 public enum ActivityType
 {
@@ -17,7 +19,9 @@ public enum ActivityType
     Task,
     Event,
     Email,
-    Note
+    Note,
+    // The name that callers use for a note that no matter holds (a contact's note).
+    ContactNote = Note,
 }
 public enum ActivityPriority
 {
@@ -35,14 +39,20 @@ public enum BillableEntryStatus
     Billable = 1,
     Billed,
     Paid,
-    Not_Billable
+    Not_Billable,
+    // Names that callers at another version use for an entry that is not billable.
+    Non_Billable = Not_Billable,
+    not_billable = Not_Billable,
 }
 public enum CustomFieldDefinitionObjectType
 {
     Unknown,
     Company,
     Matter,
-    Contact
+    Contact,
+    // Names that callers at another version use for a company (account) and a person (contact).
+    Account = Company,
+    Person = Contact,
 }
 public enum CustomFieldDefinitionValueType
 {
@@ -55,7 +65,14 @@ public enum CustomFieldDefinitionValueType
     TextEditor,
     DropDownList,
     Checkbox,
-    Contact
+    Contact,
+    // A type that callers name and the list above lacks: a percentage.
+    Percent,
+    // Names that callers at another version use for the types above.
+    Text = TextBox,
+    TextArea = TextEditor,
+    Dropdown = DropDownList,
+    CheckBox = Checkbox,
 }
 public enum ExpenseCostType
 {
@@ -69,4 +86,6 @@ public enum InvoiceStatus { Unknown = -1, Saved = 1, Paid = 4, Pending_Approval 
 /// Pending gets 3 implicitly from Closed = 2, and Open = 4 is explicit; the enum has no Unknown
 /// member, so an unset value reads as 0, which names no status.
 /// </summary>
-public enum MatterStatus { Closed = 2, Pending, Open = 4 }
+public enum MatterStatus { Closed = 2, Pending, Open = 4,
+    // A status that callers name and the list above lacks: a matter moved elsewhere.
+    Moved }

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.LeapDesktop.Soap;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Soap;
 
 /// <summary>
 ///     Represents a deletable message body.

@@ -10,6 +10,8 @@ public enum AddressType
 	Home,
 	Work,
 	Other,
+	// Types that the extract agents map and the list above lacks.
+	Business,
 }
 
 public enum EmailType
@@ -18,6 +20,9 @@ public enum EmailType
 	Home,
 	Work,
 	Other,
+	// Types that the extract agents map and the list above lacks.
+	Email,
+	WebSite,
 }
 
 public enum PhoneType
@@ -28,4 +33,9 @@ public enum PhoneType
 	Mobile,
 	Fax,
 	Other,
+	// Types that the extract agents map and the list above lacks.
+	Business,
+	BusinessFax,
+	Cell,
+	Pager,
 }

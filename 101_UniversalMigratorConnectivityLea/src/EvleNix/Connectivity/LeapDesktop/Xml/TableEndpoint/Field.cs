@@ -2,10 +2,10 @@ using System;
 using System.Text;
 using System.Xml.Serialization;
 
-using EvleNix.Connectivity.LeapDesktop.Soap;
+using UniversalMigrator.Connectivity.LeapDesktop.Soap;
 
 
-namespace EvleNix.Connectivity.LeapDesktop.Xml.TableEndpoint;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Xml.TableEndpoint;
 
 /// <summary>
 /// Maps one Field element of the table endpoint; the element names must match the source XML

@@ -4,7 +4,7 @@ using System.Text;
 using System.Xml.Serialization;
 
 
-namespace EvleNix.Connectivity.LeapDesktop.Xml.TableEndpoint;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Xml.TableEndpoint;
 
 /// <summary>
 /// Wrapper for a list of repeated Field elements.

@@ -2,7 +2,7 @@ using System.Text;
 using System.Xml.Serialization;
 
 
-namespace EvleNix.Connectivity.LeapDesktop.Xml.TableEndpoint;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Xml.TableEndpoint;
 
 /// <summary>
 /// One screen layout, which may be tied to a matter type and a description field.

@@ -3,7 +3,7 @@ using System.Text;
 using System.Xml.Serialization;
 
 
-namespace EvleNix.Connectivity.LeapDesktop.Xml.TableEndpoint;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Xml.TableEndpoint;
 
 /// <summary>
 /// Wrapper for repeated Layout elements. It does not override the debugger summary, so it uses the

@@ -3,7 +3,7 @@ using System.Text;
 using System.Xml.Serialization;
 
 
-namespace EvleNix.Connectivity.LeapDesktop.Xml.TableEndpoint;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Xml.TableEndpoint;
 
 /// <summary>
 /// Element whose attribute gives a state and whose text content gives the identifier itself.

@@ -1,9 +1,9 @@
-using EvleNix.Agents;
-using EvleNix.Connectivity.PracticePanther.Unofficial;
-using EvleNix.Common.PracticePanther.Unofficial.Agents;
-using EvleNix.Storage;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.PracticePanther.Unofficial;
+using UniversalMigrator.Common.PracticePanther.Unofficial.Agents;
+using UniversalMigrator.Storage;
 
-namespace EvleNix.Extract.PracticePanther.Unofficial.Agents;
+namespace UniversalMigrator.Extract.PracticePanther.Unofficial.Agents;
 
 /// <summary>
 /// Turns each cached matter into up to two records, a matter and its originating-attorney

@@ -1,8 +1,8 @@
-using EvleNix.Agents;
-using EvleNix.Connectivity.PracticePanther.Unofficial;
-using EvleNix.Common.PracticePanther.Unofficial.Agents;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.PracticePanther.Unofficial;
+using UniversalMigrator.Common.PracticePanther.Unofficial.Agents;
 
-namespace EvleNix.Extract.PracticePanther.Unofficial.Agents;
+namespace UniversalMigrator.Extract.PracticePanther.Unofficial.Agents;
 
 /// <summary>
 /// Emits matter custom field definitions and their presets, with each kind switched independently.

@@ -8,4 +8,6 @@ public enum ContactType
 	Unknown,
 	Person,
 	Organization,
+	// A type that the extract agents map and the list above lacks.
+	Company,
 }

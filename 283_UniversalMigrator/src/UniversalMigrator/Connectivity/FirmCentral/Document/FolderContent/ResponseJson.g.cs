@@ -25,9 +25,9 @@ namespace UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent
         /// <summary>
         /// Backing field for <see cref="ContainerType"/>
         /// </summary>
-        private readonly global::ContentFolderType? _containerType;
+        private readonly global::UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent.ContentFolderType? _containerType;
 
-        public global::ContentFolderType? ContainerType { get => _containerType; init => _containerType = value; }
+        public global::UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent.ContentFolderType? ContainerType { get => _containerType; init => _containerType = value; }
 
         #endregion
         #region long? TotalCount;
@@ -127,7 +127,7 @@ namespace UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent
             return ReferenceEquals(this, other)
                    || base.Equals(other)
                    && System.Collections.Generic.EqualityComparer<string>.Default.Equals(this.ContainerId, other.ContainerId)
-                   && System.Collections.Generic.EqualityComparer<global::ContentFolderType?>.Default.Equals(this.ContainerType, other.ContainerType)
+                   && System.Collections.Generic.EqualityComparer<global::UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent.ContentFolderType?>.Default.Equals(this.ContainerType, other.ContainerType)
                    && System.Collections.Generic.EqualityComparer<long?>.Default.Equals(this.TotalCount, other.TotalCount)
                    && System.Collections.Generic.EqualityComparer<global::UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent.PermissionsJson>.Default.Equals(this.Permissions, other.Permissions)
                    && System.Collections.Generic.EqualityComparer<System.Collections.Immutable.ImmutableList<global::UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent.ContentJson>>.Default.Equals(this.Contents, other.Contents)
@@ -142,7 +142,7 @@ namespace UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent
             {
                 var hashCode = base.GetHashCode();
                 hashCode = (hashCode * -1521134295) + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(this._containerId);
-                hashCode = (hashCode * -1521134295) + System.Collections.Generic.EqualityComparer<global::ContentFolderType?>.Default.GetHashCode(this._containerType);
+                hashCode = (hashCode * -1521134295) + System.Collections.Generic.EqualityComparer<global::UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent.ContentFolderType?>.Default.GetHashCode(this._containerType);
                 hashCode = (hashCode * -1521134295) + System.Collections.Generic.EqualityComparer<long?>.Default.GetHashCode(this._totalCount);
                 hashCode = (hashCode * -1521134295) + System.Collections.Generic.EqualityComparer<global::UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent.PermissionsJson>.Default.GetHashCode(this._permissions);
                 hashCode = (hashCode * -1521134295) + System.Collections.Generic.EqualityComparer<System.Collections.Immutable.ImmutableList<global::UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent.ContentJson>>.Default.GetHashCode(this._contents);

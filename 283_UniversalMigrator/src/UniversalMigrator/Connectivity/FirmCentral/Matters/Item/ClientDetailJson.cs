@@ -18,7 +18,7 @@ public record ClientDetailJson : JsonBase
         // All three name parts go into the summary in this order, so null parts are passed on as
         // they stand.
         return base.GetDebuggerDisplayBuilder(Builder).Id.Add(this.ClientId).Type.Add(this.ContactType)
-                   .Data.Add(Data:
+                   .Data.Add(value:
                    [
                        this.PrimaryName,
                        this.SecondaryName,

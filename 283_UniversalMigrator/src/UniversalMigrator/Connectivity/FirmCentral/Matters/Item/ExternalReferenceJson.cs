@@ -17,7 +17,7 @@ public record ExternalReferenceJson : JsonBase
         // The summary uses the reference type as its type and only the reason and feature as data;
         // the resource and correlation ids are left out.
         return base.GetDebuggerDisplayBuilder(Builder).Id.Add(this.Id).Type.Add(this.ReferenceType)
-                   .Data.Add(Data:
+                   .Data.Add(value:
                    [
                        this.Reason,
                        this.Feature

@@ -8,4 +8,6 @@ public enum CollectionJsonAccountLevel
 	Unknown,
 	Client,
 	Matter,
+	// A level that the extract agents name and the list above lacks.
+	MatterTrustBalance,
 }

@@ -35,6 +35,6 @@ namespace UniversalMigrator.Connectivity.FirmCentral.TrustAccounts.TrustAccounts
 		/// view.
 		/// </summary>
 		public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
-			=> base.GetDebuggerDisplayBuilder(Builder: Builder).Data.AddCount(Count: TotalCount, Label: Literals.Results);
+			=> base.GetDebuggerDisplayBuilder(Builder: Builder).Data.AddCount(Count: TotalCount ?? 0, Name: Literals.Results);
 	}
 }

@@ -36,8 +36,8 @@ namespace UniversalMigrator.Connectivity.FirmCentral.TrustAccounts.TrustAccounts
 		/// compare unequal unless that type overrides Equals.
 		/// </summary>
 		public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
-			=> base.GetDebuggerDisplayBuilder(Builder: Builder).Type.Add(Value: RuleType)
-			       .Data.Add(Value: Value)
-			       .Data.Add(Value: Message);
+			=> base.GetDebuggerDisplayBuilder(Builder: Builder).Type.Add(value: RuleType)
+			       .Data.Add(value: Value)
+			       .Data.Add(value: Message);
 	}
 }

@@ -46,10 +46,10 @@ namespace UniversalMigrator.Connectivity.FirmCentral.Users.List
 		/// display name can still be told apart in the debugger.
 		/// </summary>
 		public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
-			=> base.GetDebuggerDisplayBuilder(Builder: Builder).Id.Add(Value: new[]
+			=> base.GetDebuggerDisplayBuilder(Builder: Builder).Id.Add(value: new[]
 			                                                                   {
 				                                                                   Id, PrismGuid
 			                                                                   })
-			       .Data.Add(Value: Name);
+			       .Data.Add(value: Name);
 	}
 }

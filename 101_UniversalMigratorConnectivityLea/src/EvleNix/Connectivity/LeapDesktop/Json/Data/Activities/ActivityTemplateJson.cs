@@ -3,7 +3,7 @@ using System.Data.SqlTypes;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.LeapDesktop.Json.Data.Activities
+namespace UniversalMigrator.Connectivity.LeapDesktop.Json.Data.Activities
 {
     /// <summary>Represents the 'ActivityTemplate' JSON data record.</summary>
     public record ActivityTemplateJson : JsonRecord, IHasId<string>

@@ -2,7 +2,7 @@ using System.Collections.Immutable;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.LeapDesktop.Json.Data.InvoiceDetails;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Json.Data.InvoiceDetails;
 
 /// <summary>
 /// Shape of one invoice in the JSON export; properties are init-only, so a changed copy is made

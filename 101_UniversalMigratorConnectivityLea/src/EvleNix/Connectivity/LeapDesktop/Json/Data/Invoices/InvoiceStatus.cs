@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.LeapDesktop.Json.Data.Invoices;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Json.Data.Invoices;
 
 /// <summary>
 ///     Defines status values used by LEAP for Invoices.

@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 
-namespace EvleNix.Connectivity.LeapDesktop.Soap.Data.MatterTypes;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.MatterTypes;
 
 /// <summary>
 /// Matter-type definition as read from the SOAP XML, carrying nested tables, cards, states and

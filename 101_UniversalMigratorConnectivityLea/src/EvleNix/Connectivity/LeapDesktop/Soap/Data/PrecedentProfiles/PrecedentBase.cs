@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 
-namespace EvleNix.Connectivity.LeapDesktop.Soap.Data.PrecedentProfiles;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.PrecedentProfiles;
 
 /// <summary>
 /// Abstract base for precedent records deserialised from the SOAP XML; concrete precedent types add

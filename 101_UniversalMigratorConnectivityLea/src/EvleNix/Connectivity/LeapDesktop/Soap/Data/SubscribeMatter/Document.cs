@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Serialization;
-namespace EvleNix.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter;
 
 #pragma warning disable 1591
 

@@ -1,5 +1,5 @@
 #pragma warning disable 1591
-namespace EvleNix.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter {
+namespace UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.SubscribeMatter {
     using System.Xml.Serialization;
     
     

@@ -2,7 +2,7 @@ using System.Collections.Immutable;
 
 using System.Text.Json;
 
-namespace UniversalMigrator.Connectivity.NordeDor.Json.Data.TransactionSearch;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Json.Data.TransactionSearch;
 
 /// <summary>
 /// Represents an office account.

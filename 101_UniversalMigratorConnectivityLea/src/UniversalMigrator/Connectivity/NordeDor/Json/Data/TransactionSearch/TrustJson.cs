@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace UniversalMigrator.Connectivity.NordeDor.Json.Data.TransactionSearch;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Json.Data.TransactionSearch;
 
 /// <summary>
 /// Represents a trust account.

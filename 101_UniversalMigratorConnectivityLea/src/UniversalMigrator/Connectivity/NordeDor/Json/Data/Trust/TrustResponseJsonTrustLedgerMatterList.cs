@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace UniversalMigrator.Connectivity.NordeDor.Json.Data.Trust;
+namespace UniversalMigrator.Connectivity.LeapDesktop.Json.Data.Trust;
 
 /// <summary>
 /// Represents a transaction entry in the trust ledger.

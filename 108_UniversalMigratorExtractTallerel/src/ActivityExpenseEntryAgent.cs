@@ -1,0 +1,50 @@
+using UniversalMigrator.Agents;
+using UniversalMigrator.Connectivity.Tallerel;
+using UniversalMigrator.Storage;
+
+namespace UniversalMigrator.Extract.Tallerel.Agents;
+
+/// <summary>
+/// Turns each expense entry of the projects into an expense activity on its matter.
+/// </summary>
+internal class ActivityExpenseEntryAgent : Agent<ExpenseEntryJson, Include_ExpenseActivity>
+{
+	public required ExpenseActivityApiQuery Cache { protected get; init; }
+
+	protected override async IAsyncEnumerable<object> ConvertItemAsync(ExpenseEntryJson Input, QueryExtractorInputContext InputContext, AgentContext AgentContext)
+	{
+		var InvoiceId = $"{Input.InvoiceId}";
+
+		if (Options.Includes_Invoice(InvoiceId))
+		{
+			yield return new Frame<ExpenseActivityPacket>
+			{
+				Original =
+				{
+					Id = $"{Input.Id}",
+					Kind = ExpenseActivityPacketKind.Default,
+					Parent = PolymorphicIds.From($"{Input.ProjectId}", MigrationDbContextTables.MatterPacket),
+					User = { Id = $"{Input.User?.Id}" },
+					ArInvoice = { Id = InvoiceId },
+					Description = Input.Description.Coalesce(),
+					IsBillable = Input.IsBillable,
+					Date = Input.Date,
+					Unit =
+					{
+						Kind = Input.Units.Coalesce(),
+						Count = Input.Quantity ?? 0,
+						Rate = Input.Price ?? Input.DefaultPrice ?? 0,
+					},
+					Created = { At = Input.CreateDate },
+				},
+				Source =
+				{
+					Content = Serialize(Input),
+					View_Url = GetViewUrl(Input),
+				},
+			}.Create();
+		}
+	}
+
+	protected override IAsyncEnumerable<ExpenseEntryJson> GetItemsAsync(CancellationToken Token) => Cache;
+}

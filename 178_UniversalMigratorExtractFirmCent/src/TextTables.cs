@@ -1,0 +1,66 @@
+// The text of these tables is not in this repository: the names of the document error kinds, of the
+// payment, bank account and category kinds, placeholders and roles, of the service's feature pages, and
+// the matter list filters. Each constant or property gives its own name, and so does each filter method.
+
+namespace UniversalMigrator.Data.Tables.ClientMatter.Documents
+{
+	internal static class DataTypes
+	{
+		public const string NotAFolderAndNotAFile = nameof(NotAFolderAndNotAFile);
+		public const string VersionNotCurrent = nameof(VersionNotCurrent);
+		public const string VersionNotCurrentForOther = nameof(VersionNotCurrentForOther);
+	}
+}
+
+namespace UniversalMigrator.Extract.FirmCentral.Agents
+{
+	internal static class PaymentMethods
+	{
+		public const string CreditCard = nameof(CreditCard);
+		public const string DirectDeposit = nameof(DirectDeposit);
+	}
+
+	internal static class BankAccountTypes
+	{
+		public const string CheckingAccount = nameof(CheckingAccount);
+		public const string CreditCardAccount = nameof(CreditCardAccount);
+		public const string SavingsAccount = nameof(SavingsAccount);
+	}
+
+	internal static class MatterFileCategories
+	{
+		public const string GlBankAccount = nameof(GlBankAccount);
+	}
+
+	internal static class Placeholders
+	{
+		public const string Any = nameof(Any);
+	}
+
+	internal static class Helpers
+	{
+		public const string DefaultContactRoleName = nameof(DefaultContactRoleName);
+	}
+
+	internal static class AppConstants
+	{
+		public const string FileTimeKeeperRole = nameof(FileTimeKeeperRole);
+	}
+
+	internal static class MatterParticipations
+	{
+		public const string SelfRepresentedRole = nameof(SelfRepresentedRole);
+	}
+
+	internal partial class FeatureApiCache
+	{
+		private const string ACCOUNTING = nameof(ACCOUNTING);
+		private const string BILLING = nameof(BILLING);
+	}
+
+	internal partial class MatterListApiCache
+	{
+		private static string Filter_Active() => nameof(Filter_Active);
+		private static string Filter_Type() => nameof(Filter_Type);
+	}
+}

@@ -1,0 +1,12 @@
+namespace System;
+
+/// <summary>
+/// Common characters by name, as text.
+/// </summary>
+public static class CharExtension
+{
+	public static class CommonCharacters
+	{
+		public const string Period = ".";
+	}
+}

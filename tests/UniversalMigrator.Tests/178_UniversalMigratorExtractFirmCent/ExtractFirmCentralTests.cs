@@ -1,0 +1,72 @@
+using System.Text.Json;
+using Autofac;
+using Microsoft.EntityFrameworkCore;
+using UniversalMigrator.Common.FirmCentral.Agents;
+using UniversalMigrator.Connectivity.FirmCentral;
+using UniversalMigrator.Connectivity.FirmCentral.TimeEntries.MatterTimeEntries;
+using UniversalMigrator.Engine;
+using UniversalMigrator.Extract.FirmCentral.Agents;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Tests.Agents;
+using FirmCentralLocalizer = UniversalMigrator.Extract.FirmCentral.Localizer;
+using FirmCentralOptions = UniversalMigrator.Extract.FirmCentral.MigrationEngineOptions;
+using RunLog = UniversalMigrator.Tests.Folder.RunLog;
+
+namespace UniversalMigrator.Tests.Extract.FirmCentral;
+
+/// <summary>
+/// The FirmCentral extractor's time entries. Every address of the service starts with its base
+/// address, a text that is not in this repository, so no request of a real run reaches a site; the
+/// test hands the client-info results and the time entries, read from the service's JSON by the
+/// client's serializer, in place of the reads, and the engine's phase converts them into the store.
+/// </summary>
+public sealed class ExtractFirmCentralTests : IDisposable
+{
+	private readonly TestStore Store = new();
+
+	public void Dispose() => Store.Dispose();
+
+	/// <summary>
+	/// The time entries of the matters, as the service's page of them gives them.
+	/// </summary>
+	private sealed class TimeEntries : TimeActivityApiQuery
+	{
+		protected override IAsyncEnumerable<MatterTimeEntryJson> GetValuesAsync(ApiClient ApiClient, CancellationToken Token) =>
+			ConfiguredJsonSerializers.Default.Deserialize<CollectionResponseJson<MatterTimeEntryJson>>("""
+				{"Collection":[
+				 {"Id":"{A1B2","MatterId":"{M-7","UserId":"{U-3","ActivityDescription":"Call with client","ExternalNarrative":" ","Duration":5400,"Rate":200,"IsBilled":false},
+				 {"Id":"{A1B3","MatterId":"{M-7","UserId":"{U-3","ExternalNarrative":"Filing","Duration":3600,"Rate":100,"IsBilled":true,"BillId":"{B-1"}]}
+				""").EmptyIfNull().ToAsyncEnumerable();
+	}
+
+	[Fact]
+	public async Task Extract_UnbilledTimeEntries_WithTheirMatterUserAndTotal()
+	{
+		var Client = new ApiClient(new Shard { Name = "local", HostName = "localhost" }, new ApiClientToken { CobaltAjaxToken = "t", Site = "s", CoSessionToken = "c", WebSessionId = "w" },
+			HttpRequestMessageSenders.SendUsingHttpClient(), HttpRequestMessageSenders.SendUsingHttpClient(), HttpRequestMessageBuilders.Default);
+		var Results = new ApiClientInfoResults { ApiClients = [Client], DefaultClient = Client };
+		var Options = new FirmCentralOptions
+		{
+			Project_Database = Store.Connection,
+			Project_Create = new() { Include = true },
+			Include_TimeActivity = new(Unbilled: new() { Include = true }),
+		};
+
+		var Log = new RunLog();
+		await EngineRun.RunAsync(Options, new FirmCentralLocalizer(), Store, Log,
+			x =>
+			{
+				x.RegisterInstance(Results).AsSelf();
+				x.RegisterInstance(new TimeEntries { ApiClients = Results, Cache = null!, Features = null! }).As<TimeActivityApiQuery>();
+			},
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<UniversalMigrator.Common.Agents.ProjectCreateAgent>()),
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<TimeActivityAgent>()));
+
+		Assert.Empty(Log.Entries.Where(x => x.Level >= global::Framework.LogLevel.Warning).Select(x => $"{x.Template} {x.Error}"));
+		using var Context = Store.Connect();
+		var Time = Assert.Single(await Context.DbSet<TimeActivityPacket>().ToListAsync());
+		// The ids lose their braces and case; a blank narrative falls back to the activity's description.
+		Assert.Equal(("a1b2", "m-7", "u-3", "Call with client", TimeSpan.FromHours(1.5), 300m),
+			(Time.Id, Time.Final.Parent.Id, Time.Final.User.Id, Time.Final.Description, Time.Final.Duration, Time.Final.Total.Override));
+	}
+}
