@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Globalization;
+using System.Reflection;
 
 namespace System;
 
@@ -113,6 +114,8 @@ public sealed class DisplayBuilder
 		{
 			DisplayRecord Record => Record.GetDebuggerDisplay(),
 			DisplayClass Class => Class.GetDebuggerDisplay(),
+			// An enum shows its first declared name: a value that several names share (an alias) then always reads the same.
+			Enum Member => Member.GetType().GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(x => Equals(x.GetValue(null), Member))?.Name ?? Member.ToString(),
 			IFormattable Formattable => Formattable.ToString(null, CultureInfo.InvariantCulture),
 			_ => Value?.ToString(),
 		};

@@ -19,5 +19,18 @@ public abstract record DisplayRecord
 	/// <summary>The display text, or the type name when no part is given.</summary>
 	public string GetDebuggerDisplay() => GetDebuggerDisplay(this, GetDebuggerDisplayBuilder(new()));
 
+	/// <summary>
+	/// The text a record's own ToString gives, "TypeName { Member = Value, … }", for a record that
+	/// overrides ToString and wants it back.
+	/// </summary>
+	protected static string ToString(DisplayRecord This)
+	{
+		var Builder = new Text.StringBuilder();
+		Builder.Append(This.GetType().Name).Append(" { ");
+		if (This.PrintMembers(Builder))
+			Builder.Append(' ');
+		return Builder.Append('}').ToString();
+	}
+
 	internal static string GetDebuggerDisplay(object This, DisplayBuilder Builder) => Builder.Display is { Length: > 0 } Display ? Display : This.GetType().Name;
 }

@@ -101,6 +101,12 @@ public record EntityName
 		};
 	}
 
+	/// <summary>
+	/// The whole name written out: a company's name, a person's parts first to last ("Dr. John
+	/// Paul Smith Jr."); empty for a name with no parts.
+	/// </summary>
+	public virtual string Full => "";
+
 	private static bool IsPrefix(string Word) => Prefixes.Contains(Word.TrimEnd('.'));
 
 	private static bool IsSuffix(string Word) => Suffixes.Contains(Word.Replace(".", ""));
@@ -112,6 +118,8 @@ public record EntityName
 public record CompanyName : EntityName
 {
 	public string Name { get; init; } = "";
+
+	public override string Full => Name;
 }
 
 /// <summary>
@@ -147,6 +155,8 @@ public record PersonName : EntityName
 	/// The middle names joined by spaces.
 	/// </summary>
 	public string MiddleString() => Middle.IsDefault ? "" : Middle.WhereIsNotBlank().JoinSpace();
+
+	public override string Full => this.Format().AsString(PersonNameFormats.FirstMiddleLast);
 }
 
 public static class EntityNames

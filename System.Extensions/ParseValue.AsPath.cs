@@ -29,4 +29,14 @@ public readonly record struct PathParseValue(string ContentPath)
 	/// The extension with its dot, e.g. ".txt"; empty when there is no extension.
 	/// </summary>
 	public string DotExtension => Extension.IsBlank() ? string.Empty : "." + Extension;
+
+	/// <summary>
+	/// The folder that holds the path, everything before its last "/" or "\" once trailing ones are
+	/// dropped, e.g. "C:\a\b\" gives "C:\a"; empty when there is no folder.
+	/// </summary>
+	public PathParseValue ParentPath()
+	{
+		var Trimmed = ContentPath.TrimEnd('/', '\\');
+		return new(Trimmed[..Math.Max(Trimmed.LastIndexOfAny(['/', '\\']), 0)]);
+	}
 }

@@ -12,4 +12,9 @@ public static class RandomExtensions
 	/// the two are equal.
 	/// </summary>
 	public static TimeSpan NextTimeSpan(this Random This, TimeSpan Min, TimeSpan Max) => TimeSpan.FromTicks(This.NextInt64(Min.Ticks, Max.Ticks));
+
+	/// <summary>
+	/// A new random text (letters and digits), different on each call.
+	/// </summary>
+	public static string RandomString() => Guid.NewGuid().ToString("N");
 }

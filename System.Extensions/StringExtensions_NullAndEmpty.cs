@@ -13,6 +13,8 @@ public static partial class StringExtensions_NullAndEmpty
 
 	public static bool IsNotNullOrEmpty([NotNullWhen(true)] this string? This) => !string.IsNullOrEmpty(This);
 
+	public static bool IsNullOrEmpty([NotNullWhen(false)] this string? This) => string.IsNullOrEmpty(This);
+
 	/// <summary>
 	/// A null string becomes "".
 	/// </summary>

@@ -26,4 +26,9 @@ public static partial class StringExtensions_Split
 	/// Splits at every "|", e.g. "a|b" gives ["a", "b"]; null gives no parts.
 	/// </summary>
 	public static string[] SplitPipe(this string? This, StringSplitOptions Options = StringSplitOptions.None) => This?.Split('|', Options) ?? [];
+
+	/// <summary>
+	/// Splits at every ":", e.g. "a:b" gives ["a", "b"]; null gives no parts.
+	/// </summary>
+	public static string[] SplitColon(this string? This, StringSplitOptions Options = StringSplitOptions.None) => This?.Split(':', Options) ?? [];
 }

@@ -15,4 +15,7 @@ public static class ValueExtensions_StringValue
 
 	/// <summary>ISO 8601 with fraction, e.g. "2026-11-20T16:10:07.0000000".</summary>
 	public static string StringValue(this DateTime This) => This.Format().AsIso8601();
+
+	/// <summary>As for a date and time; null gives null (no value).</summary>
+	public static string? StringValue(this DateTime? This) => This?.StringValue();
 }

@@ -13,7 +13,7 @@ using UniversalMigrator.Wpf;
 namespace UniversalMigrator.Inject.IManageWork.Wpf;
 public partial class MigrationEngineHost : MigrationEngineHostBase, IDataModelGet<MigrationEngineModel>
 {
-    public MigrationEngineModel DataModel => this.DataModel<MigrationEngineModel>();
+    public MigrationEngineModel DataModel => IDataModelExtensions.DataModel<MigrationEngineModel>(this);
     protected ILogger Logger { get; }
     public MigrationEngineHost(LogProvider LogProvider, LicenseEngine LicenseEngine)
     {

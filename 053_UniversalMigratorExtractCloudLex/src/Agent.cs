@@ -16,7 +16,7 @@ namespace UniversalMigrator.Extract.CloudLex.Agents;
 /// Base for extraction agents that read from the case-management service through the default API
 /// client and turn each item into migration records.
 /// </summary>
-abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
+abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
     where TOptions : class
 {
     public required ApiClientInfoResults ApiClients { protected get; init; }

@@ -21,7 +21,7 @@ namespace UniversalMigrator.Extract.CloudLex.Agents
 			// per event.
 			var calendarEntryId = GetCalendarEntryId(Input.Event_Id);
 
-			const string participantEntityType = MigrationDbContextTables.CalendarEntryPacket;
+			string participantEntityType = MigrationDbContextTables.CalendarEntryPacket;
 
 			// With a null Matter the id comes out blank, and the related-matter packet below is
 			// then skipped by CreateIfValid rather than written with an empty link.
@@ -102,7 +102,7 @@ namespace UniversalMigrator.Extract.CloudLex.Agents
 				{
 					var participatingUserId = GetUserId(item.Id);
 
-					const string participatingUserEntityType = MigrationDbContextTables.UserPacket;
+					string participatingUserEntityType = MigrationDbContextTables.UserPacket;
 
 					yield return (new Frame<CalendarEntryParticipatingEntityPacket>()
 					{
@@ -152,7 +152,7 @@ namespace UniversalMigrator.Extract.CloudLex.Agents
 				{
 					var relatedContactId = GetContactId(item.Associated_Party_Contact_Id);
 
-					const string relatedContactEntityType = MigrationDbContextTables.ContactPacket;
+					string relatedContactEntityType = MigrationDbContextTables.ContactPacket;
 
 					yield return (new Frame<CalendarEntryRelatedEntityPacket>()
 					{

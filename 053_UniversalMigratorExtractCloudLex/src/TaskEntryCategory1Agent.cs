@@ -20,7 +20,7 @@ internal class TaskEntryCategory1Agent : Agent<ConfigurationJsonTaskCategory, In
         {
             // Each category row yields at most one packet, and none when the include switch is
             // off; a null name becomes an empty subject.
-            Frame<TaskEntryCategoryPacket> Task_Entry_Category = new()
+            Frame<TaskEntryCategoryPacket> Task_Entry_Category = new Frame<TaskEntryCategoryPacket>()
             {
                Original =
                {

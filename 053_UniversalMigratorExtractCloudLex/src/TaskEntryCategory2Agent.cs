@@ -17,7 +17,7 @@ internal class TaskEntryCategory2Agent : Agent<ConfigurationJsonTaskCategory, In
         {
             // Each row yields one level-two packet only while the include switch is on, keeping
             // the raw row and its view link.
-            Frame<TaskEntryCategoryPacket> Task_Entry_Category = new()
+            Frame<TaskEntryCategoryPacket> Task_Entry_Category = new Frame<TaskEntryCategoryPacket>()
             {
                 Original =
                 {

@@ -21,7 +21,7 @@ internal class UserAgent : Agent<UserResponseJsonUser, Include_Any>
 
         if (Include_User.IsEnabled())
         {
-            Frame<UserPacket> User = new()
+            Frame<UserPacket> User = new Frame<UserPacket>()
             {
                 Original =
                 {
@@ -53,7 +53,7 @@ internal class UserAgent : Agent<UserResponseJsonUser, Include_Any>
         // user packet that was not produced in this run.
         if (Include_UserCategoryParticipatingUser.IsEnabled())
         {
-            Frame<UserCategoryParticipatingEntityPacket> User_Category_Participating_User = new()
+            Frame<UserCategoryParticipatingEntityPacket> User_Category_Participating_User = new Frame<UserCategoryParticipatingEntityPacket>()
             {
                 Original =
                 {

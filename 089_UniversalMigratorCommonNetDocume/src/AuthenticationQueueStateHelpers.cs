@@ -1,4 +1,5 @@
 using System.Text.Json;
+using ConfiguredJsonSerializers = System.Text.Json.ConfiguredJsonSerializers;
 
 namespace UniversalMigrator.Common.NetDocuments;
 

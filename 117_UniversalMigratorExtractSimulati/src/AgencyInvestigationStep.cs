@@ -17,7 +17,7 @@ public class AgencyInvestigationStep : ScenarioStep
         var employer = matter.RoleAssignments[ContactRoles.Employer];
         var investigator = matter.RoleAssignments[ContactRoles.Investigator];
         var charge = matter.Schedule(R(270592), 15, [employer],
-            tillDate: matter.Firm.Clock.Now.AddDays(30));
+            notBefore: matter.Firm.Clock.Now.AddDays(30));
         matter.AddDocument(Folders.Pleadings, DocumentCategories.Administration, R(270593), employer, charge);
         var determination = matter.Schedule(R(270594), 20, [investigator],
             OptionalPeople(matter), charge.TillDate.AddDays(180));
@@ -27,15 +27,15 @@ public class AgencyInvestigationStep : ScenarioStep
             // A more persuasive employer raises the difficulty the investigator must beat to find
             // cause.
             var cause = matter.Firm.Dice.Check(investigator.Wisdom,
-                dv: 10 + matter.Firm.Dice.Modifier(employer.Charisma));
+                difficulty: 10 + matter.Firm.Dice.Modifier(employer.Charisma));
             matter.Tag(R(270596),
                 cause ? "yes" : "no",
                 determination);
             var notice = matter.Schedule(R(270597), 2, [investigator],
-                tillDate: determination.TillDate);
+                notBefore: determination.TillDate);
             matter.AddDocument(Folders.Correspondence, DocumentCategories.Notice, R(270598), investigator, notice);
             var briefed = matter.Schedule(R(270599), 5, [matter.RoleAssignments[StaffRoles.Attorney], matter.Client],
-                tillDate: notice.TillDate);
+                notBefore: notice.TillDate);
             if (cause)
             {
                 matter.ClientSatisfaction += 1;
@@ -44,7 +44,7 @@ public class AgencyInvestigationStep : ScenarioStep
             matter.ClientSatisfaction -= 1;
             // On no cause, a client wisdom roll of 13 or better still follows OnCause;
             // satisfaction has already dropped by 1 either way.
-            return matter.Firm.Dice.Check(matter.Client.Wisdom, dv: 13)
+            return matter.Firm.Dice.Check(matter.Client.Wisdom, difficulty: 13)
                 ? At(OnCause, briefed.TillDate)
                 : At(OnNoCause, briefed.TillDate);
         });

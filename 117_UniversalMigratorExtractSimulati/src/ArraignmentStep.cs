@@ -1,4 +1,4 @@
-using UniversalMigrator.Extract.Simulation.Data.Jargon;
+using static UniversalMigrator.Extract.Simulation.Data.Jargon;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 
@@ -31,7 +31,7 @@ public class ArraignmentStep: ScenarioStep {
 		var judge = matter.Assign(ContactRoles.Judge);
 		var summons =  matter.Schedule(SummonToCourtLetter, 5, [attorney, matter.Client]);
 		// The appearance takes place a week after the summons is finished.
-		var appearance = matter.Schedule(Charge == Default ? ArraignmentLetter : ArraignmentOnLetter + Charge, 3, [attorney, matter.Client, judge, prosecutor], at: summons.TillDate.AddDays(7));
+		var appearance = matter.Schedule(Charge == Default ? ArraignmentLetter : ArraignmentOnLetter + Charge, 3, [attorney, matter.Client, judge, prosecutor], notBefore: summons.TillDate.AddDays(7));
 		// The charge is tagged only when one was given, so the default leaves no tag.
 		if (Charge != Default) {
 			matter.Tag(ChargeLabel, Charge, appearance);
@@ -47,7 +47,7 @@ public class ArraignmentStep: ScenarioStep {
 				return At(OnArraigned, appearance.TillDate);
 			}
 			var attorney = matter.RoleAssignments[StaffRoles.Attorney];
-			var issue = matter.Schedule($"{IssueBenchWarrantLetter}", 10, [attorney, matter.Client], at: appearance.TillDate);
+			var issue = matter.Schedule($"{IssueBenchWarrantLetter}", 10, [attorney, matter.Client], notBefore: appearance.TillDate);
 			matter.AddDocument(Folders.Orders, DocumentCategories.Order, FailureToAppearLetter, judge, appearance);
 			return At(OnFailedToAppear, issue.TillDate);
 		});

@@ -18,7 +18,7 @@ public class AsylumApplicationStep : ScenarioStep {
 			"Assemble asylum application",
 			20,
 			[ paralegal ],
-			proposal: statement.TillDate );
+			notBefore: statement.TillDate );
 		var application = matter.AddDocument(
 			Folders.Pleadings,
 			DocumentCategories.Administration,
@@ -29,7 +29,7 @@ public class AsylumApplicationStep : ScenarioStep {
 			"Review asylum application",
 			6,
 			[ lawyer ],
-			proposal: assemble.TillDate );
+			notBefore: assemble.TillDate );
 		// A failed intelligence roll adds a correction pass, and later events chain from the
 		// correction rather than the review.
 		if ( !matter.Firm.Dice.Check( paralegal.Intelligence, 8 ) ) {
@@ -37,7 +37,7 @@ public class AsylumApplicationStep : ScenarioStep {
 				"Correct asylum application",
 				8,
 				[ paralegal ],
-				proposal: review.TillDate );
+				notBefore: review.TillDate );
 			application.AddVersion(
 				"Corrected asylum application",
 				paralegal,
@@ -49,7 +49,7 @@ public class AsylumApplicationStep : ScenarioStep {
 				"Mail asylum application",
 				3,
 				[ paralegal ],
-				proposal: accepted.TillDate );
+				notBefore: accepted.TillDate );
 			// Copy cost is 80 pages at 0.25, 20 in all.
 			matter.Charge(
 				filing,

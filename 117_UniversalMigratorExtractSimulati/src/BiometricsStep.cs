@@ -27,7 +27,7 @@ public class BiometricsStep : ScenarioStep {
 			"Biometrics appointment",
 			3,
 			[ matter.Client, officer ],
-			proposal: matter.Firm.Clock.Now.AddDays( 21 ) );
+			notBefore: matter.Firm.Clock.Now.AddDays( 21 ) );
 		return Defer( matter, visit, () => {
 			if ( !matter.Firm.Dice.Check( matter.Client.Constitution, 8 ) ) {
 				Attempts++;
@@ -38,7 +38,7 @@ public class BiometricsStep : ScenarioStep {
 						"Missed biometrics deposition",
 						3,
 						[ paralegal ],
-						proposal: visit.TillDate );
+						notBefore: visit.TillDate );
 					matter.Tag( FieldNames.Missed_Biometrics, "true", deposition );
 					matter.ClientSatisfaction--;
 					return At( null, deposition.TillDate );
@@ -48,7 +48,7 @@ public class BiometricsStep : ScenarioStep {
 					matter.Client,
 					"Missed biometrics appointment",
 					1,
-					proposal: visit.TillDate );
+					notBefore: visit.TillDate );
 				// After the first miss a reminder goes out and OnMissed follows, normally to
 				// reschedule.
 				return At( OnMissed, reminder.TillDate );

@@ -18,13 +18,13 @@ public class BoardAppealStep : ScenarioStep
         matter.AddDocument(Folders.Pleadings, DocumentCategories.Administration, R(270625), attorney, appeal);
         // The officer's decision is due 30 days after the appeal is drafted.
         var decision = matter.Schedule(R(270626), 6, [officer],
-            tillDate: appeal.TillDate.AddDays(30));
+            notBefore: appeal.TillDate.AddDays(30));
         return Defer(matter, decision, () =>
         {
             var attorney = matter.RoleAssignments[StaffRoles.Attorney];
             var awarded = matter.Firm.Dice.Check(attorney.Intelligence,
-                dv:       13,
-                modifier: attorney.Proficiency(matter.PracticeArea));
+                difficulty:       13,
+                bonus: attorney.Proficiency(matter.PracticeArea));
             matter.AddDocument(Folders.Orders, DocumentCategories.Order,
                 awarded ? R(270627) : R(270628),
                 officer, decision);

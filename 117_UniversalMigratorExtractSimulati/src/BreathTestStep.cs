@@ -1,4 +1,4 @@
-using UniversalMigrator.Extract.Simulation.Data.Jargon;
+using static UniversalMigrator.Extract.Simulation.Data.Jargon;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 

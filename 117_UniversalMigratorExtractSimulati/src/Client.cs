@@ -72,16 +72,16 @@ public class Client : Person, IClientMatters
 
          var home_phone = dice.Roll(2) == 1
                              ? PhoneNumberGenerator.Create(dice,
-                                                           UniversalMigrator.Storage.PhoneKind.Home)
+                                                           PhoneKind.Home)
                              : null;
          var work_phone = employer != null && dice.Roll(2) == 1
                              ? PhoneNumberGenerator.Create(dice,
-                                                           UniversalMigrator.Storage.PhoneKind
+                                                           PhoneKind
                                                               .Work)
                              : null;
 
          var home = dice.Roll(2) == 1
-                       ? PostalAddressGenerator.Create(dice, Storage.PlaceKind.Individual)
+                       ? PostalAddressGenerator.Create(dice, PlaceKind.Individual)
                        : null;
 
          return new Reach

@@ -18,30 +18,30 @@ public class ClientFinancialsStep : ScenarioStep
 
 		// A failed constitution check sends only a reminder five days out and skips collection; no
 		// income tags are set on this path.
-		if (!matter.Firm.Dice.Check(matter.Client.Constitution, difficultyClass: 8))
+		if (!matter.Firm.Dice.Check(matter.Client.Constitution, difficulty: 8))
 		{
 			var latefollowUp = matter.SendEmail(paralegal, matter.Client,
 				Strings.Outdated_statement_returned_with_new_form,
-				hours: 1, afterDate: matter.Firm.Clock.Now.AddDays(5));
+				tenths: 1, notBefore: matter.Firm.Clock.Now.AddDays(5));
 			return ScenarioStep.At(OnOverdue, when: latefollowUp.TillDate);
 		}
 
 		var request = matter.Schedule(
 			Strings.Request_Financial_Statement_and_Records,
-			hours: 20, [matter.Client]);
+			tenths: 20, [matter.Client]);
 		var requested = matter.AddDocument(Folders.Client_Documents,
 			DocumentCategories.Financial_Record, Strings.Prepare_Documents,
-			matter.Client, @event: request);
+			matter.Client, work: request);
 		// Receipt is tied to the request's end, and the investigation waits for the delivery.
 		var delivery = matter.ReceiveEmail(matter.Client, paralegal,
 			Strings.Acknowledge_Receipt_Of_Financial_Statement,
-			afterDate: request.TillDate, attached: requested);
+			notBefore: request.TillDate, document: requested);
 
 		var collect = matter.Schedule(
 			Strings.Investigate_Income_Expenses_and_Property,
-			hours: 10, [paralegal, matter.Client],
-			optionalRequired: OptionalPeople(matter),
-			afterDate: delivery.TillDate);
+			tenths: 10, [paralegal, matter.Client],
+			optional: OptionalPeople(matter),
+			notBefore: delivery.TillDate);
 		// Without a Respondent assignment, the client's own income is used for both sides, so the
 		// support computed later falls to its minimum of 100.
 		var opposing = matter.RoleAssignments.TryGetValue(ContactRoles.Respondent, out var respondent)

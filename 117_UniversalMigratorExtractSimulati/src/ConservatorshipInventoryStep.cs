@@ -21,14 +21,14 @@ public class ConservatorshipInventoryStep : ScenarioStep
 
         // The attorney's review can only begin once the paralegal has finished assembling
         // valuations.
-        var reviewWork = matter.Schedule(Steps.Attorney_Review_of_Inventory_for_Unencumbered_Estate, 4, [attorney], deadline: assembleWork.TillDate);
+        var reviewWork = matter.Schedule(Steps.Attorney_Review_of_Inventory_for_Unencumbered_Estate, 4, [attorney], notBefore: assembleWork.TillDate);
 
         return ClientReview.Of(matter, inventory, paralegal, reviewWork.TillDate, accepted =>
         {
-            var filing = matter.Schedule(Steps.File_Inventory_of_Unencumbered_Estate_and_Pay_Wait_Fee, 3, [attorney, matter.Client], deadline: accepted.TillDate);
+            var filing = matter.Schedule(Steps.File_Inventory_of_Unencumbered_Estate_and_Pay_Wait_Fee, 3, [attorney, matter.Client], notBefore: accepted.TillDate);
             // The claims filing is chained on the inventory filing, and the next step starts when
             // it ends.
-            var resolve = matter.Schedule(Steps.File_Caring_Claims_Against_the_Estate, 2, [paralegal], deadline: filing.TillDate);
+            var resolve = matter.Schedule(Steps.File_Caring_Claims_Against_the_Estate, 2, [paralegal], notBefore: filing.TillDate);
             return ScenarioStep.At(OnFiled, resolve.TillDate);
         });
     }

@@ -25,10 +25,10 @@ public class ConservatorshipPetitionStep : ScenarioStep
         // Runs against the intake work's end date, so the service papers can't be finished before
         // the physician's report and petition prep is done.
         var partitionWork = matter.Schedule(Steps.Prepare_Service_of_Process_for_Petition_for_Appointment_of_a_Voluntary_Temporary_Guardian, 12, [paralegal],
-                                            deadline: intakeWork.TillDate);
+                                            notBefore: intakeWork.TillDate);
         var petition = matter.AddDocument(Folders.Pleadings, DocumentCategories.Pleading, PetitionCaption(), paralegal, partitionWork);
 
-        var signWork = matter.Schedule(Steps.Attorney_Review_of_Petition_for_Appointment_of_a_Voluntary_Temporary_Guardian, 4, [attorney], deadline: partitionWork.TillDate);
+        var signWork = matter.Schedule(Steps.Attorney_Review_of_Petition_for_Appointment_of_a_Voluntary_Temporary_Guardian, 4, [attorney], notBefore: partitionWork.TillDate);
 
         // Control stays with the client review; the filing below only happens on acceptance, and
         // the next step is reached only through that callback.
@@ -36,7 +36,7 @@ public class ConservatorshipPetitionStep : ScenarioStep
         {
             // Filing waits on the client's acceptance date, and the flat 250 fee is charged to
             // that filing work.
-            var filing = matter.Schedule(Steps.File_Petition_and_Pay_Filing_Fee, 3, [paralegal], deadline: accepted.TillDate);
+            var filing = matter.Schedule(Steps.File_Petition_and_Pay_Filing_Fee, 3, [paralegal], notBefore: accepted.TillDate);
             matter.Charge(filing, "Filing fee", 1, 250m);
             // The filing is recorded on the matter so later steps can refer back to it.
             matter.Filing = filing;

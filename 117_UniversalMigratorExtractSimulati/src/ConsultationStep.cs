@@ -56,7 +56,7 @@ public class ConsultationStep : ScenarioStep
                 // Drafting starts when the consultation ends, so OnRetained resumes three days
                 // later.
                 var contract = matter.Schedule(
-                    "Draft the engagement agreement", 3, [ paralegal ], starting: consultation.TillDate);
+                    "Draft the engagement agreement", 3, [ paralegal ], notBefore: consultation.TillDate);
                 return At(OnRetained, contract.TillDate);
             }
 
@@ -64,7 +64,7 @@ public class ConsultationStep : ScenarioStep
             // A decline tags the rejection, status and lost reason on the letter-sending event,
             // not on the consultation, so these fields carry the letter's dates.
             var decline = matter.Schedule(
-                "Send the client's letter of rejection", 2, [ paralegal ], starting: consultation.TillDate);
+                "Send the client's letter of rejection", 2, [ paralegal ], notBefore: consultation.TillDate);
             matter.Tag(CustomFieldDefinitionPacketNames.Rejection_Date, decline);
             matter.Tag(CustomFieldDefinitionPacketNames.Rejection_Reason,
                 "The firm didn't take the matter", decline);

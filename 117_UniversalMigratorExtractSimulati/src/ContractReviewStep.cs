@@ -16,7 +16,7 @@ namespace UniversalMigrator.Extract.Simulation.AI
           var seller = matter.RoleAssignments[ContactRoles.Seller];
           var agent = matter.Assign(ContactRoles.Real_Estate_Agent);
 
-          var check = matter.Schedule(this.Name, 10, new List<Person> { attorney });
+          var check = matter.Schedule(WorkflowStep.Name, 10, new List<Person> { attorney });
 
           // The price is 150000 plus 25000 per point of the roll, e.g. a roll of 4 gives 250000.
           var pp = (decimal)(150000 + 25000 * matter.Firm.Dice.Roll(16));

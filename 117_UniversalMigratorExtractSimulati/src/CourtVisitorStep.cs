@@ -18,7 +18,7 @@ public class CourtVisitorStep : ScenarioStep
 
         // The home visit is given a fourteen-day window from the current clock time, not from any
         // earlier step's end date.
-        var visitWork = matter.Schedule(Steps.State_Home_Visit_and_Report, 6, [visitor, client], deadline: matter.Firm.Clock.Now.AddDays(14));
+        var visitWork = matter.Schedule(Steps.State_Home_Visit_and_Report, 6, [visitor, client], notBefore: matter.Firm.Clock.Now.AddDays(14));
         matter.AddDocument(Folders.Discovery, DocumentCategories.Report, CourtVisitorReport(), visitor, visitWork);
 
         // the visitor's recommendation is passed on to the hearing

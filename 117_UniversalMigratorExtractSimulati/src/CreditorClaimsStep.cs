@@ -24,7 +24,7 @@ public class CreditorClaimsStep : ScenarioStep
         var noticeWork = matter.SendEmail(paralegal, creditor, Letters.Caring_claims_are_on_their_way_to_creditors, 1, reconcileWork.TillDate, statement);
 
         // The creditor has up to 120 days after the notice email to file its claim.
-        var creditorWork = matter.Schedule(Steps.Record_Caring_Claims_for_Care_of_Health_Care_Facilities, 5, [creditor], deadline: noticeWork.TillDate.AddDays(120));
+        var creditorWork = matter.Schedule(Steps.Record_Caring_Claims_for_Care_of_Health_Care_Facilities, 5, [creditor], notBefore: noticeWork.TillDate.AddDays(120));
         var claim = matter.AddDocument(Folders.Discovery, DocumentCategories.Administration, CreditorClaimCaption(), creditor, creditorWork);
 
         // Claimed amount is the inventory value, or if none is set, net worth with a floor of
@@ -49,14 +49,14 @@ public class CreditorClaimsStep : ScenarioStep
             // likely.
             if (matter.Firm.Dice.Check(lawyer.Wisdom, conflict ? 12 : 8))
             {
-                var reply = matter.Schedule(Steps.Prepare_Caring_Claims_Report, 3, [lawyer, matter.Client], deadline: creditorWork.TillDate);
+                var reply = matter.Schedule(Steps.Prepare_Caring_Claims_Report, 3, [lawyer, matter.Client], notBefore: creditorWork.TillDate);
                 claim.AddVersion(Documents.Caring_claims_report, lawyer, reply);
-                var satisfy = matter.Schedule(Steps.Satisfy_Caring_Claims, 3, [paralegal], deadline: reply.TillDate);
+                var satisfy = matter.Schedule(Steps.Satisfy_Caring_Claims, 3, [paralegal], notBefore: reply.TillDate);
                 return ScenarioStep.At(OnResolved, satisfy.TillDate);
             }
             else
             {
-                var file = matter.Schedule(Steps.Prepare_Petition_for_Written_Hearing, 8, [lawyer], deadline: creditorWork.TillDate);
+                var file = matter.Schedule(Steps.Prepare_Petition_for_Written_Hearing, 8, [lawyer], notBefore: creditorWork.TillDate);
                 matter.AddDocument(Folders.Pleadings, DocumentCategories.Motions, PetitionForHearingCaption(), lawyer, file);
                 var filingHearing = matter.Schedule(Steps.Appear_on_Petition_for_Written_Hearing, 10, [lawyer, matter.Client, creditor, judge], OptionalPeople(matter),
                                                     file.TillDate.AddDays(21));

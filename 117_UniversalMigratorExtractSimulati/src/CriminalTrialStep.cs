@@ -1,5 +1,3 @@
-using d = UniversalMigrator.Extract.Simulation.Data;
-
 namespace UniversalMigrator.Extract.Simulation.AI;
 
 /// <summary>A jury — or, if the client is detained and cannot hold out, a continuance first.

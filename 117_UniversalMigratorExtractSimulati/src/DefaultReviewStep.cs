@@ -19,11 +19,11 @@ public class DefaultReviewStep : ScenarioStep
         matter.AddDocument(Folders.Client_Documents, DocumentCategories.Agreement, "Engagement letter", matter.Client, meeting);
         // The email is dated at the conference's end, so the analysis cannot start before the
         // client has met the firm.
-        CalendarEvent loanReceived = matter.ReceiveEmail(lender, attorney, "Loan file: payment(s) deemed overdue", received: meeting.TillDate);
+        CalendarEvent loanReceived = matter.ReceiveEmail(lender, attorney, "Loan file: payment(s) deemed overdue", notBefore: meeting.TillDate);
         DocumentFile loanFile = matter.AddDocument(Folders.Correspondence, DocumentCategories.Notice, "Copy of loan file", lender, loanReceived);
         // The loan file is created first so it can be attached to the email that delivered it.
         matter.Enclose(loanReceived, loanFile);
-        CalendarEvent analysis = matter.Schedule("Analyze loan file", 8, [attorney], atLeast: loanReceived.TillDate);
+        CalendarEvent analysis = matter.Schedule("Analyze loan file", 8, [attorney], notBefore: loanReceived.TillDate);
         return ScenarioStep.At(OnReviewed, analysis.TillDate);
     }
 }

@@ -17,13 +17,13 @@ public class DenialReviewStep : ScenarioStep
         var council = matter.Schedule(R(270615), 3, [attorney, matter.Client]);
         matter.AddDocument(Folders.Correspondence, DocumentCategories.Notice, R(270616), matter.Client, council);
         var appealing = matter.Schedule(R(270617), 5, [paralegal],
-            tillDate: council.TillDate);
+            notBefore: council.TillDate);
         var packet = matter.AddDocument(Folders.Pleadings, DocumentCategories.Administration, R(270618), paralegal,
             appealing);
         return ClientReview.Of(matter, packet, paralegal, appealing.TillDate, accepted =>
         {
             var holding = matter.Schedule(R(270619), 2, [paralegal],
-                tillDate: accepted.TillDate);
+                notBefore: accepted.TillDate);
             // The holding event becomes the matter's filing, which later steps can read.
             matter.Filing = holding;
             return At(OnAppealed, holding.TillDate);

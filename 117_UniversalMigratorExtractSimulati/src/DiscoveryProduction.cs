@@ -41,7 +41,7 @@ public static class DiscoveryProduction
 			int ageDays = matter.Firm.Dice.Next(1, OldestRecordDays + 1);
 			documents.Add(matter.AddDocument(
 				folder,
-				DocumentCategories.Production, documentName, producer, production, produced: ageDays));
+				DocumentCategories.Production, documentName, producer, production, daysBeforeHandover: ageDays));
 		}
 		return documents;
 	}

@@ -1,5 +1,3 @@
-using d = UniversalMigrator.Extract.Simulation.Data;
-
 namespace UniversalMigrator.Extract.Simulation.AI;
 
 /// <summary>Asks for everything in the casefile and reads what comes back. In a criminal

@@ -27,20 +27,20 @@ public class DiscriminationChargeStep : ScenarioStep
         var drafting = matter.Schedule(R(270602), 12, [paralegal]);
         var charge = matter.AddDocument(Folders.Pleadings, DocumentCategories.Administration, R(270603), paralegal, drafting);
         var filing = matter.Schedule(R(270604), 5, [attorney],
-            tillDate: drafting.TillDate);
+            notBefore: drafting.TillDate);
         // A failed intelligence roll at 7 adds a correction pass by the paralegal and a new charge
         // version before client review.
         if (!matter.Firm.Dice.Check(paralegal.Intelligence,
-            dv: 7))
+            difficulty: 7))
         {
             filing = matter.Schedule(R(270605), 5, [paralegal],
-                tillDate: filing.TillDate);
+                notBefore: filing.TillDate);
             charge.AddVersion(R(270606), paralegal, filing);
         }
         return ClientReview.Of(matter, charge, paralegal, filing.TillDate, accepted =>
         {
             var notice = matter.Schedule(R(270607), 3, [paralegal, investigator],
-                tillDate: accepted.TillDate);
+                notBefore: accepted.TillDate);
             matter.AddDocument(Folders.Correspondence, DocumentCategories.Notice, R(270608), investigator, notice);
             return At(OnFiled, notice.TillDate);
         });

@@ -1,5 +1,3 @@
-using d = UniversalMigrator.Extract.Simulation.Data;
-
 namespace UniversalMigrator.Extract.Simulation.AI;
 
 /// <summary>A deferred prosecution: the client accepts conditions — a course, a hearing —

@@ -1,5 +1,4 @@
 using UniversalMigrator.Extract.Simulation.Data;
-using UniversalMigrator.ScenarioSimulation;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 
@@ -18,22 +17,22 @@ public class DraftPrenupStep : ScenarioStep
 
         var research = matter.Schedule(
             "The implementer pulls the governing exhibits plus comparable agreements from the matter examples ' states research, enforceability, and required items",
-            days: 20,
-            participants: [paralegal]);
+            tenths: 20,
+            required: [paralegal]);
 
         var agreement = matter.AddDocument(Folders.Agreements, DocumentCategories.Agreement, "Prenuptial Agreement (Draft 1)", paralegal, research);
 
         var build = matter.Schedule(
             "The paralegal drafts the first version ' populates property schedules, support provisions, waivers, and disclosure elections from the firm's template and the matter's terms",
-            days: 6,
-            participants: [attorney],
-            after: research.TillDate);
+            tenths: 6,
+            required: [attorney],
+            notBefore: research.TillDate);
 
         // A failed Intelligence check adds a six-day revision and replaces build. Client review
         // then starts after the revision ends, not the first draft.
         if (!matter.Firm.Dice.Check(paralegal.Intelligence))
         {
-            build = matter.Schedule("The paralegal revises the draft, reconciling a conflicting property schedule and correcting a misstated disclosure date", days: 6, participants: [paralegal], after: build.TillDate);
+            build = matter.Schedule("The paralegal revises the draft, reconciling a conflicting property schedule and correcting a misstated disclosure date", tenths: 6, required: [paralegal], notBefore: build.TillDate);
 
             // The revision is filed as version "02" of the same document. The initial draft stays
             // as Draft 1.
@@ -49,9 +48,9 @@ public class DraftPrenupStep : ScenarioStep
 
             var inHouse = matter.Schedule(
                 "The paralegal distributes the draft to the prospective spouse's side, documents the comments, and opens the master negotiation log",
-                days: 2,
-                participants: [attorney],
-                after: accepted.TillDate);
+                tenths: 2,
+                required: [attorney],
+                notBefore: accepted.TillDate);
 
             return At(OnDrafted, inHouse.TillDate);
         });

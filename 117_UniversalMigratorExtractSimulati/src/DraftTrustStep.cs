@@ -20,10 +20,10 @@ public class DraftTrustStep : ScenarioStep
         var successor = matter.Assign(ContactRoles.Successor_Trustee);
 
         var draftWork = matter.Schedule(Steps.Draft_Trust_Instrument, 25, [paralegal]);
-        var assemblyWork = matter.Schedule(Steps.Draft_Pour_Over_Will, 10, [paralegal], deadline: draftWork.TillDate);
+        var assemblyWork = matter.Schedule(Steps.Draft_Pour_Over_Will, 10, [paralegal], notBefore: draftWork.TillDate);
         // The power of attorney is drafted by the attorney after the pour-over will is done; its
         // end date is the one the client review waits on.
-        var powerWork = matter.Schedule(Steps.Draft_Durable_Power_of_Attorney_for_Finances, 8, [attorney], deadline: assemblyWork.TillDate);
+        var powerWork = matter.Schedule(Steps.Draft_Durable_Power_of_Attorney_for_Finances, 8, [attorney], notBefore: assemblyWork.TillDate);
 
         var trust = matter.AddDocument(Folders.Instruments, DocumentCategories.Estate_Planning_Instrument, Trusts.The_Living_Trust, paralegal, draftWork);
         var pourOver = matter.AddDocument(Folders.Instruments, DocumentCategories.Estate_Planning_Instrument, WrittenPlans.Pour_Over_Will, paralegal, assemblyWork);
@@ -37,7 +37,7 @@ public class DraftTrustStep : ScenarioStep
         {
             // On a failed check, a revision is chained after the power of attorney, and the client
             // review then waits on the revision instead.
-            powerWork = matter.Schedule(Steps.Revise_Trust_Instrument, 6, [paralegal], deadline: powerWork.TillDate);
+            powerWork = matter.Schedule(Steps.Revise_Trust_Instrument, 6, [paralegal], notBefore: powerWork.TillDate);
             trust.AddVersion(Documents.Estate_planning_instrument_fully_drafted_and_ready_for_signature, paralegal, powerWork);
         }
 

@@ -22,9 +22,9 @@ public class DraftWillStep : ScenarioStep
         var executor = matter.Assign(ContactRoles.Executor);
 
         var draftWork = matter.Schedule(Steps.Draft_Basic_Will, 15, [paralegal]);
-        var assemblyWork = matter.Schedule(Steps.Draft_Durable_Power_of_Attorney_for_Finances_and_Health_Care_Direction, 10, [paralegal], deadline: draftWork.TillDate);
+        var assemblyWork = matter.Schedule(Steps.Draft_Durable_Power_of_Attorney_for_Finances_and_Health_Care_Direction, 10, [paralegal], notBefore: draftWork.TillDate);
         // The attorney's review follows the power of attorney and directive drafting.
-        var reviewWork = matter.Schedule(Steps.Attorney_Review_of_Will_Drafting_Completeness, 5, [attorney], deadline: assemblyWork.TillDate);
+        var reviewWork = matter.Schedule(Steps.Attorney_Review_of_Will_Drafting_Completeness, 5, [attorney], notBefore: assemblyWork.TillDate);
 
         var will = matter.AddDocument(Folders.Instruments, DocumentCategories.Estate_Planning_Instrument, WrittenPlans.Basic_Estate_Plan_Will, paralegal, draftWork);
         var power = matter.AddDocument(Folders.Instruments, DocumentCategories.Estate_Planning_Instrument, WrittenPlans.Durable_Power_of_Attorney, paralegal, assemblyWork);
@@ -37,7 +37,7 @@ public class DraftWillStep : ScenarioStep
         {
             // A revision replaces the review as the work the client waits on, so a failed check
             // pushes the client review later.
-            reviewWork = matter.Schedule(Steps.Revise_Estate_Planning_Packet, 5, [paralegal], deadline: reviewWork.TillDate);
+            reviewWork = matter.Schedule(Steps.Revise_Estate_Planning_Packet, 5, [paralegal], notBefore: reviewWork.TillDate);
             will.AddVersion(Documents.Estate_planning_instrument_fully_drafted_and_ready_for_signature, paralegal, reviewWork);
         }
 

@@ -1,5 +1,3 @@
-using d = UniversalMigrator.Extract.Simulation.Data;
-
 namespace UniversalMigrator.Extract.Simulation.AI;
 
 /// <summary>Checks the record against the statutory bars. The answer is either affirmative

@@ -70,7 +70,7 @@ public class Employer : Entity, Company
 
       if (dice.Roll(2) == 1)
       {
-         employer.Fax = PhoneNumberGenerator.Create(dice, UniversalMigrator.Storage.PhoneKind.Business_Fax);
+         employer.Fax = PhoneNumberGenerator.Create(dice, PhoneKind.Business_Fax);
          employer.Fax.Owner = employer;
       }
 

@@ -38,7 +38,7 @@ public class EngagementStep : ScenarioStep
             var nudge = matter.SendEmail(
                 billingManager, matter.Client,
                 "The engagement agreement's ready to sign",
-                1, nudgeStart, attachment: unsigned);
+                1, nudgeStart, document: unsigned);
             nudge.WentWell = false;
             return At(OnUnsigned, nudge.TillDate);
         }
@@ -56,7 +56,7 @@ public class EngagementStep : ScenarioStep
         {
             MarkSigned(matter, agreement, signing);
             var opened = matter.Schedule(
-                "Begin work on the matter", 3, [ paralegal ], starting: signing.TillDate);
+                "Begin work on the matter", 3, [ paralegal ], notBefore: signing.TillDate);
             signing.WentWell = true;
             matter.Engagement = signing;
             TagEngagement(matter, signing);
@@ -91,10 +91,10 @@ public class EngagementStep : ScenarioStep
         var sent = matter.SendEmail(
             billingManager, matter.Client,
             $"Receipt for {payment:C}",
-            1, signing.TillDate, attachment: receipt);
+            1, signing.TillDate, document: receipt);
         // Work begins after the receipt email rather than the signing, so it follows the receipt.
         var open = matter.Schedule(
-            "Begin work on the matter", 3, [ paralegal ], starting: sent.TillDate);
+            "Begin work on the matter", 3, [ paralegal ], notBefore: sent.TillDate);
         signing.WentWell = true;
         matter.Engagement = signing;
         TagEngagement(matter, signing);
@@ -185,7 +185,7 @@ public class EngagementStep : ScenarioStep
             var close = matter.SendEmail(
                 billingManager, matter.Client,
                 "Closing your file – no retainer received",
-                1, after, attachment: agreement, reply: message);
+                1, after, document: agreement, inReplyTo: message);
             close.WentWell = false;
             matter.Tag(CustomFieldDefinitionPacketNames.Rejection_Date, close);
             matter.Tag(CustomFieldDefinitionPacketNames.Rejection_Reason, "Retainer never arrived", close);
@@ -196,7 +196,7 @@ public class EngagementStep : ScenarioStep
 
         var nudge = matter.SendEmail(
             billingManager, matter.Client,
-            "Balance due on your engagement agreement", 1, after, attachment: agreement, reply: message);
+            "Balance due on your engagement agreement", 1, after, document: agreement, inReplyTo: message);
         nudge.WentWell = false;
         return At(OnUnsigned, nudge.TillDate);
     }

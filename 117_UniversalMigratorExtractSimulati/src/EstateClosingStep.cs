@@ -32,12 +32,12 @@ public class EstateClosingStep : ScenarioStep
             // to it rather than creating a second report.
             Report = drafted;
 
-            var filing = matter.Schedule(T.estate_closing___filing_the_final_report, 4, [attorney], startAt: reviewing.TillDate);
+            var filing = matter.Schedule(T.estate_closing___filing_the_final_report, 4, [attorney], notBefore: reviewing.TillDate);
             // A failed check adds a revisions block after filing, and the client review starts
             // only when that block ends.
             if (!matter.Firm.Dice.Check(paralegal.Intelligence, 7))
             {
-                filing = matter.Schedule(T.estate_closing___revisions, 5, [paralegal], startAt: filing.TillDate);
+                filing = matter.Schedule(T.estate_closing___revisions, 5, [paralegal], notBefore: filing.TillDate);
                 drafted.AddVersion(T.filing_copy, paralegal, filing);
             }
             return ClientReview.Of(matter, drafted, paralegal, filing.TillDate, accepted => Settle(drafted, accepted.TillDate));
@@ -63,7 +63,7 @@ public class EstateClosingStep : ScenarioStep
 
                 // The corrections are added as a new version of the same report, which the next
                 // run sends back to the hearing.
-                var redo = matter.Schedule(T.estate_closing___corrections, 5, [paralegal], startAt: hearing.TillDate);
+                var redo = matter.Schedule(T.estate_closing___corrections, 5, [paralegal], notBefore: hearing.TillDate);
                 report.AddVersion(T.corrections, paralegal, redo);
                 --matter.ClientSatisfaction;
                 return At(OnCorrections, redo.TillDate);

@@ -21,18 +21,18 @@ public class EstateInventoryStep : ScenarioStep
 
         // Filing waits for marshalling to end, and any revisions follow the filing, so the review
         // date is the latest of these.
-        var filing = matter.Schedule(T.estate_inventory___preparing_and_filing_the_schedules, 5, [attorney], startAt: marshalling.TillDate);
+        var filing = matter.Schedule(T.estate_inventory___preparing_and_filing_the_schedules, 5, [attorney], notBefore: marshalling.TillDate);
         if (!matter.Firm.Dice.Check(paralegal.Intelligence, 7))
         {
-            filing = matter.Schedule(T.estate_inventory___revisions, 6, [paralegal], startAt: filing.TillDate);
+            filing = matter.Schedule(T.estate_inventory___revisions, 6, [paralegal], notBefore: filing.TillDate);
             inventory.AddVersion(T.filing_copy, paralegal, filing);
         }
         return ClientReview.Of(matter, inventory, paralegal, filing.TillDate, accepted =>
         {
             // The drafting and the copy to heirs follow the accepted review one after the other,
             // and OnFiled starts when the copy ends.
-            var drafting = matter.Schedule(T.estate_inventory___drafting_the_inventory_schedules, 3, [attorney, matter.Client], startAt: accepted.TillDate);
-            var filed = matter.Schedule(T.estate_inventory___filed_and_copied_to_heirs, 2, [paralegal], startAt: drafting.TillDate);
+            var drafting = matter.Schedule(T.estate_inventory___drafting_the_inventory_schedules, 3, [attorney, matter.Client], notBefore: accepted.TillDate);
+            var filed = matter.Schedule(T.estate_inventory___filed_and_copied_to_heirs, 2, [paralegal], notBefore: drafting.TillDate);
             return At(OnFiled, filed.TillDate);
         });
     }

@@ -23,7 +23,7 @@ public class EstateQuestionnaireStep : ScenarioStep
         var form = matter.AddDocument(Folders.Client_Documents, DocumentCategories.Form, T.estate_questionnaire, matter.Client, preparing);
         // The returned email carries the form and is dated at the end of preparation, so data
         // entry cannot start before the client finishes.
-        var received = matter.ReceiveEmail(matter.Client, paralegal, T.estate_questionnaire__completed_and_returned, preparing.TillDate, included: form);
+        var received = matter.ReceiveEmail(matter.Client, paralegal, T.estate_questionnaire__completed_and_returned, preparing.TillDate, document: form);
         var entering = matter.Schedule(T.estate_questionnaire___entering_estate_data, 10, [paralegal, matter.Client], OptionalPeople(matter), received.TillDate);
         return At(OnCompleted, entering.TillDate);
     }

@@ -30,7 +30,7 @@ public class EvictionHearingStep : ScenarioStep
             if (matter.Firm.Dice.Check(counsel.Intelligence, 9, counsel.Proficiency(matter.PracticeArea)))
             {
                 matter.AddDocument(Folders.Orders, DocumentCategories.Order, "Writ of possession", judge, trial);
-                CalendarEvent executed = matter.Schedule("Deputy executes writ", 2, [counsel], atLeast: trial.TillDate);
+                CalendarEvent executed = matter.Schedule("Deputy executes writ", 2, [counsel], notBefore: trial.TillDate);
                 matter.Charge(executed, "Deputy's fee", 1m, 125m);
                 matter.AddDocument(Folders.Orders, DocumentCategories.Order, "Affidavit in support of writ", judge, executed);
                 matter.ClientSatisfaction++;

@@ -1,5 +1,3 @@
-using d = UniversalMigrator.Extract.Simulation.Data;
-
 namespace UniversalMigrator.Extract.Simulation.AI;
 
 /// <summary>Drafts and files the petition once the client has reviewed it, and sends it

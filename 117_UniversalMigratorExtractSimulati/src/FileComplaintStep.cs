@@ -51,13 +51,13 @@ public class FileComplaintStep : ScenarioStep
         matter.Tag("Complaint", complaint, drafting);
 
         var review = matter.Schedule($"Attorney review of the {ComplaintName}", 5, [ attorney ],
-            starting: drafting.TillDate);
+            notBefore: drafting.TillDate);
         // A failed roll adds a six-day redo after the review, and client review then starts from
         // the end of the redo.
         if (!matter.Firm.Dice.Check(paralegal.Intelligence, 7))
         {
             review = matter.Schedule(
-                $"Redo the {ComplaintName}", 6, [ paralegal ], starting: review.TillDate);
+                $"Redo the {ComplaintName}", 6, [ paralegal ], notBefore: review.TillDate);
             complaint.AddVersion("Complaint – After Revisions", paralegal, review);
         }
 
@@ -65,10 +65,10 @@ public class FileComplaintStep : ScenarioStep
         {
             var filingDrafting = matter.Schedule(
                 "Draft the Notice of Filing and cover sheet", 3, [ attorney, matter.Client ],
-                starting: accepted.TillDate);
+                notBefore: accepted.TillDate);
             var filingProper = matter.Schedule(
                 "Mail the package to the court for e-filing", 3, [ paralegal ],
-                starting: filingDrafting.TillDate);
+                notBefore: filingDrafting.TillDate);
             matter.Charge(filingProper, "Court filing fee", 1, 285m);
             filingProper.WentWell = true;
             // Refiling replaces the filing event, so the matter's filing date and service follow
@@ -79,7 +79,7 @@ public class FileComplaintStep : ScenarioStep
 
             var servingDocuments = matter.Schedule(
                 "Draft summonses and arrange service", 3, [ server, served ],
-                starting: filingProper.TillDate.AddDays(1));
+                notBefore: filingProper.TillDate.AddDays(1));
             matter.Charge(servingDocuments, "Certified postage and handling", 1, 85m);
             servingDocuments.WentWell = true;
             if (!matter.Firm.Dice.Check(server.Dexterity, 8))

@@ -77,7 +77,7 @@ namespace UniversalMigrator.Extract.Simulation.AI
 		/// <summary>
 		/// Any computer other than a Mac, including one with no value set, gets Eml.
 		/// </summary>
-		public static string Mail(IFileAuthor author)
+		public static string Mail(this IFileAuthor author)
 		{
 			return author.Computer != Computer.Mac ? Jargon.Eml : Jargon.Msg;
 		}

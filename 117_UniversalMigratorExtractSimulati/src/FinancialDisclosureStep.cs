@@ -1,5 +1,4 @@
 using UniversalMigrator.Extract.Simulation.Data;
-using UniversalMigrator.ScenarioSimulation;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 
@@ -20,7 +19,7 @@ public class FinancialDisclosureStep : ScenarioStep
         var request = matter.Schedule(
             "The client details their assets and debts', hand them the disclosure form, and have them complete it yourself — the sworn version comes later",
             10,
-            participants: [paralegal, matter.Client]);
+            required: [paralegal, matter.Client]);
 
         // The dice roll runs only once the request meeting is over, so the outcome is decided at
         // its end date rather than when the step is first invoked.
@@ -35,8 +34,8 @@ public class FinancialDisclosureStep : ScenarioStep
                     paralegal,
                     matter.Client,
                     "Your financial disclosure statement is now outstanding",
-                    days: 1,
-                    startingOn: request.TillDate);
+                    tenths: 1,
+                    notBefore: request.TillDate);
 
                 return At(OnOverdue, reminder.TillDate);
             }
@@ -47,17 +46,17 @@ public class FinancialDisclosureStep : ScenarioStep
             // by this exchange rather than by the client's request.
             var swap = matter.Schedule(
                 "The implementer compiles the client's disclosure statement ' serving it on the prospective spouse's counsel by email and by due date",
-                days: 10,
-                participants: [spouse],
-                after: request.TillDate);
+                tenths: 10,
+                required: [spouse],
+                notBefore: request.TillDate);
 
             matter.AddDocument(Folders.Client_Documents, DocumentCategories.Financial_Record, "Financial Disclosure Statement (Spouse)", spouse, swap);
 
             var served = matter.Schedule(
                 "The paralegal reviews the exchanged packets ' each party's disclosure package, the client's separate-property claims, and the supporting records ' noting values, accounts, and discrepancies",
-                days: 4,
-                participants: [paralegal],
-                after: swap.TillDate);
+                tenths: 4,
+                required: [paralegal],
+                notBefore: swap.TillDate);
 
             // OnExchanged fires after the four-day review, so any next step sees both statements
             // already filed.

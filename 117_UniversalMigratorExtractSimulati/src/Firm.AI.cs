@@ -20,14 +20,14 @@ namespace UniversalMigrator.Extract.Simulation.AI
             // This records a quarter of the monthly income rounded to whole units. Math.Round
             // defaults to banker's rounding, so an income of 3210 gives 802.5, which becomes 802.
             matter.Tag(d.jw.dnz(), Math.Round(income * 0.25m, 0), screening);
-            var report = matter.Schedule(d.jw.dot(), 10, [assistant], afterDate: screening.TillDate);
+            var report = matter.Schedule(d.jw.dot(), 10, [assistant], notBefore: screening.TillDate);
             var questionnaire = matter.AddDocument(Folders.Pleadings, DocumentCategories.Administration, d.jw.dou(), assistant, report);
-            var appointment = matter.Schedule(d.jw.dov(), 4, [manager], afterDate: report.TillDate);
+            var appointment = matter.Schedule(d.jw.dov(), 4, [manager], notBefore: report.TillDate);
             // A failed check adds a correction pass by the assistant and pushes the appointment
             // later. Client review then starts from that later date.
             if (!matter.Firm.Dice.Check(assistant.Intelligence, 8))
             {
-                appointment = matter.Schedule(d.jw.dow(), 5, [assistant], afterDate: appointment.TillDate);
+                appointment = matter.Schedule(d.jw.dow(), 5, [assistant], notBefore: appointment.TillDate);
                 questionnaire.AddVersion(d.jw.dnw(), assistant, appointment);
             }
             return ClientReview.Of(matter, questionnaire, assistant, appointment.TillDate, accepted => Defer(matter, accepted, () =>
@@ -51,7 +51,7 @@ namespace UniversalMigrator.Extract.Simulation.AI
                 // falls through to dismissal.
                 if (Attempts == 0)
                 {
-                    var supplement = matter.Schedule(d.jw.elj(), 8, [lawyer, accountant], afterDate: accepted.TillDate);
+                    var supplement = matter.Schedule(d.jw.elj(), 8, [lawyer, accountant], notBefore: accepted.TillDate);
                     questionnaire.AddVersion(d.jw.elk(), lawyer, supplement);
                     // This must be set before returning, or the OnReworked path would come back
                     // with the same threshold and could rework again.
@@ -60,10 +60,10 @@ namespace UniversalMigrator.Extract.Simulation.AI
                 }
                 // The order is dated at least 14 days after the accepted review and is issued by
                 // the contact assigned the Judge role.
-                var order = matter.Schedule(d.jw.ell(), 6, [appraiser], afterDate: accepted.TillDate.AddDays(14));
+                var order = matter.Schedule(d.jw.ell(), 6, [appraiser], notBefore: accepted.TillDate.AddDays(14));
                 matter.AddDocument(Folders.Orders, DocumentCategories.Order, d.jw.elm(), appraiser, order);
                 matter.Tag(d.jw.dci(), d.jw.eln(), order);
-                var notice = matter.Schedule(d.jw.elo(), 4, [lawyer, matter.Client], afterDate: order.TillDate);
+                var notice = matter.Schedule(d.jw.elo(), 4, [lawyer, matter.Client], notBefore: order.TillDate);
                 // Only the dismissal path lowers satisfaction. A rework leaves it unchanged.
                 matter.ClientSatisfaction -= 1;
                 return ScenarioStep.At(OnDismissed, notice.TillDate);
@@ -83,14 +83,14 @@ namespace UniversalMigrator.Extract.Simulation.AI
             var demand = matter.AddDocument(Folders.Correspondence, DocumentCategories.Letter, d.jw.doy(), attorney, draft);
             return ClientReview.Of(matter, demand, attorney, draft.TillDate, accepted =>
             {
-                var sent = matter.SendEmail(attorney, other, d.jw.elp(), 2, afterDate: accepted.TillDate, attachment: demand);
+                var sent = matter.SendEmail(attorney, other, d.jw.elp(), 2, notBefore: accepted.TillDate, document: demand);
                 return Defer(matter, sent, () =>
                 {
                     // A failed wisdom check means a refusal with no reply recorded. The next step
                     // starts when the email is sent.
                     if (!matter.Firm.Dice.Check(other.Wisdom, 14)) return ScenarioStep.At(OnRefused, sent.TillDate);
                     // Payment is dated at least 14 days after the demand is sent.
-                    var paid = matter.Schedule(d.jw.elq(), 3, [other, matter.Client], afterDate: sent.TillDate.AddDays(14));
+                    var paid = matter.Schedule(d.jw.elq(), 3, [other, matter.Client], notBefore: sent.TillDate.AddDays(14));
                     matter.AddDocument(Folders.Agreements, DocumentCategories.Agreement, d.jw.elr(), attorney, paid);
                     matter.ClientSatisfaction += 1;
                     return ScenarioStep.At(OnPaid, paid.TillDate);
@@ -111,14 +111,14 @@ namespace UniversalMigrator.Extract.Simulation.AI
             var notice = matter.AddDocument(Folders.Correspondence, DocumentCategories.Notice, d.jw.dpa(), attorney, draft);
             return ClientReview.Of(matter, notice, attorney, draft.TillDate, accepted =>
             {
-                var sent = matter.SendEmail(attorney, other, d.jw.ddg(), 2, afterDate: accepted.TillDate, attachment: notice);
+                var sent = matter.SendEmail(attorney, other, d.jw.ddg(), 2, notBefore: accepted.TillDate, document: notice);
                 return Defer(matter, sent, () =>
                 {
                     // Passing the other member's wisdom check means they accept a buyout at once.
                     // Failing means a refusal reply arrives at least 10 days after sending, and
                     // the flow continues from that reply's date.
                     if (matter.Firm.Dice.Check(other.Wisdom, 12)) return ScenarioStep.At(OnBuyout, sent.TillDate);
-                    var reply = matter.ReceiveEmail(other, attorney, d.jw.els(), afterDate: sent.TillDate.AddDays(10), reference: sent);
+                    var reply = matter.ReceiveEmail(other, attorney, d.jw.els(), notBefore: sent.TillDate.AddDays(10), inReplyTo: sent);
                     return ScenarioStep.At(OnRefused, reply.TillDate);
                 });
             });
@@ -134,9 +134,9 @@ namespace UniversalMigrator.Extract.Simulation.AI
             var tax = matter.Assign(ContactRoles.Accountant);
             // The analysis starts a week after the firm clock's current time, independent of any
             // earlier event on the matter.
-            var analysis = matter.Schedule(d.jw.dpb(), 20, [tax], afterDate: matter.Firm.Clock.Now.AddDays(7));
+            var analysis = matter.Schedule(d.jw.dpb(), 20, [tax], notBefore: matter.Firm.Clock.Now.AddDays(7));
             var report = matter.AddDocument(Folders.Work_Product, DocumentCategories.Report, d.jw.dpc(), tax, analysis);
-            var fee = matter.Schedule(d.jw.dpd(), 4, [attorney, matter.Client], afterDate: analysis.TillDate);
+            var fee = matter.Schedule(d.jw.dpd(), 4, [attorney, matter.Client], notBefore: analysis.TillDate);
             // The attorney's fee meeting adds a version to the accountant's report, so its date
             // follows the analysis.
             report.AddVersion(d.jw.dpe(), attorney, fee);
@@ -166,11 +166,11 @@ namespace UniversalMigrator.Extract.Simulation.AI
                     return ScenarioStep.At(OnRefused, talks.TillDate);
                 // Drafting starts only after the talks have ended, and only on the success path. A
                 // refusal produces no agreement document.
-                var draft = matter.Schedule(d.jw.elt(), 10, [paralegal], afterDate: talks.TillDate);
+                var draft = matter.Schedule(d.jw.elt(), 10, [paralegal], notBefore: talks.TillDate);
                 var agreement = matter.AddDocument(Folders.Agreements, DocumentCategories.Agreement, d.jw.elu(), paralegal, draft);
                 return ClientReview.Of(matter, agreement, paralegal, draft.TillDate, accepted =>
                 {
-                    var close = matter.Schedule(d.jw.elv(), 4, [lawyer, matter.Client, other], afterDate: accepted.TillDate);
+                    var close = matter.Schedule(d.jw.elv(), 4, [lawyer, matter.Client, other], notBefore: accepted.TillDate);
                     // The client, not the paralegal, is recorded as the author of the signed
                     // version.
                     agreement.AddVersion(d.jw.elw(), matter.Client, close);
@@ -190,8 +190,8 @@ namespace UniversalMigrator.Extract.Simulation.AI
             var attorney = matter.RoleAssignments[StaffRoles.Attorney];
             var paralegal = matter.RoleAssignments[StaffRoles.Paralegal];
             var memo = matter.Schedule(d.jw.dpg(), 8, [paralegal]);
-            var custodian = matter.Schedule(d.jw.dph(), 20, [paralegal], afterDate: memo.TillDate);
-            var license = matter.Schedule(d.jw.dpi(), 8, [attorney], afterDate: custodian.TillDate);
+            var custodian = matter.Schedule(d.jw.dph(), 20, [paralegal], notBefore: memo.TillDate);
+            var license = matter.Schedule(d.jw.dpi(), 8, [attorney], notBefore: custodian.TillDate);
             matter.AddDocument(Folders.Instruments, DocumentCategories.Certificate, d.jw.dpj(), paralegal, memo);
             var agreement  = matter.AddDocument(Folders.Agreements, DocumentCategories.Agreement, d.jw.dkd(), paralegal, custodian);
             // The license step is extended only on failure, so the review start date moves later
@@ -199,7 +199,7 @@ namespace UniversalMigrator.Extract.Simulation.AI
             var approved = matter.Firm.Dice.Check(paralegal.Intelligence, 7);
             if (!approved)
             {
-                license = matter.Schedule(d.jw.dpk(), 6, [paralegal], afterDate: license.TillDate);
+                license = matter.Schedule(d.jw.dpk(), 6, [paralegal], notBefore: license.TillDate);
                 agreement.AddVersion(d.jw.dnw(), paralegal, license);
             }
             return ClientReview.Of(matter, agreement, paralegal, license.TillDate, accepted =>
@@ -229,14 +229,14 @@ namespace UniversalMigrator.Extract.Simulation.AI
             // name incurs the charge and produces a certificate.
             if (matter.Firm.Dice.Check(matter.Client.Intelligence, 7))
             {
-                var reservation = matter.Schedule(d.jw.dpm(), 2, [paralegal], afterDate: searchResult.TillDate);
+                var reservation = matter.Schedule(d.jw.dpm(), 2, [paralegal], notBefore: searchResult.TillDate);
                 // This charges quantity 1 at 40 against the reservation event.
                 matter.Charge(reservation, d.jw.dpn(), 1, 40);
                 matter.AddDocument(Folders.Instruments, DocumentCategories.Certificate, d.jw.dpo(), paralegal, reservation);
                 return ScenarioStep.At(OnReserved, reservation.TillDate);
             }
             // A taken name leads to a clearance meeting with the client instead of a filing.
-            var clearance = matter.Schedule(d.jw.dpp(), 3, [paralegal, matter.Client], afterDate: searchResult.TillDate);
+            var clearance = matter.Schedule(d.jw.dpp(), 3, [paralegal, matter.Client], notBefore: searchResult.TillDate);
             return ScenarioStep.At(OnTaken, clearance.TillDate);
         }
     }
@@ -256,13 +256,13 @@ namespace UniversalMigrator.Extract.Simulation.AI
             // Defer callback. Its threshold is 9 plus the other member's charisma modifier.
             if (matter.Firm.Dice.Check(attorney.Charisma, 9 + matter.Firm.Dice.Modifier(other.Charisma), attorney.Proficiency(matter.PracticeArea)))
             {
-                var signing = matter.Schedule(d.jw.dpr(), 3, [matter.Client, other], afterDate: negotiation.TillDate);
+                var signing = matter.Schedule(d.jw.dpr(), 3, [matter.Client, other], notBefore: negotiation.TillDate);
                 agreement.AddVersion(d.jw.dps(), matter.Client, signing);
                 return ScenarioStep.At(OnSigned, signing.TillDate);
             }
             // The redline starts a week after the negotiation ends and is recorded on the same
             // handed-in agreement.
-            var redline = matter.Schedule(d.jw.dpt(), 10, [attorney], afterDate: negotiation.TillDate.AddDays(7));
+            var redline = matter.Schedule(d.jw.dpt(), 10, [attorney], notBefore: negotiation.TillDate.AddDays(7));
             agreement.AddVersion(d.jw.dpu(), attorney, redline);
             return ScenarioStep.At(OnDisputed, redline.TillDate);
         }
@@ -280,7 +280,7 @@ namespace UniversalMigrator.Extract.Simulation.AI
             var letter = matter.AddDocument(Folders.Correspondence, DocumentCategories.Letter, d.jw.dpw(), attorney, draft);
             return ClientReview.Of(matter, letter, attorney, draft.TillDate, accepted =>
             {
-                var sending = matter.SendEmail(attorney, opposing, d.jw.djq(), 2, afterDate: accepted.TillDate, attachment: letter);
+                var sending = matter.SendEmail(attorney, opposing, d.jw.djq(), 2, notBefore: accepted.TillDate, document: letter);
                 return Defer(matter, sending, () =>
                 {
                     var lawyer = matter.RoleAssignments[StaffRoles.Attorney];

@@ -22,7 +22,7 @@ public class ForeclosureHearingStep : ScenarioStep
         Person counsel = matter.Assign(ContactRoles.Opposing_Counsel);
         CalendarEvent draft = matter.Schedule("Draft foreclosure petition", 10, [paralegal]);
         matter.AddDocument(Folders.Pleadings, DocumentCategories.Pleading, "Petition for foreclosure", paralegal, draft);
-        CalendarEvent hearing = matter.Schedule("Foreclosure hearing", 15, [attorney, matter.Client, lender, counsel, judge], OptionalPeople(matter), atLeast: draft.TillDate.AddDays(30));
+        CalendarEvent hearing = matter.Schedule("Foreclosure hearing", 15, [attorney, matter.Client, lender, counsel, judge], OptionalPeople(matter), notBefore: draft.TillDate.AddDays(30));
 
         return Defer(matter, hearing, () =>
         {

@@ -12,7 +12,7 @@ public class FundTrustStep : ScenarioStep
     {
         var paralegal = matter.RoleAssignments[StaffRoles.Paralegal];
         var preparation = matter.Schedule(T.funding_the_trust___preparation, 15, [paralegal]);
-        var signing = matter.Schedule(T.funding_the_trust___execution, 5, [paralegal, matter.Client], startAt: preparation.TillDate);
+        var signing = matter.Schedule(T.funding_the_trust___execution, 5, [paralegal, matter.Client], notBefore: preparation.TillDate);
         // The funding result is decided only after the execution block ends, and every date in the
         // callback builds on its end date.
         return Defer(matter, signing, () =>
@@ -25,7 +25,7 @@ public class FundTrustStep : ScenarioStep
                 return At(OnUnfunded, follow.TillDate);
             }
 
-            var notarizing = matter.Schedule(T.notarizing_the_instruments, 3, [paralegal], startAt: signing.TillDate);
+            var notarizing = matter.Schedule(T.notarizing_the_instruments, 3, [paralegal], notBefore: signing.TillDate);
             matter.Charge(notarizing, T.notary_fee_local, 1, 65);
             // The deed is dated at preparation and then given an executed version and a notarized
             // version, in that order.

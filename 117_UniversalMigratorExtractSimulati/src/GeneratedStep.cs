@@ -19,8 +19,8 @@ public class SettlementStep : ScenarioStep
 
         var prep = matter.Schedule(
             "Prepare closing package",
-            minutes:     10,
-            requiredPeople: [paralegal]
+            tenths:     10,
+            required: [paralegal]
             );
 
         // The lender's Wisdom drives a single dice check, and a failed check ends the step early
@@ -31,9 +31,9 @@ public class SettlementStep : ScenarioStep
             // OnDelayed when this monitoring ends.
             var delay = matter.Schedule(
                     "Monitor the title clearance instead",
-                    minutes:     3,
-                    requiredPeople: [paralegal],
-                    after:       prep.TillDate.AddDays(7)
+                    tenths:     3,
+                    required: [paralegal],
+                    notBefore:       prep.TillDate.AddDays(7)
                     );
             
             return At(OnDelayed, delay.TillDate);
@@ -42,19 +42,19 @@ public class SettlementStep : ScenarioStep
         // IF above not met...
         var digest = matter.Schedule(
             "Prepare closing statement summary",
-            minutes:     5,
-            requiredPeople: [attorney, matter.Client],
-            after:       prep.TillDate
+            tenths:     5,
+            required: [attorney, matter.Client],
+            notBefore:       prep.TillDate
             );
 
         // Settlement waits two weeks after the summary, so a cleared matter closes at least
         // fourteen days after the package is prepared.
         var settlement = matter.Schedule(
             "Attend settlement session",
-            minutes:     15,
-            requiredPeople: [attorney, matter.Client, seller, title],
-            optionalPeople: OptionalPeople(matter),
-            after:       digest.TillDate.AddDays(14)
+            tenths:     15,
+            required: [attorney, matter.Client, seller, title],
+            optional: OptionalPeople(matter),
+            notBefore:       digest.TillDate.AddDays(14)
             );
 
         matter.AddDocument(Folders.Agreements, DocumentCategories.Financial_Record, "HUD-1 Settlement Statement",        lender, prep);
@@ -107,9 +107,9 @@ public class TitleExaminationStep : ScenarioStep
         // The examination is ordered three days after the request email finishes.
         var order = matter.Schedule(
             "Order title examination for liens and defects",
-            minutes:        20,
-            requiredPeople: [title],
-            after:          ask.TillDate.AddDays(3)
+            tenths:        20,
+            required: [title],
+            notBefore:          ask.TillDate.AddDays(3)
             );
 
         // A single unit at 350 is charged against the order.
@@ -125,10 +125,10 @@ public class TitleExaminationStep : ScenarioStep
             
         var examination = matter.Schedule(
             "Render a title report for the settlement",
-            minutes:        10,
-            requiredPeople: [paralegal],
-            optionalPeople: OptionalPeople(matter),
-            after:          answer.TillDate);
+            tenths:        10,
+            required: [paralegal],
+            optional: OptionalPeople(matter),
+            notBefore:          answer.TillDate);
 
             // The clear-or-defect roll is made only once the examination work is done, not when
             // this step runs, so matter state at that later time applies.
@@ -147,9 +147,9 @@ public class TitleExaminationStep : ScenarioStep
             // Defer ensures.
             var correct = matter.Schedule(
                 "Prepare the corrective instrument",
-                minutes:        3,
-                requiredPeople: [attorney],
-                after:          examination.TillDate
+                tenths:        3,
+                required: [attorney],
+                notBefore:          examination.TillDate
                 );
 
             matter.AddDocument(

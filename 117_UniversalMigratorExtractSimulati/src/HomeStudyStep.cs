@@ -15,10 +15,10 @@ public class HomeStudyStep : ScenarioStep
 		Person child = matter.RoleAssignments[ContactRoles.Child];
 		// The intake has to be done within seven days of the clock's current time; each later
 		// event follows on from the one before it.
-		CalendarEvent intake = matter.Schedule(null, 15, [caseworker, matter.Client], till: matter.Firm.Clock.Now.AddDays(7));
-		CalendarEvent parentInterview = matter.Schedule(null, 10, [caseworker, birthParent], till: intake.TillDate);
-		CalendarEvent homeVisit = matter.Schedule(null, 15, [caseworker, matter.Client, child], till: parentInterview.TillDate);
-		CalendarEvent report = matter.Schedule(null, 20, [caseworker], till: homeVisit.TillDate);
+		CalendarEvent intake = matter.Schedule(null, 15, [caseworker, matter.Client], notBefore: matter.Firm.Clock.Now.AddDays(7));
+		CalendarEvent parentInterview = matter.Schedule(null, 10, [caseworker, birthParent], notBefore: intake.TillDate);
+		CalendarEvent homeVisit = matter.Schedule(null, 15, [caseworker, matter.Client, child], notBefore: parentInterview.TillDate);
+		CalendarEvent report = matter.Schedule(null, 20, [caseworker], notBefore: homeVisit.TillDate);
 		// The study fee is charged whatever the outcome.
 		matter.Charge(report, null, 1, 1500m);
 		matter.AddDocument(Folders.Discovery, DocumentCategories.Report,
@@ -29,14 +29,14 @@ public class HomeStudyStep : ScenarioStep
 		// 8 and lowers it.
 		if (matter.Firm.Dice.Check(matter.Client.Charisma, 10))
 		{
-			debrief = matter.Schedule(null, 5, [attorney, matter.Client], till: report.TillDate,
-				others: OptionalPeople(matter));
+			debrief = matter.Schedule(null, 5, [attorney, matter.Client], notBefore: report.TillDate,
+				optional: OptionalPeople(matter));
 			matter.ClientSatisfaction++;
 		}
 		else
 		{
-			debrief = matter.Schedule(null, 8, [attorney, matter.Client], till: report.TillDate,
-				others: OptionalPeople(matter));
+			debrief = matter.Schedule(null, 8, [attorney, matter.Client], notBefore: report.TillDate,
+				optional: OptionalPeople(matter));
 			matter.ClientSatisfaction--;
 		}
 		// The step returns straight away, with no deferral and no client review.

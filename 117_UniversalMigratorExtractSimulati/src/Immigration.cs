@@ -22,8 +22,8 @@ public class ImmigrationAppealStep : ScenarioStep
         var hearing = matter.Schedule(
             Values.Board_of_Immigration_Appeals_Hearing,
             20, [attorney, matter.Client, judge, officer],
-            optionalAttendees: OptionalPeople(matter),
-            minimumDate: petition.TillDate.AddDays(150));
+            optional: OptionalPeople(matter),
+            notBefore: petition.TillDate.AddDays(150));
         // The ruling is rolled when the hearing comes due, not when it is scheduled. The
         // assignment lookup is repeated inside the callback, so the attorney assigned at that time
         // is the one who rolls.
@@ -41,7 +41,7 @@ public class ImmigrationAppealStep : ScenarioStep
                 var proceedings = matter.Schedule(
                     Values.Representation_in_Removal_Proceedings,
                     3, [attorney, matter.Client],
-                    minimumDate: hearing.TillDate);
+                    notBefore: hearing.TillDate);
                 matter.ClientSatisfaction++;
                 return At(OnGranted, proceedings.TillDate);
             }
@@ -52,7 +52,7 @@ public class ImmigrationAppealStep : ScenarioStep
                 var filing = matter.Schedule(
                     Values.Habeas_Corpus_Action,
                     5, [paralegal, matter.Client],
-                    minimumDate: hearing.TillDate);
+                    notBefore: hearing.TillDate);
                 matter.ClientSatisfaction--;
                 return At(OnRemoved, filing.TillDate);
             }
@@ -78,8 +78,8 @@ public class ImmigrationInterviewStep : ScenarioStep
         var interview = matter.Schedule(
             Values.I130_Alien_Spouse_Interview,
             15, [attorney, matter.Client, officer],
-            optionalAttendees: OptionalPeople(matter),
-            minimumDate: matter.Firm.Clock.Now.AddDays(Attempts == 0 ? 270 : 90));
+            optional: OptionalPeople(matter),
+            notBefore: matter.Firm.Clock.Now.AddDays(Attempts == 0 ? 270 : 90));
         return Defer(matter, interview, () =>
         {
             var attorney = matter.RoleAssignments[StaffRoles.Attorney];
@@ -97,7 +97,7 @@ public class ImmigrationInterviewStep : ScenarioStep
                 var grant = matter.Schedule(
                     Values.I130_Alien_Spouse_Petition_Granted,
                     3, [attorney, matter.Client],
-                    minimumDate: interview.TillDate);
+                    notBefore: interview.TillDate);
                 matter.ClientSatisfaction++;
                 return At(OnApproved, grant.TillDate);
             }
@@ -108,7 +108,7 @@ public class ImmigrationInterviewStep : ScenarioStep
                 var scheduled = matter.Schedule(
                     Values.I130_Letter_Preparation,
                     12, [paralegal],
-                    minimumDate: interview.TillDate);
+                    notBefore: interview.TillDate);
                 var review = matter.AddDocument(Folders.Correspondence, DocumentCategories.Administration,
                     Files.I130_Letter, paralegal, scheduled);
                 return ClientReview.Of(matter, review, paralegal, scheduled.TillDate, accepted =>
@@ -116,7 +116,7 @@ public class ImmigrationInterviewStep : ScenarioStep
                     var evidenceGathering = matter.Schedule(
                         Values.I130_Evidence_Gathering,
                         2, [paralegal],
-                        minimumDate: accepted.TillDate);
+                        notBefore: accepted.TillDate);
                     // This assumes the previous step set Input_Petition. If it is null, the !
                     // suppression makes this throw when the callback runs.
                     Input_Petition!.AddVersion(Descriptions.I130_additional_evidence, paralegal,
@@ -155,7 +155,7 @@ public class ImmigrationPetitionStep : ScenarioStep
         var scheduled = matter.Schedule(
             Values.I130_Petition_Filed,
             8, [attorney],
-            minimumDate: preparation.TillDate);
+            notBefore: preparation.TillDate);
         // A failed paralegal check against 8 adds a queries round after the filing. It also adds a
         // new petition version, and the client review is pushed back to when that round ends.
         if (!matter.Firm.Dice.Check(paralegal.Intelligence,
@@ -163,7 +163,7 @@ public class ImmigrationPetitionStep : ScenarioStep
         {
             scheduled = matter.Schedule(Values.I130_Petition_Address_Queries,
                 8, [paralegal],
-                minimumDate: scheduled.TillDate);
+                notBefore: scheduled.TillDate);
             petition.AddVersion(Descriptions.filed, paralegal, scheduled);
         }
         // scheduled is either the filing event or the later queries event, so the review always
@@ -173,7 +173,7 @@ public class ImmigrationPetitionStep : ScenarioStep
             var scheduled = matter.Schedule(
                 Values.I130_Biometrics_Appointment,
                 3, [paralegal],
-                minimumDate: accepted.TillDate);
+                notBefore: accepted.TillDate);
             // The filing fee is charged on the biometrics event, so it is only billed after the
             // client accepts the review.
             matter.Charge(scheduled, Values.I130_Filing_Fee, 1M, 675M);
@@ -211,13 +211,13 @@ public class NaturalizationApplicationStep : ScenarioStep
         var notice = matter.Schedule(
             Values.N400_Application_Filed,
             4, [attorney],
-            minimumDate: preparation.TillDate);
+            notBefore: preparation.TillDate);
         return ClientReview.Of(matter, application, paralegal, notice.TillDate, accepted =>
         {
             var scheduled = matter.Schedule(
                 Values.N400_Biometrics_Appointment,
                 3, [paralegal],
-                minimumDate: accepted.TillDate);
+                notBefore: accepted.TillDate);
             // The N400 fee is charged only after client acceptance. Filing then points at the
             // biometrics appointment, not the filing event.
             matter.Charge(scheduled, Values.N400_Naturalization_Application, 1M, 760M);
@@ -252,8 +252,8 @@ public class NaturalizationInterviewStep : ScenarioStep
             ? Values.N400_Interview
             : Values.N400_Reexamination,
             8, [matter.Client, officer],
-            optionalAttendees: OptionalPeople(matter),
-            minimumDate: filing.TillDate.AddDays(Attempts == 0 ? 270 : 90));
+            optional: OptionalPeople(matter),
+            notBefore: filing.TillDate.AddDays(Attempts == 0 ? 270 : 90));
         return Defer(matter, interview, () =>
         {
             var attorney = matter.RoleAssignments[StaffRoles.Attorney];
@@ -291,7 +291,7 @@ public class NaturalizationInterviewStep : ScenarioStep
                 var scheduled = matter.Schedule(
                     Values.N336_Hearing,
                     4, [attorney, matter.Client],
-                    minimumDate: interview.TillDate);
+                    notBefore: interview.TillDate);
                 matter.ClientSatisfaction--;
                 return At(OnDenied, scheduled.TillDate);
             }
@@ -310,8 +310,8 @@ public class OathCeremonyStep : ScenarioStep
         var oathCeremony = matter.Schedule(
             Values.Oath_Ceremony,
             4, [matter.Client, officer],
-            optionalAttendees: OptionalPeople(matter),
-            minimumDate: matter.Firm.Clock.Now.AddDays(30));
+            optional: OptionalPeople(matter),
+            notBefore: matter.Firm.Clock.Now.AddDays(30));
         // The certificate is filed at scheduling time, against the ceremony event.
         matter.AddDocument(Folders.Client_Documents,
             DocumentCategories.Certificate,
@@ -321,7 +321,7 @@ public class OathCeremonyStep : ScenarioStep
         oathCeremony = matter.Schedule(
             Values.Notice_of_Oath,
             2, [attorney, matter.Client],
-            minimumDate: oathCeremony.TillDate);
+            notBefore: oathCeremony.TillDate);
         matter.ClientSatisfaction++;
         return At(OnSworn, oathCeremony.TillDate);
     }
@@ -344,11 +344,11 @@ public class NoticeToAppearStep : ScenarioStep
         var hearingRequest = matter.Schedule(
             Values.Change_of_Venue,
             6, [attorney, matter.Client],
-            minimumDate: reply.TillDate);
+            notBefore: reply.TillDate);
         var notice = matter.Schedule(
             Values.NTA_Filing,
             2, [paralegal],
-            minimumDate: hearingRequest.TillDate);
+            notBefore: hearingRequest.TillDate);
         matter.AddDocument(Folders.Pleadings, DocumentCategories.Pleading,
             Files.NTA_Filing, attorney, notice);
         // Filing is set to the NTA filing event so later steps can date from it.
@@ -370,8 +370,8 @@ public class ImmigrationBondStep : ScenarioStep
         var hearing = matter.Schedule(
             Values.Immigration_Bond_Redetermination,
             6, [attorney, matter.Client, officer, judge],
-            optionalAttendees: OptionalPeople(matter),
-            minimumDate: matter.Firm.Clock.Now.AddDays(7));
+            optional: OptionalPeople(matter),
+            notBefore: matter.Firm.Clock.Now.AddDays(7));
         // Unlike the other hearings, the bond ruling is rolled immediately rather than deferred to
         // the hearing date. The order documents are filed against the hearing event in either
         // case.
@@ -405,7 +405,7 @@ public class MasterCalendarStep : ScenarioStep
         var hearing = matter.Schedule(
             Values.Immigration_Master_Calendar_Hearing,
             5, [attorney, matter.Client, officer, judge],
-            minimumDate: matter.Firm.Clock.Now.AddDays(21));
+            notBefore: matter.Firm.Clock.Now.AddDays(21));
         return Defer(matter, hearing, () =>
         {
             // A failed Constitution check against 8 counts as the client not appearing. The order
@@ -443,8 +443,8 @@ public class IndividualHearingStep : ScenarioStep
         var hearing = matter.Schedule(
             Values.Individual_Merits_Hearing,
             25, [attorney, matter.Client, officer, judge],
-            optionalAttendees: OptionalPeople(matter),
-            minimumDate: filing.TillDate.AddDays(365));
+            optional: OptionalPeople(matter),
+            notBefore: filing.TillDate.AddDays(365));
         return Defer(matter, hearing, () =>
         {
             var attorney = matter.RoleAssignments[StaffRoles.Attorney];

@@ -39,7 +39,7 @@ public class InquiryCallStep : ScenarioStep
             matter.Tag(CustomFieldDefinitionPacketNames.Intake_Status, "Conflicts Cleared", call);
             var confirmation = matter.SendEmail(
                 receptionist, matter.Client,
-                "Your consultation is booked", 1, call.TillDate, attachment: sheet);
+                "Your consultation is booked", 1, call.TillDate, document: sheet);
             return At(OnConsultationBooked, confirmation.TillDate);
         });
     }

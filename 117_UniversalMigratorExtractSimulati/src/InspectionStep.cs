@@ -22,7 +22,7 @@ public class InspectionStep : ScenarioStep
         CalendarEvent visit = matter.Schedule("Inspection visit", 8, [matter.Client, inspector, agent], OptionalPeople(matter), matter.Firm.Clock.Now.AddDays(7));
         matter.Charge(visit, "Inspection visit", 1m, 475m);
         DocumentFile report = matter.AddDocument(Folders.Client_Documents, DocumentCategories.Report, "Inspection report", inspector, visit);
-        CalendarEvent review = matter.Schedule("Review inspection report", 4, [attorney, matter.Client], atLeast: visit.TillDate);
+        CalendarEvent review = matter.Schedule("Review inspection report", 4, [attorney, matter.Client], notBefore: visit.TillDate);
 
         return Defer(matter, visit, () =>
         {
@@ -34,7 +34,7 @@ public class InspectionStep : ScenarioStep
             {
                 // A passing inspection still tags needed repairs, at zero.
                 matter.Tag("Needed repairs", 0m, visit);
-                follow = matter.Schedule("Plan closing", 2, [attorney], atLeast: review.TillDate);
+                follow = matter.Schedule("Plan closing", 2, [attorney], notBefore: review.TillDate);
                 return ScenarioStep.At(OnProceeding, follow.TillDate);
             }
             else
@@ -42,13 +42,13 @@ public class InspectionStep : ScenarioStep
                 // The credit is a multiple of 1,000 from a roll of 15, up to 15,000.
                 decimal credit = 1000m * matter.Firm.Dice.Roll(15);
                 matter.Tag("Needed repairs", credit, visit);
-                follow = matter.Schedule("Schedule repairs", 4, [attorney], atLeast: review.TillDate);
+                follow = matter.Schedule("Schedule repairs", 4, [attorney], notBefore: review.TillDate);
                 DocumentFile repairs = matter.AddDocument(Folders.Correspondence, DocumentCategories.Letter, "Repair request to seller", attorney, follow);
 
                 // Only a client-accepted repair request is negotiated with the seller.
                 return ClientReview.Of(matter, repairs, attorney, follow.TillDate, accepted =>
                 {
-                    CalendarEvent talks = matter.Schedule("Negotiate concessions for repairs", 5, [attorney, seller, agent], atLeast: accepted.TillDate);
+                    CalendarEvent talks = matter.Schedule("Negotiate concessions for repairs", 5, [attorney, seller, agent], notBefore: accepted.TillDate);
 
                     return Defer(matter, talks, () =>
                     {
@@ -67,7 +67,7 @@ public class InspectionStep : ScenarioStep
                         }
                         else
                         {
-                            CalendarEvent decision = matter.Schedule("Client decision on concluding", 3, [lawyer, matter.Client], atLeast: talks.TillDate);
+                            CalendarEvent decision = matter.Schedule("Client decision on concluding", 3, [lawyer, matter.Client], notBefore: talks.TillDate);
 
                             return Defer(matter, decision, () =>
                             {

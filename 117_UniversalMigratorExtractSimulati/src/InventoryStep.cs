@@ -19,19 +19,19 @@ public class InventoryStep : ScenarioStep
 			null, paralegal, gathering);
 		return ClientReview.Of(matter, inventory, paralegal, gathering.TillDate, accepted =>
 		{
-		CalendarEvent meeting = matter.Schedule(null, 5, [attorney, matter.Client], till: accepted.TillDate,
-			others: OptionalPeople(matter));
+		CalendarEvent meeting = matter.Schedule(null, 5, [attorney, matter.Client], notBefore: accepted.TillDate,
+			optional: OptionalPeople(matter));
 		// A cooperating other side hands over its records within a week of the meeting.
 		if (matter.Firm.Dice.Check(otherSide.Wisdom, 8))
 		{
-			CalendarEvent review = matter.Schedule(null, 8, [attorney], till: meeting.TillDate.AddDays(7));
+			CalendarEvent review = matter.Schedule(null, 8, [attorney], notBefore: meeting.TillDate.AddDays(7));
 			AddTheirs(matter, otherSide, review);
 			return ScenarioStep.At(OnExchanged, review.TillDate);
 		}
 		// The other side holds back until a demand goes out.
 		CalendarEvent demand = matter.SendEmail(attorney, otherSide,
 			null, 3, meeting.TillDate.AddDays(14));
-		CalendarEvent compelledReview = matter.Schedule(null, 8, [attorney], till: demand.TillDate.AddDays(10));
+		CalendarEvent compelledReview = matter.Schedule(null, 8, [attorney], notBefore: demand.TillDate.AddDays(10));
 		AddTheirs(matter, otherSide, compelledReview);
 		return ScenarioStep.At(OnCompelled, compelledReview.TillDate);
 		});

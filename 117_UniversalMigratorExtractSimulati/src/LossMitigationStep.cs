@@ -33,7 +33,7 @@ public class LossMitigationStep : ScenarioStep
             {
                 CalendarEvent submitted = matter.SendEmail(paralegal, lender, "Loan modification application (copy)", 2, accepted.TillDate, application);
                 // The lender decision waits at least 30 days after submission.
-                CalendarEvent decision = matter.Schedule("Await modification decision", 6, [lender], atLeast: submitted.TillDate.AddDays(30));
+                CalendarEvent decision = matter.Schedule("Await modification decision", 6, [lender], notBefore: submitted.TillDate.AddDays(30));
 
                 return Defer(matter, decision, () =>
                 {
@@ -47,7 +47,7 @@ public class LossMitigationStep : ScenarioStep
                     if (dice.Check(attorney.Charisma, 12 + dice.Modifier(lender.Wisdom), attorney.Proficiency(matter.PracticeArea)))
                     {
                         matter.AddDocument(Folders.Agreements, DocumentCategories.Agreement, "Forbearance agreement", lender, decision);
-                        CalendarEvent rewrite = matter.Schedule("Revise loan terms", 4, [attorney, matter.Client], atLeast: decision.TillDate);
+                        CalendarEvent rewrite = matter.Schedule("Revise loan terms", 4, [attorney, matter.Client], notBefore: decision.TillDate);
                         matter.ClientSatisfaction++;
                         return ScenarioStep.At(OnModified, rewrite.TillDate);
                     }

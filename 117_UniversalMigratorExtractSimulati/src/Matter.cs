@@ -80,7 +80,7 @@ public class Matter : IMatterFile
         }
     }
 
-    CalendarEvent? _closedOn;
+    DateTime? _closedOn;
     public DateTime? OpenedOn => Engagement?.TillDate;
     public DateTime? FiledOn => Filing?.TillDate;
     public DateTime? WorkStoppedOn => StopNotice?.TillDate;

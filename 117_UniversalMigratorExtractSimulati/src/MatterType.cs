@@ -4,7 +4,7 @@ namespace UniversalMigrator.Extract.Simulation.AI;
 /// Represents a category of legal matters a firm handles - both a category and a
 /// template for creating matters in that category.
 /// </summary>
-public record MatterType
+public partial record MatterType
 {
     public required string Name { get; init; }
     public required PracticeArea PracticeArea { get; init; }
@@ -23,9 +23,9 @@ public record MatterType
 
     public FeeArrangement Arrangement { get; init; }
     /// <summary>
-    /// An explicit arrangement wins; UNKNOWN falls back to the practice area's default.
+    /// An explicit arrangement wins; Unspecified falls back to the practice area's default.
     /// </summary>
-    public FeeArrangement Billing => Arrangement != FeeArrangement.UNKNOWN
+    public FeeArrangement Billing => Arrangement != FeeArrangement.Unspecified
         ? Arrangement
         : BillingFor(PracticeArea);
 

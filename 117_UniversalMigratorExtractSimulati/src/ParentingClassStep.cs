@@ -30,7 +30,7 @@ public class ParentingClassStep : ScenarioStep
 				// After repeated misses the class is closed out.
 				matter.Tag(null, "Recalled to class after several unconfirmed sessions", attendance);
 				matter.Tag(null, 60m, "Parent education fee returned on completion", attendance);
-				CalendarEvent recall = matter.Schedule(null, 2, [paralegal], till: attendance.TillDate);
+				CalendarEvent recall = matter.Schedule(null, 2, [paralegal], notBefore: attendance.TillDate);
 				return ScenarioStep.At(OnCompleted, recall.TillDate);
 			}
 			// No certified attendance yet: the paralegal chases the client.
@@ -43,7 +43,7 @@ public class ParentingClassStep : ScenarioStep
 			null, matter.Client, attendance);
 		CalendarEvent filed = matter.ReceiveEmail(matter.Client, paralegal,
 			"Parent education certificate", attendance.TillDate, certificate);
-		CalendarEvent review = matter.Schedule(null, 2, [paralegal], till: filed.TillDate);
+		CalendarEvent review = matter.Schedule(null, 2, [paralegal], notBefore: filed.TillDate);
 return ScenarioStep.At(OnCompleted, review.TillDate);
 		});
 	}

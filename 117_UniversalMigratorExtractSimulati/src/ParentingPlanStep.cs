@@ -25,13 +25,13 @@ public class ParentingPlanStep : ScenarioStep
 		{
 			// The rework is scheduled after the first draft review, and the client review then
 			// starts from its end date.
-			draftReview = matter.Schedule(null, 5, [paralegal], till: draftReview.TillDate);
+			draftReview = matter.Schedule(null, 5, [paralegal], notBefore: draftReview.TillDate);
 			plan.AddVersion(null, paralegal, draftReview);
 		}
 		return ClientReview.Of(matter, plan, paralegal, draftReview.TillDate, accepted =>
 		{
-		CalendarEvent meeting = matter.Schedule(null, 5, [attorney, matter.Client], till: accepted.TillDate,
-			others: OptionalPeople(matter));
+		CalendarEvent meeting = matter.Schedule(null, 5, [attorney, matter.Client], notBefore: accepted.TillDate,
+			optional: OptionalPeople(matter));
 		// The support figure comes from the matter's field, or else from the client's income.
 		decimal support = matter.Field("Planned support per child")?.Amount
 			?? Math.Max(100m, Math.Round(CaseFigures.MonthlyIncome(matter.Client) * 0.17m));

@@ -17,17 +17,17 @@ public class PaternityPetitionStep : ScenarioStep
 		CalendarEvent drafting = matter.Schedule(null, 12, [paralegal]);
 		DocumentFile petition = matter.AddDocument(Folders.Pleadings, DocumentCategories.Pleading,
 			null, paralegal, drafting);
-		CalendarEvent attorneyReview = matter.Schedule(null, 4, [attorney], till: drafting.TillDate);
+		CalendarEvent attorneyReview = matter.Schedule(null, 4, [attorney], notBefore: drafting.TillDate);
 		// Paralegal's first draft is not always the cleanest.
 		if (!matter.Firm.Dice.Check(paralegal.Intelligence, 7))
 		{
-			attorneyReview = matter.Schedule(null, 5, [paralegal], till: attorneyReview.TillDate);
+			attorneyReview = matter.Schedule(null, 5, [paralegal], notBefore: attorneyReview.TillDate);
 			petition.AddVersion(null, paralegal, attorneyReview);
 		}
 		return ClientReview.Of(matter, petition, paralegal, attorneyReview.TillDate, accepted =>
 		{
-		CalendarEvent filing = matter.Schedule(null, 3, [attorney, matter.Client], till: accepted.TillDate);
-		CalendarEvent confirmation = matter.Schedule(null, 3, [paralegal], till: filing.TillDate);
+		CalendarEvent filing = matter.Schedule(null, 3, [attorney, matter.Client], notBefore: accepted.TillDate);
+		CalendarEvent confirmation = matter.Schedule(null, 3, [paralegal], notBefore: filing.TillDate);
 		matter.Charge(confirmation, null, 1, 200m);
 		// Filing sometimes needs a redo.
 		confirmation.WentWell = true;
@@ -37,7 +37,7 @@ public class PaternityPetitionStep : ScenarioStep
 		matter.Filing = confirmation;
 		// Service, attempts, and affidavit.
 		CalendarEvent serviceAttempt = matter.Schedule(null, 3, [server, respondent],
-			till: confirmation.TillDate.AddDays(1));
+			notBefore: confirmation.TillDate.AddDays(1));
 		matter.Charge(serviceAttempt, null, 1, 85m);
 		serviceAttempt.WentWell = true;
 		// A failed service attempt brings a second 85 charge, so service costs 85 or 170 in all.

@@ -43,10 +43,10 @@ public class DepositionStep : ScenarioStep
             return ScenarioStep.At(OnSkipped, booking.TillDate);
         }
 
-        var examination = matter.Schedule("Deposition of " + Of, 12, [attorney], startAfter: booking.TillDate);
+        var examination = matter.Schedule("Deposition of " + Of, 12, [attorney], notBefore: booking.TillDate);
         // The transcript is dated two weeks after the examination ends. The witness and opposing
         // counsel are attendees here, not at the examination itself.
-        var transcript = matter.Schedule("Deposition transcript of " + Of, 40, [attorney, witness, witnessLawyer], startAfter: examination.TillDate.AddDays(14));
+        var transcript = matter.Schedule("Deposition transcript of " + Of, 40, [attorney, witness, witnessLawyer], notBefore: examination.TillDate.AddDays(14));
         // The 1,200 charged here matches the deposit checked above.
         matter.Charge(transcript, "Stenographic deposition", 1m, 1200);
         matter.AddDocument(Folders.Discovery, DocumentCategories.Production, "Deposition transcript of " + Of, attorney, transcript, false);
@@ -118,7 +118,7 @@ public class InjuryDemandStep : ScenarioStep
                 // mode rounds a midpoint to the even whole dollar.
                 var offerAmount = Math.Min(limit, Math.Round(asked * concede, 0));
                 // The offer arrives three weeks after the demand is sent.
-                var offer = matter.Schedule($"Offer of {offerAmount:C0} from the insurer", 5, [planner, matter.Client], startAfter: sending.TillDate.AddDays(21));
+                var offer = matter.Schedule($"Offer of {offerAmount:C0} from the insurer", 5, [planner, matter.Client], notBefore: sending.TillDate.AddDays(21));
                 matter.Tag(AccountingOutcomes.Offer, offerAmount, offer);
                 return Defer(matter, offer, () =>
                 {
@@ -136,11 +136,11 @@ public class InjuryDemandStep : ScenarioStep
                     var notWorthTheFee = underDemand ? 6 : nearDemand ? 10 : 15;
                     if (!matter.Firm.Dice.Check(matter.Client.Wisdom, notWorthTheFee, 0))
                     {
-                        var suit = matter.Schedule("File suit", 2, [counsel], startAfter: offer.TillDate);
+                        var suit = matter.Schedule("File suit", 2, [counsel], notBefore: offer.TillDate);
                         return ScenarioStep.At(OnSuit, suit.TillDate);
                     }
 
-                    var signing = matter.Schedule("Sign release", 5, [counsel, matter.Client, paralegal], startAfter: offer.TillDate);
+                    var signing = matter.Schedule("Sign release", 5, [counsel, matter.Client, paralegal], notBefore: offer.TillDate);
                     matter.AddDocument(Folders.Agreements, DocumentCategories.Agreement, "Release", paralegal, signing).AddVersion("Executed", matter.Client, signing);
                     matter.Tag(AccountingOutcomes.Accepted_Offer, offerAmount, signing);
                     // The settlement is recorded at the signing slot, which the branch uses as its
@@ -194,12 +194,12 @@ public class InjuryInvestigationStep : ScenarioStep
         // demand and the offer by this value.
         matter.Tag(FieldNames.Policy_Limits, matter.Firm.Dice.Pick(CaseFigures.PolicyLimits), visit);
 
-        var exam = matter.Schedule("Functional capacity evaluation", 10, [physician], startAfter: visit.TillDate);
+        var exam = matter.Schedule("Functional capacity evaluation", 10, [physician], notBefore: visit.TillDate);
         matter.AddDocument(Folders.Discovery, DocumentCategories.Report, "Expert functional-capacity report", physician, exam);
         // The physician is tagged as the diagnosis on the evaluation slot.
         matter.Tag(AccountingOutcomes.Diagnosis, physician, exam);
 
-        var plan = matter.Schedule("Medical chronology memorandum", 10, [attorney, matter.Client], OptionalPeople(matter), startAfter: exam.TillDate);
+        var plan = matter.Schedule("Medical chronology memorandum", 10, [attorney, matter.Client], OptionalPeople(matter), notBefore: exam.TillDate);
         matter.AddDocument(Folders.Work_Product, DocumentCategories.Memorandum, "Medical chronology", attorney, plan);
         return ScenarioStep.At(OnInvestigated, plan.TillDate);
     }
@@ -245,12 +245,12 @@ public class ExpertReviewStep : ScenarioStep
             matter.AddDocument(Folders.Correspondence, DocumentCategories.Letter, "Letter declining expert retention", attorney, booking);
             return ScenarioStep.At(OnUnsupported, booking.TillDate);
         }
-        var collect = matter.Schedule("Collecting client questionnaire", 4, [paralegal], startAfter: booking.TillDate);
+        var collect = matter.Schedule("Collecting client questionnaire", 4, [paralegal], notBefore: booking.TillDate);
         // The physician's review starts two weeks after the questionnaire is collected.
-        var paper = matter.Schedule("Second opinion physician records review", 8, [physician], startAfter: collect.TillDate.AddDays(14));
+        var paper = matter.Schedule("Second opinion physician records review", 8, [physician], notBefore: collect.TillDate.AddDays(14));
         matter.Charge(paper, "Expert consultation", 200m, 1m);
         matter.AddDocument(Folders.Discovery, DocumentCategories.Report, "Examining physician chart review", physician, paper);
-        var review = matter.Schedule("Expert assessment of examining physician chart", 16, [expert], startAfter: paper.TillDate);
+        var review = matter.Schedule("Expert assessment of examining physician chart", 16, [expert], notBefore: paper.TillDate);
         // The review fee is charged at the same 2,500 that the retainer check required.
         matter.Charge(review, "Expert review fee", 1m, 2500);
         matter.AddDocument(Folders.Work_Product, DocumentCategories.Memorandum, "Expert report", expert, review);
@@ -261,13 +261,13 @@ public class ExpertReviewStep : ScenarioStep
             // proficiency bonus.
             if (!matter.Firm.Dice.Check(expert.Wisdom, 10, 0))
             {
-                var declining = matter.Schedule("Declining to plead", 4, [planner, matter.Client], startAfter: review.TillDate);
+                var declining = matter.Schedule("Declining to plead", 4, [planner, matter.Client], notBefore: review.TillDate);
                 // A report that does not support the claim lowers client satisfaction. A
                 // supporting one leaves it unchanged.
                 matter.ClientSatisfaction--;
                 return ScenarioStep.At(OnUnsupported, declining.TillDate);
             }
-            var petition = matter.Schedule("Drafting petition", 6, [planner, expert], startAfter: review.TillDate);
+            var petition = matter.Schedule("Drafting petition", 6, [planner, expert], notBefore: review.TillDate);
             matter.AddDocument(Folders.Pleadings, DocumentCategories.Certificate, "Certificate of merit", expert, petition);
             return ScenarioStep.At(OnSupported, petition.TillDate);
         });
@@ -303,7 +303,7 @@ public class WorkersClaimStep : ScenarioStep
         var claim = matter.AddDocument(Folders.Pleadings, DocumentCategories.Administration, "Workers' compensation claim petition", paralegal, drafting);
         return ClientReview.Of(matter, claim, paralegal, drafting.TillDate, accepted =>
         {
-        var filing = matter.Schedule("Filing claim with the agency", 3, [paralegal], startAfter: accepted.TillDate);
+        var filing = matter.Schedule("Filing claim with the agency", 3, [paralegal], notBefore: accepted.TillDate);
         matter.Charge(filing, "Office visit", 40m, 1m);
         // The filing slot is stored on the matter as its filing.
         matter.Filing = filing;
@@ -311,7 +311,7 @@ public class WorkersClaimStep : ScenarioStep
         // this send.
         matter.SendEmail(paralegal, employer, "Notice of claim served", 1, filing.TillDate, claim);
         // The determination comes three weeks after filing.
-        var decision = matter.Schedule("Coverage determination", 6, [adjuster], startAfter: filing.TillDate.AddDays(21));
+        var decision = matter.Schedule("Coverage determination", 6, [adjuster], notBefore: filing.TillDate.AddDays(21));
         return Defer(matter, decision, () =>
         {
             var planner = matter.RoleAssignments[StaffRoles.Attorney];
@@ -320,7 +320,7 @@ public class WorkersClaimStep : ScenarioStep
             if (matter.Firm.Dice.Check(planner.Charisma, 11 + matter.Firm.Dice.Modifier(adjuster.Wisdom), planner.Proficiency(matter.PracticeArea)))
             {
                 matter.AddDocument(Folders.Correspondence, DocumentCategories.Notice, "Notice of temporary total disability benefits", adjuster, decision);
-                var hearing = matter.Schedule("Hearing on the claim", 3, [planner, matter.Client], startAfter: decision.TillDate);
+                var hearing = matter.Schedule("Hearing on the claim", 3, [planner, matter.Client], notBefore: decision.TillDate);
                 matter.ClientSatisfaction++;
                 return ScenarioStep.At(OnAccepted, hearing.TillDate);
             }
@@ -364,9 +364,9 @@ public class CompensationHearingStep : ScenarioStep
         var officer = matter.Assign(ContactRoles.Hearing_Officer);
         var evidence = matter.Schedule("Pretrial filing of hearing evidence", 8, [physician, matter.Client]);
         matter.AddDocument(Folders.Discovery, DocumentCategories.Report, "Initial treating provider report", physician, evidence);
-        var prep = matter.Schedule("Drafting pretrial memorandum", 10, [attorney], startAfter: evidence.TillDate);
+        var prep = matter.Schedule("Drafting pretrial memorandum", 10, [attorney], notBefore: evidence.TillDate);
         // The hearing is set thirty days after the memorandum is finished.
-        var hearing = matter.Schedule("Hearing for award", 15, [attorney, matter.Client, employer, officer], OptionalPeople(matter), startAfter: prep.TillDate.AddDays(30));
+        var hearing = matter.Schedule("Hearing for award", 15, [attorney, matter.Client, employer, officer], OptionalPeople(matter), notBefore: prep.TillDate.AddDays(30));
         return Defer(matter, hearing, () =>
         {
             var planner = matter.RoleAssignments[StaffRoles.Attorney];
@@ -418,7 +418,7 @@ public class CeaseAndDesistStep : ScenarioStep
             {
                 var planner = matter.RoleAssignments[StaffRoles.Attorney];
                 // The agreement is negotiated two weeks after the letter is sent.
-                var signing = matter.Schedule("Negotiating ceasing agreement", 5, [planner, infringer], startAfter: sending.TillDate.AddDays(14));
+                var signing = matter.Schedule("Negotiating ceasing agreement", 5, [planner, infringer], notBefore: sending.TillDate.AddDays(14));
                 matter.AddDocument(Folders.Agreements, DocumentCategories.Agreement, "Ceasing agreement", infringer, signing);
                 matter.ClientSatisfaction++;
                 return ScenarioStep.At(OnComplied, signing.TillDate);

@@ -1,5 +1,4 @@
 using UniversalMigrator.Extract.Simulation.Data;
-using UniversalMigrator.ScenarioSimulation;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 
@@ -29,8 +28,8 @@ public class PrenupNegotiationStep : ScenarioStep
 
         var comments = matter.Schedule(
             "Their counsel returns markup of the draft, revising provisions, and proposes a counter-schedule of terms",
-            days: 8,
-            participants: [spouse, theirCounsel]);
+            tenths: 8,
+            required: [spouse, theirCounsel]);
 
         // Every round adds version "03". A second round therefore records another "03" on top of
         // "03b".
@@ -47,9 +46,9 @@ public class PrenupNegotiationStep : ScenarioStep
             {
                 var final = matter.Schedule(
                     "The paralegal applies their markups and produces the clean final draft, diffed so the client can see exactly what changed",
-                    days: 6,
-                    participants: [attorney],
-                    after: comments.TillDate);
+                    tenths: 6,
+                    required: [attorney],
+                    notBefore: comments.TillDate);
 
                 Input_Agreement.AddVersion("04", attorney, final);
 
@@ -65,9 +64,9 @@ public class PrenupNegotiationStep : ScenarioStep
             {
                 var revision = matter.Schedule(
                     "The paralegal planned, drafted, and redrafted a counter-proposal with the client's updated instructions, and resends the marked version through the secure portal",
-                    days: 5,
-                    participants: [attorney],
-                    after: comments.TillDate);
+                    tenths: 5,
+                    required: [attorney],
+                    notBefore: comments.TillDate);
 
                 Input_Agreement.AddVersion("03b", attorney, revision);
 
@@ -78,9 +77,9 @@ public class PrenupNegotiationStep : ScenarioStep
 
             var blow = matter.Schedule(
                 "Still not closed, after two full rounds. The paralegal tells the client their terms are not defensible and not going to be signed, and that we are closing the file",
-                days: 3,
-                participants: [attorney, matter.Client],
-                after: comments.TillDate);
+                tenths: 3,
+                required: [attorney, matter.Client],
+                notBefore: comments.TillDate);
 
             // An impasse lowers satisfaction only here, after the second failed round.
             matter.ClientSatisfaction--;

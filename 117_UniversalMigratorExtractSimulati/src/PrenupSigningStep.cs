@@ -1,5 +1,4 @@
 using UniversalMigrator.Extract.Simulation.Data;
-using UniversalMigrator.ScenarioSimulation;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 
@@ -23,8 +22,8 @@ public class PrenupSigningStep : ScenarioStep
 
         var signingDay = matter.Schedule(
             "In-person signing: the attorney answers the client's questions, the sides sign with witnesses and a notary present, and we file signed copies with proof of delivery on all three signatures",
-            days: 5,
-            participants: [attorney, matter.Client, spouse],
+            tenths: 5,
+            required: [attorney, matter.Client, spouse],
             optional: OptionalPeople(matter));
 
         // The executed copy is version "05", credited to the client, and it lands after "04".

@@ -18,15 +18,15 @@ public class ProbateApplicationStep : ScenarioStep
         var judge = matter.Assign(ContactRoles.Judge);
         var drafting = matter.Schedule(T.petition_for_probate___drafting, 12, [paralegal]);
         var application = matter.AddDocument(Folders.Pleadings, DocumentCategories.Pleading, T.petition_for_probate, paralegal, drafting);
-        var filing = matter.Schedule(T.petition_for_probate___revisions_and_filing, 4, [attorney], startAt: drafting.TillDate);
+        var filing = matter.Schedule(T.petition_for_probate___revisions_and_filing, 4, [attorney], notBefore: drafting.TillDate);
         if (!matter.Firm.Dice.Check(paralegal.Intelligence, 7))
         {
-            filing = matter.Schedule(T.petition_for_probate___revisions, 5, [paralegal], startAt: filing.TillDate);
+            filing = matter.Schedule(T.petition_for_probate___revisions, 5, [paralegal], notBefore: filing.TillDate);
             application.AddVersion(T.filing_copy, paralegal, filing);
         }
         return ClientReview.Of(matter, application, paralegal, filing.TillDate, accepted =>
         {
-            var hearing = matter.Schedule(T.petition_for_probate___proof_of_will, 3, [paralegal], startAt: accepted.TillDate);
+            var hearing = matter.Schedule(T.petition_for_probate___proof_of_will, 3, [paralegal], notBefore: accepted.TillDate);
             matter.Charge(hearing, T.court_fees, 1, 365);
             // Set before the witness check, so a passed check leaves the hearing marked as gone
             // well.
@@ -55,7 +55,7 @@ public class ProbateApplicationStep : ScenarioStep
                 var counsel = matter.Assign(ContactRoles.Opposing_Counsel);
                 // Objections start 14 days after the notice, and the contest hearing starts 30
                 // days after the objections end.
-                var objections = matter.Schedule(T.application_for_adjudication_of_probate__will_contest, 10, [heir, counsel], startAt: notice.TillDate.AddDays(14));
+                var objections = matter.Schedule(T.application_for_adjudication_of_probate__will_contest, 10, [heir, counsel], notBefore: notice.TillDate.AddDays(14));
                 matter.AddDocument(Folders.Pleadings, DocumentCategories.Pleading, T.objections_to_the_probate_of_the_will, counsel, objections);
                 var contest = matter.Schedule(T.evidence_of_ratification_of_document, 20, [attorney, matter.Client, heir, counsel, judge], OptionalPeople(matter), objections.TillDate.AddDays(30));
                 return Defer(matter, contest, () =>
@@ -71,12 +71,12 @@ public class ProbateApplicationStep : ScenarioStep
                         matter.AddDocument(Folders.Orders, DocumentCategories.Order, T.order_admitting_the_will_to_probate, judge, contest);
                         // A will admitted after a contest also goes to OnAdmitted, with a shorter
                         // decree that has no judge present.
-                        var admitted = matter.Schedule(T.decree_of_administration_of_estate, 3, [counselFor, matter.Client], startAt: contest.TillDate);
+                        var admitted = matter.Schedule(T.decree_of_administration_of_estate, 3, [counselFor, matter.Client], notBefore: contest.TillDate);
                         return At(OnAdmitted, admitted.TillDate);
                     }
 
                     matter.AddDocument(Folders.Orders, DocumentCategories.Order, T.order_rejecting_the_will_to_probate, judge, contest);
-                    var refusal = matter.Schedule(T.evidence_of_ratification_of_document, 5, [counselFor, matter.Client], startAt: contest.TillDate);
+                    var refusal = matter.Schedule(T.evidence_of_ratification_of_document, 5, [counselFor, matter.Client], notBefore: contest.TillDate);
                     // Only a rejected will lowers satisfaction; a contest that admits the will
                     // leaves it unchanged.
                     --matter.ClientSatisfaction;

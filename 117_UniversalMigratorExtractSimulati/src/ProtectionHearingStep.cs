@@ -1,5 +1,4 @@
 using UniversalMigrator.Extract.Simulation.Data;
-using UniversalMigrator.ScenarioSimulation;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 
@@ -21,17 +20,17 @@ public class ProtectionHearingStep : ScenarioStep
 
         var prep = matter.Schedule(
             "The attorney reviews the service return, the ex-parte record, and the police and criminal history, and prepares the petitioner for testimony",
-            days: 6,
-            participants: [attorney]);
+            tenths: 6,
+            required: [attorney]);
 
         // The hearing is pushed fourteen days past the end of preparation. For example, if prep
         // ends on day 6, the hearing window starts on day 20 and runs ten days.
         var hearing = matter.Schedule(
             "Preliminary protection order hearing: the attorney calls the petitioner and witnesses, respondent's counsel cross-examines, and the court considers any prior police or criminal record, then rules",
-            days: 10,
-            participants: [attorney, matter.Client, respondent, counsel, judge],
+            tenths: 10,
+            required: [attorney, matter.Client, respondent, counsel, judge],
             optional: OptionalPeople(matter),
-            after: prep.TillDate.AddDays(14));
+            notBefore: prep.TillDate.AddDays(14));
 
         // The ruling is rolled after the hearing ends, and the attorney is looked up again at that
         // point.

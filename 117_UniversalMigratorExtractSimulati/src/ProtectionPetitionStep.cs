@@ -1,5 +1,4 @@
 using UniversalMigrator.Extract.Simulation.Data;
-using UniversalMigrator.ScenarioSimulation;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 
@@ -22,14 +21,14 @@ public class ProtectionPetitionStep : ScenarioStep
 
         var intake = matter.Schedule(
             "The paralegal completes the client interview, collects documents, and drafts the safety plan and petition for protection",
-            days: 6,
-            participants: [paralegal, matter.Client]);
+            tenths: 6,
+            required: [paralegal, matter.Client]);
 
         var conference = matter.Schedule(
             "Emergency intake conference: review the answers, vet the filed notes, and check prior filings",
-            days: 8,
-            participants: [paralegal],
-            after: intake.TillDate);
+            tenths: 8,
+            required: [paralegal],
+            notBefore: intake.TillDate);
 
         var petition = matter.AddDocument(Folders.Pleadings, DocumentCategories.Pleading, "Petition for Protection", paralegal, conference);
 
@@ -39,9 +38,9 @@ public class ProtectionPetitionStep : ScenarioStep
         {
             var filing = matter.Schedule(
                 "The paralegal files the petition and ex-parte motion with the clerk after work ' before the courthouse closes for the weekend",
-                days: 2,
-                participants: [paralegal],
-                after: accepted.TillDate);
+                tenths: 2,
+                required: [paralegal],
+                notBefore: accepted.TillDate);
 
             // The filing event is stored on the matter, so later steps can refer to when the
             // petition was filed.
@@ -49,9 +48,9 @@ public class ProtectionPetitionStep : ScenarioStep
 
             var exParte = matter.Schedule(
                 "Judge's short call ' ex-parte review of the petition and emergency motion for a temporary order, without the respondent present",
-                days: 3,
-                participants: [attorney, matter.Client, judge],
-                after: filing.TillDate);
+                tenths: 3,
+                required: [attorney, matter.Client, judge],
+                notBefore: filing.TillDate);
 
             // The judge's ruling is rolled only when the ex-parte call ends.
             return Defer(matter, exParte, () =>
@@ -66,9 +65,9 @@ public class ProtectionPetitionStep : ScenarioStep
 
                     var serve = matter.Schedule(
                         "The process server leaves the ex-parte order and the petition with the respondent, with the return of service filed the next morning",
-                        days: 3,
-                        participants: [server, respondent],
-                        after: exParte.TillDate.AddDays(1));
+                        tenths: 3,
+                        required: [server, respondent],
+                        notBefore: exParte.TillDate.AddDays(1));
 
                     matter.Charge(serve, "Process service", 1m, 75m);
                     matter.AddDocument(Folders.Pleadings, DocumentCategories.Certificate, "Proof of Service", server, serve);
@@ -84,9 +83,9 @@ public class ProtectionPetitionStep : ScenarioStep
                 // title and next step differ.
                 var motionHearing = matter.Schedule(
                     "The ex-parte motion is refused without prejudice; the court schedules a preliminary protection hearing for a week out — service of the petition still goes forward",
-                    days: 3,
-                    participants: [server, respondent],
-                    after: exParte.TillDate.AddDays(1));
+                    tenths: 3,
+                    required: [server, respondent],
+                    notBefore: exParte.TillDate.AddDays(1));
 
                 // Each service is one unit at 75, so both branches cost the same.
                 matter.Charge(motionHearing, "Process service", 1m, 75m);

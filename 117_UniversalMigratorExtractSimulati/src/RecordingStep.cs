@@ -33,7 +33,7 @@ public class RecordingStep : ScenarioStep
         }
 
         // Verification starts at least 14 days after the last submission.
-        CalendarEvent followup = matter.Schedule("Verify recording of deed", 2, [paralegal], atLeast: submission.TillDate.AddDays(14));
+        CalendarEvent followup = matter.Schedule("Verify recording of deed", 2, [paralegal], notBefore: submission.TillDate.AddDays(14));
         Input_Deed!.AddVersion("Recorded Deed", paralegal, submission);
         matter.AddDocument(Folders.Instruments, DocumentCategories.Certificate, "Title certification", titleAgent, followup);
         return ScenarioStep.At(success ? OnRecorded : OnRerecorded, followup.TillDate);

@@ -1,4 +1,4 @@
-using UniversalMigrator.Extract.Simulation.Data.Jargon;
+using static UniversalMigrator.Extract.Simulation.Data.Jargon;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 
@@ -47,7 +47,7 @@ public class RecordsProductionStep:ScenarioStep {
 		var request = matter.AddDocument(Folders.Discovery, DocumentCategories.Discovery_Request, RequestName, paralegal, drafting);
 		var service = matter.SendEmail(paralegal, producer, RequestName, 1, drafting.TillDate, request);
 		// The producer gets thirty days from the moment the request is served.
-		var deadline = matter.Schedule($"{ResponseLetter}{RequestName}{ResponseSuffix}", 1, [producer], at: service.TillDate.AddDays(30));
+		var deadline = matter.Schedule($"{ResponseLetter}{RequestName}{ResponseSuffix}", 1, [producer], notBefore: service.TillDate.AddDays(30));
 		// The outcome is rolled only once the deadline is reached, so the records are not produced
 		// before the response is due.
 		return Defer(matter, deadline, () => {
@@ -58,14 +58,14 @@ public class RecordsProductionStep:ScenarioStep {
 			// production then waits for the hearing.
 			if(!complies) {
 				var judge = matter.Assign(ContactRoles.Judge);
-				var motion = matter.Schedule(CompelRequest, 6, [attorney], at: until);
+				var motion = matter.Schedule(CompelRequest, 6, [attorney], notBefore: until);
 				matter.AddDocument(Folders.Pleadings, DocumentCategories.Motions, CompelLetter, attorney, motion);
 				// The hearing is held fourteen days after the motion is finished.
 				var hearing = matter.Schedule(CompelTitle, 8, [attorney, producer, judge], OptionalPeople(matter), motion.TillDate.AddDays(14));
 				until = hearing.TillDate;
 			}
-			var production = matter.Schedule(AnswerToRequest + RequestName, 20, [producer], at: until);
-			var reply = matter.ReceiveEmail(producer, paralegal, ResponseLetter + RequestName, at: production.TillDate, replyTo: service);
+			var production = matter.Schedule(AnswerToRequest + RequestName, 20, [producer], notBefore: until);
+			var reply = matter.ReceiveEmail(producer, paralegal, ResponseLetter + RequestName, notBefore: production.TillDate, inReplyTo: service);
 			var produced = DiscoveryProduction.InAnswerTo(matter, request, producer, production, Kinds);
 			matter.Enclose(reply, produced);
 			// Labelling is charged at four per produced item, so twelve items bill 48.
@@ -73,7 +73,7 @@ public class RecordsProductionStep:ScenarioStep {
 			// Review takes one hour per three items, clamped to 8 to 40 hours: 12 items give 8
 			// hours, 60 give 20, and 300 give 40.
 			var prepHours = Math.Clamp(produced.Count / 3, 8, 40);
-			var review = matter.Schedule($"{ReviewOfRecordsLetter}{produced.Count}{ReviewOfRecordsOn}", prepHours, [paralegal], at: reply.TillDate);
+			var review = matter.Schedule($"{ReviewOfRecordsLetter}{produced.Count}{ReviewOfRecordsOn}", prepHours, [paralegal], notBefore: reply.TillDate);
 			matter.AddDocument(Folders.Work_Product, DocumentCategories.Memorandum, SummaryName, paralegal, review);
 			var summary = matter.Schedule($"{ProductionAnalysis}{SummaryName}", 10, [attorney], OptionalPeople(matter), review.TillDate);
 			// The branch follows the first compliance roll, even though the records are produced

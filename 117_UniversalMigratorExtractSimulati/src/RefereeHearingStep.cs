@@ -23,8 +23,8 @@ public class RefereeHearingStep : ScenarioStep
         {
             var attorney = matter.RoleAssignments[StaffRoles.Attorney];
             var awarded = matter.Firm.Dice.Check(attorney.Charisma,
-                dv: 10 + matter.Firm.Dice.Modifier(employer.Charisma),
-                modifier: attorney.Proficiency(matter.PracticeArea));
+                difficulty: 10 + matter.Firm.Dice.Modifier(employer.Charisma),
+                bonus: attorney.Proficiency(matter.PracticeArea));
             matter.AddDocument(Folders.Orders, DocumentCategories.Order,
                 awarded ? R(270622) : R(270623),
                 officer, hearing);

@@ -1,5 +1,4 @@
 using UniversalMigrator.Extract.Simulation.Data;
-using UniversalMigrator.ScenarioSimulation;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 
@@ -40,12 +39,12 @@ public class RequestForProductionStep : ScenarioStep
 
         var request = matter.Schedule(
             "The paralegal drafts and serves the protection-order database request plus written requests for the respondent's record of conduct, registry placement, and prior criminal history",
-            days: 10,
-            participants: [paralegal]);
+            tenths: 10,
+            required: [paralegal]);
 
         var served = matter.AddDocument(Folders.Discovery, DocumentCategories.Discovery_Request, "Request for Protective Order Records, Custody, and Related Orders", paralegal, request);
 
-        var sent = matter.SendEmail(paralegal, opposing, "Records request — natural-person communication", days: 1, startingOn: request.TillDate, attachment: served);
+        var sent = matter.SendEmail(paralegal, opposing, "Records request — natural-person communication", tenths: 1, notBefore: request.TillDate, document: served);
 
         // The response deadline is thirty days after the request email ends. Without the compel
         // branch, the records arrive from this date.
@@ -63,18 +62,18 @@ public class RequestForProductionStep : ScenarioStep
             // The motion can be filed only once the thirty-day deadline has passed.
             var filing = matter.Schedule(
                 "The attorney drafts and files a written motion to compel production of the respondent's records and for sanctions for non-cooperation; service is made on the respondent's response pocket",
-                days: 6,
-                participants: [attorney],
-                after: suit);
+                tenths: 6,
+                required: [attorney],
+                notBefore: suit);
 
             matter.AddDocument(Folders.Pleadings, DocumentCategories.Motions, "Motion to Compel Production of Records and for Sanctions", attorney, filing);
 
             // The hearing comes fourteen days after the motion is filed.
             var hearing = matter.Schedule(
                 "Hearing on the motion to compel: the court orders production and, if needed, a ruling — with the protection-order placement records in hand before any record relief goes on the petition",
-                days: 8,
-                participants: [attorney, opposing, judge],
-                after: filing.TillDate.AddDays(14));
+                tenths: 8,
+                required: [attorney, opposing, judge],
+                notBefore: filing.TillDate.AddDays(14));
 
             // Moving suit to the hearing's end delays the production, so compelled records always
             // arrive after the ruling.
@@ -83,9 +82,9 @@ public class RequestForProductionStep : ScenarioStep
 
         var response = matter.Schedule(
             "Records requested on the database-and-records request arrive — the respondent's prior protection orders (orders and returns), the record of conduct toward this petitioner (police reports, incident reports, calls for service), registry placement, and any criminal history — honored in good faith, some after a motion to compel",
-            days: 20,
-            participants: [opposing],
-            after: suit);
+            tenths: 20,
+            required: [opposing],
+            notBefore: suit);
 
         // The reply is threaded to the original request email and dated at the end of the
         // response.
@@ -106,18 +105,18 @@ public class RequestForProductionStep : ScenarioStep
 
         var improve = matter.Schedule(
             $"The attorney and paralegal reconcile {production.Count} saved record items against the final summons and protection-order petition — the prior orders, the record of conduct, the registry placement, and the custody questions — and file a supplemental disclosure of anything material",
-            days: hours,
-            participants: [paralegal],
-            after: reply.TillDate);
+            tenths: hours,
+            required: [paralegal],
+            notBefore: reply.TillDate);
 
         matter.AddDocument(Folders.Work_Product, DocumentCategories.Memorandum, "Public-Safety Records Reconciliation Memorandum", paralegal, improve);
 
         var close = matter.Schedule(
             "The decision-maker decides whether the petition will advance on requested protection orders alone, or under the current model with legislatively earned relief — then drafts the final relief requests and publishes them",
-            days: 10,
-            participants: [attorney],
+            tenths: 10,
+            required: [attorney],
             optional: OptionalPeople(matter),
-            after: improve.TillDate);
+            notBefore: improve.TillDate);
 
         // The next step depends only on the cooperation roll. The whole process runs either way.
         return At(cooperated ? OnProduced : OnCompelled, close.TillDate);

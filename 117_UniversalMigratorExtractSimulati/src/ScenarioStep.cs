@@ -138,6 +138,12 @@ public abstract class ScenarioStep
             give(step);
     }
 
+    /// <summary>
+    /// The starting value of an input that an earlier step hands on (see <see cref="Hand{TStep}"/>)
+    /// before this step runs; it stands empty until then.
+    /// </summary>
+    protected static T REQUIRED<T>() => default!;
+
     protected List<Person> OptionalPeople(Matter matter)
     {
         // The list is cached per step instance and rebuilt only when the matter's role assignments

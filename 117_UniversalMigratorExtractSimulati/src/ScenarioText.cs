@@ -3,7 +3,7 @@ namespace UniversalMigrator.Extract.Simulation.AI;
 // The text a task is named with, written in the style of whoever it is
 // assigned to. Leads hold the variants for steps that begin with a given
 // prefix; any other step falls back to a general variant.
-public static class ScenarioText
+public static partial class ScenarioText
 {
     public static TextVariant2 WorkVariant(string text)
     {

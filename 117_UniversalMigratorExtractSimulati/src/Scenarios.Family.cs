@@ -38,29 +38,29 @@ public class ChildSupportOrderStep : ScenarioStep
 
 			var assignment = matter.Schedule(
 				$"{Strings.Draft_Support_Order_Prefix}{computedSupport}{Strings.Draft_Support_Order_Suffix}",
-				hours: 12, [paralegal]);
+				tenths: 12, [paralegal]);
 			Order = matter.AddDocument(Folders.Orders,
-				DocumentCategories.Order, Strings.Support_Order, paralegal, @event: assignment);
+				DocumentCategories.Order, Strings.Support_Order, paralegal, work: assignment);
 			// Tagged a second time with the drafting event so the figure is tied to that event as
 			// well as the matter.
 			matter.Tag(Strings.Child_Support_Amount, computedSupport, assignment);
 
 			var reviewMeeting = matter.Schedule(
 				Strings.Client_Support_Review,
-				hours: 4,
+				tenths: 4,
 				[attorney],
-				afterDate: assignment.TillDate);
+				notBefore: assignment.TillDate);
 			// A failed check adds a reconciliation session and a revised version, and the client
 			// review then starts from that later session.
-			if (!matter.Firm.Dice.Check(paralegal.Intelligence, difficultyClass: 7))
+			if (!matter.Firm.Dice.Check(paralegal.Intelligence, difficulty: 7))
 			{
 				// The early draft missed something material.
 				reviewMeeting = matter.Schedule(
 					Strings.Reconcile_Support_Study,
-					hours: 5,
+					tenths: 5,
 					[paralegal],
-					afterDate: reviewMeeting.TillDate);
-				Order.AddVersion(Strings.Revised_Support_Order, paralegal, @event: reviewMeeting);
+					notBefore: reviewMeeting.TillDate);
+				Order.AddVersion(Strings.Revised_Support_Order, paralegal, work: reviewMeeting);
 			}
 			// The lambda captures this local, which holds the document drafted in this invocation.
 			var drafted = Order;
@@ -75,21 +75,21 @@ public class ChildSupportOrderStep : ScenarioStep
 		{
 			var hearing = m.Schedule(
 				Strings.Child_Support_Hearing,
-				hours: 5,
+				tenths: 5,
 				[attorney,
 				m.Client,
 				otherParent,
 				judge],
-				optionalRequired: OptionalPeople(m),
-				afterDate: when.AddDays(21));
+				optional: OptionalPeople(m),
+				notBefore: when.AddDays(21));
 
 			return Defer(m, hearing, () =>
 			{
 				// Only a passed check leads to the judge's signature; a failure costs the client a
 				// satisfaction point and routes through a correction session.
-				if (m.Firm.Dice.Check(judge.Wisdom, difficultyClass: 5))
+				if (m.Firm.Dice.Check(judge.Wisdom, difficulty: 5))
 				{
-					drafted.AddVersion(Strings.Support_Order_up_for_judges_signature, judge, @event: hearing);
+					drafted.AddVersion(Strings.Support_Order_up_for_judges_signature, judge, work: hearing);
 					++m.ClientSatisfaction;
 					return ScenarioStep.At(OnSigned, when: hearing.TillDate);
 				}
@@ -97,10 +97,10 @@ public class ChildSupportOrderStep : ScenarioStep
 				{
 					var correction = m.Schedule(
 						Strings.Correct_Clerical_Errors,
-						hours: 5,
+						tenths: 5,
 						[paralegal],
-						afterDate: hearing.TillDate);
-					drafted.AddVersion(Strings.Support_Order_returned_for_correction, paralegal, @event: correction);
+						notBefore: hearing.TillDate);
+					drafted.AddVersion(Strings.Support_Order_returned_for_correction, paralegal, work: correction);
 					--m.ClientSatisfaction;
 					return ScenarioStep.At(OnCorrections, when: correction.TillDate);
 				}
@@ -128,34 +128,34 @@ public class CustodyEvaluationStep : ScenarioStep
 
 		var interviewStart = matter.Schedule(
 			Strings.Custody_Evaluator_Introduction,
-			hours: 15,
+			tenths: 15,
 			[evaluator, matter.Client],
-			afterDate: matter.Firm.Clock.Now.AddDays(7));
+			notBefore: matter.Firm.Clock.Now.AddDays(7));
 		var parentInterview = matter.Schedule(
 			Strings.Parental_Interview,
-			hours: 15,
+			tenths: 15,
 			[evaluator, otherParent],
-			afterDate: interviewStart.TillDate);
+			notBefore: interviewStart.TillDate);
 		var childInterviews = matter.Schedule(
 			Strings.Child_Interviews,
-			hours: 20,
+			tenths: 20,
 			[evaluator, child, matter.Client, otherParent],
-			afterDate: parentInterview.TillDate.AddDays(7));
+			notBefore: parentInterview.TillDate.AddDays(7));
 		var reportDraft = matter.Schedule(
 			Strings.Draft_Study,
-			hours: 30,
+			tenths: 30,
 			[evaluator],
-			afterDate: childInterviews.TillDate);
+			notBefore: childInterviews.TillDate);
 		matter.AddDocument(Folders.Discovery, DocumentCategories.Report,
-			Strings.Custody_Evaluation_Report, evaluator, @event: reportDraft);
+			Strings.Custody_Evaluation_Report, evaluator, work: reportDraft);
 
 		return Defer(matter, reportDraft, () =>
 		{
 			// One roll at difficulty 14 gives Client_Preferred, and otherwise a second roll at 8
 			// gives Child_Preferred, so any preference at all counts as a win.
-			var result = matter.Firm.Dice.Check(matter.Client.Charisma, difficultyClass: 14)
+			var result = matter.Firm.Dice.Check(matter.Client.Charisma, difficulty: 14)
 				? Strings.Client_Preferred
-				: matter.Firm.Dice.Check(matter.Client.Charisma, difficultyClass: 8)
+				: matter.Firm.Dice.Check(matter.Client.Charisma, difficulty: 8)
 					? Strings.Child_Preferred
 					: Strings.No_Preference;
 			matter.Tag(Strings.Custody_Evaluation_Outcome, result, reportDraft);
@@ -165,10 +165,10 @@ public class CustodyEvaluationStep : ScenarioStep
 			// client.
 			var filing = matter.Schedule(
 				won ? Strings.Review_Report_and_File_Motion : Strings.Review_Report_and_Counsel_Client,
-				hours: won ? 5 : 10,
+				tenths: won ? 5 : 10,
 				[attorney, matter.Client],
-				optionalRequired: OptionalPeople(matter),
-				afterDate: reportDraft.TillDate);
+				optional: OptionalPeople(matter),
+				notBefore: reportDraft.TillDate);
 			if (won)
 				++matter.ClientSatisfaction;
 			else
@@ -195,47 +195,47 @@ public class ChangedCircumstancesStep : ScenarioStep
 
 		var intake = matter.Schedule(
 			Strings.Intake,
-			hours: 6,
+			tenths: 6,
 			[attorney, matter.Client],
-			afterDate: null);
+			notBefore: null);
 		var research = matter.Schedule(
 			Strings.Research,
-			hours: 12,
+			tenths: 12,
 			[paralegal],
-			afterDate: intake.TillDate);
+			notBefore: intake.TillDate);
 		var motion = matter.AddDocument(Folders.Pleadings,
 			DocumentCategories.Motions, Strings.Motion_to_Modify_Custody,
-			paralegal, @event: research);
+			paralegal, work: research);
 		var summary = matter.Schedule(
 			Strings.Summarize_to_Client,
-			hours: 4,
+			tenths: 4,
 			[attorney],
-			afterDate: research.TillDate);
-		if (!matter.Firm.Dice.Check(paralegal.Intelligence, difficultyClass: 7))
+			notBefore: research.TillDate);
+		if (!matter.Firm.Dice.Check(paralegal.Intelligence, difficulty: 7))
 		{
 			summary = matter.Schedule(
 				Strings.Additional_Research,
-				hours: 5,
+				tenths: 5,
 				[paralegal],
-				afterDate: summary.TillDate);
-			motion.AddVersion(Strings.Motion_revised_with_recent_information, paralegal, @event: summary);
+				notBefore: summary.TillDate);
+			motion.AddVersion(Strings.Motion_revised_with_recent_information, paralegal, work: summary);
 		}
 
 		return ClientReview.Of(matter, motion, paralegal, summary.TillDate, accepted =>
 		{
 			var filing = matter.Schedule(
 				Strings.File_Motion_for_Change_in_Circumstances,
-				hours: 3,
+				tenths: 3,
 				[paralegal],
-				afterDate: accepted.TillDate);
+				notBefore: accepted.TillDate);
 			// The filing fee is charged once at 80.
 			matter.Charge(filing, Strings.Filing_Fee, decimal.One, 80m);
 			matter.Filing = filing;
 
 			matter.SendEmail(paralegal, other,
 				Strings.Copy_to_opposing_party,
-				hours: 1, afterDate: filing.TillDate,
-				attached: motion);
+				tenths: 1, notBefore: filing.TillDate,
+				document: motion);
 
 			return Defer(matter, filing, () =>
 			{
@@ -246,14 +246,14 @@ public class ChangedCircumstancesStep : ScenarioStep
 				{
 					var additional = matter.Schedule(
 						Strings.Additional_Evidence,
-						hours: 3,
+						tenths: 3,
 						[judge],
-						afterDate: filing.TillDate.AddDays(14));
+						notBefore: filing.TillDate.AddDays(14));
 					// An insufficient showing produces an order setting a hearing 14 days after
 					// filing.
 					matter.AddDocument(Folders.Orders,
 						DocumentCategories.Order, Strings.Order_Setting_for_Hearing,
-						judge, @event: additional);
+						judge, work: additional);
 					--matter.ClientSatisfaction;
 					return ScenarioStep.At(OnInsufficient, when: additional.TillDate);
 				}
@@ -282,39 +282,39 @@ public class CustodyConferenceStep : ScenarioStep
 
 		var recommendations = matter.Schedule(
 			Strings.Case_Summary_for_Mediator,
-			hours: 8,
+			tenths: 8,
 			[attorney],
-			afterDate: null);
+			notBefore: null);
 		matter.AddDocument(Folders.Work_Product, DocumentCategories.Memorandum,
-			Strings.Mediation_Position_Paper, attorney, @event: recommendations);
+			Strings.Mediation_Position_Paper, attorney, work: recommendations);
 
 		// The session starts at least 14 days after the position paper.
 		var session = matter.Schedule(
 			Strings.Settlement_Conference,
-			hours: 30,
+			tenths: 30,
 			[attorney, matter.Client, other, mediator],
-			optionalRequired: OptionalPeople(matter),
-			afterDate: recommendations.TillDate.AddDays(14));
+			optional: OptionalPeople(matter),
+			notBefore: recommendations.TillDate.AddDays(14));
 
 		return Defer(matter, session, () =>
 		{
-			if (!matter.Firm.Dice.Check(mediator.Wisdom, difficultyClass: 9))
+			if (!matter.Firm.Dice.Check(mediator.Wisdom, difficulty: 9))
 				return ScenarioStep.At(OnImpasse, when: session.TillDate);
 
 			var resolution = matter.Schedule(
 				Strings.Draft_Settlement_Agreement,
-				hours: 6, [paralegal],
-				afterDate: session.TillDate);
+				tenths: 6, [paralegal],
+				notBefore: session.TillDate);
 			var order = matter.AddDocument(Folders.Orders,
 				DocumentCategories.Order, Strings.Agreed_Custody_Order,
-				paralegal, @event: resolution);
+				paralegal, work: resolution);
 			return ClientReview.Of(matter, order, paralegal, resolution.TillDate, accepted =>
 			{
 				var signed = matter.Schedule(
 					Strings.Judge_Signs_Order,
-					hours: 2, [judge],
-					afterDate: accepted.TillDate);
-				order.AddVersion(Strings.Support_Order_up_for_judges_signature, judge, @event: signed);
+					tenths: 2, [judge],
+					notBefore: accepted.TillDate);
+				order.AddVersion(Strings.Support_Order_up_for_judges_signature, judge, work: signed);
 				matter.RecordSettlement(signed);
 				++matter.ClientSatisfaction;
 				return ScenarioStep.At(OnSettled, when: signed.TillDate);
@@ -342,24 +342,24 @@ public class CustodyHearingStep : ScenarioStep
 
 		var report = matter.Schedule(
 			Strings.Custody_Evaluation_Report,
-			hours: 16,
+			tenths: 16,
 			[evaluator, matter.Client, otherParent],
-			afterDate: matter.Firm.Clock.Now.AddDays(14));
+			notBefore: matter.Firm.Clock.Now.AddDays(14));
 		matter.AddDocument(Folders.Discovery, DocumentCategories.Report,
-			Strings.Custody_Evaluation_Report + " (finalization)", evaluator, @event: report);
+			Strings.Custody_Evaluation_Report + " (finalization)", evaluator, work: report);
 
 		var filing = matter.Schedule(
 			Strings.File_Motion_for_Change_in_Circumstances,
-			hours: 12,
+			tenths: 12,
 			[attorney],
-			afterDate: report.TillDate);
+			notBefore: report.TillDate);
 
 		var hearing = matter.Schedule(
 			Strings.Child_Support_Hearing,
-			hours: 20,
+			tenths: 20,
 			[attorney, matter.Client, otherParent, counsel, judge],
-			optionalRequired: OptionalPeople(matter),
-			afterDate: filing.TillDate.AddDays(21));
+			optional: OptionalPeople(matter),
+			notBefore: filing.TillDate.AddDays(21));
 
 		return Defer(matter, hearing, () =>
 		{
@@ -371,11 +371,11 @@ public class CustodyHearingStep : ScenarioStep
 				assigned.Proficiency(matter.PracticeArea));
 			matter.AddDocument(Folders.Orders,
 				DocumentCategories.Order, won ? Strings.Custody_Order : Strings.Order_Setting_for_Hearing,
-				judge, @event: hearing);
+				judge, work: hearing);
 			var postActions = matter.Schedule(
 				won ? Strings.Modify_Decree : Strings.Review_Denial_Requirements,
-				hours: 4, [assigned, matter.Client],
-				afterDate: hearing.TillDate);
+				tenths: 4, [assigned, matter.Client],
+				notBefore: hearing.TillDate);
 			if (won)
 				++matter.ClientSatisfaction;
 			else

@@ -1,5 +1,4 @@
 using UniversalMigrator.Extract.Simulation.Data;
-using UniversalMigrator.ScenarioSimulation;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 
@@ -34,9 +33,9 @@ public class ServiceOfProcessStep : ScenarioStep
         {
             var served = matter.Schedule(
                 "The process server serves the respondent and files the proof of service; the respondent confirms receipt and service of legal documents",
-                days: 3,
-                participants: [server, respondent],
-                after: attempt);
+                tenths: 3,
+                required: [server, respondent],
+                notBefore: attempt);
 
             served.WentWell = true;
 
@@ -44,9 +43,9 @@ public class ServiceOfProcessStep : ScenarioStep
 
             var proof = matter.Schedule(
                 "The paralegal files the certificate of service and notes the hearing date on the matter calendar",
-                days: 2,
-                participants: [paralegal],
-                after: served.TillDate);
+                tenths: 2,
+                required: [paralegal],
+                notBefore: served.TillDate);
 
             matter.AddDocument(Folders.Pleadings, DocumentCategories.Certificate, "Proof of Service", server, served);
 
@@ -62,9 +61,9 @@ public class ServiceOfProcessStep : ScenarioStep
             // Second failed attempt: alternate service by mail.
             var mailed = matter.Schedule(
                 "A regular — not certified — second service attempt at the same residence; when no one answers, the firm records the alternate-service and mail evidence and advises the court before the hearing",
-                days: 3,
-                participants: [server],
-                after: attempt);
+                tenths: 3,
+                required: [server],
+                notBefore: attempt);
 
             // Alternate service costs 75, while a personal attempt, successful or not, costs 85.
             matter.Charge(mailed, "Process service", 1m, 75m);
@@ -79,9 +78,9 @@ public class ServiceOfProcessStep : ScenarioStep
 
         var no = matter.Schedule(
             "The process server makes a residence call — no answer, no mail posted at the door, and a neighbor confirms they have not seen the respondent. The firm notes the lockout and re-dispatches",
-            days: 5,
-            participants: [server],
-            after: attempt);
+            tenths: 5,
+            required: [server],
+            notBefore: attempt);
 
         // Failed attempts are charged just like a successful service.
         no.WentWell = false;

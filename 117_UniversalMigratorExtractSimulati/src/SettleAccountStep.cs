@@ -1,4 +1,4 @@
-using UniversalMigrator.Extract.Simulation.Data.Jargon;
+using static UniversalMigrator.Extract.Simulation.Data.Jargon;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 
@@ -37,7 +37,7 @@ public class SettleAccountStep: ScenarioStep {
 		// a later pass through this step.
 		if(unbilled > 0 || outstanding) {
 			var statement = matter.Firm.Clock.StartOfNextMonth.AddDays(7);
-			var bill = matter.Schedule(PrepareFinalStatementLetter, 1, [manager], at: statement);
+			var bill = matter.Schedule(PrepareFinalStatementLetter, 1, [manager], notBefore: statement);
 			return At(OnOutstanding, bill.TillDate);
 		}
 		// This is reached only after nothing is unbilled, so the written-off balance is the final

@@ -26,7 +26,7 @@ public class SigningCeremonyStep : ScenarioStep
             signing.WentWell = true;
             // Archiving follows the signing, and OnExecuted starts when the archiving ends, not
             // when the signing ends.
-            var binder = matter.Schedule(T.archiving_the_original_instruments, 3, [paralegal], startAt: signing.TillDate);
+            var binder = matter.Schedule(T.archiving_the_original_instruments, 3, [paralegal], notBefore: signing.TillDate);
             foreach (var plan in Input_Instruments)
             {
                 plan.AddVersion(T.executed, matter.Client, signing);

@@ -20,7 +20,7 @@ public class TaxExaminationStep : ScenarioStep
         // past the notice window.
         var notice = matter.Schedule(R(270579), 20, [taxpayer, matter.Client]);
         var cp2000 = matter.Schedule(R(270580), 20, [agent, attorney],
-            tillDate: notice.TillDate);
+            notBefore: notice.TillDate);
         matter.AddDocument(Folders.Discovery, DocumentCategories.Report, R(270581), agent, cp2000);
         return Defer(matter, cp2000, () =>
         {
@@ -30,20 +30,20 @@ public class TaxExaminationStep : ScenarioStep
             // Both checks must pass; a strong attorney still fails if the client misses the wisdom
             // roll of 9.
             var presented = matter.Firm.Dice.Check(attorney.Charisma,
-                dv:       11 + matter.Firm.Dice.Modifier(agent.Wisdom),
-                modifier: attorney.Proficiency(matter.PracticeArea))
+                difficulty:       11 + matter.Firm.Dice.Modifier(agent.Wisdom),
+                bonus: attorney.Proficiency(matter.PracticeArea))
                 && matter.Firm.Dice.Check(matter.Client.Wisdom, 9);
             if (presented)
             {
                 var settled = matter.Schedule(R(270582), 5, [attorney, matter.Client, agent],
-                    tillDate: cp2000.TillDate);
+                    notBefore: cp2000.TillDate);
                 matter.AddDocument(Folders.Agreements, DocumentCategories.Agreement, R(270583), agent, settled);
                 matter.RecordSettlement(settled);
                 matter.ClientSatisfaction += 1;
                 return At(OnSettled, settled.TillDate);
             }
             var pursuing = matter.Schedule(R(270584), 5, [agent],
-                tillDate: cp2000.TillDate);
+                notBefore: cp2000.TillDate);
             matter.AddDocument(Folders.Correspondence, DocumentCategories.Letter, R(270585), agent, pursuing);
             matter.ClientSatisfaction -= 1;
             return At(OnReferred, pursuing.TillDate);

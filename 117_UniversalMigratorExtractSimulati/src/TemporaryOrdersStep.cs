@@ -46,12 +46,12 @@ public class TemporaryOrdersStep : ScenarioStep {
 				"Stipulation and order re temporary support",
 				5,
 				[ attorney, otherSide ],
-				proposal: proposal.TillDate );
+				notBefore: proposal.TillDate );
 			var order = matter.Schedule(
 				"Signed temporary order",
 				2,
 				[ paralegal ],
-				proposal: agreement.TillDate );
+				notBefore: agreement.TillDate );
 			// The executed order is recorded as a new version of the proposed document, which is
 			// why the AddDocument result above is kept and asserted non-null.
 			proposed.AddVersion(
@@ -86,7 +86,7 @@ public class TemporaryOrdersStep : ScenarioStep {
 			"Meeting with guardian ad litem",
 			10,
 			[ guardian, child ],
-			proposal: appearance.TillDate );
+			notBefore: appearance.TillDate );
 		matter.AddDocument(
 			Folders.Orders,
 			DocumentCategories.Order,

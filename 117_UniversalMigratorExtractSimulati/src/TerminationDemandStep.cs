@@ -21,15 +21,15 @@ public class TerminationDemandStep : ScenarioStep
         return ClientReview.Of(matter, letter, attorney, drafting.TillDate, accepted =>
         {
             var sending = matter.SendEmail(attorney, employer, R(270611), 2, accepted.TillDate,
-                attachments: letter);
+                document: letter);
             return Defer(matter, sending, () =>
             {
                 // The attorney is fetched again so the check uses whoever holds the role when the
                 // email completes.
                 var attorney = matter.RoleAssignments[StaffRoles.Attorney];
                 if (!matter.Firm.Dice.Check(attorney.Charisma,
-                    dv:       11 + matter.Firm.Dice.Modifier(employer.Charisma),
-                    modifier: attorney.Proficiency(matter.PracticeArea)))
+                    difficulty:       11 + matter.Firm.Dice.Modifier(employer.Charisma),
+                    bonus: attorney.Proficiency(matter.PracticeArea)))
                 {
                     return At(OnRefused, sending.TillDate);
                 }

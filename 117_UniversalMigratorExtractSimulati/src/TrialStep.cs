@@ -17,8 +17,8 @@ public class TrialStep : ScenarioStep {
 		var finalize = matter.Schedule( "Finalize exhibits", 30, [ paralegal ] );
 		// Preparation events chain by proposed dates: exhibits, then lawyer prep, then client
 		// briefing, then trial thirty days later.
-		var prep = matter.Schedule( "Trial prep", 40, [ lawyer ], proposal: finalize.TillDate );
-		var briefing = matter.Schedule( "Client trial preparation", 10, [ lawyer, matter.Client ], proposal: prep.TillDate );
+		var prep = matter.Schedule( "Trial prep", 40, [ lawyer ], notBefore: finalize.TillDate );
+		var briefing = matter.Schedule( "Client trial preparation", 10, [ lawyer, matter.Client ], notBefore: prep.TillDate );
 		var trial = matter.Schedule(
 			"Trial",
 			60,
@@ -79,7 +79,7 @@ public class TrialStep : ScenarioStep {
 				"Post-trial follow-up",
 				3,
 				[ lawyer, matter.Client ],
-				proposal: trial.TillDate );
+				notBefore: trial.TillDate );
 			matter.ClientSatisfaction++;
 			return At( OnFavorableRuling, follow.TillDate );
 		}
@@ -87,7 +87,7 @@ public class TrialStep : ScenarioStep {
 			"Review of adverse result",
 			8,
 			[ lawyer, matter.Client ],
-			proposal: trial.TillDate );
+			notBefore: trial.TillDate );
 		matter.ClientSatisfaction--;
 		// After an adverse ruling the appeal offer decides which of the two successors follows,
 		// once the review has taken place.

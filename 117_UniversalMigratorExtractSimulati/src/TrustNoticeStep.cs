@@ -16,7 +16,7 @@ public class TrustNoticeStep : ScenarioStep
         var beneficiary = matter.RoleAssignments[ContactRoles.Heir];
         var preparation = matter.Schedule(T.trust_notice___preparing_the_notice, 6, [paralegal]);
         var notice = matter.AddDocument(Folders.Correspondence, DocumentCategories.Notice, T.notice_to_the_beneficiaries, paralegal, preparation);
-        var approval = matter.Schedule(T.trust_notice___client_approval, 3, [attorney], startAt: preparation.TillDate);
+        var approval = matter.Schedule(T.trust_notice___client_approval, 3, [attorney], notBefore: preparation.TillDate);
 
         // Client review starts after the attorney's approval, and mailing waits for the review to
         // be accepted.

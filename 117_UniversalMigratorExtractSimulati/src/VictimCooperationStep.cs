@@ -18,23 +18,23 @@ public class VictimCooperationStep : ScenarioStep
         // an order.
         var judge = matter.Assign(ContactRoles.Judge);
         var meeting = matter.Schedule(R(270586), 5, [prosecutor, witness],
-            tillDate: matter.Firm.Clock.Now.AddDays(7));
+            notBefore: matter.Firm.Clock.Now.AddDays(7));
         matter.AddDocument(Folders.Discovery, DocumentCategories.Report, R(270587), prosecutor, meeting);
         return Defer(matter, meeting, () =>
         {
             // A plain constitution check at difficulty 10 with no modifier from either side.
             if (matter.Firm.Dice.Check(witness.Constitution,
-                dv: 10))
+                difficulty: 10))
             {
                 var joint = matter.Schedule(R(270588), 3, [matter.RoleAssignments[StaffRoles.Attorney]],
-                    tillDate: meeting.TillDate);
+                    notBefore: meeting.TillDate);
                 return At(OnWilling, joint.TillDate);
             }
             var revoked = matter.Schedule(R(270589), 4, [prosecutor, judge],
-                tillDate: meeting.TillDate);
+                notBefore: meeting.TillDate);
             matter.AddDocument(Folders.Orders, DocumentCategories.Order, R(270590), judge, revoked);
             var returned = matter.Schedule(R(270591), 2, [matter.RoleAssignments[StaffRoles.Attorney], matter.Client],
-                tillDate: revoked.TillDate);
+                notBefore: revoked.TillDate);
             // Satisfaction rises when the witness is unwilling, since the client is returned to
             // the attorney.
             matter.ClientSatisfaction += 1;

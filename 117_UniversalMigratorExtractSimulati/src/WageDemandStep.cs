@@ -19,20 +19,20 @@ public class WageDemandStep : ScenarioStep
         return ClientReview.Of(matter, letter, attorney, demand.TillDate, accepted =>
         {
             var sent = matter.SendEmail(attorney, employer, R(270634), 2, accepted.TillDate,
-                attachments: letter);
+                document: letter);
             return Defer(matter, sent, () =>
             {
                 // The employer's own wisdom at difficulty 13 decides payment; the attorney's stats
                 // play no part.
                 if (!matter.Firm.Dice.Check(employer.Wisdom,
-                    dv: 13))
+                    difficulty: 13))
                 {
                     return At(OnRefused, sent.TillDate);
                 }
                 // Installments must be arranged within 14 days of sending, and they count as paid
                 // without recording a settlement.
                 var installments = matter.Schedule(R(270635), 3, [employer],
-                    tillDate: sent.TillDate.AddDays(14));
+                    notBefore: sent.TillDate.AddDays(14));
                 matter.AddDocument(Folders.Agreements, DocumentCategories.Agreement, R(270636), attorney, installments);
                 matter.ClientSatisfaction += 1;
                 return At(OnPaid, installments.TillDate);

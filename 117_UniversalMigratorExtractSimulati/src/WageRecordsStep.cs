@@ -18,7 +18,7 @@ public class WageRecordsStep : ScenarioStep
         {
             // The client's constitution at difficulty 8 decides whether records arrive on time.
             if (matter.Firm.Dice.Check(matter.Client.Constitution,
-                dv: 8))
+                difficulty: 8))
             {
                 matter.AddDocument(Folders.Client_Documents, DocumentCategories.Financial_Record, R(270630), matter.Client, gathering);
                 return At(OnCollected, gathering.TillDate);

@@ -30,7 +30,7 @@ public class WaiverOfServiceStep : ScenarioStep {
 					"Waiver of service executed",
 					2,
 					[ respondent ],
-					proposal: email.TillDate.AddDays( 3 ) );
+					notBefore: email.TillDate.AddDays( 3 ) );
 				var waiver = matter.AddDocument(
 					Folders.Pleadings,
 					DocumentCategories.Pleading,
@@ -48,7 +48,7 @@ public class WaiverOfServiceStep : ScenarioStep {
 					"File waiver",
 					2,
 					[ paralegal ],
-					proposal: received.TillDate );
+					notBefore: received.TillDate );
 				// The status is tagged only on the accepted path, so a waiver won by the roll
 				// leaves the field unset.
 				if ( accepted ) {
@@ -63,8 +63,8 @@ public class WaiverOfServiceStep : ScenarioStep {
 				respondent,
 				"Reminder regarding waiver of service",
 				1,
-				proposal: email.TillDate.AddDays( 7 ),
-				previous: email );
+				notBefore: email.TillDate.AddDays( 7 ),
+				inReplyTo: email );
 			return At( OnRefused, reminder.TillDate );
 		} );
 	}

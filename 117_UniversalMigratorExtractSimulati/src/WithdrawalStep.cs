@@ -1,4 +1,4 @@
-using UniversalMigrator.Extract.Simulation.Data.Jargon;
+using static UniversalMigrator.Extract.Simulation.Data.Jargon;
 
 namespace UniversalMigrator.Extract.Simulation.AI;
 
@@ -18,14 +18,14 @@ public class WithdrawalStep:ScenarioStep {
 		var paralegal = matter.RoleAssignments[StaffRoles.Paralegal];
 		var closing = matter.Schedule(CloseFileLetter, 3, [paralegal]);
 		// The notice waits until the file is closed.
-		var notice = matter.Schedule(NoticeOfWithdrawalLetter, 3, [attorney, matter.Client], at: closing.TillDate);
+		var notice = matter.Schedule(NoticeOfWithdrawalLetter, 3, [attorney, matter.Client], notBefore: closing.TillDate);
 		matter.AddDocument(Folders.Correspondence, DocumentCategories.Notice, ConfirmCessationLetter, paralegal, closing);
 		// A judge is assigned only once the matter has reached court, and then leaving requires a
 		// motion and an order. Otherwise the notice alone ends the representation.
 		if (matter.RoleAssignments.GetValueOrDefault(ContactRoles.Judge) is { } judge) {
-			var motion = matter.Schedule(WithdrawMotionLetter, 5, [paralegal], at: notice.TillDate);
+			var motion = matter.Schedule(WithdrawMotionLetter, 5, [paralegal], notBefore: notice.TillDate);
 			// The hearing is held fourteen days after the motion is filed.
-			var order = matter.Schedule(HearingOnWithdrawalLetter, 3, [attorney, judge], at: motion.TillDate.AddDays(14));
+			var order = matter.Schedule(HearingOnWithdrawalLetter, 3, [attorney, judge], notBefore: motion.TillDate.AddDays(14));
 			matter.AddDocument(Folders.Pleadings, DocumentCategories.Motions, MotionToWithdrawLetter, paralegal, motion);
 			matter.AddDocument(Folders.Orders, DocumentCategories.Order, (OrderAllowingLetter), judge, order);
 			return At(OnWithdrawn, order.TillDate);

@@ -789,12 +789,11 @@ public static class Workflows
     /// </summary>
     static Workflow Case(string name, ScenarioStep begins, CriminalCase file, PersonRole witness, params ScenarioStep[] front)
     {
-        Workflow workflow = new() { Name = name };
         Scenario client = Intake(begins, witness);
         // The front steps come first so that the prosecution scenario lists the steps in the order
         // the case runs through them.
         Scenario proceeding = new() { Name = EventTaxonomy.Prosecution, Steps = [.. front, .. file.Steps] };
-        workflow.Scenarios = [client, proceeding, file.Closing];
+        Workflow workflow = new() { Name = name, Scenarios = [client, proceeding, file.Closing] };
         return workflow;
     }
 

@@ -9,4 +9,5 @@ public enum WritingStyle
     FormalSentences = 1,
     ShortSentences = 2,
     ShortHand = 3,
+    PlainLanguage = 4,
 }

@@ -25,7 +25,15 @@ namespace UniversalMigrator.Connectivity.Cal
         MultiSelect,
         CheckBox,
         Boolean,
-        Url
+        Url,
+        SingleLineText,
+        Checkbox,
+        MultilineText,
+        Radio_,
+        Email_,
+        Checkbox_,
+        Multiselect,
+        Checkbox__
     }
 
     public enum BookingJsonStatus

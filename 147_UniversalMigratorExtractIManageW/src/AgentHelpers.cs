@@ -9,12 +9,17 @@ namespace UniversalMigrator.Extract.IManageWork
     /// <summary>
     /// A compilation of agent helpers.
     /// </summary>
-    internal static class AgentHelpers
+    internal static partial class AgentHelpers
     {
         /// <summary>
         /// Given <paramref name="Content"/>, serialize it using an <see cref="ApiClientSerializer"/> and produce a <see cref="string"/>.
         /// </summary>
-        public static string Serialize<T>(T Content) => StaticJsonSerializer<ApiClientSerializer>.Instance.Serialize(Content);
+        public static string Serialize<T>(this T Content) => StaticJsonSerializer<ApiClientSerializer>.Instance.Serialize(Content);
+
+        /// <summary>
+        /// The first pair whose id and type are both set, or a blank pair.
+        /// </summary>
+        public static (string Id, string Type) FirstValidOrBlank(this IEnumerable<(string Id, string Type)> This) => PolymorphicIds.FirstValidOrBlank(This);
 
         /// <summary>
         /// Assuming <paramref name="Index"/>, gets an indexed field ID for usage in received activity results.
@@ -236,12 +241,12 @@ namespace UniversalMigrator.Extract.IManageWork
         /// <summary>
         /// Given a user ID, try to get a valid user ID.
         /// </summary>
-        public static string GetUserId(string Id) => Id ?? QueryWhereNotFoundResultNone;
+        public static string GetUserId(this string Id) => Id ?? QueryWhereNotFoundResultNone;
 
         /// <summary>
         /// Given a library group ID, try to get a valid library group ID.
         /// </summary>
-        public static string GetLibraryGroupId(string Id) => Id ?? QueryWhereNotFoundResultNone;
+        public static string GetLibraryGroupId(this string Id) => Id ?? QueryWhereNotFoundResultNone;
 
         /// <summary>
         /// Attempt to get the matter ID from <see cref="DocumentProfileSummary.WorkspaceId"/> and <see cref="DocumentProfileSummary.Custom2"/>.

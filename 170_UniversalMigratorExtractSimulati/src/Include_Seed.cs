@@ -1,10 +1,8 @@
 using UniversalMigrator.Common;
 using UniversalMigrator.Engine;
-using UniversalMigrator.Common.Questions;
 using UniversalMigrator.Data;
 using UniversalMigrator.Data.Models;
 using UniversalMigrator.Extract.Simulation;
-using UniversalMigrator.Simulation.AI.Generation.TypeGeneration;
 
 namespace UniversalMigrator.Extract.Simulation
 {

@@ -48,7 +48,7 @@ internal class ContactAgent : Agent<
 			// company name becomes the full name, overriding the coalesced value even when a
 			// custom name was set.
 			if(firstName.IsBlank() && middleName.IsBlank() && lastName.IsBlank()) {
-                contactKind = ContactPacketKind.Organziation;
+                contactKind = ContactPacketKind.Organization;
 
                 // Company Name
                 fullName = companyName;
@@ -83,10 +83,10 @@ internal class ContactAgent : Agent<
                 // Each address gets a fixed subject, and its id is derived from the contact id
                 // plus that subject, so a rerun produces the same ids. A null value is passed
                 // through as empty text, and CreateIfValid decides whether a frame is emitted.
-                foreach (var (subject, location, value) in [
+                foreach (var (subject, location, value) in new[] {
                     ("General", AddressPacketLocation.Home, Input.Contact?.Email),
                     ("Billing", AddressPacketLocation.Billing, Input.Contact?.Cc),
-                ]) {
+                }) {
                     yield return new Frame<EmailAddressPacket>() {
                         Original = {
                             Id = Frame.AggregateId(inputId, subject),
@@ -104,12 +104,12 @@ internal class ContactAgent : Agent<
                 // All four numbers share DisplayOrder 1. Their ids stay distinct only because each
                 // subject is unique within this list, so a new entry needs a subject not used
                 // here.
-                foreach (var (subject, location, kind, displayOrder, phoneNumber) in [
+                foreach (var (subject, location, kind, displayOrder, phoneNumber) in new[] {
                     ("General", AddressPacketLocation.Home, PhoneAddressPacketKind.Normal, 1, Input.Contact?.Phone),
                     ("Mobile", AddressPacketLocation.Work, PhoneAddressPacketKind.Normal, 1, Input.Contact?.Cell),
                     ("Other", AddressPacketLocation.Billing, PhoneAddressPacketKind.Normal, 1, Input.Contact?.Other),
                     ("Fax", AddressPacketLocation.Billing, PhoneAddressPacketKind.Fax, 1, Input.Contact?.Fax),
-                ]) {
+                }) {
                     yield return new Frame<PhoneAddressPacket>() {
                         Original = {
                             Id = Frame.AggregateId(inputId, subject),
@@ -126,9 +126,9 @@ internal class ContactAgent : Agent<
 
             // Address
             if (Include_ContactPostalAddress.IsEnabled()) {
-                foreach (var (subject, location, address, city, state, zip, country) in [
+                foreach (var (subject, location, address, city, state, zip, country) in new[] {
                     ("Mailing", AddressPacketLocation.Home, Input.Contact?.Address?.Address, Input.Contact?.Address?.City, Input.Contact?.Address?.State, Input.Contact?.Address?.Zip, Input.Contact?.Address?.Country),
-                ]) {
+                }) {
                     // This id puts the subject before the contact id (PrefixId), while the other
                     // parts put the contact id first. Keep this order so that ids from earlier
                     // runs still match.

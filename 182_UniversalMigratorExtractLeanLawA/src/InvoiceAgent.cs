@@ -43,7 +43,7 @@ internal class InvoiceAgent : Agent<InvoiceJson, Include_Any>
 	{
 		// Without a source id the invoice gets a fresh random id, so its header and link records
 		// share an id only within this one call.
-		var invoice_id = Input.Id ?? UUID.RandomID();
+		var invoice_id = Input.Id ?? Frame.RandomId();
 
 		// Invoice
 		if (FlagOptions.IsEnabled(Include_ArInvoice))
@@ -54,7 +54,7 @@ internal class InvoiceAgent : Agent<InvoiceJson, Include_Any>
 				{
 					Status = Input.State?.Draft is true ? PacketStatus.Draft : PacketStatus.Valid,
 					Id = invoice_id,
-					ReferenceCode = Input.Reference ?? UUID.RandomID(),
+					ReferenceCode = Input.Reference ?? Frame.RandomId(),
 					Due = { At = Input.Due },
 					Issued = { At = Input.InvoiceDate },
 					Outstanding = { Override = Input.State?.Balance ?? 0 },
@@ -70,7 +70,7 @@ internal class InvoiceAgent : Agent<InvoiceJson, Include_Any>
 		// Related Invoice Contact
 		if (FlagOptions.IsEnabled(Include_ArInvoiceRelatedContact))
 		{
-			var contact_id = Input.Client?.Id ?? UUID.RandomID();
+			var contact_id = Input.Client?.Id ?? Frame.RandomId();
 			var table = MigrationDbContextTables.ContactPacket;
 
 			// The link record reuses the invoice id as its own id, since each invoice has at most

@@ -36,7 +36,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 		string tableId = MigrationDbContextTables.MatterPacket;
 		if (Include_Matter.IsEnabled())
 		{
-			Frame<MatterPacket> matter = new()
+			Frame<MatterPacket> matter = new Frame<MatterPacket>()
 			{
 				Original =
 				{
@@ -74,7 +74,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 			{
 				// Unlike the other packets this uses CreateIfValid, so a custom field with no
 				// value may yield a null instead of stopping the matter.
-				Frame<CustomFieldValuePacket>? matterCustomFieldValue = new()
+				Frame<CustomFieldValuePacket>? matterCustomFieldValue = new Frame<CustomFieldValuePacket>()
 				{
 					Original =
 					{
@@ -104,7 +104,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 
 			foreach (string type in types)
 			{
-				Frame<MatterParticipatingEntityPacket> participation = new()
+				Frame<MatterParticipatingEntityPacket> participation = new Frame<MatterParticipatingEntityPacket>()
 				{
 					Original =
 					{

@@ -24,7 +24,7 @@ internal class PracticeAreaAgent : Agent<PracticeAreaJson, Include_PracticeArea>
 		if (Include_PracticeArea.IsEnabled())
 		{
 			// The id is reused as is, so a matter's practice area link resolves to this packet.
-			Frame<PracticeAreaPacket> packet = new()
+			Frame<PracticeAreaPacket> packet = new Frame<PracticeAreaPacket>()
 			{
 				Original = { Id = matterId, Subject = Input.Label ?? Fail() },
 				Source = { Content = Serialize(Input) }

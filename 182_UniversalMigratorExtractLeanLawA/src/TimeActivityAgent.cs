@@ -27,12 +27,12 @@ internal class TimeActivityAgent : Agent<TimeActivityJson, Include_Any>
 		QueryExtractorInputContext InputContext
 	)
 	{
-		var activity_id = Input.Id ?? UUID.RandomID();
-		var invoice_id = Input.Invoice?.Id ?? UUID.RandomID();
+		var activity_id = Input.Id ?? Frame.RandomId();
+		var invoice_id = Input.Invoice?.Id ?? Frame.RandomId();
 		// A missing matter, invoice or user id becomes a fresh random id, so the entry points at a
 		// record that no other row shares.
-		var matter_id = Input.Matter?.Id ?? UUID.RandomID();
-		var user_id = Input.Account?.Id ?? UUID.RandomID();
+		var matter_id = Input.Matter?.Id ?? Frame.RandomId();
+		var user_id = Input.Account?.Id ?? Frame.RandomId();
 
 		// The entry is emitted only when the include settings accept its invoice id, which may be
 		// a random one.

@@ -25,7 +25,7 @@ internal abstract partial class Agent<TPacket, TJson, TOptions> : ConcurrentInje
 
     protected override IQueryable<Frame<TPacket>> ActionPlanBuilder_ApplyFilter(IQueryable<Frame<TPacket>> DbSet)
     {
-        return DbSet.WhereCanUpsert(Data_Insert: Data_Insert, Data_Update: Data_Update);
+        return DbSet.WhereCanUpsert(Data_Insert, Data_Update);
     }
 
     protected static string GetSafeReferenceCode(string Input)
@@ -54,7 +54,7 @@ internal abstract partial class Agent<TPacket, TJson, TOptions> : ConcurrentInje
 
     protected override JsonNode? SerializeToNode<TInput>(TInput Input)
     {
-        return StaticJsonSerializer<ApiClientSerializer>.Instance.SerializeToNode(value: Input);
+        return StaticJsonSerializer<ApiClientSerializer>.Instance.SerializeToNode(Input);
     }
 
     protected override async Task<TJson?> InjectItemAsync(Frame<TPacket> Input, ConcurrentInjectorAgent9Context Context)
@@ -99,9 +99,9 @@ internal abstract partial class Agent<TPacket, TJson, TOptions> : ConcurrentInje
             // stores its own id as Class1, and with no id the result stays empty.
             if (_DocumentCategory.Parent?.Id is { } _ParentId &&
                 _DocumentCategory.Id is { } _DocumentCategoryId)
-                __TARGETVAR__ = StaticJsonSerializer<ApiClientSerializer>.Instance.Serialize(value: new DocumentCategoryResultId {Class1 = _ParentId, Class2 = _DocumentCategoryId});
+                __TARGETVAR__ = StaticJsonSerializer<ApiClientSerializer>.Instance.Serialize(new DocumentCategoryResultId {Class1 = _ParentId, Class2 = _DocumentCategoryId});
             else if (_DocumentCategory.Id is { } _Class1_DocumentCategoryId)
-                __TARGETVAR__ = StaticJsonSerializer<ApiClientSerializer>.Instance.Serialize(value: new DocumentCategoryResultId {Class1 = _Class1_DocumentCategoryId});
+                __TARGETVAR__ = StaticJsonSerializer<ApiClientSerializer>.Instance.Serialize(new DocumentCategoryResultId {Class1 = _Class1_DocumentCategoryId});
         }
         else if (Result is CaptionJson _Caption)
         {
@@ -109,11 +109,11 @@ internal abstract partial class Agent<TPacket, TJson, TOptions> : ConcurrentInje
             // string.
             if (_Caption.Id is { } _Field &&
                 _Field.GetCustomNumber() is { } _Custom)
-                __TARGETVAR__ = StaticJsonSerializer<ApiClientSerializer>.Instance.Serialize(value: new CustomFieldDefinitionResultId {Field = _Field, Custom = _Custom});
+                __TARGETVAR__ = StaticJsonSerializer<ApiClientSerializer>.Instance.Serialize(new CustomFieldDefinitionResultId {Field = _Field, Custom = _Custom});
         }
         else if (Result is MatterResult _MatterResult)
         {
-            __TARGETVAR__ = StaticJsonSerializer<ApiClientSerializer>.Instance.Serialize(value: new MatterResultId {Custom1_Key = _MatterResult.Custom2.Parent?.Id, Custom2_Key = _MatterResult.Custom2.Id!, Workspace_Id = _MatterResult.Workspace.Id!});
+            __TARGETVAR__ = StaticJsonSerializer<ApiClientSerializer>.Instance.Serialize(new MatterResultId {Custom1_Key = _MatterResult.Custom2.Parent?.Id, Custom2_Key = _MatterResult.Custom2.Id!, Workspace_Id = _MatterResult.Workspace.Id!});
         }
         else
             __TARGETVAR__ = base.GetResultId(Result);
@@ -166,13 +166,13 @@ internal abstract partial class Agent<TPacket, TJson, TOptions> : ConcurrentInje
         // Read up front only so the error message can show the value that failed.
         string? _Value = ValueFunc(Input);
 
-        if (StorageAccess.GetIfPresentOrThrow(Input: Input, Map_Result: DocumentCategories, ValueFunc: ValueFunc, ValueExpression: ValueExpression) is { } _DocumentCategoryResultId)
+        if (StorageAccess.GetIfPresentOrThrow(Input, DocumentCategories, ValueFunc, ValueExpression) is { } _DocumentCategoryResultId)
         {
             // A mapping found with an empty Class1 is treated as unmapped and stops the item for
             // manual handling.
             if (_DocumentCategoryResultId.Class1.IsBlank())
                 throw new InvalidOperationException(
-                    message: $"Mapping '{AgentContext.DbContext.GetColumnName<Frame<TSourcePacket>, string?>(property: ValueExpression)}=={_Value}' does not exist in '{nameof(DocumentCategories)}'. Manual intervention required");
+                    message: $"Mapping '{AgentContext.DbContext.GetColumnName<Frame<TSourcePacket>, string?>(ValueExpression)}=={_Value}' does not exist in '{nameof(DocumentCategories)}'. Manual intervention required");
 
             __TARGETVAR__ = _DocumentCategoryResultId.Class1.Coalesce();
             __TARGETVAR__1 = _DocumentCategoryResultId.Class2.Coalesce();

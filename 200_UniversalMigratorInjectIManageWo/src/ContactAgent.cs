@@ -76,7 +76,7 @@ namespace UniversalMigrator.Inject.IManageWork.Agents
 					if(ReferenceCode.IsBlank())
 
 						throw FrameExceptions
-							.InvalidValue(ReferenceCode, $@"{Input.Final.Name_Computed()} has an invalid collection path.{Environment.NewLine}The value of ""property"" was invalid.");
+							.InvalidValue(ReferenceCode, $@"{Input.Final.FullName_Computed()} has an invalid collection path.{Environment.NewLine}The value of ""property"" was invalid.");
 
 					// Every client entry in the library is fetched and filtered in memory by exact
 					// id text, so the cost grows with the size of the client list.

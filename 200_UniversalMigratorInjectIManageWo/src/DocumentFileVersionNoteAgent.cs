@@ -43,7 +43,7 @@ class DocumentFileVersionNoteAgent
             var version = (
                     await Context.ApiClient.DocumentFile.ItemQuery(
                         Context.User.Customer_Id, Context.Library.Id, uri)
-                        .InvokeAsync().ConfigureAwait(false))?.Data;
+                        .InvokeAsync(Context.Token).ConfigureAwait(false))?.Data;
 
             // Blank parts are dropped, so a version with no comment gets only the note text and an
             // empty note leaves the existing comment as is.

@@ -40,7 +40,7 @@ class DocumentFolderAgent
         var parent = StorageAccess.GetOrThrow(Input, Matters, x => x.Final.Parent.Id);
         // The class and subclass are resolved before any remote call, so a failed lookup leaves no
         // folder created.
-        var documentCategoryRef = GetClass(Context, Input, x => x.Final.DocumentCategory.Id, DocumentCategories);
+        var documentCategoryRef = GetClass(Context, Input, x => x.Final.DocumentCategory.Id, x => x.Final.DocumentCategory.Id, DocumentCategories);
         String? @class = documentCategoryRef.Item1, subClass = documentCategoryRef.Item2;
         if (ret is null)
         {
@@ -51,8 +51,8 @@ class DocumentFolderAgent
                     Context.User.Customer_Id,
                     Context.Library.Id,
                     WsType._3_I_Amfolder,
-                    parent: parent.Workspace_Id,
-                    names: names)
+                    parent.Workspace_Id,
+                    names)
                         .ConfigureAwait(false);
             ret = new DocumentFolderJson() { Id = id, WsType = wstype, };
         }

@@ -8,7 +8,7 @@ using UniversalMigrator.Storage.InMemory;
 
 namespace UniversalMigrator.Inject.IManageWork.Agents;
 
-internal class MatterAgent : Agent<
+internal partial class MatterAgent : Agent<
 	MatterPacket,
 	MatterResult,
 	Include_Matter

@@ -32,7 +32,7 @@ namespace UniversalMigrator.Inject.IManageWork.Agents
             {
                 // The flag is logged even when the item will not be merged, so each run records
                 // how it was set.
-                this.Merge_Users.LogFlag(Context.Logger);
+                Context.Logger.LogFlag(this.Merge_Users);
                 if (this.Merge_Users.IsEnabled() && ret is null)
                 {
                     List<LibraryUserJson>? s = new();
@@ -71,7 +71,7 @@ namespace UniversalMigrator.Inject.IManageWork.Agents
                     // Drops the list so it is not held across the create call below.
                     s = null;
                 }
-                this.Create_Users.LogFlag(Context.Logger);
+                Context.Logger.LogFlag(this.Create_Users);
                 if (this.Create_Users.IsEnabled() && ret is null)
                 {
                     // A new user needs a user name, since it becomes both Id and User_Id_Ex.

@@ -299,7 +299,7 @@ public class ApiClient : DisplayClass
         if (Success)
         {
             var DefaultSender = HttpRequestMessageSenders
-                               .SendUsingHttpClient(null)
+                               .SendUsingHttpClient((HttpClient?)null)
                                .RetryOnHttpStatusCodes(HttpStatusCodes.TemporaryErrors.Except(Expected))
                                .RetryOnException();
             // The blob and document traffic reuses the HttpClient that the probe already used,

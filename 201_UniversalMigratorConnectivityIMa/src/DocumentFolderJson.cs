@@ -10,6 +10,13 @@ namespace UniversalMigrator.Connectivity.IManageWork
     /// <summary>Response data structure for the /documents/folders/{folderID} endpoint.</summary>
     public record DocumentFolderJson : JsonRecord<string>
     {
+        /// <summary>
+        /// A folder known by id and kind alone, as the injector builds it from a lookup, may leave the
+        /// other members unset.
+        /// </summary>
+        [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
+        public DocumentFolderJson() { }
+
         /// <inheritdoc cref="Models.DocumentFolder.DocumentFolderJson.Database" />
         public required string Database { get; init; }
 

@@ -7,7 +7,7 @@ namespace UniversalMigrator.Connectivity.IManageWork;
 /// <summary>
 /// Base class for DM API endpoints.
 /// </summary>
-public abstract class Endpoint : DisplayClass
+public abstract partial class Endpoint : DisplayClass
 {
 	/// <summary>
 	/// Gets the <see cref="ApiClient"/> property value.

@@ -17,4 +17,6 @@ public enum FolderType
     My_Matters,
     [PropertyName("My Examinations Folder")]
     My_Favorites,
+    // A kind that callers name and the list above lacks: a folder that holds nothing.
+    Empty,
 }

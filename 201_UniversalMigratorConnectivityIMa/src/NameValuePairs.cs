@@ -2,7 +2,7 @@ using System.Text.Json;
 
 namespace UniversalMigrator.Connectivity.IManageWork;
 
-public static class NameValuePairs
+public static partial class NameValuePairs
 {
     public static string SubClassKey { get; } = nameof(SubClass);
     public static string IsOptionalKey { get; } = nameof(FolderField.IsOptional);

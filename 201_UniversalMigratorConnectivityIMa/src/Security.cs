@@ -109,14 +109,14 @@ internal static class __ExpandoObjectExtensions
     /// Needs the compiler-supplied argument text as the key; a blank key throws instead of adding
     /// an unnamed property.
     /// </summary>
-    public static ExpandoObject AddIfNotBlank(this ExpandoObject This, Optional<string?> Value, [CallerArgumentExpression(nameof(Value))] string? PropertyPath = default)
+    public static ExpandoObject AddIfNotBlank(this ExpandoObject This, Optional<string?> Value, [CallerArgumentExpression(nameof(Value))] string? name = default)
     {
-        if (PropertyPath.IsBlank())
+        if (name.IsBlank())
         {
             throw new ArgumentOutOfRangeException("""[CallerMemberName]""", $"""The Caller Member Name cannot be null. If you are seeing this, then the '{nameof(__ExpandoObjectExtensions)}.{nameof(AddIfNotBlank)}' method was called manually instead of being triggered by the JSON serializer for IManageWork types.""");
         }
 
         // The last argument adds the value only when it is non-blank.
-        return This.AddProperty(Value, PropertyPath!, Value.Value.IsNotBlank());
+        return This.AddProperty(Value, name!, Value.Value.IsNotBlank());
     }
 }

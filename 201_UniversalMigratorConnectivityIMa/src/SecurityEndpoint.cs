@@ -7,7 +7,7 @@ namespace UniversalMigrator.Connectivity.IManageWork {
   /// Builds the security URLs for documents, e-mails, folders and workspaces from the customer id,
   /// library and item id, and either reads or adds access rights.
   /// </summary>
-  public class SecurityEndpoint : Endpoint {
+  public partial class SecurityEndpoint : Endpoint {
     #region Methods
     /// <summary>
     /// Documents and e-mails share one route; any other WsType throws NotImplementedException

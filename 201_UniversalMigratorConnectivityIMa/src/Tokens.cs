@@ -58,7 +58,7 @@ public record UserApiClientToken
 
       (ApiClientTokenNames.XsrfToken_Cookie, this.XsrfToken)
     },
-      EncodeValue: true);
+      Encode: true);
 
     Target.Headers.Add(ApiClientTokenNames.XsrfToken_Header, this.XsrfToken);
 
@@ -84,7 +84,7 @@ public record AuthApiClientToken
     {
       (ApiClientTokenNames.AuthToken, this.AuthToken)
     },
-      EncodeValue: true);
+      Encode: true);
 
     return base.ApplyToAsync(Target, Token);
   }
@@ -108,7 +108,7 @@ public record ImccApiClientToken
     Target.AddCookie(new[]
     {
       (ApiClientTokenNames.imccToken, this.imccToken)
-    }, EncodeValue: true);
+    }, Encode: true);
 
     return base.ApplyToAsync(Target, Token);
   }

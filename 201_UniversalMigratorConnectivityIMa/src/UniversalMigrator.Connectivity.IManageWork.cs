@@ -111,7 +111,7 @@ public static partial class Customs
     /// Returns null when the name does not match the pattern, when its digits do not parse as an
     /// int, or when the number does not rebuild to the same text.
     /// </summary>
-    public static int? GetCustomNumber(string Name)
+    public static int? GetCustomNumber(this string Name)
     {
         int? index = null;
         var value = Name.Parse().AsValues(GetCustomRegex).FirstOrDefault();

@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 
 namespace UniversalMigrator.Connectivity.IManageWork {
-  public class UserEndpoint : Endpoint {
+  public partial class UserEndpoint : Endpoint {
     #region Methods
     /// <summary>
     /// Returns null unless both a customer id and a non-blank user id were found, so callers must

@@ -12,6 +12,9 @@ public enum UserOrGroup
     User,
 
     [PropertyName("group")]
-    Group
+    Group,
+
+    // The name that callers at another version use for a group.
+    UserGroup = Group,
 
 }

@@ -45,4 +45,7 @@ public enum WsType
 	Custom29,
 	Custom30,
 	Custom31,
+	// Names that callers at another version use for the kinds above.
+	_3_I_Amfolder = Folder,
+	_2_I_Amcabinet = Cabinet,
 }

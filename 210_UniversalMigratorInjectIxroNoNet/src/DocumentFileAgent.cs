@@ -4,6 +4,7 @@ using System.Text.Json;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Common.NetDocuments.Agents;
 using UniversalMigrator.Connectivity.NetDocuments;
+using ConfiguredJsonSerializers = UniversalMigrator.Connectivity.NetDocuments.ConfiguredJsonSerializers;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Inject.IxroNo.NetDocuments.Agents;
@@ -320,7 +321,7 @@ internal class DocumentFileAgent
         var FolderPath = FolderNames.SplitFolderName(Item.Final.Folder);
 
         var Parent = await ApiClient.Caching.Containers_GetAsync(
-                EnvId: ParentId)
+                ParentEnvId: ParentId)
             .DefaultAwait();
 
         // GetOrAdd reuses an existing container for the same parent and path, so rerunning or
@@ -349,7 +350,7 @@ internal class DocumentFileAgent
         string ParentNewId;
         {
             Parent = await ApiClient.Caching.Containers_GetAsync(
-                    EnvId: ParentId)
+                    ParentEnvId: ParentId)
                 .DefaultAwait();
 
             ParentNewId = Parent.EnvId;

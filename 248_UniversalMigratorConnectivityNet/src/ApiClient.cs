@@ -33,6 +33,12 @@ public class ApiClient : DisplayClass {
 
     public ApiClientCaching Caching { get; }
 
+    /// <summary>
+    /// The cabinet that the listings without a cabinet of their own take; blank, so they take
+    /// every cabinet (see AllCabinets).
+    /// </summary>
+    public string DefaultCabinet { get; } = string.Empty;
+
     private ApiClient(
         Application Application,
         AuthResponseJson AuthResponse,

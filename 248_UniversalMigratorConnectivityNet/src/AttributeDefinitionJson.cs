@@ -85,9 +85,10 @@ public record AttributeDefinitionJson
     public required Boolean HasWorkspaceTemplate { get; init; }
 
     /// <summary>
-    /// Sets Name again for callers that bypass the initializer path; required members still have to
-    /// be supplied by the object initializer, which overwrites this value.
+    /// An empty definition with Name set again, e.g. the default Data of
+    /// AttributeDefinitionAddRequest; an object initializer overwrites the members it sets.
     /// </summary>
+    [SetsRequiredMembers]
     public AttributeDefinitionJson() {
         Name = nameof(String.Empty);
     }

@@ -10,5 +10,12 @@ namespace UniversalMigrator.Connectivity.NetDocuments
         Numeric = 2,
         Date = 3,
         Note = 4,
+        FreeText,
+        Character,
+        MemoCharacter,
+        String,
+        MemoText,
+        Number,
+        Picklist,
     }
 }

@@ -33,6 +33,12 @@ public record AttributeOptionJson : DisplayRecord, IHasId<string>
 public static class AttributeOptionJsonExtensions
 {
 	/// <summary>
+	/// The parent key that top-level options are grouped under: their null parent, coalesced to
+	/// the empty text.
+	/// </summary>
+	public const string NullString = "";
+
+	/// <summary>
 	/// Child options carry no default of their own, so Defaulting is always empty; Type and Closed
 	/// stay null.
 	/// </summary>

@@ -14,6 +14,13 @@ namespace UniversalMigrator.Connectivity.NetDocuments;
 
 public class AttributeOptionResolver : DisplayClass
 {
+	/// <summary>
+	/// A resolver that knows no cabinets, attributes or options (AttributeOptionResolvers.Empty).
+	/// </summary>
+	[SetsRequiredMembers]
+	public AttributeOptionResolver()
+	{
+	}
 
 	/// <summary>
 	/// Repository the resolver was built for. It also appears in the debugger display.
@@ -132,7 +139,7 @@ public class AttributeOptionResolver : DisplayClass
 			.ToImmutableDictionary(x => x.Id);
 		ImmutableDictionary<AttributeDefinitionJson, long> LookupAttributesByLevel = DetermineLookupLevel(AttributesById.Values);
 		ImmutableList<AttributeDefinitionJson> Attributes = AttributesById.Values
-			.Select(x => new {x, MyLookupLevel = LookupAttributesByLevel.TryGetValue(x) ?? long.MaxValue})
+			.Select(x => new {x, MyLookupLevel = LookupAttributesByLevel.TryGetValue(x, out var Level) ? Level : long.MaxValue})
 			.OrderBy(c=> c.MyLookupLevel)
 			.ThenBy(c=> c.x.Name)
 			.Select(c=> c.x)
@@ -181,7 +188,7 @@ public class AttributeOptionResolver : DisplayClass
 		Dictionary<long, ImmutableList<AttributeOptionJson>> OptionsByAttributeIdBuilder = [];
 		foreach ( AttributeDefinitionJson Attribute in Attributes )
 		{
-			AttributeOptionListRequests LookupRequests = AttributeOptionListRequests.FromProfileAttribute(Attribute, RepositoryId);
+			AttributeOptionListRequest? LookupRequests = AttributeOptionListRequests.FromProfileAttribute(Attribute, RepositoryId);
 			ImmutableList<AttributeOptionJson> MyRootOptions = ImmutableList<AttributeOptionJson>.Empty;
 			// Attributes without a picklist query get an empty option list, so every attribute
 			// still has an entry.

@@ -19,7 +19,7 @@ public record AttributeOptionAddRequest
     public required Int64 AttributeId { get; init; }
 
     /// <summary>If set, the parent key under which to add the option.</summary>
-    public required String ParentKey { get; init; } = nameof(String.Empty);
+    public String ParentKey { get; init; } = String.Empty;
 
     /// <summary>The option to add.</summary>
     public required AttributeOptionJson Data { get; init; } = new();

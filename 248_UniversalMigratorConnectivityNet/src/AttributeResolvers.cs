@@ -45,7 +45,7 @@ public static class AttributeResolvers {
 
     //All Attributes
     ImmutableList<AttributeDefinitionJson> Attributes = AttributesById.Values
-      .Select(x => new { Attribute = x, LookupLevel = LookupAttributesByLevel.TryGetValue(x) ?? long.MaxValue })
+      .Select(x => new { Attribute = x, LookupLevel = LookupAttributesByLevel.TryGetValue(x, out var Level) ? Level : long.MaxValue })
       .OrderBy(c => c.LookupLevel).ThenBy(c => c.Attribute.Name)
       .Select(c => c.Attribute)
       .ToImmutableList();

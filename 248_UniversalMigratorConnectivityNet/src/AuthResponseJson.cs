@@ -7,7 +7,7 @@ namespace UniversalMigrator.Connectivity.NetDocuments;
 /// Token endpoint response. Expires_At is not sent by the server; it is computed locally from
 /// Expires_In.
 /// </summary>
-public record AuthResponseJson : JsonRecord
+public partial record AuthResponseJson : JsonRecord
 {
     public string Error { get; init; }
     public string Expires_In { get; init; }

@@ -1,6 +1,6 @@
 namespace UniversalMigrator.Connectivity.NetDocuments;
 
-public class CabinetEndpoint : Endpoint
+public partial class CabinetEndpoint : Endpoint
 {
    public CabinetEndpoint(ApiClient Client) : base(Client)
    {

@@ -12,5 +12,7 @@ namespace UniversalMigrator.Connectivity.NetDocuments
         CollaborationSpace = 4,
         ShareSpace = 5,
         NoAccess = 6,
+        // The agents' name for a collaboration space.
+        CollabSpace = CollaborationSpace,
     }
 }

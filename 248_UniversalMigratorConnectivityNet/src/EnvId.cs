@@ -5,7 +5,7 @@ namespace UniversalMigrator.Connectivity.NetDocuments;
 
 public static class EnvIdHelpers
 {
-    public static string Prefix(string EnvId)
+    public static string Prefix(this string EnvId)
     {
         // Only the part before the first pipe counts; empty segments are dropped first, so a
         // leading pipe does not give an empty prefix.
@@ -21,7 +21,7 @@ public static class EnvIdHelpers
         return prefix.Replace(ColonNotation, SlashNotation, StringComparison.InvariantCultureIgnoreCase);
     }
 
-    public static string FormatColon(string EnvId)
+    public static string FormatColon(this string EnvId)
     {
         var prefix = Prefix(EnvId);
         return prefix.Replace(SlashNotation, ColonNotation, StringComparison.InvariantCultureIgnoreCase);

@@ -13,5 +13,6 @@ namespace UniversalMigrator.Connectivity.NetDocuments
         PatternBuilder_Builder,
         PatternBuilder_Runner,
         Document,
+        Cabinet,
     }
 }

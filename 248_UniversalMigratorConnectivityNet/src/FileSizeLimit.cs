@@ -7,5 +7,9 @@ namespace UniversalMigrator.Connectivity.NetDocuments
     {
         Big = 0,
         Max = 1,
+        TenMegabytes = 2,
+        // The inject agents set these names for the two limits the upload reads as Big and Max.
+        Regular = Big,
+        Large = Max,
     }
 }

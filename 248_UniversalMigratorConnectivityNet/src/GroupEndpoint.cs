@@ -19,7 +19,7 @@ public class GroupEndpoint(ApiClient Client)
 			this.ApiClient.DefaultSender,
 			this.ApiClient.AuthenticatedBuilder.
 				HttpGet().
-				Uri(this.ApiClient.Application.Shard.ApiHost.AbsoluteUri(path: $"/groups/{Request.RepositoryId}")),
+				Uri(this.ApiClient.Application.Shard.ApiHost.AbsoluteUri($"/groups/{Request.RepositoryId}")),
 			Token);
 
 	/// <summary>
@@ -39,7 +39,7 @@ public class GroupEndpoint(ApiClient Client)
 			this.ApiClient.DefaultSender,
 			this.ApiClient.AuthenticatedBuilder.
 				HttpPost().
-				Uri(this.ApiClient.Application.Shard.ApiHost.AbsoluteUri(path: $"/groups/{Request.RepositoryId}/delete")).
+				Uri(this.ApiClient.Application.Shard.ApiHost.AbsoluteUri($"/groups/{Request.RepositoryId}/delete")).
 				JsonContent(Body),
 			Token);
 	}
@@ -52,7 +52,7 @@ public class GroupEndpoint(ApiClient Client)
 			this.ApiClient.DefaultSender,
 			this.ApiClient.AuthenticatedBuilder.
 				HttpPost().
-				Uri(this.ApiClient.Application.Shard.ApiHost.AbsoluteUri(path: $"/groups/{Request.RepositoryId}")).
+				Uri(this.ApiClient.Application.Shard.ApiHost.AbsoluteUri($"/groups/{Request.RepositoryId}")).
 				JsonContent(Body),
 			Token);
 	}
@@ -69,7 +69,7 @@ public class GroupEndpoint(ApiClient Client)
 			this.ApiClient.DefaultSender,
 			this.ApiClient.AuthenticatedBuilder.
 				HttpPut().
-				Uri(this.ApiClient.Application.Shard.ApiHost.AbsoluteUri(path: $"/groups/{Request.RepositoryId}/{Request.Data.Group?.Id}")).
+				Uri(this.ApiClient.Application.Shard.ApiHost.AbsoluteUri($"/groups/{Request.RepositoryId}/{Request.Data.Group?.Id}")).
 				JsonContent(Body),
 			Token);
 	}
@@ -82,6 +82,6 @@ public class GroupEndpoint(ApiClient Client)
 			this.ApiClient.DefaultSender,
 			this.ApiClient.AuthenticatedBuilder.
 				HttpGet().
-				Uri(this.ApiClient.Application.Shard.ApiHost.AbsoluteUri(path: $"/groups/{Request.RepositoryId}/{Request.GroupId}")),
+				Uri(this.ApiClient.Application.Shard.ApiHost.AbsoluteUri($"/groups/{Request.RepositoryId}/{Request.GroupId}")),
 			Token);
 }

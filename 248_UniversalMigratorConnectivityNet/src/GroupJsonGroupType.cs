@@ -8,5 +8,9 @@ namespace UniversalMigrator.Connectivity.NetDocuments
         Unknown = 0,
         Internal = 1,
         External = 2,
+        // The agents' names for the two kinds: a department group holds internal users, a personal
+        // group external ones.
+        Department = Internal,
+        Personal = External,
     }
 }

@@ -41,3 +41,10 @@ namespace UniversalMigrator.Connectivity.NetDocuments.ApiJson.NetDocuments
 	{
 	}
 }
+
+namespace UniversalMigrator.Connectivity.NetDocuments.Resources.Cabinet
+{
+	internal static class NamespaceMarker
+	{
+	}
+}

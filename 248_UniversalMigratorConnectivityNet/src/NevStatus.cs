@@ -7,5 +7,8 @@ namespace UniversalMigrator.Connectivity.NetDocuments
     {
         Active = 0,
         Deleted = 1,
+        // The caches' names for the two states.
+        ACTIVE = Active,
+        TRASH = Deleted,
     }
 }

@@ -18,5 +18,7 @@ namespace UniversalMigrator.Connectivity.NetDocuments
         PatternBuilder_Ndar = 9,
         PatternBuilder_Ndab = 10,
         Discussion = 11,
+        // The agents' name for a collaboration space.
+        CollabSpace = CollaborationSpace,
     }
 }

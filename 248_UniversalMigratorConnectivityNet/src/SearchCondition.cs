@@ -122,7 +122,7 @@ public static class SearchConditionExtensions
         var Aggregate = This.AsAggregate();
         return Aggregate with
         {
-            Conditions = Aggregate.Conditions.Add(Conditions.WhereIsNotNull())
+            Conditions = Aggregate.Conditions.AddRange(Conditions.WhereIsNotNull())
         };
     }
 

@@ -7,5 +7,8 @@ namespace UniversalMigrator.Connectivity.NetDocuments
     {
         Matches = 0,
         DoesNotMatch = 1,
+        None,
+        Or,
+        Like,
     }
 }

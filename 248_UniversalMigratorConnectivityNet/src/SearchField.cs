@@ -22,5 +22,12 @@ namespace UniversalMigrator.Connectivity.NetDocuments
         CheckedOut = 56,
         EmailId = 250,
         EnvId = 999,
+        // Fields that the load-project sources name and the list above lacks.
+        ParentId,
+        ItemType,
+        WorkspaceName,
+        // The search caches' names for the extension field.
+        COMMON_EXTENSION = Extension,
+        Extensions = Extension,
     }
 }

@@ -7,5 +7,9 @@ namespace UniversalMigrator.Connectivity.NetDocuments
     {
         Exactly = 0,
         Approximately = 1,
+        None,
+        And,
+        StartsWith,
+        Contains,
     }
 }

@@ -19,7 +19,7 @@ public partial class MigrationEngineHost
     : MigrationEngineHostBase
     , IDataModelGet<MigrationEngineModel>
 {
-	public MigrationEngineModel DataModel => this.DataModel<MigrationEngineModel>();
+	public MigrationEngineModel DataModel => IDataModelExtensions.DataModel<MigrationEngineModel>(this);
 
 	protected ILogger Logger
 	{

@@ -19,13 +19,13 @@ namespace UniversalMigrator.Extract.NetDocuments.Wpf
 	[NotifyPropertyChanged]
 	public class MigrationEngineModel : ExtractorDataModel
 	{
-		private LoginDataModel _Authorization;
+		private LoginDataModel _Authorization = new();
 
 		/// <summary>
 		/// The collection is only read in this class, which the suppression acknowledges.
 		/// </summary>
 		[SuppressMessage( "ReSharper", "CollectionNeverUpdated.Local" )]
-		private ObservableCollection<CabinetJson> _Authorization_Cabinet_Options;
+		private ObservableCollection<CabinetJson> _Authorization_Cabinet_Options = [];
 
 		private CabinetJson _Authorization_Cabinet_Selected;
 

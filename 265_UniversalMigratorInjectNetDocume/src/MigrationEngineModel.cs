@@ -20,9 +20,9 @@ public class MigrationEngineModel
 {
 protected override string AppName => "NetDocuments";
 
-public LoginDataModel Authorization { get; }
+public LoginDataModel Authorization { get; } = new();
 
-public ObservableCollection<CabinetJson> Authorization_Cabinet_Options { get; }
+public ObservableCollection<CabinetJson> Authorization_Cabinet_Options { get; } = [];
 
 public CabinetJson? Authorization_Cabinet_Selected { get; set; }
 

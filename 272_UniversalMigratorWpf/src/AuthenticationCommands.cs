@@ -14,5 +14,7 @@ public static class AuthenticationCommands
 
 	public static RoutedUICommand StartAccessTokenAuthentication { get; } = new("Sign in with an access token", nameof(StartAccessTokenAuthentication), typeof(AuthenticationCommands));
 
+	public static RoutedUICommand StartUserAuthentication { get; } = new("Sign in with a user name and password", nameof(StartUserAuthentication), typeof(AuthenticationCommands));
+
 	public static RoutedUICommand StopAuthenticating { get; } = new("Stop signing in", nameof(StopAuthenticating), typeof(AuthenticationCommands));
 }

@@ -90,12 +90,11 @@ internal abstract partial class Agent<TJson, TOptions>
 		}
 
 		(string ParentId, string ParentType) parentKey
-			= new[]
+			= PolymorphicIds.FirstValidOrBlank(new[]
 			{
 				(ParentId: parentId, ParentType: MigrationDbContextTables.MatterPacket),
 				(ParentId: parentType, ParentType: MigrationDbContextTables.ContactPacket),
-			}
-			.FirstValidOrBlank();
+			});
 
 		string ParentId = parentKey.ParentId;
 		string ParentType = parentKey.ParentType;

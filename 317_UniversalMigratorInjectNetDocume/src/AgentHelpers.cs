@@ -64,12 +64,12 @@ internal static class AgentHelpers
       // First non-blank of the computed creator and the default author; blank or whitespace
       // entries are skipped, not taken as values.
       string get_author(Frame<TPacket> x) => new string?[] {
-         x.Final.Created_By_Computed,
+         x.Final.Created_By_Computed(),
          DefaultAuthorId,
          }.WhereIsNotBlank().Coalesce();
 
       string get_editor(Frame<TPacket> x) => new string?[] {
-         x.Final.Updated_By_Computed,
+         x.Final.Updated_By_Computed(),
          DefaultEditorId,
          }.WhereIsNotBlank().Coalesce();
 

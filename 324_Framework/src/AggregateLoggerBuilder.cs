@@ -28,6 +28,15 @@ namespace Framework
             return new AggregateLoggerBuilder().AppendTargets(new[] { This });
         }
 
+        /// <summary>
+        /// Starts a builder whose targets are this logger and the other one; a null other is left
+        /// out.
+        /// </summary>
+        public static AggregateLoggerBuilder Aggregate(this ILogger This, ILogger? Other)
+        {
+            return new AggregateLoggerBuilder().AppendTargets(This, Other!);
+        }
+
         public static AggregateLoggerBuilder Aggregate(this IEnumerable<ILogger> This)
         {
             return new AggregateLoggerBuilder().AppendTargets(This);

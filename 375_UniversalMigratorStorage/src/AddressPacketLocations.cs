@@ -4,6 +4,13 @@ namespace UniversalMigrator.Storage;
 public static class AddressPacketLocations
 {
     /// <summary>
+    /// The default address kinds, as subject and location, that callers at another version take
+    /// the first of. Their subjects are hidden texts that are not in this repository, so the one
+    /// entry has an empty subject (which parses as Other).
+    /// </summary>
+    public static IReadOnlyList<(string Subject, AddressPacketLocation Location)> Nlfs { get; } = [(string.Empty, AddressPacketLocation.Other)];
+
+    /// <summary>
     /// A label counts as primary when it mentions "main" or "office", so "Main Office" and "office
     /// 2" both qualify.
     /// </summary>

@@ -49,6 +49,12 @@ public static class CustomFieldDefinitionPacketKind
     public static string HtmlArea { get; } = nameof(HtmlArea);
 
     /// <summary>
+    /// A choice from a drop-down list of preset values; callers also build the ids of such lists'
+    /// labels under it.
+    /// </summary>
+    public static string DropDown { get; } = nameof(DropDown);
+
+    /// <summary>
     /// Byte Array.
     /// </summary>
     public static string Base64Blob { get; } = nameof(Base64Blob);

@@ -1796,6 +1796,68 @@ public static class CustomFieldDefinitionPacketNames
     /// </summary>
     public static string Appeal_Considered { get; } = nameof(Appeal_Considered);
 
+    /// <summary>
+    /// The agent and the conveyancer of a matter, as roles of its participating users.
+    /// </summary>
+    public static string Agent { get; } = nameof(Agent);
+
+    public static string Conveyancer { get; } = nameof(Conveyancer);
+
+    /// <summary>
+    /// A user assigned to a matter, as a role of its participating users.
+    /// </summary>
+    public static string Assigned { get; } = nameof(Assigned);
+
+    /// <summary>
+    /// The custom text slots of a contact, and its free custom text.
+    /// </summary>
+    public static string Custom_String1 { get; } = nameof(Custom_String1);
+    public static string Custom_String2 { get; } = nameof(Custom_String2);
+    public static string Custom_String3 { get; } = nameof(Custom_String3);
+    public static string Custom_String4 { get; } = nameof(Custom_String4);
+    public static string Custom_String5 { get; } = nameof(Custom_String5);
+    public static string Custom_String6 { get; } = nameof(Custom_String6);
+    public static string Custom_String7 { get; } = nameof(Custom_String7);
+    public static string Custom_String8 { get; } = nameof(Custom_String8);
+    public static string Custom_String9 { get; } = nameof(Custom_String9);
+    public static string Custom_String10 { get; } = nameof(Custom_String10);
+    public static string Custom_String11 { get; } = nameof(Custom_String11);
+    public static string Custom_String12 { get; } = nameof(Custom_String12);
+    public static string Custom_String13 { get; } = nameof(Custom_String13);
+    public static string Custom_String14 { get; } = nameof(Custom_String14);
+    public static string Custom_String15 { get; } = nameof(Custom_String15);
+    public static string Custom_Text { get; } = nameof(Custom_Text);
+
+    /// <summary>
+    /// Where and when a person arrived in the country.
+    /// </summary>
+    public static string Arrival_City { get; } = nameof(Arrival_City);
+    public static string Arrival_Region { get; } = nameof(Arrival_Region);
+    public static string Arrival_Date { get; } = nameof(Arrival_Date);
+
+    /// <summary>
+    /// The races a person reports, each a flag.
+    /// </summary>
+    public static string Race_IsWhite { get; } = nameof(Race_IsWhite);
+    public static string Race_IsAsian { get; } = nameof(Race_IsAsian);
+    public static string Race_IsBlack { get; } = nameof(Race_IsBlack);
+    public static string Race_IsIndian { get; } = nameof(Race_IsIndian);
+    public static string Race_IsHawaiian { get; } = nameof(Race_IsHawaiian);
+
+    /// <summary>
+    /// The figures of an employer: its code, tax and industry numbers, kind of business, year
+    /// established, staff and income.
+    /// </summary>
+    public static string Employer_Code { get; } = nameof(Employer_Code);
+    public static string Employer_TaxNumber { get; } = nameof(Employer_TaxNumber);
+    public static string Employer_Business_Type { get; } = nameof(Employer_Business_Type);
+    public static string Employer_Naics_Number { get; } = nameof(Employer_Naics_Number);
+    public static string Employer_Year_Established { get; } = nameof(Employer_Year_Established);
+    public static string Employer_Employees_Total { get; } = nameof(Employer_Employees_Total);
+    public static string Employer_Employees_USA { get; } = nameof(Employer_Employees_USA);
+    public static string Employer_Income_Gross { get; } = nameof(Employer_Income_Gross);
+    public static string Employer_Income_Net { get; } = nameof(Employer_Income_Net);
+
 #pragma warning restore IDE1006 // Naming Styles
 #pragma warning restore RCS1016 // Naming Styles
 }

@@ -11,6 +11,14 @@ public static class FrameExtensions
 	/// </summary>
 	public static string AggregateId(this IEnumerable<string> Values) => Frame.AggregateId(Values);
 
+	/// <summary>
+	/// The prefix joined to the id, as Frame.PrefixId does (a blank id gives None).
+	/// </summary>
+	public static string PrefixId(this string Prefix, long? Id, params string[] Additional) => Frame.PrefixId(Prefix, Id, Additional);
+
+	/// <inheritdoc cref="PrefixId(string, long?, string[])"/>
+	public static string PrefixId(this string Prefix, string Id, params string[] Additional) => Frame.PrefixId(Prefix, Id, Additional);
+
 	[return: NotNullIfNotNull(nameof(This))]
 	public static T WithStatus<T>(this T This, Exception Input = default) where T : Frame
 	{

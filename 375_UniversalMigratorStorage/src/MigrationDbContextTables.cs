@@ -516,4 +516,84 @@ public static class MigrationDbContextTables
 	public static string Attachment { get; } = nameof(Attachment);
 
 	public static string ContactCategory { get; } = nameof(ContactCategory);
+
+	// Names that callers use as id prefixes and as the field-name parts of custom field and preset
+	// ids, and that no table above has: the financial system's records (users and their categories,
+	// key fields and their contacts, invoices, payments, transactions and their sessions, bank and
+	// chart-of-account records, rate classes, activity tags, expense types and work templates), the
+	// custom field names of matters and vendors, the preset that stands for no value and the
+	// miscellaneous values.
+	public static string APInvoice { get; } = nameof(APInvoice);
+
+	public static string ActivityTag_ActivityCode { get; } = nameof(ActivityTag_ActivityCode);
+
+	public static string ActivityTag_Category { get; } = nameof(ActivityTag_Category);
+
+	public static string ActivityTag_TaskCode { get; } = nameof(ActivityTag_TaskCode);
+
+	public static string Address { get; } = nameof(Address);
+
+	public static string BankAccount { get; } = nameof(BankAccount);
+
+	public static string BillCycle { get; } = nameof(BillCycle);
+
+	public static string ChartOfAccount { get; } = nameof(ChartOfAccount);
+
+	public static string Custom_Preset_None { get; } = nameof(Custom_Preset_None);
+
+	public static string Custom_Value_Misc { get; } = nameof(Custom_Value_Misc);
+
+	public static string DiscountDays { get; } = nameof(DiscountDays);
+
+	public static string DiscountPercent { get; } = nameof(DiscountPercent);
+
+	public static string EINUsed { get; } = nameof(EINUsed);
+
+	public static string GLTransaction { get; } = nameof(GLTransaction);
+
+	public static string InterestRate { get; } = nameof(InterestRate);
+
+	public static string IsBillable { get; } = nameof(IsBillable);
+
+	public static string IsExpenseBillable { get; } = nameof(IsExpenseBillable);
+
+	public static string KeyField { get; } = nameof(KeyField);
+
+	public static string KeyFieldContact { get; } = nameof(KeyFieldContact);
+
+	public static string Payment { get; } = nameof(Payment);
+
+	public static string PaymentDays { get; } = nameof(PaymentDays);
+
+	public static string Print1Check { get; } = nameof(Print1Check);
+
+	public static string PrintStatement { get; } = nameof(PrintStatement);
+
+	public static string RateClass { get; } = nameof(RateClass);
+
+	public static string RateClassCategory { get; } = nameof(RateClassCategory);
+
+	public static string RemitToVendor { get; } = nameof(RemitToVendor);
+
+	public static string ReturnType { get; } = nameof(ReturnType);
+
+	public static string Static_ContactCategory { get; } = nameof(Static_ContactCategory);
+
+	public static string Taxable { get; } = nameof(Taxable);
+
+	public static string Transaction { get; } = nameof(Transaction);
+
+	public static string TransactionSession { get; } = nameof(TransactionSession);
+
+	public static string TypeOfExpense { get; } = nameof(TypeOfExpense);
+
+	public static string TypeOfWorkTemplate { get; } = nameof(TypeOfWorkTemplate);
+
+	public static string User { get; } = nameof(User);
+
+	public static string UserCategory { get; } = nameof(UserCategory);
+
+	public static string VendorType { get; } = nameof(VendorType);
+
+	public static string W9 { get; } = nameof(W9);
 }

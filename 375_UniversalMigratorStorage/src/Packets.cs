@@ -34,13 +34,31 @@ namespace UniversalMigrator.Storage
         Full,
         // A location that callers name and the list above lacks: the primary address of a contact.
         Primary,
+        // Locations that callers name and the list above lacks: a mailing address abroad, a
+        // domestic one and an address in someone's care.
+        ForeignMailing,
+        Domestic,
+        CareOf,
+        // Locations that callers name and the list above lacks: away from the premises and on them.
+        Offsite,
+        Onsite,
         // Names that callers at another version use for the locations above.
         Business = Work,
         Personal = Home,
         Mailing = Other,
         Office = Work,
         Archive = Other,
+        Residence = Home,
+        Unspecified = Unknown,
         Cell = Mobile,
+        // The name that callers at another version use for a location not given.
+        None = Unknown,
+        // The name that callers at another version use for a home address.
+        Residential = Home,
+        Postal = Other,
+        Work_Business = Work,
+        Home_Personal = Home,
+        Mobile_Cell = Mobile,
     }
     public enum CalendarEntryParticipatingPacketStage : int
     {
@@ -78,6 +96,8 @@ namespace UniversalMigrator.Storage
         // Kinds that callers name and the list above lacks: a group of contacts and the firm itself.
         Group,
         Firm,
+        // A kind that callers name and the list above lacks: a client of the firm.
+        Client,
         // The names that callers at another version use for a company and for a person.
         Organization = Company,
         Individual = Person,
@@ -161,6 +181,8 @@ namespace UniversalMigrator.Storage
         Billed,
         // The name that callers at another version use for a plain expense.
         ExpenseActivity = Default,
+        // The name that callers at another version use for a fee charged as an expense.
+        Fee = MiscellaneousFee,
     }
     public interface IDate
     {
@@ -298,9 +320,15 @@ namespace UniversalMigrator.Storage
         // A status that callers name and the list above lacks: a record whose content could not be
         // had.
         Failed,
+        // A status that callers name and the list above lacks: a finalized record (an invoice that
+        // is not to be sent again).
+        Finalized,
         // A status that callers name and the list above lacks: a record kept apart from the live
         // ones, such as the intake a matter came from.
         Restricted,
+        // A status that callers name and the list above lacks: a formula custom field whose formula
+        // is not carried over.
+        FormulaNotRecognized,
         // Names that callers at another version use for the statuses above.
         Insert = Active,
         Delete = Deleted,
@@ -321,6 +349,9 @@ namespace UniversalMigrator.Storage
         Valid = Active,
         Managed = Active,
         Discard = Deleted,
+        // Names that callers at another version use for a record in use and one out of use.
+        Implemented = Active,
+        Unimplemented = Archived,
         // Names that callers at another version use for a live, an open and a ready record, and for
         // one left out as inactive.
         Live = Active,
@@ -343,7 +374,8 @@ namespace UniversalMigrator.Storage
         Unavailable = Inactive,
         Terminated = Inactive,
         // Names that callers at another version use for a sound, an archived, a voided, an
-        // invoiced, an updated and a previewed record, and for one left out of the migration.
+        // invoiced, an updated, a previewed and a not processed record, and for one left out of the
+        // migration.
         Good = Active,
         Archive = Archived,
         Voided = Void,
@@ -351,6 +383,21 @@ namespace UniversalMigrator.Storage
         Excluded = NotMigrated,
         Updated = Active,
         Preview = Prospective,
+        NotProcessed = Unprocessed,
+        // Names that callers at another version use for a sound record and an unbilled entry.
+        OK = Active,
+        Unbilled = Active,
+        // The name that callers at another version use for an old, closed record.
+        Old = Archived,
+        // Names that callers at another version use for a record in use, one ready to migrate and
+        // one not yet read.
+        Enabled = Active,
+        ReadyForMigration = Active,
+        Unread = Unprocessed,
+        // The name that callers at another version use for a record that goes on to the destination.
+        Destination = Active,
+        Ok = Active,
+        Extant = Active,
     }
     /// <summary>
     /// Payment kinds are plain strings, not an enum, so a kind outside this list can still be
@@ -400,8 +447,21 @@ namespace UniversalMigrator.Storage
         // The name that callers at another version use for a plain phone number.
         Standard = Phone,
         Regular = Phone,
+        // The name that callers at another version use for a contact person's own number.
+        Contact = Phone,
         // The name that callers at another version use for a text telephone.
         TextTelephone = TTY,
+        // The name that callers at another version use for a kind not given.
+        Unspecified = Unknown,
+        // The name that callers at another version use for a private (home) number.
+        Private = Home,
+        // Names that callers at another version use for a phone answered in person, the main office line and the office fax.
+        Human = Phone,
+        Telephone = Phone,
+        OfficeMain = Main,
+        OfficeFax = Fax,
+        Land = Phone,
+        Facsimile = Fax,
     }
     public enum TaskEntryPacketPriority : int
     {
@@ -411,6 +471,10 @@ namespace UniversalMigrator.Storage
         High,
         // A priority that callers name and the list above lacks: a critical task.
         Critical,
+        // The name that callers at another version use for a normal priority.
+        Medium = Normal,
+        // The name that callers at another version use for no priority.
+        None = Unknown,
     }
     public enum TaskEntryPacketStage : int
     {
@@ -430,6 +494,10 @@ namespace UniversalMigrator.Storage
         New = Incomplete,
         Approved = Complete,
         Waiting = Incomplete,
+        // The name that callers at another version use for a task under way.
+        InProgress = Active,
+        // The name that callers at another version use for a finished task.
+        Completed_or_Closed = Complete,
     }
 }
 namespace UniversalMigrator.Storage.Legacy

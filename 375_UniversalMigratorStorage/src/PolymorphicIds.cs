@@ -34,6 +34,15 @@ public class PolymorphicId : FrameIdReferenceBase
 	#endregion
 }
 
+/// <summary>
+/// The pair choices of <see cref="PolymorphicIds"/> called on a list of candidate pairs.
+/// </summary>
+public static class PolymorphicIdsExtensions
+{
+	/// <inheritdoc cref="PolymorphicIds.FirstValidOrBlank(IEnumerable{ValueTuple{string, string}})"/>
+	public static (string Id, string Type) FirstValidOrBlank(this IEnumerable<(string Id, string Type)> Values) => PolymorphicIds.FirstValidOrBlank(Values);
+}
+
 public static class PolymorphicIds
 {
 	/// <summary>
@@ -110,6 +119,12 @@ public class PolymorphicIdKind : PolymorphicId
 	}
 
 	public string Kind { get; set; } = string.Empty;
+
+	/// <summary>
+	/// The name that callers at another version give the table of a parent category that is no
+	/// chart-of-account category.
+	/// </summary>
+	public static string CategoryPacket { get; } = nameof(CategoryPacket);
 }
 
 /// <summary>

@@ -105,6 +105,18 @@ public class UserPacket
 		=> Values.EmptyIfNull().WhereIsNotBlank().JoinSpace();
 
 	/// <summary>
+	/// The id of the custom field definition that a member of T stands for: the type's name and the
+	/// member's name joined as one id, e.g. x =&gt; x.CivilAction of a profile type.
+	/// </summary>
+	public static string GetCustomFieldDefinitionId<T>(System.Linq.Expressions.Expression<Func<T, object?>> Member)
+	{
+		var Body = Member.Body is System.Linq.Expressions.UnaryExpression { NodeType: System.Linq.Expressions.ExpressionType.Convert } Convert ? Convert.Operand : Member.Body;
+		var Name = Body is System.Linq.Expressions.MemberExpression Access ? Access.Member.Name : throw new ArgumentException("The expression does not name a member.", nameof(Member));
+
+		return Frame.AggregateId(typeof(T).Name, Name);
+	}
+
+	/// <summary>
 	/// Title-cases, then turns "smith, john paul" into first John, middle Paul, last Smith.
 	/// </summary>
 	public static void ParseName(string? Input, out string FirstName, out string MiddleName, out string LastName)

@@ -47,8 +47,11 @@ public class Dice {
     /// </summary>
     public int Modifier(int score) => (int)Math.Floor((score - 10) / 2.0);
 
-    /// <summary>Rolls a d20 against a difficulty, returning whether the total met or beat it.</summary>
-    public bool Check(int score, int difficulty, int bonus = 0) => CheckMargin(score, difficulty, bonus) >= 0;
+    /// <summary>
+    /// Rolls a d20 against a difficulty, returning whether the total met or beat it. A check that
+    /// names no difficulty is made against 10, the difficulty the scenario steps start from.
+    /// </summary>
+    public bool Check(int score, int difficulty = 10, int bonus = 0) => CheckMargin(score, difficulty, bonus) >= 0;
 
     /// <summary>Rolls a d20 plus the score modifier plus a bonus against a difficulty, returning the margin over or under it (non-negative on success).</summary>
     public int CheckMargin(int score, int difficulty, int bonus = 0) => Roll(20) + Modifier(score) + bonus - difficulty;

@@ -5,20 +5,32 @@ namespace System.Data;
 public static class DataReaderParserContextExtensions_TimeSpan
 {
 	/// <summary>
+	/// The column's duration as the reader gives it: a time span, or its text such as "01:30:00"; a
+	/// null value, or one that does not parse, gives TimeSpan.Zero.
+	/// </summary>
+	public static TimeSpan TryParseTimeSpan(this DataReaderParserContext This, string FieldName) =>
+		TimeSpan.TryParse(This.TryParseString(FieldName, true), CultureInfo.InvariantCulture, out var Value) ? Value : TimeSpan.Zero;
+
+	/// <summary>
 	/// The column's duration read in the given format; a null value, or one that does not parse,
 	/// gives TimeSpan.Zero, as the other TryParse readers give their default.
 	/// </summary>
-	public static TimeSpan TryParseTimeSpan(this DataReaderParserContext This, string FieldName, TimeSpanFormat Format)
+	public static TimeSpan TryParseTimeSpan(this DataReaderParserContext This, string FieldName, TimeSpanFormat TimeSpanFormat)
 	{
 		var Text = This.TryParseString(FieldName, true);
 
-		return Format switch
+		return TimeSpanFormat switch
 		{
 			TimeSpanFormat.BinaryMinutes when double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out var Minutes) => TimeSpan.FromMinutes(Minutes),
 			TimeSpanFormat.BinaryMinutes => TimeSpan.Zero,
 			TimeSpanFormat.SignedHoursMinutes => ParseSignedHoursMinutes(Text),
 			TimeSpanFormat.HoursMinutesSeconds => ParseHoursMinutesSeconds(Text),
-			_ => throw new ArgumentOutOfRangeException(nameof(Format), Format, null),
+			TimeSpanFormat.Hours_Fraction when double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out var Hours) => TimeSpan.FromHours(Hours),
+			TimeSpanFormat.Hours_Fraction => TimeSpan.Zero,
+			TimeSpanFormat.D_HH_MM_SS_FFFFFFF when TimeSpan.TryParseExact(Text, "c", CultureInfo.InvariantCulture, out var Value) => Value,
+			TimeSpanFormat.D_HH_MM_SS_FFFFFFF => TimeSpan.Zero,
+			TimeSpanFormat.Iso8601NoZeroDays => ParseIso8601(Text),
+			_ => throw new ArgumentOutOfRangeException(nameof(TimeSpanFormat), TimeSpanFormat, null),
 		};
 	}
 
@@ -36,6 +48,22 @@ public static class DataReaderParserContextExtensions_TimeSpan
 			&& int.TryParse(Minutes, NumberStyles.None, CultureInfo.InvariantCulture, out var M)
 			? Sign * (TimeSpan.FromHours(H) + TimeSpan.FromMinutes(M))
 			: TimeSpan.Zero;
+	}
+
+	/// <summary>
+	/// "PT1H30M" gives 1 hour 30 minutes and "P1DT2H" a day and 2 hours; text that is not such a
+	/// duration gives TimeSpan.Zero.
+	/// </summary>
+	private static TimeSpan ParseIso8601(string? Text)
+	{
+		try
+		{
+			return Text.IsBlank() ? TimeSpan.Zero : Xml.XmlConvert.ToTimeSpan(Text!);
+		}
+		catch (FormatException)
+		{
+			return TimeSpan.Zero;
+		}
 	}
 
 	/// <summary>

@@ -10,11 +10,62 @@ namespace System.Data;
 public static class IDataReaderParserContextExtensionsSafe
 {
 	/// <summary>
-	/// The value as text; <paramref name="Trim"/> strips the white space around it.
+	/// The value as text; <paramref name="Trim"/> strips the white space around it. Callers at other
+	/// versions name the same switch <paramref name="trimWhitespace"/>; with <paramref name="coalesce"/>,
+	/// or with <paramref name="AllowNull"/> or <paramref name="allowDBNull"/> false, a null value gives
+	/// empty text; with <paramref name="DiscardEmpty"/> a blank text gives null; with
+	/// <paramref name="ModifyForBoolean"/> a bit value is given as Y or N (as <see cref="TryParseBoolYN"/>
+	/// reads it).
 	/// </summary>
-	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool Trim = false) => ToText(This.ReadValue(FieldName), Trim);
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool Trim = false, bool coalesce = false, bool trimWhitespace = false, bool AllowNull = true, bool allowDBNull = true, bool DiscardEmpty = false, bool ModifyForBoolean = false)
+	{
+		var Value = This.ReadValue(FieldName);
+		var Text = ModifyForBoolean && Value is bool Flag ? (Flag ? "Y" : "N") : ToText(Value, Trim || trimWhitespace);
 
-	/// <inheritdoc cref="TryParseString(DataReaderParserContext, string, bool)"/>
+		if (DiscardEmpty && string.IsNullOrWhiteSpace(Text))
+		{
+			Text = null;
+		}
+
+		return coalesce || !AllowNull || !allowDBNull ? Text ?? string.Empty : Text;
+	}
+
+	/// <summary>
+	/// The value as text, as <see cref="TryParseString(DataReaderParserContext, string, bool, bool, bool, bool, bool, bool, bool)"/>
+	/// reads it. Callers at other versions add these switches: with <paramref name="throwOnNull"/> a
+	/// null value fails the row with <see cref="System.Data.SqlTypes.SqlNullValueException"/>; with
+	/// <paramref name="Fallback"/> a null value gives empty text; with
+	/// <paramref name="defaultIfColumnNotFound"/> a column that the result does not have gives null
+	/// (empty text with <paramref name="Fallback"/>) instead of failing; with <paramref name="FilterInjection"/>
+	/// the control characters that a text may carry into the records (all but tabs and line breaks)
+	/// are taken out. It yields to that overload wherever both fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool Trim = false, bool coalesce = false, bool trimWhitespace = false, bool AllowNull = true, bool allowDBNull = true, bool DiscardEmpty = false, bool ModifyForBoolean = false, bool throwOnNull = false, bool Fallback = false, bool defaultIfColumnNotFound = false, bool FilterInjection = false)
+	{
+		if (defaultIfColumnNotFound && !This.ColumnNames.Contains(FieldName))
+		{
+			return Fallback || coalesce ? string.Empty : null;
+		}
+
+		if (throwOnNull && This.ReadValue(FieldName) is null)
+		{
+			throw new System.Data.SqlTypes.SqlNullValueException($"The column '{FieldName}' is null.");
+		}
+
+		var Text = TryParseString(This, FieldName, Trim, coalesce || Fallback, trimWhitespace, AllowNull, allowDBNull, DiscardEmpty, ModifyForBoolean);
+
+		return FilterInjection && Text is not null ? string.Concat(Text.Where(x => !char.IsControl(x) || x is '\t' or '\r' or '\n')) : Text;
+	}
+
+	/// <summary>
+	/// The value as text, for callers that name the empty-for-null switch <paramref name="notNull"/>:
+	/// with it a null value gives empty text. It yields to the overloads above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool Trim = false, bool notNull = false) => TryParseString(This, FieldName, Trim, coalesce: notNull);
+
+	/// <inheritdoc cref="TryParseString(DataReaderParserContext, string, bool, bool, bool, bool, bool, bool, bool)"/>
 	public static string? TryParseString(this DataReaderParserContext This, int Ordinal, bool Trim = false) => ToText(This.ReadValue(Ordinal), Trim);
 
 	public static long TryParseLong(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), ToLong);
@@ -28,6 +79,12 @@ public static class IDataReaderParserContextExtensionsSafe
 	public static decimal TryParseDecimal(this DataReaderParserContext This, int Ordinal) => Convert(This.ReadValue(Ordinal), ToDecimal);
 
 	public static double TryParseDouble(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), x => System.Convert.ToDouble(x, CultureInfo.InvariantCulture));
+
+	/// <summary>
+	/// The column's text, as <see cref="TryParseString(DataReaderParserContext, string, bool, bool, bool, bool, bool, bool, bool)"/>
+	/// reads it (a value always converts to text, so nothing falls back to a default).
+	/// </summary>
+	public static string? ParseString(this DataReaderParserContext This, string FieldName) => This.TryParseString(FieldName);
 
 	/// <summary>
 	/// A bit or number is true when not zero; a text is read as true/false or as such a number.
@@ -49,6 +106,12 @@ public static class IDataReaderParserContextExtensionsSafe
 	public static DateOnly TryParseDateOnly(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), ToDateOnly);
 
 	public static DateOnly TryParseDateOnly(this DataReaderParserContext This, int Ordinal) => Convert(This.ReadValue(Ordinal), ToDateOnly);
+
+	/// <summary>
+	/// The column's day, as TryParseDateOnly reads it, except that a value which is not a date throws
+	/// instead of giving the default; a null value gives the default.
+	/// </summary>
+	public static DateOnly ParseDateOnly(this DataReaderParserContext This, string FieldName) => This.ReadValue(FieldName) is { } Value ? ToDateOnly(Value) : default;
 
 	/// <summary>
 	/// A date and time without an offset is taken as local time.

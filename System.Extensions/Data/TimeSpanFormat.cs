@@ -14,6 +14,23 @@ public enum TimeSpanFormat
 	/// <summary>Hours, minutes and seconds as text, e.g. "14:30:00".</summary>
 	HoursMinutesSeconds,
 
-	/// <summary>The name that callers at another version use for a count of minutes.</summary>
+	/// <summary>A count of hours held as a number with a fraction, e.g. 1.5 for 1:30.</summary>
+	Hours_Fraction,
+
+	/// <summary>An ISO 8601 duration, e.g. "PT1H30M"; the days part is left out when there are none.</summary>
+	Iso8601NoZeroDays,
+
+	/// <summary>Days, hours, minutes, seconds and fraction as .NET writes a TimeSpan, e.g. "1.02:30:00.5000000" or "02:30:00".</summary>
+	D_HH_MM_SS_FFFFFFF,
+
+	/// <summary>The names that callers at another version use for a count of minutes.</summary>
 	Minutes = BinaryMinutes,
+	Integer = BinaryMinutes,
+
+	/// <summary>The name that callers at another version use for a count of hours with a fraction.</summary>
+	Hours = Hours_Fraction,
+
+	/// <summary>The names that callers at another version use for a full TimeSpan text and for hours, minutes and seconds.</summary>
+	Full = D_HH_MM_SS_FFFFFFF,
+	HoursMinutsYSeconds = HoursMinutesSeconds,
 }

@@ -50,7 +50,7 @@ public class ContainerItemApiLookup : ApiLookup<
 
 		// Folder queries run in parallel, limited by the web request concurrency, so pairs come
 		// back in no set order despite the descending sort.
-		return Queries.MergeAsync( Concurrency: () => AgentConcurrency.WebRequests );
+		return Queries.MergeAsync( Proposed_Concurrency: () => AgentConcurrency.WebRequests );
 	}
 }
 

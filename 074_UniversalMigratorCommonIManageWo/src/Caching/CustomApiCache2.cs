@@ -53,7 +53,7 @@ public abstract class CustomApiCache2<TParentCache> : CustomApiCache2 where TPar
 
 		// Queries run in parallel, limited to the web request concurrency read each time it is
 		// needed; results arrive in no fixed order.
-		return Queries.MergeAsync( Concurrency: () => AgentConcurrency.WebRequests );
+		return Queries.MergeAsync( Proposed_Concurrency: () => AgentConcurrency.WebRequests );
 	}
 }
 

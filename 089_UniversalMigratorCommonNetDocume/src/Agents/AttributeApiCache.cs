@@ -107,12 +107,12 @@ public class LegacyDocIdAttributeApiCache : AttributeApiCacheBase
         // When no name is configured, the blank entry is dropped, so the message lists only the
         // default names.
         var NamesString = Names.WhereIsNotBlank().JoinComma();
-        return new InvalidOperationException([
+        return new InvalidOperationException(new[] {
             "No valid free-text legacyid attribute found",
             NexusFormattingConstants.SUCCESSFUL_MIGRATION,
             "- Set Configure:NetDocuments:LegacyDocIdAttributeName to the name in cabinet of the contact attribute (" +
             NamesString
-        ].JoinLine());
+        }.JoinLine());
     }
 }
 
@@ -139,13 +139,13 @@ public class MatterAttributeApiCache : AttributeApiCacheBase
         Names.Add(Options.TryGetValue());
         Names.Add(DefaultNames);
         var NamesString = Names.WhereIsNotBlank().JoinComma();
-        return new InvalidOperationException([
+        return new InvalidOperationException(new[] {
             "No valid matter attribute found",
             NexusFormattingConstants.SUCCESSFUL_MIGRATION,
             " - Create a cabinet attribute named Matter or Sal - Matter",
             "- Set Configure:NetDocuments:MatterAttributeName to the name in cabinet of the contact attribute (" +
             NamesString
-        ].JoinLine());
+        }.JoinLine());
     }
 }
 
@@ -172,11 +172,11 @@ public class ContactAttributeApiCache : AttributeApiCacheBase
         Names.Add(Options.TryGetValue());
         Names.Add(DefaultNames);
         var NamesString = Names.WhereIsNotBlank().JoinComma();
-        return new InvalidOperationException([
+        return new InvalidOperationException(new[] {
             "No valid client attribute found",
             NexusFormattingConstants.SUCCESSFUL_MIGRATION,
             "- Set Configure:NetDocuments:ContactAttributeName to the name in cabinet of the contact attribute (" +
             NamesString
-        ].JoinLine());
+        }.JoinLine());
     }
 }

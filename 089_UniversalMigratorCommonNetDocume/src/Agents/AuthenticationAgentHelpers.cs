@@ -13,7 +13,7 @@ public static class AuthenticationAgentHelpers
 	public static async Task<ApiClient?> UserAuthenticationAsync(string UserName, string Password, CancellationToken Token)
 	{
 		ApiClient ret = null;
-		OAuthLoginResult? oAuthLoginResult = await Authentication.LoginAsync(HttpRequestMessageSenders.SendUsingHttpClient(null), UserName, Password, GlobalApplications.UniversalMigrator.Applications, Connectivity.NetDocuments.ApplicationRedirectUris.LocalhostSlash, Token).DefaultAwait();
+		OAuthLoginResult? oAuthLoginResult = await Authentication.LoginAsync(HttpRequestMessageSenders.SendUsingHttpClient((HttpClient?)null), UserName, Password, GlobalApplications.UniversalMigrator.Applications, Connectivity.NetDocuments.ApplicationRedirectUris.LocalhostSlash, Token).DefaultAwait();
 		if (oAuthLoginResult != null)
 		{
 			ret = await ApiClient.FromTokenAsync(oAuthLoginResult.Application, oAuthLoginResult.Grant, Token).DefaultAwait();

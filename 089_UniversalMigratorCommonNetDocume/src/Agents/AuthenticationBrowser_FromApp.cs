@@ -22,7 +22,7 @@ public class AuthenticationBrowser_FromApp : AuthenticationBrowser<ApiClient?>
 
 	private Application? GetApp()
 	{
-		return GlobalApplications.NdImportNew.ForShard(Shard);
+		return Connectivity.NetDocuments.GlobalApplications.NdImportNew.ForShard(Shard);
 	}
 
 	protected override async Task<string?> GetUriAsync()

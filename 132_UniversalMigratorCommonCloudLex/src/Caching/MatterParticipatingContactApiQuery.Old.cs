@@ -10,7 +10,7 @@ public class MatterParticipatingContactApiQuery_Old : ApiQuery<MatterParticipati
 	{
 		await foreach (var x in Cache
 			.ConvertAsync(x => ApiClient.MatterParticipatingContact(x.Id).GetViaTemplatesAsync(),
-			Concurrency: () => AgentConcurrency.WebRequests)
+			Proposed_Concurrency: () => AgentConcurrency.WebRequests)
 			.WhereIsNotNull()
 			.DefaultAwait())
 		{

@@ -23,7 +23,7 @@ public class MatterParticipatingContactApiQuery : ApiQuery<MatterParticipatingCo
 				}
 				return ret;
 			},
-			Concurrency: () => AgentConcurrency.WebRequests)
+			Proposed_Concurrency: () => AgentConcurrency.WebRequests)
 			.WhereIsNotNull()
 			.DefaultAwait())
 		{

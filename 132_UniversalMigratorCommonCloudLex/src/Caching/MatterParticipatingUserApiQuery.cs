@@ -34,7 +34,7 @@ public class MatterParticipatingUserApiQuery : ApiQuery<MatterParticipatingUserL
         var values = Cache
             .ConvertAsync(
                 x => ApiClient.MatterParticipatingUser(x.Id).GetAsync(),
-                () => Agents.AgentConcurrency.WebRequests)
+                () => UniversalMigrator.Agents.AgentConcurrency.WebRequests)
             .WhereIsNotNull();
 
         // Results come back as requests complete rather than in cache order, so callers must not

@@ -1,18 +1,30 @@
-// Stand-in for the hidden text table Arguments (imported as "a"): the original table is not in this
-// repository, so every accessor returns string.Empty.
+// The text of these tables is not in this repository: the hidden text table Arguments (imported
+// as "a": the sign-in page, form and query keys) and the service's paths (CalApiPaths). Each
+// member gives its own name.
 internal static class Arguments
 {
-	public static string ac => string.Empty;
-	public static string ad => string.Empty;
-	public static string af => string.Empty;
-	public static string ah => string.Empty;
-	public static string ak => string.Empty;
-	public static string am => string.Empty;
-	public static string ao => string.Empty;
-	public static string lc => string.Empty;
-	public static string le => string.Empty;
-	public static string lf => string.Empty;
-	public static string lg => string.Empty;
-	public static string rx => string.Empty;
-	public static string ry => string.Empty;
+	public static string ac => nameof(ac);
+	public static string ad => nameof(ad);
+	public static string af => nameof(af);
+	public static string ah => nameof(ah);
+	public static string ak => nameof(ak);
+	public static string am => nameof(am);
+	public static string ao => nameof(ao);
+	public static string lc => nameof(lc);
+	public static string le => nameof(le);
+	public static string lf => nameof(lf);
+	public static string lg => nameof(lg);
+	public static string rx => nameof(rx);
+	public static string ry => nameof(ry);
+}
+
+namespace UniversalMigrator.Connectivity.Cal
+{
+	internal static class CalApiPaths
+	{
+		public const string Teams = nameof(Teams);
+		public const string MyUser = nameof(MyUser);
+		public const string OrganizationsPrefix = nameof(OrganizationsPrefix);
+		public const string UsersSuffix = nameof(UsersSuffix);
+	}
 }

@@ -11,7 +11,7 @@ namespace UniversalMigrator.Extract.IManageWork.Agents
     /// Emits one record per custom field definition when the include flag is enabled, and nothing
     /// otherwise.
     /// </summary>
-    class CustomFieldDefinitionAgent : UniversalMigrator.Agents.Agent<object, UniversalMigrator.Agents.Include_Any>
+    class CustomFieldDefinitionAgent : Agent<object, UniversalMigrator.Agents.Include_Any>
     {
         // External Properties
         public required UniversalMigrator.Agents.Include_DocumentFileCustomFieldDefinition Include_DocumentFileCustomFieldDefinition { protected get; init; }

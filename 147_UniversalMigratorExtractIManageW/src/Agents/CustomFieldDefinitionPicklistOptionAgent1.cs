@@ -82,7 +82,7 @@ internal abstract class CustomFieldDefinitionPicklistOptionAgent2<TCache> : Agen
     {
         // The parent id may be null. The flag tells the id builder that the API gives no link
         // between parent and child options.
-        var picklist_id = AgentHelpers.GetCustomValues_Picklist(Cache.CustomIndex, Input.Parent?.Id, Input.Id, PickListApiHasNoRelationshipsBetweenParentsAndChildren: true);
+        var picklist_id = AgentHelpers.GetCustomValues_Picklist(Cache.CustomIndex, Input.Parent?.Id, Input.Id, AllowInvalid: true);
 
         if (Include_DocumentFileCustomFieldPreset.IsEnabled())
         {

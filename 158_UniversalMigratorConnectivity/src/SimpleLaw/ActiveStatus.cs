@@ -10,7 +10,9 @@ namespace UniversalMigrator.Connectivity.SimpleLaw
     {
         Unknown = 0,
         Active = 1,
-        Inactive = 2
+        Inactive = 2,
+        active = 3,
+        inactive = 4
 
     }
 }

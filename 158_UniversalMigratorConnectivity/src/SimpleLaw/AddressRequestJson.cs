@@ -22,7 +22,7 @@ namespace UniversalMigrator.Connectivity.SimpleLaw
             .AddProperty(ParentId, "parentId")
             .AddProperty(DisplayOrder, "displayOrder")
             .AddProperty(Label, "label")
-            .AddProperty(Location, "location", RequestJson.EnumConverter<AddressLocation>, true)
+            .AddProperty(Location, "location", RequestJson.EnumConverter<AddressLocation>.Convert, true)
             .AddProperty(IsPrimary, "isPrimary", RequestJson.YesNoBooleanConverter, true);
     }
 }

@@ -9,7 +9,8 @@ namespace UniversalMigrator.Connectivity.SimpleLaw
 	 {
 		 Unknown = 0,
          Individual = 1,
-         Company = 2
+         Company = 2,
+         Organization = 3
 
     }
 }

@@ -12,6 +12,11 @@ namespace UniversalMigrator.Connectivity.SimpleLaw
          Fax = 2,
          Pager = 3,
          TTY = 4,
-         Other = 5
+         Other = 5,
+         Home = 6,
+         FaxNumber = 7,
+         Mobile = 8,
+         Work = 9,
+         Other_ = 10
     }
 }

@@ -23,6 +23,19 @@ namespace UniversalMigrator.Connectivity.SimpleLaw
 		TextArea = 11,
 		TextLine = 12,
 		Time = 13,
-		TimeSpan = 14
+		TimeSpan = 14,
+		Checkbox = 15,
+		MultiSelect = 16,
+		DateTimeLocal = 17,
+		NumberInteger = 18,
+		Currency = 19,
+		NumberDecimal = 20,
+		Select = 21,
+		TextLarge = 22,
+		TextSmall = 23,
+		TimeLocal = 24,
+		Duration = 25,
+		UserId = 26,
+		EntityId = 27
 	}
 }

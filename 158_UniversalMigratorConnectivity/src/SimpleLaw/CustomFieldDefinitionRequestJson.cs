@@ -65,8 +65,8 @@ public record CustomFieldDefinitionRequestJson : BaseRequestJson, IEquatable<Cus
     /// changes the body.
     /// </summary>
     protected override ExpandoObject? GetNextContent() => (base.GetNextContent() ?? new ExpandoObject())
-        .AddProperty(Parent_Type, nameof(Parent_Type), RequestJson.EnumConverter<CustomFieldDefinitionJsonParentType>, true)
-        .AddProperty(Field_Type, nameof(Field_Type), RequestJson.EnumConverter<CustomFieldDefinitionJsonDataType>, true)
+        .AddProperty(Parent_Type, nameof(Parent_Type), RequestJson.EnumConverter<CustomFieldDefinitionJsonParentType>.Convert, true)
+        .AddProperty(Field_Type, nameof(Field_Type), RequestJson.EnumConverter<CustomFieldDefinitionJsonDataType>.Convert, true)
         .AddProperty(Field_Order, nameof(Field_Order))
         .AddProperty(Field_Name, nameof(Field_Name))
         .AddProperty(Field_Description, nameof(Field_Description));

@@ -34,7 +34,7 @@ public record DataRequestJson
       // The normalised content is added to a new object, not returned directly.
       Result =
         new ExpandoObject()
-          .AddProperty(ContentExpando);
+          .AddProperty(ContentExpando, nameof(Content));
     }
     return Result;
   }

@@ -8,7 +8,7 @@ namespace UniversalMigrator.Connectivity.SimpleLaw;
 /// Request body for an event type. All four members are plain strings, and an unset member is left
 /// out of the body.
 /// </summary>
-public record EventTypeRequestJson : BaseRequestJson, IEquatable<EventTypeRequestJson>
+public partial record EventTypeRequestJson : BaseRequestJson, IEquatable<EventTypeRequestJson>
 {
     /// <summary>
     /// Indicates the type of event.

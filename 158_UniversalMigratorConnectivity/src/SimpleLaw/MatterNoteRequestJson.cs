@@ -80,7 +80,7 @@ public record MatterNoteRequestJson : BaseRequestJson, IEquatable<MatterNoteRequ
         .AddProperty(Matter_Id, nameof(Matter_Id))
         .AddProperty(Matter_Name, nameof(Matter_Name))
         .AddProperty(Matter_Code, nameof(Matter_Code))
-        .AddProperty(Note_Permissions, nameof(Note_Permissions), RequestJson.EnumConverter<NotePermissions>, true)
+        .AddProperty(Note_Permissions, nameof(Note_Permissions), RequestJson.EnumConverter<NotePermissions>.Convert, true)
         .AddProperty(Note_Date, nameof(Note_Date), RequestJson.UtcDateTimeConverter, true)
         .AddProperty(Note_Subject, nameof(Note_Subject))
         .AddProperty(Note_Description, nameof(Note_Description));

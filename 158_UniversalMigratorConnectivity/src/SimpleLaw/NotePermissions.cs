@@ -9,6 +9,8 @@ namespace UniversalMigrator.Connectivity.SimpleLaw
     {
         Unknown = 0,
         Private = 1,
-        Public = 2
+        Public = 2,
+        AssignedFirmMembers = 3,
+        PublicPlusSelectedUsersWhoCanEdit = 4
     }
 }

@@ -1,5 +1,6 @@
 using System.Dynamic;
 using System.Text;
+using System.Text.Json.Serialization;
 namespace UniversalMigrator.Connectivity.SimpleLaw;
 
 /// <summary>
@@ -42,10 +43,39 @@ public record RequestJson
       };
   }
 
-  protected static string EnumConverter<T>(T Input)
-    where T : Enum
+  /// <summary>
+  /// Writes an enum value as its name and reads it back from the name: as the converter that a
+  /// request passes with a field, and as the JSON converter of an optional enum field.
+  /// </summary>
+  public sealed class EnumConverter<T> : JsonConverter<Optional<T>>
+    where T : struct, Enum
   {
-    return $"{Input}";
+    public static string Convert(T Input)
+    {
+      return $"{Input}";
+    }
+
+    public static T ConvertBack(string Input)
+    {
+      return Enum.Parse<T>(Input, true);
+    }
+
+    public override Optional<T> Read(ref Utf8JsonReader Reader, Type TypeToConvert, JsonSerializerOptions Options)
+    {
+      return ConvertBack(Reader.GetString()!);
+    }
+
+    public override void Write(Utf8JsonWriter Writer, Optional<T> Value, JsonSerializerOptions Options)
+    {
+      if (Value.IsPresent)
+      {
+        Writer.WriteStringValue(Convert(Value.Value));
+      }
+      else
+      {
+        Writer.WriteNullValue();
+      }
+    }
   }
 
   /// <summary>

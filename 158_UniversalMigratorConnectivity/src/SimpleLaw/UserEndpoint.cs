@@ -21,7 +21,7 @@ public class UserEndpoint : Endpoint<string, UserJson>
 		// This uses POST with an empty JSON object as the body, not GET.
 		var Request = ApiClient.AuthenticatedBuilder.HttpPost()
 			.Uri(Path).JsonContent(new object()).
-			ContentType(Application.Json);
+			ContentType(System.Net.Mime.MediaTypeNames.Application.Json);
 
 		var Current = await ApiClient.GetResponseAsync<UserJson>(Request, Token).DefaultAwait();
 		// The bare user is wrapped so callers get the same envelope type as other calls; a null

@@ -2,7 +2,7 @@ using System.Dynamic;
 using System.Text;
 using System.Text.Json;
 
-namespace UniversalMigrator.Connectivity.SysaVel;
+namespace UniversalMigrator.Connectivity.SimpleLaw;
 
 public partial record ArInvoiceRequestJson : BaseRequestJson
 {

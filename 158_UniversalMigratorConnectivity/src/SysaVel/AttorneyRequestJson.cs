@@ -2,7 +2,7 @@ using System.Dynamic;
 using System.Text;
 using System.Text.Json;
 
-namespace UniversalMigrator.Connectivity.SysaVel;
+namespace UniversalMigrator.Connectivity.SimpleLaw;
 
 /// <summary>
 /// Represents a request for the Attorney JSON data, inheriting from

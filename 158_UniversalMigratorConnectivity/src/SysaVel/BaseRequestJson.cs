@@ -2,7 +2,7 @@ using System.Dynamic;
 using System.Text;
 using System.Text.Json;
 
-namespace UniversalMigrator.Connectivity.SysaVel;
+namespace UniversalMigrator.Connectivity.SimpleLaw;
 
 /// <summary>
 /// Extends <see cref="RequestJson"/> and adds standard REST/auditing fields:
@@ -51,7 +51,7 @@ public partial record BaseRequestJson : RequestJson
             .AddProperty(
                 Status,
                 nameof(Status),
-                EnumConverter<ActiveStatus>,
+                EnumConverter<ActiveStatus>.Convert,
                 force: true)
             .AddProperty(
                 LegacyId,

@@ -4,7 +4,7 @@ using System.Dynamic;
 using System.Text;
 using System.Text.Json.Serialization;
 
-namespace UniversalMigrator.Connectivity.SysaVel
+namespace UniversalMigrator.Connectivity.SimpleLaw
 {
     /// <summary>
     /// Request record for one calendar entry. Every field is an Optional, so a field that was never

@@ -5,7 +5,7 @@ using System.Text;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace UniversalMigrator.Connectivity.SysaVel
+namespace UniversalMigrator.Connectivity.SimpleLaw
 {
     /// <summary>
     /// Used to combine Contact objects and Category objects to allow categorizing a contact. 

@@ -5,7 +5,7 @@ using System.Text;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace UniversalMigrator.Connectivity.SysaVel
+namespace UniversalMigrator.Connectivity.SimpleLaw
 {
     /// <summary>
     /// Represents a Category a contact can be placed in.

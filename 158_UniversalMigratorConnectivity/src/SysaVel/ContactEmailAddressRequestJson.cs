@@ -4,7 +4,7 @@ using System.Dynamic;
 using System.Text;
 using System.Text.Json.Serialization;
 
-namespace UniversalMigrator.Connectivity.SysaVel
+namespace UniversalMigrator.Connectivity.SimpleLaw
 {
     /// <summary>
     /// Extends AddressRequestJson with a single value field, which is added after the fields the

@@ -4,7 +4,7 @@ using System.Dynamic;
 using System.Text;
 using System.Text.Json.Serialization;
 
-namespace UniversalMigrator.Connectivity.SysaVel
+namespace UniversalMigrator.Connectivity.SimpleLaw
 {
     /// <summary>
     /// Request record for one note on a contact. Every field is optional and only the set fields
@@ -88,7 +88,7 @@ namespace UniversalMigrator.Connectivity.SysaVel
             return ((System.Dynamic.ExpandoObject?)base.GetNextContent() ?? new ExpandoObject())
                 .AddProperty(value: Contact_Id, claim: "contact_id")
                 .AddProperty(value: Contact_Name, claim: "contact_name")
-                .AddProperty(value: Note_Permissions, claim: "note_permissions", converter: RequestJson.EnumConverter<NotePermissions>, ignoreNull: true)
+                .AddProperty(value: Note_Permissions, claim: "note_permissions", converter: RequestJson.EnumConverter<NotePermissions>.Convert, ignoreNull: true)
                 .AddProperty(value: Note_Date, claim: "note_date", converter: RequestJson.UtcDateTimeConverter, ignoreNull: true)
                 .AddProperty(value: Note_Subject, claim: "note_subject")
                 .AddProperty(value: Note_Description, claim: "note_description");

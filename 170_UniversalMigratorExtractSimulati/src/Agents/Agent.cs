@@ -1,5 +1,4 @@
 using UniversalMigrator.Common;
-using UniversalMigrator.Common.Questions;
 using UniversalMigrator.Data;
 using UniversalMigrator.Engine;
 

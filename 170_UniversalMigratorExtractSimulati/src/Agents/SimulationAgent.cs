@@ -277,10 +277,10 @@ namespace UniversalMigrator.Extract.Simulation.Agents
         {
             return Parent switch
             {
-                MigrationDbContextTables.OfficePacket => On(Include_Office),
-                MigrationDbContextTables.UserPacket => On(Definition ? Include_UserCustomFieldDefinition : Include_UserCustomFieldValue),
-                MigrationDbContextTables.ContactPacket => On(Definition ? Include_ContactCustomFieldDefinition : Include_ContactCustomFieldValue),
-                MigrationDbContextTables.MatterPacket => On(Definition ? Include_MatterCustomFieldDefinition : Include_MatterCustomFieldValue),
+                var x when x == MigrationDbContextTables.OfficePacket => On(Include_Office),
+                var x when x == MigrationDbContextTables.UserPacket => On(Definition ? Include_UserCustomFieldDefinition : Include_UserCustomFieldValue),
+                var x when x == MigrationDbContextTables.ContactPacket => On(Definition ? Include_ContactCustomFieldDefinition : Include_ContactCustomFieldValue),
+                var x when x == MigrationDbContextTables.MatterPacket => On(Definition ? Include_MatterCustomFieldDefinition : Include_MatterCustomFieldValue),
                 _ => false
             };
         }

@@ -32,7 +32,7 @@ public class TableTypeResolver : AsyncInitializer
             (TeamMember, UserCategoryParticipatingEntityPacket),
 
             (ArInvoice, ArInvoicePacket),
-            (BankAccount, GlBankAccountPacket),
+            (Connectivity.Tornedex.EndpointTables.BankAccount, GlBankAccountPacket),
             (Credit, ArPaymentPacket),
             (CreditAllocation, ArPaymentAllocationPacket),
             (ExpenseActivity, ExpenseActivityPacket),
@@ -42,7 +42,7 @@ public class TableTypeResolver : AsyncInitializer
             (Matter, MatterPacket),
             (MatterRate, RateClassParticipatingEntityPacket),
             (OpposingParty, MatterParticipatingEntityPacket),
-            (Payment, ArPaymentPacket),
+            (Connectivity.Tornedex.EndpointTables.Payment, ArPaymentPacket),
             (PaymentAllocation, ArPaymentAllocationPacket),
             (TimeActivity, TimeActivityPacket),
             (TimeActivityTemplate, TimeActivityTemplatePacket),

@@ -97,7 +97,7 @@ internal static class AgentHelpers
 
 		// Both branches use HintPaths.Matter, so a matter must always be read the same way or its
 		// id will not match the one made elsewhere.
-		if (CustomColumns.Picklist2.ContainsKey(Key: Custom2.Value))
+		if (CustomColumns.Picklist2.ContainsKey(Custom2.Value))
 		{
 			var Custom1_Picklist = Version.GetPicklist(Custom1.Value);
 			var Custom2_Picklist = Version.GetPicklist(Custom2.Value);

@@ -28,7 +28,7 @@ internal class ContactAgent : Agent<CustomTable1, Include_Any>
 			var LastName = default(String);
 			var Suffix = default(String);
 			// The name parts come from Subject, which is also stored unchanged as FullName.
-			ContactPacket.ParseName(Input.Subject, ref Kind, ref Prefix, ref FirstName, ref MiddleName, ref LastName, ref Suffix);
+			ContactPacket.ParseName(Input.Subject, out Kind, out Prefix, out FirstName, out MiddleName, out LastName, out Suffix);
 			var output0 = new Frame<ContactPacket>
 			{
 				Original =

@@ -37,8 +37,8 @@ internal record Caption : LegacyRecord
 			SsNum = Context.TryParseLong("SS_NUM"),
 			Kind = CaptionKinds.Parse(Context.TryParseLong("KIND_ID")),
 			KindId = Context.TryParseLong("KIND_ID"),
-			Subject = Context.TryParseString("SUBJECT", CheckDbNull: true),
-			Field = Context.TryParseString("FIELD_NAME", CheckDbNull: true),
+			Subject = Context.TryParseString("SUBJECT", true),
+			Field = Context.TryParseString("FIELD_NAME", true),
 			LanguageId = Context.TryParseLong("LANGUAGE_ID")
 		};
 	}

@@ -11,7 +11,7 @@ namespace UniversalMigrator.Extract.IManage.Legacy;
 /// One version of one document, keyed by document id and version number; all values are fixed once
 /// read.
 /// </summary>
-record DocumentFileVersion : LegacyRecord<(long DocumentId, long Version)>
+partial record DocumentFileVersion : LegacyRecord<(long DocumentId, long Version)>
 {
     public required long DocumentId { get; init; }
     public required long Version { get; init; }

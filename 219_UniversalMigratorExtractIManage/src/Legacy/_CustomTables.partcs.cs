@@ -25,7 +25,7 @@ internal record CustomTable1 : CustomTableBase
         return new CustomTable1
         {
             Id = Context.TryParseString("ID", false),
-            IsEnabled = Context.ParseBoolYN("BIN01"),
+            IsEnabled = Context.TryParseBoolYN("BIN01"),
             ReferenceCode = Context.TryParseString("ID", true),
             Subject = Context.TryParseString("SUBJECT", true),
         };
@@ -111,7 +111,7 @@ internal record CustomTable2 : CustomTableBase
         return new CustomTable2
         {
             Id = Context.TryParseString("ID", false),
-            IsEnabled = Context.ParseBoolYN("BIN01"),
+            IsEnabled = Context.TryParseBoolYN("BIN01"),
             ReferenceCode = Context.TryParseString("ID", true),
             Subject = Context.TryParseString("SUBJECT", true),
             Parent1Id = Context.TryParseString("CUSTOM1_ID", false),
@@ -198,7 +198,7 @@ internal record CustomTable3 : CustomTableBase
         return new CustomTable3
         {
             Id = Context.TryParseString("ID", false),
-            IsEnabled = Context.ParseBoolYN("BIN01"),
+            IsEnabled = Context.TryParseBoolYN("BIN01"),
             ReferenceCode = Context.TryParseString("ID", true),
             Subject = Context.TryParseString("SUBJECT", true),
             Parent1Id = Context.TryParseString("CUSTOM2_ID", false),

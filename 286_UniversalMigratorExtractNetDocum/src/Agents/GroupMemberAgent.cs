@@ -38,7 +38,7 @@ internal class GroupMemberAgent : Agent<GroupJson, Include_Any>
             };
             var Response = await AgentContext.ApiClient.GroupMember.ListAsync(Request, Token).DefaultAwait();
             // A null response is treated as a group with no members, yielding nothing.
-            var Items = Response.EmptyIfNull()
+            var Items = Response.EmptyIfNull().AsEnumerable()
                 .GetEnumerator();
 
             // The enumerator is disposed in finally so that it is released even when the consumer

@@ -12,7 +12,7 @@ namespace UniversalMigrator.Extract.NetDocuments.Agents;
 /// item through unchanged when converting.
 /// </summary>
 internal class
-	StaticDataAgent : UniversalMigrator.Agents.Agent<object, UniversalMigrator.Agents.Include_Any>
+	StaticDataAgent : Agent<object, UniversalMigrator.Agents.Include_Any>
 {
 	/// <summary>
 	/// Together with the document-file filter below, decides which parent tables get definitions;

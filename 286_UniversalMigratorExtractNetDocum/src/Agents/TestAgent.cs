@@ -16,7 +16,7 @@ namespace UniversalMigrator.Extract.NetDocuments.Agents;
 /// Reads every cached document and yields nothing from conversion, so the cache is walked without
 /// writing any output.
 /// </summary>
-internal class TestAgent : UniversalMigrator.Agents.Agent<NevJson, UniversalMigrator.Agents.Include_Any>
+internal class TestAgent : Agent<NevJson, UniversalMigrator.Agents.Include_Any>
 {
 	public required UniversalMigrator.Agents.Include_TestCode Include_TestCode
 	{

@@ -45,7 +45,7 @@ internal class UserAgent : Agent<UserJson, Include_Any>
                 {
                     Status = Input.InactivateUser ? PacketStatus.Locked : PacketStatus.Queued,
                     Id = Id,
-                    Kind = Input.IsInternal ? Internal : External,
+                    Kind = Input.IsInternal ? UserPacketKind.Internal : External,
                     ReferenceCode = Input.Username ?? Const.Empty,
                     FirstName = Input.FirstName ?? Const.Empty,
                     MiddleName = Input.MiddleName ?? Const.Empty,

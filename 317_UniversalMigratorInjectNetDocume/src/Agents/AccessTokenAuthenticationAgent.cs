@@ -55,12 +55,12 @@ internal class AccessTokenAuthenticationAgent
 			// The token gets no expiry, so the client never treats it as stale and will not try to
 			// refresh it.
 			AuthResponseJson item = AuthResponseJsons.FromAccessToken(
-				accessToken: Context,
-				expires: DateTimeOffset.MaxValue);
+				AccessToken: Context,
+				Now: DateTimeOffset.MaxValue);
 
 			result = await ApiClient.FromTokenAsync(
 					Shard: shard,
-					item: item,
+					AuthToken: item,
 					Token: Token)
 				.DefaultAwait();
 		}

@@ -2,7 +2,7 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.NetDocuments;
 using UniversalMigrator.Storage;
 
-using static System.StringExtensions_Ellipsis;
+using static System.StringExtensions_Text;
 
 namespace UniversalMigrator.Inject.NetDocuments.Agents;
 

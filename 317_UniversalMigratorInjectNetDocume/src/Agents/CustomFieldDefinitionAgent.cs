@@ -22,10 +22,10 @@ internal class CustomFieldDefinitionAgent : Agent<CustomFieldDefinitionPacket, C
     {
         // A blank entry stands for a disabled include and is dropped, so with both disabled no
         // parent type is allowed and the plan filter matches nothing.
-        string[] parentTypes = [
+        string[] parentTypes = new[] {
             Include_MatterCustomFieldDefinition.IsEnabled(false) ? MigrationDbContextTables.MatterPacket:"",
             Include_DocumentFileCustomFieldDefinition.IsEnabled(false) ? MigrationDbContextTables.DocumentFilePacket:""
-            ].WhereIsNotBlank().ToArray();
+            }.WhereIsNotBlank().ToArray();
         return base.ActionPlanBuilder_ApplyFilter(DbSet)
             .WhereParentTypeIn(parentTypes);
     }
@@ -58,35 +58,35 @@ internal class CustomFieldDefinitionAgent : Agent<CustomFieldDefinitionPacket, C
         // Picklist, while long text accepts only String.
         HashSet<AttributeDefinitionType> ValidTypes = Input.Final.Kind switch
         {
-            CustomFieldDefinitionPacketKind.TextLine => v_text,
-            CustomFieldDefinitionPacketKind.TextArea => v_longtext,
-            CustomFieldDefinitionPacketKind.HtmlArea => v_longtext,
-            CustomFieldDefinitionPacketKind.Integer => v_number,
-            CustomFieldDefinitionPacketKind.Date => v_date,
-            CustomFieldDefinitionPacketKind.Time => v_date,
-            CustomFieldDefinitionPacketKind.DateTime => v_date,
-            CustomFieldDefinitionPacketKind.CheckBox => v_text,
-            CustomFieldDefinitionPacketKind.Money => v_number,
-            CustomFieldDefinitionPacketKind.SocialSecurityNumber => v_text,
-            CustomFieldDefinitionPacketKind.Recipient_Line1 => v_text,
-            CustomFieldDefinitionPacketKind.Recipient_Line2 => v_text,
-            CustomFieldDefinitionPacketKind.Address_Line1 => v_text,
-            CustomFieldDefinitionPacketKind.Address_Line2 => v_text,
-            CustomFieldDefinitionPacketKind.City => v_text,
-            CustomFieldDefinitionPacketKind.State => v_text,
-            CustomFieldDefinitionPacketKind.ZipCode => v_text,
-            CustomFieldDefinitionPacketKind.EmailAddress => v_text,
-            CustomFieldDefinitionPacketKind.PhoneNumber => v_text,
-            CustomFieldDefinitionPacketKind.FaxNumber => v_text,
-            CustomFieldDefinitionPacketKind.WebAddress => v_text,
-            MigrationDbContextTables.CustomFieldPresetPacket => v_pick,
-            CustomFieldDefinitionPacketKind.CheckBoxList => v_pick,
+            var k when k == CustomFieldDefinitionPacketKind.TextLine => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.TextArea => v_longtext,
+            var k when k == CustomFieldDefinitionPacketKind.HtmlArea => v_longtext,
+            var k when k == CustomFieldDefinitionPacketKind.Integer => v_number,
+            var k when k == CustomFieldDefinitionPacketKind.Date => v_date,
+            var k when k == CustomFieldDefinitionPacketKind.Time => v_date,
+            var k when k == CustomFieldDefinitionPacketKind.DateTime => v_date,
+            var k when k == CustomFieldDefinitionPacketKind.CheckBox => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.Money => v_number,
+            var k when k == CustomFieldDefinitionPacketKind.SocialSecurityNumber => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.Recipient_Line1 => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.Recipient_Line2 => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.Address_Line1 => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.Address_Line2 => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.City => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.State => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.ZipCode => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.EmailAddress => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.PhoneNumber => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.FaxNumber => v_text,
+            var k when k == CustomFieldDefinitionPacketKind.WebAddress => v_text,
+            var k when k == MigrationDbContextTables.CustomFieldPresetPacket => v_pick,
+            var k when k == CustomFieldDefinitionPacketKind.CheckBoxList => v_pick,
             _ => v_void
         };
 
         // Matching is an exact, case-sensitive name comparison against the cached cabinet
         // attributes, so a name differing only in case counts as not found.
-        var xs = ((AsyncArray<CabinetAttributeDefinitionJson>)CabinetAttributes).Values.Where(x => x.Name.AsText().Equals(Input.Final.Subject)).ToList();
+        var xs = CabinetAttributes.Values.Where(x => x.Name.AsText().Equals(Input.Final.Subject)).ToList();
 
         if (xs.IsEmpty())
         {

@@ -38,7 +38,7 @@ internal class CustomFieldDefinitionPicklistAgent : Agent<CustomFieldPresetPacke
             string key = Input.Final.ReferenceCode;
             // The description is shortened to the cabinet's character limit so the add request
             // stays within it.
-            string description = Input.Final.SubjectAndDescription_Computed.Ellipsize(systemInfo.DescriptionCharacterLimit);
+            string description = Input.Final.SubjectAndDescription_Computed().Ellipsize(systemInfo.DescriptionCharacterLimit);
 
             // The key is the reference code unchanged, so it is validated against the cabinet
             // rules before any request is sent.

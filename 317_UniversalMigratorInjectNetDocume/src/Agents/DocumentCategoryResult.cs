@@ -7,6 +7,7 @@ using System.Text.Json.Extensions;
 using System.Collections.Immutable;
 using System.Diagnostics.CodeAnalysis;
 using UniversalMigrator.Connectivity.NetDocuments;
+using ConfiguredJsonSerializers = UniversalMigrator.Connectivity.NetDocuments.ConfiguredJsonSerializers;
 
 namespace UniversalMigrator.Inject.NetDocuments.Agents;
 

@@ -4,7 +4,7 @@ using UniversalMigrator.Common.NetDocuments.Agents;
 using UniversalMigrator.Connectivity.NetDocuments;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
-using StringExtensions = System.StringExtensions_Ellipsis;
+using StringExtensions = System.StringExtensions_Text;
 
 namespace UniversalMigrator.Inject.NetDocuments.Agents;
 /// <summary>

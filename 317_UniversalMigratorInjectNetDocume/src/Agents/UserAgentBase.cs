@@ -195,7 +195,7 @@ internal class UserAgentBase
                             LastName = Final_LastName_Ellipsized,
                             InactivateUser = (Input.Final.Status != PacketStatus.Active),
                             IsInternal = (!Final_ExternalUser),
-                            Options = AgentTransferLimitations.OriginalUser | AgentTransferLimitations.SendNotifications
+                            Options = (AgentTransferLimitations.OriginalUser | AgentTransferLimitations.SendNotifications).ToString()
                         }
                     }).DefaultAwait();
                 }

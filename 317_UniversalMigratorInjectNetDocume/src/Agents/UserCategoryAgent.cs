@@ -19,14 +19,14 @@ internal class UserCategoryAgent : Agent<UserCategoryPacket, GroupJson, Include_
     /// create the same group name.
     /// </summary>
     protected override int Maximum_Concurrent_Groups() => AgentConcurrency.None;
-    protected override async Task<GroupJson> InjectItemAsync(Frame<UserCategoryPacket> Input, ConcurrentInjectorAgent9Context Context, global::AgentContext AgentContext)
+    protected override async Task<GroupJson> InjectItemAsync(Frame<UserCategoryPacket> Input, ConcurrentInjectorAgent9Context Context, AgentContext AgentContext)
     {
         if (this.Scope.Value is { } scope)
         {
             string? Account_Kind = Input.Final.Kind;
             // Only Internal and External are accepted; any other kind is rejected here before the
             // type is derived.
-            this.StorageAccess.AssertIfInvalid(Input, x => x.Final.Kind, _ => _.Is(UserPacketKind.Internal).Or(UserPacketKind.External));
+            this.StorageAccess.AssertIfInvalid(Input, x => x.Final.Kind, UserPacketKind.Internal, UserPacketKind.External);
             var Is_External = false;
             if (Account_Kind == UserPacketKind.External)
             {

@@ -542,7 +542,7 @@ internal partial class DocumentFileAgent : AgentBase<DocumentFileAgentOptions, A
 					if (temporaryFile is not { } reference)
 						break;
 
-					File2.Copy(sourceFileName: reference.FullPath, destFileName: file, overwrite: true, preserveTimestamps: true);
+					File2.Copy(Source: reference.FullPath, Destination: file, Overwrite: true);
 
 					if (Options.Path_Document_Metadata_Include)
 						WriteAlternateDataStreams(file, Item);

@@ -5,7 +5,6 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Common.SimpleLaw.Agents;
 using UniversalMigrator.Connectivity.SimpleLaw;
 using UniversalMigrator.Converters;
-using UniversalMigrator.Framework;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
 

@@ -3,10 +3,10 @@ using Framework;
 using System.Collections.Generic;
 
 using UniversalMigrator.Agents;
-using UniversalMigrator.Connectivity.SysaVel;
+using UniversalMigrator.Connectivity.SimpleLaw;
 using UniversalMigrator.Engine;
 
-namespace UniversalMigrator.Inject.SysaVel
+namespace UniversalMigrator.Inject.SimpleLaw
 {
 	/// <summary>
 	/// As a record with init-only properties, a variant for another run is made with a

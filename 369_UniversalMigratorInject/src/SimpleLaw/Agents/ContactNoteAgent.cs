@@ -27,7 +27,7 @@ internal class ContactNoteAgent : Agent<NotePacket, Include_ContactNote, object>
 		base.ActionPlanBuilder_ApplyFilter(DbSet)
 		    .WhereParentTypeIn<NotePacket>(new[] { MigrationDbContextTables.ContactPacket });
 
-	protected override async Task<object?> InjectItemAsync(Frame<NotePacket> Input, Context Context, ApiClient ApiClient)
+	protected override async Task<object?> InjectItemAsync(Frame<NotePacket> Input, ConcurrentInjectorAgent9Context Context, ApiClient ApiClient)
 	{
 		object? uploadResult = default!;
 

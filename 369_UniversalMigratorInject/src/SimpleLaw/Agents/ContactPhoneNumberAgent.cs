@@ -23,7 +23,7 @@ internal class ContactPhoneNumberAgent : Agent<PhoneAddressPacket, Include_Conta
 		base.ActionPlanBuilder_ApplyFilter(DbSet)
 		    .WhereParentTypeIn<PhoneAddressPacket>(new[] { MigrationDbContextTables.ContactPacket });
 
-	protected override async Task<object?> InjectItemAsync(Frame<PhoneAddressPacket> Input, Context Context, ApiClient ApiClient)
+	protected override async Task<object?> InjectItemAsync(Frame<PhoneAddressPacket> Input, ConcurrentInjectorAgent9Context Context, ApiClient ApiClient)
 	{
 		object? uploadResult = default!;
 

@@ -28,7 +28,7 @@ namespace UniversalMigrator.Inject.SimpleLaw.Agents
 
             var Data = new TaskEntryRequestJson
             {
-                Subject = Input.Final.Subject_Computed,
+                Subject = Input.Final.Subject_Computed(),
                 Description = Input.Final.Description.GetText(),
                 DueDateUtc = Input.Final.Due.At,
                 Priority = FormattedPriority,

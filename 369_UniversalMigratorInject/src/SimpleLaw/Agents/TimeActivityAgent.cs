@@ -22,7 +22,7 @@ namespace UniversalMigrator.Inject.SimpleLaw.Agents;
 // -> Injector/.../___Agent.cs
 
 internal class TimeActivityAgent : Agent<TimeActivityPacket
-	, Include_TimeActivity, NoAgentArgs>
+	, Include_TimeActivity, object>
 {
 	public required Map_Id_To_Result<MatterPacket, string> Matters { protected get; init; }
 	public required Map_Id_To_Result<ContactPacket, string> Contacts { protected get; init; }

@@ -1,11 +1,11 @@
 using System.Runtime.CompilerServices;
 using System.Text.Json;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Connectivity.SysaVel;
+using UniversalMigrator.Connectivity.SimpleLaw;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
 
-namespace UniversalMigrator.Inject.SysaVel.Agents;
+namespace UniversalMigrator.Inject.SimpleLaw.Agents;
 
 /// <summary>
 /// Attaches the task and activity codes of an activity tag to a time entry that was migrated

@@ -1,9 +1,9 @@
 using System.Text.Json;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Connectivity.SysaVel;
+using UniversalMigrator.Connectivity.SimpleLaw;
 using UniversalMigrator.Storage;
 
-namespace UniversalMigrator.Inject.SysaVel.Agents;
+namespace UniversalMigrator.Inject.SimpleLaw.Agents;
 
 internal class ArInvoiceAgent : Agent<ArInvoicePacket, Include_ArInvoice, Object>
 {

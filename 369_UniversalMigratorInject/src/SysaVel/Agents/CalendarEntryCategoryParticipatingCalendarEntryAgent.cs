@@ -1,9 +1,9 @@
 using UniversalMigrator.Agents;
-using UniversalMigrator.Connectivity.SysaVel;
+using UniversalMigrator.Connectivity.SimpleLaw;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
 
-namespace UniversalMigrator.Inject.SysaVel.Agents;
+namespace UniversalMigrator.Inject.SimpleLaw.Agents;
 
 /// <summary>
 /// Migrates links between calendar entries and their categories.

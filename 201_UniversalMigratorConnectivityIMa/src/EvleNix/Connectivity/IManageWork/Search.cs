@@ -5,7 +5,7 @@ namespace UniversalMigrator.Connectivity.IManageWork;
 /// Defaults for tree searches that enumerate name prefixes: alphanumeric starting terms, allowed
 /// separators and a trailing wildcard.
 /// </summary>
-public static class Search
+public static partial class Search
 {
     public static ConcurrentSearchEnumerable<string> AllowedCharacters { get; }
 

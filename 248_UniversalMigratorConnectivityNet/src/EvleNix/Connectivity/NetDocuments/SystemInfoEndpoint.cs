@@ -69,7 +69,7 @@ public partial class SystemInfoEndpoint : Endpoint
 	/// When the extension had to change, the original extension is appended to the name, so a name
 	/// "report" with extension "a b" becomes "report.a b" with type "typ".
 	/// </summary>
-	public async Task<(string NewName, string NewExtension)> SanitizeFileNameAsync((string Name, string Extension) Input, CancellationToken Token)
+	public async Task<(string NewName, string NewExtension)> SanitizeFileNameAsync((string Name, string Extension) Input, CancellationToken Token = default)
 	{
 		var NewName = await this.SanitizeFileNameAsync(Input.Name, Token);
 		var filetype = await this.SanitizeFileExtensionAsync(Input.Extension, Token);

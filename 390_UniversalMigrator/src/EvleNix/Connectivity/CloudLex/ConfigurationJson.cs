@@ -3,7 +3,7 @@ using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Text.Json.Serialization;
 
-namespace EvleNix.Connectivity.CloudLex;
+namespace UniversalMigrator.Connectivity.CloudLex;
 
 /// <summary>
 /// Each list is nullable, so a key absent from the payload stays null, which is distinct from an

@@ -1,4 +1,4 @@
-namespace EvleNix.Connectivity.CloudLex;
+namespace UniversalMigrator.Connectivity.CloudLex;
 
 public record DocumentCategoryJson
 	: DocumentCategoryRefJson

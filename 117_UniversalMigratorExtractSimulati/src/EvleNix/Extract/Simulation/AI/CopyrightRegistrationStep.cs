@@ -19,24 +19,24 @@ namespace UniversalMigrator.Extract.Simulation.AI
                                                  d.jw.ehb(), paralegal, ripening);
             // Each Schedule here uses the previous task's TillDate as its bound, so the drafting
             // steps run in sequence.
-            var abstracted = matter.Schedule(d.jw.ehc(), 4, [attorney], until: ripening.TillDate);
+            var abstracted = matter.Schedule(d.jw.ehc(), 4, [attorney], notBefore: ripening.TillDate);
             // A failed intelligence check at difficulty 8 adds a paralegal rework pass and a new
             // application version, which pushes the review start later.
             if (!matter.Firm.Dice.Check(paralegal.Intelligence, 8))
             {
-                abstracted = matter.Schedule(d.jw.ehd(), 5, [paralegal], until: abstracted.TillDate);
+                abstracted = matter.Schedule(d.jw.ehd(), 5, [paralegal], notBefore: abstracted.TillDate);
                 application.AddVersion(d.jw.dnw(), paralegal, abstracted);
             }
 
             return ClientReview.Of(matter, application, paralegal, abstracted.TillDate,
                 accepted =>
                 {
-                    var registration = matter.Schedule(d.jw.eyk(), 3, [paralegal], until: accepted.TillDate);
+                    var registration = matter.Schedule(d.jw.eyk(), 3, [paralegal], notBefore: accepted.TillDate);
                     matter.Charge(registration, d.jw.eyl(), 1, 65);
                     // The examiner has up to 150 days after filing, so this branch spans a much
                     // longer simulated period than drafting.
                     var examination = matter.Schedule(d.jw.eym(), 8, [examiner],
-                                                       until: registration.TillDate.AddDays(150));
+                                                       notBefore: registration.TillDate.AddDays(150));
 
                     return Defer(matter, examination, () =>
                     {
@@ -61,11 +61,11 @@ namespace UniversalMigrator.Extract.Simulation.AI
                             && !matter.Firm.Dice.Check(matter.Client.Wisdom, 12))
                         {
                             var award = matter.Schedule(d.jw.eyq(), 3,
-                                            [lawyer, matter.Client], until: examination.TillDate);
+                                            [lawyer, matter.Client], notBefore: examination.TillDate);
                             return At(OnDeclined, award.TillDate);
                         }
 
-                        var withdrawal = matter.Schedule(d.jw.eyr(), 3, [paralegal], until: examination.TillDate);
+                        var withdrawal = matter.Schedule(d.jw.eyr(), 3, [paralegal], notBefore: examination.TillDate);
                         application.AddVersion(d.jw.eys(), paralegal, withdrawal);
                         return At(OnRefused, withdrawal.TillDate);
                     });

@@ -82,9 +82,9 @@ public class MonthlyBilling
 
         var firmManager = matter.RoleAssignments[StaffRoles.Billing_Manager];
         var delivery = matter.Schedule(
-            to: $"Invoice for {time + expense:c}.",
-            attempts: 1,
-            @for: [firmManager]);
+            name: $"Invoice for {time + expense:c}.",
+            tenths: 1,
+            required: [firmManager]);
 
         matter.Bill(firmManager, delivery, hourly);
     } // private static void Invoice(Matter matter)
@@ -107,9 +107,9 @@ public class MonthlyBilling
 
         var overhead = Firm.MonthlyOverhead();
         Firm.Schedule(
-            to: "Monthly expenses",
-            attempts: 2,
-            @for: [manager]);
+            name: "Monthly expenses",
+            tenths: 2,
+            required: [manager]);
         Firm.Spend(overhead);
     } // private void PayOverhead()
 
@@ -205,9 +205,9 @@ public class MonthlyBilling
         var delivery = matter.SendEmail(
             from: manager,
             to: matter.Client,
-            letter: $"I see your account has a balance of {owed:c}.",
-            attempts: 1,
-            then: after);
+            subject: $"I see your account has a balance of {owed:c}.",
+            tenths: 1,
+            notBefore: after);
         if (unpaid.Count > 0)
         {
             matter.Enclose(delivery, unpaid);
@@ -221,10 +221,10 @@ public class MonthlyBilling
         } // if
 
         var mailed = matter.Schedule(
-            to: $"Mail the client's payment of {payment:c}.",
-            attempts: 1,
-            @for: [manager],
-            after: delivery.TillDate);
+            name: $"Mail the client's payment of {payment:c}.",
+            tenths: 1,
+            required: [manager],
+            notBefore: delivery.TillDate);
         // Read again in the order UnpaidInvoices yields, which is the order Allocate fills them.
         var applied = matter.UnpaidInvoices.ToList();
         matter.Ledger.Post(
@@ -248,17 +248,17 @@ public class MonthlyBilling
             DocumentCategories.Financial_Record,
             $"{payment:c} client payment",
             author: manager,
-            when: mailed);
+            work: mailed);
 
         // Threaded on the request so the receipt follows it in the same exchange.
         return matter.SendEmail(
             from: manager,
             to: matter.Client,
-            letter: $"{payment:c} client payment",
-            attempts: 1,
-            then: mailed.TillDate,
-            post: record,
-            thread: delivery).TillDate;
+            subject: $"{payment:c} client payment",
+            tenths: 1,
+            notBefore: mailed.TillDate,
+            document: record,
+            inReplyTo: delivery).TillDate;
     } // private static DateTime AskForPayment(...)
 
     /// <summary>
@@ -278,24 +278,24 @@ public class MonthlyBilling
         // A failed check sends no notice. The matter is still behind, so it is checked again next
         // month. A client Modifier of +2 makes the difficulty 12.
         if (!matter.Firm.Dice.Check(
-            attributeScore: manager.Wisdom,
+            score: manager.Wisdom,
             difficulty: 10 + matter.Firm.Dice.Modifier(matter.Client.Charisma),
-            situation: 0))
+            bonus: 0))
         {
             return;
         } // if
 
         var decision = matter.Schedule(
-            to: "Consider stopping work for unpaid balance.",
-            attempts: 2,
-            @for: [manager, matter.Client],
-            after: after);
+            name: "Consider stopping work for unpaid balance.",
+            tenths: 2,
+            required: [manager, matter.Client],
+            notBefore: after);
         matter.AddDocument(
             Folders.Correspondence,
             DocumentCategories.Notice,
             StopWorkNotice,
             author: manager,
-            when: decision);
+            work: decision);
         // Recording the decision here is what the Stopped branches in Collect act on later.
         matter.StopNotice = decision;
     } // private void ConsiderStoppingWork(...)
@@ -313,9 +313,9 @@ public class MonthlyBilling
         var letter = matter.SendEmail(
             from: manager,
             to: matter.Client,
-            letter: "Your account is paid in full.",
-            attempts: 1,
-            then: after);
+            subject: "Your account is paid in full.",
+            tenths: 1,
+            notBefore: after);
         matter.Note("Work resumed", letter);
         // Clearing the notice ends the stop, so the matter is treated as open again.
         matter.StopNotice = null;
@@ -345,22 +345,22 @@ public class MonthlyBilling
         // Same roll as stopping work, but using the attorney's wisdom; a failure leaves the matter
         // stopped until next month.
         if (!matter.Firm.Dice.Check(
-            attributeScore: attorney.Wisdom,
+            score: attorney.Wisdom,
             difficulty: 10 + matter.Firm.Dice.Modifier(matter.Client.Charisma),
-            situation: 0))
+            bonus: 0))
         {
             return;
         } // if
 
         var decision = matter.Schedule(
-            to: "Consider withdrawing for nonpayment.",
-            attempts: 3,
-            @for: [attorney, manager],
-            after: after);
+            name: "Consider withdrawing for nonpayment.",
+            tenths: 3,
+            required: [attorney, manager],
+            notBefore: after);
         // Recorded before diverting so the withdrawal workflow starts with the decision already
         // set.
         matter.WithdrawalDecision = decision;
         matter.Divert(
-            activity: Workflows.Withdrawal());
+            scenario: Workflows.Withdrawal());
     } // private void ConsiderWithdrawing(...)
 } // public class MonthlyBilling

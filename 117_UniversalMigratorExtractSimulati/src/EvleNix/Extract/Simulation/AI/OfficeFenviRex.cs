@@ -20,7 +20,7 @@ namespace UniversalMigrator.Extract.Simulation.AI
             // deadline is measured from the current clock, not from filing.
             var deadline = matter.Firm.Clock.Now.AddDays(Attempts == 0 ? 180 : 90);
             var examination = matter.Schedule(d.jw.ehe(), 10, [examiner],
-                                               until: deadline);
+                                               notBefore: deadline);
             return Defer(matter, examination, () =>
             {
                 var lawyer = matter.RoleAssignments[StaffRoles.Attorney];
@@ -39,12 +39,12 @@ namespace UniversalMigrator.Extract.Simulation.AI
                 var round = Attempts + 1;
                 matter.AddDocument(Folders.Correspondence, DocumentCategories.Administration,
                                    $"{d.jw.eyu()}{round}", examiner, examination);
-                var response = matter.Schedule($"{d.jw.eyv()}{round}", 12, [paralegal], until: examination.TillDate);
+                var response = matter.Schedule($"{d.jw.eyv()}{round}", 12, [paralegal], notBefore: examination.TillDate);
                 var remarks = matter.AddDocument(Folders.Correspondence, DocumentCategories.Administration,
                                                  $"{d.jw.eyw()}{round}", paralegal, response);
                 return ClientReview.Of(matter, remarks, paralegal, response.TillDate, accepted =>
                 {
-                    var amendment = matter.Schedule($"{d.jw.eyx()}{round}", 2, [paralegal], until: accepted.TillDate);
+                    var amendment = matter.Schedule($"{d.jw.eyx()}{round}", 2, [paralegal], notBefore: accepted.TillDate);
                     Input_Application.AddVersion($"{d.jw.eyy()}{round}", paralegal, amendment);
                     // Attempts is only updated after the client accepts the amendment, so a
                     // rejected review leaves the round count unchanged.

@@ -21,14 +21,14 @@ namespace UniversalMigrator.Extract.Simulation.AI
                 if (!matter.Firm.Dice.Check(matter.Client.Wisdom, 8))
                 {
                     var decision = matter.Schedule(d.jw.ezg(), 2, [paralegal],
-                                                    until: advice.TillDate.AddDays(90));
+                                                    notBefore: advice.TillDate.AddDays(90));
                     matter.ClientSatisfaction--;
                     return At(OnAbandoned, decision.TillDate);
                 }
 
-                var fees = matter.Schedule(d.jw.ezh(), 2, [paralegal], until: advice.TillDate);
+                var fees = matter.Schedule(d.jw.ezh(), 2, [paralegal], notBefore: advice.TillDate);
                 // The examiner has up to 30 days after fees are paid to issue the patent.
-                var patent = matter.Schedule(d.jw.ezi(), 3, [examiner], until: fees.TillDate.AddDays(30));
+                var patent = matter.Schedule(d.jw.ezi(), 3, [examiner], notBefore: fees.TillDate.AddDays(30));
                 matter.AddDocument(Folders.Client_Documents, DocumentCategories.Certificate,
                                    d.jw.ezj(), examiner, patent);
                 // Issuance raises client satisfaction, the counterpart of the decrease on

@@ -19,7 +19,7 @@ namespace UniversalMigrator.Extract.Simulation.AI
             // from the current clock.
             var deadline = matter.Firm.Clock.Now.AddDays(Attempts == 0 ? 270 : 120);
             var examination = matter.Schedule(d.jw.ehk(), 12, [examiner],
-                                               until: deadline);
+                                               notBefore: deadline);
             return Defer(matter, examination, () =>
             {
                 var lawyer = matter.RoleAssignments[StaffRoles.Attorney];
@@ -40,13 +40,13 @@ namespace UniversalMigrator.Extract.Simulation.AI
                 // Unlike the trademark path, the attorney drafts the patent response, with more
                 // effort (16 against 12).
                 var response = matter.Schedule($"{d.jw.eze()}{round}", 16, [lawyer],
-                                                until: examination.TillDate);
+                                                notBefore: examination.TillDate);
                 var remarks = matter.AddDocument(Folders.Correspondence, DocumentCategories.Administration,
                                                  $"{d.jw.eyw()}{round}", lawyer, response);
                 return ClientReview.Of(matter, remarks, lawyer, response.TillDate, accepted =>
                 {
                     var amendment = matter.Schedule($"{d.jw.ezf()}{round}", 3, [lawyer],
-                                                     until: accepted.TillDate);
+                                                     notBefore: accepted.TillDate);
                     // Amends the application handed over by PatentApplicationStep; if that
                     // handover never happened, Input_Application has not been set.
                     Input_Application.AddVersion($"{d.jw.eyy()}{round}", lawyer, amendment);

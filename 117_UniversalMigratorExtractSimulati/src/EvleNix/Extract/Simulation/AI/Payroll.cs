@@ -50,9 +50,9 @@ public class Payroll
         // At least one billing manager must be working; First throws otherwise.
         var manager = Firm.Working(StaffRoles.Billing_Manager).First();
         Firm.Schedule(
-            to: $"Payroll of {amount:c0}",
-            attempts: 2,
-            @for: [manager]);
+            name: $"Payroll of {amount:c0}",
+            tenths: 2,
+            required: [manager]);
 
         Firm.Spend(amount);
 

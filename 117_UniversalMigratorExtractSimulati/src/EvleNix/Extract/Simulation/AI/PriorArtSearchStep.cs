@@ -23,7 +23,7 @@ namespace UniversalMigrator.Extract.Simulation.AI
             matter.AddDocument(Folders.Work_Product, DocumentCategories.Report,
                                d.jw.ehg(), paralegal, sweep);
             var review = matter.Schedule(d.jw.ehh(), 5, [attorney, matter.Client],
-                                          until: sweep.TillDate);
+                                          notBefore: sweep.TillDate);
             return Defer(matter, review, () =>
             {
                 var lawyer = matter.RoleAssignments[StaffRoles.Attorney];
@@ -37,12 +37,12 @@ namespace UniversalMigrator.Extract.Simulation.AI
                 if (Attempts >= 1
                     && !matter.Firm.Dice.Check(matter.Client.Wisdom, 8))
                 {
-                    var decision = matter.Schedule(d.jw.eyz(), 2, [lawyer], until: review.TillDate);
+                    var decision = matter.Schedule(d.jw.eyz(), 2, [lawyer], notBefore: review.TillDate);
                     matter.ClientSatisfaction--;
                     return At(OnAbandoned, decision.TillDate);
                 }
 
-                var designs = matter.Schedule(d.jw.eza(), 8, [lawyer], until: review.TillDate);
+                var designs = matter.Schedule(d.jw.eza(), 8, [lawyer], notBefore: review.TillDate);
                 matter.AddDocument(Folders.Work_Product, DocumentCategories.Memorandum,
                                    d.jw.ezb(), lawyer, designs);
                 // Incremented only on the narrowing path, so a clear result or abandonment leaves

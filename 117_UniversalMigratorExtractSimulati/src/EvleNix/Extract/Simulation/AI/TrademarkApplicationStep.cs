@@ -14,18 +14,18 @@ namespace UniversalMigrator.Extract.Simulation.AI
             var cas = matter.Schedule(d.jw.ehm(), 15, [paralegal]);
             var application = matter.AddDocument(Folders.Pleadings, DocumentCategories.Administration,
                                                  d.jw.ehn(), paralegal, cas);
-            var signing = matter.Schedule(d.jw.eho(), 5, [attorney], until: cas.TillDate);
+            var signing = matter.Schedule(d.jw.eho(), 5, [attorney], notBefore: cas.TillDate);
             // A failed intelligence check at 7 adds a paralegal correction pass, replaces signing,
             // and so delays client review.
             if (!matter.Firm.Dice.Check(paralegal.Intelligence, 7))
             {
-                signing = matter.Schedule(d.jw.ehp(), 6, [paralegal], until: signing.TillDate);
+                signing = matter.Schedule(d.jw.ehp(), 6, [paralegal], notBefore: signing.TillDate);
                 application.AddVersion(d.jw.dnw(), paralegal, signing);
             }
 
             return ClientReview.Of(matter, application, paralegal, signing.TillDate, accepted =>
             {
-                var docketing = matter.Schedule(d.jw.ezk(), 3, [paralegal], until: accepted.TillDate);
+                var docketing = matter.Schedule(d.jw.ezk(), 3, [paralegal], notBefore: accepted.TillDate);
                 matter.Charge(docketing, d.jw.ezl(), 1, 350);
                 // Marked as successful first; a failed dexterity check at 5 then replaces it with
                 // a redo, and the filing date comes from whichever task results.

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using EvleNix.Common.CloudLex.Agents;
-using EvleNix.Connectivity.CloudLex;
+using UniversalMigrator.Common.CloudLex.Agents;
+using UniversalMigrator.Connectivity.CloudLex;
 
-namespace EvleNix.Common.CloudLex.Caching;
+namespace UniversalMigrator.Common.CloudLex.Caching;
 
 public class DocumentFolderApiCache : AsyncDictionary<long, DocumentCategoryJsonFolder>
 {

@@ -19,25 +19,25 @@ internal class DocumentFileAgent : Agent<Frame, DocumentFileAgentOptions>
     /// </summary>
     protected async IAsyncEnumerable<Frame> Jobs(string? Final_Cache, string DbFolder, string VirtualPath, long Depth, string? Matter)
     {
-        foreach (LegacyFileSystemObject Data in await LegacyDb.ListFileSystemObjects(Storage.DocumentFile!, DbFolder).DefaultAwait())
+        foreach (LegacyFileSystemObject Data in await LegacyDb.ListLegacyFileSystemObjectsAsync(DbFolder).ToListAsync().DefaultAwait())
         {
             string Folder = Path.Combine(DbFolder, Data.Name);
 
             if (Data.Type == Family.File)
             {
-                foreach (LegacyFileSystemObjectVersion Source in await LegacyDb.LoadFileSystemObjectVersions(Data.Id).DefaultAwait())
+                foreach (LegacyFileSystemObjectVersion Source in await LegacyDb.ListLegacyFileSystemObjectVersionAsync(Data.Id).ToListAsync().DefaultAwait())
                 {
                     // Versions with no content row or zero-length content are skipped, so they
                     // produce no frame.
-                    if ((await LegacyDb.LoadFileSystemObjectVersionContent(Source.UKey).DefaultAwait())?.Content is { Length: > 0 } Binary)
+                    if ((await LegacyDb.GetLegacyFileSystemObjectVersionContentAsync(Source.Id).DefaultAwait())?.Content is { Length: > 0 } Binary)
                     {
-                        string RelativePath = Modernizer.Adapter(Source.FileName).Replace('\\', Path.DirectorySeparatorChar);
+                        string RelativePath = Modernizer.Adapter(Data.FileName).Replace('\\', Path.DirectorySeparatorChar);
                         string Uri = $"{StringTable.GetString51()}{Source.Id}";
 
                         // A null cache root means no cache location is attached to the packet.
                         string? Final = Final_Cache is null ? null : $"{Final_Cache}{RelativePath}";
 
-                        yield return new Frame<DocumentFilePacket>(new(Uri, Final, Binary), Matter, $"{VirtualPath}{Source.FileName}");
+                        yield return new Frame<DocumentFilePacket>(new(Uri, Final, Binary), Matter, $"{VirtualPath}{Data.FileName}");
                     }
                 }
             }
@@ -50,8 +50,11 @@ internal class DocumentFileAgent : Agent<Frame, DocumentFileAgentOptions>
 
                 // Depth counts down by one per level, except -1, which stays put and so never
                 // stops the joining.
-                await foreach(Frame Frame in Jobs(Final_Cache, Folder, NextVirtualPath, Depth == -1 ? Depth : Depth - 1, NextMatter).ConfigureAwait(false))
-                    yield return Frame with { InputName = NextVirtualPath };
+                await foreach(Frame Frame in Jobs(Final_Cache, Data.Id, NextVirtualPath, Depth == -1 ? Depth : Depth - 1, NextMatter).ConfigureAwait(false))
+                {
+                    Frame.InputName = NextVirtualPath;
+                    yield return Frame;
+                }
             }
         }
     }

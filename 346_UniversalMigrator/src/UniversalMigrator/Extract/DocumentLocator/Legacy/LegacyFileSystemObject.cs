@@ -42,6 +42,11 @@ namespace UniversalMigrator.Extract.DocumentLocator.Legacy
 
         public required bool Folder { get; init; }
 
+        /// <summary>
+        /// Whether the row is a file or a folder, as <see cref="Folder"/> says.
+        /// </summary>
+        public Family Type => Folder ? Family.Folder : Family.File;
+
         #nullable enable
 
         /// <summary>

@@ -1,0 +1,8 @@
+// A namespace that a file imports with a using of its own but takes nothing from; the marker only
+// makes the namespace exist.
+namespace UniversalMigrator.Common.Playwright
+{
+	internal static class NamespaceMarker
+	{
+	}
+}

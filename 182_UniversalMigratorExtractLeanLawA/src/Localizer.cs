@@ -1,0 +1,18 @@
+using UniversalMigrator.Common.LeanLaw.Agents;
+
+namespace UniversalMigrator.Extract.LeanLaw;
+
+internal class Localizer : OutputLocalizer
+{
+	/// <summary>
+	/// Display names of the sign-in agents and the client information agent; the extracting agents
+	/// show under their own names.
+	/// </summary>
+	protected override IDictionary<Type, string> CreateFriendlyTypeNames() => new Dictionary<Type, string>
+	{
+		[typeof(ApiClientAuthenticationAgent)] = "API Client Authentication",
+		[typeof(AccessTokenAuthenticationAgent)] = "Access Token Authentication",
+		[typeof(BotClickerAuthenticationAgent)] = "Browser Authentication",
+		[typeof(ApiClientInfoAgent)] = "API Client Information",
+	};
+}
