@@ -22,6 +22,11 @@ public class ApiClient
     /// </summary>
     public string AccessToken { get; }
 
+    /// <summary>
+    /// The shard's host, which the document agent takes as the id of the document tree's root.
+    /// </summary>
+    public string ServerHost => Shard.HostName;
+
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
         base.GetDebuggerDisplayBuilder(Builder)
             .Data.Add(AccessToken);

@@ -33,7 +33,23 @@ namespace UniversalMigrator.Connectivity.Bill4Time
 		/// <summary>
 		/// A file.
 		/// </summary>
-		File
+		File,
+
+		/// <summary>
+		/// The root of the document tree, above the firm's, the clients' and the matters' folders;
+		/// the document agent names these three kinds.
+		/// </summary>
+		RootFolder,
+
+		/// <summary>
+		/// The documents of a client.
+		/// </summary>
+		Comment,
+
+		/// <summary>
+		/// The documents of a matter.
+		/// </summary>
+		Matter
 	}
 
 	/// <summary>

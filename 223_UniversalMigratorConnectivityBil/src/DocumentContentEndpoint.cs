@@ -19,6 +19,10 @@ public class DocumentContentEndpoint
             DocumentContentJsonType.Client => "client",
             DocumentContentJsonType.Project => "project",
             DocumentContentJsonType.Folder => "folder",
+            // The document agent walks the tree from its root, a client's and a matter's documents.
+            DocumentContentJsonType.RootFolder => "firm",
+            DocumentContentJsonType.Comment => "client",
+            DocumentContentJsonType.Matter => "project",
 
             _ => throw new NotImplementedException(),
         };

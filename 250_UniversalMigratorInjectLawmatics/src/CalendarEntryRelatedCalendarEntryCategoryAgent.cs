@@ -53,7 +53,7 @@ class CalendarEntryRelatedCalendarEntryCategoryAgent
         // The random suffix only makes the parameter name unique; the lambda is bound to this
         // parameter object, not to its name.
         var x = Expression.Parameter(typeof(Frame<CalendarEntryCategoryParticipatingEntityPacket>),
-            $"{nameof(x)}_{Random.Shared.Next()}");
+            $"x_{Random.Shared.Next()}");
 
         // Only rows whose Participant points at a calendar entry are processed; participants of
         // other types are left to other steps. The filter is built as an expression tree so the

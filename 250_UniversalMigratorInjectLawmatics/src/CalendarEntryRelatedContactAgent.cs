@@ -50,7 +50,7 @@ class CalendarEntryRelatedContactAgent
     {
         var db_set = base.ActionPlanBuilder_ApplyFilter(DbSet);
         var x = Expression.Parameter(typeof(Frame<CalendarEntryRelatedEntityPacket>),
-            $"{nameof(x)}_{Random.Shared.Next()}");
+            $"x_{Random.Shared.Next()}");
 
         // Only rows whose RelatedTo is a contact are sent; other related types are skipped by this
         // step.

@@ -71,7 +71,7 @@ namespace UniversalMigrator.Inject.Lawmatics.Agents
 
             
             var applyPatch = AgentHelpers.CreateCustomFieldCommand( StorageAccess, 
-                 frame: Input,
+                 Input: Input,
             contactJsonType,
             ContactResults, 
                 MatterResults,

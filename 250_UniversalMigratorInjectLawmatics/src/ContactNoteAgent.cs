@@ -30,7 +30,7 @@ class ContactNoteAgent : Agent<NotePacket, Include_ContactNote, JsonBase>
     {
         (string ContactId, JsonType ContactType) = StorageAccess.GetContactJsonType(Input, x => x.Final.Parent.Id, x => x.Final.Parent.Id, ContactResults);
 
-        NoteCommand Body = new()
+        NoteCommand Body = new NoteCommand()
         {
             Name = Input.Final.Subject_Computed(),
             Body = Input.Final.Description_Computed(),

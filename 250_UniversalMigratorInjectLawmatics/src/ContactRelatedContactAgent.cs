@@ -5,7 +5,7 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.Lawmatics;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.InMemory;
-using static UniversalMigrator.Agents.AgentHelpers;
+using static UniversalMigrator.Inject.Lawmatics.AgentHelpers;
 
 namespace UniversalMigrator.Inject.Lawmatics.Agents;
 // ContactRelatedContactAgent
@@ -35,17 +35,17 @@ internal class ContactRelatedContactAgent : Agent<ContactRelatedEntityPacket, In
 			x => x.Final.Child.Role,
 			[CompanyRoles.Company, CustomFieldDefinitionPacketNames.PrimaryPointOfContact]
 		);
-		var (Company_Id, Company_FrameValueType) = GetContactJsonType(StorageAccess, Input, x => x.Final.Parent.Id, x => x.Final.Parent.Id, ContactResults);
-		var (Contact_Id, Contact_FrameValueType) = GetContactJsonType(StorageAccess, Input, x => x.Final.Child.Id, x => x.Final.Child.Id, ContactResults);
+		var (Company_Id, Company_FrameValueType) = AgentHelpers.GetContactJsonType(StorageAccess, Input, x => x.Final.Parent.Id, x => x.Final.Parent.Id, ContactResults);
+		var (Contact_Id, Contact_FrameValueType) = AgentHelpers.GetContactJsonType(StorageAccess, Input, x => x.Final.Child.Id, x => x.Final.Child.Id, ContactResults);
 		var Company_Role = Input.Final.Parent.Role;
 		var Contact_Role = Input.Final.Child.Role;
-		if (Company_FrameValueType == JsonType.CONTACT && Contact_FrameValueType == JsonType.COMPANY)
+		if (Company_FrameValueType == JsonType.Contact && Contact_FrameValueType == JsonType.Company)
 		{
 			(Company_Id, Contact_Id) = (Contact_Id, Company_Id);
 			(Company_FrameValueType, Contact_FrameValueType) = (Contact_FrameValueType, Company_FrameValueType);
 			(Company_Role, Contact_Role) = (Contact_Role, Company_Role);
 		}
-		if (Company_FrameValueType != JsonType.COMPANY || Contact_FrameValueType != JsonType.CONTACT)
+		if (Company_FrameValueType != JsonType.Company || Contact_FrameValueType != JsonType.Contact)
 		{
 			throw new NotImplementedException("Frame intake logic invalid. Should be COMPANY and CONTACT");
 		}

@@ -68,11 +68,11 @@ internal class CustomFieldDefinitionAgent
 		// packet. Matter and practice area parents yield one each.
 		var Parent_Type = Input.Final.Parent.Type switch
 		{
-			MigrationDbContextTables.ContactPacket
-				=> (JsonType[])[JsonType.contact, JsonType.Contact],
-			MigrationDbContextTables.MatterPacket
-				=> (JsonType[])[JsonType.matter],
-			MigrationDbContextTables.PracticeAreaPacket
+			var _ when Input.Final.Parent.Type == MigrationDbContextTables.ContactPacket
+				=> (JsonType[])[JsonType.Contact, JsonType.Contact],
+			var _ when Input.Final.Parent.Type == MigrationDbContextTables.MatterPacket
+				=> (JsonType[])[JsonType.Matter],
+			var _ when Input.Final.Parent.Type == MigrationDbContextTables.PracticeAreaPacket
 				=> (JsonType[])[JsonType.matter_type],
 			var ___Value
 				=> throw StorageAccess
@@ -87,101 +87,101 @@ internal class CustomFieldDefinitionAgent
 		CustomFieldDefinitionJsonFieldType Field_Type = Input.Final.Kind
 			switch
 		{
-			CustomFieldDefinitionPacketKind.TextLine
-				=> CustomFieldDefinitionJsonFieldType.text,
-			CustomFieldDefinitionPacketKind.TextArea
+			var _ when Input.Final.Kind == CustomFieldDefinitionPacketKind.TextLine
+				=> CustomFieldDefinitionJsonFieldType.Text,
+			var _ when Input.Final.Kind == CustomFieldDefinitionPacketKind.TextArea
 				=> CustomFieldDefinitionJsonFieldType.textarea,
-			CustomFieldDefinitionPacketKind.HtmlArea
+			var _ when Input.Final.Kind == CustomFieldDefinitionPacketKind.HtmlArea
 				=> CustomFieldDefinitionJsonFieldType.textarea,
-			CustomFieldDefinitionPacketKind.Integer
+			var _ when Input.Final.Kind == CustomFieldDefinitionPacketKind.Integer
 				=> CustomFieldDefinitionJsonFieldType
 					.number_integer,
-			CustomFieldDefinitionPacketKind.Number
-				=> CustomFieldDefinitionJsonFieldType.text,
-			CustomFieldDefinitionPacketKind.Date
-				=> CustomFieldDefinitionJsonFieldType.date,
-			CustomFieldDefinitionPacketKind.Time
-				=> CustomFieldDefinitionJsonFieldType.time,
-			CustomFieldDefinitionPacketKind.DateTime
-				=> CustomFieldDefinitionJsonFieldType.datetime,
-			CustomFieldDefinitionPacketKind.CheckBox
+			var _ when Input.Final.Kind == CustomFieldDefinitionPacketKind.Number
+				=> CustomFieldDefinitionJsonFieldType.Text,
+			var _ when Input.Final.Kind == CustomFieldDefinitionPacketKind.Date
+				=> CustomFieldDefinitionJsonFieldType.Date,
+			var _ when Input.Final.Kind == CustomFieldDefinitionPacketKind.Time
+				=> CustomFieldDefinitionJsonFieldType.Time,
+			var _ when Input.Final.Kind == CustomFieldDefinitionPacketKind.DateTime
+				=> CustomFieldDefinitionJsonFieldType.DateTime,
+			var _ when Input.Final.Kind == CustomFieldDefinitionPacketKind.CheckBox
 				=> CustomFieldDefinitionJsonFieldType.radio,
-			CustomFieldDefinitionPacketKind.Money
-				=> CustomFieldDefinitionJsonFieldType.currency,
-			CustomFieldDefinitionPacketKind.CheckBoxList
+			var _ when Input.Final.Kind == CustomFieldDefinitionPacketKind.Money
+				=> CustomFieldDefinitionJsonFieldType.Currency,
+			var _ when Input.Final.Kind == CustomFieldDefinitionPacketKind.CheckBoxList
 				=> CustomFieldDefinitionJsonFieldType
 					.multiselect,
-			MigrationDbContextTables.CustomFieldPresetPacket
+			var _ when Input.Final.Kind == MigrationDbContextTables.CustomFieldPresetPacket
 				=> CustomFieldDefinitionJsonFieldType.select,
-			MigrationDbContextTables.ContactPacket
+			var _ when Input.Final.Kind == MigrationDbContextTables.ContactPacket
 				=> CustomFieldDefinitionJsonFieldType.searchable_lookup,
-			MigrationDbContextTables.UserPacket
+			var _ when Input.Final.Kind == MigrationDbContextTables.UserPacket
 				=> CustomFieldDefinitionJsonFieldType.searchable_lookup,
-			MigrationDbContextTables.MatterPacket
+			var _ when Input.Final.Kind == MigrationDbContextTables.MatterPacket
 				=> CustomFieldDefinitionJsonFieldType.searchable_lookup,
-			_ => CustomFieldDefinitionJsonFieldType.text
+			_ => CustomFieldDefinitionJsonFieldType.Text
 		};
 		// Set only for the three reference kinds, which are exactly the kinds that map to
 		// searchable_lookup above.
 		var LookupType = Input.Final.Kind switch
 		{
-			MigrationDbContextTables.ContactPacket
-				=> (JsonType?)JsonType.contact,
-			MigrationDbContextTables.MatterPacket
-				=> (JsonType?)JsonType.matter,
-			MigrationDbContextTables.UserPacket
-				=> (JsonType?)JsonType.user,
+			var _ when Input.Final.Kind == MigrationDbContextTables.ContactPacket
+				=> (JsonType?)JsonType.Contact,
+			var _ when Input.Final.Kind == MigrationDbContextTables.MatterPacket
+				=> (JsonType?)JsonType.Matter,
+			var _ when Input.Final.Kind == MigrationDbContextTables.UserPacket
+				=> (JsonType?)JsonType.User,
 			_ => null
 		};
 		var MultilineText = (CustomFieldDefinitionJsonFieldType[])
-			[CustomFieldDefinitionJsonFieldType.text,
+			[CustomFieldDefinitionJsonFieldType.Text,
 				CustomFieldDefinitionJsonFieldType.textarea];
 		var Date = (CustomFieldDefinitionJsonFieldType[])
-			[CustomFieldDefinitionJsonFieldType.date,
-				CustomFieldDefinitionJsonFieldType.datetime];
+			[CustomFieldDefinitionJsonFieldType.Date,
+				CustomFieldDefinitionJsonFieldType.DateTime];
 		(JsonType Parent_Type,
 				string Name,
 				string CoreFieldName,
 				ImmutableArray<CustomFieldDefinitionJsonFieldType>
 					Field_Types)[] Preexisting =
-			[((JsonType)JsonType.contact,
+			[((JsonType)JsonType.Contact,
 					CustomFieldDefinitionPacketNames.Biography,
 					CustomFieldDefinitionJsonCoreFieldName.Biography,
 					[..MultilineText]),
-				((JsonType)JsonType.contact,
+				((JsonType)JsonType.Contact,
 					CustomFieldDefinitionPacketNames
 						.Citizenship_Country,
 					CustomFieldDefinitionJsonCoreFieldName
 						.Citizenship_Country,[..MultilineText]),
-				((JsonType)JsonType.contact,
+				((JsonType)JsonType.Contact,
 					CustomFieldDefinitionPacketNames
 						.Birth_Date,
 					CustomFieldDefinitionJsonCoreFieldName
 						.Birth_Date,[..Date]),
-				((JsonType)JsonType.contact,
+				((JsonType)JsonType.Contact,
 					CustomFieldDefinitionPacketNames
 						.DriversLicense_Number,
 					CustomFieldDefinitionJsonCoreFieldName
 						.DriversLicense_Number,
 					[..MultilineText]),
-				((JsonType)JsonType.contact,
+				((JsonType)JsonType.Contact,
 					CustomFieldDefinitionPacketNames
 						.Employer_Name,
 					CustomFieldDefinitionJsonCoreFieldName
 						.Employer_Name,[..MultilineText]),
-				((JsonType)JsonType.contact,
+				((JsonType)JsonType.Contact,
 					CustomFieldDefinitionPacketNames.Hobbies,
 					CustomFieldDefinitionJsonCoreFieldName.Hobbies,
 					[..MultilineText]),
-				((JsonType)JsonType.contact,
+				((JsonType)JsonType.Contact,
 					CustomFieldDefinitionPacketNames.Name_Nickname,
 					CustomFieldDefinitionJsonCoreFieldName
 						.Name_Nickname,[..MultilineText]),
-				((JsonType)JsonType.contact,
+				((JsonType)JsonType.Contact,
 					CustomFieldDefinitionPacketNames.Occupation,
 					CustomFieldDefinitionJsonCoreFieldName
 						.Occupation,[..MultilineText]),
-				((JsonType)JsonType.contact,
+				((JsonType)JsonType.Contact,
 					CustomFieldDefinitionPacketNames
 						.SocialSecurityNumber,
 					CustomFieldDefinitionJsonCoreFieldName

@@ -44,7 +44,7 @@ internal class FeeActivityAgent : Agent<FeeActivityPacket, Include_FeeActivity, 
         // Completion and start both come from the activity date.
         DateTimeOffset CompletedAt = GetCompletedAt(Input.Final.Date_Computed(), null);
 
-        LawmaticsClient Client = AgentContext.ApiClient;
+        ApiClient Client = AgentContext.ApiClient;
 
 
         var Command = new TimeActivityCommand

@@ -51,6 +51,7 @@ public record PolymorphicResult : DisplayRecord, IHasId<string>, IParsable<Polym
 	/// match.
 	/// </summary>
 	string IHasId<string>.Id => this.ToString();
+	public static PolymorphicResult Parse(string s) => Parse(s, null);
 	public static PolymorphicResult Parse(string s, IFormatProvider? provider)
 	{
 		if (TryParse(s, provider, out var result))

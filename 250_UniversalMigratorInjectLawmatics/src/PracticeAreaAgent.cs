@@ -27,7 +27,7 @@ internal class PracticeAreaAgent
         ConcurrentInjectorAgent9Context Context, AgentContext AgentContext)
     {
         JsonBase? ret = null;
-        var Request=new PracticeAreaCommand(){Name=Input.Final.Subject_Computed}.WithMeta(Input.Final, this.UserResults);
+        var Request=new PracticeAreaCommand(){Name=Input.Final.Subject_Computed()}.WithMeta(Input.Final, this.UserResults);
 
         // Every call fetches the full list of practice areas from the service, so areas added by
         // earlier items are included.

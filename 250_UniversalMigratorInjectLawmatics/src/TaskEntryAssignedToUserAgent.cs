@@ -32,7 +32,7 @@ internal class TaskEntryAssignedToUserAgent : Agent<TaskEntryAssignedToEntityPac
     // The assignee must be a user record; any other entity type is rejected before the user
     // lookup.
     StorageAccess.AssertIfInvalid(Input, x => x.Final.AssignedTo.Type,
-      x => x.Final.AssignedTo.Type, MigrationDbContextTables.UserPacket);
+      x => x.Final.AssignedTo.Type, [MigrationDbContextTables.UserPacket]);
 
     var user1Id = StorageAccess.GetOrThrow(Input,
       Users, x => x.Final.AssignedTo.Id,

@@ -45,7 +45,7 @@ namespace UniversalMigrator.Inject.Lawmatics.Agents
             var ArInvoice_Id = StorageAccess.GetIfPresentOrThrow(Input, Invoices, x => x.Final.ArInvoice.Id);
 
             // Rate_Cents takes Amount times 100, cast down to a whole number: 12.345 becomes 1234.
-            var (Duration, Amount, Cost) = Input.Final.Values_Computed();
+            Input.Final.Values_Computed(out var Duration, out var Amount, out var Cost);
             var Completed_At = GetCompletedAt(Input.Final.Date_Computed(), Input.Final.Duration);
 
             var Command = new TimeActivityCommand() 

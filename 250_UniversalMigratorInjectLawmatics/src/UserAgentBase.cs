@@ -58,8 +58,6 @@ internal class UserAgentBase : Agent<UserPacket, Include_User, JsonBase>
 			throw new InvalidOperationException($"No users exist in Lawmatics with Email: '{Input.Final.Email}'");
 		}
 
-		UserJson = await UserJson;
-
 		OriginalExists = true;
 
 

@@ -21,8 +21,8 @@ internal class ContactRelationshipAgent : Agent<ContactRelationshipJson, Include
         // The id combines client, contact and project ids, so the same contact under different
         // projects yields distinct links.
         var Id = Frame.AggregateId($"{Input.ClientId}", $"{Input.ContactId}", $"{Input.ProjectId}");
-        var ClientContactId = ClientContactId(Input.ClientId);
-        var ContactContactId = ContactContactId(Input.ContactId);
+        var ClientContactId = Agent<ContactRelationshipJson, Include_Any>.ClientContactId(Input.ClientId);
+        var ContactContactId = Agent<ContactRelationshipJson, Include_Any>.ContactContactId(Input.ContactId);
 
         // A project id of zero or less means no matter, which routes the record to the
         // contact-to-contact branch.

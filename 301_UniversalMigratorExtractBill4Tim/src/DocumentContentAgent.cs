@@ -14,7 +14,7 @@ namespace UniversalMigrator.Extract.Bill4Time.Agents
 	/// Breadth-first walk of the document tree from the server root; yields only folders and files,
 	/// each tagged with the client or matter that owns it.
 	/// </summary>
-	internal class DocumentContentAgent : Agent<DocumentContentAgentItem, Include_Any>
+	internal partial class DocumentContentAgent : Agent<DocumentContentAgentItem, Include_Any>
 	{
 		public required Include_DocumentFolder Include_DocumentFolder { protected get; init; }
 		public required Include_DocumentFile Include_DocumentFile { protected get; init; }

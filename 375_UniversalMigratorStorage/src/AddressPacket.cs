@@ -10,6 +10,12 @@ public abstract class AddressPacket : PolymorphicPacket, ISubject, IDescription
     public AddressPacketLocation Location { get; set; }
     public string Subject { get; set; } = string.Empty;
     public string Description { get; set; } = string.Empty;
+
+    /// <summary>
+    /// What stands before a number that already begins with its own prefix: nothing, so that the
+    /// prefix is not written twice.
+    /// </summary>
+    public static string LocationPrefix => string.Empty;
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder).Prefix.Add(Subject).Postfix.Add(Location);
     /// <summary>
     /// No address-specific rule at this level; subclasses add their own value checks.

@@ -21,4 +21,13 @@ public static class ContactPacketNames
 	public static string ContactPhoneNumber_Other { get; } = nameof(ContactPhoneNumber_Other);
 
 	public static string ContactPhoneNumber_Personal { get; } = nameof(ContactPhoneNumber_Personal);
+
+	// The table names that callers at another version read from here: the contact and matter packets
+	// (as the parent of a custom field) and the custom field preset packet (as a field kind that
+	// links to a preset).
+	public static string ContactPacketName => MigrationDbContextTables.ContactPacket;
+
+	public static string MatterPacketName => MigrationDbContextTables.MatterPacket;
+
+	public static string CustomFieldPresetPacketName => MigrationDbContextTables.CustomFieldPresetPacket;
 }

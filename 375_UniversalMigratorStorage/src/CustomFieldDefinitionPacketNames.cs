@@ -51,6 +51,11 @@ public static class CustomFieldDefinitionPacketNames
     public static string Account_Number { get; } = nameof(Account_Number);
 
     /// <summary>
+    /// The extension of a fax number at an address.
+    /// </summary>
+    public static string Address_Fax_Extension { get; } = nameof(Address_Fax_Extension);
+
+    /// <summary>
     /// Customer accounting or bookkeeping identifier or reference specified by indivudual, business, or financial institution, such as check routing codes, drivers license numbers, tax ids, and most fields on a billing sheet.
     /// </summary>
     public static string Accounting_Number { get; } = nameof(Accounting_Number);
@@ -1857,6 +1862,21 @@ public static class CustomFieldDefinitionPacketNames
     public static string Employer_Employees_USA { get; } = nameof(Employer_Employees_USA);
     public static string Employer_Income_Gross { get; } = nameof(Employer_Income_Gross);
     public static string Employer_Income_Net { get; } = nameof(Employer_Income_Net);
+
+    /// <summary>
+    /// The fields of a clinic's case: the adverse parties, its category and subcategory, the
+    /// client's role, the clinic that the case came from, the client's income and its period, the
+    /// case's disposition, and the matter that holds the journals.
+    /// </summary>
+    public static string Custom_AdverseParties { get; } = nameof(Custom_AdverseParties);
+    public static string Custom_Category { get; } = nameof(Custom_Category);
+    public static string Custom_CaseSubCategory { get; } = nameof(Custom_CaseSubCategory);
+    public static string Custom_ClientRole { get; } = nameof(Custom_ClientRole);
+    public static string Custom_Source { get; } = nameof(Custom_Source);
+    public static string Custom_Income { get; } = nameof(Custom_Income);
+    public static string Custom_IncomePeriod { get; } = nameof(Custom_IncomePeriod);
+    public static string Custom_Disposition { get; } = nameof(Custom_Disposition);
+    public static string JournalMatterId { get; } = nameof(JournalMatterId);
 
 #pragma warning restore IDE1006 // Naming Styles
 #pragma warning restore RCS1016 // Naming Styles

@@ -23,6 +23,12 @@ namespace UniversalMigrator.Storage
 				&& Value.IsNotBlank());
 		}
 		/// <summary>
+		/// The value that a source writes for a decimal system setting, and the value the store keeps
+		/// for it. Their text is not in this repository: each gives its own name.
+		/// </summary>
+		public static string DecimalSystemValue_Legacy { get; } = nameof(DecimalSystemValue_Legacy);
+		public static string DecimalSystemValue { get; } = nameof(DecimalSystemValue);
+		/// <summary>
 		/// Converts a raw source value to stored text; numbers and bools use the invariant culture
 		/// so output does not vary with the machine locale.
 		/// </summary>

@@ -25,6 +25,22 @@ public  class Frame<TFields>:Frame
 	}
 
 	/// <summary>
+	/// A frame over a packet already filled in: it becomes the frame's original.
+	/// </summary>
+	public Frame(TFields Original) : this()
+	{
+		this.Original = Original;
+	}
+
+	/// <summary>
+	/// A frame whose new original packet <paramref name="Initialize"/> fills in.
+	/// </summary>
+	public Frame(Action<TFields> Initialize) : this()
+	{
+		Initialize(Original);
+	}
+
+	/// <summary>
 	/// A frame for a file read whole from its source (<paramref name="Content"/>), named by the path
 	/// that the source gives it (<paramref name="InputName"/>): the packet takes the source's address
 	/// as its id, a document its folders and file name from that path and the matter that it hangs

@@ -73,6 +73,12 @@ public abstract class Frame : DisplayClass, System.Data.IHasId<string>, System.D
 	public static string InternalPrefix { get; } = nameof(InternalPrefix);
 
 	/// <summary>
+	/// A new id that the program makes itself, for a record whose source gives none: unique on each
+	/// call, under <see cref="InternalPrefix"/>.
+	/// </summary>
+	public static string NewId() => AggregateId(InternalPrefix, Guid.NewGuid().ToString("N"));
+
+	/// <summary>
 	/// Stops a conversion where a value that the record needs is missing: it throws, and being typed
 	/// as text it stands where the value would (<c>Input.Id ?? Frame.Trap()</c>).
 	/// </summary>
@@ -129,6 +135,11 @@ public abstract class Frame : DisplayClass, System.Data.IHasId<string>, System.D
 		string hash = GetHash(Values);
 		return AggregateId(FromHash_0, hash);
 	}
+
+	/// <summary>
+	/// The text that a member left blank on purpose holds.
+	/// </summary>
+	public static string EmptyText => string.Empty;
 
 	public static string AggregateId(params string[] Values) => AggregateIdInternal(Values);
 

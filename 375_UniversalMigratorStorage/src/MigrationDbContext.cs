@@ -22,6 +22,11 @@ public abstract class MigrationDbContext : DbContext
     /// directly.
     /// </summary>
     public DbSet<Frame<TPacket>> DbSet<TPacket>() where TPacket : Packet, new() => Set<Frame<TPacket>>();
+    /// <summary>
+    /// The transformation tables: the conversions, and the packet types they are converted to.
+    /// </summary>
+    public DbSet<UniversalMigrator.Data.Tables.Migration_Transformation_Conversion> Migration_Transformation_Conversions => Set<UniversalMigrator.Data.Tables.Migration_Transformation_Conversion>();
+    public DbSet<UniversalMigrator.Data.Tables.Migration_Transformation_ConversionRelation_To> Migration_Transformation_ConversionRelation_Tos => Set<UniversalMigrator.Data.Tables.Migration_Transformation_ConversionRelation_To>();
     protected DbContextOptions<MigrationDbContext> Options { get; private set; }
     /// <summary>
     /// The options are kept so that Clone can build a new context with the same configuration.
@@ -156,6 +161,16 @@ public abstract class MigrationDbContext : DbContext
             Entity<InsurancePolicyPacket>(modelBuilder);
             Entity<InsurancePolicyParticipatingEntityPacket>(modelBuilder);
             Entity<InsurancePolicyRelatedEntityPacket>(modelBuilder);
+            // The transformation tables, named after their sets; a conversion refers to its
+            // communication frame by the frame's row.
+            modelBuilder.Entity<UniversalMigrator.Data.Tables.Migration_Transformation_Conversion>()
+                .ToTable(nameof(Migration_Transformation_Conversions))
+                .HasOne(x => x.Packet_CommunicationPacket)
+                .WithMany()
+                .HasForeignKey(x => x.Packet_CommunicationPacketRow)
+                .HasPrincipalKey(x => x.Row);
+            modelBuilder.Entity<UniversalMigrator.Data.Tables.Migration_Transformation_ConversionRelation_To>()
+                .ToTable(nameof(Migration_Transformation_ConversionRelation_Tos));
         }
 
         {

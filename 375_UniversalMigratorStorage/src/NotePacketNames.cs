@@ -14,4 +14,18 @@ public static class NotePacketNames
 	/// A note on how its parent pays.
 	/// </summary>
 	public static string PaymentComment { get; } = nameof(PaymentComment);
+
+	/// <summary>
+	/// A note on a danger that its parent faces, and the note that explains it.
+	/// </summary>
+	public static string Danger { get; } = nameof(Danger);
+
+	public static string DangerExplanation { get; } = nameof(DangerExplanation);
+
+	/// <summary>
+	/// A note on a danger for its parent's human resources, and the note that explains it.
+	/// </summary>
+	public static string DangerHr { get; } = nameof(DangerHr);
+
+	public static string DangerHrExplanation { get; } = nameof(DangerHrExplanation);
 }

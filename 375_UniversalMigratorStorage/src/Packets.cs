@@ -59,6 +59,17 @@ namespace UniversalMigrator.Storage
         Work_Business = Work,
         Home_Personal = Home,
         Mobile_Cell = Mobile,
+        // Locations that callers name and the list above lacks: a business office, its direct line,
+        // a telephone address and an entity's home.
+        OfficeBusiness,
+        OfficeBusinessDirect,
+        TelephoneAddress,
+        EntityHome,
+        // The name that callers at another version use for a contact's default address, read as a
+        // work address as AddressPacketLocations reads "default".
+        Default = Work,
+        // The name that callers at another version use for a local, in-country address.
+        Local = Domestic,
     }
     public enum CalendarEntryParticipatingPacketStage : int
     {
@@ -87,6 +98,8 @@ namespace UniversalMigrator.Storage
         Copied = CC,
         BlindCopied = BCC,
         Author = From,
+        Cc = CC,
+        Bcc = BCC,
     }
     public enum ContactPacketKind : int
     {
@@ -98,6 +111,13 @@ namespace UniversalMigrator.Storage
         Firm,
         // A kind that callers name and the list above lacks: a client of the firm.
         Client,
+        // A kind that callers name and the list above lacks: a contact whose kind the source leaves
+        // to its own custom data.
+        Custom,
+        // Kinds that callers name and the list above lacks: a contact whose kind is settled later
+        // from its name, and one whose kind its own contact row gives.
+        RESOLVED,
+        ACTUAL,
         // The names that callers at another version use for a company and for a person.
         Organization = Company,
         Individual = Person,
@@ -107,6 +127,12 @@ namespace UniversalMigrator.Storage
         Unspecified = Unknown,
         Contact_Person = Person,
         Contact_Company = Company,
+        // The name that callers at another version use for a person who is an adverse party.
+        AdverseParty = Person,
+        // The name that callers at another version use for a company or other body.
+        Entity = Company,
+        // The name that callers at another version use for a vendor, a company that the firm pays.
+        Vendor = Company,
     }
     /// <summary>
     /// Default is zero, so a category nobody set is treated as Default rather than Address.
@@ -183,6 +209,12 @@ namespace UniversalMigrator.Storage
         ExpenseActivity = Default,
         // The name that callers at another version use for a fee charged as an expense.
         Fee = MiscellaneousFee,
+        // Kinds that callers name and the list above lacks: a medical and a miscellaneous expense.
+        Medical,
+        Misc,
+        // The names that callers at another version use for a hard and a soft cost.
+        Disbursement = HardCost,
+        Expense = SoftCost,
     }
     public interface IDate
     {
@@ -329,6 +361,17 @@ namespace UniversalMigrator.Storage
         // A status that callers name and the list above lacks: a formula custom field whose formula
         // is not carried over.
         FormulaNotRecognized,
+        // A status that callers name and the list above lacks: an activity written off.
+        WrittenOff,
+        // A status that callers name and the list above lacks: a matter that is done with.
+        Completed,
+        // The names that callers at another version use for the statuses above.
+        ACTIVE = Active,
+        DELETED = Deleted,
+        // The name that callers at another version use for a record that is done with and in use.
+        Finished = Active,
+        // The name that callers at another version use for a deleted record.
+        NotAvailable = Deleted,
         // Names that callers at another version use for the statuses above.
         Insert = Active,
         Delete = Deleted,
@@ -355,11 +398,15 @@ namespace UniversalMigrator.Storage
         // Names that callers at another version use for a live, an open and a ready record, and for
         // one left out as inactive.
         Live = Active,
+        // The name that callers at another version use for a record kept only to mark it gone.
+        Tombstone = Deleted,
         Open = Active,
         Ready = Active,
         Omitted = Archived,
         // Names that callers at another version use for a record to leave aside and a cancelled one.
         Ignore = Archived,
+        // The name that callers at another version use for a record to leave aside.
+        Ignored = Ignore,
         Cancelled = Void,
         // Names that callers at another version use for a hidden and a shown record, a new or
         // available one, one queued to run and one locked out.
@@ -398,6 +445,18 @@ namespace UniversalMigrator.Storage
         Destination = Active,
         Ok = Active,
         Extant = Active,
+        // The name that callers at another version use for a real, live record.
+        Real = Active,
+        // The name that callers at another version use for a record that is there, not deleted.
+        Present = Active,
+        // Names that callers at another version use for a file picked to migrate and one whose
+        // content cannot be had.
+        Picked = Active,
+        UnSupported = Failed,
+        // Names that callers at another version use for a record not yet in force and one taken out
+        // of use.
+        Future = Prospective,
+        Retired = Archived,
     }
     /// <summary>
     /// Payment kinds are plain strings, not an enum, so a kind outside this list can still be
@@ -432,11 +491,14 @@ namespace UniversalMigrator.Storage
         Auxiliary,
         // A kind that callers name and the list above lacks: a data line (ISDN, radio, telex).
         Data,
+        // A kind that callers name and the list above lacks: a number in use for a while only.
+        Temporary,
         // The names that callers at another version use for a phone and a fax.
         Voice = Phone,
         Normal = Phone,
         Major = Phone,
         FaxNumber = Fax,
+        FaxMachine = Fax,
         Landline = Phone,
         // The name that callers at another version use for a kind not given.
         Default = Unknown,
@@ -462,6 +524,11 @@ namespace UniversalMigrator.Storage
         OfficeFax = Fax,
         Land = Phone,
         Facsimile = Fax,
+        // Kinds that callers name and the list above lacks: a work number, a contact's primary
+        // number and a number of any kind.
+        Work,
+        PrimaryContactPhone,
+        Any,
     }
     public enum TaskEntryPacketPriority : int
     {
@@ -475,6 +542,10 @@ namespace UniversalMigrator.Storage
         Medium = Normal,
         // The name that callers at another version use for no priority.
         None = Unknown,
+        // The name that callers at another version use for no priority.
+        Undefined = Unknown,
+        // The name that callers at another version use for a normal priority.
+        Standard = Normal,
     }
     public enum TaskEntryPacketStage : int
     {
@@ -498,6 +569,15 @@ namespace UniversalMigrator.Storage
         InProgress = Active,
         // The name that callers at another version use for a finished task.
         Completed_or_Closed = Complete,
+        Resolved = Complete,
+        // A stage that callers name and the list above lacks: a task that someone has taken up.
+        Claimed,
+        // Stages that callers name and the list above lacks: a task that is the next action and
+        // one that stands for a project; and the name that callers at another version use for a
+        // finished task.
+        Next,
+        Project,
+        Done = Complete,
     }
 }
 namespace UniversalMigrator.Storage.Legacy

@@ -132,6 +132,19 @@ public class PolymorphicIdKind : PolymorphicId
 /// </summary>
 public class PolymorphicIdKindRole : PolymorphicIdKind
 {
+	public PolymorphicIdKindRole()
+	{
+	}
+
+	/// <summary>
+	/// A reference to the record <paramref name="Id"/> of the table or kind <paramref name="Type"/>.
+	/// </summary>
+	public PolymorphicIdKindRole(string Type, string Id)
+	{
+		this.Type = Type;
+		this.Id = Id;
+	}
+
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 	{
 		return base.GetDebuggerDisplayBuilder(Builder).Prefix.Add(Role);

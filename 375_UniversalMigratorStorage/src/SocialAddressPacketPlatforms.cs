@@ -18,4 +18,6 @@ public static class SocialAddressPacketPlatforms
     public static string WhatsApp { get; } = nameof(WhatsApp);
     public static string X { get; } = nameof(X);
     public static string Other { get; } = nameof(Other);
+    // The platform that callers name for an address on no social platform (a phone, an e-mail).
+    public static string Unknown { get; } = nameof(Unknown);
 }

@@ -32,8 +32,7 @@ where TOptions : class
 	protected static decimal? SbMoney(long? Input)
 			=> Input is
 			{
-				var Value
-			}
+			} Value
 			? SbMoney(Value)
 			: null;
 

@@ -10,7 +10,7 @@ namespace UniversalMigrator.Extract.Pelvato.Agents;
 /// option; all options off yields nothing.
 /// </summary>
 internal class CalendarEntryAgent
-    : UniversalMigrator.Extract.Pelvato.Agent<
+    : UniversalMigrator.Extract.Pelvato.Agents.Agent<
         CalendarEntryJson,
         Include_Any
 >

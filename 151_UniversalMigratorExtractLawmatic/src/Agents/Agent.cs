@@ -141,7 +141,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
                         {
                             Original =
                             {
-                                Id = [parentID, value.Id, $"{index}"].AggregateId(),
+                                Id = new[] { parentID, value.Id, $"{index}" }.AggregateId(),
                                 Value = item,
                                 Parent = PolymorphicIds.From(parentID, parentType),
                                 CustomFieldDefinition = { Id = value.Id },

@@ -45,7 +45,7 @@ class CustomFieldDefinitionAgent : Agent<CustomFieldDefinitionJson, Include_Any>
             CustomFieldDefinitionJsonFieldType.Checkbox => CustomFieldDefinitionPacketKind.CheckBox,
             CustomFieldDefinitionJsonFieldType.Money => CustomFieldDefinitionPacketKind.Money,
             CustomFieldDefinitionJsonFieldType.Date => CustomFieldDefinitionPacketKind.Date,
-            CustomFieldDefinitionJsonFieldType.Datetime => CustomFieldDefinitionPacketKind.DateTime,
+            CustomFieldDefinitionJsonFieldType.DateTime => CustomFieldDefinitionPacketKind.DateTime,
             CustomFieldDefinitionJsonFieldType.Integer => CustomFieldDefinitionPacketKind.Integer,
             CustomFieldDefinitionJsonFieldType.List => MigrationDbContextTables.CustomFieldPresetPacket,
             CustomFieldDefinitionJsonFieldType.MultiCheckbox => CustomFieldDefinitionPacketKind.CheckBoxList,

@@ -21,8 +21,8 @@ internal class NoteAgent : Agent<NoteJson, Include_Any>
 
 		switch (Notable_Type)
 		{
-			case MigrationDbContextTables.ContactPacket when Include_ContactNote.IsEnabled():
-			case MigrationDbContextTables.MatterPacket when Include_MatterNote.IsEnabled():
+			case var _ when Notable_Type == MigrationDbContextTables.ContactPacket && Include_ContactNote.IsEnabled():
+			case var _ when Notable_Type == MigrationDbContextTables.MatterPacket && Include_MatterNote.IsEnabled():
 			{
 				yield return new Frame<NotePacket>
 				{

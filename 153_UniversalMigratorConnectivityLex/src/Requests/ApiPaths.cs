@@ -14,4 +14,11 @@ public static class ApiPaths
     public const string DocumentFolderGetPath = "";
 
     public const string DocumentVersionDownloadGetPath = "";
+
+    /// <summary>
+    /// The matter and matter tag lists; each gives its own name, as their text is not in this repository.
+    /// </summary>
+    public const string MatterListPath = nameof(MatterListPath);
+
+    public const string MatterTagListPath = nameof(MatterTagListPath);
 }

@@ -9,7 +9,7 @@ namespace UniversalMigrator.Extract.LexWorkplace.Agents;
 /// Agent that walks the matters held in the matter cache, one matter at a time, with the document
 /// folder, file, version and content-cache switches passed in as required settings.
 /// </summary>
-internal class DocumentExportAgent : Agent<MatterJson, Include_Any>
+internal partial class DocumentExportAgent : Agent<MatterJson, Include_Any>
 {
 #pragma warning disable CS9126 // Parameter is required by analyzers
 	public required Include_DocumentFolder Include_DocumentFolder { protected get; init; }

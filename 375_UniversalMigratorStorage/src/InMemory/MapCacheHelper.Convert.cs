@@ -24,11 +24,24 @@ public partial record MapCacheHelper<TPacket, TKey, TValue, TRawKey, TRawValue>
 			var Value = Raw is string Text
 				? Converter.ConvertFromInvariantString(Text)
 				: Converter.ConvertFrom(null, CultureInfo.InvariantCulture, Raw);
-			return Value is TParsed Result ? new(Result) : null;
+			return Value is TParsed Result ? new(Result) : ParseText<TParsed>(Raw);
 		}
 		catch (Exception)
 		{
-			return null;
+			return ParseText<TParsed>(Raw);
 		}
+	}
+
+	/// <summary>
+	/// A text that no type converter reads is parsed by the type itself where it is parsable (a
+	/// result record stored as its own text); otherwise null.
+	/// </summary>
+	private static Box<TParsed>? ParseText<TParsed>(object? Raw)
+	{
+		var TryParse = typeof(TParsed).GetInterfaces().Contains(typeof(IParsable<>).MakeGenericType(typeof(TParsed)))
+			? typeof(TParsed).GetMethod(nameof(int.TryParse), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, [typeof(string), typeof(IFormatProvider), typeof(TParsed).MakeByRefType()])
+			: null;
+		object?[] Arguments = [Raw as string, CultureInfo.InvariantCulture, null];
+		return Raw is string && TryParse?.Invoke(null, Arguments) is true && Arguments[2] is TParsed Result ? new(Result) : null;
 	}
 }

@@ -13,6 +13,12 @@ public abstract record LegacyRecord : DisplayRecord
 {
 	/// <inheritdoc/>
 	protected override Type EqualityContract => typeof(LegacyRecord);
+	/// <summary>
+	/// The rows of <paramref name="Query"/>, each read by <paramref name="Parser"/>, for records that
+	/// list themselves without naming <see cref="LegacyParser"/>.
+	/// </summary>
+	protected static IAsyncEnumerable<T> ListAsync<T>(string ConnectionString, DatabaseConnectionType ConnectionType, DataReaderParserFactory<T, DataReaderParserContext> Parser, string Query, CancellationToken Token = default)
+		=> LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query, Token);
 	/// <inheritdoc/>
 	public override string ToString()
 	{

@@ -17,9 +17,9 @@ namespace UniversalMigrator.Connectivity.Lawmatics
 		/// <returns></returns>
 		public Task<ResponseJson<UserJson>> GetCurrentUserAsync()
 		{
-			// Uses the users/whoami path rather than an id, so it returns the user tied to the
-			// current credentials.
-			var Fragment = "users/whoami";
+			// Uses the users/whoami path rather than an id (the endpoint puts its own "users/" in
+			// front), so it returns the user tied to the current credentials.
+			var Fragment = "whoami";
 			return SelectResponseAsync(Fragment);
 		}
 	}

@@ -15,7 +15,8 @@ namespace UniversalMigrator.Connectivity.Lawmatics
 
         /// <summary>
         /// Required keeps each Optional from being skipped at construction, so leaving a field out
-        /// is always an explicit choice.
+        /// is always an explicit choice; an update that sends only some fields starts from the
+        /// constructor below, which leaves every field unset.
         /// </summary>
         public required Optional<string> Name {get; init;}
 
@@ -66,6 +67,7 @@ namespace UniversalMigrator.Connectivity.Lawmatics
             .AddCustom(No_Show, nameof(No_Show))
         ;
 
+        [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
         public EventCommand()
         {}
     }

@@ -9,6 +9,8 @@ namespace UniversalMigrator.Connectivity.Lawmatics
         Draft,
         Sent,
         Past_Due,
+        // A status that the agents name and the list above lacks: a closed invoice.
+        Closed,
     }
     /// <summary>
     /// Net15, Net30 and Net60 are written without underscores, unlike Due_Date, so renaming them to

@@ -141,5 +141,35 @@ namespace UniversalMigrator.Connectivity.Lawmatics
         /// </summary>
         [Obsolete("This is likely an error")]
         Created_By,
+
+        // Types that the agents name and the list above lacks: the plural parent types of
+        // addresses, people, matters and leads, the paperwork and custom-field parents of contacts,
+        // leads, users and matter stages, a missing type, the mailing and marketing addresses of a
+        // contact, the intake forms of practice areas and the built-in field owners.
+        Contacts,
+        Companies,
+        Person,
+        Matter,
+        Lead,
+        ContactPaperwork,
+        ContactCustom_Fields,
+        LeadsPaperwork,
+        Leads_Custom_Fields,
+        Users_Custom_Fields,
+        Matter_StagesPaperwork,
+        Null,
+        ContactAddressMailing,
+        ContactAddressMarketing,
+        PracticeAreaLeadIntake,
+        PracticeAreaMatterIntake,
+        StaticContactCompany,
+        StaticContactPerson,
+        StaticMatter,
+        StaticMatterPracticeArea,
+        StaticPracticeArea,
+        // Types that the import names, in the service's spelling, and the list above lacks: the
+        // matters a document folder belongs to and a matter type.
+        matters,
+        matter_type,
     }
 }

@@ -9,5 +9,12 @@ namespace UniversalMigrator.Connectivity.Lawmatics
         PNC,
         Hired,
         Lost,
+        // Statuses that the agents name and the list above lacks: an open, a closed, a lead, a
+        // billing and a collections matter.
+        Open,
+        Closed,
+        Lead,
+        Billing,
+        Collections,
     }
 }

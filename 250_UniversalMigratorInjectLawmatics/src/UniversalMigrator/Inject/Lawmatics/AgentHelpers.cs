@@ -9,14 +9,13 @@ namespace UniversalMigrator.Inject.Lawmatics;
 internal static class AgentHelpers
 {
     /// <summary>
-    /// Maps a stored packet status to the CRM matter status; only Open stays open, so None, Closed
-    /// and any unlisted value all become Closed.
+    /// Maps a stored packet status to the CRM matter status; only Open (an active record, as None
+    /// is too) stays open, so Closed and any unlisted value become Closed.
     /// </summary>
     public static MatterJsonStatus ToMatterJsonStatus( this PacketStatus This )
     {
         var Result = This switch
         {
-            PacketStatus.None => MatterJsonStatus.Closed,
             PacketStatus.Closed => MatterJsonStatus.Closed,
             PacketStatus.Open => MatterJsonStatus.Open,
             _ => MatterJsonStatus.Closed
@@ -57,8 +56,11 @@ internal static class AgentHelpers
         var Result = ( T )( object )( ( ( Command )This ) with { } );
         // Precedence is the value already on the command, then the packet's computed value, then
         // the current UTC time, so an explicit timestamp is never overwritten.
-        Result.Created_At = This.Created_At ?? Members.Created_At_Computed() ?? DateTimeOffset.UtcNow;
-        Result.Updated_At = This.Updated_At ?? Members.Updated_At_Computed() ?? DateTimeOffset.UtcNow;
+        Result = ( T )( object )( ( ( Command )Result ) with
+        {
+            Created_At = This.Created_At.IsPresent ? This.Created_At : Members.Created_At_Computed() ?? DateTimeOffset.UtcNow,
+            Updated_At = This.Updated_At.IsPresent ? This.Updated_At : Members.Updated_At_Computed() ?? DateTimeOffset.UtcNow,
+        } );
 
         // An author is replaced only when the packet names a non-blank user id that has a mapped
         // result; an unmapped or blank id keeps the command's existing author.
@@ -82,7 +84,7 @@ internal static class AgentHelpers
 
     public static ( string Item_Id, JsonType Item_Type ) GetContactJsonType< TPacket >
         (
-            StorageAccess StorageAccess,
+            this StorageAccess StorageAccess,
             Frame< TPacket > Input,
             Func< Frame< TPacket >, string > ValueFunc,
             System.Linq.Expressions.Expression< Func< Frame< TPacket >, string > > ValueExpression,
@@ -92,6 +94,17 @@ internal static class AgentHelpers
 
         return ( Contact_Result.Item_Id, Contact_Result.Item_Type );
     }
+
+    /// <summary>
+    /// As above, with the value read through its expression alone.
+    /// </summary>
+    public static ( string Item_Id, JsonType Item_Type ) GetContactJsonType< TPacket >
+        (
+            this StorageAccess StorageAccess,
+            Frame< TPacket > Input,
+            System.Linq.Expressions.Expression< Func< Frame< TPacket >, string > > ValueExpression,
+            Map_Id_To_Result< ContactPacket, PolymorphicResult > ContactResults ) where TPacket : Packet, new()
+        => GetContactJsonType( StorageAccess, Input, ValueExpression.Compile(), ValueExpression, ContactResults );
 
     public static List< string > GetContactAddressLabel
         (
@@ -190,7 +203,7 @@ internal static class AgentHelpers
         {
             Value = StorageAccess.GetOrThrow( Input, CustomFieldPresetResults, _ => _.Final.Value, _ => _.Final.Value );
         }
-        else if ( Type is CustomFieldDefinitionPacketKind.CheckBox )
+        else if ( Type == CustomFieldDefinitionPacketKind.CheckBox )
         {
             // A value that does not parse as a boolean is left as it was.
             var X = Value.Parse().AsBool().TryGetValue();
@@ -204,7 +217,7 @@ internal static class AgentHelpers
                 Value = "No";
             }
         }
-        else if ( Type is CustomFieldDefinitionPacketKind.HtmlArea )
+        else if ( Type == CustomFieldDefinitionPacketKind.HtmlArea )
         {
             Value = HtmlAgilityPack.Convert.FromHtmlToTxt( Value );
         }
@@ -225,7 +238,7 @@ internal static class AgentHelpers
         {
             Value = StorageAccess.GetOrThrow( Input, MatterResults, _ => _.Final.Value, _ => _.Final.Value );
         }
-        else if ( Type is CustomFieldDefinitionPacketKind.Money )
+        else if ( Type == CustomFieldDefinitionPacketKind.Money )
         {
             // Money is sent in hundredths as an integer; the cast drops any fraction beyond that,
             // so 12.345 becomes "1234". A value that does not parse as a decimal is kept

@@ -12,4 +12,6 @@ public enum BankAccountJsonAccountType : int
 	Operating = 1,
 	Trust = 2,
 	Savings = 3,
+	// A type that the agents name and the list above lacks: a credit account.
+	Credit = 4,
 }

@@ -13,4 +13,9 @@ public enum InvoiceJsonStatus : int
 	Final = 3,
 	Draft = 4,
 	Deleted = 5,
+	// Statuses that the agents name and the list above lacks: an invoice paid in full, one paid in
+	// part and the current one.
+	PaidInFull = 6,
+	PartiallyPaid = 7,
+	Current = 8,
 }

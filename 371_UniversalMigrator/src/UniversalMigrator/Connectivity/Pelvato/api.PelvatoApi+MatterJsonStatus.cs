@@ -13,4 +13,11 @@ public enum MatterJsonStatus : int
 	Closed = 3,
 	Cancelled = 4,
 	Deleted = 5,
+	// Statuses that the agents name and the list above lacks: a new, an updated, a closed, a
+	// cancelled and a deleted matter.
+	NewMatter = 6,
+	UpdatedMatter = 7,
+	MatterClosed = 8,
+	MatterCancelled = 9,
+	MatterDeleted = 10,
 }

@@ -3,12 +3,12 @@ using UniversalMigrator;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.Lawmatics;
 
-namespace UniversalMigrator.Inject.Lawmatics.Agents
+namespace UniversalMigrator.Common.Lawmatics.Agents
 {
     /// <summary>
     /// Uses clients supplied ready-made, so no authentication step runs here.
     /// </summary>
-    internal class ApiClientAuthenticationAgent : AuthenticationAgentBase<ApiClient, ApiClient, Include_All, NoAgentArgs>
+    public class ApiClientAuthenticationAgent : AuthenticationAgentBase<ApiClient, ApiClient, Include_All, NoAgentArgs>
     {
         #region Agent Setup
 

@@ -2,13 +2,13 @@ using System.Net.Http;
 
 using UniversalMigrator.Connectivity.Lawmatics;
 
-namespace UniversalMigrator.Inject.Lawmatics.Agents;
+namespace UniversalMigrator.Common.Lawmatics.Agents;
 
 /// <summary>
 /// Agent that yields one authenticated API client per context, obtained through an interactive
 /// browser sign-in against the configured shard.
 /// </summary>
-internal class BrowserAuthenticationAgent
+public class BrowserAuthenticationAgent
     : UniversalMigrator.Agents.AuthenticationAgentBase<object, ApiClient, UniversalMigrator.Agents.Include_All, UniversalMigrator.Agents.NoAgentArgs>
 {
     public required UniversalMigrator.Agents.Authorization_Browser Authorization_Browser { protected get; init; }

@@ -4,13 +4,13 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Common.Lawmatics.Agents;
 using UniversalMigrator.Connectivity.Lawmatics;
 
-namespace UniversalMigrator.Inject.Lawmatics.Agents
+namespace UniversalMigrator.Common.Lawmatics.Agents
 {
     /// <summary>
     /// Builds one Lawmatics client per stored access token, with every token sharing the configured
     /// shard.
     /// </summary>
-    internal class AccessTokenAuthenticationAgent : AuthenticationAgentBase<string, ApiClient, Include_All, NoAgentArgs>
+    public class AccessTokenAuthenticationAgent : AuthenticationAgentBase<string, ApiClient, Include_All, NoAgentArgs>
     {
         #region Agent Setup
 
