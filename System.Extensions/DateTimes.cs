@@ -20,4 +20,9 @@ public static class DateTimes
 	/// times to the second or to two seconds gives them back, e.g. 10:00:00.4 and 10:00:00.9.
 	/// </summary>
 	public static bool Match(DateTime A, DateTime B) => (A - B).Duration() < TimeSpan.FromSeconds(1);
+
+	/// <summary>
+	/// The day at the time of day, e.g. 2024-03-01 and 10:30 give 2024-03-01 10:30.
+	/// </summary>
+	public static DateTime From(DateOnly Date, TimeOnly Time) => Date.ToDateTime(Time);
 }

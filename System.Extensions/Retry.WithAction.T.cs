@@ -37,6 +37,29 @@ public sealed class RetryAction<T>(Func<CancellationToken, T> Action, ImmutableA
 		}, Retry.FailureImmediately);
 
 	/// <summary>
+	/// The same action, whose failure gives <paramref name="Default"/> instead of the exception, so a
+	/// failed attempt is not retried. Cancellation is still thrown.
+	/// </summary>
+	public RetryAction<T> DefaultIs(T Default)
+		=> new(Token =>
+		{
+			try
+			{
+				return Action(Token);
+			}
+			catch (Exception Exception) when (Exception is not OperationCanceledException)
+			{
+				return Default;
+			}
+		}, Delays);
+
+	/// <summary>
+	/// The same action run at most <paramref name="Count"/> times, without waiting between the
+	/// attempts.
+	/// </summary>
+	public RetryAction<T> Try(int Count) => new(Action, [.. Enumerable.Repeat(TimeSpan.Zero, Math.Max(Count - 1, 0))]);
+
+	/// <summary>
 	/// Runs the action until it returns, at most once more than there are delays, and gives its
 	/// result; once the delays are used up the last exception is thrown. Cancellation ends the
 	/// waits and is not retried.

@@ -23,6 +23,11 @@ public static partial class StringExtensions_Split
 	public static string[] SplitSemicolon(this string? This, StringSplitOptions Options = StringSplitOptions.None) => This?.Split(';', Options) ?? [];
 
 	/// <summary>
+	/// Splits at every tab, e.g. "a\tb" gives ["a", "b"]; null gives no parts.
+	/// </summary>
+	public static string[] SplitTab(this string? This, StringSplitOptions Options = StringSplitOptions.None) => This?.Split('\t', Options) ?? [];
+
+	/// <summary>
 	/// Splits at every "|", e.g. "a|b" gives ["a", "b"]; null gives no parts.
 	/// </summary>
 	public static string[] SplitPipe(this string? This, StringSplitOptions Options = StringSplitOptions.None) => This?.Split('|', Options) ?? [];

@@ -1,6 +1,6 @@
 using UniversalMigrator.Extract.SyleTec.Legacy;
 
-namespace UniversalMigrator.Extract.SyleTec
+namespace UniversalMigrator.Extract.SyleTec.Legacy
 {
 	/// <summary>
 	/// Lists the legacy tables this extract reads, one invoker per table, for the shared base to

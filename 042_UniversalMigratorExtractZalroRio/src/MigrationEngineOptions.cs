@@ -19,6 +19,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_CalendarEntryCategory Include_CalendarEntryCategory { get; init; } = new();
 	public Include_CalendarEntryCategoryParticipatingCalendarEntry Include_CalendarEntryCategoryParticipatingCalendarEntry { get; init; } = new();
 	public Include_CalendarEntryParticipatingEmailAddress Include_CalendarEntryParticipatingEmailAddress { get; init; } = new();
+	public Include_CalendarEntryParticipatingUser Include_CalendarEntryParticipatingUser { get; init; } = new();
 	public Include_CalendarEntryRelatedMatter Include_CalendarEntryRelatedMatter { get; init; } = new();
 	public Include_Communication Include_Communication { get; init; } = new();
 	public Include_CommunicationParticipatingEmailAddress Include_CommunicationParticipatingEmailAddress { get; init; } = new();

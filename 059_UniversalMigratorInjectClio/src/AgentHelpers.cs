@@ -4,8 +4,8 @@ using System.Linq.Expressions;
 namespace UniversalMigrator.Inject.Clio;
 
 // Helpers and texts the agents call that no part holds; part-local until System.Extensions
-// (SafeSubstring, EllipsizeMiddle, ErrorIfNullAsync, StopElapsed, ...) holds them, as other parts
-// call some of them too. GetOrThrow with one key expression, InvalidEnum with the valid values
+// (EllipsizeMiddle, ErrorIfNullAsync, StopElapsed, ...) holds them, as other parts call some of
+// them too (SafeSubstring is there now). GetOrThrow with one key expression, InvalidEnum with the valid values
 // listed and AssertIfInvalid with one value expression are in the store; InvalidEnum with the value
 // read by the expression stays here, as only this part calls it.
 
@@ -21,18 +21,6 @@ internal static class StorageAccessExtensions_Values
 
 internal static class AgentExtensions
 {
-	/// <summary>
-	/// The part of the text that the range covers, cut to the text: a range past the end ends at
-	/// the end, so "abc" with ..5 gives "abc".
-	/// </summary>
-	public static string SafeSubstring(this string? This, Range Range)
-	{
-		var Text = This ?? string.Empty;
-		var Start = Math.Min(Range.Start.GetOffset(Text.Length), Text.Length);
-		var End = Math.Min(Range.End.GetOffset(Text.Length), Text.Length);
-		return End > Start ? Text[Start..End] : string.Empty;
-	}
-
 	/// <summary>
 	/// The text cut to the length with the ellipsis in the middle, so its start and end both stay.
 	/// </summary>

@@ -16,4 +16,9 @@ public static class CustomFieldDefinitionIds
 	{
 		get;
 	} = UserPacket.GetCustomFieldDefinitionId<UserProfile>(x => x.CivilAction);
+
+	public static String OriginatingAttorney
+	{
+		get;
+	} = UserPacket.GetCustomFieldDefinitionId<UserProfile>(x => x.OriginatingAttorney);
 }

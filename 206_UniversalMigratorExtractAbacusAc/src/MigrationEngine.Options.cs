@@ -40,6 +40,6 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
     {
         // A new MigrationEngine is built for every call and receives this whole options record, so
         // no engine state carries over between runs.
-        return new MigrationEngine().InvokeAsync(@this: this, Logger: Logger, Token: Token);
+        return new MigrationEngine().InvokeAsync(Options: this, Logger: Logger, Token: Token);
     }
 }

@@ -61,7 +61,7 @@ internal class ConversionAgent :
 
 	protected override async IAsyncEnumerable<Frame<CommunicationPacket>> GetItemsAsync(CancellationToken Token)
 	{
-		var context = new MigrationDbContext(this.ContextFactory);
+		var context = this.ContextFactory();
 
 		// Distinct because several conversion relations can share one source; without it a
 		// communication would be converted more than once.

@@ -216,7 +216,7 @@ internal abstract class MessageBuilder
 			.Select(x => new
 			{
 				x,
-				Row = DocumentFileIds.Id_To_Row.TryGetValue(x),
+				Row = DocumentFileIds.Id_To_Row.TryGetValue(x, out var R) ? R : (long?)null,
 			})
 			.Select(x => x.Row)
 			.WhereIsNotNull()

@@ -59,9 +59,9 @@ namespace UniversalMigrator.Transform.Communication_To_DocumentFile
             var AddressList = new List<InternetAddress>();
             // With a name but no e-mail, the name itself is tried as an address list, since it may
             // hold a full address.
-            if (AddressList.Count == 0 && ContactName.IsNotBlank() && ContactEmail.IsBlank()) if (InternetAddresses.TryParse(ContactName, out var X0)) AddressList.Add(X0);
+            if (AddressList.Count == 0 && ContactName.IsNotBlank() && ContactEmail.IsBlank()) if (InternetAddressList.TryParse(ContactName, out var X0)) AddressList.Add(X0);
             if (AddressList.Count == 0)
-                if (InternetAddresses.TryParse(ContactEmail, out var X1))
+                if (InternetAddressList.TryParse(ContactEmail, out var X1))
                 {
                     // The parse succeeded but yielded no addresses, so an empty named group stands
                     // in to keep the participant visible.

@@ -6,6 +6,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using MsgKit;
 using MsgKit.Enums;
+// MsgKit has a Task of its own; the builder's Task is the one of System.Threading.Tasks.
+using Task = System.Threading.Tasks.Task;
 using Resources;
 using UniversalMigrator.Storage;
 

@@ -21,6 +21,8 @@ public record ContactJson : JsonBase<long, ContactJson>, IHasCustomFieldValues
 
 	public string? Title { get; init; }
 
+	public string? Initials { get; init; }
+
 	public string? Primary_Email_Address { get; init; }
 
 	public DateOnly? Date_Of_Birth { get; init; }

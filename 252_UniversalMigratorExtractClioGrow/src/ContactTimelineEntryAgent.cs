@@ -28,7 +28,7 @@ internal class ContactTimelineEntryAgent
         QueryExtractorInputContext InputContext)
     {
         // Entries that are neither a note nor a task fall through the switch and yield nothing.
-        switch (Root.Entry)
+        switch (Root.GetObj())
         {
             case NoteTimelineEntryJson Input:
             {
@@ -36,13 +36,15 @@ internal class ContactTimelineEntryAgent
 
                 if (Include_ContactNote.IsEnabled())
                 {
-                    yield return new Frame<ContactNotePacket>
+                    // The note hangs under the contact whose timeline listed it.
+                    yield return new Frame<NotePacket>
                     {
                         Original =
                         {
                             Id = Id,
-                            Text = Input.Description,
-                            Timestamp = Input.Created_At
+                            Description = { Text = Input.Body },
+                            Date = Input.Created_At?.Iso,
+                            Parent = PolymorphicIds.FromContact($"{Root.Parent?.Id}")
                         },
                         Source =
                         {
@@ -66,9 +68,9 @@ internal class ContactTimelineEntryAgent
                         Original =
                         {
                             Id = Id,
-                            Text = Input.Description,
-                            Timestamp = Input.Created_At,
-                            Timestamp_Of_Completion = Input.Completed_On
+                            Description = { Text = Input.Description },
+                            Created = { At = Input.Created_At?.Iso },
+                            Completed = { At = Input.Completed_On?.Iso }
                         },
                         Source =
                         {
@@ -85,7 +87,7 @@ internal class ContactTimelineEntryAgent
                     // A null reminder list yields no links instead of failing.
                     foreach (var AssignedUserId in Input.Assigned_User_reminders.EmptyIfNull())
                     {
-                        yield return new Frame<TaskEntryAssignedToUserPacket>
+                        yield return new Frame<TaskEntryAssignedToEntityPacket>
                         {
                             Original =
                             {
@@ -94,10 +96,7 @@ internal class ContactTimelineEntryAgent
                                 {
                                     Id = Id
                                 },
-                                User =
-                                {
-                                    Id = $"{AssignedUserId}"
-                                }
+                                AssignedTo = PolymorphicIds.FromUser($"{AssignedUserId}")
                             },
                             Source =
                             {
@@ -113,7 +112,7 @@ internal class ContactTimelineEntryAgent
                     // A null contact list yields no links.
                     foreach (var LinkedContact in Input.Linked_contacts.EmptyIfNull())
                     {
-                        yield return new Frame<TaskEntryRelatedContactPacket>
+                        yield return new Frame<TaskEntryRelatedEntityPacket>
                         {
                             Original =
                             {
@@ -122,10 +121,7 @@ internal class ContactTimelineEntryAgent
                                 {
                                     Id = Id
                                 },
-                                Related_Contact =
-                                {
-                                    Id = $"{LinkedContact.Id}"
-                                }
+                                RelatedTo = PolymorphicIds.FromContact($"{LinkedContact.Id}")
                             },
                             Source =
                             {

@@ -98,7 +98,7 @@ public class ContactOrUserResolver
             var oo = await ApiClient.Contacts.Cache.WhereJsonAsync();
             // Organizations are matched on their company name. People are matched on first, middle
             // and last name, and a blank middle name is dropped.
-            var oc = oo.Values.Select(x => new { v = x, ContactName = x is { Type: ContactType.Organization } ? new CompanyName() { Name = x.Name.Coalesce() } : (EntityName)new PersonName() { First = x.First_Name.Coalesce(), Middle = new[] { x.Middle_Name }.WhereIsNotBlank().ToImmutableArray(), Last = x.Last_Name.Coalesce() } }).Select(v => new { v.v, v.ContactName, Names = NameFormats(v.ContactName) }).Where(v => v.Names.Contains(Name)).OrderBy(v => v.v.Created_At).ToList().Select(v => v.v).FirstOrDefault();
+            var oc = oo.Values.Select(x => new { v = x, ContactName = x is { Type: ContactType.Company } ? new CompanyName() { Name = x.Name.Coalesce() } : (EntityName)new PersonName() { First = x.First_Name.Coalesce(), Middle = new[] { x.Middle_Name }.WhereIsNotBlank().ToImmutableArray(), Last = x.Last_Name.Coalesce() } }).Select(v => new { v.v, v.ContactName, Names = NameFormats(v.ContactName) }).Where(v => v.Names.Contains(Name)).OrderBy(v => v.v.Created_At).ToList().Select(v => v.v).FirstOrDefault();
             if (oc is not null)
             {
                 ret = new() { Id = oc.Id, Type = ContactOrUserType.Contact };
@@ -133,7 +133,7 @@ public class ContactOrUserResolver
                         req.Last_Name = PersonName.Last;
                         break;
                     default:
-                        req.Type = ContactType.Organization;
+                        req.Type = ContactType.Company;
                         req.Name = entityName.Full;
                         // If the name formats to blank, the e-mail address becomes the
                         // organization name, so it is never empty.

@@ -21,6 +21,10 @@ namespace UniversalMigrator.Extract.IxroNo.Wpf
     [NotifyPropertyChanged]
     public class ActionBuilderView : ActionBuilderBase<MainWindowModel>
     {
+        public ActionBuilderView(MainWindowModel MainWindowModel) : base(MainWindowModel)
+        {
+        }
+
         public string Dest_Path { get; set; }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace UniversalMigrator.Extract.IxroNo.Wpf;
 
 public partial class MainWindow : RadRibbonWindow, IDataModelGet<MainWindowModel>
 {
-	public MainWindowModel DataModel => this.DataModel<MainWindowModel>();
+	public MainWindowModel DataModel => IDataModelExtensions.DataModel<MainWindowModel>(this);
 
 	private readonly ILogger Logger;
 

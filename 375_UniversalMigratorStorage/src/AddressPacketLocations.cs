@@ -4,6 +4,16 @@ namespace UniversalMigrator.Storage;
 public static class AddressPacketLocations
 {
     /// <summary>
+    /// The locations as callers at another version name them; Neither is an address that is
+    /// neither home nor work, whose location is not given.
+    /// </summary>
+    public static AddressPacketLocation Home => AddressPacketLocation.Home;
+    public static AddressPacketLocation Work => AddressPacketLocation.Work;
+    public static AddressPacketLocation Mobile => AddressPacketLocation.Mobile;
+    public static AddressPacketLocation Other => AddressPacketLocation.Other;
+    public static AddressPacketLocation Neither => AddressPacketLocation.Unknown;
+
+    /// <summary>
     /// The default address kinds, as subject and location, that callers at another version take
     /// the first of. Their subjects are hidden texts that are not in this repository, so the one
     /// entry has an empty subject (which parses as Other).

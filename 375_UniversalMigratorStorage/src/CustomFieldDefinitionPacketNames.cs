@@ -988,6 +988,11 @@ public static class CustomFieldDefinitionPacketNames
     public static string Spouse_Name { get; } = nameof(Spouse_Name);
 
     /// <summary>
+    /// The person who brought the client or matter to the firm.
+    /// </summary>
+    public static string Originator { get; } = nameof(Originator);
+
+    /// <summary>
     /// `Client.Id` of the entity suing.
     /// </summary>
     public static string Plaintiff { get; } = nameof(Plaintiff);

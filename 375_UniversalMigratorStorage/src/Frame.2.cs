@@ -7,7 +7,7 @@ namespace UniversalMigrator.Storage;
 /// Represents a service frame, containing user provides, backend entity, as well as meta info about the incorporation and potential issues during that process
 /// </summary>
 /// <typeparam name="TFields">Refers to the bank end entity we are calling in the database tables as are reading from the front end and providing errors to it</typeparam>
-public  class Frame<TFields>:Frame
+public  partial class Frame<TFields>:Frame
 	where TFields : Packet, new()
 {
 	//=========================================================================================================================
@@ -25,8 +25,10 @@ public  class Frame<TFields>:Frame
 	}
 
 	/// <summary>
-	/// A frame over a packet already filled in: it becomes the frame's original.
+	/// A frame over a packet already filled in: it becomes the frame's original. A packet written in
+	/// place (<c>new() { ... }</c>) is taken as this packet, not as an initializer.
 	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(1)]
 	public Frame(TFields Original) : this()
 	{
 		this.Original = Original;

@@ -26,6 +26,16 @@ public class FrameSource : OwnedMember
 	/// The source system that the frame was read from, where the agent names one.
 	/// </summary>
 	public string Provider { get; set; } = string.Empty;
+	/// <summary>
+	/// The local file that the agent read the item's content into, where it downloads one; not stored.
+	/// </summary>
+	[System.ComponentModel.DataAnnotations.Schema.NotMapped]
+	public string? Full_File_Path { get; set; }
+	/// <summary>
+	/// The kind of record that the agent makes of the item, where one source item gives several; not stored.
+	/// </summary>
+	[System.ComponentModel.DataAnnotations.Schema.NotMapped]
+	public string Secondary_Object_Type { get; set; } = string.Empty;
 	#endregion
 	//=========================================================================================================================
 	#region METHODS

@@ -20,4 +20,9 @@ public static class GlActivityPacketSubjects
     public static string TemporaryDeposit { get; } = nameof(TemporaryDeposit).SentenceCase();
 
     public static string OpeningBalance { get; } = nameof(OpeningBalance).SentenceCase();
+
+    /// <summary>
+    /// The subject of the line that reverses a refunded part of a payment.
+    /// </summary>
+    public static string ReverseFina { get; } = nameof(ReverseFina).SentenceCase();
 }

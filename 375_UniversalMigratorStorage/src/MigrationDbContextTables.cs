@@ -295,6 +295,14 @@ public static class MigrationDbContextTables
 	public static string Invoice { get; } = nameof(Invoice);
 
 	/// <summary>
+	/// Names that callers at another version use for the id prefixes of a matter's participant
+	/// categories and participants; no table of this store has them, so each gives its own name.
+	/// </summary>
+	public static string MatterParticipantCategoryPacket { get; } = nameof(MatterParticipantCategoryPacket);
+
+	public static string MatterParticipantPacket { get; } = nameof(MatterParticipantPacket);
+
+	/// <summary>
 	/// The assignments to Prefix and the local prefixes must come before any name built from them;
 	/// moving a name above its prefix would concatenate with null.
 	/// </summary>
@@ -516,6 +524,11 @@ public static class MigrationDbContextTables
 	public static string Attachment { get; } = nameof(Attachment);
 
 	public static string ContactCategory { get; } = nameof(ContactCategory);
+
+	// Names that callers use as id parts of a contact's memberships in its type and its entity type.
+	public static string ContactType { get; } = nameof(ContactType);
+
+	public static string ContactEntityType { get; } = nameof(ContactEntityType);
 
 	// Names that callers use as id prefixes and as the field-name parts of custom field and preset
 	// ids, and that no table above has: the financial system's records (users and their categories,

@@ -60,8 +60,8 @@ namespace UniversalMigrator.Storage
         Home_Personal = Home,
         Mobile_Cell = Mobile,
         // Locations that callers name and the list above lacks: a business office, its direct line,
-        // a telephone address and an entity's home.
-        OfficeBusiness,
+        // a telephone address and an entity's home (numbered after the last value above).
+        OfficeBusiness = 21,
         OfficeBusinessDirect,
         TelephoneAddress,
         EntityHome,
@@ -133,6 +133,9 @@ namespace UniversalMigrator.Storage
         Entity = Company,
         // The name that callers at another version use for a vendor, a company that the firm pays.
         Vendor = Company,
+        // The names that callers at another version give a person and a company in capitals.
+        PERSON = Person,
+        COMPANY = Company,
     }
     /// <summary>
     /// Default is zero, so a category nobody set is treated as Default rather than Address.
@@ -209,8 +212,9 @@ namespace UniversalMigrator.Storage
         ExpenseActivity = Default,
         // The name that callers at another version use for a fee charged as an expense.
         Fee = MiscellaneousFee,
-        // Kinds that callers name and the list above lacks: a medical and a miscellaneous expense.
-        Medical,
+        // Kinds that callers name and the list above lacks: a medical and a miscellaneous expense
+        // (numbered after the last value above).
+        Medical = 7,
         Misc,
         // The names that callers at another version use for a hard and a soft cost.
         Disbursement = HardCost,
@@ -457,6 +461,8 @@ namespace UniversalMigrator.Storage
         // of use.
         Future = Prospective,
         Retired = Archived,
+        // The name that callers at another version use for an obsolete record that is disabled.
+        ObsoleteToDisable = Obsolete,
     }
     /// <summary>
     /// Payment kinds are plain strings, not an enum, so a kind outside this list can still be
@@ -525,10 +531,12 @@ namespace UniversalMigrator.Storage
         Land = Phone,
         Facsimile = Fax,
         // Kinds that callers name and the list above lacks: a work number, a contact's primary
-        // number and a number of any kind.
-        Work,
+        // number and a number of any kind (numbered after the last value above).
+        Work = 13,
         PrimaryContactPhone,
         Any,
+        // A kind that callers name and the list above lacks: a number that takes text messages.
+        Sms,
     }
     public enum TaskEntryPacketPriority : int
     {
@@ -570,8 +578,9 @@ namespace UniversalMigrator.Storage
         // The name that callers at another version use for a finished task.
         Completed_or_Closed = Complete,
         Resolved = Complete,
-        // A stage that callers name and the list above lacks: a task that someone has taken up.
-        Claimed,
+        // A stage that callers name and the list above lacks: a task that someone has taken up
+        // (numbered after the last value above).
+        Claimed = 5,
         // Stages that callers name and the list above lacks: a task that is the next action and
         // one that stands for a project; and the name that callers at another version use for a
         // finished task.

@@ -3,6 +3,12 @@ namespace UniversalMigrator.Storage;
 
 public static class PhoneAddressPacketKinds
 {
+    /// <summary>
+    /// The kinds as callers at another version name them.
+    /// </summary>
+    public static PhoneAddressPacketKind Sms => PhoneAddressPacketKind.Sms;
+    public static PhoneAddressPacketKind Fax => PhoneAddressPacketKind.Fax;
+    public static PhoneAddressPacketKind Other => PhoneAddressPacketKind.Other;
 
     public static PhoneAddressPacketKind Parse(string Input, PhoneAddressPacketKind? Default = null) => TryParse(Input) ?? Default ?? PhoneAddressPacketKind.Other;
 

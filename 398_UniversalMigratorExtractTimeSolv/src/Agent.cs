@@ -32,6 +32,12 @@ internal abstract class Agent<TData, TOptions>
 	protected static string ContactContactId(long? Id) => Frame.PrefixId(a.z.ku(), $"{Id}");
 
 	/// <summary>
+	/// The client contact id of a contact link that carries a matter, under the client contacts'
+	/// prefix, so the link's parent stands among the client contacts.
+	/// </summary>
+	protected static string ClientContactId_FromProject(string Id) => Frame.PrefixId(a.z.kt(), Id);
+
+	/// <summary>
 	/// Only a positive id gets a prefixed category id. Null, zero or negative ids give the value of
 	/// a.z.kv() instead.
 	/// </summary>

@@ -22,4 +22,24 @@ public static class DataReaderParserContextExtensions_DateAndTime
 
 		return Date == default ? default : Date + Time;
 	}
+
+	/// <summary>
+	/// The date and time of a column by its position; a text is read in the given format (e.g.
+	/// "HH:mm"), any other value as TryParseDateTime reads it.
+	/// </summary>
+	public static DateTime TryParseDateTime(this DataReaderParserContext This, int Ordinal, string Format) =>
+		DateTime.TryParseExact(This.TryParseString(Ordinal, true), Format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var At) ? At : This.TryParseDateTime(Ordinal);
+
+	/// <summary>
+	/// The time of day of a column: a duration since midnight ("10:30:00") or a date and time whose
+	/// day is ignored. A null value, or one that does not parse, counts as midnight.
+	/// </summary>
+	public static TimeOnly TryParseTimeOnly(this DataReaderParserContext This, string FieldName)
+	{
+		var Text = This.TryParseString(FieldName, true);
+
+		return TimeSpan.TryParse(Text, CultureInfo.InvariantCulture, out var Value) && Value >= TimeSpan.Zero && Value < TimeSpan.FromDays(1) ? TimeOnly.FromTimeSpan(Value)
+			: DateTime.TryParse(Text, CultureInfo.InvariantCulture, DateTimeStyles.None, out var At) ? TimeOnly.FromDateTime(At)
+			: TimeOnly.MinValue;
+	}
 }

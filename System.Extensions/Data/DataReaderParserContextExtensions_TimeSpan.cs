@@ -15,10 +15,15 @@ public static class DataReaderParserContextExtensions_TimeSpan
 	/// The column's duration read in the given format; a null value, or one that does not parse,
 	/// gives TimeSpan.Zero, as the other TryParse readers give their default.
 	/// </summary>
-	public static TimeSpan TryParseTimeSpan(this DataReaderParserContext This, string FieldName, TimeSpanFormat TimeSpanFormat)
-	{
-		var Text = This.TryParseString(FieldName, true);
+	public static TimeSpan TryParseTimeSpan(this DataReaderParserContext This, string FieldName, TimeSpanFormat TimeSpanFormat) =>
+		ParseTimeSpan(This.TryParseString(FieldName, true), TimeSpanFormat);
 
+	/// <inheritdoc cref="TryParseTimeSpan(DataReaderParserContext, string, TimeSpanFormat)"/>
+	public static TimeSpan TryParseTimeSpan(this DataReaderParserContext This, int Ordinal, TimeSpanFormat TimeSpanFormat) =>
+		ParseTimeSpan(This.TryParseString(Ordinal, true), TimeSpanFormat);
+
+	private static TimeSpan ParseTimeSpan(string? Text, TimeSpanFormat TimeSpanFormat)
+	{
 		return TimeSpanFormat switch
 		{
 			TimeSpanFormat.BinaryMinutes when double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out var Minutes) => TimeSpan.FromMinutes(Minutes),
@@ -29,6 +34,8 @@ public static class DataReaderParserContextExtensions_TimeSpan
 			TimeSpanFormat.Hours_Fraction => TimeSpan.Zero,
 			TimeSpanFormat.D_HH_MM_SS_FFFFFFF when TimeSpan.TryParseExact(Text, "c", CultureInfo.InvariantCulture, out var Value) => Value,
 			TimeSpanFormat.D_HH_MM_SS_FFFFFFF => TimeSpan.Zero,
+			TimeSpanFormat.StandardFractionalSeconds when double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out var Seconds) => TimeSpan.FromSeconds(Seconds),
+			TimeSpanFormat.StandardFractionalSeconds => TimeSpan.Zero,
 			TimeSpanFormat.Iso8601NoZeroDays => ParseIso8601(Text),
 			_ => throw new ArgumentOutOfRangeException(nameof(TimeSpanFormat), TimeSpanFormat, null),
 		};

@@ -65,6 +65,52 @@ public static class IDataReaderParserContextExtensionsSafe
 	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
 	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool Trim = false, bool notNull = false) => TryParseString(This, FieldName, Trim, coalesce: notNull);
 
+	/// <summary>
+	/// The value as text, for callers that name the trim switch <paramref name="TrimString"/>. It
+	/// yields to the overloads above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool TrimString) => TryParseString(This, FieldName, Trim: TrimString);
+
+	/// <summary>
+	/// The value as text, for callers that name these switches: with <paramref name="isName"/> the
+	/// value is a name, read trimmed as <c>Trim</c> reads it; with <paramref name="AllowNullValue"/>
+	/// false a null value gives empty text, as <c>AllowNull</c> does. It yields to the overloads above
+	/// wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool isName = false, bool? AllowNullValue = true) => TryParseString(This, FieldName, Trim: isName, AllowNull: AllowNullValue ?? true);
+
+	/// <summary>
+	/// The value as text, for callers that name these switches: <paramref name="IsTrimmed"/> and
+	/// <paramref name="trim"/> trim it as <c>Trim</c> does; with <paramref name="Mandatory"/> a null
+	/// value fails the row, as <c>throwOnNull</c> does; with <paramref name="throwExceptions"/> false a
+	/// column that the result does not have gives null instead of failing; an empty text gives null
+	/// with <paramref name="NullOnEmpty"/> and a single space with <paramref name="singleWhitespaceIfEmpty"/>.
+	/// It yields to the overloads above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool IsTrimmed = false, bool Mandatory = false, bool throwExceptions = true, bool trim = false, bool NullOnEmpty = false, bool singleWhitespaceIfEmpty = false)
+	{
+		var Text = TryParseString(This, FieldName, Trim: IsTrimmed || trim, throwOnNull: Mandatory, defaultIfColumnNotFound: !throwExceptions);
+
+		return Text?.Length == 0 && (NullOnEmpty || singleWhitespaceIfEmpty) ? (NullOnEmpty ? null : " ") : Text;
+	}
+
+	/// <summary>
+	/// The value as text, for callers that name these switches: with <paramref name="Require"/> a
+	/// null value gives empty text, as <c>coalesce</c> does; with <paramref name="optimizeForStorage"/>
+	/// the text is interned, so that equal texts of many rows are held once. It yields to the
+	/// overloads above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool Trim = false, bool Require = false, bool optimizeForStorage = false)
+	{
+		var Text = TryParseString(This, FieldName, Trim, coalesce: Require);
+
+		return optimizeForStorage && Text is not null ? string.Intern(Text) : Text;
+	}
+
 	/// <inheritdoc cref="TryParseString(DataReaderParserContext, string, bool, bool, bool, bool, bool, bool, bool)"/>
 	public static string? TryParseString(this DataReaderParserContext This, int Ordinal, bool Trim = false) => ToText(This.ReadValue(Ordinal), Trim);
 
@@ -85,6 +131,12 @@ public static class IDataReaderParserContextExtensionsSafe
 	/// reads it (a value always converts to text, so nothing falls back to a default).
 	/// </summary>
 	public static string? ParseString(this DataReaderParserContext This, string FieldName) => This.TryParseString(FieldName);
+
+	/// <summary>
+	/// The column's text, as <see cref="ParseString(DataReaderParserContext, string)"/> reads it;
+	/// <paramref name="Trim"/> strips the white space around it.
+	/// </summary>
+	public static string? ParseString(this DataReaderParserContext This, string FieldName, bool Trim) => This.TryParseString(FieldName, Trim);
 
 	/// <summary>
 	/// A bit or number is true when not zero; a text is read as true/false or as such a number.

@@ -23,6 +23,9 @@ public enum TimeSpanFormat
 	/// <summary>Days, hours, minutes, seconds and fraction as .NET writes a TimeSpan, e.g. "1.02:30:00.5000000" or "02:30:00".</summary>
 	D_HH_MM_SS_FFFFFFF,
 
+	/// <summary>A count of seconds held as a number with a fraction, e.g. 5400.5 for 1:30:00.5.</summary>
+	StandardFractionalSeconds,
+
 	/// <summary>The names that callers at another version use for a count of minutes.</summary>
 	Minutes = BinaryMinutes,
 	Integer = BinaryMinutes,
@@ -30,7 +33,16 @@ public enum TimeSpanFormat
 	/// <summary>The name that callers at another version use for a count of hours with a fraction.</summary>
 	Hours = Hours_Fraction,
 
+	/// <summary>The name that callers at another version use for a count of hours with three decimals after a dot, e.g. 1.500.</summary>
+	TimeSpan_3_DecimalDot = Hours_Fraction,
+
 	/// <summary>The names that callers at another version use for a full TimeSpan text and for hours, minutes and seconds.</summary>
 	Full = D_HH_MM_SS_FFFFFFF,
 	HoursMinutsYSeconds = HoursMinutesSeconds,
+
+	/// <summary>The name that callers at another version use for a count of seconds.</summary>
+	Seconds = StandardFractionalSeconds,
+
+	/// <summary>The name that callers at another version use for a time of day given as hours, minutes and seconds.</summary>
+	TimeOnly = HoursMinutesSeconds,
 }

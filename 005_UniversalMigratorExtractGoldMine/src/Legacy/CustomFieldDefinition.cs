@@ -7,7 +7,7 @@ namespace UniversalMigrator.Extract.GoldMine.Legacy
 	///
 	/// Custom fields are anything that has FIELD 1-150.
 	/// </summary>
-	internal record CustomFieldDefinition : UniversalMigrator.Storage.Legacy.LegacyRecord<string>
+	internal partial record CustomFieldDefinition : UniversalMigrator.Storage.Legacy.LegacyRecord<string>
 	{
 		/// <summary>What type of item is the parent.</summary>
 		public required CustomFieldParentType ParentType { get; init; }

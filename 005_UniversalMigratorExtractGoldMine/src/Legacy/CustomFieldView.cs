@@ -6,7 +6,7 @@ namespace UniversalMigrator.Extract.GoldMine.Legacy
 	/// One view entry for a custom field on a GoldMine table. It carries the view name, the label,
 	/// the database column and the expression text.
 	/// </summary>
-	internal record CustomFieldView : UniversalMigrator.Storage.Legacy.LegacyRecord<string>
+	internal partial record CustomFieldView : UniversalMigrator.Storage.Legacy.LegacyRecord<string>
 	{
 		public required CustomFieldParentType ParentType { get; init; }
 

@@ -7,7 +7,7 @@ namespace UniversalMigrator.Extract.GoldMine.Legacy
 	///
 	/// Multi-line is supported.
 	/// </summary>
-	internal record PicklistOption : UniversalMigrator.Storage.Legacy.LegacyRecord<string>
+	internal partial record PicklistOption : UniversalMigrator.Storage.Legacy.LegacyRecord<string>
 	{
 		/// <summary>Name of the parent picklist.</summary>
 		public required string Name { get; init; }

@@ -11,7 +11,7 @@ namespace UniversalMigrator.Extract.GoldMine.Legacy
 	///
 	/// This will condense those all to a single user.
 	/// </summary>
-	internal record User : UniversalMigrator.Storage.Legacy.LegacyRecord
+	internal partial record User : UniversalMigrator.Storage.Legacy.LegacyRecord
 	{
 		/// <summary>
 		/// The record id from the default RECID column, kept alongside the user name.

@@ -12,7 +12,7 @@ namespace UniversalMigrator.Extract.Juris.Agents
     /// Base for agents that pull rows of one type from the legacy database and hand them to the
     /// query extractor pipeline.
     /// </summary>
-    internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
+    internal abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
         where TOptions : class
     {
         public required LegacyDatabase LegacyDb { protected get; init; }
@@ -33,26 +33,26 @@ namespace UniversalMigrator.Extract.Juris.Agents
         /// </summary>
         protected static string VendorId(Int64 Id)
             => Frame.PrefixId(
-                parent:     MigrationDbContextTables.Vendor,
-                id:         Id
+                Prefix:     MigrationDbContextTables.Vendor,
+                Id:         Id
             );
 
         protected static string GetOfficeId(String Id)
             => Frame.PrefixId(
-                parent:     MigrationDbContextTables.Office,
-                id:         Id
+                Prefix:     MigrationDbContextTables.Office,
+                Id:         Id
             );
 
         protected static string GetActivityTag1Id(String Id)
             => Frame.PrefixId(
-                parent:     MigrationDbContextTables.ActivityTag1,
-                id:         Id
+                Prefix:     MigrationDbContextTables.ActivityTag1,
+                Id:         Id
             );
 
         protected static string GetActivityTag2Id(String Id)
             => Frame.PrefixId(
-                parent:     MigrationDbContextTables.ActivityTag2,
-                id:         Id
+                Prefix:     MigrationDbContextTables.ActivityTag2,
+                Id:         Id
             );
 
         /// <summary>
@@ -60,14 +60,14 @@ namespace UniversalMigrator.Extract.Juris.Agents
         /// </summary>
         protected static string GetAttachmentId(Int64? Id)
             => Frame.PrefixId(
-                parent:     MigrationDbContextTables.Attachment,
-                id:         Id
+                Prefix:     MigrationDbContextTables.Attachment,
+                Id:         Id
             );
 
         protected static string GetStaticContactCategoryId(String Id)
             => Frame.PrefixId(
-                parent:     MigrationDbContextTables.ContactCategory,
-                id:         Id
+                Prefix:     MigrationDbContextTables.ContactCategory,
+                Id:         Id
             );
 
         /// <summary>
@@ -76,8 +76,8 @@ namespace UniversalMigrator.Extract.Juris.Agents
         /// </summary>
         protected static string GetStaticCustomFieldDefinitionId(String ParentType, String Name)
             => Frame.PrefixId(
-                parent:     ParentType,
-                id:         Name
+                Prefix:     ParentType,
+                Id:         Name
             );
 
     }

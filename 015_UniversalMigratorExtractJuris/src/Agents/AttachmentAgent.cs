@@ -16,7 +16,7 @@ internal class AttachmentAgent : Agent<Legacy.Attachment, Include_Any>
 	{
 		{
 			var content = Optional.Create(Input.Content);
-			var path = FlagOptions.IsEnabled(this.Include_DocumentContent_CachePath) ? content.Select(x => x.Path) : default;
+			var path = FlagOptions.IsEnabled(this.Include_DocumentContent_CachePath) ? content.Select(x => x.FullPath) : default;
 
 			{
 				// Both packets derive their id from the attachment id alone, so the version shares
@@ -27,9 +27,9 @@ internal class AttachmentAgent : Agent<Legacy.Attachment, Include_Any>
 
 				var documentFile = Frame.Create<DocumentFilePacket>
 				(
-					this.Include_DocumentFile,
+					this.Include_DocumentFile.IsEnabled(),
 					id => id.Id = Frame.AggregateId(valuesToCompressFrom.AssumeNotNull()),
-					x => x.Filename = filename
+					x => x.File.Name = filename
 				);
 
 				// Create returns default when the file is switched off; nothing is yielded then.
@@ -38,12 +38,12 @@ internal class AttachmentAgent : Agent<Legacy.Attachment, Include_Any>
 
 				var documentFileVersion = Frame.Create<DocumentFileVersionPacket>
 				(
-					this.Include_DocumentFileVersion_Latest && documentFile != null,
+					this.Include_DocumentFileVersion_Latest.IsEnabled() && documentFile != null,
 					packet => packet.Id = Frame.AggregateId(valuesToCompressFrom.AssumeNotNull()),
-					packet => packet.Parent = PolymorphicIds.From(documentFile.AssumeNotNull().Id, MigrationDbContextTables.DocumentFilePacket),
-					packet => packet.ByteCount = content.Select(x => x.ByteCount).GetValueOrDefault(),
+					packet => packet.DocumentFile.Id = documentFile.AssumeNotNull().Id,
+					packet => packet.Meta.ContentSize = content.Select(x => x.Size).GetValueOrDefault(),
 					packet => packet.CompressionMethods = compressionMethods,
-					packet => packet.Path = path ?? default
+					packet => packet.Content.FromPath = path ?? default
 				);
 
 				if (documentFileVersion != default)

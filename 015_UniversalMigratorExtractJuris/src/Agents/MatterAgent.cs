@@ -24,7 +24,7 @@ internal class MatterAgent : Agent<Matter, Include_Any>
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(Matter Input, QueryExtractorInputContext InputContext)
 	{
 		var                 Id       =     $"{Input.Id}";
-		const string        PacketPk = Pks.MatterPacket;
+		string              PacketPk = Pks.MatterPacket;
 		
 		if (Include_Matter.IsEnabled())
 			yield return new Frame<MatterPacket>

@@ -44,7 +44,7 @@ internal class StaticDataAgent
 		// one's id comes from its subject.
 		if(this.Include_ContactCategory.IsEnabled())
 		{
-			foreach(string subject in [ContactCategoryPacketNames.Client, ContactCategoryPacketNames.Vendor])
+			foreach(string subject in new[] { ContactCategoryPacketNames.Client, ContactCategoryPacketNames.Vendor })
 			{
 				string id = GetStaticContactCategoryId(subject);
 				var contactCategory = new Frame<ContactCategoryPacket>

@@ -90,7 +90,7 @@ internal class VendorAgent
             // entry.
             yield return new PhoneAddressPacket()
             {
-              Id = [Ids, addressPartitionKey],
+              Id = Frame.AggregateId(Ids, addressPartitionKey),
               Kind = Kind,
               Location = Location,
               PhoneNumber = PhoneNumber,
@@ -107,7 +107,7 @@ internal class VendorAgent
             
             yield return new ContactCategoryParticipatingEntityPacket()
             {
-              Id = [Ids, contactCategoryId],
+              Id = Frame.AggregateId(Ids, contactCategoryId),
               ContactCategory =
               {
                 Id = contactCategoryId

@@ -63,7 +63,7 @@ internal record ActivityExpenseEntry_Unbilled
             ConnectionString: ConnectionString,
             ConnectionType: ConnectionType,
             Parser: Parser,
-            CommandText: CommandText,
+            Query: CommandText,
             Token: Token);
     }
 

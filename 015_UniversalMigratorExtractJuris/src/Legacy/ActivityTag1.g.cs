@@ -65,7 +65,7 @@ internal record ActivityTag1
             ConnectionString: ConnectionString,
             ConnectionType: ConnectionType,
             Parser: Parser,
-            CommandText: CommandText,
+            Query: CommandText,
             Token: Token);
     }
 

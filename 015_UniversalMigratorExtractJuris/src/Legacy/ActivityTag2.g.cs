@@ -63,7 +63,7 @@ internal record ActivityTag2
             ConnectionString: ConnectionString,
             ConnectionType: ConnectionType,
             Parser: Parser,
-            CommandText: CommandText,
+            Query: CommandText,
             Token: Token);
     }
 

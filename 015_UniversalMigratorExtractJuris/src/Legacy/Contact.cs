@@ -46,10 +46,10 @@ namespace UniversalMigrator.Extract.Juris.Legacy
 
             ReferralSource = Context.TryParseString("RefSource", true),
 
-            PrimaryPointOfContact_Name = Context.TryParseString("POCLastFirst", true),
+            PrimaryPointOfContact_Name = Context.TryParseString("PrimaryPointOfContact_Name", true),
 
-            PhoneNumber = Context.TryParseString("Phone", true),
-            FaxNumber = Context.TryParseString("Fax", true),
+            PhoneNumber = Context.TryParseString("PhoneNumber", true),
+            FaxNumber = Context.TryParseString("FaxNumber", true),
 
             Created_At_Local = Context.TryParseDateTime("TransDateEntered"),
         };

@@ -1,7 +1,7 @@
 using UniversalMigrator.Storage.Legacy;
 namespace UniversalMigrator.Extract.Juris.Legacy
 {
-    internal static class MetaTableNames
+    internal static partial class MetaTableNames
     {
         /// <summary>
         /// Name under which the matter table's metadata entry is stored, kept verbatim, brackets

@@ -12,12 +12,12 @@ using UniversalMigrator.Storage.Legacy;
 internal record RateClass : LegacyRecord<String> {
 	/// <summary>
 	/// The key is the billing rate id, which rate class users reference through their RateClassId.
-	/// Active is parsed from the INACTIVE column as a Y or N flag.
+	/// Active is the opposite of the INACTIVE column's Y or N flag.
 	/// </summary>
 	private static RateClass Parser(DataReaderParserContext Context) => new RateClass {
 		Id = Context.TryParseString(SourceLegacyCategories.SY05400.BILLRATETXID, true),
 		Subject = Context.TryParseString(SourceLegacyCategories.SY05400.DESCRIPTN, true),
-		Active = Context.TryParseBoolYN(SourceLegacyCategories.SY05400.INACTIVE),
+		Active = !Context.TryParseBoolYN(SourceLegacyCategories.SY05400.INACTIVE),
 	};
 
 	/// <summary>

@@ -28,8 +28,8 @@ internal class AddressAgent : Agent<Address, Include_Any>
 		// All packet kinds share this id, so one row's packets differ only by their packet type.
 		string? packetId = GetAddressId(Input.Id);
 		// An address that is neither client nor matter keeps an empty parent id and table.
-		string parentId = Nulls.StringEmpty;
-		string parentTable = Nulls.StringEmpty;
+		string parentId = string.Empty;
+		string parentTable = string.Empty;
 
 		if (Input.ParentType is AddressParentType.Client)
 		{
@@ -51,7 +51,7 @@ internal class AddressAgent : Agent<Address, Include_Any>
 		}
 
 		// Parsed once and shared by every packet built from this row.
-		AddressPacketLocation? packetLocation = AddressPacketLocations.Parse(Input.Type);
+		AddressPacketLocation packetLocation = AddressPacketLocations.Parse(Input.Type);
 
 		if (this.Include_ContactPostalAddress.IsEnabled())
 		{
@@ -87,7 +87,7 @@ internal class AddressAgent : Agent<Address, Include_Any>
 				Original =
 				{
 					Id = packetId,
-					Kind = PhoneAddressPacketKinds.Parse(Input.Type, defaultValue: PhoneAddressPacketKind.Phone),
+					Kind = PhoneAddressPacketKinds.Parse(Input.Type, Default: PhoneAddressPacketKind.Phone),
 					DisplayOrder = Input.DisplayOrder,
 					Subject = Input.Type,
 					Location = packetLocation,

@@ -1,7 +1,4 @@
 using UniversalMigrator.Common;
-using UniversalMigrator.Common.DatabaseCodematerial;
-using UniversalMigrator.Legacy.Contracts.Entities;
-using UniversalMigrator.Legacy.Contracts.Services;
 
 namespace UniversalMigrator.Extract.LandeTro.Legacy
 {

@@ -28,4 +28,18 @@ internal static class AgentHelpers
       }
       return Output;
    }
+   /// <summary>
+   /// As for a frame: the entity's dates and authors go on the packet itself.
+   /// </summary>
+   public static T WithMeta<T>( this T This , IEntity? Value ) where T: Packet
+   {
+      if( Value is { } Ent )
+      {
+         This.Created.At = Ent.Created_At;
+         This.Updated.At = Ent.Updated_At;
+         This.Created.By = PolymorphicIds.FromUser( $"{Ent.Created_By}" );
+         This.Updated.By = PolymorphicIds.FromUser( $"{Ent.Updated_By}" );
+      }
+      return This;
+   }
 }

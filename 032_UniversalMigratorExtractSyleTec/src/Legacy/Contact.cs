@@ -35,7 +35,7 @@ internal record Contact : LegacyRecord<Int64>
     {
         Id = Context.TryParseLong("id"),
         Title = Context.TryParseString("title", true),
-        Employer = Context.TryParseString("employer", true),
+        Employer = Context.TryParseString("employee_company_nm", true),
         First_Name = Context.TryParseString("first_name", true),
         Middle_Name = Context.TryParseString("middle_name", true),
         Last_Name = Context.TryParseString("last_name", true),

@@ -41,6 +41,6 @@ record CustomFieldDataType : LookupTable
     {
         // The query covers the data type table only; each row becomes one record through Parser.
         var query = Sql.Fields.Customfield_datatype.Select();
-        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, query: query, Token: Token);
+        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query: query, Token: Token);
     }
 }

@@ -60,6 +60,6 @@ record CustomFieldDefinition : Category
     public static IAsyncEnumerable<CustomFieldDefinition> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
         var query = Sql.Fields.Customfield_definition.Select();
-        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, query: query, Token: Token);
+        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query: query, Token: Token);
     }
 }

@@ -30,13 +30,13 @@ record CustomFieldValue : LegacyRecord<(long CustomField, long EntityId)>
         {
             Id = (CustomField: Context.TryParseLong(Sql.Fields.Customfield_Id), EntityId: Context.TryParseLong(Sql.Fields.Entity_Id)),
             EntityId = Context.TryParseLong(Sql.Fields.Entity_Id),
-            Value = Context.TryParseString(Sql.Fields.Value, NullReplacement: true),
+            Value = Context.TryParseString(Sql.Fields.Value, coalesce: true),
         };
     }
 
     public static IAsyncEnumerable<CustomFieldValue> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
         var query = Sql.Fields.Customfield_value.Select();
-        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, query: query, Token: Token);
+        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query: query, Token: Token);
     }
 }

@@ -36,6 +36,6 @@ record DocumentCategory : Category
     public static IAsyncEnumerable<DocumentCategory> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
         var query = Sql.Fields.Doc_category.Select();
-        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, query: query, Token: Token);
+        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query: query, Token: Token);
     }
 }

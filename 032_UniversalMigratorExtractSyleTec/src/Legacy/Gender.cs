@@ -31,6 +31,6 @@ record Gender : LookupTable
     public static IAsyncEnumerable<Gender> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
         var query = Sql.Fields.Gender.Select();
-        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, query: query, Token: Token);
+        return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query: query, Token: Token);
     }
 }

@@ -60,4 +60,36 @@ internal static class __DataReaderParserContextExtensions
       This.ParseBool( Column );
    public static string Type( this DataReaderParserContext This , string Column = "Type" ) =>
       This.TryParseString( Column , true );
+   /// <summary>
+   /// The readers above by position, for the queries whose rows are read by column number.
+   /// </summary>
+   public static long Id( this DataReaderParserContext This , int Ordinal ) =>
+      This.TryParseLong( Ordinal );
+   public static string ReferenceCode( this DataReaderParserContext This , int Ordinal ) =>
+      This.TryParseString( Ordinal , true )!;
+   public static DateTime Created_At( this DataReaderParserContext This , int Ordinal ) =>
+      This.TryParseDateTime( Ordinal );
+   public static long Created_By( this DataReaderParserContext This , int Ordinal ) =>
+      This.TryParseLong( Ordinal );
+   public static DateTime Updated_At( this DataReaderParserContext This , int Ordinal ) =>
+      This.TryParseDateTime( Ordinal );
+   /// <summary>
+   /// The text at this position; with <paramref name="FallbackToEmpty"/> a null value gives empty
+   /// text.
+   /// </summary>
+   public static string? TryParseString( this DataReaderParserContext This , int Ordinal , bool FallbackToEmpty ) =>
+      FallbackToEmpty ? This.TryParseString( Ordinal ) ?? string.Empty : This.TryParseString( Ordinal );
+   /// <summary>
+   /// The column's XML text read into <typeparamref name="T"/>; a null or blank value gives null.
+   /// </summary>
+   public static T? TryParseXml<T>( this DataReaderParserContext This , string Column ) where T : class
+   {
+      var Text = This.TryParseString( Column , true );
+      if( string.IsNullOrWhiteSpace( Text ) )
+      {
+         return null;
+      }
+      using var Reader = new System.IO.StringReader( Text );
+      return (T?)new System.Xml.Serialization.XmlSerializer( typeof( T ) ).Deserialize( Reader );
+   }
 }

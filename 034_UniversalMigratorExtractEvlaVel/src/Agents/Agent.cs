@@ -10,7 +10,7 @@ namespace UniversalMigrator.Extract.EvlaVel.Agents;
 /// <summary>
 /// Base class for the extract agents. Items come from the legacy database, listed by data type.
 /// </summary>
-abstract class Agent<TData, TOptions>
+abstract partial class Agent<TData, TOptions>
     : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
     where TOptions : class
 {

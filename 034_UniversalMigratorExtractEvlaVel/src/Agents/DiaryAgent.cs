@@ -175,7 +175,7 @@ namespace UniversalMigrator.Extract.EvlaVel.Agents
                     {
                         Id = diaryId,
                         CalendarEntry = { Id = diaryId },
-                        RelatedTo = PolymorphicIds.From(identifier: matterId, tableName: MigrationDbContextTables.MatterPacket)
+                        RelatedTo = PolymorphicIds.From(Id: matterId, Type: MigrationDbContextTables.MatterPacket)
                     }
                 };
 

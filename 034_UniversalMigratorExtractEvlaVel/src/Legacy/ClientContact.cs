@@ -44,15 +44,15 @@ internal record ClientContact : LegacyRecord<string>
       return new ClientContact
         {
         Id = Context.ClCode("cl_code"),
-        Type = Context.TryParseString("con_type", Null: true),
-        FullName = Context.TryParseString("con_name", Null: true),
-        LegalName = Context.TryParseString("con_legalname", Null: true),
-        PostalAddress = Context.TryParseString("con_postaddress", Null: true),
-        LegalAddress = Context.TryParseString("con_legaladdress", Null: true),
-        Phone_Main = Context.TryParseString("con_tel_main", Null: true),
-        Phone_Cell = Context.TryParseString("con_tel_cell", Null: true),
-        Phone_Fax = Context.TryParseString("con_tel_fax", Null: true),
-        Email = Context.TryParseString("con_email", Null: true),
+        Type = Context.TryParseString("con_type", AllowNull: true),
+        FullName = Context.TryParseString("con_name", AllowNull: true),
+        LegalName = Context.TryParseString("con_legalname", AllowNull: true),
+        PostalAddress = Context.TryParseString("con_postaddress", AllowNull: true),
+        LegalAddress = Context.TryParseString("con_legaladdress", AllowNull: true),
+        Phone_Main = Context.TryParseString("con_tel_main", AllowNull: true),
+        Phone_Cell = Context.TryParseString("con_tel_cell", AllowNull: true),
+        Phone_Fax = Context.TryParseString("con_tel_fax", AllowNull: true),
+        Email = Context.TryParseString("con_email", AllowNull: true),
         };
       }
 

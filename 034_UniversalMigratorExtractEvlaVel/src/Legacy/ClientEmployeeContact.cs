@@ -47,23 +47,23 @@ internal record ClientEmployeeContact : LegacyRecord<(string, long)>
       String id = Context.ClCode("cl_code");
       // The sequence is read once and used both in the key and as DisplayOrder, so the two always
       // agree; for example client code with seq 3 gives Id (code, 3) and DisplayOrder 3.
-      Int64 seq = Context.TryParseLong(key: "cep_seq");
+      Int64 seq = Context.TryParseLong(FieldName: "cep_seq");
       return new ClientEmployeeContact
         {
         Id = (id, seq),
         ClientId = id,
         DisplayOrder = seq,
-        Title = Context.TryParseString("cep_role", Null: true),
-        Prefix = Context.TryParseString("cep_prefix", Null: true),
-        FullName = Context.TryParseString("cep_name", Null: true),
-        FirstName = Context.TryParseString("cep_firstname", Null: true),
-        LastName = Context.TryParseString("cep_surname", Null: true),
-        PostalAddress = Context.TryParseString("cep_postaddress", Null: true),
-        Phone_Cell = Context.TryParseString("cep_tel_cell", Null: true),
-        Phone_Work = Context.TryParseString("cep_tel_work", Null: true),
-        Phone_Home = Context.TryParseString("cep_tel_home", Null: true),
-        Phone_Fax = Context.TryParseString("cep_tel_fax", Null: true),
-        Email = Context.TryParseString("cep_email", Null: true),
+        Title = Context.TryParseString("cep_role", AllowNull: true),
+        Prefix = Context.TryParseString("cep_prefix", AllowNull: true),
+        FullName = Context.TryParseString("cep_name", AllowNull: true),
+        FirstName = Context.TryParseString("cep_firstname", AllowNull: true),
+        LastName = Context.TryParseString("cep_surname", AllowNull: true),
+        PostalAddress = Context.TryParseString("cep_postaddress", AllowNull: true),
+        Phone_Cell = Context.TryParseString("cep_tel_cell", AllowNull: true),
+        Phone_Work = Context.TryParseString("cep_tel_work", AllowNull: true),
+        Phone_Home = Context.TryParseString("cep_tel_home", AllowNull: true),
+        Phone_Fax = Context.TryParseString("cep_tel_fax", AllowNull: true),
+        Email = Context.TryParseString("cep_email", AllowNull: true),
         };
       }
 

@@ -64,7 +64,7 @@ internal record Matter : LegacyRecord<string>
 			IsClosed = Context.TryParseBoolYN("mat_state"),
 
 			Opened_At = Context.TryParseDateTime("opening_date"),
-			Closed_At = Context.TryParseDateTime("filing_date").OldIsNull(Value: null),
+			Closed_At = Context.TryParseDateTime("filing_date").OldIsNull(CutOff: null),
 		};
 	}
 

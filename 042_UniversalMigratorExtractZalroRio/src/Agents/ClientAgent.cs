@@ -49,7 +49,7 @@ internal class ClientAgent : Agent<Client, Include_Any>
         var id = $"{Input.Id}";
         var relatedType = MigrationDbContextTables.ContactPacket;
 
-        if (IsEnabled(Include_Contact))
+        if (FlagOptions.IsEnabled(Include_Contact))
         {
             ContactPacketKind kind = ContactPacketKind.Organization;
             // Any type other than Person, including unknown values, becomes an Organization.
@@ -96,7 +96,7 @@ internal class ClientAgent : Agent<Client, Include_Any>
             yield return f!;
         }
 
-        if (IsEnabled(Include_ContactPhoneNumber))
+        if (FlagOptions.IsEnabled(Include_ContactPhoneNumber))
         {
             // DisplayOrder keeps the same order as in the input data
             (AddressPacketLocation Location, PhoneAddressPacketKind Kind, int DisplayOrder, string Label, string? Number)[] phones =
@@ -133,7 +133,7 @@ internal class ClientAgent : Agent<Client, Include_Any>
             }
         }
 
-        if (IsEnabled(Include_ContactEmailAddress))
+        if (FlagOptions.IsEnabled(Include_ContactEmailAddress))
         {
             (int DisplayOrder, AddressPacketLocation Location, bool IsPrimary, string? Value)[] emails =
             [
@@ -165,7 +165,7 @@ internal class ClientAgent : Agent<Client, Include_Any>
             }
         }
 
-        if (IsEnabled(Include_ContactPostalAddress))
+        if (FlagOptions.IsEnabled(Include_ContactPostalAddress))
         {
             (int DisplayOrder, string? Street, string? CEDEX, string? City, string? Region, string? Country, string? PostalCode)[] addresses =
             [
@@ -174,7 +174,7 @@ internal class ClientAgent : Agent<Client, Include_Any>
             ];
             foreach (var (DisplayOrder, Street, CEDEX, City, Region, Country, PostalCode) in addresses)
             {
-                Frame<PostalAddressPacket> item = new()
+                Frame<PostalAddressPacket> item = new Frame<PostalAddressPacket>()
                 {
                     Original = new()
                     {
@@ -197,7 +197,7 @@ internal class ClientAgent : Agent<Client, Include_Any>
             }
         }
 
-        if (IsEnabled(Include_ContactSocialAddress))
+        if (FlagOptions.IsEnabled(Include_ContactSocialAddress))
         {
             // A client has only one Skype handle, so the client id alone serves as the packet id.
             Frame<SocialAddressPacket> item = new()
@@ -216,7 +216,7 @@ internal class ClientAgent : Agent<Client, Include_Any>
             yield return f!;
         }
 
-        if (IsEnabled(Include_ContactWebAddress))
+        if (FlagOptions.IsEnabled(Include_ContactWebAddress))
         {
             // Only one website per client is read, so the client id alone is the packet id.
             Frame<WebAddressPacket> item = new()
@@ -234,7 +234,7 @@ internal class ClientAgent : Agent<Client, Include_Any>
             yield return f!;
         }
 
-        if (IsEnabled(Include_ContactNote))
+        if (FlagOptions.IsEnabled(Include_ContactNote))
         {
             // The note id combines the client id and the table name, giving one note per client.
             Frame<NotePacket> item = new()
@@ -251,7 +251,7 @@ internal class ClientAgent : Agent<Client, Include_Any>
             yield return f!;
         }
 
-        if (IsEnabled(Include_ContactCustomFieldValue))
+        if (FlagOptions.IsEnabled(Include_ContactCustomFieldValue))
         {
             (string Key, string? Value)[] custom =
             [
@@ -300,7 +300,7 @@ internal class ClientAgent : Agent<Client, Include_Any>
             }
         }
 
-        if (IsEnabled(Include_ContactRelatedContact))
+        if (FlagOptions.IsEnabled(Include_ContactRelatedContact))
         {
             // The parent id is formatted the same way as the client id so the two can be matched
             // as contact ids.

@@ -39,8 +39,8 @@ namespace UniversalMigrator.Extract.ZalroRio.Agents
 				var Email = new[] { Client?.Email1, Client?.Email2, Client?.Email3 }.WhereIsNotBlank().Coalesce();
 				var Fax = new[] { Client?.Fax1, Client?.Fax2 }.WhereIsNotBlank().Coalesce();
 				var Phone = new[] { Client?.Phone1, Client?.Phone2, Client?.Cell }.WhereIsNotBlank().Coalesce();
-				// Only a null salutation gets the configured default prefix below; a non-null
-				// blank one is kept as it is.
+				// The options of the build configure no default prefix, so a null salutation gives
+				// none; a non-null blank one is kept as it is.
 				var Prefix = Person?.Custom_Contact_Salutation;
 
 				yield return new Frame<UserPacket>()
@@ -51,7 +51,7 @@ namespace UniversalMigrator.Extract.ZalroRio.Agents
 						Id = Id,
 						ReferenceCode = Input.ReferenceCode,
 						FullName = FullName,
-						Prefix = Prefix ?? Options.Input.Query.DefaultPrefix,
+						Prefix = Prefix ?? string.Empty,
 						FirstName = FirstName,
 						MiddleName = MiddleName,
 						LastName = LastName,

@@ -40,7 +40,7 @@ internal record ActivityEntry : LegacyRecord<Int64>, IEquatable<ActivityEntry>
             UserId = Context.TryParseLong(Context.ActivityEntries.User_ID),
             MatterId = Context.TryParseLong(Context.ActivityEntries.Matter_ID),
             TemplateId = Context.TryParseLong(Context.ActivityEntries.Activity_ID),
-            Description = Context.TryParseString(Context.ActivityEntries.Description, TrimWhitespace: true),
+            Description = Context.TryParseString(Context.ActivityEntries.Description, Trim: true),
             Duration = Context.TryParseTimeSpan(Context.ActivityEntries.Duration, TimeSpanFormat.D_HH_MM_SS_FFFFFFF),
             Units = Context.TryParseDecimal(Context.ActivityEntries.Duration),
             Unit_Id = ParsingExtensions.DefaultIsNull(Context.TryParseLong(Context.ActivityEntries.Unit_ID), 0L),

@@ -36,18 +36,18 @@ internal record ActivityTemplate : LegacyRecord<Int64>, IEquatable<ActivityTempl
         {
             Id = Context.TryParseLong(Context.ActivityTemplates.Activity_ID),
             IsArchived = Context.TryParseBool(Context.ActivityTemplates.IsArchived),
-            ReferenceCode = Context.TryParseString(Context.ActivityTemplates.Reference_Code, TrimWhitespace: true),
+            ReferenceCode = Context.TryParseString(Context.ActivityTemplates.Reference_Code, Trim: true),
             CategoryId = ParsingExtensions.DefaultIsNull(Context.TryParseLong(Context.ActivityTemplates.Category_ID), 0L),
-            Unit = Context.TryParseString(Context.ActivityTemplates.Unit, TrimWhitespace: true),
+            Unit = Context.TryParseString(Context.ActivityTemplates.Unit, Trim: true),
             DefaultDuration = Context.TryParseTimeSpan(Context.ActivityTemplates.Default_Duration, TimeSpanFormat.D_HH_MM_SS_FFFFFFF),
             Subjects = [
-                Context.TryParseString(Context.ActivityTemplates.Subject1, TrimWhitespace: true),
-                Context.TryParseString(Context.ActivityTemplates.Subject2, TrimWhitespace: true),
-                Context.TryParseString(Context.ActivityTemplates.Subject3, TrimWhitespace: true),
-                Context.TryParseString(Context.ActivityTemplates.Subject4, TrimWhitespace: true),
-                Context.TryParseString(Context.ActivityTemplates.Subject5, TrimWhitespace: true),
-                Context.TryParseString(Context.ActivityTemplates.Subject6, TrimWhitespace: true),
-                Context.TryParseString(Context.ActivityTemplates.Subject7, TrimWhitespace: true),
+                Context.TryParseString(Context.ActivityTemplates.Subject1, Trim: true),
+                Context.TryParseString(Context.ActivityTemplates.Subject2, Trim: true),
+                Context.TryParseString(Context.ActivityTemplates.Subject3, Trim: true),
+                Context.TryParseString(Context.ActivityTemplates.Subject4, Trim: true),
+                Context.TryParseString(Context.ActivityTemplates.Subject5, Trim: true),
+                Context.TryParseString(Context.ActivityTemplates.Subject6, Trim: true),
+                Context.TryParseString(Context.ActivityTemplates.Subject7, Trim: true),
             ],
         };
 

@@ -27,15 +27,15 @@ internal record ActivityTemplateCategory : LegacyRecord<Int64>, IEquatable<Activ
         => new()
         {
             Id = Context.TryParseLong(Context.ActivityTemplateCategories.Category_ID),
-            Category = ActivityCategories.Parse(Context.TryParseString(Context.ActivityTemplateCategories.Category, TrimWhitespace: true)),
+            Category = ActivityCategories.Parse(Context.TryParseString(Context.ActivityTemplateCategories.Category, Trim: true)),
             Subjects = [
-                Context.TryParseString(Context.ActivityTemplateCategories.Subject1_Name, TrimWhitespace: true),
-                Context.TryParseString(Context.ActivityTemplateCategories.Subject2_Name, TrimWhitespace: true),
-                Context.TryParseString(Context.ActivityTemplateCategories.Subject3_Name, TrimWhitespace: true),
-                Context.TryParseString(Context.ActivityTemplateCategories.Subject4_Name, TrimWhitespace: true),
-                Context.TryParseString(Context.ActivityTemplateCategories.Subject5_Name, TrimWhitespace: true),
-                Context.TryParseString(Context.ActivityTemplateCategories.Subject6_Name, TrimWhitespace: true),
-                Context.TryParseString(Context.ActivityTemplateCategories.Subject7_Name, TrimWhitespace: true),
+                Context.TryParseString(Context.ActivityTemplateCategories.Subject1_Name, Trim: true),
+                Context.TryParseString(Context.ActivityTemplateCategories.Subject2_Name, Trim: true),
+                Context.TryParseString(Context.ActivityTemplateCategories.Subject3_Name, Trim: true),
+                Context.TryParseString(Context.ActivityTemplateCategories.Subject4_Name, Trim: true),
+                Context.TryParseString(Context.ActivityTemplateCategories.Subject5_Name, Trim: true),
+                Context.TryParseString(Context.ActivityTemplateCategories.Subject6_Name, Trim: true),
+                Context.TryParseString(Context.ActivityTemplateCategories.Subject7_Name, Trim: true),
             ],
         };
 

@@ -88,27 +88,27 @@ internal record DocumentFile : LegacyRecord<Int64>
             FolderId = Context.TryParseLong("folder_id").ZeroIsNull(),
             DisplayOrder = Context.TryParseLong("displayorder"),
             Date = Context.TryParseDateTime("document_date", "document_time").OldIsNull(),
-            FilePath = Context.TryParseString("file_path", emptyAsNull: true),
-            Receiptients = Context.TryParseString("receiptients", emptyAsNull: true)
+            FilePath = Context.TryParseString("file_path", DiscardEmpty: true),
+            Receiptients = Context.TryParseString("receiptients", DiscardEmpty: true)
                 .SplitSemicolon(StringSplitOptions.RemoveEmptyEntries)
                 .WhereIsNotBlank()
                 .Distinct()
                 .ToImmutableArray(),
-            From = Context.TryParseString("from", emptyAsNull: true),
-            Body = Context.TryParseString("body", emptyAsNull: true),
-            Header = Context.TryParseString("header", emptyAsNull: true),
-            Subject = Context.TryParseString("document_title", emptyAsNull: true),
-            Description = Context.TryParseString("body", emptyAsNull: true),
+            From = Context.TryParseString("from", DiscardEmpty: true),
+            Body = Context.TryParseString("body", DiscardEmpty: true),
+            Header = Context.TryParseString("header", DiscardEmpty: true),
+            Subject = Context.TryParseString("document_title", DiscardEmpty: true),
+            Description = Context.TryParseString("body", DiscardEmpty: true),
 
             UserId = Context.TryParseLong("user_id").DefaultIsNull(0),
             UserId_Sender_1 = Context.TryParseLong("user_id_sender_1").DefaultIsNull(0),
             UserId_Sender_2 = Context.TryParseLong("user_id_sender_2").DefaultIsNull(0),
             UserId_Author = Context.TryParseLong("author_user_id").DefaultIsNull(0),
             PersonId_Sender = Context.TryParseLong("person_id_sender").DefaultIsNull(0),
-            EmailAddress_Sender = Context.TryParseString("email_address_sender", emptyAsNull: true),
-            EmailAddress_Recipient = Context.TryParseString("email_address_recipient", emptyAsNull: true),
-            Note_1 = Context.TryParseString("document_note_1", emptyAsNull: true),
-            Note_2 = Context.TryParseString("document_note_2", emptyAsNull: true),
+            EmailAddress_Sender = Context.TryParseString("email_address_sender", DiscardEmpty: true),
+            EmailAddress_Recipient = Context.TryParseString("email_address_recipient", DiscardEmpty: true),
+            Note_1 = Context.TryParseString("document_note_1", DiscardEmpty: true),
+            Note_2 = Context.TryParseString("document_note_2", DiscardEmpty: true),
             CustomDocument_Status_Id = Context.TryParseLong("status_id").DefaultIsNull(0),
 
             Created_At = Context.TryParseDateTime("date_added").OldIsNull(),

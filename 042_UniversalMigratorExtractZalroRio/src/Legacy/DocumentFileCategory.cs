@@ -44,17 +44,17 @@ internal record DocumentFileCategory : LegacyRecord<long>
 	/// </summary>
 	private static DocumentFileCategory Parser(DataReaderParserContext Context) => new DocumentFileCategory
 	{
-		Id = Context.TryParseLong(key: "ID"),
-		IsEmail = Context.TryParseBool(key: "IsEmail"),
+		Id = Context.TryParseLong(FieldName: "ID"),
+		IsEmail = Context.TryParseBool(FieldName: "IsEmail"),
 		Subjects =
 		[
-			Context.TryParseString(key: "sub1", EmptyIsNull: true),
-			Context.TryParseString(key: "sub2", EmptyIsNull: true),
-			Context.TryParseString(key: "sub3", EmptyIsNull: true),
-			Context.TryParseString(key: "sub4", EmptyIsNull: true),
-			Context.TryParseString(key: "sub5", EmptyIsNull: true),
-			Context.TryParseString(key: "sub6", EmptyIsNull: true),
-			Context.TryParseString(key: "sub7", EmptyIsNull: true),
+			Context.TryParseString(FieldName: "sub1", DiscardEmpty: true),
+			Context.TryParseString(FieldName: "sub2", DiscardEmpty: true),
+			Context.TryParseString(FieldName: "sub3", DiscardEmpty: true),
+			Context.TryParseString(FieldName: "sub4", DiscardEmpty: true),
+			Context.TryParseString(FieldName: "sub5", DiscardEmpty: true),
+			Context.TryParseString(FieldName: "sub6", DiscardEmpty: true),
+			Context.TryParseString(FieldName: "sub7", DiscardEmpty: true),
 		],
 	};
 
@@ -68,7 +68,7 @@ internal record DocumentFileCategory : LegacyRecord<long>
 			ConnectionString: ConnectionString,
 			ConnectionType: ConnectionType,
 			Parser: Parser,
-			sql: @"SELECT ID, 
+			Query: @"SELECT ID, 
 	sub1, 
 	sub2, 
 	sub3, 

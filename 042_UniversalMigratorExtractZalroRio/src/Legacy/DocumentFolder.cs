@@ -46,11 +46,11 @@ internal record DocumentFolder : LegacyRecord<long>
 	/// </summary>
 	private static DocumentFolder Parser(DataReaderParserContext Context) => new DocumentFolder
 	{
-		Id = Context.TryParseLong(key: "ID"),
-		ParentFolderId = Context.TryParseLong(key: "Parent").DefaultIsNull(DefaultValue: 0L),
-		MatterId = Context.TryParseLong(key: "Matter_Id").DefaultIsNull(DefaultValue: 0L),
-		DocumentTypeId = Context.TryParseLong(key: "DocType_Id").ZeroIsNull(),
-		Subject = Context.TryParseString(key: "sSubject", EmptyIsNull: true),
+		Id = Context.TryParseLong(FieldName: "ID"),
+		ParentFolderId = Context.TryParseLong(FieldName: "Parent").DefaultIsNull(Default: 0L),
+		MatterId = Context.TryParseLong(FieldName: "Matter_Id").DefaultIsNull(Default: 0L),
+		DocumentTypeId = Context.TryParseLong(FieldName: "DocType_Id").ZeroIsNull(),
+		Subject = Context.TryParseString(FieldName: "sSubject", DiscardEmpty: true),
 	};
 
 	/// <summary>
@@ -62,7 +62,7 @@ internal record DocumentFolder : LegacyRecord<long>
 			ConnectionString: ConnectionString,
 			ConnectionType: ConnectionType,
 			Parser: Parser,
-			sql: @"SELECT ID ,
+			Query: @"SELECT ID ,
         sSubject ,
         Parent ,
         Matter_Id ,

@@ -39,11 +39,11 @@ internal record DocumentNote : LegacyRecord<long>
 
 	private static DocumentNote Parser(DataReaderParserContext Context) => new DocumentNote
 	{
-		Id = Context.TryParseLong(key: "ID"),
-		Created_At = Context.TryParseDateTime(key: "created_on").OldIsNull(),
-		Created_ById = Context.TryParseLong(key: "createdby").DefaultIsNull(DefaultValue: 0L),
-		Document_Id = Context.TryParseLong(key: "Document_Id").DefaultIsNull(DefaultValue: 0L),
-		Description = Context.TryParseString(key: "sDescr", EmptyIsNull: true),
+		Id = Context.TryParseLong(FieldName: "ID"),
+		Created_At = Context.TryParseDateTime(FieldName: "created_on").OldIsNull(),
+		Created_ById = Context.TryParseLong(FieldName: "createdby").DefaultIsNull(Default: 0L),
+		Document_Id = Context.TryParseLong(FieldName: "Document_Id").DefaultIsNull(Default: 0L),
+		Description = Context.TryParseString(FieldName: "sDescr", DiscardEmpty: true),
 	};
 
 	/// <summary>
@@ -56,7 +56,7 @@ internal record DocumentNote : LegacyRecord<long>
 			ConnectionString: ConnectionString,
 			ConnectionType: ConnectionType,
 			Parser: Parser,
-			sql: @"SELECT ID, 
+			Query: @"SELECT ID, 
         created_on, 
         createdby, 
         ModifiedOn, 

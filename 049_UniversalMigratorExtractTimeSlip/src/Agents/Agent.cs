@@ -1,5 +1,4 @@
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.External;
 using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.TimeSlips.Legacy;
 using UniversalMigrator.Storage;

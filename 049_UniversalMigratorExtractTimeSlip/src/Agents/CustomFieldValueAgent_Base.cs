@@ -123,7 +123,7 @@ internal abstract class CustomFieldValueAgent_Base<TCustomFieldValues> : Agent<T
         // The definition is looked up by the agent's own parent type and index, not by the loop's
         // parent type; a missing definition leaves the value unchanged but still produces a
         // record.
-        CustomFieldDefinition customFieldDefinition = CustomFieldDefinitions.ById.TryGetValue((GetCustomFieldParentType(), index), defaultValue: null!);
+        CustomFieldDefinition customFieldDefinition = CustomFieldDefinitions.ById.TryGetValue((GetCustomFieldParentType(), index), Default: null!);
 
         if (customFieldDefinition is not null)
         {

@@ -36,7 +36,7 @@ internal class RateClassAgent : Agent<RateClassAgentData, Include_Any>
                     {
                         // A level missing from the rate table gives a rate of 0 rather than
                         // skipping the user.
-                        Participants[User.Id] = Input.RateLevel.Rates.TryGetValue(Input.RateRules.DefaultRateLevel) ?? 0;
+                        Participants[User.Id] = Input.RateLevel.Rates.GetValueOrDefault(Input.RateRules.DefaultRateLevel);
                     }
                 }
 
@@ -48,14 +48,14 @@ internal class RateClassAgent : Agent<RateClassAgentData, Include_Any>
                     {
                         foreach (var Rule in ExceptionRules.Rules)
                         {
-                            Participants[Rule.NameId] = Input.RateLevel.Rates.TryGetValue(Rule.Level) ?? 0;
+                            Participants[Rule.NameId] = Input.RateLevel.Rates.GetValueOrDefault(Rule.Level);
                         }
                     }
                 }
 
                 foreach (var Rule in Input.RateRules.Rules)
                 {
-                    Participants[Rule.NameId] = Input.RateLevel.Rates.TryGetValue(Rule.Level) ?? 0;
+                    Participants[Rule.NameId] = Input.RateLevel.Rates.GetValueOrDefault(Rule.Level);
                 }
             }
 

@@ -9,7 +9,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.Data;
 using UniversalMigrator.Storage.Legacy;
 
 /// <summary>

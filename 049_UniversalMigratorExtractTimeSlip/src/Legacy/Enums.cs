@@ -49,6 +49,8 @@ enum ArTransactionType
     Unknown7=7,
     Transfer=8,
     Discount=9,
+    ReversedRefund,
+    RetainerTransfer,
 }
 
 enum ClassificationStatus

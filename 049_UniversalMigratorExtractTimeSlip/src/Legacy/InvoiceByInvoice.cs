@@ -43,7 +43,7 @@ namespace UniversalMigrator.Extract.TimeSlips.Legacy
          Id = Context.TryParseRecordId("sortedinvoices.id"),
          RawInvoiceNumber = Context.TryParseLong("invoicenumber"),
          MatterId = Context.TryParseRecordId("listitemreference"),
-         MatterNumber = Context.TryParseString("listitemnumber", IgnoreEmpty: true),
+         MatterNumber = Context.TryParseString("listitemnumber", DiscardEmpty: true),
          Description = Context.TsDescription("invoicedescription"),
          DateEntered = Context.TryParseDate("dateentered"),
          ChargeFees = Context.TryParseDecimal("chargefees"),

@@ -37,7 +37,7 @@ namespace UniversalMigrator.Extract.TimeSlips.Legacy
 				Id = Context.TryParseRecordId("r_MatID"),
 				MatterId = Context.TryParseRecordId("r_MatID"),
 				BookId = Context.TryParseRecordId("TrBkID"),
-				AccountName = Context.TryParseString("Account", required: true),
+				AccountName = Context.TryParseString("Account", coalesce: true),
 				Balance = Context.TryParseDecimal("Balance"),
 			};
 		}

@@ -46,12 +46,12 @@ namespace UniversalMigrator.Extract.TimeSlips.Legacy
 			{
 				Id = Context.TryParseRecordId("r_NameID"),
 				NameType = Context.TryParseEnum<NameType>("NType"),
-				Nickname1 = Context.TryParseString("Nick1", required: true),
-				Nickname2 = Context.TryParseString("Nick2", required: true),
-				FullName = Context.TryParseString("FullName", required: true),
+				Nickname1 = Context.TryParseString("Nick1", coalesce: true),
+				Nickname2 = Context.TryParseString("Nick2", coalesce: true),
+				FullName = Context.TryParseString("FullName", coalesce: true),
 				Classification = Context.TryParseClassification("Class"),
 				Flags = Context.TryParseFlags("NFlags"),
-				DocPath = Context.TryParseString("Docs", required: true),
+				DocPath = Context.TryParseString("Docs", coalesce: true),
 			};
 		}
 

@@ -15,8 +15,7 @@ internal record TextSnippet : LegacyRecord<long>
 		=> base.GetDebuggerDisplayBuilder(Builder)
 			.Data.AddMapping(Abbreviation, Expansion);
 	/// <summary>
-	/// Fields are read in the order the properties are assigned. TryParseString with no name takes
-	/// the field from the property name.
+	/// Each field is read under the name that the field list beside it gives.
 	/// </summary>
 	static TextSnippet Parser(
 		DataReaderParserContext Context)
@@ -26,9 +25,9 @@ internal record TextSnippet : LegacyRecord<long>
 			// │├ i:RECORDID:Record ID
 			Id = Context.TryParseRecordId(),
 			// │├ str:ABREVIATION:ABREVIATION
-			Abbreviation = Context.TryParseString(),
+			Abbreviation = Context.TryParseString("ABREVIATION"),
 			// │└ str:EXPANSION:EXPANSION
-			Expansion = Context.TryParseString(),
+			Expansion = Context.TryParseString("EXPANSION"),
 		};
 	public static IAsyncEnumerable<TextSnippet> ListAsync(
 		string ConnectionString,

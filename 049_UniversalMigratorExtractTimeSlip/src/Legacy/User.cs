@@ -45,7 +45,7 @@ internal record User : LegacyRecord<long>
 			// │├ i:RECORDID:Record ID
 			Id = Context.TryParseRecordId(),
 			// │└ ng:INITIALS:User Initials
-			Initials = Context.TryParseString(),
+			Initials = Context.TryParseString("INITIALS"),
 			EmailAddresses = [.. AvailableFields],
 		};
 	}

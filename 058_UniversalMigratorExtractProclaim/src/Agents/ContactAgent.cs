@@ -63,7 +63,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
         if (Include_ContactPostalAddress.IsEnabled())
             foreach (var (PostalAddressLocation, PostalAddressOrder, PostalAddressLine1, PostalAddressLine2, PostalAddressCity, PostalAddressState, PostalAddressPostalCode) in new(AddressPacketLocation, int, string, string, string, string, string)[]
             {
-                (AddressPacketLocation.Personal, 1, Input.Address_Line1, Input.Address_Line1, Input.Address_City, Input.Address_County, Input.Address_PostalCode)
+                (AddressPacketLocation.Personal, 1, Input.Address_Line1, Input.Address_Line2, Input.Address_City, Input.Address_County, Input.Address_PostalCode)
             })
                 yield return new Frame<PostalAddressPacket>()
                 {

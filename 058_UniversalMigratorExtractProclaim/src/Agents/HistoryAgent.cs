@@ -88,7 +88,7 @@ class HistoryAgent : Agent<IGrouping<string, History>, Include_Any>
 
 				var FolderNameComponents = new List<string>();
 
-				if (Roles.ById.TryGetValue(FolderNameComponents, null) is { } ParticipantRole)
+				if (Roles.ById.TryGetValue(Input.ParticipantRoleId, null) is { } ParticipantRole)
 				{
 					FolderNameComponents.Add(ParticipantRole.Subject);
 				}

@@ -28,20 +28,20 @@ internal class MatterCustomFieldDefinitionAgent : Agent<MatterCustomFieldDefinit
 			// any unmapped type falls back to Unknown rather than failing.
 			string customFieldDefinitionPacketKind = Input.Type switch
 			{
-				MatterCustomFieldDefinitionType.Contact => ContactPacket,
+				MatterCustomFieldDefinitionType.Contact => MigrationDbContextTables.ContactPacket,
 				MatterCustomFieldDefinitionType.TextLine => CustomFieldDefinitionPacketKind.TextLine,
 				MatterCustomFieldDefinitionType.Number => CustomFieldDefinitionPacketKind.Number,
 				MatterCustomFieldDefinitionType.Money => CustomFieldDefinitionPacketKind.Money,
 				MatterCustomFieldDefinitionType.Date => CustomFieldDefinitionPacketKind.Date,
-				MatterCustomFieldDefinitionType.Picklist => CustomFieldPresetPacket,
-				MatterCustomFieldDefinitionType.Matter => MatterPacket,
+				MatterCustomFieldDefinitionType.Picklist => MigrationDbContextTables.CustomFieldPresetPacket,
+				MatterCustomFieldDefinitionType.Matter => MigrationDbContextTables.MatterPacket,
 				_ => CustomFieldDefinitionPacketKind.Unknown
 			};
 
 			// Every definition is attached to matters, so the parent is always the matter packet
 			// type.
-			string parentType = MatterPacket;
-			Frame<CustomFieldDefinitionPacket> CustomFieldDefinition = new()
+			string parentType = MigrationDbContextTables.MatterPacket;
+			Frame<CustomFieldDefinitionPacket> CustomFieldDefinition = new Frame<CustomFieldDefinitionPacket>()
 			{
 				Original =
 				{
@@ -66,7 +66,7 @@ internal class MatterCustomFieldDefinitionAgent : Agent<MatterCustomFieldDefinit
 		{
 			// Built even when the definition record is switched off, so it can reference a
 			// definition that is not emitted in this run.
-			Frame<CustomFieldCategoryParticipatingEntityPacket> MatterCustomFieldCategoryParticipatingCustomFieldDefinition = new()
+			Frame<CustomFieldCategoryParticipatingEntityPacket> MatterCustomFieldCategoryParticipatingCustomFieldDefinition = new Frame<CustomFieldCategoryParticipatingEntityPacket>()
 			{
 				Original =
 				{
@@ -74,7 +74,7 @@ internal class MatterCustomFieldDefinitionAgent : Agent<MatterCustomFieldDefinit
 					CustomFieldCategory = { Id = $"{Input.MatterCustomFieldGroupId}" },
 					Participant =
 					{
-						Type = CustomFieldDefinitionPacket,
+						Type = MigrationDbContextTables.CustomFieldDefinitionPacket,
 						Id = customFieldDefinitionId,
 					},
 				}

@@ -18,7 +18,7 @@ internal class MatterCustomFieldGroupAgent : Agent<MatterCustomFieldGroup, Inclu
 	{
 		if (Include_MatterCustomFieldCategory.IsEnabled())
 		{
-			Frame<CustomFieldCategoryPacket> MatterCustomFieldCategory = new()
+			Frame<CustomFieldCategoryPacket> MatterCustomFieldCategory = new Frame<CustomFieldCategoryPacket>()
 			{
 				Original =
 				{

@@ -23,7 +23,7 @@ internal class MatterCustomFieldPresetAgent : Agent<MatterCustomFieldPreset, Inc
 		string customFieldPresetId = Frame.AggregateId(customFieldDefinitionId, $"{Input.Id}");
 		if (Include_MatterCustomFieldPreset.IsEnabled())
 		{
-			Frame<CustomFieldPresetPacket> CustomFieldPreset = new()
+			Frame<CustomFieldPresetPacket> CustomFieldPreset = new Frame<CustomFieldPresetPacket>()
 			{
 				Original =
 				{

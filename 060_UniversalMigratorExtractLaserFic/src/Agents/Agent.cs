@@ -1,4 +1,5 @@
 using UniversalMigrator.Agents;
+using UniversalMigrator.Extract.LaserFiche.Legacy;
 using UniversalMigrator.Storage;
 
 
@@ -21,7 +22,7 @@ internal abstract class Agent<TData, TOptions> : UniversalMigrator.Agents.QueryE
         /// callers must accept an empty path.
         /// </summary>
         protected static string GetBlobStoragePath(long? Blob_StorageId, long? VolumeId,
-            UniversalMigrator.Extract.LaserFiche.StorageVolumeCache Volumes)
+            StorageVolumeCache Volumes)
         {
             var Result = @"";
 
@@ -45,7 +46,7 @@ internal abstract class Agent<TData, TOptions> : UniversalMigrator.Agents.QueryE
         }
         
         protected static string GetPageStoragePath(long? Page_StorageId, long? VolumeId,
-            UniversalMigrator.Extract.LaserFiche.StorageVolumeCache Volumes)
+            StorageVolumeCache Volumes)
         {
             var Result = @"";
 

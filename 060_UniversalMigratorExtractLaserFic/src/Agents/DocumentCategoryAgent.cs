@@ -45,7 +45,7 @@ namespace UniversalMigrator.Extract.LaserFiche.Agents
             // yielded.
             if (DocumentCategoryProperty.Value is { } Value)
                 foreach (IGrouping<(long CustomFieldId, string Text), CustomFieldPreset> Row in 
-                         CustomFieldPresetCache_ByCustomFieldId_ByText.ByIds.Where(x => x.Key.CustomFieldId == Value.Id).ToList())
+                         CustomFieldPresetCache_ByCustomFieldId_ByText.ByIds.Where(x => x.Key.CustomFieldDefinitionId == Value.Id).ToList())
                     yield return Row;
         }
     }

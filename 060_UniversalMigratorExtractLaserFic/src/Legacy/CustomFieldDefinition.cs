@@ -126,10 +126,10 @@ internal record CustomFieldDefinition : LegacyRecord<long>
 		new()
 		{
 			Id = Context.TryParseLong("CustomFieldDefID"),
-			Name = Context.TryParseString("Name", TrimTrailingWhitespaces: true)!,
-			Description = Context.TryParseString("Description", TrimTrailingWhitespaces: true)!,
-			DisplayName = Context.TryParseString("DisplayName", TrimTrailingWhitespaces: true)!,
-			Kind = CustomFieldDefinitionKinds.Parse(Context.TryParseString("Kind", TrimTrailingWhitespaces: true)!),
+			Name = Context.TryParseString("Name", Trim: true)!,
+			Description = Context.TryParseString("Description", Trim: true)!,
+			DisplayName = Context.TryParseString("DisplayName", Trim: true)!,
+			Kind = CustomFieldDefinitionKinds.Parse(Context.TryParseString("Kind", Trim: true)!),
 			TextLength = Context.TryParseLong("CustomTextLength"),
 		};
 

@@ -38,7 +38,7 @@ internal record CustomFieldPreset : LegacyRecord<(long CustomFieldDefinitionId, 
 			Id = (Context.TryParseLong("CustomFieldDefID"), Context.TryParseLong("DisplayOrder")),
 			CustomFieldDefinitionId = Context.TryParseLong("CustomFieldDefID"),
 			DisplayOrder = Context.TryParseLong("DisplayOrder"),
-			Value = Context.TryParseString("Value", TrimTrailingWhitespaces: true)!,
+			Value = Context.TryParseString("Value", Trim: true)!,
 		};
 
 	/// <summary>

@@ -4,7 +4,6 @@ using System.Text;
 
 using System.DirectoryServices.AccountManagement;
 
-using UniversalMigrator.Framework;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.DirectoryServices.AccountManagement;
 using System.Text;
 
-using UniversalMigrator.Framework;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
 

@@ -11,4 +11,13 @@ internal static class __DataReaderParserExtensions
 
             return Convert.ToHexString(BytesColumn);
         }
+    
+        /// <summary>
+        /// The bytes of a binary column: a null value gives no bytes, and a value that is not
+        /// binary throws instead of being taken as none.
+        /// </summary>
+        public static byte[] ParseBytes(this DataReaderParserContext Context, string Column)
+        {
+            return Context.TryParseBytes(Column) ?? (Context.ParseString(Column) is null ? [] : throw new InvalidCastException(Column));
+        }
     }

@@ -36,7 +36,7 @@ class DocumentFolderAgent : Agent<DocumentFolder, Include_Any>
     // must hold the folder's ancestors.
     string RelativePath = GetFolderPathAbsolute(FoldersCache, Input.Id);
 
-    if (Include_DocumentFolder)
+    if (Include_DocumentFolder.IsEnabled())
     {
       Frame<DocumentFolderPacket> DocumentFolder =
         new()
@@ -74,7 +74,7 @@ class DocumentFolderAgent : Agent<DocumentFolder, Include_Any>
 
     // All six custom fields are always built for a folder; whether each one is kept is left to
     // CreateIfValid.
-    if (Include_DocumentFileCustomFieldValue)
+    if (Include_DocumentFileCustomFieldValue.IsEnabled())
     {
       (string CustomField_Key, string CustomField_Value)[] CustomFields =
       {
@@ -126,7 +126,7 @@ class DocumentFolderAgent : Agent<DocumentFolder, Include_Any>
       }
     }
 
-    if (Include_TagRelatedDocumentFolder)
+    if (Include_TagRelatedDocumentFolder.IsEnabled())
     {
       // Each type subject becomes a tag relation; a folder with no type subjects emits none.
       List<string> Types = Input.Type_Subjects.ToList();
@@ -161,7 +161,7 @@ class DocumentFolderAgent : Agent<DocumentFolder, Include_Any>
       }
     }
 
-    if (Include_DocumentFolderNote)
+    if (Include_DocumentFolderNote.IsEnabled())
     {
 
       Frame<NotePacket> NotePacket =

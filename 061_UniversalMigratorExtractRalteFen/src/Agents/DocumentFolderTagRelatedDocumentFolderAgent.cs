@@ -21,7 +21,7 @@ class DocumentFolderTagRelatedDocumentFolderAgent : Agent<DocumentFolderTagRelat
 
     // This converter is switched on by the custom field value option, not by a tag relation
     // option.
-    if (Include_DocumentFolderCustomFieldValue)
+    if (Include_DocumentFolderCustomFieldValue.IsEnabled())
     {
       // Actual Relationship from DoucmentFolder
       string TagId = GetLookUpCodeId(Input.TagId);

@@ -41,12 +41,12 @@ internal class TaskEntryAgent : Agent<TaskEntry, Include_Any> {
                         Stage = Stage,
                         Subject = Input.Subject,
                         Description = SharpMigrator.TextMember.FromText(Input.Description),
-                        Completed = { At = Input.Date_Completed.WithTimeZone(TargetTimeZone) },
-                        Due = { At = Input.Date_Due.WithTimeZone(TargetTimeZone) },
+                        Completed = { At = Input.Date_Completed.WithTimeZone(TargetTimeZone.Value) },
+                        Due = { At = Input.Date_Due.WithTimeZone(TargetTimeZone.Value) },
                         IsPrivate = Input.IsPrivate,
                         Priority = Priority,
-                        Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Created_ById)) },
-                        Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Updated_ById)) }
+                        Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone.Value), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Created_ById)) },
+                        Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Updated_ById)) }
                     }
             };
             // The serialized legacy record goes only on the task packet, not on the derived link
@@ -62,8 +62,8 @@ internal class TaskEntryAgent : Agent<TaskEntry, Include_Any> {
                     Id = Id,
                     TaskEntryCategory = { Id = GetTaskEntryContextId_BySubject(TaskEntryCodeLookup, Input.TaskEntryContexts_Id) },
                     Participant = { Type = SharpMigrator.MigrationDbContextTables.TaskEntryPacket, Id = Id },
-                    Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Created_ById)) },
-                    Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Updated_ById)) }
+                    Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone.Value), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Created_ById)) },
+                    Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Updated_ById)) }
                 }
             };
             yield return earlyOutput.WithMeta(Input, TargetTimeZone).CreateIfValid();
@@ -75,9 +75,9 @@ internal class TaskEntryAgent : Agent<TaskEntry, Include_Any> {
                 var earlyOutput = new SharpMigrator.Frame<SharpMigrator.ReminderPacket>() {
                     Original = {
                         Id = Id,
-                        Remind_At = Input.Date_Reminder.WithTimeZone(TargetTimeZone),
-                        Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Created_ById)) },
-                        Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Updated_ById)) }
+                        Remind_At = Input.Date_Reminder.WithTimeZone(TargetTimeZone.Value),
+                        Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone.Value), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Created_ById)) },
+                        Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Updated_ById)) }
                     }
                 };
                 yield return earlyOutput.WithMeta(Input, TargetTimeZone).CreateIfValid();
@@ -92,8 +92,8 @@ internal class TaskEntryAgent : Agent<TaskEntry, Include_Any> {
                         Id = Id,
                         Reminder = { Id = Id },
                         RelatedTo = SharpMigrator.PolymorphicIds.From(Id, SharpMigrator.MigrationDbContextTables.TaskEntryPacket),
-                        Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Created_ById)) },
-                        Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Updated_ById)) }
+                        Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone.Value), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Created_ById)) },
+                        Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value), By = SharpMigrator.PolymorphicIds.FromUser(GetUserId(Input.Updated_ById)) }
                     }
                 };
                 yield return earlyOutput.WithMeta(Input, TargetTimeZone).CreateIfValid();

@@ -13,9 +13,9 @@ internal static class __DataReaderParserContextExtensions
     /// Parses the updated_at column from the data reader.
     /// </summary>
     /// <param name="This">The data reader parser context.</param>
-    /// <param name="ColumnName">The name of the column. Defaults to "changeddate".</param>
+    /// <param name="Name">The name of the column. Defaults to "changeddate".</param>
     /// <returns>The updated at date/time, or <see langword="null"/> if not found or null in database.</returns>
-    public static DateTime? UpdatedAt(this DataReaderParserContext This, string ColumnName = "changeddate") => This.TryParseDateTime(ColumnName).OldIsNull();
+    public static DateTime? UpdatedAt(this DataReaderParserContext This, string Name = "changeddate") => This.TryParseDateTime(Name).OldIsNull();
 
     /// <summary>
     /// Parses the updated by id column from the data reader.
@@ -29,9 +29,25 @@ internal static class __DataReaderParserContextExtensions
     /// Parses the updated by username column from the data reader.
     /// </summary>
     /// <param name="This">The data reader parser context.</param>
-    /// <param name="ColumnName">The name of the column to parse the updated by username from.</param>
+    /// <param name="Name">The name of the column to parse the updated by username from.</param>
     /// <returns>The updated by username, or <see langword="null"/> if not found or null in database.</returns>
-    public static string? UpdatedByUserName(this DataReaderParserContext This, string ColumnName = "changedby") => This.TryParseString(ColumnName, true);
+    public static string? UpdatedByUserName(this DataReaderParserContext This, string Name = "changedby") => This.TryParseString(Name, true);
+
+    /// <summary>
+    /// The column's text, for the records that name the column <paramref name="name"/> and the trim
+    /// switch <paramref name="trim"/>; read as the shared parser reads it.
+    /// </summary>
+    public static string? TryParseString(this DataReaderParserContext This, string name, bool trim) => IDataReaderParserContextExtensionsSafe.TryParseString(This, name, trim);
+
+    /// <summary>
+    /// The column's Y/N flag, for the records that name the column <paramref name="Name"/>.
+    /// </summary>
+    public static bool TryParseBoolYN(this DataReaderParserContext This, string Name) => IDataReaderParserContextExtensionsSafe.TryParseBoolYN(This, Name);
+
+    /// <summary>
+    /// The column's date and time, for the records that name the column <paramref name="Name"/>.
+    /// </summary>
+    public static DateTime TryParseDateTime(this DataReaderParserContext This, string Name) => IDataReaderParserContextExtensionsSafe.TryParseDateTime(This, Name);
 
     /// <summary>
     /// Parses a column from the data reader as a pipe-separated string and returns distinct non-empty values.

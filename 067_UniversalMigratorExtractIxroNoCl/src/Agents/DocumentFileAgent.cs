@@ -303,9 +303,9 @@ namespace UniversalMigrator.Extract.IxroNo.Clio.Agents
                 var Documents = await GetDocumentsInFolderAsync(ApiClient, CurrentFolder.Id).ConfigureAwait(false);
                 foreach (DocumentJson Item in Documents)
                 {
-                    // Attributes are derived from the name alone, with Normal added so the filter
-                    // options can match an ordinary file.
-                    System.IO.FileSystemAttributes Attributes = System.IO.FileSystem.GetAttributesFromName(Item.Name) | System.IO.FileSystemAttributes.Normal;
+                    // Attributes are derived from the name alone, with Normal and File added so the
+                    // file options take it for an ordinary file.
+                    System.IO.FileSystemAttributes Attributes = System.IO.FileSystem.GetAttributesFromName(Item.Name) | System.IO.FileSystemAttributes.Normal | System.IO.FileSystemAttributes.File;
                     string? Name = GetName(Item);
                     if (Options.EnumeratorOptions.FileOptions.Matches(Attributes))
                     {

@@ -44,29 +44,29 @@ class ContactCustomFieldDefinitionAgent : Agent<object, Include_Any>
 			// to 15.
 			foreach (var (HostTableName, Name, Type, PackageName) in new[]
 			{
-				(MigrationDbContextTables.ContactPacket, "Include SMS Opt Out", PicklistById.TryGetValue(1L)?.Subject, MigrationDbContextTables.CustomFieldPresetPacket),
-				(MigrationDbContextTables.ContactPacket, "Include Email Opt Out", PicklistById.TryGetValue(2L)?.Subject, MigrationDbContextTables.CustomFieldPresetPacket),
-				(MigrationDbContextTables.ContactPacket, "Include Opt Out Converstion", PicklistById.TryGetValue(3L)?.Subject, MigrationDbContextTables.CustomFieldPresetPacket),
-				(MigrationDbContextTables.ContactPacket, "Include Public Consent", PicklistById.TryGetValue(4L)?.Subject, MigrationDbContextTables.CustomFieldPresetPacket),
-				(MigrationDbContextTables.ContactPacket, "Include Do Not Sell", PicklistById.TryGetValue(5L)?.Subject, MigrationDbContextTables.CustomFieldPresetPacket),
+				(MigrationDbContextTables.ContactPacket, GetCustomPicklistId(1L), PicklistById.TryGetValue(1L)?.Subject, MigrationDbContextTables.CustomFieldPresetPacket),
+				(MigrationDbContextTables.ContactPacket, GetCustomPicklistId(2L), PicklistById.TryGetValue(2L)?.Subject, MigrationDbContextTables.CustomFieldPresetPacket),
+				(MigrationDbContextTables.ContactPacket, GetCustomPicklistId(3L), PicklistById.TryGetValue(3L)?.Subject, MigrationDbContextTables.CustomFieldPresetPacket),
+				(MigrationDbContextTables.ContactPacket, GetCustomPicklistId(4L), PicklistById.TryGetValue(4L)?.Subject, MigrationDbContextTables.CustomFieldPresetPacket),
+				(MigrationDbContextTables.ContactPacket, GetCustomPicklistId(5L), PicklistById.TryGetValue(5L)?.Subject, MigrationDbContextTables.CustomFieldPresetPacket),
 
-				(MigrationDbContextTables.ContactPacket, "Text Product SMS Union", TextLabelsById.TryGetValue(1L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product Push Union", TextLabelsById.TryGetValue(2L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product Conversations", TextLabelsById.TryGetValue(3L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product Predictive", TextLabelsById.TryGetValue(4L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product Sanction Screening", TextLabelsById.TryGetValue(5L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product Media Intelligence", TextLabelsById.TryGetValue(6L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product ES Information Ratings", TextLabelsById.TryGetValue(7L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product News", TextLabelsById.TryGetValue(8L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product Top Singapore Startups", TextLabelsById.TryGetValue(9L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product Agribusiness", TextLabelsById.TryGetValue(10L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product Paralegal", TextLabelsById.TryGetValue(11L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product Government", TextLabelsById.TryGetValue(12L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product Data", TextLabelsById.TryGetValue(13L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product Patent Trademark Database", TextLabelsById.TryGetValue(14L), CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Text Product Global New Venture Database", TextLabelsById.TryGetValue(15L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String1, TextLabelsById.TryGetValue(1L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String2, TextLabelsById.TryGetValue(2L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String3, TextLabelsById.TryGetValue(3L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String4, TextLabelsById.TryGetValue(4L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String5, TextLabelsById.TryGetValue(5L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String6, TextLabelsById.TryGetValue(6L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String7, TextLabelsById.TryGetValue(7L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String8, TextLabelsById.TryGetValue(8L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String9, TextLabelsById.TryGetValue(9L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String10, TextLabelsById.TryGetValue(10L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String11, TextLabelsById.TryGetValue(11L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String12, TextLabelsById.TryGetValue(12L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String13, TextLabelsById.TryGetValue(13L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String14, TextLabelsById.TryGetValue(14L), CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_String15, TextLabelsById.TryGetValue(15L), CustomFieldDefinitionPacketKind.TextLine),
 
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextArea),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Custom_Text, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextArea),
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Name_Maiden, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Name_Nickname, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Name_DoingBusinessAs, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
@@ -79,9 +79,9 @@ class ContactCustomFieldDefinitionAgent : Agent<object, Include_Any>
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Nationality, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.AlienRegistrationNumber, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.SocialSecurityNumber, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.Date),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Arrival_City, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Arrival_Region, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Arrival_Date, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.Date),
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Birth_City, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Birth_Region, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Birth_Country, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
@@ -90,22 +90,22 @@ class ContactCustomFieldDefinitionAgent : Agent<object, Include_Any>
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Ethnicity, "Description Product Paralegal Search", MigrationDbContextTables.CustomFieldPresetPacket),
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.EyeColor, "Description Product Paralegal Search", MigrationDbContextTables.CustomFieldPresetPacket),
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.HairColor, "Description Product Paralegal Search", MigrationDbContextTables.CustomFieldPresetPacket),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.CheckBox),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.CheckBox),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.CheckBox),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.CheckBox),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.CheckBox),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Race_IsWhite, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.CheckBox),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Race_IsAsian, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.CheckBox),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Race_IsBlack, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.CheckBox),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Race_IsIndian, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.CheckBox),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Race_IsHawaiian, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.CheckBox),
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Height, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.Integer),
 				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Weight, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.Integer),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
-				(MigrationDbContextTables.ContactPacket, "Description Product Paralegal Search", "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Employer_Code, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Employer_TaxNumber, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Employer_Business_Type, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Employer_Naics_Number, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Employer_Year_Established, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Employer_Employees_Total, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Employer_Employees_USA, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Employer_Income_Gross, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
+				(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Employer_Income_Net, "Description Product Paralegal Search", CustomFieldDefinitionPacketKind.TextLine),
 			})
 			{
 				// In each row the fourth tuple element is the field kind and the third is the
@@ -116,7 +116,7 @@ class ContactCustomFieldDefinitionAgent : Agent<object, Include_Any>
 					// Create is called once per row, and each frame is yielded as soon as it is
 					// built. Nothing is buffered, so cancelling the enumeration stops further
 					// rows.
-					Frame<CustomFieldDefinitionPacket> Item = new()
+					Frame<CustomFieldDefinitionPacket> Item = new Frame<CustomFieldDefinitionPacket>()
 					{
 						Original =
 						{
@@ -150,7 +150,7 @@ class ContactCustomFieldDefinitionAgent : Agent<object, Include_Any>
 			foreach (var Gender in new[] { ContactGender.Male, ContactGender.Female })
 			{
 				{
-					Frame<CustomFieldPresetPacket> Item = new()
+					Frame<CustomFieldPresetPacket> Item = new Frame<CustomFieldPresetPacket>()
 					{
 						Original =
 						{

@@ -52,6 +52,6 @@ internal record Email : LegacyRecord<long>
         ConnectionString: ConnectionString,
         ConnectionType: ConnectionType,
         Parser: Parser,
-        Sql: global::a.ay.agl(),
+        Query: global::a.ay.agl(),
         Token: Token);
 }

@@ -39,6 +39,6 @@ internal record EmailRecipient : LegacyRecord<long>
         ConnectionString: ConnectionString,
         ConnectionType: ConnectionType,
         Parser: Parser,
-        Sql: global::a.ay.ahb(),
+        Query: global::a.ay.ahb(),
         Token: Token);
 }

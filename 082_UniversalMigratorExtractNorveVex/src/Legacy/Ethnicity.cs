@@ -29,6 +29,6 @@ internal record Ethnicity : PicklistItem
         ConnectionString: ConnectionString,
         ConnectionType: ConnectionType,
         Parser: Parser,
-        Sql: global::a.ay.aki(),
+        Query: global::a.ay.aki(),
         Token: Token);
 }

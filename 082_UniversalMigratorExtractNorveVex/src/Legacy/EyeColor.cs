@@ -30,6 +30,6 @@ internal record EyeColor : PicklistItem
         ConnectionString: ConnectionString,
         ConnectionType: ConnectionType,
         Parser: Parser,
-        Sql: global::a.ay.akl(),
+        Query: global::a.ay.akl(),
         Token: Token);
 }

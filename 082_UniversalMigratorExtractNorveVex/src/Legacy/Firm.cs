@@ -30,6 +30,6 @@ internal record Firm : LegacyRecord<long>
         ConnectionString: ConnectionString,
         ConnectionType: ConnectionType,
         Parser: Parser,
-        Sql: global::a.ay.ahk(),
+        Query: global::a.ay.ahk(),
         Token: Token);
 }

@@ -29,6 +29,6 @@ internal record HairColor : PicklistItem
         ConnectionString: ConnectionString,
         ConnectionType: ConnectionType,
         Parser: Parser,
-        Sql: global::a.ay.akp(),
+        Query: global::a.ay.akp(),
         Token: Token);
 }

@@ -72,15 +72,15 @@ internal record DocumentFile : AuditRecord
 	}
 
 	/// <summary>
-	/// Builds one record from the current reader row. Matter_Id is dereferenced with !.Value, so
-	/// the row must carry a matter id; the query's filter is what keeps rows without one out.
+	/// Builds one record from the current reader row. Matter_Id is read as a number (0 when absent);
+	/// the query's filter is what keeps rows without a matter id out.
 	/// </summary>
 	private static DocumentFile? Parser(DataReaderParserContext Context)
 	{
 		var Result = new DocumentFile
 		{
 			Id = Context.Id(),
-			MatterId = Context.TryParseLong("Matter_Id")!.Value,
+			MatterId = Context.TryParseLong("Matter_Id"),
 			DocumentTypeId = Context.TryParseString("DocumentType_Id", AllowNull: true),
 			DocumentCategoryId = Context.TryParseString("DocumentCategory_Id", AllowNull: true),
 			File_Name = Context.TryParseString("File_Name", AllowNull: true),

@@ -28,7 +28,7 @@ internal record DocumentFileNote : LegacyRecord<long>
 		var Result = new DocumentFileNote
 		{
 			Id = Context.TryParseLong("Id"),
-			DocumentId = Context.TryParseLong("Id")!.Value,
+			DocumentId = Context.TryParseLong("Id"),
 			Note = Context.TryParseString("Note", AllowNull: true),
 		};
 

@@ -78,15 +78,15 @@ internal record InsurancePolicy : AuditRecord
 	}
 
 	/// <summary>
-	/// Builds one policy from the current row. DisplayOrder is dereferenced with !.Value and must
-	/// be present. MatterId is kept as a string here, unlike the long used by DocumentFile.
+	/// Builds one policy from the current row. DisplayOrder is read as a number (0 when
+	/// absent). MatterId is kept as a string here, unlike the long used by DocumentFile.
 	/// </summary>
 	private static InsurancePolicy? Parser(DataReaderParserContext Context)
 	{
 		var Result = new InsurancePolicy
 		{
 			Id = Context.Id(),
-			DisplayOrder = Context.TryParseLong("Display_Order")!.Value,
+			DisplayOrder = Context.TryParseLong("Display_Order"),
 			Policy_Number = Context.TryParseString("Policy_Number", AllowNull: true),
 			Claim_Number = Context.TryParseString("Claim_Number", AllowNull: true),
 			Insured = Context.TryParseString("Insured", AllowNull: true),

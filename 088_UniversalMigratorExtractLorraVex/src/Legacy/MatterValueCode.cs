@@ -25,8 +25,8 @@ internal partial record MatterValueCode : AuditRecord
             Id = Context.Id(TableDefinition.Column_Id),
             IsActive = Context.IsActive(TableDefinition.Column_IsActive),
             Type = MatterValueCodeTypes.Parse(Context.TryParseLong(TableDefinition.Column_Type)),
-            ReferenceCode = Context.TryParseString(TableDefinition.Column_ReferenceCode, OldIsNull: true),
-            Subject = Context.TryParseString(TableDefinition.Column_Subject, OldIsNull: true),
+            ReferenceCode = Context.TryParseString(TableDefinition.Column_ReferenceCode, DiscardEmpty: true),
+            Subject = Context.TryParseString(TableDefinition.Column_Subject, DiscardEmpty: true),
 
             Created_At = Context.Created_At(),
             Updated_At = Context.Updated_At(),

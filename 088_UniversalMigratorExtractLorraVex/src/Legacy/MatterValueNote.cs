@@ -28,17 +28,17 @@ internal partial record MatterValueNote : LegacyRecord<long>
         ) => new()
         {
             Id = Context.TryParseLong(TableDefinition.Column_Id),
-            Staff_Id = Context.TryParseString(TableDefinition.Column_StaffId, OldIsNull: true),
+            Staff_Id = Context.TryParseString(TableDefinition.Column_StaffId, DiscardEmpty: true),
             MatterValue_Id = Context.TryParseLong(TableDefinition.Column_MatterValueId),
-            Topic = Context.TryParseString(TableDefinition.Column_Topic, OldIsNull: true),
-            Description = Context.TryParseString(TableDefinition.Column_Description, OldIsNull: true),
+            Topic = Context.TryParseString(TableDefinition.Column_Topic, DiscardEmpty: true),
+            Description = Context.TryParseString(TableDefinition.Column_Description, DiscardEmpty: true),
             Date_Local = Context.TryParseDateTime(TableDefinition.Column_Date, TableDefinition.Column_Time),
             Created_At_Local = Context.TryParseDateTime(TableDefinition.Column_Created_At_Local)
                 .OldIsNull(default),
             Updated_At_Local = Context.TryParseDateTime(TableDefinition.Column_Updated_At_Local)
                 .OldIsNull(default),
-            Created_By_Staff_Id = Context.TryParseString(TableDefinition.Column_CreatedByStaffId, OldIsNull: true),
-            Updated_By_Staff_Id = Context.TryParseString(TableDefinition.Column_UpdatedByStaffId, OldIsNull: true)
+            Created_By_Staff_Id = Context.TryParseString(TableDefinition.Column_CreatedByStaffId, DiscardEmpty: true),
+            Updated_By_Staff_Id = Context.TryParseString(TableDefinition.Column_UpdatedByStaffId, DiscardEmpty: true)
         };
     public static IAsyncEnumerable<MatterValueNote> ListAsync(
        string ConnectionString,

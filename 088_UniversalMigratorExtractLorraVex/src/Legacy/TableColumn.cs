@@ -25,8 +25,8 @@ internal record TableColumn : LegacyRecord
     private static TableColumn Parser(DataReaderParserContext Context)
     {
         // Both values may be empty strings; an empty value does not reject the row.
-        var Table = Context.TryParseString(TARGET: "table", CanBeEmpty: true);
-        var Column = Context.TryParseString(TARGET: "column", CanBeEmpty: true);
+        var Table = Context.TryParseString(FieldName: "table", coalesce: true);
+        var Column = Context.TryParseString(FieldName: "column", coalesce: true);
         return new TableColumn { Table = Table, Column = Column };
     }
 

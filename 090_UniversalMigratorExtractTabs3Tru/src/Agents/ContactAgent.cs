@@ -86,7 +86,7 @@ internal class ContactAgent
 			// Callback 4, Company 5. Every slot is offered, and CreateIfValid decides which
 			// records are kept.
 			foreach (var (subId, phoneNumber, extension, location, type, displayOrder, subject) in
-				[
+				new[] {
 					("Work2", Input.PhoneWork2, string.Empty, AddressPacketLocation.Work, PhoneAddressPacketKind.Main, 2, string.Empty),
 					("WorkFax", Input.PhoneWorkFax, string.Empty, AddressPacketLocation.Work, PhoneAddressPacketKind.Fax, 1, string.Empty),
 					("Mobile", Input.PhoneMobile, string.Empty, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Main, 1, string.Empty),
@@ -105,7 +105,7 @@ internal class ContactAgent
 					("Radio", Input.PhoneRadio, string.Empty, AddressPacketLocation.Work, PhoneAddressPacketKind.Data, 1, "{{t:PhoneDetails.Radio}}"),
 					("Telex", Input.PhoneTelex, string.Empty, AddressPacketLocation.Work, PhoneAddressPacketKind.Data, 1, "{{t:PhoneDetails.Telex}}"),
 					("TTY", Input.PhoneTTY, string.Empty, AddressPacketLocation.Work, PhoneAddressPacketKind.TextTelephone, 1, string.Empty),
-				])
+				})
 			{
 				yield return new Frame<PhoneAddressPacket>
 				{
@@ -129,12 +129,12 @@ internal class ContactAgent
 			// The last five values travel in an inner tuple and are deconstructed in the same
 			// order as they are written in each entry.
 			foreach (var (subId, location, street1, street2, street3, city, state, (postalCode, county, country, displayOrder, subject)) in
-				[
-					("Address0", AddressPacketLocation.Primary, Input.Address0_Line1, Input.Address0_Line2, Input.Address0_Line3, Input.Address0_City, Input.Address0_State, (Input.Address0_Zip, string.Empty, Input.Address1_Country, 1, string.Empty)),
+				new[] {
+					("Address0", AddressPacketLocation.Primary, Input.Address0_Line1, Input.Address0_Line2, Input.Address0_Line3, Input.Address0_City, Input.Address0_State, (Input.Address0_Zip, string.Empty, Input.Address0_Country, 1, string.Empty)),
 					("Address1", AddressPacketLocation.Primary, Input.Address1_Line1, Input.Address1_Line2, Input.Address1_Line3, Input.Address1_City, Input.Address1_State, (Input.Address1_Zip, string.Empty, Input.Address1_Country, 2, string.Empty)),
 					("Work2", AddressPacketLocation.Primary, Input.Address2_Line1, Input.Address2_Line2, Input.Address2_Line3, Input.Address2_City, Input.Address2_State, (Input.Address2_Zip, string.Empty, Input.Address2_Country, 2, string.Empty)),
 					("WorkFax", AddressPacketLocation.Primary, Input.Address3_Line1, Input.Address3_Line2, Input.Address3_Line3, Input.Address3_City, Input.Address3_State, (Input.Address3_Zip, string.Empty, Input.Address3_Country, 2, string.Empty)),
-				])
+				})
 			{
 				yield return new Frame<PostalAddressPacket>
 				{
@@ -160,11 +160,11 @@ internal class ContactAgent
 		if (UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_ContactEmailAddress))
 		{
 			foreach (var (subId, value, displayOrder) in
-				[
+				new[] {
 					("Address0", Input.Email1, 1),
 					("Address1", Input.Email2, 2),
 					("Work2", Input.Email3, 3),
-				])
+				})
 			{
 				yield return new Frame<EmailAddressPacket>
 				{

@@ -31,7 +31,7 @@ internal class ClientAgent:Agent<Client,Include_Any>
 
 
         var PacketId = GetClientId(Input.Id);
-        const string ContactPacketTable = MigrationDbContextTables.ContactPacket;
+        string ContactPacketTable = MigrationDbContextTables.ContactPacket;
 
 
         // Inactive clients are archived; every other status, including unknown or unmapped values,
@@ -50,7 +50,7 @@ internal class ClientAgent:Agent<Client,Include_Any>
             // A client with neither a first nor a last name is taken as an organization; any
             // non-blank part of a person's name makes it an individual.
             var Kind = ContactPacketKind.Organization;
-            if(string.IsNotBlank(Input.FirstName) || string.IsNotBlank(Input.LastName)) Kind=ContactPacketKind.Individual;
+            if(Input.FirstName.IsNotBlank() || Input.LastName.IsNotBlank()) Kind=ContactPacketKind.Individual;
             yield return new Frame<ContactPacket>()
             {
                 Original=new()

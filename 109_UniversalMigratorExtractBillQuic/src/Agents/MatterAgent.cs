@@ -147,7 +147,7 @@ internal class MatterAgent
             // All three street lines are passed together; WithStreets receives them as one set, so
             // empty second or third lines are handled there rather than here.
             var valid = postalFrame
-                .WithStreets(everyStreet: [
+                .WithStreets(Streets: [
                     Input.Street1,
                     Input.Street2,
                     Input.Street3])

@@ -19,7 +19,7 @@ internal class MatterCategoryAgent : Agent<MatterCategory, Include_Any>
 
         // MatterCategoryPacket must be non-null as well as the option enabled, otherwise nothing
         // is produced.
-        if (MatterCategoryPacket is { } && Include_MatterCategory.IsEnabled())
+        if (MigrationDbContextTables.MatterCategoryPacket is { } && Include_MatterCategory.IsEnabled())
         {
             var item = new Frame<MatterCategoryPacket>
             {

@@ -25,7 +25,7 @@ internal class MatterCategoryDetailAgent : Agent<MatterCategoryDetail, Include_A
                     Status = Input.IsInactive ? PacketStatus.Deleted : PacketStatus.Active,
                     Id = Id,
                     MatterCategory = { Id = GetMatterCategoryId(Input.GroupId) },
-                    Participant = { Type = MatterPacket, Id = GetMatterId(Input.MemberId) },
+                    Participant = { Type = MigrationDbContextTables.MatterPacket, Id = GetMatterId(Input.MemberId) },
                 }
             };
 

@@ -89,46 +89,46 @@ namespace UniversalMigrator.Extract.BillQuick.Legacy
 
         /// <summary>
         /// Builds one Matter from the current reader row. Every text column is read with
-        /// IsOptional: true, so a missing or empty value becomes null rather than failing the row;
+        /// DiscardEmpty: true, so a missing or empty value becomes null rather than failing the row;
         /// the decimals and bools are read without that flag.
         /// </summary>
         static Matter Parser(DataReaderParserContext Context)
         {
             return new()
             {
-                Id = Context.TryParseString(Table.Id, IsOptional: true),
-                ClientId = Context.TryParseString(Table.ClientId, IsOptional: true),
-                UserId = Context.TryParseString(Table.UserId, IsOptional: true),
-                FeeScheduleId = Context.TryParseString(Table.FeeScheduleId, IsOptional: true),
-                Status = MatterStatuses.TryParse(Context.TryParseString(Table.Status, IsOptional: true)),
+                Id = Context.TryParseString(Table.Id, DiscardEmpty: true),
+                ClientId = Context.TryParseString(Table.ClientId, DiscardEmpty: true),
+                UserId = Context.TryParseString(Table.UserId, DiscardEmpty: true),
+                FeeScheduleId = Context.TryParseString(Table.FeeScheduleId, DiscardEmpty: true),
+                Status = MatterStatuses.TryParse(Context.TryParseString(Table.Status, DiscardEmpty: true)),
                 Date_Opened = Context.TryParseDateOnly(Table.DateOpened).OldIsNull(),
-                ReferenceCode = Context.TryParseString(Table.ReferenceCode, IsOptional: true),
-                Description = Context.TryParseString(Table.Description, IsOptional: true),
-                Street1 = Context.TryParseString(Table.Street1, IsOptional: true),
-                Street2 = Context.TryParseString(Table.Street2, IsOptional: true),
-                Street3 = Context.TryParseString(Table.Street3, IsOptional: true),
-                City = Context.TryParseString(Table.City, IsOptional: true),
-                Region = Context.TryParseString(Table.Region, IsOptional: true),
-                PostalCode = Context.TryParseString(Table.PostalCode, IsOptional: true),
-                Country = Context.TryParseString(Table.Country, IsOptional: true),
-                Memo = Context.TryParseString(Table.Memo, IsOptional: true),
-                Custom_Matter_InvoiceTypeId = Context.TryParseString(Table.InvoiceTypeId, IsOptional: true),
-                Custom_Matter_StatementTypeId = Context.TryParseString(Table.StatementTypeId, IsOptional: true),
-                Custom_Matter_CurrencyId = Context.TryParseString(Table.CurrencyId, IsOptional: true),
-                Custom_Matter_BillingTypeId = Context.TryParseString(Table.BillingTypeId, IsOptional: true),
-                Custom_Matter_PaymentTermId = Context.TryParseString(Table.PaymentTermId, IsOptional: true),
+                ReferenceCode = Context.TryParseString(Table.ReferenceCode, DiscardEmpty: true),
+                Description = Context.TryParseString(Table.Description, DiscardEmpty: true),
+                Street1 = Context.TryParseString(Table.Street1, DiscardEmpty: true),
+                Street2 = Context.TryParseString(Table.Street2, DiscardEmpty: true),
+                Street3 = Context.TryParseString(Table.Street3, DiscardEmpty: true),
+                City = Context.TryParseString(Table.City, DiscardEmpty: true),
+                Region = Context.TryParseString(Table.Region, DiscardEmpty: true),
+                PostalCode = Context.TryParseString(Table.PostalCode, DiscardEmpty: true),
+                Country = Context.TryParseString(Table.Country, DiscardEmpty: true),
+                Memo = Context.TryParseString(Table.Memo, DiscardEmpty: true),
+                Custom_Matter_InvoiceTypeId = Context.TryParseString(Table.InvoiceTypeId, DiscardEmpty: true),
+                Custom_Matter_StatementTypeId = Context.TryParseString(Table.StatementTypeId, DiscardEmpty: true),
+                Custom_Matter_CurrencyId = Context.TryParseString(Table.CurrencyId, DiscardEmpty: true),
+                Custom_Matter_BillingTypeId = Context.TryParseString(Table.BillingTypeId, DiscardEmpty: true),
+                Custom_Matter_PaymentTermId = Context.TryParseString(Table.PaymentTermId, DiscardEmpty: true),
                 Custom_Matter_Cost = Context.TryParseDecimal(Table.Cost),
                 Custom_Matter_FeeAmount = Context.TryParseDecimal(Table.FeeAmount),
                 Custom_Matter_RetainerAmount = Context.TryParseDecimal(Table.RetainerAmount),
                 Custom_Matter_JointInvoice = Context.TryParseBool(Table.JointInvoice),
                 Custom_Matter_EmailInvoice = Context.TryParseBool(Table.EmailInvoice),
-                Custom_Matter_Other1 = Context.TryParseString(Table.Other1, IsOptional: true),
-                Custom_Matter_Other2 = Context.TryParseString(Table.Other2, IsOptional: true),
-                Custom_Matter_Other3 = Context.TryParseString(Table.Other3, IsOptional: true),
-                Custom_Matter_Other4 = Context.TryParseString(Table.Other4, IsOptional: true),
-                Custom_Matter_Other5 = Context.TryParseString(Table.Other5, IsOptional: true),
-                Custom_Matter_Other6 = Context.TryParseString(Table.Other6, IsOptional: true),
-                Custom_Matter_Other7 = Context.TryParseString(Table.Other7, IsOptional: true),
+                Custom_Matter_Other1 = Context.TryParseString(Table.Other1, DiscardEmpty: true),
+                Custom_Matter_Other2 = Context.TryParseString(Table.Other2, DiscardEmpty: true),
+                Custom_Matter_Other3 = Context.TryParseString(Table.Other3, DiscardEmpty: true),
+                Custom_Matter_Other4 = Context.TryParseString(Table.Other4, DiscardEmpty: true),
+                Custom_Matter_Other5 = Context.TryParseString(Table.Other5, DiscardEmpty: true),
+                Custom_Matter_Other6 = Context.TryParseString(Table.Other6, DiscardEmpty: true),
+                Custom_Matter_Other7 = Context.TryParseString(Table.Other7, DiscardEmpty: true),
                 Updated_At = Context.Updated_At(Table.ModifiedDate)
             };
         }

@@ -15,8 +15,8 @@ namespace UniversalMigrator.Extract.BillQuick.Legacy
         {
             return new()
             {
-                Id = Context.TryParseString(Table.Id, IsOptional: true),
-                Subject = Context.TryParseString(Table.Description, IsOptional: true),
+                Id = Context.TryParseString(Table.Id, DiscardEmpty: true),
+                Subject = Context.TryParseString(Table.Description, DiscardEmpty: true),
                 IsInactive = Context.IsInactive(Table.Inactive),
                 Updated_At = Context.Updated_At(Table.ModifiedDate)
             };

@@ -26,10 +26,10 @@ internal record TimeEntryTemplate : LegacyBase
         System.Data.DataReaderParserContext Context
     ) => new()
     {
-        Id = Context.TryParseString(Column.TimeEntryDescriptionTemplateId, TrimValue: true),
-        ReferenceCode = Context.TryParseString(Column.ReferenceCode, TrimValue: true),
-        ReferenceCodeSub = Context.TryParseString(Column.ReferenceCodeSub, TrimValue: true),
-        Subject = Context.TryParseString(Column.TimeEntryNarrativeTemplate, TrimValue: true),
+        Id = Context.TryParseString(Column.TimeEntryDescriptionTemplateId, Trim: true),
+        ReferenceCode = Context.TryParseString(Column.ReferenceCode, Trim: true),
+        ReferenceCodeSub = Context.TryParseString(Column.ReferenceCodeSub, Trim: true),
+        Subject = Context.TryParseString(Column.TimeEntryNarrativeTemplate, Trim: true),
         IsBillable = Context.TryParseBool(Column.IsBillable),
         Updated_At = Context.Updated_At(Column.Updated_At),
     };

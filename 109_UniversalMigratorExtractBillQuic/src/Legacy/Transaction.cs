@@ -42,21 +42,21 @@ internal record Transaction : LegacyBase
     {
         return new()
         {
-            Id = Context.TryParseString(Columns.CBILLCID, Nullable: true),
-            PaymentId = Context.TryParseString(Columns.CTRANSID, Nullable: true),
-            MatterId = Context.TryParseString(Columns.CMATTERID, Nullable: true),
-            ClientId = Context.TryParseString(Columns.CCLIENTID, Nullable: true),
+            Id = Context.TryParseString(Columns.CBILLCID, AllowNull: true),
+            PaymentId = Context.TryParseString(Columns.CTRANSID, AllowNull: true),
+            MatterId = Context.TryParseString(Columns.CMATTERID, AllowNull: true),
+            ClientId = Context.TryParseString(Columns.CCLIENTID, AllowNull: true),
             TransactionDate = Context.TryParseDateOnly(Columns.TTRANSDATE).OldIsNull(),
             BilledAmount = Context.TryParseDecimal(Columns.NAMOUNT),
             PaymentAmount = Context.TryParseDecimal(Columns.NPAID),
-            InvoiceReferenceCode = Context.TryParseString(Columns.CREFERENCECODE, Nullable: true),
-            Memo_1 = Context.TryParseString(Columns.CMEMO1, Nullable: true),
-            Memo_2 = Context.TryParseString(Columns.CMEMO2, Nullable: true),
-            Custom_Invoice_Other1 = Context.TryParseString(Columns.CUSTOM_INVOICE_OTHER1, Nullable: true),
-            Custom_Invoice_Other2 = Context.TryParseString(Columns.CUSTOM_INVOICE_OTHER2, Nullable: true),
-            Custom_Invoice_Other3 = Context.TryParseString(Columns.CUSTOM_INVOICE_OTHER3, Nullable: true),
-            Custom_Invoice_Other4 = Context.TryParseString(Columns.CUSTOM_INVOICE_OTHER5, Nullable: true),
-            Custom_Invoice_Other5 = Context.TryParseString(Columns.CUSTOM_INVOICE_OTHER6, Nullable: true),
+            InvoiceReferenceCode = Context.TryParseString(Columns.CREFERENCECODE, AllowNull: true),
+            Memo_1 = Context.TryParseString(Columns.CMEMO1, AllowNull: true),
+            Memo_2 = Context.TryParseString(Columns.CMEMO2, AllowNull: true),
+            Custom_Invoice_Other1 = Context.TryParseString(Columns.CUSTOM_INVOICE_OTHER1, AllowNull: true),
+            Custom_Invoice_Other2 = Context.TryParseString(Columns.CUSTOM_INVOICE_OTHER2, AllowNull: true),
+            Custom_Invoice_Other3 = Context.TryParseString(Columns.CUSTOM_INVOICE_OTHER3, AllowNull: true),
+            Custom_Invoice_Other4 = Context.TryParseString(Columns.CUSTOM_INVOICE_OTHER5, AllowNull: true),
+            Custom_Invoice_Other5 = Context.TryParseString(Columns.CUSTOM_INVOICE_OTHER6, AllowNull: true),
             Updated_At = Context.Updated_At(Columns.DTTM_CHG_LTIME),
         };
     }

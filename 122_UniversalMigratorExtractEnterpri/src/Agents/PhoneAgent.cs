@@ -77,7 +77,7 @@ namespace UniversalMigrator.Extract.EnterpriseAddressBook.Agents
             // When the option is off, the phone yields nothing and no entry is produced.
             if(this.Include_ContactPhoneNumber.IsEnabled())
             {
-                Frame<PhoneAddressPacket> C = new()
+                Frame<PhoneAddressPacket> C = new Frame<PhoneAddressPacket>()
                 {
                     Original = new()
                     {

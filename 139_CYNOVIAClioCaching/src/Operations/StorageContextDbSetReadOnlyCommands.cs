@@ -16,6 +16,16 @@ public enum SynchronizationScope
     AddUpdate = Add | Update,
     /// <summary>2^0 - 2^2</summary>
     AddUpdateDelete = AddUpdate | Delete,
+    /// <summary>
+    /// The adding and updating strategies, the first sync and each later run of a continuous export
+    /// alike: a full or event-stream sync first, then changed-since; the purge alone is left out.
+    /// </summary>
+    Initial_Continuous = AddUpdate,
+    /// <summary>
+    /// A whole sync that brings the cache level with the service, deletions too: the full or
+    /// event-stream sync.
+    /// </summary>
+    Override = AddUpdateDelete,
 }
 
 /// <summary>

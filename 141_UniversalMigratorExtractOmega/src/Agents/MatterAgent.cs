@@ -148,8 +148,8 @@ class MatterAgent : Agent< Matter, Include_Any >
 						Description = TextMember.FromText( Text ),
 						Parent = PolymorphicIds.From
 						(
-							id: id,
-							typeName: parentTableName
+							Id: id,
+							Type: parentTableName
 						)
 					}
 				}.CreateIfValid();

@@ -63,9 +63,9 @@ class TasksAgent : Agent<Tasks, Include_Any>
                             Priority    = priority,
 
                             Subject     = Input.Subject,
-                            Description = PolymorphicText.FromText(Input.Description),
+                            Description = TextMember.FromText(Input.Description),
 
-                            Due_At      = Input.Date_Due_At.WithTimeZone(TargetTimeZone.Value),
+                            Due         = { At = Input.Date_Due_At.WithTimeZone(TargetTimeZone.Value) },
 
                             Stage       = stage,
                             Completed   =

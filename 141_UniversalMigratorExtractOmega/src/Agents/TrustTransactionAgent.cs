@@ -19,7 +19,7 @@ internal class TrustTransactionAgent : Agent<TrustTransaction, Include_Any>
 
 		// Off by default when everything is included, so the transaction packet is emitted only on
 		// explicit request.
-		if (Include_MatterTrustAccountBalance.IsEnabled(valueIfIncludeAll: false))
+		if (Include_MatterTrustAccountBalance.IsEnabled(Default: false))
 		{
 			// CreateIfValid may yield nothing usable, whereas the activity below always uses
 			// Create.

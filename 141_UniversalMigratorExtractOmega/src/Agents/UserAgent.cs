@@ -15,7 +15,7 @@ internal class UserAgent : Agent<User, Include_Any>
 	{
 		var Id = GetUserId(Input.Id);
 
-		if (Include_User.IsEnabled(valueIfIncludeAll: false))
+		if (Include_User.IsEnabled(Default: false))
 		{
 			// Name parts are split from FullName, and FullName is still stored whole alongside
 			// them.

@@ -41,7 +41,7 @@ internal record User : Storage.Legacy.LegacyRecord<string>
             Email = Context.TryParseString(IE.EMAIL, true),
             Created_By = Context.TryParseString(IE.CREATED_BY, true),
             Updated_By = Context.TryParseString(IE.UPDATED_BY, true),
-            IsActive = Context.ParseBoolYN(IE.ACTIVE)
+            IsActive = Context.TryParseBoolYN(IE.ACTIVE)
         };
 
     /// <summary>

@@ -29,7 +29,7 @@ internal class NoteAgent : Agent<Legacy.Note, Include_Any>
 
             // Both blocks build the same packet, so a parent type accepted by both includes yields
             // the note twice with one id.
-            if (Include_ContactNote.Includes_Child(pt))
+            if (Include_ContactNote.Includes_Parent(pt))
             {
                 var n = new Storage.Frame<Storage.NotePacket>()
                 {
@@ -47,7 +47,7 @@ internal class NoteAgent : Agent<Legacy.Note, Include_Any>
                 yield return n;
             }
 
-            if (Include_MatterNote.Includes_Child(pt))
+            if (Include_MatterNote.Includes_Parent(pt))
             {
                 var n = new Storage.Frame<Storage.NotePacket>()
                 {

@@ -23,7 +23,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
         // A contact with no id falls back to TypedId.ZeroString, so every packet derived below
         // shares that fallback id.
         RegisterId contactId = Input.Id ?? TypedId.ZeroString;
-        const string contactPackets = MigrationDbContextTables.ContactPacket;
+        string contactPackets = MigrationDbContextTables.ContactPacket;
 
         if (Include_Contact.IsEnabled())
         {

@@ -24,7 +24,7 @@ internal class UserAgent : Agent<User, Include_Any>
         // The user Id is kept as a string so the user record and the participation record can
         // share the same value.
         var id = $"{Input.Id}";
-        var userPacketName = UserPacket;
+        var userPacketName = MigrationDbContextTables.UserPacket;
 
         if (Include_User.IsEnabled())
             yield return new Frame<UserPacket>

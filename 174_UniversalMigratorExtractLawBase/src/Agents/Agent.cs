@@ -5,7 +5,7 @@ using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.LawBase.Agents;
 
-abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
+abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
 	where TOptions : class
 {
 	public required LegacyDatabase LegacyDb { protected get; init; }
@@ -22,6 +22,11 @@ abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoA
 	/// this name must use the same string.
 	/// </summary>
 	protected static string FieldName_CaseDetails_ClaimNumber => "claim-number";
+
+	/// <summary>
+	/// A new random id, for a row whose reference cannot be resolved.
+	/// </summary>
+	protected static string GeneratedId() => Frame.AggregateId(Frame.InternalPrefix, Guid.NewGuid().ToString("N"));
 
 	protected static string CalendarEntrySourceId(long CalendarEntry_Id) =>
 		Frame.PrefixId("calendar-entry", CalendarEntry_Id);

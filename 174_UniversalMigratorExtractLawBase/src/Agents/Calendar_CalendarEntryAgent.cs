@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.LawBase.Legacy;
-using UniversalMigrator.Extract.LawBase.Properties;
 using UniversalMigrator.Storage;
 
 using graft_original_type = UniversalMigrator.Extract.LawBase.Legacy.Calendar_CalendarEntry;
@@ -31,7 +30,7 @@ internal class Calendar_CalendarEntryAgent :
 		// participant row.
 		string entityId = CalendarEntrySourceId(Input.Id);
 
-		if (Include_CalendarEntry)
+		if (Include_CalendarEntry.IsEnabled())
 		{
 			var rtfFormatConverter = StringFormatConverters.RtfToTxt;
 
@@ -55,7 +54,7 @@ internal class Calendar_CalendarEntryAgent :
 			yield return entity.Create();
 		}
 
-		if (Include_CalendarEntryRelatedMatter)
+		if (Include_CalendarEntryRelatedMatter.IsEnabled())
 		{
 			// The related-matter packet reuses the calendar entry's id, giving at most one related
 			// matter per entry.
@@ -80,7 +79,7 @@ internal class Calendar_CalendarEntryAgent :
 			yield return entity.CreateIfValid();
 		}
 
-		if (Include_CalendarEntryParticipatingUser)
+		if (Include_CalendarEntryParticipatingUser.IsEnabled())
 		{
 			// Participants not found in the user cache are skipped, so an entry may yield fewer
 			// participating-user packets than it has participants.

@@ -40,7 +40,7 @@ internal class CaseDetails_CustomFieldAgent :
 			$"{Input.MatterId}"
 		);
 
-		if (Include_MatterCustomFieldValue)
+		if (Include_MatterCustomFieldValue.IsEnabled())
 		{
 			Frame<CustomFieldValuePacket> entity = new()
 			{

@@ -62,8 +62,8 @@ internal class Contact6_ContactAgent
 
             // Each include switch is checked separately, so an address may be emitted while its
             // contact is switched off.
-            if (Include_ContactPostalAddress.IsEnabled(false)) yield return PostalAddressPacket.Create(Id, ContactId, Id, Id.AddressId()
-            , Home, 0, Contact.Address);
+            if (Include_ContactPostalAddress.IsEnabled(false)) yield return Storage.PostalAddressPacket.Create(Id, ContactId, Id, Id.AddressId()
+            , AddressPacketLocation.Home, 0, Contact.Address);
 
             if (Include_ContactEmailAddress.IsEnabled(false))
             {
@@ -75,9 +75,9 @@ internal class Contact6_ContactAgent
                   {
                      Id = Id,
                      DisplayOrder = 0,
-                     Location = Home,
+                     Location = AddressPacketLocation.Home,
                      Value = Contact.Email,
-                     Parent = FromContact(Id)
+                     Parent = PolymorphicIds.FromContact(Id)
                   }
                }.CreateIfValid();
             }
@@ -91,11 +91,11 @@ internal class Contact6_ContactAgent
                   Original =
                   {
                      Id = Id.PhoneMobileId(),
-                     Kind = Mobile,
+                     Kind = PhoneAddressPacketKind.Mobile,
                      DisplayOrder = 0,
-                     Location = Home,
+                     Location = AddressPacketLocation.Home,
                      PhoneNumber = Contact.Phone,
-                     Parent = FromContact(Id)
+                     Parent = PolymorphicIds.FromContact(Id)
                   }
                }.CreateIfValid();
             }
@@ -107,11 +107,11 @@ internal class Contact6_ContactAgent
                   Original =
                   {
                      Id = Id.PhoneFaxId(),
-                     Kind = Fax,
+                     Kind = PhoneAddressPacketKind.Fax,
                      DisplayOrder = 0,
-                     Location = Home,
+                     Location = AddressPacketLocation.Home,
                      PhoneNumber = Contact.Fax,
-                     Parent = FromContact(Id)
+                     Parent = PolymorphicIds.FromContact(Id)
                   }
                }.CreateIfValid();
             }

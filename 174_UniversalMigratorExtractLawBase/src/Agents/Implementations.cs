@@ -154,7 +154,7 @@ namespace UniversalMigrator.Extract.LawBase.Agents
                 {
                     Id = Page8SourceId(Input.Id),
 
-                    Matter = $"{Input.MatterId}",
+                    Matter = { Id = MatterSourceId(Input.MatterId) },
 
                     Participant = new()
                     {

@@ -28,7 +28,7 @@ internal class Invoices_InvoiceAgent : Agent
 
         // Each packet kind is emitted only when its include flag is enabled, so an input can yield
         // zero, one or two packets.
-        if (IsEnabled(Include_ArInvoice))
+        if (FlagOptions.IsEnabled(Include_ArInvoice))
         {
             var fr = new Frame<ArInvoicePacket>();
             fr.Original.Id                 = invoiceSrcId;
@@ -45,7 +45,7 @@ internal class Invoices_InvoiceAgent : Agent
             yield return fr.Create();
         }
 
-        if (IsEnabled(Include_ArInvoiceRelatedMatter))
+        if (FlagOptions.IsEnabled(Include_ArInvoiceRelatedMatter))
         {
             var fr = new Frame<ArInvoiceRelatedEntityPacket>();
             // The link packet reuses the invoice source id as its own id, so each invoice has at

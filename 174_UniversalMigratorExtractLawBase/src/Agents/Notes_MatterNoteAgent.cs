@@ -1,28 +1,15 @@
 using System.Collections.Generic;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Reify;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Extract.LawBase.Legacy;
-using UniversalMigrator.Agents.Reify.Extracting;
-using UniversalMigrator.Alerting.Alerts;
 using Framework.Documents.Formats;
-using Framework.AsyncLinq;
-using Framework.Types;
 using Framework;
-using Framework.Globalization.Validation;
 using Framework.IO;
-using Framework.Mathematics;
 using System.IO;
 using Framework.Logging;
-using static UniversalMigrator.Agents.QueryHelper.IOptionalAsyncValueExtensions;
-using Framework.Data.Querying.DbQueries;
-using Framework.RegularExpressions;
-using UniversalMigrator.Agents.Storage;
 using Framework.Extensions;
-using Framework.Documents;
 using System.ComponentModel.DataAnnotations;
 using Framework.Text;
-using Framework.Data.Meta;
 
 namespace UniversalMigrator.Extract.LawBase.Agents
 {

@@ -1,21 +1,13 @@
 using System.Collections.Generic;
 using System.Threading;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Reify;
 using System;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Extract.LawBase.Legacy;
-using UniversalMigrator.Agents.Reify.Extracting;
-using UniversalMigrator.Alerting.Alerts;
 using Framework.Documents.Formats;
-using Framework.AsyncLinq;
 using System.Linq;
-using Framework.Types;
 using Framework;
-using Framework.Text.FixedLength;
-using Framework.Mathematics;
 using Framework.Text;
-using Framework.Validation;
 
 namespace UniversalMigrator.Extract.LawBase.Agents
 {

@@ -1,4 +1,3 @@
-using Framework.Documents.Formats.Legacy;
 using System.Collections.Generic;
 using System.Threading;
 using UniversalMigrator.Agents;

@@ -1,4 +1,3 @@
-using Framework.Documents.Formats.Legacy;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using UniversalMigrator;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extensions;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Testing;
 using UniversalMigrator.Extract.LawBase.Legacy;
 
 namespace UniversalMigrator.Extract.LawBase.Agents;

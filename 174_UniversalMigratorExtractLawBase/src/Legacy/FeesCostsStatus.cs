@@ -62,7 +62,7 @@ namespace UniversalMigrator.Extract.LawBase.Legacy
         public static FeesCostsStatusEnumStructParser FeesCostsStatusEnumStructParser { get; } = new FeesCostsStatusEnumStructParser();
         public static StructParserContext<FeesCostsStatusEnumStructParser, FeesCostsStatus> AsFeesCostsStatus(this ParseValue This)
         {
-            return StructParserContext.Create(This, FeesCostsStatusEnumStructParser);
+            return new(This, FeesCostsStatusEnumStructParser);
         }
 
     }

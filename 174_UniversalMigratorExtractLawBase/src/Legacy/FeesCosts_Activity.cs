@@ -83,7 +83,7 @@ namespace UniversalMigrator.Extract.LawBase.Legacy
             {
                 Page0_Serial = Context.TryParseLong("Page0_Serial"),
                 Type = Context.TryParseEnum<FeesCostsType>("Type"),
-                Status = FeesCostsStatusEnumStructParserExtensions.AsFeesCostsStatus(System.StringParseExtensions.Parse(Context.TryParseString("Status", throwOnNull: true))).GetValue(FeesCostsStatus.Unknown),
+                Status = FeesCostsStatusEnumStructParserExtensions.AsFeesCostsStatus(System.StringExtensions_Parse.Parse(Context.TryParseString("Status", throwOnNull: true))).GetValue(FeesCostsStatus.Unknown),
                 Work_Id = Context.TryParseLong("Work_Id"),
                 User_Id = Context.TryParseLong("User_Id"),
                 Matter_Id = Context.TryParseLong("Matter_Id"),
@@ -98,7 +98,7 @@ namespace UniversalMigrator.Extract.LawBase.Legacy
                 Cost_UnitPrice = Context.TryParseDecimal("Cost_UnitPrice"),
                 Cost_Amount = Context.TryParseDecimal("Cost_Amount"),
                 Cost_Amount_Payment = Context.TryParseDecimal("Cost_Amount_Payment"),
-                Fee_Duration = Context.TryParseTimeSpan("Fee_Duration", System.TimeSpanFormat.Iso8601NoZeroDays),
+                Fee_Duration = Context.TryParseTimeSpan("Fee_Duration", System.Data.TimeSpanFormat.Iso8601NoZeroDays),
                 Fee_HourlyRate = Context.TryParseDecimal("Fee_HourlyRate"),
                 Fee_Amount = Context.TryParseDecimal("Fee_Amount"),
                 Fee_Amount_Pymt = Context.TryParseDecimal("Fee_Amount_Pymt"),

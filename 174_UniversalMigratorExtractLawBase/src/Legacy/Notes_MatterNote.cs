@@ -42,7 +42,7 @@ record Notes_MatterNote : LegacyRecord<Int64>
     {
         // Type is quoted with backticks because TYPE is a keyword in the SQL dialect.
         const String sql = """
-        SELECT ID, Matter_ID AS MatterId, Author, `Type`, Memo, Attachment, Due AS DueDate, Complete AS Completed 
+        SELECT ID, Matter_ID AS MatterId, Author, `Type`, Memo AS MemoRtf, Attachment, Due AS DueDate, Complete AS Completed 
         FROM Notes_MatterNote WHERE Deleted_At IS NULL
         """;
 

@@ -14,6 +14,11 @@ internal class PracticeAreaCache
 		return Cache.SafeValues.Select(x => x.Name).Distinct().ToList().ToAsyncEnumerable();
 	}
 
+	/// <summary>
+	/// A practice area is kept by its name.
+	/// </summary>
+	protected override string GetId(string Input) => Input;
+
 	public required CaseFileToPracticeArea_PracticeArea_Cache Cache {
 		protected get;
 		init;

@@ -1,5 +1,6 @@
 using System.Collections.Immutable;
 using System.Data;
+using EmailAddress = System.Net.Mail.MailAddress;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
 

@@ -12,7 +12,7 @@ namespace UniversalMigrator.Extract.FilePro.Agents;
 /// Base for the FilePro extraction agents: supplies the legacy database, the target time zone,
 /// id-prefix helpers and the custom-field names the derived agents write.
 /// </summary>
-internal abstract  class Agent< TData , TOptions >: UniversalMigrator.Agents. QueryExtractorAgent< TData , TOptions , NoAgentArgs > where TOptions :class {
+internal abstract partial class Agent< TData , TOptions >: UniversalMigrator.Agents. QueryExtractorAgent< TData , TOptions , NoAgentArgs > where TOptions :class {
 	protected  Agent () {
 	}
 	

@@ -27,7 +27,7 @@ internal class ContactAgent
         // child in every later packet, so all emitted records refer to this one value.
         var ContactId = GetContactId(Input.Id);
 
-        const string ContactPacketType = MigrationDbContextTables.ContactPacket;
+        string ContactPacketType = MigrationDbContextTables.ContactPacket;
 
         // Any contact that is not a person is emitted as a company. There is no third kind.
         var ContactKind = Input.Type_IsPerson
@@ -205,7 +205,7 @@ internal class ContactAgent
         {
             var fields = new[]
             {
-                (Template: Custom_Contact_Aba, Value: System.StringExtensions.ToStringSafe(Input.Custom_Aba)),
+                (Template: Custom_Contact_Aba, Value: System.ObjectExtensions.ToStringSafe(Input.Custom_Aba)),
                 (Template: CustomFieldDefinitionPacketNames.Accountant, Value: Input.Custom_Accountant),
                 (Template: Custom_Contact_Branch, Value: Input.Custom_Branch),
                 (Template: Custom_Contact_Bsb, Value: Input.Custom_Bsb),
@@ -216,11 +216,11 @@ internal class ContactAgent
                 (Template: Custom_Contact_Drawer, Value: Input.Custom_Drawer),
                 (Template: Custom_Contact_EmploymentCode, Value: Input.Custom_EmploymentCode),
                 (Template: Custom_Contact_Identity_Verified_At,
-                    Value: System.StringExtensions.ToStringSafe(Input.Custom_Identity_Verified_At)),
+                    Value: System.ObjectExtensions.ToStringSafe(Input.Custom_Identity_Verified_At)),
                 (Template: Custom_Contact_Insurer, Value: Input.Custom_Insurer),
                 (Template: Custom_Contact_Insurer_Name, Value: Input.Custom_Insurer_Name),
                 (Template: Custom_Contact_Introduced_At,
-                    Value: System.StringExtensions.ToStringSafe(Input.Custom_Introduced_At)),
+                    Value: System.ObjectExtensions.ToStringSafe(Input.Custom_Introduced_At)),
                 (Template: Custom_Contact_Introduced_By_ContactId,
                     Value: GetContactId(Input.Custom_Introduced_By_ContactId)),
                 (Template: Custom_Contact_LawyerCode, Value: Input.Custom_LawyerCode),
@@ -229,33 +229,33 @@ internal class ContactAgent
                 (Template: Custom_Contact_Occupation_Sector, Value: Input.Custom_Occupation_Sector),
                 (Template: Custom_Contact_Packet_Number, Value: Input.Custom_Packet_Number),
                 (Template: Custom_Contact_Packet_Updated_At,
-                    Value: System.StringExtensions.ToStringSafe(Input.Custom_Packet_Updated_At)),
+                    Value: System.ObjectExtensions.ToStringSafe(Input.Custom_Packet_Updated_At)),
                 (Template: Custom_Contact_ParentContactId,
                     Value: GetContactId(Input.ParentContactId)),
                 (Template: Custom_Contact_PoA_Location, Value: Input.Custom_PoA_Location),
                 (Template: Custom_Contact_PoA_Updated_At,
-                    Value: System.StringExtensions.ToStringSafe(Input.Custom_PoA_Updated_At)),
+                    Value: System.ObjectExtensions.ToStringSafe(Input.Custom_PoA_Updated_At)),
                 (Template: Custom_Contact_Relation, Value: Input.Custom_Relation),
                 (Template: Custom_Contact_Spouse_DoB,
-                    Value: System.StringExtensions.ToStringSafe(Input.Custom_Spouse_DoB)),
+                    Value: System.ObjectExtensions.ToStringSafe(Input.Custom_Spouse_DoB)),
                 (Template: Custom_Contact_Spouse_Interests, Value: Input.Custom_Spouse_Interests),
                 (Template: Custom_Contact_Spouse_Occupation, Value: Input.Custom_Spouse_Occupation),
                 (Template: Custom_Contact_Spouse_Poa_Date,
-                    Value: System.StringExtensions.ToStringSafe(Input.Custom_Spouse_Poa_Date)),
+                    Value: System.ObjectExtensions.ToStringSafe(Input.Custom_Spouse_Poa_Date)),
                 (Template: Custom_Contact_Spouse_TaxNumber, Value: Input.Custom_Spouse_TaxNumber),
                 (Template: Custom_Contact_Will_Location, Value: Input.Custom_Will_Location),
                 (Template: Custom_Contact_Will_Updated_At,
-                    Value: System.StringExtensions.ToStringSafe(Input.Custom_Will_Updated_At)),
+                    Value: System.ObjectExtensions.ToStringSafe(Input.Custom_Will_Updated_At)),
                 (Template: CustomFieldDefinitionPacketNames.Australia_BusinessNumber, Value: Input.Custom_Abn),
                 (Template: CustomFieldDefinitionPacketNames.Account, Value: Input.Custom_Account),
                 (Template: CustomFieldDefinitionPacketNames.Account_Name, Value: Input.Custom_Account_Name),
                 (Template: CustomFieldDefinitionPacketNames.Australia_CompanyNumber, Value: Input.Custom_Acn),
                 (Template: CustomFieldDefinitionPacketNames.Bank, Value: Input.Custom_Bank),
                 (Template: CustomFieldDefinitionPacketNames.Birth_Date,
-                    Value: System.StringExtensions.ToStringSafe(Input.Custom_Birth_Date)),
+                    Value: System.ObjectExtensions.ToStringSafe(Input.Custom_Birth_Date)),
                 (Template: CustomFieldDefinitionPacketNames.Birth_Place, Value: Input.Custom_Birth_Place),
                 (Template: CustomFieldDefinitionPacketNames.Death_Date,
-                    Value: System.StringExtensions.ToStringSafe(Input.Custom_Death_Date)),
+                    Value: System.ObjectExtensions.ToStringSafe(Input.Custom_Death_Date)),
                 (Template: CustomFieldDefinitionPacketNames.Death_Place, Value: Input.Custom_Death_Place),
                 (Template: CustomFieldDefinitionPacketNames.Gender,
                     Value: Frame.PrefixId(CustomFieldDefinitionPacketNames.Gender, Input.Custom_Gender)),

@@ -1,5 +1,4 @@
 using UniversalMigrator.Extract.FilePro.Legacy;
-using UniversalMigrator.Storage.Regional;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Agents;
 using UniversalMigrator;

@@ -45,7 +45,7 @@ internal class ExpenseEntryAgent : Agent<ExpenseEntry, Include_Any>
                     },
                     Unit =
                     {
-                        Kind = UnitKind.GivenUnitCount,
+                        Kind = BillingUnitKind.GivenUnitCount,
                         Count = Input.Quantity ?? 0
                     },
                     Parent =

@@ -118,7 +118,7 @@ internal partial class MatterAgent : Agent<Matter, Include_Any>
     // flag is skipped when it is false.
     if (FlagOptions.IsEnabled(Include_MatterCustomFieldValue) is true)
       foreach (var (Validity, SuffixId, Value) in
-      [
+      new[] {
         (Input.Custom_ArchiveCode != Id, Custom_Matter_ArchiveCode, Input.Custom_ArchiveCode),
         (true, CustomFieldDefinitionPacketNames.CourtCase_Jurisdiction, Input.Custom_Jurisdiction),
         (true, CustomFieldDefinitionPacketNames.Statute_Date, CustomFieldValuePacket.StringValue(Input.Custom_Date_StatuteOfLimiation)),
@@ -133,7 +133,7 @@ internal partial class MatterAgent : Agent<Matter, Include_Any>
         (Input.Custom_Matter_CostAgreeSigned, Custom_Matter_CostAgreeSigned, CustomFieldValuePacket.StringValue(Input.Custom_Matter_CostAgreeSigned)),
         (true, Custom_Matter_CostAgreeAmount, CustomFieldValuePacket.StringValue(Input.Custom_Matter_CostAgreeAmount)),
         (true, Custom_Matter_CostAgreeDate, CustomFieldValuePacket.StringValue(Input.Custom_Matter_CostAgreeDate.WithTimeZone(TargetTimeZone.Value))),
-      ])
+      })
       {
         // The definition id is built before the validity check, but only yielded entries use it.
         string UdfReference = Frame.AggregateId(Custom_Reference, SuffixId);
@@ -186,11 +186,11 @@ internal partial class MatterAgent : Agent<Matter, Include_Any>
     // instead.
     if (FlagOptions.IsEnabled(Include_ContactPostalAddress) is true)
       foreach (var (Order, Subject, AttentionTo, AddressStreet_1, AddressStreet_2, AddressStreet_3, City, Region, Postal) in
-      [
+      new[] {
         (1, Address, null as string, Input.Address_1_Street_1, Input.Address_1_Street_2, null as string, Input.Address_1_City, Input.Address_1_Region, Input.Address_1_Postal),
         (2, Address_Mail, Input.Address_Mail_AttentionTo, Input.Address_Mail_Street_1, Input.Address_Mail_Street_2, Input.Address_Mail_Street_3, null as string, null as string, null as string),
         (3, Address_Bill, Input.Address_Bill_AttentionTo, Input.Address_Bill_Street_1, Input.Address_Bill_Street_2, Input.Address_Bill_Street_3, null as string, null as string, null as string),
-      ])
+      })
         yield return PostalAddressPackets.WithStreets(new Frame<PostalAddressPacket>()
         {
           Original =
@@ -228,12 +228,12 @@ internal partial class MatterAgent : Agent<Matter, Include_Any>
     // even when they share a location; a changed number yields a new id.
     if (FlagOptions.IsEnabled(Include_ContactPhoneNumber) is true)
       foreach (var (Order, Location, Type, Value) in
-      [
+      new[] {
         (1, AddressPacketLocation.Work_Business, PhoneAddressPacketKind.Voice, Input.Phone_Work),
         (2, AddressPacketLocation.Home_Personal, PhoneAddressPacketKind.Voice, Input.Phone_Home),
         (3, AddressPacketLocation.Mobile_Cell, PhoneAddressPacketKind.Voice, Input.Phone_Mobile),
         (4, AddressPacketLocation.Work_Business, PhoneAddressPacketKind.Facsimile, Input.Phone_Fax),
-      ])
+      })
         yield return new Frame<PhoneAddressPacket>()
         {
           Original =

@@ -1,4 +1,3 @@
-using AD.IO;
 using System;
 using System.Collections.Generic;
 using System.Data;

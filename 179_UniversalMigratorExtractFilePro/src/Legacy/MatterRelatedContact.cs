@@ -3,8 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
-using Framework.ValueProviders;
-using static UniversalMigrator.Extract.FilePro.Combinations;
 
 namespace UniversalMigrator.Extract.FilePro.Legacy;
 

@@ -7,7 +7,7 @@ namespace UniversalMigrator.Extract.FilePro.Legacy;
 /// One task row from the legacy task table, with its dates kept nullable so a missing date stays
 /// distinct from a real one.
 /// </summary>
-internal record TaskEntry : LegacyRecord<long>
+internal partial record TaskEntry : LegacyRecord<long>
 {
 	public required string MatterId { get; init; }
 	public required string UsreId { get; init; }

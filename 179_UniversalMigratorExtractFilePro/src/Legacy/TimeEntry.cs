@@ -6,7 +6,7 @@ namespace UniversalMigrator.Extract.FilePro.Legacy;
 /// <summary>
 /// One time-entry row, with its duration and hourly rate derived from the stored cost and minutes.
 /// </summary>
-internal record TimeEntry : LegacyRecord<long>
+internal partial record TimeEntry : LegacyRecord<long>
 {
 	public required string UserId { get; init; }
 	public required string MatterId { get; init; }

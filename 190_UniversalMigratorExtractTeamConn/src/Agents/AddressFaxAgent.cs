@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UniversalMigrator.Agents;
 using Frame = UniversalMigrator.Storage.Frame;
-using static UniversalMigrator.Extract.TeamConnect.Agents.IdUtility;
 using AddressFax = UniversalMigrator.Extract.TeamConnect.Legacy.AddressFax;
 
 namespace UniversalMigrator.Extract.TeamConnect.Agents;
@@ -58,7 +57,7 @@ class AddressFaxAgent : Agent<AddressFax, Include_Any>
 					Kind = Storage.PhoneAddressPacketKind.Fax,
 					DisplayOrder = DisplayOrder,
 					Subject = Subject,
-					Location = Location,
+					Location = Location ?? default,
 					IsPrimary = IsPrimary,
 					PhoneNumber = Input.FaxAddressname,
 					Parent = Storage.PolymorphicIds.FromContact(GetContactId(Input.Contact_Id))

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UniversalMigrator.Agents;
 using Frame = UniversalMigrator.Storage.Frame;
-using static UniversalMigrator.Extract.TeamConnect.Agents.IdUtility;
 using AddressPhone = UniversalMigrator.Extract.TeamConnect.Legacy.AddressPhone;
 
 namespace UniversalMigrator.Extract.TeamConnect.Agents;
@@ -58,7 +57,7 @@ class AddressPhoneAgent : Agent<AddressPhone, Include_Any>
 					Kind = Storage.PhoneAddressPacketKind.Phone,
 					DisplayOrder = DisplayOrder,
 					Subject = Subject,
-					Location = Location,
+					Location = Location ?? default,
 					IsPrimary = IsPrimary,
 					PhoneNumber = Input.PhoneNumber,
 					Parent = Storage.PolymorphicIds.FromContact(GetContactId(Input.Contact_Id))

@@ -12,7 +12,7 @@ namespace UniversalMigrator.Extract.TeamConnect.Agents
     /// Base for TeamConnect extractors: reads legacy rows of TData from LegacyDb and offers
     /// category lookups and stable prefixed target ids.
     /// </summary>
-    internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs> where TOptions : class
+    internal abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs> where TOptions : class
     {
 
         #region Dependencies

@@ -42,12 +42,9 @@ internal class CurrencyPresetAgent : Agent<CurrencyPreset, Include_Any>
                 {
                     Id = CustomFieldDefinitionId,
                 },
-                
-                Source =
-                {
-                    Content = SerializeToString(Input),
-                },
             });
+            // The source record goes on the frame, beside the packet.
+            Literal.Source.Content = SerializeToString(Input);
             
             // Unlike the custom field packets, this one gets metadata from the input, converted to
             // the target time zone.

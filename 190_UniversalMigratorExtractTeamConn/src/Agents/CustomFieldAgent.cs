@@ -56,12 +56,9 @@ internal class CustomFieldAgent : Agent<CustomField, Include_Any>
                 {
                     Type = Kind,
                 },
-                
-                Source =
-                {
-                    Content = SerializeToString(Input),
-                },
             });
+            // The source record goes on the frame, beside the packet.
+            Literal.Source.Content = SerializeToString(Input);
             
             // Created without metadata or validation, so every enabled kind yields a packet.
             var Complete = Literal.Create();

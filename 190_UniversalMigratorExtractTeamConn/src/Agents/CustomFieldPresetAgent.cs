@@ -70,12 +70,9 @@ internal class CustomFieldPresetAgent : Agent<CustomFieldPreset, Include_Any>
                 {
                     Id = GetCustomFieldPresetId(Input.ParentId),
                 },
-                
-                Source =
-                {
-                    Content = SerializeToString(Input),
-                },
             });
+            // The source record goes on the frame, beside the packet.
+            Literal.Source.Content = SerializeToString(Input);
             
             // Invalid packets are not dropped here; whatever CreateIfValid returns is still
             // yielded.

@@ -78,7 +78,7 @@ internal class TaskEntryAgent
                     Completed =
                     {
                         At = Input.Date_Completed.WithTimeZone(TargetTimeZone.Value),
-                        By = PolymorphicIds.From(Input.Date_Completed is not null ? GetUserId(Input.Assigned_UserId) : null, Input.Date_Completed is not null ? UserPacket : null),
+                        By = PolymorphicIds.From(Input.Date_Completed is not null ? GetUserId(Input.Assigned_UserId) : null, Input.Date_Completed is not null ? MigrationDbContextTables.UserPacket : null),
                     }
                 },
                 Source =
@@ -112,7 +112,7 @@ internal class TaskEntryAgent
 
         if (Include_TaskEntryRelatedContact.IsEnabled())
         {
-            var o_relatedToType = ContactPacket;
+            var o_relatedToType = MigrationDbContextTables.ContactPacket;
 
             // The id is prefixed with the target type so that the contact and matter links of the
             // same task get distinct ids.
@@ -134,7 +134,7 @@ internal class TaskEntryAgent
 
         if (Include_TaskEntryRelatedMatter.IsEnabled())
         {
-            var o_relatedToType = MatterPacket;
+            var o_relatedToType = MigrationDbContextTables.MatterPacket;
 
             var o = new Frame<TaskEntryRelatedEntityPacket>
             {
@@ -166,7 +166,7 @@ internal class TaskEntryAgent
                     },
                     Participant =
                     {
-                        Type = TaskEntryPacket,
+                        Type = MigrationDbContextTables.TaskEntryPacket,
                         Id = o_Id,
                     },
                 }

@@ -19,5 +19,6 @@ namespace UniversalMigrator.Extract.TeamConnect.Legacy
         public required DateTime? Updated_At { get; init; }
 
         public required long? Updated_By_Id { get; init; }
+
     }
 }

@@ -57,8 +57,8 @@ internal record TaskEntry : LegacyBase
     /// subject as data, after whatever the base record adds.
     /// </summary>
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder)
-        .Postfix.AddExpression(Category_Id, x => x.Category_Id)
-        .Postfix.AddExpression(Contact_Id, x => x.Contact_Id)
+        .Postfix.AddExpression(Category_Id, nameof(Category_Id))
+        .Postfix.AddExpression(Contact_Id, nameof(Contact_Id))
         .Data.Add(Subject)
     ;
 

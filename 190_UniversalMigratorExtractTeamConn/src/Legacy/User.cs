@@ -25,8 +25,8 @@ internal record User : LegacyBase
 
     // Display
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder)
-        .Postfix.AddExpression(DefaultCategory_Id, x => x.DefaultCategory_Id)
-        .Postfix.AddExpression(Contact_Id, x => x.Contact_Id)
+        .Postfix.AddExpression(DefaultCategory_Id, nameof(DefaultCategory_Id))
+        .Postfix.AddExpression(Contact_Id, nameof(Contact_Id))
         .Data.Add(Username)
     ;
 

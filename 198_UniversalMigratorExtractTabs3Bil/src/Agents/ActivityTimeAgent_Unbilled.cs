@@ -41,7 +41,7 @@ internal class ActivityTimeAgent_Unbilled
 				Input,
 				Id: Id,
 				MigrationDbContextTables.TimeActivityPacket,
-				agent: this.ActivityTags))
+				ActivityTags: this.ActivityTags))
 				yield return ActivityTag;
 		}
 	}

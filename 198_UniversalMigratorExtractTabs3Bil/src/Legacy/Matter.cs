@@ -51,7 +51,7 @@ internal record Matter : LegacyRecord<long>
 		Subject = Context.TryParseString(nameof(Subject), true),
 		Date_Open = Context.TryParseDateOnly(nameof(Date_Open)).OldIsNull(),
 		Date_Closed = Context.TryParseDateOnly(nameof(Date_Closed)).OldIsNull(),
-		IsActive = !Context.TryParseBool(nameof(IsActive)),
+		IsActive = Context.TryParseBool(nameof(IsActive)),
 		Note_1 = Context.TryParseString(nameof(Note_1), true),
 		Note_2 = Context.TryParseString(nameof(Note_2), true),
 		Note_3 = Context.TryParseString(nameof(Note_3), true),

@@ -1,5 +1,4 @@
 using UniversalMigrator.Agents;
-using UniversalMigrator.Extract.Winvantage.Storage;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Winvantage.Agents;
@@ -21,7 +20,7 @@ class PracticeAreaAgent : Agent<Legacy.PracticeArea, Include_Any>
 		// Records without an Id are dropped, since the entry could not be linked later.
 		if (Include_PracticeArea.IsEnabled() == true && Input.Id.IsNotNullOrEmpty() == true)
 		{
-			Frame<PracticeAreaPacket>	Pa	= [];
+			Frame<PracticeAreaPacket>	Pa	= new();
 
 			Pa.Original.Id		= Input.Id;
 			Pa.Original.Subject	= Input.Subject;

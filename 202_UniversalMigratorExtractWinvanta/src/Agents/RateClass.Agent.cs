@@ -1,5 +1,4 @@
 using UniversalMigrator.Agents;
-using UniversalMigrator.Extract.Winvantage.Storage;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Winvantage.Agents;
@@ -34,7 +33,7 @@ class RateClassAgent : Agent<Legacy.RateClass, Include_Any>
 
 		if (Include_RateClassParticipatingUser.IsEnabled() == true)
 		{
-			Frame<RateClassParticipatingEntityPacket>	Rc_User			= [];
+			Frame<RateClassParticipatingEntityPacket>	Rc_User			= new();
 
 			// Inactive rates are still emitted, as tombstones rather than skipped.
 			Rc_User.Original.Status									= Input.IsActive == true ? PacketStatus.Live : PacketStatus.Tombstone;

@@ -1,5 +1,4 @@
 using UniversalMigrator.Agents;
-using UniversalMigrator.Extract.Winvantage.Storage;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Winvantage.Agents;
@@ -21,7 +20,7 @@ class StaffAgent : Agent<Legacy.Staff, Include_Any>
 		{
 			string				Id			= $"{Input.Id}";
 
-			Frame<UserPacket> Staff	= [];
+			Frame<UserPacket> Staff	= new();
 
 			// The Id combines the staff Id with NameType, so the same Id under different name
 			// types gives distinct users.

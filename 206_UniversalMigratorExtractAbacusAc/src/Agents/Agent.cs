@@ -4,7 +4,7 @@ using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.AbacusAccounting.Agents;
 
-internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
+internal abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
    where TOptions : class
 {
 	public required LegacyDatabase LegacyDb { protected get; init; }

@@ -42,7 +42,7 @@ namespace UniversalMigrator.Extract.AbacusAccounting.Agents
             if (Include_TimeActivity_Billed.IsEnabled())
             {
                 // Billed is passed as true because every input handled here is a billed activity.
-                var Output = this.ConvertItem(Input, Billed: true, InputContext);
+                var Output = this.ConvertItem(Input, ZeroIsDefault: true, InputContext);
                 yield return Output;
             }
             

@@ -37,7 +37,7 @@ internal class ExpenseActivityAgent : Agent<Ledger, Include_ExpenseActivity>
 				{
 					Id = instanceId,
 					Description = Input.Text,
-					Date = Input.Date.WithTimeZone(await TargetTimeZone),
+					Date = Input.Date.WithTimeZone(TargetTimeZone.Value),
 					Total =
 					{
 						Override = Input.Amount

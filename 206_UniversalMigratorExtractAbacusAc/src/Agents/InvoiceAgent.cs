@@ -66,7 +66,7 @@ internal class InvoiceAgent : Agent<Invoice, Include_Any>
 
 					Due =
 					{
-						At = Input.Date.WithTimeZone(await TargetTimeZone)
+						At = Input.Date.WithTimeZone(TargetTimeZone.Value)
 					},
 					Outstanding =
 					{

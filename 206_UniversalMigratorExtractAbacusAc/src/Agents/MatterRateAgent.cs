@@ -146,7 +146,7 @@ internal class MatterRateAgent : Agent<Frame, Include_Any>
 				var UserId = User.Key;
 				var UserType = MigrationDbContextTables.UserPacket;
 				// The user's rate is read from the column named by the chosen setting's RateTable.
-				var UserRate = User.Value.GetValue(Config.RateTable);
+				var UserRate = User.Value.GetValueOrDefault(Config.RateTable);
 
 				var Frame = new Frame<RateClassParticipatingEntityPacket>
 				{

@@ -30,7 +30,7 @@ abstract record Activity : LegacyRecord
     /// The debugger display shows Type, Text and FlatRateAmount on top of whatever the base record
     /// shows.
     /// </summary>
-    public override System.DisplayBuilder GetDebuggerDisplayBuilder(System.DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder: Builder).Type.Add(p: this.Type).Data.Add(p: this.Text).Postfix.Add(p: this.FlatRateAmount);
+    public override System.DisplayBuilder GetDebuggerDisplayBuilder(System.DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder: Builder).Type.Add(this.Type).Data.Add(this.Text).Postfix.Add(this.FlatRateAmount);
 
     /// <summary>
     /// SetsRequiredMembers lets this copy constructor satisfy the required members. Any property

@@ -41,7 +41,7 @@ internal record Office(): LegacyRecord<string>
     City = Context.TryParseString("City", true),
     Region = Context.TryParseString("Region", true),
     PostalCode = Context.TryParseString("PostalCode", true),
-    FederalTaxId = Context.TryParseString("FederalTaxId", true),
+    FederalTaxId = Context.TryParseString("FedTaxID", true),
     Phone = Context.TryParseString("Phone", true),
     Fax = Context.TryParseString("Fax", true),
     DataNumber = Context.TryParseString("DataNumber", true)

@@ -3,7 +3,7 @@ using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Elite.Agents;
 
-internal abstract class Agent<TData, TOptions> :
+internal abstract partial class Agent<TData, TOptions> :
     QueryExtractorAgent<TData, TOptions, NoAgentArgs>
     where TOptions : class
 {

@@ -65,7 +65,7 @@ internal class ActivityEntryAgent : Agent<ActivityEntry, Include_Any>
 							Id					= id,
 
 							Description			= Input.Description,
-							Date				= Input.Date.WithTimeZone(TargetTimeZone),
+							Date				= Input.Date.WithTimeZone(TargetTimeZone.Value),
 
 							Duration			= Input.Duration						.GetValueOrDefault	(),
 							HourlyRate			= Input.HourtlyRate						.GetValueOrDefault	(),
@@ -95,7 +95,7 @@ internal class ActivityEntryAgent : Agent<ActivityEntry, Include_Any>
 							Id					= id,
 
 							Description			= Input.Description,
-							Date				= Input.Date.WithTimeZone(TargetTimeZone),
+							Date				= Input.Date.WithTimeZone(TargetTimeZone.Value),
 
 							IsBillable			= isBillable,
 
@@ -120,7 +120,7 @@ internal class ActivityEntryAgent : Agent<ActivityEntry, Include_Any>
 							Id					= id,
 
 							Description			= Input.Description,
-							Date				= Input.Date.WithTimeZone(TargetTimeZone),
+							Date				= Input.Date.WithTimeZone(TargetTimeZone.Value),
 
 							IsBillable			= isBillable,
 

@@ -48,7 +48,7 @@ internal class ClientAgent
 
             // Inactive clients are carried over as Closed contacts. Active ones get no status.
             var status = (Input.IsActive ? PacketStatus.None : PacketStatus.Closed);
-            Frame<ContactPacket> result = new()
+            var result = new Frame<ContactPacket>()
             {
                 Original =
                 {

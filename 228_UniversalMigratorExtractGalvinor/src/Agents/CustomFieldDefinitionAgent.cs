@@ -25,16 +25,16 @@ internal class CustomFieldDefinitionAgent : Agent<CustomFieldDefinition, Include
 
     protected override async IAsyncEnumerable<object> ConvertItemAsync(CustomFieldDefinition Input, QueryExtractorInputContext InputContext)
     {
-        string contact = ContactPacket;
-        string matter = MatterPacket;
-        string preset = CustomFieldPresetPacket;
+        string contact = MigrationDbContextTables.ContactPacket;
+        string matter = MigrationDbContextTables.MatterPacket;
+        string preset = MigrationDbContextTables.CustomFieldPresetPacket;
         // Each row is one field, given as (identifier, has default label, label, parent packet,
         // kind); kind is free text (TextLine) or a preset list. Department and Location each
         // appear twice, once for contacts and once for matters, so a renamed label produces two
         // definitions.
         var custom_fields = new (string Identifier, bool IsDefault, string Subject, string Type, string Kind)[]
         {
-            (Contact.Column, Input.IsContactDefault(), Input.Contact, contact, TextLine),
+            (CustomizableFields.Contact.Column, Input.IsContactDefault(), Input.Contact, contact, TextLine),
             (ReferredBy.Column, Input.IsReferredByDefault(), Input.ReferredBy, contact, TextLine),
             (Email.Column, Input.IsEmailDefault(), Input.Email, contact, TextLine),
             (OrigAtty.Column, Input.IsOrigAttyDefault(), Input.OrigAtty, contact, preset),

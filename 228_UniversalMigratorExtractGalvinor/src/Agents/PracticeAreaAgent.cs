@@ -1,6 +1,7 @@
 using UniversalMigrator;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Galvinor;
+using UniversalMigrator.Extract.Galvinor.Legacy;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Galvinor.Agents;

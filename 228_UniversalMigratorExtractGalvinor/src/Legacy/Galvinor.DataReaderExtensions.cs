@@ -3,10 +3,10 @@ using UniversalMigrator.Storage.Legacy;
 namespace UniversalMigrator.Extract.Galvinor.Legacy;
 
 /// <summary>
-/// Parsing helpers for legacy date, time and description formats. The file modifier limits them to
-/// this file.
+/// Parsing helpers for legacy date, time and description formats, which the records of this part
+/// read their columns with.
 /// </summary>
-file static class Extensions
+internal static class Extensions
 {
     /// <summary>
     /// Reads a date stored as yyyyMMdd text, for example "20240315" gives 15 March 2024. Text that

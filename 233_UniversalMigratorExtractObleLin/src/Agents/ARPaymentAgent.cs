@@ -13,8 +13,8 @@ internal class ARPaymentAgent : Agent<ArPayment, Include_Any>
     {
         // The payment id depends on both the receivable id and the payment reference, so reusing a
         // reference under another receivable still gives a distinct id.
-        var paymentId = GetPaymentId((Input.Id.AccountsReceivableId, Input.Id.PaymentReferenceId));
-        var displayOrder = Input.Id.PaymentReferenceId;
+        var paymentId = GetPaymentId((Input.Id.Invoice, Input.Id.KeyField));
+        var displayOrder = Input.Id.KeyField;
         // A reversed payment is still emitted, marked as deleted, so both the payment and its
         // allocation carry the same status.
         var status = Input.IsReversed ? PacketStatus.Deleted : PacketStatus.Current;

@@ -20,6 +20,11 @@ abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoA
 	public required UserLoginCache_ByUsername UserLoginCache_ByUsername { protected get; init; }
 	public required KeyFieldCache MatterCache { protected get; init; }
 
+	/// <summary>
+	/// The id that a reference to no record takes: empty.
+	/// </summary>
+	protected static string AA_Empty { get; } = string.Empty;
+
 	protected override IAsyncEnumerable<TData> GetItemsAsync(CancellationToken Token) =>
 		LegacyDb.ListAsync<TData>(Token: Token);
 

@@ -44,7 +44,7 @@ internal class CustomPresetDepartmentAgent : Agent<CustomPresetDepartment, Inclu
 
 						Created =
 							{
-								At = Input.Created_At.WithTimeZone(TargetTimeZone)
+								At = Input.Created_At.WithTimeZone(TargetTimeZone.Value)
 							}
 					}
 				}.Create();

@@ -28,7 +28,7 @@ namespace UniversalMigrator.Extract.ObleLin.Agents
             // Any InactiveDate, past or future, marks the category Deleted; a null date leaves it
             // Active.
             PacketStatus status = Input.InactiveDate != null ? PacketStatus.Deleted : PacketStatus.Active;
-            if (IsEnabled(Include_ActivityTagCategory))
+            if (Include_ActivityTagCategory.IsEnabled())
             {
                 Frame<ActivityTagCategoryPacket> original_frame = new()
                 {
@@ -58,7 +58,7 @@ namespace UniversalMigrator.Extract.ObleLin.Agents
             string id = GetActivityTagTaskCodeId(Input.Id);
             // The packet is gated by Include_ActivityTag rather than a task-code flag, so
             // switching off activity tags drops every task code.
-            if (IsEnabled(Include_ActivityTag))
+            if (Include_ActivityTag.IsEnabled())
             {
                 Frame<ActivityTagPacket> original = new()
                 {
@@ -87,7 +87,7 @@ namespace UniversalMigrator.Extract.ObleLin.Agents
             // generated:begin[ObleLin.Agents.ActivityTemplate]
             string id = GetTypeOfWorkTemplateId(Input.Id);
 
-            if (IsEnabled(Include_TimeActivityTemplate))
+            if (Include_TimeActivityTemplate.IsEnabled())
             {
                 Frame<TimeActivityTemplatePacket> original = new()
                 {
@@ -103,7 +103,7 @@ namespace UniversalMigrator.Extract.ObleLin.Agents
                 yield return original.Create();
             }
             // Checked on its own, not as an else, so either flag, both or neither may apply.
-            if (IsEnabled(Include_ExpenseActivityTemplate))
+            if (Include_ExpenseActivityTemplate.IsEnabled())
             {
                 Frame<ExpenseActivityTemplatePacket> original = new()
                 {

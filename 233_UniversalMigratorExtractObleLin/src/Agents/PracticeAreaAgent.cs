@@ -29,7 +29,7 @@ internal class PracticeAreaAgent : Agent<PracticeArea, Include_Any>
 			Data.Original.Status = Input.InActiveDate.HasValue ? PacketStatus.Deleted : PacketStatus.Active;
 			Data.Original.Id = Data_Id;
 			Data.Original.Description = Input.Description;
-			Data.Original.Deleted.At = Input.InActiveDate.WithTimeZone(await TargetTimeZone);
+			Data.Original.Deleted.At = Input.InActiveDate.WithTimeZone(TargetTimeZone.Value);
 
 			yield return Data.WithMeta(Input, UserLoginCache_ByUsername, TargetTimeZone).Create();
 		}

@@ -67,8 +67,8 @@ internal class RateClassAgent : Agent<RateClass, Include_Any>
 				// The participant type goes into the id so the user-category row and the user row
 				// from one rate class get distinct ids.
 				Data.Original.Id = GetRateClassParticipatingEntityPacketId(Participant_Type, Input.Id);
-				Data.Original.Effective_From = Input.Date_From.WithTimeZone(await TargetTimeZone);
-				Data.Original.Effective_Till = Input.Date_Till.WithTimeZone(await TargetTimeZone);
+				Data.Original.Effective_From = Input.Date_From.WithTimeZone(TargetTimeZone.Value);
+				Data.Original.Effective_Till = Input.Date_Till.WithTimeZone(TargetTimeZone.Value);
 				// A missing hourly rate is migrated as zero.
 				Data.Original.HourlyRate = Input.HourlyRate ?? 0;
 				Data.Original.RateClass.Id = Data_Id;

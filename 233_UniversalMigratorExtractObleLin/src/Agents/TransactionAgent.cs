@@ -35,7 +35,7 @@ namespace UniversalMigrator.Extract.ObleLin.Agents
             // Time activity output
             if (Include_TimeActivity.Includes_Invoice(invoice_id) && Input.TransactionType != TransationType.Expense)
             {
-                Frame<TimeActivityPacket> time_activity_packet = new()
+                var time_activity_packet = new Frame<TimeActivityPacket>()
                 {
                     Original =
                     {
@@ -59,7 +59,7 @@ namespace UniversalMigrator.Extract.ObleLin.Agents
             // Expense Activity output
             if (Include_ExpenseActivity.Includes_Invoice(invoice_id) && Input.TransactionType == TransationType.Expense)
             {
-                Frame<ExpenseActivityPacket> expense_activity_packet = new()
+                var expense_activity_packet = new Frame<ExpenseActivityPacket>()
                 {
                     Original =
                     {
@@ -99,7 +99,7 @@ namespace UniversalMigrator.Extract.ObleLin.Agents
                 {
                     // CreateIfValid may yield null for an invalid link, and that null is passed on
                     // to the caller as is.
-                    Frame<ActivityTagRelatedEntityPacket>? activity_tag_related_entity_packet = new()
+                    var activity_tag_related_entity_packet = new Frame<ActivityTagRelatedEntityPacket>()
                     {
                         Original =
                         {

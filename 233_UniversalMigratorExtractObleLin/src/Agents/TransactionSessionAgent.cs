@@ -41,7 +41,7 @@ internal class TransactionSessionAgent : Agent<TransactionSession, Include_Any>
 		// yields at most one activity, sharing one id either way.
 		if (Include_ArTransactionSession.IsEnabled(false) && ParentPacketType != MigrationDbContextTables.ExpenseActivityPacket)
         {
-			var _TimeActivity = new TimeActivityPacket.Frame()
+			var _TimeActivity = new TimeActivityPacket()
 			{
 				Status = PacketStatus,
 				Id = TransactionSessionId,
@@ -61,7 +61,7 @@ internal class TransactionSessionAgent : Agent<TransactionSession, Include_Any>
 
 		if (Include_ExpenseActivity.IsEnabled(false) && ParentPacketType == MigrationDbContextTables.ExpenseActivityPacket)
 		{
-			var _ExpenseActivity = new ExpenseActivityPacket.Frame()
+			var _ExpenseActivity = new ExpenseActivityPacket()
 			{
 				Status = PacketStatus,
 				Id = TransactionSessionId,
@@ -96,7 +96,7 @@ internal class TransactionSessionAgent : Agent<TransactionSession, Include_Any>
             // code.
             foreach (var _ActivityTagId in new[] { GetActivityTagTaskCodeId(Input.TaskCodeId), GetActivityTagActivityCodeId(Input.ActivityCodeId) })
             {
-                var _ActivityTagRelatedEntity = new ActivityTagRelatedEntityPacket.Frame()
+                var _ActivityTagRelatedEntity = new ActivityTagRelatedEntityPacket()
                 {
                     Id = Frame.AggregateId(_ActivityTagId, TransactionSessionId),
                     ActivityTag = { Id = _ActivityTagId },

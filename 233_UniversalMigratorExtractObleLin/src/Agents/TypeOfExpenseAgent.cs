@@ -31,7 +31,7 @@ internal class TypeOfExpenseAgent : Agent<TypeOfExpense, Include_Any>
             PacketStatus PacketStatus = Input.IsActive ? PacketStatus.Active : PacketStatus.Deleted;
             var Toes_Contact_PresetId = GetCustomPresetToeId(ContactType, Input.Id);
 
-            var _CustomFieldPreset = new CustomFieldPresetPacket.Frame()
+            var _CustomFieldPreset = new CustomFieldPresetPacket()
             {
                 Status = PacketStatus,
                 Id = Toes_Contact_PresetId,
@@ -45,12 +45,15 @@ internal class TypeOfExpenseAgent : Agent<TypeOfExpense, Include_Any>
 
         if (Include_ExpenseActivityTemplate.IsEnabled(false))
         {
-			var _ExpenseActivityTemplate = new ExpenseActivityTemplatePacket.Frame()
+			var _ExpenseActivityTemplate = new Frame<ExpenseActivityTemplatePacket>()
 			{
-                Status = Input.IsActive ? PacketStatus.Active : PacketStatus.Deleted,
-				Id = TypeOfExpenseId,
-				ReferenceCode = Input.ReferenceCode,
-                Description = Input.Description,
+                Original =
+                {
+                    Status = Input.IsActive ? PacketStatus.Active : PacketStatus.Deleted,
+                    Id = TypeOfExpenseId,
+                    ReferenceCode = Input.ReferenceCode,
+                    Description = Input.Description,
+                },
                 Source =
                 {
                     Content = SerializeToString(Input),

@@ -96,8 +96,8 @@ class VendorAgent : Agent<Vendor, Include_Any>
             yield return new MatterParticipatingEntityPacket()
             {
                 Id = ContactId,
-                Matter = new IdReference<MatterPacket>() { Id = GetKeyFieldId(Input.KeyFieldId) },
-                Participant = new PolymorphicId<object>() { Type = (MigrationDbContextTables.ContactPacket), Id = ContactId },
+                Matter = { Id = GetKeyFieldId(Input.KeyFieldId) },
+                Participant = { Type = (MigrationDbContextTables.ContactPacket), Id = ContactId },
             }.WithMeta(Input, UserLoginCache_ByUsername, TargetTimeZone).CreateIfValid();
         }
 
@@ -150,7 +150,7 @@ class VendorAgent : Agent<Vendor, Include_Any>
                     Id = Frame.AggregateId(CustomFieldDefinitionId, ContactId),
                     Value = ValueReferenceCode,
                     Parent = PolymorphicIds.From(ContactId, PolymorphicType),
-                    CustomFieldDefinition = new IdReference<CustomFieldDefinitionPacket>() { Id = CustomFieldDefinitionId },
+                    CustomFieldDefinition = { Id = CustomFieldDefinitionId },
                 }.WithMeta(Input, UserLoginCache_ByUsername, TargetTimeZone).CreateIfValid();
             }
         }
@@ -163,8 +163,8 @@ class VendorAgent : Agent<Vendor, Include_Any>
             yield return new ContactCategoryParticipatingEntityPacket
             {
                 Id = Frame.AggregateId(ContactCategoryId, ContactId),
-                ContactCategory = new IdReference<ContactCategoryPacket>() { Id = ContactCategoryId },
-                Participant = new PolymorphicId<object>() { Type = PolymorphicType, Id = ContactId },
+                ContactCategory = { Id = ContactCategoryId },
+                Participant = { Type = PolymorphicType, Id = ContactId },
             }.Create();
         }
     }

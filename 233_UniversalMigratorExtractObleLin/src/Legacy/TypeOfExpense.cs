@@ -77,8 +77,8 @@ namespace UniversalMigrator.Extract.ObleLin.Legacy
             return LegacyParser.ListAsync(
                 ConnectionString: ConnectionString,
                 ConnectionType: ConnectionType,
-                ExpressionFactory: Parser,
-                SqlStatement: SqlStatement,
+                Parser: Parser,
+                Query: SqlStatement,
                 Token: Token);
         }
 

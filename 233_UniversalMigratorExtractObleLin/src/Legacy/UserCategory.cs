@@ -38,7 +38,7 @@ namespace UniversalMigrator.Extract.ObleLin.Legacy
             ReferenceCode = Context.ReferenceCode(TBLRemotesUserCategory.Reference_Code),
             Description = Context.Description(TBLRemotesUserCategory.Name),
             Created_At = Context.TryParseDateTime(TBLRemotesUserCategory.Created)
-                .OldIsNull(value: default(DateTime?)),
+                .OldIsNull(default(DateTime?)),
         };
 
         /// <summary>
@@ -55,8 +55,8 @@ namespace UniversalMigrator.Extract.ObleLin.Legacy
             return LegacyParser.ListAsync(
                 ConnectionString: ConnectionString,
                 ConnectionType: ConnectionType,
-                ExpressionFactory: Parser,
-                SqlStatement: SqlStatement,
+                Parser: Parser,
+                Query: SqlStatement,
                 Token: Token);
         }
 

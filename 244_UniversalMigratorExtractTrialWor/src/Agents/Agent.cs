@@ -1,3 +1,5 @@
+using static UniversalMigrator.Storage.Frame;
+
 namespace UniversalMigrator.Extract.TrialWorks.Agents;
 
 /// <summary>
@@ -195,4 +197,30 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
     /// </summary>
     public static string GetPrefix(Type Input)
         => Prefixes.TryGetValue(Input) ?? "unknown@";
+
+    /// <summary>
+    /// A document link is the path of its file: the path as given, blanks around it dropped, and
+    /// the file's name, its last segment after a slash or backslash.
+    /// </summary>
+    protected static (string File_Path, string File_Name) ParseLink(string? Link)
+    {
+        var File_Path = Link?.Trim() ?? "";
+        return (File_Path, File_Path.Split('\\', '/').Last());
+    }
+}
+
+/// <summary>
+/// Helpers for the parents a record is linked to.
+/// </summary>
+internal static class ParentExtensions
+{
+    /// <summary>
+    /// The (type, id) pairs whose id is not blank; when none is, one blank pair, so that the record
+    /// is still taken once, under no parent.
+    /// </summary>
+    public static IEnumerable<(string Type, string Id)> AllValidOrBlank(this IEnumerable<(string Type, string Id)> This)
+    {
+        var Valid = This.Where(x => x.Id.IsNotBlank()).ToList();
+        return Valid.Count > 0 ? Valid : [("", "")];
+    }
 }

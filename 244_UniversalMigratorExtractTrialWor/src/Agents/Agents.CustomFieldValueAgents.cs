@@ -88,7 +88,7 @@ class CustomFieldValueAgent_Contact_Client : Agent<Contact_Client, Include_Any>
             // need not be filtered here.
             yield return
                 FrameExtensions.CreateIfValid<CustomFieldValuePacket>(
-                    new()
+                    new Frame<CustomFieldValuePacket>()
                     {
                         Original =
                         {

@@ -120,7 +120,7 @@ namespace UniversalMigrator.Extract.TrialWorks.Agents
 				foreach (var (pairedNumber, pairedNumberExtension, pairedNumberLocation, pairedNumberKind, phoneNumberDisplayOrder, phoneNumberId) in new[]
 				{
 					(Input.Phone_Fax,  StringExtensions.NullString,  TS::AddressPacketLocation.Work,   TS::PhoneAddressPacketKind.Fax,  1, TS::PhoneAddressPacketIds.Fax),
-					(Input.Phone_Work, StringExtensions.NullString,  TS::AddressPacketLocation.Work,   TS::PhoneAddressPacketKind.Work, 1, TS::PhoneAddressPacketIds.Work),
+					(Input.Phone_Work, StringExtensions.NullString,  TS::AddressPacketLocation.Work,   TS::PhoneAddressPacketKind.Office, 1, TS::PhoneAddressPacketIds.Work),
 				})
 				{
 					// CreateIfValid lets an empty fax or work number produce no record instead of

@@ -1,5 +1,6 @@
 using System.Collections.Immutable;
 using UniversalMigrator.Agents;
+using UniversalMigrator.Extract.Folder;
 using UniversalMigrator.Extract.TrialWorks.Legacy;
 using UniversalMigrator.Storage;
 
@@ -35,7 +36,7 @@ internal abstract class DocumentFileAgent__Base<TDocument>
 	{
 		// A document type with no prefix entry gets an empty relative path, so its records land at
 		// the root.
-		return Folders.TryGetValue(Input.GetType(), NotFound: default!) ?? [];
+		return Folders.TryGetValue(Input.GetType(), Default: default!) ?? [];
 	}
 
 	/// <summary>
@@ -86,8 +87,8 @@ internal abstract class DocumentFileAgent__Base<TDocument>
                     Include_DocumentFolderNote = null,
                     Include_CommunicationRelatedDocumentFile = null,
                     CommunicationId = null,
-                    ParentId = ParentType,
-                    ParentType = ParentId,
+                    ParentId = ParentId,
+                    ParentType = ParentType,
                     DocumentCategoryId = HarnessMatterCategory._99___MIGRATION_FAILURES,
                     RelativePath = Folder,
                     IfRootIsFolderAppendPath = [Path],

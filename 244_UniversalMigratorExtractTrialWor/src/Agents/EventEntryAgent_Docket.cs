@@ -35,14 +35,14 @@ namespace UniversalMigrator.Extract.TrialWorks.Agents
             // time.
             if (Input.Start is not null)
             {
-                if (Include_CalendarEntry)
+                if (Include_CalendarEntry.IsEnabled())
                 {
                     DateTimeOffset? ExpectedStart = Input.Start.WithTimeZone(TargetTimeZone.Value);
                     // Example: a Start of 09:30 in the target zone gives a Till of 10:30 the same
                     // day.
                     DateTimeOffset? ExpectedEnd = ExpectedStart + TimeSpans.OneHour; // Assumption. TW does not record the end of the CalendarEntry.
 
-                    Frame<CalendarEntryPacket> CalendarEntry = new()
+                    var CalendarEntry = new Frame<CalendarEntryPacket>()
                     {
                         Original =
                         {
@@ -62,13 +62,13 @@ namespace UniversalMigrator.Extract.TrialWorks.Agents
                     yield return CalendarEntry;
                 }
 
-                if (Include_CalendarEntryRelatedMatter)
+                if (Include_CalendarEntryRelatedMatter.IsEnabled())
                 {
                     // The related-entity row reuses the entry id as its own id, which leaves at
                     // most one matter link per entry.
                     string Id_Matter = Id_Matter_CaseTable(Input.MatterId_CaseTable);
 
-                    Frame<CalendarEntryRelatedEntityPacket> CalendarEntryRelatedEntity = new()
+                    var CalendarEntryRelatedEntity = new Frame<CalendarEntryRelatedEntityPacket>()
                     {
                         Original =
                         {
@@ -81,7 +81,7 @@ namespace UniversalMigrator.Extract.TrialWorks.Agents
                     yield return CalendarEntryRelatedEntity;
                 }
 
-                if (Include_CalendarEntryParticipatingUser)
+                if (Include_CalendarEntryParticipatingUser.IsEnabled())
                 {
                     // Attendees from the cache and the entry's own AssignedTo are merged into a
                     // set, so a user listed in both places yields one row, not two.
@@ -92,7 +92,7 @@ namespace UniversalMigrator.Extract.TrialWorks.Agents
 
                     foreach (string Attendee in Attendees.WhereIsNotBlank())
                     {
-                        Frame<CalendarEntryParticipatingEntityPacket> CalendarEntryParticipatingEntity = new()
+                        var CalendarEntryParticipatingEntity = new Frame<CalendarEntryParticipatingEntityPacket>()
                         {
                             Original =
                             {
@@ -108,9 +108,9 @@ namespace UniversalMigrator.Extract.TrialWorks.Agents
             }
             else
             {
-                if (Include_TaskEntry)
+                if (Include_TaskEntry.IsEnabled())
                 {
-                    Frame<TaskEntryPacket> TaskEntry = new()
+                    var TaskEntry = new Frame<TaskEntryPacket>()
                     {
                         Original =
                         {
@@ -128,11 +128,11 @@ namespace UniversalMigrator.Extract.TrialWorks.Agents
                     yield return TaskEntry;
                 }
 
-                if (Include_TaskEntryRelatedMatter)
+                if (Include_TaskEntryRelatedMatter.IsEnabled())
                 {
                     string Id_Matter = Id_Matter_CaseTable(Input.MatterId_CaseTable);
 
-                    Frame<TaskEntryRelatedEntityPacket> TaskEntryRelated = new()
+                    var TaskEntryRelated = new Frame<TaskEntryRelatedEntityPacket>()
                     {
                         Original =
                         {
@@ -145,7 +145,7 @@ namespace UniversalMigrator.Extract.TrialWorks.Agents
                     yield return TaskEntryRelated;
                 }
 
-                if (Include_TaskEntryAssignedToUser)
+                if (Include_TaskEntryAssignedToUser.IsEnabled())
                 {
                     // Same merge as the calendar branch: cached assignees plus the entry's own
                     // AssignedTo, with duplicates collapsed.
@@ -154,7 +154,7 @@ namespace UniversalMigrator.Extract.TrialWorks.Agents
 
                     foreach (string Attendee in Attendees.WhereIsNotBlank())
                     {
-                        Frame<TaskEntryAssignedToEntityPacket> TaskEntryAssignedToEntity = new()
+                        var TaskEntryAssignedToEntity = new Frame<TaskEntryAssignedToEntityPacket>()
                         {
                             Original =
                             {

@@ -33,7 +33,7 @@ internal class MatterAgent_Intake
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(Matter_Intake Input, QueryExtractorInputContext InputContext)
 	{
 		var matter_IntakeId = Id_Matter_Intake(Input.Id);
-		var contactType = ContactPacket;
+		var contactType = MigrationDbContextTables.ContactPacket;
 		var contact_ContactsId = Id_Contact_Contacts(Input.Contact_ContactId_Contacts);
 		var createContact = false;
 		if (contact_ContactsId.IsBlank())
@@ -131,7 +131,7 @@ internal class MatterAgent_Intake
 				// packets use the definition name as the id suffix, so each field appears once per
 				// contact.
 				foreach (var (definition, value) in new[] {
-					(Birth_Date, CustomFieldValuePacket.StringValue(Input.Contact_Custom_DOB)),
+					(Birth_Date, Storage.CustomFieldValuePacket.StringValue(Input.Contact_Custom_DOB)),
 					(SocialSecurityNumber, Input.Contact_Custom_SSN),
 				})
 				{
@@ -184,7 +184,7 @@ internal class MatterAgent_Intake
 						Subject = subject,
 						Description = TextMember.FromText(notesAsHtml),
 						Date = date,
-						Parent = PolymorphicIds.From(matter_IntakeId, MatterPacket),
+						Parent = PolymorphicIds.From(matter_IntakeId, MigrationDbContextTables.MatterPacket),
 					},
 				}.CreateIfValid();
 			}
@@ -220,13 +220,13 @@ internal class MatterAgent_Intake
 					Id = Frame.AggregateId(UnmappedRelationshipPacketIds.MatterAsUnmappedRelationship, matter_IntakeId),
 					Parent =
 					{
-						Type = MatterPacket,
+						Type = MigrationDbContextTables.MatterPacket,
 						Id = Id_Matter_CaseTable(Input.MatterId_CaseTable),
 						Kind = IdMemberValueKinds.MatterAsUnmappedRelationship,
 					},
 					Child =
 					{
-						Type = MatterPacket,
+						Type = MigrationDbContextTables.MatterPacket,
 						Id = matter_IntakeId,
 						Kind = UnmappedRelationshipPacketIds.MatterAsUnmappedRelationship,
 					},
@@ -236,7 +236,7 @@ internal class MatterAgent_Intake
 
 		if (Include_OfficeParticipatingMatter.IsEnabled())
 		{
-			var matterType = MatterPacket;
+			var matterType = MigrationDbContextTables.MatterPacket;
 			// The id combines the matter type with the intake id, so each intake matter gets
 			// exactly one office assignment.
 			yield return new Frame<OfficeParticipatingEntityPacket>

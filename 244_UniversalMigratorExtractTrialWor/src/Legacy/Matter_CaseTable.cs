@@ -571,8 +571,8 @@ namespace UniversalMigrator.Extract.TrialWorks.Legacy {
 			LegacyParser.ListAsync(
 				ConnectionString,
 				ConnectionType,
-				parser: Parser,
-				query: Literals.Matter_CaseTable_Query(),
+				Parser: Parser,
+				Query: Literals.Matter_CaseTable_Query(),
 				Token
 			);
 	}

@@ -23,6 +23,9 @@ internal static class __DbDataReaderExtensions
     public static string Description(this DataReaderParserContext Context, string Column = nameof(Description))
         => Context.TryParseString(Column);
 
+    public static string Description(this DataReaderParserContext Context, int Ordinal)
+        => Context.TryParseString(Ordinal);
+
     public static string LastModifiedBy(
         this DataReaderParserContext Context,
         string Column = nameof(LastModifiedBy))

@@ -78,7 +78,7 @@ namespace UniversalMigrator.Extract.ClinicCases.Agents
                         Original =
                         {
                             Id = Frame.AggregateId(
-                                parts: [ContactId, MigrationDbContextTables.MatterPacket, $"{DisplayOrder}"]),
+                                [ContactId, MigrationDbContextTables.MatterPacket, $"{DisplayOrder}"]),
 
                             DisplayOrder = DisplayOrder,
                             Subject = Location ?? Frame.EmptyText,
@@ -98,7 +98,7 @@ namespace UniversalMigrator.Extract.ClinicCases.Agents
                         Original =
                         {
                             Id = Frame.AggregateId(
-                                parts: [ContactId, $"{DisplayOrder}"]),
+                                [ContactId, $"{DisplayOrder}"]),
 
                             DisplayOrder = DisplayOrder,
                             Subject = Location ?? Frame.EmptyText,
@@ -149,7 +149,7 @@ namespace UniversalMigrator.Extract.ClinicCases.Agents
                     {
                         Original =
                         {
-                            Id = Frame.AggregateId(parts: [ContactId, CustomFieldDefinitionId]),
+                            Id = Frame.AggregateId([ContactId, CustomFieldDefinitionId]),
 
                             Value = CustomFieldValueText,
                             Parent = PolymorphicIds.FromContact(ContactId),
@@ -262,7 +262,7 @@ namespace UniversalMigrator.Extract.ClinicCases.Agents
                     {
                         Original =
                         {
-                            Id = Frame.AggregateId(parts: [MatterId, CustomFieldDefinitionId]),
+                            Id = Frame.AggregateId([MatterId, CustomFieldDefinitionId]),
 
                             Value = CustomFieldValueText,
                             Parent = PolymorphicIds.From(MatterId, MigrationDbContextTables.MatterPacket),

@@ -46,7 +46,7 @@ internal class CommunicationAgent : Agent<Communication, Include_Any>
 			{
 				Id            = Key,
 				Communication = { Id = Key },
-				RelatedTo     = PolymorphicIds.From(key: $"{Input.Matter_Id}", type: MigrationDbContextTables.MatterPacket),
+				RelatedTo     = PolymorphicIds.From($"{Input.Matter_Id}", MigrationDbContextTables.MatterPacket),
 			},
 		}.CreateIfValid();
 

@@ -50,7 +50,7 @@ internal record TaskEntryAssignedUsers : LegacyRecord<long>
             ConnectionString: ConnectionString,
             ConnectionType : ConnectionType,
             Parser         : Parser,
-            SQL            : sql,
+            Query          : sql,
             Token          : Token
         );
 

@@ -87,7 +87,7 @@ internal record User : LegacyRecord<long>
             ConnectionString: ConnectionString,
             ConnectionType : ConnectionType,
             Parser         : Parser,
-            SQL            : sql,
+            Query          : sql,
             Token          : Token
         );
 

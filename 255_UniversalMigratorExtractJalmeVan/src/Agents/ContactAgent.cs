@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using UniversalMigrator.Extract.JalmeVan.Agents;
 using UniversalMigrator.Extract.JalmeVan.Legacy;
-using UniversalMigrator.Extract.JalmeVan.Storage;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Agents.Nullables;
@@ -100,7 +99,7 @@ namespace UniversalMigrator.Extract.JalmeVan.Agents
 							MiddleName = middleName,
 							LastName = Input.LastName.IsBlank() ? lastName : Input.LastName,
 							Suffix = suffix,
-							Created = { At = Input.Created_At.WithTimeZone(await TargetTimeZone) },
+							Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone.Value) },
 						},
 						Source =
 						{

@@ -21,8 +21,8 @@ internal class JudgeAgent : Agent<Judge, Include_Any> {
 	/// type.
 	/// </summary>
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(Judge Input, QueryExtractorInputContext InputContext) {
-		string Id=Agent.GetJudgeId(Input.Id);
-		const string ParentType=MigrationDbContextTables.ContactPacket;
+		string Id=GetJudgeId(Input.Id);
+		string ParentType=MigrationDbContextTables.ContactPacket;
 		if(Include_Contact.IsEnabled()) {
 			// ParseName is used only for Prefix and Suffix; the contact takes FirstName and
 			// LastName straight from the record, and Kind is always Person whatever the parsed
@@ -31,12 +31,12 @@ internal class JudgeAgent : Agent<Judge, Include_Any> {
 				FullName: Input.FullName,
 				Kind: out var Kind,
 				Prefix: out var Prefix,
-				FirstName: out var FirstName,
-				MiddleName: out var MiddleName,
-				LastName: out var LastName,
+				First: out var FirstName,
+				Middle: out var MiddleName,
+				Last: out var LastName,
 				Suffix: out var Suffix
 			);
-			Frame<ContactPacket> FramedContact=new() {
+			Frame<ContactPacket> FramedContact=new Frame<ContactPacket>() {
 				Original={
 					Id=Id,
 					Kind=ContactPacketKind.Person,
@@ -55,9 +55,9 @@ internal class JudgeAgent : Agent<Judge, Include_Any> {
 		
 		if(Include_ContactPhoneNumber.IsEnabled()) {
 			(string PhoneNumber,AddressPacketLocation Location,PhoneAddressPacketKind Kind,int Index)[] PhoneNumbers=[
-				(Agent.FormatPhoneNumber(Input.PhoneChambers),AddressPacketLocation.Mailing,PhoneAddressPacketKind.Phone,1),
-				(Agent.FormatPhoneNumber(Input.PhoneCourt),AddressPacketLocation.Mailing,PhoneAddressPacketKind.Phone,2),
-				(Agent.FormatPhoneNumber(Input.PhoneFax),AddressPacketLocation.Mailing,PhoneAddressPacketKind.Fax,3)
+				(FormatPhoneNumber(Input.PhoneChambers),AddressPacketLocation.Mailing,PhoneAddressPacketKind.Phone,1),
+				(FormatPhoneNumber(Input.PhoneCourt),AddressPacketLocation.Mailing,PhoneAddressPacketKind.Phone,2),
+				(FormatPhoneNumber(Input.PhoneFax),AddressPacketLocation.Mailing,PhoneAddressPacketKind.Fax,3)
 			];
 			// Index gives both the display order and the id suffix, so chambers, court and fax
 			// stay distinct children of the same contact id and keep their order across runs.
@@ -65,7 +65,7 @@ internal class JudgeAgent : Agent<Judge, Include_Any> {
 				// Only the contact uses Create; children use CreateIfValid, so a blank number,
 				// email, address or note still yields from the loop as whatever that call returns
 				// for invalid input.
-				Frame<PhoneAddressPacket> FramedPhoneNumber=new() {
+				Frame<PhoneAddressPacket> FramedPhoneNumber=new Frame<PhoneAddressPacket>() {
 					Original={
 						Id=Frame.PrefixId(Id,CurrentPhoneNumber.Index),
 						Kind=CurrentPhoneNumber.Kind,
@@ -82,7 +82,7 @@ internal class JudgeAgent : Agent<Judge, Include_Any> {
 		if(Include_ContactEmailAddress.IsEnabled()) {
 			// The email, postal address and category link reuse the contact id unchanged; only the
 			// packet type tells them apart from the contact.
-			Frame<EmailAddressPacket> FramedEmailAddress=new() {
+			Frame<EmailAddressPacket> FramedEmailAddress=new Frame<EmailAddressPacket>() {
 				Original={
 					Id=Id,
 					Location=AddressPacketLocation.Mailing,
@@ -96,7 +96,7 @@ internal class JudgeAgent : Agent<Judge, Include_Any> {
 		if(Include_ContactPostalAddress.IsEnabled()) {
 			// The country is always the United States for judges; city, region and county come
 			// from the caches by id.
-			Agent.GetPostalInformation(Cities,Counties,CountryCache.UnitedStates(),Input.City_Id,Input.County_Id,out var City,out var Region,out var County);
+			GetPostalInformation(Cities,Counties,CountryCache.UnitedStates(),Input.City_Id,Input.County_Id,out var City,out var Region,out var County);
 			Frame<PostalAddressPacket> FramedPostalAddress=new Frame<PostalAddressPacket>() {
 				Original={
 					Id=Id,
@@ -118,7 +118,7 @@ internal class JudgeAgent : Agent<Judge, Include_Any> {
 			// Note and memo are prefixed with 1 and 2 so both can exist under one contact without
 			// clashing ids.
 			foreach((string Note,int Index) CurrentNote in Notes) {
-				Frame<NotePacket> FramedNote=new() {
+				Frame<NotePacket> FramedNote=new Frame<NotePacket>() {
 					Original={
 						Id=Frame.PrefixId(Id,CurrentNote.Index),
 						DisplayOrder=CurrentNote.Index,
@@ -131,7 +131,7 @@ internal class JudgeAgent : Agent<Judge, Include_Any> {
 		}
 		
 		if(Include_ContactCategoryParticipatingContact.IsEnabled()) {
-			Frame<ContactCategoryParticipatingEntityPacket> FramedContactCategoryParticipatingContact=new() {
+			Frame<ContactCategoryParticipatingEntityPacket> FramedContactCategoryParticipatingContact=new Frame<ContactCategoryParticipatingEntityPacket>() {
 				Original={
 					Id=Id,
 					ContactCategory={
@@ -157,8 +157,8 @@ internal class JudgeAgent : Agent<Judge, Include_Any> {
 			foreach((string Name,string Value) in CustomFieldValues) {
 				// The value id is prefixed with the definition id, so each of the five clerk
 				// fields gets its own id under the same judge.
-				string DefinitionId=Agent.GetStaticCustomFieldDefinitionId(ParentType,Name);
-				Frame<CustomFieldValuePacket> FramedCustomFieldValue=new() {
+				string DefinitionId=GetStaticCustomFieldDefinitionId(ParentType,Name);
+				Frame<CustomFieldValuePacket> FramedCustomFieldValue=new Frame<CustomFieldValuePacket>() {
 					Original={
 						Id=Frame.PrefixId(DefinitionId,Id),
 						Value=Value,

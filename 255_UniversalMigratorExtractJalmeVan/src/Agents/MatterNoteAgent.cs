@@ -30,7 +30,7 @@ internal class MatterNoteAgent : Agent<MatterNote, Include_Any>
                     Id = NoteId,
 
                     Subject = Input.Subject,
-                    Description = new(Input.Description),
+                    Description = TextMember.FromText(Input.Description),
                     Date = Input.Date.WithTimeZone (TargetTimeZone.Value),
 
                     Parent =PolymorphicIds.From(GetMatterId (Input.MatterId), MigrationDbContextTables.MatterPacket),

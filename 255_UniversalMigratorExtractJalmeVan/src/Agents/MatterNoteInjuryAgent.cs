@@ -27,7 +27,7 @@ internal class MatterNoteInjuryAgent : Agent<MatterNoteInjury, Include_Any>
                     Id = NoteId,
 
                     Subject = Note_Subject_Injury,
-                    Description = new(Input.Description),
+                    Description = TextMember.FromText(Input.Description),
 
                     Parent =PolymorphicIds.From(GetMatterId (Input.Matter_Id), MigrationDbContextTables.MatterPacket),
 

@@ -32,7 +32,7 @@ internal class MatterNoteNegotiationAgent : Agent<MatterNoteNegotiation, Include
                     Id = NoteId,
 
                     Subject = Note_Subject_Negotiation,
-                    Description = new(Description),
+                    Description = TextMember.FromText(Description),
 
                     Parent =PolymorphicIds.From(GetMatterId (Input.Matter_Id), MigrationDbContextTables.MatterPacket),
 

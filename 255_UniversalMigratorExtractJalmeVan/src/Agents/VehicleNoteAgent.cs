@@ -1,4 +1,4 @@
-using VehicleNote = global::VehicleNote;
+using VehicleNote = UniversalMigrator.Extract.JalmeVan.Legacy.VehicleNote;
 
 namespace UniversalMigrator.Extract.JalmeVan.Agents;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Runtime.CompilerServices;
 using System.Diagnostics.CodeAnalysis;
-using UniversalMigrator.Framework;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
 using System.Linq;

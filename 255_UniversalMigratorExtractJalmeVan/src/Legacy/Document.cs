@@ -62,9 +62,9 @@ internal record Document : LegacyBase<Int64>
             FileName = Context.TryParseString("FileName", true),
             FilePath = Context.TryParseString("FilePath", true),
             Created_By_Id = Context.TryParseLong("Create_User"),
-            Created_At = Context.TryParseCustomDateTime("Create_Date", "Create_Time").OldIsNull<DateTime?>(),
-            Updated_At = Context.TryParseCustomDate("ModDate").OldIsNull<DateOnly?>(),
-            Date_Archived = Context.TryParseCustomDate("ArchiveDate").OldIsNull<DateOnly?>(),
+            Created_At = Context.TryParseCustomDateTime("Create_Date", "Create_Time").OldIsNull(),
+            Updated_At = Context.TryParseCustomDate("ModDate").OldIsNull(),
+            Date_Archived = Context.TryParseCustomDate("ArchiveDate").OldIsNull(),
             Raw_Content = Context.TryParseAllValues()
         };
     }

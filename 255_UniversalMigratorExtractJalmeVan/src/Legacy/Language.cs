@@ -37,7 +37,7 @@ internal record Language : LegacyBase<long>
 			   Id        = Context.TryParseLong(Field.Id),
 			   DisplayOrder = Context.TryParseLong(Field.DisplayOrder),
 			   Subject   = Context.TryParseString(Field.Subject, true),
-			   Raw_Content = DataReaderExtensions.TryParseAllValues(Context),
+			   Raw_Content = __DataReaderExtensions.TryParseAllValues(Context),
 		   };
 
 	/// <param name="ConnectionString">Connection string.</param>

@@ -28,9 +28,9 @@ record MatterNote : LegacyBase<long>
 
   public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base
     .GetDebuggerDisplayBuilder(Builder)
-    .Postfix.AddExpression(MatterId, x => x.MatterId)
-    .Postfix.AddExpression(Contact_Id, x => x.Contact_Id)
-    .Postfix.AddExpression(Category_Id, x => x.Category_Id)
+    .Postfix.AddExpression(MatterId)
+    .Postfix.AddExpression(Contact_Id)
+    .Postfix.AddExpression(Category_Id)
     .Data.Add(Description)
     .Data.Add(Subject);
 

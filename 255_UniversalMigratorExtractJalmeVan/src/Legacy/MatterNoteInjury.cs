@@ -19,7 +19,7 @@ record MatterNoteInjury : LegacyBase<long>
   public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base
     .GetDebuggerDisplayBuilder(Builder)
     .Data.Add(Description)
-    .Postfix.AddExpression(Matter_Id, x => x.Matter_Id);
+    .Postfix.AddExpression(Matter_Id);
 
   /// <summary>
   /// The Id comes from StandardText, not from a column named Id, so the query has to keep selecting

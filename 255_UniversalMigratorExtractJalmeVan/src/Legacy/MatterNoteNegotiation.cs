@@ -20,7 +20,7 @@ record MatterNoteNegotiation : LegacyBase<long>
   public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base
     .GetDebuggerDisplayBuilder(Builder)
     .Data.Add(Description)
-    .Postfix.AddExpression(Matter_Id, x => x.Matter_Id);
+    .Postfix.AddExpression(Matter_Id);
 
   /// <summary>
   /// AmountDemanded is nullable, so a row without an amount still yields a note.

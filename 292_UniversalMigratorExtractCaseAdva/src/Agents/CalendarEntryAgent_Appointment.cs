@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UniversalMigrator.Extract.Agents;
 
 namespace UniversalMigrator.Extract.CaseAdvantage.Agents
 {

@@ -37,16 +37,15 @@ class ContactAgent_Arbitrator : Agent<Contact_Arbitrator, Include_Any>
 
             var contact = new ContactPacket { Id = aggregateId };
 
-            contact.Original.Kind = ContactPacketKind.Person;
-            contact.Original.FullName = Input.FullName;
-            contact.Original.Prefix = Input.Prefix;
-            contact.Original.FirstName = Input.FirstName;
-            contact.Original.MiddleName = Input.MiddleName;
-            contact.Original.LastName = Input.LastName;
-            contact.Original.Suffix = Input.Suffix;
-            // The legacy timestamp is given the target time zone. The zone is awaited here because
-            // each record's conversion needs it.
-            contact.Original.Updated.At = Input.Updated_At.WithTimeZone(await TargetTimeZone);
+            contact.Kind = ContactPacketKind.Person;
+            contact.FullName = Input.FullName;
+            contact.Prefix = Input.Prefix;
+            contact.FirstName = Input.FirstName;
+            contact.MiddleName = Input.MiddleName;
+            contact.LastName = Input.LastName;
+            contact.Suffix = Input.Suffix;
+            // The legacy timestamp is given the target time zone.
+            contact.Updated.At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value);
 
             yield return contact.Create();
 
@@ -59,9 +58,10 @@ class ContactAgent_Arbitrator : Agent<Contact_Arbitrator, Include_Any>
             // The tuple's Name slot carries the postal code, not a region name; Code carries the
             // region.
             foreach ((string id, string subject, AddressPacketLocation location, int order, string street, string street2, string city, (string Code, string Name) region) in
-                [
+                new[]
+                {
                     (ContactAddressSubject.Primary, ContactAddressSubject.Primary, AddressPacketLocation.Work, 1, Input.Address_Line1, Input.Address_Line2, Input.Address_City, (Input.Address_Region, Input.Address_PostalCode)) ,
-                ])
+                })
             {
 
                 // Child ids are built from the contact id plus a fixed subject, so rerunning the
@@ -70,21 +70,21 @@ class ContactAgent_Arbitrator : Agent<Contact_Arbitrator, Include_Any>
 
                 address.DisplayOrder = order;
 
-                address.Original.Subject = subject;
+                address.Subject = subject;
 
-                address.Original.Location = location;
+                address.Location = location;
 
-                address.Original.IsPrimary = true;
+                address.IsPrimary = true;
 
-                address.Original.City = city;
+                address.City = city;
 
-                address.Original.Region = region.Code;
+                address.Region = region.Code;
 
-                address.Original.PostalCode = region.Name;
+                address.PostalCode = region.Name;
 
                 // The parent link uses the contact's id and table even when contact output is
                 // switched off. The link then points at a contact that this run does not emit.
-                address.Original.Parent = PolymorphicIds.From(aggregateId, aggregateType);
+                address.Parent = PolymorphicIds.From(aggregateId, aggregateType);
 
                 // Both street lines are passed in order. CreateIfValid may yield nothing for an
                 // unusable address, so consumers should not expect one address per record.
@@ -102,30 +102,31 @@ class ContactAgent_Arbitrator : Agent<Contact_Arbitrator, Include_Any>
             // per slot and per arbitrator. CreateIfValid decides whether an empty slot yields
             // anything.
             foreach ((string id, int order, string type, string number, string extension) in
-                [
+                new[]
+                {
                     (ContactPhoneNumberSubject.Primary , 1 ,Input.Phone1_Type ,Input.Phone1 ,Input.Phone1_Ext ) ,
                     (ContactPhoneNumberSubject.Secondary , 2 ,Input.Phone2_Type ,Input.Phone2 ,Input.Phone2_Ext ) ,
                     (ContactPhoneNumberSubject.Other , 3 ,Input.Phone3_Type ,Input.Phone3 ,Input.Phone3_Ext ) ,
-                ])
+                })
             {
 
                 var phone = new PhoneAddressPacket { Id = Frame.AggregateId(aggregateId, id) };
 
                 // The phone type string feeds the kind, the subject and the location. Types that
                 // the location parser does not recognise fall back to Work.
-                phone.Original.Kind = PhoneAddressPacketKinds.Parse(type);
+                phone.Kind = PhoneAddressPacketKinds.Parse(type);
 
                 phone.DisplayOrder = order;
 
-                phone.Original.Subject = type;
+                phone.Subject = type;
 
-                phone.Original.Location = AddressPacketLocations.Parse(type, AddressPacketLocation.Work);
+                phone.Location = AddressPacketLocations.Parse(type, AddressPacketLocation.Work);
 
-                phone.Original.PhoneNumber = number;
+                phone.PhoneNumber = number;
 
-                phone.Original.Extension = extension;
+                phone.Extension = extension;
 
-                phone.Original.Parent = PolymorphicIds.From(aggregateId, aggregateType);
+                phone.Parent = PolymorphicIds.From(aggregateId, aggregateType);
 
                 yield return phone.CreateIfValid();
 
@@ -138,20 +139,21 @@ class ContactAgent_Arbitrator : Agent<Contact_Arbitrator, Include_Any>
         {
 
             foreach ((string id, AddressPacketLocation location, int order, string emailAddress) in
-                [
+                new[]
+                {
                     (ContactEmailAddressSubject.Primary , AddressPacketLocation.Work , 1 ,Input.Email )
-                ])
+                })
             {
 
                 var email = new EmailAddressPacket { Id = Frame.AggregateId(aggregateId, id) };
 
                 email.DisplayOrder = order;
 
-                email.Original.Location = location;
+                email.Location = location;
 
-                email.Original.Value = emailAddress;
+                email.Value = emailAddress;
 
-                email.Original.Parent = PolymorphicIds.From(aggregateId, aggregateType);
+                email.Parent = PolymorphicIds.From(aggregateId, aggregateType);
 
                 yield return email.CreateIfValid();
 
@@ -169,11 +171,11 @@ class ContactAgent_Arbitrator : Agent<Contact_Arbitrator, Include_Any>
 
             // Interpolation turns Input.Type into its string form. A null Type becomes an empty
             // string instead of throwing.
-            category.Original.ContactCategory.Id = $"{Input.Type}";
+            category.ContactCategory.Id = $"{Input.Type}";
 
-            category.Original.Participant.Type = MigrationDbContextTables.ContactPacket;
+            category.Participant.Type = MigrationDbContextTables.ContactPacket;
 
-            category.Original.Participant.Id = aggregateId;
+            category.Participant.Id = aggregateId;
 
             yield return category.Create();
 

@@ -1,14 +1,9 @@
 using System.Collections.Immutable;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Data;
-using UniversalMigrator.Data.Persistable.Agents;
 using UniversalMigrator.Extract.CaseAdvantage.Legacy;
-using UniversalMigrator.FileSystemObjects;
 using UniversalMigrator.Storage;
-using Environment = UniversalMigrator.Data.Persistable.Agents.Environment;
 using System.Runtime.CompilerServices;
-using UniversalMigrator.Data.Transforms;
-using UniversalMigrator.Logs;
 
 namespace UniversalMigrator.Extract.CaseAdvantage.Agents;
 

@@ -19,7 +19,7 @@ internal class ContactAgent_Person
         // Every record built below hangs off this one id, so the contact, its phones, email,
         // employer link and category membership stay tied together.
         var contactId = GetContactId_Person(Input.Id);
-        const string parentType = MigrationDbContextTables.ContactPacket;
+        string parentType = MigrationDbContextTables.ContactPacket;
 
         // Each record type can be switched off on its own; the others are still produced with the
         // same ids.
@@ -36,7 +36,7 @@ internal class ContactAgent_Person
                     MiddleName = Input.MiddleName,
                     LastName = Input.LastName,
                     Suffix = Input.Suffix,
-                    Updated = { At = Input.Updated_At.WithTimeZone(await TargetTimeZone) }
+                    Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value) }
                 }
             }.Create();
 

@@ -19,7 +19,7 @@ internal class MatterNoteAgent : Agent<MatterNote, Include_Any>
     protected override async IAsyncEnumerable<object> ConvertItemAsync(MatterNote Input, QueryExtractorInputContext InputContext)
     {
         // A missing note id gets a fresh random id, so such notes get a different id on every run.
-        var NoteId = Input.Id ?? Nanoid.Nanoid.Generate();
+        var NoteId = Input.Id ?? NanoidDotNet.Nanoid.Generate();
         var NoteParticipantType = MigrationDbContextTables.NotePacket;
 
         if (FlagOptions.IsEnabled(Include_MatterNote))
@@ -53,7 +53,7 @@ internal class MatterNoteAgent : Agent<MatterNote, Include_Any>
                 Original =
                 {
                     Id = NoteId,
-                    NoteCategory = { Id = Input.NoteCategory ?? Nanoid.Nanoid.Generate() },
+                    NoteCategory = { Id = Input.NoteCategory ?? NanoidDotNet.Nanoid.Generate() },
                     Participant =
                     {
                         Type = NoteParticipantType,

@@ -1,9 +1,7 @@
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Extract.CaseAdvantage.Storage;
 using UniversalMigrator.Extract.CaseAdvantage.Legacy;
 using UniversalMigrator.Extensions;
-using UniversalMigrator.Storage.Entities;
 using System.Collections.Generic;
 using System.Threading;
 

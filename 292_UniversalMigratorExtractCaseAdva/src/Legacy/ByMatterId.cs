@@ -8,7 +8,7 @@ namespace UniversalMigrator.Extract.CaseAdvantage.Legacy;
 /// </summary>
 internal class ByMatterId<TData, TCache> : AsyncLookup<long, TData>
 	where TData		: IHasMatterId
-	where TCache	: AsyncArray<TData>
+	where TCache	: AsyncDictionary<long, TData, TData>
 {
 	/// <summary>
 	/// Cache is required and supplies every row that gets grouped.
@@ -18,5 +18,5 @@ internal class ByMatterId<TData, TCache> : AsyncLookup<long, TData>
 	/// <summary>
 	/// Wraps the already loaded cache values as an async sequence; nothing is queried again.
 	/// </summary>
-	protected override System.Collections.Generic.IAsyncEnumerable<TData>	GetValuesAsync	() => ((System.Collections.Generic.IEnumerable<TData>)Cache.Values).ToAsyncEnumerable();
+	protected override System.Collections.Generic.IAsyncEnumerable<TData>	GetValuesAsync	() => ((System.Collections.Generic.IEnumerable<TData>)Cache.ById.Values).ToAsyncEnumerable();
 }

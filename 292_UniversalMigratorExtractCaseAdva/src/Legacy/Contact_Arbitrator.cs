@@ -5,7 +5,7 @@ using UniversalMigrator.Storage.Legacy;
 
 namespace UniversalMigrator.Extract.CaseAdvantage.Legacy;
 
-record Contact_Arbitrator : LegacyRecord<long>
+partial record Contact_Arbitrator : LegacyRecord<long>
 {
 	public required ContactType Type { get; init; }
 	public required string FullName { get; init; }

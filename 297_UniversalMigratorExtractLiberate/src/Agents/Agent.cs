@@ -41,12 +41,12 @@ internal abstract class Agent<TData, TOptions> : UniversalMigrator.Agents.QueryE
 	/// Matters and matter stages use an aggregate key of reference codes rather than a prefixed
 	/// numeric id; a stage is unique only within its practice area.
 	/// </summary>
-	protected static string GetMatterId(string MatterReferenceCode) => Frame.AggregateId(MigrationDbContextTables.Matter, MatterReferenceCode);
+	protected static string GetMatterId(string MatterReferenceCode) => Frame.AggregateId(MigrationDbContextTables.MatterPacket, MatterReferenceCode);
 	protected static string GetContactItemAddressId(long? Id) => Frame.PrefixId(MigrationDbContextTablePrefix.ContactItemAddress, Id);
 	protected static string GetContactId(long? Id) => Frame.PrefixId(MigrationDbContextTablePrefix.Contact, Id);
 	protected static string GetContactPostalAddressId(long? Id) => Frame.PrefixId(MigrationDbContextTablePrefix.ContactPostalAddress, Id);
 
-	protected static string GetMatterStageId(string PracticeAreaId, string MatterStageReferenceCode) => Frame.AggregateId(MigrationDbContextTables.MatterStage, PracticeAreaId, MatterStageReferenceCode);
+	protected static string GetMatterStageId(string PracticeAreaId, string MatterStageReferenceCode) => Frame.AggregateId(MigrationDbContextTables.MatterStagePacket, PracticeAreaId, MatterStageReferenceCode);
 
 	protected static string GetUserId(string Id) => Frame.PrefixId(MigrationDbContextTablePrefix.User, Id);
 	protected static string GetFeeEarnerId(long? Id) => Frame.PrefixId(MigrationDbContextTablePrefix.FeeEarner, Id);

@@ -21,7 +21,7 @@ class FeeEarnerAgent :
 		// resolve.
 		var Id = GetFeeEarnerId(Input.Id);
 
-		if (Agents.FlagOptions.IsEnabled(Include_User))
+		if (UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_User))
 		{
 			var User = new Frame<UserPacket>
 			{

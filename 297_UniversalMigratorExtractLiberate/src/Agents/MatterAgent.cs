@@ -29,7 +29,7 @@ class MatterAgent(
 		var MatterId = GetMatterId(Input.Id);
 		var MatterPrefix = MigrationDbContextTables.MatterPacket;
 
-		if (Agents.FlagOptions.IsEnabled(Include_Matter))
+		if (UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_Matter))
 		{
 			var Matter = new Frame<MatterPacket>
 			{
@@ -60,7 +60,7 @@ class MatterAgent(
 
 		// Each pair becomes one custom field value; CreateIfValid decides per value, and whatever
 		// it returns is still yielded.
-		if (Agents.FlagOptions.IsEnabled(Include_MatterCustomFieldValue))
+		if (UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_MatterCustomFieldValue))
 		{
 			foreach (var (CustomFieldString, Value) in new[]
 			{
@@ -88,16 +88,16 @@ class MatterAgent(
 			}
 		}
 
-		if (Agents.FlagOptions.IsEnabled(Include_MatterParticipatingUser))
+		if (UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_MatterParticipatingUser))
 		{
 			// Each role maps to one user; the originating attorney comes from the fee earner id
 			// rather than a user id.
 			foreach (var (Enabled, Role, User) in new (bool, string, string)[]
 			{
-				(Agents.FlagOptions.IsEnabled(Include_MatterParticipatingUser), CustomFieldDefinitionPacketNames.Agent, GetUserId(Input.UserUserId)),
-				(Agents.FlagOptions.IsEnabled(Include_MatterParticipatingUser), CustomFieldDefinitionPacketNames.Conveyancer, GetUserId(Input.OwnerUserId)),
-				(Agents.FlagOptions.IsEnabled(Include_MatterParticipatingUser), CustomFieldDefinitionPacketNames.SupervisingAttorney, GetUserId(Input.SupervisorUserId)),
-				(Agents.FlagOptions.IsEnabled(Include_MatterParticipatingUser), CustomFieldDefinitionPacketNames.OriginatingAttorney, GetFeeEarnerId(Input.FeeEarnerId)),
+				(UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_MatterParticipatingUser), CustomFieldDefinitionPacketNames.Agent, GetUserId(Input.UserUserId)),
+				(UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_MatterParticipatingUser), CustomFieldDefinitionPacketNames.Conveyancer, GetUserId(Input.OwnerUserId)),
+				(UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_MatterParticipatingUser), CustomFieldDefinitionPacketNames.SupervisingAttorney, GetUserId(Input.SupervisorUserId)),
+				(UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_MatterParticipatingUser), CustomFieldDefinitionPacketNames.OriginatingAttorney, GetFeeEarnerId(Input.FeeEarnerId)),
 			})
 			{
 				// Every Enabled flag repeats the outer option check, so this skip never runs here.

@@ -198,16 +198,19 @@ internal record PracticeArea :
 			Builder).Data.Add(Subject);
 
     /// <summary>
-    /// Id and ReferenceCode each call Type() in turn, so they take successive columns, TypCode and
-    /// then TypName, and Subject reads the column after those.
+    /// The code is read once, as the Id and the ReferenceCode, and Subject reads the name after it.
     /// </summary>
     private static PracticeArea Parser(
-		DataReaderParserContext Context) => new PracticeArea
+		DataReaderParserContext Context)
     {
-        Id = Context.Type(),
-        ReferenceCode = Context.Type(),
-        Subject = Context.TryParseString(true),
-    };
+        var Code = Context.Type();
+        return new PracticeArea
+        {
+            Id = Code,
+            ReferenceCode = Code,
+            Subject = Context.TryParseString(true),
+        };
+    }
 
     public static IAsyncEnumerable<PracticeArea> ListAsync(
 		string ConnectionString,
@@ -219,4 +222,34 @@ internal record PracticeArea :
             "SELECT TypCode, TypName FROM dmtype WHERE TypCode IS " +
                 "NOT NULL ORDER BY TypCode ASC",
             Token);
+}
+
+/// <summary>
+/// Readers of the columns of a row in the order the query selects them: each call takes the next
+/// column, and after the last one the next call starts at the first column again, where the next
+/// row's reading begins.
+/// </summary>
+file static class __PositionalReaderExtensions
+{
+    private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<DataReaderParserContext, System.Runtime.CompilerServices.StrongBox<int>> Cursors = new();
+
+    private static int Next(DataReaderParserContext This)
+    {
+        var Cursor = Cursors.GetOrCreateValue(This);
+        var Ordinal = Cursor.Value;
+        Cursor.Value = (Ordinal + 1) % This.ColumnPositions.Length;
+        return Ordinal;
+    }
+
+    public static long TryParseLong(this DataReaderParserContext This) => This.TryParseLong(Next(This));
+
+    public static bool TryParseBool(this DataReaderParserContext This) => This.TryParseBool(Next(This));
+
+    public static string TryParseString(this DataReaderParserContext This, bool Trim) => This.TryParseString(Next(This), Trim)!;
+
+    public static string Code(this DataReaderParserContext This) => This.TryParseString(Next(This), true)!;
+
+    public static string Type(this DataReaderParserContext This) => This.TryParseString(Next(This), true)!;
+
+    public static string Description(this DataReaderParserContext This) => This.TryParseString(Next(This), true)!;
 }

@@ -28,7 +28,7 @@ internal class DocumentContentAgent
       // The matter frame carries the destination matter id as both its original and result id, so
       // later packets can parent onto it.
       Frame<MatterPacket> Matter =
-         new()
+         new Frame<MatterPacket>()
          {
             Original =
             {

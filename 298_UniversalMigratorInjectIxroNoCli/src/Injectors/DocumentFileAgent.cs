@@ -183,7 +183,7 @@ internal class DocumentFileAgent : Agent<DocumentFilePacket, long, DocumentJson,
                     }
                     uploaded = await cachedClient.Documents
                         .UploadItem
-                        .ByData(uploadRequest, () => source, partitioner: null)
+                        .ByData(uploadRequest, () => source, DocumentPartitionerProvider: null)
                         .InvokeAsync()
                         .DefaultAwait();
                 }

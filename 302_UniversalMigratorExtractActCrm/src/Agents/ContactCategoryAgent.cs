@@ -3,7 +3,7 @@ namespace UniversalMigrator.Extract.ActCrm.Agents;
 using System.Diagnostics.CodeAnalysis;
 
 [SuppressMessage("Style", "IDE1006:Naming Styles", Justification = "Namespace.")]
-class ContactCategoryAgent() : Agent<string, Include_Any>(Registration)
+class ContactCategoryAgent : Agent<string, Include_Any>
 {
     public required Include_ContactCategory Include_ContactCategory { protected get; init; }
     public required PicklistItemCache Cache { protected get; init; }

@@ -3,7 +3,7 @@ namespace UniversalMigrator.Extract.ActCrm.Agents;
 using System.Diagnostics.CodeAnalysis;
 
 [SuppressMessage("Style", "IDE1006:Naming Styles", Justification = "Namespace.")]
-class ContactEmailAddressAgent() : Agent<Legacy.ContactEmailAddress, Include_ContactEmailAddress>(Registration)
+class ContactEmailAddressAgent : Agent<Legacy.ContactEmailAddress, Include_ContactEmailAddress>
 {
 static readonly string DefaultEmailAddressKind = AddressPacketLocations.Nlfs.First().Subject;
 

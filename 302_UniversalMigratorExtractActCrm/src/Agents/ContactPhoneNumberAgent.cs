@@ -3,7 +3,7 @@ namespace UniversalMigrator.Extract.ActCrm.Agents;
 using System.Diagnostics.CodeAnalysis;
 
 [SuppressMessage("Style", "IDE1006:Naming Styles", Justification = "Namespace.")]
-class ContactPhoneNumberAgent() : Agent<Legacy.ContactPhoneNumber, Include_ContactPhoneNumber>(Registration)
+class ContactPhoneNumberAgent : Agent<Legacy.ContactPhoneNumber, Include_ContactPhoneNumber>
 {
 static readonly string DefaultAddressKind = AddressPacketLocations.Nlfs.First().Subject;
 

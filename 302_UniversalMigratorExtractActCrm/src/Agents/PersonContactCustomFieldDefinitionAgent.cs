@@ -5,9 +5,7 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Data.Models;
 using UniversalMigrator.Extract.ActCrm.Agents;
 using UniversalMigrator.Extract.ActCrm.Legacy;
-using UniversalMigrator.Extract.ActCrm.Tables;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Transformation;
 
 namespace UniversalMigrator.Extract.ActCrm.Agents;
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using UniversalMigrator.Extract.ActCrm.Extensions;
-using UniversalMigrator.Extract.ActCrm.Storage;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
-using UniversalMigrator.Storage.Legacy.Extensions;
 
 namespace UniversalMigrator.Extract.ActCrm.Legacy;
 

@@ -29,7 +29,7 @@ class AccountAgent
     // The id is derived before the include check but only used inside it.
     var Id = GetAccountId(Input.Id);
 
-    if (Include_Contact.TargetIncludes)
+    if (Include_Contact.IsEnabled())
     {
       // Kind and the name parts all come from the full name, and the full name is also stored
       // unchanged.
@@ -62,13 +62,13 @@ class AccountAgent
         Created =
         {
           At = Input.Created_At
-            .WithTimeZone(await TargetTimeZone)
+            .WithTimeZone(TargetTimeZone.Value)
         },
 
         Updated =
         {
           At = Input.Updated_At
-            .WithTimeZone(await TargetTimeZone)
+            .WithTimeZone(TargetTimeZone.Value)
         }
       }
       .Create();

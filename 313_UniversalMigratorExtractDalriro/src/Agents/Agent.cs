@@ -1,5 +1,4 @@
 using Framework;
-using Framework.Structures;
 
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Dalriro.Legacy;

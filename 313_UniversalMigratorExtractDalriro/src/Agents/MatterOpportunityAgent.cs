@@ -2,7 +2,6 @@ using System.Collections.Frozen;
 using System.Runtime.CompilerServices;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Dalriro.Legacy;
-using UniversalMigrator.Extract.Dalriro.Serialization;
 using UniversalMigrator.Storage;
 namespace UniversalMigrator.Extract.Dalriro.Agents;
 using Input = MatterOpportunity;
@@ -61,7 +60,7 @@ internal class MatterOpportunityAgent
         {
             // The status cache may be null, and an unknown Status_Id gives a null status; both
             // leave the status string null rather than throwing.
-            FrozenDictionary<long, MatterOpportunityStatus>? opportunityStatusById = Statuses.ById;
+            FrozenDictionary<long, MatterOpportunityStatus>? opportunityStatusById = Statuses.ById.ToFrozenDictionary();
             MatterOpportunityStatus? opportunityStatus = opportunityStatusById?.GetValueOrDefault(Input.Status_Id);
 
             string? opportunityStatusString = opportunityStatus?.OpportunityStatus;

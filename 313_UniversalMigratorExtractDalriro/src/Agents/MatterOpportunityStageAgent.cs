@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Dalriro.Legacy;
-using UniversalMigrator.Extract.Dalriro.Serialization;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Dalriro.Agents;

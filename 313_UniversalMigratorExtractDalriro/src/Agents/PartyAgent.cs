@@ -52,7 +52,7 @@ internal class PartyAgent : Agent<Party, Include_Any>
             // category leaves Kind Unknown and every name part empty.
             if( Option == ContactCategoryOption.Person )
             {
-                ContactPacket.ParsePersonName( Input.FullName, ref Kind, ref Prefix, ref FirstName, ref MiddleName, ref LastName, ref Suffix );
+                ContactPacket.ParsePersonName( Input.FullName, out Kind, out Prefix, out FirstName, out MiddleName, out LastName, out Suffix );
             }
 
             //

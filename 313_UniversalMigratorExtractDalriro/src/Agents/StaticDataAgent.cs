@@ -111,7 +111,7 @@ class StaticDataAgent
 
     // The vendor category is emitted whenever contacts are targeted, regardless of the field
     // definitions.
-    if (Include_ContactCategory.TargetIncludes)
+    if (Include_ContactCategory.IsEnabled())
     {
       yield return
       new ContactCategoryPacket

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Framework;
-using static Framework.DateFormatter;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Values;
 using UniversalMigrator.Extract.Dalriro.Legacy;
 using UniversalMigrator.Storage;
 

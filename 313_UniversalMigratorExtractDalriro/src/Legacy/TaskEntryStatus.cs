@@ -1,4 +1,3 @@
-using GlobalUtilities;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,9 +1,7 @@
 using Framework;
-using GlobalUtilities;
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using UniversalMigrator.Storage.Database;
 
 namespace UniversalMigrator.Extract.Dalriro.Legacy
 {

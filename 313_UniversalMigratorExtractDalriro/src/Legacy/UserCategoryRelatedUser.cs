@@ -1,4 +1,3 @@
-using Framework.Structures;
 
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;

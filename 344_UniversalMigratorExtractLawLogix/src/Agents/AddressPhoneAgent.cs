@@ -23,11 +23,11 @@ internal class AddressPhoneAgent
         {
             // Description is tried first for the kind, and the type is tried only when description
             // gives no kind; Phone is the fallback when neither matches.
-            var Kind = PhoneAddressPacketKinds.Parse(Input.Description, fallback: default(PhoneAddressPacketKind));
+            var Kind = PhoneAddressPacketKinds.Parse(Input.Description, Default: default(PhoneAddressPacketKind));
             if (Kind == default) Kind = PhoneAddressPacketKinds.Parse(Input.Type, PhoneAddressPacketKind.Phone);
             // Location is looked up in the opposite order from kind: type first, then description,
             // and Home when neither matches.
-            var Location = AddressPacketLocations.Parse(Input.Type, fallback: default(AddressPacketLocation));
+            var Location = AddressPacketLocations.Parse(Input.Type, Default: default(AddressPacketLocation));
             if (Location == default)
                 Location = AddressPacketLocations.Parse(Input.Description, AddressPacketLocation.Home);
 

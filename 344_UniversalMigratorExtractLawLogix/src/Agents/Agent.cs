@@ -47,6 +47,11 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 	static protected string CustomField_AppGranted { get; } = _.CustomField_AppGranted;
 	static protected string CustomField_FinalActionDate { get; } = _.CustomField_FinalActionDate;
 	static protected string CustomField_DocsReceived { get; } = _.CustomField_DocsReceived;
+	static protected string NoValue { get; } = _.NoValue;
+	/// <summary>
+	/// The text that the agents write as it stands: file names, search patterns and messages.
+	/// </summary>
+	protected static string T(string Text) => Text;
 	/// <summary>
 	/// Must be set at construction. Subclasses read it, but outside code can only supply it.
 	/// </summary>

@@ -118,7 +118,7 @@ internal class DocumentFileAgent : Agent<Legacy.DocumentFile, Include_Any>
                 var imanagePath = path!.SplitPath();
                 // Finds the position of the first segment whose text equals zDeleted. The result
                 // is null when no segment matches.
-                var indexOfLegacyRoot = imanagePath.WithCounts().ToList().Where(x => x.Item.AsText().Equals(new[] { T("zDeleted") })).Select(x => x?.Index).FirstOrDefault();
+                var indexOfLegacyRoot = imanagePath.WithIndexes().ToList().Where(x => x.Item.AsText().Equals(new[] { T("zDeleted") })).Select(x => (int?)x.Index).FirstOrDefault();
 
                 if (indexOfLegacyRoot != null)
                 {

@@ -44,7 +44,7 @@ namespace UniversalMigrator.Extract.LawLogix.Agents
 						Created =
 						{
 							At = Input.DateCreated.WithTimeZone(TargetTimeZone.Value),
-							By = FromUser($"{Input.CreatedBy_UserId}"),
+							By = PolymorphicIds.FromUser($"{Input.CreatedBy_UserId}"),
 						},
 						Updated =
 						{

@@ -4,7 +4,7 @@ using UniversalMigrator.Storage.Legacy;
 namespace UniversalMigrator.Extract.LawLogix.Legacy;
 
 internal record DocumentCategory
-    : LegacyRecord<(string Type1, string Type2)>
+    : LegacyRecord<(string Level, string Description)>
 {
     public required string Type1 { get; init; }
 

@@ -37,7 +37,7 @@ internal record MatterNote : global::UniversalMigrator.Storage.Legacy.LegacyReco
       {
         Id = Context.TryParseLong(LawLogixC.MatterNote.Id),
         Matter_Id = Context.TryParseLong(LawLogixC.MatterNote.Matter_Id),
-        Description = Context.TryParseString(LawLogixC.MatterNote.Description, allowEmpty: true),
+        Description = Context.TryParseString(LawLogixC.MatterNote.Description),
         Created_At = Context.TryParseDateTime(LawLogixC.Generics.Created_At).OldIsNull(),
         Updated_At = Context.TryParseDateTime(LawLogixC.Generics.Updated_At).OldIsNull(),
       }

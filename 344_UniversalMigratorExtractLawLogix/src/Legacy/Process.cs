@@ -35,8 +35,8 @@ internal record Process : global::UniversalMigrator.Storage.Legacy.LegacyRecord<
       return new()
       {
         Id = processId,
-        Subject = Context.TryParseString(LawLogixC.Process.Subject, allowEmpty: true),
-        IsActive = Context.TryParseString(LawLogixC.Process.IsActive, allowEmpty: true).AsText().Equals(LawLogixC.Process.IsActiveYes),
+        Subject = Context.TryParseString(LawLogixC.Process.Subject),
+        IsActive = Context.TryParseString(LawLogixC.Process.IsActive).AsText().Equals(LawLogixC.Process.IsActiveYes),
       };
     }
 

@@ -39,14 +39,14 @@ internal record User : LegacyRecord<long>
 			Id = Context.TryParseLong(_.Users_users_Id),
 			UserKey = Context.TryParseLong(_.Users_users_UserKey)
 				.ZeroIsNull(),
-			Con_type = Context.TryParseString(_.Users_users_Con_type, IsTrimStringWhiteSpace: true),
-			FullName = Context.TryParseString(_.Users_users_FullName, IsTrimStringWhiteSpace: true),
-			LastName = Context.TryParseString(_.Users_users_LastName, IsTrimStringWhiteSpace: true),
-			FirstName = Context.TryParseString(_.Users_users_FirstName, IsTrimStringWhiteSpace: true),
-			MiddleName = Context.TryParseString(_.Users_users_MiddleName, IsTrimStringWhiteSpace: true),
-			ShortName = Context.TryParseString(_.Users_users_ShortName, IsTrimStringWhiteSpace: true),
-			Title = Context.TryParseString(_.Users_users_Con_type, IsTrimStringWhiteSpace: true),
-			Email = Context.TryParseString(_.Tbl_Users_Email, IsTrimStringWhiteSpace: true),
+			Con_type = Context.TryParseString(_.Users_users_Con_type, Trim: true),
+			FullName = Context.TryParseString(_.Users_users_FullName, Trim: true),
+			LastName = Context.TryParseString(_.Users_users_LastName, Trim: true),
+			FirstName = Context.TryParseString(_.Users_users_FirstName, Trim: true),
+			MiddleName = Context.TryParseString(_.Users_users_MiddleName, Trim: true),
+			ShortName = Context.TryParseString(_.Users_users_ShortName, Trim: true),
+			Title = Context.TryParseString(_.Users_users_Con_type, Trim: true),
+			Email = Context.TryParseString(_.Tbl_Users_Email, Trim: true),
 			TimeZone = Context.TryParseLong(_.Users_TimeZone),
 			DateCreated = Context.TryParseDateTime(_._DateCreated)
 				.OldIsNull(default(DateTime?)),
@@ -67,7 +67,7 @@ internal static class __DataReaderExtensions
 {
 	public static string? TryParseEmail(this DataReaderParserContext This, string Column)
 	{
-		string? _String = This.TryParseString(Column, IsTrimStringWhiteSpace: true);
+		string? _String = This.TryParseString(Column, Trim: true);
 		// The source uses "#N/A" as a placeholder, so it becomes an empty string rather than an
 		// address. A null column stays null.
 		if(_String == "#N/A")
@@ -78,7 +78,9 @@ internal static class __DataReaderExtensions
 	/// Only "T" in any case counts as true. Null, blank, "F" and any other text give false.
 	/// </summary>
 	public static bool TryParseBool_TF(this DataReaderParserContext This, string column) =>
-		string.Equals(This.TryParseString(column, IsTrimStringWhiteSpace: true), "T", StringComparison.OrdinalIgnoreCase);
+		string.Equals(This.TryParseString(column, Trim: true), "T", StringComparison.OrdinalIgnoreCase);
+	public static bool TryParseBool_TF(this DataReaderParserContext This, int Ordinal) =>
+		string.Equals(This.TryParseString(Ordinal, Trim: true), "T", StringComparison.OrdinalIgnoreCase);
 	/// <summary>
 	/// Parses a pipe-separated list in which role markers and addresses are mixed. Each marker sets
 	/// the role for the addresses that follow it, until the next marker.
@@ -86,7 +88,7 @@ internal static class __DataReaderExtensions
 	public static ImmutableArray<CommunicationParticipatingEmail> TryParseCommunicationParticipatingEmail(this DataReaderParserContext This,
 		string Column)
 	{
-		string? _String = This.TryParseString(Column, IsTrimStringWhiteSpace: true);
+		string? _String = This.TryParseString(Column, Trim: true);
 		List<CommunicationParticipatingEmail> _Output = [];
 		List<string> _Email = [.. _String.SplitPipe(StringSplitOptions.RemoveEmptyEntries).WhereIsNotBlank()];
 		// Addresses that come before any marker are treated as CC.

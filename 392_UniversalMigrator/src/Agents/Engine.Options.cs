@@ -167,6 +167,10 @@ namespace UniversalMigrator.Agents {
 
 				public static class FlagOptions {
 
+						// The marker that callers at another version put in place of a missing id or
+						// name; its text is not in this repository, so it gives its own name.
+						public const string NoPad = nameof(NoPad);
+
 						public static T ZeroIsNull<T> (this T This) where T : Action_Limit {
 								// A limit below one, zero or negative, counts as no limit, so the
 								// option itself becomes null; a null input stays null.
@@ -192,6 +196,12 @@ namespace UniversalMigrator.Agents {
 						/// reports its own state.
 						/// </summary>
 						public static bool						IsEnabled		( this IFlagOption     This, bool Default = false )					{ return This is not null ? This.IsEnabled() : Default; }
+
+						/// <summary>
+						/// As above, for callers that name the state of a null option
+						/// <paramref name="expected"/>.
+						/// </summary>
+						public static bool						IsEnabled		( this IFlagOption     This, bool? expected )						{ return This is not null ? This.IsEnabled() : expected ?? false; }
 
 						/// <summary>
 						/// Null entries are skipped, so a list of only nulls gives false.

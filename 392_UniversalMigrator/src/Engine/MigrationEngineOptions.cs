@@ -76,7 +76,7 @@ public abstract record MigrationEngineOptionsBase : DisplayRecord
     /// engine instance.
     /// </summary>
     [JsonIgnore]
-    public UniversalMigrator.Licensing.LicenseEngine License_Engine { get; init; }
+    public UniversalMigrator.Licensing.LicenseEngine License_Engine { get; set; }
     public string License_Code { get; init; }
 
     /// <summary>
@@ -84,13 +84,13 @@ public abstract record MigrationEngineOptionsBase : DisplayRecord
     /// The project is the current state of the tool in use. This includes
     /// a source of migration data.
     /// </summary>
-    public ProjectDatabaseConnection Project_Database { get; init; }
+    public ProjectDatabaseConnection Project_Database { get; set; }
 
     /// <summary>
     /// Settings to create a project when migration starts.
     /// If one already exists, it is used instead.
     /// </summary>
-    public Common.Agents.Project_Create Project_Create { get; init; }
+    public Common.Agents.Project_Create Project_Create { get; set; }
 
     /// <summary>
     /// Some native scripts can be generated within the adapter before it is saved.
@@ -105,7 +105,7 @@ public abstract record MigrationEngineOptionsBase : DisplayRecord
     /// By default, the output log includes the cache path for all completion scripts.
     /// You can turn this off or leave it on.
     /// </summary>
-    public Agents.Include_OutputLog_CachePath Include_OutputLog_CachePath { get; init; }
+    public Agents.Include_OutputLog_CachePath Include_OutputLog_CachePath { get; set; }
 
     /// <summary>
     /// Number of agents to execute concurrently when migrating data represented

@@ -20,10 +20,10 @@ public abstract record TargetMigrationEngineOptionsBase : ExtractorEngineOptions
 	/// <summary>
 	/// Connection for the database the migration writes to.
 	/// </summary>
-	public LegacyDatabaseConnection Target_Database { get; init; }
+	public LegacyDatabaseConnection Target_Database { get; set; }
 
 	// Target specific variables
-	public Target_TimeZone Target_TimeZone { get; init; }
+	public Target_TimeZone Target_TimeZone { get; set; }
 }
 
 public abstract record RequestedTimeZone : Include_Value<string>

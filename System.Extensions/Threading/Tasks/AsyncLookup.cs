@@ -36,16 +36,23 @@ public abstract partial class AsyncLookup<TKey, TValue, TInput> : AsyncInitializ
 	protected abstract IAsyncEnumerable<TInput> GetValuesAsync();
 
 	/// <summary>
-	/// The id of an input; by default the id of an <see cref="IHasId{T}"/>.
+	/// The id of an input; by default the id of an <see cref="IHasId{T}"/>, or the first item of an
+	/// input that is an (id, value) pair.
 	/// </summary>
-	protected virtual TKey GetId(TInput Input) => ((IHasId<TKey>)Input!).Id;
+	protected virtual TKey GetId(TInput Input) => Input is ValueTuple<TKey, TValue> Pair ? Pair.Item1 : ((IHasId<TKey>)Input!).Id;
 
 	/// <summary>
-	/// The value kept for an input; by default the input itself.
+	/// The value kept for an input; by default the input itself, or the second item of an input
+	/// that is an (id, value) pair.
 	/// </summary>
-	protected virtual TValue GetValue(TInput Input) => (TValue)(object)Input!;
+	protected virtual TValue GetValue(TInput Input) => Input is ValueTuple<TKey, TValue> Pair ? Pair.Item2 : (TValue)(object)Input!;
 
 	protected virtual IEqualityComparer<TKey>? GetIdsComparer() => null;
+
+	/// <summary>
+	/// Where given, each id keeps each of its values once, values being equal by this comparer.
+	/// </summary>
+	protected virtual IEqualityComparer<TValue>? GetValuesComparer() => null;
 
 	protected override async Task InitializeAsync()
 	{
@@ -55,7 +62,9 @@ public abstract partial class AsyncLookup<TKey, TValue, TInput> : AsyncInitializ
 		await foreach (var Input in GetValuesAsync().ConfigureAwait(false))
 			Items.Add((GetId(Input), GetValue(Input)));
 
-		ByIds = Items.ToLookup(x => x.Id, x => x.Value, GetIdsComparer());
+		var ValuesComparer = GetValuesComparer();
+		ByIds = (ValuesComparer is null ? Items : Items.GroupBy(x => x.Id, GetIdsComparer()).SelectMany(x => x.DistinctBy(y => y.Value, ValuesComparer)))
+			.ToLookup(x => x.Id, x => x.Value, GetIdsComparer());
 		Values = [.. Items.Select(x => x.Value)];
 		Value = [.. Items];
 	}

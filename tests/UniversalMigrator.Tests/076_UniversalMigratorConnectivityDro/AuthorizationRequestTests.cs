@@ -12,7 +12,7 @@ public class AuthorizationRequestTests
 			Application_Key = "key",
 			Application_Secret = "secret",
 			Application_RedirectUri = " ",
-			Grant_Type = Constants.FieldNames.Refresh_Token,
+			Grant_Type = UniversalMigrator.Connectivity.DropBox.Constants.FieldNames.Refresh_Token,
 			Refresh_Token = "r1",
 		}.ToDictionary();
 

@@ -86,4 +86,44 @@ public sealed class ExtractPracticePantherTests : IDisposable
 		Assert.Equal(("Beta lease", PacketStatus.Archived, Beta), Matters["m2"]);
 		Assert.Equal(("Gamma loan", PacketStatus.Active, Contacts.Single(x => x.Value.FullName == "Gamma LLC").Key), Matters["m3"]);
 	}
+
+	/// <summary>
+	/// A payment becomes a ledger transaction and its lines: the payment, the applied part and the
+	/// refund, each negated but the first; a line of zero is left out.
+	/// </summary>
+	[Fact]
+	public async Task Extract_Payments_WriteTheTransactionAndItsNonZeroLines()
+	{
+		var Service = new Service(new()
+		{
+			["payments"] = """[{"id":"p1","bank_account":{"id":"b1"},"payee":"Ann","number":42,"date":"2024-01-05T00:00:00Z","total_amount":100,"unapplied_amount":30,"refundedamount":10},{"id":"p2","bank_account":{"id":"b1"},"number":43,"date":"2024-01-06T00:00:00Z","total_amount":50,"unapplied_amount":50}]""",
+		});
+		var Log = new RunLog();
+		var Options = new Module.MigrationEngineOptions
+		{
+			Project_Database = Store.Connection,
+			Project_Create = new() { Include = true },
+			Authorization_ApiClients = new() { Enabled = true, Value = [new Client(Service)] },
+			Include_GlTransaction = new() { Include = true },
+			Include_GlActivity = new() { Include = true },
+		};
+
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, Log,
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<FinancialTransactionAgent>()));
+
+		Assert.DoesNotContain(Log.Entries, x => x.Level >= LogLevel.Error);
+		using var Context = Store.Connect();
+		Assert.Equal(["p1", "p2"], (await Context.DbSet<GlTransactionPacket>().ToListAsync()).Select(x => x.Id).Order());
+		var Lines = (await Context.DbSet<GlActivityPacket>().ToListAsync())
+			.Select(x => (x.Final.GlTransaction.Id, x.Final.Kind, x.Final.Amount, x.Final.GlBankAccount.Id)).Order().ToList();
+		// p2 is wholly unapplied and not refunded, so only its payment line is written.
+		Assert.Equal([
+			("p1", GlActivityPacketKinds.Funds, -70m, "b1"),
+			("p1", GlActivityPacketKinds.Payment, 100m, "b1"),
+			("p1", GlActivityPacketKinds.Reversal, -10m, "b1"),
+			("p2", GlActivityPacketKinds.Payment, 50m, "b1")], Lines);
+	}
 }

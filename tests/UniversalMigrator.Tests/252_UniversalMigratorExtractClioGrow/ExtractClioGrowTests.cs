@@ -40,13 +40,20 @@ public sealed class ExtractClioGrowTests : IDisposable
 			"Companies":[],"Custom_Values":[],"Email_Addresses":[],"Addresses":[],"Tags":[]
 			""";
 
+		private const string Timeline = """
+			"Past_Timeline":[
+			{"Id":1,"Display_Type":"Note","Obj":{"Id":500,"Body":"Called back","Created_At":{"Iso":"2024-03-05T10:00:00Z"}}},
+			{"Id":2,"Display_Type":"Task","Obj":{"Id":600,"Description":"Send letter","Created_At":{"Iso":"2024-03-06T10:00:00Z"},"Completed_On":{"Iso":"2024-03-07T10:00:00Z"},"Assigned_User_reminders":["1"],"Linked_contacts":[{"Id":"11"}]}}]
+			""";
+
 		private static readonly Dictionary<string, string> Pages = new()
 		{
 			["/users/current"] = """{"User":{"Id":1,"Full_Name":"Ann Lee","First_Name":"Ann","Last_Name":"Lee","Email":"ann@lee.test"}}""",
 			["/users"] = """{"Account":{"Users":[{"Id":1,"Full_Name":"Ann Lee","First_Name":"Ann","Last_Name":"Lee","Email":"ann@lee.test"},{"Id":2,"Full_Name":"Bob Ray","First_Name":"Bob","Last_Name":"Ray","Email":"bob@lee.test","Deactivated":true}]}}""",
 			["/"] = """{"Matter_Statuses":[{"Id":5,"Name":"New","Category":"Intake"},{"Id":6,"Name":"Retained","Category":"Hired"}],"Locations":[{"Id":7,"Name":"Austin"}]}""",
 			["/1"] = """{"Contacts":[{"Id":10,"Slug":"c-10"},{"Id":11,"Slug":"c-11"}],"Matters":[{"Id":20,"Slug":"m-20"},{"Id":21,"Slug":"m-21"}]}""",
-			["/c-10"] = $$$"""{"Contact":{"Id":10,"Slug":"c-10",{{{Contact}}},"Phone_Numbers":[{"Id":100,"Name":"Mobile","Number":"555-0100"},{"Id":101,"Name":"Fax","Number":"555-0101"}]}}""",
+			// The contact's timeline comes down to the same route: a note and a task assigned to Ann and linked to Dow LLC.
+			["/c-10"] = $$$"""{"Contact":{"Id":10,"Slug":"c-10",{{{Contact}}},"Phone_Numbers":[{"Id":100,"Name":"Mobile","Number":"555-0100"},{"Id":101,"Name":"Fax","Number":"555-0101"}]},{{{Timeline}}}}""",
 			["/c-11"] = $$$"""{"Contact":{"Id":11,"Slug":"c-11",{{{Contact.Replace("\"Person\"", "\"Company\"").Replace("Cy Dow", "Dow LLC")}}},"Phone_Numbers":[]}}""",
 			["/m-20"] = """{"Matter":{"Id":20,"Slug":"m-20","Full_Name":"Dow estate","Primary_Contact":{"Id":10},"Matter_Status":{"Id":6},"Location":{"Id":7}}}""",
 			["/m-21"] = """{"Matter":{"Id":21,"Slug":"m-21","Full_Name":"Dow inquiry","Matter_Status":{"Id":5}}}""",
@@ -72,6 +79,10 @@ public sealed class ExtractClioGrowTests : IDisposable
 			Include_ContactPhoneNumber = new() { Include = true },
 			Include_Matter = new() { Include = true },
 			Include_MatterCustomFieldValue = new() { Include = true },
+			Include_ContactNote = new() { Include = true },
+			Include_TaskEntry = new() { Include = true },
+			Include_TaskEntryAssignedToUser = new() { Include = true },
+			Include_TaskEntryRelatedContact = new() { Include = true },
 		};
 	}
 
@@ -85,6 +96,7 @@ public sealed class ExtractClioGrowTests : IDisposable
 			IMigrationEnginePhases.Create(
 				IMigrationEngineActions.InvokeAgent<Module.Agents.UserAgent>(),
 				IMigrationEngineActions.InvokeAgent<Module.Agents.ContactAgent>(),
+				IMigrationEngineActions.InvokeAgent<Module.Agents.ContactTimelineEntryAgent>(),
 				IMigrationEngineActions.InvokeAgent<Module.Agents.MatterAgent>()));
 
 		using var Context = Store.Connect();
@@ -100,5 +112,16 @@ public sealed class ExtractClioGrowTests : IDisposable
 		Assert.Equal([("20", "Dow estate", PacketStatus.Active, "6"), ("21", "Dow inquiry", PacketStatus.Prospective, "5")], Matters);
 		var Location = Assert.Single(await Context.DbSet<CustomFieldValuePacket>().Where(x => x.Id == Frame.AggregateId("20", CustomFieldDefinitionPacketNames.Location)).ToListAsync());
 		Assert.Equal("Austin", Location.Final.Value);
+
+		// The contact's timeline: the note hangs under the contact; the task keeps its completion
+		// and is assigned to a user and related to a contact.
+		var Note = Assert.Single(await Context.DbSet<NotePacket>().ToListAsync());
+		Assert.Equal(("500", "Called back", "10", MigrationDbContextTables.ContactPacket), (Note.Id, Note.Final.Description.Text, Note.Final.Parent.Id, Note.Final.Parent.Type));
+		var TaskEntry = Assert.Single(await Context.DbSet<TaskEntryPacket>().ToListAsync());
+		Assert.Equal(("600", "Send letter", new DateTime(2024, 3, 7, 10, 0, 0)), (TaskEntry.Id, TaskEntry.Final.Description.Text, TaskEntry.Final.Completed.At?.UtcDateTime));
+		var Assigned = Assert.Single(await Context.DbSet<TaskEntryAssignedToEntityPacket>().ToListAsync());
+		Assert.Equal(("600", "1", MigrationDbContextTables.UserPacket), (Assigned.Final.TaskEntry.Id, Assigned.Final.AssignedTo.Id, Assigned.Final.AssignedTo.Type));
+		var Related = Assert.Single(await Context.DbSet<TaskEntryRelatedEntityPacket>().ToListAsync());
+		Assert.Equal(("600", "11", MigrationDbContextTables.ContactPacket), (Related.Final.TaskEntry.Id, Related.Final.RelatedTo.Id, Related.Final.RelatedTo.Type));
 	}
 }

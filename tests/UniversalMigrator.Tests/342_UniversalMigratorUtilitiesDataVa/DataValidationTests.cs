@@ -1,3 +1,4 @@
+using Framework;
 using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
@@ -64,5 +65,19 @@ public sealed class DataValidationTests : IDisposable
 
 		var Texts = Assert.Single(Checks, x => x.Title == "Matter subjects and descriptions");
 		Assert.Equal([("No Subject or Description", 1L), ("Has a Subject or Description", 2L)], Segments(Texts));
+	}
+
+	/// <summary>
+	/// The console entry runs the audit through the engine, so its licence check stops a run that
+	/// has no licence before any check.
+	/// </summary>
+	[Fact]
+	public async Task ConsoleEntry_WithoutLicence_IsRefused()
+	{
+		var Log = new RunLog();
+
+		await AuditAgent.Execute(SourceDatabase.Metadata, Log, false, [Store.FullPath]);
+
+		Assert.Contains(Log.Entries, x => x.Level == LogLevel.Warning && x.Template == "Your license does not allow usage of this feature.");
 	}
 }

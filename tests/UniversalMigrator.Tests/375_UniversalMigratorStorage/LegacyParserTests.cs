@@ -32,7 +32,7 @@ public sealed class LegacyParserTests : IDisposable
 		var Clients = await LegacyParser.ListAsync(ConnectionString, DatabaseConnectionType.Sqlite, Context => new Client
 			{
 				Id = 0,
-				Name = Context.TryParseString("Name", true),
+				Name = Context.TryParseString("Name", Trim: true),
 				Balance = Context.TryParseLong("Balance").ZeroIsNull(),
 			}, "select Name, Balance from Clients order by rowid")
 			.WithKeys()

@@ -49,6 +49,10 @@ public sealed class ExtractTimeSolvTests : IDisposable
 					2 => """{"PagedContact":[{"Id":8,"LastName":"Smith"}]}""",
 					_ => """{"PagedContact":[]}""",
 				},
+				// Contact 7's links: one to a client alone, one to a client's matter.
+				"/api/Reporting/Associations" => Request.RequestUri.Query == "?ContactId=7"
+					? """{"ContactAssociation":[{"Id":11,"ContactId":7,"ContactType":"Spouse","ClientId":5},{"Id":12,"ContactId":7,"ContactType":"Witness","ClientId":5,"ProjectId":9}]}"""
+					: """{"ContactAssociation":[]}""",
 				_ => "{}",
 			};
 			return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Text, Encoding.UTF8, "application/json") };
@@ -92,5 +96,40 @@ public sealed class ExtractTimeSolvTests : IDisposable
 		// Only Ann has an e-mail; it hangs off her contact.
 		var Email = Assert.Single(await Context.DbSet<EmailAddressPacket>().ToListAsync());
 		Assert.Equal(("ann@lee.test", Contacts[0].Id), (Email.Final.Value, Email.Final.Parent.Id));
+	}
+
+	/// <summary>
+	/// A link without a matter relates the contact to its client only; a link with one also makes
+	/// the contact a participant of that matter, under the link's own id.
+	/// </summary>
+	[Fact]
+	public async Task Extract_ContactAssociations_RelatesContactsAndJoinsLinkedMatters()
+	{
+		var Options = new Module.MigrationEngineOptions
+		{
+			Project_Database = Store.Connection,
+			Project_Create = new() { Include = true },
+			Authorization_ApiClients = new() { Enabled = true, Value = [Connect(new Service())] },
+			Include_ContactRelatedContact = new() { Include = true },
+			Include_MatterParticipatingContact = new() { Include = true },
+		};
+
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<ContactAssociationAgent>()));
+
+		using var Context = Store.Connect();
+		var Relations = (await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
+		Assert.Equal(["11", "12"], Relations.Select(x => x.Id));
+		Assert.Equal(["Spouse", "Witness"], Relations.Select(x => x.Final.Child.Kind));
+		// The matter's link takes its parent contact from the link, not from the client (the id
+		// prefixes are in a table not in this repository, so only the ids' ends are compared).
+		Assert.EndsWith("5", Relations[0].Final.Parent.Id);
+		Assert.EndsWith("12", Relations[1].Final.Parent.Id);
+		var Participant = Assert.Single(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync());
+		Assert.Equal(("12", "9", Relations[0].Final.Child.Id, "Witness"),
+			(Participant.Id, Participant.Final.Matter.Id, Participant.Final.Participant.Id, Participant.Final.Participant.Role));
 	}
 }

@@ -77,8 +77,20 @@ public record TaskTimelineEntryJson : JsonBase
 	/// </summary>
 	public ImmutableArray<string>? Assigned { get; init; }
 	public string PathName { get; init; }
+	public DateTimeJson? Created_At { get; init; }
+	public DateTimeJson? Completed_On { get; init; }
+	/// <summary>
+	/// The ids of the users the task is assigned to.
+	/// </summary>
+	public ImmutableArray<string>? Assigned_User_reminders { get; init; }
+	public ImmutableArray<LinkedContactJson>? Linked_contacts { get; init; }
 	/// <summary>
 	/// Adds the completion flag to the debug summary after the description.
 	/// </summary>
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data.Add (Description).Status.IsComplete(Completed);
 }
+
+/// <summary>
+/// A contact that a task is linked to, named by its id alone.
+/// </summary>
+public record LinkedContactJson : System.Text.Json.JsonRecord<string>;

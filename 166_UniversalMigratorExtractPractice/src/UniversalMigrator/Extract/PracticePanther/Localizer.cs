@@ -38,5 +38,6 @@ internal class Localizer : OutputLocalizer
 		[typeof(FeeActivityTemplateAgent_Active)] = "Fee Activity Templates (Active)",
 		[typeof(FeeActivityTemplateAgent_Archived)] = "Fee Activity Templates (Archived)",
 		[typeof(FinancialAccountAgent)] = "Bank Accounts",
+		[typeof(FinancialTransactionAgent)] = "Payments",
 	};
 }

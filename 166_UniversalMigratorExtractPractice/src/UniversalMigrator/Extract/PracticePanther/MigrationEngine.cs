@@ -49,5 +49,6 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<TimeActivityAgent>(),
 			InvokeAgent<ExpenseActivityAgent>(),
 			InvokeAgent<FeeActivityAgent>(),
-			InvokeAgent<FinancialAccountAgent>()));
+			InvokeAgent<FinancialAccountAgent>(),
+			InvokeAgent<FinancialTransactionAgent>()));
 }

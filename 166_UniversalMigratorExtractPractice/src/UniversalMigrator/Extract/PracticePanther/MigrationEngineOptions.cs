@@ -117,6 +117,10 @@ public record MigrationEngineOptions
 
 	public Include_GlBankAccount Include_GlBankAccount { get; init; }
 
+	public Include_GlTransaction Include_GlTransaction { get; init; }
+
+	public Include_GlActivity Include_GlActivity { get; init; }
+
 	/// <summary>
 	/// Hands these options to a fresh MigrationEngine; results stream as the caller enumerates them.
 	/// </summary>

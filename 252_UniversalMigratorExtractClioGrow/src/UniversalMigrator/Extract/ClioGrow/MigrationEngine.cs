@@ -28,6 +28,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<CustomFieldDefinitionAgent>(),
 			InvokeAgent<CustomFieldPicklistOptionAgent_ReferralSource>(),
 			InvokeAgent<ContactAgent>(),
+			InvokeAgent<ContactTimelineEntryAgent>(),
 			InvokeAgent<MatterAgent>(),
 			InvokeAgent<IntakeDocumentFileAgent>(),
 			InvokeAgent<SignableDocumentFileAgent>()));

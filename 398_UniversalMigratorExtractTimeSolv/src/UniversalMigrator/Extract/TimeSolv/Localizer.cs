@@ -19,6 +19,7 @@ internal class Localizer : OutputLocalizer
 		[typeof(ContactCategory2Agent)] = "Client Categories (2)",
 		[typeof(ClientContactAgent)] = "Clients",
 		[typeof(ContactContactAgent)] = "Contacts",
+		[typeof(ContactAssociationAgent)] = "Contact Associations",
 		[typeof(FinancialAccountAgent)] = "Trust Bank Accounts",
 		[typeof(FinancialTransactionAgent)] = "Trust Transactions",
 		[typeof(TextSnippetAgent)] = "Abbreviations",

@@ -23,6 +23,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<ContactCategory2Agent>(),
 			InvokeAgent<ClientContactAgent>(),
 			InvokeAgent<ContactContactAgent>(),
+			InvokeAgent<ContactAssociationAgent>(),
 			InvokeAgent<MatterAgent>(),
 			InvokeAgent<MatterParticipatingUserAgent>(),
 			InvokeAgent<FinancialAccountAgent>(),

@@ -44,9 +44,13 @@ public record MigrationEngineOptions
 
 	public Include_ContactNote Include_ContactNote { get; init; }
 
+	public Include_ContactRelatedContact Include_ContactRelatedContact { get; init; }
+
 	public Include_Matter Include_Matter { get; init; }
 
 	public Include_MatterParticipatingUser Include_MatterParticipatingUser { get; init; }
+
+	public Include_MatterParticipatingContact Include_MatterParticipatingContact { get; init; }
 
 	public Include_MatterTrustAccountBalance Include_MatterTrustAccountBalance { get; init; }
 

@@ -8,15 +8,15 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using EvleNix.Common.IxroNo.Wpf;
+using UniversalMigrator.Common.IxroNo.Wpf;
 using Framework;
 using Framework.Windows.Wpf;
 using Framework.Windows.Wpf.Logging;
 using Telerik.Windows.Controls.FileDialogs;
-using EvleNix.Licensing;
+using UniversalMigrator.Licensing;
 using System.Text.Matching;
 
-namespace EvleNix.Inject.IxroNo.Wpf;
+namespace UniversalMigrator.Inject.IxroNo.Wpf;
 
 /// <summary>
 /// Interaction logic for MainWindow.xaml.
@@ -151,7 +151,7 @@ public partial class MainWindow : RadRibbonWindow, IDataModelGet<MainWindowModel
     /// Gets the data model.
     /// </summary>
     /// <value>The data model.</value>
-    public MainWindowModel DataModel => this.DataModel<MainWindowModel>();
+    public MainWindowModel DataModel => IDataModelExtensions.DataModel<MainWindowModel>(this);
 
     /// <summary>
     ///  Gets the queue processing timer.
@@ -401,13 +401,13 @@ public partial class MainWindow : RadRibbonWindow, IDataModelGet<MainWindowModel
     private async Task Predict_Next_Click()
     {
         ImmutableList<MatterJsonView> Items = Prediction_Items();
-        _ = await DataModel.ActionBuilder.PredictNextAsync(Items).ContinueOnThisThread();
+        await DataModel.ActionBuilder.PredictNextAsync(Items).ContinueOnThisThread();
     }
 
     private async Task Predict_Previous_Click()
     {
         ImmutableList<MatterJsonView> Items = Prediction_Items();
-        _ = await DataModel.ActionBuilder.PredictPreviousAsync(Items).ContinueOnThisThread();
+        await DataModel.ActionBuilder.PredictPreviousAsync(Items).ContinueOnThisThread();
     }
 
 
@@ -421,7 +421,7 @@ public partial class MainWindow : RadRibbonWindow, IDataModelGet<MainWindowModel
                 Logger.Warning("Cancelling Task...");
                 // Cancellation is requested but not awaited; the processing tick finishes the item
                 // on its own.
-                _ = Item.Cancel();
+                Item.Cancel();
             }
         }
     }

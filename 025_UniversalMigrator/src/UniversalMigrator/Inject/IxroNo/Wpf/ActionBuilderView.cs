@@ -31,6 +31,10 @@ public class ActionBuilderView : ActionBuilderBase<MainWindowModel>
     private string _Source_Path;
     private MatterJsonView _Dest_Matter;
 
+    public ActionBuilderView(MainWindowModel MainWindowModel) : base(MainWindowModel)
+    {
+    }
+
     public bool Auto_Predict
     {
         get

@@ -5,11 +5,13 @@ using UniversalMigrator.Extract.ZalroRio.Agents;
 using UniversalMigrator.Extract.ZalroRio.Legacy;
 using UniversalMigrator.Storage;
 
-using static UniversalMigrator.Storage.MigrationDbContextTables;
-
 using LX = UniversalMigrator.Extract.ZalroRio.Agents.Agent<object, UniversalMigrator.Agents.Include_Any>;
 
 namespace UniversalMigrator.Extract.Omega.Agents;
+
+// The table names stand at the namespace, closer than the packet types the file imports, so a
+// name that is both is read as the table name.
+using static UniversalMigrator.Storage.MigrationDbContextTables;
 
 /// <summary>
 /// Emits fixed reference data instead of reading source rows. Each group is emitted only when its

@@ -1,0 +1,30 @@
+using System.ComponentModel;
+using System.Windows;
+using UniversalMigrator.Wpf;
+
+namespace UniversalMigrator.Transform.DocumentFile_To_Communication.Wpf;
+
+[DesignTimeVisible(false)]
+[ToolboxItem(false)]
+public partial class InterfaceExtensionDesigner
+{
+	public InterfaceExtensionDesigner()
+	{
+		InitializeComponent();
+	}
+
+	public required Func<MainWindowExtenderContext, InterfaceExtensionLabel> CreateHeader { get; init; }
+
+	public required Func<MainWindowExtenderContext, MigrationEngineHost> CreateHost { get; init; }
+
+	public required MainWindowExtenderContext Context { get; init; }
+
+	/// <summary>
+	/// Each click opens a new tab with a fresh host, built by the context.
+	/// </summary>
+	private void LaunchApp_Click(object sender, RoutedEventArgs e)
+	{
+		e.Handled = true;
+		Context.AddTab(CreateHeader, CreateHost);
+	}
+}

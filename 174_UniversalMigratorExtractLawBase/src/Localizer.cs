@@ -1,0 +1,10 @@
+namespace UniversalMigrator.Extract.LawBase;
+
+/// <summary>
+/// The agents are named after the legacy table and the kind they write, so no friendly names
+/// are added.
+/// </summary>
+internal class Localizer : OutputLocalizer
+{
+	protected override IDictionary<Type, string> CreateFriendlyTypeNames() => new Dictionary<Type, string>();
+}
