@@ -141,4 +141,12 @@ internal static class AgentHelpers
     public static String GetValueAddressId(Int64? Id) => Frame.PrefixId("ValueAddress", Id);
 
     public static String GetPartyPostalAddressId(Int64? Id) => Frame.PrefixId("Contact-ContactPostalAddress", Id);
+
+    extension<TPacket>(Frame<TPacket> This) where TPacket : Packet, new()
+    {
+        /// <summary>
+        /// A created frame whose packet has no id: a blank packet that is not written.
+        /// </summary>
+        public Boolean IsEmpty => This.Id.IsBlank();
+    }
 }

@@ -34,15 +34,15 @@ class RecordAgent : Agent<RecordJson, Include_Any>
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(RecordJson Input, QueryExtractorInputContext InputContext, AgentContext AgentContext)
 	{
 		string packetId = AgentHelpers.GetRecordId(Input.Id)!;
-		string packetType = MigrationDbContextTables.DocumentPacket;
+		string packetType = MigrationDbContextTables.DocumentFilePacket;
 
-		var document = new Frame<DocumentPacket>
+		// The store's document is the document file packet; the record's name is its title.
+		var document = new Frame<DocumentFilePacket>
 		{
 			Original =
 			{
 				Id = packetId,
-				Title = Input.DocumentTitle ?? "(NO TITLE)",
-				Description = new TextMember()
+				File = { Name = Input.RecordName ?? "(NO TITLE)" },
 			},
 			Source =
 			{

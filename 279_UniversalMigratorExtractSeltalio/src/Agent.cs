@@ -416,4 +416,16 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 
         return ret;
     }
+
+    /// <summary>
+    /// The values, taken once into an array.
+    /// </summary>
+    protected static T[] Convert<T>(IEnumerable<T> Values) => [.. Values];
+
+    /// <summary>
+    /// The frames for the references that a downloaded document holds to other files beside it.
+    /// No reader of such references stands in this build, so a document gives none and is kept
+    /// as the file itself.
+    /// </summary>
+    protected static IEnumerable<object> ConvertRelativeReferences(string Id, PacketStatus Status, string? FullPath) => [];
 }

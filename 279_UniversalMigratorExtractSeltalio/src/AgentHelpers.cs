@@ -10,6 +10,11 @@ namespace UniversalMigrator.Extract.Seltalio.Agents;
 internal static class AgentHelpers
 {
 	/// <summary>
+	/// An id that is already text is its own text; a null id gives an empty one.
+	/// </summary>
+	public static string AsString(this string? This) => This ?? string.Empty;
+
+	/// <summary>
 	/// Copies the record's created and last-modified times and users onto the frame. A null frame
 	/// or record is returned as it is.
 	/// </summary>

@@ -26,12 +26,12 @@ using Framework.Types;
 using Framework.IO;
 using Framework.Types.Extensions;
 using UniversalMigrator.Connectivity.Seltalio;
-using Json = UniversalMigrator.Connectivity.Seltalio.Json;
 using SalesForce = UniversalMigrator.Connectivity.SalesForceBase;
 using UniversalMigrator.Extract.SalesForce.Agents;
 
 namespace UniversalMigrator.Extract.Seltalio.Agents
 {
+	using Json = UniversalMigrator.Connectivity.Seltalio.Json;
 	/// <summary>
 	/// Emits a file packet and a latest-version packet for each document, each gated by its own
 	/// include, so one input can yield two packets with the same id.

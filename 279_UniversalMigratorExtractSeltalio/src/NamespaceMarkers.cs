@@ -63,3 +63,38 @@ namespace Framework.Types.Extensions
 	{
 	}
 }
+
+namespace UniversalMigrator.Common.Abstractions.Models
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
+
+namespace UniversalMigrator.Common.Extract
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
+
+namespace UniversalMigrator.Common.SalesForceBase.Agents
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
+
+namespace UniversalMigrator.Connectivity.DocRio.Json
+{
+	internal static class NamespaceMarker
+	{
+	}
+}
+
+namespace UniversalMigrator.Extract.SalesForce.Agents
+{
+	internal static class NamespaceMarker
+	{
+	}
+}

@@ -42,7 +42,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
 
 			// Create is used rather than CreateIfValid, so a contact record is yielded whenever
 			// this option is on, even with no names found.
-			Frame<ContactPacket>? Valid_ContactPacket = new()
+			Frame<ContactPacket>? Valid_ContactPacket = new Frame<ContactPacket>()
 			{
 				Original =
 				{
@@ -68,7 +68,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
 			// id from the contact id joined with the table name, so the three never collide.
 			foreach((string Category, string Id) in ContactCategories)
 			{
-				Frame<ContactCategoryParticipatingEntityPacket>? Valid_ContactCategoryParticipatingEntityPacket = new()
+				Frame<ContactCategoryParticipatingEntityPacket>? Valid_ContactCategoryParticipatingEntityPacket = new Frame<ContactCategoryParticipatingEntityPacket>()
 				{
 					Original =
 					{
@@ -89,7 +89,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
 		{
 			// The note id joins the contact id with the default note kind, giving each contact at
 			// most one note.
-			Frame<NotePacket>? Valid_CR_NotePacket = new()
+			Frame<NotePacket>? Valid_CR_NotePacket = new Frame<NotePacket>()
 			{
 				Original =
 				{

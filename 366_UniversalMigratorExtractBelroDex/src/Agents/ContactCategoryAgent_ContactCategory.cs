@@ -17,7 +17,7 @@ internal class ContactCategoryAgent_ContactCategory : Agent<ContactCategory, Inc
 		string ContactCategoryId = Agent<ContactCategory, Include_Any>.ContactCategoryId(Input.Id);
 		if(Include_ContactCategory.IsEnabled())
 		{
-			Frame<ContactCategoryPacket>? Valid_ContactCategoryPacket = new()
+			Frame<ContactCategoryPacket>? Valid_ContactCategoryPacket = new Frame<ContactCategoryPacket>()
 			{
 				Original =
 				{
@@ -41,7 +41,7 @@ internal class ContactCategoryAgent_ContactType : Agent<ContactType, Include_Any
 		string ContactCategoryId = Agent<ContactType, Include_Any>.ContactTypeId(Input.Id);
 		if(Include_ContactCategory.IsEnabled())
 		{
-			Frame<ContactCategoryPacket>? Valid_ContactCategoryPacket = new()
+			Frame<ContactCategoryPacket>? Valid_ContactCategoryPacket = new Frame<ContactCategoryPacket>()
 			{
 				Original =
 				{

@@ -91,10 +91,10 @@ record Matter : LegacyRecord<long>
             OtherReferenceNumber = Context.TryParseString(matter.OtherReferenceNumber, AllowNull: true),
 
             ArchiveDate = Context.CustomDate(matter.ArchiveDate)
-                                 .OldIsNull<DateTime?>(null),
+                                 .OldIsNull(null),
 
             OpenDate = Context.CustomDate(matter.OpenDate)
-                              .OldIsNull<DateTime?>(null),
+                              .OldIsNull(null),
 
             Updated_At = Context.UpdatedByDateTime(matter.UpdatedAt, matter.UpdatedAtTime),
         };

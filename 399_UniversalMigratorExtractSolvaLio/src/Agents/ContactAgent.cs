@@ -119,9 +119,9 @@ internal class ContactAgent : Agent<Contact, Include_Any>
         if (isIncluded_ContactEmailAddress)
         {
             var addresses = new[] {
-                (Ordinal: 1, EmailTypeCode: Input.Email1_Type, EmailAddress: Input.Email1_Type),
-                (Ordinal: 2, EmailTypeCode: Input.Email2_Type, EmailAddress: Input.Email2_Type),
-                (Ordinal: 3, EmailTypeCode: Input.Email3_Type, EmailAddress: Input.Email3_Type),
+                (Ordinal: 1, EmailTypeCode: Input.Email1_Type, EmailAddress: Input.Email1_Value),
+                (Ordinal: 2, EmailTypeCode: Input.Email2_Type, EmailAddress: Input.Email2_Value),
+                (Ordinal: 3, EmailTypeCode: Input.Email3_Type, EmailAddress: Input.Email3_Value),
                 (Ordinal: 4, EmailTypeCode: EmailAddressPackets.BILLING_TYPE_CODE, EmailAddress: Input.Email_Billing),
             };
             // The billing entry always takes ordinal 4, after the three typed slots, so its id

@@ -50,7 +50,7 @@ record RateClass : LegacyRecord<string>
 	/// </summary>
 	/// <param name="Builder">The Display Builder object.</param>
 	/// <returns>A modified debugger display string containing display values.</returns>
-	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder).Data.Add(item: Subject);
+	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder).Data.Add(Subject);
 
 	/// <summary>
 	/// Maps one row of the rateclass table. Column names must match the legacy schema exactly. The

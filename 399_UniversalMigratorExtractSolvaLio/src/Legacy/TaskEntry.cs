@@ -79,7 +79,7 @@ record TaskEntry : LegacyRecord<string>
 	/// </summary>
 	/// <param name="Builder">The Display Builder object.</param>
 	/// <returns>A modified debugger display string containing display values.</returns>
-	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder).Data.Add(item: Description);
+	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder).Data.Add(Description);
 
 	/// <summary>
 	/// Maps one row of the taskentry table. The due and completion values are each built from

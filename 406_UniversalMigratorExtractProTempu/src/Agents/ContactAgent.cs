@@ -31,7 +31,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
     protected override async IAsyncEnumerable<object> ConvertItemAsync(Contact Input, QueryExtractorInputContext InputContext)
     {
         string source_id = Input.Id;
-        const string parent_type = MigrationDbContextTables.ContactPacket;
+        string parent_type = MigrationDbContextTables.ContactPacket;
         if (Include_Contact.IsEnabled())
         {
             string first = Input.Name_First,

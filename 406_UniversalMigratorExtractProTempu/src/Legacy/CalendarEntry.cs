@@ -5,7 +5,7 @@ using System.Threading;
 using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Storage.Legacy.Parsers;
 using UniversalMigrator.Storage;
-using static __DataReaderExtensions;
+using static UniversalMigrator.Extract.ProTempus.Legacy.__DataReaderExtensions;
 
 namespace UniversalMigrator.Extract.ProTempus.Legacy;
 

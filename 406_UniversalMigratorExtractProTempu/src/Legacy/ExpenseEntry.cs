@@ -15,6 +15,10 @@ internal record ExpenseEntry : LegacyRecord<(long, long)>
 	public required string glAccount { get; init; }
 	public required string BankAccount { get; init; }
 	public required string checkNum { get; init; }
+	/// <summary>
+	/// The part of the amount not yet billed; the query gives no column for it, so it stays zero.
+	/// </summary>
+	public decimal Balance { get; init; }
 
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 	{

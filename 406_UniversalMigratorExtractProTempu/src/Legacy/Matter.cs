@@ -68,7 +68,7 @@ namespace UniversalMigrator.Extract.ProTempus.Legacy
                 Originator = Context.TryParseString("Originator", true),
                 DisplayNumber = Context.TryParseString("DisplayNumber", true),
                 Created_At = Context.TryParseDateTime("CreatedAt"),
-                Closed_At = Context.TryParseDateTime("ClosedAt").OldIsNull<DateTime?>(null),
+                Closed_At = Context.TryParseDateTime("ClosedAt").OldIsNull(null),
                 Staff = Context.TryParseString("Staff", true),
                 Document_Path = Context.TryParseString("Document_Path", true),
                 Notes = Context.TryParseString("Notes", true),

@@ -34,7 +34,7 @@ namespace UniversalMigrator.Extract.ProTempus.Legacy
             Note Output = new Note
             {
                 Id = (MatterId, MasterId),
-                NoteDate = Context.TryParseDateTime("NoteDate").OldIsNull<DateTime?>(null),
+                NoteDate = Context.TryParseDateTime("NoteDate").OldIsNull(null),
                 Description = Context.TryParseString("Description", true),
                 NoteType = Context.TryParseString("NoteType", true),
             };

@@ -78,4 +78,10 @@ static class __DataReaderExtensions
 	{
 		return DateTimeOffset.FromUnixTimeSeconds(This.TryParseLong(Column)).UtcDateTime;
 	}
+
+	/// <inheritdoc cref="TryParseTimeStampToDateTime(DataReaderParserContext, string)"/>
+	public static DateTime TryParseTimeStampToDateTime(this DataReaderParserContext This, int Column)
+	{
+		return DateTimeOffset.FromUnixTimeSeconds(This.TryParseLong(Column)).UtcDateTime;
+	}
 }

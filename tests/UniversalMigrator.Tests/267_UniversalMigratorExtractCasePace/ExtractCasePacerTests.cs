@@ -72,6 +72,9 @@ public sealed class ExtractCasePacerTests : IDisposable
 		public Include_Matter Include_Matter { get; init; } = new() { Include = true };
 		public Include_MatterCustomFieldValue Include_MatterCustomFieldValue { get; init; } = new() { Include = false };
 		public Include_Contact Include_Contact { get; init; } = new() { Include = true };
+		public Include_DocumentFile Include_DocumentFile { get; init; } = new() { Include = true };
+		public Include_DocumentFileVersion Include_DocumentFileVersion { get; init; } = new();
+		public Include_DocumentContent_CachePath Include_DocumentContent_CachePath { get; init; } = new();
 
 		public override IAsyncEnumerable<object> InvokeAsync(global::Framework.ILogger Logger, CancellationToken Token) => throw new NotSupportedException();
 	}
@@ -104,5 +107,22 @@ public sealed class ExtractCasePacerTests : IDisposable
 		Assert.Equal(("Lee v. Smith", AgentHelpers.GetPartyId(21), AgentHelpers.GetLawSuitTypeId(3)), (Matter.Final.Description, Matter.Final.ClientContact.Id, Matter.Final.PracticeArea.Id));
 		var Contact = await Context.DbSet<ContactPacket>().SingleAsync();
 		Assert.Equal((AgentHelpers.GetPartyId(21), "Ann", "Lee"), (Contact.Id, Contact.Final.FirstName, Contact.Final.LastName));
+	}
+
+	[Fact]
+	public async Task Extract_ARecord_MakesADocumentNamedAfterIt()
+	{
+		var Service = new Service { Lists = { ["/Record"] = """[{"RecordId":4,"LawSuitId":1,"RecordName":"Intake form","RecordFileId":9}]""" } };
+		var Client = (await ApiClient.FromHttpClientAsync(TestShard, new HttpClient(Service)))!;
+		SignedInAgent.Results = new() { ApiClients = [Client], DefaultClient = Client, DefaultUser = await Client.User.GetCurrentUserAsync() };
+
+		await EngineRun.RunAsync(new Options { Project_Database = Store.Connection, Project_Create = new() { Include = true } }, new TestLocalizer(), Store, new RunLog(),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<SignedInAgent>()),
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<RecordAgent>()));
+
+		using var Context = Store.Connect();
+		var Document = await Context.DbSet<DocumentFilePacket>().SingleAsync();
+		Assert.Equal((AgentHelpers.GetRecordId(4), "Intake form"), (Document.Id, Document.Final.File.Name));
 	}
 }

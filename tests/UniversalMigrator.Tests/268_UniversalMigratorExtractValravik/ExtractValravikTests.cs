@@ -42,6 +42,7 @@ public sealed class ExtractValravikTests : IDisposable
 			["/Names/continuation/"] = """{"Results":[{"Id":"n1","IsPerson":true,"FirstName":"Cy","LastName":"Dow","FullName":"Cy Dow"}]}""",
 			["/Matter/List?iDisplayStart=1&iDisplayLength=100"] = """{"Payload":[{"Id":"m1","CaseNumber":1001}]}""",
 			["/Matter/m1"] = """{"IntakeStaffId":"u1","CaseName":"Dow v. Roe","Synopsis":"Lease dispute","Title":"Dow","DateOpened":"2024-03-15T00:00:00"}""",
+			["/CustomField/{0}/List"] = """{"a":{"Id":"cf1","Title":"Filed On","TypeControl":"vDateBox"},"b":{"Id":"cf2","Title":"Handler","TypeControl":"vUser"}}""",
 			["/Matter/MatterSummaryData/m1?matterSummaryHistoryLimit=5"] = """
 				{"CaseStatus":"Closed","CaseNumber":1001,"CaseType":{"Id":"ct1"},
 				 "Parties":[{"Id":"p1","Name":{"Id":"n2"},"Relationship":"Defendant","OurClient":false},{"Id":"p2","Name":{"Id":"n1"},"Relationship":"Plaintiff","OurClient":true}]}
@@ -52,7 +53,7 @@ public sealed class ExtractValravikTests : IDisposable
 
 		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage Request, CancellationToken Token)
 		{
-			var Path = System.Text.RegularExpressions.Regex.Replace(Request.RequestUri!.PathAndQuery, "/{2,}", "/");
+			var Path = System.Text.RegularExpressions.Regex.Replace(Uri.UnescapeDataString(Request.RequestUri!.PathAndQuery), "/{2,}", "/");
 			lock (Read)
 				Read.Add(Path);
 			var Body = Answers.GetValueOrDefault(Path) ?? (Path.StartsWith("/Matter/List") ? """{"Payload":[]}""" : "[]");
@@ -107,5 +108,28 @@ public sealed class ExtractValravikTests : IDisposable
 		Assert.Equal(("m1", PacketStatus.Closed, "1001", "Dow v. Roe", "n1", "ct1"), (Matter.Id, Matter.Final.Status, Matter.Final.ReferenceCode, Matter.Final.Subject, Matter.Final.ClientContact.Id, Matter.Final.PracticeArea.Id));
 		var Roles = (await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Final.Participant.Id, x.Final.Participant.Role));
 		Assert.Equal([("n2", "Defendant"), ("n1", $"Plaintiff - {CustomFieldDefinitionPacketNames.Client}")], Roles);
+	}
+
+	[Fact]
+	public async Task Extract_MatterCustomFieldDefinitions_TakeTheKindOfTheirControl()
+	{
+		var Options = new Module.MigrationEngineOptions
+		{
+			Project_Database = Store.Connection,
+			Project_Create = new() { Include = true },
+			Authorization_ApiClients = new() { Enabled = true, Value = [Connect(new Service())] },
+			Include_MatterCustomFieldDefinition = new() { Include = true },
+		};
+
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<Module.Agents.MatterCustomFieldDefinitionAgent>()));
+
+		// A date box is a date; a user control points at the user table.
+		using var Context = Store.Connect();
+		var Definitions = (await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Kind, x.Final.Subject, x.Final.Parent.Type));
+		Assert.Equal([("cf1", CustomFieldDefinitionPacketKind.Date, "Filed On", MigrationDbContextTables.MatterPacket), ("cf2", MigrationDbContextTables.UserPacket, "Handler", MigrationDbContextTables.MatterPacket)], Definitions);
 	}
 }

@@ -66,4 +66,44 @@ public sealed class ExtractSeltalioTests : IDisposable
 		var Matter = Assert.Single(await Context.DbSet<MatterPacket>().ToListAsync());
 		Assert.Equal(("a0M000000000001AAA", "MAT-1", "Roe v. Smith", "001000000000001AAA", PacketStatus.Closed), (Matter.Id, Matter.Final.ReferenceCode, Matter.Final.Subject, Matter.Final.ClientContact.Id, Matter.Final.Status));
 	}
+
+	/// <summary>
+	/// A DocRio document becomes a file and its latest version in the store, both under the
+	/// document's id; the version takes the file type's extension.
+	/// </summary>
+	[Fact]
+	public async Task Extract_ADocRioDocumentAsFileAndLatestVersion()
+	{
+		var Service = new SeltalioService
+		{
+			Tables = { ["User"] = "005", ["seltalio_docs__File__c"] = "a1F" },
+			Records =
+			{
+				["User"] = ["""{"Id":"005000000000001AAA","Username":"ann@firm.test","Email":"ann@firm.test","IsActive":true}"""],
+				["seltalio_docs__File__c"] = ["""{"Id":"a1F000000000001AAA","Name":"Retainer","seltalio_docs__File_Type__c":"application/pdf","seltalio_docs__Latest_Version_Formula__c":2}"""],
+			},
+		};
+		var Options = new Module.MigrationEngineOptions
+		{
+			Project_Database = Store.Connection,
+			Project_Create = new() { Include = true },
+			Authorization_ApiClients = new() { Enabled = true, Value = [Service.Connect()] },
+			Include_DocumentFile = new() { Include = true },
+			Include_DocumentFileVersion = new() { Latest = new() { Include = true } },
+		};
+		var Log = new RunLog();
+
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, Log,
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<Module.Agents.DocRioDocumentFileAgent>()));
+
+		Assert.DoesNotContain(Log.Entries, x => x.Level >= global::Framework.LogLevel.Error);
+		using var Context = Store.Connect();
+		var File = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
+		Assert.Equal(("a1F000000000001AAA", "Retainer", "pdf"), (File.Id, File.Final.File.Name, File.Final.File.Extension));
+		var Version = Assert.Single(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync());
+		Assert.Equal(("a1F000000000001AAA", "a1F000000000001AAA", "pdf"), (Version.Id, Version.Final.DocumentFile.Id, Version.Final.File.Extension));
+	}
 }

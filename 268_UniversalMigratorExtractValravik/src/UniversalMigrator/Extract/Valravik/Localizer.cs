@@ -20,6 +20,7 @@ internal class Localizer : OutputLocalizer
 		[typeof(BotClickerAuthenticationAgent)] = "Browser Sign-In",
 		[typeof(ApiClientInfoAgent)] = "API client",
 		[typeof(StaticDataAgent)] = "Custom Field Definitions (Built-In)",
+		[typeof(MatterCustomFieldDefinitionAgent)] = "Matter Custom Field Definitions",
 		[typeof(CalendarEntryCategoryAgent)] = "Appointment Types",
 		[typeof(PracticeAreaAgent)] = "Case Types",
 		[typeof(ContactAgent)] = "Names",

@@ -21,6 +21,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<ApiClientInfoAgent>()),
 		CreatePhase(
 			InvokeAgent<StaticDataAgent>(),
+			InvokeAgent<MatterCustomFieldDefinitionAgent>(),
 			InvokeAgent<UserAgent>(),
 			InvokeAgent<DocumentCategoryAgent>(),
 			InvokeAgent<CalendarEntryCategoryAgent>(),

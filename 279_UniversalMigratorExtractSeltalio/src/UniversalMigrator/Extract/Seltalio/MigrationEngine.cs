@@ -42,6 +42,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<TransactionAgent>(),
 			InvokeAgent<DocRioDocumentCategoryAgent>(),
 			InvokeAgent<DocumentFolderAssignmentAgent>(),
+			InvokeAgent<DocRioDocumentFileAgent>(),
 			InvokeAgent<DocRioDocumentFileVersionAgent>(),
 			InvokeAgent<ContentVersionAgent>(),
 			InvokeAgent<QuestionnaireOutputAgent>()));
