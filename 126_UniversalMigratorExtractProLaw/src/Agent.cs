@@ -15,7 +15,7 @@ using UniversalMigrator.Extract.ProLaw.Legacy;
 /// Base for extractor agents. Each agent lists its TData rows straight from the legacy database,
 /// and subclasses build migration ids with the helpers below.
 /// </summary>
-internal abstract class Agent<TData, TOptions>
+internal abstract partial class Agent<TData, TOptions>
 	:QueryExtractorAgent<TData, TOptions, NoAgentArgs>
 	where TOptions : class
 {

@@ -6,7 +6,7 @@ using UniversalMigrator.Extract.MatterSphere.Legacy;
 using UniversalMigrator.Storage;
 using static UniversalMigrator.Extract.MatterSphere.Legacy.PicklistItemTypes;
 
-namespace UniversalMigrator.Extract.MatterSphere;
+namespace UniversalMigrator.Extract.MatterSphere.Agents;
 
 /// <summary>
 /// Each id is a type name plus key parts. Changing a prefix, or the order or format of the parts,
@@ -14,32 +14,40 @@ namespace UniversalMigrator.Extract.MatterSphere;
 /// </summary>
 static class AgentExtensions
 {
-  public static string GetAddressId(long? Id) =>
-    Frame.PrefixId(nameof(Address), Id);
+  private const string nil = "";
 
-  public static string GetBranchId(long? Id) =>
+  public static string GetAddressId(this long? Id) =>
+    Frame.PrefixId("Address", Id);
+
+  public static string GetBranchId(this long Id) => GetBranchId((long?)Id);
+
+  public static string GetBranchId(this long? Id) =>
     Frame.PrefixId(nameof(Branch), Id);
 
-  public static string GetClientId(long? Id) =>
+  public static string GetClientId(this long Id) => GetClientId((long?)Id);
+
+  public static string GetClientId(this long? Id) =>
     Frame.PrefixId(nameof(Client), Id);
 
-  public static string GetClientTypeId(string Id) =>
-    Frame.PrefixId(nameof(ClientType), Id);
+  public static string GetClientTypeId(this string Id) =>
+    Frame.PrefixId(nameof(Legacy.ClientType), Id);
 
-  public static string GetContactId(long? Id) =>
+  public static string GetContactId(this long Id) => GetContactId((long?)Id);
+
+  public static string GetContactId(this long? Id) =>
     Frame.PrefixId(nameof(Contact), Id);
 
-  public static string GetContactTypeId(string Id) =>
-    Frame.PrefixId(nameof(ContactType), Id);
+  public static string GetContactTypeId(this string Id) =>
+    Frame.PrefixId(nameof(Legacy.ContactType), Id);
 
-  public static string GetCountryId(long? Id) =>
-    Frame.PrefixId(nameof(Country), Id);
+  public static string GetCountryId(this long? Id) =>
+    Frame.PrefixId(nameof(Legacy.Country), Id);
 
-  public static string GetPicklistItemId(long? Id) =>
+  public static string GetPicklistItemId(this long? Id) =>
     Frame.PrefixId(nameof(PicklistItem), Id);
 
   public static string GetCustomPicklistItemId(
-    long? Id,
+    this long? Id,
     string ParentType,
     string Tag,
     long Index
@@ -53,13 +61,13 @@ static class AgentExtensions
 
     // The index is appended only to a non-blank base. A missing Id or parent type then stays
     // unsuffixed instead of producing an id from the index alone.
-    if (cpl.IsNotBlank()) cpl = Frame.AggregateId(parts: [cpl, $"{Index}"]);
+    if (cpl.IsNotBlank()) cpl = Frame.AggregateId([cpl, $"{Index}"]);
 
     return cpl;
   }
 
   public static string GetCustomPicklistItemId(
-    long? Id,
+    this long? Id,
     string ParentType,
     string Tag
   )
@@ -70,13 +78,13 @@ static class AgentExtensions
     // ParentType are both parts of the id, so the same Id under different tags or parent types
     // gives distinct ids.
     if (Id.HasValue && ParentType.IsNotBlank())
-      cpl = Frame.AggregateId(parts: [nameof(PicklistItem), $"{Id}", Tag, ParentType]);
+      cpl = Frame.AggregateId([nameof(PicklistItem), $"{Id}", Tag, ParentType]);
 
     return cpl!;
   }
 
   public static string GetMarketingSourceId(
-    long? Id,
+    this long? Id,
     string ParentType
   ) =>
     GetCustomPicklistItemId(
@@ -86,7 +94,7 @@ static class AgentExtensions
     );
 
   public static string GetCompanyTypeId(
-    long? Id,
+    this long? Id,
     string ParentType
   ) =>
     GetCustomPicklistItemId(
@@ -96,7 +104,7 @@ static class AgentExtensions
     );
 
   public static string GetMaritalStatusId(
-    long? Id,
+    this long? Id,
     string ParentType
   ) =>
     GetCustomPicklistItemId(
@@ -106,7 +114,7 @@ static class AgentExtensions
     );
 
   public static string GetOccupationId(
-    long? Id,
+    this long? Id,
     string ParentType
   ) =>
     GetCustomPicklistItemId(
@@ -116,7 +124,7 @@ static class AgentExtensions
     );
 
   public static string GetGenderId(
-    long? Id,
+    this long? Id,
     string ParentType
   ) =>
     GetCustomPicklistItemId(
@@ -126,7 +134,7 @@ static class AgentExtensions
     );
 
   public static string GetDisabilityId(
-    long? Id,
+    this long? Id,
     string ParentType
   ) =>
     GetCustomPicklistItemId(
@@ -140,7 +148,7 @@ static class AgentExtensions
   /// the same Id and parent type.
   /// </summary>
   public static string GetIdentificationMethod1Id(
-    long? Id,
+    this long? Id,
     string ParentType
   ) =>
     GetCustomPicklistItemId(
@@ -151,7 +159,7 @@ static class AgentExtensions
     );
 
   public static string GetIdentificationMethod2Id(
-    long? Id,
+    this long? Id,
     string ParentType
   ) =>
     GetCustomPicklistItemId(
@@ -162,30 +170,30 @@ static class AgentExtensions
     );
 
   public static string GetClientStatusId(
-    long? Id,
+    this long? Id,
     string ParentType
   ) =>
     GetCustomPicklistItemId(
       Id: Id,
       ParentType: ParentType,
-      Tag: ClientStatus
+      Tag: PicklistItemTypes.ClientStatus
     );
 
   public static string GetMatterStatusId(
-    long? Id,
+    this long? Id,
     string ParentType
   ) =>
     GetCustomPicklistItemId(
       Id: Id,
       ParentType: ParentType,
-      Tag: MatterStatus
+      Tag: PicklistItemTypes.MatterStatus
     );
 
-  public static string GetMatterId(long? Id) =>
+  public static string GetMatterId(this long? Id) =>
     Frame.PrefixId(nameof(Matter), Id);
 
   public static string GetStaticCustomFieldDefinitionId(
-    string ParentType,
+    this string ParentType,
     string Field)
   {
     // A null index interpolates to an empty string, so this id still has a third, empty part.
@@ -250,7 +258,7 @@ static class AgentExtensions
   }
 
   public static string GetStaticCustomFieldDefinitionId(
-    string ParentType,
+    this string ParentType,
     string Field,
     long? Index
   )
@@ -259,14 +267,14 @@ static class AgentExtensions
     return Frame.PrefixId(ParentType, Field, $"{Index}");
   }
 
-  public static string GetDepartmentId(string Id) =>
-    Frame.PrefixId(nameof(Department), Id);
+  public static string GetDepartmentId(this string Id) =>
+    Frame.PrefixId(nameof(Legacy.Department), Id);
 
-  public static string GetMatterTypeId(string Id) =>
-    Frame.PrefixId(nameof(MatterType), Id);
+  public static string GetMatterTypeId(this string Id) =>
+    Frame.PrefixId(nameof(Legacy.MatterType), Id);
 
-  public static string GetTeamId(long? Id) =>
-    Frame.PrefixId(nameof(Team), Id);
+  public static string GetTeamId(this long? Id) =>
+    Frame.PrefixId(nameof(Legacy.Team), Id);
 
   public static string GetTeamMembershipId(
     (long, long)? Id
@@ -278,22 +286,24 @@ static class AgentExtensions
     {
       var (TeamId, UserId) = Id.GetValueOrDefault();
 
-      tm = Frame.PrefixId(nameof(TeamMembership), $"{TeamId}", $"{UserId}");
+      tm = Frame.PrefixId(nameof(Legacy.TeamMembership), $"{TeamId}", $"{UserId}");
     }
 
     return tm;
   }
 
-  public static string GetUserId(long? Id) =>
+  public static string GetUserId(this long Id) => GetUserId((long?)Id);
+
+  public static string GetUserId(this long? Id) =>
     Frame.PrefixId(nameof(User), Id);
 
-  public static string GetUserTypeId(string Id) =>
-    Frame.PrefixId(nameof(UserType), Id);
+  public static string GetUserTypeId(this string Id) =>
+    Frame.PrefixId(nameof(Legacy.UserType), Id);
 
-  public static string GetDocumentFileId(long? Id) =>
+  public static string GetDocumentFileId(this long? Id) =>
     Frame.PrefixId("DocumentFile", Id);
 
-  public static string GetDocumentCategoryId(string Id) =>
+  public static string GetDocumentCategoryId(this string Id) =>
     Frame.PrefixId("DocumentCategory", Id);
 
   public static string GetDocumentFolderId(long MatterId, Guid FolderId)

@@ -1,6 +1,11 @@
 namespace UniversalMigrator.Storage;
 
 public class CustomFieldDefinitionPacket : CategoryPacket {
+	/// <summary>
+	/// A new definition frame with the setter applied to it, then created (see Frame.Create).
+	/// </summary>
+	public static Frame<CustomFieldDefinitionPacket> Create(Action<Frame<CustomFieldDefinitionPacket>> Setter) => Frame.Create(Setter);
+
 	public PolymorphicType Parent { get; set; } = new();
 	public PolymorphicId Container { get; set; } = new();
 

@@ -1321,6 +1321,11 @@ public static class CustomFieldDefinitionPacketNames
     public static string ResponsibleAttorney_Name { get; } = nameof(ResponsibleAttorney_Name);
 
     /// <summary>
+    /// `User.Id` for the principal of this matter.
+    /// </summary>
+    public static string Principle { get; } = nameof(Principle);
+
+    /// <summary>
     /// `Client.Id` for the entity, individual or organization, which is the sole
     /// responsibility to bill for all fees on this case made by this firm.
     /// </summary>

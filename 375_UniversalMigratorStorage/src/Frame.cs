@@ -174,6 +174,24 @@ public abstract class Frame : DisplayClass, System.Data.IHasId<string>, System.D
 		return Packet.Create();
 	}
 
+	// The suffixes that set a contact's numbers and billing address apart under its id; their text is not
+	// in this repository, so each gives its own name.
+	public const string PrimaryPhoneSuffix = nameof(PrimaryPhoneSuffix);
+	public const string HomePhoneSuffix = nameof(HomePhoneSuffix);
+	public const string CellPhoneSuffix = nameof(CellPhoneSuffix);
+	public const string FaxPhoneSuffix = nameof(FaxPhoneSuffix);
+	public const string BillingAddressSuffix = nameof(BillingAddressSuffix);
+
+	/// <summary>
+	/// A new frame with the setter applied to it, then created (see FrameExtensions.Create).
+	/// </summary>
+	public static Frame<TPacket> Create<TPacket>(Action<Frame<TPacket>> Setter) where TPacket : Packet, new()
+	{
+		var Frame = new Frame<TPacket>();
+		Setter(Frame);
+		return Frame.Create();
+	}
+
 	/// <summary>
 	/// Null values become None first; by default blanks are kept as Data.SpacePeriod so positions
 	/// survive, e.g. ("a", "", "b") keeps three parts, while Include_Blank false drops them and

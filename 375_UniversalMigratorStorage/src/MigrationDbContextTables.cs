@@ -302,6 +302,26 @@ public static class MigrationDbContextTables
 
 	public static string MatterParticipantPacket { get; } = nameof(MatterParticipantPacket);
 
+	public static string BankAccountPacket { get; } = nameof(BankAccountPacket);
+
+	public static string CalendarCategoryPacket { get; } = nameof(CalendarCategoryPacket);
+
+	public static string AccountCategoryPacket { get; } = nameof(AccountCategoryPacket);
+
+	public static string DefaultCategory { get; } = nameof(DefaultCategory);
+
+	public static string MatterInvoicingActivityPacket { get; } = nameof(MatterInvoicingActivityPacket);
+
+	public static string MatterWorkEntryPacket { get; } = nameof(MatterWorkEntryPacket);
+
+	public static string InvoicePacket { get; } = nameof(InvoicePacket);
+
+	public static string JournalPacket { get; } = nameof(JournalPacket);
+
+	public static string MatterContactPacket { get; } = nameof(MatterContactPacket);
+
+	public static string TrustBalancePacket { get; } = nameof(TrustBalancePacket);
+
 	/// <summary>
 	/// The assignments to Prefix and the local prefixes must come before any name built from them;
 	/// moving a name above its prefix would concatenate with null.

@@ -70,6 +70,13 @@ namespace UniversalMigrator.Storage
         Default = Work,
         // The name that callers at another version use for a local, in-country address.
         Local = Domestic,
+        // A location that callers name and the list above lacks: a company's registered address
+        // (numbered after the last value above).
+        Registered = EntityHome + 1,
+        // The name that callers at another version use for a kind outside the list.
+        // The name that callers at another version use for a mailing address.
+        MailTo = Mailing,
+        Custom = Other,
     }
     public enum CalendarEntryParticipatingPacketStage : int
     {
@@ -136,6 +143,8 @@ namespace UniversalMigrator.Storage
         // The names that callers at another version give a person and a company in capitals.
         PERSON = Person,
         COMPANY = Company,
+        // The name that callers at another version use for a company.
+        Corporation = Company,
     }
     /// <summary>
     /// Default is zero, so a category nobody set is treated as Default rather than Address.
@@ -219,6 +228,14 @@ namespace UniversalMigrator.Storage
         // The names that callers at another version use for a hard and a soft cost.
         Disbursement = HardCost,
         Expense = SoftCost,
+        // The names that callers at another version use for a hard and a soft cost.
+        Cost_Hard = HardCost,
+        Cost_Soft = SoftCost,
+        CostHard = HardCost,
+        CostSoft = SoftCost,
+        // A kind that callers name and the list above lacks: any other cost (numbered after the
+        // last value above).
+        CostOut = Misc + 1,
     }
     public interface IDate
     {
@@ -463,6 +480,19 @@ namespace UniversalMigrator.Storage
         Retired = Archived,
         // The name that callers at another version use for an obsolete record that is disabled.
         ObsoleteToDisable = Obsolete,
+        // Names that callers at another version use for a record skipped and one discarded.
+        Skip = Skipped,
+        Discarded = Discard,
+        // Names that callers at another version use for a record inferred from other data, one kept
+        // but not migrated and one that is not valid.
+        Inferred = Active,
+        LocalOnly = NotMigrated,
+        Invalid = Inactive,
+        // The name that callers at another version use for a record marked to be deleted.
+        MarkedForDeletion = Deleted,
+        // Names that callers at another version use for a finalized record and an inactive one.
+        Final = Finalized,
+        InActive = Inactive,
     }
     /// <summary>
     /// Payment kinds are plain strings, not an enum, so a kind outside this list can still be
@@ -537,6 +567,8 @@ namespace UniversalMigrator.Storage
         Any,
         // A kind that callers name and the list above lacks: a number that takes text messages.
         Sms,
+        // The name that callers at another version use for a kind outside the list.
+        Custom = Other,
     }
     public enum TaskEntryPacketPriority : int
     {
@@ -587,6 +619,8 @@ namespace UniversalMigrator.Storage
         Next,
         Project,
         Done = Complete,
+        // The name that callers at another version use for a task waiting its turn.
+        Queue = Incomplete,
     }
 }
 namespace UniversalMigrator.Storage.Legacy

@@ -66,6 +66,15 @@ public static class IDataReaderParserContextExtensionsSafe
 	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool Trim = false, bool notNull = false) => TryParseString(This, FieldName, Trim, coalesce: notNull);
 
 	/// <summary>
+	/// The value as text, for callers that name their switches so: with <paramref name="required"/> a
+	/// null value gives empty text; with <paramref name="TrimInput"/> the text is trimmed;
+	/// <paramref name="throwOnMissing"/> keeps the default, under which a column that the result does
+	/// not have fails the row. It yields to the overloads above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool? required = null, bool? throwOnMissing = null, bool? TrimInput = null) => TryParseString(This, FieldName, Trim: TrimInput == true, coalesce: required == true);
+
+	/// <summary>
 	/// The value as text, for callers that name the trim switch <paramref name="TrimString"/>. It
 	/// yields to the overloads above wherever they fit.
 	/// </summary>

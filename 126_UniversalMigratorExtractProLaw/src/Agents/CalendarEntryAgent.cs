@@ -45,7 +45,7 @@ internal class CalendarEntryAgent : Agent<Docket, Include_Any>
          if (Date_From is { TimeOfDay: { Ticks: 0 } } && Date_Till is null)
             IsAllDay = true;
       }
-      var TimeZone = Input.TimeZone2.Convert();
+      var TimeZone = TimeZoneConverter.Convert(Input.TimeZone2);
       if (TimeZone is not null)
       {
          if (Date_From is { } valueFrom)

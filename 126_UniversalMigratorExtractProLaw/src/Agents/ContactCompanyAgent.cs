@@ -20,7 +20,7 @@ internal class ContactCompanyAgent : Agent<ContactCompany, Include_Any> {
 		string Id = Input.Id;
 		// A company whose Id is already a known contact is skipped so the same Id is never emitted
 		// twice.
-		var Source = await Contacts.ById.TryGetValueAsync(Input.Id, default(Contact?));
+		var Source = Contacts.ById.TryGetValue(Input.Id, default(Contact?));
 		if (Include_Contact.IsEnabled() && Source is null)
 			yield return FrameExtensions.Create(new Frame<ContactPacket> {
 				Original = {

@@ -79,6 +79,69 @@ internal class DocumentFileEventAgent : Agent<Legacy.Docket, Include_Any>
 		return r;
 	}
 
+	/// <summary>
+	/// One event's document: the file under the event's first matter (else its first contact), in
+	/// a folder made of its parent events' names (and its event class, where the options say so),
+	/// its content from the event's path, and the event's description as a note on the file.
+	/// </summary>
+	protected override async IAsyncEnumerable<object> ConvertItemAsync(Legacy.Docket Input, QueryExtractorInputContext InputContext)
+	{
+		var Id = Input.Id;
+
+		var Parent = DocketMattersByDocket.ByIds[Input.Id].Select(x => x.MatterId).FirstOrDefault(x => x.IsNotBlank()) is { } MatterId
+			? PolymorphicIds.From(MatterId, MigrationDbContextTables.MatterPacket)
+			: PolymorphicIds.From(DocketContactsByDocket.ByIds[Input.Id].Select(x => x.ContactId).FirstOrDefault(x => x.IsNotBlank()), MigrationDbContextTables.ContactPacket);
+
+		var Folders = new List<string>();
+		if (Options2.Path_Includes_EventClass && Input.EventClass.IsNotBlank())
+			Folders.Add(Input.EventClass.TrimSafe());
+		if (Options2.Path_Includes_ParentName)
+			Folders.AddRange(GetDisplayPath(GetPathNames(Id, Input.ParentDocketId, Cache.ById, out _)));
+
+		if (Include_DocumentFile.IsEnabled())
+		{
+			yield return new Frame<DocumentFilePacket>
+			{
+				Original =
+				{
+					Id = Id,
+					Folder = { RelativePath = FolderNames.JoinFolderName(Folders) },
+					File = { Name = DisplayName(Input), Extension = Path.GetExtension(Input.ContentPath) ?? string.Empty },
+					Parent = Parent,
+					Created = { At = Input.Created_At, By = PolymorphicIds.FromUser(Input.Created_By) },
+				}
+			}.Create();
+		}
+
+		if (Include_DocumentFileVersion_Latest.IsEnabled())
+		{
+			yield return new Frame<DocumentFileVersionPacket>
+			{
+				Original =
+				{
+					Id = Id,
+					Content = { FromPath = Input.ContentPath },
+					DocumentFile = { Id = Id },
+					Created = { At = Input.Created_At, By = PolymorphicIds.FromUser(Input.Created_By) },
+				}
+			}.Create();
+		}
+
+		if (Include_DocumentFileNote.IsEnabled() && Input.Description.IsNotBlank())
+		{
+			yield return new Frame<NotePacket>
+			{
+				Original =
+				{
+					Id = Id,
+					Description = TextMember.FromText(Input.Description),
+					Parent = PolymorphicIds.From(Id, MigrationDbContextTables.DocumentFilePacket),
+					Created = { At = Input.Created_At, By = PolymorphicIds.FromUser(Input.Created_By) },
+				}
+			}.CreateIfValid();
+		}
+	}
+
 	protected override IAsyncEnumerable<Legacy.Docket> GetItemsAsync(CancellationToken Token)
 	{
 		// Only events with a content path are emitted, since only those carry a document.

@@ -17,7 +17,7 @@ internal class FinancialAccountAgent : Agent<Legacy.FinancialAccount, Include_An
 				Original =
 				{
 					Id = id,
-					Kind = Input.IsTrust ? MigrationConstants_GlBankAccount.Strings.Trust : MigrationConstants_GlBankAccount.Strings.Operating,
+					Kind = Input.IsTrust ? GlBankAccountPacketKinds.Trust : GlBankAccountPacketKinds.Operating,
 					ReferenceCode = code,
 					Subject = Input.Subject,
 				}

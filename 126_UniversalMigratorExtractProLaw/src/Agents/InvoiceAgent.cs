@@ -19,7 +19,7 @@ internal class InvoiceAgent : Agent<Invoice, Include_Any>
         string Id = Input.Id;
         string MatterId = Input.MatterId;
 
-        if (Include_ArInvoice.IsEnabled)
+        if (Include_ArInvoice.IsEnabled())
         {
             // Outstanding is derived, not read: a total of 500 with 200 paid gives 300;
             // overpayment yields a negative value.
@@ -40,7 +40,7 @@ internal class InvoiceAgent : Agent<Invoice, Include_Any>
             yield return Packet;
         }
 
-        if (Include_ArInvoiceRelatedMatter.IsEnabled)
+        if (Include_ArInvoiceRelatedMatter.IsEnabled())
         {
             // Shares the invoice Id so the link and the invoice it points at carry the same key.
             Frame<ArInvoiceRelatedEntityPacket> Packet = new Frame<ArInvoiceRelatedEntityPacket>()

@@ -24,7 +24,7 @@ internal class InvoiceDocumentFileAgent : Agent<InvoiceDocument, Include_Any>
         string Id = AggregateId(nameof(InvoiceDocument), Input.Id, MigrationDbContextTables.MatterPacket, Input.MatterId);
         DateTimeOffset Created = Input.Date;
 
-        if (Include_DocumentFile.IsEnabled)
+        if (Include_DocumentFile.IsEnabled())
         {
             // The display name comes from the numeric invoice id, not the stored file name.
             string PrimaryName = $"Invoice-{Input.IdNumeric}";
@@ -45,7 +45,7 @@ internal class InvoiceDocumentFileAgent : Agent<InvoiceDocument, Include_Any>
             yield return Packet;
         }
 
-        if (Include_DocumentFileVersion_Latest.IsEnabled)
+        if (Include_DocumentFileVersion_Latest.IsEnabled())
         {
             // With no folder setting the base is empty, leaving a path that starts with a
             // backslash.

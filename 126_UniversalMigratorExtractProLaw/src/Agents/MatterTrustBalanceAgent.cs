@@ -21,7 +21,7 @@ class MatterTrustBalanceAgent : Agent<MatterTrustBalance, Include_MatterTrustAcc
           GlBankAccount = { Id = Input.AccountId },
         }
     };
-    yield return await Output.Create();
+    yield return Output.Create();
   }
 
 }

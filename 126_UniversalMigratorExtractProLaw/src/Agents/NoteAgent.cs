@@ -42,7 +42,7 @@ class NoteAgent : Agent<Docket, Include_Any> {
           }
         }
       };
-      yield return await Output.Create();
+      yield return Output.Create();
     }
   }
 

@@ -19,7 +19,7 @@ class PracticeAreaAgent : Agent<PracticeArea, Include_PracticeArea> {
           Description = Input.DisplayName,
         }
     };
-    yield return await Output.Create();
+    yield return Output.Create();
   }
 
 }

@@ -15,7 +15,7 @@ internal class MatterCache_ByClientReferenceCode
     public required MatterCache Cache { protected get; init; }
 
     protected override IAsyncEnumerable<Matter> GetValuesAsync()
-        => Cache.Value.GroupBy(x => x.Client_ReferenceCode)
+        => Cache.ById.Values.GroupBy(x => x.Client_ReferenceCode)
                       .Where(x => x.Key.IsNotBlank())
                       .Select(x => (Key : x, Best: x.OrderByDescending(@as => @as.Opened_At).First()))
                       .Select(x => x.Best)

@@ -90,6 +90,6 @@ internal record MatterTrustBalance
 			) dt;
 			""";
 
-		return LegacyParser.ListAsync<MatterTrustBalance>( ConnectionString, ConnectionType, Parser, CommandText: commandText, Token: Token );
+		return LegacyParser.ListAsync<MatterTrustBalance>( ConnectionString, ConnectionType, Parser, Query: commandText, Token: Token );
 	}
 }

@@ -57,7 +57,7 @@ internal record PracticeArea
 		// so an empty USERCHAR10 never becomes a practice area.
 		return
 			LegacyParser
-				.ListAsync<PracticeArea>( ConnectionString, ConnectionType, Parser, CommandText: commandText, Token: Token )
+				.ListAsync<PracticeArea>( ConnectionString, ConnectionType, Parser, Query: commandText, Token: Token )
 				.DistinctBy( x => x.Id )
 				.Where( x => x.Id.IsNotBlank() );
 	} // ListAsync.

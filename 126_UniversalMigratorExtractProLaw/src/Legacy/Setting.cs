@@ -71,6 +71,6 @@ internal record Setting
 			FROM [INITIAL_SETUP];
 			""";
 
-		return LegacyParser.ListAsync<Setting>( ConnectionString, ConnectionType, Parser, CommandText: commandText, Token: Token );
+		return LegacyParser.ListAsync<Setting>( ConnectionString, ConnectionType, Parser, Query: commandText, Token: Token );
 	}
 }

@@ -95,6 +95,6 @@ internal record TabDefinition
 			FROM [CASCADE_TABS];
 			""";
 
-		return LegacyParser.ListAsync<TabDefinition>( ConnectionString, ConnectionType, Parser, CommandText: commandText, Token: Token );
+		return LegacyParser.ListAsync<TabDefinition>( ConnectionString, ConnectionType, Parser, Query: commandText, Token: Token );
 	}
 }

@@ -98,6 +98,6 @@ internal record TableDefinition
 			FROM [CASCADE_TABLES];
 			""";
 
-		return LegacyParser.ListAsync<TableDefinition>( ConnectionString, ConnectionType, Parser, CommandText: commandText, Token: Token );
+		return LegacyParser.ListAsync<TableDefinition>( ConnectionString, ConnectionType, Parser, Query: commandText, Token: Token );
 	}
 }

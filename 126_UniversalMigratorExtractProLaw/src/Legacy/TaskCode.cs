@@ -39,7 +39,7 @@ internal record TaskCode : LegacyRecord<string>
 			ConnectionString:	ConnectionString,
 			ConnectionType:		ConnectionType,
 			Parser:				Parser,
-			CommandText:		"Select * From [TaskCode] Order By [TaskCodeId] Asc",
+			Query:			"Select * From [TaskCode] Order By [TaskCodeId] Asc",
 			Token:				Token
 		);
 

@@ -32,7 +32,7 @@ internal record TaskCodeCategory : LegacyRecord<string>
 			ConnectionString:	ConnectionString,
 			ConnectionType:		ConnectionType,
 			Parser:				Parser,
-			CommandText:		"Select * From [TaskCodeCategory]",
+			Query:			"Select * From [TaskCodeCategory]",
 			Token:				Token
 		);
 

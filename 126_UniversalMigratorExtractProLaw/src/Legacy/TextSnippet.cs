@@ -40,7 +40,7 @@ internal record TextSnippet : LegacyRecord<string>
 			ConnectionString:	ConnectionString,
 			ConnectionType:		ConnectionType,
 			Parser:				Parser,
-			CommandText:		"Select * From [TextSnippet]",
+			Query:			"Select * From [TextSnippet]",
 			Token:				Token
 		);
 

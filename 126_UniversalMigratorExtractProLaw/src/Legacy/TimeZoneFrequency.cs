@@ -31,7 +31,7 @@ internal record TimeZoneFrequency : LegacyRecord<string>
 			ConnectionString: ConnectionString,
 			ConnectionType: ConnectionType,
 			Parser: Parser,
-			CommandText: "Select [TimeZone], Count(*) As [Frequency] From [MatterMiscActivity] Group By [TimeZone]",
+			Query: "Select [TimeZone], Count(*) As [Frequency] From [MatterMiscActivity] Group By [TimeZone]",
 			Token: Token
 		);
 

@@ -71,7 +71,7 @@ internal record User : LegacyRecord<string>
 			ConnectionString:	ConnectionString,
 			ConnectionType:		ConnectionType,
 			Parser:				Parser,
-			CommandText:		"Select * From [User]",
+			Query:			"Select * From [User]",
 			Token:				Token
 		);
 

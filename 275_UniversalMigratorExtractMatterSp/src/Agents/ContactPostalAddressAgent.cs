@@ -21,7 +21,7 @@ internal class ContactPostalAddressAgent : Agent<ContactPostalAddress, Include_A
 
 		// Nothing is yielded unless this option is switched on; the id is still built first, so
 		// the caller gets an empty sequence, not an error, when it is off.
-		if (Include_ContactPostalAddress.IsEnabled(defaultValue: false))
+		if (Include_ContactPostalAddress.IsEnabled(Default: false))
 		{
 			PicklistItem? InfoAddressType = Picklists.GetByIds(PicklistItemTypes.InfoAddressType, Input.InfoAddressTypeId).FirstOrDefault();
 			// Location is read from the picklist subject first, then the raw type code, and falls

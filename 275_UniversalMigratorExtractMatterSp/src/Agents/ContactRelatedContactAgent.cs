@@ -34,7 +34,7 @@ internal class ContactRelatedContactAgent : Agent<ContactRelatedContact, Include
 		string ChildContactId = AgentExtensions.GetContactId(Input.ChildContactId);
 
 		// Records are produced only when this option is enabled.
-		if (Include_ContactRelatedContact.IsEnabled(defaultValue: false))
+		if (Include_ContactRelatedContact.IsEnabled(Default: false))
 		{
 			PicklistItem? ContactRelatedContactType = Picklists.GetByIds(PicklistItemTypes.ContactRelatedContactType, Input.ContactRelatedContactTypeId).FirstOrDefault();
 			// The role falls back to the raw type code when the picklist has no subject, so an

@@ -20,7 +20,7 @@ internal class ContactTypeAgent : Agent<ContactType, Include_Any>
 		// on the record.
 		PicklistItem? ContactType = Picklists.GetByIds(PicklistItemTypes.ContactType, Input.ReferenceCode).FirstOrDefault();
 
-		if (Include_ContactCategory.IsEnabled(defaultValue: false))
+		if (Include_ContactCategory.IsEnabled(Default: false))
 		{
 			yield return
 				new Frame<ContactCategoryPacket>()

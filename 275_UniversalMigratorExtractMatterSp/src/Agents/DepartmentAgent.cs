@@ -45,7 +45,7 @@ namespace UniversalMigrator.Extract.MatterSphere.Agents
             var item = Picklists.GetByIds(PicklistItemTypes.Department, Input.ReferenceCode).FirstOrDefault();
             
             // Off unless the option turns it on, so an unset option yields no user category.
-            if (Include_UserCategory.IsEnabled(includeByDefault: false))
+            if (Include_UserCategory.IsEnabled(Default: false))
             {
                 yield return new Frame<UserCategoryPacket>
                 {
@@ -61,7 +61,7 @@ namespace UniversalMigrator.Extract.MatterSphere.Agents
 
             // Checked on its own, separately from the user category, so either, both or neither
             // output may be yielded for one department.
-            if (Include_PracticeArea.IsEnabled(includeByDefault: false))
+            if (Include_PracticeArea.IsEnabled(Default: false))
             {
                 yield return new Frame<PracticeAreaPacket>
                 {

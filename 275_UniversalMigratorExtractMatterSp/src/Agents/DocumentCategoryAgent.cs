@@ -36,7 +36,7 @@ namespace UniversalMigrator.Extract.MatterSphere.Agents
             var documentCategoryId = AgentExtensions.GetDocumentCategoryId(Input.Id);
 
             // Off unless the option turns it on; when off, the lookup below is skipped too.
-            if (Include_DocumentCategory.IsEnabled(includeByDefault: false))
+            if (Include_DocumentCategory.IsEnabled(Default: false))
             {
                 // Unlike departments, this lookup is keyed by the category's id, not its reference
                 // code; with no match the subject is empty.

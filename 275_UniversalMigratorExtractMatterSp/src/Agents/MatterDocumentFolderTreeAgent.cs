@@ -22,9 +22,9 @@ internal class MatterDocumentFolderTreeAgent
             {
                 Original =
                 {
-                    Id = GetDocumentFolderId((Input.MatterId, Input.FolderId)),
+                    Id = AgentExtensions.GetDocumentFolderId((Input.MatterId, Input.FolderId)),
                     Folder = { RelativePath = FolderNames.JoinFolderName(Input.FolderStack) },
-                    Parent = PolymorphicIds.From(GetMatterId(Input.MatterId), MigrationDbContextTables.MatterPacket),
+                    Parent = PolymorphicIds.From(AgentExtensions.GetMatterId(Input.MatterId), MigrationDbContextTables.MatterPacket),
                 }
             }.Create();
 

@@ -39,12 +39,12 @@ internal class MatterParticipatingContactAgent
                     Id = externalId,
                     Matter =
                     {
-                        Id = GetMatterId(Input.MatterId),
+                        Id = AgentExtensions.GetMatterId(Input.MatterId),
                     },
                     Participant =
                     {
                         Type = MigrationDbContextTables.ContactPacket,
-                        Id = GetContactId(Input.ContactId),
+                        Id = AgentExtensions.GetContactId(Input.ContactId),
                         Role = role,
                     },
                 },

@@ -14,7 +14,7 @@ internal class MatterTypeAgent
         Legacy.MatterType Input,
         QueryExtractorInputContext InputContext)
     {
-        var externalId = GetMatterTypeId(Input.Id);
+        var externalId = AgentExtensions.GetMatterTypeId(Input.Id);
 
         if (Include_PracticeArea.IsEnabled())
         {
@@ -36,7 +36,7 @@ internal class MatterTypeAgent
 
                     ParentPracticeArea =
                     {
-                        Id = GetDepartmentId(Input.DepartmentId),
+                        Id = AgentExtensions.GetDepartmentId(Input.DepartmentId),
                     }
                 },
             }.Create();

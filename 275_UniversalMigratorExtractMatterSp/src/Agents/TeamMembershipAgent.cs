@@ -24,12 +24,12 @@ internal class TeamMembershipAgent : Agent<TeamMembership, Include_Any>
 
 		if (Include_UserCategoryParticipatingUser.IsEnabled())
 		{
-			var Target = new Frame<UserCategoryParticipatingEntityPacket>([
-				new()
+			var Target = new Frame<UserCategoryParticipatingEntityPacket>(
+				new UserCategoryParticipatingEntityPacket()
 				{
 					Id = UserCategoryParticipatingEntityPacketId,
 
-					UserCategory = new(UserCategoryParticipatingEntityPacketId),
+					UserCategory = new() { Id = UserCategoryParticipatingEntityPacketId },
 
 					Participant = new()
 					{
@@ -37,7 +37,7 @@ internal class TeamMembershipAgent : Agent<TeamMembership, Include_Any>
 						Id = AgentExtensions.GetUserId(Input.UserId)
 					}
 				}
-			])
+			)
 			.Create();
 
 			yield return Target;

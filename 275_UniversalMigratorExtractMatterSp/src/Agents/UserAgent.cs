@@ -15,6 +15,9 @@ namespace UniversalMigrator.Extract.MatterSphere.Agents;
 /// </summary>
 internal class UserAgent : Agent<User, Include_Any>
 {
+	/// <summary>The name the localizer shows for this agent: its own type's friendly name.</summary>
+	public static string GetFriendlyName() => typeof(UserAgent).GetFriendlyName();
+
 	public required Include_User Include_User { protected get; init; }
 	public required Include_OfficeParticipatingUser Include_OfficeParticipatingUser { protected get; init; }
 	public required Include_UserCategoryParticipatingUser Include_UserCategoryParticipatingUser { protected get; init; }
@@ -28,8 +31,8 @@ internal class UserAgent : Agent<User, Include_Any>
 		{
 			UserPacket.ParseName(Input.Name_Full, out string FirstName, out string MiddleName, out string LastName);
 
-			var Target = new Frame<UserPacket>([
-				new()
+			var Target = new Frame<UserPacket>(
+				new UserPacket()
 				{
 					Status = Input.IsActive ? PacketStatus.Enabled : PacketStatus.Disabled,
 					Id = UserPacketId,
@@ -43,7 +46,7 @@ internal class UserAgent : Agent<User, Include_Any>
 					Fax = Input.Phone_Fax,
 					Phone = Input.Phone_Direct,
 				}
-			])
+			)
 			.WithMeta(Input, TargetTimeZone)
 			.Create();
 
@@ -52,13 +55,13 @@ internal class UserAgent : Agent<User, Include_Any>
 
 		if (Include_OfficeParticipatingUser.IsEnabled())
 		{
-			var Target = new Frame<OfficeParticipatingEntityPacket>([
-				new()
+			var Target = new Frame<OfficeParticipatingEntityPacket>(
+				new OfficeParticipatingEntityPacket()
 				{
 					// Reuses the user id, so each user has at most one office membership.
 					Id = UserPacketId,
 
-					Office = new(AgentExtensions.GetBranchId(Input.BranchId)),
+					Office = new() { Id = AgentExtensions.GetBranchId(Input.BranchId) },
 
 					Participant = new()
 					{
@@ -66,7 +69,7 @@ internal class UserAgent : Agent<User, Include_Any>
 						Id = UserPacketId
 					}
 				}
-			])
+			)
 			.CreateIfValid();
 
 			yield return Target;
@@ -83,14 +86,14 @@ internal class UserAgent : Agent<User, Include_Any>
 
 			foreach (string UserCategoryId in UserCategoryIds)
 			{
-				var Target = new Frame<UserCategoryParticipatingEntityPacket>([
-					new()
+				var Target = new Frame<UserCategoryParticipatingEntityPacket>(
+					new UserCategoryParticipatingEntityPacket()
 					{
 						// Combining user and category ids keeps the department and user-type
 						// memberships of one user apart.
 						Id = Frame.AggregateId(UserPacketId, UserCategoryId),
 
-						UserCategory = new(UserCategoryId),
+						UserCategory = new() { Id = UserCategoryId },
 
 						Participant = new()
 						{
@@ -98,7 +101,7 @@ internal class UserAgent : Agent<User, Include_Any>
 							Id = UserPacketId
 						}
 					}
-				])
+				)
 				.CreateIfValid();
 
 				yield return Target;

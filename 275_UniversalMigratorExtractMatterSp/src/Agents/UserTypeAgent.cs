@@ -27,8 +27,8 @@ internal class UserTypeAgent : Agent<UserType, Include_Any>
 			// fixed user-type name is used for both subject and description.
 			var EnLUsergroup = Picklists.GetByIds(PicklistItemTypes.Department, Input.ReferenceCode).FirstOrDefault();
 
-			var Target = new Frame<UserCategoryPacket>([
-				new()
+			var Target = new Frame<UserCategoryPacket>(
+				new UserCategoryPacket()
 				{
 					Status = Input.IsActive ? PacketStatus.Enabled : PacketStatus.Disabled,
 					Id = UserTypeId,
@@ -38,7 +38,7 @@ internal class UserTypeAgent : Agent<UserType, Include_Any>
 					Subject = EnLUsergroup?.Subject ?? AgentStrings.GetUserTypeName(),
 					Description = EnLUsergroup?.Description ?? AgentStrings.GetUserTypeName(),
 				}
-			])
+			)
 			.Create();
 
 			yield return Target;

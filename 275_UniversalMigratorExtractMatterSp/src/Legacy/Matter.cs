@@ -122,7 +122,7 @@ internal record Matter : LegacyRecord<long>, ICreated_At, ICreated_By, IUpdated_
             Created_At = Context.Created(Resource_MatterSphere.matter_CreationDate),
             Updated_At = Context.Updated(Resource_MatterSphere.matter_LastEditDate),
             Created_By = Context.CreatedBy(Resource_MatterSphere.matter_CreationUser),
-            Updated_By = Context.UpdatedBy<long>(Resource_MatterSphere.matter_LastEditUser),
+            Updated_By = Context.UpdatedBy(Resource_MatterSphere.matter_LastEditUser),
         };
     }
 

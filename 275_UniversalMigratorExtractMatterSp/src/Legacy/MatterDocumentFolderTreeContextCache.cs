@@ -69,7 +69,7 @@ class MatterDocumentFolderTreeContextCache
             .FirstOrDefault();
         // The pick list subject is preferred; if it is blank or absent, the raw reference code is
         // used, and the name may stay null when both are blank.
-        var FolderName = (String?[])[Picklist?.Subject, Input.FolderReferenceCode]
+        var FolderName = new String?[] { Picklist?.Subject, Input.FolderReferenceCode }
             .WhereIsNotBlank()
             .Coalesce();
         // Each child gets its own copy of the stacks, so sibling branches never see each other's

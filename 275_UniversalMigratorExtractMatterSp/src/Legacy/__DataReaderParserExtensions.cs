@@ -11,10 +11,16 @@ static class __DataReaderParserExtensions
   /// Timestamps that OldIsNull treats as old become null instead of a misleading date.
   /// </summary>
   public static DateTime? Created(this DataReaderParserContext Context, String Column = "Created")
-    => Context.TryParseDateTime(Column).OldIsNull<DateTime?>();
+    => Context.TryParseDateTime(Column).OldIsNull();
 
   public static DateTime? Updated(this DataReaderParserContext Context, String Column = "Updated")
-    => Context.TryParseDateTime(Column).OldIsNull<DateTime?>();
+    => Context.TryParseDateTime(Column).OldIsNull();
+
+  /// <summary>
+  /// The column's date and time, as TryParseDateTime reads it.
+  /// </summary>
+  public static DateTime ParseDateTime(this DataReaderParserContext Context, String Column)
+    => Context.TryParseDateTime(Column);
 
   /// <summary>
   /// A stored zero user id means no user, so it becomes null.

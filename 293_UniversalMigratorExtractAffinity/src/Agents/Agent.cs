@@ -6,7 +6,6 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.Affinity.Legacy;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Utilities;
 
 namespace UniversalMigrator.Extract.Affinity.Agents;
 
@@ -19,6 +18,12 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 {
 	protected static string GetUserId(long? UserId)
 		=> Frame.PrefixId(MigrationModelKind.Users, UserId);
+
+	/// <summary>
+	/// A new id of its own, for a record that the source gives none.
+	/// </summary>
+	protected static string Guid()
+		=> System.Guid.NewGuid().ToString();
 
 	/// <summary>
 	/// Returns an empty string, not null, when no user carries this reference code; only the first

@@ -25,7 +25,7 @@ internal class EmployeeDepartmentOptionsAgent : Agent<EmployeeDepartmentOptions,
         // The preset and its definition share Custom_Matter_EmployeeDepartment, so every option
         // lands under the same matter-level field definition.
         if (FlagOptions.IsEnabled(Include_ContactCustomFieldPreset))
-            yield return new CustomFieldPresetPacket
+            yield return new Frame<CustomFieldPresetPacket>
             {
                 Original =
                 {

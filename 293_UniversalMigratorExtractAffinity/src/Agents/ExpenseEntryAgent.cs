@@ -30,7 +30,7 @@ internal class ExpenseEntryAgent : Agent<ExpenseEntry, Include_Any>
         // Entries whose invoice is not included are dropped entirely, so filtering by invoice also
         // filters expenses.
         if (Include_ExpenseActivity.Includes_Invoice(AdInvoiceId))
-            yield return new ExpenseActivityPacket
+            yield return new Frame<ExpenseActivityPacket>
             {
                 Original =
                 {

@@ -36,7 +36,7 @@ internal class ExpenseTemplateAgent : Agent<ExpenseTemplate, Include_Any>
                     ReferenceCode = parent.Description;
             }
 
-            yield return new ExpenseActivityTemplatePacket
+            yield return new Frame<ExpenseActivityTemplatePacket>
             {
                 Original =
                 {

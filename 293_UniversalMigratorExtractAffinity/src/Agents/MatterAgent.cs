@@ -3,7 +3,6 @@ using System.Collections.Immutable;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Affinity.Legacy;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.Model;
 
 namespace UniversalMigrator.Extract.Affinity.Agents
 {
@@ -54,7 +53,7 @@ namespace UniversalMigrator.Extract.Affinity.Agents
                 {
                     // A missing reference code or client contact throws instead of producing a
                     // partial matter.
-                    Frame<MatterPacket> result = new()
+                    Frame<MatterPacket> result = new Frame<MatterPacket>()
                     {
                         Original =
                         {
@@ -98,7 +97,7 @@ namespace UniversalMigrator.Extract.Affinity.Agents
                         // CreateIfValid is used here, unlike Create for the matter, so an
                         // unresolved user id leaves the validity decision to the frame instead of
                         // throwing.
-                        Frame<MatterParticipatingEntityPacket> result = new()
+                        Frame<MatterParticipatingEntityPacket> result = new Frame<MatterParticipatingEntityPacket>()
                         {
                             Original =
                         {
@@ -138,7 +137,7 @@ namespace UniversalMigrator.Extract.Affinity.Agents
 
                     foreach (var (role, userId) in additionalParticipatingUsers)
                     {
-                        Frame<MatterParticipatingEntityPacket> result = new()
+                        Frame<MatterParticipatingEntityPacket> result = new Frame<MatterParticipatingEntityPacket>()
                         {
                             Original =
                         {
@@ -172,7 +171,7 @@ namespace UniversalMigrator.Extract.Affinity.Agents
                         // A matter has at most one note of its own. Its id is keyed by the matter
                         // table and matter id only, which keeps it apart from comment notes that
                         // also include the note table in their key.
-                        Frame<NotePacket> result = new()
+                        Frame<NotePacket> result = new Frame<NotePacket>()
                         {
                             Original =
                             {
@@ -218,7 +217,7 @@ namespace UniversalMigrator.Extract.Affinity.Agents
                     {
                         // Both the value id and the definition id are scoped by the matter table,
                         // so definitions with the same name on other record types do not collide.
-                        Frame<CustomFieldValuePacket> result = new()
+                        Frame<CustomFieldValuePacket> result = new Frame<CustomFieldValuePacket>()
                         {
                             Original =
                         {

@@ -3,7 +3,6 @@ using System.Numerics;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Affinity.Legacy;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.Model;
 
 namespace UniversalMigrator.Extract.Affinity.Agents
 {
@@ -34,7 +33,7 @@ namespace UniversalMigrator.Extract.Affinity.Agents
                 {
                     // The id uses the matter table, the note table and the comment id, which sets
                     // it apart from the matter's own note id.
-                    Frame<NotePacket> result = new()
+                    Frame<NotePacket> result = new Frame<NotePacket>()
                     {
                         Original =
                         {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Text.Json;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Extract.Affinity.Cache.Affinity;
 using UniversalMigrator.Extract.Affinity.Legacy;
 using UniversalMigrator.Storage;
 

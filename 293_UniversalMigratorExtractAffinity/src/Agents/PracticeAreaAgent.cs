@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Extract.Affinity.Cache.Affinity;
 using UniversalMigrator.Extract.Affinity.Legacy;
 using UniversalMigrator.Storage;
 
@@ -28,14 +27,17 @@ internal class PracticeAreaAgent : Agent<PracticeArea, Include_Any>
       if (group is not null)
         groupType = group?.Subject;
 
-      yield return new PracticeAreaPacket
+      yield return new Frame<PracticeAreaPacket>
       {
+        Original =
+        {
         Id = id,
         Subject = Input.Subject,
         Updated =
         {
           At = Input.Updated_At,
           By = PolymorphicIds.FromUser(GetUserId_ByReferenceCode(Input.Updated_By_UserReferenceCode)),
+        },
         },
         Source =
         {

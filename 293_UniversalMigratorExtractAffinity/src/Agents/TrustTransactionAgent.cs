@@ -20,7 +20,7 @@ internal class TrustTransactionAgent : Agent<Legacy.TrustTransaction, Include_An
 
             // The date is shifted into the target time zone and the matter id becomes the parent
             // link, so each activity hangs off its matter.
-            yield return new GlActivityPacket.InputFrame()
+            yield return new Frame<GlActivityPacket>()
             {
                 Original =
                 {

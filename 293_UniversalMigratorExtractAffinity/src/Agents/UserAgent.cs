@@ -32,48 +32,48 @@ internal class UserAgent : Agent<Legacy.User, Include_Any>
 
             // The contact's value wins over the parsed name part; blank values are skipped before
             // taking the first.
-            name_first = [loginContact?.Name_First, name_first].WhereIsNotBlank().Coalesce();
+            name_first = ((string?[])[loginContact?.Name_First, name_first]).WhereIsNotBlank().Coalesce();
             // Middle and last are coalesced against Name_First of the contact, not a middle or
             // last field.
-            name_middle = [loginContact?.Name_First, name_middle].WhereIsNotBlank().Coalesce();
-            name_last = [loginContact?.Name_First, name_last].WhereIsNotBlank().Coalesce();
+            name_middle = ((string?[])[loginContact?.Name_First, name_middle]).WhereIsNotBlank().Coalesce();
+            name_last = ((string?[])[loginContact?.Name_First, name_last]).WhereIsNotBlank().Coalesce();
 
             // Email, phone and title take the first non-blank candidate in list order, so order
             // sets priority.
             string? email =
-                [
+                ((string?[])[
                 loginContact?.Email1,
                 loginContact?.Email2,
                 loginContact?.Email3,
-            ].WhereIsNotBlank().Coalesce();
+            ]).WhereIsNotBlank().Coalesce();
 
             string? fax =
-                [
+                ((string?[])[
                 loginContact?.Phone_Fax,
-            ].WhereIsNotBlank().Coalesce();
+            ]).WhereIsNotBlank().Coalesce();
 
             string? phone =
-                [
+                ((string?[])[
                 loginContact?.Phone_Direct,
                 loginContact?.Phone_Work,
                 loginContact?.Phone_Mobile,
                 loginContact?.Phone_Home
-            ].WhereIsNotBlank().Coalesce();
+            ]).WhereIsNotBlank().Coalesce();
 
             // The empty string is dropped as blank, so prefix is null when the contact has none.
             string? prefix =
-                [
+                ((string?[])[
                 loginContact?.Prefix,
                 string.Empty,
-            ].WhereIsNotBlank().Coalesce();
+            ]).WhereIsNotBlank().Coalesce();
 
             string? title =
-                [
+                ((string?[])[
                 loginContact?.Title,
                 loginContact?.Custom_Name_Title,
-                ].WhereIsNotBlank().Coalesce();
+                ]).WhereIsNotBlank().Coalesce();
 
-            yield return new UserPacket.InputFrame()
+            yield return new Frame<UserPacket>()
             {
                 Original =
                 {

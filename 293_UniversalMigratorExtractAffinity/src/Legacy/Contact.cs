@@ -12,7 +12,7 @@ namespace UniversalMigrator.Extract.Affinity.Legacy
 	/// come in three sets (standard, postal, registered), and Address_Default records which one is
 	/// preferred.
 	/// </summary>
-	internal record Contact : 
+	internal partial record Contact : 
 		LegacyRecord<long>
 	{
 		/// <summary>

@@ -42,14 +42,6 @@ enum ContactDefaultAddress
     Postal
 }
 
-enum ContactTypeOptionVisibility
-{
-    Unknown,
-    Hidden,
-    Optional,
-    Required
-}
-
 internal enum InvoiceStatus
 {
     Normal = 0,

@@ -7,6 +7,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
+using UniversalMigrator.Extract.Affinity.Legacy.Extensions;
 
 /// <summary>
 /// Expense payment type.

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using UniversalMigrator.Extract.Affinity.Generators;
-using UniversalMigrator.Extract.Affinity.Generators.Models;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
+using UniversalMigrator.Extract.Affinity.Legacy.Extensions;
 using static UniversalMigrator.Storage.Legacy.ParsingExtensions;
 
 namespace UniversalMigrator.Extract.Affinity.Legacy;

@@ -39,7 +39,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
       // Every type other than Person is treated as a company.
       var contactKind = Input.Type switch
       {
-        ContactType.Person => Person,
+        Legacy.ContactType.Person => Person,
         _ => Corporation,
       };
 

@@ -20,7 +20,7 @@ internal class RateClassAgent_Matter : Agent<Matter, Include_Any>
    public required UserCategoryCache UserCategoryCache { protected get; init; }
    public required UserCache_ByUserCategoryDisplayNumber UserCache { protected get; init; }
 
-   protected override IAsyncEnumerable<object> ConvertItemAsync(Matter Input, QueryExtractorInputContext InputContext)
+   protected override async IAsyncEnumerable<object> ConvertItemAsync(Matter Input, QueryExtractorInputContext InputContext)
    {
       // An unknown rate code yields an empty id, since interpolating null gives an empty string.
       string default_RateClassId = $"{RateClassCache.ByIds[Input.RateCode].FirstOrDefault()?.Id}";

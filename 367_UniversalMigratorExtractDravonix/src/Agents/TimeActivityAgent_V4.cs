@@ -14,7 +14,7 @@ internal class TimeActivityAgent_V4 : Agent<TimeActivity_V4, Include_Any>
    public required UserByDisplayNumberCache Users { protected get; init; }
    public required MatterByDisplayNumberCache Matters { protected get; init; }
 
-   protected override IAsyncEnumerable<object> ConvertItemAsync(TimeActivity_V4 Input, QueryExtractorInputContext InputContext)
+   protected override async IAsyncEnumerable<object> ConvertItemAsync(TimeActivity_V4 Input, QueryExtractorInputContext InputContext)
    {
       string TimeActivityId = $"{Input.Id}";
 

@@ -31,7 +31,7 @@ internal class UserAgent : Agent<User, Include_Any>
             // ParseName fills these by reference; they start as null so a part the parser does not
             // set stays null.
             string firstName = default, middleName = default, lastName = default;
-            UserPacket.ParseName(Input.FullName, ref firstName, ref middleName, ref lastName);
+            UserPacket.ParseName(Input.FullName, out firstName, out middleName, out lastName);
 
             yield return new Frame<UserPacket>
                 {

@@ -161,7 +161,7 @@ SELECT
     {EntityAddress.Phone},
     {EntityAddress.Fax}
 
-FROM    {EntityAddress}
+FROM    {EntityAddress.TableName}
 ";
 
         // The query is run and parsed lazily through the shared legacy parser. No rows are read

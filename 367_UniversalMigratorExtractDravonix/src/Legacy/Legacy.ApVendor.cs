@@ -64,7 +64,7 @@ SELECT
     {EntityApVendor.TaxId},
     {EntityApVendor.ContactOid}
 
-FROM    {EntityApVendor}
+FROM    {EntityApVendor.TableName}
 ";
 
         // Streams rows lazily. Enumeration, not this call, opens the connection and runs the

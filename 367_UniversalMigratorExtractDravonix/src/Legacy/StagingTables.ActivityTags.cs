@@ -101,7 +101,7 @@ internal record ActivityTag : LegacyRecord<string>
                 ConnectionString,
                 ConnectionType,Token),
         }
-        .SelectMany(i => i)
+        .ToAsyncEnumerable().SelectMany(i => i)
             .Distinct()
         .Where(
             x => x.Id.IsNotNullOrEmpty()

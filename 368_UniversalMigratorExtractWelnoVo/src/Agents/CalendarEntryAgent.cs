@@ -72,18 +72,18 @@ internal class CalendarEntryAgent : Agent<CalendarEntry, Include_Any>
 		string participantType = MigrationDbContextTables.CalendarEntryPacket;
 		// Category and court are looked up once, before any switch, because several packets read
 		// them; either may be null when no match exists.
-		CalendarCategory? category = await Categories.ByIds[Input.Category_Id].FirstOrDefault();
-		Court? court = await Courts.ByIds[Input.Court_Id].FirstOrDefault();
+		CalendarCategory? category = Categories.ByIds[Input.Category_Id].FirstOrDefault();
+		Court? court = Courts.ByIds[Input.Court_Id].FirstOrDefault();
 		if (Include_CalendarEntry.IsEnabled())
 		{
-			using (Frame<CalendarEntryPacket> entry = new())
+			Frame<CalendarEntryPacket> entry = new();
 			{
 				entry.Original.Id = calendarEntryId;
 				entry.Original.Description = TextMember.FromText(category?.Subject);
 				// A missing court falls back to an empty court code rather than failing, so the
 				// room number still reaches the location.
 				entry.Original.Location = MatterPacket.Create_DisplayNumber(court?.Custom_Contact_Court_Code ?? "", Input.RoomNumber);
-				entry.Original.Date.From = Input.Date_From.WithTimeZone(await TargetTimeZone);
+				entry.Original.Date.From = Input.Date_From.WithTimeZone(TargetTimeZone.Value);
 				entry.Original.Created.By = PolymorphicIds.FromUser(GetUserId(Input.User_Id));
 				yield return entry.Create();
 			}
@@ -120,7 +120,7 @@ internal class CalendarEntryAgent : Agent<CalendarEntry, Include_Any>
 			// value derived from an empty key.
 			string courtId = GetContactId(court?.ContactId ?? "");
 
-			using Frame<CustomFieldValuePacket> customFieldValue = new();
+			Frame<CustomFieldValuePacket> customFieldValue = new();
 			customFieldValue.Original.Id = calendarEntryId;
 			customFieldValue.Original.Value = courtId;
 			customFieldValue.Original.Parent = PolymorphicIds.From(calendarEntryId, participantType);
@@ -152,7 +152,7 @@ internal class CalendarEntryAgent : Agent<CalendarEntry, Include_Any>
 			participatingEntity.Original.Participant.Type = MigrationDbContextTables.ContactPacket;
 			// The contact is resolved through the client cache, so this is the one step that
 			// awaits per entry for a participant id.
-			participatingEntity.Original.Participant.Id = await GetContactId_ByClientId(Clients, Input.Client_Id);
+			participatingEntity.Original.Participant.Id = GetContactId_ByClientId(Clients, Input.Client_Id);
 			yield return participatingEntity.CreateIfValid();
 		}
 	}

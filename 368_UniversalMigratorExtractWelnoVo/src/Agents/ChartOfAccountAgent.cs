@@ -20,7 +20,7 @@ internal class ChartOfAccountAgent : Agent<ChartOfAccount, Include_Any>
 		string chartOfAccountId = GetChartOfAccountId(Input.Id);
 		if (Include_GlCategory.IsEnabled())
 		{
-			using Frame<GlCategoryPacket> glCategory = new();
+			Frame<GlCategoryPacket> glCategory = new();
 			glCategory.Original.Id = chartOfAccountId;
 			glCategory.Original.ReferenceCode = Input.ReferenceCode;
 			// Uses Create rather than CreateIfValid, as the calendar entry packet does.

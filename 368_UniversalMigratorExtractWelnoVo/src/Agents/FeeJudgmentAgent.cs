@@ -17,7 +17,7 @@ internal class FeeJudgmentAgent : Agent<FeeJudgment, Include_Any>
         string BaseId = GetFeeJudgmentId(Input.Id);
 
 
-        if (FlagOptions.IsEnabled(Include_FeeActivity, Target: false))
+        if (FlagOptions.IsEnabled(Include_FeeActivity, Default: false))
         {
             var Items = new[]
             {
@@ -37,16 +37,19 @@ internal class FeeJudgmentAgent : Agent<FeeJudgment, Include_Any>
 
                 var Frame = new Frame<FeeActivityPacket>
                 {
-                    Status = PacketStatus.Normal,
+                    Original =
+                    {
+                        Status = PacketStatus.Normal,
 
-                    Id = Id,
-                    ReferenceCode = Input.ReferenceCode,
+                        Id = Id,
+                        ReferenceCode = Input.ReferenceCode,
 
-                    Subject = Subject,
-                    Description = Input.Description,
-                    Date = Input.Date.WithTimeZone(TargetTimeZone.Value),
-                    Total = { Override = Total ?? 0 },
-                    Parent = PolymorphicIds.From(GetMatterId(Input.MatterId), MigrationDbContextTables.MatterPacket),
+                        Subject = Subject,
+                        Description = Input.Description,
+                        Date = Input.Date.WithTimeZone(TargetTimeZone.Value),
+                        Total = { Override = Total ?? 0 },
+                        Parent = PolymorphicIds.From(GetMatterId(Input.MatterId), MigrationDbContextTables.MatterPacket),
+                    },
                 };
 
                 // The subject also serves as the fee activity template id.

@@ -36,17 +36,20 @@ internal class HistoryAgent : Agent<History, Include_Any>
 
             var Frame = new Frame<NotePacket>()
             {
-                Id = Id,
-
-                Description = TextMember.FromText(Input.Description),
-                Date = Input.Date.WithTimeZone(TargetTimeZone.Value),
-                Parent = PolymorphicIds.From(ParentId, Parent),
-
-                Created =
+                Original =
                 {
-                     At = Input.Created_At.WithTimeZone(TargetTimeZone.Value),
-                     By = PolymorphicIds.FromUser(CreatedById),
-                }
+                    Id = Id,
+
+                    Description = TextMember.FromText(Input.Description),
+                    Date = Input.Date.WithTimeZone(TargetTimeZone.Value),
+                    Parent = PolymorphicIds.From(ParentId, Parent),
+
+                    Created =
+                    {
+                         At = Input.Created_At.WithTimeZone(TargetTimeZone.Value),
+                         By = PolymorphicIds.FromUser(CreatedById),
+                    }
+                },
             };
 
             // Only emitted when the frame is valid.

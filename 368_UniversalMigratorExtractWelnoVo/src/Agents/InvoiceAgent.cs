@@ -30,27 +30,30 @@ internal class InvoiceAgent : Agent<Invoice, Include_Any>
         }
 
         // The invoice itself is emitted independently of whether its link is.
-        if (Include_ArInvoice.IsEnabled(Target: false))
+        if (Include_ArInvoice.IsEnabled(Default: false))
         {
             var Frame = new Frame<ArInvoicePacket>
             {
-                Id = Id,
-                ReferenceCode = Input.InvoiceNumber,
-                Issued =
+                Original =
                 {
-                    At = Input.Issued_At.WithTimeZone(TargetTimeZone.Value),
-                },
-                Outstanding =
-                {
-                    Override = Input.Outstanding,
-                },
-                Total =
-                {
-                    Override = Input.Total,
-                },
-                Created =
-                {
-                    At = Input.Created_At.WithTimeZone(TargetTimeZone.Value),
+                    Id = Id,
+                    ReferenceCode = Input.InvoiceNumber,
+                    Issued =
+                    {
+                        At = Input.Issued_At.WithTimeZone(TargetTimeZone.Value),
+                    },
+                    Outstanding =
+                    {
+                        Override = Input.Outstanding,
+                    },
+                    Total =
+                    {
+                        Override = Input.Total,
+                    },
+                    Created =
+                    {
+                        At = Input.Created_At.WithTimeZone(TargetTimeZone.Value),
+                    },
                 },
             };
 
@@ -59,18 +62,21 @@ internal class InvoiceAgent : Agent<Invoice, Include_Any>
 
         // The link is emitted only when the include flag for the resolved parent kind is on. A
         // case-linked invoice ignores the contact flag.
-        if ((Include_ArInvoiceRelatedMatter.IsEnabled(Target: false)
+        if ((Include_ArInvoiceRelatedMatter.IsEnabled(Default: false)
         && Parent == MigrationDbContextTables.MatterPacket) ||
 
-        (Include_ArInvoiceRelatedContact.IsEnabled(Target: false)
+        (Include_ArInvoiceRelatedContact.IsEnabled(Default: false)
         && Parent == MigrationDbContextTables.ContactPacket))
         {
             // The link reuses the invoice id, both as its own id and to point at the invoice.
             var Frame = new Frame<ArInvoiceRelatedEntityPacket>()
             {
-                Id = Id,
-                ArInvoice = { Id = Id },
-                RelatedTo = PolymorphicIds.From(ParentId, Parent),
+                Original =
+                {
+                    Id = Id,
+                    ArInvoice = { Id = Id },
+                    RelatedTo = PolymorphicIds.From(ParentId, Parent),
+                },
             };
 
             yield return Frame.CreateIfValid();

@@ -146,7 +146,7 @@ internal class MatterAgent
         {
             // ClientContactId here already holds the referral contact, and it is passed as the
             // referral id for a second lookup.
-            string ReferralContactId = GetContactId_ByContactReferralId(Referrals, ContactReferralId: ClientContactId);
+            string ReferralContactId = GetContactId_ByContactReferralId(Referrals, Id: ClientContactId);
 
             // Each field becomes one value record; dates are shifted into the target time zone
             // before being turned into strings.

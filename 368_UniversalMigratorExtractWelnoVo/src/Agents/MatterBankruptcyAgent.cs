@@ -27,7 +27,7 @@ internal class MatterBankruptcyAgent : Agent<Legacy.MatterBankruptcy, Include_An
 		// Falls back to the case's own reference code when no account is found; with an account it
 		// is combined with the account's reference code.
 		var matterDisplayNumber = Input.ReferenceCode;
-		var account = ExtraCache.ById[Input.AccountId];
+		var account = ExtraCache.ById.GetValueOrDefault(Input.AccountId);
 		var originatingAttorneyUserId = _.Null();
 		var responsibleAttorneyUserId = _.Null();
 		var clientContactId = _.Null();
@@ -51,7 +51,7 @@ internal class MatterBankruptcyAgent : Agent<Legacy.MatterBankruptcy, Include_An
 			createdByUserId = GetUserId(matterClientAccount.Created_By_Id);
 		}
 
-		if (Include_Matter)
+		if (Include_Matter.IsEnabled())
 		{
 			var matterClientContactId = GetContactId(Input.ContactId);
 
@@ -65,8 +65,8 @@ internal class MatterBankruptcyAgent : Agent<Legacy.MatterBankruptcy, Include_An
 				Id = matterId,
 				ReferenceCode = matterDisplayNumber,
 				Subject = Input.Subject,
-				Date_Closed = Input.Date_Closed.WithTimeZone(await TargetTimeZone),
-				Date_Opened = Input.Date_Opened.WithTimeZone(await TargetTimeZone),
+				Date_Closed = Input.Date_Closed.WithTimeZone(TargetTimeZone.Value),
+				Date_Opened = Input.Date_Opened.WithTimeZone(TargetTimeZone.Value),
 				ClientContact = new()
 				{
 					Id = matterClientContactId,
@@ -84,7 +84,7 @@ internal class MatterBankruptcyAgent : Agent<Legacy.MatterBankruptcy, Include_An
 			yield return matterFrame;
 		}
 
-		if (Include_MatterParticipatingUser)
+		if (Include_MatterParticipatingUser.IsEnabled())
 		{
 			var participantingUsers = new[]
 			{
@@ -125,7 +125,7 @@ internal class MatterBankruptcyAgent : Agent<Legacy.MatterBankruptcy, Include_An
 			}
 		}
 
-		if (Include_MatterCustomFieldValue)
+		if (Include_MatterCustomFieldValue.IsEnabled())
 		{
 			var customFieldValues = new[]
 			{

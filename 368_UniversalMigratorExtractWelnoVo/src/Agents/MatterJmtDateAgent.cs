@@ -16,14 +16,14 @@ internal class MatterJmtDateAgent : Agent<Legacy.MatterJmtDate, Include_Any>
 		var customFieldValueId = GetMatterJmtDateId(Input.Id);
 		var matterTableName = MigrationDbContextTables.MatterPacket;
 
-		if (Include_MatterCustomFieldValue)
+		if (Include_MatterCustomFieldValue.IsEnabled())
 		{
 			var customFieldId = GetStaticCustomFieldIdId(matterTableName, Custom_Matter_JmtDate);
 
 			var customFieldValueFrame = FrameHelper.CreateIfValid(new CustomFieldValuePacket()
 			{
 				Id = customFieldValueId,
-				Value = CustomFieldValuePacket.StringValue(Input.Custom_Matter_JmtDate.WithTimeZone(await TargetTimeZone)),
+				Value = CustomFieldValuePacket.StringValue(Input.Custom_Matter_JmtDate.WithTimeZone(TargetTimeZone.Value)),
 				Parent = PolymorphicIds.From(GetMatterId(Input.MatterId), matterTableName),
 				CustomFieldDefinition = new()
 				{

@@ -22,7 +22,7 @@ internal class TrustBalanceAgent : Agent<Legacy.TrustBalance, Include_Any>
 
       // Reference equality assumes the cache holds the same instances the agent receives; if two
       // rows share the latest date, MaxBy keeps the first.
-      if ((Include_GlActivity) && (Input == LastTrustBalanceByTimestamp))
+      if ((Include_GlActivity.IsEnabled()) && (Input == LastTrustBalanceByTimestamp))
       {
          var Out = Frame.Create<GlActivityPacket>(x =>
          {

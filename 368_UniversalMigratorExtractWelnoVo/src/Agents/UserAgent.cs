@@ -1,5 +1,6 @@
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Extract.WelnoVo.Legacy;
 
 namespace UniversalMigrator.Extract.WelnoVo.Agents;
 
@@ -19,7 +20,7 @@ internal class UserAgent : Agent<Legacy.User, Include_Any>
    {
       var Id = GetUserId(Input.Id);
 
-      if ((Include_User) && (Input.Kind == UserKind.User))
+      if ((Include_User.IsEnabled()) && (Input.Kind == UserKind.User))
       {
          UserPacket.ParseName(Input.FullName, out var FirstName, out var MiddleName, out var LastName);
 
@@ -42,7 +43,7 @@ internal class UserAgent : Agent<Legacy.User, Include_Any>
          yield return Out;
       }
 
-      if ((Include_UserCategory) && (Input.Kind == UserKind.Group))
+      if ((Include_UserCategory.IsEnabled()) && (Input.Kind == UserKind.Group))
       {
          var Out = Frame.Create<UserCategoryPacket>(x =>
          {
@@ -57,7 +58,7 @@ internal class UserAgent : Agent<Legacy.User, Include_Any>
 
       // Only users with a team get a membership; the membership reuses the user's id, so each user
       // belongs to at most one group.
-      if ((Include_UserCategoryParticipatingUser) && (Input.Kind == UserKind.User) && (Input.TeamId.IsNotBlank()))
+      if ((Include_UserCategoryParticipatingUser.IsEnabled()) && (Input.Kind == UserKind.User) && (Input.TeamId.IsNotBlank()))
       {
          var Out = Frame.Create<UserCategoryParticipatingEntityPacket>(x =>
          {

@@ -30,7 +30,7 @@ internal record Account : LegacyRecord<string>
         return base.GetDebuggerDisplayBuilder(Builder).Data
             .Add(value: ReferenceCode)
             .Postfix
-            .AddExpression(value: ClientId, Expression: @"client_id");
+            .AddExpression(value: ClientId, name: @"client_id");
     }
 
     /// <summary>
@@ -68,6 +68,6 @@ select [account_id] as [Account_Id]
 from [dbo].[Account]
 ";
         return LegacyParser.ListAsync(ConnectionString: ConnectionString, ConnectionType: ConnectionType,
-            DataReaderParserFactory: Parser, Query: Query, Token: Token);
+            Parser: Parser, Query: Query, Token: Token);
     }
 }

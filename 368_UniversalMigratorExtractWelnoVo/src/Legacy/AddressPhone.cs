@@ -55,7 +55,7 @@ internal record AddressPhone : LegacyRecord<string>
         return base.GetDebuggerDisplayBuilder(Builder).Data
             .Add(values: [PhoneNumber, ReferenceCode])
             .Postfix
-            .AddExpression(value: Contact_Id, Expression: @"contact_id");
+            .AddExpression(value: Contact_Id, name: @"contact_id");
     }
 
     /// <summary>
@@ -97,6 +97,6 @@ from [dbo].[address_phone]
 ";
 
         return LegacyParser.ListAsync(ConnectionString: ConnectionString, ConnectionType: ConnectionType,
-            DataReaderParserFactory: Parser, Query: Query, Token: Token);
+            Parser: Parser, Query: Query, Token: Token);
     }
 }

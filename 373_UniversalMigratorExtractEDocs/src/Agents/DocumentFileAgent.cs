@@ -307,7 +307,7 @@ internal class DocumentFileAgent : Agent<DocumentContent, Include_Any>
 			// Versions are sorted ascending by version then subversion, indexed in that order,
 			// then reversed, so the newest version comes first while keeping its ascending index
 			// as display order; for three versions the loop sees indexes 2, 1, 0.
-			List<WithIndexItem<(DocumentFileVersion Version, DocumentFileVersionPath Path, string VersionFileName,
+			List<IndexedItem<(DocumentFileVersion Version, DocumentFileVersionPath Path, string VersionFileName,
 				string VersionFileExtension)>> Versions =
 
 				(from Entry in VersionList
@@ -341,7 +341,7 @@ internal class DocumentFileAgent : Agent<DocumentContent, Include_Any>
 				string? FileVersionParentPath	   = Strings.NoFileName;
 
 
-				foreach (WithIndexItem<(DocumentFileVersion Version, DocumentFileVersionPath Path, string VersionFileName,
+				foreach (IndexedItem<(DocumentFileVersion Version, DocumentFileVersionPath Path, string VersionFileName,
 					string VersionFileExtension)> t in Versions)
 				{
 					var		(n, (Version, _, VersionFileName, VersionFileExtension)) = t;

@@ -49,8 +49,8 @@ internal partial record DocumentContent : LegacyRecord<long>
             Comment = Context.TryParseString(Document_Content.COMMENT, TrimInput: true),
             PathPart1 = Context.TryParseString(Document_Content.PATH_PART1, TrimInput: true),
             PathPart2 = Context.TryParseString(Document_Content.PATH_PART2, TrimInput: true),
-            Created_At_Local = Context.TryParseDateTimeParts(Document_Content.CREATED_DATE_LOCAL, Document_Content.CREATED_TIME_LOCAL),
-            Updated_At_Local = Context.TryParseDateTimeParts(Document_Content.UPDATED_DATE_LOCAL, Document_Content.UPDATED_TIME_LOCAL)
+            Created_At_Local = Context.TryParseDateTime(Document_Content.CREATED_DATE_LOCAL, Document_Content.CREATED_TIME_LOCAL),
+            Updated_At_Local = Context.TryParseDateTime(Document_Content.UPDATED_DATE_LOCAL, Document_Content.UPDATED_TIME_LOCAL)
         };
     }
 

@@ -47,7 +47,7 @@ internal partial record DocumentFileVersion : LegacyRecord<long>
             Status = DocumentContentStatuses.Parse(Context.TryParseLong(Document_Content.STATUS)),
             AuthorId = Context.TryParseLong(Document_FileVersion.AUTHOR_ID).DefaultIsNull(0),
             TypistId = Context.TryParseLong(Document_FileVersion.TYPIST_ID).DefaultIsNull(0),
-            Updated_At_Local = Context.TryParseDateTimeParts(Document_FileVersion.UPDATED_DATE_LOCAL, Document_FileVersion.UPDATED_TIME_LOCAL)
+            Updated_At_Local = Context.TryParseDateTime(Document_FileVersion.UPDATED_DATE_LOCAL, Document_FileVersion.UPDATED_TIME_LOCAL)
         };
     }
 

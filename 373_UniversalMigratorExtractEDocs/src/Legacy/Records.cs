@@ -176,7 +176,7 @@ internal static class __DataReaderParserExtensions
 	/// name or the OldIsNull step changes all four record types at once.
 	/// </summary>
 	public static DateTime? TryParseLastUpdate(this DataReaderParserContext This, string Field = "LAST_UPDATE") =>
-		This.ParseDateTime(Field).OldIsNull();
+		This.TryParseDateTime(FieldName: Field).OldIsNull();
 
 	/// <summary>
 	/// Users and user categories take their Id from this column through this helper, so a table

@@ -9,6 +9,12 @@ namespace UniversalMigrator.Storage.Legacy;
 public static class LegacyParser
 {
     /// <summary>
+    /// The ordering that some readers append to their queries; its text is not in this repository, so
+    /// it gives its own name.
+    /// </summary>
+    public const string ORDER_BY_LAST_UPDATE = nameof(ORDER_BY_LAST_UPDATE);
+
+    /// <summary>
     /// Maps a connection type to the shared parser instance from QueryParsers. Every ListAsync,
     /// TryListAsync and NonQueryAsync call goes through here, so this switch decides which types
     /// the class supports.
