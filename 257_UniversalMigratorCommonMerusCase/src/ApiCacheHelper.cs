@@ -15,7 +15,7 @@ internal static class ApiCacheHelper
 		Keys
 			.OrderDescending()
 			.ToAsyncEnumerable()
-			.ConvertAsync(SafeGetAsync, delay: () => AgentConcurrency.WebRequests)
+			.ConvertAsync(SafeGetAsync, Proposed_Concurrency: () => AgentConcurrency.WebRequests)
 			.WhereIsNotNull();
 
 
@@ -34,7 +34,7 @@ internal static class ApiCacheHelper
 		Keys
 			.OrderDescending()
 			.Select(SafeGetAsync)
-			.MergeAsync(delay: () => AgentConcurrency.WebRequests);
+			.MergeAsync(Proposed_Concurrency: () => AgentConcurrency.WebRequests);
 
 	public static IAsyncEnumerable<TValue> GetItemsAsync<TParentKey, TParentValue, TValue>(AsyncDictionary<TParentKey, TParentValue, TParentValue> Cache,
 																						   Func<TParentKey, IAsyncEnumerable<TValue>> SafeGetAsync)

@@ -5,4 +5,10 @@ namespace UniversalMigrator.Extract.Abacus;
 /// <summary>
 /// Option record whose value selects the conversion applied when an event becomes a calendar entry.
 /// </summary>
-public record Convert_Event_To_CalendarEntry : Include_Value<RecordTypeConversion>;
+public record Convert_Event_To_CalendarEntry : Include_Value<RecordTypeConversion>
+{
+	/// <summary>
+	/// The conversion that the desktop model starts from: each event by its own classification.
+	/// </summary>
+	public static RecordTypeConversion Default => RecordTypeConversion.Default;
+}

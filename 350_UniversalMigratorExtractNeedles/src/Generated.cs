@@ -29,7 +29,7 @@ namespace UniversalMigrator.Extract.Needles
 	/// <summary>
 	/// A base agent that extracts items from the Needles dataset.
 	/// </summary>
-	internal abstract class Agent<
+	internal abstract partial class Agent<
 			TData,
 			TOptions> : UniversalMigrator.Agents.QueryExtractorAgent<
 					TData,

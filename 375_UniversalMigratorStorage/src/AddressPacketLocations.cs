@@ -36,6 +36,12 @@ public static class AddressPacketLocations
     public static AddressPacketLocation Parse(string Input, AddressPacketLocation? Default = null) => TryParse(Input) ?? Default ?? AddressPacketLocation.Other;
 
     /// <summary>
+    /// As above, for callers that name the fallback <paramref name="defaultValue"/>.
+    /// </summary>
+    [System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+    public static AddressPacketLocation Parse(string Input, AddressPacketLocation defaultValue) => TryParse(Input) ?? defaultValue;
+
+    /// <summary>
     /// Substring checks run top to bottom and the first hit wins, so "home office" becomes Work.
     /// Put more specific words above general ones.
     /// </summary>

@@ -33,4 +33,9 @@ public static class BillingUnitKind
 	/// A count of units given with the entry, each at the unit rate.
 	/// </summary>
 	public static string GivenUnitCount { get; } = nameof(GivenUnitCount);
+
+	/// <summary>
+	/// A count of items, each at the unit rate.
+	/// </summary>
+	public static string Item { get; } = nameof(Item);
 }

@@ -17,6 +17,11 @@ namespace UniversalMigrator.Storage
 	/// </summary>
 	public static class FolderNames
 	{
+		/// <summary>
+		/// The separator between the names of a folder path.
+		/// </summary>
+		public const string FolderSeparator = Char.FORWARDSLASH;
+
 		public static string[] SplitFolderName(this FolderMember This)
 		=> SplitFolderName(This.RelativePath)
 		;

@@ -193,6 +193,17 @@ public abstract class Frame : DisplayClass, System.Data.IHasId<string>, System.D
 	}
 
 	/// <summary>
+	/// A new packet with the setter applied to it, created as a frame (see FrameExtensions.Create).
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static Frame<TPacket> Create<TPacket>(Action<TPacket> Setter) where TPacket : Packet, new()
+	{
+		var Packet = new TPacket();
+		Setter(Packet);
+		return Packet.Create()!;
+	}
+
+	/// <summary>
 	/// Null values become None first; by default blanks are kept as Data.SpacePeriod so positions
 	/// survive, e.g. ("a", "", "b") keeps three parts, while Include_Blank false drops them and
 	/// gives two.

@@ -96,6 +96,11 @@ public static class MigrationDbContextTables
 
 	public static string MatterNonAdversePartyGroup { get; } = nameof(MatterNonAdversePartyGroup);
 
+	/// <summary>
+	/// Id prefix (no table) of the matter groups that an extractor makes from its matter categories.
+	/// </summary>
+	public static string MatterGroupPacket { get; } = nameof(MatterGroupPacket);
+
 	// Names that callers use as id prefixes and that no table above has: forms and their templates,
 	// contact referrals and document contents.
 	public static string FormPacket { get; } = nameof(FormPacket);
@@ -321,6 +326,88 @@ public static class MigrationDbContextTables
 	public static string MatterContactPacket { get; } = nameof(MatterContactPacket);
 
 	public static string TrustBalancePacket { get; } = nameof(TrustBalancePacket);
+
+	/// <summary>
+	/// Names that callers use as id prefixes of persons and companies, time and expense entries,
+	/// critical tasks and their categories, statutes of limitation, the three practice area levels,
+	/// a matter's users, notes, documents and text messages, and each kind of a matter's related
+	/// participants; no table of this store has them, so each gives its own name.
+	/// </summary>
+	public static string ExpenseEntryPacket { get; } = nameof(ExpenseEntryPacket);
+
+	public static string TimeEntryPacket { get; } = nameof(TimeEntryPacket);
+
+	public static string TaskEntryCriticalPacket { get; } = nameof(TaskEntryCriticalPacket);
+
+	public static string TaskEntryCategoryCriticalPacket { get; } = nameof(TaskEntryCategoryCriticalPacket);
+
+	public static string PersonContactPacket { get; } = nameof(PersonContactPacket);
+
+	public static string CompanyContactPacket { get; } = nameof(CompanyContactPacket);
+
+	public static string MatterStatuteOfLimitationsPacket { get; } = nameof(MatterStatuteOfLimitationsPacket);
+
+	public static string MatterPracticeAreaPacket { get; } = nameof(MatterPracticeAreaPacket);
+
+	public static string MatterPracticeArea2Packet { get; } = nameof(MatterPracticeArea2Packet);
+
+	public static string MatterPracticeArea3Packet { get; } = nameof(MatterPracticeArea3Packet);
+
+	public static string MatterParticipatingUserPacket { get; } = nameof(MatterParticipatingUserPacket);
+
+	public static string MatterParticipatingContactPacket { get; } = nameof(MatterParticipatingContactPacket);
+
+	public static string MatterNotePacket { get; } = nameof(MatterNotePacket);
+
+	public static string DocumentPacket { get; } = nameof(DocumentPacket);
+
+	public static string CommunicationSmsPacket { get; } = nameof(CommunicationSmsPacket);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedCaseContactOther { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedCaseContactOther);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedCaseStaff { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedCaseStaff);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedCaseWitness { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedCaseWitness);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedCoCounsel { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedCoCounsel);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedContact { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedContact);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedContactOther { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedContactOther);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedCourt { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedCourt);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedDeceasedDefendant { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedDeceasedDefendant);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedDefendant { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedDefendant);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedDistributee { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedDistributee);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedDoctor { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedDoctor);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedExpertContact { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedExpertContact);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedHospital { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedHospital);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedInsuranceCompany { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedInsuranceCompany);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedLienor { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedLienor);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedOtherProvider { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedOtherProvider);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedOtherReferral { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedOtherReferral);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedPaidAdvert { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedPaidAdvert);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedPlaintiff { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedPlaintiff);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedPlaintiffAttorney { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedPlaintiffAttorney);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedPlaintiffDead { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedPlaintiffDead);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedPlaintiffOther { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedPlaintiffOther);
+
+	public static string MatterParticipatingEntityPacket_MatterRelatedWitness { get; } = nameof(MatterParticipatingEntityPacket_MatterRelatedWitness);
 
 	/// <summary>
 	/// The assignments to Prefix and the local prefixes must come before any name built from them;

@@ -68,15 +68,27 @@ namespace UniversalMigrator.Storage
         // The name that callers at another version use for a contact's default address, read as a
         // work address as AddressPacketLocations reads "default".
         Default = Work,
+        // The names that callers at another version use for a work and a home address.
+        WorkAddress = Work,
+        HomeAddress = Home,
         // The name that callers at another version use for a local, in-country address.
         Local = Domestic,
         // A location that callers name and the list above lacks: a company's registered address
         // (numbered after the last value above).
         Registered = EntityHome + 1,
+        // A location that callers name and the list above lacks: a web site (numbered after the last
+        // value above).
+        Website = Registered + 1,
         // The name that callers at another version use for a kind outside the list.
         // The name that callers at another version use for a mailing address.
         MailTo = Mailing,
         Custom = Other,
+        // The name that callers at another version use for a location not given.
+        Unkown = Unknown,
+        // The one-letter name that callers use for a location not given.
+        U = Unknown,
+        // The name that callers at another version use for the primary address of a contact.
+        Main = Primary,
     }
     public enum CalendarEntryParticipatingPacketStage : int
     {
@@ -102,10 +114,17 @@ namespace UniversalMigrator.Storage
         // Names that callers at another version use for the roles above.
         Sender = From,
         Recipient = To,
+        // The name that callers at another version use for a recipient.
+        Receiver = To,
         Copied = CC,
         BlindCopied = BCC,
+        // The names that callers at another version use for a copied and a blind-copied recipient.
+        CarbonCopy = CC,
+        BlindCarbonCopy = BCC,
         Author = From,
         Cc = CC,
+        // The name that callers at another version use for the party a communication is by.
+        By = From,
         Bcc = BCC,
     }
     public enum ContactPacketKind : int
@@ -125,6 +144,9 @@ namespace UniversalMigrator.Storage
         // from its name, and one whose kind its own contact row gives.
         RESOLVED,
         ACTUAL,
+        // A kind that callers name and the list above lacks: a party known by its own record, such
+        // as a court.
+        IdentifiedParty,
         // The names that callers at another version use for a company and for a person.
         Organization = Company,
         Individual = Person,
@@ -424,6 +446,8 @@ namespace UniversalMigrator.Storage
         Open = Active,
         Ready = Active,
         Omitted = Archived,
+        // The name that callers at another version use for a record left out.
+        Omit = Omitted,
         // Names that callers at another version use for a record to leave aside and a cancelled one.
         Ignore = Archived,
         // The name that callers at another version use for a record to leave aside.
@@ -493,6 +517,12 @@ namespace UniversalMigrator.Storage
         // Names that callers at another version use for a finalized record and an inactive one.
         Final = Finalized,
         InActive = Inactive,
+        // The name that callers use for a record kept apart from the live ones because it is outside
+        // its dates.
+        Sequestered = Restricted,
+        // The name that callers at another version use for an inactive record carried over as a
+        // draft.
+        Editing = Draft,
     }
     /// <summary>
     /// Payment kinds are plain strings, not an enum, so a kind outside this list can still be
@@ -569,6 +599,10 @@ namespace UniversalMigrator.Storage
         Sms,
         // The name that callers at another version use for a kind outside the list.
         Custom = Other,
+        // The name that callers at another version use for a kind not given.
+        Unkown = Unknown,
+        // The one-letter name that callers use for a home number.
+        H = Home,
     }
     public enum TaskEntryPacketPriority : int
     {
@@ -621,6 +655,11 @@ namespace UniversalMigrator.Storage
         Done = Complete,
         // The name that callers at another version use for a task waiting its turn.
         Queue = Incomplete,
+        // The name that callers at another version use for a task under way.
+        Started = Active,
+        // A stage that callers name and the list above lacks: a task past its due date (numbered
+        // after the last value above).
+        Overdue = Project + 1,
     }
 }
 namespace UniversalMigrator.Storage.Legacy

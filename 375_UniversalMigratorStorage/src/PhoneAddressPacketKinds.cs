@@ -13,6 +13,12 @@ public static class PhoneAddressPacketKinds
     public static PhoneAddressPacketKind Parse(string Input, PhoneAddressPacketKind? Default = null) => TryParse(Input) ?? Default ?? PhoneAddressPacketKind.Other;
 
     /// <summary>
+    /// As above, for callers that name the fallback <paramref name="defaultValue"/>.
+    /// </summary>
+    [System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+    public static PhoneAddressPacketKind Parse(string Input, PhoneAddressPacketKind defaultValue) => TryParse(Input) ?? defaultValue;
+
+    /// <summary>
     /// Pager, fax and TTY are checked before "phone", so "fax phone" becomes Fax. Mobile and cell
     /// numbers both map to Phone.
     /// </summary>

@@ -37,6 +37,10 @@ public static class DataReaderParserContextExtensions_TimeSpan
 			TimeSpanFormat.StandardFractionalSeconds when double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out var Seconds) => TimeSpan.FromSeconds(Seconds),
 			TimeSpanFormat.StandardFractionalSeconds => TimeSpan.Zero,
 			TimeSpanFormat.Iso8601NoZeroDays => ParseIso8601(Text),
+			TimeSpanFormat.HHmmss => ParseHHmmss(Text),
+			TimeSpanFormat.Default => TimeSpan.TryParse(Text, CultureInfo.InvariantCulture, out var Value) ? Value : TimeSpan.Zero,
+			TimeSpanFormat.Milliseconds when double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out var Milliseconds) => TimeSpan.FromMilliseconds(Milliseconds),
+			TimeSpanFormat.Milliseconds => TimeSpan.Zero,
 			_ => throw new ArgumentOutOfRangeException(nameof(TimeSpanFormat), TimeSpanFormat, null),
 		};
 	}
@@ -87,5 +91,23 @@ public static class DataReaderParserContextExtensions_TimeSpan
 			&& double.TryParse(Seconds, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var S)
 			? TimeSpan.FromHours(H) + TimeSpan.FromMinutes(M) + TimeSpan.FromSeconds(S)
 			: TimeSpan.Zero;
+	}
+
+	/// <summary>
+	/// "133005" gives 13 hours 30 minutes 5 seconds and "93005" 9:30:05; text of more than six
+	/// characters, or with a character that is not a digit, gives TimeSpan.Zero.
+	/// </summary>
+	private static TimeSpan ParseHHmmss(string? Text)
+	{
+		var Digits = Text?.Trim() ?? string.Empty;
+
+		if (Digits.Length is 0 or > 6 || !Digits.All(char.IsAsciiDigit))
+			return TimeSpan.Zero;
+
+		Digits = Digits.PadLeft(6, '0');
+
+		return TimeSpan.FromHours(int.Parse(Digits[..2], CultureInfo.InvariantCulture))
+			+ TimeSpan.FromMinutes(int.Parse(Digits[2..4], CultureInfo.InvariantCulture))
+			+ TimeSpan.FromSeconds(int.Parse(Digits[4..], CultureInfo.InvariantCulture));
 	}
 }

@@ -120,6 +120,43 @@ public static class IDataReaderParserContextExtensionsSafe
 		return optimizeForStorage && Text is not null ? string.Intern(Text) : Text;
 	}
 
+	/// <summary>
+	/// The value as text, for callers that name the switch <paramref name="TransformSpace"/>: with it
+	/// the white space around the text is taken off and each run of white space inside it becomes one
+	/// space. It yields to the overloads above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool? TransformSpace)
+	{
+		var Text = TryParseString(This, FieldName, Trim: TransformSpace == true);
+
+		return TransformSpace == true && Text is not null ? string.Join(' ', Text.Split((char[]?)null, StringSplitOptions.RemoveEmptyEntries)) : Text;
+	}
+
+	/// <summary>
+	/// The value as text, for callers that name these switches: with <paramref name="NotEmpty"/> or
+	/// <paramref name="nullWhenWhitespace"/> a blank text gives null, as <c>DiscardEmpty</c> does; with
+	/// <paramref name="DropUnknownChar"/> the replacement character (U+FFFD) that stands for a character
+	/// the source could not give is taken out. It yields to the overloads above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool Trim = false, bool NotEmpty = false, bool DropUnknownChar = false, bool nullWhenWhitespace = false)
+	{
+		var Text = TryParseString(This, FieldName, Trim, DiscardEmpty: NotEmpty || nullWhenWhitespace);
+
+		return DropUnknownChar && Text is not null ? Text.Replace("\uFFFD", string.Empty) : Text;
+	}
+
+	/// <summary>
+	/// The value as text, for callers that name these switches: with <paramref name="notNullOrWhiteSpace"/>
+	/// a text that is empty or only white space gives null, so a text comes back only where it has
+	/// content, as <c>DiscardEmpty</c> does; <paramref name="preferStringComparison"/> asks for the
+	/// column by its name, which this reader always does, so it keeps the default. It yields to the
+	/// overloads above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool? preferStringComparison = null, bool? notNullOrWhiteSpace = null) => TryParseString(This, FieldName, DiscardEmpty: notNullOrWhiteSpace == true);
+
 	/// <inheritdoc cref="TryParseString(DataReaderParserContext, string, bool, bool, bool, bool, bool, bool, bool)"/>
 	public static string? TryParseString(this DataReaderParserContext This, int Ordinal, bool Trim = false) => ToText(This.ReadValue(Ordinal), Trim);
 

@@ -26,6 +26,15 @@ public enum TimeSpanFormat
 	/// <summary>A count of seconds held as a number with a fraction, e.g. 5400.5 for 1:30:00.5.</summary>
 	StandardFractionalSeconds,
 
+	/// <summary>A time of day as six digits, hours, minutes and seconds with no separator, e.g. "133005" for 13:30:05; fewer digits are read as having leading zeros.</summary>
+	HHmmss,
+
+	/// <summary>The duration as the reader gives it, read as <see cref="DataReaderParserContextExtensions_TimeSpan.TryParseTimeSpan(DataReaderParserContext, string)"/> reads it without a format, e.g. "01:30:00".</summary>
+	Default,
+
+	/// <summary>A count of milliseconds held as a number, e.g. 5400000 for 1:30.</summary>
+	Milliseconds,
+
 	/// <summary>The names that callers at another version use for a count of minutes.</summary>
 	Minutes = BinaryMinutes,
 	Integer = BinaryMinutes,
@@ -45,4 +54,7 @@ public enum TimeSpanFormat
 
 	/// <summary>The name that callers at another version use for a time of day given as hours, minutes and seconds.</summary>
 	TimeOnly = HoursMinutesSeconds,
+
+	/// <summary>The name that callers at another version use for a duration given as hours, minutes and seconds.</summary>
+	Time = HoursMinutesSeconds,
 }

@@ -216,7 +216,7 @@ namespace UniversalMigrator.Extract.TelteFen.Agents
 			}.WhereIsNotBlank().Coalesce()!;
 		}
 
-		protected static Frame<MatterParticipatingEntityPacket> ConvertItem(MatterParticipantBase Input, QueryExtractorInputContext InputContext, Target_TimeZone_Resolved TargetTimeZone, ParticipantRoleCache Roles, string DefaultRole)
+		protected static Frame<MatterParticipatingEntityPacket> ConvertItem(MatterParticipantBase Input, QueryExtractorInputContext InputContext, Target_TimeZone_Resolved TargetTimeZone, ParticipantRoleCache Roles, string DefaultRole = "")
 		{
 			// The participant's own id is prefixed by its participant table, while the contact it
 			// points at is prefixed by person or company table.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Aggregates;
 using UniversalMigrator.Extract.TelteFen.Legacy;
 using UniversalMigrator.Storage;
 

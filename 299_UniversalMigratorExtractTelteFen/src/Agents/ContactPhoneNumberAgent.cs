@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Aggregates;
 using UniversalMigrator.Extract.TelteFen.Legacy;
 using UniversalMigrator.Storage;
 

@@ -52,7 +52,7 @@ internal class ExpenseActivityAgent : Agent<Legacy.ExpenseActivity, Include_Any>
 
 					Unit =
 					{
-						Kind = U.UnitKind.Item,
+						Kind = U.BillingUnitKind.Item,
 						Rate = Input.Amount ?? 0,
 						Count = 1m
 					},

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.TelteFen.Legacy;
-using UniversalMigrator.Service.Abstract.Interface;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.TelteFen.Agents;
@@ -22,7 +21,7 @@ internal class MatterParticipatingUserAgent : Agent<MatterParticipatingUser, Inc
 	{
 		string id = GetMatterParticipatingUserId(Input.Id);
 
-		if (Include_MatterParticipatingUser == true)
+		if (Include_MatterParticipatingUser.IsEnabled())
 		{
 			// Slot order matters: the display order doubles as the id suffix, so reordering or
 			// renumbering changes the ids of already-migrated participants.

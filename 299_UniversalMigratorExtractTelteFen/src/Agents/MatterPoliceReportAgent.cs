@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.TelteFen.Legacy;
-using UniversalMigrator.Service.Abstract.Interface;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.TelteFen.Agents;
@@ -19,7 +18,7 @@ internal class MatterPoliceReportAgent : Agent<MatterPoliceReport, Include_Any>
 		var id = Frame.AggregateId(MigrationDbContextTables.MatterPacket, MatterSubCategories.PoliceReport, $"{Input.Id}");
 		var subject = Frame.PrefixId(MatterSubCategories.PoliceReport, Input.Subject);
 		// When the note option is off, nothing is yielded for the report.
-		if (Include_MatterNote == true)
+		if (Include_MatterNote.IsEnabled())
 		{
 			Frame<NotePacket> Note = new Frame<NotePacket>()
 			{

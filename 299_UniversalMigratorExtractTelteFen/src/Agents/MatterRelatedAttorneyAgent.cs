@@ -4,10 +4,8 @@ using System.Runtime.CompilerServices;
 using System.Collections.Immutable;
 
 using UniversalMigrator.Extract.TelteFen.Legacy;
-using UniversalMigrator.Service.Abstract.Interface;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Extensions.System;
 
 namespace UniversalMigrator.Extract.TelteFen.Agents;
 internal class MatterRelatedAttorneyAgent : Agent<MatterRelatedAttorney, Include_Any>
@@ -23,7 +21,7 @@ internal class MatterRelatedAttorneyAgent : Agent<MatterRelatedAttorney, Include
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(MatterRelatedAttorney Input, QueryExtractorInputContext InputContext)
 	{
 		var id = Frame.AggregateId(MigrationDbContextTables.UserPacket, $"{Input.Id}", $"{Input.MatterId}");
-		if (Include_MatterParticipatingUser == true || Include_MatterParticipatingUser == true)
+		if (Include_MatterParticipatingUser.IsEnabled() || Include_MatterParticipatingUser.IsEnabled())
 		{
 			// Co-counsel is the fallback role, used when the role id is absent from the cache or
 			// its cached entry has no subject string.

@@ -13,7 +13,7 @@ internal class MatterStageAgent : Agent<MatterStage, Include_Any>
 	{
 		// The id is computed before the option check, so the lookup runs even when the stage is
 		// skipped.
-		var id = GetMatterStageId(key: Input.Id);
+		var id = GetMatterStageId(Input.Id);
 
 		// A disabled option yields no frame; otherwise exactly one stage packet per input.
 		if (Include_MatterStage.IsEnabled())

@@ -13,7 +13,7 @@ internal class NoteCategoryAgent : Agent<NoteCategory, Include_Any>
 	{
 		// The id is derived before the option check, so it is obtained whether or not the category
 		// is emitted.
-		var id = GetNoteCategoryId(key: Input.Id);
+		var id = GetNoteCategoryId(Input.Id);
 
 		// At most one packet per category; the display order is carried over unchanged.
 		if (Include_NoteCategory.IsEnabled())

@@ -3,7 +3,7 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Data;
 using UniversalMigrator.Extract.TelteFen.Legacy;
 using UniversalMigrator.Storage;
-using AgentExtensions = UniversalMigrator.Extract.TelteFen.Extensions.AgentExtensions;
+using AgentExtensions = UniversalMigrator.Extract.TelteFen.Agents.AgentExtensions;
 
 namespace UniversalMigrator.Extract.TelteFen.Agents;
 

@@ -34,7 +34,7 @@ class TimeActivityAgent : Agent<TimeActivity, Include_Any>
 					Id = TimeEntryId,
 					Description = Input.Description,
 					Date = Input.Date_From.WithTimeZone(TargetTimeZone.Value),
-					Duration = Input.Duration ?? 0,
+					Duration = Input.Duration ?? TimeSpan.Zero,
 					HourlyRate = Input.Hourly_Rate ?? 0,
 					Total = { Override = Input.Total ?? 0 },
 					Parent = PolymorphicIds.From(ParentId, ParentType),

@@ -55,7 +55,7 @@ internal record CommunicationSms : LegacyRecord<long>
 #pragma warning restore AV2313
     {
         string Command = PooledStrings.SMS_MessageDefinition_1;
-        return LegacyParser.ListAsync(ConnectionString: ConnectionString, ConnectionType: ConnectionType, Parser: Parser, Command: Command, Token: Token);
+        return LegacyParser.ListAsync(ConnectionString: ConnectionString, ConnectionType: ConnectionType, Parser: Parser, Query: Command, Token: Token);
     }
 
     public override string ToString()

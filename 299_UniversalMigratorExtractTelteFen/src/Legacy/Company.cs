@@ -59,7 +59,7 @@ internal record Company : LegacyBase
 #pragma warning restore AV2313
     {
         string Command = PooledStrings.CompanyDefinition_1;
-        return LegacyParser.ListAsync(ConnectionString: ConnectionString, ConnectionType: ConnectionType, Parser: Parser, Command: Command, Token: Token);
+        return LegacyParser.ListAsync(ConnectionString: ConnectionString, ConnectionType: ConnectionType, Parser: Parser, Query: Command, Token: Token);
     }
 
     public override string ToString()

@@ -61,7 +61,7 @@ internal record ContactEmailUrl : LegacyBase
 #pragma warning restore AV2313
     {
         string Command = PooledStrings.ContactDefinition_1;
-        return LegacyParser.ListAsync(ConnectionString: ConnectionString, ConnectionType: ConnectionType, Parser: Parser, Command: Command, Token: Token);
+        return LegacyParser.ListAsync(ConnectionString: ConnectionString, ConnectionType: ConnectionType, Parser: Parser, Query: Command, Token: Token);
     }
 
     public override string ToString()

@@ -15,6 +15,12 @@ internal abstract record LegacyBase : LegacyRecord<long> {
     public required long? Updated_ById { get; init; }
 
     public required DateTime? Updated_At { get; init; }
+
+    /// <summary>
+    /// The query that reads the given columns of a record's table. The table's name and the rest of
+    /// the query text are not in this repository, so the query is the list of the columns alone.
+    /// </summary>
+    protected static string List(params string[] Columns) => string.Join(", ", Columns);
     
     public override string ToString() {
         var builder = new StringBuilder();

@@ -1,6 +1,5 @@
 using System.Text;
 using static System.StringComparer;
-using static UniversalMigrator.Extract.TelteFen.Legacy.ParticipantParser;
 using static UniversalMigrator.Storage.Legacy.LegacyParser;
 using static UniversalMigrator.Storage.Legacy.ParsingExtensions;
 

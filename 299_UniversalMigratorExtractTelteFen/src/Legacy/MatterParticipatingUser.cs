@@ -4,7 +4,7 @@ namespace UniversalMigrator.Extract.TelteFen.Legacy;
 /// One record per case row from dbo.MATTER, holding the staff assigned to that case; the case
 /// number serves as both the record key and the case link.
 /// </summary>
-internal record MatterParticipatingUser : LegacyRecord<long>
+internal partial record MatterParticipatingUser : LegacyRecord<long>
 {
     public required long MatterId { get; init; }
     /// <summary>

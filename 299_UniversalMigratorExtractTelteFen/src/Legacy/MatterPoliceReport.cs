@@ -21,8 +21,8 @@ internal record MatterPoliceReport : LegacyBase
         {
             Id = Context.TryParseLong("ID"),
             MatterId = Context.TryParseLong("MATTER_ID"),
-            Subject = Context.TryParseString("SUBJECT", mandatory: true),
-            Description = Context.TryParseString("DESCRIPTION", mandatory: true),
+            Subject = Context.TryParseString("SUBJECT", required: true),
+            Description = Context.TryParseString("DESCRIPTION", required: true),
             Created_ById = Context.TryParseLong("CREATED_BY"),
             Created_At = Context.TryParseDateTime("CREATED_WHEN").OldIsNull(),
             Updated_ById = Context.TryParseLong("UPDATED_BY"),

@@ -1,6 +1,5 @@
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
-using UniversalMigrator.Storage.Modern;
 
 namespace UniversalMigrator.Extract.TelteFen.Legacy;
 

@@ -1,7 +1,5 @@
-using UniversalMigrator.Extract.TelteFen.Modern;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
-using UniversalMigrator.Storage.Modern;
 
 namespace UniversalMigrator.Extract.TelteFen.Legacy;
 

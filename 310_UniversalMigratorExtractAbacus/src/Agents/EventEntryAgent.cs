@@ -42,17 +42,17 @@ internal class EventEntryAgent
 		string Original_CalendarEntryId = Frame.AggregateId($"{Input.PrimaryKey}", Input.Id ?? "", Input.ContactId ?? "", Input.MatterId ?? "");
 		var entries = new List<IEnumerable<Frame>>();
 
-		// ForceRecord makes every event a calendar entry; InferFromClassification uses the event's
-		// own record type. Any other setting yields no calendar entry.
+		// Always makes every event a calendar entry; Default uses the event's own record type. Any
+		// other setting yields no calendar entry.
 		var isCalendarEntry =
-			Convert_Events_To_CalendarEntries.TryGetValue() == RecordTypeConversion.ForceRecord ||
-			(Convert_Events_To_CalendarEntries.TryGetValue() == RecordTypeConversion.InferFromClassification &&
+			Convert_Events_To_CalendarEntries.TryGetValue() == RecordTypeConversion.Always ||
+			(Convert_Events_To_CalendarEntries.TryGetValue() == RecordTypeConversion.Default &&
 			 Input.RecordType == EventEntryType.CalendarEntry);
 		// Decided independently of the calendar flag, so an event can become a calendar entry, a
 		// task entry, both, or neither.
 		var isTaskEntry =
-			Convert_Events_To_TaskEntries.TryGetValue() == RecordTypeConversion.ForceRecord ||
-			(Convert_Events_To_TaskEntries.TryGetValue() == RecordTypeConversion.InferFromClassification &&
+			Convert_Events_To_TaskEntries.TryGetValue() == RecordTypeConversion.Always ||
+			(Convert_Events_To_TaskEntries.TryGetValue() == RecordTypeConversion.Default &&
 			 Input.RecordType == EventEntryType.TaskEntry);
 
 		if (isCalendarEntry)

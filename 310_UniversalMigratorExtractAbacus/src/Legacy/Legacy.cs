@@ -29,7 +29,10 @@ enum EventEntryType
 {
     Unknown,
     CalendarEntry,
-    TaskEntry
+    TaskEntry,
+    // The names that the event reader gives a calendar entry and a task entry.
+    Appointment = CalendarEntry,
+    Event = TaskEntry,
 }
 
 enum WhoType

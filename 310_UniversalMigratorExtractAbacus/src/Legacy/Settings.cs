@@ -2,7 +2,7 @@ using UniversalMigrator.Extract.Abacus.Utility;
 
 namespace UniversalMigrator.Extract.Abacus.Legacy;
 
-internal static class Settings
+internal static partial class Settings
 {
 	/// <summary>
 	/// Folder name token used to locate the root of the document data.

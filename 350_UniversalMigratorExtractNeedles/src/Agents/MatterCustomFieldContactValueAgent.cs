@@ -23,13 +23,13 @@ class MatterCustomFieldContactValueAgent
 		if (Include_MatterCustomFieldValue.IsEnabled()) {
 			// The id joins every part of the composite legacy key, so two rows differing in any
 			// part get distinct records.
-			var id = Frame.AggregateId($"{Input.Id.LookupId}", $"{Input.Id.ContactId}", $"{Input.Id.CfZegSetId}", $"{Input.Id.CustomId}", $"{Input.Id.MatterId}", $"{Input.Id.FieldId}");
+			var id = Frame.AggregateId($"{Input.Id.TableId}", $"{Input.Id.TabGroupId}", $"{Input.Id.TabId}", $"{Input.Id.FieldGroupId}", $"{Input.Id.MatterId}", $"{Input.Id.FieldId}");
 			var MatterPacketId = GetMatterId(Input.MatterId);
 			var MatterPacketType = MigrationDbContextTables.MatterPacket;
 			// Nothing is emitted when the field definition is unknown or the value has no contact
 			// lookup id.
 			if (Definitions.ById.TryGetValue(Input.FieldId) is { } customFieldDefinition
-				&& Input.ContactId?.LookupId is { } lookupId) {
+				&& Input.ContactId?.ContactId is { } lookupId) {
 				// The definition id is combined with the contact table so it matches the
 				// contact-variant definition rather than the plain matter one.
 				var matterFieldDefinitionId = GetMatterCustomFieldDefinitionId(customFieldDefinition.Column);

@@ -22,7 +22,7 @@ class MatterCustomFieldDataValueAgent
 
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(MatterCustomFieldDataValue Group, QueryExtractorInputContext InputContext) {
 		if (Include_MatterCustomFieldValue.IsEnabled()) {
-			var id = Frame.AggregateId($"{Group.Id.CsId}", $"{Group.Id.Files1Id}", $"{Group.Id.MxFilesId}", $"{Group.Id.MatterId}");
+			var id = Frame.AggregateId($"{Group.Id.TableId}", $"{Group.Id.Tab_Matter_Id}", $"{Group.Id.TabId}", $"{Group.Id.MatterId}");
 			var MatterPacketId = GetMatterId(Group.MatterId);
 			var MatterPacketType = MigrationDbContextTables.MatterPacket;
 			foreach (var (column, value) in Group.CustomValuesByColumn) {

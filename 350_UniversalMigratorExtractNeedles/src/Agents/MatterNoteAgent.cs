@@ -28,7 +28,7 @@ namespace UniversalMigrator.Extract.Needles.Agents
 
                 // The note's parent is the matter, so the parent id is tagged with the matter
                 // packet table rather than the note's own.
-                const string containingTableName = MigrationDbContextTables.MatterPacket;
+                string containingTableName = MigrationDbContextTables.MatterPacket;
 
                 // Note date, created and updated times are all stored as local times and are
                 // rebased onto the same target time zone.

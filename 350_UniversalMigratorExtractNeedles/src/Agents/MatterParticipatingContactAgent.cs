@@ -24,7 +24,7 @@ namespace UniversalMigrator.Extract.Needles.Agents
             if (Include_MatterParticipatingContact.IsEnabled())
             {
                 var contactId = GetContactId(Input.ContactId);
-                const string containingTableName = MigrationDbContextTables.ContactPacket;
+                string containingTableName = MigrationDbContextTables.ContactPacket;
                 var matterId = GetMatterId(Input.MatterId);
 
                 // Role and relationship type are merged case-insensitively, so "Witness" and

@@ -5,9 +5,11 @@ using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Primitives;
 
 using static UniversalMigrator.Storage.CustomFieldDefinitionPacketNames;
-using static UniversalMigrator.Storage.MigrationDbContextTables;
-
 namespace UniversalMigrator.Extract.Needles.Agents;
+
+// The table names stand at the namespace, closer than the packet types the file imports, so a
+// name that is both is read as the table name.
+using static UniversalMigrator.Storage.MigrationDbContextTables;
 
 /// <summary>
 /// Agent for extracting static/predefined data from Needles.

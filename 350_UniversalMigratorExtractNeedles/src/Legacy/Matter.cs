@@ -8,7 +8,7 @@ namespace UniversalMigrator.Extract.Needles.Legacy
     /// One case row from the Opens table, keyed by its Idno; the contact pairs are left as raw id
     /// and location values for later resolution.
     /// </summary>
-    internal record Matter : LegacyRecord<long>
+    internal partial record Matter : LegacyRecord<long>
     {
         public required long? Group_Id { get; init; }
         public required long? GroupLocation_Id { get; init; }

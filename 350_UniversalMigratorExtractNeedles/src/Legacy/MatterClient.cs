@@ -17,8 +17,8 @@ record MatterClient : LegacyRecord, IEquatable<MatterClient>
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
     {
         return base.GetDebuggerDisplayBuilder(Builder)
-                   .Data.AddExpression(NameId, x => x.NameId)
-                   .Data.AddExpression(MatterId, x => x.MatterId);
+                   .Data.AddExpression(NameId, nameof(NameId))
+                   .Data.AddExpression(MatterId, nameof(MatterId));
     }
 
     /// <summary>

@@ -204,6 +204,13 @@ namespace UniversalMigrator.Agents {
 						public static bool						IsEnabled		( this IFlagOption     This, bool? expected )						{ return This is not null ? This.IsEnabled() : expected ?? false; }
 
 						/// <summary>
+						/// As above, for callers that name the state of a null option
+						/// <paramref name="enabledByDefault"/>.
+						/// </summary>
+						[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+						public static bool						IsEnabled<TOption>	( this TOption         This, bool enabledByDefault ) where TOption : IFlagOption	{ return This is not null ? This.IsEnabled() : enabledByDefault; }
+
+						/// <summary>
 						/// Null entries are skipped, so a list of only nulls gives false.
 						/// </summary>
 						public static bool						AreAnyEnabled( params IEnumerable<IFlagOption> Values )															{ return Values.WhereIsNotNull().Any(x => x.IsEnabled()); }

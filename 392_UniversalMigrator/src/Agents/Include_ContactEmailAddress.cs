@@ -33,7 +33,14 @@ public record Include_DocumentFolder : PacketEngineOption<DocumentFolderPacket>;
 /// Entry point. The join form will NOT work without these.
 /// </summary>
 [DynamicallyIncludes<Include_DocumentFolder>]
-public record Include_DocumentFile : PacketEngineOption<DocumentFilePacket>;
+public record Include_DocumentFile : PacketEngineOption<DocumentFilePacket>
+{
+    /// <summary>
+    /// The folder subject of a document whose category is not known; empty, so such a document
+    /// lands in the root folder, unless set.
+    /// </summary>
+    public string DefaultSubjectName { get; init; } = string.Empty;
+}
 
 /// <summary>
 /// Hint: Includes the document categories.

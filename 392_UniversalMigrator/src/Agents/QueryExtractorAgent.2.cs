@@ -174,6 +174,11 @@ public abstract class QueryExtractorAgent<TData, TOptions, TArgs>
         }
     }
 
+    /// <summary>
+    /// The number of items taken up so far, which gives each item its row number.
+    /// </summary>
+    private long ItemRows;
+
     private async IAsyncEnumerable<object?> TryConvertItemAsync
         ( TData Input
         , CancellationToken Token )
@@ -193,7 +198,8 @@ public abstract class QueryExtractorAgent<TData, TOptions, TArgs>
                 { Logger = itemLogger
                 , From = DateTimeOffset.Now
                 , Token = Token
-                , DbContext = db };
+                , DbContext = db
+                , Row = Interlocked.Increment(ref ItemRows) };
 
             var agent = GetType().GetFriendlyName();
             var agentType = GetType().GetFriendlyNameFull();

@@ -17,6 +17,10 @@ namespace UniversalMigrator.Agents
         public required CancellationToken Token { get; init; }
         public required DateTimeOffset From { get; init; }
         public required MigrationDbContext DbContext { get; init; }
+        /// <summary>
+        /// The number of the item among those that the agent has taken up, from one.
+        /// </summary>
+        public long Row { get; init; }
     }
 
     public record ProcessingItem : DisplayRecord;

@@ -21,6 +21,16 @@ public static class DictionaryExtensions_TryGetValue_NullableKey
 		=> Key is { } Value && This.TryGetValue(Value, out var Result) ? Result : Default;
 
 	/// <summary>
+	/// The value under Key, or <paramref name="defaultValue"/> when Key is null or absent, for
+	/// callers that name the default so. It yields to the overloads above wherever they fit.
+	/// </summary>
+	[OverloadResolutionPriority(-2)]
+	public static TValue? TryGetValue<TKey, TValue>(this System.Collections.Immutable.ImmutableDictionary<TKey, TValue> This, TKey? Key, TValue? defaultValue)
+		where TKey : struct
+		where TValue : class
+		=> Key is { } Value && This.TryGetValue(Value, out var Result) ? Result : defaultValue;
+
+	/// <summary>
 	/// The value under Key, or default when Key is null or absent.
 	/// </summary>
 	[OverloadResolutionPriority(-1)]

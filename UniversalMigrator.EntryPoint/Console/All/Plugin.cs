@@ -14,6 +14,7 @@ namespace UniversalMigrator.EntryPoint.Console.All
         {
             return Builder
             .EngineIsScriptable<UniversalMigrator.Extract.AbacusAccounting.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.Abacus.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.ActCrm.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.FenviRex.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Advologix.MigrationEngineOptions>()
@@ -78,6 +79,7 @@ namespace UniversalMigrator.EntryPoint.Console.All
             .EngineIsScriptable<UniversalMigrator.Extract.Liberate.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.LandeTro.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.MatterSphere.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.Needles.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.LorraVex.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.NetDocuments.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Omega.MigrationEngineOptions>()
@@ -87,6 +89,7 @@ namespace UniversalMigrator.EntryPoint.Console.All
             .EngineIsScriptable<UniversalMigrator.Extract.ProLaw.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.ProTempus.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Simulation.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.TelteFen.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Pelvato.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Tabs3Billing.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Tabs3TrustAccounting.MigrationEngineOptions>()

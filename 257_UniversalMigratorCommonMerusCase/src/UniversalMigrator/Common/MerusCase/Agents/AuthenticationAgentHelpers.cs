@@ -53,7 +53,7 @@ public static class AuthenticationAgentHelpers
     }
 }
 
-public class AuthenticationBrowser
+public partial class AuthenticationBrowser
     : Microsoft.Playwright.AuthenticationBrowser<ApiClient>
 {
     public required Shard Shard { protected get; init; }
