@@ -42,6 +42,10 @@ public sealed class DisplayBuilderRegion
 	/// <inheritdoc cref="Add(object?[])"/>
 	public DisplayBuilder Add<T>(params T[]? values) => Add(values?.Cast<object?>().ToArray());
 
+	/// <summary>Adds one value as an item, for callers that name it <paramref name="Property"/>.</summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public DisplayBuilder Add(object? Property) => Add([Property]);
+
 	/// <summary>Adds the name of <typeparamref name="T"/>.</summary>
 	public DisplayBuilder Add<T>() => AddText(typeof(T).Name);
 

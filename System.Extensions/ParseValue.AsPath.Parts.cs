@@ -22,6 +22,26 @@ public static class PathParseValueExtensions
 	}
 
 	/// <summary>
+	/// Gives the file name without its extension, e.g. "b" for "a\b.txt", and the path itself to go
+	/// on with.
+	/// </summary>
+	public static PathParseValue GetName(this PathParseValue This, ref string Value)
+	{
+		Value = This.FileName[..(This.FileName.Length - This.DotExtension.Length)];
+		return This;
+	}
+
+	/// <summary>
+	/// Gives the extension without its dot, e.g. "txt" for "a\b.txt" (empty when there is none), and
+	/// the path itself to go on with.
+	/// </summary>
+	public static PathParseValue GetExtension(this PathParseValue This, ref string Value)
+	{
+		Value = This.Extension;
+		return This;
+	}
+
+	/// <summary>
 	/// The path with the name joined on as a further part, e.g. "a" and "b.txt" give "a/b.txt".
 	/// </summary>
 	public static PathParseValue Combine(this PathParseValue This, string Name) => new(Path.Join(This.ContentPath, Name));

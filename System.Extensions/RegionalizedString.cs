@@ -24,6 +24,18 @@ public sealed class RegionalizedString
 
 	public bool EndsWith(params IEnumerable<string?> Values) => Value is { } This && Values.Any(x => x is not null && This.EndsWith(x, Comparison));
 
+	/// <summary>
+	/// True when any of the values starts with this text (the reverse of <see cref="StartsWith"/>),
+	/// e.g. "Date" starts "Date7".
+	/// </summary>
+	public bool Starts(params IEnumerable<string?> Values) => Value is { } This && Values.Any(x => x is not null && x.StartsWith(This, Comparison));
+
+	/// <summary>
+	/// The input with every occurrence of this text replaced, compared as this text compares; a null
+	/// or empty text replaces nothing.
+	/// </summary>
+	public string Replace(string Input, string? NewValue) => string.IsNullOrEmpty(Value) ? Input : Input.Replace(Value, NewValue, Comparison);
+
 	public override bool Equals(object? obj) => obj is RegionalizedString Other && Equals(Other.Value);
 
 	public override int GetHashCode() => Value is null ? 0 : string.GetHashCode(Value, Comparison);

@@ -26,6 +26,7 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             // Removing a line only drops that module from this edition. The closing semicolon
             // stands on its own line so entries can be added or removed without touching it.
             return Builder
+            .Include(UniversalMigrator.Extract.Abacus.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.FenviRex.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Advologix.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Alfresco.Wpf.Plugin.Register)
@@ -47,6 +48,7 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             .Include(UniversalMigrator.Extract.PeltaVik.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.NetDocuments.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Selrelin.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Extract.Dorbevio.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Sharepoint.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Galnonix.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Extract.Time59.Wpf.Plugin.Register)
@@ -61,6 +63,7 @@ namespace UniversalMigrator.EntryPoint.Wpf.All
             .Include(UniversalMigrator.Inject.NetDocuments.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Undo.ZenleVik.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Transform.DocumentFile_To_Communication.Wpf.Plugin.Register)
+            .Include(UniversalMigrator.Utilities.FileDetector.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Utilities.Monitor.BackupProgress.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Utilities.Monitor.RestoreProgress.Wpf.Plugin.Register)
             .Include(UniversalMigrator.Utilities.LinkValidation.Wpf.Plugin.Register)

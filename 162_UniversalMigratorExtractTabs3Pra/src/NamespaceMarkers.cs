@@ -14,10 +14,3 @@ namespace UniversalMigrator.Common.Exceptions
 	{
 	}
 }
-
-namespace UniversalMigrator.Disassemble.Chunks
-{
-	internal static class NamespaceMarker
-	{
-	}
-}

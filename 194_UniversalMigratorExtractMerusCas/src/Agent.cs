@@ -117,6 +117,19 @@ internal abstract class Agent<TData, TOptions>
 		return Frame.PrefixId(VALUES.Static_.Merus_ActivityList, Id, $"{FromMatterId}");
 	}
 
+	protected static string Empty => string.Empty;
+
+	/// <summary>
+	/// The text with its numbered places ({0}, {1} …) filled from the values given.
+	/// </summary>
+	protected static string _(string Text, params object?[] Values)
+		=> Values.Length == 0 ? Text : string.Format(System.Globalization.CultureInfo.InvariantCulture, Text, Values);
+
+	/// <summary>
+	/// The record as JSON, as the client's serializer writes it.
+	/// </summary>
+	protected static string SerializeToString<T>(T Content) => AgentExtensions.Serialize(Content);
+
 	#endregion
 
 }

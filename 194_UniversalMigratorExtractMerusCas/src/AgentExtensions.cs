@@ -11,7 +11,7 @@ internal static class AgentExtensions
 	/// Uses the API client's serializer, so the stored source JSON has the same shape the service
 	/// returns.
 	/// </summary>
-	public static string Serialize<T>(T Content)
+	public static string Serialize<T>(this T Content)
 	{
 		return StaticJsonSerializer<ApiClientJsonSerializer>.Instance.Serialize(Content);
 	}

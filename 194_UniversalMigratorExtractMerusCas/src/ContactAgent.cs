@@ -103,8 +103,8 @@ internal abstract class ContactAgent<TCache> : Agent<ContactItemJson, Include_An
 				foreach (var el1 in Header.Phone.EmptyIfNull())
 				{
 					// Both the location and the phone kind are read from the same free-text label.
-					var Location = AddressPacketLocations.Parse(el1.Label),
-						PhoneType = PhoneAddressPacketKinds.Parse(el1.Label);
+					var Location = AddressPacketLocations.Parse(el1.Label);
+					var PhoneType = PhoneAddressPacketKinds.Parse(el1.Label);
 					
 					yield return new Frame<PhoneAddressPacket>
 					{

@@ -38,14 +38,11 @@ class ContactCategoryAgent_PartyGroup : Agent<PartyGroupListJson, Include_Contac
 
 	protected override async IAsyncEnumerable<object> ConvertItemAsync (PartyGroupListJson Input, QueryExtractorInputContext InputContext, ApiClient ApiClient)
 	{
-		// Several Original initializers set separate members of the same nested object, so Id and
-		// Subject both land on one record.
+		// Id and Subject both land on the one Original record.
 		var Packet =
 			new Frame<ContactCategoryPacket>
 			{
-				Original = { Id = GetPartyGroupId(Input.Id) },
-
-				Original = { Subject = Input.GroupName ?? "Unknown Subject" },
+				Original = { Id = GetPartyGroupId(Input.Id), Subject = Input.GroupName ?? "Unknown Subject" },
 
 				Source = { Content = Input.Serialize() }
 			};

@@ -35,16 +35,12 @@ class ContactCategoryAgent_PeopleType : Agent<PeopleTypeListJson, Include_Contac
 
 	protected override async IAsyncEnumerable<object> ConvertItemAsync (PeopleTypeListJson Input, QueryExtractorInputContext InputContext, ApiClient ApiClient)
 	{
-		// Id, DisplayOrder and Subject are separate initializers on the same Original object;
-		// their order does not matter.
+		// Id, DisplayOrder and Subject are set on the same Original object; their order does not
+		// matter.
 		var Packet =
 			new Frame<ContactCategoryPacket>
 			{
-				Original = { Id = GetPeopleTypeId(Input.Id) },
-
-				Original = { DisplayOrder = Input.Display_Order },
-
-				Original = { Subject = Input.Type ?? "Unknown Subject" },
+				Original = { Id = GetPeopleTypeId(Input.Id), DisplayOrder = Input.Display_Order, Subject = Input.Type ?? "Unknown Subject" },
 
 				Source = { Content = Input.Serialize() }
 			};

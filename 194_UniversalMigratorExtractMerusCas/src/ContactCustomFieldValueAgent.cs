@@ -42,7 +42,7 @@ internal class ContactCustomFieldValueAgent<TCache> : Agent<ContactItemJson, Inc
 		// marker.
 		var res = null == Input                                                                   ? CaseItemJson.ValueUnknown
 			      : Input.Parse()
-			            .AsBool()    is { } isTrue &&
+			            .AsBool().TryGetValue() is { } isTrue &&
 			        isTrue           ? CustomFieldValuePacket.StringValue(isTrue)
 			      : CaseItemJson.ValueUnknown;
 
@@ -172,7 +172,7 @@ internal class ContactCustomFieldValueAgent<TCache> : Agent<ContactItemJson, Inc
 								    Id               = Frame.AggregateId(MigrationDbContextTables.ContactPacket, $"{contact.Id}", fieldName, $"{index}"),
 								    DisplayOrder     = index,
 								    Value            = text,
-								    Parent           = PolymorphicIds.From(contact: contact),
+								    Parent           = PolymorphicIds.FromContact($"{contact.Id}"),
 								    CustomFieldDefinition =
 								    {
 									    Id = defId

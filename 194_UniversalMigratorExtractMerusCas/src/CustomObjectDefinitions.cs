@@ -3,7 +3,7 @@ using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.MerusCase.Agents;
 
-internal static class CustomObjectDefinitions
+internal static partial class CustomObjectDefinitions
 {
 	public static       string  CustomObjectType_Damage        { get; } = nameof(CustomObjectType_Damage      );
 	public static       string  CustomObjectType_Injury        { get; } = nameof(CustomObjectType_Injury      );

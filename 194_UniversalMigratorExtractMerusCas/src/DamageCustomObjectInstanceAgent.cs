@@ -8,7 +8,7 @@ using UniversalMigrator.Connectivity.MerusCase;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Extensions;
 
-using static UniversalMigrator.Extract.MerusCase.CustomObjectDefinitions;
+using static UniversalMigrator.Extract.MerusCase.Agents.CustomObjectDefinitions;
 
 namespace UniversalMigrator.Extract.MerusCase.Agents;
 

@@ -22,21 +22,19 @@ class GeneralIncidentCustomObjectInstanceAgent : Agent<GeneralIncidentListJson, 
         ApiClient ApiClient)
     {
         var customObjectInstanceId = CustomObjectDefinitions
-            .GetVehicleAccidentId(Input.Id);
+            .GetGeneralIncidentId(Input.Id);
 
-        var customObjectType = CustomObjectDefinitions.CustomObjectType_VehicleAccident;
+        var customObjectType = CustomObjectDefinitions.CustomObjectType_GeneralIncident;
 
         if (Include_CustomObjectInstance.IsEnabled())
         {
-            // The instance Id aggregates the type and the per-incident Id, keeping it distinct
-            // across custom object types. The raw incident JSON is kept as source content.
+            // The instance Id is the one the matter link below points at; the type prefix in it keeps
+            // it distinct across custom object types. The raw incident JSON is kept as source content.
             yield return new Frame<CustomObjectInstancePacket>
             {
                 Original =
                 {
-                    Id = Frame.AggregateId([
-                        customObjectType,
-                        customObjectInstanceId]),
+                    Id = customObjectInstanceId,
 
                     CustomObjectDefinition = { Id = customObjectType },
                 },

@@ -28,7 +28,7 @@ class VehicleAccidentCustomObjectDefinitionAgent : Agent<object,Include_Any>
 
         // The type definition is yielded before its fields, so consumers see the parent type
         // first.
-        if (Options.IsEnabled(Include_CustomObjectDefinition))
+        if (FlagOptions.IsEnabled(Include_CustomObjectDefinition))
         {
             yield return new Frame<CustomObjectDefinitionPacket>()
                 .SetId(typeId)
@@ -59,7 +59,7 @@ class VehicleAccidentCustomObjectDefinitionAgent : Agent<object,Include_Any>
             // unique within this list or ids collide.
             string customFieldId = CustomObjectDefinitions.GetCustomObjectCustomFieldDefinitinionId(typeId,Name);
             string customFieldSubject = CustomObjectDefinitions.GetCustomObjectCustomFieldDefinitinionName(Name);
-            if(Options.IsEnabled(Include_CustomObjectCustomFieldDefinition))
+            if(FlagOptions.IsEnabled(Include_CustomObjectCustomFieldDefinition))
             {
                 var fieldFrame = new Frame<CustomFieldDefinitionPacket>()
                     .SetId(customFieldId)
@@ -73,7 +73,7 @@ class VehicleAccidentCustomObjectDefinitionAgent : Agent<object,Include_Any>
 
             // Presets are gated separately from field definitions, so presets can be emitted even
             // when their field definition is switched off.
-            if(Options.IsEnabled(Include_CustomObjectCustomFieldPreset))
+            if(FlagOptions.IsEnabled(Include_CustomObjectCustomFieldPreset))
             {
                 // A null preset list yields no presets rather than failing.
                 foreach(var (index, item) in Presets.EmptyIfNull().WithIndexes())

@@ -19,7 +19,7 @@ class VehicleAccidentCustomObjectInstanceAgent : Agent<VehicleAccidentListJson,I
         // instance.
         string packetId = CustomObjectDefinitions.GetVehicleAccidentId(Input.Id);
         string typeId = CustomObjectDefinitions.CustomObjectType_VehicleAccident;
-        if (Options.IsEnabled(Include_CustomObjectInstance))
+        if (FlagOptions.IsEnabled(Include_CustomObjectInstance))
         {
             yield return new Frame<CustomObjectInstancePacket>()
                 .SetId(packetId)
@@ -29,7 +29,7 @@ class VehicleAccidentCustomObjectInstanceAgent : Agent<VehicleAccidentListJson,I
         }
 
         // The link reuses the instance id as its own id, so there is one link per instance.
-        if (Options.IsEnabled(Include_CustomObjectInstanceRelatedMatter))
+        if (FlagOptions.IsEnabled(Include_CustomObjectInstanceRelatedMatter))
         {
             // Interpolation turns a null case id into an empty string.
             string relatedMatterId=$"{Input.Case_File_Id}";

@@ -58,7 +58,7 @@ namespace UniversalMigrator.Extract.Jalravel
 			return SafeId;
 		}
 
-		public static string GetUserId(long? Id)
+		public static string GetUserId(this long? Id)
 		{
 			// A null Id formats as an empty string, which SafeId keeps empty.
 			return GetUserId($"{Id}");
@@ -73,7 +73,7 @@ namespace UniversalMigrator.Extract.Jalravel
 		/// Returns the entity for the lowest linked id, so the choice stays the same from run to
 		/// run; with no link, returns empty.
 		/// </summary>
-		public static string GetEntityIdFromClientId(long? Id, ClientToEntityLookup Lookup)
+		public static string GetEntityIdFromClientId(this long? Id, ClientToEntityLookup Lookup)
 		{
 			var EntityId = String.Empty;
 			// Ordering before First keeps the result independent of lookup order.
@@ -85,7 +85,7 @@ namespace UniversalMigrator.Extract.Jalravel
 			return EntityId;
 		}
 
-		public static string GetDocumentLibraryId(long? Id)
+		public static string GetDocumentLibraryId(this long? Id)
 		{
 			// Document ids all sit under the Client prefix, so a file and a folder with the same
 			// number still get distinct ids.
@@ -112,7 +112,7 @@ namespace UniversalMigrator.Extract.Jalravel
 			return Frame.PrefixId("Contact.Contact", Id);
 		}
 
-		public static string GetContactCategoryId(long? Id)
+		public static string GetContactCategoryId(this long? Id)
 		{
 			return Frame.PrefixId("Contact.Category", Id);
 		}
@@ -131,7 +131,7 @@ namespace UniversalMigrator.Extract.Jalravel
 			return Frame.PrefixId(Jalravel_Id_Client, SafeId(Id));
 		}
 
-		public static string GetUserGroupId(long? Id)
+		public static string GetUserGroupId(this long? Id)
 		{
 			return Frame.PrefixId($"{Jalravel_Id_Employee}.UserGroup", Id);
 		}
@@ -148,7 +148,7 @@ namespace UniversalMigrator.Extract.Jalravel
 			return Entity;
 		}
 
-		public static string GetMatterId(long? Id)
+		public static string GetMatterId(this long? Id)
 		{
 			return Frame.PrefixId($"{Jalravel_Id_Matter}.Matter", Id);
 		}
@@ -162,7 +162,7 @@ namespace UniversalMigrator.Extract.Jalravel
 		/// Blank parts are dropped, so a category with no instance aggregates from the category
 		/// alone.
 		/// </summary>
-		public static string GetPracticeAreaId(string Category, string Instance)
+		public static string GetPracticeAreaId(this string Category, string Instance)
 		{
 			return
 				Frame.AggregateId(

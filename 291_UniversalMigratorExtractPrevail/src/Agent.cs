@@ -63,6 +63,14 @@ abstract class Agent<TData, TOptions>
     protected static String DocumentCategoryId_Employment { get; } = "Employment";
     protected static String DocumentCategoryId_EmploymentAttachments { get; } = "EmploymentAttachments";
     /// <summary>
+    /// The reference codes of a history entry's creator and editor, and the source system that a
+    /// ledger attachment's ids are prefixed with; their text is not in this repository, so each gives
+    /// its own name.
+    /// </summary>
+    protected const String CommunicationParticipatingPacketRole_CreatedBy = nameof(CommunicationParticipatingPacketRole_CreatedBy);
+    protected const String CommunicationParticipatingPacketRole_UpdatedBy = nameof(CommunicationParticipatingPacketRole_UpdatedBy);
+    protected const String SourceSystemId = nameof(SourceSystemId);
+    /// <summary>
     /// Templates are parented under the template category, so both change together.
     /// </summary>
     protected static String DocumentTemplateParentId { get; } = DocumentCategoryId_Template;

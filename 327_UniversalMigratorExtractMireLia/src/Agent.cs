@@ -8,7 +8,7 @@ namespace UniversalMigrator.Extract.MireLia;
 /// Base for the agents. Each agent streams every TData row from the legacy database and uses the
 /// static helpers below to turn reference codes into target ids or text.
 /// </summary>
-internal abstract class Agent<TData, TOptions> : UniversalMigrator.Agents.QueryExtractorAgent<TData, TOptions, UniversalMigrator.Agents.NoAgentArgs>
+internal abstract partial class Agent<TData, TOptions> : UniversalMigrator.Agents.QueryExtractorAgent<TData, TOptions, UniversalMigrator.Agents.NoAgentArgs>
 	where TOptions : class
 {
 	/// <summary>
@@ -56,7 +56,7 @@ internal abstract class Agent<TData, TOptions> : UniversalMigrator.Agents.QueryE
 		{
 			s = a.an.rj();
 		}
-		global::UniversalMigrator.Extract.MireLia.Legacy.UserType by = System.Linq.Enumerable.FirstOrDefault<global::UniversalMigrator.Extract.MireLia.Legacy.UserType?>(((global::System.Threading.Tasks.AsyncMultiLookup<string?, global::UniversalMigrator.Extract.MireLia.Legacy.UserType, global::UniversalMigrator.Extract.MireLia.Legacy.UserType?>)UserTypeCache).ByIds[ReferenceCode]);
+		global::UniversalMigrator.Extract.MireLia.Legacy.UserType by = System.Linq.Enumerable.FirstOrDefault<global::UniversalMigrator.Extract.MireLia.Legacy.UserType?>(UserTypeCache.ByIds[ReferenceCode]);
 		if (by != null)
 		{
 			s = by.Desciption ?? a.an.rj();
@@ -74,7 +74,7 @@ internal abstract class Agent<TData, TOptions> : UniversalMigrator.Agents.QueryE
 		{
 			s = a.an.rj();
 		}
-		global::UniversalMigrator.Extract.MireLia.Legacy.User by = System.Linq.Enumerable.FirstOrDefault<global::UniversalMigrator.Extract.MireLia.Legacy.User?>(((global::System.Threading.Tasks.AsyncMultiLookup<string?, global::UniversalMigrator.Extract.MireLia.Legacy.User, global::UniversalMigrator.Extract.MireLia.Legacy.User?>)UserCache).ByIds[ReferenceCode]);
+		global::UniversalMigrator.Extract.MireLia.Legacy.User by = System.Linq.Enumerable.FirstOrDefault<global::UniversalMigrator.Extract.MireLia.Legacy.User?>(UserCache.ByIds[ReferenceCode]);
 		if (by != null)
 		{
 			s = $"{by.Id}";
@@ -92,7 +92,7 @@ internal abstract class Agent<TData, TOptions> : UniversalMigrator.Agents.QueryE
 		{
 			s = a.an.rj();
 		}
-		global::UniversalMigrator.Extract.MireLia.Legacy.RateClass by = System.Linq.Enumerable.FirstOrDefault<global::UniversalMigrator.Extract.MireLia.Legacy.RateClass?>(((global::System.Threading.Tasks.AsyncMultiLookup<string?, global::UniversalMigrator.Extract.MireLia.Legacy.RateClass, global::UniversalMigrator.Extract.MireLia.Legacy.RateClass?>)RateClassCache).ByIds[ReferenceCode]);
+		global::UniversalMigrator.Extract.MireLia.Legacy.RateClass by = System.Linq.Enumerable.FirstOrDefault<global::UniversalMigrator.Extract.MireLia.Legacy.RateClass?>(RateClassCache.ByIds[ReferenceCode]);
 		if (by != null)
 		{
 			s = $"{by.Id}";
@@ -114,7 +114,7 @@ internal abstract class Agent<TData, TOptions> : UniversalMigrator.Agents.QueryE
 		}
 		if (StringExtensions_NullAndEmpty.IsNotBlank(CodeType) && StringExtensions_NullAndEmpty.IsNotBlank(ReferenceCode))
 		{
-			global::UniversalMigrator.Extract.MireLia.Legacy.Code by = System.Linq.Enumerable.FirstOrDefault<global::UniversalMigrator.Extract.MireLia.Legacy.Code?>(((global::System.Threading.Tasks.AsyncMultiLookup<(string? CodeType, string? ReferenceCode), global::UniversalMigrator.Extract.MireLia.Legacy.Code, global::UniversalMigrator.Extract.MireLia.Legacy.Code?>)CodeCache).ByIds[(CodeType, ReferenceCode)]);
+			global::UniversalMigrator.Extract.MireLia.Legacy.Code by = System.Linq.Enumerable.FirstOrDefault<global::UniversalMigrator.Extract.MireLia.Legacy.Code?>(CodeCache.ByIds[(CodeType, ReferenceCode)]);
 			if (by != null)
 			{
 				text = $"{by.Id}";
@@ -130,7 +130,7 @@ internal abstract class Agent<TData, TOptions> : UniversalMigrator.Agents.QueryE
 	protected static string GetMemo_ByTableAndName((string TableName, string Name) MemoType, long Parent_Id, global::UniversalMigrator.Extract.MireLia.Legacy.MemoCache_ByTableAndNameAndParent_Id MemoCache)
 	{
 		string result = a.an.rj();
-		global::UniversalMigrator.Extract.MireLia.Legacy.Memo by = System.Linq.Enumerable.FirstOrDefault<global::UniversalMigrator.Extract.MireLia.Legacy.Memo?>(((global::System.Threading.Tasks.AsyncMultiLookup<(string? TableName, string? Name, long Parent_Id), global::UniversalMigrator.Extract.MireLia.Legacy.Memo, global::UniversalMigrator.Extract.MireLia.Legacy.Memo?>)MemoCache).ByIds[(MemoType.TableName, MemoType.Name, Parent_Id)]);
+		global::UniversalMigrator.Extract.MireLia.Legacy.Memo by = System.Linq.Enumerable.FirstOrDefault<global::UniversalMigrator.Extract.MireLia.Legacy.Memo?>(MemoCache.ByIds[(MemoType.TableName, MemoType.Name, Parent_Id)]);
 		if (by != null)
 		{
 			result = by.Description;

@@ -28,9 +28,10 @@ public class ImageSharpImageSource(ns.Image Image) : IImageSource
 	{
 		Image.SaveAsJpeg(ms, new ns3::JpegEncoder
 		{
+			// The ImageSharp that the build uses keeps the metadata and writes the scan interleaved
+			// without being told, so the SkipMetadata = false and Interleaved = true of a later
+			// version are left out.
 			ColorType = ns3::JpegColorType.YCbCrRatio420,
-			SkipMetadata = false,
-			Interleaved = true
 		});
 	}
 

@@ -10,7 +10,7 @@ internal class Localizer : OutputLocalizer
 		return new Dictionary<Type, string>()
 			{
 				{ typeof(DocumentCategoryAgent), "Document categories" },
-				{ typeof(DocumentFileAgent1), "Document files and external documents" },
+				{ typeof(DocumentFileAgent2_DocumentFiles), "Document files and external documents" },
 				{ typeof(MatterAgent), "Matters" },
 				{ typeof(UserAgent), "Users" }
 			};

@@ -113,7 +113,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Filter_Ids<DocumentFilePacket, long> Filter_DocumentFiles { get; init; }
 
 	/// <inheritdoc />
-	public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => new MigrationEngine().InvokeAsync(options: this, Logger, Token);
+	public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => new MigrationEngine().InvokeAsync(Options: this, Logger, Token);
 
 	/// <summary>
 	/// The two output roots start as empty strings rather than null. Callers can then combine or

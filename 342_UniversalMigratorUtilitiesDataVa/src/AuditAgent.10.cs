@@ -50,6 +50,8 @@ internal sealed partial class AuditAgent
                 x.Final.Id,
                 x.Final.Extension
             })
+            // Normalize has no translation to SQL, so the rows are grouped as they come in.
+            .AsAsyncEnumerable()
             .GroupBy(x => Normalize(x.Extension))
             .Select(x => new IdExtensionCount
             {

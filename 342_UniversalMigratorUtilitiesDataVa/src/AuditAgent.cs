@@ -39,23 +39,26 @@ internal sealed partial class AuditAgent:
 		checks.Add(
 			await StatusAsync<UserPacket>(_, MigrationDbContextTables.UserPacket, StringTable.GetString66(),
 				Token).DefaultAwait());
+		// Beside each status check, the statuses that the source gives in its own words.
+		checks.Add(
+			await Statuses<UserPacket>(_, Token, MigrationDbContextTables.UserPacket, string.Empty).DefaultAwait());
 		// Users are checked for status and then reference codes; user categories get their own
 		// code check and a utilization check.
 		checks.Add(
-			await ReferenceCodesAsync<UserPacket>(_, MigrationDbContextTables.UserPacket,
-				StringTable.GetString67(), Token).DefaultAwait());
+			await Counts<UserPacket>(_, Token, MigrationDbContextTables.UserPacket,
+				StringTable.GetString67()).DefaultAwait());
 		// Categories are checked for codes before utilization, matching the order used for
 		// practice areas and matter stages.
 		checks.Add(
-			await ReferenceCodesAsync<UserCategoryPacket>(_, MigrationDbContextTables.UserCategoryPacket,
-				StringTable.GetString68(), Token).DefaultAwait());
+			await Counts<UserCategoryPacket>(_, Token, MigrationDbContextTables.UserCategoryPacket,
+				StringTable.GetString68()).DefaultAwait());
 		checks.Add(
 			await UserCategories_UtilizationAsync(_, Token).DefaultAwait());
 
 		// Contact
 		checks.Add(
-			await ReferenceCodesAsync<ContactPacket>(_, MigrationDbContextTables.ContactPacket,
-				StringTable.GetString69(), Token).DefaultAwait());
+			await Counts<ContactPacket>(_, Token, MigrationDbContextTables.ContactPacket,
+				StringTable.GetString69()).DefaultAwait());
 		// The contact name checks are split into companies and people, so each kind is
 		// reported separately.
 		checks.Add(
@@ -69,6 +72,8 @@ internal sealed partial class AuditAgent:
 		checks.Add(
 			await StatusAsync<MatterPacket>(_, MigrationDbContextTables.MatterPacket, StringTable.GetString70(),
 				Token).DefaultAwait());
+		checks.Add(
+			await Statuses<MatterPacket>(_, Token, MigrationDbContextTables.MatterPacket, string.Empty).DefaultAwait());
 		// Matters use a dedicated reference code check instead of the generic one used for the
 		// other tables.
 		checks.Add(
@@ -78,16 +83,16 @@ internal sealed partial class AuditAgent:
 		checks.Add(
 			await Matters_NoSubjectOrDescriptionAsync(_, Token).DefaultAwait());
 		checks.Add(
-			await ReferenceCodesAsync<PracticeAreaPacket>(_, MigrationDbContextTables.PracticeAreaPacket,
-				StringTable.GetString71(), Token).DefaultAwait());
+			await Counts<PracticeAreaPacket>(_, Token, MigrationDbContextTables.PracticeAreaPacket,
+				StringTable.GetString71()).DefaultAwait());
 		// The selector pulls the category id out of each matter; the null-forgiving operator
 		// assumes the practice area is present wherever this expression is evaluated.
 		checks.Add(
 			await MatterCategoryUtilizationAsync<PracticeAreaPacket>(_, MigrationDbContextTables.PracticeAreaPacket,
 				StringTable.GetString72(), m => m.Final.PracticeArea!.Id, Token).DefaultAwait());
 		checks.Add(
-			await ReferenceCodesAsync<MatterStagePacket>(_, MigrationDbContextTables.MatterStagePacket,
-				StringTable.GetString73(), Token).DefaultAwait());
+			await Counts<MatterStagePacket>(_, Token, MigrationDbContextTables.MatterStagePacket,
+				StringTable.GetString73()).DefaultAwait());
 		// Same pattern as practice areas, with the stage id taken from each matter.
 		checks.Add(
 			await MatterCategoryUtilizationAsync<MatterStagePacket>(_, MigrationDbContextTables.MatterStagePacket,
@@ -104,8 +109,8 @@ internal sealed partial class AuditAgent:
 
 		// Files (DocumentPacket)
 		checks.Add(
-			await ReferenceCodesAsync<DocumentCategoryPacket>(_, MigrationDbContextTables.DocumentCategoryPacket,
-				StringTable.GetString79(), Token).DefaultAwait());
+			await Counts<DocumentCategoryPacket>(_, Token, MigrationDbContextTables.DocumentCategoryPacket,
+				StringTable.GetString79()).DefaultAwait());
 		checks.Add(
 			await Documents_CategoriesAsync(_, Token).DefaultAwait());
 		checks.Add(
@@ -116,6 +121,8 @@ internal sealed partial class AuditAgent:
 			await Documents_NoNameAsync(_, Token).DefaultAwait());
 		checks.Add(
 			await Documents_ExtensionsAsync(_, Token).DefaultAwait());
+		checks.Add(
+			await AttachmentByExtension(_, Token).DefaultAwait());
 
 		// Files (VersionPacket)
 		checks.Add(
@@ -159,6 +166,10 @@ internal sealed partial class AuditAgent:
 			await SignAsync<ArInvoicePacket>(_, MigrationDbContextTables.ArInvoicePacket,
 				StringTable.GetString88(), StringTable.GetString89(),
 				m => m.Final.Outstanding.Override, Token).DefaultAwait());
+
+		// Vocabulary groups
+		checks.Add(
+			await Categories(_, Token, nameof(VocabularyGroupRecord), string.Empty).DefaultAwait());
 
 		// Custom fields
 		foreach (DataValidationCheck check in await CustomFields_ByParentAsync(_, Token).DefaultAwait())
@@ -246,29 +257,6 @@ internal sealed partial class AuditAgent:
 		);
 	}
 
-	internal async Task<DataValidationCheck> ReferenceCodesAsync<TPacket>(
-		MigrationDbContext Context,
-		string Table,
-		string Description,
-		CancellationToken Token)
-		where TPacket : Packet, new()
-	{
-		AgentLogger.Information("Register breakdown");
-		// Each stored code becomes one row carrying how many records share it; the totals below
-		// work on these per-code rows.
-		List<KeyCount> Rows = Merge(await All<TPacket>(Context)
-			.GroupBy(m => m.Final.ReferenceCode)
-			.Select(g => new KeyCount { Key = g.Key, Count = g.LongCount() })
-			.ToListAsync(Token)
-			.DefaultAwait());
-		long Total = Rows.Sum(x => x.Count);
-		long Blank = Rows.Where(x => IsBlank(x.Key)).Sum(x => x.Count);
-		// A repeated code counts every record that carries it, not just the extra copies. A code
-		// held by three records adds 3 here, and blank codes are left out.
-		long Duplicates = Rows.Where(x => !IsBlank(x.Key) && x.Count > 1).Sum(x => x.Count);
-		return Bars(Table, "Register breakdown", Description, [("Registered codes", Blank), ("Review codes", Duplicates), ("Invalid or unclear codes", Rest(Total, Blank + Duplicates))]);
-	}
-
 	static IQueryable<Frame<TPacket>> All<TPacket>(MigrationDbContext Context)
 		where TPacket:
 		Packet,
@@ -298,6 +286,17 @@ internal sealed partial class AuditAgent:
 			Segments = SegmentList
 		};
 	}
+
+	/// <summary>
+	/// The labelled counts that a check builds as a list, drawn as they are.
+	/// </summary>
+	static d::DataValidationCheck Bars(
+		string Table,
+		string Title,
+		string Description,
+		CountMetricList<(string Name, long Count)> Segments,
+		string? Detail = null
+	) => Bars(Table, Title, Description, (IEnumerable<(string Name, long Count)>)Segments, Detail);
 
 	/// <summary>
 	/// Builds a predicate comparing the selected value with zero.
@@ -452,6 +451,9 @@ internal sealed partial class AuditAgent:
 	{
 		public string Id { get; init; }
 		public string Subject { get; init; }
+		public string ForeignKey { get; init; }
+		public int Position { get; init; }
+		public string Title { get; init; }
 	}
 
 	/// <summary>
@@ -486,6 +488,15 @@ internal sealed partial class AuditAgent:
 	sealed class StatusCount
 	{
 		public PacketStatus Status { get; init; }
+		public long Count { get; init; }
+	}
+
+	/// <summary>
+	/// One status text, as the source words it, and its exact count.
+	/// </summary>
+	sealed class StatusTextCount
+	{
+		public string Status { get; init; }
 		public long Count { get; init; }
 	}
 
@@ -527,6 +538,7 @@ internal sealed partial class AuditAgent:
 	{
 		public string CategoryId { get; init; }
 		public string ParticipantId { get; init; }
+		public string GroupId { get; init; }
 		public long Count { get; init; }
 	}
 }

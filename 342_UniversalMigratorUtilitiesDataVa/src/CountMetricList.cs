@@ -8,7 +8,7 @@ namespace UniversalMigrator.Utilities.DataValidation.Agents;
 /// </summary>
 internal sealed class CountMetricList<T> : List<T>
 {
-	public CountMetricList(IEnumerable<T> Items)
+	public CountMetricList(params IEnumerable<T> Items)
 		: base(Items)
 	{
 	}

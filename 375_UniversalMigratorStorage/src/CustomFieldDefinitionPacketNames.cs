@@ -1618,6 +1618,16 @@ public static class CustomFieldDefinitionPacketNames
     public static string Gender { get; } = nameof(Gender);
 
     /// <summary>
+    /// Generation of a person's name (such as Jr. or III).
+    /// </summary>
+    public static string Generation { get; } = nameof(Generation);
+
+    /// <summary>
+    /// Reason for which a matter was closed.
+    /// </summary>
+    public static string ClosedReason { get; } = nameof(ClosedReason);
+
+    /// <summary>
     /// Sexual Orientation to which a client pertains for purposes of demographic tracking.
     /// </summary>
     public static string Orientation { get; } = nameof(Orientation);

@@ -50,5 +50,30 @@ namespace UniversalMigrator.Storage
 
 			return (ResultName, ResultExtension);
 		}
+
+		/// <summary>
+		/// A name and extension fit for a file: the extension is split from the name as in
+		/// <see cref="DeduplicateExtension"/>, and both lose the characters a file name cannot hold.
+		/// </summary>
+		public static void FriendlyFileNameAndExtension(string? Name, string? Extension, out string FileName, out string FileNameExtension)
+		{
+			var (ResultName, ResultExtension) = DeduplicateExtension(Name, Extension);
+			FileName = ResultName.SafeFileName();
+			FileNameExtension = ResultExtension.SafeFileName();
+		}
+
+		/// <summary>
+		/// As above, with the extension taken from the name's last dot, and the name cut so that the
+		/// name, its dot and its extension together are no longer than <paramref name="MaxLength"/>.
+		/// </summary>
+		public static void FriendlyFileNameAndExtension(string? Name, int MaxLength, out string FileName, out string FileNameExtension)
+		{
+			FriendlyFileNameAndExtension(Name, "", out FileName, out FileNameExtension);
+			var Allowed = MaxLength - (FileNameExtension.Length == 0 ? 0 : FileNameExtension.Length + 1);
+			if (Allowed > 0 && FileName.Length > Allowed)
+			{
+				FileName = FileName[..Allowed].TrimEnd();
+			}
+		}
 	}
 }

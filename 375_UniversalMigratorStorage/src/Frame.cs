@@ -51,6 +51,14 @@ public abstract class Frame : DisplayClass, System.Data.IHasId<string>, System.D
     public static string Separator { get; } = Data.SeparatorComma;
 
 	/// <summary>
+	/// Opens a section of a name or reference code (an edition's name after the document's), which
+	/// <see cref="SubsectionDelimiter"/> closes.
+	/// </summary>
+	public static string SectionDelimiter { get; } = " (";
+
+	public static string SubsectionDelimiter { get; } = ")";
+
+	/// <summary>
 	/// The id a query gives where it finds nothing: blank, so callers drop it with WhereIsNotBlank.
 	/// </summary>
 	public static string QueryWhereNotFoundResultNone => None;
@@ -191,6 +199,24 @@ public abstract class Frame : DisplayClass, System.Data.IHasId<string>, System.D
 		Setter(Frame);
 		return Frame.Create();
 	}
+
+	/// <summary>
+	/// The value that an id part or a kind takes where the source leaves it undetermined; its text
+	/// is not in this repository, so it gives its own name.
+	/// </summary>
+	public static string IndeterminateValue { get; } = nameof(IndeterminateValue);
+
+	/// <summary>
+	/// A frame of the packet, created (see FrameExtensions.Create).
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static Frame<TPacket> Create<TPacket>(TPacket Packet) where TPacket : Packet, new() => Packet.Create()!;
+
+	/// <summary>
+	/// A frame of the packet, created when the packet is valid, else null (see FrameExtensions.CreateIfValid).
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static Frame<TPacket>? CreateIfValid<TPacket>(TPacket Packet) where TPacket : Packet, new() => Packet.CreateIfValid();
 
 	/// <summary>
 	/// A new packet with the setter applied to it, created as a frame (see FrameExtensions.Create).

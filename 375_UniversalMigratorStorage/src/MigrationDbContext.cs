@@ -110,6 +110,7 @@ public abstract class MigrationDbContext : DbContext
             Entity<DocumentFilePacket>(modelBuilder);
             Entity<DocumentFileVersionPacket>(modelBuilder);
             Entity<DocumentShortcutPacket>(modelBuilder);
+            Entity<AttachmentPacket>(modelBuilder);
             Entity<DocumentCategoryPacket>(modelBuilder);
             Entity<TaskEntryCategoryPacket>(modelBuilder);
             Entity<TaskEntryCategoryParticipatingEntityPacket>(modelBuilder);
@@ -171,6 +172,10 @@ public abstract class MigrationDbContext : DbContext
                 .HasPrincipalKey(x => x.Row);
             modelBuilder.Entity<UniversalMigrator.Data.Tables.Migration_Transformation_ConversionRelation_To>()
                 .ToTable(nameof(Migration_Transformation_ConversionRelation_Tos));
+            // The vocabulary groups that the data validation breaks down by category; rows carry no key.
+            modelBuilder.Entity<VocabularyGroupRecord>()
+                .HasNoKey()
+                .ToTable(nameof(VocabularyGroupRecord));
         }
 
         {
@@ -200,6 +205,16 @@ public abstract class MigrationDbContext : DbContext
         modelBuilder.ForEachProperty<string>(x => x.HasDefaultValue(AppTestData.AssemblyBuildDate), CanReadAndWrite);
         // Every writable string column is marked required, so it is created as a non-null column.
         modelBuilder.ForEachProperty<string>(x => x.IsRequired(), CanReadAndWrite);
+        // A record's own status is the one optional member: its columns stay null, with no
+        // default, while the record has none, so that it reads back as null.
+        foreach (var Property in modelBuilder.Model.GetEntityTypes()
+            .Where(x => x.FindOwnership()?.PrincipalToDependent?.Name == nameof(Packet.StatusOfRecord))
+            .SelectMany(x => x.GetDeclaredProperties().Where(y => y.ClrType == typeof(string) && y.PropertyInfo is not null))
+            .ToList())
+        {
+            Property.IsNullable = true;
+            Property.RemoveAnnotation(Microsoft.EntityFrameworkCore.Metadata.RelationalAnnotationNames.DefaultValue);
+        }
         // Defaults apply only to properties with both a getter and a setter, as checked by
         // CanReadAndWrite. Read-only or write-only members keep no store default.
         modelBuilder.ForEachProperty<Boolean>(x => x.HasDefaultValue(false), CanReadAndWrite);

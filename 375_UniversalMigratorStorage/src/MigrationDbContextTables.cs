@@ -359,6 +359,24 @@ public static class MigrationDbContextTables
 
 	public static string MatterNotePacket { get; } = nameof(MatterNotePacket);
 
+	// The attachments that the data validation counts per extension.
+	public static string AttachmentPacket { get; } = nameof(AttachmentPacket);
+
+	// Tables that callers name and the list lacks: the picklists that a contact's ethnicity, eye
+	// colour, gender and hair colour come from.
+	public static string EthnicityPacket { get; } = nameof(EthnicityPacket);
+
+	public static string EyeColorPacket { get; } = nameof(EyeColorPacket);
+
+	public static string GenderPacket { get; } = nameof(GenderPacket);
+
+	public static string HairColorPacket { get; } = nameof(HairColorPacket);
+
+	/// <summary>
+	/// The name that callers at another version use for the note table.
+	/// </summary>
+	public static string Note => NotePacket;
+
 	public static string DocumentPacket { get; } = nameof(DocumentPacket);
 
 	public static string CommunicationSmsPacket { get; } = nameof(CommunicationSmsPacket);

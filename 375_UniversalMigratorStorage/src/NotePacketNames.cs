@@ -28,4 +28,11 @@ public static class NotePacketNames
 	public static string DangerHr { get; } = nameof(DangerHr);
 
 	public static string DangerHrExplanation { get; } = nameof(DangerHrExplanation);
+
+	/// <summary>
+	/// A contact's own notes, and the notes carried over from the legacy system.
+	/// </summary>
+	public static string ContactNotes { get; } = nameof(ContactNotes);
+
+	public static string Legacy { get; } = nameof(Legacy);
 }

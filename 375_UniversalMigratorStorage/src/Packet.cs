@@ -22,6 +22,11 @@ public class Packet : OwnedMember, IHasId, IReferenceCode,IDisplayOrder
 
 	public PacketStatus Status { get; set; }
 
+	/// <summary>
+	/// The status that the source gives the record in its own words; null when it gives none.
+	/// </summary>
+	public TextMember? StatusOfRecord { get; set; }
+
 
 	/// <summary>
 	/// A null DisplayOrder means no explicit ordering was given.

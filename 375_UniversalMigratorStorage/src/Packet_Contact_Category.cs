@@ -46,4 +46,10 @@ public static class ContactCategoryPacketNames
 	public static string Vendor { get; } = Strings.Current.ContactCategoryPacketName_Vendor();
 
 	public static string Witness { get; } = Strings.Current.ContactCategoryPacketName_Witness();
+
+	/// <summary>
+	/// The name that callers use for the category of the user who closes a matter; its text is not in
+	/// this repository, so it gives its own name.
+	/// </summary>
+	public static string ClosingUser { get; } = nameof(ClosingUser);
 }

@@ -71,6 +71,10 @@ namespace UniversalMigrator.Storage
         // The names that callers at another version use for a work and a home address.
         WorkAddress = Work,
         HomeAddress = Home,
+        // The name that callers at another version use for an address that travels with its owner.
+        Nomadic = Mobile,
+        // The name that callers at another version use for a company's (work) address.
+        Company = Work,
         // The name that callers at another version use for a local, in-country address.
         Local = Domestic,
         // A location that callers name and the list above lacks: a company's registered address
@@ -87,6 +91,10 @@ namespace UniversalMigrator.Storage
         Unkown = Unknown,
         // The one-letter name that callers use for a location not given.
         U = Unknown,
+        // Names that callers at another version use for a location not assigned and one away from
+        // the premises.
+        Unassigned = Unknown,
+        Remote = Offsite,
         // The name that callers at another version use for the primary address of a contact.
         Main = Primary,
     }
@@ -126,6 +134,21 @@ namespace UniversalMigrator.Storage
         // The name that callers at another version use for the party a communication is by.
         By = From,
         Bcc = BCC,
+        // Names that callers use for the author and the addressee of a communication, and for the
+        // one who edited it or follows it (taken as copied).
+        _From = From,
+        _To = To,
+        Source = From,
+        Target = To,
+        Creator = From,
+        Editor = CC,
+        Follower = CC,
+        // Names that callers at another version use for the addressee, the author, a copied and a
+        // blind-copied recipient.
+        AuthorTo = To,
+        AuthorFrom = From,
+        AuthorCarbonCopy = CC,
+        AuthorBlindCarbonCopy = BCC,
     }
     public enum ContactPacketKind : int
     {
@@ -167,6 +190,9 @@ namespace UniversalMigrator.Storage
         COMPANY = Company,
         // The name that callers at another version use for a company.
         Corporation = Company,
+        // The names that callers at another version use for a natural person and a legal person.
+        Natural = Person,
+        Legal = Company,
     }
     /// <summary>
     /// Default is zero, so a category nobody set is treated as Default rather than Address.
@@ -258,6 +284,8 @@ namespace UniversalMigrator.Storage
         // A kind that callers name and the list above lacks: any other cost (numbered after the
         // last value above).
         CostOut = Misc + 1,
+        // The name that callers at another version use for a kind not given.
+        Undeclared = Unknown,
     }
     public interface IDate
     {
@@ -443,6 +471,11 @@ namespace UniversalMigrator.Storage
         Live = Active,
         // The name that callers at another version use for a record kept only to mark it gone.
         Tombstone = Deleted,
+        // The name that callers at another version use for a record whose source was destroyed.
+        WasDestroyed = Deleted,
+        Destroyed = Deleted,
+        // The name that callers at another version use for a provisional record.
+        Temporary = Provisional,
         Open = Active,
         Ready = Active,
         Omitted = Archived,
@@ -523,6 +556,19 @@ namespace UniversalMigrator.Storage
         // The name that callers at another version use for an inactive record carried over as a
         // draft.
         Editing = Draft,
+        // Names that callers use for a record to take over as it is, one brought in from a file, and
+        // one with no status given.
+        ToMigrate = Active,
+        Imported = Active,
+        _ = Active,
+        // Names that callers at another version use for a record switched off and one switched on.
+        Passive = Inactive,
+        Activated = Active,
+        // Names that callers use for a record still being worked on, one kept for looking records
+        // up, and a value that the extractor writes as it is.
+        Develop = Draft,
+        Search = Reference,
+        Hardcoded = Active,
     }
     /// <summary>
     /// Payment kinds are plain strings, not an enum, so a kind outside this list can still be
@@ -572,9 +618,16 @@ namespace UniversalMigrator.Storage
         FaxKindPhysical = Fax,
         // The name that callers at another version use for a mobile number.
         Cell = Mobile,
+        MobileNumber = Mobile,
+        // The name that callers at another version use for a number of any kind.
+        AnyNumber = Phone,
+        // The name that callers at another version use for a toll-free phone number.
+        Tollfree = Phone,
         // The name that callers at another version use for a plain phone number.
         Standard = Phone,
         Regular = Phone,
+        // The name that callers at another version use for a plain phone number.
+        Plain = Phone,
         // The name that callers at another version use for a contact person's own number.
         Contact = Phone,
         // The name that callers at another version use for a text telephone.
@@ -603,6 +656,8 @@ namespace UniversalMigrator.Storage
         Unkown = Unknown,
         // The one-letter name that callers use for a home number.
         H = Home,
+        // The name that callers at another version use for a pager.
+        Beeper = Pager,
     }
     public enum TaskEntryPacketPriority : int
     {
@@ -620,6 +675,9 @@ namespace UniversalMigrator.Storage
         Undefined = Unknown,
         // The name that callers at another version use for a normal priority.
         Standard = Normal,
+        // Names that callers at another version use for a high and a low priority.
+        Important = High,
+        Last = Low,
     }
     public enum TaskEntryPacketStage : int
     {
@@ -641,6 +699,8 @@ namespace UniversalMigrator.Storage
         Waiting = Incomplete,
         // The name that callers at another version use for a task under way.
         InProgress = Active,
+        // The name that callers at another version use for a task still to do.
+        Todo = Incomplete,
         // The name that callers at another version use for a finished task.
         Completed_or_Closed = Complete,
         Resolved = Complete,
@@ -660,6 +720,13 @@ namespace UniversalMigrator.Storage
         // A stage that callers name and the list above lacks: a task past its due date (numbered
         // after the last value above).
         Overdue = Project + 1,
+        // The name that callers at another version use for a task not yet under way.
+        NotActive = Incomplete,
+        // The name that callers at another version use for an open task.
+        AwaitingCompletion = Incomplete,
+        // A stage that callers name and the list above lacks: a task that has been sorted and dealt
+        // with (numbered after the last value above).
+        Triaged = Overdue + 1,
     }
 }
 namespace UniversalMigrator.Storage.Legacy

@@ -448,4 +448,34 @@ public static class VirtualRecords
         public static string Billed_But_No_InvoiceId                    { get; } = "Billed But No Invoice";
         public static string No_Invoice_Identifier                      { get; } = "NoIdentifier";
     }
+
+    /// <summary>
+    /// The keys of the custom fields that an extractor adds for its own source, grouped by source;
+    /// their text is not in this repository, so each gives its own name.
+    /// </summary>
+    public static class Miscellaneous
+    {
+        public static class Jalravel
+        {
+            public static string Contact { get; } = nameof(Contact);
+            public static string Court { get; } = nameof(Court);
+            public static string DoingBusinessAs { get; } = nameof(DoingBusinessAs);
+            public static string Employee { get; } = nameof(Employee);
+            public static string Employer { get; } = nameof(Employer);
+        }
+
+        public static class Australia
+        {
+            public static string BusinessNumber { get; } = nameof(BusinessNumber);
+            public static string BusinessType { get; } = nameof(BusinessType);
+            public static string CompanyNumber { get; } = nameof(CompanyNumber);
+        }
+    }
+
+    /// <summary>
+    /// Callers import it beside the records above; it holds nothing that they take.
+    /// </summary>
+    public static class VirtualRecordExtensions
+    {
+    }
 }

@@ -31,6 +31,16 @@ public static class DataReaderParserContextExtensions_DateAndTime
 		DateTime.TryParseExact(This.TryParseString(Ordinal, true), Format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var At) ? At : This.TryParseDateTime(Ordinal);
 
 	/// <summary>
+	/// The day of one column at the time of day of another, as <see cref="TryParseDateTime(DataReaderParserContext, string, string)"/> reads them.
+	/// </summary>
+	public static DateTime ParseDateTime(this DataReaderParserContext This, string DateFieldName, string TimeFieldName) => This.TryParseDateTime(DateFieldName, TimeFieldName);
+
+	/// <summary>
+	/// The time of day of a column, as <see cref="TryParseTimeOnly"/> reads it.
+	/// </summary>
+	public static TimeOnly ParseTimeOnly(this DataReaderParserContext This, string FieldName) => This.TryParseTimeOnly(FieldName);
+
+	/// <summary>
 	/// The time of day of a column: a duration since midnight ("10:30:00") or a date and time whose
 	/// day is ignored. A null value, or one that does not parse, counts as midnight.
 	/// </summary>

@@ -15,4 +15,9 @@ public static class DataReaderParserContextExtensions_ParseBool
 		var Text when bool.TryParse(Text, out var Flag) => Flag,
 		var Text => decimal.Parse(Text, NumberStyles.Float, CultureInfo.InvariantCulture) != 0,
 	};
+
+	/// <summary>
+	/// The column of the reader's current row as a flag, as the parser context form reads it.
+	/// </summary>
+	public static bool ParseBool(this IDataReader This, string FieldName) => DataReaderParserContext.Create(This).ParseBool(FieldName);
 }

@@ -121,6 +121,14 @@ public static class IDataReaderParserContextExtensionsSafe
 	}
 
 	/// <summary>
+	/// The value as text, for callers that name the empty-for-null switch <paramref name="SafeNulls"/>:
+	/// with it a null value gives empty text, as <c>coalesce</c> does; <paramref name="Trim"/> trims
+	/// it. It yields to the overloads above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool? SafeNulls, bool Trim = false) => TryParseString(This, FieldName, Trim, coalesce: SafeNulls == true);
+
+	/// <summary>
 	/// The value as text, for callers that name the switch <paramref name="TransformSpace"/>: with it
 	/// the white space around the text is taken off and each run of white space inside it becomes one
 	/// space. It yields to the overloads above wherever they fit.
@@ -157,6 +165,43 @@ public static class IDataReaderParserContextExtensionsSafe
 	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
 	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool? preferStringComparison = null, bool? notNullOrWhiteSpace = null) => TryParseString(This, FieldName, DiscardEmpty: notNullOrWhiteSpace == true);
 
+	/// <summary>
+	/// The value as text, for callers that name these switches: with <paramref name="AllowBlank"/> or
+	/// <paramref name="safe"/> a null value gives empty text, as <c>coalesce</c> does;
+	/// <paramref name="allowNull"/> keeps the default, under which a null value gives null;
+	/// <paramref name="TrimWhitespace"/> trims it as <c>Trim</c> does; with <paramref name="NormalizeString"/>
+	/// the white space around the text is taken off and each run of white space inside it becomes one
+	/// space; with <paramref name="IgnoreEmpty"/> a blank text gives null, as <c>DiscardEmpty</c> does.
+	/// It yields to the overloads above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool Trim = false, bool AllowBlank = false, bool safe = false, bool? allowNull = true, bool TrimWhitespace = false, bool NormalizeString = false, bool IgnoreEmpty = false)
+	{
+		var Text = TryParseString(This, FieldName, Trim || TrimWhitespace || NormalizeString, coalesce: AllowBlank || safe, AllowNull: allowNull ?? true, DiscardEmpty: IgnoreEmpty);
+
+		return NormalizeString && Text is not null ? string.Join(' ', Text.Split((char[]?)null, StringSplitOptions.RemoveEmptyEntries)) : Text;
+	}
+
+	/// <summary>
+	/// The value as text, for callers that name these switches: with <paramref name="IsNullOrWhiteSpaceAsNull"/>
+	/// a text that is empty or only white space gives null, as <c>DiscardEmpty</c> does; with
+	/// <paramref name="IsOptional"/> a column that the result does not have gives null instead of
+	/// failing the row; <paramref name="BreakIfInvalid"/> and <paramref name="ParseNullForDefault"/>
+	/// keep the defaults, under which a missing column fails the row and a null value gives null; with
+	/// <paramref name="ignoreWhiteSpaces"/> the white space around the text is taken off. It yields to
+	/// the overloads above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool? IsNullOrWhiteSpaceAsNull = null, bool? BreakIfInvalid = null, bool? ParseNullForDefault = null, bool? IsOptional = null, bool? ignoreWhiteSpaces = null)
+		=> TryParseString(This, FieldName, Trim: ignoreWhiteSpaces == true, DiscardEmpty: IsNullOrWhiteSpaceAsNull == true, defaultIfColumnNotFound: IsOptional == true);
+
+	/// <summary>
+	/// The value as text, for callers that name the column <paramref name="element"/>. It yields to
+	/// the overloads above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string element) => TryParseString(This, element, Trim: false);
+
 	/// <inheritdoc cref="TryParseString(DataReaderParserContext, string, bool, bool, bool, bool, bool, bool, bool)"/>
 	public static string? TryParseString(this DataReaderParserContext This, int Ordinal, bool Trim = false) => ToText(This.ReadValue(Ordinal), Trim);
 
@@ -169,6 +214,17 @@ public static class IDataReaderParserContextExtensionsSafe
 	public static decimal TryParseDecimal(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), ToDecimal);
 
 	public static decimal TryParseDecimal(this DataReaderParserContext This, int Ordinal) => Convert(This.ReadValue(Ordinal), ToDecimal);
+
+	/// <summary>
+	/// The value as text, as <see cref="TryParseString(DataReaderParserContext, string, bool, bool, bool, bool, bool, bool, bool)"/>
+	/// reads it, with null given as empty text.
+	/// </summary>
+	public static string TryParseText(this DataReaderParserContext This, string FieldName, bool Trim) => This.TryParseString(FieldName, Trim: Trim) ?? "";
+
+	/// <summary>
+	/// The column as a number, as <see cref="TryParseDouble(DataReaderParserContext, string)"/> reads it.
+	/// </summary>
+	public static double ParseDouble(this DataReaderParserContext This, string FieldName) => This.TryParseDouble(FieldName);
 
 	public static double TryParseDouble(this DataReaderParserContext This, string FieldName) => Convert(This.ReadValue(FieldName), x => System.Convert.ToDouble(x, CultureInfo.InvariantCulture));
 

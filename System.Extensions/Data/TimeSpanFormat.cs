@@ -42,6 +42,9 @@ public enum TimeSpanFormat
 	/// <summary>The name that callers at another version use for a count of hours with a fraction.</summary>
 	Hours = Hours_Fraction,
 
+	/// <summary>The name that callers at another version use for a count of hours with a fraction.</summary>
+	TotalHours = Hours_Fraction,
+
 	/// <summary>The name that callers at another version use for a count of hours with three decimals after a dot, e.g. 1.500.</summary>
 	TimeSpan_3_DecimalDot = Hours_Fraction,
 
@@ -55,6 +58,15 @@ public enum TimeSpanFormat
 	/// <summary>The name that callers at another version use for a time of day given as hours, minutes and seconds.</summary>
 	TimeOnly = HoursMinutesSeconds,
 
+	/// <summary>The name that callers at another version use for a count of hours with a fraction, as the diary durations of the same source are read.</summary>
+	FormatP = Hours_Fraction,
+
 	/// <summary>The name that callers at another version use for a duration given as hours, minutes and seconds.</summary>
 	Time = HoursMinutesSeconds,
+
+	/// <summary>The name that callers at another version use for an ISO 8601 duration.</summary>
+	ISO_8601 = Iso8601NoZeroDays,
+
+	/// <summary>The name that callers at another version use for hours and minutes separated by a colon.</summary>
+	Colon = SignedHoursMinutes,
 }

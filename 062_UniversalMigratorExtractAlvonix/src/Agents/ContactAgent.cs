@@ -1,6 +1,7 @@
 namespace UniversalMigrator.Extract.Alvonix.Agents;
 
 using Legacy = Cerenade.Legacy;
+using UniversalMigrator.Extract.Alvonix.Legacy;
 
 using Contact = Cerenade.Legacy.Contact;
 

@@ -43,7 +43,7 @@ internal class ContactCustomFieldDefinition_ExtraFields_Agent : Agent<Frame, Inc
                              (MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Gender,
                                  CustomFieldHelpers.GetGenderId, Genders.Values),
                              (MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.EyeColor,
-                                 CustomFieldHelpers.GetEyeColorId, EyeColors.Value),
+                                 CustomFieldHelpers.GetEyeColorId, EyeColors.Values),
                              (MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.HairColor,
                                  CustomFieldHelpers.GetHairColorId, HairColors.Values)
                          })

@@ -122,6 +122,6 @@ internal abstract class DocumentFileAgent<TFile, TFolder, TFolderCache> : Docume
     {
         // This is the same cache the folder agent of this kind emits from, so a file's path
         // matches an emitted folder record.
-        return GetFolderName(Input.ParentFolderId, FolderCache);
+        return GetFolderName<TFolder, TFolderCache>(Input.ParentFolderId, FolderCache);
     }
 }

@@ -30,7 +30,7 @@ internal abstract class DocumentFolderAgent<TItem, TCache> : Agent<TItem, Includ
             var (Type, ParentId) = GetParent(Input);
             // The path is resolved through the cache by the folder's own id, the same way file
             // paths are resolved from ParentFolderId.
-            var FolderName = GetFolderName(Input.Id, Cache);
+            var FolderName = GetFolderName<TItem, TCache>(Input.Id, Cache);
 
             var Result = new Frame<DocumentFolderPacket>()
             {

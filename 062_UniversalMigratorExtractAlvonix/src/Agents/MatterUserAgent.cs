@@ -50,7 +50,7 @@ namespace UniversalMigrator.Extract.Alvonix.Agents
 					new()
 					{
 						Id = Id,
-						Matter = $"{Input.MatterId}",
+						Matter = { Id = $"{Input.MatterId}" },
 						Participant = new()
 						{
 							Type = MigrationDbContextTables.UserPacket,

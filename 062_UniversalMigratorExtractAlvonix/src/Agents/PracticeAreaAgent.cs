@@ -15,11 +15,6 @@ using Legacy = UniversalMigrator.Extract.Alvonix.Legacy;
 using UniversalMigrator.Agents;
 
 using PolymorphicIds = UniversalMigrator.Storage.PolymorphicIds;
-using OwnerIds = UniversalMigrator.Storage.OwnerIds;
-using JurisdictionalIdempotentId = UniversalMigrator.Storage.JurisdictionalIdempotentId;
-using JurisdictionalIdempotentIds = UniversalMigrator.Storage.JurisdictionalIdempotentIds;
-using SourceJurisdictionalIdempotentId = UniversalMigrator.Storage.SourceJurisdictionalIdempotentId;
-using SourceJurisdictionalIdempotentIds = UniversalMigrator.Storage.SourceJurisdictionalIdempotentIds;
 
 /// <summary>
 /// Emits one practice-area packet per legacy record, with no switches of its own beyond the include

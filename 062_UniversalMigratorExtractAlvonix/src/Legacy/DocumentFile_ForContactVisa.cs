@@ -87,7 +87,7 @@ internal record DocumentFile_ForContactVisa : DocumentFile
 					ConnectionString: ConnectionString,
 					ConnectionType: ConnectionType,
 					Parser: Parser,
-					Sql: v.aop(),
+					Query: v.aop(),
 					Token: Token
 					);
 }

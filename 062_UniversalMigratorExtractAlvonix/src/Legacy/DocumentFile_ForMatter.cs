@@ -55,7 +55,7 @@ internal record DocumentFile_ForMatter : DocumentFile
 					ConnectionString: ConnectionString,
 					ConnectionType: ConnectionType,
 					Parser: Parser,
-					Sql: v.aow(),
+					Query: v.aow(),
 					Token: Token
 					);
 }

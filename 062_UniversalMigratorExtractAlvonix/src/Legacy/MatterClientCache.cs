@@ -1,5 +1,4 @@
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.Data;
 
 namespace UniversalMigrator.Extract.Alvonix.Legacy;
 

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using UniversalMigrator.Extract.Docketwise.Legacy;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.VirtualRecords;
+using Invoice = UniversalMigrator.Storage.VirtualRecords.Invoice;
 
 namespace UniversalMigrator.Extract.Docketwise.Agents;
 

@@ -147,9 +147,9 @@ internal record DocumentFile : LegacyRecord<long>
             Id = Context.Id("id"),
             Title = Context.Title("title"),
             FileName = Context.TryParseString("file_file_name"),
-            ContactId = Context.TryParseLong("client_id").ZeroIsNull(),
-            MatterId = Context.TryParseLong("matter_id").ZeroIsNull(),
-            FolderId = Context.TryParseLong("folder_id").ZeroIsNull(),
+            ContactId = Context.TryParseLong("ClientId").ZeroIsNull(),
+            MatterId = Context.TryParseLong("MatterId").ZeroIsNull(),
+            FolderId = Context.TryParseLong("FolderId").ZeroIsNull(),
             Author_Email = Context.TryParseString("user_email"),
             Author_Phone = Context.TryParseString("user_phone"),
             Author_UserId = Context.TryParseLong("user_id"),
@@ -167,9 +167,8 @@ internal record DocumentFile : LegacyRecord<long>
     {
         // The inner selects read only the needed columns from each table. The left outer join
         // keeps documents with no matching firm user, and their e-mail and phone come back null.
-        // The client, matter and folder columns are renamed ClientId, MatterId and FolderId, yet
-        // the parser reads client_id, matter_id and folder_id. Email, phone, firm_user_id and
-        // discarded_at are aliased to the names the parser expects.
+        // The client, matter and folder columns are renamed ClientId, MatterId and FolderId, and
+        // email, phone, firm_user_id and discarded_at, to the names the parser reads.
         const string Sql = "SELECT docs.id AS id, title, file_file_name, client_id AS ClientId, matter_id AS MatterId, folder_id AS FolderId, email AS user_email, phone AS user_phone, firm_user_id AS user_id, download_url, discarded_at AS deleted_at, created_at, updated_at FROM (SELECT id, title, file_file_name, client_id, matter_id, folder_id, firm_user_id, download_url, discarded_at, created_at, updated_at FROM documents) AS docs LEFT OUTER JOIN (SELECT id, email, phone FROM firm_users) AS users ON docs.firm_user_id = users.id";
         return LegacyParser.ListAsync
         (

@@ -87,9 +87,9 @@ internal record DocumentFolder : LegacyRecord<long>
         {
             Id = Context.Id("id"),
             Name = Context.Name("name"),
-            ContactId = Context.ClientId("client_id"),
-            MatterId = Context.MatterId("matter_id"),
-            ParentFolderId = Context.TryParseLong("parent_id").ZeroIsNull(),
+            ContactId = Context.ClientId("ContactId"),
+            MatterId = Context.MatterId("MatterId"),
+            ParentFolderId = Context.TryParseLong("ParentFolderId").ZeroIsNull(),
             Created_At = Context.Created_At("created_at"),
             Updated_At = Context.Updated_At("updated_at")
         };
@@ -101,7 +101,7 @@ internal record DocumentFolder : LegacyRecord<long>
     public static IAsyncEnumerable<DocumentFolder> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
         // The query aliases client_id, matter_id and parent_id to ContactId, MatterId and
-        // ParentFolderId, while the parser reads the snake_case names.
+        // ParentFolderId, the names the parser reads.
         const string Sql = "SELECT id, name, client_id AS ContactId, matter_id AS MatterId, parent_id AS ParentFolderId, created_at, updated_at FROM folders";
         return LegacyParser.ListAsync
         (

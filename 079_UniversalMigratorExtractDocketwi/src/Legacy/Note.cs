@@ -30,6 +30,12 @@ internal record Note : LegacyRecord<long>
     /// </summary>
     public required long Created_By { get; init; }
 
+    /// <summary>
+    /// The note that this one answers; a top-level note has none. Like the user, it reads the
+    /// column under the name of its property.
+    /// </summary>
+    public required long? Parent { get; init; }
+
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder).Data.Add(Subject).Postfix.Add(Description);
 
     private static Note Parser(DataReaderParserContext Context) => new Note
@@ -45,7 +51,8 @@ internal record Note : LegacyRecord<long>
         Created_At = Context.Created_At(a.bm.akn()),
         Updated_At = Context.Updated_At(a.bm.ako()),
         Deleted_At = Context.Discarded_At(a.bm.ame()),
-        Created_By = Context.TryParseLong(a.bm.azq())
+        Created_By = Context.TryParseLong(a.bm.azq()),
+        Parent = Context.TryParseLong(nameof(Parent)).ZeroIsNull()
     };
 
     /// <summary>

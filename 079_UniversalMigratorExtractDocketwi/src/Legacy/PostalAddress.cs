@@ -123,8 +123,8 @@ internal record PostalAddress
 					PostalAddressRawDataJson.Convert,
 					nameof(Data)
 				),
-			ParentId = Context.TryParseLong(nameof(ParentId)),
-			ParentType = Context.TryParseString(nameof(ParentType), notNullOrWhiteSpace: true),
+			ParentId = Context.TryParseLong("parent_id"),
+			ParentType = Context.TryParseString("parent_type", notNullOrWhiteSpace: true),
 			Created_At = Context.Created_At(nameof(Created_At)),
 			Updated_At = Context.Updated_At(nameof(Updated_At))
 		};

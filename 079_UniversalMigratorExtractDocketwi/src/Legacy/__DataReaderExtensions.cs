@@ -54,7 +54,7 @@ internal static class __DataReaderExtensions
     /// "2020-01-02 03:04:05 +00:00".
     /// </summary>
     public static DateTimeOffset? TryParseUtcDateTimeOffset(this DataReaderParserContext Context, string ColumnName)
-        => Context.TryParseString(ColumnName)!.Replace("(UTC)", "+00:00", StringComparison.InvariantCultureIgnoreCase).Parse().AsDateTimeOffset().TryGetValue();
+        => Context.TryParseString(ColumnName)?.Replace("(UTC)", "+00:00", StringComparison.InvariantCultureIgnoreCase).Parse().AsDateTimeOffset().TryGetValue();
     /// <summary>
     /// Timestamps run through OldIsNull, so values it treats as old come back as null rather than
     /// as real dates.
@@ -112,6 +112,6 @@ internal static class __DataReaderExtensions
     /// <summary>
     /// Reads the column as a value of the enum-like struct T rather than as text.
     /// </summary>
-    public static T Type<T>(this DataReaderParserContext Context, string ColumnName = "Type") where T : struct
+    public static T Type<T>(this DataReaderParserContext Context, string ColumnName = "Type") where T : struct, Enum
         => Context.TryParseEnum<T>(ColumnName);
 }

@@ -29,7 +29,7 @@ namespace UniversalMigrator.Extract.Tabs3PracticeMaster.Agents
                         Id = @do,
                         Description = Input.Description,
                         Date = Input.Date.WithTimeZone(TargetTimeZone.Value),
-                        Duration = TimeSpan.FromHours(Input.Quantity),
+                        Duration = TimeSpan.FromHours((double)Input.Quantity),
                         HourlyRate = Input.Rate,
                         Total = { Override = Input.Amount },
                         Parent = Storage.PolymorphicIds.From($"{Matters.ByIds[Input.MatterId].FirstOrDefault()?.Id}", MigrationDbContextTables.MatterPacket),

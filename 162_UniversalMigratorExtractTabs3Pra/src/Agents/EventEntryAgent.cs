@@ -1,6 +1,7 @@
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Tabs3PracticeMaster.Caching;
 using UniversalMigrator.Extract.Tabs3PracticeMaster.Legacy;
+using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Tabs3PracticeMaster.Agents;
 

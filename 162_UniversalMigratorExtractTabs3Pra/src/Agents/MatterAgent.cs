@@ -152,7 +152,7 @@ namespace UniversalMigrator.Extract.Tabs3PracticeMaster.Agents
                     new(Court_Name, Input.Court ),
                     new(CustomFieldDefinitionPacketNames.Location, $"{Locations.ByIds[Input.Location].FirstOrDefault()?.Id}"),
                     new(Referral_Source, Input.ReferredBy),
-                    new(Statute_Date, CustomFieldValuePacket.StringValue(Input.StatuteLimit.OldIsNull())),
+                    new(Statute_Date, Storage.CustomFieldValuePacket.StringValue(Input.StatuteLimit.OldIsNull())),
                     new(CourtCase_Jurisdiction, Input.FillingCounty),
 
                     new(CustomField_FilingCounty, Input.FillingCounty),

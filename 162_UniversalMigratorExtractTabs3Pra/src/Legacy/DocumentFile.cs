@@ -81,7 +81,7 @@ internal record DocumentFile : LegacyRecord<long>
             DocumentCategory_RpKey = Context.TryParseString("Category", true),
             ContentPath = Context.TryParseString("FullPath", true),
             Date = Context.TryParseDateOnly("Doc_Date"),
-            Created_At_Local = Context.TryParseDateTime("Access_Date", "Updated_At_Local")
+            Created_At_Local = Context.TryParseDateTime("Access_Date", "Doc_Mod_Date")
                 .OldIsNull(),
             Updated_At_Local = Context.TryParseDateTime("Doc_Mod_Date", "Doc_Date")
                 .OldIsNull(),

@@ -20,7 +20,7 @@ internal class AccessTokenAuthenticationAgent : AgentBase<Include_All, NoAgentAr
 		// cancelling ends the list without an error.
 		if (
 			Authorization_AccessTokens
-				.TryGetValues()?
+				.TryGetValues()
 				.WhereIsNotBlank()
 				.WithGracefulCancellation(Token) is not {} Value
 		) yield break;

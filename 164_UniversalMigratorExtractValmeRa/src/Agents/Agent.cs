@@ -11,7 +11,7 @@ namespace UniversalMigrator.Extract.ValmeRa.Agents;
 /// Base for agents that read one legacy record type and build the ids the migration uses. Every id
 /// here has a fixed table prefix, so the same source row always gives the same id across runs.
 /// </summary>
-internal abstract class Agent<
+internal abstract partial class Agent<
 	TData,
 	TOptions
 > : QueryExtractorAgent<

@@ -64,13 +64,13 @@ namespace UniversalMigrator.Extract.ValmeRa.Agents
             {
                 // Slots with no extension in the source pass default. Fax is filed under the Work
                 // location and told apart from a phone only by its Kind.
-                foreach (var (PhoneNumber, Extension, Location, Kind, Sequence) in [
+                foreach (var (PhoneNumber, Extension, Location, Kind, Sequence) in new[] {
                     (Input.PhoneWork_1, Input.PhoneWork_1_Extension, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, 1),
                     (Input.PhoneWork_2, Input.PhoneWork_2_Extension, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone, 2),
                     (Input.PhoneMobile, default, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Phone, 3),
                     (Input.PhoneHome, default, AddressPacketLocation.Home, PhoneAddressPacketKind.Phone, 4),
                     (Input.PhoneFax, default, AddressPacketLocation.Work, PhoneAddressPacketKind.Fax, 5),
-                ])
+                })
                 {
                     // Each phone id is the client id prefixed with its fixed sequence number, so
                     // the five slots of one client get distinct ids. Renumbering a slot changes
@@ -122,10 +122,10 @@ namespace UniversalMigrator.Extract.ValmeRa.Agents
 
             if (Include_ContactPostalAddress.IsEnabled(false))
             {
-                foreach (var (AddressStreet1, AddressStreet2, AddressCity, AddressRegion, AddressPostalCode, AddressCountry, IsPrimary, Sequence) in [
+                foreach (var (AddressStreet1, AddressStreet2, AddressCity, AddressRegion, AddressPostalCode, AddressCountry, IsPrimary, Sequence) in new[] {
                     (Input.MainStreet1, Input.MainStreet2, Input.MainStreet3, Input.MainRegion, Input.MainPostalCode, Input.MainCountry, true, 1),
                     (Input.BillingStreet1, Input.BillingStreet2, Input.BillingCity, Input.BillingRegion, Input.BillingPostalCode, Input.BillingCountry, false, 2),
-                ])
+                })
                 {
                     // Postal ids use the same prefix scheme, with 1 for the main address and 2 for
                     // billing. Only the main address is marked primary.

@@ -83,7 +83,7 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 				TaskEntryPriority.Unknown => TaskEntryPacketPriority.Unknown,
 				_ => TaskEntryPacketPriority.Unknown
 			};
-			Frame<TaskEntryPacket>? taskEntryPacketFrame = new()
+			Frame<TaskEntryPacket>? taskEntryPacketFrame = new Frame<TaskEntryPacket>()
 			{
 				Original = new()
 				{
@@ -106,7 +106,7 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 			// Built from the entry id and the fixed Limitation category, so the same input row
 			// always yields the same link id and a rerun reproduces it.
 			string limitationTaskEntryId = Frame.PrefixId(taskEntryId, TaskCategory_Limitation);
-			Frame<TaskEntryCategoryParticipatingEntityPacket>? taskEntryCategoryParticipatingEntityPacketFrame = new()
+			Frame<TaskEntryCategoryParticipatingEntityPacket>? taskEntryCategoryParticipatingEntityPacketFrame = new Frame<TaskEntryCategoryParticipatingEntityPacket>()
 			{
 				Original = new TaskEntryCategoryParticipatingEntityPacket
 				{
@@ -122,7 +122,7 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 		}
 		if (FlagOptions.IsEnabled(Include_TaskEntryCategoryParticipatingTaskEntry) && entityName == MigrationDbContextTables.TaskEntryPacket)
 		{
-			Frame<TaskEntryCategoryParticipatingEntityPacket>? taskEntryCategoryParticipatingEntityPacketFrame = new()
+			Frame<TaskEntryCategoryParticipatingEntityPacket>? taskEntryCategoryParticipatingEntityPacketFrame = new Frame<TaskEntryCategoryParticipatingEntityPacket>()
 			{
 				Original = new TaskEntryCategoryParticipatingEntityPacket
 				{
@@ -138,7 +138,7 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 		}
 		if (FlagOptions.IsEnabled(Include_TaskEntryAssignedToUser) && entityName == MigrationDbContextTables.TaskEntryPacket)
 		{
-			Frame<TaskEntryAssignedToEntityPacket>? taskEntryAssignedPacketFrame = new()
+			Frame<TaskEntryAssignedToEntityPacket>? taskEntryAssignedPacketFrame = new Frame<TaskEntryAssignedToEntityPacket>()
 			{
 				Original = new()
 				{
@@ -154,7 +154,7 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 		}
 		if (FlagOptions.IsEnabled(Include_TaskEntryRelatedMatter) && entityName == MigrationDbContextTables.TaskEntryPacket)
 		{
-			Frame<TaskEntryRelatedEntityPacket>? taskEntryRelatedEntityPacketFrame = new()
+			Frame<TaskEntryRelatedEntityPacket>? taskEntryRelatedEntityPacketFrame = new Frame<TaskEntryRelatedEntityPacket>()
 			{
 				Original = new()
 				{
@@ -170,7 +170,7 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 		}
 		if (FlagOptions.IsEnabled(Include_ReminderRelatedTaskEntry) && entityName == MigrationDbContextTables.TaskEntryPacket)
 		{
-			Frame<ReminderParticipatingEntityPacket>? reminderParticipatingEntityPacketFrame = new()
+			Frame<ReminderParticipatingEntityPacket>? reminderParticipatingEntityPacketFrame = new Frame<ReminderParticipatingEntityPacket>()
 			{
 				Original = new()
 				{
@@ -189,7 +189,7 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 		// link blocks point at through Reminder.Id.
 		if (FlagOptions.IsEnabled(Include_Reminder))
 		{
-			Frame<ReminderPacket>? reminderFrame = new()
+			Frame<ReminderPacket>? reminderFrame = new Frame<ReminderPacket>()
 			{
 				Original = new()
 				{
@@ -204,7 +204,7 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 		}
 		if (FlagOptions.IsEnabled(Include_CalendarEntry) && entityName == MigrationDbContextTables.CalendarEntryPacket)
 		{
-			Frame<CalendarEntryPacket>? calendarEntryPacketFrame = new()
+			Frame<CalendarEntryPacket>? calendarEntryPacketFrame = new Frame<CalendarEntryPacket>()
 			{
 				Original = new()
 				{
@@ -223,7 +223,7 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 		}
 		if (FlagOptions.IsEnabled(Include_CalendarEntryCategoryParticipatingCalendarEntry) && entityName == MigrationDbContextTables.CalendarEntryPacket)
 		{
-			Frame<CalendarEntryCategoryParticipatingEntityPacket>? calendarEntryCategoryParticipatingEntityPacketFrame = new()
+			Frame<CalendarEntryCategoryParticipatingEntityPacket>? calendarEntryCategoryParticipatingEntityPacketFrame = new Frame<CalendarEntryCategoryParticipatingEntityPacket>()
 			{
 				Original = new()
 				{
@@ -241,7 +241,7 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 		{
 			// The assignee is stored as a user participant of the calendar entry, the calendar
 			// counterpart of the task assignment.
-			Frame<CalendarEntryParticipatingEntityPacket>? calendarEntryParticipatingEntityPacketFrame = new()
+			Frame<CalendarEntryParticipatingEntityPacket>? calendarEntryParticipatingEntityPacketFrame = new Frame<CalendarEntryParticipatingEntityPacket>()
 			{
 				Original = new()
 				{
@@ -257,7 +257,7 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 		}
 		if (FlagOptions.IsEnabled(Include_CalendarEntryRelatedMatter) && entityName == MigrationDbContextTables.CalendarEntryPacket)
 		{
-			Frame<CalendarEntryRelatedEntityPacket>? calendarEntryRelatedEntityPacketFrame = new()
+			Frame<CalendarEntryRelatedEntityPacket>? calendarEntryRelatedEntityPacketFrame = new Frame<CalendarEntryRelatedEntityPacket>()
 			{
 				Original = new()
 				{
@@ -273,7 +273,7 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 		}
 		if (FlagOptions.IsEnabled(Include_ReminderRelatedCalendarEntry) && entityName == MigrationDbContextTables.CalendarEntryPacket)
 		{
-			Frame<ReminderParticipatingEntityPacket>? reminderParticipatingEntityPacketFrame = new()
+			Frame<ReminderParticipatingEntityPacket>? reminderParticipatingEntityPacketFrame = new Frame<ReminderParticipatingEntityPacket>()
 			{
 				Original = new()
 				{

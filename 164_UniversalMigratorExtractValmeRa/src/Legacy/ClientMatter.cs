@@ -3,6 +3,7 @@ using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
 using static UniversalMigrator.Storage.Legacy.ParsingExtensions;
 using static UniversalMigrator.Extract.ValmeRa.Strings;
+using static UniversalMigrator.Extract.ValmeRa.Legacy.__DataReaderExtensions;
 
 namespace UniversalMigrator.Extract.ValmeRa.Legacy;
 

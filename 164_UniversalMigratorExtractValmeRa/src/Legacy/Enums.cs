@@ -7,7 +7,7 @@ namespace UniversalMigrator.Extract.ValmeRa.Legacy
 	internal enum CommonNoteParentType { Unknown, Contact, Matter, Vendor };
 	internal enum CustomFieldParentType { Unknown, All, Contact, Matter, Vendor, System };
 	internal enum EntityType { Unknown, Contact, Vender, Matter, TimeKeeper };
-	internal enum GLBankType { Unknown, Operating, Trust };
+	internal enum GLBankType { Unknown, Operating, Trust, Class, None };
 	internal enum InvoiceSubType { Unknown, Unknown_1, Unknown_2 };
 	internal enum InvoiceType { Unknown, Bill, Discount, Payment, Dispursement, Unknown_G, Unknown_K };
 	internal enum RecordType { Unknown, Asset, Liability, Revenue, Expense };

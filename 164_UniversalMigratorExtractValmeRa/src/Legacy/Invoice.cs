@@ -1,3 +1,5 @@
+using static UniversalMigrator.Extract.ValmeRa.Legacy.__DataReaderExtensions;
+
 namespace UniversalMigrator.Extract.ValmeRa.Legacy;
 
 /// <summary>

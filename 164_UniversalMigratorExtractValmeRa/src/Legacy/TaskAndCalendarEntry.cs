@@ -123,9 +123,9 @@ internal partial record TaskAndCalendarEntry : LegacyBase
          AssignedTo_TikeKeeperReferenceCode = Context.TyrParseId( Key_Tke ),
          MatterId = Context.TryParseLong( Key_Mtr ).DefaultIsNull( 0 ),
 
-         Subject = Context.TryParseString( TaskEntry_Subject, AsTrimed: true ),
-         Description = Context.TryParseString( TaskEntry_Description, AsTrimed: true ),
-         Location = Context.TryParseString( TaskEntry_Location, AsTrimed: true ),
+         Subject = Context.TryParseString( TaskEntry_Subject, Trim: true ),
+         Description = Context.TryParseString( TaskEntry_Description, Trim: true ),
+         Location = Context.TryParseString( TaskEntry_Location, Trim: true ),
 
          IsAllDay = Context.TryParseBool( TaskEntry_IsAllDay ),
          Date_From = Context.ESIParseDateTime( TaskEntry_DateFrom, TaskEntry_TimeFrom )/*mcs:DateTime?*/,

@@ -40,8 +40,8 @@ internal partial record TaskAndCalendarEntryTemplate : LegacyBase
       => new()
       {
          Id = Context.Id( Key_Id ),
-         RererenceCode = Context.TryParseString( Key_ReferenceCode, AsTrimed: true ),
-         Subject = Context.TryParseString( TaskEntryTemplate_Subject, AsTrimed: true ),
+         RererenceCode = Context.TryParseString( Key_ReferenceCode, Trim: true ),
+         Subject = Context.TryParseString( TaskEntryTemplate_Subject, Trim: true ),
       };
 
    #endregion Parsing

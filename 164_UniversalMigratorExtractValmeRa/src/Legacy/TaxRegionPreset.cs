@@ -44,15 +44,15 @@ internal partial record TaxRegionPreset : LegacyRecord< (string ReferenceCode, s
    /// </summary>
    private static TaxRegionPreset Parser( DataReaderParserContext Context )
    {
-      string ReferenceCode = Context.TryParseString( Key_ReferenceCode, AsTrimed: true );
+      string ReferenceCode = Context.TryParseString( Key_ReferenceCode, Trim: true );
 
-      string Country = Context.TryParseString( CasenetPresetTaxRegions_FileCountry, AsTrimed: true );
+      string Country = Context.TryParseString( CasenetPresetTaxRegions_FileCountry, Trim: true );
 
       return new()
       {
          Id = (Country, ReferenceCode),
          ReferenceCode = ReferenceCode,
-         Subject = Context.TryParseString( CasenetPresetTaxRegions_Content_StreetName, AsTrimed: true ),
+         Subject = Context.TryParseString( CasenetPresetTaxRegions_Content_StreetName, Trim: true ),
          Country = Country,
          DisplayOrder = Context.TryParseLong( CasenetPresetTaxRegions_DisplayOrder ),
       };

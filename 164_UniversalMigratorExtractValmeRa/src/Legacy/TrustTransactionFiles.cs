@@ -5,7 +5,7 @@ namespace UniversalMigrator.Extract.ValmeRa.Legacy;
 
 /// <summary>
 /// Maps the legacy numeric transaction status onto TransactionStatus. Any value not listed,
-/// including null, becomes Unknown. Callers pass "?? 0L", so a missing column yields Unknown_0, not
+/// including null, becomes Unknown. A missing column reads as 0, so it yields Unknown_0, not
 /// Unknown.
 /// </summary>
 internal static class TransactionStatuses {
@@ -72,7 +72,7 @@ internal static class TrustTransaction1Types {
 internal static class TrustTransactionSubTypes {
 
     /// <summary>
-    /// A missing sub-type arrives as 0 through the caller's "?? 0L", so it becomes Unknown_0. Only
+    /// A missing sub-type arrives as 0 from the reader, so it becomes Unknown_0. Only
     /// values outside 0 to 2 become Unknown.
     /// </summary>
     public static TrustTransactionSubType Parse(long? Input) => Input switch {
@@ -113,16 +113,16 @@ internal record TrustTransaction1 : TransactionBase {
     private static TrustTransaction1 Parser(DataReaderParserContext Context) => new() {
         Id = Context.Id(Strings.trans_id_5),
         TrustTransaction1Type = TrustTransaction1Types.Parse(Context.TryParseString(Strings.hpm_trstrxf_type_2, NullWhiteSpace: true)),
-        TrustTransactionSubType = TrustTransactionSubTypes.Parse(Context.TryParseLong(Strings.hpm_trstrxf_sub_type_6) ?? 0L),
+        TrustTransactionSubType = TrustTransactionSubTypes.Parse(Context.TryParseLong(Strings.hpm_trstrxf_sub_type_6)),
         TrustTransactionPeriod = TrustTransactionPeriods.Parse(Context.TryParseString(Strings.hpm_trstrxf_term_reg_1, NullWhiteSpace: true)),
         GLAccountReferenceCode = Context.TryParseString(Strings.gla_xref_code_4, NullWhiteSpace: true),
-        LinkedId = Context.TryParseLong(Strings.lnk_trans_id_1) ?? 0L,
-        MatterId = Context.TryParseLong(Strings.l_m_member_id_1) ?? 0L,
-        TemplateId = Context.TryParseLong(Strings.event_tmpl__id_3) ?? 0L,
+        LinkedId = Context.TryParseLong(Strings.lnk_trans_id_1),
+        MatterId = Context.TryParseLong(Strings.l_m_member_id_1),
+        TemplateId = Context.TryParseLong(Strings.event_tmpl__id_3),
         BillNumber = Context.TyrParseId(Strings.bill_no_8),
         ReferenceCode = Context.TyrParseId(Strings.trans_xref_code_6),
         TimeKeeperReferenceCode = Context.TyrParseId(Strings.tk_xref_code_32), // The transaction timekeeper
-        TransactionStatus = TransactionStatuses.Parse(Context.TryParseLong(Strings.trans_status_9) ?? 0L),
+        TransactionStatus = TransactionStatuses.Parse(Context.TryParseLong(Strings.trans_status_9)),
         IsReversed = Context.TryParseBool(Strings.hpm_reversed_1),
         Date = Context.ESIParseDate(Strings.trans_date_2),
         Total_Override = Context.TryParseDecimal(Strings.lnk_total_31), // The total per the event
@@ -130,7 +130,7 @@ internal record TrustTransaction1 : TransactionBase {
         Subject = Context.TryParseString(Strings.subject_17, NullWhiteSpace: true),
         Description = Context.TryParseString(Strings.event_desc_6, NullWhiteSpace: true),
         Created_At = Context.Created_At(Strings.create_date_9),
-        Created_ById = Context.TryParseLong(Strings.create_who_6) ?? 0L,
+        Created_ById = Context.TryParseLong(Strings.create_who_6),
         Updated_At = Context.Updated_At(Strings.last_upd_date_6)
     };
 
@@ -191,9 +191,9 @@ internal record TrustTransaction2 : TransactionBase {
         Id = Context.Id(Strings.trans_id_5),
         TrustTransaction2Type = TrustTransaction2Types.Parse(Context.TryParseString(Strings.hpm_trstrxf_type_2, NullWhiteSpace: true)),
         GLAccountReferenceCode = Context.TryParseString(Strings.gla_xref_code_4, NullWhiteSpace: true),
-        LinkedId = Context.TryParseLong(Strings.lnk_trans_id_1) ?? 0L,
-        MatterId = Context.TryParseLong(Strings.l_m_member_id_1) ?? 0L,
-        TemplateId = Context.TryParseLong(Strings.event_tmpl__id_3) ?? 0L,
+        LinkedId = Context.TryParseLong(Strings.lnk_trans_id_1),
+        MatterId = Context.TryParseLong(Strings.l_m_member_id_1),
+        TemplateId = Context.TryParseLong(Strings.event_tmpl__id_3),
         BillNumber = Context.TyrParseId(Strings.bill_no_8),
         ReferenceCode = Context.TyrParseId(Strings.trans_xref_code_6),
         TimeKeeperReferenceCode = Context.TyrParseId(Strings.tk_xref_code_32), // The transaction timekeeper
@@ -205,7 +205,7 @@ internal record TrustTransaction2 : TransactionBase {
         Subject = Context.TryParseString(Strings.subject_17, NullWhiteSpace: true),
         Description = Context.TryParseString(Strings.event_desc_6, NullWhiteSpace: true),
         Created_At = Context.Created_At(Strings.create_date_9),
-        Created_ById = Context.TryParseLong(Strings.create_who_6) ?? 0L,
+        Created_ById = Context.TryParseLong(Strings.create_who_6),
         Updated_At = Context.Updated_At(Strings.last_upd_date_6)
     };
 
@@ -261,9 +261,9 @@ internal record TrustTransaction3 : TransactionBase {
         Id = Context.Id(Strings.trans_id_5),
         TrustTransaction3Type = TrustTransaction3Types.Parse(Context.TryParseString(Strings.hpm_trstrxf_type_2, NullWhiteSpace: true)),
         GLAccountReferenceCode = Context.TryParseString(Strings.gla_xref_code_4, NullWhiteSpace: true),
-        LinkedId = Context.TryParseLong(Strings.lnk_trans_id_1) ?? 0L,
-        MatterId = Context.TryParseLong(Strings.l_m_member_id_1) ?? 0L,
-        TemplateId = Context.TryParseLong(Strings.event_tmpl__id_3) ?? 0L,
+        LinkedId = Context.TryParseLong(Strings.lnk_trans_id_1),
+        MatterId = Context.TryParseLong(Strings.l_m_member_id_1),
+        TemplateId = Context.TryParseLong(Strings.event_tmpl__id_3),
         BillNumber = Context.TyrParseId(Strings.bill_no_8),
         ReferenceCode = Context.TyrParseId(Strings.trans_xref_code_6),
         TimeKeeperReferenceCode = Context.TyrParseId(Strings.tk_xref_code_32), // The transaction timekeeper
@@ -275,7 +275,7 @@ internal record TrustTransaction3 : TransactionBase {
         Subject = Context.TryParseString(Strings.subject_17, NullWhiteSpace: true),
         Description = Context.TryParseString(Strings.event_desc_6, NullWhiteSpace: true),
         Created_At = Context.Created_At(Strings.create_date_9),
-        Created_ById = Context.TryParseLong(Strings.create_who_6) ?? 0L,
+        Created_ById = Context.TryParseLong(Strings.create_who_6),
         Updated_At = Context.Updated_At(Strings.last_upd_date_6)
     };
 

@@ -28,8 +28,33 @@ internal static class __DataReaderExtensions
 
 	private static string NullId { get; } = "null";
 
+	/// <summary>
+	/// The first of the names that the row holds as a column, for a column named differently in
+	/// other versions of the database; the first name where the row holds none.
+	/// </summary>
+	private static string FirstColumn(DataReaderParserContext This, IEnumerable<string> Columns)
+	{
+		var Names = Columns.ToList();
+		return Names.FirstOrDefault(This.ColumnNames.Contains) ?? Names.First();
+	}
+
 	extension(DataReaderParserContext This)
 	{
+		public long Id(IEnumerable<string> Columns) => This.Id(FirstColumn(This, Columns));
+		public long TryParseLong(IEnumerable<string> Columns) => This.TryParseLong(FirstColumn(This, Columns));
+		public string? TryParseString(IEnumerable<string> Columns) => This.TryParseString(FirstColumn(This, Columns));
+		public decimal TryParseDecimal(IEnumerable<string> Columns) => This.TryParseDecimal(FirstColumn(This, Columns));
+		public bool TryParseBool(IEnumerable<string> Columns) => This.TryParseBool(FirstColumn(This, Columns));
+		public TimeSpan TryParseTimeSpan(IEnumerable<string> Columns, TimeSpanFormat TimeSpanFormat) => This.TryParseTimeSpan(FirstColumn(This, Columns), TimeSpanFormat);
+		public string TyrParseId(IEnumerable<string> Columns) => This.TyrParseId(FirstColumn(This, Columns));
+		public bool IsActive(IEnumerable<string> Columns) => This.IsActive(FirstColumn(This, Columns));
+		public string ReferenceCode(IEnumerable<string> Columns) => This.ReferenceCode(FirstColumn(This, Columns));
+		public DateOnly? ESIParseDate(IEnumerable<string> Columns) => This.ESIParseDate(FirstColumn(This, Columns));
+		public DateOnly? Created_At(IEnumerable<string> Columns) => This.Created_At(FirstColumn(This, Columns));
+		public DateOnly? Updated_At(IEnumerable<string> Columns) => This.Updated_At(FirstColumn(This, Columns));
+		// With NullWhiteSpace, a blank text reads as null.
+		public string? TryParseString(string ColumnName, bool NullWhiteSpace) => This.TryParseString(ColumnName) is { } Text && (!NullWhiteSpace || Text.IsNotBlank()) ? Text : null;
+
 		public string TyrParseId(string ColumnName)
 		{
 			var Value = This.TryParseString(ColumnName);

@@ -50,7 +50,7 @@ internal class Contact6_ContactAgent
                   Original =
                   {
                      Id = Id,
-                     Kind = Contact.IsCompany ? Company : Person,
+                     Kind = Contact.IsCompany ? ContactPacketKind.Company : Person,
                      FullName = Contact.Name,
                      FirstName = FirstName,
                      MiddleName = MiddleName,

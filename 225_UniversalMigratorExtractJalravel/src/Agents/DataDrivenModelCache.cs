@@ -28,7 +28,7 @@ namespace UniversalMigrator.Extract.Jalravel.Agents
 	/// Holds every data model definition found under the configured root folder, each paired with
 	/// the path it came from.
 	/// </summary>
-	internal class DataDrivenModelCache : AsyncDictionary<string, DataDrivenModel, (string ddPath, DataDrivenModel ddModel)>
+	internal class DataDrivenModelCache : AsyncDictionary<string, (string ddPath, DataDrivenModel ddModel)>
 	{
 		public required Include_CustomFieldDefinition_RootPath RootPath
 		{
@@ -36,6 +36,11 @@ namespace UniversalMigrator.Extract.Jalravel.Agents
 			init;
 		}
 		
+		/// <summary>
+		/// Each definition is kept under its model id, beside the path of the file it was read from.
+		/// </summary>
+		protected override string GetId((string ddPath, DataDrivenModel ddModel) Input) => Input.ddModel.Id;
+
 		protected override async IAsyncEnumerable<(string ddPath, DataDrivenModel ddModel)> GetValuesAsync()
 		{
 			// When the root path cannot be joined, the cache stays empty instead of failing, so

@@ -23,7 +23,7 @@ namespace UniversalMigrator.Extract.Jalravel.Agents
 			return Input.Id;
 		}
 		
-		protected override IEqualityComparer<string> GetIdComparer()
+		protected override IEqualityComparer<string> GetIdsComparer()
 		{
 			return StringComparer.InvariantCultureIgnoreCase;
 		}

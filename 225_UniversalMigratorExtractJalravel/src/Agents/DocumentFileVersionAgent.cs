@@ -42,17 +42,24 @@ internal class DocumentFileVersionAgent : Agent<DocumentFileVersion, Include_Any
 			// from the version id.
 			string Path = Include_DocumentContent_RootPath.GetFilePath(FolderId, Storage.DisplayFilename);
 
-			Frame<DocumentContentPacket> Frame = new()
+			// The version's content is the file at the path, under the document file it belongs to.
+			Frame<DocumentFileVersionPacket> Frame = new()
 			{
 				Original = new ()
 				{
 					Id = Id,
-					Name = Storage.DisplayFilename,
 					File =
 					{
-						RelativePath = Path
+						Name = Storage.DisplayFilename
 					},
-					Parent = PolymorphicIds.From(AgentExtensions.GetDocumentFileId(Storage.DocumentFileId))
+					Content =
+					{
+						FromPath = Path
+					},
+					DocumentFile =
+					{
+						Id = AgentExtensions.GetDocumentFileId(Storage.DocumentFileId)
+					}
 				}
 			};
 

@@ -78,7 +78,7 @@ namespace UniversalMigrator.Extract.Jalravel.Agents
         /// </summary>
         public IEnumerable<DocumentFolderContext> ExpandDocumentFolderContext(IEnumerable<DocumentFolderContext> Group)
         {
-            Queue<DocumentFolderContext> Queue = Group.ToStack();
+            Queue<DocumentFolderContext> Queue = Group.ToQueue();
 
             while (true)
             {

@@ -1,3 +1,5 @@
+using UniversalMigrator.Extract.Jalravel.Legacy;
+
 namespace UniversalMigrator.Extract.Jalravel.Agents;
 
 /// <summary>

@@ -9,9 +9,14 @@ using UniversalMigrator.Extract.Jalravel.Xml;
 
 namespace UniversalMigrator.Extract.Jalravel.Agents;
 
-internal class OverlayCache : AsyncDictionary<string, Overlay, (string, Overlay)>
+internal class OverlayCache : AsyncDictionary<string, (string, Overlay)>
 {
     public required Include_CustomFieldDefinition_RootPath RootPath { protected get; init; }
+
+    /// <summary>
+    /// Each overlay is kept under the id of the model it overlays, beside the path of its file.
+    /// </summary>
+    protected override string GetId((string, Overlay) Input) => Input.Item2.ModelId;
 
     protected override async IAsyncEnumerable<(string, Overlay)> GetValuesAsync()
     {

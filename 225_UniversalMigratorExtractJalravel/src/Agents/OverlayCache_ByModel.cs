@@ -19,7 +19,7 @@ internal class OverlayCache_ByModel : AsyncDictionary<string, Overlay>
     /// </summary>
     protected override string GetId(Overlay Input) => Input.ModelId;
 
-    protected override IEqualityComparer<string> GetIdComparer() => StringComparer.InvariantCultureIgnoreCase;
+    protected override IEqualityComparer<string> GetIdsComparer() => StringComparer.InvariantCultureIgnoreCase;
 
     /// <summary>
     /// Only the first overlay seen for each model id is kept, compared ignoring case; later

@@ -2,12 +2,12 @@ using System.Collections.Generic;
 using System.Threading;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.VirtualRecords;
+using static UniversalMigrator.Storage.VirtualRecords;
 using static UniversalMigrator.Storage.CustomFieldDefinitionPacketNames;
 using static UniversalMigrator.Storage.CustomFieldDefinitionPacketKind;
 using static UniversalMigrator.Storage.MigrationDbContextTables;
 using static UniversalMigrator.Storage.VirtualRecords.VirtualRecordExtensions;
-using UniversalMigrator.Storage.VirtualRecords.Miscellaneous;
+using static UniversalMigrator.Storage.VirtualRecords.Miscellaneous;
 
 namespace UniversalMigrator.Extract.Jalravel.Agents;
 

@@ -18,7 +18,7 @@ internal class UnifiedCache : AsyncDictionary<string, UnifiedCacheEntry>
 
     protected override string GetId(UnifiedCacheEntry Input) => Input.SqlTable;
 
-    protected override IEqualityComparer<string> GetIdComparer() => StringComparer.InvariantCultureIgnoreCase;
+    protected override IEqualityComparer<string> GetIdsComparer() => StringComparer.InvariantCultureIgnoreCase;
 
     protected override async IAsyncEnumerable<UnifiedCacheEntry> GetValuesAsync()
     {

@@ -30,7 +30,7 @@ namespace UniversalMigrator.Extract.Jalravel.Agents
 			// option is enabled.
 			if (Include_UserCategory.IsEnabled())
 			{
-				Frame<UserCategoryPacket> UserCategory = new()
+				Frame<UserCategoryPacket> UserCategory = new Frame<UserCategoryPacket>()
 				{
 					Original =
 					{

@@ -50,7 +50,7 @@ namespace UniversalMigrator.Extract.Jalravel.Agents
 			// When the switch is off the assignment produces no output at all.
 			if (Include_UserCategoryParticipatingUser.IsEnabled())
 			{
-				Frame<UserCategoryParticipatingEntityPacket> UserCategoryParticipatingEntity = new()
+				Frame<UserCategoryParticipatingEntityPacket> UserCategoryParticipatingEntity = new Frame<UserCategoryParticipatingEntityPacket>()
 				{
 					Original =
 					{

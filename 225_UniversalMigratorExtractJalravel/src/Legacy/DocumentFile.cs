@@ -7,7 +7,7 @@ namespace UniversalMigrator.Extract.Jalravel.Legacy;
 /// <summary>
 /// Data model of Document MSSQL table
 /// </summary>
-internal record DocumentFile : LegacyRecord<long>
+internal partial record DocumentFile : LegacyRecord<long>
 {
     #region In database
     public required string? Name { get; init; }

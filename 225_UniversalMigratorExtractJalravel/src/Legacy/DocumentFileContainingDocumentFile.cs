@@ -6,7 +6,7 @@ namespace UniversalMigrator.Extract.Jalravel.Legacy;
 /// <summary>
 /// Represents the DocumentContainingDocumentRecord
 /// </summary>
-internal record DocumentFileContainingDocumentFile : LegacyRecord
+internal partial record DocumentFileContainingDocumentFile : LegacyRecord
 {
     #region In database
     public required long ParentDocumentId { get; init; }

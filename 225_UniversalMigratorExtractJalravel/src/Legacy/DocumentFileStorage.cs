@@ -6,7 +6,7 @@ namespace UniversalMigrator.Extract.Jalravel.Legacy;
 /// <summary>
 /// Data model of Document MSSQL table
 /// </summary>
-internal record DocumentFileStorage : LegacyRecord<long>
+internal partial record DocumentFileStorage : LegacyRecord<long>
 {
     #region In database
     /// <summary>
@@ -41,7 +41,8 @@ internal record DocumentFileStorage : LegacyRecord<long>
         Id = Context.Id(FieldID),
         FsId = IDataReaderParserContextExtensionsSafe.TryParseLong(Context, FieldFsId),
         RootObjectId = IDataReaderParserContextExtensionsSafe.TryParseLong(Context, FieldRootObjectId),
-        FolderId = IDataReaderParserContextExtensionsSafe.TryParseLong(Context, FieldFolderId)
+        FolderId = IDataReaderParserContextExtensionsSafe.TryParseLong(Context, FieldFolderId),
+        DisplayFilename = Context.TryParseString(FieldDisplayFilename, true)
     };
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace UniversalMigrator.Extract.Jalravel.Legacy;
 /// <summary>
 /// Data model of the EntityParticipant MSSQL table
 /// </summary>
-internal record Party : LegacyRecord<long>
+internal partial record Party : LegacyRecord<long>
 {
     #region In database
     public required long? LinkId { get; init; }

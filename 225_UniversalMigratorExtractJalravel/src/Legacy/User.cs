@@ -68,6 +68,10 @@ static class __DataReaderExtensions
     public static long LinkId(this DataReaderParserContext Context, string Column = "FkId") => Context.TryParseLong(Column);
     public static DateTimeOffset? Created_DateTime(this DataReaderParserContext Context, string Column = "created") => Context.DateTimeAsDateTimeOffset(Column);
     public static DateTimeOffset? Modified_DateTime(this DataReaderParserContext Context, string Column = "modified") => Context.DateTimeAsDateTimeOffset(Column);
+    // As above, for readers that name their columns by position.
+    public static long LinkId(this DataReaderParserContext Context, int Ordinal) => Context.TryParseLong(Ordinal);
+    public static DateTimeOffset? Created_DateTime(this DataReaderParserContext Context, int Ordinal) => Context.TryParseDateTime(Ordinal).OldIsNull()?.WithOffset();
+    public static DateTimeOffset? Modified_DateTime(this DataReaderParserContext Context, int Ordinal) => Context.TryParseDateTime(Ordinal).OldIsNull()?.WithOffset();
     /// <summary>
     /// Dates that OldIsNull rejects become null before the offset is attached.
     /// </summary>

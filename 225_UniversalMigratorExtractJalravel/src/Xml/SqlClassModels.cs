@@ -3,7 +3,7 @@ using System.Collections.Immutable;
 
 namespace UniversalMigrator.Extract.Jalravel.Xml;
 
-public static class SqlClassModels
+public static partial class SqlClassModels
 {
     public const string BusinessTypeContext = "BUSINESSTYPECONTEXT";
     public const string ContactContext = "CONTACTCONTEXT";

@@ -74,7 +74,7 @@ internal class ActivityTagActivityCodeAgent
 	{
 		// A null legacy Id gets a freshly generated one, so the template packet always carries an
 		// Id; the same record can get a different Id on each run.
-		string Id = Input.Id ?? IdHelper.CreateLegacyId();
+		string Id = Input.Id ?? Frame.NewId();
 		// The two flags are checked independently, so one record can yield zero, one or two
 		// packets, template first.
 		if (FlagOptions.IsEnabled(Include_TimeActivityTemplate))

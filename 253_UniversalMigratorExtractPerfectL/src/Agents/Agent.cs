@@ -18,6 +18,10 @@ abstract class Agent<TData, TOptions> : UniversalMigrator.Agents.QueryExtractorA
 	public required Target_TimeZone_Resolved TargetTimeZone { protected get; init; }
 	public required LegacyDatabase LegacyDb { protected get; init; }
 	protected override IAsyncEnumerable<TData> GetItemsAsync(CancellationToken Token) => LegacyDb.ListAsync<TData>(Token);
+	/// <summary>
+	/// The id of nothing, which the store reads as no reference.
+	/// </summary>
+	protected static string NoneId => Frame.QueryWhereNotFoundResultNone;
 	protected static string GetActivityTagActivityCodeId(string Id) => Frame.PrefixId(TableNames.ActivityTagActivityCode, Id);
 	protected static string GetActivityTagTaskCodeId(string Id) => Frame.PrefixId(TableNames.ActivityTagTaskCode, Id);
 	/// <summary>

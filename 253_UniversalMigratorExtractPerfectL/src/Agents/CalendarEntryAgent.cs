@@ -17,7 +17,7 @@ class CalendarEntryAgent : Agent<CalendarEntry, Include_Any>
    {
       // A record without an id gets a fresh one, shared by the entry and its matter link so the
       // two rows stay joined.
-      var id = Input.Id ?? IdGenerator.NewId();
+      var id = Input.Id ?? Frame.NewId();
       var from = Input.Date_From;
       var till = Input.Date_Till;
       var is_task = Input.IsTask;

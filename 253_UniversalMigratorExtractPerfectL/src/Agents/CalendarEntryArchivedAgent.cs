@@ -22,7 +22,7 @@ internal class CalendarEntryArchivedAgent : Agent<CalendarEntryArchived, Include
     {
         // When the source record has no id, a fresh one is generated, so packets from one record
         // share an id but reruns produce different ids.
-        var id = Input.Id ?? NewId();
+        var id = Input.Id ?? Frame.NewId();
         var from = Input.Date_From;
         var till = Input.Date_Till;
         var isTask = Input.IsTask;
@@ -66,7 +66,7 @@ internal class CalendarEntryArchivedAgent : Agent<CalendarEntryArchived, Include
         if (Include_CalendarEntryArchivedRelatedMatters.IsEnabled() && !isTask)
         {
             var relatedToId = GetMatterId(Input.ClientCode, Input.MatterCode);
-            const string relatedToCollection = MigrationDbContextTables.MatterPacket;
+            string relatedToCollection = MigrationDbContextTables.MatterPacket;
 
             // The link packet reuses the entry id, giving at most one matter link per entry.
             yield return new Frame<CalendarEntryRelatedEntityPacket>()
@@ -111,7 +111,7 @@ internal class CalendarEntryArchivedAgent : Agent<CalendarEntryArchived, Include
         if (Include_TaskEntryRelatedMatter.IsEnabled() && isTask)
         {
             var relatedToId = GetMatterId(Input.ClientCode, Input.MatterCode);
-            const string relatedToCollection = MigrationDbContextTables.MatterPacket;
+            string relatedToCollection = MigrationDbContextTables.MatterPacket;
             yield return new Frame<TaskEntryRelatedEntityPacket>()
             {
                 Original =

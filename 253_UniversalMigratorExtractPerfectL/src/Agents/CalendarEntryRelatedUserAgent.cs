@@ -19,10 +19,10 @@ internal class CalendarEntryRelatedUserAgent
 
     protected override async IAsyncEnumerable<object> ConvertItemAsync(CalendarEntryRelatedUser Input, QueryExtractorInputContext InputContext)
     {
-        var id = Input.Id ?? NewId();
+        var id = Input.Id ?? Frame.NewId();
         // A missing event id gets a fresh one, which will not be found in the cache, so the link
         // is treated as an event participant.
-        var eventId = Input.Event_Id ?? NewId();
+        var eventId = Input.Event_Id ?? Frame.NewId();
         var isTask = false;
 
         // An entry absent from the cache defaults to non-task, so its users become event

@@ -90,7 +90,7 @@ internal class DocumentFileAgent : Agent<DocumentFileVersion, Include_Any>
                 }
             }
 
-            yield return Document;
+            yield return Document.Create();
         }
     }
 

@@ -17,7 +17,7 @@ class MatterParticipatingRelatedPartyContactAgent
     {
         // Falls back to a newly generated id when the source row has none, so such rows get a
         // different id on each run.
-        string Id = Input.Id ?? UniqueIds.Next();
+        string Id = Input.Id ?? Frame.NewId();
         
         if (Include_MatterParticipatingContact.IsEnabled() is false) yield break;
 

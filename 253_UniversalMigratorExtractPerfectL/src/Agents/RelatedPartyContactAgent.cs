@@ -1,4 +1,6 @@
 #pragma warning disable PossibleMultipleEnumeration
+using UniversalMigrator.Extract.PerfectLaw.Legacy;
+
 namespace UniversalMigrator.Extract.PerfectLaw.Agents;
 
 /// <summary>

@@ -3,8 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.VirtualRecords.Contact;
-using UniversalMigrator.Storage.VirtualRecords.Matter;
+using static UniversalMigrator.Storage.VirtualRecords;
 
 namespace UniversalMigrator.Extract.PerfectLaw.Agents;
 

@@ -5,6 +5,7 @@ using static UniversalMigrator.Agents.FlagOption<UniversalMigrator.Agents.Includ
 using static UniversalMigrator.Storage.AddressPacketLocation;
 using static UniversalMigrator.Storage.MigrationDbContextTables;
 using static UniversalMigrator.Storage.PhoneAddressPacketKind;
+using static UniversalMigrator.Storage.PolymorphicIds;
 
 namespace UniversalMigrator.Extract.PerfectLaw.Agents;
 
@@ -59,8 +60,8 @@ class VendorContactAddressAgent
 		if(Include_ContactPhoneNumber.IsEnabled())
 			foreach(var (vendorPhoneCode, phoneNumber, location, kind, displayOrder) in new[]
 			{
-				(PerfectLawCodeNames.VendorWorkPhone, Input.Phone_Work, Work, Phone, 1),
-				(PerfectLawCodeNames.VendorFax, Input.Phone_Fax, Work, Fax, 1)
+				(PerfectLawCodeNames.VendorWorkPhone, Input.Phone_Work, AddressPacketLocation.Work, Phone, 1),
+				(PerfectLawCodeNames.VendorFax, Input.Phone_Fax, AddressPacketLocation.Work, Fax, 1)
 			})
 				yield return new Frame<PhoneAddressPacket>()
 				{
@@ -80,7 +81,7 @@ class VendorContactAddressAgent
 		if(Include_ContactEmailAddress.IsEnabled())
 			foreach(var (vendorEmailCode, emailAddress, location, displayOrder) in new[]
 			{
-				(PerfectLawCodeNames.VendorWorkEmail, Input.Email_Work, Work, 1)
+				(PerfectLawCodeNames.VendorWorkEmail, Input.Email_Work, AddressPacketLocation.Work, 1)
 			})
 				yield return new Frame<EmailAddressPacket>()
 				{

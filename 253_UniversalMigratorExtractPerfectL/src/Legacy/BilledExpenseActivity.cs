@@ -16,15 +16,15 @@ internal record BilledExpenseActivity : ExpenseActivity
     /// </summary>
     private static BilledExpenseActivity Parser(DataReaderParserContext Context) => new()
     {
-        Id                         = Context.EventId,
+        Id                         = Context.EventId(),
         ExpenseActivityTemplateId  = Context.TryParseString(nameof(ExpenseActivityTemplateId), false),
-        InvoiceCode                = Context.InvoiceCode,
-        ClientCode                 = Context.ClientCode,
-        MatterCode                 = Context.MatterCode,
+        InvoiceCode                = Context.InvoiceCode(),
+        ClientCode                 = Context.ClientCode(),
+        MatterCode                 = Context.MatterCode(),
         Date                       = Context.TryParseDateTime(nameof(Date)),
-        Description                = Context.Description,
+        Description                = Context.Description(),
         Billable                   = true,
-        Billed                     = Context.InvoiceCode.Length > 0,
+        Billed                     = Context.InvoiceCode().Length > 0,
         Actual_Units               = Context.TryParseDecimal(nameof(Actual_Units)),
         Actual_Total               = Context.TryParseDecimal(nameof(Actual_Total)),
         Billed_Units               = Context.TryParseDecimal(nameof(Billed_Units)),

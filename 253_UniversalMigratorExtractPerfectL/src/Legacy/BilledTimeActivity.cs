@@ -37,7 +37,7 @@ internal record BilledTimeActivity : TimeActivity
     /// </summary>
     public static IAsyncEnumerable<BilledTimeActivity> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
-        string Query = Extract.Query.cn.biy();
+        string Query = PerfectLaw.Query.cn.biy();
 
         return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query, Token);
     }

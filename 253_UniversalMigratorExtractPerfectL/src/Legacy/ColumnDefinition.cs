@@ -43,7 +43,7 @@ internal static class TableDefinitions
 }
 
 
-internal static class ColumnDefinitions
+internal static partial class ColumnDefinitions
 {
     /// <summary>
     /// Custom columns are recognized only by this prefix, in any case, so "udf_Rate" and "UDF_RATE"

@@ -8,7 +8,7 @@ using UniversalMigrator.Storage.Legacy;
 
 namespace UniversalMigrator.Extract.PerfectLaw.Legacy;
 
-internal record ExpenseActivityTemplate : LegacyRecord<String>
+internal partial record ExpenseActivityTemplate : LegacyRecord<String>
 {
     public required String DisplayNumber { get; init; }
 
@@ -33,7 +33,7 @@ internal record ExpenseActivityTemplate : LegacyRecord<String>
         {
             Id          = displayName,
             DisplayNumber = displayName,
-            Subject     = Context.Name,
+            Subject     = Context.Name(),
             UnitPrice   = Context.TryParseDecimal(nameof(UnitPrice)).ZeroIsNull(),
             UnitName    = Context.TryParseString(nameof(UnitName), true)
         };

@@ -24,14 +24,14 @@ internal record Invoice : LegacyRecord<String>
     {
         // The invoice code becomes the record Id. The readable number is kept apart in
         // DisplayNumber.
-        var invoiceCode = Context.InvoiceCode;
+        var invoiceCode = Context.InvoiceCode();
 
         return new Invoice
         {
             Id              = invoiceCode,
             DisplayNumber   = Context.TryParseString("DisplayNumber", true),
-            ClientCode      = Context.ClientCode,
-            MatterCode      = Context.MatterCode,
+            ClientCode      = Context.ClientCode(),
+            MatterCode      = Context.MatterCode(),
             Created_At      = Context.TryParseDateTime(nameof(Created_At)),
         };
     }

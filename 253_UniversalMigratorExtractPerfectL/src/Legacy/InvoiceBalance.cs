@@ -76,7 +76,7 @@ internal record InvoiceBalance : Storage.Legacy.LegacyRecord<string>
             ConnectionString: ConnectionString,
             ConnectionType: ConnectionType,
             Parser: Parser,
-            SqlStatement: SqlStatement,
+            Query: SqlStatement,
             Token: Token);
     }
 }

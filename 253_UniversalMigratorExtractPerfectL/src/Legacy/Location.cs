@@ -80,7 +80,7 @@ internal record Location : Storage.Legacy.LegacyRecord<string>
             ConnectionString: ConnectionString,
             ConnectionType: ConnectionType,
             Parser: Parser,
-            SqlStatement: SqlStatement,
+            Query: SqlStatement,
             Token: Token);
     }
 }

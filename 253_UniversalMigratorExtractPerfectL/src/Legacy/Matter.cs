@@ -98,7 +98,7 @@ internal record Matter : Storage.Legacy.LegacyRecord<long>, IHasMatter, IHasClie
         {
             string ColumnName = Context.ColumnPositions[ColumnIndex];
 
-            if (ColumnDefinitions.IsCustom(Column: ColumnName))
+            if (ColumnDefinitions.IsCustom(Column_Name: ColumnName))
             {
                 // The raw provider value is kept unconverted; a database null comes back as DBNull
                 // rather than null, and it is stored as it is.
@@ -165,7 +165,7 @@ internal record Matter : Storage.Legacy.LegacyRecord<long>, IHasMatter, IHasClie
             ConnectionString: ConnectionString,
             ConnectionType: ConnectionType,
             Parser: Parser,
-            SqlStatement: SqlStatement,
+            Query: SqlStatement,
             Token: Token);
     }
 }

@@ -21,7 +21,7 @@ internal record Office : LegacyRecord<string>
 			Id = Code,
 
 			ReferenceCode = Code,
-			Description = Context.Description(),
+			Description = Context.Description("PV_Value"),
 			IsActive = Context.NotInactive("PV_IsInactive"),
 			};
 		}

@@ -17,13 +17,13 @@ internal record PracticeArea : LegacyRecord<string>
 	/// </summary>
 	static PracticeArea						Parser(DataReaderParserContext Context)
 		{
-		var				Code = Context.TryParseString("PBCC_Character1");
+		var				Code = Context.TryParseString("Code");
 		return new()
 			{
 			Id = Code,
 
 			ReferenceCode = Code,
-			Subject = Context.Name()
+			Subject = Context.Name("Description")
 			};
 		}
 

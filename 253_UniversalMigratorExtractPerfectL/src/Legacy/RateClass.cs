@@ -22,7 +22,7 @@ internal record RateClass : LegacyRecord<string>
 			Id = Code,
 
 			ReferenceCode = Code,
-			Subject = Context.Name()
+			Subject = Context.Name("MD_1_Description")
 			};
 		}
 

@@ -33,7 +33,7 @@ internal record RelatedPartyRole : LegacyRecord<string>
     /// </summary>
     public static IAsyncEnumerable<RelatedPartyRole> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
-        string Query = Extract.Query.cn.ban();
+        string Query = PerfectLaw.Query.cn.ban();
 
         return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query, Token);
     }

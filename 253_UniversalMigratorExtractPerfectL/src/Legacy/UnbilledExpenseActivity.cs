@@ -16,13 +16,13 @@ internal record UnbilledExpenseActivity : ExpenseActivity
     /// </summary>
     private static UnbilledExpenseActivity Parser(DataReaderParserContext Context) => new()
     {
-        Id                         = Context.EventId,
+        Id                         = Context.EventId(),
         ExpenseActivityTemplateId  = Context.TryParseString(nameof(ExpenseActivityTemplateId), true),
         InvoiceCode                = String.Empty,
-        ClientCode                 = Context.ClientCode,
-        MatterCode                 = Context.MatterCode,
+        ClientCode                 = Context.ClientCode(),
+        MatterCode                 = Context.MatterCode(),
         Date                       = Context.TryParseDateTime(nameof(Date)),
-        Description                = Context.Description,
+        Description                = Context.Description(),
         Billable                   = true,
         Billed                     = Context.TryParseBool(nameof(Billed)),
         Actual_Units               = Context.TryParseDecimal(nameof(Actual_Units)),

@@ -17,13 +17,13 @@ internal record UnbilledExpenseActivityProspective : ExpenseActivity
     /// </summary>
     private static UnbilledExpenseActivityProspective Parser(DataReaderParserContext Context) => new()
     {
-        Id                         = Context.EventId,
+        Id                         = Context.EventId(),
         ExpenseActivityTemplateId  = Context.TryParseString(nameof(ExpenseActivityTemplateId), true),
         InvoiceCode                = String.Empty,
-        ClientCode                 = Context.ClientCode,
-        MatterCode                 = Context.MatterCode,
+        ClientCode                 = Context.ClientCode(),
+        MatterCode                 = Context.MatterCode(),
         Date                       = Context.TryParseDateTime(nameof(Date)),
-        Description                = Context.Description,
+        Description                = Context.Description(),
         Billable                   = true,
         Billed                     = false,
         Actual_Units               = Context.TryParseDecimal(nameof(Billed_Units)),

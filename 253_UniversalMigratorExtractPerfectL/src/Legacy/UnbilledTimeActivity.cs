@@ -37,7 +37,7 @@ internal record UnbilledTimeActivity : TimeActivity
     /// </summary>
     public static IAsyncEnumerable<UnbilledTimeActivity> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
-        string Query = Extract.Query.cn.biw();
+        string Query = PerfectLaw.Query.cn.biw();
 
         return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query, Token);
     }

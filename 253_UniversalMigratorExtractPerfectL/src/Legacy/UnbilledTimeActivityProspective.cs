@@ -38,7 +38,7 @@ internal record UnbilledTimeActivityProspective : TimeActivity
     /// </summary>
     public static IAsyncEnumerable<UnbilledTimeActivityProspective> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
-        string Query = Extract.Query.cn.bjb();
+        string Query = PerfectLaw.Query.cn.bjb();
 
         return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query, Token);
     }

@@ -37,7 +37,7 @@ internal record VendorContact : LegacyRecord<string>
     /// </summary>
     public static IAsyncEnumerable<VendorContact> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
-        string Query = Extract.Query.cn.bap();
+        string Query = PerfectLaw.Query.cn.bap();
 
         return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query, Token);
     }

@@ -322,6 +322,12 @@ internal abstract class Agent<TData, TOptions>
 	protected static string GetIdSuffix((string Primary, string Secondary) Id) =>
 		Frame.AggregateId(Id.Primary, Id.Secondary);
 
+	/// <summary>
+	/// The agents build user ids as AgentExtensions does, so a user and every reference to it agree.
+	/// </summary>
+	protected static string GetUserId(string? Id) =>
+		AgentExtensions.GetUserId(Id);
+
 	protected static string GetUserCategoryId(string Id) =>
 		Frame.PrefixId(Strings.UserCategory_Prefix, Id);
 

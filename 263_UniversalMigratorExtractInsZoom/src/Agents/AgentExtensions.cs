@@ -11,7 +11,7 @@ static class AgentExtensions
     /// Prefixes the source user id with "InsZoom" so user references stay distinct from those of
     /// other sources.
     /// </summary>
-    public static string GetUserId(string? Id)
+    public static string GetUserId(this string? Id)
     {
         return Frame.PrefixId(nameof(InsZoom), Id);
     }

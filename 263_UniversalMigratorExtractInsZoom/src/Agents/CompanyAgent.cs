@@ -83,7 +83,7 @@ internal class CompanyAgent
 		}
 
 		// Admin person with their nickname as their full name
-		if (Include_Contact.IsEnabled() && adminNamesExist is not null)
+		if (Include_Contact.IsEnabled() && adminNamesExist.Any())
 		{
 			var frame = new Frame<ContactPacket>
 			{
@@ -138,7 +138,7 @@ internal class CompanyAgent
 				yield return frame.CreateIfValid();
 			}
 
-			if (adminNamesExist is not null)
+			if (adminNamesExist.Any())
 			{
 				// The admin email takes the person id as its own id and hangs off the person, not
 				// the firm.
@@ -209,7 +209,7 @@ internal class CompanyAgent
 		}
 
 		// Related contact - link person as employee of firm
-		if (Include_ContactRelatedContact.IsEnabled() && adminNamesExist is not null)
+		if (Include_ContactRelatedContact.IsEnabled() && adminNamesExist.Any())
 		{
 			// The company is the employer parent and the admin person the employee child. Both
 			// sides carry the contact table type.

@@ -16,8 +16,8 @@ internal class ContactRelatedContactAgent : Agent<ContactRelatedContact, Include
 
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(ContactRelatedContact Input, QueryExtractorInputContext InputContext)
 	{
-		// With AllowNone false, a switch set to none counts as off, so nothing is yielded.
-		if (Include_ContactRelatedContact.IsEnabled(AllowNone: false))
+		// With Default false, a switch set to none counts as off, so nothing is yielded.
+		if (Include_ContactRelatedContact.IsEnabled(Default: false))
 		{
 			string TargetId = GetContactRelatedContactId(Input.Id);
 			// A null or empty id means the link gets no record at all, rather than a record with

@@ -15,8 +15,8 @@ internal class ContactRelatedHouseholdAgent : Agent<ContactRelatedHousehold, Inc
 
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(ContactRelatedHousehold Input, QueryExtractorInputContext InputContext)
 	{
-		// With AllowNone false, a switch set to none counts as off.
-		if (Include_ContactRelatedContact.IsEnabled(AllowNone: false))
+		// With Default false, a switch set to none counts as off.
+		if (Include_ContactRelatedContact.IsEnabled(Default: false))
 		{
 			string TargetId = GetContactRelatedHouseholdId(Input.Id);
 			// A link whose id maps to null or empty is dropped.

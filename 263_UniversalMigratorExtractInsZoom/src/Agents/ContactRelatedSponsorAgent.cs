@@ -18,7 +18,7 @@ internal class ContactRelatedSponsorAgent : Agent<ContactRelatedSponsor, Include
 
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(ContactRelatedSponsor Input, QueryExtractorInputContext InputContext)
 	{
-		if (Include_ContactRelatedContact.IsEnabled(AllowNone: false))
+		if (Include_ContactRelatedContact.IsEnabled(Default: false))
 		{
 			string TargetId = GetContactRelatedSponsorId(Input.Id);
 			if (TargetId.IsNotNullOrEmpty())

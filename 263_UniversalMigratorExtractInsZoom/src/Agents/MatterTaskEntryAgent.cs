@@ -1,3 +1,4 @@
+using UniversalMigrator.Extract.InsZoom.Legacy;
 using UniversalMigrator.Storage.PacketTypings;
 
 namespace UniversalMigrator.Extract.InsZoom.Agents;
@@ -32,7 +33,7 @@ internal class MatterTaskEntryAgent : Agent<Input, Include_Any>
 					 }
 					  .WhereIsNotNullOrEmpty()
 					  .Distinct()
-					  .JoinLine(Lines: 1);
+					  .JoinLine(LineBreakDepth: 1);
 
 			// Any status other than Completed maps to Open.
 			var stage = Input.MatterTaskEntryStatus == MatterTaskEntryStatus.Completed

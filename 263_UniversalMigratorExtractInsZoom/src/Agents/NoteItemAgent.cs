@@ -43,7 +43,7 @@ internal class NoteItemAgent : Agent<Input, Include_Any>
 				 }
 				  .WhereIsNotNullOrEmpty()
 				  .Distinct()
-				  .JoinLine(Lines: 1);
+				  .JoinLine(LineBreakDepth: 1);
 
 		var result = new Frame<NotePacket>
 		{

@@ -28,13 +28,16 @@ internal class PetitionTypePresetAgent : Agent<PetitionTypePreset, Include_Any>
 
             Frame<CustomFieldPresetPacket> matterCustomFieldPresetFrame = new()
             {
-                Id = petitionTypePresetId,
-                ReferenceCode = Input.CountryId,
-                Subject = Input.Subject,
-                Description = Input.Description,
-                CustomFieldDefinition =
+                Original =
                 {
-                    Id = custom_Matter_PetitionType
+                    Id = petitionTypePresetId,
+                    ReferenceCode = Input.CountryId,
+                    Subject = Input.Subject,
+                    Description = Input.Description,
+                    CustomFieldDefinition =
+                    {
+                        Id = custom_Matter_PetitionType
+                    },
                 },
                 Source =
                 {

@@ -23,12 +23,15 @@ internal class ReceiptStatusPresetAgent : Agent<ReceiptStatusPreset, Include_Any
         {
             Frame<CustomFieldPresetPacket> matterCustomFieldPresetFrame = new()
             {
-                Id = receiptStatusPresetId,
-                Subject = $"{Input.Subject}",
-                CustomFieldDefinition =
+                Original =
                 {
-                    Id = GetCustomFieldDefinitionId(MigrationDbContextTables.MatterPacket, Custom_Matter_Receipt_Status),
-                }
+                    Id = receiptStatusPresetId,
+                    Subject = $"{Input.Subject}",
+                    CustomFieldDefinition =
+                    {
+                        Id = GetCustomFieldDefinitionId(MigrationDbContextTables.MatterPacket, Custom_Matter_Receipt_Status),
+                    }
+                },
             };
             
             if (matterCustomFieldPresetFrame.CreateIfValid() is { } packet)

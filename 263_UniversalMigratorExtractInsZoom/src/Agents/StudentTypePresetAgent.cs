@@ -26,12 +26,15 @@ internal class StudentTypePresetAgent : Agent<StudentTypePreset, Include_Any>
 
             Frame<CustomFieldPresetPacket> matterCustomFieldPresetFrame = new()
             {
-                Id = studentTypePresetId,
-                Subject = Input.Subject,
-                CustomFieldDefinition =
+                Original =
                 {
-                    Id = contactCustom_Student_Type,
-                }
+                    Id = studentTypePresetId,
+                    Subject = Input.Subject,
+                    CustomFieldDefinition =
+                    {
+                        Id = contactCustom_Student_Type,
+                    }
+                },
             };
             
             if (matterCustomFieldPresetFrame.CreateIfValid() is { } packet)

@@ -3,9 +3,11 @@ using System.Diagnostics.CodeAnalysis;
 using System.Text;
 using UniversalMigrator.Storage;
 
-using App = UniversalMigrator.Extract.InsZoom.Properties.Resources;
 
 namespace UniversalMigrator.Extract.InsZoom.Legacy;
+
+// Inside the namespace, so the alias is not taken for the App namespace of the store.
+using App = UniversalMigrator.Extract.InsZoom.Properties.Resources;
 
 /// <summary>
 /// One row of the legacy company table as an immutable record. Value equality covers the fields

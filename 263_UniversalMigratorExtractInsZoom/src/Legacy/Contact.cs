@@ -3,9 +3,11 @@ using System.Diagnostics.CodeAnalysis;
 using System.Text;
 using UniversalMigrator.Storage;
 
-using App = UniversalMigrator.Extract.InsZoom.Properties.Resources;
 
 namespace UniversalMigrator.Extract.InsZoom.Legacy;
+
+// Inside the namespace, so the alias is not taken for the App namespace of the store.
+using App = UniversalMigrator.Extract.InsZoom.Properties.Resources;
 
 /// <summary>
 /// A Contact row. All data properties, equality and printing come from ContactBase. This type only

@@ -5,7 +5,7 @@ namespace UniversalMigrator.Extract.InsZoom.Legacy;
 /// LegacyBase is carried through unchanged. Every member is required, so a reader must assign each
 /// one in the initializer even when the source column is empty.
 /// </summary>
-internal record ContactBase : LegacyBase<string>
+internal partial record ContactBase : LegacyBase<string>
 {
 	public required string Firm_Id { get; init; }
 	public required string Salutation { get; init; }

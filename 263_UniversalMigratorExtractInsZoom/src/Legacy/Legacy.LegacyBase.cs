@@ -6,7 +6,7 @@ namespace UniversalMigrator.Extract.InsZoom.Legacy;
 /// Represents a base class for legacy record types, providing common auditing fields and debugging support.
 /// </summary>
 /// <typeparam name="T">The type of the record identifier. Must be non-nullable.</typeparam>
-internal abstract record LegacyBase<T> : LegacyRecord<T>, ILegacyBase
+internal abstract partial record LegacyBase<T> : LegacyRecord<T>, ILegacyBase
     where T : notnull
 {
     /// <summary>

@@ -62,6 +62,8 @@ enum Sponsor_Id
     UnknownS,
 }
 
+// A repeat of TaskEntryType: the built copy, with its source values, stands in TaskEntry.cs.
+#if TASKENTRYTYPE_REPEAT
 enum TaskEntryType
 {
     Unknown,
@@ -69,3 +71,4 @@ enum TaskEntryType
     Unknown_O,
     Unknown_D,
 }
+#endif

@@ -48,8 +48,8 @@ internal static class AgentHelpers
         // Yields each folder once, followed by its name without extension and that name with an
         // "_ed" suffix as non-case-matter variants, e.g. "a.pdf" gives "a.pdf", "a", "a_ed".
         public IEnumerable<(
-            string Folder,
-            bool IsFiltered, bool IsCaseMatterFolder
+            string Path,
+            bool Errors_As_Exceptions, bool Errors_As_Logs
             )> IncludeMatchingFolders()
         {
             // Duplicates are detected across all inputs and variants regardless of letter case, so

@@ -40,7 +40,7 @@ internal class CustomFieldDefinitionAgent : Agent<CustomFieldDefinition, Include
 		};
 		// Text and case number both become single text lines; unrecognised field codes become
 		// Unknown rather than failing.
-		CustomFieldDefinitionPacketKind kind = CustomFieldDefinitionTypes.Parse(Input.Field) switch
+		string kind = CustomFieldDefinitionTypes.Parse(Input.Field) switch
 		{
 			CustomFieldDefinitionType.Text => CustomFieldDefinitionPacketKind.TextLine, 
 			CustomFieldDefinitionType.Memo => CustomFieldDefinitionPacketKind.TextArea, 

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Collections.Immutable;
 using System.Collections.Generic;
 
-using UniversalMigrator.Extract.Exceptions;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Prevail.Agents;
 using UniversalMigrator.Extract.Prevail.Legacy;
@@ -18,7 +17,7 @@ namespace UniversalMigrator.Extract.Prevail.Agents
     /// Turns one evidence record into its communication, the matter link, participant links and any
     /// stored documents; each part is emitted only when its include is enabled.
     /// </summary>
-    internal class EvidenceAgent : UniversalMigrator.Agents.Agent<
+    internal class EvidenceAgent : Agent<
         UniversalMigrator.Extract.Prevail.Legacy.Evidence,
         UniversalMigrator.Agents.Include_Any
     >
@@ -58,7 +57,7 @@ namespace UniversalMigrator.Extract.Prevail.Agents
 
                 var Description = Input.Description;
 
-                yield return new CommunicationPacket
+                yield return new Frame<CommunicationPacket>
                 {
                     Original =
                 {
@@ -78,7 +77,7 @@ namespace UniversalMigrator.Extract.Prevail.Agents
             {
                 // The link record reuses the evidence Id as its own Id, which holds because each
                 // evidence has exactly one matter.
-                yield return new CommunicationRelatedEntityPacket
+                yield return new Frame<CommunicationRelatedEntityPacket>
                 {
                     Original =
                 {
@@ -100,7 +99,7 @@ namespace UniversalMigrator.Extract.Prevail.Agents
                         ("P2", Input.Updated_By, CommunicationParticipatingPacketRole._To),
                     })
                 {
-                    yield return new CommunicationParticipatingEntityPacket
+                    yield return new Frame<CommunicationParticipatingEntityPacket>
                     {
                         Original =
                     {

@@ -3,7 +3,6 @@ using System.Collections.Immutable;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Folder;
 using UniversalMigrator.Extract.Prevail.Legacy;
-using UniversalMigrator.Extract.Prevail.Legacy.Model;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.Prevail.Agents;

@@ -3,7 +3,6 @@ using FormData = UniversalMigrator.Extract.Prevail.Legacy.Ledger;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Extract.Prevail.Legacy;
-using UniversalMigrator.Extract.Prevail.Storage;
 using UniversalMigrator.Extract.Folder;
 
 namespace UniversalMigrator.Extract.Prevail.Agents;
@@ -360,8 +359,8 @@ internal class LedgerAgent : Agent<FormData, Include_Any>
                     IfRootIsFolderAppendName = true,
 
 
-                    Errors_As_Exceptions = info.Throw,
-                    Errors_As_Logs = info.Log,
+                    Errors_As_Exceptions = info.Errors_As_Exceptions,
+                    Errors_As_Logs = info.Errors_As_Logs,
 
                 }.Expand(InputContext.Token);
 

@@ -27,7 +27,7 @@ class LedgerAttachmentAgent : Agent<Ledger_Attachment, Include_Any>
 	{
 		var ParentId = Frame.AggregateId(SourceSystemId, Input.Id);
 
-		var ParentType = MigrationDbContextTables.Matter;
+		var ParentType = MigrationDbContextTables.MatterPacket;
 
 		var ParentUserId = StaffUser.Id_TwoCharacterInitials;
 

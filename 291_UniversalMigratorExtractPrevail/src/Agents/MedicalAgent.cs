@@ -104,7 +104,7 @@ internal class MedicalAgent : Agent<Medical, Include_Any>
         {
             // The folders sit under the history root, grouped by matter, so a wrong matter id
             // points at a path that does not exist.
-            string sourceFolderPath = Include_DocumentContent.JoinPath(HistoryFolder, matterId, folder.FileName);
+            string sourceFolderPath = Include_DocumentContent.JoinPath([HistoryFolder, matterId, folder.FileName]);
             TraverseFileSystem extract = new()
             {
                 SourcePath = sourceFolderPath,

@@ -1,12 +1,9 @@
 using System.Collections.Immutable;
 
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Query;
 using UniversalMigrator.Extract.Folder;
 using UniversalMigrator.Extract.Prevail.Legacy;
-using UniversalMigrator.Query;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Value;
 
 
 namespace UniversalMigrator.Extract.Prevail.Agents;

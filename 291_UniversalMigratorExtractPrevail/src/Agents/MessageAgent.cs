@@ -2,9 +2,7 @@ using System.Collections.Immutable;
 using System.Runtime.InteropServices;
 
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Query;
 using UniversalMigrator.Extract.Prevail.Legacy;
-using UniversalMigrator.Query;
 using UniversalMigrator.Storage;
 
 

@@ -20,7 +20,7 @@ class SmsAgent : Agent<Legacy.SmsCommunication, Include_Any>
 	public required Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest { protected get; init; }
 	public required Include_DocumentContent_RootPath Include_DocumentContent { protected get; init; }
 
-	protected override async IAsyncEnumerable<IPacket> ConvertItemAsync(Legacy.SmsCommunication Input, QueryExtractorInputContext InputContext)
+	protected override async IAsyncEnumerable<object> ConvertItemAsync(Legacy.SmsCommunication Input, QueryExtractorInputContext InputContext)
 	{
 		var smsPacketId = GetSmsId(Input.Id);
 		// The communication reuses the SMS id, so the matter link, participants and file links all

@@ -7,7 +7,7 @@ class UserAgent : Agent<Legacy.User, Include_Any>
 	/// <summary>
 	/// Yields at most one user packet per legacy user, and only when user packets are enabled.
 	/// </summary>
-	protected override async IAsyncEnumerable<IPacket> ConvertItemAsync(Legacy.User Input, QueryExtractorInputContext InputContext)
+	protected override async IAsyncEnumerable<object> ConvertItemAsync(Legacy.User Input, QueryExtractorInputContext InputContext)
 	{
 		var packetId = Input.Id;
 

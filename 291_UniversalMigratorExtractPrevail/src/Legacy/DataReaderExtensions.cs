@@ -21,6 +21,11 @@ internal static class DataReaderExtensions
         public string TryParseId(string Field = "ident")
             => Context.TryParseString(Field);
 
+        // The readers at this version check no connection type, so the switch leaves the column
+        // read as plain text.
+        public string? TryParseString(string Field, bool ValidateConnectionType)
+            => Context.TryParseString(Field);
+
         public ImmutableArray<string> TryParseContacts(string Field = "Contacts")
         {
             // The placeholder "leer" is dropped in any letter case, so it never becomes a contact.

@@ -123,8 +123,8 @@ internal record Employment : EditableRecord
             .ListAsync(
                 ConnectionString: ConnectionString,
                 ConnectionType: ConnectionType,
-                factory: Parser,
-                query: SelectCommand,
+                Parser: Parser,
+                Query: SelectCommand,
                 Token: Token
             );
 

@@ -71,8 +71,8 @@ internal record Employment_Attachment : Attachment
             .ListAsync(
                 ConnectionString: ConnectionString,
                 ConnectionType: ConnectionType,
-                factory: EmploymentParser,
-                query: SelectCommand,
+                Parser: EmploymentParser,
+                Query: SelectCommand,
                 Token: Token
             );
 

@@ -51,8 +51,8 @@ internal record Employment_Related_Matter : LegacyRecord<String>
             .ListAsync(
                 ConnectionString: ConnectionString,
                 ConnectionType: ConnectionType,
-                factory: Parser,
-                query: SelectCommand,
+                Parser: Parser,
+                Query: SelectCommand,
                 Token: Token
             );
 

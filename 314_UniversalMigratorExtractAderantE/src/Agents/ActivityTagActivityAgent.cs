@@ -13,9 +13,6 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Data;
 using UniversalMigrator.Data.Tables;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Transform;
-using LSOA = UniversalMigrator.Data.OriginAttribute;
-using OFP = UniversalMigrator.Data.OriginFrame.LegacyIdPropertyOption;
 
 namespace UniversalMigrator.Extract.AderantExpert.Agents;
 
@@ -32,7 +29,7 @@ internal class ActivityTagActivityAgent : Agent<Legacy.ActivityTagActivity, Incl
 
         // The flag defaults to off, so tags are only produced when the option is explicitly
         // enabled.
-        if (FlagOptions.IsEnabled(Include_ActivityTag, dflt: false))
+        if (FlagOptions.IsEnabled(Include_ActivityTag, Default: false))
         {
             Frame<ActivityTagPacket> Add = new();
             // Inactive codes are still emitted, marked Passive rather than skipped.

@@ -15,9 +15,6 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Data;
 using UniversalMigrator.Data.Tables;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Transform;
-using LSOA = UniversalMigrator.Data.OriginAttribute;
-using OFP = UniversalMigrator.Data.OriginFrame.LegacyIdPropertyOption;
 
 namespace UniversalMigrator.Extract.AderantExpert.Agents;
 
@@ -34,7 +31,7 @@ internal class ActivityTagActivitySetAgent : Agent<Legacy.ActivityTagActivitySet
         var OriginFrameId = GetActivityTagActivitySetId(Input.ReferenceCode);
 
         // Tags are emitted only when the option is enabled; the default is off.
-        if (FlagOptions.IsEnabled(Include_ActivityTag, dflt: false))
+        if (FlagOptions.IsEnabled(Include_ActivityTag, Default: false))
         {
             Frame<ActivityTagPacket> Add = new();
             Add.Original.Status = Input.IsActive ? PacketStatus.Active : PacketStatus.Passive;

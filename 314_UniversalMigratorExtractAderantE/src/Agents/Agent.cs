@@ -17,6 +17,12 @@ internal abstract class Agent<TData, TOptions>
     public required Target_TimeZone_Resolved TargetTimeZone { protected get; init; }
 
     /// <summary>
+    /// The text given where the source has none; it is not in this repository, so it gives its own
+    /// name.
+    /// </summary>
+    protected const string NotAvailable = nameof(NotAvailable);
+
+    /// <summary>
     /// Default item source lists every TData row; agents that emit fixed reference data override
     /// this instead of querying.
     /// </summary>
@@ -44,6 +50,9 @@ internal abstract class Agent<TData, TOptions>
 
     protected static string GetDocumentCategory2Id(long? Id)
         => Frame.PrefixId(PacketNames.DocumentCategory2, Id);
+
+    protected static string GetDocumentId(long? Id)
+        => Frame.PrefixId(PacketNames.Document, Id);
 
     protected static string GetDocumentFileId(long? Id)
         => Frame.PrefixId(PacketNames.DocumentFile, Id);

@@ -1,7 +1,6 @@
 using System.Collections.Immutable;
 using UniversalMigrator.Extract.AderantExpert.Legacy;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Extractors;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.AderantExpert.Agents;

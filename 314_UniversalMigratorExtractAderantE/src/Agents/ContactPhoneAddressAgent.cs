@@ -1,7 +1,6 @@
 using System.Collections.Frozen;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.AderantExpert.Legacy;
-using UniversalMigrator.Extractors;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.AderantExpert.Agents;

@@ -21,38 +21,43 @@ internal class DocumentFileAgent : Agent<DocumentFile, Include_Any>
 
         if (Include_DocumentFile.IsEnabled())
         {
-            yield return new DocumentFilePacket()
+            // The packet's file name, type and document id stand in the file member and the
+            // reference code, and its source in the frame, as for the document file versions.
+            yield return new Frame<DocumentFilePacket>()
             {
-                Id = id,
-                DisplayOrder = Input.Id,
-                Date = Input.Created_At,
-                FileName = Input.File_Path.SplitPath(StringSplitOptions.RemoveEmptyEntries).LastOrDefault().Coalesce(),
-                FileType = Input.File_Type,
-                DocumentId = GetDocumentId(Input.Document_Id),
-                Source = this.SerializeToString(Input),
-            };
+                Original =
+                {
+                    Id = id,
+                    DisplayOrder = Input.Id,
+                    Date = Input.Created_At,
+                    File =
+                    {
+                        Name = Input.File_Path.SplitPath(StringSplitOptions.RemoveEmptyEntries).LastOrDefault().Coalesce(),
+                        Extension = Input.File_Type,
+                    },
+                    ReferenceCode = GetDocumentId(Input.Document_Id),
+                },
+                Source = { Content = this.SerializeToString(Input) },
+            }.Create();
         }
 
         if (Include_DocumentFileNote.IsEnabled())
         {
-            // The note comes from the first cached version whose DocumentFile_Id matches this
-            // file; when none matches, no note is emitted.
-            if (await DocVersions.GetFirstAsync(x => x.DocumentFile_Id == Input.Id) is DocumentFileVersion v)
+            // The note comes from the first cached version of this file (the versions grouped by
+            // their document id); when none matches, no note is emitted.
+            if (DocVersions.ByIds[Input.Id].FirstOrDefault() is DocumentFileVersion v)
             {
                 yield return new NotePacket()
                 {
-                    Id = AgentBase<Include_Any, NoAgentArgs>.GetIdAggregate(id, pk),
-                    Description = v.Document_Version_Note,
+                    Id = Frame.AggregateId(id, pk),
+                    Description = TextMember.FromText(v.Document_Version_Note),
                     Date = v.Created_At,
 
-                    ReferenceId = id,
-                    ReferenceTable = pk,
+                    Parent = PolymorphicIds.From(id, pk),
 
-                    CreatedAt = v.Created_At,
-                    CreatedBy = $"{v.Created_By}",
-                    UpdatedAt = v.Updated_At,
-                    UpdatedBy = $"{v.Updated_By}",
-                };
+                    Created = { At = v.Created_At, By = PolymorphicIds.FromUser($"{v.Created_By}") },
+                    Updated = { At = v.Updated_At, By = PolymorphicIds.FromUser($"{v.Updated_By}") },
+                }.CreateIfValid();
             }
         }
     }

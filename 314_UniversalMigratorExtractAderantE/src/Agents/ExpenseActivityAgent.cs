@@ -1,7 +1,5 @@
 using System.Collections.Frozen;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Items;
-using UniversalMigrator.Diagnostics;
 using UniversalMigrator.Extract.AderantExpert.Legacy;
 using UniversalMigrator.Storage;
 
@@ -59,7 +57,7 @@ internal class ExpenseActivityAgent:Agent<ExpenseActivity, Include_Any>
 		// With zero billed units the whole amount is one unit, e.g. total 40 gives count 1 at rate
 		// 40; 4 units give rate 10.
 		var unitRate = invoiceAmount;
-		var unitKind = Strings.Empty;
+		var unitKind = string.Empty;
 		if (Input.Billed_Units != decimal.Zero)
 		{
 			unitCount = Input.Billed_Units;
@@ -82,11 +80,11 @@ internal class ExpenseActivityAgent:Agent<ExpenseActivity, Include_Any>
 		{
 			Id = id,
 			Kind = kind,
-			Description = description ?? Strings.Empty,
+			Description = description ?? string.Empty,
 			Date = Input.Date,
 			Total = { Override = invoiceAmount },
 
-			Unit = new PacketUnit
+			Unit = new BillingUnit
 			{
 				Kind = unitKind,
 				Rate = unitRate,

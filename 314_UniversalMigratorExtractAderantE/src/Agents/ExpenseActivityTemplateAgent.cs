@@ -1,5 +1,4 @@
 using UniversalMigrator.Agents;
-using UniversalMigrator.Agents.Items;
 using UniversalMigrator.Extract.AderantExpert.Legacy;
 using UniversalMigrator.Storage;
 
@@ -17,7 +16,7 @@ internal class ExpenseActivityTemplateAgent: Agent<ExpenseActivityTemplate, Incl
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(ExpenseActivityTemplate Input, QueryExtractorInputContext InputContext)
 	{
 		// A null template id becomes an empty string, not a skipped item.
-		var id = Input.Id ?? Strings.Empty;
+		var id = Input.Id ?? string.Empty;
 
 		if (Include_ExpenseActivityTemplate.IsEnabled())
 		{
@@ -38,7 +37,7 @@ internal class ExpenseActivityTemplateAgent: Agent<ExpenseActivityTemplate, Incl
 				ReferenceCode = Input.DisplayNumber,
 				Description = Input.Description,
 
-				Unit = new PacketUnit
+				Unit = new BillingUnit
 				{
 					Kind = Input.UnitName
 				},

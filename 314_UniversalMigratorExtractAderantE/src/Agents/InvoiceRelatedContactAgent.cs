@@ -34,9 +34,9 @@ class InvoiceRelatedContactAgent : Agent<InvoiceRelatedContact, Include_Any>
             {
                 Original =
                 {
-                    Id = Frame.AggregateId(iId, ContactPacket),
+                    Id = Frame.AggregateId(iId, MigrationDbContextTables.ContactPacket),
                     ArInvoice = { Id = invId },
-                    RelatedTo = FromContact(cId)
+                    RelatedTo = PolymorphicIds.FromContact(cId)
                 }
             }.Create();
         }

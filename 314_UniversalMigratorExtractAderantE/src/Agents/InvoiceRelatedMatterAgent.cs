@@ -35,9 +35,9 @@ class InvoiceRelatedMatterAgent : Agent<InvoiceRelatedMatter, Include_Any>
             {
                 Original =
                 {
-                    Id = Frame.AggregateId(iId, MatterPacket),
+                    Id = Frame.AggregateId(iId, MigrationDbContextTables.MatterPacket),
                     ArInvoice = { Id = invId },
-                    RelatedTo = From(mId, MatterPacket)
+                    RelatedTo = From(mId, MigrationDbContextTables.MatterPacket)
                 }
             }.Create();
         }

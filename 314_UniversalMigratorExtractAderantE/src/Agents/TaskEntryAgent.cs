@@ -33,44 +33,47 @@ internal class TaskEntryAgent
 			// with the converted packet.
 			string input = SerializeToString(new { Task = Input, TaskDetail = task });
 
-			yield return new TaskEntryPacket
+			yield return new Frame<TaskEntryPacket>
 			{
-				Status = Input.IsActive ? PacketStatus.Active : PacketStatus.Deleted,
-				Id = id,
-				Stage = Input.TaskStage switch
+				Original = new TaskEntryPacket
 				{
-					"S" => TaskEntryPacketStage.Complete,
-					"D" => TaskEntryPacketStage.Active,
-					"C" => TaskEntryPacketStage.Active,
-					_ => TaskEntryPacketStage.NotActive,
-				},
-				Subject = taskSubject,
-				Description = TextMember.FromText(taskDescription),
-				Due =
-				{
-					At = taskDue,
-				},
-				Priority = taskPriority switch
-				{
-					1 => TaskEntryPacketPriority.Important,
-					2 => TaskEntryPacketPriority.Last,
-					_ => TaskEntryPacketPriority.None,
-				},
-				Completed =
-				{
-					At = Input.Completed_At.WithTimeZone(await TargetTimeZone),
-					By = PolymorphicIds.FromUser($"{Input.CompletedBy_Id}"),
+					Status = Input.IsActive ? PacketStatus.Active : PacketStatus.Deleted,
+					Id = id,
+					Stage = Input.TaskStage switch
+					{
+						"S" => TaskEntryPacketStage.Complete,
+						"D" => TaskEntryPacketStage.Active,
+						"C" => TaskEntryPacketStage.Active,
+						_ => TaskEntryPacketStage.NotActive,
+					},
+					Subject = taskSubject,
+					Description = TextMember.FromText(taskDescription),
+					Due =
+					{
+						At = taskDue,
+					},
+					Priority = taskPriority switch
+					{
+						1 => TaskEntryPacketPriority.Important,
+						2 => TaskEntryPacketPriority.Last,
+						_ => TaskEntryPacketPriority.None,
+					},
+					Completed =
+					{
+						At = Input.Completed_At.WithTimeZone(await TargetTimeZone),
+						By = PolymorphicIds.FromUser($"{Input.CompletedBy_Id}"),
 
-				},
-				Created =
-				{
-					At = Input.Created_At.WithTimeZone(await TargetTimeZone),
-					By = PolymorphicIds.FromUser($"{Input.Created_By}"),
-				},
-				Updated =
-				{
-					At = Input.Updated_At.WithTimeZone(await TargetTimeZone),
-					By = PolymorphicIds.FromUser($"{Input.Updated_By}"),
+					},
+					Created =
+					{
+						At = Input.Created_At.WithTimeZone(await TargetTimeZone),
+						By = PolymorphicIds.FromUser($"{Input.Created_By}"),
+					},
+					Updated =
+					{
+						At = Input.Updated_At.WithTimeZone(await TargetTimeZone),
+						By = PolymorphicIds.FromUser($"{Input.Updated_By}"),
+					},
 				},
 				Source =
 				{

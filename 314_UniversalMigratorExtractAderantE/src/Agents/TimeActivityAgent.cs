@@ -139,7 +139,7 @@ internal class TimeActivityAgent : Agent<AderantExpert.TimeActivity, Include>
         {
             // A missing template gives null, so the template task and phase entries below become
             // null and are dropped by the blank filter.
-            var TemplateCodes = ActivityTagTemplates.ById.TryGetValue(Input.TemplateCode_Id, NullAsEmpty: null);
+            var TemplateCodes = ActivityTagTemplates.ById.TryGetValue(Input.TemplateCode_Id);
             // Activity, task and phase codes come from both the activity itself and its template,
             // so the same tag can appear more than once before de-duplication.
             var TagIds = new[]

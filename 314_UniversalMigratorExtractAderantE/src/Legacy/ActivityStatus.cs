@@ -16,4 +16,9 @@ public enum ActivityStatus
     NotReviewed = 4,
 
     Deleted = 5,
+
+    /// <summary>
+    /// A status that callers name and the list above lacks: an activity not yet released for billing.
+    /// </summary>
+    Unreleased = 6,
 }

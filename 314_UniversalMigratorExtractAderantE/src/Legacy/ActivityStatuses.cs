@@ -1,4 +1,3 @@
-using ActivityStatus = Analysis.Activity.InputActivity.Status;
 
 namespace UniversalMigrator.Extract.AderantExpert.Legacy;
 

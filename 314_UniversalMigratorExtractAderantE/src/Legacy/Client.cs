@@ -20,8 +20,8 @@ internal record Client : LegacyRecord<long>
 		Id               = Context.TryParseLong     (Columns.recordid),
 		Contact_Id       = Context.TryParseLong     (Columns.client_alias).ZeroIsNull(),
 		Note_Id          = Context.TryParseLong     (Columns.client_note).ZeroIsNull(),
-		DisplayNumber    = Context.TryParseString   (Columns.displaynumber, NullWhiteSpace: true),
-		DisplayName      = Context.TryParseString   (Columns.displayname, NullWhiteSpace: true),
+		DisplayNumber    = Context.TryParseString   (Columns.displaynumber, DiscardEmpty: true),
+		DisplayName      = Context.TryParseString   (Columns.displayname, DiscardEmpty: true),
 		Updated_At       = Context.Last_Modified(Columns.datelastmod),
 	};
 

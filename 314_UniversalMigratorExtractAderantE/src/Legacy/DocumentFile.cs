@@ -8,7 +8,7 @@ using UniversalMigrator.Storage.Legacy;
 
 
 namespace UniversalMigrator.Extract.AderantExpert.Legacy;
-using Extract.AderantExpert.Properties; using Framework.Properties;
+using Extract.AderantExpert.Properties;
 
 
 /// <summary>
@@ -232,6 +232,21 @@ internal record DocumentFile : LegacyRecord<long>
     /// </summary>
     public required long? Date_Checked_Out_By { get; init; }
 
+    /// <summary>
+    ///   The path of the file, whose last segment names the file; the document file agent reads it.
+    /// </summary>
+    public required string? File_Path { get; init; }
+
+    /// <summary>
+    ///   The type (extension) of the file.
+    /// </summary>
+    public required string? File_Type { get; init; }
+
+    /// <summary>
+    ///   The document that the file belongs to.
+    /// </summary>
+    public required long? Document_Id { get; init; }
+
     /// <inheritdoc/>
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
     {
@@ -277,6 +292,9 @@ internal record DocumentFile : LegacyRecord<long>
             Updated_By = Context.Last_Modified_By(ColumnNames.FK_Last_Modified_By),
             Date_Checked_Out_At = Context.TryParseDateTime(ColumnNames.Date_Checked_Out),
             Date_Checked_Out_By = Context.TryParseLong(ColumnNames.FK_Checked_Out_By),
+            File_Path = Context.TryParseString(ColumnNames.File_Path, true),
+            File_Type = Context.TryParseString(ColumnNames.File_Type, true),
+            Document_Id = Context.TryParseLong(ColumnNames.Document_Id).ZeroIsNull(),
         };
     }
 

@@ -7,7 +7,7 @@ using UniversalMigrator.Storage.Legacy;
 
 
 namespace UniversalMigrator.Extract.AderantExpert.Legacy;
-using Extract.AderantExpert.Properties; using Framework.Properties;
+using Extract.AderantExpert.Properties;
 
 
 /// <summary>

@@ -64,7 +64,7 @@ namespace UniversalMigrator.Extract.AderantExpert.Legacy
                     ConnectionType: ConnectionType,
                     Token: Token,
                     Parser: Parser,
-                    SQL: SQL
+                    Query: SQL
                 );
         }
 

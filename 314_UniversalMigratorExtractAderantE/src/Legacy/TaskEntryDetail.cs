@@ -65,7 +65,7 @@ namespace UniversalMigrator.Extract.AderantExpert.Legacy
                     ConnectionType: ConnectionType,
                     Token: Token,
                     Parser: Parser,
-                    SQL: SQL
+                    Query: SQL
                 );
         }
 

@@ -88,9 +88,9 @@ internal record TimeActivity : LegacyRecord<long>
             Billed_TimeKeeperId = Context.TryParseLong(IncomingColumnNames.cost_ActivityTime_TimeKeeper2_Id),
             Billed_Duration = Context.TryParseTimeSpan(IncomingColumnNames.cost_ActivityTime_BilledDuration, TimeSpanFormat.Colon),
             Billed_Total = Context.TryParseDecimal(IncomingColumnNames.cost_ActivityTime_BilledTotal),
-            PhaseCode = Context.TryParseString(IncomingColumnNames.cost_ActivityTime_PhaseCode_Id, transformEmptyStringToDBNull: true),
-            ActivityCode = Context.TryParseString(IncomingColumnNames.cost_ActivityTime_ActivityCode_Id, transformEmptyStringToDBNull: true),
-            TaskCode = Context.TryParseString(IncomingColumnNames.cost_ActivityTime_TaskCode_Id, transformEmptyStringToDBNull: true),
+            PhaseCode = Context.TryParseString(IncomingColumnNames.cost_ActivityTime_PhaseCode_Id, DiscardEmpty: true),
+            ActivityCode = Context.TryParseString(IncomingColumnNames.cost_ActivityTime_ActivityCode_Id, DiscardEmpty: true),
+            TaskCode = Context.TryParseString(IncomingColumnNames.cost_ActivityTime_TaskCode_Id, DiscardEmpty: true),
             Created_By = Context.TryParseLong(IncomingColumnNames.cost_ActivityTime_CreatedBy),
             Updated_At = Context.Last_Modified(IncomingColumnNames.cost_ActivityTime_Last_Modified),
         };

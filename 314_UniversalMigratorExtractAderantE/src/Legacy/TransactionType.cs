@@ -30,8 +30,8 @@ internal record TransactionType : LegacyRecord<string>
     {
         return new()
         {
-            Id = Context.TryParseString(IncomingColumnNames.cost_TransType_Id, transformEmptyStringToDBNull: true),
-            Description = Context.TryParseString(IncomingColumnNames.cost_TransType_Desc, transformEmptyStringToDBNull: true),
+            Id = Context.TryParseString(IncomingColumnNames.cost_TransType_Id, DiscardEmpty: true),
+            Description = Context.TryParseString(IncomingColumnNames.cost_TransType_Desc, DiscardEmpty: true),
             Updated_At = Context.Last_Modified(IncomingColumnNames.cost_TransType_Last_Modified),
         };
     }

@@ -27,18 +27,12 @@ internal class DocumentAgent : Agent<Document, Include_Any>
 		// The default of false means a missing flag produces no record.
 		if (FlagOptions.IsEnabled(Include_DocumentFile, false)) yield return new Frame<DocumentFilePacket>
 		{
-			Original = { Status = Input.IsActive ? PacketStatus.Current : PacketStatus.WasDestroyed, Id = Id },
-
-			Original =
-			{
+			Original = { Status = Input.IsActive ? PacketStatus.Current : PacketStatus.WasDestroyed, Id = Id,
 				File = { Name = Input.Description, Extension = Input.FileNameExtension, },
 
 				Parent = PolymorphicIds.From($"{Input.Matter_Id}", MigrationDbContextTables.MatterPacket),
 				DocumentCategory = { Id = Input.Document_Category_Id },
-			},
-
-			Original =
-			{
+			
 				Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone.Value), By = PolymorphicIds.FromUser(Created_By) },
 				Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value), By = PolymorphicIds.FromUser(Updated_By) },
 			},
@@ -48,17 +42,11 @@ internal class DocumentAgent : Agent<Document, Include_Any>
 		// with its separator.
 		if (FlagOptions.IsEnabled(Include_DocumentFileVersion, false)) yield return new Frame<DocumentFileVersionPacket>
 		{
-			Original = { Status = Input.IsActive ? PacketStatus.Current : PacketStatus.WasDestroyed, Id = Id },
-
-			Original =
-			{
+			Original = { Status = Input.IsActive ? PacketStatus.Current : PacketStatus.WasDestroyed, Id = Id,
 				Content = { FromPath = Input.Doc_Folder + Input.Doc_Name, },
 				File = { Name = Input.Description, Extension = Input.FileNameExtension },
 				DocumentFile = { Id = Id },
-			},
-
-			Original =
-			{
+			
 				Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone.Value), By = PolymorphicIds.FromUser(Created_By) },
 				Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value), By = PolymorphicIds.FromUser(Updated_By) },
 

@@ -9,7 +9,7 @@ using Frame = UniversalMigrator.Storage.Frame;
 
 namespace UniversalMigrator.Extract.BelriNix.Agents;
 
-internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs> where TOptions : class
+internal abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs> where TOptions : class
 {
     public required LegacyDatabase LegacyDb { protected get; init; }
     public required Engine.Target_TimeZone_Resolved TargetTimeZone { protected get; init; }

@@ -46,7 +46,7 @@ internal class MailLogMAgent : Agent<MailLogM, Include_Any>
                 },
                 Date =
                 {
-                    From = Input.Date!.Value
+                    From = Input.Date
                 },
                 Created =
                 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.BelriNix.Legacy;
+using Strings = UniversalMigrator.Extract.BelriNix.Legacy.Strings;
 
 namespace UniversalMigrator.Extract.BelriNix.Agents;
 

@@ -11,7 +11,7 @@ using static __CalendarEntryColumns;
 /// <summary>
 /// One row of the legacy calendar table, with parent and container kept as polymorphic ids.
 /// </summary>
-internal record CalendarEntry : PolymorphicRecord
+internal partial record CalendarEntry : PolymorphicRecord
 {
     /// <summary>
     /// Built from a separate date column and time column; OldIsNull turns the parsed value into

@@ -3,7 +3,7 @@ namespace UniversalMigrator.Extract.BelriNix.Legacy
     /// <summary>
     /// Base for records that point at a parent and a container record whose kind varies per row.
     /// </summary>
-    internal abstract record PolymorphicRecord : LegacyRecord<string>
+    internal abstract partial record PolymorphicRecord : LegacyRecord<string>
     {
         public required PolymorphicReference Parent { get; init; }
         public required PolymorphicReference Container { get; init; }

@@ -20,6 +20,14 @@ internal static class DocumentVersions
 	public static string Redacted_Tag { get ; } = "redacted" ;
 
 	/// <summary>
+	/// The folders under the content cache that hold the generated documents: complete ones, and
+	/// those that lack a page.
+	/// </summary>
+	public static string Synthesized_SubFolder { get ; } = "synthesized" ;
+
+	public static string Incomplete_SubFolder { get ; } = "incomplete" ;
+
+	/// <summary>
 	/// The table has no stacked entry, and each version must appear only once, since duplicates
 	/// throw.
 	/// </summary>

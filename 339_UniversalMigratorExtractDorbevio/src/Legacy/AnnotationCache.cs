@@ -38,7 +38,7 @@ internal class AnnotationCache : LegacyDatabaseDictionary<LegacyDatabase, long, 
 		await base.InitializeAsync()
 		          .ConfigureAwait(false);
 		
-		GenerateSet(Values, out var allByDocument, out var allByDocumentPage, out var allByDocumentLast);
+		GenerateSet(Values.ToImmutableArray(), out var allByDocument, out var allByDocumentPage, out var allByDocumentLast);
 		All_ByDocument          = allByDocument;
 		All_ByDocumentPage      = allByDocumentPage;
 		All_ByDocument_Last     = allByDocumentLast;

@@ -2,6 +2,8 @@ using Aspose.Pdf.Extensions;
 
 namespace UniversalMigrator.Extract.Dorbevio.Legacy;
 
+using License = Aspose.Pdf.Extensions.License;
+
 internal class EnsureValidLicensesAsync : AsyncInitializer
 {
 	protected override async Task InitializeAsync()

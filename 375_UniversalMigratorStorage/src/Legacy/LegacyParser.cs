@@ -15,6 +15,12 @@ public static class LegacyParser
     public const string ORDER_BY_LAST_UPDATE = nameof(ORDER_BY_LAST_UPDATE);
 
     /// <summary>
+    /// The query that selects every row of the record type's table; its text is not in this
+    /// repository, so it gives its own name.
+    /// </summary>
+    public static string GlobalCommandText<T>() => nameof(GlobalCommandText);
+
+    /// <summary>
     /// Maps a connection type to the shared parser instance from QueryParsers. Every ListAsync,
     /// TryListAsync and NonQueryAsync call goes through here, so this switch decides which types
     /// the class supports.

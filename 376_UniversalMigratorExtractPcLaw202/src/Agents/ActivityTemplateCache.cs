@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.PcLaw2021.Agents
     [Agents.Cache]
     [Agents.Index("ALTER TABLE " + nameof(ActivityTemplates) + " ALTER COLUMN " + nameof(ActivityTemplateCache.Id) + " bigint NOT NULL")]
     [Agents.Index("CREATE UNIQUE CLUSTERED INDEX " + nameof(ActivityTemplates) + "_Id" + " ON " + nameof(ActivityTemplates) + "(" + nameof(ActivityTemplateCache.Id) + ")")]
-    internal class ActivityTemplateCache : LegacyDatabaseDictionary<LegacyDatabase, long, ActivityTemplate>
+    internal partial class ActivityTemplateCache : LegacyDatabaseDictionary<LegacyDatabase, long, ActivityTemplate>
     {
     }
 }

@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.PcLaw2021.Agents
     [Agents.Cache]
     [Agents.Index("ALTER TABLE " + nameof(ContactAddresses) + " ALTER COLUMN " + nameof(ContactAddressCache.Id) + " bigint NOT NULL")]
     [Agents.Index("CREATE UNIQUE CLUSTERED INDEX " + nameof(ContactAddresses) + "_Id" + " ON " + nameof(ContactAddresses) + "(" + nameof(ContactAddressCache.Id) + ")")]
-    internal class ContactAddressCache : LegacyDatabaseDictionary<LegacyDatabase, long, ContactAddress>
+    internal partial class ContactAddressCache : LegacyDatabaseDictionary<LegacyDatabase, long, ContactAddress>
     {
     }
 }

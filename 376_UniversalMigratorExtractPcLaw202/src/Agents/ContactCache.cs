@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.PcLaw2021.Agents
     [Agents.Cache]
     [Agents.Index("ALTER TABLE " + nameof(Contacts) + " ALTER COLUMN " + nameof(ContactCache.Id) + " bigint NOT NULL")]
     [Agents.Index("CREATE UNIQUE CLUSTERED INDEX " + nameof(Contacts) + "_Id" + " ON " + nameof(Contacts) + "(" + nameof(ContactCache.Id) + ")")]
-    internal class ContactCache : LegacyDatabaseDictionary<LegacyDatabase, long, Contact>
+    internal partial class ContactCache : LegacyDatabaseDictionary<LegacyDatabase, long, Contact>
     {
     }
 }

@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.PcLaw2021.Agents
     [Agents.Cache]
     [Agents.Index("ALTER TABLE " + nameof(ContactRoles) + " ALTER COLUMN " + nameof(ContactRoleCache.Id) + " bigint NOT NULL")]
     [Agents.Index("CREATE UNIQUE CLUSTERED INDEX " + nameof(ContactRoles) + "_Id" + " ON " + nameof(ContactRoles) + "(" + nameof(ContactRoleCache.Id) + ")")]
-    internal class ContactRoleCache : LegacyDatabaseDictionary<LegacyDatabase, long, ContactRole>
+    internal partial class ContactRoleCache : LegacyDatabaseDictionary<LegacyDatabase, long, ContactRole>
     {
     }
 }

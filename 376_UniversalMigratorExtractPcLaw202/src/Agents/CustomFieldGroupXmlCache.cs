@@ -16,7 +16,7 @@ namespace UniversalMigrator.Extract.PcLaw2021.Agents
     [Agents.Cache]
     [Agents.Index("ALTER TABLE " + nameof(CustomFieldGroupXmlCache) + " ALTER COLUMN " + nameof(CustomFieldGroupXmlCache.Id) + " bigint NOT NULL")]
     [Agents.Index("CREATE UNIQUE CLUSTERED INDEX " + nameof(CustomFieldGroupXmlCache) + "_Id" + " ON " + nameof(CustomFieldGroupXmlCache) + "(" + nameof(CustomFieldGroupXmlCache.Id) + ")")]
-    internal class CustomFieldGroupXmlCache : AsyncDictionary<long, CustomFieldGroupXml>
+    internal partial class CustomFieldGroupXmlCache : AsyncDictionary<long, CustomFieldGroupXml>
     {
         [AgentOption]
         public required Include_CustomFieldDefinition_RootPath Options { protected get; init; }

@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using UniversalMigrator.Extract.PcLaw2021.Legacy;
 
 namespace UniversalMigrator.Extract.PcLaw2021.Agents;
 

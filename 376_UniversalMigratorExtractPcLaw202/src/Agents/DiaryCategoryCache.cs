@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.PcLaw2021.Agents
     [Agents.Cache]
     [Agents.Index("ALTER TABLE " + nameof(DiaryCategories) + " ALTER COLUMN " + nameof(DiaryCategoryCache.Id) + " bigint NOT NULL")]
     [Agents.Index("CREATE UNIQUE CLUSTERED INDEX " + nameof(DiaryCategories) + "_Id" + " ON " + nameof(DiaryCategories) + "(" + nameof(DiaryCategoryCache.Id) + ")")]
-    internal class DiaryCategoryCache : LegacyDatabaseDictionary<LegacyDatabase, long, DiaryCategory>
+    internal partial class DiaryCategoryCache : LegacyDatabaseDictionary<LegacyDatabase, long, DiaryCategory>
     {
     }
 }

@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.PcLaw2021.Agents
     [Agents.Cache]
     [Agents.Index("ALTER TABLE " + nameof(DiaryParticipatingContacts) + " ALTER COLUMN " + nameof(DiaryParticipatingContactCache.Id) + " bigint NOT NULL")]
     [Agents.Index("CREATE UNIQUE CLUSTERED INDEX " + nameof(DiaryParticipatingContacts) + "_Id" + " ON " + nameof(DiaryParticipatingContacts) + "(" + nameof(DiaryParticipatingContactCache.Id) + ")")]
-    internal class DiaryParticipatingContactCache : LegacyDatabaseDictionary<LegacyDatabase, long, DiaryParticipatingContact>
+    internal partial class DiaryParticipatingContactCache : LegacyDatabaseDictionary<LegacyDatabase, long, DiaryParticipatingContact>
     {
     }
 }

@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.PcLaw2021.Agents
     [Agents.Cache]
     [Agents.Index("ALTER TABLE " + nameof(DiaryParticipatingUsers) + " ALTER COLUMN " + nameof(DiaryParticipatingUserCache.Id) + " bigint NOT NULL")]
     [Agents.Index("CREATE UNIQUE CLUSTERED INDEX " + nameof(DiaryParticipatingUsers) + "_Id" + " ON " + nameof(DiaryParticipatingUsers) + "(" + nameof(DiaryParticipatingUserCache.Id) + ")")]
-    internal class DiaryParticipatingUserCache : LegacyDatabaseDictionary<LegacyDatabase, long, DiaryParticipatingUser>
+    internal partial class DiaryParticipatingUserCache : LegacyDatabaseDictionary<LegacyDatabase, long, DiaryParticipatingUser>
     {
     }
 }

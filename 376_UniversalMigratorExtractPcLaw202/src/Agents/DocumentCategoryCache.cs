@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.PcLaw2021.Agents
     [Agents.Cache]
     [Agents.Index("ALTER TABLE " + nameof(DocumentCategories) + " ALTER COLUMN " + nameof(DocumentCategoryCache.Id) + " bigint NOT NULL")]
     [Agents.Index("CREATE UNIQUE CLUSTERED INDEX " + nameof(DocumentCategories) + "_Id" + " ON " + nameof(DocumentCategories) + "(" + nameof(DocumentCategoryCache.Id) + ")")]
-    internal class DocumentCategoryCache : LegacyDatabaseDictionary<LegacyDatabase, long, DocumentCategory>
+    internal partial class DocumentCategoryCache : LegacyDatabaseDictionary<LegacyDatabase, long, DocumentCategory>
     {
     }
 }

@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.PcLaw2021.Agents
     [Agents.Cache]
     [Agents.Index("ALTER TABLE " + nameof(InvoicePayment) + " ALTER COLUMN " + nameof(InvoicePaymentCache.Id) + " bigint NOT NULL")]
     [Agents.Index("CREATE UNIQUE CLUSTERED INDEX " + nameof(InvoicePayment) + "_Id" + " ON " + nameof(InvoicePayment) + "(" + nameof(InvoicePaymentCache.Id) + ")")]
-    internal class InvoicePaymentCache : LegacyDatabaseDictionary<LegacyDatabase, long, InvoicePayment>
+    internal partial class InvoicePaymentCache : LegacyDatabaseDictionary<LegacyDatabase, long, InvoicePayment>
     {
     }
 }

@@ -93,10 +93,10 @@ internal class MatterAgent : Agent<Matter, Include> {
 
             (string CustomFieldId, string? CustomFieldValue)[] customFieldValues = [
 
-                (External_ReferenceCode, CustomFieldValuePacket.StringValue(Input.CrossReference)),
+                (External_ReferenceCode, Storage.CustomFieldValuePacket.StringValue(Input.CrossReference)),
 
-                (CourtCase_Number, CustomFieldValuePacket.StringValue(Input.CourtNumber)),
-                (Location, CustomFieldValuePacket.StringValue(Input.Location))
+                (CourtCase_Number, Storage.CustomFieldValuePacket.StringValue(Input.CourtNumber)),
+                (CustomFieldDefinitionPacketNames.Location, Storage.CustomFieldValuePacket.StringValue(Input.Location))
             ];
             
             foreach ((string customFieldId, string? customFieldValue) in customFieldValues) {

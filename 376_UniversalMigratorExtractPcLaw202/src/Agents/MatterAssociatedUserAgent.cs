@@ -24,7 +24,7 @@ internal class MatterAssociatedUserAgent : Agent<MatterAssociatedUser, Include> 
         // role-based participant ids built by the matter agent.
         var packetId = AggregateId(MatterPacket, $"{Input.Id}");
 
-        if (Include_MatterParticipatingUser.IsEnabled() && Input.Type == Originator) {
+        if (Include_MatterParticipatingUser.IsEnabled() && Input.Type == MatterAssociatedUserType.Originator) {
 
             var packet = new MatterParticipatingEntityPacket {
                 

@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.PcLaw2021.Agents
     [Agents.Index("ALTER TABLE " + nameof(Users) + " ALTER COLUMN " + nameof(UserCache.Id) + " bigint NOT NULL")]
     [Agents.Index("CREATE UNIQUE CLUSTERED INDEX " + nameof(Users) + "_Id" + " ON " + nameof(Users) + "(" + nameof(UserCache.Id) + ")")]
 
-    internal class UserCache : LegacyDatabaseDictionary<LegacyDatabase, long, User>
+    internal partial class UserCache : LegacyDatabaseDictionary<LegacyDatabase, long, User>
     {
     }
 }

@@ -40,8 +40,8 @@ namespace UniversalMigrator.Extract.PcLaw2021.Legacy
             // defaults below apply.
             var CustomFieldGroupElement = FileDocument.SelectSingleNode( "CustomFieldGroup" );
 
-            var Id = CustomFieldGroupElement?.SelectSingleNode( "Id" )?.Value;
-            var Version = CustomFieldGroupElement?.SelectSingleNode( "Version" )?.Value;
+            var Id = CustomFieldGroupElement?.SelectSingleNode( "Id" )?.InnerText;
+            var Version = CustomFieldGroupElement?.SelectSingleNode( "Version" )?.InnerText;
             var Subject = CustomFieldGroupElement?.SelectSingleNode( "Subject" )?.InnerText;
             var Description = CustomFieldGroupElement?.SelectSingleNode( "Description" )?.InnerText;
             var FieldElements = CustomFieldGroupElement?.SelectNodes( "Field" )?.OfType<XmlElement>();
@@ -80,8 +80,8 @@ namespace UniversalMigrator.Extract.PcLaw2021.Legacy
             XmlElement Input
         ) {
 
-            var Id = Input?.SelectSingleNode( "Id" )?.Value;
-            var DisplayOrder = Input?.SelectSingleNode( "DisplayOrder" )?.Value;
+            var Id = Input?.SelectSingleNode( "Id" )?.InnerText;
+            var DisplayOrder = Input?.SelectSingleNode( "DisplayOrder" )?.InnerText;
             var Subject = Input?.SelectSingleNode( "Subject" )?.InnerText;
             var Description = Input?.SelectSingleNode( "Description" )?.InnerText;
             var Type = Input?.SelectSingleNode( "Type" )?.InnerText;

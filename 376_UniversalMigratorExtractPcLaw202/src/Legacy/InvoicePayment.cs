@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace UniversalMigrator.Extract.PcLaw2021.Legacy;
 partial record InvoicePayment : LegacyRecord<long>
 {

@@ -84,7 +84,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
 				// The kind parsed from the name is discarded, so a person contact stays a person
 				// even when its name looks like a company.
 				ContactPacketKind captured_kind = default;
-				ContactPacket.ParsePersonName(fullName, ref captured_kind, ref prefix, ref firstName, ref middleName, ref lastName, ref suffix);
+				ContactPacket.ParsePersonName(fullName, out captured_kind, out prefix, out firstName, out middleName, out lastName, out suffix);
 			}
 		}
 

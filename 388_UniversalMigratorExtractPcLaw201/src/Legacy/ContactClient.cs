@@ -43,7 +43,7 @@ internal record ContactClient : LegacyRecord<long>
 			ConnectionString: ConnectionString,
 			ConnectionType: ConnectionType,
 			Parser: Parser,
-			Command: command,
+			Query: command,
 			Token: Token
 		);
 	} // ListAsync()

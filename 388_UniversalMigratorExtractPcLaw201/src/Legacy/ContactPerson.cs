@@ -55,7 +55,7 @@ internal record ContactPerson : LegacyRecord<long>
 			ConnectionString: ConnectionString,
 			ConnectionType: ConnectionType,
 			Parser: Parser,
-			Command: command,
+			Query: command,
 			Token: Token
 		);
 	} // ListAsync()

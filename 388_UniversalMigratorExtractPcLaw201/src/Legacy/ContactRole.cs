@@ -52,7 +52,7 @@ internal record ContactRole : LegacyRecord<long>
 			ConnectionString: ConnectionString,
 			ConnectionType: ConnectionType,
 			Parser: Parser,
-			Command: command,
+			Query: command,
 			Token: Token
 		);
 	} // ListAsync()

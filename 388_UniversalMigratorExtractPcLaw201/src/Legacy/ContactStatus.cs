@@ -37,7 +37,7 @@ internal record ContactStatus : LegacyRecord<long>
 			ConnectionString: ConnectionString,
 			ConnectionType: ConnectionType,
 			Parser: Parser,
-			Command: command,
+			Query: command,
 			Token: Token
 		);
 	} // ListAsync()

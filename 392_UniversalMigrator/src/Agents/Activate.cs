@@ -56,6 +56,12 @@ public record IncludeEngineOption : EngineOption, IFlagOption
 	bool IFlagOption.IsEnabled() => IsEnabled();
 
 	/// <summary>
+	/// An option stands for whether it is enabled, e.g. <c>if (Include_Matter)</c>; a missing option
+	/// is not.
+	/// </summary>
+	public static implicit operator bool(IncludeEngineOption? This) => This is not null && This.IsEnabled();
+
+	/// <summary>
 	/// A disabled option yields an empty sequence rather than null, so callers can enumerate the
 	/// result without a check.
 	/// </summary>

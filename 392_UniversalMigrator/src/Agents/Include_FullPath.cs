@@ -35,6 +35,12 @@ public abstract record Include_FullPath
       return Result;
    }
 
+   /// <summary>
+   /// The path of a file under the root: the root joined with each given part, as
+   /// <see cref="JoinPath"/> builds it.
+   /// </summary>
+   public String GetFilePath(params IEnumerable<String> ChildPath) => JoinPath(ChildPath);
+
    public string? TryJoinPath(IEnumerable<String>? ChildPath = null)
    {
       // Turns the empty result of a disabled option into null for callers that test for null.

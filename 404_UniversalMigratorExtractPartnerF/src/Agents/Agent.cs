@@ -15,7 +15,6 @@ using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Agents.Data;
 using UniversalMigrator.Storage.Data;
 using UniversalMigrator.Storage.Metadata.Builders;
-using static UniversalMigrator.Storage.Metadata.Builders.CustomFieldDefinitionBuilderOptions<UniversalMigrator.Storage.Metadata.Builders.CustomFieldTypeName>;
 using UniversalMigrator.Extract.PartnerForWindows.Data.Entities;
 
 namespace UniversalMigrator.Extract.PartnerForWindows.Agents;

@@ -102,7 +102,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
       // Each tuple holds six street lines, a city and a nested (county, postcode, country, count)
       // group. Home fills slots five and six with null and correspondence has no city, county or
       // country, so the two shapes line up for one deconstruction.
-      var PostalAddressInputs = new[]
+      var PostalAddressInputs = new (string?, string?, string?, string?, string?, string?, string?, (string?, string?, string?, int Count))[]
       {
         (
           Input.Address1, Input.Address2, Input.Address3, Input.Dx, null, null, Input.City,

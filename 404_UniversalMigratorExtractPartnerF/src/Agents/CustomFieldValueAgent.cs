@@ -23,8 +23,8 @@ class CustomFieldValueAgent : Agent<CustomFieldValue, Include_Any>
     var (ParentId, ParentType) = GetParent(Input.ContactId, Input.MatterNumber, ArchivedMatters);
     // Nothing is emitted unless the contact or matter option covers this parent type; then every
     // slot is emitted, including empty ones.
-    if (Include_ContactCustomFieldValue.Includes_Parent(Parent: ParentType) ||
-        Include_MatterCustomFieldValue.Includes_Parent(Parent: ParentType))
+    if (Include_ContactCustomFieldValue.Includes_Parent(ParentType) ||
+        Include_MatterCustomFieldValue.Includes_Parent(ParentType))
       foreach (var (Value, IsTextField, IsNumericField, IsDateField, DisplayOrder) in new (string? Value, bool IsTextField, bool IsNumericField, bool IsDateField, int DisplayOrder)[]
                {
                  (Input.UserText1, IsTextField: true, IsNumericField: false, IsDateField: false, DisplayOrder: 1),

@@ -4,6 +4,7 @@ using UniversalMigrator.Extract.PartnerForWindows.Agents;
 using UniversalMigrator.Extract.PartnerForWindows.Legacy;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Extensions;
+using Grade = UniversalMigrator.Extract.PartnerForWindows.Legacy.Grade;
 
 namespace UniversalMigrator.Extract.PartnerForWindows.Agents;
 

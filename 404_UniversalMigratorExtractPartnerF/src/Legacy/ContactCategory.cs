@@ -15,6 +15,8 @@ namespace UniversalMigrator.Extract.PartnerForWindows.Legacy
 		/// </summary>
 		public required long? ParentId { get; init; }
 
+		public required string Description { get; init; }
+
 		private static ContactCategory Parser(DataReaderParserContext Context) =>
 			new()
 			{

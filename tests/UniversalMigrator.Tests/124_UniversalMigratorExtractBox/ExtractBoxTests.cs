@@ -99,16 +99,16 @@ public sealed class ExtractBoxTests : IDisposable
 		using var Context = Store.Connect();
 		var File = MigrationDbContextTables.DocumentFilePacket;
 		var Category = Assert.Single(await Context.DbSet<CustomFieldCategoryPacket>().ToListAsync());
-		Assert.Equal((AgentExtensions.GetMetadataTemplateId(File, "T1"), "contract", "Contract", File), (Category.Id, Category.Final.ReferenceCode, Category.Final.Subject, Category.Final.Parent.Type));
+		Assert.Equal((UniversalMigrator.Extract.Box.Agents.AgentExtensions.GetMetadataTemplateId(File, "T1"), "contract", "Contract", File), (Category.Id, Category.Final.ReferenceCode, Category.Final.Subject, Category.Final.Parent.Type));
 		// A multiple choice names the choices' table as its kind and takes many values; a date is a
 		// date; a hidden field stays hidden. Only the file half is asked for, so no folder fields.
 		var Fields = (await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync()).OrderBy(x => x.Final.ReferenceCode).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Kind, x.Final.Cardinality, x.Final.Visibility));
 		Assert.Equal([
-			(AgentExtensions.GetMetadataTemplateFieldId(File, "F1"), "party", CustomFieldDefinitionPacketKind.TextLine, CustomFieldDefinitionPacketCardinality.OneValue, CustomFieldDefinitionPacketVisibility.Visible),
-			(AgentExtensions.GetMetadataTemplateFieldId(File, "F3"), "signed", CustomFieldDefinitionPacketKind.DateTime, CustomFieldDefinitionPacketCardinality.OneValue, CustomFieldDefinitionPacketVisibility.Hidden),
-			(AgentExtensions.GetMetadataTemplateFieldId(File, "F2"), "tags", MigrationDbContextTables.CustomFieldPresetPacket, CustomFieldDefinitionPacketCardinality.ManyValues, CustomFieldDefinitionPacketVisibility.Visible)], Fields);
+			(UniversalMigrator.Extract.Box.Agents.AgentExtensions.GetMetadataTemplateFieldId(File, "F1"), "party", CustomFieldDefinitionPacketKind.TextLine, CustomFieldDefinitionPacketCardinality.OneValue, CustomFieldDefinitionPacketVisibility.Visible),
+			(UniversalMigrator.Extract.Box.Agents.AgentExtensions.GetMetadataTemplateFieldId(File, "F3"), "signed", CustomFieldDefinitionPacketKind.DateTime, CustomFieldDefinitionPacketCardinality.OneValue, CustomFieldDefinitionPacketVisibility.Hidden),
+			(UniversalMigrator.Extract.Box.Agents.AgentExtensions.GetMetadataTemplateFieldId(File, "F2"), "tags", MigrationDbContextTables.CustomFieldPresetPacket, CustomFieldDefinitionPacketCardinality.ManyValues, CustomFieldDefinitionPacketVisibility.Visible)], Fields);
 		var Choices = (await Context.DbSet<CustomFieldPresetPacket>().ToListAsync()).OrderBy(x => x.Final.Subject).Select(x => (x.Final.Subject, x.Final.CustomFieldDefinition.Id));
-		Assert.Equal([("a", AgentExtensions.GetMetadataTemplateFieldId(File, "F2")), ("b", AgentExtensions.GetMetadataTemplateFieldId(File, "F2"))], Choices);
+		Assert.Equal([("a", UniversalMigrator.Extract.Box.Agents.AgentExtensions.GetMetadataTemplateFieldId(File, "F2")), ("b", UniversalMigrator.Extract.Box.Agents.AgentExtensions.GetMetadataTemplateFieldId(File, "F2"))], Choices);
 	}
 
 	[Fact]
@@ -151,7 +151,7 @@ public sealed class ExtractBoxTests : IDisposable
 		Assert.Equal((File.Id, MigrationDbContextTables.DocumentFilePacket, "Signed copy"), (Note.Final.Parent.Id, Note.Final.Parent.Type, Note.Final.Description.Text));
 		// A multiple choice gives one value for each choice, against the template's field.
 		var Values = (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).OrderBy(x => x.Final.CustomFieldDefinition.Id, StringComparer.Ordinal).ThenBy(x => x.Final.Value, StringComparer.Ordinal).Select(x => (x.Final.Parent.Id, x.Final.CustomFieldDefinition.Id, x.Final.Value));
-		var FileField = (string Id) => AgentExtensions.GetMetadataTemplateFieldId(MigrationDbContextTables.DocumentFilePacket, Id);
+		var FileField = (string Id) => UniversalMigrator.Extract.Box.Agents.AgentExtensions.GetMetadataTemplateFieldId(MigrationDbContextTables.DocumentFilePacket, Id);
 		Assert.Equal([(File.Id, FileField("F1"), "Ann Lee"), (File.Id, FileField("F2"), "a"), (File.Id, FileField("F2"), "b")], Values);
 	}
 }

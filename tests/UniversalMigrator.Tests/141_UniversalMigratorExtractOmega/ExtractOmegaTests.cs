@@ -8,6 +8,7 @@ using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.Omega;
+using Matter = UniversalMigrator.Extract.Omega.Legacy.Matter;
 
 namespace UniversalMigrator.Tests.Extract.Omega;
 

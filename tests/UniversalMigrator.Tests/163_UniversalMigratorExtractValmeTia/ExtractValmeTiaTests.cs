@@ -9,6 +9,7 @@ using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.ValmeTia;
+using Matter = UniversalMigrator.Extract.ValmeTia.Legacy.Matter;
 
 namespace UniversalMigrator.Tests.Extract.ValmeTia;
 

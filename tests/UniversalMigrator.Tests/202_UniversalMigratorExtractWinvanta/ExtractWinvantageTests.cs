@@ -8,6 +8,7 @@ using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.Winvantage;
+using Matter = UniversalMigrator.Extract.Winvantage.Legacy.Matter;
 
 namespace UniversalMigrator.Tests.Extract.Winvantage;
 

@@ -10,6 +10,7 @@ using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.Affinity;
+using Matter = UniversalMigrator.Extract.Affinity.Legacy.Matter;
 
 namespace UniversalMigrator.Tests.Extract.Affinity;
 

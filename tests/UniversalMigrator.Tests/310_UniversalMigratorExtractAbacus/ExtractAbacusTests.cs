@@ -11,6 +11,7 @@ using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using AbacusAgents = UniversalMigrator.Extract.Abacus.Agents;
 using Module = UniversalMigrator.Extract.Abacus;
+using Matter = UniversalMigrator.Extract.Abacus.Legacy.Matter;
 
 namespace UniversalMigrator.Tests.Extract.Abacus;
 

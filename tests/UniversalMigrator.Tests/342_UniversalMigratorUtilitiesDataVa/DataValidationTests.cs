@@ -1,4 +1,5 @@
 using Framework;
+using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
@@ -65,6 +66,67 @@ public sealed class DataValidationTests : IDisposable
 
 		var Texts = Assert.Single(Checks, x => x.Title == "Matter subjects and descriptions");
 		Assert.Equal([("No Subject or Description", 1L), ("Has a Subject or Description", 2L)], Segments(Texts));
+	}
+
+	/// <summary>
+	/// The register, source status, vocabulary category and attachment checks run in the audit too.
+	/// </summary>
+	[Fact]
+	public async Task Audit_BreaksDownCodesStatusesCategoriesAndAttachments()
+	{
+		var Options = new AuditOptions { Project_Database = Store.Connection, Project_Create = new() { Include = true } };
+		var Log = new RunLog();
+		await EngineRun.RunAsync(Options, new AuditLocalizer(), Store, Log,
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()));
+
+		using (var Context = Store.Connect())
+		{
+			Context.AddRange(
+				Frame(new ContactPacket { Id = "c1", ReferenceCode = "A1" }),
+				Frame(new ContactPacket { Id = "c2", ReferenceCode = " a1" }),
+				Frame(new ContactPacket { Id = "c3", ReferenceCode = "B2" }),
+				Frame(new ContactPacket { Id = "c4" }));
+			Context.AddRange(
+				Frame(new MatterPacket { Id = "m1", StatusOfRecord = new() { Text = "Currently Valid" } }),
+				Frame(new MatterPacket { Id = "m2", StatusOfRecord = new() { Text = "Revoked in part" } }),
+				Frame(new MatterPacket { Id = "m3" }));
+			Context.AddRange(
+				Frame(new AttachmentPacket { Id = "a1", Extension = "pdf" }),
+				Frame(new AttachmentPacket { Id = "a2", Extension = "PDF " }),
+				Frame(new AttachmentPacket { Id = "a3" }));
+			await Context.SaveChangesAsync();
+			// A group, the link of its results, and two names under it; a name of another group.
+			foreach (var (Series, ForeignKey, TemporaryId, Title) in new[]
+			{
+				(Constant.VocabularyGroupTableName, "g1", "", "court types"),
+				("variable_result_type", "g1", "", ""),
+				("variable_name_1", "", "g1", ""),
+				("variable_name_2", "", "g1", ""),
+				("variable_name_1", "", "g2", ""),
+			})
+				await Context.Database.ExecuteSqlAsync($"INSERT INTO VocabularyGroupRecord (SeriesAndVersion, ForeignKey, TemporaryId, Position, Title) VALUES ({Series}, {ForeignKey}, {TemporaryId}, 1, {Title})");
+		}
+
+		var Results = await EngineRun.RunAsync(Options, new AuditLocalizer(), Store, Log,
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<AuditAgent>()));
+
+		Assert.Empty(Log.Entries.Where(x => x.Error is not null).Select(x => x.Error!.Message));
+		var Checks = Assert.Single(Results.OfType<DataValidationReport>()).Checks;
+
+		// Codes match once trimmed and upper-cased: two contacts share one, one has none.
+		var Codes = Assert.Single(Checks, x => x.Title == "Register breakdown" && x.Table == MigrationDbContextTables.ContactPacket);
+		Assert.Equal([("Registered codes", 1L), ("Review codes", 2L), ("Invalid or unclear codes", 1L)], Segments(Codes));
+
+		// A status with "revoke" in any case counts as withdrawn; no status is unknown.
+		var Statuses = Assert.Single(Checks, x => x.Title == "Record status breakdown" && x.Table == MigrationDbContextTables.MatterPacket);
+		Assert.Equal([1L, 0L, 0L, 1L, 1L], Statuses.Segments.Select(x => x.Count));
+
+		var Categories = Assert.Single(Checks, x => x.Title == "Category breakdown");
+		Assert.Equal([("Court Types", 2L)], Segments(Categories));
+
+		// Extensions group once normalized; the blank one falls under the unknown label.
+		var Attachments = Assert.Single(Checks, x => x.Table == MigrationDbContextTables.AttachmentPacket);
+		Assert.Equal([(X0.PARTITION, 1L), ("PDF", 2L)], Segments(Attachments));
 	}
 
 	/// <summary>

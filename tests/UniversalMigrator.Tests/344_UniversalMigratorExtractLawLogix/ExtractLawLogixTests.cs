@@ -14,11 +14,10 @@ using Legacy = UniversalMigrator.Extract.LawLogix.Legacy;
 namespace UniversalMigrator.Tests.Extract.LawLogix;
 
 /// <summary>
-/// The LawLogix agents over a SQLite database the test builds with the person table that the
-/// client query names. The tree holds no engine, options or localizer for this part, so the test
-/// runs the agents through the engine's phases with options of its own; the task query is in a text
-/// table that is not in this repository, so its rows (and no matters, which the task agent's cache
-/// reads) are handed to the database in place of it.
+/// The LawLogix extractor over a SQLite database the test builds with the person table that the
+/// client query names; the task query is in a text table that is not in this repository, so its
+/// rows (and no matters, which the task agent's cache reads) are handed to the database in place of
+/// it.
 /// </summary>
 public sealed class ExtractLawLogixTests : IDisposable
 {
@@ -45,22 +44,6 @@ public sealed class ExtractLawLogixTests : IDisposable
 		File.Delete(Source);
 	}
 
-	private sealed record Options : TargetMigrationEngineOptionsBase
-	{
-		public Include_Contact Include_Contact { get; init; } = new() { Include = true };
-		public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; } = new() { Include = true };
-		public Include_ContactNote Include_ContactNote { get; init; } = new() { Include = true };
-		public Include_TaskEntry Include_TaskEntry { get; init; } = new() { Include = true };
-		public Include_TaskEntryAssignedToUser Include_TaskEntryAssignedToUser { get; init; } = new() { Include = true };
-
-		public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => throw new NotSupportedException();
-	}
-
-	private sealed class NoTranslations : Localizer
-	{
-		protected override string? TryLocalizeInternal(Type Type) => null;
-	}
-
 	private sealed class Database : Module.LegacyDatabase
 	{
 		protected override LegacyDatabaseInvokers GetSources()
@@ -84,13 +67,18 @@ public sealed class ExtractLawLogixTests : IDisposable
 	public async Task Extract_ClientsAndTasks()
 	{
 		var Log = new RunLog();
-		await EngineRun.RunAsync(new Options
+		await EngineRun.RunAsync(new Module.MigrationEngineOptions
 		{
 			Project_Database = Store.Connection,
 			Project_Create = new() { Include = true },
 			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
 			Target_TimeZone = new() { Enabled = true, Value = "America/New_York" },
-		}, new NoTranslations(), Store, Log, x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
+			Include_Contact = new() { Include = true },
+			Include_ContactEmailAddress = new() { Include = true },
+			Include_ContactNote = new() { Include = true },
+			Include_TaskEntry = new() { Include = true },
+			Include_TaskEntryAssignedToUser = new() { Include = true },
+		}, new Module.Localizer(), Store, Log, x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.Create(
 				IMigrationEngineActions.InvokeAgent<Module.Agents.ClientAgent>(),

@@ -9,7 +9,7 @@ using System.IO;
 using System.Linq;
 namespace UniversalMigrator.Extract.Dorbevio.DocumentGeneration.v2
 {
-    using static UniversalMigrator.Extract.Dorbevio.Legacy.DocumentGeneration;
+    using static UniversalMigrator.Extract.Dorbevio.DocumentGeneration.v2.DocumentGeneration;
     using UniversalMigrator.Extract.Dorbevio.Legacy;
     using UniversalMigrator.Extract.Dorbevio.Agents;
     using System.Collections.Concurrent;

@@ -8,6 +8,7 @@ using PdfSharpCore.Pdf;
 using SixLabors.ImageSharp;
 using UniversalMigrator;
 using UniversalMigrator.Extract.Dorbevio.Legacy;
+using FileSystem = UniversalMigrator.Extract.Dorbevio.Legacy.FileSystem;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Dorbevio.Agents;
 using UniversalMigrator.Storage;
@@ -66,7 +67,7 @@ namespace UniversalMigrator.Extract.Dorbevio.DocumentGeneration.v3
 			string path_Incomplete3 = FileSystem.FileName(path2, key, Extension.pdf, $"{key}", redacted_tag);
 			DocumentSourceResult DocumentSource = DocumentSourceResult.Create(DocumentInfo, PageCache, SourceRoots);
 			using FileBuffer FileBuffer = FileBuffers.Create(Include_DiagnosticContent_CachePath?.TryJoinPath());
-			ImageBuffer ImageBuffer = new UniversalMigrator.Extract.Dorbevio.Agents.ImageBuffer
+			ImageBuffer ImageBuffer = new ImageBuffer
 			{
 				FileBuffer = FileBuffer
 			};

@@ -32,7 +32,7 @@ internal record DocumentSourceResult : DisplayRecord
 	{
 		var documentId = Document.Id;
 		// A document with no cached pages yields empty maps rather than failing.
-		var pageList = PageCache.ByDocument.TryGetValue(documentId) ?? [];
+		var pageList = PageCache.ByDocument.GetValueOrDefault(documentId, ImmutableArray<Page>.Empty);
 
 		var pageMap = new Dictionary<Page, string>();
 		var pageMap_Missing = new Dictionary<Page, List<string>>();

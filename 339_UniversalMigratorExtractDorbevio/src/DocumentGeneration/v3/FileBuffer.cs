@@ -92,7 +92,7 @@ internal class PersistentFileBuffer : FileBuffer
 					outputPath2 = GetCachePath(SourcePath);
 					// Overwrites any copy left by an earlier run, since the in-memory cache starts
 					// empty.
-					File2.Copy(SourcePath, outputPath2, overwrite: true, create: true);
+					File2.Copy(SourcePath, outputPath2, Overwrite: true, CreateDestinationParentDirectory: true);
 					Cache[SourcePath] = outputPath2;
 				}
 				result = outputPath2;
@@ -122,7 +122,7 @@ internal class TemporaryFileBuffer : FileBuffer
 				if (!Cache.TryGetValue(SourcePath, out var outputPath2))
 				{
 					outputPath2 = TemporaryFile.Create();
-					File2.Copy(SourcePath, outputPath2.FullPath, overwrite: true, create: true);
+					File2.Copy(SourcePath, outputPath2.FullPath, Overwrite: true, CreateDestinationParentDirectory: true);
 					Cache[SourcePath] = outputPath2;
 				}
 				result = outputPath2.FullPath;

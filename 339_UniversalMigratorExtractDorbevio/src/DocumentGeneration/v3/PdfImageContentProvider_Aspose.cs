@@ -1,3 +1,6 @@
+using Aspose.Pdf;
+using Aspose.Pdf.Devices;
+
 namespace UniversalMigrator.Extract.Dorbevio.DocumentGeneration.v3;
 
 internal class PdfImageContentProvider_Aspose : PdfImageContentProvider

@@ -1,3 +1,5 @@
+using IronPdf.Extensions;
+
 namespace UniversalMigrator.Extract.Dorbevio.DocumentGeneration.v3;
 
 internal class PdfImageContentProvider_Iron : PdfImageContentProvider

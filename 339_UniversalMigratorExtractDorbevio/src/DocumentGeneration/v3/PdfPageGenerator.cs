@@ -119,7 +119,7 @@ internal static class PdfPageGenerator
     /// Debug builds only: overlays document and page identifiers top-left; drawing failures are
     /// ignored.
     /// </summary>
-    public static void ApplySourceWatermark(PdfPage? This,
+    public static void ApplySourceWatermark(this PdfPage? This,
         UniversalMigrator.Extract.Dorbevio.Legacy.DocumentFile Document,
         UniversalMigrator.Extract.Dorbevio.Legacy.Page Page,
         string? PagePath)

@@ -1,0 +1,44 @@
+using UniversalMigrator.Agents;
+using UniversalMigrator.Engine;
+
+namespace UniversalMigrator.Extract.Alvonix;
+
+/// <summary>
+/// The source database comes in Target_Database; each Include_* section switches on what its
+/// agent writes.
+/// </summary>
+public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
+{
+	public Include_CalendarEntry Include_CalendarEntry { get; init; } = new();
+	public Include_CalendarEntryParticipatingContact Include_CalendarEntryParticipatingContact { get; init; } = new();
+	public Include_CalendarEntryParticipatingUser Include_CalendarEntryParticipatingUser { get; init; } = new();
+	public Include_CalendarEntryRelatedContact Include_CalendarEntryRelatedContact { get; init; } = new();
+	public Include_Contact Include_Contact { get; init; } = new();
+	public Include_ContactCustomFieldDefinition Include_ContactCustomFieldDefinition { get; init; } = new();
+	public Include_ContactCustomFieldPreset Include_ContactCustomFieldPreset { get; init; } = new();
+	public Include_ContactCustomFieldValue Include_ContactCustomFieldValue { get; init; } = new();
+	public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; } = new();
+	public Include_ContactNote Include_ContactNote { get; init; } = new();
+	public Include_ContactPhoneNumber Include_ContactPhoneNumber { get; init; } = new();
+	public Include_ContactPostalAddress Include_ContactPostalAddress { get; init; } = new();
+	public Include_DocumentContent_RootPath Include_DocumentContent_RootPath { get; init; } = new();
+	public Include_DocumentFile Include_DocumentFile { get; init; } = new();
+	public Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest { get; init; } = new();
+	public Include_DocumentFolder Include_DocumentFolder { get; init; } = new();
+	public Include_Matter Include_Matter { get; init; } = new();
+	public Include_MatterCustomFieldDefinition Include_MatterCustomFieldDefinition { get; init; } = new();
+	public Include_MatterCustomFieldPreset Include_MatterCustomFieldPreset { get; init; } = new();
+	public Include_MatterCustomFieldValue Include_MatterCustomFieldValue { get; init; } = new();
+	public Include_MatterParticipatingUser Include_MatterParticipatingUser { get; init; } = new();
+	public Include_Office Include_Office { get; init; } = new();
+	public Include_OfficeParticipatingMatter Include_OfficeParticipatingMatter { get; init; } = new();
+	public Include_TaskEntry Include_TaskEntry { get; init; } = new();
+	public Include_TaskEntryRelatedContact Include_TaskEntryRelatedContact { get; init; } = new();
+	public Include_TaskEntryRelatedMatter Include_TaskEntryRelatedMatter { get; init; } = new();
+	public Include_User Include_User { get; init; } = new();
+
+	/// <summary>
+	/// Each call starts a fresh engine over these options.
+	/// </summary>
+	public override IAsyncEnumerable<object> InvokeAsync(Framework.ILogger Logger, CancellationToken Token) => new MigrationEngine().InvokeAsync(this, Logger, Token);
+}

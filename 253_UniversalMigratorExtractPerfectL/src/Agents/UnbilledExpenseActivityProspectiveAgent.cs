@@ -1,0 +1,19 @@
+using UniversalMigrator.Agents;
+using UniversalMigrator.Extract.PerfectLaw.Legacy;
+using UniversalMigrator.Storage;
+
+namespace UniversalMigrator.Extract.PerfectLaw.Agents;
+
+/// <summary>
+/// Turns each UnbilledExpenseActivityProspective row into expense activity output through the shared conversion, gated by the
+/// unbilled-expense switch.
+/// </summary>
+internal class UnbilledExpenseActivityProspectiveAgent : Agent<UnbilledExpenseActivityProspective, Include_Any>
+{
+	public required Include_ExpenseActivity_Unbilled Include_ExpenseActivity_Unbilled { protected get; init; }
+	public required Include_ActivityTagRelatedExpenseActivity Include_ActivityTagRelatedExpenseActivity { protected get; init; }
+	public required ExpenseActivityTemplateCache TemplateCache { protected get; init; }
+
+	protected override IAsyncEnumerable<object> ConvertItemAsync(UnbilledExpenseActivityProspective Input, QueryExtractorInputContext InputContext)
+		=> ConvertItemsAsync(Input, null, Include_ExpenseActivity_Unbilled, Include_ActivityTagRelatedExpenseActivity, TemplateCache);
+}

@@ -1,0 +1,57 @@
+using Framework;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Engine;
+
+namespace UniversalMigrator.Extract.InsZoom;
+
+/// <summary>
+/// The source database comes in Target_Database; each Include_* section switches on what its
+/// agents write.
+/// </summary>
+public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
+{
+	public Include_Communication Include_Communication { get; init; } = new();
+	public Include_CommunicationParticipatingContact Include_CommunicationParticipatingContact { get; init; } = new();
+	public Include_CommunicationParticipatingEmailAddress Include_CommunicationParticipatingEmailAddress { get; init; } = new();
+	public Include_CommunicationParticipatingUser Include_CommunicationParticipatingUser { get; init; } = new();
+	public Include_CommunicationRelatedMatter Include_CommunicationRelatedMatter { get; init; } = new();
+	public Include_Contact Include_Contact { get; init; } = new();
+	public Include_ContactCategory Include_ContactCategory { get; init; } = new();
+	public Include_ContactCategoryParticipatingContact Include_ContactCategoryParticipatingContact { get; init; } = new();
+	public Include_ContactCustomFieldDefinition Include_ContactCustomFieldDefinition { get; init; } = new();
+	public Include_ContactCustomFieldPreset Include_ContactCustomFieldPreset { get; init; } = new();
+	public Include_ContactCustomFieldValue Include_ContactCustomFieldValue { get; init; } = new();
+	public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; } = new();
+	public Include_ContactNote Include_ContactNote { get; init; } = new();
+	public Include_ContactPhoneNumber Include_ContactPhoneNumber { get; init; } = new();
+	public Include_ContactPostalAddress Include_ContactPostalAddress { get; init; } = new();
+	public Include_ContactRelatedContact Include_ContactRelatedContact { get; init; } = new();
+	public Include_ContactRelatedUser Include_ContactRelatedUser { get; init; } = new();
+	public Include_DocumentCategory Include_DocumentCategory { get; init; } = new();
+	public Include_DocumentContent_RootPath Include_DocumentContent_RootPath { get; init; } = new();
+	public Include_DocumentFile Include_DocumentFile { get; init; } = new();
+	public Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest { get; init; } = new();
+	public Include_Matter Include_Matter { get; init; } = new();
+	public Include_MatterCustomFieldDefinition Include_MatterCustomFieldDefinition { get; init; } = new();
+	public Include_MatterCustomFieldPreset Include_MatterCustomFieldPreset { get; init; } = new();
+	public Include_MatterCustomFieldValue Include_MatterCustomFieldValue { get; init; } = new();
+	public Include_MatterNote Include_MatterNote { get; init; } = new();
+	public Include_MatterParticipatingContact Include_MatterParticipatingContact { get; init; } = new();
+	public Include_MatterParticipatingUser Include_MatterParticipatingUser { get; init; } = new();
+	public Include_MatterStage Include_MatterStage { get; init; } = new();
+	public Include_Office Include_Office { get; init; } = new();
+	public Include_OfficeParticipatingMatter Include_OfficeParticipatingMatter { get; init; } = new();
+	public Include_TaskEntry Include_TaskEntry { get; init; } = new();
+	public Include_TaskEntryAssignedToUser Include_TaskEntryAssignedToUser { get; init; } = new();
+	public Include_TaskEntryRelatedContact Include_TaskEntryRelatedContact { get; init; } = new();
+	public Include_TaskEntryRelatedMatter Include_TaskEntryRelatedMatter { get; init; } = new();
+	public Include_User Include_User { get; init; } = new();
+	public Include_UserCategoryParticipatingUser Include_UserCategoryParticipatingUser { get; init; } = new();
+	public Include_UserCustomFieldDefinition Include_UserCustomFieldDefinition { get; init; } = new();
+	public Include_UserCustomFieldValue Include_UserCustomFieldValue { get; init; } = new();
+
+	/// <summary>
+	/// Each call starts a fresh engine over these options.
+	/// </summary>
+	public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => new MigrationEngine().InvokeAsync(this, Logger, Token);
+}

@@ -1,0 +1,134 @@
+using System.Collections.Immutable;
+using Autofac;
+using Framework;
+using Microsoft.Data.Sqlite;
+using Microsoft.EntityFrameworkCore;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Common.Agents;
+using UniversalMigrator.Engine;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Tests.Agents;
+using UniversalMigrator.Tests.Folder;
+using Module = UniversalMigrator.Extract.FileMakerPro;
+using Legacy = UniversalMigrator.Extract.FileMakerPro.Legacy;
+
+namespace UniversalMigrator.Tests.Extract.FileMakerPro;
+
+/// <summary>
+/// The FileMaker Pro agents over a SQLite database the test builds with the employee table that its
+/// query names (read by position), run through the module's own engine phases and options; the account,
+/// contact, person, e-mail and activity tables are named in text tables that are not in this
+/// repository, so their rows are handed to the database in place of those queries.
+/// </summary>
+public sealed class ExtractFileMakerProTests : IDisposable
+{
+	private readonly TestStore Store = new();
+	private readonly string Source = Path.Combine(Path.GetTempPath(), $"filemaker-{Guid.NewGuid():N}.sqlite");
+
+	public ExtractFileMakerProTests()
+	{
+		using var Connection = new SqliteConnection($"Data Source={Source}");
+		Connection.Open();
+		using var Command = Connection.CreateCommand();
+		var Columns = string.Join(", ", Enumerable.Range(0, 42).Select(x => $"c{x}"));
+		var Values = Enumerable.Repeat("NULL", 42).ToArray();
+		(Values[3], Values[4], Values[9], Values[11], Values[27]) = ("'E1'", "'2024-03-01 10:00:00'", "'ann'", "0", "'C1'");
+		Command.CommandText = $"CREATE TABLE Employees ({Columns}); INSERT INTO Employees VALUES ({string.Join(", ", Values)});";
+		Command.ExecuteNonQuery();
+	}
+
+	public void Dispose()
+	{
+		Store.Dispose();
+		SqliteConnection.ClearAllPools();
+		File.Delete(Source);
+	}
+
+	/// <summary>
+	/// The module's own engine, opened only to hand its phases to the run.
+	/// </summary>
+	private sealed class Engine : Module.MigrationEngine
+	{
+		public IMigrationEnginePhase[] Phases => [.. GetCustomMigrationEnginePhases()];
+	}
+
+	private sealed class Database : Module.LegacyDatabase
+	{
+		private static Legacy.ActivityBase Activity(string Id, string Kind, decimal PercentComplete) => new()
+		{
+			Id = Id, Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, IsActive = true, ExtendedById = Kind + "-1",
+			Subject = "Call " + Id, Description = "Asked for the forms", Location = null, Priority = null, PercentComplete = PercentComplete,
+			Date_From = new(2024, 3, 1, 9, 0, 0), Date_Till = null, Due_At = null,
+			ContactId = ["C1"], TF_ContactId = [], CC_ContactId = ["C1"], AccountId = ["A1"],
+		};
+
+		protected override LegacyDatabaseInvokers GetSources()
+		{
+			var Sources = new LegacyDatabaseInvokers
+			{
+				{ (Connection, Type, Token) => new[] { new Legacy.Account { Id = "A1", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, IsActive = true, UserName = "ann", ContactId = "C1" } }.ToAsyncEnumerable() },
+				{ (Connection, Type, Token) => new[] { new Legacy.Contact
+				{
+					Id = "C1", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, IsActive = true, EntityId = "P1", ContactPostalAddressId = "",
+					ContactPhoneNumberId = "", ContactFaxNumberId = "", ContactEmailAddressId = "M1", ContactSocialAddressId = "", ContactWebAddressId = "", Notes = "",
+				} }.ToAsyncEnumerable() },
+				{ (Connection, Type, Token) => new[] { new Legacy.Person
+				{
+					Id = "P1", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, IsActive = true, Name_Prefix = null, Name_First = "Ann",
+					Name_Middle = "", Name_Last = "Lee", Name_Suffix = null, Name_Nickname = null, Anniversary = null, Birth_Date = null, Gender = null, Hobbies = null,
+					Language = null, MaritalStatus = null, Profession = null, SSN = null, Notes = null,
+				} }.ToAsyncEnumerable() },
+				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.Company>() },
+				{ (Connection, Type, Token) => new[] { new Legacy.ContactEmailAddress
+				{
+					Id = "M1", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, Type = "Work", Value = "ann@lee.test", DisplayOrder = 1, ParentContactId = "C1", Notes = "",
+				} }.ToAsyncEnumerable() },
+				{ (Connection, Type, Token) => new[]
+				{
+					Activity("9", "{bdbd71a9-b58b-4d19-abcb-8f880e9fdd6c}", 0),
+					Activity("10", "{7b681671-4926-4ca1-a3fe-2b378bc29fdc}", 1),
+					Activity("11", "{00000000-0000-0000-0000-000000000000}", 0),
+				}.ToAsyncEnumerable() },
+			};
+			Sources.AddRange(base.GetSources());
+			return Sources;
+		}
+	}
+
+	[Fact]
+	public async Task Extract_EmployeesAndActivities()
+	{
+		await EngineRun.RunAsync(new Module.MigrationEngineOptions
+		{
+			Project_Database = Store.Connection,
+			Project_Create = new() { Include = true },
+			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
+			Target_TimeZone = new() { Enabled = true, Value = "America/New_York" },
+			Include_User = new() { Include = true },
+			Include_Communication = new() { Include = true },
+			Include_CommunicationParticipatingContact = new() { Include = true },
+			Include_CommunicationParticipatingUser = new() { Include = true },
+			Include_TaskEntry = new() { Include = true },
+		}, new Module.Localizer(), Store, new RunLog(), x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
+			[IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()), .. new Engine().Phases]);
+
+		using var Context = Store.Connect();
+		// The employee takes its names and e-mail from the person behind its contact; its creator
+		// is the account whose user name the row names. The account is a user of its own, named
+		// and mailed through the same contact.
+		var Users = (await Context.DbSet<UserPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
+		Assert.Equal(["A1", "E1"], Users.Select(x => x.Id));
+		Assert.Equal(("Ann", "Lee", "ann@lee.test", PacketStatus.Active, "ann"), (Users[0].Final.FirstName, Users[0].Final.LastName, Users[0].Final.Email, Users[0].Final.Status, Users[0].Final.UserName));
+		var User = Users[1];
+		Assert.Equal(("Ann Lee", "ann@lee.test", PacketStatus.Deactivated, "A1"), (User.Final.FullName, User.Final.Email, User.Final.Status, User.Final.Created.By.Id));
+
+		// The activity's kind comes from the start of its extending id: a phone call, a finished
+		// task, and an unknown kind that gives nothing.
+		var Call = Assert.Single(await Context.DbSet<CommunicationPacket>().ToListAsync());
+		Assert.Equal(("9", CommunicationPacketKind.PhoneCall), (Call.Id, Call.Final.Kind));
+		Assert.Equal([("P1", CommunicationParticipatingPacketRole.From), ("P1", CommunicationParticipatingPacketRole.CC), ("A1", CommunicationParticipatingPacketRole.From)],
+			(await Context.DbSet<CommunicationParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.Role)).OrderByDescending(x => x.Item1).ThenBy(x => x.Item2));
+		var Task = Assert.Single(await Context.DbSet<TaskEntryPacket>().ToListAsync());
+		Assert.Equal(("10", TaskEntryPacketStage.Completed), (Task.Id, Task.Final.Stage));
+	}
+}
