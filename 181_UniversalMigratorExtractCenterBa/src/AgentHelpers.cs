@@ -141,19 +141,3 @@ internal static class AgentTexts
 		public static string MatterSubjectSuffix() => "(Potential New Client)";
 	}
 }
-
-internal static class PersonNameParsing
-{
-	public static PersonNameParserContext AsPersonName(this ParseValue This) => new(This);
-}
-
-/// <summary>
-/// A text to be read as a person's name (see <see cref="EntityName.ParsePersonName"/>).
-/// </summary>
-internal readonly record struct PersonNameParserContext(ParseValue Input)
-{
-	/// <summary>
-	/// The parsed name; a blank text gives Default, or an empty name.
-	/// </summary>
-	public PersonName GetValue(PersonName? Default = null) => EntityName.ParsePersonName(Input.Value) ?? Default ?? new();
-}
