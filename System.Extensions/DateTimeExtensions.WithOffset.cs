@@ -8,4 +8,10 @@ public static partial class DateTimeExtensions
 	/// </summary>
 	public static DateTimeOffset WithOffset(this DateTime This, TimeSpan? Offset = null)
 		=> new(DateTime.SpecifyKind(This, DateTimeKind.Unspecified), Offset ?? TimeSpan.Zero);
+
+	/// <summary>
+	/// The same for a date and time that may be missing: none gives none.
+	/// </summary>
+	public static DateTimeOffset? WithOffset(this DateTime? This, TimeSpan? Offset = null)
+		=> This is { } Value ? Value.WithOffset(Offset) : null;
 }

@@ -9,7 +9,7 @@ namespace UniversalMigrator.Extract.PracticeEvolve;
 /// Base for the extractors that read one record type, TData, from the legacy database and turn it
 /// into target packets.
 /// </summary>
-internal abstract record Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
+internal abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
 	where TOptions : class
 {
 	//	Properties	

@@ -7,7 +7,7 @@ namespace UniversalMigrator.Extract.PracticeEvolve;
 /// different tables give different target ids. Agents that write a record and agents that reference
 /// it must call the same helper, or the references will not match.
 /// </summary>
-internal static class AgentExtensions
+internal static partial class AgentExtensions
 {
 	//	Methods
 

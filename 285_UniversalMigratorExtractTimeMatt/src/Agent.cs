@@ -29,6 +29,11 @@ internal abstract class Agent<TData, TOptions>
     /// <summary>
     /// A user name with no match is returned unchanged as its own id.
     /// </summary>
+    /// <summary>
+    /// A fresh id part, for records that the legacy row gives no id of their own.
+    /// </summary>
+    protected static string NewGuid() => Guid.NewGuid().ToString("N");
+
     protected string UserName_to_Id(string Input) => UserName_to_Id(Input, Input);
     /// <summary>
     /// The output keeps the input's order and length. Unmatched initials pass through unchanged.

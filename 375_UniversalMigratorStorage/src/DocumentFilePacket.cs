@@ -4,6 +4,11 @@ namespace UniversalMigrator.Storage
 		: DocumentContentPacket
 	{
 		public FileNameMember File { get; set; } = new();
+		/// <summary>
+		/// Whether the source lists this entry as a folder rather than a file; null where it does not
+		/// say.
+		/// </summary>
+		public bool? IsFolder { get; set; }
 		public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 		{
 			// Shows the file name with the relative folder path after it.

@@ -212,6 +212,19 @@ namespace UniversalMigrator.Storage
 		public StreamMember Content { get; set; } = new();
 		public DateTimeOffset? Date { get; set; }
 		public DocumentFileVersionPacketMeta Meta { get; set; } = new();
+		/// <summary>
+		/// Whether this is the file's current version; null where the source does not say.
+		/// </summary>
+		public bool? IsActiveVersion { get; set; }
+		/// <summary>
+		/// Whether the source keeps the version's content encrypted; null where it does not say.
+		/// </summary>
+		public bool? IsEncrypted { get; set; }
+		/// <summary>
+		/// The source's description of the version; none is blank.
+		/// </summary>
+		public string Description { get => description; set => description = value ?? FrameGlobal.EmptyString; }
+		private string description = FrameGlobal.EmptyString;
 		public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 		{
 			return (base.GetDebuggerDisplayBuilder(Builder));

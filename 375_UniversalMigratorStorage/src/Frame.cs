@@ -75,6 +75,12 @@ public abstract class Frame : DisplayClass, System.Data.IHasId<string>, System.D
 	public static string PrefixId(string Prefix, long? Id, params string[] Additional) => PrefixId(Prefix, $"{Id}", Additional);
 
 	/// <summary>
+	/// The id prefixed with the name of the packet type that it is made for, so equal numbers of
+	/// different kinds of records give different ids.
+	/// </summary>
+	public static string PrefixId<TPacket>(long? Id, params string[] Additional) where TPacket : Packet => PrefixId(typeof(TPacket).Name, Id, Additional);
+
+	/// <summary>
 	/// The prefix of the ids that the program makes itself, which keeps them apart from the ids that a
 	/// source gives.
 	/// </summary>
@@ -85,6 +91,11 @@ public abstract class Frame : DisplayClass, System.Data.IHasId<string>, System.D
 	/// call, under <see cref="InternalPrefix"/>.
 	/// </summary>
 	public static string NewId() => AggregateId(InternalPrefix, Guid.NewGuid().ToString("N"));
+
+	/// <summary>
+	/// A new frame whose packet is empty, for callers that fill its fields afterwards.
+	/// </summary>
+	public static Frame<TPacket> CreateEmpty<TPacket>() where TPacket : Packet, new() => new();
 
 	/// <summary>
 	/// Stops a conversion where a value that the record needs is missing: it throws, and being typed

@@ -110,6 +110,7 @@ public abstract class MigrationDbContext : DbContext
             Entity<DocumentFilePacket>(modelBuilder);
             Entity<DocumentFileVersionPacket>(modelBuilder);
             Entity<DocumentShortcutPacket>(modelBuilder);
+            Entity<DocumentContentCachePathPacket>(modelBuilder);
             Entity<AttachmentPacket>(modelBuilder);
             Entity<DocumentCategoryPacket>(modelBuilder);
             Entity<TaskEntryCategoryPacket>(modelBuilder);

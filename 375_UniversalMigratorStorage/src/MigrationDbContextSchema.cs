@@ -224,6 +224,7 @@ public static class MigrationDbContextSchema
         GetMapping<DocumentFilePacket>(MigrationDbContextTables.DocumentFilePacket),
         GetMapping<DocumentFileVersionPacket>(MigrationDbContextTables.DocumentFileVersionPacket),
         GetMapping<DocumentShortcutPacket>(MigrationDbContextTables.DocumentShortcutPacket),
+        GetMapping<DocumentContentCachePathPacket>(MigrationDbContextTables.DocumentContentCachePathPacket),
         GetMapping<AttachmentPacket>(MigrationDbContextTables.AttachmentPacket),
         GetMapping<DocumentCategoryPacket>(MigrationDbContextTables.DocumentCategoryPacket),
         GetMapping<TaskEntryCategoryPacket>(MigrationDbContextTables.TaskEntryCategoryPacket),

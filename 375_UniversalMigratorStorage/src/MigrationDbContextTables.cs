@@ -115,6 +115,18 @@ public static class MigrationDbContextTables
 	// person custom field tabs, deadline chain templates and the chains of matters, with their dates.
 	public static string DurablePersonType { get; } = nameof(DurablePersonType);
 
+	// Names that callers use as id prefixes of UTBMS activities, billing codes, matter categories,
+	// matter participants and document contents.
+	public static string UtbmsActivity { get; } = nameof(UtbmsActivity);
+
+	public static string BillingCode { get; } = nameof(BillingCode);
+
+	public static string MatterCategory { get; } = nameof(MatterCategory);
+
+	public static string MatterParticipant { get; } = nameof(MatterParticipant);
+
+	public static string DocumentContent { get; } = nameof(DocumentContent);
+
 	public static string PacketPersonCustomFields { get; } = nameof(PacketPersonCustomFields);
 
 	public static string DeadlineChainTemplate { get; } = nameof(DeadlineChainTemplate);
@@ -174,6 +186,11 @@ public static class MigrationDbContextTables
 	public static string DocumentFileVersionPacket { get; }
 
 	public static string DocumentShortcutPacket { get; }
+
+	/// <summary>
+	/// The table of the document cache paths of file versions, beside the versions' own table.
+	/// </summary>
+	public static string DocumentContentCachePathPacket => DocumentFileVersionPacket + "CachePath";
 
 	public static string DocumentCategoryPacket { get; }
 
@@ -734,4 +751,10 @@ public static class MigrationDbContextTables
 	public static string VendorType { get; } = nameof(VendorType);
 
 	public static string W9 { get; } = nameof(W9);
+
+	/// <summary>
+	/// The name that the LexWorkplace tree walk of another version gives the parent type of a matter filed
+	/// under the firm; no table of this store has it, so it gives its own name.
+	/// </summary>
+	public static string FirmPacket { get; } = nameof(FirmPacket);
 }

@@ -35,4 +35,6 @@ public static class NotePacketNames
 	public static string ContactNotes { get; } = nameof(ContactNotes);
 
 	public static string Legacy { get; } = nameof(Legacy);
+
+	public static string Note { get; } = nameof(Note);
 }

@@ -14,4 +14,9 @@ public class OfficePacket
 	}
 
 	public OfficePacketId ParentOffice { get; set; } = new();
+
+	/// <summary>
+	/// The packet's model type, the prefix of the office ids that callers build.
+	/// </summary>
+	public const string ModelType = nameof(OfficePacket);
 }

@@ -97,6 +97,13 @@ namespace UniversalMigrator.Storage
         Remote = Offsite,
         // The name that callers at another version use for the primary address of a contact.
         Main = Primary,
+        // A location that callers name and the list above lacks: an email address (numbered after the
+        // last value above).
+        Email = Website + 1,
+        // The name that the CasePeer database extract (316) uses for a work location.
+        AtWork = Work,
+        // The name that the TorviLia extract (127) uses for a client's office.
+        OfficeAddress = Work,
     }
     public enum CalendarEntryParticipatingPacketStage : int
     {
@@ -149,6 +156,19 @@ namespace UniversalMigrator.Storage
         AuthorFrom = From,
         AuthorCarbonCopy = CC,
         AuthorBlindCarbonCopy = BCC,
+        // The names that callers at another version use for the sender and the recipients of a
+        // correspondence.
+        CorrespondenceSender = From,
+        CorrespondenceTo = To,
+        CorrespondenceCc = CC,
+        CorrespondenceBcc = BCC,
+        // Roles that callers name and the list above lacks: the attorney and the client on a call
+        // (numbered after the last value above).
+        PrimaryAttorney = Referer + 1,
+        Client,
+        // The name that callers at another version use for a party named only as the source of
+        // the contact details (a phone number) of a communication.
+        ContactInfoSource = Other,
     }
     public enum ContactPacketKind : int
     {
@@ -193,6 +213,8 @@ namespace UniversalMigrator.Storage
         // The names that callers at another version use for a natural person and a legal person.
         Natural = Person,
         Legal = Company,
+        // The name that callers at another version use for a company contact.
+        LegalEntity = Company,
     }
     /// <summary>
     /// Default is zero, so a category nobody set is treated as Default rather than Address.
@@ -286,6 +308,9 @@ namespace UniversalMigrator.Storage
         CostOut = Misc + 1,
         // The name that callers at another version use for a kind not given.
         Undeclared = Unknown,
+        // A kind that callers name and the list above lacks: a cost billed on a statement
+        // (numbered after the last value above).
+        Statement = CostOut + 1,
     }
     public interface IDate
     {
@@ -569,6 +594,34 @@ namespace UniversalMigrator.Storage
         Develop = Draft,
         Search = Reference,
         Hardcoded = Active,
+        // Names that callers use for a record in use and one out of use.
+        Normal_Active = Active,
+        Normal_Inactive = Inactive,
+        // Statuses that callers name and the list above lacks: a record kept as its source has it,
+        // one whose content was taken in from its file, and one whose content carries a warning
+        // (numbered after the last value above).
+        Maintained = Completed + 1,
+        Unloaded,
+        WarningContent,
+        // A status that callers name and the list above lacks: an invoice sent in and awaiting
+        // approval (numbered after the last value above).
+        Submitted = WarningContent + 1,
+        // Names that callers use for a record that is only to be matched with one the target
+        // already has (taken as reference data, as Search is) and for one already settled.
+        AwaitsMatching = Reference,
+        Resolved = Active,
+        // Names that callers use for a definition that the extractor itself owns and one that it
+        // adds beside them (both in use), and for a record still waiting for its key, which later
+        // steps settle.
+        Canonical = Active,
+        Supplemental = Active,
+        NeedsKey = Undetermined,
+        // The name that callers use for a record on hold, kept aside as a suspended one is.
+        Held = Suspended,
+        // The names that the TorviLia extract (127) uses for a ledger account in use and one out of
+        // use.
+        Authorized = Approved,
+        NotAuthorized = Archived,
     }
     /// <summary>
     /// Payment kinds are plain strings, not an enum, so a kind outside this list can still be
@@ -658,6 +711,10 @@ namespace UniversalMigrator.Storage
         H = Home,
         // The name that callers at another version use for a pager.
         Beeper = Pager,
+        // The name that callers at another version use for a number of any kind.
+        Anything = AnyNumber,
+        // The name that the TorviLia extract (127) uses for a client's office number.
+        OfficePhone = Office,
     }
     public enum TaskEntryPacketPriority : int
     {
@@ -727,6 +784,8 @@ namespace UniversalMigrator.Storage
         // A stage that callers name and the list above lacks: a task that has been sorted and dealt
         // with (numbered after the last value above).
         Triaged = Overdue + 1,
+        // The name that callers at another version use for a task that is set up but not done.
+        Initialized = Incomplete,
     }
 }
 namespace UniversalMigrator.Storage.Legacy

@@ -41,6 +41,7 @@ public static class DataReaderParserContextExtensions_TimeSpan
 			TimeSpanFormat.Default => TimeSpan.TryParse(Text, CultureInfo.InvariantCulture, out var Value) ? Value : TimeSpan.Zero,
 			TimeSpanFormat.Milliseconds when double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out var Milliseconds) => TimeSpan.FromMilliseconds(Milliseconds),
 			TimeSpanFormat.Milliseconds => TimeSpan.Zero,
+			TimeSpanFormat.MinutesAndSeconds => ParseMinutesAndSeconds(Text),
 			_ => throw new ArgumentOutOfRangeException(nameof(TimeSpanFormat), TimeSpanFormat, null),
 		};
 	}
@@ -58,6 +59,27 @@ public static class DataReaderParserContextExtensions_TimeSpan
 			&& int.TryParse(Hours, NumberStyles.None, CultureInfo.InvariantCulture, out var H)
 			&& int.TryParse(Minutes, NumberStyles.None, CultureInfo.InvariantCulture, out var M)
 			? Sign * (TimeSpan.FromHours(H) + TimeSpan.FromMinutes(M))
+			: TimeSpan.Zero;
+	}
+
+	/// <summary>
+	/// "90:30" gives 90 minutes 30 seconds and "-0:15" minus 15 seconds; a number alone, e.g. "45"
+	/// or "1.5", is a count of minutes; other text gives TimeSpan.Zero.
+	/// </summary>
+	private static TimeSpan ParseMinutesAndSeconds(string? Text)
+	{
+		if (double.TryParse(Text, NumberStyles.Float, CultureInfo.InvariantCulture, out var Count))
+		{
+			return TimeSpan.FromMinutes(Count);
+		}
+
+		var Sign = Text?.StartsWith('-') == true ? -1 : 1;
+		var Parts = Text?.TrimStart('-', '+').Split(':');
+
+		return Parts is [var Minutes, var Seconds]
+			&& int.TryParse(Minutes, NumberStyles.None, CultureInfo.InvariantCulture, out var M)
+			&& double.TryParse(Seconds, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var S)
+			? Sign * (TimeSpan.FromMinutes(M) + TimeSpan.FromSeconds(S))
 			: TimeSpan.Zero;
 	}
 

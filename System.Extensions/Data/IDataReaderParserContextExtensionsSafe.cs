@@ -66,6 +66,21 @@ public static class IDataReaderParserContextExtensionsSafe
 	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool Trim = false, bool notNull = false) => TryParseString(This, FieldName, Trim, coalesce: notNull);
 
 	/// <summary>
+	/// The value as text, for callers that name these switches: with <paramref name="NullIfEmptyOrWhiteSpace"/>
+	/// a blank text gives null, as <c>DiscardEmpty</c> does; with <paramref name="AllowNullColumn"/> a
+	/// column that the result does not have gives null instead of failing; with
+	/// <paramref name="AllowEmptyString"/> false an empty text gives null. It yields to the overloads
+	/// above wherever they fit.
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static string? TryParseString(this DataReaderParserContext This, string FieldName, bool NullIfEmptyOrWhiteSpace = false, bool AllowNullColumn = false, bool? AllowEmptyString = null)
+	{
+		var Text = TryParseString(This, FieldName, DiscardEmpty: NullIfEmptyOrWhiteSpace, defaultIfColumnNotFound: AllowNullColumn);
+
+		return AllowEmptyString == false && Text is "" ? null : Text;
+	}
+
+	/// <summary>
 	/// The value as text, for callers that name their switches so: with <paramref name="required"/> a
 	/// null value gives empty text; with <paramref name="TrimInput"/> the text is trimmed;
 	/// <paramref name="throwOnMissing"/> keeps the default, under which a column that the result does

@@ -69,4 +69,14 @@ public enum TimeSpanFormat
 
 	/// <summary>The name that callers at another version use for hours and minutes separated by a colon.</summary>
 	Colon = SignedHoursMinutes,
+
+	/// <summary>The name that callers at another version use for a count of minutes.</summary>
+	MinutesOnly = BinaryMinutes,
+
+	/// <summary>Minutes and seconds as text, e.g. "90:30" for 1:30:30; a number alone is a count of minutes (numbered after the last value above).</summary>
+	MinutesAndSeconds = Milliseconds + 1,
+
+	/// <summary>The names that callers at another version use for a duration and an offset read as the reader gives them.</summary>
+	TimezoneEnd = Default,
+	ForceCultureAsPercentage = Default,
 }

@@ -299,6 +299,7 @@ where TOptions : class
 		AuditRecord<T> Input,
 		long? BestUserId = null
 	)
+	where T : IEquatable<T>
 	{
 		var Output =
 			BestUserId ??
@@ -316,6 +317,7 @@ where TOptions : class
 		AuditRecord<T> Input,
 		long? BestUserId = null
 	)
+	where T : IEquatable<T>
 	{
 		var Output =
 			BestUserId ??
@@ -333,6 +335,7 @@ where TOptions : class
 	(
 		AuditRecord<T> Input
 	)
+	where T : IEquatable<T>
 	{
 		var Output =
 			Input.Created_At_Local
@@ -346,6 +349,7 @@ where TOptions : class
 	(
 		AuditRecord<T> Input
 	)
+	where T : IEquatable<T>
 	{
 		var Output =
 			Input.Updated_At_Local

@@ -11,7 +11,7 @@ internal static class AgentHelpers
 	/// </summary>
 	public static CompanyContact? GetLegalEntityCompany
 	(
-		LegalEntityContact Input,
+		this LegalEntityContact Input,
 		CompanyContactCache CompanyContacts
 	)
 	{

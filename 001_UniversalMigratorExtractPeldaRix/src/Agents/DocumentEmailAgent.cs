@@ -8,7 +8,7 @@ namespace UniversalMigrator.Extract.PeldaRix.Agents;
 /// Describes e-mails as documents, using preferences, the content root path setting and the related
 /// matters recorded for each e-mail.
 /// </summary>
-internal class DocumentEmailAgent
+internal partial class DocumentEmailAgent
        : Agent<Email, Include_Any>
 {
   public required Include_DocumentFile Include_DocumentFile { protected get; init; }

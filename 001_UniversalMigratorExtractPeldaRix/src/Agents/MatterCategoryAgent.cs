@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using UniversalMigrator.Extract.PeldaRix.Legacy;
-using UniversalMigrator.Extract.PeldaRix.Storage;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 

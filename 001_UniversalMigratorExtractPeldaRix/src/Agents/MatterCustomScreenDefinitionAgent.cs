@@ -1,4 +1,5 @@
 using System.Collections.Frozen;
+using static System.Threading.Tasks.Task;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.PeldaRix.Legacy;
 using UniversalMigrator.Storage;

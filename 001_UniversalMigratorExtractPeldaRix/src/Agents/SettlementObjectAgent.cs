@@ -73,7 +73,7 @@ internal class SettlementObjectAgent
 			// The matter id is written as text, and the related type names the matter table, so
 			// the link can be resolved against migrated matters.
 			var RelatedToId = $"{Input.Matter_Id}";
-			const String RelatedToType = MigrationDbContextTables.MatterPacket;
+			String RelatedToType = MigrationDbContextTables.MatterPacket;
 
 			// The link reuses the instance id as its own id, and it points at the instance through
 			// that same id.

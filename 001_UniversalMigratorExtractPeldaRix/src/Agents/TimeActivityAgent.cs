@@ -41,33 +41,36 @@ namespace UniversalMigrator.Extract.PeldaRix.Agents {
 
                 var Time = new Frame<TimeActivityPacket>
                 {
-                    Status = GetStatus(Input.Status),
-                    Id = TimeActivityId,
-                    Description = new[] {
-                                        Input.General_Notes ?? $"",
-                                        Input.Detail_Notes ?? $"",
-                                    }
-                                        .WhereIsNotBlank()
-                                        .JoinLine(1),
-                    Date = Input.Timeslip_Date_Local.WithTimeZone(TargetTimeZone.Value),
-                    Duration = Duration,
-                    HourlyRate = HourlyRate,
-                    IsBillable = Input.Billable,
-                    Total = { Override = Amount },
-                    Parent = PolymorphicIds.From($"{Input.MatterId}", MigrationDbContextTables.MatterPacket),
-                    ArInvoice = { Id = ArInvoiceId },
-                    TimeActivityTemplate = { Id = $"{Input.Time_Code_Sk}" },
-                    User = { Id = $"{UserSk}" },
-                    Created =
+                    Original =
                     {
-                        At = GetCreatedAt(Input),
-                        By = PolymorphicIds.FromUser(GetCreatedBy(Input, Input.Recorder_User_Sk)),
-                        OnBehalfOf = PolymorphicIds.FromUser($"{Input.Timekeeper_User_Sk}")
-                    },
-                    Updated =
-                    {
-                        At = GetUpdatedAt(Input),
-                        By = PolymorphicIds.FromUser(GetUpdatedBy(Input)),
+                        Status = GetStatus(Input.Status),
+                        Id = TimeActivityId,
+                        Description = new[] {
+                                            Input.General_Notes ?? $"",
+                                            Input.Detail_Notes ?? $"",
+                                        }
+                                            .WhereIsNotBlank()
+                                            .JoinLine(1),
+                        Date = Input.Timeslip_Date_Local.WithTimeZone(TargetTimeZone.Value),
+                        Duration = Duration,
+                        HourlyRate = HourlyRate,
+                        IsBillable = Input.Billable,
+                        Total = { Override = Amount },
+                        Parent = PolymorphicIds.From($"{Input.MatterId}", MigrationDbContextTables.MatterPacket),
+                        ArInvoice = { Id = ArInvoiceId },
+                        TimeActivityTemplate = { Id = $"{Input.Time_Code_Sk}" },
+                        User = { Id = $"{UserSk}" },
+                        Created =
+                        {
+                            At = GetCreatedAt(Input),
+                            By = PolymorphicIds.FromUser(GetCreatedBy(Input, Input.Recorder_User_Sk)),
+                            OnBehalfOf = PolymorphicIds.FromUser($"{Input.Timekeeper_User_Sk}")
+                        },
+                        Updated =
+                        {
+                            At = GetUpdatedAt(Input),
+                            By = PolymorphicIds.FromUser(GetUpdatedBy(Input)),
+                        },
                     },
                 }.Create();
                 yield return Time;
@@ -83,9 +86,12 @@ namespace UniversalMigrator.Extract.PeldaRix.Agents {
                 foreach (var TagSk in IdSources) {
                     var RelatedActivityTag = new Frame<ActivityTagRelatedEntityPacket>
                     {
-                        Id = Frame.AggregateId(TimeActivityId, $"{TagSk}"),
-                        ActivityTag = { Id = $"{TagSk}" },
-                        RelatedTo = PolymorphicIds.From(TimeActivityId, Category),
+                        Original =
+                        {
+                            Id = Frame.AggregateId(TimeActivityId, $"{TagSk}"),
+                            ActivityTag = { Id = $"{TagSk}" },
+                            RelatedTo = PolymorphicIds.From(TimeActivityId, Category),
+                        },
                     }.Create();
                     yield return RelatedActivityTag;
                 }

@@ -23,9 +23,12 @@ namespace UniversalMigrator.Extract.PeldaRix.Agents {
             if (FlagOptions.IsEnabled(Include_TimeActivityTemplate) && Input.ActivityCategoryType == ActivityCategoryType.Time) {
                 var Category = new Frame<TimeActivityTemplatePacket>
                 {
-                    Id = Id,
-                    ReferenceCode = Input.ReferenceCode,
-                    Subject = Input.Subject
+                    Original =
+                    {
+                        Id = Id,
+                        ReferenceCode = Input.ReferenceCode,
+                        Subject = Input.Subject
+                    },
                 }.Create();
                 yield return Category;
             }
@@ -37,9 +40,12 @@ namespace UniversalMigrator.Extract.PeldaRix.Agents {
             )) {
                 var Category = new Frame<ActivityTagPacket>
                 {
-                    Id = Id,
-                    ReferenceCode = Input.ReferenceCode,
-                    Subject = Input.Subject
+                    Original =
+                    {
+                        Id = Id,
+                        ReferenceCode = Input.ReferenceCode,
+                        Subject = Input.Subject
+                    },
                 }.Create();
                 yield return Category;
             }

@@ -108,7 +108,7 @@ internal record Communication : AuditRecord<long>
 			ConnectionString: ConnectionString,
 			ConnectionType: ConnectionType,
 			Parser: Parser,
-			Command: sql,
+			Query: sql,
 			Token: Token
 		);
 	}

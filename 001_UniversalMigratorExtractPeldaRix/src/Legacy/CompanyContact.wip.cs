@@ -61,7 +61,7 @@ internal record CompanyContact : AuditRecord<long>
 			ConnectionString: ConnectionString,
 			ConnectionType: ConnectionType,
 			Parser: Parser,
-			Command: sql,
+			Query: sql,
 			Token: Token
 		);
 	}

@@ -81,7 +81,7 @@ internal record DemandOffersObject : AuditRecord<long>
 			ConnectionString: ConnectionString,
 			ConnectionType: ConnectionType,
 			Parser: Parser,
-			Command: sql,
+			Query: sql,
 			Token: Token
 		);
 	}

@@ -52,7 +52,7 @@ internal record Department : LegacyRecord<long>
 			ConnectionString: ConnectionString,
 			ConnectionType: ConnectionType,
 			Parser: Parser,
-			Command: sql,
+			Query: sql,
 			Token: Token
 		);
 	}

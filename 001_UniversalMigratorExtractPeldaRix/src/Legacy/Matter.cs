@@ -75,7 +75,7 @@ internal record Matter : AuditRecord<Int64>
 			Date_Received = Context.TryParseDateTime(Columns.Date_Received).OldIsNull(),
 			Comments = Context.TryParseString(Columns.Comments, true),
 			Style = Context.TryParseString(Columns.Style, true),
-			Status_Open = Context.TryParseText(Columns.StatusOpen, true).Equals([Columns.StatusOpenValue]),
+			Status_Open = Context.TryParseText(Columns.StatusOpen, true).AsText().Equals([Columns.StatusOpenValue]),
 			Attorney1Id = Context.TryParseLong(Columns.Attorney1Id).ZeroIsNull(),
 			Attorney2Id = Context.TryParseLong(Columns.Attorney2Id).ZeroIsNull(),
 			Attorney3Id = Context.TryParseLong(Columns.Attorney3Id).ZeroIsNull(),

@@ -26,7 +26,7 @@ internal class TransactionAgent : Agent<Legacy.Transaction, Include_Any>
         var isMatter = EntityCache.ById.TryGetValue(Input.Entity_Id)?.IsMatter() == true;
         // An account missing from the chart of accounts falls back to Unknown_Positive, so its
         // multiplier comes from that type rather than failing.
-        var multiplier = GetMultiplier(ChartOfAccountCache.ById.TryGetValue(Input.Account_Id)?.AccountType ?? AccountType.Unknown_Positive);
+        var multiplier = AccountTypes.GetMultiplier(ChartOfAccountCache.ById.TryGetValue(Input.Account_Id)?.AccountType ?? AccountType.Unknown_Positive);
         var referenceCode = MatterPacket.Create_DisplayNumber(Input.TransactionType, Input.ReferenceCode);
         //Transaction
         if (Include_GlTransaction.IsEnabled() && Input.TransactionLine_Id.IsBlank())

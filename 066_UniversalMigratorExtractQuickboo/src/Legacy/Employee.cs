@@ -14,7 +14,7 @@ namespace UniversalMigrator.Extract.QuickbooksDb.Legacy;
 /// init-only, so the record is filled once by Parser and never changed afterwards. Equality
 /// compares values, as it does for any record.
 /// </summary>
-internal record Employee
+internal partial record Employee
     : LegacyBase, IEquatable<Employee>
 {
     /// <remarks>Converts to <list type="bullet"><item><description>&lt;EntityId&gt;</description></item></list></remarks>

@@ -5,7 +5,7 @@ using UniversalMigrator.Storage.Legacy;
 
 namespace UniversalMigrator.Extract.QuickbooksDb.Legacy;
 
-internal record Preset_PaymentTerms : LegacyBase
+internal partial record Preset_PaymentTerms : LegacyBase
 {
     required public string Subject {
         get;

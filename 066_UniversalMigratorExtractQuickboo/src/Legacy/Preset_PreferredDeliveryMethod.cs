@@ -5,7 +5,7 @@ using UniversalMigrator.Storage.Legacy;
 
 namespace UniversalMigrator.Extract.QuickbooksDb.Legacy;
 
-internal record Preset_PreferredDeliveryMethod : PresetOptions
+internal partial record Preset_PreferredDeliveryMethod : PresetOptions
 {
     private static Preset_PreferredDeliveryMethod Parser(DataReaderParserContext Context)
     {

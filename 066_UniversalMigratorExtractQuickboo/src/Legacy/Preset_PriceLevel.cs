@@ -20,7 +20,7 @@ internal static class Price_LevalTypes
     }
 }
 
-internal record Preset_Price_Level : LegacyBase
+internal partial record Preset_Price_Level : LegacyBase
 {
     required public string Subject {
         get;

@@ -5,7 +5,7 @@ using UniversalMigrator.Storage.Legacy;
 
 namespace UniversalMigrator.Extract.QuickbooksDb.Legacy;
 
-internal record Preset_SalesTaxCode : LegacyBase
+internal partial record Preset_SalesTaxCode : LegacyBase
 {
     required public string ReferenceCode {
         get;

@@ -14,7 +14,7 @@ using UniversalMigrator.Storage.Legacy;
 /// init-only, so Parser is the one place that fills them, and a record with any member left unset
 /// will not compile.
 /// </summary>
-internal record SalesOrder : LegacyBase
+internal partial record SalesOrder : LegacyBase
 {
     #region Debugging
 

@@ -20,7 +20,7 @@ internal class ClientAssociateAgent : Agent<ClientAssociate, Include_Any>
 
 		// The client's entity id is looked up through the client cache because the association
 		// holds only the client id.
-		string parentId = ((await Clients.ById.TryGetValue(Input.ClientId))?.EntityId).GetEntityId()!;
+		string parentId = ((await Clients.ById.TryGetValueAsync(Input.ClientId))?.EntityId).GetEntityId()!;
 		string parentType = MigrationDbContextTables.ContactPacket;
 
 		string? childId = Input.EntityId.GetEntityId();
@@ -29,7 +29,7 @@ internal class ClientAssociateAgent : Agent<ClientAssociate, Include_Any>
 		// contact relations
 		if (Include_ContactRelatedContact.IsEnabled())
 		{
-			AssociationType? associationType = await this.AssociationTypes.ById.TryGetValue(Input.AssociationTypeId);
+			AssociationType? associationType = await this.AssociationTypes.ById.TryGetValueAsync(Input.AssociationTypeId);
 
 			// The forward name of the association type comes first, then the association's own
 			// name, so the first non-blank one wins.

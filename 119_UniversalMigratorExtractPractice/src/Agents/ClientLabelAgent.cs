@@ -26,7 +26,7 @@ internal class ClientLabelAgent : Agent<Legacy.ClientLabel, Include_Any>
 
 		if (Include_ContactCategoryParticipatingContact.IsEnabled())
 		{
-			Frame frame = new(new ContactCategoryParticipatingEntityPacket
+			var frame = new Frame<ContactCategoryParticipatingEntityPacket>(new ContactCategoryParticipatingEntityPacket
 			{
 				Id = contactCategoryParticipatingContactId,
 				ContactCategory = { Id = contactCategoryId },

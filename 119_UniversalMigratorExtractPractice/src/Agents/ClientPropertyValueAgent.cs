@@ -32,7 +32,7 @@ internal class ClientPropertyValueAgent : Agent<Legacy.ClientPropertyValue, Incl
 			// read only then.
 			string value = GetCustomFieldValue(Input, Properties, Values);
 
-			Frame frame = new(new CustomFieldValuePacket
+			var frame = new Frame<CustomFieldValuePacket>(new CustomFieldValuePacket
 			{
 				Id = customFieldValueId,
 				Value = value,

@@ -32,7 +32,7 @@ namespace UniversalMigrator.Extract.PracticeEvolve.Agents
 				{
 					var Location = AddressPacketLocations.Parse(Input.Subject);
 
-					yield return new Frame<EmailAddressPacket>(new()
+					yield return new EmailAddressPacket()
 					{
 						Id = Id,
 						Location = Location,
@@ -49,7 +49,7 @@ namespace UniversalMigrator.Extract.PracticeEvolve.Agents
 							At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value),
 							By = PolymorphicIds.FromUser(GetUserId_ByUserName(Input.Updated_By_UserName)),
 						}
-					}.CreateIfValid());
+					}.CreateIfValid();
 				}
 			}
 			else if (Include_ContactPhoneNumber.IsEnabled())
@@ -59,7 +59,7 @@ namespace UniversalMigrator.Extract.PracticeEvolve.Agents
 				var Kind = PhoneAddressPacketKinds.Parse(Input.Subject);
 				var Location = AddressPacketLocations.Parse(Input.Subject);
 
-				yield return new Frame<PhoneAddressPacket>(new()
+				yield return new PhoneAddressPacket()
 				{
 					Id = Id,
 					Kind = Kind,
@@ -77,7 +77,7 @@ namespace UniversalMigrator.Extract.PracticeEvolve.Agents
 						At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value),
 						By = PolymorphicIds.FromUser(GetUserId_ByUserName(Input.Updated_By_UserName)),
 					}
-				}.CreateIfValid());
+				}.CreateIfValid();
 			}
 		}
 	}

@@ -38,7 +38,7 @@ namespace UniversalMigrator.Extract.PracticeEvolve.Agents
 					TargetMatterType = MigrationDbContextTables.MatterPacket;
 				}
 
-				yield return new Frame<ExpenseActivityPacket>(new()
+				yield return new ExpenseActivityPacket()
 				{
 					Status = Status,
 					Id = Id,
@@ -65,7 +65,7 @@ namespace UniversalMigrator.Extract.PracticeEvolve.Agents
 						At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value),
 						By = PolymorphicIds.FromUser(GetUserId_ByUserName(Input.Updated_By_UserName)),
 					}
-				}.Create());
+				}.Create();
 			}
 		}
 	}

@@ -59,35 +59,37 @@ class InvoiceItemAgent : Agent<InvoiceItem, Include_Any>
 			// activity, so at most one of these two is yielded for the same packet id.
 			if (FlagOptions.IsEnabled(this.Include_TimeActivity_Billed) && time.Duration is { } duration)
 			{
-				yield return new TimeActivityPacket
-				{
-					Id = packetId,
-					ReferenceCode = Input.ReferenceCode,
-					Subject = Input.Subject,
-					Description = Input.Description,
-					Date = time.Date.WithTimeZone(this.TargetTimeZone),
-					Duration = duration,
-					HourlyRate = time.Rate,
-					Total = { Override = total },
-					Parent = PolymorphicIds.From(parentId2, parentType),
-					ArInvoice = { Id = parentId },
-					TimeActivityTemplate = { Id = AgentExtensions.GetTaskEntryTypeId(time.TaskEntryTypeId) },
-					User = { Id = AgentExtensions.GetEmployeeId(time.EmployeeId) },
-					Created =
+				// The packet carries its source row in its frame, beside the packet itself.
+				yield return new Frame<TimeActivityPacket>(
+					Original: new TimeActivityPacket
 					{
-						At = Input.Created_At.WithTimeZone(this.TargetTimeZone),
-						By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Created_By_UserName)),
+						Id = packetId,
+						ReferenceCode = Input.ReferenceCode,
+						Subject = Input.Subject,
+						Description = Input.Description,
+						Date = time.Date.WithTimeZone(this.TargetTimeZone),
+						Duration = duration,
+						HourlyRate = time.Rate,
+						Total = { Override = total },
+						Parent = PolymorphicIds.From(parentId2, parentType),
+						ArInvoice = { Id = parentId },
+						TimeActivityTemplate = { Id = AgentExtensions.GetTaskEntryTypeId(time.TaskEntryTypeId) },
+						User = { Id = AgentExtensions.GetEmployeeId(time.EmployeeId) },
+						Created =
+						{
+							At = Input.Created_At.WithTimeZone(this.TargetTimeZone),
+							By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Created_By_UserName)),
+						},
+						Updated =
+						{
+							At = Input.Updated_At.WithTimeZone(this.TargetTimeZone),
+							By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Updated_By_UserName)),
+						},
 					},
-					Updated =
-					{
-						At = Input.Updated_At.WithTimeZone(this.TargetTimeZone),
-						By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Updated_By_UserName)),
-					},
-					Source =
+					Source: new FrameSource
 					{
 						Content = SerializeToString(Input),
-					},
-				}.Create();
+					}).Create();
 			}
 
 			// This is the complement of the duration test above, counting units instead, with
@@ -164,107 +166,113 @@ class InvoiceItemAgent : Agent<InvoiceItem, Include_Any>
 			{
 				// employeeId comes from time?.EmployeeId, and time is null in this branch, so the
 				// user id is whatever GetEmployeeId returns for null.
-				yield return new TimeActivityPacket
-				{
-					Id = packetId,
-					ReferenceCode = Input.ReferenceCode,
-					Subject = Input.Subject,
-					Description = Input.Description,
-					Date = date.WithTimeZone(this.TargetTimeZone),
-					Duration = duration3,
-					HourlyRate = Input.UnitsPrice,
-					Total = { Override = total },
-					Parent = PolymorphicIds.From(parentId2, parentType),
-					ArInvoice = { Id = parentId },
-					User = { Id = employeeId },
-					Created =
+				// The packet carries its source row in its frame, beside the packet itself.
+				yield return new Frame<TimeActivityPacket>(
+					Original: new TimeActivityPacket
 					{
-						At = Input.Created_At.WithTimeZone(this.TargetTimeZone),
-						By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Created_By_UserName)),
+						Id = packetId,
+						ReferenceCode = Input.ReferenceCode,
+						Subject = Input.Subject,
+						Description = Input.Description,
+						Date = date.WithTimeZone(this.TargetTimeZone),
+						Duration = duration3,
+						HourlyRate = Input.UnitsPrice,
+						Total = { Override = total },
+						Parent = PolymorphicIds.From(parentId2, parentType),
+						ArInvoice = { Id = parentId },
+						User = { Id = employeeId },
+						Created =
+						{
+							At = Input.Created_At.WithTimeZone(this.TargetTimeZone),
+							By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Created_By_UserName)),
+						},
+						Updated =
+						{
+							At = Input.Updated_At.WithTimeZone(this.TargetTimeZone),
+							By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Updated_By_UserName)),
+						},
 					},
-					Updated =
-					{
-						At = Input.Updated_At.WithTimeZone(this.TargetTimeZone),
-						By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Updated_By_UserName)),
-					},
-					Source =
+					Source: new FrameSource
 					{
 						Content = SerializeToString(Input),
-					},
-				}.Create();
+					}).Create();
 			}
 
 			// The pattern groups as "Type is (A or B or C)", so all three expense types pass when
 			// the flag is enabled.
 			if (FlagOptions.IsEnabled(this.Include_ExpenseActivity_Billed) && Input.Type is InvoiceItemType.Expense or InvoiceItemType.Adjustment_Expense or InvoiceItemType.Tax_Expense)
 			{
-				yield return new ExpenseActivityPacket
-				{
-					Id = packetId,
-					ReferenceCode = Input.ReferenceCode,
-					Subject = Input.Subject,
-					Description = Input.Description,
-					Date = date.WithTimeZone(this.TargetTimeZone),
-					Total = { Override = total },
-					Unit =
+				// The packet carries its source row in its frame, beside the packet itself.
+				yield return new Frame<ExpenseActivityPacket>(
+					Original: new ExpenseActivityPacket
 					{
-						Rate = Input.UnitsPrice,
-						Count = Input.Units,
+						Id = packetId,
+						ReferenceCode = Input.ReferenceCode,
+						Subject = Input.Subject,
+						Description = Input.Description,
+						Date = date.WithTimeZone(this.TargetTimeZone),
+						Total = { Override = total },
+						Unit =
+						{
+							Rate = Input.UnitsPrice,
+							Count = Input.Units,
+						},
+						Parent = { Type = parentType, Id = parentId2 },
+						ArInvoice = { Id = parentId },
+						User = { Id = employeeId },
+						Created =
+						{
+							At = Input.Created_At.WithTimeZone(this.TargetTimeZone),
+							By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Created_By_UserName)),
+						},
+						Updated =
+						{
+							At = Input.Updated_At.WithTimeZone(this.TargetTimeZone),
+							By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Updated_By_UserName)),
+						},
 					},
-					Parent = { Type = parentType, Id = parentId2 },
-					ArInvoice = { Id = parentId },
-					User = { Id = employeeId },
-					Created =
-					{
-						At = Input.Created_At.WithTimeZone(this.TargetTimeZone),
-						By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Created_By_UserName)),
-					},
-					Updated =
-					{
-						At = Input.Updated_At.WithTimeZone(this.TargetTimeZone),
-						By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Updated_By_UserName)),
-					},
-					Source =
+					Source: new FrameSource
 					{
 						Content = SerializeToString(Input),
-					},
-				}.Create();
+					}).Create();
 			}
 
 			// Discounts become fee activities built from the item's own units and unit price.
 			if (FlagOptions.IsEnabled(this.Include_FeeActivity_Billed) && Input.Type is InvoiceItemType.Discount)
 			{
-				yield return new FeeActivityPacket
-				{
-					Id = packetId,
-					ReferenceCode = Input.ReferenceCode,
-					Subject = Input.Subject,
-					Description = Input.Description,
-					Date = date.WithTimeZone(this.TargetTimeZone),
-					Total = { Override = total },
-					Unit =
+				// The packet carries its source row in its frame, beside the packet itself.
+				yield return new Frame<FeeActivityPacket>(
+					Original: new FeeActivityPacket
 					{
-						Rate = Input.UnitsPrice,
-						Count = Input.Units,
+						Id = packetId,
+						ReferenceCode = Input.ReferenceCode,
+						Subject = Input.Subject,
+						Description = Input.Description,
+						Date = date.WithTimeZone(this.TargetTimeZone),
+						Total = { Override = total },
+						Unit =
+						{
+							Rate = Input.UnitsPrice,
+							Count = Input.Units,
+						},
+						Parent = { Type = parentType, Id = parentId2 },
+						ArInvoice = { Id = parentId },
+						User = { Id = employeeId },
+						Created =
+						{
+							At = Input.Created_At.WithTimeZone(this.TargetTimeZone),
+							By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Created_By_UserName)),
+						},
+						Updated =
+						{
+							At = Input.Updated_At.WithTimeZone(this.TargetTimeZone),
+							By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Updated_By_UserName)),
+						},
 					},
-					Parent = { Type = parentType, Id = parentId2 },
-					ArInvoice = { Id = parentId },
-					User = { Id = employeeId },
-					Created =
-					{
-						At = Input.Created_At.WithTimeZone(this.TargetTimeZone),
-						By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Created_By_UserName)),
-					},
-					Updated =
-					{
-						At = Input.Updated_At.WithTimeZone(this.TargetTimeZone),
-						By = PolymorphicIds.FromUser(this.GetUserId_ByUserName(Input.Updated_By_UserName)),
-					},
-					Source =
+					Source: new FrameSource
 					{
 						Content = SerializeToString(Input),
-					},
-				}.Create();
+					}).Create();
 			}
 		}
 	}

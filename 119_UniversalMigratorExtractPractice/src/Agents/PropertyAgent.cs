@@ -59,7 +59,7 @@ internal class PropertyAgent
 
         // Only a text picklist turns into a preset-backed field. Picklist flags on other data
         // types keep their plain kind.
-        if (Kind is CustomFieldDefinitionPacketKind.TextLine && Input.IsPicklist)
+        if (Kind == CustomFieldDefinitionPacketKind.TextLine && Input.IsPicklist)
             Kind = MigrationDbContextTables.CustomFieldPresetPacket;
 
         // The definition is kept if any one of the four owner filters accepts the parent type. It

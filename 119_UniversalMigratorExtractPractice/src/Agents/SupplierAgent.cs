@@ -32,7 +32,7 @@ internal class SupplierAgent : Agent<Supplier, Include_Any>
         var PacketStatus = GetPacketStatus(Input.IsDeleted);
 
         // NOTE: Notes.
-        if (FlagOptions.IsEnabled(Include_ContactNote, defaultValue: false))
+        if (FlagOptions.IsEnabled(Include_ContactNote, false))
         {
             // The note is created only if valid, unlike the category membership, which is always
             // created once its option is on.
@@ -46,12 +46,12 @@ internal class SupplierAgent : Agent<Supplier, Include_Any>
                     Parent = PolymorphicIds.From(EntityId, EntityPacketType),
                     Created =
                     {
-                        At = Input.Created_At.WithTimeZone(await TargetTimeZone.Value),
+                        At = Input.Created_At.WithTimeZone(await TargetTimeZone),
                         By = PolymorphicIds.FromUser(GetUserId_ByUserName(Input.Created_By_UserName)),
                     },
                     Updated =
                     {
-                        At = Input.Updated_At.WithTimeZone(await TargetTimeZone.Value),
+                        At = Input.Updated_At.WithTimeZone(await TargetTimeZone),
                         By = PolymorphicIds.FromUser(GetUserId_ByUserName(Input.Updated_By_UserName)),
                     },
                 }
@@ -60,7 +60,7 @@ internal class SupplierAgent : Agent<Supplier, Include_Any>
         }
 
         // NOTE: Supplier category label.
-        if (FlagOptions.IsEnabled(Include_ContactCategoryParticipatingContact, defaultValue: false))
+        if (FlagOptions.IsEnabled(Include_ContactCategoryParticipatingContact, false))
         {
             var CategoryValue = new Frame<ContactCategoryParticipatingEntityPacket>()
             {
@@ -80,7 +80,7 @@ internal class SupplierAgent : Agent<Supplier, Include_Any>
         }
 
         // NOTE: Custom fields.
-        if (FlagOptions.IsEnabled(Include_ContactCustomFieldValue, defaultValue: false))
+        if (FlagOptions.IsEnabled(Include_ContactCustomFieldValue, false))
         {
             // Each custom field value gets its own id from the supplier id combined with the
             // definition id, so the seven values stay distinct while one supplier maps to one id

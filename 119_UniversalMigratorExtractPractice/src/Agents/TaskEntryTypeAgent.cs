@@ -31,7 +31,7 @@ internal class TaskEntryTypeAgent
 
 		// Each block is independent: a flag that is off yields nothing for that kind, and all
 		// flags off yields an empty sequence.
-		if (Args.FlagOptions.IsEnabled(Include_CalendarEntryCategory, false))
+		if (global::UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_CalendarEntryCategory, false))
 		{
 			Storage::Frame <Storage::CalendarEntryCategoryPacket> packet = new();
 
@@ -55,7 +55,7 @@ internal class TaskEntryTypeAgent
 			yield return packet.Create();
 		}
 
-		if (Args.FlagOptions.IsEnabled(Include_TimeActivityTemplate, false))
+		if (global::UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_TimeActivityTemplate, false))
 		{
 			Storage::Frame <Storage::TimeActivityTemplatePacket> packet = new();
 
@@ -75,7 +75,7 @@ internal class TaskEntryTypeAgent
 			yield return packet.Create();
 		}
 
-		if (Args.FlagOptions.IsEnabled(Include_FeeActivityTemplate, false))
+		if (global::UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_FeeActivityTemplate, false))
 		{
 			Storage::Frame <Storage::FeeActivityTemplatePacket> packet = new();
 
@@ -97,7 +97,7 @@ internal class TaskEntryTypeAgent
 
 		// Text snippets take the Expansion as their description and carry no subject, unlike the
 		// three template kinds above.
-		if (Args.FlagOptions.IsEnabled(Include_TextSnippet, false))
+		if (global::UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_TextSnippet, false))
 		{
 			Storage::Frame <Storage::TextSnippetPacket> packet = new();
 

@@ -23,7 +23,7 @@ internal class UserAgent
 		// types.
 		string userId = UniversalMigrator.Extract.Jalravel.AgentExtensions.GetUserId(Input.Id);
 
-		if (Args.FlagOptions.IsEnabled(Include_User, false))
+		if (global::UniversalMigrator.Agents.FlagOptions.IsEnabled(Include_User, false))
 		{
 			// Only the first cached entity is used; when none exists the name fields stay empty
 			// strings rather than null.

@@ -2,7 +2,7 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.PracticeEvolve.Agents.Collections;
 using UniversalMigrator.Extract.PracticeEvolve.Legacy;
 using UniversalMigrator.Storage;
-using static UniversalMigrator.Extract.PracticeEvolve.Agents.AgentExtensions;
+using static UniversalMigrator.Extract.PracticeEvolve.AgentExtensions;
 using static UniversalMigrator.Storage.Frame;
 using static UniversalMigrator.Storage.MigrationDbContextTables;
 using static UniversalMigrator.Storage.PolymorphicIds;
@@ -39,10 +39,10 @@ class UserRoleAgent : Agent<x, Include_Any>
 			UserCategoryParticipatingEntityPacket result = new()
 			{
 				Id						     = id                                                       ,
-				UserCategory				 = UserCategoryRoleId                                       ,
-				Participant					 = FromUser(UserId)                                         ,
-				Created						 = (Input.Created_At.WithTimeZone(TargetTimeZone), GetUserId_ByUserName(Input.Created_By_UserName)),
-				Updated						 = (Input.Updated_At.WithTimeZone(TargetTimeZone), GetUserId_ByUserName(Input.Updated_By_UserName)),
+				UserCategory				 = { Id = UserCategoryRoleId }                                       ,
+				Participant					 = { Type = MigrationDbContextTables.UserPacket, Id = UserId }                                         ,
+				Created						 = { At = Input.Created_At.WithTimeZone(TargetTimeZone), By = PolymorphicIds.FromUser(GetUserId_ByUserName(Input.Created_By_UserName)) },
+				Updated						 = { At = Input.Updated_At.WithTimeZone(TargetTimeZone), By = PolymorphicIds.FromUser(GetUserId_ByUserName(Input.Updated_By_UserName)) },
 			};
 
 			yield return result.Create();

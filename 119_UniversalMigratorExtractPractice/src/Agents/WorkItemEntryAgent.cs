@@ -4,7 +4,7 @@ using UniversalMigrator.Extract.PracticeEvolve.Legacy;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Patterns.Validation;
 using static UniversalMigrator.Agents.FlagOptions;
-using static UniversalMigrator.Extract.PracticeEvolve.Agents.AgentExtensions;
+using static UniversalMigrator.Extract.PracticeEvolve.AgentExtensions;
 using static UniversalMigrator.Storage.MigrationDbContextTables;
 using static UniversalMigrator.Storage.PolymorphicIds;
 
@@ -43,7 +43,7 @@ class WorkItemEntryAgent : Agent<WorkItemEntry, Include_Any>
 		var Duration						  = Input.Duration;
 		// Resolves the parent matter, falling back to a blank id and type when no valid matter is
 		// found.
-		var (MatterId, MatterPacketType)      = FirstValidOrBlank([(GetMatterId(Input.MatterId), MatterPacket)]);
+		var (MatterId, MatterPacketType)      = FirstValidOrBlank([(GetMatterId(Input.MatterId), MigrationDbContextTables.MatterPacket)]);
 
 
 		// Duration decides the activity kind; an entry with a duration never becomes a fee
@@ -64,10 +64,10 @@ class WorkItemEntryAgent : Agent<WorkItemEntry, Include_Any>
 				IsBillable							 = isBillable                                           ,
 				Total		                         = { Override = Total }                                 ,
 				Parent								 = From(MatterId, MatterPacketType)                     ,
-				TimeActivityTemplate				 = GetTaskEntryTypeId(Input.TaskEntryTypeId)            ,
-				User								 = GetEmployeeId(Input.EmployeeId)                      ,
-				Created								 = (Input.Created_At.WithTimeZone(TargetTimeZone), GetUserId_ByUserName(Input.Created_By_UserName)),
-				Updated								 = (Input.Updated_At.WithTimeZone(TargetTimeZone), GetUserId_ByUserName(Input.Updated_By_UserName)),
+				TimeActivityTemplate				 = { Id = GetTaskEntryTypeId(Input.TaskEntryTypeId) }            ,
+				User								 = { Id = GetEmployeeId(Input.EmployeeId) }                      ,
+				Created								 = { At = Input.Created_At.WithTimeZone(TargetTimeZone), By = PolymorphicIds.FromUser(GetUserId_ByUserName(Input.Created_By_UserName)) },
+				Updated								 = { At = Input.Updated_At.WithTimeZone(TargetTimeZone), By = PolymorphicIds.FromUser(GetUserId_ByUserName(Input.Updated_By_UserName)) },
 			};
 
 			yield return result.Create();
@@ -87,10 +87,10 @@ class WorkItemEntryAgent : Agent<WorkItemEntry, Include_Any>
 				Total		                         = { Override = Total }                                 ,
 				Unit								 = { Rate = Input.Rate, Count = Input.Units ?? 0}       ,
 				Parent								 = From(MatterId, MatterPacketType)                     ,
-				FeeActivityTemplate					 = GetTaskEntryTypeId(Input.TaskEntryTypeId)            ,
-				User								 = GetEmployeeId(Input.EmployeeId)                      ,
-				Created								 = (Input.Created_At.WithTimeZone(TargetTimeZone), GetUserId_ByUserName(Input.Created_By_UserName)),
-				Updated								 = (Input.Updated_At.WithTimeZone(TargetTimeZone), GetUserId_ByUserName(Input.Updated_By_UserName)),
+				FeeActivityTemplate					 = { Id = GetTaskEntryTypeId(Input.TaskEntryTypeId) }            ,
+				User								 = { Id = GetEmployeeId(Input.EmployeeId) }                      ,
+				Created								 = { At = Input.Created_At.WithTimeZone(TargetTimeZone), By = PolymorphicIds.FromUser(GetUserId_ByUserName(Input.Created_By_UserName)) },
+				Updated								 = { At = Input.Updated_At.WithTimeZone(TargetTimeZone), By = PolymorphicIds.FromUser(GetUserId_ByUserName(Input.Updated_By_UserName)) },
 			};
 
 			yield return result.Create();

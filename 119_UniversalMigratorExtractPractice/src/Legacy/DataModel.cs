@@ -63,7 +63,11 @@ internal enum InvoiceItemType
     CostRecovery = 3,
     Discount = 4,
     Other = 5,
-    AnticipatedDisbursement = 6
+    AnticipatedDisbursement = 6,
+    // The expense kinds that the invoice item agent names; the stored codes give none of them.
+    Expense = 7,
+    Adjustment_Expense = 8,
+    Tax_Expense = 9
 }
 
 internal enum InvoiceStatus
@@ -119,6 +123,10 @@ internal enum PropertyDataType
 
 internal enum PropertyType
 {
+    /// <summary>
+    /// Unknown is enum value 0 but stands for no stored code, so stored code 0 maps to
+    /// InternalProperty, not here.
+    /// </summary>
     Unknown = 0,
     InternalProperty = 1,
     MatterProperty = 2,

@@ -8,18 +8,8 @@ using UniversalMigrator.Storage.Legacy;
 
 namespace UniversalMigrator.Extract.PracticeEvolve.Legacy
 {
-	enum PropertyDataType
-	{
-		Unknown,
-
-		Text,
-		Long,
-		Decimal,
-		Date,
-		Time,
-		DateTime,
-		Boolean,
-	}
+	// The enum PropertyDataType is built from DataModel.cs, which gives the same members their
+	// explicit values.
 
 	static class PropertyDataTypes
 	{

@@ -2,25 +2,8 @@ using System;
 
 namespace UniversalMigrator.Extract.PracticeEvolve.Legacy
 {
-#pragma warning disable CA1027 // Mark enums with FlagsAttribute
-	enum PropertyType
-	{
-		/// <summary>
-		/// Unknown is enum value 0 but stands for no stored code, so stored code 0 maps to
-		/// InternalProperty, not here.
-		/// </summary>
-		Unknown,
-
-		InternalProperty,
-		MatterProperty,
-		SupplierProperty,
-		ClientProperty,
-		FileProperty,
-		WorkflowProperty,
-		EmployeeProperty,
-		TransactionProperty,
-	}
-#pragma warning restore
+	// The enum PropertyType is built from DataModel.cs, which gives the same members their explicit
+	// values.
 
 	static class PropertyTypes
 	{

@@ -41,7 +41,7 @@ internal class ActivityExpenseAgent
     {
         // The id combines all five parts of the source key, so entries that differ in any one part
         // get distinct ids.
-        var CurrentId = Frame.AggregateId($"{Input.Id.LedCode}",$"{Input.Id.TTKey}",Input.Id.MatterNumber,Input.Id.ActivityExpenseTemplateId,Input.Id.Dimension);
+        var CurrentId = Frame.AggregateId($"{Input.Id.AXP}",$"{Input.Id.ATM}",Input.Id.INV,Input.Id.CLI,Input.Id.MTR);
         var CurrentInvoiceId = GetInvoiceId(Input.MatterId,Input.InvoiceId);
 
         // A billed entry with no resolvable invoice is pointed at the unknown invoice so it is
@@ -75,7 +75,7 @@ internal class ActivityExpenseAgent
                     Unit = { Count = CurrentQuantity },
                     Parent = { Type = MigrationDbContextTables.MatterPacket, Id = CurrentMatterId },
                     ArInvoice = { Id = CurrentInvoiceId },
-                    ExpenseActivityTemplate = { Id = Frame.AggregateId(Input.ActivityExpenseTemplateId.LedCode,Input.ActivityExpenseTemplateId.RecordID) },
+                    ExpenseActivityTemplate = { Id = Frame.AggregateId(Input.ActivityExpenseTemplateId.AXP,Input.ActivityExpenseTemplateId.ATM) },
                     User = { Id = Input.UserId },
                     }
                 }.Create();

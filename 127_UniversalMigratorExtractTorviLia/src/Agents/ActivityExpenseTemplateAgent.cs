@@ -17,7 +17,7 @@ internal class ActivityExpenseTemplateAgent
 
     protected override async IAsyncEnumerable<object> ConvertItemAsync( ActivityExpenseTemplate Input, QueryExtractorInputContext InputContext )
     {
-        var CurrentId = Frame.AggregateId(Input.Id.LedCode,Input.Id.RecordID);
+        var CurrentId = Frame.AggregateId(Input.Id.ATM,Input.Id.X);
         // Deleted templates are still emitted, marked as deleted rather than skipped.
         var CurrentStatus = Input.IsDeleted == true ? PacketStatus.Deleted : PacketStatus.Active;
 

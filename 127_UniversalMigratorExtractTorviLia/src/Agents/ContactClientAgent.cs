@@ -96,7 +96,7 @@ internal class ContactClientAgent : Agent<ContactClient, Include_Any>
             // Only definitions assigned to clients are used, and one value frame is emitted per
             // definition even when the client has no value for its column, in which case the value
             // falls back to Constants.NullValue.
-            foreach (var definition in CustomFieldAssignments.Value.Where(x => x.Parent_Type == CustomFieldParentType.Client).ToList())
+            foreach (var definition in CustomFieldAssignments.Values.Where(x => x.Parent_Type == CustomFieldParentType.Client).ToList())
             {
                 var presetValue = Input.Values.TryGetValue(definition.Parent_Column) ?? Constants.NullValue;
                 // presetValue is kept as the raw column value; presetOwner is what gets stored,

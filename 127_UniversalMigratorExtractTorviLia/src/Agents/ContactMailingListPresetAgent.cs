@@ -20,7 +20,7 @@ internal class ContactMailingListPresetAgent : Agent<CustomOptionDefinition, Inc
         var Id = GetContactMailingListPresetId(Input.Id);
 
         // With presets disabled an option yields nothing, though its id is still derived.
-        if (Include_ContactCustomFieldPreset.IsEnabled == true)
+        if (Include_ContactCustomFieldPreset.IsEnabled() == true)
         {
             // The definition id is derived from the contact table and field name, so every preset
             // built here points at the same definition.

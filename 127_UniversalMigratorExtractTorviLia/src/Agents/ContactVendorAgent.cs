@@ -20,7 +20,7 @@ internal class ContactVendorAgent : Agent<ContactVendor, Include_Any>
         var Id = GetContactVendorId(Input.Id);
         var Type = MigrationDbContextTables.ContactPacket;
 
-        if (Include_Contact.IsEnabled == true)
+        if (Include_Contact.IsEnabled() == true)
         {
             yield return new Frame<ContactPacket>()
             {
@@ -35,7 +35,7 @@ internal class ContactVendorAgent : Agent<ContactVendor, Include_Any>
 
         // Values use the same contact id whether or not the contact itself was emitted, so they
         // may refer to a contact created elsewhere or not at all.
-        if (Include_ContactCustomFieldValue.IsEnabled == true)
+        if (Include_ContactCustomFieldValue.IsEnabled() == true)
         {
             var Values = new (string Id, string? Value)[]
             {
@@ -63,7 +63,7 @@ internal class ContactVendorAgent : Agent<ContactVendor, Include_Any>
         }
 
         // The link id combines category and contact, so a vendor joins the category once.
-        if (Include_ContactCategoryParticipatingContact.IsEnabled == true)
+        if (Include_ContactCategoryParticipatingContact.IsEnabled() == true)
         {
             var ContactCategoryId = GetStaticContactCategoryId(ContactCategoryPacketNames.Vendor);
 

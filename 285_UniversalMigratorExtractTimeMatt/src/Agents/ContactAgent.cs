@@ -72,7 +72,7 @@ class ContactAgent : Agent<Contact, Include_Any>
                 {
                     Original =
                     {
-                        Id = [ ContactId, $"{Index}" ].AggregateId(),
+                        Id = Frame.AggregateId([ ContactId, $"{Index}" ]),
                         ContactCategory = { Id = ContactCategoryId },
                         Participant = { Type = PolymorphicType, Id = ContactId },
                     },
@@ -88,7 +88,7 @@ class ContactAgent : Agent<Contact, Include_Any>
             {
                 Original =
                 {
-                    Id = [ RecordTypes.Contact, Input.Id ].AggregateId(),
+                    Id = Frame.AggregateId([ RecordTypes.Contact, Input.Id ]),
                     Description = Input.Memo.FromText(),
                     Parent = PolymorphicIds.From(ContactId, PolymorphicType),
                     Created = { At = Input.Created_At_Local.WithTimeZone(TargetTimeZone.Value) },
@@ -114,10 +114,10 @@ class ContactAgent : Agent<Contact, Include_Any>
                     Original =
                     {
                         Status = Status,
-                        Id = [ ContactId, CfdSk ].AggregateId(),
+                        Id = Frame.AggregateId([ ContactId, CfdSk ]),
                         Value = Value,
                         Parent = PolymorphicIds.From(ContactId, PolymorphicType),
-                        CustomFieldDefinition = { Id = [ PolymorphicType, CfdSk ].AggregateId() },
+                        CustomFieldDefinition = { Id = Frame.AggregateId([ PolymorphicType, CfdSk ]) },
                     },
                 }.CreateIfValid();
 

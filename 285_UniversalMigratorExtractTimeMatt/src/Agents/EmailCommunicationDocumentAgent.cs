@@ -23,7 +23,13 @@ class EmailCommunicationDocumentAgent : Agent<EmailCommunicationAttachment, Incl
     /// same id.
     /// </summary>
     protected static string DocumentId(string MatterId, string AttachmentId) =>
-        new[] { Frame.RootNamespace, AttachmentId, MatterId }.AggregateId();
+        Frame.AggregateId([RootNamespace, AttachmentId, MatterId]);
+
+    /// <summary>
+    /// The root namespace of this extractor, which keeps its attachment document ids apart from
+    /// the ids of other sources.
+    /// </summary>
+    private static string RootNamespace { get; } = typeof(MigrationEngine).Namespace!;
 
     protected override async IAsyncEnumerable<object> ConvertItemAsync(EmailCommunicationAttachment Input, QueryExtractorInputContext InputContext)
     {
@@ -42,10 +48,8 @@ class EmailCommunicationDocumentAgent : Agent<EmailCommunicationAttachment, Incl
                         Original =
                         {
                             Id = DocumentId(MatterId: MatterId, AttachmentId: Input.Id),
-                            DocumentFile = Polymorphic.Id(DocumentId(MatterId: MatterId, AttachmentId: Input.Id)),
-                            RelatedTo = Polymorphic.Id(
-                                Id: CommunicationId,
-                                Table: MigrationDbContextTables.CommunicationPacket),
+                            DocumentFile = { Id = DocumentId(MatterId: MatterId, AttachmentId: Input.Id) },
+                            Communication = { Id = CommunicationId },
                         },
                     }.Create();
                 }

@@ -238,11 +238,11 @@ internal abstract class PolymorphicCustomFieldValueAgent<TData, TOptions, TReade
 
 					Value = Column_Value,
 					Parent = PolymorphicIds.From(ParentId, ParentType),
-
-					Source =
-					{
-						Content = this.SerializeToString(Context),
-					},
+				},
+				// The packet's source is the frame's: the agent's context, written out.
+				Source =
+				{
+					Content = this.SerializeToString(Context),
 				},
 			}
 			.CreateIfValid();
@@ -272,11 +272,11 @@ internal abstract class PolymorphicCustomFieldValueAgent<TData, TOptions, TReade
 
 					PhoneNumber = Column_Value,
 					Parent = PolymorphicIds.From(ParentId, ParentType),
-
-					Source =
-					{
-						Content = this.SerializeToString(Context),
-					},
+				},
+				// The packet's source is the frame's: the agent's context, written out.
+				Source =
+				{
+					Content = this.SerializeToString(Context),
 				},
 			}
 			.CreateIfValid();
@@ -297,11 +297,11 @@ internal abstract class PolymorphicCustomFieldValueAgent<TData, TOptions, TReade
 
 					Value = Column_Value,
 					Parent = PolymorphicIds.From(ParentId, ParentType),
-
-					Source =
-					{
-						Content = this.SerializeToString(Context),
-					},
+				},
+				// The packet's source is the frame's: the agent's context, written out.
+				Source =
+				{
+					Content = this.SerializeToString(Context),
 				},
 			}
 			.CreateIfValid();
@@ -333,11 +333,11 @@ internal abstract class PolymorphicCustomFieldValueAgent<TData, TOptions, TReade
 					{
 						Id = LinkCustomFieldDefinitionId
 					},
-
-					Source =
-					{
-						Content = this.SerializeToString(Context),
-					},
+				},
+				// The packet's source is the frame's: the agent's context, written out.
+				Source =
+				{
+					Content = this.SerializeToString(Context),
 				},
 			}
 			.CreateIfValid();

@@ -4,8 +4,7 @@ using System.Threading;
 using JetBrains.Annotations;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.VirtualRecords.Contact;
-using UniversalMigrator.Storage.VirtualRecords.Matter;
+using static UniversalMigrator.Storage.VirtualRecords;
 
 namespace UniversalMigrator.Extract.TimeMatters.Agents;
 

@@ -4,7 +4,7 @@ using System.Data;
 using System.Threading;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
-using static UniversalMigrator.Extract.TimeMatters.Inlined.DataReaderExtensions;
+using static UniversalMigrator.Extract.TimeMatters.Legacy.__DataReaderExtensions;
 
 namespace UniversalMigrator.Extract.TimeMatters.Legacy;
 

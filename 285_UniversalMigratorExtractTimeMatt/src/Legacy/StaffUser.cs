@@ -1,5 +1,5 @@
 using System.Text;
-using UniversalMigrator.Extract.TimeMatters.Legacy.CustomFields.EntitySchemas;
+using static UniversalMigrator.Extract.TimeMatters.Legacy.CustomFields.EntitySchemas;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
 

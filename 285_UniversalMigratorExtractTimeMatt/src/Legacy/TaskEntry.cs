@@ -1,9 +1,8 @@
 using System.Collections.Immutable;
 using System.Text;
-using UniversalMigrator.Extract.TimeMatters.Legacy.CustomFields.EntitySchemas;
+using static UniversalMigrator.Extract.TimeMatters.Legacy.CustomFields.EntitySchemas;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
-using TaskEntryFieldSchema = UniversalMigrator.Extract.TimeMatters.Legacy.CustomFields.EntitySchemas.TaskEntry;
 
 namespace UniversalMigrator.Extract.TimeMatters.Legacy;
 using static Language;
@@ -53,7 +52,7 @@ record TaskEntry: ExtendableRecord
         Archived = Context.TmArchived(c_activity_entry__hold_until_date_exists),
         Created_By_User_UserName = Context.TmCreatedBy_User_Login(c_activity_entry__createdbyid),
         Codes = Context.TmCCode(c_ccode_header_ccode_ccode),
-        CustomValuesByColumn = Context.CustomFields(TaskEntryFieldSchema.CustomFields),
+        CustomValuesByColumn = Context.CustomFields(EntitySchemas.TaskEntry.CustomFields),
         Created_At_Local = Context.TmCreatedAt(c_activity_entry__createdate, c_activity_entry__createtime).OldIsNull(),
         Updated_At_Local = Context.TmUpdatedAt(c_activity_entry__updatedate, c_activity_entry__updatetime).OldIsNull(),
     };

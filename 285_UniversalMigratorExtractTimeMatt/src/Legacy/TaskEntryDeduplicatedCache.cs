@@ -7,6 +7,7 @@ namespace UniversalMigrator.Extract.TimeMatters.Legacy;
 internal class TaskEntryDeduplicatedCache : AsyncLookup<TaskEntry, TaskEntry>
 {
 	public required TaskEntryCache Cache { protected get; init; }
+	protected override TaskEntry GetId(TaskEntry Input) => Input;
 	protected override IEqualityComparer<TaskEntry> GetIdsComparer() => TaskEntryDuplicateComparer.Instance;
 	protected override IEqualityComparer<TaskEntry> GetValuesComparer() => TaskEntryDuplicateComparer.Instance;
 	protected override IAsyncEnumerable<TaskEntry> GetValuesAsync() => Cache;

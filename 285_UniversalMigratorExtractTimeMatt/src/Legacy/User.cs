@@ -1,6 +1,6 @@
 using System.Collections.Immutable;
 using System.Text;
-using UniversalMigrator.Extract.TimeMatters.Legacy.CustomFields.EntitySchemas;
+using static UniversalMigrator.Extract.TimeMatters.Legacy.CustomFields.EntitySchemas;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
 

@@ -21,6 +21,12 @@ abstract class Agent<TData, TOptions>(
 
     protected override IAsyncEnumerable<TData> GetItemsAsync(CancellationToken Token) => LegacyDb.ListAsync<TData>(Token);
 
+    /// <summary>
+    /// Whether the given option is on (off when it is null); agents that import FlagOptions call it
+    /// by its bare name, which the base agent's own IsEnabled would otherwise hide.
+    /// </summary>
+    protected static bool IsEnabled(IFlagOption Option, bool Default = false) => FlagOptions.IsEnabled(Option, Default);
+
     protected static string ContactCategory_Clerk { get; } = ContactCategory.Clerk;
     protected static string ContactCategory_Defendant { get; } = ContactCategory.Defendant;
     protected static string ContactCategory_ExpertWitness { get; } = ContactCategory.ExpertWitness;

@@ -33,7 +33,8 @@ internal class ContactPhoneAddressAgent
 		    var (location, kind)	= By.Type switch
 		    {
 			    PhoneType.Cell	=>
-				    (Mobile, Landline),
+				    // Both enums have a Mobile member, so the location is named in full.
+				    (AddressPacketLocation.Mobile, Landline),
 
 			    PhoneType.Fax	=>
 				    (AtWork, Fax),

@@ -2,7 +2,7 @@ namespace UniversalMigrator.Extract.Fentenia.Agents;
 
 #pragma warning disable CA1812
 
-internal class DocumentFileAgent : Agent<Legacy.Document, Include_Any>
+internal partial class DocumentFileAgent : Agent<Legacy.Document, Include_Any>
 {
 	public required Include_DocumentFolder Include_DocumentFolder { protected get; init; }
 	public required Include_DocumentFile Include_DocumentFile { protected get; init; }

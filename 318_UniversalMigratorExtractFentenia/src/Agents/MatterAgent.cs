@@ -29,7 +29,7 @@ internal class MatterAgent : Agent<Matter, Include_Any>
 
             // Local open and close dates are tagged with the target zone, while the UTC created
             // and updated stamps are converted into it.
-            Frame<MatterPacket> _case = new()
+            Frame<MatterPacket> _case = new Frame<MatterPacket>()
             {
                 Original =
                 {
@@ -68,7 +68,7 @@ internal class MatterAgent : Agent<Matter, Include_Any>
 
             // CreateIfValid is used here, unlike the case itself, because a role may have no user
             // id; the id then formats as an empty string.
-            Frame<MatterParticipatingEntityPacket> matterUser = new()
+            Frame<MatterParticipatingEntityPacket> matterUser = new Frame<MatterParticipatingEntityPacket>()
             {
                 Original =
                 {
@@ -101,7 +101,7 @@ internal class MatterAgent : Agent<Matter, Include_Any>
                 // three note records.
                 if (record.Text.IsNotBlank() == false) { continue; }
 
-                Frame<NotePacket> note = new()
+                Frame<NotePacket> note = new Frame<NotePacket>()
                 {
                     Original =
                     {
@@ -124,7 +124,7 @@ internal class MatterAgent : Agent<Matter, Include_Any>
 
         if (Include_MatterCategory.IsEnabled())
         {
-            Frame<MatterCategoryPacket> matterCategory = new()
+            Frame<MatterCategoryPacket> matterCategory = new Frame<MatterCategoryPacket>()
             {
                 Original =
                 {
@@ -146,7 +146,7 @@ internal class MatterAgent : Agent<Matter, Include_Any>
             string modelId = GetMatterParticipantId(Input.Id);
             string modelKind = MatterCategoryParticipatingEntityPacketKind.Parent;
 
-            Frame<MatterCategoryParticipatingEntityPacket> matterCategoryParticipant = new()
+            Frame<MatterCategoryParticipatingEntityPacket> matterCategoryParticipant = new Frame<MatterCategoryParticipatingEntityPacket>()
             {
                 Original =
                 {
@@ -177,7 +177,7 @@ internal class MatterAgent : Agent<Matter, Include_Any>
             {
                 // Each custom-field value is keyed by case, table and definition, so each case
                 // holds one value per definition.
-                Frame<CustomFieldValuePacket> caseCusto = new()
+                Frame<CustomFieldValuePacket> caseCusto = new Frame<CustomFieldValuePacket>()
                 {
                     Original =
                     {

@@ -1,3 +1,5 @@
+using UniversalMigrator.Extract.Fentenia.Legacy;
+
 namespace UniversalMigrator.Extract.Fentenia.Agents;
 
 internal class RecordMediaAgent : Agent<Blob, Include_Any>

@@ -9,6 +9,8 @@ namespace UniversalMigrator.Extract.Fentenia.Legacy;
 /// <summary>
 /// Identifies the kind of billing code, distinguishing task codes; which describe the kind of work performed,
 /// activity codes; which describe what the lawyer was doing, from expense codes; which describe the category of cost incurred.
+/// Members take implicit values from zero, so Unknown is the default and reordering renumbers every
+/// later member.
 /// </summary>
 public enum BillingCodeType
 {

@@ -1,5 +1,8 @@
 namespace UniversalMigrator.Extract.Fentenia.Legacy;
 
+/// <summary>
+/// Label, Line and Box are kept as members, so keep their positions to preserve later numbering.
+/// </summary>
 internal enum CustomFieldType
 {
 	/// <summary>

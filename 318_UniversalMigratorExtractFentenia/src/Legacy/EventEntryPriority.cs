@@ -1,5 +1,8 @@
 namespace UniversalMigrator.Extract.Fentenia.Legacy;
 
+/// <summary>
+/// Unknown7 keeps Done at nine, which it would lose if Unknown7 were removed.
+/// </summary>
 public enum EventEntryPriority
 {
 	Unknown,

@@ -1,5 +1,8 @@
 namespace UniversalMigrator.Extract.Fentenia.Legacy;
 
+/// <summary>
+/// Unknown is zero, so the default value is neither calendar nor task.
+/// </summary>
 public enum EventEntryType
 {
 	Unknown,

@@ -1,6 +1,6 @@
 namespace UniversalMigrator.Extract.Fentenia.Legacy;
 
-internal static class __DbDataReaderExtensions
+internal static partial class __DbDataReaderExtensions
 {
     /// <summary>
     /// Every field helper defaults its column name to the usual legacy column. Pass Field only when

@@ -12,7 +12,7 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Agents;
 /// Base for extractors whose source rows are read straight from the legacy database, one typed list
 /// per record type.
 /// </summary>
-internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
+internal abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs>
     where TOptions : class
 {
     // dependencies

@@ -5,9 +5,9 @@ using UniversalMigrator.Extract.FenteniaCloud.Legacy;
 
 using UniversalMigrator.Storage;
 
-using static UniversalMigrator.Agents.AgentHelpers;
+using static UniversalMigrator.Extract.FenteniaCloud.Agents.AgentHelpers;
 
-using AgentBase = UniversalMigrator.Agents.Agent<UniversalMigrator.Extract.FenteniaCloud.Legacy.Matter, UniversalMigrator.Agents.Include_Any>;
+using AgentBase = UniversalMigrator.Extract.FenteniaCloud.Agents.Agent<UniversalMigrator.Extract.FenteniaCloud.Legacy.Matter, UniversalMigrator.Agents.Include_Any>;
 
 namespace UniversalMigrator.Extract.FenteniaCloud.Agents;
 
@@ -38,7 +38,7 @@ internal class MatterAgent : AgentBase
 			// Blank codes are dropped and duplicates removed, so a client code equal to the case
 			// code appears once.
 			var DisplayNumber = MatterPacket.Create_DisplayNumber(
-					[Input.ClientReferenceCode, Input.MatterReferenceCode]
+					new[] { Input.ClientReferenceCode, Input.MatterReferenceCode }
 						.WhereIsNotBlank().Distinct()
 				)
 			;

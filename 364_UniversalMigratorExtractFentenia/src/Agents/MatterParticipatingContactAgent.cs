@@ -5,9 +5,9 @@ using UniversalMigrator.Extract.FenteniaCloud.Legacy;
 
 using UniversalMigrator.Storage;
 
-using static UniversalMigrator.Agents.AgentHelpers;
+using static UniversalMigrator.Extract.FenteniaCloud.Agents.AgentHelpers;
 
-using AgentBase = UniversalMigrator.Agents.Agent<UniversalMigrator.Extract.FenteniaCloud.Legacy.MatterParticipatingContact, UniversalMigrator.Agents.Include_Any>;
+using AgentBase = UniversalMigrator.Extract.FenteniaCloud.Agents.Agent<UniversalMigrator.Extract.FenteniaCloud.Legacy.MatterParticipatingContact, UniversalMigrator.Agents.Include_Any>;
 
 namespace UniversalMigrator.Extract.FenteniaCloud.Agents;
 

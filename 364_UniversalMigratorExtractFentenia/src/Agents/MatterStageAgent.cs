@@ -1,33 +1,15 @@
-using UniversalMigrator.Logging;
 
 using System.Collections.Generic;
 using System.IO;
-using System.Linq.Adapters;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
 using CsvHelper;
-using NorsaRex.ExceptorLite;
 using UniversalMigrator;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Extensions;
 using UniversalMigrator.Extract.FenteniaCloud.Legacy;
-using UniversalMigrator.Frame;
-using UniversalMigrator.Security;
 using UniversalMigrator.Storage;
-using UniversalMigrator.Storage.Collections;
-using UniversalMigrator.Storage.Extensions;
-using UniversalMigrator.Storage.Migration;
-using UniversalMigrator.Storage.Migration.Extensions;
-using UniversalMigrator.Storage.Migration.Json;
-using UniversalMigrator.Storage.Migration.Migration;
-using UniversalMigrator.Storage.Migration.Storage;
-using UniversalMigrator.Storage.Serialization.Json;
-using UniversalMigrator.Storage.Serialization.Json.Extensions;
-using UniversalMigrator.Storage.Serialization.Json.Serializers;
-using File = UniversalMigrator.Storage.File;
 using JsonSerializableAttribute = System.Text.Json.Serialization.JsonSerializableAttribute;
-using JsonSerializationOptions = UniversalMigrator.Storage.Serialization.Json.Serializers.JsonSerializationOptions;
 
 namespace UniversalMigrator.Extract.FenteniaCloud.Agents;
 

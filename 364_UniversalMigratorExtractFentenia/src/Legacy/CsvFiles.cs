@@ -39,5 +39,11 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy
         Folder,
 
         File,
+
+        // Kinds that the document agent names beside File: a link and a checked-in or
+        // checked-out file.
+        Link,
+        CheckInFile,
+        CheckOutFile,
     }
 }

@@ -7,7 +7,7 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy;
 /// named.
 /// </summary>
 [CsvRecord]
-internal record DocumentCsv : DisplayRecord
+internal partial record DocumentCsv : DisplayRecord
 {
     /// <summary>
     ///     Gets the value for the Document path.

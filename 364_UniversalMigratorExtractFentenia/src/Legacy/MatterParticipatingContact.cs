@@ -68,7 +68,7 @@ internal record MatterParticipatingContact : BaseRecord
             RoleId = Context.MatterParticipantRoleId(
                 ParserKey: nameof(MatterParticipatingContact.RoleId)),
             IsPrimaryClient = Context.TryParseBool(
-                ParserKey: nameof(MatterParticipatingContact.IsPrimaryClient))
+                FieldName: nameof(MatterParticipatingContact.IsPrimaryClient))
         };
 
     /// <summary>
@@ -90,8 +90,8 @@ internal record MatterParticipatingContact : BaseRecord
         return LegacyParser.ListAsync<MatterParticipatingContact>(
                     ConnectionString: ConnectionString,
                     ConnectionType: ConnectionType,
-                    ParserFactory: Parser,
-                    CommandText: PARTICIPANTS_CASE,
+                    Parser: Parser,
+                    Query: PARTICIPANTS_CASE,
                     Token: Token)
                 .WhereIsNotDefault();
     }

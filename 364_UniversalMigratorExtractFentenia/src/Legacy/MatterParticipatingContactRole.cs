@@ -70,8 +70,8 @@ internal record MatterParticipatingContactRole : BaseRecord, IIsSeparator
         return LegacyParser.ListAsync<MatterParticipatingContactRole>(
                     ConnectionString: ConnectionString,
                     ConnectionType: ConnectionType,
-                    ParserFactory: Parser,
-                    CommandText: MATTER_PARTICIPANT_ROLE,
+                    Parser: Parser,
+                    Query: MATTER_PARTICIPANT_ROLE,
                     Token: Token)
                 .WhereIsNotDefault()
                 .WhereIsNotSeparator();

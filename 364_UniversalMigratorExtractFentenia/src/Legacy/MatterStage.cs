@@ -76,8 +76,8 @@ internal record MatterStage : BaseRecord, IIsSeparator
         return LegacyParser.ListAsync<MatterStage>(
                     ConnectionString: ConnectionString,
                     ConnectionType: ConnectionType,
-                    ParserFactory: Parser,
-                    CommandText: LIST_STAGE,
+                    Parser: Parser,
+                    Query: LIST_STAGE,
                     Token: Token)
                 .WhereIsNotDefault()
                 .WhereIsNotSeparator();

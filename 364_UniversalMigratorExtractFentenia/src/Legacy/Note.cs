@@ -108,8 +108,8 @@ internal record Note : BaseRecord
         return LegacyParser.ListAsync(
                     ConnectionString: ConnectionString,
                     ConnectionType: ConnectionType,
-                    ParserFactory: Parser,
-                    CommandText: NOTE,
+                    Parser: Parser,
+                    Query: NOTE,
                     Token: Token)
                 .WhereIsNotDefault();
     }

@@ -6,7 +6,7 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy;
 /// Columns are matched by header name and share their names with DocumentCsv.
 /// </summary>
 [CsvRecord]
-internal record NoteCsv : DisplayRecord
+internal partial record NoteCsv : DisplayRecord
 {
     /// <summary>
     ///     Gets the value for the Note path.

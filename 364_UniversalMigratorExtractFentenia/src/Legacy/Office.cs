@@ -35,7 +35,7 @@ internal record Office : BaseRecord
             Id = Context.Id(
                 ParserKey: Resources.Id),
             Description = Context.TryParseString(
-                ParserKey: nameof(Office.Description),
+                FieldName: nameof(Office.Description),
                 AllowEmptyString: true),
             DisplayName = Context.DisplayName(
                 ParserKey: Resources.DisplayName),
@@ -67,8 +67,8 @@ internal record Office : BaseRecord
         return LegacyParser.ListAsync(
                     ConnectionString: ConnectionString,
                     ConnectionType: ConnectionType,
-                    ParserFactory: Parser,
-                    CommandText: OFFICE,
+                    Parser: Parser,
+                    Query: OFFICE,
                     Token: Token)
                 .WhereIsNotDefault();
     }

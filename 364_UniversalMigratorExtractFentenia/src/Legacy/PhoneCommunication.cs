@@ -1,3 +1,4 @@
+using CsvHelper;
 using CsvHelper.Configuration.Attributes;
 using System;
 using System.Collections.Generic;
@@ -14,28 +15,28 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy;
 /// </summary>
 record PhoneCommunication : BaseRecord
 {
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required System.Guid? UserId { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required System.Guid? MatterId { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required string ContactName { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required string ContactPhone { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required string Description { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required System.TimeSpan Duration { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required long Direction { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required System.DateTime? DisplayDate { get; init; }
     /// <summary>
     /// Debugger display adds the contact name and phone to whatever the base record already shows.

@@ -1,3 +1,4 @@
+using CsvHelper;
 using CsvHelper.Configuration.Attributes;
 using System;
 using System.Collections.Generic;
@@ -13,10 +14,10 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy;
 /// </summary>
 record PhoneCommunicationParticipatingContact : BaseRecord
 {
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required Guid? PhoneCommunicationId { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required Guid? ContactId { get; init; }
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder);
 

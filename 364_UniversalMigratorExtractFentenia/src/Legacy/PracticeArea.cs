@@ -1,3 +1,4 @@
+using CsvHelper;
 using CsvHelper.Configuration.Attributes;
 using System.Collections.Generic;
 using System.Threading;
@@ -11,10 +12,10 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy;
 /// </summary>
 record PracticeArea : BaseRecord, IIsSeparator
 {
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required bool IsSeparator { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required long DisplayOrder { get; init; }
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder);
 

@@ -1,3 +1,4 @@
+using CsvHelper;
 using CsvHelper.Configuration.Attributes;
 using System;
 using System.Collections.Generic;
@@ -28,19 +29,19 @@ internal static class TaskEntryPriorities
 /// </summary>
 record TaskEntry : BaseRecord
 {
-    [Optional]
+    [CsvColumn(Optional = true)]
     public required System.Guid? MatterId { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public TaskEntryPriority Priority { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public bool Completed { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public System.DateTime? Completed_At { get; init; }
 
-    [Optional]
+    [CsvColumn(Optional = true)]
     public System.DateTime? Due_At { get; init; }
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder);
 

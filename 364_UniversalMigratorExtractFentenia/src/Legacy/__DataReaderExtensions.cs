@@ -33,60 +33,60 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy
 		/// <seealso cref="IIsSeparator"/>
 		public static bool IsSeparator(
 			this DataReaderParserContext Context,
-			string Column = "IsSeparator"
+			string ParserKey = "IsSeparator"
 			)
-			=> Context.TryParseBool(Column);
+			=> Context.TryParseBool(ParserKey);
 		/// <summary>
 		/// The "Position" column.
 		/// </summary>
 		/// <seealso cref="IPosition"/>
 		public static long Position(
 			this DataReaderParserContext Context,
-			string Column = "Position"
+			string ParserKey = "Position"
 			)
-			=> Context.TryParseLong(Column);
+			=> Context.TryParseLong(ParserKey);
 		/// <summary>
 		/// The "Id" column.
 		/// </summary>
 		public static Guid Id(
 			this DataReaderParserContext Context,
-			string Column = "Identifier"
+			string ParserKey = "Identifier"
 			)
-			=> Context.TryParseGuid(Column);
+			=> Context.TryParseGuid(ParserKey);
 		/// <summary>
 		/// Generic foreign key function.
 		/// </summary>
 		public static Guid? ForeignKey(
 			this DataReaderParserContext Context,
-			string Column
+			string ParserKey
 			)
-			=> Context.TryParseGuid(Column).DefaultIsNull(default);
+			=> Context.TryParseGuid(ParserKey).DefaultIsNull(default);
 
 		/// <summary>
 		/// The "OutLawUserIdentifier" column.
 		/// </summary>
 		public static Guid? UserId(
 			this DataReaderParserContext Context,
-			string Column = "OutLawUserIdentifier"
+			string ParserKey = "OutLawUserIdentifier"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 		/// <summary>
 		/// The "MatterStatusIdentifier" column.
 		/// </summary>
 		public static Guid? MatterStatusId(
 			this DataReaderParserContext Context,
-			string Column = "MatterStatusIdentifier"
+			string ParserKey = "MatterStatusIdentifier"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 
 		/// <summary>
 		/// The "MatterRoleIdentifier" column.
 		/// </summary>
 		public static Guid? MatterParticipantRoleId(
 			this DataReaderParserContext Context,
-			string Column = "MatterRoleIdentifier"
+			string ParserKey = "MatterRoleIdentifier"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 		/// <summary>
 		/// The "ResponsibleLawyerId" column.
 		/// </summary>
@@ -96,26 +96,26 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy
 		/// </remarks>
 		public static Guid? ResponsibleUserId(
 			this DataReaderParserContext Context,
-			string Column = "ResponsibleLawyerId"
+			string ParserKey = "ResponsibleLawyerId"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 		/// <summary>
 		/// The "ContactOutlookItemProxyIdentifier" column.
 		/// </summary>
 		public static Guid? ContactId(
 			this DataReaderParserContext Context,
-			string Column = "ContactOutlookItemProxyIdentifier"
+			string ParserKey = "ContactOutlookItemProxyIdentifier"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 		/// <summary>
 		/// Reads a link to a contact proxy. As with every ForeignKey reader, a default Guid becomes
 		/// null, so an unset link and a missing link look the same.
 		/// </summary>
 		public static Guid? ContactProxyIdentifier(
 			this DataReaderParserContext Context,
-			string Column = "ContactProxyIdentifier"
+			string ParserKey = "ContactProxyIdentifier"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 
 		/// <summary>
 		/// The "PhoneIdentifier" column.
@@ -125,9 +125,9 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy
 		/// </remarks>
 		public static Guid? PhoneCommunicationId(
 			this DataReaderParserContext Context,
-			string Column = "PhoneIdentifier"
+			string ParserKey = "PhoneIdentifier"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 		/// <summary>
 		/// The "MatterIdentifier" column.
 		/// </summary>
@@ -136,9 +136,9 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy
 		/// </remarks>
 		public static Guid? MatterId(
 			this DataReaderParserContext Context,
-			string Column = "MatterIdentifier"
+			string ParserKey = "MatterIdentifier"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 		/// <summary>
 		/// The "RelatedObjectIdentifier" column.
 		/// </summary>
@@ -148,9 +148,9 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy
 		/// </remarks>
 		public static Guid? RelatedObjectId(
 			this DataReaderParserContext Context,
-			string Column = "RelatedObjectIdentifier"
+			string ParserKey = "RelatedObjectIdentifier"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 		/// <summary>
 		/// The "RelatedObjectTypeName" column.
 		/// </summary>
@@ -160,9 +160,9 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy
 		/// </remarks>
 		public static string? RelatedObjectType(
 			this DataReaderParserContext Context,
-			string Column = "RelatedObjectTypeName"
+			string ParserKey = "RelatedObjectTypeName"
 			)
-			=> Context.TryParseString(Column);
+			=> Context.TryParseString(ParserKey);
 		/// <summary>
 		/// The "MatterTypeIdentifier" column.
 		/// </summary>
@@ -173,37 +173,37 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy
 		/// </remarks>
 		public static Guid? PracticeAreaId(
 			this DataReaderParserContext Context,
-			string Column = "MatterTypeIdentifier"
+			string ParserKey = "MatterTypeIdentifier"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 		/// <summary>
 		/// The "UserBillingRateIdentifier" column.
 		/// </summary>
 		public static Guid? TimeActivityTemplateId(
 			this DataReaderParserContext Context,
-			string Column = "UserBillingRateIdentifier"
+			string ParserKey = "UserBillingRateIdentifier"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 		/// <summary>
 		/// The "BillIdentifier" column.
 		/// </summary>
 		public static Guid? InvoiceId(
 			this DataReaderParserContext Context,
-			string Column = "BillIdentifier"
+			string ParserKey = "BillIdentifier"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 		/// <summary>
 		/// The "DisplayTime" column.
 		/// </summary>
 		public static DateTime? DisplayDate(
 			this DataReaderParserContext Context,
-			string Column = "DisplayTime"
+			string ParserKey = "DisplayTime"
 			)
 		{
 			// The value is widened to DateTime? so that the comparisons below are lifted
 			// comparisons, which return false for null. A null value therefore passes through
 			// unchanged rather than being treated as out of range.
-			DateTime? x = Context.TryParseDateTime(Column);
+			DateTime? x = Context.TryParseDateTime(ParserKey);
 			// Dates at or below DateTimes.UnknownMin, or at or above DateTimes.UnknownMax, count
 			// as unknown and become null. Both limits are inclusive, so a value exactly equal to
 			// either limit is also dropped.
@@ -214,33 +214,33 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy
 		/// </summary>
 		public static DateTime Created_At(
 			this DataReaderParserContext Context,
-			string Column = "CreatedDate"
+			string ParserKey = "CreatedDate"
 			)
-			=> Context.TryParseDateTime(Column);
+			=> Context.TryParseDateTime(ParserKey);
 		/// <summary>
 		/// The "LastModified " column.
 		/// </summary>
 		public static DateTime Updated_At(
 			this DataReaderParserContext Context,
-			string Column = "LastModified"
+			string ParserKey = "LastModified"
 			)
-			=> Context.TryParseDateTime(Column);
+			=> Context.TryParseDateTime(ParserKey);
 		/// <summary>
 		/// The "OwnerId" column.
 		/// </summary>
 		public static Guid? Created_By(
 			this DataReaderParserContext Context,
-			string Column = "OwnerId"
+			string ParserKey = "OwnerId"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 		/// <summary>
 		/// The "LastModifiedByOutLawUserId" column.
 		/// </summary>
 		public static Guid? Updated_By(
 			this DataReaderParserContext Context,
-			string Column = "LastModifiedByOutLawUserId"
+			string ParserKey = "LastModifiedByOutLawUserId"
 			)
-			=> Context.ForeignKey(Column);
+			=> Context.ForeignKey(ParserKey);
 
 
 		/// <summary>
@@ -248,25 +248,25 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy
 		/// </summary>
 		public static string? DisplayName(
 			this DataReaderParserContext Context,
-			string Column = "DisplayName"
+			string ParserKey = "DisplayName"
 			)
-			=> Context.TryParseString(Column);
+			=> Context.TryParseString(ParserKey);
 		/// <summary>
 		/// The "DisplayText" column.
 		/// </summary>
 		public static string? DisplayText(
 			this DataReaderParserContext Context,
-			string Column = "DisplayText"
+			string ParserKey = "DisplayText"
 			)
-			=> Context.TryParseString(Column);
+			=> Context.TryParseString(ParserKey);
 		/// <summary>
 		/// The "Description" column.
 		/// </summary>
 		public static string? Description(
 			this DataReaderParserContext Context,
-			string Column = "Description"
+			string ParserKey = "Description"
 			)
-			=> Context.TryParseString(Column);
+			=> Context.TryParseString(ParserKey);
 
 	}
 }

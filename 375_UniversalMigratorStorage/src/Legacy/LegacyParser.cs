@@ -15,6 +15,12 @@ public static class LegacyParser
     public const string ORDER_BY_LAST_UPDATE = nameof(ORDER_BY_LAST_UPDATE);
 
     /// <summary>
+    /// The head of a query that selects every column of a table, which some readers complete with
+    /// the schema and table name; its text is not in this repository, so it gives its own name.
+    /// </summary>
+    public const string SelectStar = nameof(SelectStar);
+
+    /// <summary>
     /// The query that selects every row of the record type's table; its text is not in this
     /// repository, so it gives its own name.
     /// </summary>

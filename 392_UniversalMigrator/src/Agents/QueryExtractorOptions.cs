@@ -21,6 +21,12 @@ namespace UniversalMigrator.Agents
         /// The number of the item among those that the agent has taken up, from one.
         /// </summary>
         public long Row { get; init; }
+        /// <summary>
+        /// Whether the conversion still owns the files that it made for its item (downloads in the
+        /// temporary folder): an agent clears it when it hands such a file on to a record that takes
+        /// charge of it.
+        /// </summary>
+        public bool IsInputOwner { get; set; } = true;
     }
 
     public record ProcessingItem : DisplayRecord;

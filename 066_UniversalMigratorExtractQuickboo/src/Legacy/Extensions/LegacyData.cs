@@ -8,7 +8,7 @@ using UniversalMigrator.Storage.Legacy;
 
 namespace UniversalMigrator.Extract.QuickbooksDb.Legacy.Extensions
 {
-	record CustomAddressField : DisplayRecord
+	partial record CustomAddressField : DisplayRecord
 	{
 		public required long	Index	{ get; init; }
 

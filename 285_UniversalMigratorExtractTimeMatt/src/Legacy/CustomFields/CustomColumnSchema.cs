@@ -7,9 +7,9 @@ namespace UniversalMigrator.Extract.TimeMatters.Legacy.CustomFields;
 /// </summary>
 internal sealed record CustomColumnSchema : DisplayRecord, IHasProperty
 {
-	public required long? FieldNumber { get; init; }
+	public long? FieldNumber { get; init; }
 	public required long PropertyId { get; init; }
-	public required string? Column { get; init; }
+	public required CustomColumnName? Column { get; init; }
 	/// <summary>
 	/// Debugger text shows the property id as the identity and the column name as the data.
 	/// </summary>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UniversalMigrator.Extract.TimeMatters.Legacy;
 using UniversalMigrator.Extract.TimeMatters.Legacy.Entities;
 using UniversalMigrator.Extract.TimeMatters.Legacy.Readers;
-using CustomFieldDefinition = UniversalMigrator.Extract.TimeMatters.Legacy.Entities.CustomFieldDefinition;
+using CustomFieldDefinition = UniversalMigrator.Extract.TimeMatters.Legacy.CustomFieldDefinition;
 namespace UniversalMigrator.Extract.TimeMatters.Legacy.CustomFields;
 
 internal class CustomFieldDefinitionCache : LegacyDatabaseArray<LegacyDatabase, CustomFieldDefinition>

@@ -2,7 +2,7 @@ using System.Collections.Immutable;
 using UniversalMigrator.Extract.TimeMatters.Extensions;
 using UniversalMigrator.Extract.TimeMatters.Legacy;
 using UniversalMigrator.Extract.TimeMatters.Legacy.Entities;
-using CustomFieldDefinition = UniversalMigrator.Extract.TimeMatters.Legacy.Entities.CustomFieldDefinition;
+using CustomFieldDefinition = UniversalMigrator.Extract.TimeMatters.Legacy.CustomFieldDefinition;
 namespace UniversalMigrator.Extract.TimeMatters.Legacy.CustomFields;
 
 /// <summary>

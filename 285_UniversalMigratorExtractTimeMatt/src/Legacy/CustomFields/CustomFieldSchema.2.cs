@@ -9,10 +9,10 @@ namespace UniversalMigrator.Extract.TimeMatters.Legacy.CustomFields;
 /// </summary>
 internal record CustomFieldSchema : DisplayRecord, IHasColumns
 {
-	public required TabSchema? Header { get; init; }
+	public TabSchema? Header { get; init; }
 	public required TabSchema? Tab01 { get; init; }
-	public required TabSchema? Tab02 { get; init; }
-	public required TabSchema? Tab03 { get; init; }
+	public TabSchema? Tab02 { get; init; }
+	public TabSchema? Tab03 { get; init; }
 
 	/// <summary>
 	/// Absent tabs are dropped, and the rest keep the fixed order Header, Tab01, Tab02, Tab03, so

@@ -7,8 +7,36 @@ namespace UniversalMigrator.Extract.TimeMatters.Legacy.CustomFields;
 /// <summary>
 /// A record's custom-field layout: a header plus up to three tabs, keyed by Code.
 /// </summary>
+[System.Runtime.CompilerServices.CollectionBuilder(typeof(CustomFieldView), nameof(CustomFieldView.Create))]
 internal record CustomFieldView : DisplayRecord, IHasId<string>
 {
+	/// <summary>
+	/// A view written as a list of its tabs (<c>[]</c> is the empty view with no code): each tab takes
+	/// the place its schema's tab number gives, 0 the header and 1 to 3 the tabs; a later tab of the
+	/// same number replaces an earlier one.
+	/// </summary>
+	public static CustomFieldView Create(ReadOnlySpan<TabView> Tabs)
+	{
+		var Output = new CustomFieldView();
+		foreach (var Tab in Tabs)
+		{
+			Output = Tab.Schema.TabNumber switch
+			{
+				0 => Output with { Header = Tab },
+				1 => Output with { Tab01 = Tab },
+				2 => Output with { Tab02 = Tab },
+				3 => Output with { Tab03 = Tab },
+				_ => throw new ArgumentOutOfRangeException(nameof(Tabs), Tab.Schema.TabNumber, null),
+			};
+		}
+		return Output;
+	}
+
+	/// <summary>
+	/// The tabs in the order of <see cref="GetTabs"/>.
+	/// </summary>
+	public IEnumerator<TabView> GetEnumerator() => GetTabs().GetEnumerator();
+
 	/// <summary>
 	/// Code and RecordType default to empty rather than null, so printing and hashing always see a
 	/// string.

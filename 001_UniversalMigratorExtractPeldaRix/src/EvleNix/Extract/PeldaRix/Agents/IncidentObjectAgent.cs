@@ -1,8 +1,8 @@
-using EvleNix.Agents;
-using EvleNix.Extract.PeldaRix.Legacy;
-using EvleNix.Storage;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Extract.PeldaRix.Legacy;
+using UniversalMigrator.Storage;
 
-namespace EvleNix.Extract.PeldaRix.Agents;
+namespace UniversalMigrator.Extract.PeldaRix.Agents;
 
 /// <summary>
 /// Converts one legacy incident into up to three kinds of output: the custom object instance, its
@@ -108,7 +108,7 @@ internal class IncidentObjectAgent : Agent<IncidentObject, Include_Any>
                         {
                             Id = Frame.AggregateId(CustomObjectPropertyId, IncidentObjectId),
                             Value = CustomFieldValue!,
-                            Parent = PolymorphicIds.From(id: IncidentObjectId, type: CustomObjectDefinitionId),
+                            Parent = PolymorphicIds.From(Id: IncidentObjectId, Type: CustomObjectDefinitionId),
                             CustomFieldDefinition = { Id = CustomObjectPropertyId },
                             Created = { At = GetCreatedAt<long>(Input), By = PolymorphicIds.FromUser(GetCreatedBy<long>(Input)) },
                             Updated = { At = GetUpdatedAt<long>(Input), By = PolymorphicIds.FromUser(GetUpdatedBy<long>(Input)) }

@@ -1,9 +1,9 @@
 using System.Data;
-using EvleNix.Extract.QuickbooksDb.Legacy.Extensions;
-using EvleNix.Storage;
-using EvleNix.Storage.Legacy;
+using UniversalMigrator.Extract.QuickbooksDb.Legacy.Extensions;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 
-namespace EvleNix.Extract.QuickbooksDb.Legacy;
+namespace UniversalMigrator.Extract.QuickbooksDb.Legacy;
 
 /// <summary>
 /// One row per entry of dbo._ListOtherName, read as a vendor category that can nest under a parent

@@ -1,10 +1,10 @@
 using System.Collections.Immutable;
 using System.Runtime.InteropServices;
-using EvleNix.Extract.QuickbooksDb.Legacy.Extensions;
-using EvleNix.Storage;
-using EvleNix.Storage.Legacy;
+using UniversalMigrator.Extract.QuickbooksDb.Legacy.Extensions;
+using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 
-namespace EvleNix.Extract.QuickbooksDb.Legacy;
+namespace UniversalMigrator.Extract.QuickbooksDb.Legacy;
 
 /// <summary>
 /// An active customer holds eight indexed address slots plus opening balance and tax fields that

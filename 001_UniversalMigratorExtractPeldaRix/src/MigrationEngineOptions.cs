@@ -1,0 +1,83 @@
+using Framework;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Engine;
+
+namespace UniversalMigrator.Extract.PeldaRix;
+
+/// <summary>
+/// The source database comes in Target_Database; each Include_* section switches on what its
+/// agents write, and the two Detect_* sections say how a matter's client is found among its
+/// linked contacts.
+/// </summary>
+public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
+{
+	public Include_ActivityTag Include_ActivityTag { get; init; } = new();
+	public Include_ActivityTagRelatedTimeActivity Include_ActivityTagRelatedTimeActivity { get; init; } = new();
+	public Include_CalendarEntry Include_CalendarEntry { get; init; } = new();
+	public Include_CalendarEntryCategory Include_CalendarEntryCategory { get; init; } = new();
+	public Include_CalendarEntryCategoryParticipatingCalendarEntry Include_CalendarEntryCategoryParticipatingCalendarEntry { get; init; } = new();
+	public Include_CalendarEntryParticipatingContact Include_CalendarEntryParticipatingContact { get; init; } = new();
+	public Include_CalendarEntryParticipatingEmailAddress Include_CalendarEntryParticipatingEmailAddress { get; init; } = new();
+	public Include_CalendarEntryParticipatingUser Include_CalendarEntryParticipatingUser { get; init; } = new();
+	public Include_CalendarEntryRelatedMatter Include_CalendarEntryRelatedMatter { get; init; } = new();
+	public Include_Communication Include_Communication { get; init; } = new();
+	public Include_CommunicationParticipatingEmailAddress Include_CommunicationParticipatingEmailAddress { get; init; } = new();
+	public Include_CommunicationParticipatingPhoneNumber Include_CommunicationParticipatingPhoneNumber { get; init; } = new();
+	public Include_CommunicationParticipatingUser Include_CommunicationParticipatingUser { get; init; } = new();
+	public Include_CommunicationRelatedMatter Include_CommunicationRelatedMatter { get; init; } = new();
+	public Include_Contact Include_Contact { get; init; } = new();
+	public Include_ContactCustomFieldDefinition Include_ContactCustomFieldDefinition { get; init; } = new();
+	public Include_ContactCustomFieldValue Include_ContactCustomFieldValue { get; init; } = new();
+	public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; } = new();
+	public Include_ContactNote Include_ContactNote { get; init; } = new();
+	public Include_ContactPhoneNumber Include_ContactPhoneNumber { get; init; } = new();
+	public Include_ContactPostalAddress Include_ContactPostalAddress { get; init; } = new();
+	public Include_ContactRelatedContact Include_ContactRelatedContact { get; init; } = new();
+	public Include_ContactWebAddress Include_ContactWebAddress { get; init; } = new();
+	public Include_CustomObjectCustomFieldDefinition Include_CustomObjectCustomFieldDefinition { get; init; } = new();
+	public Include_CustomObjectCustomFieldPreset Include_CustomObjectCustomFieldPreset { get; init; } = new();
+	public Include_CustomObjectCustomFieldValue Include_CustomObjectCustomFieldValue { get; init; } = new();
+	public Include_CustomObjectDefinition Include_CustomObjectDefinition { get; init; } = new();
+	public Include_CustomObjectInstance Include_CustomObjectInstance { get; init; } = new();
+	public Include_CustomObjectInstanceRelatedMatter Include_CustomObjectInstanceRelatedMatter { get; init; } = new();
+	public Include_DocumentCategory Include_DocumentCategory { get; init; } = new();
+	public Include_DocumentContent_RootPath Include_DocumentContent_RootPath { get; init; } = new();
+	public Include_DocumentFile Include_DocumentFile { get; init; } = new();
+	public Include_DocumentFileNote Include_DocumentFileNote { get; init; } = new();
+	public Include_DocumentFileVersion Include_DocumentFileVersion { get; init; } = new();
+	public Include_DocumentFileVersionNote Include_DocumentFileVersionNote { get; init; } = new();
+	public Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest { get; init; } = new();
+	public Include_EmailContent_RootPath Include_EmailContent_RootPath { get; init; } = new();
+	public Include_ExpenseActivity Include_ExpenseActivity { get; init; } = new();
+	public Include_ExpenseActivityTemplate Include_ExpenseActivityTemplate { get; init; } = new();
+	public Include_Matter Include_Matter { get; init; } = new();
+	public Include_MatterCategory Include_MatterCategory { get; init; } = new();
+	public Include_MatterCategoryParticipatingMatter Include_MatterCategoryParticipatingMatter { get; init; } = new();
+	public Include_MatterCustomFieldCategory Include_MatterCustomFieldCategory { get; init; } = new();
+	public Include_MatterCustomFieldCategoryParticipatingCustomFieldDefinition Include_MatterCustomFieldCategoryParticipatingCustomFieldDefinition { get; init; } = new();
+	public Include_MatterCustomFieldDefinition Include_MatterCustomFieldDefinition { get; init; } = new();
+	public Include_MatterCustomFieldPreset Include_MatterCustomFieldPreset { get; init; } = new();
+	public Include_MatterCustomFieldValue Include_MatterCustomFieldValue { get; init; } = new();
+	public Include_MatterNote Include_MatterNote { get; init; } = new();
+	public Include_MatterParticipatingContact Include_MatterParticipatingContact { get; init; } = new();
+	public Include_MatterParticipatingUser Include_MatterParticipatingUser { get; init; } = new();
+	public Include_MatterStage Include_MatterStage { get; init; } = new();
+	public Include_Office Include_Office { get; init; } = new();
+	public Include_OfficeParticipatingMatter Include_OfficeParticipatingMatter { get; init; } = new();
+	public Include_OfficeParticipatingUser Include_OfficeParticipatingUser { get; init; } = new();
+	public Include_PracticeArea Include_PracticeArea { get; init; } = new();
+	public Include_TaskEntry Include_TaskEntry { get; init; } = new();
+	public Include_TaskEntryAssignedToUser Include_TaskEntryAssignedToUser { get; init; } = new();
+	public Include_TaskEntryRelatedMatter Include_TaskEntryRelatedMatter { get; init; } = new();
+	public Include_TimeActivity Include_TimeActivity { get; init; } = new();
+	public Include_TimeActivityTemplate Include_TimeActivityTemplate { get; init; } = new();
+	public Include_User Include_User { get; init; } = new();
+
+	public Detect_MatterClient_When_OnlyOneContactIsLinked Detect_MatterClient_When_OnlyOneContactIsLinked { get; init; } = new();
+	public Detect_MatterClient_When_ContactHasRole Detect_MatterClient_When_ContactHasRole { get; init; } = new();
+
+	/// <summary>
+	/// Each call starts a fresh engine over these options.
+	/// </summary>
+	public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => new MigrationEngine().InvokeAsync(this, Logger, Token);
+}

@@ -1,0 +1,62 @@
+// The original string table is not in this repository: its accessors give empty text.
+namespace a;
+
+internal static class ce
+{
+	internal static string ade() => string.Empty;
+	internal static string adf() => string.Empty;
+	internal static string adq() => string.Empty;
+	internal static string aej() => string.Empty;
+	internal static string aek() => string.Empty;
+	internal static string agh() => string.Empty;
+	internal static string agi() => string.Empty;
+	internal static string agn() => string.Empty;
+	internal static string ago() => string.Empty;
+	internal static string agp() => string.Empty;
+	internal static string agq() => string.Empty;
+	internal static string agr() => string.Empty;
+	internal static string aha() => string.Empty;
+	internal static string ahb() => string.Empty;
+	internal static string ahh() => string.Empty;
+	internal static string ahp() => string.Empty;
+	internal static string ahw() => string.Empty;
+	internal static string ahx() => string.Empty;
+	internal static string ahy() => string.Empty;
+	internal static string ahz() => string.Empty;
+	internal static string aia() => string.Empty;
+	internal static string aib() => string.Empty;
+	internal static string aic() => string.Empty;
+	internal static string aid() => string.Empty;
+	internal static string aie() => string.Empty;
+	internal static string aif() => string.Empty;
+	internal static string aig() => string.Empty;
+	internal static string aih() => string.Empty;
+	internal static string aii() => string.Empty;
+	internal static string aij() => string.Empty;
+	internal static string aik() => string.Empty;
+	internal static string ail() => string.Empty;
+	internal static string aim() => string.Empty;
+	internal static string ain() => string.Empty;
+	internal static string aio() => string.Empty;
+	internal static string aip() => string.Empty;
+	internal static string aiq() => string.Empty;
+	internal static string air() => string.Empty;
+	internal static string ais() => string.Empty;
+	internal static string ait() => string.Empty;
+	internal static string aiu() => string.Empty;
+	internal static string aiv() => string.Empty;
+	internal static string aiw() => string.Empty;
+	internal static string aix() => string.Empty;
+	internal static string aiy() => string.Empty;
+	internal static string aiz() => string.Empty;
+	internal static string aja() => string.Empty;
+	internal static string aqq() => string.Empty;
+	internal static string atp() => string.Empty;
+	internal static string atq() => string.Empty;
+	internal static string atr() => string.Empty;
+	internal static string ats() => string.Empty;
+	internal static string att() => string.Empty;
+	internal static string atu() => string.Empty;
+	internal static string atv() => string.Empty;
+	internal static string atw() => string.Empty;
+}

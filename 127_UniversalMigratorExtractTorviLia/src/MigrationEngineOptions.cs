@@ -1,0 +1,60 @@
+using Framework;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Engine;
+
+namespace UniversalMigrator.Extract.TorviLia;
+
+/// <summary>
+/// The source database comes in Target_Database; each Include_* section switches on what its
+/// agents write.
+/// </summary>
+public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
+{
+	public Include_ActivityTag Include_ActivityTag { get; init; } = new();
+	public Include_ArInvoice Include_ArInvoice { get; init; } = new();
+	public Include_ArInvoiceRelatedMatter Include_ArInvoiceRelatedMatter { get; init; } = new();
+	public Include_ArPayment Include_ArPayment { get; init; } = new();
+	public Include_ArPaymentAllocation Include_ArPaymentAllocation { get; init; } = new();
+	public Include_CalendarEntry Include_CalendarEntry { get; init; } = new();
+	public Include_CalendarEntryParticipatingUser Include_CalendarEntryParticipatingUser { get; init; } = new();
+	public Include_CalendarEntryRelatedMatter Include_CalendarEntryRelatedMatter { get; init; } = new();
+	public Include_Contact Include_Contact { get; init; } = new();
+	public Include_ContactCategory Include_ContactCategory { get; init; } = new();
+	public Include_ContactCategoryParticipatingContact Include_ContactCategoryParticipatingContact { get; init; } = new();
+	public Include_ContactCustomFieldDefinition Include_ContactCustomFieldDefinition { get; init; } = new();
+	public Include_ContactCustomFieldPreset Include_ContactCustomFieldPreset { get; init; } = new();
+	public Include_ContactCustomFieldValue Include_ContactCustomFieldValue { get; init; } = new();
+	public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; } = new();
+	public Include_ContactPhoneNumber Include_ContactPhoneNumber { get; init; } = new();
+	public Include_ContactPostalAddress Include_ContactPostalAddress { get; init; } = new();
+	public Include_ContactRelatedUser Include_ContactRelatedUser { get; init; } = new();
+	public Include_ExpenseActivity Include_ExpenseActivity { get; init; } = new();
+	public Include_ExpenseActivityTemplate Include_ExpenseActivityTemplate { get; init; } = new();
+	public Include_GlActivity Include_GlActivity { get; init; } = new();
+	public Include_GlBankAccount Include_GlBankAccount { get; init; } = new();
+	public Include_GlCategory Include_GlCategory { get; init; } = new();
+	public Include_GlTransaction Include_GlTransaction { get; init; } = new();
+	public Include_Matter Include_Matter { get; init; } = new();
+	public Include_MatterCustomFieldDefinition Include_MatterCustomFieldDefinition { get; init; } = new();
+	public Include_MatterCustomFieldPreset Include_MatterCustomFieldPreset { get; init; } = new();
+	public Include_MatterCustomFieldValue Include_MatterCustomFieldValue { get; init; } = new();
+	public Include_MatterNote Include_MatterNote { get; init; } = new();
+	public Include_MatterParticipatingUser Include_MatterParticipatingUser { get; init; } = new();
+	public Include_RateClass Include_RateClass { get; init; } = new();
+	public Include_RateClassAssignedToMatter Include_RateClassAssignedToMatter { get; init; } = new();
+	public Include_RateClassParticipatingUser Include_RateClassParticipatingUser { get; init; } = new();
+	public Include_TextSnippet Include_TextSnippet { get; init; } = new();
+	public Include_TextSnippetAssignedToUser Include_TextSnippetAssignedToUser { get; init; } = new();
+	public Include_TimeActivity Include_TimeActivity { get; init; } = new();
+	public Include_User Include_User { get; init; } = new();
+	public Include_UserCategory Include_UserCategory { get; init; } = new();
+	public Include_UserCategoryParticipatingUser Include_UserCategoryParticipatingUser { get; init; } = new();
+	public Include_UserCustomFieldDefinition Include_UserCustomFieldDefinition { get; init; } = new();
+	public Include_UserCustomFieldPreset Include_UserCustomFieldPreset { get; init; } = new();
+	public Include_UserCustomFieldValue Include_UserCustomFieldValue { get; init; } = new();
+
+	/// <summary>
+	/// Each call starts a fresh engine over these options.
+	/// </summary>
+	public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => new MigrationEngine().InvokeAsync(this, Logger, Token);
+}

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests run the part's internal agents through the phase invoker, below the licence check.
+[assembly: InternalsVisibleTo("UniversalMigrator.Tests")]

@@ -1,0 +1,80 @@
+using Framework;
+using UniversalMigrator.Agents;
+using UniversalMigrator.Engine;
+
+namespace UniversalMigrator.Extract.Fentenia;
+
+/// <summary>
+/// The source database comes in Target_Database, the database that holds the attachments' bytes in
+/// Target_BlobDatabase; each Include_* section switches on what its agent writes.
+/// </summary>
+public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
+{
+	/// <summary>
+	/// The database of the Media table, which the record media agent reads.
+	/// </summary>
+	public LegacyBlobDatabaseConnection Target_BlobDatabase { get; set; }
+
+	public Include_ActivityTag Include_ActivityTag { get; init; } = new();
+	public Include_ActivityTagRelatedTimeActivity Include_ActivityTagRelatedTimeActivity { get; init; } = new();
+	public Include_ArInvoice Include_ArInvoice { get; init; } = new();
+	public Include_ArInvoiceRelatedMatter Include_ArInvoiceRelatedMatter { get; init; } = new();
+	public Include_CalendarEntry Include_CalendarEntry { get; init; } = new();
+	public Include_CalendarEntryCategory Include_CalendarEntryCategory { get; init; } = new();
+	public Include_CalendarEntryCategoryParticipatingCalendarEntry Include_CalendarEntryCategoryParticipatingCalendarEntry { get; init; } = new();
+	public Include_CalendarEntryParticipatingContact Include_CalendarEntryParticipatingContact { get; init; } = new();
+	public Include_CalendarEntryParticipatingUser Include_CalendarEntryParticipatingUser { get; init; } = new();
+	public Include_CalendarEntryRelatedMatter Include_CalendarEntryRelatedMatter { get; init; } = new();
+	public Include_Communication Include_Communication { get; init; } = new();
+	public Include_CommunicationParticipatingContact Include_CommunicationParticipatingContact { get; init; } = new();
+	public Include_CommunicationParticipatingEmailAddress Include_CommunicationParticipatingEmailAddress { get; init; } = new();
+	public Include_CommunicationRelatedMatter Include_CommunicationRelatedMatter { get; init; } = new();
+	public Include_Contact Include_Contact { get; init; } = new();
+	public Include_ContactCustomFieldCategoryParticipatingCustomFieldDefinition Include_ContactCustomFieldCategoryParticipatingCustomFieldDefinition { get; init; } = new();
+	public Include_ContactCustomFieldDefinition Include_ContactCustomFieldDefinition { get; init; } = new();
+	public Include_ContactCustomFieldPreset Include_ContactCustomFieldPreset { get; init; } = new();
+	public Include_ContactCustomFieldValue Include_ContactCustomFieldValue { get; init; } = new();
+	public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; } = new();
+	public Include_ContactNote Include_ContactNote { get; init; } = new();
+	public Include_ContactRelatedContact Include_ContactRelatedContact { get; init; } = new();
+	public Include_ContactWebAddress Include_ContactWebAddress { get; init; } = new();
+	public Include_DocumentCategory Include_DocumentCategory { get; init; } = new();
+	public Include_DocumentContent_CachePath Include_DocumentContent_CachePath { get; init; } = new();
+	public Include_DocumentFile Include_DocumentFile { get; init; } = new();
+	public Include_DocumentFileCustomFieldCategoryParticipatingCustomFieldDefinition Include_DocumentFileCustomFieldCategoryParticipatingCustomFieldDefinition { get; init; } = new();
+	public Include_DocumentFileCustomFieldDefinition Include_DocumentFileCustomFieldDefinition { get; init; } = new();
+	public Include_DocumentFileCustomFieldPreset Include_DocumentFileCustomFieldPreset { get; init; } = new();
+	public Include_DocumentFileCustomFieldValue Include_DocumentFileCustomFieldValue { get; init; } = new();
+	public Include_DocumentFileNote Include_DocumentFileNote { get; init; } = new();
+	public Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest { get; init; } = new();
+	public Include_DocumentFolder Include_DocumentFolder { get; init; } = new();
+	public Include_ExpenseActivity Include_ExpenseActivity { get; init; } = new();
+	public Include_ExpenseActivityTemplate Include_ExpenseActivityTemplate { get; init; } = new();
+	public Include_Matter Include_Matter { get; init; } = new();
+	public Include_MatterCategory Include_MatterCategory { get; init; } = new();
+	public Include_MatterCategoryParticipatingMatter Include_MatterCategoryParticipatingMatter { get; init; } = new();
+	public Include_MatterCustomFieldCategoryParticipatingCustomFieldDefinition Include_MatterCustomFieldCategoryParticipatingCustomFieldDefinition { get; init; } = new();
+	public Include_MatterCustomFieldDefinition Include_MatterCustomFieldDefinition { get; init; } = new();
+	public Include_MatterCustomFieldPreset Include_MatterCustomFieldPreset { get; init; } = new();
+	public Include_MatterCustomFieldValue Include_MatterCustomFieldValue { get; init; } = new();
+	public Include_MatterNote Include_MatterNote { get; init; } = new();
+	public Include_MatterParticipatingContact Include_MatterParticipatingContact { get; init; } = new();
+	public Include_MatterParticipatingUser Include_MatterParticipatingUser { get; init; } = new();
+	public Include_Office Include_Office { get; init; } = new();
+	public Include_PracticeArea Include_PracticeArea { get; init; } = new();
+	public Include_TaskEntry Include_TaskEntry { get; init; } = new();
+	public Include_TaskEntryAssignedToContact Include_TaskEntryAssignedToContact { get; init; } = new();
+	public Include_TaskEntryAssignedToUser Include_TaskEntryAssignedToUser { get; init; } = new();
+	public Include_TaskEntryCategory Include_TaskEntryCategory { get; init; } = new();
+	public Include_TaskEntryCategoryParticipatingTaskEntry Include_TaskEntryCategoryParticipatingTaskEntry { get; init; } = new();
+	public Include_TaskEntryRelatedMatter Include_TaskEntryRelatedMatter { get; init; } = new();
+	public Include_TestCode Include_TestCode { get; init; } = new();
+	public Include_TimeActivity Include_TimeActivity { get; init; } = new();
+	public Include_TimeActivityTemplate Include_TimeActivityTemplate { get; init; } = new();
+	public Include_User Include_User { get; init; } = new();
+
+	/// <summary>
+	/// Each call starts a fresh engine over these options.
+	/// </summary>
+	public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => new MigrationEngine().InvokeAsync(this, Logger, Token);
+}
