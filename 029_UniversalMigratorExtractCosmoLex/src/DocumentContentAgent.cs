@@ -9,7 +9,7 @@ using UniversalMigrator.Connectivity.CosmoLex;
 
 namespace UniversalMigrator.Extract.CosmoLex.Agents;
 
-internal class DocumentContentAgent: Agent<DocumentContentContext,Include_Any>
+internal partial class DocumentContentAgent: Agent<DocumentContentContext,Include_Any>
 {
 
 	public required Include_DocumentFolder Include_DocumentFolder

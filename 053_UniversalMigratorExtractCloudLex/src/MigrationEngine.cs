@@ -29,6 +29,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<MatterAgent>(),
 			InvokeAgent<MatterParticipatingContactAgent>(),
 			InvokeAgent<MatterParticipatingUserAgent>(),
+			InvokeAgent<MatterNoteAgent>(),
 			InvokeAgent<CalendarEntryCategoryAgent>(),
 			InvokeAgent<CalendarEntryAgent>(),
 			InvokeAgent<TaskEntryCategory1Agent>(),

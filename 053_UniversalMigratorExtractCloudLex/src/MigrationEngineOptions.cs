@@ -42,6 +42,7 @@ public record MigrationEngineOptions : ExtractorEngineOptionsBase
 	public Include_MatterCustomFieldValue Include_MatterCustomFieldValue { get; init; }
 	public Include_MatterParticipatingContact Include_MatterParticipatingContact { get; init; }
 	public Include_MatterParticipatingUser Include_MatterParticipatingUser { get; init; }
+	public Include_MatterNote Include_MatterNote { get; init; }
 
 	public Include_CalendarEntryCategory Include_CalendarEntryCategory { get; init; }
 	public Include_CalendarEntry Include_CalendarEntry { get; init; }

@@ -58,6 +58,10 @@ public class ApiClient : DisplayClass
 
     public DocumentFolderEndpoint DocumentFolder { get; }
 
+    public DocumentContentEndpoint DocumentContent { get; }
+
+    public DocumentVersionEndpoint DocumentVersion { get; }
+
     public EmailFileEndpoint EmailFile { get; }
 
     public EmailFolderEndpoint EmailFolder { get; }
@@ -105,6 +109,8 @@ public class ApiClient : DisplayClass
         DocumentFile = new() { ApiClient = this };
         DocumentFileVersion = new() { ApiClient = this };
         DocumentFolder = new() { ApiClient = this };
+        DocumentContent = new() { ApiClient = this };
+        DocumentVersion = new() { ApiClient = this };
         EmailFile = new() { ApiClient = this };
         EmailFolder = new() { ApiClient = this };
         NoteFile = new() { ApiClient = this };
@@ -113,7 +119,7 @@ public class ApiClient : DisplayClass
 
         // GetEndpoint searches this list by type, so an endpoint left out here can only be reached
         // through its property.
-        Endpoints = [Job, ExportMatter, Contact, ContactTag, DocumentStatus, DocumentTag, DocumentType, Group, Matter, MatterTag, MatterType, Office, User, DocumentFile, DocumentFileVersion, DocumentFolder, EmailFile, EmailFolder, NoteFile, NoteFolder, Telemetry];
+        Endpoints = [Job, ExportMatter, Contact, ContactTag, DocumentStatus, DocumentTag, DocumentType, Group, Matter, MatterTag, MatterType, Office, User, DocumentFile, DocumentFileVersion, DocumentFolder, DocumentContent, DocumentVersion, EmailFile, EmailFolder, NoteFile, NoteFolder, Telemetry];
 
         // Created after the endpoints because refreshing and keep-alive call back into this
         // client.

@@ -9,7 +9,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 	/// The access tokens come first: the database connection that their agent yields takes the
 	/// place of Target_Database in the phases after it. Every other agent reads the legacy
 	/// database through its own caches, so they share one phase, listed with the categories,
-	/// ledger accounts and definitions before the contacts and matters, and those before the
+	/// ledger accounts, timekeepers (users and their rate classes) and definitions before the contacts and matters, and those before the
 	/// records that point at them.
 	/// </summary>
 	protected override IEnumerable<IMigrationEnginePhase> GetCustomMigrationEnginePhases() => CreatePhases(
@@ -21,6 +21,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<ContactCategory_RoleAgent>(),
 			InvokeAgent<ContactCategory_TypeAgent>(),
 			InvokeAgent<GLMasterAgent>(),
+			InvokeAgent<TimeKeeperAgent>(),
 			InvokeAgent<TaskAndCalendarEntryTemplateAgent>(),
 			InvokeAgent<CommonTemplateAgent>(),
 			InvokeAgent<CustomFieldDefinitionAgent>(),
@@ -36,6 +37,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<TimeEntryAgent>(),
 			InvokeAgent<ExpenseEntryAgent>(),
 			InvokeAgent<TaskAndCalendarEntryAgent>(),
+			InvokeAgent<TrustTransaction1Agent>(),
 			InvokeAgent<TrustTransaction2Agent>(),
 			InvokeAgent<TrustTransaction3Agent>()));
 }

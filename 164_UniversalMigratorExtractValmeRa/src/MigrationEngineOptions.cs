@@ -57,6 +57,9 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_TaskEntryRelatedMatter Include_TaskEntryRelatedMatter { get; init; } = new();
 	public Include_TimeActivity Include_TimeActivity { get; init; } = new();
 	public Include_TimeActivityTemplate Include_TimeActivityTemplate { get; init; } = new();
+	public Include_RateClass Include_RateClass { get; init; } = new();
+	public Include_RateClassParticipatingUser Include_RateClassParticipatingUser { get; init; } = new();
+	public Include_User Include_User { get; init; } = new();
 
 	/// <summary>
 	/// Each call starts a fresh engine over these options.

@@ -33,6 +33,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<MatterParticipatingContactAgent>(),
 			InvokeAgent<MatterParticipatingUserAgent>(),
 			InvokeAgent<MatterNoteAgent>(),
+			InvokeAgent<DocumentFileAgent4>(),
 			InvokeAgent<CalendarEntryAgent>(),
 			InvokeAgent<TaskEntryAgent>(),
 			InvokeAgent<TimeActivityTemplateAgent>(),

@@ -78,6 +78,12 @@ public record MigrationEngineOptions : ExtractorEngineOptionsBase
 	public Include_ApPayment? Include_ApPayment { get; init; }
 	public Include_ApPaymentAllocation? Include_ApPaymentAllocation { get; init; }
 	public Include_TextSnippet? Include_TextSnippet { get; init; }
+	public Include_DocumentFolder? Include_DocumentFolder { get; init; }
+	public Include_DocumentFile? Include_DocumentFile { get; init; }
+	public Include_DocumentFileVersion? Include_DocumentFileVersion { get; init; }
+
+	/// <summary>The folder that the documents' contents are downloaded into</summary>
+	public Include_DocumentContent_CachePath? Include_DocumentContent_CachePath { get; init; }
 
 	/// <summary>
 	/// A fresh engine is created per call, so no state carries over between invocations.

@@ -1,6 +1,7 @@
 // The text of these tables is not in this repository: the names of the document error kinds, of the
-// payment, bank account and category kinds, placeholders and roles, of the service's feature pages, and
-// the matter list filters. Each constant or property gives its own name, and so does each filter method.
+// payment, bank account and category kinds, placeholders and roles, of the service's feature pages, the
+// matter list filters, the folder listing's paging, search and filter values, and the documents home's
+// id. Each constant or property gives its own name, and so does each filter method.
 
 namespace UniversalMigrator.Data.Tables.ClientMatter.Documents
 {
@@ -62,5 +63,35 @@ namespace UniversalMigrator.Extract.FirmCentral.Agents
 	{
 		private static string Filter_Active() => nameof(Filter_Active);
 		private static string Filter_Type() => nameof(Filter_Type);
+	}
+
+	internal partial class FirmFolderContentsApiCache
+	{
+		private const string TOP = nameof(TOP);
+		private const string SKIP = nameof(SKIP);
+	}
+
+	internal partial class MatterFolderContentsApiCache
+	{
+		private static string Filter_ContentType() => nameof(Filter_ContentType);
+	}
+
+	internal static class SearchType
+	{
+		public const string AllItems = nameof(AllItems);
+	}
+
+	/// <summary>
+	/// The id of the firm's documents home, the direct parent of the library, personal and matter roots.
+	/// </summary>
+	internal static class Document_HomeAndSpecial
+	{
+		public static class Firm
+		{
+			public static class DocumentsData
+			{
+				public const string Id = nameof(DocumentsData);
+			}
+		}
 	}
 }

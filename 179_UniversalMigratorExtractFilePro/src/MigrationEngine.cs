@@ -27,6 +27,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<CalendarEntryAgent>(),
 			InvokeAgent<TaskEntryAgent>(),
 			InvokeAgent<DocumentCategoryAgent>(),
+			InvokeAgent<DocumentFileAgent>(),
 			InvokeAgent<DocumentFileVersionAgent>(),
 			InvokeAgent<TimeEntryTemplateAgent>(),
 			InvokeAgent<TimeEntryAgent>(),

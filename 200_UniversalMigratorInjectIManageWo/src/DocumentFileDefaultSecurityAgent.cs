@@ -31,8 +31,9 @@ class DocumentFileDefaultSecurityAgent:Agent<SecurityPacket,string,Include_Docum
   ,var x when x.Equals(Permisssion_Collaborator)=>DefaultSecurity.Collaborator
   ,var x when x.Equals(Permisssion_Author)=>DefaultSecurity.Author
   ,_=>throw StorageAccess.InvalidEnum(Input,Input.Final.Permission.Value,_=>_.Final.Permission.Value,[Permisssion_Reader,Permisssion_Collaborator,Permisssion_Author])
-  }
- ,parent=StorageAccess.GetOrThrow(Input,Files,x=>x.Final.Parent.Id);
+  };
+ // One declaration each: an implicitly typed declaration takes one declarator only.
+ var parent=StorageAccess.GetOrThrow(Input,Files,x=>x.Final.Parent.Id);
   WsType content=WsType.Security;
   SecurityCommand body=new(){DefaultSecurity=permission};
   var file=await Context.ApiClient.Security.AddAsync(Context.User.Customer_Id,Context.Library.Id,parent,content,body).DefaultAwait();

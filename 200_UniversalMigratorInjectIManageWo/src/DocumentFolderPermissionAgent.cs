@@ -34,7 +34,9 @@ class DocumentFolderPermissionAgent : Agent<SecurityPacket, string, Include_Docu
 
         // Only the four permission values map to a level. Any other value stops this item with an
         // error listing the accepted ones.
-        AccessLevel AccessLevel = Input.Final.Permission.Value.AsText() switch
+        // The stored value itself is matched: a switch's constant patterns take a string, not the
+        // case-insensitive text that AsText gives.
+        AccessLevel AccessLevel = Input.Final.Permission.Value.AsText().Value switch
         {
             WsPermissionValue.Browse => AccessLevel.Browse,
             WsPermissionValue.Read => AccessLevel.Read,

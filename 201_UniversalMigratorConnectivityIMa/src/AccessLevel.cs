@@ -16,4 +16,14 @@ public enum AccessLevel
     Full_Access,
     [PropertyName("Change Security")]
     Change_Security,
+    // The access levels that the security agents of the injector grant.
+    Read_Only,
+    Modify,
+    Create,
+    Browse,
+    Edit,
+    Own,
+    Write,
+    Full,
+    NONE,
 }

@@ -10,4 +10,14 @@ public enum DefaultSecurity
     View,
     Private,
     Inherit,
+    // The default securities that the security agents of the injector set.
+    Workspace,
+    Personal,
+    None,
+    ViewOnly,
+    Editor,
+    FullControl,
+    Reader,
+    Collaborator,
+    Author,
 }

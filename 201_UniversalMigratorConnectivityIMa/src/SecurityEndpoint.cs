@@ -35,6 +35,9 @@ namespace UniversalMigrator.Connectivity.IManageWork {
                                            WsType.Document or WsType.Email => $"{_prefix}{CustomerId}{_library}{Library}{_document}{Id}{_postfix}"
                                          , WsType.Folder                   => $"{_prefix}{CustomerId}{_library}{Library}{_folder}{Id}{_postfix}"
                                          , WsType.Workspace                => $"{_prefix}{CustomerId}{_library}{Library}{_workspace}{Id}{_postfix}"
+                                           // A matter is set on its workspace, a document's security on the document.
+                                         , WsType.Matter                   => $"{_prefix}{CustomerId}{_library}{Library}{_workspace}{Id}{_postfix}"
+                                         , WsType.Security                 => $"{_prefix}{CustomerId}{_library}{Library}{_document}{Id}{_postfix}"
                                          , _ => throw new NotImplementedException()
                                          }, null)
                                        , Command, Token).DefaultAwait();

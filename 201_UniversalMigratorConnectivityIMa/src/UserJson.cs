@@ -10,6 +10,12 @@ public record UserJson : JsonRecord
     public string User_Id { get; init; }
 
     /// <summary>
+    /// The user's id under the name that the agents' filters read.
+    /// </summary>
+    [System.Text.Json.Serialization.JsonIgnore]
+    public string Id => User_Id;
+
+    /// <summary>
     /// Shows the user id as data, with the customer id as a postfix expression.
     /// </summary>
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)

@@ -17,4 +17,8 @@ public enum UserOrGroup
     // The name that callers at another version use for a group.
     UserGroup = Group,
 
+    // The participant kind that the security agents start from before a user or group is found.
+    None,
+    Selection_required,
+
 }

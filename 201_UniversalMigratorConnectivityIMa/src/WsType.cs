@@ -48,4 +48,9 @@ public enum WsType
 	// Names that callers at another version use for the kinds above.
 	_3_I_Amfolder = Folder,
 	_2_I_Amcabinet = Cabinet,
+	// The kinds that the security agents of the injector name: a matter's workspace and a
+	// document's security. Their values follow Custom31's, as the aliases above would otherwise
+	// number them after Cabinet.
+	Matter = Custom31 + 1,
+	Security = Custom31 + 2,
 }

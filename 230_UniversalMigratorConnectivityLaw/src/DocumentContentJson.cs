@@ -21,6 +21,26 @@ public record DocumentContentJson : JsonBase<long>
     public DateTimeOffset? Created_At { get; init; }
 
     /// <summary>
+    /// The content's length in bytes, where the service gives it.
+    /// </summary>
+    public long? Size { get; init; }
+
+    /// <summary>
+    /// The note that the document is attached to, where it is one.
+    /// </summary>
+    public long? Note_Id { get; init; }
+
+    /// <summary>
+    /// The file's extension, without its leading dot.
+    /// </summary>
+    public string? File_Extension { get; init; }
+
+    public long? Modified_By { get; init; }
+
+    [JsonConverter(typeof(NullableDateTimeOffsetParseJsonConverter))]
+    public DateTimeOffset? Modified_At { get; init; }
+
+    /// <summary>
     /// Unlike the custom field value, this display skips the base builder, so only the type and
     /// file location are shown.
     /// </summary>

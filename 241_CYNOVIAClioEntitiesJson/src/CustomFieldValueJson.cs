@@ -7,7 +7,7 @@ namespace CYNOVIA.Clio.Entities.Json;
 /// A custom field value whose Id is a string, unlike the long Ids of the other records here. It
 /// ties a value to its field definition and, for picklist fields, to the chosen option.
 /// </summary>
-public record CustomFieldValueJson :
+public partial record CustomFieldValueJson :
 	JsonBase<string, CustomFieldValueJson>
 {
 	/// <summary>

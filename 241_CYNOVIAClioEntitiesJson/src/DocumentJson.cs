@@ -2,7 +2,7 @@ using static System.Data.IdRecordType;
 
 namespace CYNOVIA.Clio.Entities.Json;
 
-public record DocumentJson :
+public partial record DocumentJson :
     FileSystemEntryJson<DocumentJson>
 {
     public Int64? Document_Number { get; init; }

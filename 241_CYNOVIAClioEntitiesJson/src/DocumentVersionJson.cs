@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using System.Text.Json;
 namespace CYNOVIA.Clio.Entities.Json;
-public record DocumentVersionJson : JsonBase<long, DocumentVersionJson>
+public partial record DocumentVersionJson : JsonBase<long, DocumentVersionJson>
 {
 	public required long Document_Id { get; init; }
 	public DateTimeOffset? Received_At { get; init; }

@@ -6,7 +6,7 @@ namespace CYNOVIA.Clio.Entities.Json
 	/// Folder record; Root marks the top of a folder tree, and identity and shared members come
 	/// from FileSystemEntryJson.
 	/// </summary>
-	public record FolderJson : FileSystemEntryJson<FolderJson>
+	public partial record FolderJson : FileSystemEntryJson<FolderJson>
 	{
 		public Boolean Root
 		{

@@ -1,13 +1,15 @@
 using System.IO;
 using System.Runtime.CompilerServices;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Caching;
+// A namespace UniversalMigrator.Caching would take the name Caching from the alias that MatterAgent.cs
+// gives UniversalMigrator.Common.ClioGrow.Caching; the types it held here stand in this part (MatterDocumentFileAgent.Assets.cs).
+// using UniversalMigrator.Caching;
 using UniversalMigrator.Connectivity.ClioGrow;
 using UniversalMigrator.Storage;
 
 namespace UniversalMigrator.Extract.ClioGrow.Agents
 {
-    internal class MatterDocumentFileAgent
+    internal partial class MatterDocumentFileAgent
         : Agent<ValueTuple<MatterJson, object>, Include_Any>
     {
         public required Include_DocumentFile Include_DocumentFile
@@ -44,15 +46,15 @@ namespace UniversalMigrator.Extract.ClioGrow.Agents
             switch (Item)
             {
                 case GenericDocumentFileJson File:
-                    return ConvertItemAsync(
-                        new(Input.Item1, File),
+                    return ToFramesAsync(ConvertItemAsync(
+                        new ValueTuple<MatterJson, GenericDocumentFileJson>(Input.Item1, File),
                         InputContext
-                    );
+                    ), InputContext);
                 case IntakeAttachmentDocumentFileJson IntakeFile:
-                    return ConvertItemAsync(
-                        new(Input.Item1, IntakeFile),
+                    return ToFramesAsync(ConvertItemAsync(
+                        new ValueTuple<MatterJson, IntakeAttachmentDocumentFileJson>(Input.Item1, IntakeFile),
                         InputContext
-                    );
+                    ), InputContext);
                 default:
                     return AsyncEnumerable.Empty<object>();
             }

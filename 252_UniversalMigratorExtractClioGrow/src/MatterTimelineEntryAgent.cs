@@ -6,7 +6,7 @@ namespace UniversalMigrator.Extract.ClioGrow.Agents;
 /// Splits timeline entries by concrete type into notes, calendar events, text messages, e-mails and
 /// tasks; each branch emits its main record and the linked records its own options allow.
 /// </summary>
-class MatterTimelineEntryAgent : Agent<TimelineEntryJson, Include_Any>
+partial class MatterTimelineEntryAgent : Agent<TimelineEntryJson, Include_Any>
 {
     public required Include_MatterNote Include_MatterNote { protected get; init; }
 
@@ -40,7 +40,9 @@ class MatterTimelineEntryAgent : Agent<TimelineEntryJson, Include_Any>
         // branch, which returns at once.
         var Key = "";
 
-        switch (Root)
+        // The entry's own record is the payload of the typed TimelineEntryJson<T> that the client's
+        // converter makes (as in ContactTimelineEntryAgent).
+        switch (Root.GetObj())
         {
             case NoteTimelineEntryJson Input:
 

@@ -7,6 +7,12 @@ namespace UniversalMigrator.Connectivity.LeadDocket;
 public class FileEndpoint : Endpoint
 {
     /// <summary>
+    /// The address that <see cref="DownloadAsync"/> reads a file from; null when no id is given.
+    /// </summary>
+    public String? GetInternalDownloadUrl(Int64? Id)
+        => Id.HasValue ? ApiClient.Shard.ApiHost.AbsoluteUri($"{FileResources.Download}/{Id}") : null;
+
+    /// <summary>
     /// Returns null when no id is given, without making any request.
     /// </summary>
     public async Task<TemporaryFile?> DownloadAsync(Int64? Id, CancellationToken Token = default)

@@ -23,6 +23,13 @@ public record UserJson
 		
 	[JsonPropertyName("lastname")]
 	public String? LastName { get; init; } = null;
+
+	/// <summary>
+	/// The user's full name: first and last name joined by a space (the key that the lookups by full
+	/// name use); not a field of the service.
+	/// </summary>
+	[JsonIgnore]
+	public String Name => new[] { FirstName, LastName }.WhereIsNotBlank().JoinSpace(1);
 		
 	/// <summary>
 	/// Permission ids here are what GetCurrentUserAsync ranks users by.

@@ -151,6 +151,7 @@ namespace UniversalMigrator.Connectivity.FirmCentral
 		{
 			public const string FolderId_Name = nameof(FolderId_Name);
 			public const string FolderType_Name = nameof(FolderType_Name);
+			public const string Filter_Name = nameof(Filter_Name);
 			public const string IsMatterOpen_Name = nameof(IsMatterOpen_Name);
 			public const string ResultsPerPage_Name = nameof(ResultsPerPage_Name);
 			public const string Sort_Name = nameof(Sort_Name);

@@ -25,6 +25,8 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_ContactCustomFieldValue Include_ContactCustomFieldValue { get; init; } = new();
 	public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; } = new();
 	public Include_ContactPhoneNumber Include_ContactPhoneNumber { get; init; } = new();
+	public Include_ContactPostalAddress Include_ContactPostalAddress { get; init; } = new();
+	public Include_ContactSocialAddress Include_ContactSocialAddress { get; init; } = new();
 	public Include_ContactRelatedContact Include_ContactRelatedContact { get; init; } = new();
 	public Include_ContactWebAddress Include_ContactWebAddress { get; init; } = new();
 	public Include_Matter Include_Matter { get; init; } = new();

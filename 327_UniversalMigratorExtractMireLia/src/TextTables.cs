@@ -165,3 +165,44 @@ namespace UniversalMigrator.Extract.MireLia.Support
 		}
 	}
 }
+
+namespace UniversalMigrator.Extract.MireLia.Lookups
+{
+	/// <summary>
+	/// The names of the roles that a communication's parties hold.
+	/// </summary>
+	internal static partial class Messaging
+	{
+		public const string CommunicationDispatchers = nameof(CommunicationDispatchers);
+		public const string CommunicationEmailParticipants = nameof(CommunicationEmailParticipants);
+		public const string CommunicationEmailParticipants_AccessOnly = nameof(CommunicationEmailParticipants_AccessOnly);
+	}
+
+	/// <summary>
+	/// The role and kind names that the extract gives the store.
+	/// </summary>
+	internal sealed class ExtractProfile
+	{
+		public string CommunicationDispatchers => nameof(CommunicationDispatchers);
+		public string CommunicationEmailParticipants => nameof(CommunicationEmailParticipants);
+		public string CommunicationEntryOwnership => nameof(CommunicationEntryOwnership);
+		public string CommunicationExportParticipants => nameof(CommunicationExportParticipants);
+	}
+
+	internal static class ExtractOutputFactory
+	{
+		public const string CommunicationKindCustom = nameof(CommunicationKindCustom);
+	}
+}
+
+namespace UniversalMigrator.Extract.MireLia.Agents
+{
+	/// <summary>
+	/// The prefixes that mark, in a communication's memo, the matters it is related to.
+	/// </summary>
+	internal static class CommunicationRelatedMatterAgent
+	{
+		public const string Part1 = nameof(Part1);
+		public const string Part2 = nameof(Part2);
+	}
+}

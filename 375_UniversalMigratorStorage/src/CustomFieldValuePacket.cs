@@ -4,13 +4,19 @@ namespace UniversalMigrator.Storage
 {
 	public class CustomFieldValuePacket
 		: PolymorphicPacket, 
-		IHasCustomFieldDefinitionId
+		IHasCustomFieldDefinitionId,
+		IHasProperties
 	{
 		/// <summary>
 		/// Must be valid along with a non-blank Value for the packet to be valid.
 		/// </summary>
 		public CustomFieldDefinitionPacketId CustomFieldDefinition { get; set; } = new();
 		public string Value { get; set; } = FrameGlobal.EmptyString;
+		/// <summary>
+		/// The source's fields that the model has no member for (see <see cref="PacketProperties"/>).
+		/// </summary>
+		public string Properties { get => properties; set => properties = value ?? FrameGlobal.EmptyString; }
+		private string properties = FrameGlobal.EmptyString;
 		public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 		{
 			return (base.GetDebuggerDisplayBuilder(Builder)

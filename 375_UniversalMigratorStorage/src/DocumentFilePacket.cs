@@ -1,7 +1,7 @@
 namespace UniversalMigrator.Storage
 {
 	public class DocumentFilePacket
-		: DocumentContentPacket
+		: DocumentContentPacket, IHasProperties
 	{
 		public FileNameMember File { get; set; } = new();
 		/// <summary>
@@ -9,6 +9,11 @@ namespace UniversalMigrator.Storage
 		/// say.
 		/// </summary>
 		public bool? IsFolder { get; set; }
+		/// <summary>
+		/// The source's fields that the model has no member for (see <see cref="PacketProperties"/>).
+		/// </summary>
+		public string Properties { get => properties; set => properties = value ?? FrameGlobal.EmptyString; }
+		private string properties = FrameGlobal.EmptyString;
 		public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 		{
 			// Shows the file name with the relative folder path after it.

@@ -194,7 +194,8 @@ namespace UniversalMigrator.Storage
 	public class DocumentFileVersionPacket
 		: Packet, 
 		IDate, 
-		IHasDocumentFileId
+		IHasDocumentFileId,
+		IHasProperties
 	{
 		public DocumentFilePacketId DocumentFile { get; set; } = new();
 		/// <summary>
@@ -225,6 +226,11 @@ namespace UniversalMigrator.Storage
 		/// </summary>
 		public string Description { get => description; set => description = value ?? FrameGlobal.EmptyString; }
 		private string description = FrameGlobal.EmptyString;
+		/// <summary>
+		/// The source's fields that the model has no member for (see <see cref="PacketProperties"/>).
+		/// </summary>
+		public string Properties { get => properties; set => properties = value ?? FrameGlobal.EmptyString; }
+		private string properties = FrameGlobal.EmptyString;
 		public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 		{
 			return (base.GetDebuggerDisplayBuilder(Builder));

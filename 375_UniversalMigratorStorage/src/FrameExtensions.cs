@@ -32,6 +32,7 @@ public static class FrameExtensions
 	{
 		if (This is not null)
 		{
+			This.TakeFrameId();
 			// Final is a deep copy of Original made by a JSON round trip, and the hash comes from
 			// that same JSON, so equal originals hash alike.
 			string json = StaticJsonSerializer<FrameHashJsonSerializer>.Instance.Serialize(This.Original);
@@ -73,6 +74,7 @@ public static class FrameExtensions
 		if (This is not null)
 		{
 			Frame<TPacket> f = This;
+			f.TakeFrameId();
 			// A new frame is built, so Hash, Id and Final are recomputed; Error and Task are not
 			// copied and start fresh.
 			if (f.Original.IsValid())
@@ -88,6 +90,16 @@ public static class FrameExtensions
 				}.Create();
 		}
 		return r;
+	}
+
+	/// <summary>
+	/// A frame given its id itself (a frame that carries its packet's members, as callers at another
+	/// version write it) hands the id to a packet that has none, before the frame is created.
+	/// </summary>
+	private static void TakeFrameId<TPacket>(this Frame<TPacket> This) where TPacket : Packet, new()
+	{
+		if (This.Original is { } Original && Original.Id.IsBlank() && This.Id.IsNotBlank())
+			Original.Id = This.Id;
 	}
 
 	[Pure]

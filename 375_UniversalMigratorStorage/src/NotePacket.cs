@@ -17,6 +17,14 @@ public class NotePacket : PolymorphicPacket,
 	string IDescription.Description { get => Description.GetText(); set => Description.Text = value; }
 	public TextMember Description { get; set; } = new TextMember();
 	public DateTimeOffset? Date { get; set; }
+	/// <summary>
+	/// The source that a note made on its own was read from; its frame takes it as the frame's
+	/// Source when the note is made into a frame (<see cref="NotePacketFrames.Create"/>). It is not a
+	/// field of the note: neither stored nor hashed.
+	/// </summary>
+	[System.ComponentModel.DataAnnotations.Schema.NotMapped]
+	[System.Text.Json.Serialization.JsonIgnore]
+	public FrameSource Source { get; set; } = new();
 	#endregion
 	//=========================================================================================================================
 	#region METHODS

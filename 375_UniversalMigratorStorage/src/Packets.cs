@@ -169,6 +169,9 @@ namespace UniversalMigrator.Storage
         // The name that callers at another version use for a party named only as the source of
         // the contact details (a phone number) of a communication.
         ContactInfoSource = Other,
+        // The name that the PartnerForWindows extract (404) uses for an e-mail party whose kind
+        // (from, to, copied, blind-copied) the source does not give.
+        Null = Unknown,
     }
     public enum ContactPacketKind : int
     {
@@ -622,6 +625,9 @@ namespace UniversalMigrator.Storage
         // use.
         Authorized = Approved,
         NotAuthorized = Archived,
+        // The name that the ValmeRa extract (164) uses for a deleted timekeeper and a reversed
+        // transaction: a record thrown away.
+        Garbage = Deleted,
     }
     /// <summary>
     /// Payment kinds are plain strings, not an enum, so a kind outside this list can still be

@@ -14,6 +14,11 @@ public class StorageAccess : DisplayClass
 	protected MigrationDbContext Context { get; }
 
 	/// <summary>
+	/// The blank id that an agent starts from before a lookup gives it the real one
+	/// </summary>
+	public static string N => string.Empty;
+
+	/// <summary>
 	/// Initializes a new instance of the <see cref="StorageAccess"/> class
 	/// </summary>
 	/// <param name="Context">The storage</param>

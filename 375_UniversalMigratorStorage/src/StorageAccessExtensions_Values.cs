@@ -21,4 +21,16 @@ public static class StorageAccessExtensions_Values
 	/// </summary>
 	public static Exception InvalidEnum<TInput, TValue>(this StorageAccess This, TInput Input, TValue Value, Expression<Func<TInput, TValue>> ValueExpression, params TValue[] ValidValues)
 		=> This.InvalidEnum(Input, Value, ValueExpression, (IEnumerable<TValue>)ValidValues);
+
+	/// <summary>
+	/// <see cref="FrameExceptions.InvalidEnum{T}(T, IEnumerable{T}, string)"/> for a value already read
+	/// (a switch's pattern variable), with no expression to name a column by: the error names the
+	/// value as the caller wrote it
+	/// </summary>
+	[System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+	public static Exception InvalidEnum<TInput, TValue>(this StorageAccess This, TInput Input, TValue Value, IEnumerable<TValue> ValidValues, [System.Runtime.CompilerServices.CallerArgumentExpression(nameof(Value))] string? Property = null)
+	{
+		Input.Ignore();
+		return FrameExceptions.InvalidEnum(Value, ValidValues, Property);
+	}
 }

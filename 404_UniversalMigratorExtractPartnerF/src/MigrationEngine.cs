@@ -32,5 +32,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<MatterArchivedAgent>(),
 			InvokeAgent<CustomFieldValueAgent>(),
 			InvokeAgent<TimeEntryTemplateAgent>(),
-			InvokeAgent<TimeEntryAgent>()));
+			InvokeAgent<TimeEntryAgent>(),
+			InvokeAgent<CommunicationAgent>(),
+			InvokeAgent<CommunicationParticipatingEmailerAgent>()));
 }

@@ -10,6 +10,11 @@ namespace UniversalMigrator.Extract.PartnerForWindows;
 /// </summary>
 public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 {
+	public Include_Communication Include_Communication { get; init; } = new();
+	public Include_CommunicationParticipatingEmailAddress Include_CommunicationParticipatingEmailAddress { get; init; } = new();
+	public Include_CommunicationRelatedContact Include_CommunicationRelatedContact { get; init; } = new();
+	public Include_CommunicationRelatedDocumentFile Include_CommunicationRelatedDocumentFile { get; init; } = new();
+	public Include_CommunicationRelatedMatter Include_CommunicationRelatedMatter { get; init; } = new();
 	public Include_Contact Include_Contact { get; init; } = new();
 	public Include_ContactCategory Include_ContactCategory { get; init; } = new();
 	public Include_ContactCategoryParticipatingContact Include_ContactCategoryParticipatingContact { get; init; } = new();

@@ -3,10 +3,10 @@ namespace System.IO;
 public static partial class File2
 {
 	/// <summary>
-	/// Copies Source to Destination; with Overwrite an existing destination is replaced, with
-	/// CreateDestinationParentDirectory the destination's folder is made first when missing.
+	/// Copies Source to Destination, making the destination's folder first when missing (unless
+	/// told not to); with Overwrite an existing destination is replaced.
 	/// </summary>
-	public static void Copy(string Source, string Destination, bool Overwrite = false, bool CreateDestinationParentDirectory = false)
+	public static void Copy(string Source, string Destination, bool Overwrite = false, bool CreateDestinationParentDirectory = true)
 	{
 		if (CreateDestinationParentDirectory && Path.GetDirectoryName(Path.GetFullPath(Destination)) is { } Folder)
 			Directory.CreateDirectory(Folder);

@@ -36,5 +36,6 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<TimeActivityAgent>(),
 			InvokeAgent<ExpenseActivityAgent>(),
 			InvokeAgent<FeeActivityAgent>(),
-			InvokeAgent<InvoiceAgent>()));
+			InvokeAgent<InvoiceAgent>(),
+			InvokeAgent<DocumentContentAgent>()));
 }

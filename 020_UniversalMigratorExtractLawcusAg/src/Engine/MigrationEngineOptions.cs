@@ -69,5 +69,10 @@ public record MigrationEngineOptions : ExtractorEngineOptionsBase
 	public Include_FeeActivity Include_FeeActivity { get; init; }
 	public Include_FeeActivityTemplate Include_FeeActivityTemplate { get; init; }
 
+	public Include_DocumentFolder Include_DocumentFolder { get; init; }
+	public Include_DocumentFile Include_DocumentFile { get; init; }
+	public Include_DocumentFileVersion Include_DocumentFileVersion { get; init; }
+	public Include_DocumentContent_CachePath Include_DocumentContent_CachePath { get; init; }
+
 	public override IAsyncEnumerable<object> InvokeAsync(ILogger Logger, CancellationToken Token) => new MigrationEngine().InvokeAsync(this, Logger, Token);
 }

@@ -34,5 +34,6 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<MatterNoteAgent>(),
 			InvokeAgent<TaskEntryAgent>(),
 			InvokeAgent<InvoiceAgent>(),
-			InvokeAgent<InvoiceDocumentContentAgent>()));
+			InvokeAgent<InvoiceDocumentContentAgent>(),
+			InvokeAgent<DocumentContentAgent>()));
 }

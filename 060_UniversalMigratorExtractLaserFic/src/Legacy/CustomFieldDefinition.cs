@@ -4,59 +4,7 @@ using UniversalMigrator.Storage.Legacy;
 
 namespace UniversalMigrator.Extract.LaserFiche.Legacy;
 
-/// <summary>
-/// Describes the kind of custom field.
-/// </summary>
-public enum CustomFieldDefinitionKind
-{
-	/// <unknown />
-	Unknown,
-
-	/// <summary>
-	/// Date-time: <c>A</c>.
-	/// </summary>
-	DateTime,
-
-	/// <summary>
-	/// Binary: <c>B</c>.
-	/// </summary>
-	Data,
-
-	/// <summary>
-	/// Date: <c>D</c>.
-	/// </summary>
-	Date,
-
-	/// <summary>
-	/// Integer: <c>H</c>.
-	/// </summary>
-	Integer,
-
-	/// <summary>
-	/// Long Integer: <c>I</c>.
-	/// </summary>
-	Integer_Long,
-
-	/// <summary>
-	/// Preset: <c>L</c>.
-	/// </summary>
-	Preset,
-
-	/// <summary>
-	/// Number: <c>N</c>.
-	/// </summary>
-	Number,
-
-	/// <summary>
-	/// Text: <c>S</c>.
-	/// </summary>
-	Text,
-
-	/// <summary>
-	/// Time: <c>T</c>.
-	/// </summary>
-	Time,
-}
+// The CustomFieldDefinitionKind enum stands in LaserFicheConstants.cs.
 
 /// <summary>
 /// Describes the kind of custom field.

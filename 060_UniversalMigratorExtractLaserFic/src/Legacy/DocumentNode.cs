@@ -5,29 +5,7 @@ using Columns = UniversalMigrator.Extract.LaserFiche.LaserFicheAdoNetExtractorCo
 
 namespace UniversalMigrator.Extract.LaserFiche.Legacy;
 
-/// <summary>
-/// Describes the kind of document node.
-/// </summary>
-public enum DocumentNodeKind
-{
-	/// <unknown />
-	Unknown,
-
-	/// <summary>
-	/// <c>0</c>: Folder.
-	/// </summary>
-	Folder,
-
-	/// <summary>
-	/// <c>-1</c>: Document shortcut.
-	/// </summary>
-	Shortcut,
-
-	/// <summary>
-	/// <c>-2</c>: Document.
-	/// </summary>
-	Document,
-}
+// The DocumentNodeKind and DocumentNodeAttribute enums stand in LaserFicheConstants.cs.
 
 /// <summary>
 /// Describes the kind of document node.
@@ -49,20 +27,6 @@ internal static class DocumentNodeKinds
 
 		return DocumentNodeKind.Unknown;
 	}
-}
-
-/// <summary>
-/// Describes the attributes associated with a document node.
-/// </summary>
-[Flags]
-public enum DocumentNodeAttribute
-{
-	/// <unknown />
-	Unknown,
-	/// <summary>
-	/// The value matches the storage bit, so the mask table below and this enum stay in step.
-	/// </summary>
-	HasVersions = 0x400,
 }
 
 /// <summary>

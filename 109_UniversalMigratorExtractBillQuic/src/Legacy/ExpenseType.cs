@@ -31,5 +31,17 @@ public enum ExpenseType
     /// <summary>
     /// Stored value 3. Renumbering any member breaks the mapping from DISBFEETYPE.
     /// </summary>
-    RecoverableTaxes = 3
+    RecoverableTaxes = 3,
+    /// <summary>
+    /// A null or unlisted DISBFEETYPE (see <see cref="ExpenseTypes.Parse"/>).
+    /// </summary>
+    Unknown = 4,
+    /// <summary>
+    /// The name that <see cref="ExpenseTypes.Parse"/> gives stored value 0.
+    /// </summary>
+    Unknown_0 = None,
+    /// <summary>
+    /// The name that <see cref="ExpenseTypes.Parse"/> gives stored value 1.
+    /// </summary>
+    Unknown_1 = Expenses,
 }

@@ -26,5 +26,21 @@ public enum InvoiceApprovalStatus : int
     /// <summary>
     /// Stored value 2, the highest approval stage.
     /// </summary>
-    Final = 2
+    Final = 2,
+    /// <summary>
+    /// A null or unlisted INVOICEAPPROVALSTATUS (see <see cref="InvoiceApprovalStatuses.Parse"/>).
+    /// </summary>
+    Unknown = 3,
+    /// <summary>
+    /// The name that <see cref="InvoiceApprovalStatuses.Parse"/> gives stored value 0.
+    /// </summary>
+    Unknown_0 = Unapproval,
+    /// <summary>
+    /// The name that <see cref="InvoiceApprovalStatuses.Parse"/> gives stored value 1.
+    /// </summary>
+    Unknown_1 = Review,
+    /// <summary>
+    /// The name that <see cref="InvoiceApprovalStatuses.Parse"/> gives stored value 2.
+    /// </summary>
+    Unknown_2 = Final,
 }

@@ -18,5 +18,17 @@ public enum InvoiceStatus : int
     /// <summary>
     /// Stored value 1. Any other stored number is left to InvoiceStatuses.Parse.
     /// </summary>
-    Reviewed = 1
+    Reviewed = 1,
+    /// <summary>
+    /// Any text that <see cref="InvoiceStatuses.Parse"/> does not know, including an empty one.
+    /// </summary>
+    Unknown = 2,
+    /// <summary>
+    /// The text column reads "Y" (see <see cref="InvoiceStatuses.Parse"/>).
+    /// </summary>
+    Posted = 3,
+    /// <summary>
+    /// The text column reads "N" (see <see cref="InvoiceStatuses.Parse"/>).
+    /// </summary>
+    NotPosted = 4,
 }

@@ -15,9 +15,6 @@ internal enum DataType { Unknown, Date, Currency, Decimal, Memo, MemoRTF, Numeri
 internal enum FieldName { Unknown, Caption, CTime, Fax, Flag1, Flag2, Flag3, Numeric1, Numeric2, Other1, Other2, Other3, Other4, Other5, Other6, Other7, Phone, Tax1, Tax2, Tax3, Zip, ZipLabel };
 internal enum TableName { Unknown, ActivityCode, Budget, Client, ClientContact, Company, Employee, Estimate, ExpenseCode, ExpenseLog, Invoice, Project, PurchaseOrder, TimeEntry, Vendor };
 
-public enum ExpenseType { Unknown, Unknown_0, Unknown_1 };
-public enum InvoiceApprovalStatus { Unknown, Unknown_0, Unknown_1, Unknown_2 };
-public enum InvoiceStatus { Unknown, Posted, NotPosted };
 public enum MatterStatus { Unknown, Completed, Active, Inactive, Canceled };
 
 internal interface ILegacyBase

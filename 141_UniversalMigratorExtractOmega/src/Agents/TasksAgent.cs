@@ -79,7 +79,7 @@ class TasksAgent : Agent<Tasks, Include_Any>
             ;
         }
 
-        if (Include_TaskEntryAssignedToUser.IsEnabled())
+        if (Include_TaskEntryAssignedToUser.IsEnabled() || Include_TaskEntryAssignedToContact.IsEnabled())
         {
             // One pair per target table. Both use the same task id, so the table name keeps the
             // two aggregate ids apart.
@@ -90,7 +90,9 @@ class TasksAgent : Agent<Tasks, Include_Any>
                     (Storage.MigrationDbContextTables.ContactPacket, $"{Input.ContactId}"),
                 }
             ;
-            foreach (var (entity_type, entity_id) in targets)
+            // Each pair comes only where the assignment include of its table is on (the user one
+            // for the user, the contact one for the contact), as the earlier TaskEntryAgent checks.
+            foreach (var (entity_type, entity_id) in targets.Where(x => Include_TaskEntryAssignedToUser.Includes_Child(x.Item1) || Include_TaskEntryAssignedToContact.Includes_Child(x.Item1)))
             {
                 yield
                     return

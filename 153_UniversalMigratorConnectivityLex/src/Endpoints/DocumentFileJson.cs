@@ -38,6 +38,21 @@ public record DocumentFileJson : JsonRecord<long>
     public ImmutableArray<DocumentTagReferenceJson>? Tags { get; init; }
 
     /// <summary>
+    /// The matter the document is filed in, where the reply gives it.
+    /// </summary>
+    public MatterJson? ParentMatter { get; init; }
+
+    /// <summary>
+    /// The document's place among its folder's documents, where the reply gives it.
+    /// </summary>
+    public long? DisplayOrder { get; init; }
+
+    /// <summary>
+    /// A document known only by its id (a tree walk that holds the id where a document is expected).
+    /// </summary>
+    public static implicit operator DocumentFileJson(long Id) => new() { Id = Id };
+
+    /// <summary>
     /// The service names the identifier "documentId", so the inherited Id is remapped to that JSON
     /// property.
     /// </summary>

@@ -19,6 +19,23 @@ public record DocumentFolderDataJson : BaseFolderDataJson
 	public ImmutableArray<DocumentFileJson>? Files { get; init; }
 	public ImmutableArray<DocumentFolderDataJsonMatter>? Matter { get; init; }
 
+	/// <summary>
+	/// The folder's place among its parent's folders, where the reply gives it.
+	/// </summary>
+	public long? DisplayOrder { get; init; }
+
+	/// <summary>
+	/// The id of the listed folder (its directory id).
+	/// </summary>
+	[JsonIgnore]
+	public long Id => DirectoryId;
+
+	/// <summary>
+	/// The subfolders of the listed folder (its directories).
+	/// </summary>
+	[JsonIgnore]
+	public ImmutableArray<DocumentFolderJson>? ChildFolders => Directories;
+
 	public override string ToString()
 	{
 		StringBuilder builder = new();
@@ -55,6 +72,10 @@ public record DocumentFolderDataJson : BaseFolderDataJson
 		_ = builder.Append(value: "Matter");
 		_ = builder.Append(value: " = ");
 		_ = builder.Append(value: Matter.ToString());
+		_ = builder.Append(value: ", ");
+		_ = builder.Append(value: "DisplayOrder");
+		_ = builder.Append(value: " = ");
+		_ = builder.Append(value: DisplayOrder.ToString());
 
 		return true;
 	}
@@ -62,9 +83,9 @@ public record DocumentFolderDataJson : BaseFolderDataJson
 	/// Default equality on an ImmutableArray compares the underlying array reference, not its
 	/// items, so two listings with the same items but separate arrays differ here.
 	/// </summary>
-	public override int GetHashCode() => ((((((base.GetHashCode() * -1521134295) + EqualityComparer<ImmutableArray<DocumentFolderJson>?>.Default.GetHashCode(obj: Directories)) * -1521134295) + EqualityComparer<ImmutableArray<DocumentFolderJson>?>.Default.GetHashCode(obj: DirectoryHierarchy)) * -1521134295) + EqualityComparer<ImmutableArray<DocumentFileJson>?>.Default.GetHashCode(obj: Files)) * -1521134295 + EqualityComparer<ImmutableArray<DocumentFolderDataJsonMatter>?>.Default.GetHashCode(obj: Matter);
+	public override int GetHashCode() => ((((((base.GetHashCode() * -1521134295) + EqualityComparer<ImmutableArray<DocumentFolderJson>?>.Default.GetHashCode(obj: Directories)) * -1521134295) + EqualityComparer<ImmutableArray<DocumentFolderJson>?>.Default.GetHashCode(obj: DirectoryHierarchy)) * -1521134295) + EqualityComparer<ImmutableArray<DocumentFileJson>?>.Default.GetHashCode(obj: Files)) * -1521134295 + EqualityComparer<ImmutableArray<DocumentFolderDataJsonMatter>?>.Default.GetHashCode(obj: Matter) ^ DisplayOrder.GetHashCode();
 
-	public virtual bool Equals(DocumentFolderDataJson? other) => (ReferenceEquals(objA: this, objB: other)) || base.Equals(other: other) && EqualityComparer<ImmutableArray<DocumentFolderJson>?>.Default.Equals(x: Directories, y: other.Directories) && EqualityComparer<ImmutableArray<DocumentFolderJson>?>.Default.Equals(x: DirectoryHierarchy, y: other.DirectoryHierarchy) && EqualityComparer<ImmutableArray<DocumentFileJson>?>.Default.Equals(x: Files, y: other.Files) && EqualityComparer<ImmutableArray<DocumentFolderDataJsonMatter>?>.Default.Equals(x: Matter, y: other.Matter);
+	public virtual bool Equals(DocumentFolderDataJson? other) => (ReferenceEquals(objA: this, objB: other)) || base.Equals(other: other) && EqualityComparer<ImmutableArray<DocumentFolderJson>?>.Default.Equals(x: Directories, y: other.Directories) && EqualityComparer<ImmutableArray<DocumentFolderJson>?>.Default.Equals(x: DirectoryHierarchy, y: other.DirectoryHierarchy) && EqualityComparer<ImmutableArray<DocumentFileJson>?>.Default.Equals(x: Files, y: other.Files) && EqualityComparer<ImmutableArray<DocumentFolderDataJsonMatter>?>.Default.Equals(x: Matter, y: other.Matter) && DisplayOrder == other.DisplayOrder;
 	/// <summary>
 	/// Arrays are shared with the original, not copied; being immutable, this is harmless.
 	/// </summary>
@@ -74,6 +95,7 @@ public record DocumentFolderDataJson : BaseFolderDataJson
 		DirectoryHierarchy = original.DirectoryHierarchy;
 		Files = original.Files;
 		Matter = original.Matter;
+		DisplayOrder = original.DisplayOrder;
 	}
 
 	public DocumentFolderDataJson()

@@ -20,6 +20,15 @@ public class DocumentFolderEndpoint : BaseFolderEndpoint<DocumentFolderDataJson>
     }
 
     /// <summary>
+    /// The documents of one folder, by the folder's id, from the folder's document content listing;
+    /// requested when the result is enumerated.
+    /// </summary>
+    public TaskResults<DocumentFileJson> ListMattersAsync(long FolderId, CancellationToken Token = default)
+    {
+        return new(async x => (await ApiClient.DocumentContent.ListDocumentFolderAsync(FolderId, x).DefaultAwait())?.Files);
+    }
+
+    /// <summary>
     /// Both matter and firm listings go through this one GET; a null folder is sent as an empty
     /// value.
     /// </summary>

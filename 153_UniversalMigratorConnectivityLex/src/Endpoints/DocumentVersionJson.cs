@@ -17,6 +17,13 @@ public record DocumentVersionJson : JsonRecord
     public string? Comment { get; init; }
 
     /// <summary>
+    /// The id of the document that the version was listed under; set by the tree walk, not read from
+    /// the reply.
+    /// </summary>
+    [JsonIgnore]
+    public long? DocumentContent_Document { get; init; }
+
+    /// <summary>
     /// Debugger display shows the version as "v" plus its number, e.g. "v3".
     /// </summary>
     public override System.DisplayBuilder GetDebuggerDisplayBuilder(System.DisplayBuilder Builder)

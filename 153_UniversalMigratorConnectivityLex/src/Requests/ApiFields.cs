@@ -16,4 +16,10 @@ public static class ApiFields
     public const string MatterIdField = "matterId";
 
     public const string FolderField = "folder";
+
+    /// <summary>
+    /// The folder id of the document content listing; it gives its own name, as its text is not in this
+    /// repository.
+    /// </summary>
+    public const string FolderIdField = nameof(FolderIdField);
 }

@@ -21,4 +21,10 @@ public static class ApiPaths
     public const string MatterListPath = nameof(MatterListPath);
 
     public const string MatterTagListPath = nameof(MatterTagListPath);
+
+    /// <summary>
+    /// The document content listing (of the firm, a matter or a folder by its id); it gives its own name, as
+    /// its text is not in this repository.
+    /// </summary>
+    public const string DocumentContentGetPath = nameof(DocumentContentGetPath);
 }

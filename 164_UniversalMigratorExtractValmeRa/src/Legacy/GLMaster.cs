@@ -9,6 +9,15 @@ using UniversalMigrator.Storage.Legacy;
 namespace UniversalMigrator.Extract.ValmeRa.Legacy;
 
 /// <summary>
+/// The bank type of a ledger account that is no bank account, by the name that the first
+/// trust-transaction agent gives it; the other trust-transaction agents test for None alike.
+/// </summary>
+internal static class GLMasterGLBankType
+{
+    public const GLBankType NotBank = GLBankType.None;
+}
+
+/// <summary>
 /// Maps the legacy bank code to Operating or Trust, ignoring case; any other code gives Unknown.
 /// </summary>
 internal static class GLBankTypes

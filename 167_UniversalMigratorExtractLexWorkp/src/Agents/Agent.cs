@@ -131,6 +131,15 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 		return Result;
 	}
 
+	/// <summary>
+	/// The firm: the one site that the run is signed in to.
+	/// </summary>
+	protected string GetFirmId()
+	{
+		var Result = Frame.PrefixId("Firm", ApiClients.DefaultClient?.Shard.Name);
+		return Result;
+	}
+
 	protected static string GetMatterId(long? Id)
 	{
 		var Result = Frame.PrefixId("Matter", Id);

@@ -35,6 +35,11 @@ internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_An
 
 	public async IAsyncEnumerable<DocumentTreeContext> ExtractDocumentFolderItemsAsync(DocumentTreeContext Context, ApiClient ApiClient, DocumentFolderDataJson? Group, CancellationToken Token)
 	{
+		// A listing that fails validation is skipped with everything beneath it (as in the repeat of
+		// this method that stood in DocumentTreeAgent.ExtractByFolderItems.cs).
+		if (ValidationException.IgnoreRecord(Group))
+			yield break;
+
 		// A null Group (failed listing) passes nulls here, so only what GetDirectories gives for
 		// them is yielded.
 		GetDirectories(Group?.DirectoryHierarchy, Group?.Directories, out var Folders, out var Breadcrumbs);

@@ -27,6 +27,11 @@ internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, UniversalM
 
     internal async IAsyncEnumerable<DocumentTreeContext> ExtractEmailFolderItemsAsync(DocumentTreeContext Context, ApiClient ApiClient, EmailFolderDataJson? Group, CancellationToken Token)
     {
+        // A listing that fails validation is skipped with everything beneath it (as in the repeat of
+        // this method that stood in DocumentTreeAgent.ExtractByFolderItems.cs).
+        if (ValidationException.IgnoreRecord(Group))
+            yield break;
+
         // A null Group gives no files, subfolders or e-mails.
         GetDirectories(Group?.DirectoryHierarchy, Group?.Directories, out var Subdirectories, out var Files);
 

@@ -65,6 +65,11 @@ internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_An
 
     public async IAsyncEnumerable<DocumentTreeContext> ExtractNoteFolderItemsAsync(DocumentTreeContext Context, ApiClient ApiClient, NoteFolderDataJson? Group, CancellationToken Token = default)
     {
+        // A listing that fails validation is skipped with everything beneath it (as in the repeat of
+        // this method that stood in DocumentTreeAgent.ExtractByFolderItems.cs).
+        if (ValidationException.IgnoreRecord(Group))
+            yield break;
+
         GetDirectories(Group?.DirectoryHierarchy, Group?.Directories, out List<NoteFolderJson> Directories, out List<Frame> Frames);
 
         foreach (Frame Frame in Frames)

@@ -38,6 +38,12 @@ internal partial class DocumentTreeAgent
 			DocumentContent_Version = null
 		};
 
+		// The branches are the walk of DocumentTreeAgent.3.cs … .7.cs (and ExtractNoteItemsAsync). This loop first
+		// called the entry points of the ExtractBy*.cs pieces, which do not fit it: ExtractMattersAsync,
+		// ExtractDocumentItemsAsync, ExtractEmailItemsAsync and ExtractDocumentVersionsAsync yield their own matter
+		// or document again as content, which this loop would expand again without end; ExtractFirmFolderAsync,
+		// ExtractDocumentFolderAsync, ExtractNoteFolderAsync and ExtractEmailFolderAsync yield a listing whose
+		// folders and items this loop does not walk (the last two list a folder's id as a matter's).
 		// The stack holds the pending branches of the walk. It is seeded with the firm root and
 		// the matter list, and the loop below pushes a new branch for every container item it
 		// sees.

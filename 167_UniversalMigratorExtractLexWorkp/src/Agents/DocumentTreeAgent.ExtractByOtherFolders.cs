@@ -39,9 +39,10 @@ internal partial class DocumentTreeAgent
 			// a folder record.
 			foreach (DocumentFolderJson ChildFolder in Input.ChildFolders ?? [])
 			{
-				// Ignore folders that are the current context.
-				if (Context.DocumentContent_Folder != ChildFolder.Id)
-					yield return Context with { Content = ChildFolder.Id!.Value };
+				// Ignore folders that are the current context. (The build's context holds the current
+				// folder itself, and a folder's id is a plain number: the two are compared by id.)
+				if (Context.DocumentContent_Folder?.Id != ChildFolder.Id)
+					yield return Context with { Content = ChildFolder.Id };
 			}
 		}
 	}

@@ -30,6 +30,17 @@ internal record class DocumentTreeContext : DisplayRecord
 	public required string Tag_Parent_Type { get; init; }
 
 	public required long? Version_DisplayOrder { get; init; }
+
+	/// <summary>
+	/// The record that the e-mails met below this node are filed under (blank at the top).
+	/// </summary>
+	public string Email_Parent_Id { get; init; } = "";
+	public string Email_Parent_Type { get; init; } = "";
+
+	/// <summary>
+	/// This node with one more folder, of that name, at the end of its folder path.
+	/// </summary>
+	public DocumentTreeContext AppendingFolder(string Name) => this with { FolderPath = FolderPath.Add(Name) };
 }
 
 internal static class DocumentTreeContextExtensions

@@ -3,13 +3,13 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Connectivity.FirmCentral;
 using UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent;
 using UniversalMigrator.Connectivity.FirmCentral.Matters.List;
-using UniversalMigrator.Extract.FirmCentral.Storage;
+using ResponseJson = UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent.ResponseJson;
 
 
 namespace UniversalMigrator.Extract.FirmCentral.Agents;
 
 
-internal class DocumentFileAgent1
+internal partial class DocumentFileAgent1
 	: Agent<DocumentFileAgentContext1, Include_Any>
 {
 	public required Include_DocumentFolder Include_DocumentFolder { protected get; init; }

@@ -7,7 +7,7 @@ using UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent;
 using UniversalMigrator.Connectivity.FirmCentral.Document.SpecialFolders;
 using UniversalMigrator.Connectivity.FirmCentral.Document.Versions;
 using UniversalMigrator.Connectivity.FirmCentral.Matters.List;
-using UniversalMigrator.Storage.VirtualRecords.Matter;
+using static UniversalMigrator.Storage.VirtualRecords.Matter;
 
 namespace UniversalMigrator.Extract.FirmCentral.Agents
 {

@@ -10,7 +10,7 @@ namespace UniversalMigrator.Extract.FirmCentral.Agents;
 /// <summary>
 /// Caches one folder-contents response per matter in the matter list, keyed by container id.
 /// </summary>
-internal class MatterFolderContentsApiCache :
+internal partial class MatterFolderContentsApiCache :
 	Agents.ApiCache<ResponseJson, string>
 {
 	public required MatterListApiCache Matters { protected get; init; }
@@ -23,7 +23,7 @@ internal class MatterFolderContentsApiCache :
 		// To not run into rate-limits, restrict the maximum number of simultaneous requests (more gently/slowly)
 		await foreach (var Next in Matters.Values
 			.ToAsyncEnumerable()
-			.ConvertAsync(async x => await GetFolderContentsAsync(ApiClient, Input: x), Concurrency: static () => AgentConcurrency.WebRequests)
+			.ConvertAsync(async x => await GetFolderContentsAsync(ApiClient, Input: x), Proposed_Concurrency: static () => AgentConcurrency.WebRequests)
 			.WhereIsNotNull()
 			.DefaultAwait())
 		{

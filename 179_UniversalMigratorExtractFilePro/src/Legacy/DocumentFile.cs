@@ -7,10 +7,10 @@ using UniversalMigrator.Storage.Legacy;
 namespace UniversalMigrator.Extract.FilePro.Legacy;
 
 /// <summary>
-/// One row of dbo.MatterFile; Id holds the MatterFileKey column, so older versions in
-/// DocumentFileVersion join back to it through their DocumentId.
+/// One row of dbo.MatterFile; Id holds the MatterFileKey column with the row's DocumentVersion, so
+/// older versions in DocumentFileVersion join back to it through their DocumentId.
 /// </summary>
-internal record DocumentFile : LegacyRecord<Int64>
+internal record DocumentFile : LegacyRecord<DocumentFileKey>
 {
 
 	public required String MatterId { get; init; }
@@ -38,6 +38,15 @@ internal record DocumentFile : LegacyRecord<Int64>
 			.Data.Add(ReferenceCode);
 	}
 
+	/// <summary>The file's id, which its earlier versions point at: its MatterFileKey.</summary>
+	public Int64 DocumentId => Id.AccessionNumber;
+	/// <summary>Who last changed the file.</summary>
+	public String Updated_By => Updated_ById;
+	/// <summary>The note on the file's current version.</summary>
+	public String FileVersionNote => VersionNote;
+	/// <summary>The note on the file.</summary>
+	public String Note => File_Notes;
+
 	/// <summary>
 	/// Column names must match the SELECT in ListAsync; a renamed property changes the column that
 	/// nameof reads, so the query must be changed with it.
@@ -46,14 +55,16 @@ internal record DocumentFile : LegacyRecord<Int64>
 	{
 		// The null-forgiving operators only silence the compiler; a NULL column can still leave
 		// these String properties null at run time.
+		var Key = Context.TryParseLong("MatterFileKey");
+		var Version = Context.TryParseLong(nameof(DocumentVersion));
 		return new DocumentFile
 		       {
-			       Id              = Context.TryParseLong("MatterFileKey"),
+			       Id              = new(Key, Version),
 			       MatterId        = Context.TryParseString(nameof(MatterId))!,
 			       FolderId        = Context.TryParseLong(nameof(FolderId)),
 			       TemplateId      = Context.TryParseLong(nameof(TemplateId)),
 			       IsDeleted       = Context.TryParseBool(nameof(IsDeleted)),
-			       DocumentVersion = Context.TryParseLong(nameof(DocumentVersion)),
+			       DocumentVersion = Version,
 			       FileName        = Context.TryParseString("LongFileName")!,
 			       DocumentCategoryId = Context.TryParseString(nameof(DocumentCategoryId))!,
 			       OwnerUserId        = Context.TryParseString(nameof(OwnerUserId))!,

@@ -33,3 +33,57 @@ namespace UniversalMigrator.Inject.IManageWork.Agents
 		private const string PAD = nameof(PAD);
 	}
 }
+
+// The texts of the security agents' value tables: the default-security and access-level values
+// that the stored security entries carry, and the id of the service's own user. Their text is not
+// in this repository: each constant gives its own name.
+namespace UniversalMigrator.Connectivity.IManageWork.Api
+{
+	internal static class Workspaces
+	{
+		internal static class Default_Security
+		{
+			public const string Workspace = nameof(Workspace);
+			public const string Personal = nameof(Personal);
+			public const string Private = nameof(Private);
+		}
+	}
+}
+
+namespace UniversalMigrator.Materializers
+{
+	internal static class Security
+	{
+		public const string American_Warrior_Api_Id = nameof(American_Warrior_Api_Id);
+	}
+}
+
+namespace UniversalMigrator.External.IManageWork
+{
+	internal static class WsPermissionValue
+	{
+		public const string Browse = nameof(Browse);
+		public const string Read = nameof(Read);
+		public const string Edit = nameof(Edit);
+		public const string Own = nameof(Own);
+	}
+}
+
+namespace UniversalMigrator.Inject.IManageWork.Agents
+{
+	internal static class SecurityValues
+	{
+		public const string Default_Security_None = nameof(Default_Security_None);
+		public const string Default_Security_View_Only = nameof(Default_Security_View_Only);
+		public const string Default_Security_Editor = nameof(Default_Security_Editor);
+		public const string Default_Security_Full_Control = nameof(Default_Security_Full_Control);
+	}
+
+	internal static class Access_Level_Type
+	{
+		public const string Read = nameof(Read);
+		public const string Write = nameof(Write);
+		public const string Full = nameof(Full);
+		public const string No_Access = nameof(No_Access);
+	}
+}

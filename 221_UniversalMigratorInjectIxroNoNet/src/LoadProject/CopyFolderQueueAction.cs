@@ -136,8 +136,8 @@ namespace UniversalMigrator.Inject.IxroNo.NetDocuments.Wpf.LoadProject
             // ForEachAsync pulls every item, so the migration only moves forward as far as this
             // call enumerates. ConfigureAwait(false) lets it continue off the UI thread.
             await options.InvokeAsync(
-                    logger: Context.Logger,
-                    token: TokenSource.Token)
+                    Logger: Context.Logger,
+                    Token: TokenSource.Token)
                 .ForEachAsync()
                 .ConfigureAwait(false);
         }

@@ -27,7 +27,7 @@ namespace UniversalMigrator.Inject.IxroNo.NetDocuments.Wpf.LoadProject
             this.InitializeComponent();
 
             // Reads the model before Args is assigned, so the model lookup cannot depend on Args.
-            this.DataModel = this.DataModel<MainWindowModel>();
+            this.DataModel = IDataModelExtensions.DataModel<MainWindowModel>(this);
 
             this.Args = Args;
         }
@@ -63,10 +63,10 @@ namespace UniversalMigrator.Inject.IxroNo.NetDocuments.Wpf.LoadProject
                 .Project_Load_Click(
                     sender: sender,
                     e: e,
-                    owner: this,
-                    model: DataModel,
+                    Control: this,
+                    DataModel: DataModel,
                     Args: Args,
-                    buildHandler: CreateHandler)
+                    Action: CreateHandler)
                 .ConfigureAwait(continueOnCapturedContext: true);
         }
     }

@@ -19,7 +19,7 @@ class MatterDetailsQuery : ApiQuery<Sync>
         // The request limit is passed as a delegate, so it is read when conversion runs rather
         // than fixed here.
         await foreach (var Value in Cache.ConvertAsync(
-            x => ApiClient.SubscribeMatter.Soap.SyncMatterAsync(x.MatterId),
+            x => ApiClient.SubscribeMatter.Soap.SyncMatterAsync(x),
             () => AgentConcurrency.WebRequests))
             yield return Value;
     }

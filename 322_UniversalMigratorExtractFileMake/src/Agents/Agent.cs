@@ -27,6 +27,16 @@ namespace UniversalMigrator.Extract.FileMakerPro.Agents
 			return Frame.PrefixId($"G_TORRETIA-{VersionMarker}_", Input);
 		}
 
+		/// <summary>
+		/// Fills the packet's audit fields from its source audit record, as the frames' WithMeta does,
+		/// and gives the same packet back (the amendments of promised packets end with it).
+		/// </summary>
+		protected TPacket WithMeta<TPacket>(TPacket Base, AuditRecord? Source)
+			where TPacket : Packet, new()
+		{
+			return MetaResolver.WithMeta(new Frame<TPacket> { Original = Base }, Source).Original;
+		}
+
 		protected static string GetLanguageId(string? Input)
 		{
 			return Frame.PrefixId($"L_TORRETIA-{VersionMarker}_", Input);

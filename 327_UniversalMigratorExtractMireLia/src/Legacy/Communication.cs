@@ -9,7 +9,7 @@ namespace UniversalMigrator.Extract.MireLia.Legacy;
 /// One row of the Matter Comms table, with its recipient and attachment lists already split into
 /// separate entries.
 /// </summary>
-internal record Communication : LegacyRecord<long>
+internal partial record Communication : LegacyRecord<long>
 {
     public required long Matter_Id { get; init; }
     public required string Subject { get; init; }

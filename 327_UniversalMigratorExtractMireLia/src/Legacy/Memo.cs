@@ -11,7 +11,7 @@ internal class MemoCache : LegacyDatabaseDictionary<LegacyDatabase, long, Memo>
 /// One memo: a long text kept apart from the row it belongs to, found by that row's table, the
 /// memo's name and the row's id.
 /// </summary>
-internal record Memo : LegacyRecord<long>
+internal partial record Memo : LegacyRecord<long>
 {
 	public required string TableName { get; init; }
 	public required string Name { get; init; }
@@ -32,4 +32,12 @@ internal record Memo : LegacyRecord<long>
 
 	public static IAsyncEnumerable<Memo> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default) =>
 		LegacyParser.ListAsync<Memo>(ConnectionString, ConnectionType, Parser, $"SELECT * FROM {TableNames.Memo}", Token);
+}
+
+internal partial record Memo
+{
+	/// <summary>
+	/// The memo's text.
+	/// </summary>
+	public string Contents => Description;
 }

@@ -10,7 +10,7 @@ namespace UniversalMigrator.Extract.MireLia.Legacy
     /// Indexes users by reference code, since time entries name staff and editors by code rather
     /// than by numeric id.
     /// </summary>
-    internal class UserCache_ByReferenceCode : AsyncLookup<string, User, User>.FromQuery<UserCache>
+    internal partial class UserCache_ByReferenceCode : AsyncLookup<string, User, User>.FromQuery<UserCache>
     {
         protected override string GetId(User Input) => Input.ReferenceCode;
         /// <summary>

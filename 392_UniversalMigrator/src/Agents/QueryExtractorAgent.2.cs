@@ -234,6 +234,11 @@ public abstract class QueryExtractorAgent<TData, TOptions, TArgs>
                        .DefaultAwait();
                     if (hasNext) current = enumerator.Current;
                     else current = null;
+                    // A promised frame is filled in here, so that a failing amendment becomes
+                    // error frames like a failing step.
+                    if (current is IFramePromise promise)
+                        await promise.KeepPromiseAsync(Token)
+                           .DefaultAwait();
                 }
                 catch (Exception anyException)
                 {

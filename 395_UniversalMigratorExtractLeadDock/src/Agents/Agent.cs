@@ -235,13 +235,40 @@ namespace UniversalMigrator.Extract.LeadDocket.Agents
 			IAsyncEnumerable<object> output = AsyncEnumerable.Empty<object>();
 			if (ApiClients.DefaultClient is ApiClient defaultClient && ApiClients.DefaultUser is UserJson defaultUser)
 			{
-				AgentContext agentContext = new() { ApiClient = defaultClient, User = defaultUser };
-				output = ConvertItemAsync(Input, InputContext, agentContext);
+				AgentContext agentContext = new() { ApiClient = defaultClient, User = defaultUser, Cache = DownloadCache };
+				output = ConvertOutputAsync(ConvertItemAsync(Input, InputContext, agentContext).Concat(ConvertItemMoreAsync(Input, InputContext, agentContext)));
 			}
 			return output;
 		}
 
 		protected abstract IAsyncEnumerable<object> ConvertItemAsync(TData Input, QueryExtractorInputContext InputContext, AgentContext AgentContext);
+
+		/// <summary>
+		/// What an agent makes of an item besides <see cref="ConvertItemAsync(TData, QueryExtractorInputContext, AgentContext)"/>,
+		/// after it; nothing by default.
+		/// </summary>
+		protected virtual IAsyncEnumerable<object> ConvertItemMoreAsync(TData Input, QueryExtractorInputContext InputContext, AgentContext AgentContext)
+			=> AsyncEnumerable.Empty<object>();
+
+		/// <summary>
+		/// What leaves the agent for one thing that it yields: the thing itself by default; an agent
+		/// whose own records stand for store packets gives their frames.
+		/// </summary>
+		protected virtual IEnumerable<object> ConvertOutput(object Item) => [Item];
+
+		private async IAsyncEnumerable<object> ConvertOutputAsync(IAsyncEnumerable<object> Items)
+		{
+			await foreach (var Item in Items.DefaultAwait())
+			{
+				foreach (var Output in ConvertOutput(Item))
+					yield return Output;
+			}
+		}
+
+		/// <summary>
+		/// The files that this agent has downloaded, by the address they came from: shared by the items.
+		/// </summary>
+		private System.Collections.Concurrent.ConcurrentDictionary<string, string> DownloadCache { get; } = new();
 	}
 
 	internal record AgentContext : DisplayRecord
@@ -249,5 +276,10 @@ namespace UniversalMigrator.Extract.LeadDocket.Agents
 		public required ApiClient ApiClient { get; init; }
 
 		public required UserJson User { get; init; }
+
+		/// <summary>
+		/// The files already downloaded in this run, by the address they came from, with their path.
+		/// </summary>
+		public System.Collections.Concurrent.ConcurrentDictionary<string, string> Cache { get; init; } = new();
 	}
 }

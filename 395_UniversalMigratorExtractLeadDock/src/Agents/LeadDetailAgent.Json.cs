@@ -5,49 +5,14 @@ using UniversalMigrator.Storage;
 namespace UniversalMigrator.Extract.LeadDocket.Agents;
 
 /// <summary>
-/// Turns one lead's detail into the records that hang off its matter: office, users, contacts,
-/// document files and their content, tasks, custom values, notes and messages. Each block runs only
-/// when its include is enabled, and records come out in the order of the blocks.
+/// The rest of <see cref="LeadDetailAgent"/>: what it makes of the lead's members that LeadDetailAgent.cs
+/// does not read (the office and users by name, the related contacts, the files and their content, the
+/// tasks, custom values, notes and messages), after the blocks of that file and in their order. Each
+/// block runs only when its include is enabled.
 /// </summary>
-/// <remarks>
-/// Written against <see cref="LeadDetailJson"/> after the blocks and comments of LeadDetailAgent.cs,
-/// which is left out of the build: that file is written against record types (…Record,
-/// CreateFileRecord) and lead members (RelatedNote, Custom_Office_Name …) that exist nowhere.
-/// </remarks>
-internal class LeadDetailAgent : Agent<LeadDetailJson, Include_Any>
+internal partial class LeadDetailAgent
 {
-	public required Include_MatterParticipatingContact Include_MatterParticipatingContact { protected get; init; }
-	public required Include_MatterParticipatingUser Include_MatterParticipatingUser { protected get; init; }
-	public required Include_MatterCustomFieldValue Include_MatterCustomFieldValue { protected get; init; }
-	public required Include_MatterNote Include_MatterNote { protected get; init; }
-
-	public required Include_OfficeParticipatingMatter Include_OfficeParticipatingMatter { protected get; init; }
-
-	public required Include_Communication Include_Communication { protected get; init; }
-	public required Include_CommunicationParticipatingEmailAddress Include_CommunicationParticipatingEmailAddress { protected get; init; }
-	public required Include_CommunicationRelatedMatter Include_CommunicationRelatedMatter { protected get; init; }
-
-	public required Include_TaskEntry Include_TaskEntry { protected get; init; }
-	public required Include_TaskEntryRelatedMatter Include_TaskEntryRelatedMatter { protected get; init; }
-	public required Include_TaskEntryAssignedToUser Include_TaskEntryAssignedToUser { protected get; init; }
-
-	public required Include_DocumentFile Include_DocumentFile { protected get; init; }
-	public required Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest { protected get; init; }
-	public required Include_DocumentContent_CachePath Include_DocumentContent_CachePath { protected get; init; }
-
-	public required LeadDetailApiQuery Cache { protected get; init; }
-	public required OfficeApiLookup_ByName Offices_ByName { protected get; init; }
-	public required UserApiLookup_ByEmail Users_ByEmail { protected get; init; }
-	public required UserApiLookup_ByFullName Users_ByFullName { protected get; init; }
-	public required MarketingSourceApiLookup_ByName MarketingSources { protected get; init; }
-	public required LeadSourceApiLookup_ByName LeadSources { protected get; init; }
-
-	/// <summary>
-	/// Each lead may download its files to disk, so leads are taken a few at a time.
-	/// </summary>
-	protected override int? Maximum_Concurrent_Items() => AgentConcurrency.Fragile;
-
-	protected override async IAsyncEnumerable<object> ConvertItemAsync(LeadDetailJson Group, QueryExtractorInputContext InputContext, AgentContext AgentContext)
+	protected override async IAsyncEnumerable<object> ConvertItemMoreAsync(LeadDetailJson Group, QueryExtractorInputContext InputContext, AgentContext AgentContext)
 	{
 		// Every record below is keyed by this id, so the matter written by LeadSummaryAgent for the
 		// same lead links to them.
@@ -343,5 +308,4 @@ internal class LeadDetailAgent : Agent<LeadDetailJson, Include_Any>
 		}
 	}
 
-	protected override IAsyncEnumerable<LeadDetailJson> GetItemsAsync(CancellationToken Token) => Cache;
 }

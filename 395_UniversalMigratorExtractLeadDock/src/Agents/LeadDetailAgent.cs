@@ -9,7 +9,7 @@ namespace UniversalMigrator.Extract.LeadDocket.Agents;
 /// contacts, document file and version, tasks, custom dates, notes and emails. Each block runs only
 /// when its include is enabled, and records come out in the order of the blocks.
 /// </summary>
-internal class LeadDetailAgent : Agent<LeadDetailJson, Include_Any>
+internal partial class LeadDetailAgent : Agent<LeadDetailJson, Include_Any>
 {
     public required Include_MatterParticipatingContact Include_MatterParticipatingContact { protected get; init; }
     public required Include_MatterParticipatingUser    Include_MatterParticipatingUser    { protected get; init; }

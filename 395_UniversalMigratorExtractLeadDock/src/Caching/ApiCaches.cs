@@ -125,11 +125,30 @@ public class OfficeApiCache : AsyncDictionary<long, OfficeJson>.FromQuery<Office
 /// <summary>
 /// Offices by name, ignoring case.
 /// </summary>
-public class OfficeApiLookup_ByName : AsyncLookup<string, OfficeJson, OfficeJson>.FromQuery<OfficeApiCache>
+// Takes its values from the cache as FromQuery does, under a name of its own: the agents call its
+// Query(…) method, which a member named Query of the base would hide.
+public class OfficeApiLookup_ByName : AsyncLookup<string, OfficeJson, OfficeJson>
 {
+	public required OfficeApiCache Offices { protected get; init; }
+
+	protected override IAsyncEnumerable<OfficeJson> GetValuesAsync() => Offices;
+
 	protected override string GetId(OfficeJson Input) => Input.OfficeName!;
 
+	/// <summary>
+	/// The first office of the name; a blank or unknown name gives null.
+	/// </summary>
+	public OfficeApiLookupMatch? Query(string? Name) => Name.IsBlank() || ByIds.TryGetValue(Name).FirstOrDefault() is not { } Office ? null : new(Office);
+
 	protected override IEqualityComparer<string> GetIdsComparer() => StringComparer.InvariantCultureIgnoreCase;
+}
+
+/// <summary>
+/// An office that a name was looked up to, with its id.
+/// </summary>
+public sealed record OfficeApiLookupMatch(OfficeJson Office)
+{
+	public long? Id => Office.Id;
 }
 
 public class PracticeAreaApiQuery : ApiQuery<long, PracticeAreaJson>;
@@ -161,9 +180,21 @@ public class UserApiCache : AsyncDictionary<long, UserJson>.FromQuery<UserApiQue
 /// <summary>
 /// Users by e-mail address, ignoring case.
 /// </summary>
-public class UserApiLookup_ByEmail : AsyncLookup<string, UserJson, UserJson>.FromQuery<UserApiCache>
+// Takes its values from the cache as FromQuery does, under a name of its own: the agents call its
+// Query(…) method, which a member named Query of the base would hide.
+public class UserApiLookup_ByEmail : AsyncLookup<string, UserJson, UserJson>
 {
+	public required UserApiCache Users { protected get; init; }
+
+	protected override IAsyncEnumerable<UserJson> GetValuesAsync() => Users;
+
 	protected override string GetId(UserJson Input) => Input.Email!;
+
+	/// <summary>
+	/// The e-mail with the first user that has it (null where none has).
+	/// </summary>
+	public KeyValuePair<string, UserJson?> Query(string? Email)
+		=> new(Email ?? "", Email.IsBlank() ? null : ByIds.TryGetValue(Email).FirstOrDefault());
 
 	protected override IEqualityComparer<string> GetIdsComparer() => StringComparer.InvariantCultureIgnoreCase;
 }
@@ -171,9 +202,22 @@ public class UserApiLookup_ByEmail : AsyncLookup<string, UserJson, UserJson>.Fro
 /// <summary>
 /// Users by full name (first and last name with one space between), ignoring case.
 /// </summary>
-public class UserApiLookup_ByFullName : AsyncLookup<string, UserJson, UserJson>.FromQuery<UserApiCache>
+// Takes its values from the cache as FromQuery does, under a name of its own: the agents call its
+// Query(…) method, which a member named Query of the base would hide.
+public class UserApiLookup_ByFullName : AsyncLookup<string, UserJson, UserJson>
 {
+	public required UserApiCache Users { protected get; init; }
+
+	protected override IAsyncEnumerable<UserJson> GetValuesAsync() => Users;
+
 	protected override string GetId(UserJson Input) => new[] { Input.FirstName, Input.LastName }.WhereIsNotBlank().JoinSpace(1);
+
+	/// <summary>
+	/// Each name given (blank ones left out, each name once) with the first user of that full name
+	/// (null where none has it).
+	/// </summary>
+	public KeyValuePair<string, UserJson?>[] Query(params string?[] FullNames)
+		=> [.. FullNames.WhereIsNotBlank().Select(x => x!).Distinct(StringComparer.InvariantCultureIgnoreCase).Select(x => new KeyValuePair<string, UserJson?>(x, ByIds.TryGetValue(x).FirstOrDefault()))];
 
 	protected override IEqualityComparer<string> GetIdsComparer() => StringComparer.InvariantCultureIgnoreCase;
 }

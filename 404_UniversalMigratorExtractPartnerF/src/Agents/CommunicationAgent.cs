@@ -32,7 +32,7 @@ internal class CommunicationAgent : Agent<Legacy.Communication, Include_Any>
         // null.
         if (Include_Communication.IsEnabled())
         {
-            Storage.Frame<Storage.CommunicationPacket> Value = new()
+            Storage.Frame<Storage.CommunicationPacket> Value = new Storage.Frame<Storage.CommunicationPacket>()
             {
                 Id = CommunicationId,
                 Subject = Input.Subject,
@@ -53,7 +53,7 @@ internal class CommunicationAgent : Agent<Legacy.Communication, Include_Any>
         // and the polymorphic target, so a null parent kind is left for Includes_Child to decide.
         if (Include_CommunicationRelatedContact.Includes_Child(ParentPacketKind) || Include_CommunicationRelatedMatter.Includes_Child(ParentPacketKind))
         {
-            Storage.Frame<Storage.CommunicationRelatedEntityPacket> Value = new()
+            Storage.Frame<Storage.CommunicationRelatedEntityPacket> Value = new Storage.Frame<Storage.CommunicationRelatedEntityPacket>()
             {
                 Id = CommunicationId,
                 Communication = { Id = CommunicationId },
@@ -69,7 +69,7 @@ internal class CommunicationAgent : Agent<Legacy.Communication, Include_Any>
         // folder stack was read from.
         if (Include_CommunicationRelatedDocumentFile.IsEnabled())
         {
-            Storage.Frame<Storage.CommunicationRelatedDocumentFilePacket> Value = new()
+            Storage.Frame<Storage.CommunicationRelatedDocumentFilePacket> Value = new Storage.Frame<Storage.CommunicationRelatedDocumentFilePacket>()
             {
                 Id = CommunicationId,
                 Communication =

@@ -30,7 +30,7 @@ internal class CommunicationParticipatingEmailerAgent : Agent<Legacy.Communicati
                 };
             // Create is used instead of CreateIfValid, so this record is not dropped by the
             // validity check that the message record applies.
-            Storage.Frame<Storage.CommunicationParticipatingEmailAddressPacket> Value = new()
+            Storage.Frame<Storage.CommunicationParticipatingEmailAddressPacket> Value = new Storage.Frame<Storage.CommunicationParticipatingEmailAddressPacket>()
             {
                 Id = CommunicationParticipatingEmailerId,
                 Role_enum = Role,

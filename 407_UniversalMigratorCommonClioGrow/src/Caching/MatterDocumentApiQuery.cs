@@ -18,6 +18,11 @@ public class MatterDocumentApiQuery : ApiQuery<MatterJson>
 		protected get; init;
 	}
 
+	/// <summary>
+	/// The client that the documents are read and downloaded with: the default one that sign-in chose.
+	/// </summary>
+	public ApiClient ClioGrowApiClient => ApiClients.DefaultClient ?? throw new InvalidOperationException("No client has signed in.");
+
 	protected override async IAsyncEnumerable<MatterJson> GetValuesAsync(ApiClient ApiClient, [EnumeratorCancellation] CancellationToken Token)
 	{
 		// Null listings are dropped; the whole list is built before yielding.

@@ -18,6 +18,7 @@ namespace UniversalMigrator.EntryPoint.Console.All
             .EngineIsScriptable<UniversalMigrator.Extract.ActCrm.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.CasePeerDb.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Fentenia.MigrationEngineOptions>()
+            .EngineIsScriptable<UniversalMigrator.Extract.FenteniaCloud.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.FenviRex.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.AderantExpert.MigrationEngineOptions>()
             .EngineIsScriptable<UniversalMigrator.Extract.Advologix.MigrationEngineOptions>()

@@ -70,4 +70,55 @@ public sealed class ExtractBillQuickTests : IDisposable
 			(Frame.PrefixId("EEOCategory.EEOCategory", "A"), Frame.PrefixId("EmployeeInfo.EmployeeID", "E7"), PacketStatus.Active),
 			(Frame.PrefixId("EEOCategory.EEOCategory", "B"), Frame.PrefixId("EmployeeInfo.EmployeeID", "E8"), PacketStatus.Obsolete)], Members);
 	}
+	/// <summary>
+	/// An expense entry as the legacy reader gives it: its expense type, invoice status and approval
+	/// carry the stored codes of their enums.
+	/// </summary>
+	private static ExpenseEntry Expense(string Id, string TransactionId, bool IsReimbursable) => new()
+	{
+		Id = Id, EmployeeId = "E7", MatterId = "M1", ApprovedBy_UserId = "", TemplateId = "T1", TransactionId = TransactionId,
+		Units = 2m, UnitPrice = 12.5m, TotalOverride = 25m, IncomeAccountId = "", ExpenseAccountId = "",
+		InvoiceStatus = InvoiceStatus.Posted, InvoiceApprovalStatus = InvoiceApprovalStatus.Final,
+		ExpenseType = ExpenseType.Disbursements, Date = new DateOnly(2024, 3, 4), DisplayOrder = 1, Description = "Courier " + Id, Memo = "",
+		IsPaid = false, DatePaid = null, IsBillable = true, IsReimbursable = IsReimbursable, PurchaseTaxRate = 0m, CurrencyId = "",
+		Custom_Expense_Flag1 = "", Custom_Expense_Flag2 = "", Custom_Expense_Flag3 = "", Custom_Expense_Tax1 = "", Custom_Expense_Tax2 = "",
+		Custom_Expense_Tax3 = "", Custom_Expense_Other1 = "", Custom_Expense_Other2 = "", Custom_Expense_Other3 = "",
+		Created_At = new DateOnly(2024, 3, 4), Updated_At = null,
+	};
+
+	private sealed class Expenses : LegacyDatabase
+	{
+		protected override LegacyDatabaseInvokers GetSources() => new()
+		{
+			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => new[]
+			{
+				Expense("X1", "INV1", IsReimbursable: true),
+				Expense("X2", "", IsReimbursable: false),
+			}.ToAsyncEnumerable() },
+		};
+	}
+
+	[Fact]
+	public async Task Extract_ExpenseEntries_BillableOnlyWhenReimbursable()
+	{
+		var Options = new Module.MigrationEngineOptions
+		{
+			Project_Database = Store.Connection,
+			Project_Create = new() { Include = true },
+			Include_ExpenseActivity = new(Billed: new() { Include = true }, Unbilled: new() { Include = true }),
+		};
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
+			x => x.RegisterInstance(new Expenses { Connection = new() { ConnectionString = "", ConnectionType = DatabaseConnectionType.Sqlite } }).As<LegacyDatabase>(),
+			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<ExpenseActivityAgent>()));
+
+		using var Context = Store.Connect();
+		// Both are billable in the source, but the second is not reimbursable; the first is on its
+		// invoice, the second on none.
+		var Activities = (await Context.DbSet<ExpenseActivityPacket>().ToListAsync()).OrderBy(x => x.Id)
+			.Select(x => (x.Final.Description, x.Final.IsBillable, x.Final.ArInvoice.Id, x.Final.Total.Override));
+		Assert.Equal([
+			("Courier X1", true, Frame.PrefixId("Transactions.TransactionID", "INV1"), 25m),
+			("Courier X2", false, Frame.PrefixId("Transactions.TransactionID", ""), 25m)], Activities);
+	}
 }

@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Http;
 using Framework;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
@@ -25,27 +23,10 @@ public sealed class ExtractPracticePantherTests : IDisposable
 
 	public void Dispose() => Store.Dispose();
 
-	/// <summary>
-	/// Answers each list with its body, and every list it does not hold with an empty one.
-	/// </summary>
-	private sealed class Service(Dictionary<string, string> Lists) : HttpMessageHandler
-	{
-		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage Request, CancellationToken Token)
-		{
-			var Path = Request.RequestUri!.AbsolutePath["/api/v2/".Length..];
-			var Body = Path == "users/current-user"
-				? """{"id":"u1","display_name":"Ann Lee","email":"ann@firm.example","is_active":true}"""
-				: Lists.GetValueOrDefault(Path, "[]");
-			return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Body) };
-		}
-	}
-
-	private sealed class Client(Service Service) : ApiClient(Shards.Default, new ApiClientToken { Access_Token = "token-1" }, HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(Service)));
-
 	[Fact]
 	public async Task Extract_ContactsAndMatters_NameEachMattersClientByItsAccountsPrimaryContact()
 	{
-		var Service = new Service(new()
+		var Service = new PracticePantherService(new()
 		{
 			["accounts"] = """[{"id":"a1","display_name":"Lee, Ann","primary_contact":{"id":"c1"},"company_custom_field_values":[]},{"id":"a2","display_name":"Beta Corp","company_name":"Beta Corp","primary_contact":{"id":"c2"},"company_custom_field_values":[]},{"id":"a3","display_name":"Gamma LLC","company_name":"Gamma LLC","company_custom_field_values":[]}]""",
 			["contacts"] = """[{"id":"c1","account_ref":{"id":"a1"},"display_name":"Ann Lee","first_name":"Ann","last_name":"Lee","email":"ann@client.example"},{"id":"c2","account_ref":{"id":"a2"},"email":"office@beta.example"}]""",
@@ -57,7 +38,7 @@ public sealed class ExtractPracticePantherTests : IDisposable
 		{
 			Project_Database = Store.Connection,
 			Project_Create = new() { Include = true },
-			Authorization_ApiClients = new() { Enabled = true, Value = [new Client(Service)] },
+			Authorization_ApiClients = new() { Enabled = true, Value = [Service.Connect()] },
 			Include_Contact = new() { Include = true },
 			Include_ContactEmailAddress = new() { Include = true },
 			Include_ContactRelatedContact = new() { Include = true },
@@ -94,7 +75,7 @@ public sealed class ExtractPracticePantherTests : IDisposable
 	[Fact]
 	public async Task Extract_Payments_WriteTheTransactionAndItsNonZeroLines()
 	{
-		var Service = new Service(new()
+		var Service = new PracticePantherService(new()
 		{
 			["payments"] = """[{"id":"p1","bank_account":{"id":"b1"},"payee":"Ann","number":42,"date":"2024-01-05T00:00:00Z","total_amount":100,"unapplied_amount":30,"refundedamount":10},{"id":"p2","bank_account":{"id":"b1"},"number":43,"date":"2024-01-06T00:00:00Z","total_amount":50,"unapplied_amount":50}]""",
 		});
@@ -103,7 +84,7 @@ public sealed class ExtractPracticePantherTests : IDisposable
 		{
 			Project_Database = Store.Connection,
 			Project_Create = new() { Include = true },
-			Authorization_ApiClients = new() { Enabled = true, Value = [new Client(Service)] },
+			Authorization_ApiClients = new() { Enabled = true, Value = [Service.Connect()] },
 			Include_GlTransaction = new() { Include = true },
 			Include_GlActivity = new() { Include = true },
 		};

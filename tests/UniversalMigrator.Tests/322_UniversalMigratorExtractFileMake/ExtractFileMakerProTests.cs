@@ -85,6 +85,27 @@ public sealed class ExtractFileMakerProTests : IDisposable
 				} }.ToAsyncEnumerable() },
 				{ (Connection, Type, Token) => new[]
 				{
+					new Legacy.ContactPhoneNumber { Id = "T1", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, Type = "Home", Value = "555 0101", DisplayOrder = 2, ParentContactId = "C1", Notes = "", CountryCodeId = "US" },
+					new Legacy.ContactPhoneNumber { Id = "T2", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, Type = "Work", Value = "555 0202", DisplayOrder = 3, ParentContactId = "C1", Notes = "", CountryCodeId = "XX" },
+				}.ToAsyncEnumerable() },
+				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.ContactFaxNumber>() },
+				{ (Connection, Type, Token) => new[] { new Legacy.ContactPostalAddress
+				{
+					Id = "S1", Created_At = null, Updated_At = null, Created_By = "ann", Updated_By = null, Type = "Home", DisplayOrder = 1, Street1 = "1 Main St\nUnit 4", Street2 = "Rear",
+					City = "Springfield", Region = "IL", PostalCode = "62701", Notes = "", CountryId = "US", ParentContactId = "C1",
+				} }.ToAsyncEnumerable() },
+				{ (Connection, Type, Token) => new[] { new Legacy.ContactSocialAddress
+				{
+					Id = "L1", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, Platform = "Twitter", DisplayOrder = 1, Value = "@annlee", Notes = "", ParentContactId = "C1",
+				} }.ToAsyncEnumerable() },
+				{ (Connection, Type, Token) => new[] { new Legacy.Country
+				{
+					Id = "US", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, IsActive = true, Name = "United States", Name_Formal = "", Website_Domain = "us",
+					GovernedBy = "", Capital = "", Type1 = "", Type2 = "", Currency_Code = "USD", Currency_Name = "", Phone_Prefix = "+1", Iso_Code2 = "US", Iso_Code3 = "USA", Iso_Number = "840",
+					Language = "", Notes = "",
+				} }.ToAsyncEnumerable() },
+				{ (Connection, Type, Token) => new[]
+				{
 					Activity("9", "{bdbd71a9-b58b-4d19-abcb-8f880e9fdd6c}", 0),
 					Activity("10", "{7b681671-4926-4ca1-a3fe-2b378bc29fdc}", 1),
 					Activity("11", "{00000000-0000-0000-0000-000000000000}", 0),
@@ -130,5 +151,39 @@ public sealed class ExtractFileMakerProTests : IDisposable
 			(await Context.DbSet<CommunicationParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.Role)).OrderByDescending(x => x.Item1).ThenBy(x => x.Item2));
 		var Task = Assert.Single(await Context.DbSet<TaskEntryPacket>().ToListAsync());
 		Assert.Equal(("10", TaskEntryPacketStage.Completed), (Task.Id, Task.Final.Stage));
+	}
+
+	[Fact]
+	public async Task Extract_ContactPhonePostalAndSocialAddresses()
+	{
+		await EngineRun.RunAsync(new Module.MigrationEngineOptions
+		{
+			Project_Database = Store.Connection,
+			Project_Create = new() { Include = true },
+			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
+			Target_TimeZone = new() { Enabled = true, Value = "America/New_York" },
+			Include_ContactPhoneNumber = new() { Include = true },
+			Include_ContactPostalAddress = new() { Include = true },
+			Include_ContactSocialAddress = new() { Include = true },
+		}, new Module.Localizer(), Store, new RunLog(), x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
+			[IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()), .. new Engine().Phases]);
+
+		using var Context = Store.Connect();
+		// Every phone number is a mobile under the person behind its contact; its country code is the
+		// prefix of its country, and an unknown country gives none.
+		var Phones = (await Context.DbSet<PhoneAddressPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
+		Assert.Equal([("T1", PhoneAddressPacketKind.Mobile, "+1", "555 0101", "Home", "P1"), ("T2", PhoneAddressPacketKind.Mobile, "", "555 0202", "Work", "P1")],
+			Phones.Select(x => (x.Id, x.Final.Kind, x.Final.CountryCode, x.Final.PhoneNumber, x.Final.Subject, x.Final.Parent.Id)));
+		Assert.Equal(3, Phones[1].Final.DisplayOrder);
+
+		// The street lines are split at their line breaks; the country takes the country's prefix,
+		// as the agent reads it, and the creator is the account of the row's user name.
+		var Postal = Assert.Single(await Context.DbSet<PostalAddressPacket>().ToListAsync());
+		Assert.Equal(("S1", "1 Main St", "Unit 4", "Rear", "Springfield", "IL", "62701", "+1", "P1"),
+			(Postal.Id, Postal.Final.Street1, Postal.Final.Street2, Postal.Final.Street3, Postal.Final.City, Postal.Final.Region, Postal.Final.PostalCode, Postal.Final.Country, Postal.Final.Parent.Id));
+		Assert.Equal("A1", Postal.Final.Created.By.Id);
+
+		var Social = Assert.Single(await Context.DbSet<SocialAddressPacket>().ToListAsync());
+		Assert.Equal(("L1", "@annlee", "Twitter", "P1", MigrationDbContextTables.ContactPacket), (Social.Id, Social.Final.Alias, Social.Final.Platform, Social.Final.Parent.Id, Social.Final.Parent.Type));
 	}
 }

@@ -14,8 +14,9 @@ namespace UniversalMigrator.Tests.Extract.MireLia;
 
 /// <summary>
 /// The MireLia extractor over a SQLite database the test builds with the user, user type and
-/// matter communication tables that its queries name; the rate class table is named in a text
-/// table that is not in this repository, so no rate classes are handed to the database in its place.
+/// matter communication tables that its queries name, and a memo table under the name that the
+/// text table gives; the rate class table is named in a text table that is not in this repository,
+/// so no rate classes are handed to the database in its place.
 /// </summary>
 public sealed class ExtractMireLiaTests : IDisposable
 {
@@ -33,7 +34,11 @@ public sealed class ExtractMireLiaTests : IDisposable
 			CREATE TABLE UserTypes (ID, USER_TYPE, DESCRIPTION);
 			INSERT INTO UserTypes VALUES (1, 'ATT', 'Attorney');
 			CREATE TABLE [Matter Comms] (id, matter_id, Subject, DateFrom, Sender, CommTo, CommCC, CommCCO, CommAttachments, CreatedAt, CreatedBy, UpdatedAt, UpdatedBy);
-			INSERT INTO [Matter Comms] VALUES (30, 12, 'Offer', '2024-03-01 09:00:00', 'ann@lee.test', 'bo@x.test;cy@x.test;bo@x.test', '', 'dee@x.test', '', NULL, 'al', NULL, NULL);
+			INSERT INTO [Matter Comms] VALUES (30, 12, 'Offer', '2024-03-01 09:00:00', 'ann@lee.test', 'bo@x.test;cy@x.test;bo@x.test', 'cy@x.test', 'dee@x.test', '/mail/offer.pdf', NULL, 'al', NULL, NULL);
+			CREATE TABLE Memo (Id, TableName, Name, Parent_Id, Description);
+			INSERT INTO Memo VALUES (1, '', '', 30, 'Terms agreed.
+			Part142 Smith purchase
+			Regards');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -69,8 +74,11 @@ public sealed class ExtractMireLiaTests : IDisposable
 			Target_TimeZone = new() { Enabled = true, Value = "America/New_York" },
 			Include_User = new() { Include = true },
 			Include_Communication = new() { Include = true },
-			Include_CommunicationParticipatingEmailAddress = new() { Include = true },
+			Include_CommunicationParticipatingUser = new() { Include = true },
 			Include_CommunicationRelatedMatter = new() { Include = true },
+			Include_CommunicationRelatedDocumentFile = new() { Include = true },
+			Include_DocumentFile = new() { Include = true },
+			Include_DocumentFileVersion = new(Latest: new() { Include = true }),
 		}, new Module.Localizer(), Store, new RunLog(), x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
 			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
 			IMigrationEnginePhases.Create(
@@ -82,12 +90,26 @@ public sealed class ExtractMireLiaTests : IDisposable
 		var User = Assert.Single(await Context.DbSet<UserPacket>().ToListAsync());
 		Assert.Equal(("4", "AL", "Ann Lee", "Attorney", "555-0101"), (User.Id, User.Final.ReferenceCode, User.Final.FullName, User.Final.Title, User.Final.Phone));
 
-		// The communication's creator code (in another case) finds the user; repeated addresses in
-		// one list count once.
-		var Mail = Assert.Single(await Context.DbSet<CommunicationPacket>().ToListAsync());
-		Assert.Equal(("30", "Offer", "4"), (Mail.Id, Mail.Final.Subject, Mail.Final.Created.By.Id));
-		Assert.Equal([("ann@lee.test", CommunicationParticipatingPacketRole.From), ("bo@x.test", CommunicationParticipatingPacketRole.To), ("cy@x.test", CommunicationParticipatingPacketRole.To), ("dee@x.test", CommunicationParticipatingPacketRole.BCC)],
-			(await Context.DbSet<CommunicationParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.Role)).OrderBy(x => x.Item1));
+		// The mail carries its memo; the memo's line with a matter prefix makes a second
+		// communication, its id ending in the prefix in hexadecimal.
+		var Mails = (await Context.DbSet<CommunicationPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
+		Assert.Equal([("30", "30", "Offer", CommunicationPacketKind.Email), ($"30-{Convert.ToHexString("Part1"u8)}", "42", "Matter 42 in Smith purchase", CommunicationPacketKind.Unknown)],
+			Mails.Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Subject, x.Final.Kind)));
+		Assert.StartsWith("Terms agreed.", Mails[0].Final.Body.Text);
+
+		// With the e-mail address switch off, only the To and CC addresses (once each) are the
+		// mail's addressees, not the blind copy; the sender, entered by the user of code "al" (in
+		// another case) whose one address it is, takes part as that user.
+		Assert.Equal(["bo@x.test", "cy@x.test"], (await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).Select(x => x.Final.Participant.Email).Order());
+		var Sender = Assert.Single(await Context.DbSet<CommunicationParticipatingEntityPacket>().ToListAsync());
+		Assert.Equal(("30", "4", CommunicationParticipatingPacketRole.From, "ann@lee.test"), (Sender.Final.Communication.Id, Sender.Final.Participant.Id, Sender.Final.Role, Sender.Final.Participant.Kind));
 		Assert.Equal(["12"], (await Context.DbSet<CommunicationRelatedEntityPacket>().ToListAsync()).Select(x => x.Final.RelatedTo.Id));
+
+		// The attachment is a document file of the mail with one current version read from its path.
+		var File = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
+		Assert.Equal(("/mail/offer.pdf-DocumentFile", "offer", "pdf"), (File.Id, File.Final.File.Name, File.Final.File.Extension));
+		var Version = Assert.Single(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync());
+		Assert.Equal((File.Id, "/mail/offer.pdf", PacketStatus.Current), (Version.Final.DocumentFile.Id, Version.Final.Content.FromPath, Version.Final.Status));
+		Assert.Equal([(File.Id, "30")], (await Context.DbSet<CommunicationRelatedDocumentFilePacket>().ToListAsync()).Select(x => (x.Final.DocumentFile.Id, x.Final.Communication.Id)));
 	}
 }

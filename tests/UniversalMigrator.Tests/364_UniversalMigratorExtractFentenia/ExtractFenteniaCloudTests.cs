@@ -12,10 +12,10 @@ using Module = UniversalMigrator.Extract.FenteniaCloud;
 namespace UniversalMigrator.Tests.Extract.FenteniaCloud;
 
 /// <summary>
-/// The Fentenia cloud matter agent over a SQLite database holding the matter table that its record
-/// reads. The part has no engine of its own, so the agent runs in a phase of the test module with
-/// the options it asks for. The stage, participant and contact queries are written for SQL Server,
-/// so their rows are handed to the legacy database in place of those queries.
+/// The Fentenia cloud extractor, run through its engine's own phases and options below the licence
+/// check, over a SQLite database holding the matter table that its record reads. The stage,
+/// participant and contact queries are written for SQL Server, so their rows are handed to the
+/// legacy database in place of those queries.
 /// </summary>
 public sealed class ExtractFenteniaCloudTests : IDisposable
 {
@@ -55,8 +55,16 @@ public sealed class ExtractFenteniaCloudTests : IDisposable
 	}
 
 	/// <summary>
+	/// The engine's own phases, as its run lists them after the project is created.
+	/// </summary>
+	private sealed class Engine : Module.MigrationEngine
+	{
+		public IMigrationEnginePhase[] Phases => [.. GetCustomMigrationEnginePhases()];
+	}
+
+	/// <summary>
 	/// The legacy database with the stage, participant and contact rows in place of their SQL
-	/// Server queries.
+	/// Server queries, and no participant roles. The agents whose options stay off do not start.
 	/// </summary>
 	private sealed class Database : Legacy.LegacyDatabase
 	{
@@ -81,40 +89,36 @@ public sealed class ExtractFenteniaCloudTests : IDisposable
 
 		protected override LegacyDatabaseInvokers GetSources()
 		{
-			var Sources = new LegacyDatabaseInvokers { { Stages }, { Participants }, { Contacts } };
+			var Sources = new LegacyDatabaseInvokers
+			{
+				{ Stages }, { Participants }, { Contacts },
+				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.MatterParticipatingContactRole>() },
+			};
 			Sources.AddRange(base.GetSources());
 			return Sources;
 		}
 	}
 
-	/// <summary>
-	/// The options that the matter agent asks for, on the test module's options.
-	/// </summary>
-	private sealed record Options : TargetMigrationEngineOptionsBase
-	{
-		public Include_Matter Include_Matter { get; set; } = new() { Include = true };
-		public Include_MatterParticipatingContact Include_MatterParticipatingContact { get; set; } = new() { Include = true };
-		public Include_MatterCustomFieldValue Include_MatterCustomFieldValue { get; set; } = new() { Include = false };
-		public Include_OfficeParticipatingMatter Include_OfficeParticipatingMatter { get; set; } = new() { Include = true };
-
-		public override IAsyncEnumerable<object> InvokeAsync(global::Framework.ILogger Logger, CancellationToken Token) => throw new NotSupportedException();
-	}
-
 	[Fact]
 	public async Task Extract_Matter_WithItsClient_Status_ResponsibleAttorneyAndOffice()
 	{
-		var Options = new Options
+		var Options = new Module.MigrationEngineOptions
 		{
 			Project_Database = Store.Connection,
 			Project_Create = new() { Include = true },
 			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
 			Target_TimeZone = new() { Enabled = true, Value = "UTC" },
+			Include_Matter = new() { Include = true },
+			Include_MatterParticipatingContact = new() { Include = true },
+			Include_OfficeParticipatingMatter = new() { Include = true },
 		};
 
-		await EngineRun.RunAsync(Options, new TestLocalizer(), Store, new ListLogger(),
+		var Log = new ListLogger();
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, Log,
 			x => x.RegisterType<Database>().As<Legacy.LegacyDatabase>().InstancePerLifetimeScope(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<Module.Agents.MatterAgent>()));
+			[IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()), .. new Engine().Phases]);
+
+		Assert.DoesNotContain(Log.Entries, x => x.Level >= global::Framework.LogLevel.Error);
 
 		using var Context = Store.Connect();
 		var Matter = Assert.Single(await Context.DbSet<MatterPacket>().ToListAsync());
@@ -125,8 +129,18 @@ public sealed class ExtractFenteniaCloudTests : IDisposable
 		// The summary comes before the description.
 		Assert.Equal(["Family court", "Custody dispute"], Matter.Final.Description.ReplaceLineEndings("\n").Split('\n'));
 
-		var Attorney = Assert.Single(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync());
-		Assert.Equal(($"{Matter_1}", $"{User_1}"), (Attorney.Final.Matter.Id, Attorney.Final.Participant.Id));
+		// The matter names its responsible attorney; the participant agent adds the participant
+		// whose contact is known (by its shared item, in the plain role without a role row) and
+		// drops the one whose contact is not.
+		var Participants = (await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync())
+			.Select(x => (x.Final.Matter.Id, x.Final.Participant.Type, x.Final.Participant.Id, x.Final.Participant.Role))
+			.OrderBy(x => x.Type).ToList();
+		Assert.Equal(
+			[
+				($"{Matter_1}", MigrationDbContextTables.ContactPacket, $"{Shared_1}", "Contact"),
+				($"{Matter_1}", MigrationDbContextTables.UserPacket, $"{User_1}", CustomFieldDefinitionPacketNames.ResponsibleAttorney),
+			],
+			Participants);
 		var Office = Assert.Single(await Context.DbSet<OfficeParticipatingEntityPacket>().ToListAsync());
 		Assert.Equal($"{Matter_1}", Office.Final.Participant.Id);
 		Assert.EndsWith($"{Office_1}", Office.Final.Office.Id);

@@ -23,7 +23,9 @@ public abstract class Endpoint : DisplayClass
       {
         object? Obj = x.GetObj();
         Type? T = Obj?.GetType();
-        object? Id = (Obj as IHasId)?.Id;
+        // The client's records carry a numeric id (IHasId<long>), not a text one: without it every
+        // entry of one type would share the key and only the first would be kept.
+        object? Id = (Obj as IHasId)?.Id ?? (object?)(Obj as IHasId<long>)?.Id;
         return (T, Id);
       });
     return Entries;

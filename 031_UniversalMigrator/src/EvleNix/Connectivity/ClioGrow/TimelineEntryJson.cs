@@ -14,7 +14,7 @@ public record class ActivityTimelineEntryJson : JsonBase
 /// <summary>
 /// The ids refer to contacts, matters and users by number. Any of them may be null when absent.
 /// </summary>
-public record class CalendarTimelineEntryJson : JsonBase
+public partial record class CalendarTimelineEntryJson : JsonBase
 {
 	public string? Name { get; init; } = default!;
 

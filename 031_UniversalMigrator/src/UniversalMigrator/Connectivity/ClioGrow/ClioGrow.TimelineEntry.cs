@@ -3,7 +3,7 @@ using System.Collections.Immutable;
 
 namespace UniversalMigrator.Connectivity.ClioGrow;
 
-public record EmailTimelineEntryJson : JsonBase
+public partial record EmailTimelineEntryJson : JsonBase
 {
 	public string From { get; init; }
 	public string To { get; init; }
@@ -18,7 +18,7 @@ public record EmailTimelineEntryJson : JsonBase
 	/// </summary>
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data.Add (Subject);
 }
-public record NoteTimelineEntryJson : JsonBase
+public partial record NoteTimelineEntryJson : JsonBase
 {
 	public string Subject { get; init; }
 	public string Body { get; init; }
@@ -45,7 +45,7 @@ public record FormTimelineEntryJson : JsonBase
 	public string Title { get; init; }
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data.Add (Title);
 }
-public record TextMessageTimelineEntryJson : JsonBase
+public partial record TextMessageTimelineEntryJson : JsonBase
 {
 	public string Body { get; init; }
 	public string From { get; init; }
@@ -62,7 +62,7 @@ public record DocumentTimelineEntryJson : JsonBase
 	public string Title { get; init; }
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder (Builder).Data.Add (Title);
 }
-public record TaskTimelineEntryJson : JsonBase
+public partial record TaskTimelineEntryJson : JsonBase
 {
 	public string Description { get; init; }
 	public bool Completed { get; init; }

@@ -26,6 +26,29 @@ public record GenericDocumentFileJson : JsonBase
 
 	public DateTimeJson Updated_At { get; init; }
 
+	// The members below are what the matter document agent reads of a file asset: its web id, tags,
+	// destruction and e-mail are fields of their own; its name, type and change time are the file's.
+
+	public long? WebId { get; init; }
+
+	public DateTimeJson? Destroyed_At { get; init; }
+
+	public System.Collections.Immutable.ImmutableList<TagJson>? Tags { get; init; }
+
+	/// <summary>
+	/// The e-mail that the file came with; none for a file that was uploaded.
+	/// </summary>
+	public long? Email_Id { get; init; }
+
+	[System.Text.Json.Serialization.JsonIgnore]
+	public string? Filename => File_Name;
+
+	[System.Text.Json.Serialization.JsonIgnore]
+	public string? Mime_Type => File_Content_Type;
+
+	[System.Text.Json.Serialization.JsonIgnore]
+	public DateTime Modified_At => File_Updated_At;
+
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 	{
 		return base.GetDebuggerDisplayBuilder(Builder)

@@ -25,6 +25,20 @@ public record IntakeAttachmentDocumentFileJson : DisplayRecord
 
 	public DateTime? Updated_At { get; init; }
 
+	// The members below are what the matter document agent reads of an intake attachment: its web id
+	// is a field of its own; its name, type and change time are the file's.
+
+	public long? WebId { get; init; }
+
+	[System.Text.Json.Serialization.JsonIgnore]
+	public string? Filename => File_Name;
+
+	[System.Text.Json.Serialization.JsonIgnore]
+	public string? Mime_Type => File_Content_Type;
+
+	[System.Text.Json.Serialization.JsonIgnore]
+	public DateTime? Modified_At => Updated_At;
+
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 	{
 		return base.GetDebuggerDisplayBuilder(Builder)

@@ -17,6 +17,15 @@ public record MatterJson
         init;
     }
 
+    /// <summary>
+    /// The matter's id on the web pages of the service, which its documents name it by.
+    /// </summary>
+    public long? WebId
+    {
+        get;
+        init;
+    }
+
     public string Name
     {
         get;
@@ -297,6 +306,7 @@ public record MatterJson
         : base(original: original)
     {
         Clio_Id = original.Clio_Id;
+        WebId = original.WebId;
         Name = original.Name;
         Full_Name = original.Full_Name;
         Label = original.Label;

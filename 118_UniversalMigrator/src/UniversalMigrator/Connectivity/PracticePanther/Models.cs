@@ -23,6 +23,25 @@ public record DocumentFileJson : JsonBase, IEquatable<DocumentFileJson>
     public AccountReferenceJson Account_Ref { get => _account_Ref; init => _account_Ref = value; }
     public MatterReferenceJson Matter_Ref { get => _matter_Ref; init => _matter_Ref = value; }
     public ActivityReference Activity_Ref { get => _activity_Ref; init => _activity_Ref = value; }
+    private readonly string? _name;
+    private readonly long? _file_Size;
+    /// <summary>
+    /// The document's name with its extension; where the service gives none, its file name.
+    /// </summary>
+    public string? Name { get => _name ?? _file_Name; init => _name = value; }
+    /// <summary>
+    /// Whether the entry is a folder of documents rather than a document.
+    /// </summary>
+    public bool? Is_Folder { get; init; }
+    /// <summary>
+    /// The id of the folder that holds the entry.
+    /// </summary>
+    public string? Parent_Id { get; init; }
+    /// <summary>
+    /// The file's length in bytes; where the service gives none, its size, when that is above nought.
+    /// </summary>
+    public long? File_Size { get => _file_Size ?? (_size > 0 ? _size : null); init => _file_Size = value; }
+    public bool? Is_Encrypted { get; init; }
     /// <summary>
     /// Shows the description as the debugger label; the base builder adds its own entries first.
     /// </summary>

@@ -50,6 +50,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<ReminderAgent>(),
 			InvokeAgent<DocumentCategoryAgent>(),
 			InvokeAgent<DocumentFolderAgent>(),
+			InvokeAgent<DocumentFileAgent>(),
 			InvokeAgent<DocumentFileTemplateAgent>(),
 			InvokeAgent<DocumentFileVersionNoteAgent>(),
 			InvokeAgent<TimeActivityTemplateAgent>(),

@@ -122,6 +122,21 @@ public record MigrationEngineOptions
 	public Include_GlActivity Include_GlActivity { get; init; }
 
 	/// <summary>
+	/// Each document becomes a file, which folders of documents hold by their ids.
+	/// </summary>
+	public Include_DocumentFile Include_DocumentFile { get; init; }
+
+	/// <summary>
+	/// Each document's file, downloaded, becomes the file's one version.
+	/// </summary>
+	public Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest { get; init; }
+
+	/// <summary>
+	/// Where set, each downloaded file is named by a record of the document cache.
+	/// </summary>
+	public Include_DocumentContent_CachePath Include_DocumentContent_CachePath { get; init; }
+
+	/// <summary>
 	/// Hands these options to a fresh MigrationEngine; results stream as the caller enumerates them.
 	/// </summary>
 	public override IAsyncEnumerable<object> InvokeAsync(global::Framework.ILogger Logger, CancellationToken Token)

@@ -8,7 +8,9 @@ namespace UniversalMigrator.Inject.IManageWork;
 /// Phases run in order: sign-in by any of the options' credentials, the client's user, the library
 /// scope, then the records, each phase after the ones whose results it maps to: users, groups,
 /// clients, practice areas, categories and field definitions first; memberships, subclasses,
-/// presets and matters next; then folders, files and the version notes.
+/// presets and matters next; then folders, files and the version notes, each beside the security of
+/// what the phase before it made (matters' beside folders, folders' beside files, files' beside the
+/// version notes).
 /// </summary>
 internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Localizer>
 {
@@ -40,8 +42,23 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
             InvokeAgent<CustomFieldPreset1Agent>(),
             InvokeAgent<MatterAgent>()
         ),
-        CreatePhase(InvokeAgent<DocumentFolderAgent>()),
-        CreatePhase(InvokeAgent<DocumentFileAgent>()),
-        CreatePhase(InvokeAgent<DocumentFileVersionNoteAgent>()),
+        CreatePhase
+        (
+            InvokeAgent<DocumentFolderAgent>(),
+            InvokeAgent<MatterDefaultSecurityAgent>(),
+            InvokeAgent<MatterPermissionAgent>()
+        ),
+        CreatePhase
+        (
+            InvokeAgent<DocumentFileAgent>(),
+            InvokeAgent<DocumentFolderDefaultSecurityAgent>(),
+            InvokeAgent<DocumentFolderPermissionAgent>()
+        ),
+        CreatePhase
+        (
+            InvokeAgent<DocumentFileVersionNoteAgent>(),
+            InvokeAgent<DocumentFileDefaultSecurityAgent>(),
+            InvokeAgent<DocumentFilePermissionAgent>()
+        ),
     ]);
 }

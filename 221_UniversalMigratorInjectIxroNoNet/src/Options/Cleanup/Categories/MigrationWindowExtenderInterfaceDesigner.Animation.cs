@@ -28,7 +28,7 @@ public partial class MigrationWindowExtenderInterfaceDesigner : RadRibbonGroup, 
     {
         InitializeComponent();
 
-        DataModel = this.DataModel<MigrationWindowExtenderModel>();
+        DataModel = IDataModelExtensions.DataModel<MigrationWindowExtenderModel>(this);
         this.Args = Args;
 
         DataModel.MainWindowModel = Args.Model;

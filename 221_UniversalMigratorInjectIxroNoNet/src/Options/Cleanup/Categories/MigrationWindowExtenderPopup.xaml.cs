@@ -25,7 +25,7 @@ namespace UniversalMigrator.Inject.IxroNo.NetDocuments.Wpf.Options.Cleanup.Categ
         {
             InitializeComponent();
 
-            DataModel = this.DataModel<MigrationWindowExtenderPopupModel>();
+            DataModel = IDataModelExtensions.DataModel<MigrationWindowExtenderPopupModel>(this);
             DataModel.Parent = ParentModel;
         }
         public MigrationWindowExtenderPopup() : this(null)

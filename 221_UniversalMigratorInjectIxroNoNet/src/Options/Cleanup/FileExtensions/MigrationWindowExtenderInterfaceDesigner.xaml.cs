@@ -47,7 +47,7 @@ namespace UniversalMigrator.Inject.IxroNo.NetDocuments.Wpf.Options.Cleanup.FileE
 			);
 
 			// The model is resolved once here; DataModel has no setter, so this is its only value.
-			DataModel = this.DataModel<MigrationWindowExtenderModel>();
+			DataModel = IDataModelExtensions.DataModel<MigrationWindowExtenderModel>(this);
 			this.Args = Args;
 		}
 

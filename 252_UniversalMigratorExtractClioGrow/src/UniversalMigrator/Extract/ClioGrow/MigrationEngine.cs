@@ -30,6 +30,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<ContactAgent>(),
 			InvokeAgent<ContactTimelineEntryAgent>(),
 			InvokeAgent<MatterAgent>(),
+			InvokeAgent<MatterTimelineEntryAgent>(),
 			InvokeAgent<IntakeDocumentFileAgent>(),
 			InvokeAgent<SignableDocumentFileAgent>()));
 }

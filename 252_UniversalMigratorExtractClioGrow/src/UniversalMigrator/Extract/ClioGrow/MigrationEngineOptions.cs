@@ -49,6 +49,11 @@ namespace UniversalMigrator.Extract.ClioGrow
         public Include_DocumentFile Include_DocumentFile { get; init; }
         public Include_DocumentFileVersion Include_DocumentFileVersion { get; init; }
         /// <summary>
+        /// The latest version of each matter document (MatterDocumentFileAgent), with its content where
+        /// Include_DocumentContent is set.
+        /// </summary>
+        public Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest { get; init; }
+        /// <summary>
         /// The property name drops the _CachePath suffix that its type carries, so serialized
         /// settings and callers refer to Include_DocumentContent.
         /// </summary>

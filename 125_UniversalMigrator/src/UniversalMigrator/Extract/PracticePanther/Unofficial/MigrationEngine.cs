@@ -41,5 +41,6 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<TimeActivityAgent>(),
 			InvokeAgent<ExpenseActivityAgent>(),
 			InvokeAgent<FeeActivityAgent>(),
-			InvokeAgent<InvoiceAgent>()));
+			InvokeAgent<InvoiceAgent>(),
+			InvokeAgent<DocumentFileAgent>()));
 }

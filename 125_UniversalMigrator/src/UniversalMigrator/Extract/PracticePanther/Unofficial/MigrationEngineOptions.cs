@@ -53,6 +53,9 @@ public record MigrationEngineOptions : ExtractorEngineOptionsBase
 	public Include_FeeActivity? Include_FeeActivity { get; init; }
 	public Include_ArInvoice? Include_ArInvoice { get; init; }
 	public Include_ArInvoiceRelatedMatter? Include_ArInvoiceRelatedMatter { get; init; }
+	public Include_DocumentFile? Include_DocumentFile { get; init; }
+	public Include_DocumentFileVersion_Latest? Include_DocumentFileVersion_Latest { get; init; }
+	public Include_DocumentContent_CachePath? Include_DocumentContent_CachePath { get; init; }
 
 	/// <summary>
 	/// A fresh engine is created per call, so no state carries over between invocations; results

@@ -7,7 +7,7 @@ namespace UniversalMigrator.Extract.PracticePanther.Unofficial.Agents;
 /// <summary>
 /// Base class for carrying the common dependencies of our agents.
 /// </summary>
-internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs> where TOptions : class
+internal abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOptions, NoAgentArgs> where TOptions : class
 {
 
     public required ApiClientInfoResults ApiClients { protected get; init; }

@@ -9,6 +9,16 @@ public enum ContentFolderType
 	None,
 	Subfolder,
 	Matter,
+	/// <summary>
+	/// The kinds that the document walks and folder caches ask the folder listing for: a matter's
+	/// own documents and its internal folders, the firm's client library, and the firm and library
+	/// roots.
+	/// </summary>
+	MatterDocuments,
+	Clientele,
+	Internal,
+	Firm,
+	Library,
 }
 
 public enum ContentItemType

@@ -1,0 +1,26 @@
+// Not in the repository: the desktop entry of the IxroNo import into Clio, written after the other
+// modules' desktop entries (265) and the NetDocuments import's (221).
+using System.Collections.Immutable;
+using Framework;
+
+namespace UniversalMigrator.Inject.IxroNo.Clio.Wpf;
+
+public static class Plugin
+{
+	/// <summary>
+	/// The extenders that this module's import window is opened with, in the order they are placed.
+	/// </summary>
+	public static ImmutableArray<Type> ExtenderTypes { get; } =
+	[
+		typeof(LoadProject.MigrationWindowExtender),
+		typeof(EmailOptions.MigrationWindowExtender),
+	];
+
+	/// <summary>
+	/// Adds the launch tile and the import window's extenders to the builder and returns the
+	/// builder so calls can be chained.
+	/// </summary>
+	public static ExtensionPipelineBuilder Register(ExtensionPipelineBuilder Builder) => Builder
+		.RegisterType<InterfaceExtension>()
+		.RegisterType(ExtenderTypes);
+}
