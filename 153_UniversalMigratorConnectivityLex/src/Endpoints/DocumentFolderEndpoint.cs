@@ -13,10 +13,28 @@ public class DocumentFolderEndpoint : BaseFolderEndpoint<DocumentFolderDataJson>
         return ListAsync(MatterId, MatterRootFolderName, Token);
     }
 
+    /// <summary>
+    /// Lists the top folder of one matter (its root folder, as <see cref="ListMatterRootAsync"/>); a null
+    /// matter yields null without a request.
+    /// </summary>
+    public async Task<DocumentFolderDataJson?> ListAsync(MatterJson Input, CancellationToken Token = default)
+    {
+        return Input is null ? null : await ListMatterRootAsync(Input.Id, Token).DefaultAwait();
+    }
+
     public Task<DocumentFolderDataJson?> ListFirmRootAsync(CancellationToken Token = default)
     {
         // Firm-level folders are requested with matter id 0 and the firm root folder name.
         return ListAsync(0, FirmRootFolderName, Token);
+    }
+
+    /// <summary>
+    /// One document folder's listing (its subfolders and documents), by the folder's id, from the folder's
+    /// document content listing; null when the folder is not found.
+    /// </summary>
+    public async Task<DocumentFolderDataJson?> GetAsync(long FolderId, CancellationToken Token = default)
+    {
+        return await ApiClient.DocumentContent.ListDocumentFolderAsync(FolderId, Token).DefaultAwait();
     }
 
     /// <summary>

@@ -17,6 +17,12 @@ public record EmailFolderDataJson : BaseFolderDataJson
 	public ImmutableArray<EmailFolderJson>? DirectoryHierarchy { get; init; }
 	public ImmutableArray<EmailJson>? Emails { get; init; }
 
+	/// <summary>
+	/// The subfolders: the same list as <see cref="Directories"/> (not a JSON field of its own).
+	/// </summary>
+	[System.Text.Json.Serialization.JsonIgnore]
+	public ImmutableArray<EmailFolderJson>? Folders => Directories;
+
 	public override string ToString()
 	{
 		StringBuilder builder = new();

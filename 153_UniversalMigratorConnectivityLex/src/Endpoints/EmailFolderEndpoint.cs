@@ -26,6 +26,25 @@ public class EmailFolderEndpoint : BaseFolderEndpoint<EmailFolderDataJson>
 		return ListAsync(MatterId, x29, Token);
 	}
 
+	/// <summary>
+	/// One e-mail folder's listing (its subfolders and e-mails), by the folder's id; null when the folder is
+	/// not found.
+	/// </summary>
+	/// <exception cref="ConnectivityException">If there is a connectivity error.</exception>
+	/// <exception cref="LexWorkplaceStatusException">If there is a status error.</exception>
+	public async Task<EmailFolderDataJson?> GetAsync(long FolderId, CancellationToken Token = default)
+	{
+		string ResourceUri = ApiClient.Shard.ApiHost.AbsoluteUri(Requests.ApiPaths.EmailFolderGetPath, [(Requests.ApiFields.FolderIdField, $"{FolderId}")]);
+
+		IHttpRequestMessageBuilder Builder = ApiClient.AuthenticatedBuilder
+			.HttpGet()
+			.Uri(ResourceUri);
+
+		return await AcceptItemResponseAsync<EmailFolderDataJson>(ApiClient.DefaultSender, Builder, Token)
+			.AsDataAsync()
+			.DefaultAwait();
+	}
+
 	/// <inheritdoc/>
 	protected override async Task<ItemResponseJson<EmailFolderDataJson>?> ListInternalResponseAsync(long MatterId,
 		string? Folder, CancellationToken Token)

@@ -27,4 +27,9 @@ public static class ApiPaths
     /// its text is not in this repository.
     /// </summary>
     public const string DocumentContentGetPath = nameof(DocumentContentGetPath);
+
+    /// <summary>
+    /// One e-mail folder's listing by the folder's id; it gives its own name, as its text is not in this repository.
+    /// </summary>
+    public const string EmailFolderGetPath = nameof(EmailFolderGetPath);
 }

@@ -263,6 +263,48 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 	}
 
 	protected abstract IAsyncEnumerable<object> ConvertItemAsync(TData Input, QueryExtractorInputContext InputContext, AgentContext Context);
+
+	/// <summary>
+	/// The scope of one tree node: the node itself. Agents that expand a node into more (a folder
+	/// fetched by its id) do so in their own GetScopeAsync and hand each node found here.
+	/// </summary>
+	protected virtual async IAsyncEnumerable<TData> GetScopeAsync(TData Context, [EnumeratorCancellation] CancellationToken Token)
+	{
+		Token.ThrowIfCancellationRequested();
+		yield return Context;
+		await Task.CompletedTask.DefaultAwait();
+	}
+
+	/// <summary>
+	/// Reads all tree nodes below one matter, starting from the given input file. An agent without a
+	/// matter walk reads nothing.
+	/// </summary>
+	public virtual IAsyncEnumerable<TData> ReadAllAsync(TData Context, ApiClient ApiClient, MatterJson Input, File InputFile, CancellationToken Token)
+	{
+		return AsyncEnumerable.Empty<TData>();
+	}
+
+	/// <summary>
+	/// Reads all tree nodes below one document folder, starting from the given input file. An agent
+	/// without a folder walk reads nothing.
+	/// </summary>
+	public virtual IAsyncEnumerable<TData> ReadAllAsync(TData Context, ApiClient ApiClient, Connectivity.LexWorkplace.Endpoints.DocumentFolderJson Input, File InputFile, CancellationToken Token)
+	{
+		return AsyncEnumerable.Empty<TData>();
+	}
+
+	/// <summary>
+	/// The input file of a <c>ReadAllAsync</c> read. The service's tree is read over the wire, so a
+	/// read has no file of its own: the walk hands <see cref="None"/>. (Nested here so that, in the
+	/// agents, it stands before <c>System.IO.File</c>, which is a static class and no parameter type.)
+	/// </summary>
+	public sealed record File
+	{
+		/// <summary>
+		/// No input file: the read goes to the service.
+		/// </summary>
+		public static File None { get; } = new();
+	}
 }
 
 internal record AgentContext : DisplayRecord

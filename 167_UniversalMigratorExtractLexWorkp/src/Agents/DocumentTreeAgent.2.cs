@@ -9,6 +9,47 @@ namespace UniversalMigrator.Extract.LexWorkplace.Agents;
 internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_Any>
 {
     /// <summary>
+    /// Expands one document folder into the scope. It yields nothing when matter documents are
+    /// excluded, when the folder fetch fails, or when the fetch returns null.
+    /// </summary>
+    public async IAsyncEnumerable<DocumentTreeContext> GetScopeAsync(ApiClient ApiClient, DocumentFolderJson Input, [EnumeratorCancellation] CancellationToken Token, DocumentTreeContext Context)
+    {
+        if (this.Include_MatterDocument == false)
+        {
+            yield break;
+        }
+
+        // Skip folder without document.
+
+        DocumentFolderDataJson? Documents;
+
+        // Any exception from the folder fetch ends this folder's scope quietly, so one unreadable
+        // folder does not stop the walk over the others.
+        try
+        {
+            var Result = await ApiClient.DocumentFolder.GetAsync(Input.Id, Token).DefaultAwait();
+
+            Documents = Result;
+        }
+        catch (Exception)
+        {
+            yield break;
+        }
+
+        if (Documents is not null)
+        {
+            // Only the fetched folder data goes into the child context, and the base walk runs
+            // over that child.
+            var Child = new DocumentTreeContext(Documents);
+
+            await foreach (var Result in base.GetScopeAsync(Child, Token))
+            {
+                yield return Result;
+            }
+        }
+    }
+
+    /// <summary>
     /// Wraps an exception as a one-item sequence, so errors can travel through the same stream as
     /// created records.
     /// </summary>

@@ -7,10 +7,35 @@ namespace UniversalMigrator.Extract.LexWorkplace.Agents;
 internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_Any>
 {
 	/// <summary>
-	/// Lists one folder's data. A listing failure does not end the stream; it is recorded on the
-	/// first yielded context, and the tree is then walked with no data.
+	/// Lists the matter's top-level folder data. A listing failure does not end the stream; it is
+	/// recorded on the first yielded context, and the tree is then walked with no data.
 	/// </summary>
-	public async IAsyncEnumerable<DocumentTreeContext> ReadAllAsync(DocumentTreeContext Context, ApiClient ApiClient, DocumentFolderJson Input, CancellationToken Token)
+	public override async IAsyncEnumerable<DocumentTreeContext> ReadAllAsync(DocumentTreeContext Context, ApiClient ApiClient, MatterJson Input, File InputFile, CancellationToken Token)
+	{
+		DocumentFolderDataJson? ParsedData = null;
+		Exception? Error = null;
+
+		try
+		{
+			ParsedData = await ApiClient.DocumentFolder.ListAsync(Input, Token).ConfigureAwait(continueOnCapturedContext: false);
+		}
+		catch (Exception e)
+		{
+			e.Ignore();
+			Error = e;
+		}
+
+		// Always yielded first, even when Error is null, so consumers see the listing outcome
+		// before any folder or document.
+		yield return Context.WithError(Error);
+
+		await foreach (var Result in ExtractDocumentFolderItemsAsync(Context, ApiClient, ParsedData, Token).ConfigureAwait(false))
+		{
+			yield return Result;
+		}
+	}
+
+	public override async IAsyncEnumerable<DocumentTreeContext> ReadAllAsync(DocumentTreeContext Context, ApiClient ApiClient, DocumentFolderJson Input, File InputFile, CancellationToken Token)
 	{
 		DocumentFolderDataJson? ParsedData = null;
 		Exception? Error = null;

@@ -81,4 +81,55 @@ internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_An
             yield return ctx;
         }
     }
+
+    public async IAsyncEnumerable<DocumentTreeContext> ExtractEmailFolderItemsAsync(DocumentTreeContext Context, ApiClient ApiClient, EmailFolderJson Input, [EnumeratorCancellation] CancellationToken Token)
+    {
+        Exception? e = null;
+        EmailFolderDataJson? folderData = null;
+
+        try {
+            folderData = await ApiClient.EmailFolder.GetAsync(Input.Id, Token); }
+        catch (Exception ex) {
+            ex.Ignore();
+            e = ex; }
+
+        yield return Context.WithError(e);
+
+        if (e is not null)
+        {
+            yield break;
+        }
+
+        // Subfolders are emitted before the emails of this folder, and each subfolder is walked
+        // depth-first right after it is yielded.
+        foreach (EmailFolderJson folder in (folderData.Folders ?? []).DistinctBy(x => x.Id))
+        {
+            // A folder with no name gets a random GUID as its path segment, so running again gives
+            // a different path for that folder.
+            DocumentTreeContext ctx = Context with {
+                Content = folder,
+                Parent = Context.Content,
+                ObjectPath = Context.ObjectPath.Add(folder),
+                FolderPath = Context.FolderPath.Add(folder.Name ?? Guid.NewGuid().ToString()) };
+
+            yield return ctx;
+
+            await foreach (DocumentTreeContext cct in ExtractEmailFolderItemsAsync(ctx, ApiClient, folder, Token))
+            {
+                yield return cct;
+            }
+        }
+
+        // Emails are deduplicated by id and add no folder path segment, so they land in this
+        // folder's path.
+        foreach (EmailJson email in (folderData.Emails ?? []).DistinctBy(x => x.Id))
+        {
+            DocumentTreeContext ctx = Context with {
+                Content = email,
+                Parent = Context.Content,
+                ObjectPath = Context.ObjectPath.Add(email) };
+
+            yield return ctx;
+        }
+    }
 }

@@ -31,6 +31,11 @@ internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_An
 
 	public required Include_DocumentContent_CachePath Include_DocumentContent_CachePath { protected get; init; }
 
+	/// <summary>
+	/// Whether a matter's documents are walked: they are when document files are included.
+	/// </summary>
+	protected bool Include_MatterDocument => FlagOptions.IsEnabled(Include_DocumentFile);
+
 	public required MatterCache Matters { protected get; init; }
 
 	public required Filter_Ids_FromCsv<MatterPacket> MatterFilter { protected get; init; }

@@ -76,7 +76,7 @@ internal partial class DocumentTreeAgent
 						ExecuteAgent.Add(CreateAsync(DocumentTreeContextAgent, ApiClient, MatterJson, Token));
 						break;
 					case global::UniversalMigrator.Connectivity.LexWorkplace.Endpoints.DocumentFolderJson DocumentFolderJson:
-						ExecuteAgent.Add(ReadAllAsync(DocumentTreeContextAgent, ApiClient, DocumentFolderJson, Token));
+						ExecuteAgent.Add(ReadAllAsync(DocumentTreeContextAgent, ApiClient, DocumentFolderJson, File.None, Token));
 						break;
 					case global::UniversalMigrator.Connectivity.LexWorkplace.Endpoints.NoteFolderJson NoteFolderJson:
 						ExecuteAgent.Add(ExtractDocumentTreeAsync(DocumentTreeContextAgent, ApiClient, NoteFolderJson, Token));

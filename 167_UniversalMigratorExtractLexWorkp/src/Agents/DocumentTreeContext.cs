@@ -37,6 +37,33 @@ internal record class DocumentTreeContext : DisplayRecord
 	public string Email_Parent_Id { get; init; } = "";
 	public string Email_Parent_Type { get; init; } = "";
 
+	public DocumentTreeContext()
+	{
+	}
+
+	/// <summary>
+	/// A top node for one fetched folder listing: the listing is its content, with empty paths and
+	/// blank parent fields, as the walk's seed context has.
+	/// </summary>
+	[System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
+	public DocumentTreeContext(DocumentFolderDataJson Content)
+	{
+		this.Content = Content;
+		Parent = null!;
+		FolderPath = ImmutableArray<string>.Empty;
+		ObjectPath = ImmutableArray<object>.Empty;
+		DocumentContent_Document = null!;
+		DocumentContent_Folder = null!;
+		DocumentContent_Version = null!;
+		DocumentContent_Parent_Id = "";
+		DocumentContent_Parent_Type = "";
+		Note_Parent_Id = "";
+		Note_Parent_Type = "";
+		Tag_Parent_Id = "";
+		Tag_Parent_Type = "";
+		Version_DisplayOrder = null;
+	}
+
 	/// <summary>
 	/// This node with one more folder, of that name, at the end of its folder path.
 	/// </summary>
