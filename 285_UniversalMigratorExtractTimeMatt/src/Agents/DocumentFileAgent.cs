@@ -41,72 +41,53 @@ namespace UniversalMigrator.Extract.TimeMatters.Agents
 		/// </summary>
 		protected override async IAsyncEnumerable<object> ConvertItemAsync(Document Input, QueryExtractorInputContext InputContext)
 		{
-			// The agent was written against another shape of the document row and the document
-			// packets (a stipulated description, an abstract, backup and publishing details on a
-			// legacy member); the build's row and packets carry the file, its parent, its category,
-			// its dates and its content, and these are what it hands on.
 			var Id = Input.Id;
-			// The document's category is the first of its codes that names a document category; a
-			// document with no such code leaves the category empty rather than pointing at a
-			// missing category.
-			var CategoryId = Input.Code.IsDefaultOrEmpty
-				? null
-				: Input.Code.FirstOrDefault(x => x.IsNotBlank() && Categories.ById.ContainsKey(x));
-
-			// The same calculated name is used for the file and its version, so the two packets
-			// always agree.
-			var FileName = f.CalcuatedInputDocumentName(Input);
-			var Name = Path.GetFileNameWithoutExtension(FileName);
-			var Extension = Path.GetExtension(FileName).TrimStart('.');
-			if (Name.IsBlank())
-			{
-				Name = Input.Description.IsNotBlank() ? Input.Description : s.NA;
-			}
-
-			// A document filed under a matter goes under that matter, otherwise under its contact.
-			var Parent = Input.MatterId.IsNotBlank()
-				? PolymorphicIds.From(Input.MatterId, MigrationDbContextTables.MatterPacket)
-				: PolymorphicIds.FromContact(Input.ContactId);
-
-			var CreatedBy = UserName_to_Id(Input.Created_By_User_UserName ?? "");
-			var Date = Input.Date_Local.WithTimeZone(TargetTimeZone.Value);
+			var IdValue = Id;
+			// Neither value is used below; the packet's Subject takes the raw description, which
+			// may be null.
+			var SubjectValue = Input.Stipulated_Description ?? s.NA;
+			var SubjectNonEmptyValue = Input.Stipulated_Description ?? "Document";
+			var CategoryId = (Input.Code.IsDefault ? [] : Input.Code).Where(x => x.IsNotBlank()).Select(x => Categories.ById.GetValueOrDefault(x)).FirstOrDefault(x => x is not null)?.Id;
 
 			if (Include_DocumentFile.IsEnabled())
 			{
-				yield return new Frame<DocumentFilePacket>
-				{
-					Original =
-					{
-						Id = Id,
-						ReferenceCode = Id,
-						File = { Name = Name, Extension = Extension },
-						Parent = Parent,
-						DocumentCategory = { Id = CategoryId ?? "" },
-						Date = Date,
-						Created = { At = Input.Created_At_Local.WithTimeZone(TargetTimeZone.Value), By = PolymorphicIds.FromUser(CreatedBy) },
-						Updated = { At = Input.Updated_At_Local.WithTimeZone(TargetTimeZone.Value) },
-					},
-				}.Create();
+				var frame = new Frame<DocumentFilePacket>();
+				frame.Original.Id = Id;
+				frame.Original.ReferenceCode = Id;
+				// The same calculated name is used for the file and its version, so the two
+				// packets always agree.
+				frame.Original.FileName = f.CalcuatedInputDocumentName(Input);
+				frame.Original.Subject = Input.Stipulated_Description;
+				frame.Original.Description = Input.Abstract;
+				frame.Original.PatentReferenceCode = Input.Client_ID;
+				frame.Original.MatterReferenceCode = Input.Matter_ID;
+				frame.Original.Backup.Number = Input.Backup_Number;
+				frame.Original.Legacy.Owner = Input.Owner_Initials;
+				frame.Original.Legacy.PublishedBy = Input.Published_By;
+				frame.Original.Legacy.PublishedByPath = Input.Published_By_Path;
+				frame.Original.Legacy.PublishedByTimestamp = Input.Published_By_Timestamp;
+
+				frame.Original.Category.Id = CategoryId;
+				// A document with no code leaves both category ids null rather than pointing at a
+				// missing category.
+				frame.Original.Category.Original.Id = CategoryId;
+
+				yield return frame.Create();
 			}
 
 			if (Include_DocumentFileVersion_Latest.IsEnabled())
 			{
-				// The version shares the document's Id, so there is exactly one version per file;
-				// its content is the stored path with a leading ampersand read as the document
-				// root of the preferences.
-				yield return new Frame<DocumentFileVersionPacket>
-				{
-					Original =
-					{
-						Id = Id,
-						DocumentFile = { Id = Id },
-						File = { Name = Name, Extension = Extension },
-						Content = { FromPath = Input.ContentPath.IsNotBlank() ? Input.ExpandFullPath(Preferences.DocumentRoot) : "" },
-						Date = Date,
-						Created = { At = Input.Created_At_Local.WithTimeZone(TargetTimeZone.Value), By = PolymorphicIds.FromUser(CreatedBy) },
-						Updated = { At = Input.Updated_At_Local.WithTimeZone(TargetTimeZone.Value) },
-					},
-				}.Create();
+				var frame = new Frame<DocumentFileVersionPacket>();
+				frame.Original.Id = Id;
+				// The version shares the document's Id, so there is exactly one version per file.
+				frame.Original.DocumentFile.Id = Id;
+				frame.Original.DocumentFile.Original.Id = Id;
+				// Only the latest version is migrated, so it is always number 1 and current.
+				frame.Original.Number = 1;
+				frame.Original.Current = true;
+				frame.Original.FileName = f.CalcuatedInputDocumentName(Input);
+
+				yield return frame.Create();
 			}
 		}
 	}

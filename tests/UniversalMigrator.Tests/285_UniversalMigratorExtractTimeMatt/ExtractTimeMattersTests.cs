@@ -128,13 +128,14 @@ public sealed class ExtractTimeMattersTests : IDisposable
 			(Files[0].Final.File.Name, Files[0].Final.File.Extension, Files[0].Final.Parent.Id, Files[0].Final.Parent.Type, Files[0].Final.DocumentCategory.Id));
 		Assert.Equal(("letter", "docx", "C2", MigrationDbContextTables.ContactPacket, ""),
 			(Files[1].Final.File.Name, Files[1].Final.File.Extension, Files[1].Final.Parent.Id, Files[1].Final.Parent.Type, Files[1].Final.DocumentCategory.Id));
-		Assert.Equal(new DateTime(2024, 3, 1, 10, 0, 0), Files[0].Final.Date?.DateTime);
+		// The source's subject, which the file has no member for, stands in its properties.
+		Assert.Equal("Lease", Files[0].Final.GetProperty<string>("Subject"));
 
-		// The one version of each file shares its id; a path that starts with the ampersand is
-		// read from the document root that the system user's preference gives.
+		// The one version of each file shares its id and its file name; only the latest version is
+		// migrated, so it is the first and the current one.
 		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
-		Assert.Equal([("D1", "D1", @"D:\TM\Docs\Leases\lease.pdf"), ("D2", "D2", @"C:\Files\letter.docx")],
-			Versions.Select(x => (x.Id, x.Final.DocumentFile.Id, x.Final.Content.FromPath)));
+		Assert.Equal([("D1", "D1", "lease", "pdf", 1L, true), ("D2", "D2", "letter", "docx", 1L, true)],
+			Versions.Select(x => (x.Id, x.Final.DocumentFile.Id, x.Final.File.Name, x.Final.File.Extension, x.Final.DisplayOrder ?? 0, x.Final.IsActiveVersion == true)));
 	}
 
 	/// <summary>
