@@ -28,7 +28,7 @@ namespace UniversalMigrator.Engine
 		/// <summary>
 		/// The localization class used to translate resources.
 		/// </summary>
-		protected TLocalizer Localizer { get; }
+		protected internal TLocalizer Localizer { get; }
 
 		protected MigrationEngineBase()
 			: base()
@@ -141,7 +141,7 @@ namespace UniversalMigrator.Engine
 			this.Output_OptionsModifed(OutputLogLogger, Options, OptionsToUse);
 		}
 
-		private IEnumerable<IMigrationEnginePhase> GetAllMigrationEnginePhases()
+		internal IEnumerable<IMigrationEnginePhase> GetAllMigrationEnginePhases()
 		{
 			// Phase order matters: delete the old project, create the new project, run the
 			// subclass phases, then the completion script last.
@@ -214,7 +214,7 @@ namespace UniversalMigrator.Engine
 			return Name.JoinSeparator(1);
 		}
 
-		private void Logger_CreateOrDefault(ILogger Input, Include_OutputLog_CachePath? Include_OutputLog_CachePath, out ILogger Logger, out IDisposable ToDispose, out ConcurrentQueue<ActionLoggerEntry> LogHistory)
+		internal void Logger_CreateOrDefault(ILogger Input, Include_OutputLog_CachePath? Include_OutputLog_CachePath, out ILogger Logger, out IDisposable ToDispose, out ConcurrentQueue<ActionLoggerEntry> LogHistory)
 		{
 
 			List<IDisposable> LoggersToDispose = new List<IDisposable>();
@@ -434,7 +434,7 @@ namespace UniversalMigrator.Engine
 		/// <summary>
 		/// Create the DI container.  Call the Autofac entry points to build everything.
 		/// </summary>
-		private async Task<IContainer> DIContainer_CreateAsync(ILogger Logger, TOptions OptionsToUse, List<object> ExtraObjects)
+		internal async Task<IContainer> DIContainer_CreateAsync(ILogger Logger, TOptions OptionsToUse, List<object> ExtraObjects)
 		{
 			//  Use Autofac for DI (Dependency Injection).
 			var Builder = new ContainerBuilder();

@@ -44,24 +44,18 @@ public sealed class ExtractFolderTests : IDisposable
 		},
 	};
 
-	private FolderOptions Options(string SourcePath) => new()
+	private FolderOptions Options(string SourcePath) => EngineRun.EveryInclude(new FolderOptions
 	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
 		Include_DocumentContent_RootPath = new() { Enabled = true, Value = SourcePath },
 		TreeExtractor = ClientMatterFiles,
-	};
-
-	private Task<List<object>> ExtractAsync(FolderOptions Options, RunLog Log) => EngineRun.RunAsync(Options, new FolderLocalizer(), Store, Log,
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-		IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<DocumentFileAgent>()));
+	});
 
 	[Fact]
 	public async Task Run_WithoutLicence_IsRefused_AndCreatesNothing()
 	{
 		var Log = new RunLog();
 
-		var Items = await (Options(Source) with { License_Engine = new LicenseEngine() }).InvokeAsync(Log, new CancellationTokenSource().Token).ToListAsync();
+		var Items = await (Options(Source) with { License_Engine = new LicenseEngine(), Project_Database = Store.Connection, Project_Create = new() { Include = true } }).InvokeAsync(Log, new CancellationTokenSource().Token).ToListAsync();
 
 		Assert.Empty(Items);
 		Assert.Contains(Log.Entries, x => x.Template == "Your license does not allow usage of this feature.");
@@ -77,7 +71,7 @@ public sealed class ExtractFolderTests : IDisposable
 		File.WriteAllText(Path.Combine(Source, "Clients", "Archive", "John Smith - Sale.docx"), "sale");
 		File.WriteAllText(Path.Combine(Source, "Bob Ray - Will.txt"), "will");
 
-		await ExtractAsync(Options(Source), new RunLog());
+		await EngineRun.RunAsync(Options(Source), Store, new RunLog());
 
 		using var Context = Store.Connect();
 		Assert.Equal(["Ann Lee", "Bob Ray", "John Smith"], await Context.DbSet<ContactPacket>().Select(x => x.Final.FullName).OrderBy(x => x).ToListAsync());
@@ -100,7 +94,7 @@ public sealed class ExtractFolderTests : IDisposable
 	{
 		var Log = new RunLog();
 
-		await ExtractAsync(Options(Path.Combine(Source, "missing")), Log);
+		await EngineRun.RunAsync(Options(Path.Combine(Source, "missing")), Store, Log, x => x is DirectoryNotFoundException);
 
 		Assert.Contains(Log.Entries, x => x.Error is DirectoryNotFoundException);
 		using var Context = Store.Connect();

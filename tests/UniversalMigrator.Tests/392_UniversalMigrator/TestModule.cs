@@ -75,7 +75,8 @@ public sealed class ListLogger : ILogger
 }
 
 /// <summary>
-/// A project store in a temporary SQLite file.
+/// A project store in a temporary SQLite file, made on first connection as a copy of one store
+/// that the tests create once.
 /// </summary>
 public sealed class TestStore : IDisposable
 {
@@ -87,7 +88,23 @@ public sealed class TestStore : IDisposable
 		ConnectionType = DatabaseConnectionType.Sqlite,
 	};
 
-	public MigrationDbContext Connect() => MigrationDbConnection.Sqlite.ConnectToFile(FullPath);
+	private static readonly Lazy<string> Created = new(() =>
+	{
+		var Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), $"agents-created-{Guid.NewGuid():N}.sqlite");
+		using (var Context = MigrationDbConnection.Sqlite.ConnectToFile(Path))
+			Context.EnsureCreatedAsync().GetAwaiter().GetResult();
+		Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+		AppDomain.CurrentDomain.ProcessExit += (_, _) => File.Delete(Path);
+		return Path;
+	});
+
+	public MigrationDbContext Connect()
+	{
+		lock (Created)
+			if (File.Exists(FullPath) == false)
+				File.Copy(Created.Value, FullPath);
+		return MigrationDbConnection.Sqlite.ConnectToFile(FullPath);
+	}
 
 	public void Dispose()
 	{
