@@ -129,13 +129,14 @@ internal class MetricAgent : Agent<Include_Any>
     private static IEnumerable<MetricItem> GetLinkInternal<TFrom, TTo>(MigrationDbContext Context,
                                                                        Expression<Func<Frame<TFrom>, string?>> GetId) where TFrom : Packet, new() where TTo : Packet, new()
     {
-        // One query per column. Each value is tagged Blank (null) and Valid (matches an Id in the
-        // target table), then grouped, so at most three groups come back.
+        // One query per column. Each value is tagged Blank (null, or empty as the store writes an
+        // unset id) and Valid (matches an Id in the target table), then grouped, so at most three
+        // groups come back.
         var Grouped = Context.Set<Frame<TFrom>>()
                              .Select(GetId)
                              .Select(x => new
                              {
-                                 Blank = x == null,
+                                 Blank = string.IsNullOrEmpty(x),
                                  Valid = x != null && Context.Set<Frame<TTo>>().Any(y => y.Id == x)
                              })
                              .GroupBy(x => new { x.Blank, x.Valid })
@@ -146,7 +147,7 @@ internal class MetricAgent : Agent<Include_Any>
         // counts once.
         var GroupedIds = Context.Set<Frame<TFrom>>()
                                 .Select(GetId)
-                                .Where(x => x != null)
+                                .Where(x => !string.IsNullOrEmpty(x))
                                 .Distinct()
                                 .Select(x => new { Valid = Context.Set<Frame<TTo>>().Any(y => y.Id == x) })
                                 .GroupBy(x => x.Valid)
@@ -210,7 +211,7 @@ internal class MetricAgent : Agent<Include_Any>
         // in the database rather than in memory.
         var Grouped = Context.Set<Frame<TFrom>>()
                              .AsExpandable()
-                             .Select(x => new { Type = GetType.Invoke(x), Blank = GetId.Invoke(x) == null })
+                             .Select(x => new { Type = GetType.Invoke(x), Blank = string.IsNullOrEmpty(GetId.Invoke(x)) })
                              .GroupBy(x => new { x.Type, x.Blank })
                              .Select(x => new { x.Key.Type, x.Key.Blank, Count = x.Count() })
                              .ToList();
@@ -230,8 +231,9 @@ internal class MetricAgent : Agent<Include_Any>
 
         foreach (var Metric in Metrics)
         {
-            // Rows with no type name are counted in no metric, so they drop out of every figure.
-            if (Metric.Type is null)
+            // Rows with no type name (null or empty) are counted in no metric, so they drop out of
+            // every figure.
+            if (string.IsNullOrEmpty(Metric.Type))
                 continue;
 
             string TypeName = Metric.Type;
@@ -247,7 +249,7 @@ internal class MetricAgent : Agent<Include_Any>
             // Distinct non-blank ids of this type, for the id counts.
             long Ids = Context.Set<Frame<TFrom>>()
                               .AsExpandable()
-                              .Where(x => GetType.Invoke(x) == TypeName && GetId.Invoke(x) != null)
+                              .Where(x => GetType.Invoke(x) == TypeName && !string.IsNullOrEmpty(GetId.Invoke(x)))
                               .Select(x => GetId.Invoke(x))
                               .Distinct()
                               .LongCount();

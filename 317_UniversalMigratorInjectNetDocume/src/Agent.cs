@@ -47,7 +47,7 @@ internal abstract class Agent<TPacket, TJson, TOptions>
 	{
 		// Thread counts from 1 to 500 are used as given, while 0, negatives and anything above 500
 		// fall back to the maximum. So 8 gives 8, and 600 gives the maximum.
-		int Result = Maximum_Concurrent_Groups();
+		int Result = base.Maximum_Concurrent_Groups();
 
 		if (Threads is >= 1 and <= 500)
 		{

@@ -5,7 +5,7 @@ namespace UniversalMigrator.Storage;
 /// Description is a text member. The IDescription view reads and writes its plain text, but the
 /// public Description property returns the member itself.
 /// </summary>
-public class CalendarEntryPacket : Packet, ISubject, IDescription, ILocation, IKind<string>
+public class CalendarEntryPacket : Packet, ISubject, IDescription, ILocation, IKind<string>, IDateRange
 {
     public string Kind { get; set; } = string.Empty;
     public DateRangeMember Date { get; set; } = new();

@@ -6,6 +6,7 @@ namespace UniversalMigrator.Storage;
 public class DamagePacket
 	: CategoryPacket
 	, IKind<string>
+	, IDateRange
 {
 	public string Kind { get; set; } = string.Empty;
 	public DateRangeMember Date { get; set; } = new();

@@ -12,7 +12,7 @@ namespace UniversalMigrator.Storage;
 
 #nullable disable
 
-public class CommunicationPacket : Packet, ISubject, IKind<string>
+public class CommunicationPacket : Packet, ISubject, IKind<string>, IDateRange
 {
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder).Data.Add(Subject);
 

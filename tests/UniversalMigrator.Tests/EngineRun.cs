@@ -35,15 +35,20 @@ internal static class EngineRun
 		var Faults = new List<string>();
 		var Recorder = new Recorder(Log);
 		using var Timeout = new CancellationTokenSource(TimeSpan.FromMinutes(3));
-		var Items = await (Task<List<object>>)Run.Invoke(null, [Activator.CreateInstance(Engine, true), Options, Recorder, StandIns, Faults, Timeout.Token])!;
+		var Items = await (Task<List<object>>)Run.Invoke(null, [Activator.CreateInstance(Engine, true), Options, Recorder, StandIns, Expected ?? (_ => false), Faults, Timeout.Token])!;
 		if (Timeout.IsCancellationRequested)
 			Faults.Add("The run did not end within its time.");
-		Faults.AddRange(Recorder.Errors.Where(x => Expected?.Invoke(x) != true).Select(x => $"Logged: {x}"));
+		// A cancellation that an expected error of the same agent set off (its other data
+		// dependencies stop loading) is expected with it.
+		bool IsExpected(Exception Error) => Expected?.Invoke(Error) == true;
+		Faults.AddRange(Recorder.Errors
+			.Where(x => IsExpected(x.Error) == false && (x.Error is OperationCanceledException && Recorder.Errors.Any(y => y.Agent is not null && y.Agent == x.Agent && IsExpected(y.Error))) == false)
+			.Select(x => $"Logged: {x.Error}"));
 		Assert.True(Faults.Count == 0, string.Join(Environment.NewLine, Faults));
 		return Items;
 	}
 
-	private static async Task<List<object>> RunEngineAsync<TOptions, TLocalizer>(MigrationEngineBase<TOptions, TLocalizer> Engine, TOptions Options, Recorder Log, object[] StandIns, List<string> Faults, CancellationToken Token)
+	private static async Task<List<object>> RunEngineAsync<TOptions, TLocalizer>(MigrationEngineBase<TOptions, TLocalizer> Engine, TOptions Options, Recorder Log, object[] StandIns, Func<Exception, bool> Expected, List<string> Faults, CancellationToken Token)
 		where TOptions : MigrationEngineOptionsBase
 		where TLocalizer : Localizer, new()
 	{
@@ -78,7 +83,7 @@ internal static class EngineRun
 			{
 				if (Log.Started.Skip(Started).Contains(("Starting {Type}", Name)) == false)
 					Faults.Add($"The agent {Name} is included but did not start.");
-				else if (Log.Started.Skip(Started).Contains(("Finished {Type}", Name)) == false)
+				else if (Log.Started.Skip(Started).Contains(("Finished {Type}", Name)) == false && Log.Errors.Any(x => x.Agent == Name && Expected(x.Error)) == false)
 					Faults.Add($"The agent {Name} started but did not finish.");
 			}
 		}
@@ -166,13 +171,15 @@ internal static class EngineRun
 	}
 
 	/// <summary>
-	/// Hands on what is logged, keeping the agents' start and finish lines and the exceptions.
+	/// Hands on what is logged, keeping the agents' start and finish lines and the exceptions, each
+	/// with the agent whose prefix it carries (an agent stopped by an error that the test expects,
+	/// such as an unserved query of its cache, need not finish).
 	/// </summary>
 	private sealed class Recorder(ILogger Target) : ILogger
 	{
 		public List<(string Template, string Name)> Started { get; } = [];
 
-		public List<Exception> Errors { get; } = [];
+		public List<(Exception Error, string? Agent)> Errors { get; } = [];
 
 		public void Log(LogLevel Type, Exception? exception, string messageTemplate, params object?[] propertyValues)
 		{
@@ -181,7 +188,7 @@ internal static class EngineRun
 				if (messageTemplate.EndsWith("Starting {Type}") || messageTemplate.EndsWith("Finished {Type}"))
 					Started.Add((messageTemplate[^15..], $"{propertyValues[^1]}"));
 				if (exception is not null)
-					Errors.Add(exception);
+					Errors.Add((exception, messageTemplate.StartsWith("{TypePrefix1_") ? $"{propertyValues[0]}" : null));
 			}
 			Target.Log(Type, exception, messageTemplate, propertyValues);
 		}

@@ -1,14 +1,10 @@
 using System.Text.RegularExpressions;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.Folder;
-using UniversalMigrator.Extract.Folder.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using LicenseEngine = UniversalMigrator.Licensing.LicenseEngine;
-using FolderLocalizer = UniversalMigrator.Extract.Folder.Localizer;
 using FolderOptions = UniversalMigrator.Extract.Folder.MigrationEngineOptions;
 
 namespace UniversalMigrator.Tests.Extract.Folder;

@@ -1,20 +1,18 @@
 using System.Net.Http;
+using System.Text.Json.Nodes;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Common.ZenleVik.Agents;
-using UniversalMigrator.Engine;
-using UniversalMigrator.Inject.ZenleVik.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Connectivity.ZenleVik;
-using UniversalMigrator.Tests.Extract.AmazonS3;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
 using Module = UniversalMigrator.Inject.ZenleVik;
 
 namespace UniversalMigrator.Tests.Inject.ZenleVik;
 
 /// <summary>
-/// The injector's practice areas through the engine's own phases against an in-memory service: a
-/// name the service already lists is reused, another one is created.
+/// The injector through its engine's own phases, every include on, against an in-memory service
+/// that numbers what it creates from 501; one agent and one group at a time, so the requests come
+/// in the engine's order.
 /// </summary>
 public sealed class InjectZenleVikTests : IDisposable
 {
@@ -22,35 +20,98 @@ public sealed class InjectZenleVikTests : IDisposable
 
 	public void Dispose() => Store.Dispose();
 
-	[Fact]
-	public async Task Inject_PracticeAreas_ReusesAListedOneAndCreatesTheOther()
+	private static Frame<TPacket> New<TPacket>(TPacket Packet) where TPacket : Packet, new() => new Frame<TPacket> { Original = Packet }.Create();
+
+	/// <summary>
+	/// A write as the ids in its path and what its body names, links and sets.
+	/// </summary>
+	private static string Sent((HttpMethod Method, string Path, JsonNode? Body) Write)
 	{
+		var Ids = Write.Path.Split('/').Where(x => x.Length > 0 && x.All(char.IsAsciiDigit));
+		var Texts = new[] { "name", "first_name", "subject", "email", "work_phone_number", "main_phone_number" }.Select(x => (string?)Write.Body?[x]);
+		var Links = new[] { "practice_area_reference", "billing_contact", "client", "company", "case" }.Select(x => Write.Body?[x]?["id"] is { } Id ? $"{x}={Id}" : null);
+		var Values = Write.Body?["custom_field_values"]?.AsArray().Select(x => $"{x!["id"]}={x["value"]}") ?? [];
+		return string.Join(" ", Ids.Prepend($"{Write.Method}").Concat(Texts).Concat(Links).Concat(Values).Where(x => x is { Length: > 0 }));
+	}
+
+	/// <summary>
+	/// Practice areas "Family Law" (which the service lists as 4) and "Tax"; Ann Lee and Acme, each
+	/// with a work e-mail and phone; matters m1 (Ann, Family Law) and m2 (Acme, Tax); a note on each
+	/// contact and matter and one on a matter the store does not hold; two matter fields and a value
+	/// of each.
+	/// </summary>
+	[Fact]
+	public async Task Inject_SendsEachRecord_WithTheIdsTheServiceReturned()
+	{
+		var Ann = PolymorphicIds.From("c1", MigrationDbContextTables.ContactPacket);
+		var Acme = PolymorphicIds.From("c2", MigrationDbContextTables.ContactPacket);
+		var Lease = PolymorphicIds.From("m1", MigrationDbContextTables.MatterPacket);
+		var Sale = PolymorphicIds.From("m2", MigrationDbContextTables.MatterPacket);
 		using (var Context = Store.Connect())
 		{
-			await Context.EnsureCreatedAsync();
 			Context.AddRange(
-				new Frame<PracticeAreaPacket> { Original = { Id = "p1", Subject = "Family Law" } }.Create(),
-				new Frame<PracticeAreaPacket> { Original = { Id = "p2", Subject = "Tax" } }.Create());
+				New(new PracticeAreaPacket { Id = "p1", Subject = "Family Law" }),
+				New(new PracticeAreaPacket { Id = "p2", Subject = "Tax" }),
+				New(new ContactPacket { Id = "c1", Kind = ContactPacketKind.Person, FirstName = "Ann", LastName = "Lee" }),
+				New(new ContactPacket { Id = "c2", Kind = ContactPacketKind.Company, FullName = "Acme" }),
+				New(new EmailAddressPacket { Id = "e1", Parent = Ann, Location = AddressPacketLocation.Work, Value = "ann@lee.test" }),
+				New(new EmailAddressPacket { Id = "e2", Parent = Acme, Location = AddressPacketLocation.Work, Value = "desk@acme.test" }),
+				New(new PhoneAddressPacket { Id = "t1", Parent = Ann, Location = AddressPacketLocation.Work, Kind = PhoneAddressPacketKind.Phone, PhoneNumber = "555-0101" }),
+				New(new PhoneAddressPacket { Id = "t2", Parent = Acme, Location = AddressPacketLocation.Work, Kind = PhoneAddressPacketKind.Phone, PhoneNumber = "555-0202" }),
+				New(new MatterPacket { Id = "m1", Status = PacketStatus.Active, Subject = "Lease", ClientContact = { Id = "c1" }, PracticeArea = { Id = "p1" } }),
+				New(new MatterPacket { Id = "m2", Status = PacketStatus.Active, Subject = "Sale", ClientContact = { Id = "c2" }, PracticeArea = { Id = "p2" } }),
+				New(new NotePacket { Id = "n1", Subject = "Called Ann", Parent = Ann }),
+				New(new NotePacket { Id = "n2", Subject = "Wrote Acme", Parent = Acme }),
+				New(new NotePacket { Id = "n3", Subject = "Lease signed", Parent = Lease }),
+				New(new NotePacket { Id = "n4", Subject = "Deed filed", Parent = Sale }),
+				New(new NotePacket { Id = "n5", Subject = "Stray", Parent = PolymorphicIds.From("m9", MigrationDbContextTables.MatterPacket) }),
+				New(new CustomFieldDefinitionPacket { Id = "d1", Subject = "Court", Kind = CustomFieldDefinitionPacketKind.TextLine, Parent = { Type = MigrationDbContextTables.MatterPacket } }),
+				New(new CustomFieldDefinitionPacket { Id = "d2", Subject = "Judge", Kind = CustomFieldDefinitionPacketKind.TextLine, Parent = { Type = MigrationDbContextTables.MatterPacket } }),
+				New(new CustomFieldValuePacket { Id = "v1", Parent = Lease, CustomFieldDefinition = { Id = "d1" }, Value = "County" }),
+				New(new CustomFieldValuePacket { Id = "v2", Parent = Sale, CustomFieldDefinition = { Id = "d2" }, Value = "Ray" }));
 			await Context.SaveChangesAsync();
 		}
 		var Service = new ZenleVikService { List = """[{"id":4,"name":"Family Law"}]""" };
-		var Options = new Module.MigrationEngineOptions
+
+		await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Project_Database = Store.Connection,
 			Authorization_ApiClients = new() { Enabled = true, Value = [Service.Connect()] },
 			Data_Insert = new() { Enabled = true },
-			Include_PracticeArea = new() { Include = true },
-		};
+			Concurrent_Agents = new() { Limit = 1 },
+			Concurrent_Groups = new() { Limit = 1 },
+		}), Store, new RunLog());
 
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<PracticeAreaAgent>()));
+		// A matter is sent once per name that the agent makes for it, most specific first, each
+		// later one to the id the first gave.
+		Assert.Equal(
+		[
+			"POST Tax",
+			"POST Court", "POST Judge",
+			"POST Ann", "PUT 504", "PUT 504 5550101", "PUT 504 ann@lee.test",
+			"POST Acme", "PUT 505", "PUT 505 5550202", "PUT 505 desk@acme.test",
+			"POST 504 Called Ann client=504", "POST 505 Wrote Acme company=505",
+			"POST Lease-Ann Lee-m1-1 practice_area_reference=4 billing_contact=504", "PUT 508 Lease-Ann Lee-m1 practice_area_reference=4 billing_contact=504",
+			"PUT 508 Lease-Ann Lee practice_area_reference=4 billing_contact=504", "PUT 508 Lease practice_area_reference=4 billing_contact=504",
+			"POST Sale-Acme-m2-2 practice_area_reference=501 billing_contact=505", "PUT 509 Sale-Acme-m2 practice_area_reference=501 billing_contact=505",
+			"PUT 509 Sale-Acme practice_area_reference=501 billing_contact=505", "PUT 509 Sale practice_area_reference=501 billing_contact=505",
+			"POST 508 Lease signed case=508", "POST 509 Deed filed case=509",
+			"PUT 508 502=County", "PUT 509 503=Ray",
+		], Service.Writes.Select(Sent));
 
-		var Write = Assert.Single(Service.Writes);
-		Assert.Equal((HttpMethod.Post, "Tax"), (Write.Method, (string?)Write.Body!["name"]));
 		using var Check = Store.Connect();
-		var Results = await Check.DbSet<PracticeAreaPacket>().OrderBy(x => x.Id).Select(x => x.Result.Id).ToListAsync();
-		Assert.Equal(["4", "501"], Results);
+		async Task<List<string>> Results<T>() where T : Packet, new()
+			=> await Check.DbSet<T>().OrderBy(x => x.Id).Select(x => x.Id + ":" + x.Result.Id).ToListAsync();
+		Assert.Equal(["p1:4", "p2:501"], await Results<PracticeAreaPacket>());
+		Assert.Equal(["c1:504", "c2:505"], await Results<ContactPacket>());
+		Assert.Equal(["e1:c1,Email,Success", "e2:c2,Email,Success"], await Results<EmailAddressPacket>());
+		Assert.Equal(["t1:c1,WorkPhone,Success", "t2:c2,PrimaryPhone,Success"], await Results<PhoneAddressPacket>());
+		Assert.Equal(["m1:508", "m2:509"], await Results<MatterPacket>());
+		Assert.Equal(["n1:506", "n2:507", "n3:510", "n4:511", "n5:"], await Results<NotePacket>());
+		// A value is stored under its matter's id, as the agent sends it by updating the matter.
+		Assert.Equal(["v1:508", "v2:509"], await Results<CustomFieldValuePacket>());
+		var Fields = await Check.DbSet<CustomFieldDefinitionPacket>().OrderBy(x => x.Id).Select(x => x.Result.Id).ToListAsync();
+		Assert.Equal([502L, 503L], Fields.Select(x => Common.ZenleVik.Agents.CustomFieldDefinitionResult.Parse(x, null).Matter!.CustomFieldId));
+		var Stray = await Check.DbSet<NotePacket>().SingleAsync(x => x.Id == "n5");
+		Assert.Contains(nameof(MissingReferenceException), Stray.Error.Description);
 	}
 }

@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json.Nodes;
 using UniversalMigrator.Connectivity;
 using UniversalMigrator.Connectivity.NetDocuments;
 
@@ -9,7 +10,8 @@ namespace UniversalMigrator.Tests.Connectivity.NetDocuments;
 /// <summary>
 /// A local site that answers like the NetDocuments service for the NetDocuments module tests: each
 /// call "METHOD /path" gets the test's answer (a JSON body, or "METHOD /path?text" for a call whose
-/// query holds that text), anything else is not found with the service's error body. It keeps the
+/// query or body holds that text), anything else is not found with the service's error body. A read
+/// by ids (a body with "ids") gets only the items of the answer that it asked for. It keeps the
 /// calls made and their bodies; its shard points every host at it.
 /// </summary>
 internal sealed class NetDocumentsSite : IDisposable
@@ -71,8 +73,10 @@ internal sealed class NetDocumentsSite : IDisposable
 			lock (Calls)
 				Calls.Add((Call, Body));
 
-			var Answer = Answers.Where(x => x.Key.Split('?') is var Key && Key[0] == Call && (Key.Length == 1 || Query.Contains(Key[1])))
+			var Answer = Answers.Where(x => x.Key.Split('?') is var Key && Key[0] == Call && (Key.Length == 1 || Query.Contains(Key[1]) || Body.Contains(Key[1])))
 				.OrderByDescending(x => x.Key.Length).Select(x => x.Value).FirstOrDefault();
+			if (Answer is not null && Body.StartsWith('{') && JsonNode.Parse(Body)?["ids"] is JsonArray Ids && JsonNode.Parse(Answer) is JsonArray Items)
+				Answer = new JsonArray([.. Items.Where(x => Ids.Any(Id => $"{Id}" == $"{x?["EnvId"]}")).Select(x => x?.DeepClone())]).ToJsonString();
 			var Found = Answer is not null;
 			Context.Response.StatusCode = Found ? 200 : 404;
 			Context.Response.ContentType = "application/json";

@@ -1,15 +1,9 @@
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Engine;
-using UniversalMigrator.Inject.Folder.Agents;
 using UniversalMigrator.Storage;
 using TestStore = UniversalMigrator.Tests.Agents.TestStore;
 using UniversalMigrator.Tests.Folder;
 using UniversalMigrator.Tests.Extract.Folder;
-using ExtractDocumentFileAgent = UniversalMigrator.Extract.Folder.Agents.DocumentFileAgent;
-using ExtractLocalizer = UniversalMigrator.Extract.Folder.Localizer;
 using ExtractOptions = UniversalMigrator.Extract.Folder.MigrationEngineOptions;
-using FolderLocalizer = UniversalMigrator.Inject.Folder.Localizer;
 using FolderOptions = UniversalMigrator.Inject.Folder.MigrationEngineOptions;
 using LicenseEngine = UniversalMigrator.Licensing.LicenseEngine;
 
@@ -30,42 +24,43 @@ public sealed class InjectFolderTests : IDisposable
 		Directory.Delete(Target, true);
 	}
 
-	private FolderOptions Options(params string[] DocumentTemplates) => new()
+	private FolderOptions Options(params string[] DocumentTemplates) => EngineRun.EveryInclude(new FolderOptions
 	{
-		Project_Database = Store.Connection,
 		Data_Insert = new() { Enabled = true },
-		Include_Contact = new() { Include = true },
-		Include_Matter = new() { Include = true },
-		Include_DocumentFolder = new() { Include = true },
-		Include_DocumentFile = new() { Include = true },
-		Include_DocumentFileVersion = new() { Latest = new() { Include = true } },
 		Include_DocumentContent_HumanPath = new() { Enabled = true, Value = Target },
 		Target_Path_Document_Templates = DocumentTemplates.Length > 0 ? new() { Enabled = true, Value = [.. DocumentTemplates] } : null,
-	};
+	});
 
 	/// <summary>
-	/// Ann Lee's matter M-1 "Lease" holds the document "lease.pdf" in its folder "Drafts".
+	/// Ann Lee's matter M-1 "Lease" holds "lease.pdf" (two versions) in its folder "Drafts" and
+	/// "notes.txt" at its root; Acme's matter M-2 "Sale" holds "deed.docx" in "Signed"; one document
+	/// names a matter that the store does not hold.
 	/// </summary>
 	private async Task FillStoreAsync()
 	{
 		using var Context = Store.Connect();
-		await Context.EnsureCreatedAsync();
-		var Matter = PolymorphicIds.From("m1", MigrationDbContextTables.MatterPacket);
+		var Lease = PolymorphicIds.From("m1", MigrationDbContextTables.MatterPacket);
+		var Sale = PolymorphicIds.From("m2", MigrationDbContextTables.MatterPacket);
 		Context.AddRange(
 			new Frame<ContactPacket> { Original = new() { Id = "c1", Kind = ContactPacketKind.Person, FirstName = "Ann", LastName = "Lee" } }.Create(),
+			new Frame<ContactPacket> { Original = new() { Id = "c2", Kind = ContactPacketKind.Company, FullName = "Acme" } }.Create(),
 			new Frame<MatterPacket> { Original = new() { Id = "m1", ReferenceCode = "M-1", Subject = "Lease", ClientContact = { Id = "c1" } } }.Create(),
-			new Frame<DocumentFolderPacket> { Original = new() { Id = "f1", Parent = Matter, Folder = { RelativePath = "/Drafts/" } } }.Create(),
-			new Frame<DocumentFilePacket> { Original = new() { Id = "d1", Parent = Matter, Folder = { RelativePath = "/Drafts/" }, File = { Name = "lease", Extension = "pdf" } } }.Create(),
-			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v1", DocumentFile = { Id = "d1" }, Content = { FromText = "the lease" } } }.Create());
+			new Frame<MatterPacket> { Original = new() { Id = "m2", ReferenceCode = "M-2", Subject = "Sale", ClientContact = { Id = "c2" } } }.Create(),
+			new Frame<DocumentFolderPacket> { Original = new() { Id = "f1", Parent = Lease, Folder = { RelativePath = "/Drafts/" } } }.Create(),
+			new Frame<DocumentFolderPacket> { Original = new() { Id = "f2", Parent = Sale, Folder = { RelativePath = "/Signed/" } } }.Create(),
+			new Frame<DocumentFilePacket> { Original = new() { Id = "d1", Parent = Lease, Folder = { RelativePath = "/Drafts/" }, File = { Name = "lease", Extension = "pdf" } } }.Create(),
+			new Frame<DocumentFilePacket> { Original = new() { Id = "d2", Parent = Lease, Folder = { RelativePath = "/" }, File = { Name = "notes", Extension = "txt" } } }.Create(),
+			new Frame<DocumentFilePacket> { Original = new() { Id = "d3", Parent = Sale, Folder = { RelativePath = "/Signed/" }, File = { Name = "deed", Extension = "docx" } } }.Create(),
+			new Frame<DocumentFilePacket> { Original = new() { Id = "d4", Parent = PolymorphicIds.From("m9", MigrationDbContextTables.MatterPacket), Folder = { RelativePath = "/" }, File = { Name = "stray", Extension = "txt" } } }.Create(),
+			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v1", DocumentFile = { Id = "d1" }, Content = { FromText = "the draft lease" } } }.Create(),
+			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v2", DocumentFile = { Id = "d1" }, Content = { FromText = "the lease" } } }.Create(),
+			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v3", DocumentFile = { Id = "d2" }, Content = { FromText = "the notes" } } }.Create(),
+			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v4", DocumentFile = { Id = "d3" }, Content = { FromText = "the deed" } } }.Create(),
+			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v5", DocumentFile = { Id = "d4" }, Content = { FromText = "stray" } } }.Create());
 		await Context.SaveChangesAsync();
 	}
 
-	private Task<List<object>> InjectAsync(FolderOptions Options) => EngineRun.RunAsync(Options, new FolderLocalizer(), Store, new RunLog(),
-		IMigrationEnginePhases.Create(
-			IMigrationEngineActions.InvokeAgent<ContactAgent>(),
-			IMigrationEngineActions.InvokeAgent<DocumentFileAgent>(),
-			IMigrationEngineActions.InvokeAgent<MatterAgent>(),
-			IMigrationEngineActions.InvokeAgent<DocumentFolderAgent>()));
+	private Task<List<object>> InjectAsync(FolderOptions Options) => EngineRun.RunAsync(Options, Store, new RunLog());
 
 	private string Human(params string[] Parts) => Path.Combine([Target, "__DOCS_FOR_HUMANS", .. Parts]);
 
@@ -89,9 +84,18 @@ public sealed class InjectFolderTests : IDisposable
 		await InjectAsync(Options());
 
 		// Contact: "{Contact_FullName}\[ContactDocs]"; matter: "{Contact_FullName}\{Matter_ReferenceCode},{Matter_Subject}";
-		// document: the matter's path, its folder, then "{Document_Name}" and the extension.
+		// document: the matter's path, its folder, then "{Document_Name}" and the extension; of two
+		// versions, the later one is the file.
 		Assert.True(Directory.Exists(Human("Lee, Ann", "[ContactDocs]")));
+		Assert.True(Directory.Exists(Human("Acme", "[ContactDocs]")));
 		Assert.Equal("the lease", File.ReadAllText(Human("Lee, Ann", "M-1,Lease", "Drafts", "lease.pdf")));
+		Assert.Equal("the notes", File.ReadAllText(Human("Lee, Ann", "M-1,Lease", "notes.txt")));
+		Assert.Equal("the deed", File.ReadAllText(Human("Acme", "M-2,Sale", "Signed", "deed.docx")));
+		// A matter that the store does not hold leaves its fields unknown.
+		Assert.Equal("stray", File.ReadAllText(Human("[unknown]", "[unknown],[unknown]", "stray.txt")));
+		using var Context = Store.Connect();
+		var Documents = await Context.DbSet<DocumentFilePacket>().ToDictionaryAsync(x => x.Id);
+		Assert.Equal(Human("Acme", "M-2,Sale", "Signed", "deed.docx"), Documents["d3"].Result.Id);
 	}
 
 	[Fact]
@@ -118,14 +122,10 @@ public sealed class InjectFolderTests : IDisposable
 			File.WriteAllText(Path.Combine(Source, "Ann Lee - Lease.pdf"), "the lease");
 			var Extract = new ExtractOptions
 			{
-				Project_Database = Store.Connection,
-				Project_Create = new() { Include = true },
 				Include_DocumentContent_RootPath = new() { Enabled = true, Value = Source },
 				TreeExtractor = ExtractFolderTests.ClientMatterFiles,
 			};
-			await EngineRun.RunAsync(Extract, new ExtractLocalizer(), Store, new RunLog(),
-				IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-				IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<ExtractDocumentFileAgent>()));
+			await EngineRun.RunAsync(Extract, Store, new RunLog());
 
 			await InjectAsync(Options());
 
@@ -147,7 +147,7 @@ public sealed class InjectFolderTests : IDisposable
 
 		// The document's frame keeps the error; its folder holds no file.
 		using var Context = Store.Connect();
-		var Document = await Context.DbSet<DocumentFilePacket>().SingleAsync();
+		var Document = await Context.DbSet<DocumentFilePacket>().SingleAsync(x => x.Id == "d1");
 		Assert.Equal(("KeyNotFoundException", "The token 'Document_Title' has no value."), (Document.Error.ReferenceCode, Document.Error.Subject));
 		Assert.Empty(Directory.EnumerateFiles(Human("Lee, Ann", "M-1,Lease", "Drafts")));
 	}

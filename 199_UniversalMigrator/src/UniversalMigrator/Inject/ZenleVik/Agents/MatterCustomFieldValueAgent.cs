@@ -41,9 +41,8 @@ internal class MatterCustomFieldValueAgent
     protected override IQueryable<Frame<CustomFieldValuePacket>> ActionPlanBuilder_ApplyFilter(
         IQueryable<Frame<CustomFieldValuePacket>> DbSet)
     {
-        // Only values attached to matters are handled here; the type is compared against the table
-        // name string, so renaming that table changes what matches.
-        return DbSet.Where(x => x.Final.Parent.Type == nameof(MigrationDbContextTables.MatterPacket));
+        // Only values attached to matters are handled here.
+        return DbSet.Where(x => x.Final.Parent.Type == MigrationDbContextTables.MatterPacket);
     }
 
     protected override async System.Threading.Tasks.Task<JsonBase<long>> InjectItemAsync(Frame<CustomFieldValuePacket> Input, ConcurrentInjectorAgent9Context Context, ApiClient ApiClient, UserJson User)

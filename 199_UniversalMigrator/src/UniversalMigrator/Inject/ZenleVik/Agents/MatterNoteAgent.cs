@@ -26,7 +26,7 @@ internal class MatterNoteAgent
     protected override IQueryable<Frame<NotePacket>> ActionPlanBuilder_ApplyFilter(
         IQueryable<Frame<NotePacket>> DbSet)
     {
-        return DbSet.Where(x => x.Final.Parent.Type == nameof(MigrationDbContextTables.MatterPacket));
+        return DbSet.Where(x => x.Final.Parent.Type == MigrationDbContextTables.MatterPacket);
     }
 
     protected override async System.Threading.Tasks.Task<JsonBase<long>> InjectItemAsync(Frame<NotePacket> Input, ConcurrentInjectorAgent9Context Context, ApiClient ApiClient, UserJson User)
