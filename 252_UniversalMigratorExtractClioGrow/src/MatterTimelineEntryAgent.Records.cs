@@ -112,6 +112,15 @@ partial class MatterTimelineEntryAgent
 		bool IFlagDatum.IsNotEmpty => Original is IFlagDatum Datum && Datum.IsNotEmpty;
 	}
 
+	/// <summary>
+	/// The entry's own record. A note is a matter note: one that names no record it belongs to (no
+	/// Noteable_Id) is the note of the matter whose timeline listed it.
+	/// </summary>
+	private static object? GetObj(TimelineEntryJson Root)
+		=> Root.GetObj() is NoteTimelineEntryJson { Noteable_Id: 0 } Note && Root.Parent is { } Matter
+			? Note with { Noteable_Id = Matter.Id, Noteable_Type = PolymorphicJsonType.Matter }
+			: Root.GetObj();
+
 	internal sealed class MatterNotePacket
 	{
 		public string Id { get; set; } = string.Empty;

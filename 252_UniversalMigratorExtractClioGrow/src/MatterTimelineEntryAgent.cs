@@ -41,8 +41,9 @@ partial class MatterTimelineEntryAgent : Agent<TimelineEntryJson, Include_Any>
         var Key = "";
 
         // The entry's own record is the payload of the typed TimelineEntryJson<T> that the client's
-        // converter makes (as in ContactTimelineEntryAgent).
-        switch (Root.GetObj())
+        // converter makes (as in ContactTimelineEntryAgent); a note that names no record is the
+        // matter's (GetObj).
+        switch (GetObj(Root))
         {
             case NoteTimelineEntryJson Input:
 

@@ -32,5 +32,6 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<MatterAgent>(),
 			InvokeAgent<MatterTimelineEntryAgent>(),
 			InvokeAgent<IntakeDocumentFileAgent>(),
-			InvokeAgent<SignableDocumentFileAgent>()));
+			InvokeAgent<SignableDocumentFileAgent>(),
+			InvokeAgent<MatterDocumentFileAgent>()));
 }
