@@ -10,4 +10,10 @@ namespace UniversalMigrator.Common.PracticePanther.Agents;
 [ReferencableClass]
 [TestReference(typeof(DocumentFileCache_Active))]
 public class DocumentFileCache : DocumentFileCache_Active {
+	/// <summary>
+	/// The documents of the list: a folder entry is no document (<see cref="DocumentFolderCache"/>
+	/// holds the folders).
+	/// </summary>
+	protected override IAsyncEnumerable<DocumentFileJson> GetValuesAsync(ApiClient ApiClient)
+		=> base.GetValuesAsync(ApiClient).Where(x => x.Is_Folder != true);
 }

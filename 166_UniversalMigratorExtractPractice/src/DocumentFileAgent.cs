@@ -7,7 +7,7 @@ using UniversalMigrator.Common.PracticePanther.Agents;
 
 namespace UniversalMigrator.Extract.PracticePanther.Agents;
 
-class DocumentFileAgent : Agent<DocumentFileJson, Include_Any>
+partial class DocumentFileAgent : Agent<DocumentFileJson, Include_Any>
 {
    public required Include_DocumentFile Include_DocumentFile {protected get; init;}
    public required Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest {protected get; init;}

@@ -10,21 +10,30 @@ public static class DocumentPacketMembers
 	extension(DocumentFilePacket Packet)
 	{
 		/// <summary>
-		/// The file's name without its extension: <see cref="DocumentFilePacket.File"/>'s name.
+		/// The file's name without its extension: <see cref="DocumentFilePacket.File"/>'s name. A name
+		/// given with the file's extension after it is kept without it, as the store joins the two.
 		/// </summary>
 		public string? Name
 		{
 			get => Packet.File.Name;
-			set => Packet.File.Name = value ?? string.Empty;
+			set
+			{
+				Packet.File.Name = value ?? string.Empty;
+				WithoutExtension(Packet.File);
+			}
 		}
 
 		/// <summary>
-		/// The file's extension, as the agent gives it (with or without its dot).
+		/// The file's extension, kept without its dot (the agent gives it with or without).
 		/// </summary>
 		public string? Extension
 		{
 			get => Packet.File.Extension;
-			set => Packet.File.Extension = value ?? string.Empty;
+			set
+			{
+				Packet.File.Extension = (value ?? string.Empty).TrimStart('.');
+				WithoutExtension(Packet.File);
+			}
 		}
 
 		/// <summary>
@@ -79,13 +88,13 @@ public static class DocumentPacketMembers
 
 		/// <summary>
 		/// The name that the version's file had at its source, with its extension: setting it gives
-		/// the version its extension (with the dot, as <see cref="System.IO.Path.GetExtension(string)"/>
-		/// gives it); reading it joins name and extension again.
+		/// the version its extension (without its dot); reading it joins name and extension again, as
+		/// the store does.
 		/// </summary>
 		public string? OriginalFileName
 		{
-			get => Packet.File.Name + Packet.File.Extension;
-			set => Packet.File.Extension = System.IO.Path.GetExtension(value) ?? string.Empty;
+			get => IFileNames.FileNameAndExtension(Packet.File.Name, Packet.File.Extension);
+			set => Packet.File.Extension = (System.IO.Path.GetExtension(value) ?? string.Empty).TrimStart('.');
 		}
 
 		/// <summary>
@@ -119,6 +128,15 @@ public static class DocumentPacketMembers
 			get => Packet.Updated.At;
 			set => Packet.Updated.At = value;
 		}
+	}
+
+	/// <summary>
+	/// Cuts the extension from the end of the file's name where the name ends with it.
+	/// </summary>
+	private static void WithoutExtension(FileNameMember File)
+	{
+		if (File.Extension.IsNotBlank())
+			File.Name = FileNames.DeduplicateExtension(File.Name, File.Extension).Name;
 	}
 
 	extension(Frame<DocumentFileVersionPacket> Frame)

@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.IO;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Storage;
@@ -30,9 +31,9 @@ public static class Extraction_TransferModeExtensions
 }
 
 /// <summary>
-/// A file that a query extractor downloaded to the temporary folder for one item, or the failure
-/// that stopped the download. The agent deletes it when it is done (see
-/// <see cref="QueryExtractorTempFiles.DeleteTempFileAsync(TemporaryDownload)"/>).
+/// A file that a query extractor downloaded for one item, or the failure that stopped the download:
+/// in the document cache, where it stays, or in the temporary folder, where the agent deletes it
+/// when it is done (see <see cref="QueryExtractorTempFiles.DeleteTempFileAsync(TemporaryDownload)"/>).
 /// </summary>
 public sealed class TemporaryDownload
 {
@@ -71,17 +72,35 @@ public sealed class TemporaryDownload
 public static class QueryExtractorTempFiles
 {
 	/// <summary>
-	/// Runs the download and keeps its file (the agent deletes it); a failed download, or one that
-	/// gives no file, comes back as a download without a path, carrying the failure.
+	/// The downloads left in the temporary folder, which <see cref="DeleteTempFileAsync(string?)"/>
+	/// deletes.
 	/// </summary>
-	public static async Task<TemporaryDownload> DownTempFileAsync(Func<Task<System.IO.TemporaryFile?>> Download)
+	private static readonly ConcurrentDictionary<string, byte> TemporaryPaths = new();
+
+	/// <summary>
+	/// Runs the download and keeps its file: in <paramref name="Folder"/> where one is given (the
+	/// document cache, whose records then name the file where it stays), under a name of its own in
+	/// the folders that <see cref="DocumentContentPacket.FolderizeId(string?)"/> gives it; else in
+	/// the temporary folder (the agent deletes it). A failed download, or one that gives no file,
+	/// comes back as a download without a path, carrying the failure.
+	/// </summary>
+	public static async Task<TemporaryDownload> DownTempFileAsync(Func<Task<System.IO.TemporaryFile?>> Download, string? Folder = null)
 	{
 		try
 		{
 			var File = await Download().DefaultAwait();
-			return File is null
-				? new() { Exception = new FileNotFoundException("The download gave no file.") }
-				: new() { Path = File.FullPath };
+			if (File is null)
+				return new() { Exception = new FileNotFoundException("The download gave no file.") };
+			if (Folder.IsBlank())
+			{
+				TemporaryPaths.TryAdd(File.FullPath, default);
+				return new() { Path = File.FullPath };
+			}
+			var Name = $"{Guid.NewGuid():N}";
+			var Target = Path.Combine([Folder, .. DocumentContentPacket.FolderizeId(Name), Name]);
+			await Target.EnsureDirectoryExists();
+			System.IO.File.Move(File.FullPath, Target);
+			return new() { Path = Target };
 		}
 		catch (Exception Exception)
 		{
@@ -90,16 +109,17 @@ public static class QueryExtractorTempFiles
 	}
 
 	/// <summary>
-	/// Deletes the downloaded file, where there is one.
+	/// Deletes the downloaded file, where it is one left in the temporary folder.
 	/// </summary>
 	public static Task DeleteTempFileAsync(TemporaryDownload? File) => DeleteTempFileAsync(File?.Path);
 
 	/// <summary>
-	/// Deletes the file at the path; a blank path or a file already gone is no error.
+	/// Deletes the file at the path where it is a download left in the temporary folder; a file in
+	/// the document cache stays. A blank path or a file already gone is no error.
 	/// </summary>
 	public static Task DeleteTempFileAsync(string? Path)
 	{
-		if (Path.IsNotBlank() && File.Exists(Path))
+		if (Path.IsNotBlank() && TemporaryPaths.TryRemove(Path, out _))
 			File.Delete(Path);
 		return Task.CompletedTask;
 	}

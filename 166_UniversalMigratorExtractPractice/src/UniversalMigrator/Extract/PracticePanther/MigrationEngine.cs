@@ -40,6 +40,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 			InvokeAgent<EmailCommunicationAgent>(),
 			InvokeAgent<PhoneCommunicationAgent>(),
 			InvokeAgent<MessageCommunicationAgent>(),
+			InvokeAgent<DocumentFolderAgent>(),
 			InvokeAgent<DocumentFileAgent>(),
 			InvokeAgent<TimeActivityTemplateAgent_Active>(),
 			InvokeAgent<TimeActivityTemplateAgent_Archived>(),

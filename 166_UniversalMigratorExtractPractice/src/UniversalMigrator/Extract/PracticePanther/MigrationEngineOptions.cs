@@ -122,6 +122,11 @@ public record MigrationEngineOptions
 	public Include_GlActivity Include_GlActivity { get; init; }
 
 	/// <summary>
+	/// Each folder entry of the document list becomes a folder of documents.
+	/// </summary>
+	public Include_DocumentFolder Include_DocumentFolder { get; init; }
+
+	/// <summary>
 	/// Each document becomes a file, which folders of documents hold by their ids.
 	/// </summary>
 	public Include_DocumentFile Include_DocumentFile { get; init; }
