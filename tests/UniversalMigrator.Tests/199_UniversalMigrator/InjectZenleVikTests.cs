@@ -110,7 +110,7 @@ public sealed class InjectZenleVikTests : IDisposable
 		// A value is stored under its matter's id, as the agent sends it by updating the matter.
 		Assert.Equal(["v1:508", "v2:509"], await Results<CustomFieldValuePacket>());
 		var Fields = await Check.DbSet<CustomFieldDefinitionPacket>().OrderBy(x => x.Id).Select(x => x.Result.Id).ToListAsync();
-		Assert.Equal([502L, 503L], Fields.Select(x => Common.ZenleVik.Agents.CustomFieldDefinitionResult.Parse(x, null).Matter!.CustomFieldId));
+		Assert.Equal([502L, 503L], Fields.Select(x => UniversalMigrator.Common.ZenleVik.Agents.CustomFieldDefinitionResult.Parse(x, null).Matter!.CustomFieldId));
 		var Stray = await Check.DbSet<NotePacket>().SingleAsync(x => x.Id == "n5");
 		Assert.Contains(nameof(MissingReferenceException), Stray.Error.Description);
 	}
