@@ -45,6 +45,6 @@ class CalendarEntryParticipatingContactAgent : MyAgent
         // The base filter runs first so this condition only narrows it further.
         var Filtered = base.ActionPlanBuilder_ApplyFilter(DbSet);
 
-        return Filtered.Where(x => x.Final.Participant.Type == MigrationDbContextTables.UserPacket);
+        return Filtered.Where(x => x.Final.Participant.Type == MigrationDbContextTables.ContactPacket);
     }
 }

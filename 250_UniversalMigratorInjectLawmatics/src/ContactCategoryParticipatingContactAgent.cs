@@ -76,7 +76,7 @@ namespace UniversalMigrator.Inject.Lawmatics.Agents
 
             // Person and company records live behind different endpoints, so the type looked up
             // for the contact decides which one is called.
-            if (contactJsonType == JsonType.Person)
+            if (contactJsonType == JsonType.Contact)
             {
 			    result = await AgentContext.ApiClient.Contact.UpdateItemAsync(Contact_USP_Id, contactCategoryPatch).DefaultAwait();
             }else if(contactJsonType == JsonType.Company)

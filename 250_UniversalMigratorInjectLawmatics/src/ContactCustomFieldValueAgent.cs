@@ -83,7 +83,7 @@ namespace UniversalMigrator.Inject.Lawmatics.Agents
             // without any API call.
             if (applyPatch != null)
             {
-                if (contactJsonType == JsonType.Person)
+                if (contactJsonType == JsonType.Contact)
                 {
 			        result = await AgentContext.ApiClient.Contact.UpdateItemAsync(Contact_USP_Id, applyPatch).DefaultAwait();
                 }else

@@ -69,7 +69,7 @@ internal class CustomFieldDefinitionAgent
 		var Parent_Type = Input.Final.Parent.Type switch
 		{
 			var _ when Input.Final.Parent.Type == MigrationDbContextTables.ContactPacket
-				=> (JsonType[])[JsonType.Contact, JsonType.Contact],
+				=> (JsonType[])[JsonType.Contact, JsonType.Company],
 			var _ when Input.Final.Parent.Type == MigrationDbContextTables.MatterPacket
 				=> (JsonType[])[JsonType.Matter],
 			var _ when Input.Final.Parent.Type == MigrationDbContextTables.PracticeAreaPacket

@@ -53,7 +53,8 @@ public record CustomFieldDefinitionResult
     }
     /// <summary>
     /// Returns a copy with one slot replaced; the receiver is never mutated. A null Type is a
-    /// no-op, an unmapped type throws. Both practice-area types share the PracticeArea slot.
+    /// no-op, an unmapped type throws. The slot is that of the type the service gives the
+    /// definition: a person's (Contact), a company's, a matter's or a practice area's (matter_type).
     /// </summary>
     public CustomFieldDefinitionResult SetValue(
         JsonType? Type,
@@ -62,19 +63,19 @@ public record CustomFieldDefinitionResult
         var This = this; // Immutability
         if (Type.HasValue)
         {
-            if (Type == JsonType.StaticMatter)
+            if (Type == JsonType.Matter)
             {
                 This = This with { Matter = Value };
             }
-            else if (Type == JsonType.StaticContactPerson)
+            else if (Type == JsonType.Contact)
             {
                 This = This with { Contact_Person = Value };
             }
-            else if (Type == JsonType.StaticContactCompany)
+            else if (Type == JsonType.Company)
             {
                 This = This with { Contact_Company = Value };
             }
-            else if (Type is JsonType.StaticPracticeArea or JsonType.StaticMatterPracticeArea)
+            else if (Type == JsonType.matter_type)
             {
                 This = This with { PracticeArea = Value };
             }
@@ -87,8 +88,7 @@ public record CustomFieldDefinitionResult
         return This;
     }
     /// <summary>
-    /// Mirrors SetValue's mapping, so a value written under StaticMatterPracticeArea reads back
-    /// under StaticPracticeArea too.
+    /// Mirrors SetValue's mapping.
     /// </summary>
     public CustomFieldDefinitionResultItem? GetItem(
         JsonType Type)
@@ -96,14 +96,13 @@ public record CustomFieldDefinitionResult
         var Value
             = Type switch
             {
-                JsonType.StaticMatter
+                JsonType.Matter
                     => Matter,
-                JsonType.StaticContactPerson
+                JsonType.Contact
                     => Contact_Person,
-                JsonType.StaticContactCompany
+                JsonType.Company
                     => Contact_Company,
-                JsonType.StaticPracticeArea
-                    or JsonType.StaticMatterPracticeArea
+                JsonType.matter_type
                     => PracticeArea,
                 _
                     => throw new NotImplementedException(),

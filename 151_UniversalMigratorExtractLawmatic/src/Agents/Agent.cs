@@ -88,26 +88,35 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 
     protected static (string, string) GetParentId(string? Id, JsonType? Type)
     {
-        string id = GetId(Id, Type);
-        // Paperwork and custom-field relationship types are mapped to the packet table of the
-        // record that owns them, so the parent link points at a stored contact, matter, user or
+        // A link names its record by a type of its own ("Contacts" for the owner of an e-mail
+        // address, "Person" for that of an address, "ContactPaperwork" for that of paperwork), so
+        // the id takes the type of the stored record it names, and the type becomes the packet
+        // table of that record: the parent link points at a stored contact, matter, user or
         // matter stage; any other type keeps its own name.
-        string type = Type switch
+        (JsonType? record, string type) = Type switch
         {
+            JsonType.Contact or
+            JsonType.Contacts or
+            JsonType.Person or
             JsonType.ContactPaperwork or
             JsonType.ContactCustom_Fields
-                => MigrationDbContextTables.ContactPacket,
+                => (JsonType.Contact, MigrationDbContextTables.ContactPacket),
+            JsonType.Company or
+            JsonType.Companies
+                => (JsonType.Company, MigrationDbContextTables.ContactPacket),
+            JsonType.Matter or
+            JsonType.matters or
             JsonType.LeadsPaperwork or
             JsonType.Leads_Custom_Fields
-                => MigrationDbContextTables.MatterPacket,
+                => (JsonType.Matter, MigrationDbContextTables.MatterPacket),
             JsonType.Users_Custom_Fields
-                => MigrationDbContextTables.UserPacket,
+                => (JsonType.User, MigrationDbContextTables.UserPacket),
             JsonType.Matter_StagesPaperwork
-                => MigrationDbContextTables.MatterStagePacket,
-            _ => $"{Type}"
+                => (JsonType.Stage, MigrationDbContextTables.MatterStagePacket),
+            _ => (Type, $"{Type}")
         };
 
-        return (id, type);
+        return (GetId(Id, record), type);
     }
 
     public static async IAsyncEnumerable<Frame> GetCustomFieldValuesAsync(JsonBase? Parent, ImmutableDictionary<string, CustomFieldValueJson?>? Values)
@@ -144,7 +153,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
                                 Id = new[] { parentID, value.Id, $"{index}" }.AggregateId(),
                                 Value = item,
                                 Parent = PolymorphicIds.From(parentID, parentType),
-                                CustomFieldDefinition = { Id = value.Id },
+                                CustomFieldDefinition = { Id = GetId(value.Id, JsonType.Custom_Field) },
                             },
                         }
                         .CreateIfValid();

@@ -49,6 +49,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
 						               },
 					               Id               = id,
 					               ReferenceCode    = Input.Attributes?.Case_Title ?? "",
+					               Subject          = Input.Attributes?.Case_Title ?? "",
 					               Date_Opened      = Input.Attributes?.Created_At,
 					               Date_Closed      =
 						               Input.Attributes?.Status is not (MatterJsonStatus.Open or MatterJsonStatus.Lead)

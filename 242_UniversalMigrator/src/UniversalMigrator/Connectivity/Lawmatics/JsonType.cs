@@ -144,8 +144,7 @@ namespace UniversalMigrator.Connectivity.Lawmatics
 
         // Types that the agents name and the list above lacks: the plural parent types of
         // addresses, people, matters and leads, the paperwork and custom-field parents of contacts,
-        // leads, users and matter stages, a missing type, the mailing and marketing addresses of a
-        // contact, the intake forms of practice areas and the built-in field owners.
+        // leads, users and matter stages, a missing type and the built-in field owners.
         Contacts,
         Companies,
         Person,
@@ -158,10 +157,6 @@ namespace UniversalMigrator.Connectivity.Lawmatics
         Users_Custom_Fields,
         Matter_StagesPaperwork,
         Null,
-        ContactAddressMailing,
-        ContactAddressMarketing,
-        PracticeAreaLeadIntake,
-        PracticeAreaMatterIntake,
         StaticContactCompany,
         StaticContactPerson,
         StaticMatter,

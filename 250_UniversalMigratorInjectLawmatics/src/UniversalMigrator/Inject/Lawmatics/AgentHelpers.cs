@@ -270,16 +270,15 @@ internal static class AgentHelpers
 
             var Custom_Fields = ImmutableList.Create( Custom_Field );
 
-            // Mailing-address parents yield a person command and marketing-address parents a
-            // company command.
-            if ( CustomFieldParentType == JsonType.ContactAddressMailing )
+            // A person's value yields a person command and a company's a company command.
+            if ( CustomFieldParentType == JsonType.Contact )
             {
                 Result = new PersonCommand
                 {
                     Custom_Fields = Custom_Fields
                 };
             }
-            else if ( CustomFieldParentType == JsonType.ContactAddressMarketing )
+            else if ( CustomFieldParentType == JsonType.Company )
             {
                 Result = new CompanyCommand
                 {
@@ -293,8 +292,7 @@ internal static class AgentHelpers
                     Custom_Fields = Custom_Fields
                 };
             }
-            else if ( CustomFieldParentType == JsonType.PracticeAreaLeadIntake
-                      || CustomFieldParentType == JsonType.PracticeAreaMatterIntake )
+            else if ( CustomFieldParentType == JsonType.matter_type )
             {
                 Result = new PracticeAreaCommand
                 {
