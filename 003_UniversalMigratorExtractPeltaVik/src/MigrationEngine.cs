@@ -22,6 +22,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
 				InvokeAgent<Agents.DocumentFileAgent>(),
 				InvokeAgent<Agents.DocumentCategoryAgent>(),
 				InvokeAgent<Agents.UserAgent>(),
+				InvokeAgent<Agents.PracticeAreaAgent>(),
 				InvokeAgent<Agents.MissingContactAgent>(),
 				InvokeAgent<Agents.MissingMatterAgent>(),
 				InvokeAgent<Agents.MissingDocumentCategoryAgent>()])]);

@@ -41,6 +41,8 @@ public record MigrationEngineOptions
 
     public Include_Matter Include_Matter { get; init; }
 
+    public Include_PracticeArea Include_PracticeArea { get; init; }
+
     public Include_DocumentFile Include_DocumentFile { get; init; }
 
     public Include_DocumentFileVersion Include_DocumentFileVersion { get; init; }

@@ -49,7 +49,7 @@ namespace UniversalMigrator.Extract.Galnonix.Agents
                     // rate class record itself is disabled.
                     Frame.Original.RateClass.Id = Input.Id ?? throw new InvalidDataException();
                     Frame.Original.Participant.Type = MigrationDbContextTables.UserPacket;
-                    Frame.Original.Participant.Id = rate.UserId ?? throw new InvalidDataException();
+                    Frame.Original.Participant.Id = GetUserId(rate.UserId ?? throw new InvalidDataException());
 
                     // Every participant record keeps the whole serialized rate class, not just its
                     // own rate, as source content.

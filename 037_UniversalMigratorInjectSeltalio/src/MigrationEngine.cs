@@ -51,6 +51,7 @@ internal class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Loc
                 InvokeAgent<MatterCustomFieldValueAgent>(),
                 InvokeAgent<MatterNoteAgent>(),
                 InvokeAgent<MatterParticipatingContactAgent>(),
+                InvokeAgent<MatterParticipatingUserAgent>(),
             ]),
             CreatePhase([
                 InvokeAgent<CalendarEntryAgent>(),

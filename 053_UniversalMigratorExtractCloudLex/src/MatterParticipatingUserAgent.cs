@@ -1,6 +1,5 @@
 namespace UniversalMigrator.Extract.CloudLex.Agents;
 
-[method: SetsRequiredMembers]
 internal class MatterParticipatingUserAgent() : Agent<MatterParticipatingUserListJson, Include_Any>
 {
     public required Include_MatterParticipatingUser Include_MatterParticipatingUser

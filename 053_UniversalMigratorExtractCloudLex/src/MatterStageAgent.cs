@@ -1,6 +1,5 @@
 namespace UniversalMigrator.Extract.CloudLex.Agents;
 
-[method: SetsRequiredMembers]
 internal class MatterStageAgent() : Agent<ConfigurationJsonMatterStatus1, Include_Any>
 {
     public required Include_MatterStage Include_MatterStage

@@ -61,9 +61,9 @@ class StaticDataAgent : Agent<Frame, Include_Any>
                 continue;
 
             var _CustomFieldDefinitionPacket = new Frame<CustomFieldDefinitionPacket>();
-            // The field name serves as both the id and the subject, so it must be unique across
-            // all definitions.
-            _CustomFieldDefinitionPacket.Original.Id = _Subject;
+            // The id joins the owning table and the field name, as the values name their
+            // definition; the field name is the subject.
+            _CustomFieldDefinitionPacket.Original.Id = Frame.AggregateId(_Parent, _Subject);
             _CustomFieldDefinitionPacket.Original.Kind = _Kind;
             _CustomFieldDefinitionPacket.Original.Subject = _Subject;
             _CustomFieldDefinitionPacket.Original.Parent.Type = _Parent;

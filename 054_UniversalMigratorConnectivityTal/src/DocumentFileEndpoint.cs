@@ -61,7 +61,7 @@ public class DocumentFileEndpoint : Endpoint
 		ImmutableCollectionsMarshal.AsImmutableArray(
 			(await
 				GetDataListAsync<DocumentFileVersionJson>(
-					$"documents/{DocumentId}/revisions2",
+					$"/documents/{DocumentId}/revisions2",
 					Token)
 					.DefaultAwait())
 					.OrderBy(x => x.Rev)

@@ -22,10 +22,10 @@ internal class PersonCompanyAgent : Agent<AssociationValueJson, Include_Any>
     /// <inheritdoc />
     protected override async IAsyncEnumerable<object> ConvertItemAsync(AssociationValueJson Input, QueryExtractorInputContext InputContext)
     {
-        // The person is the target of the association and the company its source; swapping these
-        // would invert parent and child.
-        var personId = GetPersonId(Input.ToObjectId);
-        var companyId = GetCompanyId(Input.FromObjectId);
+        // The person is the source of the association and the company its target, as the cache
+        // lists them; swapping these would invert parent and child.
+        var personId = GetPersonId(Input.FromObjectId);
+        var companyId = GetCompanyId(Input.ToObjectId);
 
         // The association definition id is part of the key, so one person and one company linked
         // under several definitions yield distinct relations; a missing definition contributes

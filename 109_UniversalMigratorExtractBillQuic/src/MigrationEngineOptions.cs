@@ -25,6 +25,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_ContactRelatedContact Include_ContactRelatedContact { get; init; } = new();
 	public Include_ContactWebAddress Include_ContactWebAddress { get; init; } = new();
 	public Include_ExpenseActivity Include_ExpenseActivity { get; init; } = new();
+	public Include_ExpenseActivityCustomFieldDefinition Include_ExpenseActivityCustomFieldDefinition { get; init; } = new();
 	public Include_ExpenseActivityCustomFieldValue Include_ExpenseActivityCustomFieldValue { get; init; } = new();
 	public Include_ExpenseActivityTemplate Include_ExpenseActivityTemplate { get; init; } = new();
 	public Include_GlActivity Include_GlActivity { get; init; } = new();
@@ -43,6 +44,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_RateClassAssignedToMatter Include_RateClassAssignedToMatter { get; init; } = new();
 	public Include_RateClassParticipatingUser Include_RateClassParticipatingUser { get; init; } = new();
 	public Include_TimeActivity Include_TimeActivity { get; init; } = new();
+	public Include_TimeActivityCustomFieldDefinition Include_TimeActivityCustomFieldDefinition { get; init; } = new();
 	public Include_TimeActivityCustomFieldValue Include_TimeActivityCustomFieldValue { get; init; } = new();
 	public Include_TimeActivityTemplate Include_TimeActivityTemplate { get; init; } = new();
 	public Include_User Include_User { get; init; } = new();

@@ -62,8 +62,8 @@ class CalendarEntryAgent
         Comment                             = FrameComments.Warning($"Could not find creator of calendar with id '{Input.Calendar_Owner?.Id}' and therefore the calendar entry packet was Excluded from the specified extraction's output: {Source_View_Url}");
         }
       // The error record comes before the entry it points at, and only when a warning was set,
-      // since the default comment is blank.
-      if(Comment.IsNotBlank())
+      // that is when the comment is no longer the default.
+      if(Comment != FrameComments.Default)
         yield return new Frame<ErrorPacket>
           {
           Original = 

@@ -81,7 +81,7 @@ internal class CommunicationAgent
 				Original = {
 					Id = Id,
 					Communication = { Id = Id },
-					RelatedTo = PolymorphicIds.From($"{Input.Id}", MigrationDbContextTables.MatterPacket),
+					RelatedTo = PolymorphicIds.From($"{Input.Matter_Id}", MigrationDbContextTables.MatterPacket),
 					Created = {
 						At = GetCreatedAt(Input),
 						By = PolymorphicIds.FromUser(GetCreatedBy(Input)),

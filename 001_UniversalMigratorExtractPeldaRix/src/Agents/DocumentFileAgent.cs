@@ -227,7 +227,7 @@ internal class DocumentFileAgent
 				{
 					Original =
 					{
-						Id = Ver.Id,
+						Id = Frame.AggregateId(MigrationDbContextTables.DocumentFileVersionPacket, Ver.Id),
 						Description = TextMember.FromText(Ver.Comments),
 						Parent = PolymorphicIds.From(Ver.Id, MigrationDbContextTables.DocumentFileVersionPacket),
 						Created = { At = CreatedLocal, By = PolymorphicIds.FromUser(Ver.Created_By_UserId), },

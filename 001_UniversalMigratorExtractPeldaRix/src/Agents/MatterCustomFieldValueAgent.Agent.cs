@@ -31,7 +31,7 @@ namespace UniversalMigrator.Extract.PeldaRix.Agents
                 // From here ParentId and ParentType point at the instance and its definition
                 // instead of the matter, and every later output uses them.
                 ParentId = GetCustomObjectInstanceId(Input.Id);
-                ParentType = GetCustomObjectDefinitionId(Input.Id);
+                ParentType = $"{CustomObjectDefinition.Id}";
             }
 
             if (Include_CustomObjectInstance.IsEnabled() && HasCustomObject)

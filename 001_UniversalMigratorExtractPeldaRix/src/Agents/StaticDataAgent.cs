@@ -38,9 +38,9 @@ namespace UniversalMigrator.Extract.PeldaRix.Agents
         protected override async System.Collections.Generic.IAsyncEnumerable<object>
             GetItemsAsync(System.Threading.CancellationToken Token)
         {
-            // Each row pairs a parent table with a field subject and a field kind. Location and
-            // Incident_Date appear here under the matter and again under the incident record type.
-            // They get separate ids because the ids are built differently in the two places.
+            // Each row pairs a parent table with a field subject and a field kind. Location appears
+            // here under the matter and again under the incident record type. The two get separate
+            // ids because the ids are built differently in the two places.
             foreach ((string Parent, string Subject, string Kind) Item in new (string Parent, string Subject, string Kind)[]
             {
                 (MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Birth_Date, CustomFieldDefinitionPacketKind.Date),
@@ -51,7 +51,7 @@ namespace UniversalMigrator.Extract.PeldaRix.Agents
                 (MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.BarNumber, CustomFieldDefinitionPacketKind.TextLine),
                 (MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Location, CustomFieldDefinitionPacketKind.TextLine),
                 (MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.External_ReferenceCode, CustomFieldDefinitionPacketKind.TextLine),
-                (MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Incident_Date, CustomFieldDefinitionPacketKind.DateTime),
+                (MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Intake_Date, CustomFieldDefinitionPacketKind.DateTime),
                 (MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.AlternateNumber1, CustomFieldDefinitionPacketKind.TextLine),
                 (MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Archive_Box, CustomFieldDefinitionPacketKind.TextLine),
                 (MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Archive_Location, CustomFieldDefinitionPacketKind.TextLine),

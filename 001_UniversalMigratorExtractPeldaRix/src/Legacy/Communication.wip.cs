@@ -62,10 +62,10 @@ internal record Communication : AuditRecord<long>
 			BodyText_2 = Context.TryParseString("FromCompany", Trim: true),
 			PhoneNumber = Context.TryParseString("PhoneNumber", Trim: true),
 			IsUrgent = Context.TryParseBoolYN("MemoUrgent"),
-			Created_At_Local = Context.Created_At(),
-			Created_By_UserId = Context.Created_By(),
-			Updated_At_Local = Context.Updated_At(),
-			Updated_By_UserId = Context.Updated_By(),
+			Created_At_Local = Context.Created_At("EnteredDate"),
+			Created_By_UserId = Context.Created_By("EnteredBy"),
+			Updated_At_Local = Context.Updated_At("LastChanged"),
+			Updated_By_UserId = Context.Updated_By("LastChangedBy"),
 		};
 
 	/// <summary>

@@ -30,10 +30,10 @@ internal record CompanyContact : AuditRecord<long>
 		{
 			Id = Context.TryParseLong("CoyNo"),
 			Name = Context.TryParseString("CoyName", Trim: true),
-			Created_By_UserId = Context.Created_By(),
-			Updated_By_UserId = Context.Updated_By(),
-			Created_At_Local = Context.Created_At(),
-			Updated_At_Local = Context.Updated_At(),
+			Created_By_UserId = Context.Created_By("EnteredBy"),
+			Updated_By_UserId = Context.Updated_By("LastChangedBy"),
+			Created_At_Local = Context.Created_At("EnteredDate"),
+			Updated_At_Local = Context.Updated_At("LastChanged"),
 		};
 
 	/// <summary>

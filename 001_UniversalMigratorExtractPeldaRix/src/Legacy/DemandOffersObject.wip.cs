@@ -43,10 +43,10 @@ internal record DemandOffersObject : AuditRecord<long>
 			Offers_Notes = Context.TryParseString("OffersNotes", Trim: true),
 			Demands = Context.TryParseString("Demand", Trim: true),
 			Offers = Context.TryParseString("Offer", Trim: true),
-			Created_By_UserId = Context.Created_By(),
-			Updated_By_UserId = Context.Updated_By(),
-			Created_At_Local = Context.Created_At(),
-			Updated_At_Local = Context.Updated_At(),
+			Created_By_UserId = Context.Created_By("EntBy"),
+			Updated_By_UserId = Context.Updated_By("LastChangedBy"),
+			Created_At_Local = Context.Created_At("EntDate"),
+			Updated_At_Local = Context.Updated_At("LastChanged"),
 		};
 
 	/// <summary>

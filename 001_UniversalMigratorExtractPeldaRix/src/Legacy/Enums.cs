@@ -83,10 +83,10 @@ internal record SpeicalDamagesObject : AuditRecord<long>
 
         Comments = Context.TryParseString("Comments"),
         Account_Number = Context.TryParseString("Account_Number"),
-        Created_By_UserId = Context.Created_By(),
-        Updated_By_UserId = Context.Updated_By(),
-        Created_At_Local = Context.Created_At(),
-        Updated_At_Local = Context.Updated_At()
+        Created_By_UserId = Context.Created_By("Created_By"),
+        Updated_By_UserId = Context.Updated_By("Updated_By"),
+        Created_At_Local = Context.Created_At("Created_At"),
+        Updated_At_Local = Context.Updated_At("Updated_At")
     };
 
     /// <summary>
@@ -226,10 +226,10 @@ internal record TaskEntryAssignedToUser : AuditRecord<long>
         Id = Context.TryParseLong("To_Do_Employees_Sk"),
         To_Do_Sk = Context.TryParseLong("To_Do_Sk"),
         Employee_Sk = Context.TryParseLong("Employee_Sk"),
-        Created_By_UserId = Context.Created_By(),
-        Updated_By_UserId = Context.Updated_By(),
-        Created_At_Local = Context.Created_At(),
-        Updated_At_Local = Context.Updated_At()
+        Created_By_UserId = Context.Created_By("Created_By"),
+        Updated_By_UserId = Context.Updated_By("Updated_By"),
+        Created_At_Local = Context.Created_At("Created_At"),
+        Updated_At_Local = Context.Updated_At("Updated_At")
     };
 
     /// <summary>

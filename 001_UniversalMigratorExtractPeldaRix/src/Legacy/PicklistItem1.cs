@@ -30,7 +30,7 @@ internal record PicklistItem1 : AuditRecord<long>
 		// column is selected but never read here.
 		return new PicklistItem1
 		{
-			Id = Context.TryParseLong(nameof(Id)),
+			Id = Context.TryParseLong("picklistItemId"),
 			PicklistId = PicklistTypeString,
 			PicklistType = PicklistTypes.Parse(PicklistTypeString),
 			PicklistTypeCode = PicklistTypeString,

@@ -21,7 +21,7 @@ internal record PicklistItem2 : LegacyRecord<long>
 	private static PicklistItem2 Parser(DataReaderParserContext Context) =>
 		new PicklistItem2
 		{
-			Id = Context.TryParseLong(nameof(Id)),
+			Id = Context.TryParseLong("pickListItem2Id"),
 			PicklistItem1Id = Context.TryParseLong(nameof(PicklistItem1Id)),
 			Subject = Context.TryParseString(nameof(Subject)) ?? string.Empty
 		};

@@ -44,26 +44,26 @@ namespace UniversalMigrator.Extract.Juris.Legacy
 		}
 
 		/// <summary>
-		/// Column names are passed with their double quotes, matching the quoted identifiers in the
-		/// SELECT list; changing one without the other breaks the lookup.
+		/// Column names are the quoted identifiers of the SELECT list without their quotes, as the
+		/// reader names the columns; changing one without the other breaks the lookup.
 		/// </summary>
 		private static ContactAddress Parser(DataReaderParserContext Context)
 		{
 			return new ContactAddress()
 			{
-				Id = Context.TryParseLong("\"cm_contact_number\""),
-				ContactId = Context.TryParseLong("\"c_number\""),
-				Nickname = Context.TryParseString("\"cm_nickname\"", true),
-				Phone = Context.TryParseString("\"em_phone\"", true),
-				Fax = Context.TryParseString("\"em_fax\"", true),
-				Email = Context.TryParseString("\"em_email\"", true),
-				CompanyName = Context.TryParseString("\"em_companyname_combined\"", true),
-				ContactName = Context.TryParseString("\"em_firstname_lastname_combined\"", true),
-				Address = Context.TryParseString("\"em_address_oneline\"", true),
-				City = Context.TryParseString("\"c_city\"", true),
-				State = Context.TryParseString("\"c_state\"", true),
-				Zip = Context.TryParseString("\"c_zip\"", true),
-				Country = Context.TryParseString("\"c_country\"", true)
+				Id = Context.TryParseLong("cm_contact_number"),
+				ContactId = Context.TryParseLong("c_number"),
+				Nickname = Context.TryParseString("cm_nickname", true),
+				Phone = Context.TryParseString("em_phone", true),
+				Fax = Context.TryParseString("em_fax", true),
+				Email = Context.TryParseString("em_email", true),
+				CompanyName = Context.TryParseString("em_companyname_combined", true),
+				ContactName = Context.TryParseString("em_firstname_lastname_combined", true),
+				Address = Context.TryParseString("em_address_oneline", true),
+				City = Context.TryParseString("c_city", true),
+				State = Context.TryParseString("c_state", true),
+				Zip = Context.TryParseString("c_zip", true),
+				Country = Context.TryParseString("c_country", true)
 			};
 		}
 

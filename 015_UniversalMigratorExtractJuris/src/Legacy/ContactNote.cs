@@ -29,14 +29,14 @@ namespace UniversalMigrator.Extract.Juris.Legacy
 		{
 			// Subject is read once into a local so the key and the Subject property always hold
 			// the same value.
-			long ContactId = Context.TryParseLong("\"contact_number\"");
-			string Subject = Context.TryParseString("\"subject\"", true);
+			long ContactId = Context.TryParseLong("contact_number");
+			string Subject = Context.TryParseString("subject", true);
 			return new ContactNote()
 			{
 				Id = (ContactId, Subject),
 				ContactId = ContactId,
 				Subject = Subject,
-				Description = Context.TryParseString("\"description\"", true)
+				Description = Context.TryParseString("description", true)
 			};
 		}
 

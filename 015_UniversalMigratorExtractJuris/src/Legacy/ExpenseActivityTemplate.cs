@@ -27,13 +27,13 @@ namespace UniversalMigrator.Extract.Juris.Legacy
 		/// </summary>
 		private static ExpenseActivityTemplate Parser(DataReaderParserContext Context)
 		{
-			string ReferenceCode = Context.TryParseString("\"reference_code\"", true);
+			string ReferenceCode = Context.TryParseString("reference_code", true);
 			return new ExpenseActivityTemplate()
 			{
 				Id = ReferenceCode,
 				ReferenceCode = ReferenceCode,
-				Subject = Context.TryParseString("\"subject\"", true),
-				Description = Context.TryParseString("\"description\"", true)
+				Subject = Context.TryParseString("subject", true),
+				Description = Context.TryParseString("description", true)
 			};
 		}
 

@@ -11,14 +11,13 @@ namespace UniversalMigrator.Extract.Juris.Legacy
 	internal record MatterCustomColumnValue : CustomColumnValue<long>
 	{
 		/// <summary>
-		/// Column is used exactly as given as the field name to read, unlike the other parsers
-		/// which pass quoted names.
+		/// Column is used exactly as given as the field name to read.
 		/// </summary>
 		private static MatterCustomColumnValue Parser(DataReaderParserContext Context, string Table, string Column)
 		{
 			return new MatterCustomColumnValue()
 			{
-				Id = Context.TryParseLong("\"matterpointer\""),
+				Id = Context.TryParseLong("matterpointer"),
 				Table = Table,
 				Column = Column,
 				Value = Context.TryParseString(Column, true)

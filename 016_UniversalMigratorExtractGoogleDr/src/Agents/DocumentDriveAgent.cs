@@ -36,9 +36,8 @@ class DocumentDriveAgent
                     Drive = await MainClient.DriveItem(DriveId)
                         .GetAsync([ArgRequests.AllFields])
                         .DefaultAwait();
-                    // The id is replaced by the drive's Name when one comes back, but the title
-                    // keeps the original id.
-                    DriveId = Drive?.Name ?? DriveId;
+                    // The title is the drive's Name when one comes back; the id stays the drive's.
+                    title = Drive?.Name ?? title;
                 }
                 catch (Exception e)
                 {

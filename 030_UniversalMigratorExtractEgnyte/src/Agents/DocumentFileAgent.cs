@@ -156,6 +156,7 @@ internal class DocumentFileAgent : Agent<DocumentFileContext, Include_Any>
                     StringCreatedBy_UserId = $"{(Note.Author as IdRecord<long>)?.Id}";
                     StringIdReferenceId = Note.ParentId ?? Identity.New;
                     StringRelativePath = MigrationDbContextTables.DocumentFilePacket;
+                    StringDescription = Note.Message ?? Identity.New;
                     break;
                 }
 

@@ -47,7 +47,7 @@ internal class CustomFieldValueAgent : Agent<CustomFieldValue, Include_Any>
 				{
 					Id = Id,
 					Value = Value,
-					Parent = PolymorphicIds.From(Id, ParentType),
+					Parent = PolymorphicIds.From($"{Input.EntityId}", ParentType),
 					CustomFieldDefinition = {Id = CustomFieldDefinitionId}
 				}
 			};

@@ -19,27 +19,26 @@ internal record CustomerRole : Entity<Int64>
             ;
 
     /// <summary>
-    /// Created_By and Updated_By are still read even though the query does not select those
-    /// columns.
+    /// Reads the columns under the names the query gives them; the query selects no creator or
+    /// modifier, so those stay empty.
     /// </summary>
     static CustomerRole Parser(DataReaderParserContext Context) => new()
     {
         Id = Context.Id(),
-        IsActive = Context.IsActive(),
-        ReferenceCode = Context.ReferenceCode(),
-        Subject = Context.Description(),
-        Created_By = Context.Created_By(),
-        Updated_By = Context.Updated_By(),
-        Created_At = Context.Created_At(),
-        Updated_At = Context.Updated_At(),
+        IsActive = Context.IsActive("is_active"),
+        ReferenceCode = Context.ReferenceCode("referenceCode"),
+        Subject = Context.Subject("subject"),
+        Created_By = null,
+        Updated_By = null,
+        Created_At = Context.Created_At("date_created"),
+        Updated_At = Context.Updated_At("date_modified"),
     };
 
     public static IAsyncEnumerable<CustomerRole> ListAsync(String ConnectionString,
                                                DatabaseConnectionType ConnectionType,
                                                CancellationToken Token = default)
     {
-        // Unlike the contact-role query, the creator and modifier functions are commented out, so
-        // the audit user ids depend on how the context handles missing columns.
+        // Unlike the contact-role query, the creator and modifier functions are commented out.
         var SQL = """
                   SELECT [id]
                        , [is_active]

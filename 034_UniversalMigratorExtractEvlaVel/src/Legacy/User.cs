@@ -37,7 +37,7 @@ internal record User : LegacyRecord<string>
         IsActive = !Context.RetiredYN(),
         DisplayNumber = Context.Code(),
         Username = Context.TryParseString("Username", true),
-        FullName = Context.TryParseString("FullName", true),
+        FullName = Context.TryParseString("FirstName", true),
         Rates =
         [
             Context.TryParseDecimal("HOURLYCHARGE"),

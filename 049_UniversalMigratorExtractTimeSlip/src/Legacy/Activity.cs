@@ -56,34 +56,33 @@ internal record Activity : LegacyRecord<long>
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
 		base.GetDebuggerDisplayBuilder(Builder).Type.Add(TransactionType).Data.Add(Description);
 	/// <summary>
-	/// Builds one record from the current row. Each property is read under its own name, and none
-	/// of those names matches a column name in the query below. So the column list in ListAsync and
-	/// this initializer have to be changed together.
+	/// Builds one record from the current row. Each property is read from the column of the query
+	/// below that holds it, so the column list in ListAsync and this initializer change together.
 	/// </summary>
 	static Activity Parser(DataReaderParserContext Context) =>
 	new()
 	{
-		Id = TSConvert.TryParseRecordId(Context, nameof(Id)),
-		Classification = TSConvert.TryParseClassification(Context, nameof(Classification)),
-		TransactionId = TSConvert.TryParseRecordId(Context, nameof(TransactionId)),
-		TransactionType = Context.TryParseEnum<ActivityTransactionType>(nameof(TransactionType)),
-		BillStatus = Context.TryParseEnum<ActivityBillStatus>(nameof(BillStatus)),
-		TransactionValue = Context.TryParseDecimal(nameof(TransactionValue)),
-		MatterId = TSConvert.TryParseRecordId(Context, nameof(MatterId)),
-		StartDate = TSConvert.TryParseStartDate(Context, nameof(StartDate)),
-		EndDate = TSConvert.TryParseEndDate(Context, nameof(EndDate)),
-		Duration = Context.TryParseTimeSpan(nameof(Duration), TimeSpanFormat.StandardFractionalSeconds),
-		Quantity = Context.TryParseDecimal(nameof(Quantity)),
-		Price = Context.TryParseDecimal(nameof(Price)),
-		Billed = Context.TryParseBool(nameof(Billed)),
-		RawInvoiceNumber = TSConvert.TryParseForeignKey(Context, nameof(RawInvoiceNumber)),
-		InvoiceDate = TSConvert.TryParseDate(Context, nameof(InvoiceDate)),
-		Description = TSConvert.TsDescription(Context, nameof(Description)),
-		UserId = TSConvert.TryParseRecordId(Context, nameof(UserId)),
-		ActivityCategoryId = TSConvert.TryParseRecordId(Context, nameof(ActivityCategoryId)),
-		RateType = Context.TryParseEnum<ActivityRateType>(nameof(RateType)),
-		RateValue = Context.TryParseDecimal(nameof(RateValue)),
-		BilledSlipValue = Context.TryParseDecimal(nameof(BilledSlipValue)),
+		Id = TSConvert.TryParseRecordId(Context, "BCZahler"),
+		Classification = TSConvert.TryParseClassification(Context, "BCEvent"),
+		TransactionId = TSConvert.TryParseRecordId(Context, "BCAutonummer"),
+		TransactionType = Context.TryParseEnum<ActivityTransactionType>("BCTyp"),
+		BillStatus = Context.TryParseEnum<ActivityBillStatus>("BCStatus"),
+		TransactionValue = Context.TryParseDecimal("BCBetrag"),
+		MatterId = TSConvert.TryParseRecordId(Context, "BCAkte"),
+		StartDate = TSConvert.TryParseStartDate(Context, "BCVon"),
+		EndDate = TSConvert.TryParseEndDate(Context, "BCBis"),
+		Duration = Context.TryParseTimeSpan("BCStunden", TimeSpanFormat.StandardFractionalSeconds),
+		Quantity = Context.TryParseDecimal("BCMenge"),
+		Price = Context.TryParseDecimal("BCPreis"),
+		Billed = Context.TryParseBool("BCErstellt"),
+		RawInvoiceNumber = TSConvert.TryParseForeignKey(Context, "BCRENr"),
+		InvoiceDate = TSConvert.TryParseDate(Context, "BCRDatum"),
+		Description = TSConvert.TsDescription(Context, "BCText"),
+		UserId = TSConvert.TryParseRecordId(Context, "BCInit"),
+		ActivityCategoryId = TSConvert.TryParseRecordId(Context, "BCGruppe"),
+		RateType = Context.TryParseEnum<ActivityRateType>("BCKPeriode"),
+		RateValue = Context.TryParseDecimal("BCKSatz"),
+		BilledSlipValue = Context.TryParseDecimal("BCKBetrag"),
 	};
 
 	/// <summary>

@@ -34,7 +34,7 @@ internal class ContactWebAddressAgent : Agent<WebAddressPacket, string, Include_
         // Do not migrate WebAddresses linked to Organizations (AccountPackets)
         //  Normally this should never be a problem because the frame data tables will never get populated
         //  when Organization is excluded from Agent.
-        var r = q.Where(x => x.Final.Parent.Type == nameof(ContactPacket));
+        var r = q.Where(x => x.Final.Parent.Type == MigrationDbContextTables.ContactPacket);
         
         return r;
     }

@@ -345,9 +345,6 @@ namespace UniversalMigrator.Inject.Clio.Agents {
 					parent_Id = @object?.Id;
 					parent_Type = FileSystemEntryParentType.Document;
 
-					contractMatterParent_Id = @object?.Id;
-					contractMatterParent_Type = FileSystemEntryParentType.Document;
-
 					result = @object;
 
 					TrySetResultValues( item.Result, @object );

@@ -103,11 +103,11 @@ namespace UniversalMigrator.Extract.QuickbooksDb.Agents
 		
 		
 		/// <summary>
-		/// Entity-type overload prefixes with "contact", the same prefix as GetEntityId, so a type
-		/// name and an entity id with the same text give the same id.
+		/// Entity-type overload: the id of the contact type category of that name, as the string
+		/// overload gives it.
 		/// </summary>
 		protected static string GetContactTypeId ( EntityType Id )
-			=> Frame.PrefixId ( "contact",
+			=> Frame.PrefixId ( "contact_type",
 				$"{Id}" );
 
 

@@ -15,9 +15,9 @@ class EmployeeAgent : Agent<Employee, Include_Any>
 
     protected override async IAsyncEnumerable<object?> ConvertItemAsync(Employee Input, QueryExtractorInputContext InputContext)
     {
-        // Two ids come from the same legacy Id. The entity id is the polymorphic parent of custom
-        // values, and the employee id is the user packet's own Id and the base of value ids.
-        var entity_id = GetEntityId(Input.Id);
+        // The employee id is the user packet's own Id, the polymorphic parent of its custom
+        // values and additional addresses, and the base of value ids.
+        var entity_id = GetEmployeeId(Input.Id);
         var employee_id = GetEmployeeId(Input.Id);
         // Custom field definitions and parents are keyed on the user packet table, because
         // employees become users in the target system.

@@ -33,7 +33,7 @@ internal class ContactTrustAccountBalanceAgent : Agent<Connectivity.Time59.Legac
 					Id = LegacyId,
 					Subject = UnappliedFunds_RE_Payment($"{Input.Id}"),
 					Amount = Input.Amount_Unapplied,
-					Parent = Storage.PolymorphicIds.From(LegacyId, AccountType),
+					Parent = Storage.PolymorphicIds.From($"{Input.ContactId}", AccountType),
 					GlBankAccount =
 					{
 						Id = FinancialAccount_UnappliedFunds_Id

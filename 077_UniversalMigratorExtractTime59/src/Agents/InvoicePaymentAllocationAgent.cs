@@ -44,6 +44,7 @@ namespace UniversalMigrator.Extract.Time59.Agents
 						Id = id,
 
 						Amount = Input.Amount_Applied,
+						ArInvoicePayment = { Id = $"{Input.PaymentId}" },
 						ArInvoice =
 						{
 							Id = $"{Input.InvoiceId}",

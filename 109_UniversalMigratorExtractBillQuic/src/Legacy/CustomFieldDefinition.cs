@@ -15,11 +15,10 @@ internal static class TableNames
 {
     /// <summary>
     /// Any text that no arm matches maps to TableName.Unknown rather than throwing, so one
-    /// unexpected row does not stop the migration. Input must not be null, because ToUpperInvariant
-    /// is called on it before the switch.
+    /// unexpected row does not stop the migration. Input matches a name whatever its case.
     /// </summary>
-    public static TableName TryParse(string Input) => Input
-        .ToUpperInvariant() switch
+    public static TableName TryParse(string Input) => Enum.GetNames<TableName>()
+        .FirstOrDefault(x => x.Equals(Input, StringComparison.OrdinalIgnoreCase)) switch
         {
             $"{nameof(TableName.ActivityCode)}" =>
                 TableName.ActivityCode,
@@ -60,12 +59,12 @@ internal static class TableNames
 internal static class FieldNames
 {
     /// <summary>
-    /// Any text that no arm matches maps to FieldName.Unknown rather than throwing. Input must not
-    /// be null, because it is upper-cased before the switch. When a member is added to FieldName,
-    /// it needs its own arm here or it will parse as Unknown.
+    /// Any text that no arm matches maps to FieldName.Unknown rather than throwing. Input matches a
+    /// name whatever its case. When a member is added to FieldName, it needs its own arm here or it
+    /// will parse as Unknown.
     /// </summary>
-    public static FieldName TryParse(string Input) => Input
-        .ToUpperInvariant() switch
+    public static FieldName TryParse(string Input) => Enum.GetNames<FieldName>()
+        .FirstOrDefault(x => x.Equals(Input, StringComparison.OrdinalIgnoreCase)) switch
         {
             $"{nameof(FieldName.Caption)}" =>
                 FieldName.Caption,
@@ -120,11 +119,10 @@ internal static class FieldNames
 internal static class DataTypes
 {
     /// <summary>
-    /// Unmatched text maps to DataType.Unknown. Input must not be null, because ToUpperInvariant
-    /// runs first.
+    /// Unmatched text maps to DataType.Unknown. Input matches a name whatever its case.
     /// </summary>
-    public static DataType TryParse(string Input) => Input
-        .ToUpperInvariant() switch
+    public static DataType TryParse(string Input) => Enum.GetNames<DataType>()
+        .FirstOrDefault(x => x.Equals(Input, StringComparison.OrdinalIgnoreCase)) switch
         {
             $"{nameof(DataType.Date)}" =>
                 DataType.Date,

@@ -7,7 +7,7 @@ namespace UniversalMigrator.Extract.PracticeEvolve.Agents;
 /// Converts source legacy.invoice_allocations to target
 /// arPaymentAllocations.
 /// </summary>
-internal abstract class InvoiceAllocationAgent
+internal class InvoiceAllocationAgent
   : Agent<InvoiceAllocation, Include_Any>
 {
   /// <summary>

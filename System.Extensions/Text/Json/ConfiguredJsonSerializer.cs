@@ -22,7 +22,8 @@ public abstract class ConfiguredJsonSerializer
 	public string Serialize<T>(T Value) => JsonSerializer.Serialize(Value, Options);
 
 	/// <summary>
-	/// Reads the JSON text as T; the JSON literal null gives default.
+	/// Reads the JSON text as T; the JSON literal null, and a blank text (an answer without a body),
+	/// give default.
 	/// </summary>
-	public T? Deserialize<T>(string Json) => JsonSerializer.Deserialize<T>(Json, Options);
+	public T? Deserialize<T>(string Json) => Json.IsBlank() ? default : JsonSerializer.Deserialize<T>(Json, Options);
 }

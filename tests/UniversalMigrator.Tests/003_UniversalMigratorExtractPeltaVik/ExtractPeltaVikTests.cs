@@ -33,30 +33,17 @@ public sealed class ExtractPeltaVikTests : IDisposable
 		return FullPath;
 	}
 
-	private MigrationEngineOptions Options() => new()
-	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
-	};
-
 	[Fact]
 	public async Task Extract_TheExports_MakesUsersClientsMattersCategoriesDocumentsAndMissingRecords()
 	{
-		var Options = this.Options() with
+		var Options = EngineRun.EveryInclude(new MigrationEngineOptions
 		{
-			Include_User = new() { Include = true },
-			Include_Contact = new() { Include = true },
-			Include_Matter = new() { Include = true },
-			Include_DocumentCategory = new() { Include = true },
-			Include_DocumentFile = new() { Include = true },
-			Include_DocumentFileVersion = new() { Latest = new() { Include = true }, Historical = new() { Include = true } },
-			Include_DocumentFileVersionNote = new() { Include = true },
 			Include_UserCsv_FullPath = new() { Enabled = true, Value = Csv("users.csv", "user_guid,display_name,email,Disabled", "U1,John Doe,jd@example.com,false", "U2,Old Hand,oh@example.com,true") },
 			Include_UserCsv_Config = new() { Enabled = true, Value = new() },
 			// Matter M1 of client C1 is listed twice.
 			Include_ClientMatterCsv_FullPath = new() { Enabled = true, Value = Csv("clients.csv", "i_client_id,s_sortname,i_mtr_id,s_shortdiscr,s_mtrtype", "C1,Acme Ltd,M1,Lease,Property", "C1,Acme Ltd,M1,Lease again,Property", "C2,Bob Ray,M2,Sale,") },
 			Include_ClientMatterCsv_Config = new() { Enabled = true, Value = new() },
-			Include_DocumentCategoryCsv_FullPath = new() { Enabled = true, Value = Csv("categories.csv", "Catergory1_Id,Catergory1_Description,Doc_Category2,Cat2_Description", "CORR,Correspondence,LET,Letters") },
+			Include_DocumentCategoryCsv_FullPath = new() { Enabled = true, Value = Csv("categories.csv", "Catergory1_Id,Catergory1_Description,Doc_Category2,Cat2_Description", "CORR,Correspondence,LET,Letters", "CORR,Correspondence,MEM,Memos") },
 			Include_DocumentCategoryCsv_Config = new() { Enabled = true, Value = new() },
 			// D1 in two versions under C1-M1; D2 of a client, matter and category that the other
 			// exports lack.
@@ -78,18 +65,9 @@ public sealed class ExtractPeltaVikTests : IDisposable
 					"D1,Lease draft,,[F2],C1,M1", "F2,Drafts,[F1],,C1,M1", "F1,Leases,[ROOT1],,C1,M1", "ROOT1,Workspace,,,C1,M1"),
 			},
 			Include_DocumentFileAttributeCsv_Config = new() { Enabled = true, Value = new() },
-		};
+		});
 
-		await EngineRun.RunAsync(Options, new PeltaVikLocalizer(), Store, new RunLog(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(
-				IMigrationEngineActions.InvokeAgent<ClientMatterAgent>(),
-				IMigrationEngineActions.InvokeAgent<DocumentFileAgent>(),
-				IMigrationEngineActions.InvokeAgent<DocumentCategoryAgent>(),
-				IMigrationEngineActions.InvokeAgent<UserAgent>(),
-				IMigrationEngineActions.InvokeAgent<MissingContactAgent>(),
-				IMigrationEngineActions.InvokeAgent<MissingMatterAgent>(),
-				IMigrationEngineActions.InvokeAgent<MissingDocumentCategoryAgent>()));
+		await EngineRun.RunAsync(Options, Store, new RunLog());
 
 		using var Context = Store.Connect();
 		var Users = (await Context.DbSet<UserPacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final);
@@ -109,10 +87,14 @@ public sealed class ExtractPeltaVikTests : IDisposable
 		Assert.Equal("Lease again", Matters.Single(x => x.Id == Error.Final.Child.Id).Final.Description);
 		Assert.Equal("C3", Matters.Single(x => x.Id == "C3-M9").Final.ClientContact.Id);
 
+		// A matter's type is its practice area.
+		Assert.Equal(["Property"], (await Context.DbSet<PracticeAreaPacket>().ToListAsync()).Select(x => x.Id));
+		Assert.Equal(["Property", "Property", "", ""], Matters.OrderBy(x => x.Final.ReferenceCode).ThenBy(x => x.Id).Select(x => x.Final.PracticeArea.Id));
+
+		// Each pair of category codes is a category; the versions' WILL is synthesized.
 		var Categories = (await Context.DbSet<DocumentCategoryPacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final);
-		Assert.Equal(2, Categories.Count);
+		Assert.Equal([(Frame.AggregateId("CORR", "LET"), "Correspondence,Letters"), (Frame.AggregateId("CORR", "MEM"), "Correspondence,Memos")], Categories.Where(x => x.Key.StartsWith("CORR")).Select(x => (x.Key, x.Value.Subject)).Order());
 		var Category = Categories[Frame.AggregateId("CORR", "LET")];
-		Assert.Contains("Correspondence", Category.Subject);
 
 		// A document takes its first version's creation and its last version's folder and parent.
 		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final);
@@ -133,14 +115,13 @@ public sealed class ExtractPeltaVikTests : IDisposable
 	[Fact]
 	public async Task ColumnHeaders_OfAnExport_AreReturnedByPosition()
 	{
-		var Options = this.Options() with
+		var Options = new MigrationEngineOptions
 		{
 			Include_ClientMatterCsv_FullPath = new() { Enabled = true, Value = Csv("clients.csv", "i_client_id,s_sortname,i_mtr_id", "C1,Acme Ltd,M1") },
 			Return_ClientMatterCsv_ColumnHeaders = new() { Include = true },
 		};
 
-		var Results = await EngineRun.RunAsync(Options, new PeltaVikLocalizer(), Store, new RunLog(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ClientMatter_Header>()));
+		var Results = await EngineRun.RunAsync(Options, Store, new RunLog());
 
 		var Header = Assert.Single(Results.OfType<ColumnHeaderAgentResults>()).Header;
 		Assert.Equal(["i_client_id", "s_sortname", "i_mtr_id"], Header.IndexToHeaders.OrderBy(x => x.Key).Select(x => x.Value));

@@ -1,9 +1,5 @@
-using Autofac;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
@@ -14,9 +10,14 @@ namespace UniversalMigrator.Tests.Extract.SyleTec;
 
 /// <summary>
 /// The SyleTec extractor over a SQLite database the test builds with the tables its own queries
-/// name (contacts, notes, diary entries, practice areas). The name and matter queries are in a text
-/// table that is not in this repository or need the product's server, so their rows are handed to
-/// the database in place of those queries.
+/// name (contacts and aliases, notes and diary entries, practice areas, offices, addresses, users,
+/// their categories and departments, rate classes, customer roles, invoices). The rest are handed
+/// in place of their queries: the name tables' queries (`column.QUERY_*`) and the custom field,
+/// document category and gender queries (`Sql.Fields.*`) are in text tables that are not in this
+/// repository; the chart of accounts and contact role queries call the product's server functions;
+/// the matter query names a column its subquery does not select (and a `RowNo` of two subqueries),
+/// and the activity status query selects one column where its parser reads two, so neither runs
+/// on any database.
 /// </summary>
 public sealed class ExtractSyleTecTests : IDisposable
 {
@@ -30,13 +31,43 @@ public sealed class ExtractSyleTecTests : IDisposable
 		using var Command = Connection.CreateCommand();
 		Command.CommandText = """
 			CREATE TABLE contact (id, title, employer, first_name, middle_name, last_name, gender_id);
-			INSERT INTO contact VALUES (1, 'Director', 'Acme Ltd', 'Ann', NULL, 'Lee', 2);
+			INSERT INTO contact VALUES (1, 'Director', 'Acme Ltd', 'Ann', NULL, 'Lee', 2), (6, NULL, 'Dow LLC', 'Cy', 'J', 'Dow', 1);
+			CREATE TABLE contact_alias (id, parent_id, description);
+			INSERT INTO contact_alias VALUES (1, 1, 'Annie'), (2, 6, 'CJ');
 			CREATE TABLE note (recid, namerecid, subject, notes, createby, updateby, createdt, updatedt);
-			INSERT INTO note VALUES (5, 3, 'Call', 'Spoke to Ann', 7, 7, '2024-05-01 09:00:00', '2024-05-01 09:00:00');
+			INSERT INTO note VALUES (5, 3, 'Call', 'Spoke to Ann', 7, 7, '2024-05-01 09:00:00', '2024-05-01 09:00:00'), (6, 1, 'Lunch', 'Met Ann', 9, 9, '2024-05-03 12:00:00', '2024-05-03 12:00:00');
 			CREATE TABLE notedirectory (recid, parentid, userid, ndEntryDate, description);
-			INSERT INTO notedirectory VALUES (9, 5, 7, '2024-05-02 10:00:00', 'Follow-up sent'), (10, 99, 7, '2024-05-02 11:00:00', 'Lost');
+			INSERT INTO notedirectory VALUES (9, 5, 7, '2024-05-02 10:00:00', 'Follow-up sent'), (10, 99, 7, '2024-05-02 11:00:00', 'Lost'), (11, 6, 9, '2024-05-04 10:00:00', 'Thanked');
 			CREATE TABLE mat_practicearea (Id, Code, Created, CreatedBy, Updated, UpdatedBy, Description);
-			INSERT INTO mat_practicearea VALUES (4, 'FAM', '2024-01-01', 7, '2024-01-01', 7, 'Family');
+			INSERT INTO mat_practicearea VALUES (4, 'FAM', '2024-01-01', 7, '2024-01-01', 7, 'Family'), (14, 'RE', '2024-01-01', 7, '2024-01-01', 7, 'Real estate');
+			CREATE TABLE office (recid, activeFlag, description, createby, updateby, createdt, updatedt);
+			INSERT INTO office VALUES (1, 1, 'Austin', 7, 7, '2024-01-01', '2024-01-01'), (2, 0, 'Dallas', 7, 7, '2024-01-01', '2024-01-01');
+			CREATE TABLE phoneaddress (recid, type, number, extension);
+			INSERT INTO phoneaddress VALUES (1, 'Work', '555-0100', '12'), (2, 'Home', '555-0200', NULL);
+			CREATE TABLE phoneaddressname (namerecid, isdefault, addrrecid);
+			INSERT INTO phoneaddressname VALUES (1, 1, 1), (6, 0, 2), (6, 0, 99);
+			CREATE TABLE mat_postaladdress (Id, Type, AttentionTo, Line1, City, State, Zip, Country);
+			INSERT INTO mat_postaladdress VALUES (1, 'Home', 'Ann', '1 Main St', 'Austin', 'TX', '78701', 'US'), (2, 'Work', '', '2 Oak Ave', 'Dallas', 'TX', '75201', 'US');
+			CREATE TABLE mat_postaladdressnamelink (NameId, IsDefault, PostalAddressId);
+			INSERT INTO mat_postaladdressnamelink VALUES (1, 1, 1), (6, 0, 2);
+			CREATE TABLE WebAddress (Id, Type, WebAddress);
+			INSERT INTO WebAddress VALUES (1, 'Work', 'ann@lee.test'), (2, 'Home', 'cy@dow.test');
+			CREATE TABLE WebAddressNameLink (EntityId, IsDefault, AddressId);
+			INSERT INTO WebAddressNameLink VALUES (1, 1, 1), (6, 0, 2);
+			CREATE TABLE mat_rateclass (Id, Code, Description, IsActive, Created, Updated, CreatedBy, UpdatedBy);
+			INSERT INTO mat_rateclass VALUES (1, 'STD', 'Standard', 1, '2024-01-01', '2024-01-01', 7, 7), (2, 'DIS', 'Discount', 0, '2024-01-01', '2024-01-01', 7, 7);
+			CREATE TABLE mat_user (Id, UserCategoryId, DepartmentId, OfficeId, Title, FirstName, MiddleName, LastName, PhoneWork, PhoneHome, PhoneCell, Email, UserName);
+			INSERT INTO mat_user VALUES (7, 1, 1, 1, 'Partner', 'Sam', NULL, 'Poe', '555-0700', NULL, NULL, 'sam@firm.test', 'spoe'), (9, 2, 2, 2, 'Clerk', 'Tia', NULL, 'Roe', '555-0900', NULL, NULL, 'tia@firm.test', 'troe');
+			CREATE TABLE UserCategory (Id, Code, Description, Created, ModifiedDate, CreatedById, ModifiedById);
+			INSERT INTO UserCategory VALUES (1, 'ATT', 'Attorneys', '2024-01-01', '2024-01-01', 7, 7), (2, 'STF', 'Staff', '2024-01-01', '2024-01-01', 7, 7);
+			CREATE TABLE UserDepartment (Id, Active, Code, Description, Created, ModifiedDate, CreatedById, ModifiedById);
+			INSERT INTO UserDepartment VALUES (1, 1, 'LIT', 'Litigation', '2024-01-01', '2024-01-01', 7, 7), (2, 0, 'TAX', 'Tax', '2024-01-01', '2024-01-01', 7, 7);
+			CREATE TABLE identities_customer_role (id, is_active, ref_code, description, date_created, date_modified);
+			INSERT INTO identities_customer_role VALUES (1, 1, 'ATT', 'Attorney', '2024-01-01', '2024-01-01'), (2, 0, 'PAR', 'Paralegal', '2024-01-01', '2024-01-01');
+			CREATE TABLE ca_invoice (entry_Invoice_ID, entry_Invoice_Activity_Type, entry_Invoice_Adjusted, entry_Invoice_Amount, entry_Invoice_Date_Entered, entry_Invoice_Date_Issued,
+				entry_Invoice_DocumentNumber, entry_Invoice_Entity_ID, entry_Invoice_Notes, entry_Invoice_Status, createdAt, updatedAt, createdById, updatedById);
+			INSERT INTO ca_invoice VALUES (20, 1, 0, 150.5, '2024-03-01', '2024-03-02', 'INV-20', 3, 'March', 9, '2024-03-01', '2024-03-01', 7, 7),
+				(21, 1, 0, 80, '2024-04-01', '2024-04-02', 'INV-21', 1, 'April', 13, '2024-04-01', '2024-04-01', 7, 7);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -48,6 +79,8 @@ public sealed class ExtractSyleTecTests : IDisposable
 		File.Delete(Source);
 	}
 
+	private static readonly DateTime Day = new(2024, 1, 1);
+
 	private static Legacy.Name Name(long Id, Legacy.NameType Type, string Code, string Subject, bool IsActive, long? Parent = null) => new()
 	{
 		Id = Id, Type = Type, IsActive = IsActive, ParentNameId = Parent, ReferenceCode = Code, Subject = Subject, Description = null,
@@ -56,62 +89,110 @@ public sealed class ExtractSyleTecTests : IDisposable
 
 	private sealed class Database : Legacy.LegacyDatabase
 	{
+		private static IAsyncEnumerable<T> Rows<T>(params T[] Values) => Values.ToAsyncEnumerable();
+
 		protected override LegacyDatabaseInvokers GetSources()
 		{
 			var Sources = new LegacyDatabaseInvokers
 			{
-				{ (Connection, Type, Token) => new[] { Name(1, Legacy.NameType.Contact, "C-1", "Ann Lee", true), Name(2, Legacy.NameType.Client, "C-2", "Bolt Inc", false), Name(3, Legacy.NameType.Matter, "M-3", "Lee estate", true, 1) }.ToAsyncEnumerable() },
-				{ (Connection, Type, Token) => new[] { new Legacy.Matter { Id = 3, PracticeAreaId = 4 } }.ToAsyncEnumerable() },
+				// The client without a contact row keeps empty name parts.
+				{ (Connection, Type, Token) => Rows(Name(1, Legacy.NameType.Contact, "C-1", "Ann Lee", true), Name(2, Legacy.NameType.Client, "C-2", "Bolt Inc", false), Name(6, Legacy.NameType.Vendor, "V-6", "Cy Dow", true),
+					Name(3, Legacy.NameType.Matter, "M-3", "Lee estate", true, 1), Name(8, Legacy.NameType.Matter, "M-8", "Bolt lease", false, 2),
+					Name(7, Legacy.NameType.Employee, "E-7", "Sam Poe", true), Name(9, Legacy.NameType.Employee, "E-9", "Tia Roe", false)) },
+				{ (Connection, Type, Token) => Rows(new Legacy.Matter { Id = 3, PracticeAreaId = 4 }, new Legacy.Matter { Id = 8, PracticeAreaId = 14 }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.NameRelatedName { Id = (3, 1), ParentNameId = 3, ChildNameId = 1, ContactRoleId = 1, Role = "Executor" },
+					new Legacy.NameRelatedName { Id = (8, 6), ParentNameId = 8, ChildNameId = 6, ContactRoleId = null, Role = "Landlord" }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.ContactRole { Id = 1, IsActive = true, ReferenceCode = "HEIR", Subject = "Heir", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day },
+					new Legacy.ContactRole { Id = 2, IsActive = false, ReferenceCode = "WIT", Subject = "Witness", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.NameRelatedUser { Id = (3, 7), ParentNameId = 3, ChildUserId = 7, CustomerRoleId = 1 }, new Legacy.NameRelatedUser { Id = (8, 9), ParentNameId = 8, ChildUserId = 9, CustomerRoleId = 2 }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.NameOriginatingName { Id = 1, DetailId = 1, ParentNameId = 3, ChildNameId = 7, Percent = 0.5m }, new Legacy.NameOriginatingName { Id = 2, DetailId = 2, ParentNameId = 8, ChildNameId = 9, Percent = 1m }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.NameResponsibleName { Id = 1, DetailId = 1, ParentNameId = 3, ChildNameId = 9, Percent = 1m }, new Legacy.NameResponsibleName { Id = 2, DetailId = 2, ParentNameId = 8, ChildNameId = 7, Percent = 1m }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.ActivityStatus { Id = 9, ReferenceCode = "PAID", ActivityStatusCode = Legacy.ActivityStatusCode.Paid }, new Legacy.ActivityStatus { Id = 13, ReferenceCode = "VOID", ActivityStatusCode = Legacy.ActivityStatusCode.Void }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.ChartOfAccount { Id = 1, ChartOfAccountCategoryId = 1, IsActive = true, ReferenceCode = "1000", Description = "Cash", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day },
+					new Legacy.ChartOfAccount { Id = 2, ChartOfAccountCategoryId = 2, IsActive = false, ReferenceCode = "4000", Description = "Fees", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.ChartOfAccountCategory { Id = 1, ReferenceCode = "A", Description = "Assets", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day },
+					new Legacy.ChartOfAccountCategory { Id = 2, ReferenceCode = "I", Description = "Income", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.CustomFieldDataType { Id = 5, Subject = "String", Datatype = Legacy.CustomField_DataType.String }, new Legacy.CustomFieldDataType { Id = 6, Subject = "Lookup", Datatype = Legacy.CustomField_DataType.Lookup }) },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.CustomFieldDefinition { Id = 30, DatatypeId = 5, NameType = Legacy.NameType.Contact, DisplayOrder = 1, ReferenceCode = "HOBBY", Description = "Hobby", PresetOptions = null!, Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day },
+					new Legacy.CustomFieldDefinition { Id = 31, DatatypeId = 6, NameType = Legacy.NameType.Matter, DisplayOrder = 2, ReferenceCode = "COURT", Description = "Court",
+						PresetOptions = new() { PresetItems = [new() { Subject = "District" }, new() { Subject = "Supreme" }] }, Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.CustomFieldValue { Id = (30, 1), EntityId = 1, Value = "Chess" }, new Legacy.CustomFieldValue { Id = (31, 3), EntityId = 3, Value = "Supreme" }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.DocumentCategory { Id = 1, ReferenceCode = "PLD", Description = "Pleadings", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day },
+					new Legacy.DocumentCategory { Id = 2, ReferenceCode = "COR", Description = "Letters", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.Gender { Id = 1, Subject = "Male" }, new Legacy.Gender { Id = 2, Subject = "Female" }) },
 			};
 			Sources.AddRange(base.GetSources());
 			return Sources;
 		}
 	}
 
-	private Module.MigrationEngineOptions Options => new()
-	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
-		Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
-		Target_TimeZone = new(),
-		Include_Contact = new() { Include = true },
-		Include_ContactCustomFieldDefinition = new() { Include = true },
-		Include_ContactCustomFieldValue = new() { Include = true },
-		Include_ContactNote = new() { Include = true },
-		Include_Matter = new() { Include = true },
-		Include_MatterNote = new() { Include = true },
-		Include_PracticeArea = new() { Include = true },
-	};
-
 	[Fact]
-	public async Task Extract_ContactsMattersNotesAndPracticeAreas()
+	public async Task Extract_Everything()
 	{
-		var Log = new RunLog();
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, Log, x => x.RegisterType<Database>().As<Legacy.LegacyDatabase>().InstancePerLifetimeScope(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(
-				IMigrationEngineActions.InvokeAgent<Module.Agents.StaticDataAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.ContactAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.MatterAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.PracticeAreaAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.NoteAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.NoteDiaryAgent>()));
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
+			Target_TimeZone = new(),
+		});
+		await EngineRun.RunAsync(Options, Store, new RunLog(), new Database { Connection = Options.Target_Database });
 
-		Assert.Empty(Log.Entries.Where(x => x.Error is not null).Select(x => x.Error!.ToString()));
 		using var Context = Store.Connect();
 		// A name with a contact row takes its parts from that row; an inactive one is deleted.
-		var Contacts = (await Context.DbSet<ContactPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.FirstName, x.Final.LastName, x.Final.Status));
-		Assert.Equal([("1", "C-1", "Ann", "Lee", PacketStatus.Active), ("2", "C-2", "", "", PacketStatus.Deleted)], Contacts);
-		// The contact's employer and title become values of the fixed fields that the static data defines.
-		Assert.Contains(await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync(), x => x.Id == CustomFieldDefinitionPacketNames.Employer_Name);
-		Assert.Contains(await Context.DbSet<CustomFieldValuePacket>().ToListAsync(), x => x.Final.CustomFieldDefinition.Id == CustomFieldDefinitionPacketNames.Employer_Name && x.Final.Value == "Acme Ltd" && x.Final.Parent.Id == "1");
+		Assert.Equal([("1", "C-1", "Ann", "Lee", ContactPacketKind.ACTUAL, PacketStatus.Active), ("2", "C-2", "", "", ContactPacketKind.RESOLVED, PacketStatus.Deleted), ("6", "V-6", "Cy", "Dow", ContactPacketKind.ACTUAL, PacketStatus.Active)],
+			(await Context.DbSet<ContactPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.FirstName, x.Final.LastName, x.Final.Kind, x.Final.Status)).Order());
+		Assert.Equal([("1", "Contact"), ("2", "Client"), ("6", "Vendor")], (await Context.DbSet<ContactCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.ContactCategory.Id)).Order());
+		Assert.Equal(["Client", "Contact", "Vendor"], (await Context.DbSet<ContactCategoryPacket>().ToListAsync()).Select(x => x.Id).Order());
+		// An address link to an unknown address makes no record.
+		Assert.Equal([("1", "ann@lee.test", true), ("6", "cy@dow.test", false)], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Value, x.Final.IsPrimary)).Order());
+		Assert.Equal([("1", "555-0100", true), ("6", "555-0200", false)], (await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.PhoneNumber, x.Final.IsPrimary)).Order());
+		Assert.Equal([("1", "1 Main St", "Austin"), ("6", "2 Oak Ave", "Dallas")], (await Context.DbSet<PostalAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Street1, x.Final.City)).Order());
 
-		// The matter takes its code and subject from its name row and its client from the parent name.
-		Assert.Equal([("3", "M-3", "Lee estate", "1", "4")], (await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Subject, x.Final.ClientContact.Id, x.Final.PracticeArea.Id)));
-		Assert.Equal([("4", "FAM", "Family")], (await Context.DbSet<PracticeAreaPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Subject)));
+		// The fixed fields of the static data with their values (employer, title, gender preset,
+		// alias, department preset), the custom fields with their pick list's presets, and their
+		// values on their contacts and matters.
+		Assert.Equal([("30", "Hobby", CustomFieldDefinitionPacketKind.TextLine, MigrationDbContextTables.ContactPacket), ("31", "Court", MigrationDbContextTables.CustomFieldPresetPacket, MigrationDbContextTables.MatterPacket),
+			(CustomFieldDefinitionPacketNames.Department, "", CustomFieldDefinitionPacketKind.DropDown, MigrationDbContextTables.UserPacket), (CustomFieldDefinitionPacketNames.Employer_Name, "", CustomFieldDefinitionPacketKind.TextLine, MigrationDbContextTables.ContactPacket),
+			(CustomFieldDefinitionPacketNames.Gender, "", CustomFieldDefinitionPacketKind.DropDown, MigrationDbContextTables.ContactPacket), (CustomFieldDefinitionPacketNames.Job_Title, "", CustomFieldDefinitionPacketKind.TextLine, MigrationDbContextTables.ContactPacket),
+			(CustomFieldDefinitionPacketNames.Name_Nickname, "", CustomFieldDefinitionPacketKind.TextLine, MigrationDbContextTables.ContactPacket)],
+			(await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Description, x.Final.Kind, x.Final.Parent.Type)).Order());
+		string Preset(string Definition, string Id) => Frame.AggregateId(Definition, Id);
+		string CourtPreset(string Subject) => Frame.AggregateId("31", MigrationDbContextTables.MatterPacket, Subject);
+		Assert.Equal([(CourtPreset("District"), "District"), (CourtPreset("Supreme"), "Supreme"), (Preset(CustomFieldDefinitionPacketNames.Department, "1"), "Litigation"), (Preset(CustomFieldDefinitionPacketNames.Department, "2"), "Tax"),
+			(Preset(CustomFieldDefinitionPacketNames.Gender, "1"), "Male"), (Preset(CustomFieldDefinitionPacketNames.Gender, "2"), "Female")],
+			(await Context.DbSet<CustomFieldPresetPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
+		Assert.Equal([("1", "30", "Chess"), ("1", CustomFieldDefinitionPacketNames.Employer_Name, "Acme Ltd"), ("1", CustomFieldDefinitionPacketNames.Gender, Preset(CustomFieldDefinitionPacketNames.Gender, "2")), ("1", CustomFieldDefinitionPacketNames.Job_Title, "Director"),
+			("1", CustomFieldDefinitionPacketNames.Name_Nickname, "Annie"), ("3", "31", CourtPreset("Supreme")), ("6", CustomFieldDefinitionPacketNames.Employer_Name, "Dow LLC"), ("6", CustomFieldDefinitionPacketNames.Gender, Preset(CustomFieldDefinitionPacketNames.Gender, "1")),
+			("6", CustomFieldDefinitionPacketNames.Name_Nickname, "CJ"), ("7", CustomFieldDefinitionPacketNames.Department, Preset(CustomFieldDefinitionPacketNames.Department, "1")), ("9", CustomFieldDefinitionPacketNames.Department, Preset(CustomFieldDefinitionPacketNames.Department, "2"))],
+			(await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.CustomFieldDefinition.Id, x.Final.Value)).Order());
 
-		// The note sits on its matter, and its diary entry beside it; an entry without its note is left out.
-		var Notes = (await Context.DbSet<NotePacket>().ToListAsync()).OrderBy(x => x.Id.Length).Select(x => (x.Final.Subject, x.Final.Parent.Id, x.Final.Parent.Type));
-		Assert.Equal([("Call", "3", MigrationDbContextTables.MatterPacket), ("Call", "3", MigrationDbContextTables.MatterPacket)], Notes);
+		// Matters take their code and subject from their name rows and their clients from the
+		// parent names; their contacts (with the contact role before the row's own role) and users
+		// (with the customer role, or as originating or responsible attorney) take part.
+		Assert.Equal([("3", "M-3", "Lee estate", "1", "4", PacketStatus.Active), ("8", "M-8", "Bolt lease", "2", "14", PacketStatus.Completed)],
+			(await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Subject, x.Final.ClientContact.Id, x.Final.PracticeArea.Id, x.Final.Status)).Order());
+		Assert.Equal([("14", "RE", "Real estate"), ("4", "FAM", "Family")], (await Context.DbSet<PracticeAreaPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Subject)).Order());
+		Assert.Equal([("3", "1", "Heir Executor"), ("3", "7", "Attorney"), ("3", "7", CustomFieldDefinitionPacketNames.OriginatingAttorney), ("3", "9", CustomFieldDefinitionPacketNames.ResponsibleAttorney),
+			("8", "6", "Landlord"), ("8", "7", CustomFieldDefinitionPacketNames.ResponsibleAttorney), ("8", "9", CustomFieldDefinitionPacketNames.OriginatingAttorney), ("8", "9", "Paralegal")],
+			(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role)).Order());
+
+		// Notes sit on their matters or contacts, and their diary entries beside them; an entry
+		// without its note is left out.
+		Assert.Equal([("11", "Thanked", "1", MigrationDbContextTables.ContactPacket), ("5", "Spoke to Ann", "3", MigrationDbContextTables.MatterPacket), ("6", "Met Ann", "1", MigrationDbContextTables.ContactPacket), ("9", "Follow-up sent", "3", MigrationDbContextTables.MatterPacket)],
+			(await Context.DbSet<NotePacket>().ToListAsync()).Select(x => (x.Id.Split(',')[^1], x.Final.Description.Text, x.Final.Parent.Id, x.Final.Parent.Type)).Order());
+
+		// Invoices take their status from the activity status and link to their matter or contact.
+		Assert.Equal([("20", "INV-20", PacketStatus.Active, 150.5m), ("21", "INV-21", PacketStatus.Archived, 80m)], (await Context.DbSet<ArInvoicePacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Status, x.Final.Total.Override)).Order());
+		Assert.Equal([("20", "3", MigrationDbContextTables.MatterPacket), ("21", "1", MigrationDbContextTables.ContactPacket)], (await Context.DbSet<ArInvoiceRelatedEntityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.RelatedTo.Id, x.Final.RelatedTo.Type)).Order());
+		Assert.Equal([("1", "Cash", "Assets", PacketStatus.Active), ("2", "Fees", "Income", PacketStatus.Archived)], (await Context.DbSet<GlCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.Kind, x.Final.Status)).Order());
+		Assert.Equal([("1", "Pleadings"), ("2", "Letters")], (await Context.DbSet<DocumentCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
+
+		// Users with their categories and offices; rate classes.
+		Assert.Equal([("7", "E-7", "spoe", PacketStatus.Active), ("9", "E-9", "troe", PacketStatus.Inactive)], (await Context.DbSet<UserPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.UserName, x.Final.Status)).Order());
+		Assert.Equal([("1", "Attorneys"), ("2", "Staff")], (await Context.DbSet<UserCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
+		Assert.Equal([("1", "7"), ("2", "9")], (await Context.DbSet<UserCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.UserCategory.Id, x.Final.Participant.Id)).Order());
+		Assert.Equal([("1", "Austin", PacketStatus.Active), ("2", "Dallas", PacketStatus.Archived)], (await Context.DbSet<OfficePacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.Status)).Order());
+		Assert.Equal([("1", "7"), ("2", "9")], (await Context.DbSet<OfficeParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Office.Id, x.Final.Participant.Id)).Order());
+		Assert.Equal([("1", "Standard", PacketStatus.Active), ("2", "Discount", PacketStatus.Inactive)], (await Context.DbSet<RateClassPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.Status)).Order());
 	}
 }

@@ -3,12 +3,8 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Common.HelloSign.Agents;
 using UniversalMigrator.Connectivity;
 using UniversalMigrator.Connectivity.HelloSign;
-using UniversalMigrator.Engine;
-using UniversalMigrator.Extract.HelloSign.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
@@ -67,9 +63,12 @@ public sealed class ExtractHelloSignTests : IDisposable
 					 "metadata":{},"is_complete":false,"is_declined":false,"has_error":false,"signing_url":null,"signing_redirect_url":null,"details_url":null,
 					 "requester_email_address":"ann@firm.example","created_at":1714557600,"custom_fields":[],"attachments":null,"response_data":null,"template_ids":null,
 					 "cc_email_addresses":["Bob@firm.example","bob@FIRM.example"],
-					 "signatures":[{"signature_id":"sig1","signer_email_address":"carl@client.example","signer_name":"Carl","signer_role":"Tenant","order":0,"last_viewed_at":1714644000}]}]}
+					 "signatures":[{"signature_id":"sig1","signer_email_address":"carl@client.example","signer_name":"Carl","signer_role":"Tenant","order":0,"last_viewed_at":1714644000}]},
+					 {"signature_request_id":"sr2","title":"Deed","original_title":"Deed","subject":"Deed","message":"","metadata":{},"is_complete":true,"is_declined":false,"has_error":false,"signing_url":null,"signing_redirect_url":null,"details_url":null,
+					 "requester_email_address":"ann@firm.example","created_at":1714557600,"custom_fields":[],"attachments":null,"response_data":null,"template_ids":null,"cc_email_addresses":null,
+					 "signatures":[{"signature_id":"sig2","signer_email_address":"","signer_name":"Dee","signer_role":"Buyer","order":0}]}]}
 					""",
-				"/v3/template/list" when First => """{"templates":[{"template_id":"t1","title":"Lease form","updated_at":1714557600}]}""",
+				"/v3/template/list" when First => """{"templates":[{"template_id":"t1","title":"Lease form","updated_at":1714557600},{"template_id":"t2","title":"Deed form","updated_at":1714557600}]}""",
 				_ when Path.Contains("/files/") => Path,
 				_ => """{"signature_requests":[],"templates":[]}""",
 			};
@@ -82,44 +81,37 @@ public sealed class ExtractHelloSignTests : IDisposable
 	[Fact]
 	public async Task Extract_SignatureRequestsAndTemplates()
 	{
-		Module.MigrationEngineOptions Options = new()
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
 			Authorization_Shard = new() { Enabled = true, Value = new Shard { Name = "local", ApiHost = ShardHosts.Create("http", HostName), AppHost = ShardHosts.Create("http", HostName) } },
 			Authorization_ServiceTokens = new() { Enabled = true, Value = ["key"] },
-			Include_Communication = new() { Include = true },
-			Include_CommunicationParticipatingEmailAddress = new() { Include = true },
-			Include_DocumentFile = new() { Include = true },
-			Include_DocumentFileVersion = new() { Latest = new() { Include = true } },
 			Include_DocumentContent = new() { Enabled = true, Value = Cache },
-		};
+		});
 
-		var Log = new RunLog();
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, Log,
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ServiceTokenAuthenticationAgent>()),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<CommunicationAgent>(), IMigrationEngineActions.InvokeAgent<TemplateAgent>()));
+		await EngineRun.RunAsync(Options, Store, new RunLog());
 
-		Assert.Empty(Log.Entries.Where(x => x.Level >= global::Framework.LogLevel.Warning).Select(x => $"{x.Template} {x.Error}"));
 		using var Context = Store.Connect();
-		var Email = Assert.Single(await Context.DbSet<CommunicationPacket>().ToListAsync());
-		// The last activity is the signer's view, a day after the request, so the signer updated it.
-		Assert.Equal(("sr1", "Please sign", "Sign by Friday", DateTimeOffset.FromUnixTimeSeconds(1714644000), "carl@client.example"),
-			(Email.Id, Email.Final.Subject, Email.Final.Body.Text, Email.Final.Updated.At!.Value, Email.Final.Updated.By.Id));
+		// The last activity of the first is its signer's view, a day after the request, so the
+		// signer updated it; the second's signer has no address (the mistake), so its requester did.
+		var Emails = (await Context.DbSet<CommunicationPacket>().ToListAsync()).OrderBy(x => x.Id);
+		Assert.Equal([("sr1", "Please sign", "Sign by Friday", DateTimeOffset.FromUnixTimeSeconds(1714644000), "carl@client.example"), ("sr2", "Deed", "", (DateTimeOffset?)null, "ann@firm.example")],
+			Emails.Select(x => (x.Id, x.Final.Subject, x.Final.Body.Text, x.Final.Updated.At, x.Final.Updated.By.Id)));
 
-		// The copied address comes once whatever its case; the signer is keyed by its signature.
-		var People = (await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).OrderBy(x => x.Final.Role).Select(x => (x.Final.Role, x.Final.Participant.Email));
+		// The copied address comes once whatever its case; each signer is keyed by its signature.
+		var People = (await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).OrderBy(x => x.Final.Communication.Id).ThenBy(x => x.Final.Role).Select(x => (x.Final.Communication.Id, x.Final.Role, x.Final.Participant.Email));
 		Assert.Equal([
-			(CommunicationParticipatingPacketRole.From, "ann@firm.example"),
-			(CommunicationParticipatingPacketRole.To, "Bob@firm.example"),
-			(CommunicationParticipatingPacketRole.Referer, "carl@client.example")], People);
+			("sr1", CommunicationParticipatingPacketRole.From, "ann@firm.example"),
+			("sr1", CommunicationParticipatingPacketRole.To, "Bob@firm.example"),
+			("sr1", CommunicationParticipatingPacketRole.Referer, "carl@client.example"),
+			("sr2", CommunicationParticipatingPacketRole.From, "ann@firm.example"),
+			("sr2", CommunicationParticipatingPacketRole.Referer, "")], People);
 
-		// The request's and the template's PDF and archive each come down into the cache; the template's two documents take its title.
+		// Each request's and template's PDF and archive come down into the cache; a template's two documents take its title.
 		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).Select(x => File.ReadAllText(x.Final.Content.FromPath)).Order();
-		Assert.Equal(["/v3/signature_request/files/sr1", "/v3/signature_request/files/sr1", "/v3/template/files/t1", "/v3/template/files/t1"], Versions);
-		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => x.Final.File.Name).Order();
-		Assert.Equal(["Lease form", "Lease form", nameof(UniversalMigrator.Common.HelloSign.SignatureAgent.OriginalPdfFilename), nameof(UniversalMigrator.Common.HelloSign.SignatureAgent.OriginalPdfFilename)], Files);
+		Assert.Equal(["/v3/signature_request/files/sr1", "/v3/signature_request/files/sr1", "/v3/signature_request/files/sr2", "/v3/signature_request/files/sr2",
+			"/v3/template/files/t1", "/v3/template/files/t1", "/v3/template/files/t2", "/v3/template/files/t2"], Versions);
+		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => (x.Final.File.Name, x.Final.Parent.Id)).Order();
+		var Pdf = nameof(UniversalMigrator.Common.HelloSign.SignatureAgent.OriginalPdfFilename);
+		Assert.Equal([("Deed form", ""), ("Deed form", ""), ("Lease form", ""), ("Lease form", ""), (Pdf, "sr1"), (Pdf, "sr1"), (Pdf, "sr2"), (Pdf, "sr2")], Files);
 	}
 }

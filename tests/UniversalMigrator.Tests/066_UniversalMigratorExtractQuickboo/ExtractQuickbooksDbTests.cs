@@ -1,4 +1,4 @@
-using Autofac;
+using System.Collections.Immutable;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
@@ -13,11 +13,14 @@ using Module = UniversalMigrator.Extract.QuickbooksDb;
 namespace UniversalMigrator.Tests.Extract.QuickbooksDb;
 
 /// <summary>
-/// The QuickBooks database extractor over a SQLite database holding the account table and the
-/// employee table whose queries the records give (the employee columns named as the employee
-/// column table names them). The customer and job query names a SQL Server schema and the
-/// transaction query a SQL Server table hint, so those rows are handed to the legacy database in
-/// place of their queries.
+/// The QuickBooks database extractor over a SQLite database holding the tables whose plain queries
+/// the records give (accounts, classes, contact subjects, the preset and tax code tables, vendors,
+/// sales orders, and employees named as the employee column table names them). The customer, job,
+/// sales rep, transaction, contact type, vendor category and customer address queries are T-SQL
+/// (schemas, table hints, SET NOCOUNT), and the queries of the currency, payment method, item tax
+/// code, billing rate, payment terms, delivery method, price level and sales tax code presets, the
+/// ship-to addresses and the invoices are in text tables that are not in this repository, so those
+/// rows are handed to the legacy database in place of their queries.
 /// </summary>
 public sealed class ExtractQuickbooksDbTests : IDisposable
 {
@@ -34,8 +37,23 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 			INSERT INTO Account VALUES
 				('A1', 0, 1, 0, NULL, 'Income', NULL, '4000', NULL, 'Sales', 'Sales', '', '', NULL, NULL),
 				('A2', 0, 1, 0, NULL, 'Bank', NULL, '1000', '99', 'Checking', 'Checking', '', '', NULL, NULL);
+			CREATE TABLE Class (listid, parentlistid, level, isactive, name, fullname, timecreated, timemodified);
+			INSERT INTO Class VALUES ('K1', NULL, 0, 1, 'East', 'East', NULL, NULL), ('K2', 'K1', 1, 1, 'Boston', 'East:Boston', NULL, NULL);
+			CREATE TABLE ContactSubject (listid, isactive, name, fullname, timecreated, timemodified);
+			INSERT INTO ContactSubject VALUES ('S1', 1, 'Retail', 'Retail', NULL, NULL), ('S2', 1, 'Wholesale', 'Wholesale', NULL, NULL), ('', 1, 'No id', '', NULL, NULL);
+			CREATE TABLE presets (et_id, gn_id, ms_id, pft_id, se_id);
+			INSERT INTO presets VALUES ('Asian', 'Female', 'Single', 'Full', 'F'), ('Other', 'Male', 'Married', 'Part', 'M');
+			CREATE TABLE preset_tax_code (preset_tax_code_id, preset_tax_code_available_num, preset_tax_code_is_taxable, preset_tax_code_code, preset_tax_code_code_name, preset_tax_code_code_desc, predefined_tax_code_xtimestamp, preset_tax_code_last_updated);
+			INSERT INTO preset_tax_code VALUES ('T1', 1, 1, 'TAX', 'Taxable', 'Taxed', NULL, NULL), ('T2', 0, 0, 'NON', 'Exempt', 'Not taxed', NULL, NULL);
 			CREATE TABLE Employee (City, Class_Id, County, Created_At, Custom_User_AccountNumber, Custom_User_DateHired, Custom_User_DateHired_Original, Custom_User_DateOfBirth, Custom_User_DateReleased, Custom_User_DisabilityDesc, Custom_User_Disabled, Custom_User_EmergencyContactsPrimaryName, Custom_User_EmergencyContactsPrimaryRelation, Custom_User_EmergencyContactsPrimaryValue, Custom_User_EmergencyContactsSecondaryName, Custom_User_EmergencyContactsSecondaryRelation, Custom_User_EmergencyContactsSecondaryValue, Custom_User_Ethnicity, Custom_User_Exempt, Custom_User_Gender, Custom_User_KeyEmployee, Custom_User_Maritalstatus, Custom_User_MilitaryStatus, Custom_User_Ninumber, Custom_User_OnFile, Custom_User_PartOrFullTime, Custom_User_Sex, Custom_User_Sin, Custom_User_Ssn, Custom_User_SupervisorRef_ListId, Custom_User_TargetHours, Custom_User_UsCitizen, Custom_User_UsVeteran, Department_Id, Description, Email, FirstName, FullName, IsActive, JobTitle, LastName, MiddleName, Mobile, Pager, PagerPin, Phone, PhoneAlt, PhoneFax, PostalCode, Province, Salutation, State, Street_1, Street_2, Updated_At, UserCategory_Id, UserName, sEntityId, SqlFieldName1, SqlFieldName2, SqlFieldName3, SqlFieldName4, SqlFieldName5, SqlFieldName6, SqlFieldName7, SqlFieldName8, SqlFieldValue1, SqlFieldValue2, SqlFieldValue3, SqlFieldValue4, SqlFieldValue5, SqlFieldValue6, SqlFieldValue7, SqlFieldValue8);
-			INSERT INTO Employee VALUES (NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, 'LP', 'lee@firm.test', 'Lee', NULL, 1, 'Bookkeeper', 'Park', NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, 'lpark', 'E1', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '');
+			INSERT INTO Employee (sEntityId, Description, Email, FirstName, IsActive, JobTitle, LastName, UserName, Custom_User_Gender) VALUES
+				('E1', 'LP', 'lee@firm.test', 'Lee', 1, 'Bookkeeper', 'Park', 'lpark', 'Female'), ('E2', 'MO', 'max@firm.test', 'Max', 1, 'Clerk', 'Ode', 'mode', 'Male');
+			CREATE TABLE tblVendor (Id, Class_Id, ContactCategoryVendor_Id, Street_1, Street_2, Street_3, Street_4, Street_5, City, State, Province, County, PostalCode, Country, Block_Line_1, Block_Line_2, Block_Line_3, Block_Line_4, Block_Line_5, Note, Custom_Contact_PointOfContact_Alt, Custom_Contact_BusinessNumber, Custom_Contact_SalesTaxCountry, Custom_Contact_NameOnCheck, Custom_Contact_VendorTaxIdent, Custom_Contact_BillingRate, Custom_Contact_ChartOfAccount_1, Custom_Contact_ChartOfAccount_2, Custom_Contact_ChartOfAccount_3, Custom_Contact_SalesTaxReturn, Custom_Contact_IsSalesTaxAgency, Custom_Contact_IsVendorEligibleFor1099, Custom_Contact_IsVendorEligibleForT4a, Custom_Contact_IsTaxAgency, Custom_Contact_OpenBalance, Custom_Contact_OpenBalanceDate, Custom_Contact_AddressField_1, Custom_Contact_AddressField_1_Value, Custom_Contact_AddressField_2, Custom_Contact_AddressField_2_Value, Custom_Contact_AddressField_3, Custom_Contact_AddressField_3_Value, Custom_Contact_AddressField_4, Custom_Contact_AddressField_4_Value, Custom_Contact_AddressField_5, Custom_Contact_AddressField_5_Value, Custom_Contact_AddressField_6, Custom_Contact_AddressField_6_Value, Custom_Contact_AddressField_7, Custom_Contact_AddressField_7_Value, Custom_Contact_AddressField_8, Custom_Contact_AddressField_8_Value, Created_At, Updated_At);
+			INSERT INTO tblVendor (Id, ContactCategoryVendor_Id, Street_1, City, State, PostalCode, Custom_Contact_NameOnCheck, Custom_Contact_AddressField_1, Custom_Contact_AddressField_1_Value) VALUES
+				('V1', 'CV1', '2 Mill Rd', 'Salem', 'MA', '01970', 'Paper Co', 'Email', 'paper@co.test'), ('V2', 'CV2', '3 Dock St', 'Lynn', 'MA', '01901', 'Ink Ltd', 'Phone', '555-0300');
+			CREATE TABLE sales_orders (sales_order_id, sales_order_terms_id, is_manually_closed, is_fully_invoiced, is_to_be_printed, is_to_be_emailed, is_tax_included, is_vat_included, invoice_num, reference_num, po_num, customer_id, class_id, template_id, sales_rep_id, currency_id, ship_method, subtotal, total_amount, total_amount_home_currency, date_transaction, date_due, date_shipped, sales_tax_percent, sales_tax_total, exchange_rate, notes, bill_addr_1, bill_addr_2, bill_addr_3, bill_addr_4, bill_addr_5, bill_addr_city, bill_addr_state, bill_addr_province, bill_addr_county, bill_addr_postalcode, bill_addr_country, bill_addr_note, ship_addr_1, ship_addr_2, ship_addr_3, ship_addr_4, ship_addr_5, ship_addr_city, ship_addr_state, ship_addr_province, ship_addr_county, ship_addr_postalcode, ship_addr_country, ship_addr_note, created_at, updated_at);
+			INSERT INTO sales_orders (sales_order_id, is_fully_invoiced, invoice_num, customer_id, class_id, total_amount, notes, bill_addr_1, bill_addr_city) VALUES
+				('O1', 1, 'SO-1', 'C1', 'K1', 80, 'Paper', '1 Main St', 'Boston'), ('O2', 0, 'SO-2', 'J1', 'K2', 40, 'Ink', NULL, NULL);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -50,7 +68,7 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 	/// <summary>
 	/// A customer entry; one with a parent is a job under that customer.
 	/// </summary>
-	private static Legacy.Entity Entity(string Id, string Name, string Parent) => new()
+	private static Legacy.Entity Entity(string Id, string Name, string Parent, Legacy.EntityType Type = Legacy.EntityType.Customer) => new()
 	{
 		Id = Id,
 		Name = Name,
@@ -58,7 +76,7 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 		ParentEntityId = Parent,
 		Class_Id = "",
 		ContactCategoryId = "",
-		EntityType = Legacy.EntityType.Customer,
+		EntityType = Type,
 		SubLevel = Parent.Length == 0 ? 0 : 1,
 		IsActive = true,
 		JobStatus = Legacy.JobStatus.InProgress,
@@ -135,8 +153,31 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 	};
 
 	/// <summary>
-	/// The legacy database with the customer, job and transaction rows in place of their queries,
-	/// and no sales reps.
+	/// A row of a hidden query: its text members empty and its lists and address blocks blank, for
+	/// the test to fill what the agents read.
+	/// </summary>
+	private static T Blank<T>() => (T)Blank(typeof(T));
+
+	private static object Blank(Type Type)
+	{
+		var Value = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(Type);
+		foreach (var Property in Type.GetProperties().Where(x => x.CanWrite))
+		{
+			if (Property.PropertyType == typeof(string))
+				Property.SetValue(Value, "");
+			else if (Property.PropertyType == typeof(ImmutableArray<Legacy.Extensions.CustomAddressField>))
+				Property.SetValue(Value, ImmutableArray<Legacy.Extensions.CustomAddressField>.Empty);
+			else if (Property.PropertyType == typeof(Legacy.EntityShipToAddressLines))
+				Property.SetValue(Value, Blank(Property.PropertyType));
+		}
+		return Value;
+	}
+
+	private static ImmutableArray<Legacy.Extensions.CustomAddressField> Addresses(params (string Name, string Value)[] Items)
+		=> [.. Items.Select((x, i) => new Legacy.Extensions.CustomAddressField { Index = i + 1, Name = x.Name, Value = x.Value })];
+
+	/// <summary>
+	/// The legacy database with the rows of the T-SQL and hidden queries in place of those queries.
 	/// </summary>
 	private sealed class Database : Module.Legacy.LegacyDatabase
 	{
@@ -146,62 +187,108 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 		{
 			var Sources = new LegacyDatabaseInvokers
 			{
-				{ (Connection, Type, Token) => Rows(Entity("C1", "Acme", ""), Entity("J1", "Audit 2024", "C1")) },
-				{ (Connection, Type, Token) => Rows<Legacy.SalesRep>() },
+				{ (Connection, Type, Token) => Rows(Entity("C1", "Acme", ""), Entity("J1", "Audit 2024", "C1"), Entity("C2", "Bolt", "") with { Class_Id = "K1" },
+					Entity("V1", "Paper Co", "", Legacy.EntityType.Vendor), Entity("V2", "Ink Ltd", "", Legacy.EntityType.Vendor)) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.SalesRep>() with { Id = "R1", EntityId = "C2", IsActive = true, FullName = "Rae Sun" }, Blank<Legacy.SalesRep>() with { Id = "R2", EntityId = "C1", IsActive = true, FullName = "Al Cho" }) },
 				// A header row on the bank account for the customer, and a line on the income
 				// account for the job.
 				{ (Connection, Type, Token) => Rows(Line("H1", "X1", "", "C1", "A2", 100), Line("L1", "X1", "L1", "J1", "A1", 250)) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.ContactType>() with { Id = "Customer", Subject = "Customer" }, Blank<Legacy.ContactType>() with { Id = "Supplier", Subject = "Supplier" }) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.ContactCategoryVendor>() with { Id = "CV1", Subject = "Paper", IsActive = true }, Blank<Legacy.ContactCategoryVendor>() with { Id = "CV2", Subject = "Ink", ParentId = "CV1", SubLevel = 1 }) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.Customer>() with { Id = "C1", EntityId = "C1", Custom_Contact_SalesTaxCountry = "US", CustomAddresses = Addresses(("Email", "acme@acme.test")) },
+					Blank<Legacy.Customer>() with { Id = "C2", EntityId = "C2", Custom_Contact_SalesTaxCountry = "CA", CustomAddresses = Addresses(("Web", "https://bolt.test")) }) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.Preset_Currency>() with { Id = "USD", Subject = "Dollar", IsActive = true }, Blank<Legacy.Preset_Currency>() with { Id = "CAD", Subject = "Canadian dollar" }) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.Preset_PaymentMethod>() with { Id = "PM1", Subject = "Cash", IsActive = true }, Blank<Legacy.Preset_PaymentMethod>() with { Id = "PM2", Subject = "Check", IsActive = true }) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.Preset_ItemTaxCode>() with { Id = "IT1", Subject = "Goods", IsActive = true }, Blank<Legacy.Preset_ItemTaxCode>() with { Id = "IT2", Subject = "Services", IsActive = true }) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.Preset_BillingRate>() with { Id = "BR1", Subject = "Standard" }, Blank<Legacy.Preset_BillingRate>() with { Id = "BR2", Subject = "Rush" }) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.Preset_PaymentTerms>() with { Id = "PT1", Subject = "Net 30", IsActive = true }, Blank<Legacy.Preset_PaymentTerms>() with { Id = "PT2", Subject = "Net 60", IsActive = true }) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.Preset_PreferredDeliveryMethod>() with { Id = "Mail", Subject = "Mail" }, Blank<Legacy.Preset_PreferredDeliveryMethod>() with { Id = "Email", Subject = "Email" }) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.Preset_Price_Level>() with { Id = "PL1", Subject = "Retail", IsActive = true }, Blank<Legacy.Preset_Price_Level>() with { Id = "PL2", Subject = "Trade", IsActive = true }) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.Preset_SalesTaxCode>() with { Id = "ST1", Subject = "Tax", IsActive = true }, Blank<Legacy.Preset_SalesTaxCode>() with { Id = "ST2", Subject = "Non", IsActive = true }) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.EntityShipToAddress>() with { Id = "SA1", Entity_Id = "C1", Phone = "555-0101", Email = "ship@acme.test" },
+					Blank<Legacy.EntityShipToAddress>() with { Id = "SA2", Entity_Id = "C2", Phone = "555-0202", Email = "ship@bolt.test" }) },
+				{ (Connection, Type, Token) => Rows(Blank<Legacy.Invoice>() with { Id = "I1", InvoiceNumber = "INV-1", CustomerId = "C1", Class_Id = "K1", SubTotal = 100 },
+					Blank<Legacy.Invoice>() with { Id = "I2", InvoiceNumber = "INV-2", CustomerId = "J1", Class_Id = "K2", SubTotal = 50, IsPending = true }) },
 			};
 			Sources.AddRange(base.GetSources());
 			return Sources;
 		}
 	}
 
-	private Module.MigrationEngineOptions Options => new()
+	private Module.MigrationEngineOptions Options => EngineRun.EveryInclude(new Module.MigrationEngineOptions
 	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
 		Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
-		Include_GlCategory = new() { Include = true },
-		Include_GlTransaction = new() { Include = true },
-		Include_GlActivity = new() { Include = true },
-		Include_Contact = new() { Include = true },
-		Include_Matter = new() { Include = true },
-		Include_MatterParticipatingContact = new() { Include = true },
-		Include_User = new() { Include = true },
-	};
+	});
 
 	[Fact]
 	public async Task Extract_AccountsCustomersJobsEmployeesAndTransactions()
 	{
-		var Log = new RunLog();
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, Log, x => x.RegisterType<Database>().As<Module.Legacy.LegacyDatabase>().InstancePerLifetimeScope(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(
-				IMigrationEngineActions.InvokeAgent<Module.Agents.ChartOfAccountAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.EntityAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.EmployeeAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.TransactionAgent>()));
-
-		Assert.Empty(Log.Entries.Where(x => x.Error is not null).Select(x => x.Error!.ToString()));
+		await EngineRun.RunAsync(Options, Store, new RunLog(), new Database { Connection = Options.Target_Database });
 		using var Context = Store.Connect();
 
-		// The accounts come from the account table.
+		// The accounts come from the account table, the classes become tags under their parents.
 		Assert.Equal([(Frame.PrefixId("chart_of_account", "A1"), "Sales"), (Frame.PrefixId("chart_of_account", "A2"), "Checking")],
 			(await Context.DbSet<GlCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).OrderBy(x => x.Id));
+		Assert.Equal([("class,K1", "East", ""), ("class,K2", "Boston", "class,K1")],
+			(await Context.DbSet<TagPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.ParentTag.Id ?? "")).OrderBy(x => x.Id));
 
-		// The customer and the job are both contacts; only the job, filed under the customer, is a
-		// matter, with the customer as its client.
-		Assert.Equal([Frame.PrefixId("contact", "C1"), Frame.PrefixId("contact", "J1")],
-			(await Context.DbSet<ContactPacket>().ToListAsync()).Select(x => x.Id).Order());
+		// The contact types, the contact subjects (less the one without an id) and the vendor
+		// categories are contact categories.
+		Assert.Equal([("contact_category,S1", "Retail", ""), ("contact_category,S2", "Wholesale", ""), ("contact_category_vendor,CV1", "Paper", ""),
+			("contact_category_vendor,CV2", "Ink", "contact_category_vendor,CV1"), ("contact_type,Customer", "Customer", ""), ("contact_type,Supplier", "Supplier", "")],
+			(await Context.DbSet<ContactCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.ParentContactCategory.Id ?? "")).OrderBy(x => x.Id, StringComparer.Ordinal));
+
+		// Customers, the job and the vendors are contacts in the category of their type (a vendor
+		// also in its vendor category); only the job, filed under the customer, is a matter, with
+		// the customer as its client.
+		Assert.Equal(["contact,C1", "contact,C2", "contact,J1", "contact,V1", "contact,V2"], (await Context.DbSet<ContactPacket>().ToListAsync()).Select(x => x.Id).Order());
+		Assert.Equal([("contact,C1", "contact_type,Customer"), ("contact,C2", "contact_type,Customer"), ("contact,J1", "contact_type,Customer"), ("contact,V1", "contact_category_vendor,CV1"),
+			("contact,V1", "contact_type,Vendor"), ("contact,V2", "contact_category_vendor,CV2"), ("contact,V2", "contact_type,Vendor")],
+			(await Context.DbSet<ContactCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.ContactCategory.Id)).Order());
 		var Matter = Assert.Single(await Context.DbSet<MatterPacket>().ToListAsync());
-		Assert.Equal((Frame.PrefixId("contact", "J1"), "Audit 2024"), (Matter.Id, Matter.Final.Subject));
-		var Client = Assert.Single(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync());
-		Assert.Equal(Frame.PrefixId("contact", "C1"), Client.Final.Participant.Id);
+		Assert.Equal(("contact,J1", "Audit 2024"), (Matter.Id, Matter.Final.Subject));
+		Assert.Equal("contact,C1", Assert.Single(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).Final.Participant.Id);
+		Assert.Equal(("contact,C1", "contact,J1"), Assert.Single((await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Child.Id))));
 
-		// The employee row comes from the employee table.
-		Assert.Equal([(Frame.PrefixId("employee", "E1"), "Lee", "Park", "lpark")],
-			(await Context.DbSet<UserPacket>().ToListAsync()).Select(x => (x.Id, x.Final.FirstName, x.Final.LastName, x.Final.UserName)));
+		// The vendor rows give the vendors' addresses; the ship-to rows the customers' phones and
+		// e-mail addresses; the custom address fields (their labels sorted by terms that are not in
+		// this repository) social addresses.
+		Assert.Equal([("contact,V1", "2 Mill Rd", "Salem"), ("contact,V2", "3 Dock St", "Lynn"), ("salesorder,O1", "1 Main St", "Boston")],
+			(await Context.DbSet<PostalAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Street1, x.Final.City)).Order());
+		Assert.Equal([("contact,C1", "555-0101"), ("contact,C2", "555-0202")], (await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.PhoneNumber)).Order());
+		Assert.Equal([("contact,C1", "ship@acme.test"), ("contact,C2", "ship@bolt.test")], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Value)).Order());
+		Assert.Equal([("contact,C1", "acme@acme.test"), ("contact,C2", "https://bolt.test"), ("contact,V1", "paper@co.test"), ("contact,V2", "555-0300")],
+			(await Context.DbSet<SocialAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Alias)).Order());
+
+		// The employees are users; their values hang on them.
+		Assert.Equal([("employee,E1", "Lee", "Park", "lpark"), ("employee,E2", "Max", "Ode", "mode")],
+			(await Context.DbSet<UserPacket>().ToListAsync()).Select(x => (x.Id, x.Final.FirstName, x.Final.LastName, x.Final.UserName)).OrderBy(x => x.Item1));
+		var Values = (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Parent.Type, x.Final.CustomFieldDefinition.Id, x.Final.Value)).ToList();
+		Assert.Contains(("employee,E1", MigrationDbContextTables.UserPacket, "mm_usr_User,Gender", "Female"), Values);
+		Assert.Contains(("employee,E2", MigrationDbContextTables.UserPacket, "mm_usr_User,Gender", "Male"), Values);
+		Assert.Contains(("contact,C2", MigrationDbContextTables.ContactPacket, "mm_cnt_Contact,Sales Tax Country", "CA"), Values);
+		Assert.Contains(("contact,V1", MigrationDbContextTables.ContactPacket, "mm_cnt_Contact,Name on check", "Paper Co"), Values);
+		Assert.Equal(16, Values.Count);
+
+		// Each of the fifteen preset lists gives its two choices under its field's definition (the
+		// tax codes and sales tax codes share one); the military status list reads the marital
+		// status column.
+		var Presets = (await Context.DbSet<CustomFieldPresetPacket>().ToListAsync()).ToLookup(x => x.Final.CustomFieldDefinition.Id, x => x.Final.Subject);
+		Assert.Equal((14, 30), (Presets.Count, Presets.Sum(x => x.Count())));
+		Assert.Equal(["Married", "Single"], Presets["mm_usr_User,Military_Service"].Order());
+		Assert.Equal(["Exempt", "Non", "Tax", "Taxable"], Presets["mm_cnt_Contact,Sales Tax Code"].Order());
+		var Definitions = await Context.DbSet<CustomFieldDefinitionPacket>().Select(x => x.Id).ToListAsync();
+		Assert.All(Presets, x => Assert.Contains(x.Key, Definitions));
+
+		// Invoices and sales orders are receivables, each related to its customer (the job's to
+		// the matter) and tagged with its class.
+		Assert.Equal([("invoice,I1", "INV-1", PacketStatus.Active), ("invoice,I2", "INV-2", PacketStatus.Submitted), ("salesorder,O1", "SO-1", PacketStatus.Completed), ("salesorder,O2", "SO-2", PacketStatus.Active)],
+			(await Context.DbSet<ArInvoicePacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Status)).OrderBy(x => x.Id));
+		Assert.Equal([("invoice,I1", "contact,C1", MigrationDbContextTables.ContactPacket), ("invoice,I2", "contact,J1", MigrationDbContextTables.MatterPacket),
+			("salesorder,O1", "contact,C1", MigrationDbContextTables.ContactPacket), ("salesorder,O2", "contact,J1", MigrationDbContextTables.MatterPacket)],
+			(await Context.DbSet<ArInvoiceRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.ArInvoice.Id, x.Final.RelatedTo.Id, x.Final.RelatedTo.Type)).Order());
+		Assert.Equal([("class,K1", "contact,C2"), ("class,K1", "invoice,I1"), ("class,K1", "salesorder,O1"), ("class,K2", "invoice,I2"), ("class,K2", "salesorder,O2")],
+			(await Context.DbSet<TagRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Tag.Id, x.Final.RelatedTo.Id)).Order());
 
 		// Only the header row makes a ledger transaction; each row makes an activity, under the
 		// matter for the job and the contact for the customer, signed by its account's type.

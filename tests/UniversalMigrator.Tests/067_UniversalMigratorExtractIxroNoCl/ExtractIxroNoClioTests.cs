@@ -6,7 +6,6 @@ using CYNOVIA.Clio.Caching;
 using CYNOVIA.Clio.Http;
 using CYNOVIA.Clio.Http.Uris;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.IxroNo.Clio;
@@ -41,35 +40,50 @@ public sealed class ExtractIxroNoClioTests : IDisposable
 		=> Entry(Id, "Document", Name, Parent, $$""","latest_document_version":{"id":{{Id}}0,"document_id":{{Id}},"uuid":"u","put_url":"","fully_uploaded":true,"filename":"{{Name}}","size":5,"content_type":"text/plain"}""");
 
 	[Fact]
-	public async Task Export_AMattersFoldersAndDocuments()
+	public async Task Export_MattersFoldersAndDocuments()
 	{
-		Clio.Answers["/api/v4/matters"] = """{"id":9,"display_number":"00009","description":"Dow estate","status":"Open","client":{"id":7},"folder":{"id":30},"etag":"m9"}""";
-		Clio.Answers["/api/v4/contacts"] = """{"id":7,"type":"Person","name":"Cy Dow","etag":"c7"}""";
-		Clio.Answers["/api/v4/folders"] = Entry(30, "Folder", "Root", null, ""","root":true""");
+		Clio.Answers["/api/v4/matters?ids:[9]"] = """{"id":9,"display_number":"00009","description":"Dow estate","status":"Open","client":{"id":7},"folder":{"id":30},"etag":"m9"}""";
+		Clio.Answers["/api/v4/matters?ids:[10]"] = """{"id":10,"display_number":"00010","description":"Poe will","status":"Open","client":{"id":8},"folder":{"id":40},"etag":"m10"}""";
+		Clio.Answers["/api/v4/contacts?ids:[7]"] = """{"id":7,"type":"Person","name":"Cy Dow","etag":"c7"}""";
+		Clio.Answers["/api/v4/contacts?ids:[8]"] = """{"id":8,"type":"Person","name":"Eve Poe","etag":"c8"}""";
+		Clio.Answers["/api/v4/folders?ids:[30]"] = Entry(30, "Folder", "Root", null, ""","root":true""");
+		Clio.Answers["/api/v4/folders?ids:[40]"] = Entry(40, "Folder", "Root", null, ""","root":true""");
 		Clio.Answers["/api/v4/folders?parent_id:30"] = Entry(31, "Folder", "Letters", 30);
+		Clio.Answers["/api/v4/folders?parent_id:40"] = Entry(41, "Folder", "Notes", 40);
 		Clio.Answers["/api/v4/documents?parent_id:30"] = Document(50, "Lease.txt", 30);
 		Clio.Answers["/api/v4/documents?parent_id:31"] = Document(51, "Reply.txt", 31);
+		// Two names that differ only in case: each gets its id in front.
+		Clio.Answers["/api/v4/documents?parent_id:40"] = Document(52, "Will.txt", 40) + "," + Document(53, "will.txt", 40);
 		Clio.Files["50"] = "lease";
 		Clio.Files["51"] = "reply";
-		var Options = new Module.MigrationEngineOptions
+		Clio.Files["52"] = "will 1";
+		Clio.Files["53"] = "will 2";
+		// The options offer no Include_ switch: the file and folder sections are their includes.
+		// Every matter (Original_MatterIds_Include_All) is a choice in place of the list of ids.
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
 			ApiClient = Clio.Connect(),
-			Original_MatterIds = ["9"],
+			Original_MatterIds = ["9", "10"],
 			Destination_Path = Target,
 			Destination_Path_Files_HumanNames = true,
 			Destination_Path_Folders_HumanNames = true,
 			FileOptions = new() { Include = true },
 			FolderOptions = new() { Include = true },
-		};
+		});
 
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<Module.Agents.DocumentFileAgent>()));
+		await EngineRun.RunAsync(Options, Store, new RunLog());
 
-		// The client and the matter name the two top folders; a subfolder keeps its name.
-		var Matter = Path.Combine(Target, "Cy Dow", "00009 Dow estate");
-		Assert.Equal("lease", File.ReadAllText(Path.Combine(Matter, "Lease.txt")));
-		Assert.Equal("reply", File.ReadAllText(Path.Combine(Matter, "Letters", "Reply.txt")));
-		Assert.Equal(new DateTime(2024, 2, 3, 4, 5, 6, DateTimeKind.Utc), File.GetLastWriteTimeUtc(Path.Combine(Matter, "Lease.txt")));
+		// The client and the matter name the two top folders; a subfolder keeps its name, an empty
+		// one is made too; a file takes the document's dates.
+		var Dow = Path.Combine(Target, "Cy Dow", "00009 Dow estate");
+		var Poe = Path.Combine(Target, "Eve Poe", "00010 Poe will");
+		// (The document's data goes in streams named after the file, "Lease.txt:...", which here are
+		// files beside it.)
+		var Files = Directory.GetFiles(Target, "*", SearchOption.AllDirectories).Where(x => Path.GetFileName(x).Contains(':') == false).Order().ToList();
+		Assert.Equal([Path.Combine(Dow, "Lease.txt"), Path.Combine(Dow, "Letters", "Reply.txt"), Path.Combine(Poe, "{52}Will.txt"), Path.Combine(Poe, "{53}will.txt")], Files);
+		Assert.Equal(["lease", "reply", "will 1", "will 2"], Files.Select(File.ReadAllText));
+		Assert.True(Directory.Exists(Path.Combine(Poe, "Notes")));
+		Assert.Equal(new DateTime(2024, 2, 3, 4, 5, 6, DateTimeKind.Utc), File.GetLastWriteTimeUtc(Path.Combine(Dow, "Lease.txt")));
 	}
 
 	/// <summary>

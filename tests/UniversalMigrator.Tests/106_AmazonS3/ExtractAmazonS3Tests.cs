@@ -6,22 +6,17 @@ using Amazon.Runtime;
 using Amazon.S3;
 using Amazon.SecurityToken;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Connectivity.AmazonS3;
-using UniversalMigrator.Engine;
-using UniversalMigrator.Extract.AmazonS3.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
-using ApiClientInfoAgent = UniversalMigrator.Common.AmazonS3.Agents.ApiClientInfoAgent;
-using S3Localizer = UniversalMigrator.Extract.AmazonS3.Localizer;
 using S3Options = UniversalMigrator.Extract.AmazonS3.MigrationEngineOptions;
 
 namespace UniversalMigrator.Tests.Extract.AmazonS3;
 
 /// <summary>
-/// The S3 extractor: a bucket listed page by page and its objects downloaded into the store's cache,
-/// against an in-memory service that answers like S3 and STS.
+/// The S3 extractor: a bucket's scope path listed page by page and its objects downloaded into the
+/// store's cache, against an in-memory service that answers like S3 and STS.
 /// </summary>
 public sealed class ExtractAmazonS3Tests : IDisposable
 {
@@ -85,51 +80,34 @@ public sealed class ExtractAmazonS3Tests : IDisposable
 		return await ApiClient.FromUserAsync(RegionEndpoint.USEast1, User, S3, Security);
 	}
 
-	private S3Options Options(ApiClient Client, string? Bucket, string? ScopePath = null) => new()
+	private S3Options Options(ApiClient Client, string? Bucket) => EngineRun.EveryInclude(new S3Options
 	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
 		Authorization_ApiClients = new() { Enabled = true, Value = [Client] },
 		Authorization_Scope = new() { Enabled = Bucket is not null, Value = Bucket! },
-		Include_DocumentFile = new() { Include = true },
-		Include_DocumentFileVersion = new() { Latest = new() { Include = true } },
 		Include_DocumentContent = new() { Enabled = true, Value = Cache },
-		Include_DocumentContent_ScopePath = new() { Enabled = ScopePath is not null, Value = ScopePath! },
-	};
-
-	private Task<List<object>> ExtractAsync(S3Options Options, RunLog Log) => EngineRun.RunAsync(Options, new S3Localizer(), Store, Log,
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
-		IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<DocumentFileAgent>()));
+		Include_DocumentContent_ScopePath = new() { Enabled = true, Value = "Contracts/" },
+	});
 
 	[Fact]
-	public async Task Extract_TheBucket_MakesADocumentWithItsContentPerObject()
+	public async Task Extract_TheBucketsScope_MakesADocumentWithItsContentPerObject()
 	{
-		var Service = new Service { Objects = { ("Contracts/Lease.pdf", "lease"), ("Notes.txt", "notes"), ("Gone.doc", null) } };
+		// An object whose bytes are gone (the harmless mistake) keeps its document; an object
+		// outside the scope path is not listed.
+		var Service = new Service { Objects = { ("Contracts/Lease.pdf", "lease"), ("Contracts/2024/Deed.txt", "deed"), ("Contracts/Gone.doc", null), ("Notes.txt", "notes") } };
 
-		await ExtractAsync(Options(await ConnectAsync(Service), "files"), new RunLog());
+		await EngineRun.RunAsync(Options(await ConnectAsync(Service), "files"), Store, new RunLog());
 
+		Assert.Equal(["Contracts/"], Service.Prefixes.Distinct());
 		using var Context = Store.Connect();
 		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
-		Assert.Equal([("Contracts/Lease.pdf", "/Contracts/", "Lease", "pdf"), ("Gone.doc", "/", "Gone", "doc"), ("Notes.txt", "/", "Notes", "txt")], Files.Select(x => (x.Id, x.Final.Folder.RelativePath, x.Final.File.Name, x.Final.File.Extension)));
+		Assert.Equal([("Contracts/2024/Deed.txt", "/Contracts/2024/", "Deed", "txt"), ("Contracts/Gone.doc", "/Contracts/", "Gone", "doc"), ("Contracts/Lease.pdf", "/Contracts/", "Lease", "pdf")],
+			Files.Select(x => (x.Id, x.Final.Folder.RelativePath, x.Final.File.Name, x.Final.File.Extension)));
 		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).ToDictionary(x => x.Final.DocumentFile.Id);
+		Assert.Equal(["Contracts/2024/Deed.txt", "Contracts/Gone.doc", "Contracts/Lease.pdf"], Versions.Keys.Order());
 		Assert.Equal("lease", File.ReadAllText(Versions["Contracts/Lease.pdf"].Final.Content.FromPath));
-		Assert.Equal("notes", File.ReadAllText(Versions["Notes.txt"].Final.Content.FromPath));
+		Assert.Equal("deed", File.ReadAllText(Versions["Contracts/2024/Deed.txt"].Final.Content.FromPath));
 		// The object that failed to download keeps its document and version, without content.
-		Assert.Equal("", Versions["Gone.doc"].Final.Content.FromPath);
-	}
-
-	[Fact]
-	public async Task Extract_WithAScopePath_ListsOnlyThatPrefix()
-	{
-		var Service = new Service { Objects = { ("Contracts/Lease.pdf", "lease"), ("Notes.txt", "notes") } };
-
-		await ExtractAsync(Options(await ConnectAsync(Service), "files", "Contracts/"), new RunLog());
-
-		Assert.Equal(["Contracts/"], Service.Prefixes);
-		using var Context = Store.Connect();
-		Assert.Equal(["Contracts/Lease.pdf"], await Context.DbSet<DocumentFilePacket>().Select(x => x.Id).ToListAsync());
+		Assert.Equal("", Versions["Contracts/Gone.doc"].Final.Content.FromPath);
 	}
 
 	[Fact]
@@ -138,7 +116,7 @@ public sealed class ExtractAmazonS3Tests : IDisposable
 		var Service = new Service { Objects = { ("Notes.txt", "notes") } };
 		var Log = new RunLog();
 
-		await ExtractAsync(Options(await ConnectAsync(Service), null), Log);
+		await EngineRun.RunAsync(Options(await ConnectAsync(Service), null), Store, Log);
 
 		Assert.Empty(Service.Prefixes);
 		Assert.Contains(Log.Entries, x => x.Level == global::Framework.LogLevel.Error);

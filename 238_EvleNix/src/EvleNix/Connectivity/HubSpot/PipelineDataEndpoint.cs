@@ -41,7 +41,7 @@ public class PipelineDataEndpoint : Endpoint<PipelineJson>
     {
         if (Filter.Type.IsNotBlank())
         {
-            await foreach (var item in ListInternalAsync<PipelineJson>(Filter, () => AbsoluteUri($"{GetUri()}/{Filter.Type}"), Token).DefaultAwait())
+            await foreach (var item in ListInternalAsync<PipelineJson>(Filter, () => new UriBuilder($"{GetUri()}/{Filter.Type}"), Token).DefaultAwait())
             {
                 yield return item;
             }

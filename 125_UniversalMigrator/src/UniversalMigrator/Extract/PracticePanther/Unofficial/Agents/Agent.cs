@@ -23,7 +23,7 @@ internal abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TDa
     protected static string PersonOrCompanyId(AccountListApiCache Companies, string AccountId)
     {
         string Result = AccountId ?? string.Empty;
-        if (Companies.ById.TryGetValue(AccountId, out AccountListJson? Account) && Account.IsPerson())
+        if (Companies.ById.TryGetValue(Result, out AccountListJson? Account) && Account.IsPerson())
         {
             // A person account with no primary contact gives an empty string, not the account id.
             Result = Account.PrimaryContact?.Guid ?? string.Empty;
