@@ -16,7 +16,7 @@ namespace UniversalMigrator.Inject.Seltalio.Agents
 			}
 			else if (Input == MigrationDbContextTables.MatterPacket)
 			{
-				return "Matter";
+				return UniversalMigrator.Connectivity.Seltalio.EndpointTables.Matter;
 			}
 			else if (Input == MigrationDbContextTables.PracticeAreaPacket)
 			{

@@ -24,14 +24,15 @@ internal class UserAgent : Agent<User, Include_Any>
 
 		if (Include_User.IsEnabled())
 		{
-			// All name fields start as null, so a user with no contact, or a contact missing from
-			// the cache, is still emitted, just without names.
-			string Prefix = null;
-			string FirstName = null;
-			string MiddleName = null;
-			string LastName = null;
-			string Suffix = null;
-			string Title = null;
+			// All name fields start blank (the store writes a null text as its column default), so
+			// a user with no contact, or a contact missing from the cache, is still emitted, just
+			// without names.
+			string Prefix = "";
+			string FirstName = "";
+			string MiddleName = "";
+			string LastName = "";
+			string Suffix = "";
+			string Title = "";
 
 			// The cache is only queried when Contact_Id is set; an unknown id gives null rather
 			// than an error.

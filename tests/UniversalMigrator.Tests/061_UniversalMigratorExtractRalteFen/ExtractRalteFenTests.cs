@@ -1,23 +1,22 @@
-using Autofac;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Engine;
-using UniversalMigrator.Extract.RalteFen.Agents;
-using UniversalMigrator.Extract.RalteFen.Legacy;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
+using Legacy = UniversalMigrator.Extract.RalteFen.Legacy;
 using Module = UniversalMigrator.Extract.RalteFen;
 
 namespace UniversalMigrator.Tests.Extract.RalteFen;
 
 /// <summary>
-/// The RalteFen extractor. The office and postal address records run their own queries against
-/// a SQLite database with those tables; the user query names a schema table that is not in this
-/// repository, so the users that the addresses' editors are looked up in are given as records.
+/// The RalteFen extractor over a SQLite database the test builds with the tables its queries name
+/// (offices, postal addresses, look-up codes and their types, the documents' folders and tags, the
+/// document versions, the task categories' links). The contact and document-file queries are in a
+/// text table that is not in this repository, the user query names a schema table that is not in
+/// it, the task query's audit columns are a placeholder that is not filled in, and the address and
+/// calendar queries name the server's schema, which SQLite cannot hold: their rows are handed to the
+/// database in place of those queries.
 /// </summary>
 public sealed class ExtractRalteFenTests : IDisposable
 {
@@ -29,11 +28,43 @@ public sealed class ExtractRalteFenTests : IDisposable
 		using var Connection = new SqliteConnection($"Data Source={Source}");
 		Connection.Open();
 		using var Command = Connection.CreateCommand();
+		// An office without an id is the harmless mistake.
 		Command.CommandText = """
 			CREATE TABLE Office (Id, Subject, Updated_ById, Updated_At);
-			INSERT INTO Office VALUES ('1', 'Austin', 'u1', '2024-01-03'), ('', 'Nowhere', '', NULL);
+			INSERT INTO Office VALUES ('1', 'Austin', 'u1', '2024-01-03'), ('2', 'Dallas', 'u2', '2024-01-03'), ('', 'Nowhere', '', NULL);
 			CREATE TABLE PostalAddress (Id, ContactId, Location, Street, City, Region, PostalCode, Country, UpdatedBy_Username, Updated_At);
-			INSERT INTO PostalAddress VALUES ('7', 'C1', 'Home', '1 Main St', 'Austin', 'TX', '78701', 'US', 'ann', '2024-01-04');
+			INSERT INTO PostalAddress VALUES ('7', 'C1', 'Home', '1 Main St', 'Austin', 'TX', '78701', 'US', 'ann', '2024-01-04'),
+				('8', 'C2', 'Work', '2 Elm St', 'Dallas', 'TX', '75201', 'US', 'bob', '2024-01-04');
+			CREATE TABLE LookUpCode (Id, ParentId, Subject, UpdatedBy_Username, Updated_At);
+			INSERT INTO LookUpCode VALUES
+				('CC1', 'CC', 'Client', 'ann', '2024-01-01'), ('CC2', 'CC', 'Vendor', 'ann', '2024-01-01'),
+				('H1', 'H', 'Hearing', 'ann', '2024-01-01'), ('H2', 'H', 'Meeting', 'ann', '2024-01-01'),
+				('CT1', 'CT', 'Calls', 'ann', '2024-01-01'), ('CT2', 'CT', 'Filings', 'ann', '2024-01-01'),
+				('DT1', 'DT', 'Final', 'ann', '2024-01-01'), ('DT2', 'DT', 'Draft', 'ann', '2024-01-01'),
+				('DTP1', 'DTP', 'Letter', 'ann', '2024-01-01'), ('DTP2', 'DTP', 'Pleading', 'ann', '2024-01-01'),
+				('FS1', 'FS', 'Open', 'ann', '2024-01-01'), ('FS2', 'FS', 'Closed', 'ann', '2024-01-01'),
+				('JI1', 'JI', 'Texas', 'ann', '2024-01-01'), ('JI2', 'JI', 'Ohio', 'ann', '2024-01-01'),
+				('FT1', 'FT', 'Litigation', 'ann', '2024-01-01'), ('FT2', 'FT', 'Estate', 'ann', '2024-01-01');
+			CREATE TABLE LookUpCodeType (Id, Subject);
+			INSERT INTO LookUpCodeType VALUES ('CC', 'Contact categories'), ('FT', 'Folder types');
+			CREATE TABLE StateCode (StateCodeID, Description);
+			INSERT INTO StateCode VALUES ('TX', 'Texas'), ('OH', 'Ohio');
+			CREATE TABLE LkDocumentSubject (DocumentType, Description);
+			INSERT INTO LkDocumentSubject VALUES ('L', 'Litigation'), ('E', 'Estate');
+			CREATE TABLE Document (DocumentID, CaseID, Title, FileID, StatusCode, StartDate, IsPrivate, JurisdictionCode, DisplayOrder, Notes, ClosingDate,
+				CreatedByDate, CreatedByID, ModifiedDate, ModifiedByID, DocumentType, FolderType, DocumentTypeID);
+			INSERT INTO Document VALUES
+				('F1', NULL, 'Smith v. Jones', 'M-1', 'Open', '2024-01-02', 'Y', 'TX', 1, 'Big case', NULL, '2024-01-02', 'u1', '2024-01-03', 'u1', 'L', 'Matter', NULL),
+				('F2', 'F1', 'Pleadings', 'M-2', 'Closed', '2024-01-02', 'N', 'OH', 2, '', '2024-02-02', '2024-01-02', 'u2', '2024-01-03', 'u2', 'E', 'Matter', NULL),
+				('T1', NULL, '', '', '', NULL, 'N', NULL, 0, '', NULL, NULL, NULL, NULL, NULL, NULL, 'Custom', 'FT1'),
+				('D1', NULL, '', '', '', NULL, 'N', NULL, 0, '', NULL, NULL, NULL, NULL, NULL, NULL, 'File', 'DTP1'),
+				('D2', NULL, '', '', '', NULL, 'N', NULL, 0, '', NULL, NULL, NULL, NULL, NULL, NULL, 'File', 'DTP2');
+			CREATE TABLE DocumentFileVersion (DocumentFileVersionID, DocumentID, DisplayOrder, ContentPath, CreatedByDate, CreatedByID, ModifiedDate, ModifiedByID);
+			INSERT INTO DocumentFileVersion VALUES ('V1', 'D1', 1, '/docs/d1-1.pdf', '2024-01-05', 'u1', '2024-01-06', 'u1'), ('V2', 'D1', 2, '/docs/d1-2.pdf', '2024-01-05', 'u2', '2024-01-06', 'u2');
+			CREATE TABLE TODOTaskEntry (ID, TaskEntryContext_ID);
+			INSERT INTO TODOTaskEntry VALUES ('K1', 'CT1'), ('K2', 'CT2');
+			CREATE TABLE TODOTaskEntryCategory (ID);
+			INSERT INTO TODOTaskEntryCategory VALUES ('CT1'), ('CT2');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -45,39 +76,126 @@ public sealed class ExtractRalteFenTests : IDisposable
 		File.Delete(Source);
 	}
 
-	private sealed class Users : UserCache
+	private static readonly DateTime Day = new(2024, 3, 1);
+
+	private sealed class Database : Module.LegacyDatabase
 	{
-		protected override async IAsyncEnumerable<User> GetValuesAsync()
+		private static IAsyncEnumerable<T> Rows<T>(params T[] Values) => Values.ToAsyncEnumerable();
+
+		private static Legacy.Contact Contact(string Id, string First, string Last, string Category) => new()
 		{
-			yield return new() { Id = "U7", Contact_Id = "", Role_Id = 0, Email = "", UserName = "ann", Password = "", UpdatedBy_Username = null, Updated_At = null };
+			Id = Id, IsActive = true, FullName = $"{First} {Last}", Prefix = "", Title = "", FirstName = First, MiddleName = "", LastName = Last, Suffix = "",
+			Notes = $"<p>{First}'s notes</p>", ContactCategory_Subject = Category, Custom_Contact_Company = "Acme", Custom_Contact_IsPrivate = false,
+			Created_ById = "u1", UpdatedBy_Username = "ann", Updated_At = Day,
+		};
+
+		private static Legacy.Address Address(string Id, string Contact, Legacy.AddressType Type, string Value) => new()
+		{
+			Id = Id, ContactId = Contact, AddressType = Type, Value = Value, UpdatedByUserName = "bob", Updated_At = Day,
+		};
+
+		private static Legacy.CalendarEntry Entry(string Id, string Category, string Subject) => new()
+		{
+			Id = Id, CalendarEntryCategoryID = Category, ProjectId = "", FolderId = "", Subject = Subject, Description = "", Location = "Court",
+			Date_From = Day, Date_Till = Day.AddHours(1), IsAllDay = false, Created_ById = "u1", Updated_ById = "u1", Updated_At = Day,
+		};
+
+		private static Legacy.TaskEntry Task(string Id, string Context, string Subject, Legacy.TaskEntryStatus Status, DateOnly? Reminder) => new()
+		{
+			Id = Id, Project_Id = "", Folder_Id = null, TaskEntryContexts_Id = Context, IsPrivate = false, TaskEntryStatus = Status, TaskEntryPriority = Legacy.TaskEntryPriority.High,
+			Date_Due = new DateOnly(2024, 4, 1), Date_Started = null, Date_Completed = null, Date_Reminder = Reminder, Subject = Subject, Description = "",
+			Created_ById = "u1", Created_At = Day, Updated_ById = "u1", Updated_At = Day,
+		};
+
+		private static Legacy.DocumentFile File(string Id) => new()
+		{
+			Id = Id, Folder_Id = "F1", Type_Subject = "", DocumentName = "Letter", FileType = "pdf", FileName = "letter.pdf", FilePath = "/docs", Note = "",
+			Custom_Document_Status = "", Custom_Document_IsPrivate = false, Custom_Document_FileDate = null, Custom_Document_UploadedById = "", Created_At = Day,
+			Created_ById = "u1", Updated_ById = "u1", Updated_At = Day,
+		};
+
+		protected override LegacyDatabaseInvokers GetSources()
+		{
+			var Sources = new LegacyDatabaseInvokers
+			{
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.User { Id = "u1", Contact_Id = "C1", Role_Id = 0, Email = "ann@firm.test", UserName = "ann", Password = "", UpdatedBy_Username = null, Updated_At = Day },
+					new Legacy.User { Id = "u2", Contact_Id = "", Role_Id = 0, Email = "bob@firm.test", UserName = "bob", Password = "", UpdatedBy_Username = "ann", Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(Contact("C1", "Ann", "Lee", "Client"), Contact("C2", "Cy", "Dow", "Vendor")) },
+				{ (Connection, Type, Token) => Rows(Address("A1", "C1", Legacy.AddressType.Mobile, "555-0100"), Address("A2", "C2", Legacy.AddressType.Fax, "555-0199"),
+					Address("A3", "C1", Legacy.AddressType.Email, "ann@lee.test"), Address("A4", "C2", Legacy.AddressType.Email2, "cy@dow.test"),
+					Address("A5", "C1", Legacy.AddressType.WebAddress, "lee.test"), Address("A6", "C2", Legacy.AddressType.WebAddress, "dow.test"),
+					Address("A7", "C1", Legacy.AddressType.X, "@annlee"), Address("A8", "C2", Legacy.AddressType.IMAddress, "cydow")) },
+				{ (Connection, Type, Token) => Rows(Entry("E1", "Hearing", "Trial"), Entry("E2", "Meeting", "Kickoff")) },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.CalendarEntryParticipatingContact { Id = ("E1", "C1"), CalendarEntryId = "E1", ContactId = "C1", Updated_ByIdUserName = "ann", Updated_At = Day },
+					new Legacy.CalendarEntryParticipatingContact { Id = ("E2", "C2"), CalendarEntryId = "E2", ContactId = "C2", Updated_ByIdUserName = "bob", Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(Task("K1", "Calls", "Call back", Legacy.TaskEntryStatus.Active, new DateOnly(2024, 3, 30)), Task("K2", "Filings", "File brief", Legacy.TaskEntryStatus.Completed, null)) },
+				{ (Connection, Type, Token) => Rows(File("D1"), File("D2")) },
+			};
+			Sources.AddRange(base.GetSources());
+			return Sources;
 		}
 	}
 
-	private Module.MigrationEngineOptions Options => new()
-	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
-		Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
-		Include_Office = new() { Include = true },
-		Include_ContactPostalAddress = new() { Include = true },
-	};
-
 	[Fact]
-	public async Task Extract_OfficesAndPostalAddresses()
+	public async Task Extract_Everything()
 	{
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(), x => x.RegisterInstance(new Users { LegacyDb = null! }).As<UserCache>(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(
-				IMigrationEngineActions.InvokeAgent<OfficeAgent>(),
-				IMigrationEngineActions.InvokeAgent<PostalAddressAgent>()));
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
+		});
+		await EngineRun.RunAsync(Options, Store, new RunLog(), new Database { Connection = Options.Target_Database });
 
 		using var Context = Store.Connect();
-		// An office without an id makes nothing; the other's members are set through their paths.
-		var Office = Assert.Single(await Context.DbSet<OfficePacket>().ToListAsync());
-		Assert.Equal(("Office,1", "Austin", "User,u1", new DateTime(2024, 1, 3)), (Office.Id, Office.Final.Subject, Office.Final.Updated.By.Id, Office.Final.Updated.At?.DateTime));
+		async Task<List<T>> All<T>() where T : Packet, new() => (await Context.DbSet<T>().ToListAsync()).Select(x => x.Final).ToList();
+		// A user without a contact has no names.
+		Assert.Equal([("User,u1", "Ann", "Lee", "ann"), ("User,u2", "", "", "bob")], (await All<UserPacket>()).Select(x => (x.Id, x.FirstName, x.LastName, x.UserName)).Order());
+		Assert.Equal([("Contact,C1", "Ann Lee", "User,u1"), ("Contact,C2", "Cy Dow", "User,u1")], (await All<ContactPacket>()).Select(x => (x.Id, x.FullName, x.Updated.By.Id)).Order());
+		Assert.Equal([("Contact,C1", "LookUpCode,CC1"), ("Contact,C2", "LookUpCode,CC2")], (await All<ContactCategoryParticipatingEntityPacket>()).Select(x => (x.Participant.Id, x.ContactCategory.Id)).Order());
+		Assert.Equal([("Contact,C1", "Ann's notes"), ("Contact,C2", "Cy's notes"), ("DocumentFolder,F1", "Big case")], (await All<NotePacket>()).Select(x => (x.Parent.Id, x.Description.Text)).Order());
+		// An office without an id makes nothing; the others' editors are the users of those ids.
+		Assert.Equal([("Office,1", "Austin", "User,u1"), ("Office,2", "Dallas", "User,u2")], (await All<OfficePacket>()).Select(x => (x.Id, x.Subject, x.Updated.By.Id)).Order());
+		// The addresses belong to their contacts, and their editors are the users of those user names.
+		Assert.Equal([("Contact,C1", "Austin", "User,u1"), ("Contact,C2", "Dallas", "User,u2")], (await All<PostalAddressPacket>()).Select(x => (x.Parent.Id, x.City, x.Updated.By.Id)).Order());
+		Assert.Equal([("Contact,C1", "555-0100", PhoneAddressPacketKind.Voice), ("Contact,C2", "555-0199", PhoneAddressPacketKind.Fax)], (await All<PhoneAddressPacket>()).Select(x => (x.Parent.Id, x.PhoneNumber, x.Kind)).Order());
+		Assert.Equal([("Contact,C1", "ann@lee.test", 1L), ("Contact,C2", "cy@dow.test", 2L)], (await All<EmailAddressPacket>()).Select(x => (x.Parent.Id, x.Value, x.DisplayOrder.GetValueOrDefault())).Order());
+		Assert.Equal([("Contact,C1", "lee.test"), ("Contact,C2", "dow.test")], (await All<WebAddressPacket>()).Select(x => (x.Parent.Id, x.Value)).Order());
+		Assert.Equal([("Contact,C1", "@annlee", "X"), ("Contact,C2", "cydow", "InstantMessage")], (await All<SocialAddressPacket>()).Select(x => (x.Parent.Id, x.Alias, x.Platform)).Order());
 
-		// The address belongs to its contact, and its editor is the user of that user name.
-		var Address = Assert.Single(await Context.DbSet<PostalAddressPacket>().ToListAsync());
-		Assert.Equal(("PostalAddress,7", "Contact,C1", "Austin", "TX", "User,U7"), (Address.Id, Address.Final.Parent.Id, Address.Final.City, Address.Final.Region, Address.Final.Updated.By.Id));
+		Assert.Equal([("CalendarEntry,E1", "Trial"), ("CalendarEntry,E2", "Kickoff")], (await All<CalendarEntryPacket>()).Select(x => (x.Id, x.Subject)).Order());
+		Assert.Equal([("LookUpCode,H1", "Hearing"), ("LookUpCode,H2", "Meeting")], (await All<CalendarEntryCategoryPacket>()).Select(x => (x.Id, x.Subject)).Order());
+		Assert.Equal([("CalendarEntry,E1", "LookUpCode,H1"), ("CalendarEntry,E2", "LookUpCode,H2")], (await All<CalendarEntryCategoryParticipatingEntityPacket>()).Select(x => (x.Participant.Id, x.CalendarEntryCategory.Id)).Order());
+		Assert.Equal([("CalendarEntry,E1", "Contact,C1"), ("CalendarEntry,E2", "Contact,C2")], (await All<CalendarEntryParticipatingEntityPacket>()).Select(x => (x.CalendarEntry.Id, x.Participant.Id)).Order());
+
+		// The tasks with their categories (by the task and by the categories' links) and the one
+		// reminder.
+		Assert.Equal([("TaskEntry,K1", "Call back"), ("TaskEntry,K2", "File brief")], (await All<TaskEntryPacket>()).Select(x => (x.Id, x.Subject)).Order());
+		Assert.Equal([("LookUpCode,CT1", "Calls"), ("LookUpCode,CT2", "Filings")], (await All<TaskEntryCategoryPacket>()).Select(x => (x.Id, x.Subject)).Order());
+		Assert.Equal([("TaskEntry,K1", "LookUpCode,CT1"), ("TaskEntry,K1", "LookUpCode,CT1"), ("TaskEntry,K2", "LookUpCode,CT2"), ("TaskEntry,K2", "LookUpCode,CT2")], (await All<TaskEntryCategoryParticipatingEntityPacket>()).Select(x => (x.Participant.Id, x.TaskEntryCategory.Id)).Order());
+		Assert.Equal([("TaskEntry,K1", new DateTime(2024, 3, 30))], (await All<ReminderPacket>()).Select(x => (x.Id, x.Remind_At!.Value.DateTime)));
+		Assert.Equal(["TaskEntry,K1"], (await All<ReminderRelatedEntityPacket>()).Select(x => x.RelatedTo.Id));
+
+		// Every look-up code is a tag under its type; the types are tags too.
+		var Tags = await All<TagPacket>();
+		Assert.Equal(18, Tags.Count);
+		Assert.Equal([("LookUpCode,CC1", "LookUpCodeType,CC"), ("LookUpCodeType,CC", "")], Tags.Where(x => x.Id.EndsWith(",CC") || x.Id.EndsWith(",CC1")).Select(x => (x.Id, x.ParentTag.Id)).Order());
+		Assert.Equal([("LookUpCode,DTP1", "Letter"), ("LookUpCode,DTP2", "Pleading")], (await All<DocumentCategoryPacket>()).Select(x => (x.Id, x.Subject)).Order());
+
+		// The matters' folders, nested by their case, with their values: status and jurisdiction
+		// name their presets, and each folder's folder types are its tags.
+		Assert.Equal([("DocumentFolder,F1", "/Smith v. Jones/"), ("DocumentFolder,F2", "/Smith v. Jones/Pleadings/")], (await All<DocumentFolderPacket>()).Select(x => (x.Id, x.Folder.RelativePath)).Order());
+		var Values = (await All<CustomFieldValuePacket>()).Where(x => x.Parent.Id == "DocumentFolder,F1").ToDictionary(x => x.CustomFieldDefinition.Id, x => x.Value);
+		Assert.Equal(("LookUpCode,FS1", "LookUpCode,JI1", "True"), (Values["mm_doc_Folder,Folder_FolderStatus"], Values["mm_doc_Folder,Folder_Jurisdiction"], Values["mm_doc_Folder,Is Private"]));
+		var Presets = (await All<CustomFieldPresetPacket>()).ToDictionary(x => x.Id);
+		Assert.Equal(("Open", "mm_doc_Folder,Folder_FolderStatus"), (Presets["LookUpCode,FS1"].Subject, Presets["LookUpCode,FS1"].CustomFieldDefinition.Id));
+		Assert.Equal(("Texas", "mm_doc_Folder,Folder_Jurisdiction"), (Presets["LookUpCode,JI1"].Subject, Presets["LookUpCode,JI1"].CustomFieldDefinition.Id));
+		Assert.Equal(["Draft", "Final"], Presets.Values.Where(x => x.CustomFieldDefinition.Id == "mm_doc_File,Document_Status").Select(x => x.Subject).Order());
+		Assert.Equal(Presets.Values.Select(x => x.CustomFieldDefinition.Id).Distinct().Order(), (await All<CustomFieldDefinitionPacket>()).Select(x => x.Id).Intersect(Presets.Values.Select(x => x.CustomFieldDefinition.Id)).Order());
+		Assert.Equal([("Contact,C1", "Acme"), ("Contact,C2", "Acme")], (await All<CustomFieldValuePacket>()).Where(x => x.CustomFieldDefinition.Id == "mm_cnt_Contact,Contact_Company").Select(x => (x.Parent.Id, x.Value)).Order());
+		// The document files' query yields no files (the agent makes none), so their tag links name
+		// files that are not stored; the custom folder-type rows link tags to folders of their own.
+		Assert.Equal([("DocumentFile,D1", "LookUpCode,DTP1"), ("DocumentFile,D2", "LookUpCode,DTP2"), ("DocumentFolder,F1", "LookUpCode,FT1"), ("DocumentFolder,F2", "LookUpCode,FT2"), ("DocumentFolder,T1", "LookUpCode,FT1")],
+			(await All<TagRelatedEntityPacket>()).Select(x => (x.RelatedTo.Id, x.Tag.Id)).Order());
 	}
 }

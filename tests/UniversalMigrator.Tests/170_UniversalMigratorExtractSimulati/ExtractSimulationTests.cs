@@ -1,7 +1,4 @@
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.Simulation.AI;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
@@ -12,9 +9,9 @@ namespace UniversalMigrator.Tests.Extract.Simulation;
 
 /// <summary>
 /// The Simulation extractor plays one firm from its seed and extracts what it made. The lists its
-/// people are named from sit in hidden text tables that are not in this repository, so every name
-/// comes out empty and a real run stops where the firm gives its first staff member a work address
-/// made of an initial.
+/// people are named from sit in hidden text tables that are not in this repository (396
+/// `StringCache`, 117 `d`), so every name comes out empty and a real run stops where the firm gives
+/// its first staff member a work address made of an initial: no kind is served.
 /// </summary>
 public sealed class ExtractSimulationTests : IDisposable
 {
@@ -22,31 +19,27 @@ public sealed class ExtractSimulationTests : IDisposable
 
 	public void Dispose() => Store.Dispose();
 
-	private Module.MigrationEngineOptions Options => new()
-	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
-		Target_TimeZone = new() { Enabled = true, Value = "America/New_York" },
-		Include_Seed = new() { Value = 1 },
-		Include_Office = new() { Include = true },
-		Include_User = new() { Include = true },
-	};
-
 	[Fact]
 	public async Task Extract_PlaysTheFirm_UpToItsFirstStaffName()
 	{
 		var Log = new RunLog();
 
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, Log,
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<Module.Agents.UserAgent>()));
+		// The game's empty name lists throw IndexOutOfRangeException in each agent that asks for the game.
+		await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Target_TimeZone = new() { Enabled = true, Value = "America/New_York" },
+			Include_Seed = new() { Value = 1 },
+		}), Store, Log, x => x is IndexOutOfRangeException);
 
-		// The agent resolved the game of the seed; the game stopped at the empty first name, and the
-		// agent went no further.
-		var Error = Assert.Single(Log.Entries, x => x.Error is IndexOutOfRangeException).Error!;
-		Assert.Contains(nameof(FirstInitialLastNameWorkEmailAddressGenerator), Error.StackTrace);
-		Assert.Contains(nameof(Game), Error.StackTrace);
+		// Every agent resolved the game of the seed; the game stopped at the empty first name, and
+		// no agent went further.
+		var Errors = Log.Entries.Where(x => x.Error is IndexOutOfRangeException).Select(x => x.Error!).ToList();
+		Assert.NotEmpty(Errors);
+		Assert.All(Errors, x => Assert.Contains(nameof(FirstInitialLastNameWorkEmailAddressGenerator), x.StackTrace));
+		Assert.All(Errors, x => Assert.Contains(nameof(Game), x.StackTrace));
 		using var Context = Store.Connect();
+		Assert.Empty(await Context.DbSet<OfficePacket>().ToListAsync());
 		Assert.Empty(await Context.DbSet<UserPacket>().ToListAsync());
+		Assert.Empty(await Context.DbSet<MatterPacket>().ToListAsync());
 	}
 }

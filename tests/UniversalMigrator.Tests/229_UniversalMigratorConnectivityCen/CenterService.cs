@@ -60,9 +60,12 @@ internal sealed class CenterService : HttpMessageHandler
 
 	private HttpResponseMessage Save(List<KeyValuePair<string, string>> Form)
 	{
+		string Id;
 		lock (Saved)
+		{
 			Saved.Add(Form);
-		var Id = Form.FirstOrDefault(x => x.Key == "objectInstanceId").Value ?? $"{Form.First(x => x.Key == "objectDefinitionId").Value}-{Saved.Count}";
+			Id = Form.FirstOrDefault(x => x.Key == "objectInstanceId").Value ?? $"{Form.First(x => x.Key == "objectDefinitionId").Value}-{Saved.Count}";
+		}
 		return new(HttpStatusCode.OK) { Content = new StringContent($"""<html><body><div><div><div><ol><li data-db-id="{Id}">saved</li></ol></div></div></div></body></html>""", Encoding.UTF8, "text/html") };
 	}
 

@@ -48,7 +48,6 @@ internal class MigrationEngine: MigrationEngineBase<MigrationEngineOptions, Loca
             ]),
             CreatePhase([
                 InvokeAgent<TagRelatedContactAgent>(),
-                InvokeAgent<TagRelatedMatterAgent>(),
                 InvokeAgent<ContactRelatedContactAgent>(),
                 InvokeAgent<CustomFieldGroupParticipatingCustomFieldDefinitionAgent>()
             ]),
@@ -57,6 +56,7 @@ internal class MigrationEngine: MigrationEngineBase<MigrationEngineOptions, Loca
                 InvokeAgent<ContactNoteAgent>()
             ]),
             CreatePhase([
+                InvokeAgent<TagRelatedMatterAgent>(),
                 InvokeAgent<CalendarEntryAgent>(),
                 InvokeAgent<CommunicationAgent>(),
                 InvokeAgent<MatterNoteAgent>(),
