@@ -30,6 +30,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_ContactNote Include_ContactNote { get; init; } = new();
 	public Include_ContactPhoneNumber Include_ContactPhoneNumber { get; init; } = new();
 	public Include_ContactPostalAddress Include_ContactPostalAddress { get; init; } = new();
+	public Include_ContactRelatedContact Include_ContactRelatedContact { get; init; } = new();
 	public Include_ContactWebAddress Include_ContactWebAddress { get; init; } = new();
 	public Include_DocumentContent_CachePath Include_DocumentContent_CachePath { get; init; } = new();
 	public Include_DocumentFile Include_DocumentFile { get; init; } = new();

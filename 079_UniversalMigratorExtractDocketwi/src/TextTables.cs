@@ -220,7 +220,9 @@ namespace UniversalMigrator.Extract.Docketwise.Models
 		public const string Height = nameof(Height);
 		public const string HeightFeet = nameof(HeightFeet);
 		public const string HeightInch = nameof(HeightInch);
-		public const string Language_Native = nameof(Language_Native);
+		// Named with its table, apart from the custom field name of the same words, which the
+		// static catalogue also lists (one name would give the two definitions one id).
+		public const string Language_Native = $"{nameof(Client)}.{nameof(Language_Native)}";
 		public const string Language_Native_FluentAt = nameof(Language_Native_FluentAt);
 		public const string Marriage_Country = nameof(Marriage_Country);
 		public const string Marriage_Date = nameof(Marriage_Date);

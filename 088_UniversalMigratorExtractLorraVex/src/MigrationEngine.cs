@@ -8,7 +8,7 @@ class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Localizer>
 {
 	/// <summary>
 	/// One phase over the database: contacts and the lookup tables first, then matters and what
-	/// hangs off them.
+	/// hangs off them, documents, practice areas, tasks and users.
 	/// </summary>
 	protected override IEnumerable<IMigrationEnginePhase> GetCustomMigrationEnginePhases() => CreatePhases(
 		CreatePhase(
@@ -18,6 +18,7 @@ class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Localizer>
 			InvokeAgent<ContactPostalAddressAgent>(),
 			InvokeAgent<DateLabelAgent>(),
 			InvokeAgent<DocumentCategoryAgent>(),
+			InvokeAgent<DocumentFileAgent>(),
 			InvokeAgent<MatterCategoryAgent>(),
 			InvokeAgent<MatterAgent>(),
 			InvokeAgent<MatterCategoryParticipantAgent>(),
@@ -26,7 +27,10 @@ class MigrationEngine : MigrationEngineBase<MigrationEngineOptions, Localizer>
 			InvokeAgent<MatterCustomFieldValueAgent>(),
 			InvokeAgent<MatterDateAgent>(),
 			InvokeAgent<MatterNoteAgent>(),
-			InvokeAgent<InsurancePolicyAgent>()
+			InvokeAgent<InsurancePolicyAgent>(),
+			InvokeAgent<PracticeAreaAgent>(),
+			InvokeAgent<TaskEntryAgent>(),
+			InvokeAgent<UserAgent>()
 		)
 	);
 }

@@ -22,6 +22,9 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_CalendarEntryCategoryParticipatingCalendarEntry Include_CalendarEntryCategoryParticipatingCalendarEntry { get; init; } = default!;
 	public Include_CalendarEntryRelatedMatter Include_CalendarEntryRelatedMatter { get; init; } = default!;
 	public Include_DocumentCategory Include_DocumentCategory { get; init; } = default!;
+	public Include_DocumentFile Include_DocumentFile { get; init; } = default!;
+	public Include_DocumentFileNote Include_DocumentFileNote { get; init; } = default!;
+	public Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest { get; init; } = default!;
 	public Include_InsurancePolicy Include_InsurancePolicy { get; init; } = default!;
 	public Include_InsurancePolicyParticipatingContact Include_InsurancePolicyParticipatingContact { get; init; } = default!;
 	public Include_InsurancePolicyRelatedMatter Include_InsurancePolicyRelatedMatter { get; init; } = default!;
@@ -33,6 +36,9 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_MatterCustomFieldValue Include_MatterCustomFieldValue { get; init; } = default!;
 	public Include_MatterNote Include_MatterNote { get; init; } = default!;
 	public Include_MatterParticipatingContact Include_MatterParticipatingContact { get; init; } = default!;
+	public Include_PracticeArea Include_PracticeArea { get; init; } = default!;
+	public Include_TaskEntry Include_TaskEntry { get; init; } = default!;
+	public Include_User Include_User { get; init; } = default!;
 
 	public MigrationEngineOptions()
 	{

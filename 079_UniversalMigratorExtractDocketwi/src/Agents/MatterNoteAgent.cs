@@ -67,10 +67,11 @@ internal class MatterNoteAgent : Agent<
 	}
 
 	/// <summary>
-	/// Only notes whose Parent is null are read here, so nested notes never become matter notes.
+	/// Only notes whose Parent is null are read here, so nested notes never become matter notes;
+	/// a note without a matter is its contact's (ContactNoteAgent), not a matter's.
 	/// </summary>
 	protected override IAsyncEnumerable<Note> GetItemsAsync(
 		CancellationToken Token
-	) => Cache.SafeValues.Where(i => i.Parent == null)
+	) => Cache.SafeValues.Where(i => i.Parent == null && i.MatterId is not null)
 		.ToAsyncEnumerable();
 }

@@ -31,8 +31,9 @@ internal class MatterAgent : Agent<Matter, Include_Any>
             if (!Input.IsOpen)
                 status = PacketStatus.Closed;
 
-            // The client lookup uses Input.Id, not originalId; with no client found, ClientContact
-            // gets a new generated Id.
+            // The client lookup uses Input.Id, not originalId; the client is the contact of the
+            // matter's own-client party, and with no client found, ClientContact gets a new
+            // generated Id.
             var client = Clients.ByIds[Input.Id]
                 .FirstOrDefault();
 
@@ -47,7 +48,7 @@ internal class MatterAgent : Agent<Matter, Include_Any>
                     Description = Input.Description,
                     Date_Closed = Input.Closed_At,
                     Date_Opened = Input.Opened_At,
-                    ClientContact = { Id = client?.Id ?? Agent.GenerateUniqueId() },
+                    ClientContact = { Id = client?.ContactId ?? Agent.GenerateUniqueId() },
                     PracticeArea = { Id = Input.PracticeAreaId ?? Agent.GenerateUniqueId() }
                 }
             }
