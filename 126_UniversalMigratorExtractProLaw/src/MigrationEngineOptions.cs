@@ -36,6 +36,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
     public Include_CustomObjectInstance Include_CustomObjectInstance { get; init; } = new();
     public Include_CustomObjectInstanceRelatedContact Include_CustomObjectInstanceRelatedContact { get; init; } = new();
     public Include_CustomObjectInstanceRelatedMatter Include_CustomObjectInstanceRelatedMatter { get; init; } = new();
+    public Include_DocumentCategory Include_DocumentCategory { get; init; } = new();
     public Include_DocumentFile Include_DocumentFile { get; init; } = new();
     public Include_DocumentFileNote Include_DocumentFileNote { get; init; } = new();
     public Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest { get; init; } = new();
@@ -52,6 +53,8 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
     public Include_MatterParticipatingContact Include_MatterParticipatingContact { get; init; } = new();
     public Include_MatterParticipatingUser Include_MatterParticipatingUser { get; init; } = new();
     public Include_MatterStage Include_MatterStage { get; init; } = new();
+    public Include_MatterTrustAccountBalance Include_MatterTrustAccountBalance { get; init; } = new();
+    public Include_PracticeArea Include_PracticeArea { get; init; } = new();
     public Include_TaskEntry Include_TaskEntry { get; init; } = new();
     public Include_TaskEntryAssignedToUser Include_TaskEntryAssignedToUser { get; init; } = new();
     public Include_TaskEntryRelatedMatter Include_TaskEntryRelatedMatter { get; init; } = new();
@@ -60,6 +63,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
     public Include_TimeActivity Include_TimeActivity { get; init; } = new();
     public Include_TimeActivityTemplate Include_TimeActivityTemplate { get; init; } = new();
     public Include_User Include_User { get; init; } = new();
+    public Include_UserCategory Include_UserCategory { get; init; } = new();
     public Include_UserCategoryParticipatingUser Include_UserCategoryParticipatingUser { get; init; } = new();
     public bool Include_DocumentFile_Events_EventClass { get; init; }
     public bool Include_DocumentFile_Events_ParentName { get; init; }

@@ -43,7 +43,6 @@ namespace UniversalMigrator.Extract.TorviLia
 							InvokeAgent<MatterCustomFieldValueAgent>(), 
 							InvokeAgent<MatterCustomPresetAgent>(),
 							InvokeAgent<MatterNoteAgent>(), 
-							InvokeAgent<OfficesPresetAgent>(), 
 							InvokeAgent<UserCategoryAgent>(), 
 							InvokeAgent<RateClassAgent>(),
 							InvokeAgent<StaticDataAgent>(), 

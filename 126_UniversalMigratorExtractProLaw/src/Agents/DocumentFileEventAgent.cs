@@ -41,8 +41,8 @@ internal class DocumentFileEventAgent : Agent<Legacy.Docket, Include_Any>
 		string i = ParentId;
 		while (true)
 		{
-			// The walk stops at the first parent id that is not in AllEvents.
-			if (!AllEvents.TryGetValue(i, out var p)) break;
+			// The walk stops at the first parent id that is missing or not in AllEvents.
+			if (i is null || !AllEvents.TryGetValue(i, out var p)) break;
 			else if (!a.Add(i)) { LoopDetected = true; break; }
 			else
 			{

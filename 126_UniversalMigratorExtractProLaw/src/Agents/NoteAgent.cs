@@ -16,17 +16,16 @@ class NoteAgent : Agent<Docket, Include_Any> {
 
   protected override async IAsyncEnumerable<object> ConvertItemAsync (Docket Input, QueryExtractorInputContext InputContext) {
 
-    // A docket can hang under several matters and contacts, so one note packet is emitted per
-    // parent pair.
-    List<(string MatterId, string ContactId)> Parents = GetDocketParents(Input.Id, false, DocketMattersByDocket, DocketContactsByDocket);
-    foreach ((var MatterId, var ContactId) in Parents) {
+    // A docket can hang under several matters (else contacts), so one note packet is emitted per
+    // parent.
+    List<(string ParentId, string ParentType)> Parents = GetDocketParents(Input.Id, false, DocketMattersByDocket, DocketContactsByDocket);
+    foreach ((var ParentId, var ParentType) in Parents) {
 
-      // The Id joins table name, both parent ids and docket id, so the same docket under different
-      // parents yields distinct notes.
-      string NoteId = new string[] { MigrationDbContextTables.NotePacket, MatterId, ContactId, Input.Id }.AggregateId();
-      // A note is kept when either its contact or its matter is included; it is skipped only when
-      // neither is.
-      if (!Include_ContactNote.Includes_Parent(ContactId) && !Include_MatterNote.Includes_Parent(MatterId))
+      // The Id joins table name, the parent's id and type and docket id, so the same docket under
+      // different parents yields distinct notes.
+      string NoteId = new string[] { MigrationDbContextTables.NotePacket, ParentId, ParentType, Input.Id }.AggregateId();
+      // A note is kept when notes of its parent's kind (contact or matter) are included.
+      if (!Include_ContactNote.Includes_Parent(ParentType) && !Include_MatterNote.Includes_Parent(ParentType))
         continue;
 
       Frame<NotePacket> Output = new Frame<NotePacket>() {
@@ -35,7 +34,7 @@ class NoteAgent : Agent<Docket, Include_Any> {
           Subject = Input.Subject,
           Description = TextMember.FromText(Input.Description),
           Date = Input.Date_From,
-          Parent = PolymorphicIds.From(MatterId, ContactId),
+          Parent = PolymorphicIds.From(ParentId, ParentType),
           Created = {
             At = Input.Created_At ?? Input.Date_From,
             By = PolymorphicIds.FromUser(Input.Created_By),
