@@ -123,7 +123,7 @@ class SecurityGenerator : DisplayClass
 
 			// Access entries start at DisplayOrder 10 so they sort after the default (1) and
 			// inherited (2) records, e.g. the third entry gets 12.
-			foreach (var (Index, Security_Item) in Security?.Data.EmptyIfNull().WithIndexes())
+			foreach (var (Index, Security_Item) in (Security?.Data).EmptyIfNull().WithIndexes())
 			{
 				// Entries that are neither a user nor a group keep an empty-guid participant id
 				// and type.

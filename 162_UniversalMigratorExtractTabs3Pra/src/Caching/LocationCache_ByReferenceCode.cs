@@ -7,8 +7,7 @@ namespace UniversalMigrator.Extract.Tabs3PracticeMaster.Caching
     using UniversalMigrator.Storage.Extract;
 
     /// <summary>
-    /// The key combines the reference code with the subject, so callers must build the key from
-    /// both values.
+    /// Locations by their reference code, as a matter names its location.
     /// </summary>
     internal class LocationCache_ByReferenceCode : AsyncLookup<string, Location>
     {
@@ -16,9 +15,7 @@ namespace UniversalMigrator.Extract.Tabs3PracticeMaster.Caching
 
         protected override string GetId(Location Input)
         {
-            // A location is identified by code and subject together; the code alone is not used as
-            // the key.
-            return Frame.AggregateId (Input.ReferenceCode, Input.Subject);
+            return Input.ReferenceCode;
         }
     
         protected override IAsyncEnumerable<Location> GetValuesAsync()

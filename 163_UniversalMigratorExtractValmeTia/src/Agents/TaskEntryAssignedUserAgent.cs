@@ -25,7 +25,7 @@ internal class TaskEntryAssignedUserAgent : Agent<TaskEntryAssignedUser, Include
                 Original =
                 {
                     Id = id,
-                    TaskEntry = { Id = id },
+                    TaskEntry = { Id = Input.TaskId },
                     AssignedTo = PolymorphicIds.FromUser(Input.UserId),
                 }
             }.CreateIfValid();

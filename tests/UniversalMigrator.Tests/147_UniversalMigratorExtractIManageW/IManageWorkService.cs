@@ -9,8 +9,8 @@ namespace UniversalMigrator.Tests.IManageWork;
 
 /// <summary>
 /// A local site that answers like the iManage Work service from the test's own answers: each answer
-/// is keyed by method and path ("GET /WORKcustomers/1/libraries"), and a key may end in a query text
-/// that the request's query must hold. Unknown requests get an empty data list. Every request is kept
+/// is keyed by method and path ("GET /WORKcustomers/1/libraries"), and a key may end in query texts
+/// (joined by "&amp;") that the request's query must hold. Unknown requests get an empty data list. Every request is kept
 /// with its body. The paths are built from the client's path tables, whose text is not in the
 /// repository, so they read as the tables' member names.
 /// </summary>
@@ -68,7 +68,7 @@ internal sealed class IManageWorkService : IDisposable
 			Requests.Enqueue((Request.HttpMethod, Path, Query, Sent));
 
 			var Key = $"{Request.HttpMethod} {Path}";
-			var Found = Answers.LastOrDefault(x => x.Key == Key || (x.Key.StartsWith(Key + "?") && Query.Split('&').Contains(x.Key[(Key.Length + 1)..])));
+			var Found = Answers.LastOrDefault(x => x.Key == Key || (x.Key.StartsWith(Key + "?") && x.Key[(Key.Length + 1)..].Split('&').All(Query.Split('&').Contains)));
 			var Body = Found.Body?.Invoke() ?? """{"data":[]}""";
 			Context.Response.ContentType = "application/json";
 			await Context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(Body));

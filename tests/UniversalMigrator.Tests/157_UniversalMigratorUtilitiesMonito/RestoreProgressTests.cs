@@ -1,18 +1,17 @@
 using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using UniversalMigrator.Utilities.Monitor.RestoreProgress.Agents;
-using RestoreOptions = UniversalMigrator.Utilities.Monitor.RestoreProgress.MigrationEngineOptions;
 using RestoreLocalizer = UniversalMigrator.Utilities.Monitor.RestoreProgress.Localizer;
 
 namespace UniversalMigrator.Tests.Utilities.Monitor.RestoreProgress;
 
 /// <summary>
 /// The restore progress monitor: one pass over the store sorts the rows an injection touched into
-/// running, long running, succeeded and failed.
+/// running, long running, succeeded and failed. The job runs its one agent until it is cancelled, and
+/// the shared engine run (EngineRun) takes no cancellation of the test's own, so this test runs that
+/// agent alone on the test's store for one pass.
 /// </summary>
 public sealed class RestoreProgressTests : IDisposable
 {
@@ -31,9 +30,6 @@ public sealed class RestoreProgressTests : IDisposable
 	[Fact]
 	public async Task Metrics_SortRecentRows_IntoRunningLongSucceededAndFailed()
 	{
-		await EngineRun.RunAsync(new RestoreOptions { Project_Database = Store.Connection, Project_Create = new() { Include = true } }, new RestoreLocalizer(), Store, new RunLog(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()));
-
 		using (var Context = Store.Connect())
 		{
 			Context.AddRange(

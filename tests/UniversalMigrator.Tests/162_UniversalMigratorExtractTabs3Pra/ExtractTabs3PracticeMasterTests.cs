@@ -1,10 +1,7 @@
-using Autofac;
-using Framework;
+using System.Runtime.CompilerServices;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
@@ -14,27 +11,35 @@ using Legacy = UniversalMigrator.Extract.Tabs3PracticeMaster.Legacy;
 namespace UniversalMigrator.Tests.Extract.Tabs3PracticeMaster;
 
 /// <summary>
-/// The Tabs3 PracticeMaster extractor, run through its engine's own phases and options below the
-/// licence check. The document
-/// query runs against a SQLite database that the test builds; the staff, matter, category and
-/// communication queries name SQL Server tables or text tables that are not in this repository, so
-/// their rows are handed to the legacy database in place of them (the record types the test leaves
-/// empty give no rows).
+/// The Tabs3 PracticeMaster extractor through its engine's own phase list with every include on.
+/// The activity-template, calendar-category, document-category and document queries run against a
+/// SQLite database that the test builds. The user, contact, location and event queries name SQL
+/// Server tables, the communication query SQL Server functions, and the matter, practice-area,
+/// time and bill-to-address queries text tables not in this repository (`ORM_SQL_LIST`,
+/// `LeCa.Name`), so their rows are handed to the legacy database in place of them.
 /// </summary>
 public sealed class ExtractTabs3PracticeMasterTests : IDisposable
 {
 	private readonly TestStore Store = new();
 	private readonly string Source = Path.Combine(Path.GetTempPath(), $"tabs3pm-{Guid.NewGuid():N}.sqlite");
+	private readonly string Documents = Directory.CreateTempSubdirectory("tabs3pm-docs-").FullName;
 
 	public ExtractTabs3PracticeMasterTests()
 	{
 		using var Connection = new SqliteConnection($"Data Source={Source}");
 		Connection.Open();
 		using var Command = Connection.CreateCommand();
+		// The harmless mistake: document 7 has no path, so it is not read.
 		Command.CommandText = """
+			CREATE TABLE MattActivityTemplates (ID, ActCode, TimeCode, TemplateID, BillCode, Narrative, Rate, Hours, Amount);
+			INSERT INTO MattActivityTemplates VALUES (1, 10, 'T', 'CALL', 0, 'Telephone call', 200, 0.5, 100), (2, 20, 'E', 'COPY', 0, 'Copies', 0.1, 150, 15);
+			CREATE TABLE CalendarEntryCategory (Id, IsPrivate, Priority, ReferenceCode, Subject, Type);
+			INSERT INTO CalendarEntryCategory VALUES (1, 0, 5, 'CRT', 'Court', 'E'), (2, 1, 5, 'MTG', 'Meeting', 'E');
+			CREATE TABLE docs_category (id, Category, Document_Class);
+			INSERT INTO docs_category VALUES (1, 'COR', 'Correspondence'), (2, 'PLD', 'Pleadings');
 			CREATE TABLE docs_location_tracking (id, Matter_No, RP_Key, User_No, Category, X_Doc_Path, X_Doc_Filename, Doc_Date, Access_Date, Doc_Mod_Date, Long_Doc_Title, Note);
 			INSERT INTO docs_location_tracking VALUES (5, 'M-1', '', 'jdoe', 'COR', 'C:\Docs\', 'letter.final.pdf', '2024-02-01', '2024-02-02 09:00:00', '2024-02-03 10:00:00', '', 'Sent');
-			INSERT INTO docs_location_tracking VALUES (6, 'M-1', '', 'JD', 'COR', 'C:\Docs\', 'scan.tif', '2024-02-01', NULL, NULL, 'Lease', '');
+			INSERT INTO docs_location_tracking VALUES (6, 'M-2', '', 'JD', 'PLD', 'C:\Docs\', 'scan.tif', '2024-02-01', NULL, NULL, 'Lease', '');
 			INSERT INTO docs_location_tracking VALUES (7, 'M-1', '', 'JD', 'COR', '', '', '2024-02-01', NULL, NULL, '', '');
 			""";
 		Command.ExecuteNonQuery();
@@ -45,39 +50,56 @@ public sealed class ExtractTabs3PracticeMasterTests : IDisposable
 		Store.Dispose();
 		SqliteConnection.ClearAllPools();
 		File.Delete(Source);
+		Directory.Delete(Documents, true);
 	}
 
 	/// <summary>
-	/// The engine's own phases, as its run lists them after the project is created.
+	/// A record with every text member empty, for the records with many members the test leaves unset.
 	/// </summary>
-	private sealed class Engine : Module.MigrationEngine
+	private static T Blank<T>()
 	{
-		public IMigrationEnginePhase[] Phases => [.. GetCustomMigrationEnginePhases()];
+		var Output = RuntimeHelpers.GetUninitializedObject(typeof(T));
+		foreach (var Property in typeof(T).GetProperties().Where(x => x.PropertyType == typeof(string) && x.CanWrite))
+			Property.SetValue(Output, "");
+		return (T)Output;
 	}
 
 	private sealed class Database : Module.LegacyDatabase
 	{
+		private static IAsyncEnumerable<T> Rows<T>(params T[] Values) => Values.ToAsyncEnumerable();
+
+		private static Legacy.Communication Mail(long Id, string Matter, string To, string Cc) => new()
+		{
+			Id = Id, Type = Legacy.CommunicationType.UnknownE, Date_Local = new(2024, 3, 1, 9, 0, 0), Duration = TimeSpan.Zero,
+			Matter_ReferenceCode = Matter, RelatedParty = "", UserId = "JD", Direction = "", Subject = $"Mail {Id}", Description = "",
+			Email_Body = "<p>Offer</p>", Email_To = To, Email_From = "jane@firm.test", Email_CC = Cc, Email_BCC = "", Phone_No = "",
+		};
+
 		protected override LegacyDatabaseInvokers GetSources()
 		{
 			var Sources = new LegacyDatabaseInvokers
 			{
-				{ (Connection, Type, Token) => new[] { new Legacy.User { Id = 9, Empl = 9, FullName = "Jane Doe", IsActive = true, Rate = 0, ReferenceCode = "JD", UserName = "jdoe" } }.ToAsyncEnumerable() },
-				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.Matter>() },
-				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.DocumentCategory>() },
-				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.ActivityTemplate>() },
-				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.ActivityTime>() },
-				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.BillToAddress>() },
-				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.CalendarEntryCategory>() },
-				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.Contact>() },
-				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.EventEntry>() },
-				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.Location>() },
-				{ (Connection, Type, Token) => new[] { new Legacy.Communication
-				{
-					Id = 30, Type = Legacy.CommunicationType.UnknownE, Date_Local = new(2024, 3, 1, 9, 0, 0), Duration = TimeSpan.Zero,
-					Matter_ReferenceCode = "M-1", RelatedParty = "", UserId = "JD", Direction = "", Subject = "Offer", Description = "",
-					Email_Body = "<p>Offer</p>", Email_To = "Ann <ann@a.test>, bob@b.test", Email_From = "jane@firm.test",
-					Email_CC = "not an address <", Email_BCC = "", Phone_No = "",
-				} }.ToAsyncEnumerable() },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.User { Id = 9, Empl = 9, FullName = "Jane Doe", IsActive = true, Rate = 0, ReferenceCode = "JD", UserName = "jdoe" },
+					new Legacy.User { Id = 8, Empl = 8, FullName = "Max Roe", IsActive = false, Rate = 0, ReferenceCode = "MR", UserName = "mroe" }) },
+				{ (Connection, Type, Token) => Rows(
+					Blank<Legacy.Contact>() with { Id = 41, RpKey = "RP1", FullName = "Ann Lee", FirstName = "Ann", LastName = "Lee", Email0 = "ann@a.test" },
+					Blank<Legacy.Contact>() with { Id = 42, RpKey = "RP2", IsCompany = true, FullName = "Roe LLC", Organization = "Roe LLC" }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.PracticeArea { Id = 3, CategoryNumber = 3, Subject = "Estates" }, new Legacy.PracticeArea { Id = 4, CategoryNumber = 4, Subject = "Leases" }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.Location { Id = 1, ReferenceCode = "DAL", Subject = "Dallas" }, new Legacy.Location { Id = 2, ReferenceCode = "AUS", Subject = "Austin" }) },
+				{ (Connection, Type, Token) => Rows(
+					Blank<Legacy.Matter>() with { Id = 21, ReferenceCode = "M-1", Description = "Lee estate", Client_RpKey = "RP1", Status = true, Category = 3, Date_Open = new(2024, 1, 2), Timekeeper_Primary = 9, Comment = "First meeting", Location = "DAL", Judge = "RP2", Court = "County Court", FillingCounty = "Dallas" },
+					Blank<Legacy.Matter>() with { Id = 22, ReferenceCode = "M-2", Description = "Roe lease", Client_RpKey = "RP2", Status = false, Category = 4, Date_Open = new(2024, 2, 3), Timekeeper_Primary = 8 }) },
+				{ (Connection, Type, Token) => Rows(
+					Blank<Legacy.ActivityTime>() with { Id = 61, MatterId = "M-1", TimeKeeperId = 9, Date = new(2024, 3, 4), ActivityCode = 10, Rate = 200, Quantity = 1, Amount = 200, IsActive = true, WorkedHours = 1, Description = "Call with Ann" },
+					Blank<Legacy.ActivityTime>() with { Id = 62, MatterId = "M-2", TimeKeeperId = 8, Date = new(2024, 3, 5), ActivityCode = 20, Rate = 100, Quantity = 2, Amount = 200, IsActive = true, WorkedHours = 2, Description = "Review lease" }) },
+				{ (Connection, Type, Token) => Rows(
+					Blank<Legacy.BillToAddress>() with { Id = 71, ContactRpKey = "RP1", MatterId = "M-1", Line1 = "1 Main St", City = "Dallas", State = "TX", Zip = "75201", Email = "ann@a.test" },
+					Blank<Legacy.BillToAddress>() with { Id = 72, ContactRpKey = "RP2", MatterId = "M-2", Line1 = "2 Elm St", City = "Austin", State = "TX", Zip = "78701" }) },
+				{ (Connection, Type, Token) => Rows(
+					Blank<Legacy.EventEntry>() with { Id = 81, MatterId = "M-1", User_ReferenceCode = "JD", ParticipatingUsers_ReferenceCode = ["jdoe", "MR"], CalendarCategory_ReferenceCode = "CRT", Date_From = new(2024, 4, 1, 9, 0, 0), Date_Till = new(2024, 4, 1, 10, 0, 0), Type = Legacy.EventEntryType.CalendarEntry, Description = "Hearing" },
+					Blank<Legacy.EventEntry>() with { Id = 82, MatterId = "M-2", User_ReferenceCode = "MR", ParticipatingUsers_ReferenceCode = ["MR"], CalendarCategory_ReferenceCode = "MTG", Date_From = new(2024, 4, 2, 9, 0, 0), Type = Legacy.EventEntryType.TaskEntry, Description = "Signing" }) },
+				{ (Connection, Type, Token) => Rows(Mail(30, "M-1", "Ann <ann@a.test>, bob@b.test", "not an address <"), Mail(31, "M-2", "cy@c.test", "")) },
 			};
 			Sources.AddRange(base.GetSources());
 			return Sources;
@@ -85,35 +107,50 @@ public sealed class ExtractTabs3PracticeMasterTests : IDisposable
 	}
 
 	[Fact]
-	public async Task Extract_DocumentsAndEmails()
+	public async Task Extract_EveryKind_ComesWithItsLinks()
 	{
-		var Log = new RunLog();
-		await EngineRun.RunAsync(new Module.MigrationEngineOptions
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
 			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
 			Target_TimeZone = new() { Enabled = true, Value = "America/Chicago" },
-			Include_DocumentFile = new() { Include = true },
-			Include_Communication = new() { Include = true },
-			Include_CommunicationParticipatingEmailAddress = new() { Include = true },
-		}, new Module.Localizer(), Store, Log, x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
-			[IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()), .. new Engine().Phases]);
+			Include_DocumentContent_RootPath = new() { Enabled = true, Value = Documents },
+		});
+		await EngineRun.RunAsync(Options, Store, new RunLog(), new Database { Connection = Options.Target_Database });
 
-		// Every row reads: the columns that the parser names are the query's.
-		Assert.DoesNotContain(Log.Entries, x => x.Error is not null);
 		using var Context = Store.Connect();
+		Assert.Equal([("21", "M-1", PacketStatus.Active, "41"), ("22", "M-2", PacketStatus.Void, "42")],
+			(await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Status, x.Final.ClientContact.Id)).Order());
+		Assert.Equal([("21", "42", "Judge"), ("21", "9", "ResponsibleAttorney"), ("22", "8", "ResponsibleAttorney")],
+			(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role)).Order());
+		// The matter's location names the location by its reference code.
+		Assert.Equal([("Court_Name", "County Court"), ("CourtCase_Jurisdiction", "Dallas"), ("CustomField_FilingCounty", "Dallas"), (CustomFieldDefinitionPacketNames.Location, "1")],
+			(await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => (x.Final.CustomFieldDefinition.Id.Split(',')[1], x.Final.Value)).Order());
+		Assert.Equal([("21,Comment", "21"), ("6,NotePath", "6")], (await Context.DbSet<NotePacket>().ToListAsync()).Select(x => (x.Id, x.Final.Parent.Id)).Order());
+		Assert.Equal([("1 Main St", "41"), ("2 Elm St", "42")], (await Context.DbSet<PostalAddressPacket>().ToListAsync()).Select(x => (x.Final.Street1, x.Final.Parent.Id)).Order());
+		Assert.Equal([("ann@a.test", "41")], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Value, x.Final.Parent.Id)));
+		Assert.Equal(["Telephone call"], (await Context.DbSet<TimeActivityTemplatePacket>().ToListAsync()).Select(x => x.Final.Subject));
+		Assert.Equal(["Copies"], (await Context.DbSet<ExpenseActivityTemplatePacket>().ToListAsync()).Select(x => x.Final.Subject));
+		Assert.Equal([("61", "21", "9"), ("62", "22", "8")], (await Context.DbSet<TimeActivityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.User.Id)).Order());
+		Assert.Equal([("1", "Court"), ("2", "Meeting")], (await Context.DbSet<CalendarEntryCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
+		// Event 81 is a calendar entry, 82 a task; a calendar participant is found by user name, so
+		// the reference code MR gives none.
+		Assert.Equal(["81"], (await Context.DbSet<CalendarEntryPacket>().ToListAsync()).Select(x => x.Id));
+		Assert.Equal([("81", "1")], (await Context.DbSet<CalendarEntryCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.CalendarEntryCategory.Id)));
+		Assert.Equal([("81", "9")], (await Context.DbSet<CalendarEntryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.CalendarEntry.Id, x.Final.Participant.Id)));
+		Assert.Equal([("81", "21")], (await Context.DbSet<CalendarEntryRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.CalendarEntry.Id, x.Final.RelatedTo.Id)));
+		Assert.Equal(["82"], (await Context.DbSet<TaskEntryPacket>().ToListAsync()).Select(x => x.Id));
+		Assert.Equal([("82", "8")], (await Context.DbSet<TaskEntryAssignedToEntityPacket>().ToListAsync()).Select(x => (x.Final.TaskEntry.Id, x.Final.AssignedTo.Id)));
+		Assert.Equal([("82", "22")], (await Context.DbSet<TaskEntryRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.TaskEntry.Id, x.Final.RelatedTo.Id)));
 		// A row without a path is not read; the name and extension come from the path, a title
 		// takes the name's place; the user is found by login name or by reference code.
-		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
 		Assert.Equal([("5", "letter.final", "pdf", "9"), ("6", "Lease", "tif", "9")],
-			Files.Select(x => (x.Id, x.Final.File.Name, x.Final.File.Extension, x.Final.Created.By.Id)));
-
+			(await Context.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => (x.Id, x.Final.File.Name, x.Final.File.Extension, x.Final.Created.By.Id)).Order());
+		Assert.Equal(2, await Context.DbSet<DocumentFileVersionPacket>().CountAsync());
+		Assert.Equal([("30", "21"), ("31", "22")], (await Context.DbSet<CommunicationRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.RelatedTo.Id)).Order());
 		// Each parsable address gets a participant in its role, numbered within the role; the
 		// unparsable copy line gives none.
-		Assert.Single(await Context.DbSet<CommunicationPacket>().ToListAsync());
-		var Participants = (await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).OrderBy(x => x.Final.Role).ThenBy(x => x.Final.DisplayOrder).ToList();
-		Assert.Equal([(CommunicationParticipatingPacketRole.From, 0, "jane@firm.test"), (CommunicationParticipatingPacketRole.To, 0, "ann@a.test"), (CommunicationParticipatingPacketRole.To, 1, "bob@b.test")],
-			Participants.Select(x => (x.Final.Role, x.Final.DisplayOrder, x.Final.Participant.Email)));
+		Assert.Equal([("30", CommunicationParticipatingPacketRole.From, 0, "jane@firm.test"), ("30", CommunicationParticipatingPacketRole.To, 0, "ann@a.test"), ("30", CommunicationParticipatingPacketRole.To, 1, "bob@b.test"),
+			("31", CommunicationParticipatingPacketRole.From, 0, "jane@firm.test"), ("31", CommunicationParticipatingPacketRole.To, 0, "cy@c.test")],
+			(await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.Role, x.Final.DisplayOrder, x.Final.Participant.Email)).Order());
 	}
 }
