@@ -24,7 +24,7 @@ namespace UniversalMigrator.Extract.Lawcus.Agents
     internal class CalendarEntryCategoryAgent : Agent<TagJson, Include_Any>
     {
         public required Include_CalendarEntryCategory Include_CalendarEntryCategory { protected get; init; }
-        public required TaskTagApiCache Cache { protected get; init; }
+        public required EventTagApiCache Cache { protected get; init; }
         protected override async IAsyncEnumerable<object> ConvertItemAsync(TagJson Input, QueryExtractorInputContext InputContext)
         {
             // The identifier is derived before the flag check, so it is computed even when no

@@ -13,9 +13,8 @@ internal class TimeActivityAgent : Agent<TimeActivityJson, Include_Any>
 		QueryExtractorInputContext InputContext)
 	{
 		var Id = Input.Id ?? ApplicationHelpers.GetMagicId();
-		// Entries without an invoice get a generated id, so the invoice check and the record still
-		// have an id to use.
-		var InvoiceId = Input.Invoice_Id ?? ApplicationHelpers.GetMagicId();
+		// Entries without an invoice are unbilled: no invoice id, as the expense and fee agents take them.
+		var InvoiceId = Input.Invoice_Id ?? "";
 
 		if (Include_TimeActivity.Includes_Invoice(InvoiceId))
 		{
@@ -43,7 +42,7 @@ internal class TimeActivityAgent : Agent<TimeActivityJson, Include_Any>
 					},
 					TimeActivityTemplate =
 					{
-						Id = Input.Activity_Id ?? ApplicationHelpers.GetMagicId()
+						Id = Input.Activity_Id ?? ""
 					},
 					User =
 					{

@@ -65,8 +65,17 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_PracticeArea Include_PracticeArea { get; init; } = new();
 	public Include_RateClass Include_RateClass { get; init; } = new();
 	public Include_RateClassAssignedToMatter Include_RateClassAssignedToMatter { get; init; } = new();
+	public Include_Reminder Include_Reminder { get; init; } = new();
+	public Include_ReminderParticipatingUser Include_ReminderParticipatingUser { get; init; } = new();
+	public Include_ReminderRelatedTaskEntry Include_ReminderRelatedTaskEntry { get; init; } = new();
+	public Include_TaskEntry Include_TaskEntry { get; init; } = new();
+	public Include_TaskEntryAssignedToUser Include_TaskEntryAssignedToUser { get; init; } = new();
+	public Include_TaskEntryCategory Include_TaskEntryCategory { get; init; } = new();
+	public Include_TaskEntryCategoryParticipatingTaskEntry Include_TaskEntryCategoryParticipatingTaskEntry { get; init; } = new();
+	public Include_TaskEntryRelatedMatter Include_TaskEntryRelatedMatter { get; init; } = new();
 	public Include_TimeActivity Include_TimeActivity { get; init; } = new();
 	public Include_TimeActivityTemplate Include_TimeActivityTemplate { get; init; } = new();
+	public Include_User Include_User { get; init; } = new();
 
 	/// <summary>
 	/// Each call starts a fresh engine over these options.

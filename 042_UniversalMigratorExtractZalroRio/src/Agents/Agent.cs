@@ -97,12 +97,13 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 	}
 
 	/// <summary>
-	/// Returns 0 when no user has the reference code; with duplicates the first cached user wins.
+	/// Returns null when no user has the reference code (so a link to it names no one); with
+	/// duplicates the first cached user wins.
 	/// </summary>
-	protected long GetUserId_ByReferenceCode(string ReferenceCode)
+	protected long? GetUserId_ByReferenceCode(string ReferenceCode)
 	{
 		var _user = Users_ByReferenceCode.ByIds[ReferenceCode].FirstOrDefault();
-		var result = 0L;
+		long? result = null;
 
 		if (_user is not null)
 		{

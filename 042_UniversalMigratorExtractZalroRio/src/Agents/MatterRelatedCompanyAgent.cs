@@ -18,8 +18,9 @@ internal class MatterRelatedCompanyAgent : Agent<MatterRelatedCompany, Include_A
 
     protected override async IAsyncEnumerable<object> ConvertItemAsync(MatterRelatedCompany Input, QueryExtractorInputContext InputContext)
     {
-        //- Create the base frame if it has valid information.
-        var NewFrame = Frame.AggregateId(literal.MigrationDatabaseName, $"{Input.Id}");
+        //- Create the base frame if it has valid information. The row's id is its table's own, so
+        //- the kind keeps it apart from the related contacts' links.
+        var NewFrame = Frame.AggregateId(literal.MigrationDatabaseName, nameof(MatterRelatedCompany), $"{Input.Id}");
         if (Include_MatterParticipatingContact.IsEnabled(false))
         {
             //- Fetch the role id from the matter cache.

@@ -1,22 +1,17 @@
 using System.Net;
 using System.Net.Http;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Common.MFiles.Agents;
 using UniversalMigrator.Connectivity.MFiles;
-using UniversalMigrator.Engine;
-using UniversalMigrator.Extract.MFiles.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
-using MFilesLocalizer = UniversalMigrator.Extract.MFiles.Localizer;
 using MFilesOptions = UniversalMigrator.Extract.MFiles.MigrationEngineOptions;
 
 namespace UniversalMigrator.Tests.Extract.MFiles;
 
 /// <summary>
-/// The vault extractor: a vault served from memory into the store, through the engine's own phases.
+/// The vault extractor: a vault served from memory into the store, through the engine's own phase
+/// list with every include on.
 /// </summary>
 public sealed class ExtractMFilesTests : IDisposable
 {
@@ -32,8 +27,8 @@ public sealed class ExtractMFilesTests : IDisposable
 	}
 
 	/// <summary>
-	/// Answers like the vault's REST service: a client, a matter with its client, practice area and
-	/// court, and a document of the matter with two versions.
+	/// Answers like the vault's REST service: two clients, two matters each with its client, practice
+	/// area and court, and a document of each matter, the first with two versions.
 	/// </summary>
 	private sealed class VaultServer : HttpMessageHandler
 	{
@@ -52,26 +47,37 @@ public sealed class ExtractMFilesTests : IDisposable
 		private static string PropertyDef(long Id, string Name, int DataType, long ObjectType, long ValueList = 0) =>
 			$$"""{"ID":{{Id}},"Name":"{{Name}}","DataType":{{DataType}},"ObjectType":{{ObjectType}},"ValueList":{{ValueList}},"AllObjectTypes":false,"BasedOnValueList":{{(ValueList != 0 ? "true" : "false")}},"Guid":"g{{Id}}","SortAscending":true,"UpdateType":0,"ValueListSortingType":0,"IsOwnerPropertyDef":false,"SortingType":0,"AutomaticValue":"","AutomaticValueType":0,"DependencyPd":0,"DependencyRelation":0,"Predefined":false,"ThisIsDefaultPd":false,"ThisIsOwnerPd":false,"ContentType":0}""";
 
-		private static string File(long Version) =>
-			$$"""{"ID":30,"Name":"Engagement Letter","Extension":"pdf","Size":2,"Version":{{Version}}}""";
+		private static string File(long Id, string Name, long Version) =>
+			$$"""{"ID":{{Id}},"Name":"{{Name}}","Extension":"pdf","Size":2,"Version":{{Version}}}""";
 
 		private static string Object(long Type, long Id, long Version, string Title, string Properties, string Files = "") =>
 			$$"""{"ObjectGuid":"{G{{Id}}}","Title":"{{Title}}","DisplayId":"{{Id}}","ObjVer":{"ID":{{Id}},"Type":{{Type}},"Version":{{Version}}},"Files":[{{Files}}],"Properties":[{{Properties}}]}""";
 
-		private static readonly string Client = Object(102, 1, 1, "John Smith", Text(1103, "john@smith.test"));
+		private static string Matter(long Id, string Title, long Client, string ClientName, string Number, long Area, string AreaName, long Court, string CourtName) => Object(101, Id, 1, Title, string.Join(",",
+			Single(1100, Lookup(102, Client, ClientName)), Text(1101, Number), Single(1102, Lookup(150, Area, AreaName)), Single(1104, Lookup(160, Court, CourtName))));
 
-		private static readonly string Matter = Object(101, 2, 1, "Smith Estate", string.Join(",",
-			Single(1100, Lookup(102, 1, "John Smith")), Text(1101, "M-001"), Single(1102, Lookup(150, 3, "Family Law")), Single(1104, Lookup(160, 5, "High Court"))));
+		private static string Document(long Id, long Version) => Id == 3
+			? Object(0, 3, Version, "Engagement Letter", Multi(1105, Lookup(101, 2, "Smith Estate")), File(30, "Engagement Letter", Version))
+			: Object(0, 6, Version, "Trust Deed", Multi(1105, Lookup(101, 5, "Jones Trust")), File(31, "Trust Deed", Version));
 
-		private static string Document(long Version) => Object(0, 3, Version, "Engagement Letter", Multi(1105, Lookup(101, 2, "Smith Estate")), File(Version));
+		// The second client has no e-mail address: it gets none.
+		private static readonly Dictionary<(long, long), string> Objects = new()
+		{
+			[(102, 1)] = Object(102, 1, 1, "John Smith", Text(1103, "john@smith.test")),
+			[(102, 4)] = Object(102, 4, 1, "Mary Jones", ""),
+			[(101, 2)] = Matter(2, "Smith Estate", 1, "John Smith", "M-001", 3, "Family Law", 5, "High Court"),
+			[(101, 5)] = Matter(5, "Jones Trust", 4, "Mary Jones", "M-002", 4, "Tax", 6, "District Court"),
+			[(0, 3)] = Document(3, 2),
+			[(0, 6)] = Document(6, 1),
+		};
 
 		private static readonly Dictionary<long, string> ValueListItems = new()
 		{
-			[1] = """{"ID":0,"Name":"Unclassified Document","DisplayId":"0","ValueListId":1}""",
-			[6] = """{"ID":7,"Name":"Ann Lee","DisplayId":"7","ValueListId":6}""",
-			[16] = """{"ID":1,"Name":"All internal users","DisplayId":"1","ValueListId":16}""",
-			[150] = """{"ID":3,"Name":"Family Law","DisplayId":"FAM","ValueListId":150}""",
-			[160] = """{"ID":5,"Name":"High Court","DisplayId":"HC","ValueListId":160}""",
+			[1] = """{"ID":0,"Name":"Unclassified Document","DisplayId":"0","ValueListId":1},{"ID":1,"Name":"Letter","DisplayId":"1","ValueListId":1}""",
+			[6] = """{"ID":7,"Name":"Ann Lee","DisplayId":"7","ValueListId":6},{"ID":8,"Name":"Bob Ray","DisplayId":"8","ValueListId":6}""",
+			[16] = """{"ID":1,"Name":"All internal users","DisplayId":"1","ValueListId":16},{"ID":2,"Name":"Partners","DisplayId":"2","ValueListId":16}""",
+			[150] = """{"ID":3,"Name":"Family Law","DisplayId":"FAM","ValueListId":150},{"ID":4,"Name":"Tax","DisplayId":"TAX","ValueListId":150}""",
+			[160] = """{"ID":5,"Name":"High Court","DisplayId":"HC","ValueListId":160},{"ID":6,"Name":"District Court","DisplayId":"DC","ValueListId":160}""",
 		};
 
 		private static string Answer(HttpRequestMessage Request)
@@ -89,12 +95,11 @@ public sealed class ExtractMFilesTests : IDisposable
 					PropertyDef(1103, "Email", 1, 102), PropertyDef(1104, "Court", 9, 101, 160), PropertyDef(1105, "Legal Matter", 10, 0, 101)) + "]",
 				"/valuelistitems" => $$"""{"Items":[{{ValueListItems.GetValueOrDefault(long.Parse(Query["valuelistid"]!))}}]}""",
 				// One window of ids holds every object; the windows after it are empty.
-				"/objects" => $$"""{"Items":[{{(long.Parse(Query["ID>="]!) == 0 && Query["Limit"] != "1" ? string.Join(",", Client, Matter, Document(2)) : "")}}]}""",
-				_ when Segments is ["objects", "0", "3", "history"] => $"[{Document(1)},{Document(2)}]",
-				_ when Segments is ["objects", "0", "3", var Version, "files", "30"] => $"v{Version}",
-				_ when Segments is ["objects", "0", "3", _] => Document(2),
-				_ when Segments is ["objects", "101", "2", _] => Matter,
-				_ when Segments is ["objects", "102", "1", _] => Client,
+				"/objects" => $$"""{"Items":[{{(long.Parse(Query["ID>="]!) == 0 && Query["Limit"] != "1" ? string.Join(",", Objects.Values) : "")}}]}""",
+				_ when Segments is ["objects", "0", "3", "history"] => $"[{Document(3, 1)},{Document(3, 2)}]",
+				_ when Segments is ["objects", "0", "6", "history"] => $"[{Document(6, 1)}]",
+				_ when Segments is ["objects", "0", var Id, var Version, "files", _] => $"{Id}v{Version}",
+				_ when Segments is ["objects", var Type, var Id, _] => Objects[(long.Parse(Type), long.Parse(Id))],
 				_ => throw new InvalidOperationException(Path),
 			};
 		}
@@ -103,80 +108,50 @@ public sealed class ExtractMFilesTests : IDisposable
 			new(HttpStatusCode.OK) { Content = new StringContent(Answer(Request)) };
 	}
 
-	private MFilesOptions Options() => new()
+	private MFilesOptions Options => EngineRun.EveryInclude(new MFilesOptions
 	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
 		Authorization_ApiClients = new() { Enabled = true, Value = [new ApiClient(new Shard { Uri = "https://vault.example/REST" }, HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(new VaultServer())), new ApiClientToken { Value = "token-1" })] },
 		Authorization_Scope = new() { Enabled = true, Value = Vault },
-		Include_User = new() { Include = true },
-		Include_UserCategory = new() { Include = true },
-		Include_PracticeArea = new() { Include = true },
-		Include_DocumentCategory = new() { Include = true },
-		Include_CustomObjectDefinition = new() { Include = true },
-		Include_CustomObjectInstance = new() { Include = true },
-		Include_Contact = new() { Include = true },
-		Include_ContactEmailAddress = new() { Include = true },
-		Include_Matter = new() { Include = true },
-		Include_MatterCustomFieldDefinition = new() { Include = true },
-		Include_MatterCustomFieldValue = new() { Include = true },
-		Include_DocumentFile = new() { Include = true },
-		Include_DocumentFileVersion = new(new() { Include = true }, new() { Include = true }),
 		Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
-	};
-
-	/// <summary>
-	/// The engine's phases: connections, their users, the vault, then the extracting agents.
-	/// </summary>
-	private Task<List<object>> ExtractAsync(RunLog Log) => EngineRun.RunAsync(Options(), new MFilesLocalizer(), Store, Log,
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ScopeResolverAgent>()),
-		IMigrationEnginePhases.Create(
-			IMigrationEngineActions.InvokeAgent<CustomFieldDefinitionAgent>(),
-			IMigrationEngineActions.InvokeAgent<CustomObjectDefinitionAgent>(),
-			IMigrationEngineActions.InvokeAgent<DocumentCategoryAgent>(),
-			IMigrationEngineActions.InvokeAgent<ObjectAgent>(),
-			IMigrationEngineActions.InvokeAgent<PracticeAreaAgent>(),
-			IMigrationEngineActions.InvokeAgent<UserAgent>(),
-			IMigrationEngineActions.InvokeAgent<UserCategoryAgent>()));
+	});
 
 	[Fact]
 	public async Task Extract_TheVault_MakesUsersListsContactsMattersAndDocuments()
 	{
-		var Log = new RunLog();
+		await EngineRun.RunAsync(Options, Store, new RunLog());
 
-		await ExtractAsync(Log);
-
-		Assert.DoesNotContain(Log.Entries, x => x.Error is not null);
 		using var Context = Store.Connect();
-		Assert.Equal([("Ann Lee", "Ann", "Lee")], (await Context.DbSet<UserPacket>().ToListAsync()).Select(x => (x.Final.FullName, x.Final.FirstName, x.Final.LastName)));
-		Assert.Equal(["All internal users"], await Context.DbSet<UserCategoryPacket>().Select(x => x.Final.Subject).ToListAsync());
-		Assert.Equal(["Unclassified Document"], await Context.DbSet<DocumentCategoryPacket>().Select(x => x.Final.Subject).ToListAsync());
+		Assert.Equal([("Ann Lee", "Ann", "Lee"), ("Bob Ray", "Bob", "Ray")], (await Context.DbSet<UserPacket>().ToListAsync()).Select(x => (x.Final.FullName, x.Final.FirstName, x.Final.LastName)).Order());
+		Assert.Equal(["All internal users", "Partners"], (await Context.DbSet<UserCategoryPacket>().Select(x => x.Final.Subject).ToListAsync()).Order());
+		Assert.Equal(["Letter", "Unclassified Document"], (await Context.DbSet<DocumentCategoryPacket>().Select(x => x.Final.Subject).ToListAsync()).Order());
 		// The value list that is no known kind is a custom object with its items.
-		Assert.Equal(["Courts"], await Context.DbSet<CustomObjectDefinitionPacket>().Select(x => x.Final.Subject).ToListAsync());
-		var Court = Assert.Single(await Context.DbSet<CustomObjectInstancePacket>().ToListAsync());
+		var Courts = await Context.DbSet<CustomObjectDefinitionPacket>().ToListAsync();
+		Assert.Equal(["Courts"], Courts.Select(x => x.Final.Subject));
+		Assert.Equal([("District Court", Courts[0].Id), ("High Court", Courts[0].Id)], (await Context.DbSet<CustomObjectInstancePacket>().ToListAsync()).Select(x => (x.Final.Subject, x.Final.CustomObjectDefinition.Id)).Order());
 
-		var Client = Assert.Single(await Context.DbSet<ContactPacket>().ToListAsync());
-		Assert.Equal(("John Smith", ContactPacketKind.Person, "Smith"), (Client.Final.FullName, Client.Final.Kind, Client.Final.LastName));
-		Assert.Equal(["john@smith.test"], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Where(x => x.Final.Parent.Id == Client.Id).Select(x => x.Final.Value));
+		var Clients = (await Context.DbSet<ContactPacket>().ToListAsync()).OrderBy(x => x.Final.FullName).ToList();
+		Assert.Equal([("John Smith", ContactPacketKind.Person, "Smith"), ("Mary Jones", ContactPacketKind.Person, "Jones")], Clients.Select(x => (x.Final.FullName, x.Final.Kind, x.Final.LastName)));
+		Assert.Equal([("john@smith.test", Clients[0].Id)], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Value, x.Final.Parent.Id)));
 
-		// The matter points at its client and practice area by the ids they were extracted under.
-		var PracticeArea = Assert.Single(await Context.DbSet<PracticeAreaPacket>().ToListAsync());
-		var Matter = Assert.Single(await Context.DbSet<MatterPacket>().ToListAsync());
-		Assert.Equal(("Smith Estate", "M-001", Client.Id, PracticeArea.Id), (Matter.Final.Subject, Matter.Final.ReferenceCode, Matter.Final.ClientContact.Id, Matter.Final.PracticeArea.Id));
-		var Fields = await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync();
-		var Values = (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Where(x => x.Final.Parent.Id == Matter.Id)
-			.ToDictionary(x => Fields.Single(y => y.Id == x.Final.CustomFieldDefinition.Id).Final.Subject, x => x.Final.Value);
-		Assert.Equal(Court.Id, Values["Court"]);
-		Assert.Equal("M-001", Values["Case Number"]);
+		// A matter points at its client and practice area by the ids they were extracted under; a
+		// value names a stored definition, a lookup value the stored record.
+		var Areas = (await Context.DbSet<PracticeAreaPacket>().ToListAsync()).ToDictionary(x => x.Final.Subject, x => x.Id);
+		Assert.Equal(["Family Law", "Tax"], Areas.Keys.Order());
+		var Matters = (await Context.DbSet<MatterPacket>().ToListAsync()).OrderBy(x => x.Final.ReferenceCode).ToList();
+		Assert.Equal([("Smith Estate", "M-001", Clients[0].Id, Areas["Family Law"]), ("Jones Trust", "M-002", Clients[1].Id, Areas["Tax"])],
+			Matters.Select(x => (x.Final.Subject, x.Final.ReferenceCode, x.Final.ClientContact.Id, x.Final.PracticeArea.Id)));
+		var Fields = (await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync()).ToDictionary(x => x.Id);
+		var Values = await Context.DbSet<CustomFieldValuePacket>().ToListAsync();
+		Assert.All(Values, x => Assert.Contains(x.Final.CustomFieldDefinition.Id, Fields.Keys));
+		var Court = (await Context.DbSet<CustomObjectInstancePacket>().ToListAsync()).ToDictionary(x => x.Final.Subject, x => x.Id);
+		Assert.Equal([("Case Number", "M-001"), ("Case Number", "M-002"), ("Court", Court["High Court"]), ("Court", Court["District Court"])],
+			Values.Where(x => x.Final.Parent.Type == MigrationDbContextTables.MatterPacket && Fields[x.Final.CustomFieldDefinition.Id].Final.Subject is "Court" or "Case Number")
+				.Select(x => (Fields[x.Final.CustomFieldDefinition.Id].Final.Subject, x.Final.Value)).Order());
 
-		// The document hangs under the matter, and each of its versions is downloaded.
-		var Document = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
-		Assert.Equal(("Engagement Letter", "pdf", Matter.Id), (Document.Final.File.Name, Document.Final.File.Extension, Document.Final.Parent.Id));
-		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Final.DisplayOrder).ToList();
-		Assert.Equal(["v1", "v2"], Versions.Select(x => File.ReadAllText(x.Final.Content.FromPath)));
-		Assert.All(Versions, x => Assert.Equal(Document.Id, x.Final.DocumentFile.Id));
+		// A document hangs under its matter, and each of its versions is downloaded.
+		var Documents = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Final.File.Name).ToList();
+		Assert.Equal([("Engagement Letter", "pdf", Matters[0].Id), ("Trust Deed", "pdf", Matters[1].Id)], Documents.Select(x => (x.Final.File.Name, x.Final.File.Extension, x.Final.Parent.Id)));
+		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Final.DocumentFile.Id).ThenBy(x => x.Final.DisplayOrder).ToList();
+		Assert.Equal([(Documents[0].Id, "3v1"), (Documents[0].Id, "3v2"), (Documents[1].Id, "6v1")], Versions.Select(x => (x.Final.DocumentFile.Id, File.ReadAllText(x.Final.Content.FromPath))));
 	}
 }
