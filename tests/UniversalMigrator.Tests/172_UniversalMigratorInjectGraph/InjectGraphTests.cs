@@ -12,9 +12,7 @@ using UniversalMigrator.Inject.Graph.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
-using GraphLocalizer = UniversalMigrator.Inject.Graph.Localizer;
 using GraphOptions = UniversalMigrator.Inject.Graph.MigrationEngineOptions;
-using MatterAgent = UniversalMigrator.Inject.Graph.Agents.MatterAgent;
 
 namespace UniversalMigrator.Tests.Inject.Graph;
 
@@ -71,8 +69,9 @@ public sealed class InjectGraphTests : IDisposable
 	}
 
 	/// <summary>
-	/// Matter m1 (reference "lease-2024") with its folder "/Documents/Cases/" and "lease.pdf" in it,
-	/// and the user Ann Lee.
+	/// Matters m1 (reference "lease-2024") and m2 (subject "Other"), each with a folder and a
+	/// document in it; users Ann (new), Bob (already in the tenant) and one without an address (the
+	/// harmless mistake: the agent passes over it).
 	/// </summary>
 	private async Task FillStoreAsync()
 	{
@@ -80,35 +79,27 @@ public sealed class InjectGraphTests : IDisposable
 		await Context.EnsureCreatedAsync();
 		Context.AddRange(
 			new Frame<UserPacket> { Original = new() { Id = "u1", FirstName = "Ann", LastName = "Lee", Email = "ann@firm.test" } }.Create(),
+			new Frame<UserPacket> { Original = new() { Id = "u2", FirstName = "Bob", LastName = "Ray", Email = "bob@firm.test" } }.Create(),
+			new Frame<UserPacket> { Original = new() { Id = "u3", FirstName = "Cy" } }.Create(),
 			new Frame<MatterPacket> { Original = new() { Id = "m1", ReferenceCode = "lease-2024", Subject = "Lease" } }.Create(),
+			new Frame<MatterPacket> { Original = new() { Id = "m2", Subject = "Other" } }.Create(),
 			new Frame<DocumentFolderPacket> { Original = new() { Id = "f1", Parent = { Id = "m1", Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Documents/Cases/" } } }.Create(),
+			new Frame<DocumentFolderPacket> { Original = new() { Id = "f2", Parent = { Id = "m2", Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Documents/Letters/" } } }.Create(),
 			new Frame<DocumentFilePacket> { Original = new() { Id = "d1", Parent = { Id = "m1", Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Documents/Cases/" }, File = { Name = "lease", Extension = "pdf" } } }.Create(),
-			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v1", DocumentFile = { Id = "d1" }, Content = { FromText = "lease v1" } } }.Create());
+			new Frame<DocumentFilePacket> { Original = new() { Id = "d2", Parent = { Id = "m2", Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Documents/Letters/" }, File = { Name = "note", Extension = "txt" } } }.Create(),
+			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v1", DocumentFile = { Id = "d1" }, Content = { FromText = "lease v1" } } }.Create(),
+			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v2", DocumentFile = { Id = "d2" }, Content = { FromText = "note v1" } } }.Create());
 		await Context.SaveChangesAsync();
 	}
 
-	private GraphOptions Options(Service Service) => new()
+	private static GraphOptions Options(Service Service) => EngineRun.EveryInclude(new GraphOptions
 	{
-		Project_Database = Store.Connection,
 		Authorization_ApiClients = new() { Enabled = true, Value = [Connect(Service)] },
 		Data_Insert = new() { Enabled = true },
-		Include_User = new() { Include = true },
-		Include_Matter = new() { Include = true },
-		Include_DocumentFolder = new() { Include = true },
-		Include_DocumentFile = new() { Include = true },
-	};
-
-	/// <summary>
-	/// The injector's phases after the sign-in, in its order.
-	/// </summary>
-	private Task<List<object>> InjectAsync(GraphOptions Options) => EngineRun.RunAsync(Options, new GraphLocalizer(), Store, new RunLog(),
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
-		IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<MatterAgent>(), IMigrationEngineActions.InvokeAgent<UserAgent>()),
-		IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<DocumentFolderAgent>(), IMigrationEngineActions.InvokeAgent<DocumentFileAgent>()));
+	});
 
 	[Fact]
-	public async Task Inject_TheStore_FindsTheSiteCreatesTheUserAndWritesTheFolderAndTheDocument()
+	public async Task Inject_TheStore_FindsTheSitesCreatesTheUsersAndWritesTheFoldersAndTheDocuments()
 	{
 		await FillStoreAsync();
 		var Service = new Service
@@ -116,38 +107,44 @@ public sealed class InjectGraphTests : IDisposable
 			Answers =
 			{
 				["GET /v1.0/sites"] = """{"value":[{"id":"site1","name":"lease-2024","displayName":"Lease"},{"id":"site2","name":"other","displayName":"Other"}]}""",
-				["GET /v1.0/users"] = """{"value":[]}""",
+				["GET /v1.0/users"] = """{"value":[{"id":"U2","displayName":"Bob Ray","mail":"bob@firm.test"}]}""",
 				["POST /v1.0/users"] = """{"id":"U1","displayName":"Ann Lee","mail":"ann@firm.test"}""",
 				["GET /v1.0/sites/site1/drives"] = """{"value":[{"id":"drv1","name":"Documents"}]}""",
 				["GET /v1.0/sites/site2/drives"] = """{"value":[{"id":"drv2","name":"Documents"}]}""",
 				["GET /v1.0/drives/drv1/root"] = """{"id":"root1","name":"root","parentReference":{"driveId":"drv1"}}""",
 				["GET /v1.0/drives/drv2/root"] = """{"id":"root2","name":"root","parentReference":{"driveId":"drv2"}}""",
 				["POST /v1.0/drives/drv1/items/root1/children"] = """{"id":"fo1","name":"Cases","folder":{},"parentReference":{"driveId":"drv1"}}""",
+				["POST /v1.0/drives/drv2/items/root2/children"] = """{"id":"fo2","name":"Letters","folder":{},"parentReference":{"driveId":"drv2"}}""",
 				["PUT /v1.0/drives/drv1/items/fo1:/Chunk"] = """{"id":"i1","name":"Chunk.pdf","parentReference":{"driveId":"drv1","siteId":"site1"}}""",
+				["PUT /v1.0/drives/drv2/items/fo2:/Chunk"] = """{"id":"i2","name":"Chunk.txt","parentReference":{"driveId":"drv2","siteId":"site2"}}""",
 				["GET /v1.0/drives/drv1/items/i1/versions"] = """{"value":[{"id":"1.0"}]}""",
+				["GET /v1.0/drives/drv2/items/i2/versions"] = """{"value":[{"id":"2.0"}]}""",
 				["PATCH /v1.0/drives/drv1/items/i1"] = """{"id":"i1","name":"lease.pdf","parentReference":{"driveId":"drv1","siteId":"site1"}}""",
+				["PATCH /v1.0/drives/drv2/items/i2"] = """{"id":"i2","name":"note.txt","parentReference":{"driveId":"drv2","siteId":"site2"}}""",
 			},
 		};
 
-		await InjectAsync(Options(Service));
+		await EngineRun.RunAsync(Options(Service), Store, new RunLog());
 
 		using var Context = Store.Connect();
-		// The matter is the site whose name is its reference; the user is created, as none has its
-		// address.
-		Assert.Equal("site1", (await Context.DbSet<MatterPacket>().SingleAsync()).Result.Id);
-		Assert.Equal("U1", (await Context.DbSet<UserPacket>().SingleAsync()).Result.Id);
+		// A matter is the site whose name is its reference, else whose display name is its subject.
+		Assert.Equal([("m1", "site1"), ("m2", "site2")], (await Context.DbSet<MatterPacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, x.Result.Id)));
+		// Ann is created, Bob found by his address; the user without one is passed over.
+		Assert.Equal([("u1", "U1"), ("u2", "U2"), ("u3", "")], (await Context.DbSet<UserPacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, $"{x.Result.Id}")));
 		Assert.Contains("\"mail\":\"ann@firm.test\"", Assert.Single(Service.Calls, x => x.Call == "POST /v1.0/users").Body);
-		// The folder's first segment picks the site's library, the rest is made in its root (by
-		// the folder and by the document, each replacing what is there).
-		Assert.All(Service.Calls.Where(x => x.Call == "POST /v1.0/drives/drv1/items/root1/children"), x => Assert.Contains("\"name\":\"Cases\"", x.Body));
-		Assert.Equal("fo1", DriveItemResult.Parse((await Context.DbSet<DocumentFolderPacket>().SingleAsync()).Result.Id, null).Id);
-		// The version goes up under a temporary name in that folder, then the file takes its name.
-		var Upload = Assert.Single(Service.Calls, x => x.Call.StartsWith("PUT "));
-		Assert.StartsWith("PUT /v1.0/drives/drv1/items/fo1:/Chunk-", Upload.Call);
-		Assert.Equal("lease v1", Upload.Body);
-		Assert.Contains("\"name\":\"lease.pdf\"", Assert.Single(Service.Calls, x => x.Call == "PATCH /v1.0/drives/drv1/items/i1").Body);
-		var Document = await Context.DbSet<DocumentFilePacket>().SingleAsync();
-		Assert.Equal(("i1", "drv1"), (DriveItemResult.Parse(Document.Result.Id, null).Id, DriveItemResult.Parse(Document.Result.Id, null).DriveId));
-		Assert.Equal("1.0", DriveItemResult.Parse((await Context.DbSet<DocumentFileVersionPacket>().SingleAsync()).Result.Id, null).VersionId);
+		// A folder's first segment picks its site's library, the rest is made in its root.
+		Assert.Equal([("f1", "fo1"), ("f2", "fo2")], (await Context.DbSet<DocumentFolderPacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, DriveItemResult.Parse(x.Result.Id, null).Id)));
+		Assert.Contains(Service.Calls, x => x.Call == "POST /v1.0/drives/drv2/items/root2/children" && x.Body.Contains("\"name\":\"Letters\""));
+		// Each version goes up under a temporary name in its folder, then its version is read and
+		// the file takes its name, in that order.
+		foreach (var (Drive, Folder, Item, Name, Text) in new[] { ("drv1", "fo1", "i1", "lease.pdf", "lease v1"), ("drv2", "fo2", "i2", "note.txt", "note v1") })
+		{
+			var Calls = Service.Calls.Where(x => x.Call.StartsWith($"PUT /v1.0/drives/{Drive}/") || x.Call.Contains($"/items/{Item}")).ToList();
+			Assert.Equal([$"PUT /v1.0/drives/{Drive}/items/{Folder}:/Chunk", $"GET /v1.0/drives/{Drive}/items/{Item}/versions", $"PATCH /v1.0/drives/{Drive}/items/{Item}"], Calls.Select(x => x.Call.Contains(":/Chunk-") ? x.Call[..x.Call.IndexOf(":/Chunk-")] + ":/Chunk" : x.Call));
+			Assert.Equal(Text, Calls[0].Body);
+			Assert.Contains($"\"name\":\"{Name}\"", Calls[2].Body);
+		}
+		Assert.Equal([("d1", "i1", "drv1"), ("d2", "i2", "drv2")], (await Context.DbSet<DocumentFilePacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, DriveItemResult.Parse(x.Result.Id, null).Id, DriveItemResult.Parse(x.Result.Id, null).DriveId)));
+		Assert.Equal([("v1", "1.0"), ("v2", "2.0")], (await Context.DbSet<DocumentFileVersionPacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, DriveItemResult.Parse(x.Result.Id, null).VersionId)));
 	}
 }

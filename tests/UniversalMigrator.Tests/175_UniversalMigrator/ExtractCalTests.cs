@@ -3,7 +3,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Common.Cal.Agents;
 using UniversalMigrator.Connectivity;
 using UniversalMigrator.Connectivity.Cal;
@@ -56,8 +55,8 @@ public sealed class ExtractCalTests : IDisposable
 			var Body = (Url.AbsolutePath, Context.Request.QueryString["skip"]) switch
 			{
 				("/MyUser", _) => """{"data":{"id":1,"email":"ann@firm.test","name":"Ann Lee","organization":{"id":5}}}""",
-				("/OrganizationsPrefix5UsersSuffix", "0") => """{"data":[{"id":1,"email":"ann@firm.test","name":"Ann Lee","userName":"alee"},{"id":2,"email":"bo@firm.test","name":"Bo Park"}]}""",
-				("/v2/event-types", _) => """{"data":[{"id":30,"title":"Consultation","description":"First meeting","bookingFields":[{"type":"phone","slug":"phone","label":"Phone","required":true}]}]}""",
+				("/OrganizationsPrefix5UsersSuffix", "0") => """{"data":[{"id":1,"email":"ann@firm.test","name":"Ann Lee","userName":"alee"},{"id":2,"email":"bo@firm.test","name":"Bo Park"},{"id":3,"email":"desk@firm.test"}]}""",
+				("/v2/event-types", _) => """{"data":[{"id":30,"title":"Consultation","description":"First meeting","bookingFields":[{"type":"phone","slug":"phone","label":"Phone","required":true}]},{"id":31,"title":"Follow-up","bookingFields":[{"type":"email","slug":"mail","label":"Mail"}]},{"id":32}]}""",
 				_ => """{"data":[]}""",
 			};
 			await Context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(Body));
@@ -71,34 +70,27 @@ public sealed class ExtractCalTests : IDisposable
 		var Shard = new Shard { Name = "local", Api = ShardHosts.Create("http", HostName), Web = ShardHosts.Create("http", HostName) };
 		var Application = new Application { Shard = Shard, Name = "Test", Key = "key", Secret = "secret", RedirectUri = $"http://{HostName}/", Scopes = ImmutableArray<string>.Empty };
 		var Client = await ApiClient.FromAccessTokenAsync(Application, ApiClientTokens.Create(new AuthResponseJson { Access_Token = "token", Expires_At = DateTimeOffset.Now.AddDays(1) })!);
-		var Options = new Module.MigrationEngineOptions
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
 			Authorization_ApiClients = new() { Enabled = true, Value = [Client!] },
-			Include_User = new() { Include = true },
-			Include_CalendarEntryCategory = new() { Include = true },
-			Include_CalendarEntryCustomFieldDefinition = new() { Include = true },
-		};
+		});
 
 		var Log = new RunLog();
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, Log,
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
-			IMigrationEnginePhases.Create(
-				IMigrationEngineActions.InvokeAgent<Module.Agents.UserAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.EventTypeAgent>()));
+		await EngineRun.RunAsync(Options, Store, Log);
 
 		Assert.Empty(Log.Entries.Where(x => x.Level >= global::Framework.LogLevel.Warning).Select(x => $"{x.Template} {x.Error}"));
 		using var Context = Store.Connect();
+		// User 3 has no name (the harmless mistake): it comes in with empty name parts.
 		var Users = (await Context.DbSet<UserPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.FirstName, x.Final.LastName, x.Final.Email));
-		Assert.Equal([("1", "Ann", "Lee", "ann@firm.test"), ("2", "Bo", "Park", "bo@firm.test")], Users);
-		var Category = await Context.DbSet<CalendarEntryCategoryPacket>().SingleAsync();
-		Assert.Equal(("Consultation", "First meeting"), (Category.Final.Subject, Category.Final.Description));
-		// The field's id nests under its event type's; a phone field takes phone numbers.
-		var Field = await Context.DbSet<CustomFieldDefinitionPacket>().SingleAsync();
-		Assert.Equal((Frame.PrefixId(Category.Id, "phone"), CustomFieldDefinitionPacketKind.PhoneNumber, "Phone", true, MigrationDbContextTables.CalendarEntryPacket),
-			(Field.Id, Field.Final.Kind, Field.Final.Subject, Field.Final.Required, Field.Final.Parent.Type));
+		Assert.Equal([("1", "Ann", "Lee", "ann@firm.test"), ("2", "Bo", "Park", "bo@firm.test"), ("3", "", "", "desk@firm.test")], Users);
+		// Event type 32 has neither a title nor fields: a category under the fallback text, and no
+		// definitions.
+		var Categories = (await Context.DbSet<CalendarEntryCategoryPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
+		Assert.Equal([("Consultation", "First meeting"), ("Follow-up", "Empty"), ("Empty", "Empty")], Categories.Select(x => ($"{x.Final.Subject}", $"{x.Final.Description}")));
+		// A field's id nests under its event type's; a phone field takes phone numbers, an e-mail
+		// field addresses; both belong to calendar entries.
+		var Fields = (await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Kind, $"{x.Final.Subject}", x.Final.Required, x.Final.Parent.Type));
+		Assert.Equal([(Frame.PrefixId(Categories[0].Id, "phone"), CustomFieldDefinitionPacketKind.PhoneNumber, "Phone", true, MigrationDbContextTables.CalendarEntryPacket),
+			(Frame.PrefixId(Categories[1].Id, "mail"), CustomFieldDefinitionPacketKind.EmailAddress, "Mail", false, MigrationDbContextTables.CalendarEntryPacket)], Fields);
 	}
 }

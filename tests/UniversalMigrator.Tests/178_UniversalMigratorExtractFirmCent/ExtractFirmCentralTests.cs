@@ -1,5 +1,4 @@
 using System.Text.Json;
-using Autofac;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Common.FirmCentral.Agents;
 using UniversalMigrator.Connectivity.FirmCentral;
@@ -8,7 +7,6 @@ using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.FirmCentral.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
-using FirmCentralLocalizer = UniversalMigrator.Extract.FirmCentral.Localizer;
 using FirmCentralOptions = UniversalMigrator.Extract.FirmCentral.MigrationEngineOptions;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
 
@@ -18,7 +16,9 @@ namespace UniversalMigrator.Tests.Extract.FirmCentral;
 /// The FirmCentral extractor's time entries. Every address of the service starts with its base
 /// address, a text that is not in this repository, so no request of a real run reaches a site; the
 /// test hands the client-info results and the time entries, read from the service's JSON by the
-/// client's serializer, in place of the reads, and the engine's phase converts them into the store.
+/// client's serializer, in place of the reads, and the engine's phases convert them into the store.
+/// Every other read stays unserved (its address is not in this repository) and fails on its
+/// placeholder address, so that exception is expected.
 /// </summary>
 public sealed class ExtractFirmCentralTests : IDisposable
 {
@@ -40,33 +40,23 @@ public sealed class ExtractFirmCentralTests : IDisposable
 	}
 
 	[Fact]
-	public async Task Extract_UnbilledTimeEntries_WithTheirMatterUserAndTotal()
+	public async Task Extract_TimeEntries_WithTheirMatterUserAndTotal()
 	{
 		var Client = new ApiClient(new Shard { Name = "local", HostName = "localhost" }, new ApiClientToken { CobaltAjaxToken = "t", Site = "s", CoSessionToken = "c", WebSessionId = "w" },
 			HttpRequestMessageSenders.SendUsingHttpClient(), HttpRequestMessageSenders.SendUsingHttpClient(), HttpRequestMessageBuilders.Default);
 		var Results = new ApiClientInfoResults { ApiClients = [Client], DefaultClient = Client };
-		var Options = new FirmCentralOptions
+		var Options = EngineRun.EveryInclude(new FirmCentralOptions
 		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
-			Include_TimeActivity = new(Unbilled: new() { Include = true }),
-		};
+			Authorization_ApiClients = new() { Enabled = true, Value = [Client] },
+		});
 
 		var Log = new RunLog();
-		await EngineRun.RunAsync(Options, new FirmCentralLocalizer(), Store, Log,
-			x =>
-			{
-				x.RegisterInstance(Results).AsSelf();
-				x.RegisterInstance(new TimeEntries { ApiClients = Results, Cache = null!, Features = null! }).As<TimeActivityApiQuery>();
-			},
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<UniversalMigrator.Common.Agents.ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<TimeActivityAgent>()));
+		await EngineRun.RunAsync(Options, Store, Log, x => x is UriFormatException, Results, new TimeEntries { ApiClients = Results, Cache = null!, Features = null! });
 
-		Assert.Empty(Log.Entries.Where(x => x.Level >= global::Framework.LogLevel.Warning).Select(x => $"{x.Template} {x.Error}"));
 		using var Context = Store.Connect();
-		var Time = Assert.Single(await Context.DbSet<TimeActivityPacket>().ToListAsync());
-		// The ids lose their braces and case; a blank narrative falls back to the activity's description.
-		Assert.Equal(("a1b2", "m-7", "u-3", "Call with client", TimeSpan.FromHours(1.5), 300m),
-			(Time.Id, Time.Final.Parent.Id, Time.Final.User.Id, Time.Final.Description, Time.Final.Duration, Time.Final.Total.Override));
+		var Times = (await Context.DbSet<TimeActivityPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Parent.Id, x.Final.User.Id, $"{x.Final.Description}", x.Final.Duration, x.Final.Total.Override));
+		// The ids lose their braces and case; a blank narrative (the harmless mistake) falls back to
+		// the activity's description.
+		Assert.Equal([("a1b2", "m-7", "u-3", "Call with client", TimeSpan.FromHours(1.5), 300m), ("a1b3", "m-7", "u-3", "Filing", TimeSpan.FromHours(1), 100m)], Times);
 	}
 }
