@@ -105,7 +105,7 @@ public class ApiClient : DisplayClass
 			MatterNote, MatterCustomObjectDefinition, MatterCustomFieldDefinition, MatterCustomFieldPreset, MatterCustomObjectInstance, MatterCustomFieldInstance, MatterStage, PracticeArea, Rate,
 			RelationshipType, RelationshipTypeCustomFieldDefinition, RelationshipTypeCustomFieldPreset, RelationshipTypeCustomFieldInstance, Relationship,
 			Role, Setting,
-			TaskEntry, TimeActivity, Unit, User];
+			TaskEntry, TextMessage, TimeActivity, Unit, User];
 		// Built after every other member is set, because it receives this instance and may begin
 		// renewing at once when AutoRefreshToken is true.
 		TokenRefreshService = new ApiClientTokenRefreshService(this, ApiClientToken);

@@ -17,9 +17,10 @@ using Module = UniversalMigrator.Extract.FenviRex;
 namespace UniversalMigrator.Tests.Extract.FenviRex;
 
 /// <summary>
-/// The FenviRex extractor against a local service on 127.0.0.1 that answers like FenviRex: the
-/// given client signs in, then contacts, matters with their client, time entries and matter
-/// documents with their content are extracted through the engine's phases into the store.
+/// The FenviRex extractor with every include on, against a local service on 127.0.0.1 that
+/// answers like FenviRex: the given client signs in, then contacts, matters with their client, time
+/// entries, matter documents with their content and text messages come into the store; the other
+/// listings are answered empty.
 /// </summary>
 public sealed class ExtractFenviRexTests : IDisposable
 {
@@ -36,7 +37,7 @@ public sealed class ExtractFenviRexTests : IDisposable
 
 	/// <summary>
 	/// Answers each listing by its path, whatever the search conditions, with one page and no next
-	/// link; serves the content of document file "abc".
+	/// link; serves the content of each document file.
 	/// </summary>
 	private sealed class Service : IDisposable
 	{
@@ -62,7 +63,7 @@ public sealed class ExtractFenviRexTests : IDisposable
 			{
 				var Context = await Listener.GetContextAsync();
 				var Path = Context.Request.Url!.AbsolutePath["/api/".Length..];
-				var Body = Path == "rest/files/abc" ? "hello" : Listings.GetValueOrDefault(Path) ?? "{}";
+				var Body = Path.StartsWith("rest/files/") ? $"hello {Path[11..]}" : Listings.GetValueOrDefault(Path) ?? "{}";
 				await Context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(Body));
 				Context.Response.Close();
 			}
@@ -85,47 +86,30 @@ public sealed class ExtractFenviRexTests : IDisposable
 	private async Task<Module.MigrationEngineOptions> OptionsAsync()
 	{
 		var Client = await ApiClient.FromTokenAsync(new Application(), new ApiClientToken { Api_Endpoint = Server.Endpoint, OrgKey = "firm", Access_Token = "token-1" }, false);
-		return new()
+		return EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
 			Authorization_ApiClients = new() { Enabled = true, Value = [Client!] },
-			Include_Contact = new() { Include = true },
-			Include_ContactCustomFieldDefinition = new() { Include = true },
-			Include_ContactCustomFieldValue = new() { Include = true },
-			Include_Matter = new() { Include = true },
-			Include_TimeActivity = new(Billed: new() { Include = true }, Unbilled: new() { Include = true }),
-			Include_DocumentFile = new() { Include = true },
-			Include_DocumentFileVersion_Latest = new() { Include = true },
 			Include_DocumentContent = new() { Enabled = true, Value = Cache },
 			Detect_MatterClient_When_OnlyOneContactIsLinked = new() { Enabled = true },
-		};
+		});
 	}
 
 	[Fact]
 	public async Task Extract_ContactsMattersTimeEntriesAndDocuments()
 	{
 		Server.Listings["rest/users"] = """{"users":[{"id":"5","emailAddress":"ann@firm.example","isCurrent":"T","isActive":"T","hasAuthority":"T","links":{"participant":"50"}}]}""";
-		Server.Listings["rest/participants"] = $$"""{"participants":[{{Contact(("id", "10"), ("isCompany", "F"), ("firstName", "Ann"), ("lastName", "Lee"), ("gender", "Female"))}}]}""";
+		Server.Listings["rest/participants"] = $$"""{"participants":[{{Contact(("id", "10"), ("isCompany", "F"), ("firstName", "Ann"), ("lastName", "Lee"), ("gender", "Female"))}},{{Contact(("id", "11"), ("isCompany", "F"), ("firstName", "Bob"), ("lastName", "Ray"))}}]}""";
 		Server.Listings["rest/actions"] = """{"actions":[{"id":"20","name":"Lee v. Ray","reference":"M-20","status":"active","isDeleted":"F"},{"id":"21","name":"Old","reference":"M-21","status":"closed","isDeleted":"F"}]}""";
 		Server.Listings["rest/actionparticipants"] = """{"actionparticipants":[{"id":"R1","links":{"action":"20","participant":"10","participantType":"3"}}]}""";
 		Server.Listings["rest/timeentries"] = """{"timeentries":[{"id":"30","description":"Call","billableHours":1,"billableAmount":200,"billingBehavior":"No charge","isBillable":"T","links":{"action":"20"}},{"id":"31","description":"Draft","billableHours":2,"billableAmount":400,"billingBehavior":"bill","isBillable":"T","links":{"action":"20"}}]}""";
+		Server.Listings["rest/sms"] = """{"sms":[{"id":"60","text":"On my way","links":{"participant":"10","action":"20"}},{"id":"61","text":"Call back","links":{"participant":"10"}}]}""";
 		Server.Listings["rest/actionfolders"] = """{"actionfolders":[{"id":"41","name":"Pleadings","links":{"action":"20"}}]}""";
-		Server.Listings["rest/actiondocuments"] = """{"actiondocuments":[{"id":"40","name":"Lease","fileName":"Lease.pdf","extension":"pdf","fileSize":5,"file":"abc","isDeleted":"F","links":{"action":"20","folder":"41"}}]}""";
+		Server.Listings["rest/actiondocuments"] = """{"actiondocuments":[{"id":"40","name":"Lease","fileName":"Lease.pdf","extension":"pdf","fileSize":9,"file":"abc","isDeleted":"F","links":{"action":"20","folder":"41"}},{"id":"42","name":"Will","fileName":"Will.doc","extension":"doc","fileSize":9,"file":"abd","isDeleted":"F","links":{"action":"21"}}]}""";
 
-		await EngineRun.RunAsync(await OptionsAsync(), new Module.Localizer(), Store, new RunLog(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<Module.Agents.ApiClientAuthenticationAgent>()),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
-			IMigrationEnginePhases.Create(
-				IMigrationEngineActions.InvokeAgent<Module.Agents.StaticDataAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.ContactAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.MatterAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.TimeActivityAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.MatterDocumentFileAgent>()));
+		await EngineRun.RunAsync(await OptionsAsync(), Store, new RunLog());
 
 		using var Context = Store.Connect();
-		Assert.Equal([("10", ContactPacketKind.Person, "Ann Lee")], (await Context.DbSet<ContactPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Kind, x.Final.FullName)));
+		Assert.Equal([("10", ContactPacketKind.Person, "Ann Lee"), ("11", ContactPacketKind.Person, "Bob Ray")], (await Context.DbSet<ContactPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Kind, x.Final.FullName)));
 		// A contact's value points at the built-in definition of its field.
 		var Gender = Assert.Single(await Context.DbSet<CustomFieldValuePacket>().Where(x => x.Final.Value == "Female").ToListAsync());
 		var Definition = Assert.Single(await Context.DbSet<CustomFieldDefinitionPacket>().Where(x => x.Id == Gender.Final.CustomFieldDefinition.Id).ToListAsync());
@@ -136,11 +120,16 @@ public sealed class ExtractFenviRexTests : IDisposable
 		// A no-charge entry keeps its hours but bills nothing.
 		var Entries = (await Context.DbSet<TimeActivityPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Duration, x.Final.Total.Override));
 		Assert.Equal([("30", TimeSpan.FromHours(1), 0m), ("31", TimeSpan.FromHours(2), 400m)], Entries);
-		// The document sits in its folder under its matter; its latest version holds the content.
-		var File = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
-		Assert.Equal(("40", "Lease", "pdf", FolderNames.JoinFolderName("Pleadings"), "20"), (File.Id, File.Final.File.Name, File.Final.File.Extension, File.Final.Folder.RelativePath, File.Final.Parent.Id));
-		var Version = Assert.Single(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync());
-		Assert.Equal("40", Version.Final.DocumentFile.Id);
-		Assert.Equal("hello", System.IO.File.ReadAllText(Version.Final.Content.FromPath));
+		// Each document sits in its folder, if any, under its matter; its latest version holds the content.
+		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.File.Name, x.Final.File.Extension, x.Final.Folder.RelativePath, x.Final.Parent.Id));
+		Assert.Equal([("40", "Lease", "pdf", FolderNames.JoinFolderName("Pleadings"), "20"), ("42", "Will", "doc", "/", "21")], Files);
+		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Final.DocumentFile.Id).Select(x => (x.Final.DocumentFile.Id, System.IO.File.ReadAllText(x.Final.Content.FromPath)));
+		Assert.Equal([("40", "hello abc"), ("42", "hello abd")], Versions);
+		// A text message is a communication with its contact and matter; one without a matter link
+		// (the harmless mistake) gets its contact alone.
+		string Sms(string Id) => Frame.AggregateId(nameof(TextMessageJson), Id);
+		Assert.Equal([(Sms("60"), "On my way"), (Sms("61"), "Call back")], (await Context.DbSet<CommunicationPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Body.Text)));
+		Assert.Equal([(Sms("60"), MigrationDbContextTables.ContactPacket, "10"), (Sms("60"), MigrationDbContextTables.MatterPacket, "20"), (Sms("61"), MigrationDbContextTables.ContactPacket, "10")],
+			(await Context.DbSet<CommunicationRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.RelatedTo.Type, x.Final.RelatedTo.Id)).OrderBy(x => x.Item1).ThenBy(x => x.Item2));
 	}
 }
