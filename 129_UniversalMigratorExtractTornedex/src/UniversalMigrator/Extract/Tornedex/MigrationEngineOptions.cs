@@ -166,8 +166,6 @@ public record MigrationEngineOptions
 
 	public Include_GlBankAccount Include_GlBankAccount { get; init; }
 
-	public Include_GlTransaction Include_GlTransaction { get; init; }
-
 	/// <summary>
 	/// Also keeps the e-mails as unmapped records, for checking a run.
 	/// </summary>
