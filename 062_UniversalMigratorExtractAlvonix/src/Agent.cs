@@ -44,6 +44,7 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 			{
 				// Add new results
 				Results.AddFirst(Item);
+				CurrentFolderId = Item.ParentId;
 			}
 			else
 			{

@@ -13,6 +13,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_CalendarEntryParticipatingContact Include_CalendarEntryParticipatingContact { get; init; } = new();
 	public Include_CalendarEntryParticipatingUser Include_CalendarEntryParticipatingUser { get; init; } = new();
 	public Include_CalendarEntryRelatedContact Include_CalendarEntryRelatedContact { get; init; } = new();
+	public Include_CalendarEntryRelatedMatter Include_CalendarEntryRelatedMatter { get; init; } = new();
 	public Include_Contact Include_Contact { get; init; } = new();
 	public Include_ContactCustomFieldDefinition Include_ContactCustomFieldDefinition { get; init; } = new();
 	public Include_ContactCustomFieldPreset Include_ContactCustomFieldPreset { get; init; } = new();
@@ -21,6 +22,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_ContactNote Include_ContactNote { get; init; } = new();
 	public Include_ContactPhoneNumber Include_ContactPhoneNumber { get; init; } = new();
 	public Include_ContactPostalAddress Include_ContactPostalAddress { get; init; } = new();
+	public Include_ContactRelatedContact Include_ContactRelatedContact { get; init; } = new();
 	public Include_DocumentContent_RootPath Include_DocumentContent_RootPath { get; init; } = new();
 	public Include_DocumentFile Include_DocumentFile { get; init; } = new();
 	public Include_DocumentFileVersion_Latest Include_DocumentFileVersion_Latest { get; init; } = new();
@@ -29,9 +31,13 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_MatterCustomFieldDefinition Include_MatterCustomFieldDefinition { get; init; } = new();
 	public Include_MatterCustomFieldPreset Include_MatterCustomFieldPreset { get; init; } = new();
 	public Include_MatterCustomFieldValue Include_MatterCustomFieldValue { get; init; } = new();
+	public Include_MatterNote Include_MatterNote { get; init; } = new();
+	public Include_MatterParticipatingContact Include_MatterParticipatingContact { get; init; } = new();
 	public Include_MatterParticipatingUser Include_MatterParticipatingUser { get; init; } = new();
+	public Include_MatterStage Include_MatterStage { get; init; } = new();
 	public Include_Office Include_Office { get; init; } = new();
 	public Include_OfficeParticipatingMatter Include_OfficeParticipatingMatter { get; init; } = new();
+	public Include_PracticeArea Include_PracticeArea { get; init; } = new();
 	public Include_TaskEntry Include_TaskEntry { get; init; } = new();
 	public Include_TaskEntryRelatedContact Include_TaskEntryRelatedContact { get; init; } = new();
 	public Include_TaskEntryRelatedMatter Include_TaskEntryRelatedMatter { get; init; } = new();

@@ -44,7 +44,7 @@ namespace UniversalMigrator.Extract.Alvonix.Legacy
         static ContactAddress Parser(DataReaderParserContext Context) => new()
         {
             Id = Context.TryParseLong("Id"),
-            ContactId = Context.ClientId("id_2"),
+            ContactId = Context.ClientId("contact_group_id"),
             AddressTypeId = Context.TypeId("id_1"),
             UnitTypeId = Context.TryParseLong("id_3"),
             Sort = Context.TryParseLong("Sort"),
