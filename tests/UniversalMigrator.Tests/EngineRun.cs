@@ -24,7 +24,14 @@ internal static class EngineRun
 	public static Task<List<object>> RunAsync(MigrationEngineOptionsBase Options, TestStore Store, ILogger Log, params object[] StandIns)
 		=> RunAsync(Options, Store, Log, null, StandIns);
 
-	public static async Task<List<object>> RunAsync(MigrationEngineOptionsBase Options, TestStore Store, ILogger Log, Func<Exception, bool>? Expected, params object[] StandIns)
+	public static Task<List<object>> RunAsync(MigrationEngineOptionsBase Options, TestStore Store, ILogger Log, Func<Exception, bool>? Expected, params object[] StandIns)
+		=> RunAsync(Options, Store, Log, System.Threading.Timeout.InfiniteTimeSpan, Expected, StandIns);
+
+	/// <summary>
+	/// As above, for a job that runs until it is cancelled (a monitor): the test stops the run after
+	/// RunFor. That stop is not a hang, and an agent that it stops counts as finished.
+	/// </summary>
+	public static async Task<List<object>> RunAsync(MigrationEngineOptionsBase Options, TestStore Store, ILogger Log, TimeSpan RunFor, Func<Exception, bool>? Expected, params object[] StandIns)
 	{
 		Store.Connect().Dispose();
 		Options = Options with { Project_Database = Store.Connection };
@@ -34,9 +41,11 @@ internal static class EngineRun
 		var Run = typeof(EngineRun).GetMethod(nameof(RunEngineAsync), BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(Base.GetGenericArguments());
 		var Faults = new List<string>();
 		var Recorder = new Recorder(Log);
-		using var Timeout = new CancellationTokenSource(TimeSpan.FromMinutes(3));
-		var Items = await (Task<List<object>>)Run.Invoke(null, [Activator.CreateInstance(Engine, true), Options, Recorder, StandIns, Expected ?? (_ => false), Faults, Timeout.Token])!;
-		if (Timeout.IsCancellationRequested)
+		using var Stop = new CancellationTokenSource(RunFor);
+		using var Timeout = CancellationTokenSource.CreateLinkedTokenSource(Stop.Token);
+		Timeout.CancelAfter(TimeSpan.FromMinutes(3));
+		var Items = await (Task<List<object>>)Run.Invoke(null, [Activator.CreateInstance(Engine, true), Options, Recorder, StandIns, Expected ?? (_ => false), Faults, Timeout.Token, Stop.Token])!;
+		if (Timeout.IsCancellationRequested && Stop.IsCancellationRequested == false)
 			Faults.Add("The run did not end within its time.");
 		// A cancellation that an expected error of the same agent set off (its other data
 		// dependencies stop loading) is expected with it.
@@ -48,7 +57,7 @@ internal static class EngineRun
 		return Items;
 	}
 
-	private static async Task<List<object>> RunEngineAsync<TOptions, TLocalizer>(MigrationEngineBase<TOptions, TLocalizer> Engine, TOptions Options, Recorder Log, object[] StandIns, Func<Exception, bool> Expected, List<string> Faults, CancellationToken Token)
+	private static async Task<List<object>> RunEngineAsync<TOptions, TLocalizer>(MigrationEngineBase<TOptions, TLocalizer> Engine, TOptions Options, Recorder Log, object[] StandIns, Func<Exception, bool> Expected, List<string> Faults, CancellationToken Token, CancellationToken Stop)
 		where TOptions : MigrationEngineOptionsBase
 		where TLocalizer : Localizer, new()
 	{
@@ -63,6 +72,9 @@ internal static class EngineRun
 		{
 			var Factories = Phase.GetActions().ToArray();
 			var Included = await IncludedAgentsAsync(Container, Factories, Parameters, Engine.Localizer, Faults);
+			// A phase after the test's stop does not run, as in the program after a cancel.
+			if (Stop.IsCancellationRequested)
+				Included.Clear();
 			var Started = Log.Started.Count;
 			var Invoker = new MigrationEnginePhaseInvoker
 			{
@@ -83,7 +95,7 @@ internal static class EngineRun
 			{
 				if (Log.Started.Skip(Started).Contains(("Starting {Type}", Name)) == false)
 					Faults.Add($"The agent {Name} is included but did not start.");
-				else if (Log.Started.Skip(Started).Contains(("Finished {Type}", Name)) == false && Log.Errors.Any(x => x.Agent == Name && Expected(x.Error)) == false)
+				else if (Log.Started.Skip(Started).Contains(("Finished {Type}", Name)) == false && Log.Errors.Any(x => x.Agent == Name && Expected(x.Error)) == false && Stop.IsCancellationRequested == false)
 					Faults.Add($"The agent {Name} started but did not finish.");
 			}
 		}

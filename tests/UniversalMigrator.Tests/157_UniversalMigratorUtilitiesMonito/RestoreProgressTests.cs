@@ -1,17 +1,15 @@
-using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using UniversalMigrator.Utilities.Monitor.RestoreProgress.Agents;
-using RestoreLocalizer = UniversalMigrator.Utilities.Monitor.RestoreProgress.Localizer;
+using Module = UniversalMigrator.Utilities.Monitor.RestoreProgress;
 
 namespace UniversalMigrator.Tests.Utilities.Monitor.RestoreProgress;
 
 /// <summary>
-/// The restore progress monitor: one pass over the store sorts the rows an injection touched into
-/// running, long running, succeeded and failed. The job runs its one agent until it is cancelled, and
-/// the shared engine run (EngineRun) takes no cancellation of the test's own, so this test runs that
-/// agent alone on the test's store for one pass.
+/// The restore progress monitor: each pass over every table of the store sorts the rows an
+/// injection touched into running, long running, succeeded and failed. The job runs until it is
+/// cancelled, so the test stops it after a few passes.
 /// </summary>
 public sealed class RestoreProgressTests : IDisposable
 {
@@ -19,7 +17,7 @@ public sealed class RestoreProgressTests : IDisposable
 
 	public void Dispose() => Store.Dispose();
 
-	private static Frame<ContactPacket> Row(string Id, bool IsRunning, TimeSpan Duration, string Error, string Result) => new Frame<ContactPacket>
+	private static Frame<T> Row<T>(string Id, bool IsRunning, TimeSpan Duration, string Error, string Result) where T : Packet, new() => new Frame<T>
 	{
 		Original = new() { Id = Id },
 		Task = new() { IsRunning = IsRunning, Duration = Duration, Updated = new() { At = DateTimeOffset.Now.AddSeconds(-1) } },
@@ -28,43 +26,40 @@ public sealed class RestoreProgressTests : IDisposable
 	}.Create();
 
 	[Fact]
-	public async Task Metrics_SortRecentRows_IntoRunningLongSucceededAndFailed()
+	public async Task Monitor_SortsRecentRows_IntoRunningLongSucceededAndFailed()
 	{
 		using (var Context = Store.Connect())
 		{
 			Context.AddRange(
-				Row("done", false, TimeSpan.FromSeconds(1), "", "r1"),
-				Row("failed", false, TimeSpan.FromSeconds(1), "E1", ""),
-				Row("slow", true, TimeSpan.FromMinutes(2), "", ""),
-				Row("quick", true, TimeSpan.FromSeconds(5), "", ""),
-				// Finished with neither a result nor an error: in no outcome.
-				Row("nothing", false, TimeSpan.FromSeconds(1), "", ""));
+				Row<ContactPacket>("done", false, TimeSpan.FromSeconds(1), "", "r1"),
+				Row<ContactPacket>("failed", false, TimeSpan.FromSeconds(1), "E1", ""),
+				Row<ContactPacket>("slow", true, TimeSpan.FromMinutes(2), "", ""),
+				Row<ContactPacket>("quick", true, TimeSpan.FromSeconds(5), "", ""),
+				// Finished with neither a result nor an error (the mistake): in no outcome.
+				Row<ContactPacket>("nothing", false, TimeSpan.FromSeconds(1), "", ""));
+			Context.AddRange(
+				Row<MatterPacket>("m1", false, TimeSpan.FromSeconds(1), "", "r2"),
+				Row<MatterPacket>("m2", false, TimeSpan.FromSeconds(1), "E2", ""));
 			await Context.SaveChangesAsync();
 		}
 
-		// The monitor runs until it is cancelled; its first pass is enough here.
-		var Agent = new MetricAgent
-		{
-			Options = new Include_Any(),
-			Localizer = new RestoreLocalizer(),
-			Args = new NoAgentArgs(),
-			RootLogger = new RunLog(),
-			Limits = new AgentLimits(),
-			MigrationStartedAt = new(),
-			PhaseStartedAt = new(),
-			AgentStartedAt = new(),
-			ContextFactory = Store.Connect,
-		};
-		using var Cancel = new CancellationTokenSource(TimeSpan.FromMinutes(2));
-		var Result = await Agent.InvokeAsync(Cancel.Token).OfType<MetricResult>().FirstAsync(Cancel.Token);
-		await Cancel.CancelAsync();
+		var Results = (await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions()), Store, new RunLog(), TimeSpan.FromSeconds(6), null)).OfType<MetricResult>().ToList();
 
-		var Contacts = Result.Metrics[typeof(ContactPacket)];
+		// Every table of the store is watched (one whose query failed would be missing).
+		Assert.True(Results.Count >= 2);
+		Assert.Equal(MigrationDbContextSchema.Tables.Select(x => x.PacketType).OrderBy(x => x.FullName), Results[0].Metrics.Keys.OrderBy(x => x.FullName));
+		var Contacts = Results[0].Metrics[typeof(ContactPacket)];
 		Assert.Equal(["done", "failed", "nothing", "quick", "slow"], Contacts.All.Keys.Order());
 		Assert.Equal(["quick", "slow"], Contacts.InFlight.Keys.Order());
 		Assert.Equal(["slow"], Contacts.Long.Keys);
 		Assert.Equal(["done"], Contacts.Success.Keys);
-		Assert.Equal(["failed"], Contacts.Error.Keys);
 		Assert.Equal(["failed"], Contacts.Error_ByErrorReferenceCode["E1"].Select(x => x.Id));
+		var Matters = Results[0].Metrics[typeof(MatterPacket)];
+		Assert.Equal(["m1"], Matters.Success.Keys);
+		Assert.Equal(["m2"], Matters.Error.Keys);
+
+		// Later passes keep only the rows still running: the finished ones did not change.
+		Assert.Equal(["quick", "slow"], Results[1].Metrics[typeof(ContactPacket)].All.Keys.Order());
+		Assert.Empty(Results[1].Metrics[typeof(MatterPacket)].All);
 	}
 }
