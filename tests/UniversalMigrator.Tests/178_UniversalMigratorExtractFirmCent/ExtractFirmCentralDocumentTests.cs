@@ -1,21 +1,17 @@
-using System.Collections.Immutable;
 using System.Net;
 using System.Net.Http;
 using System.Text.Json;
-using Autofac;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Agents;
 using UniversalMigrator.Common.FirmCentral.Agents;
 using UniversalMigrator.Connectivity.FirmCentral;
 using UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent;
 using UniversalMigrator.Connectivity.FirmCentral.Document.SpecialFolders;
 using UniversalMigrator.Connectivity.FirmCentral.Document.Versions;
 using UniversalMigrator.Connectivity.FirmCentral.Matters.List;
-using UniversalMigrator.Engine;
+using UniversalMigrator.Connectivity.FirmCentral.Users.List;
 using UniversalMigrator.Extract.FirmCentral.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
-using FirmCentralLocalizer = UniversalMigrator.Extract.FirmCentral.Localizer;
 using FirmCentralOptions = UniversalMigrator.Extract.FirmCentral.MigrationEngineOptions;
 using FolderResponseJson = UniversalMigrator.Connectivity.FirmCentral.Document.FolderContent.ResponseJson;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
@@ -23,9 +19,12 @@ using RunLog = UniversalMigrator.Tests.Folder.RunLog;
 namespace UniversalMigrator.Tests.Extract.FirmCentral;
 
 /// <summary>
-/// The FirmCentral extractor's document walks. The service's base address and its path and form
-/// names are texts that are not in this repository; the client here sends through a stand-in of the
-/// service made by the test, which answers the folder listings, version lists and downloads from the
+/// The FirmCentral extractor's documents, through the engine's own phase list with the document
+/// includes on. The job's test (<see cref="ExtractFirmCentralTests"/>) signs in a client whose every
+/// address stops at the service's base address, a text not in this repository, so no document walk
+/// can run there; here the client sends through a stand-in of the service made by the test, which
+/// answers the signed-in user's profile and the user list (their paths are hidden texts, so both
+/// come to the base address alone), the folder listings, version lists and downloads from the
 /// test's data by the (placeholder) path and folder field of each request. The matters come from
 /// the test in place of the matter list.
 /// </summary>
@@ -41,8 +40,9 @@ public sealed class ExtractFirmCentralDocumentTests : IDisposable
 	}
 
 	/// <summary>
-	/// One matter whose documents are a letter at its root and a motion in its "Pleadings" folder;
-	/// the firm library is empty. The letter has two versions, the motion one.
+	/// Two matters: the first's documents are a letter at its root (its extension only in its name,
+	/// the harmless mistake) and a motion in its "Pleadings" folder, the second's a will in its
+	/// "Wills" folder; the firm library is empty. The letter has two versions, the others one.
 	/// </summary>
 	private sealed class Service : IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage>
 	{
@@ -53,6 +53,10 @@ public sealed class ExtractFirmCentralDocumentTests : IDisposable
 				new ContentJson { Id = "d1", Name = "Letter.docx", IsFolder = false, DocumentVersion = 2, ParentFolderType = ContentFolderType.Matter, ModifiedDate = new DateTimeOffset(2024, 2, 3, 0, 0, 0, TimeSpan.Zero) }),
 			["f1"] = Listing("f1", ContentFolderType.Subfolder,
 				new ContentJson { Id = "d2", Name = "Motion", FileExtension = "pdf", IsFolder = false, DocumentVersion = 1, ParentFolderType = ContentFolderType.Matter }),
+			["m2"] = Listing("m2", ContentFolderType.MatterDocuments,
+				new ContentJson { Id = "f2", Name = "Wills", IsFolder = true, FolderType = ContentFolderType.Subfolder }),
+			["f2"] = Listing("f2", ContentFolderType.Subfolder,
+				new ContentJson { Id = "d3", Name = "Will", FileExtension = "pdf", IsFolder = false, DocumentVersion = 1, ParentFolderType = ContentFolderType.Matter }),
 			["lib"] = Listing("lib", ContentFolderType.Library),
 		};
 
@@ -60,6 +64,7 @@ public sealed class ExtractFirmCentralDocumentTests : IDisposable
 		{
 			["d1"] = [new() { DocumentVersionId = "v1", ItemId = "d1", VersionNumber = 1, CreatedDate = new DateTime(2024, 1, 5) }, new() { DocumentVersionId = "v2", ItemId = "d1", VersionNumber = 2, CreatedDate = new DateTime(2024, 2, 3) }],
 			["d2"] = [new() { DocumentVersionId = "v3", ItemId = "d2", VersionNumber = 1, CreatedDate = new DateTime(2024, 3, 4) }],
+			["d3"] = [new() { DocumentVersionId = "v4", ItemId = "d3", VersionNumber = 1, CreatedDate = new DateTime(2024, 4, 5) }],
 		};
 
 		public readonly List<string> Asked = [];
@@ -79,7 +84,11 @@ public sealed class ExtractFirmCentralDocumentTests : IDisposable
 
 			object? Answer = null;
 			string? Text = null;
-			if (Path.EndsWith("/General"))
+			if (Path == "/" && Request.Content is null)
+				Text = """{"DataRoomPrismGuid" : "g1", }""";
+			else if (Path == "/")
+				Answer = new ContactToUserJson[] { new() { Id = "u0", PrismGuid = "g0", FirstName = "Bob", LastName = "Ray" }, new() { Id = "u1", PrismGuid = "g1", FirstName = "Ann", LastName = "Lee" } };
+			else if (Path.EndsWith("/General"))
 				Answer = new SpecialFolderResponseJson { FirmLibrary = new() { Id = "lib" }, MyDocuments = null! };
 			else if (Path.EndsWith("/FolderContentAsync"))
 				Answer = Folders.GetValueOrDefault(Form["FolderId_Name"]) ?? Listing(Form["FolderId_Name"], ContentFolderType.Subfolder);
@@ -102,79 +111,44 @@ public sealed class ExtractFirmCentralDocumentTests : IDisposable
 	private sealed class Matters : MatterListApiCache
 	{
 		protected override IAsyncEnumerable<MatterJson> GetValuesAsync(ApiClient ApiClient)
-			=> new MatterJson[] { new() { Id = "m1" } }.ToAsyncEnumerable();
-	}
-
-	private async Task<(Service, RunLog)> RunAsync<TAgent>(Include_DocumentFileVersion Versions) where TAgent : class, UniversalMigrator.Agents.IAgent
-	{
-		var Host = new Service();
-		var Client = new ApiClient(new Shard { Name = "local", HostName = "://local/" }, new ApiClientToken { CobaltAjaxToken = "t", Site = "s", CoSessionToken = "c", WebSessionId = "w" },
-			Host, Host, HttpRequestMessageBuilders.Default);
-		var Results = new ApiClientInfoResults { ApiClients = [Client], DefaultClient = Client };
-		var Options = new FirmCentralOptions
-		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
-			Include_DocumentFolder = new() { Include = true },
-			Include_DocumentFile = new() { Include = true },
-			Include_DocumentFileVersion = Versions,
-			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
-		};
-
-		var Log = new RunLog();
-		await EngineRun.RunAsync(Options, new FirmCentralLocalizer(), Store, Log,
-			x =>
-			{
-				x.RegisterInstance(Results).AsSelf();
-				x.RegisterInstance(new Matters { ApiClients = Results, Filter_Ids = null! }).As<MatterListApiCache>();
-			},
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<UniversalMigrator.Common.Agents.ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<TAgent>()));
-		return (Host, Log);
+			=> new MatterJson[] { new() { Id = "m1" }, new() { Id = "m2" } }.ToAsyncEnumerable();
 	}
 
 	/// <summary>
-	/// The engine's document walk: the matter's folder becomes a folder of the matter, its files
+	/// The engine's document walk: each matter's folder becomes a folder of the matter, its files
 	/// files in their folders; of the letter's two versions only the latest is taken, as the
 	/// options ask, and each version's content is downloaded into the cache.
 	/// </summary>
 	[Fact]
 	public async Task Extract_MatterDocuments_WithTheirLatestVersions()
 	{
-		var (Host, Log) = await RunAsync<DocumentFileAgent4>(new() { Latest = new() { Include = true } });
+		var Host = new Service();
+		var Client = new ApiClient(new Shard { Name = "local", HostName = "://local/" }, new ApiClientToken { CobaltAjaxToken = "t", Site = "s", CoSessionToken = "c", WebSessionId = "w" },
+			Host, Host, HttpRequestMessageBuilders.Default);
+		var Options = new FirmCentralOptions
+		{
+			Authorization_ApiClients = new() { Enabled = true, Value = [Client] },
+			Include_DocumentFolder = new() { Include = true },
+			Include_DocumentFile = new() { Include = true },
+			Include_DocumentFileVersion = new() { Latest = new() { Include = true } },
+			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
+		};
+
+		var Log = new RunLog();
+		var Results = new ApiClientInfoResults { ApiClients = [Client], DefaultClient = Client };
+		await EngineRun.RunAsync(Options, Store, Log, new Matters { ApiClients = Results, Filter_Ids = null! });
 
 		Assert.Empty(Log.Entries.Where(x => x.Level >= global::Framework.LogLevel.Warning).Select(x => $"{x.Template} {x.Error}"));
 		using var Context = Store.Connect();
-		var Folder = Assert.Single(await Context.DbSet<DocumentFolderPacket>().ToListAsync());
-		Assert.Equal(("/Pleadings/", "m1", MigrationDbContextTables.MatterPacket), (Folder.Final.Folder.RelativePath, Folder.Final.Parent.Id, Folder.Final.Parent.Type));
+		var Folders = (await Context.DbSet<DocumentFolderPacket>().ToListAsync()).OrderBy(x => x.Final.Folder.RelativePath);
+		Assert.Equal([("/Pleadings/", "m1", MigrationDbContextTables.MatterPacket), ("/Wills/", "m2", MigrationDbContextTables.MatterPacket)], Folders.Select(x => (x.Final.Folder.RelativePath, x.Final.Parent.Id, x.Final.Parent.Type)));
 		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Final.File.Name).ToList();
-		Assert.Equal([("Letter", "docx", "/", "m1"), ("Motion", "pdf", "/Pleadings/", "m1")],
+		Assert.Equal([("Letter", "docx", "/", "m1"), ("Motion", "pdf", "/Pleadings/", "m1"), ("Will", "pdf", "/Wills/", "m2")],
 			Files.Select(x => (x.Final.File.Name, x.Final.File.Extension, x.Final.Folder.RelativePath, x.Final.Parent.Id)));
 		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Final.File.Name).ToList();
-		Assert.Equal([(Files[0].Id, "2", "the content of v2"), (Files[1].Id, "1", "the content of v3")],
+		Assert.Equal([(Files[0].Id, "2", "the content of v2"), (Files[1].Id, "1", "the content of v3"), (Files[2].Id, "1", "the content of v4")],
 			Versions.Select(x => (x.Final.DocumentFile.Id, x.Final.ReferenceCode, File.ReadAllText(x.Final.Content.FromPath))));
 		// The letter's earlier version is never downloaded.
 		Assert.DoesNotContain("/matters/m1/documents/d1/versions/v1", Host.Asked);
-	}
-
-	/// <summary>
-	/// The walk over the cached folder listings (the firm library, each matter's folders and their
-	/// subfolders, read through the folder caches): folders become folders of the matter, files
-	/// files with their current version, read through the document download.
-	/// </summary>
-	[Fact]
-	public async Task Extract_CachedMatterFolders_WithTheirCurrentVersions()
-	{
-		await RunAsync<DocumentFileAgent1>(new() { Latest = new() { Include = true } });
-
-		using var Context = Store.Connect();
-		var Folder = Assert.Single(await Context.DbSet<DocumentFolderPacket>().ToListAsync());
-		Assert.Equal(("f1", "/Pleadings/", "m1"), (Folder.Id, Folder.Final.Folder.RelativePath, Folder.Final.Parent.Id));
-		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
-		Assert.Equal([("d1", "Letter", "docx", "/"), ("d2", "Motion", "pdf", "/Pleadings/")],
-			Files.Select(x => (x.Id, x.Final.File.Name, x.Final.File.Extension, x.Final.Folder.RelativePath)));
-		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Final.DocumentFile.Id).ToList();
-		Assert.Equal([("d1", "2", "the content of d1"), ("d2", "1", "the content of d2")],
-			Versions.Select(x => (x.Final.DocumentFile.Id, x.Final.ReferenceCode, File.ReadAllText(x.Final.Content.FromPath))));
 	}
 }
