@@ -19,8 +19,17 @@ internal class StaticDataAgent : Agent<object, Include_Any>
 		yield return Input;
 	}
 
+	/// <summary>
+	/// The engine lists this agent twice in one phase, whose scope builds it once: the second run
+	/// gives nothing, as each definition's id may be stored once.
+	/// </summary>
+	private int Runs;
+
 	protected override async IAsyncEnumerable<object> GetItemsAsync(CancellationToken Token)
 	{
+		if (Interlocked.Increment(ref Runs) > 1)
+			yield break;
+
 		(string Parent, string Name, string Kind)[] CustomFields =
 		[
 			(MigrationDbContextTables.ContactPacket, CustomFieldDefinitionPacketNames.Birth_Date, CustomFieldDefinitionPacketKind.Date),

@@ -25,7 +25,7 @@ internal record Office : LegacyRecord<string>
     /// </summary>
     private static Office Parser(DataReaderParserContext Context)
     {
-        string? subject = Context.TryParseString("IL_OFFICE", true);
+        string? subject = Context.TryParseString("OFFICE", true);
         return new()
         {
             Id = subject,
