@@ -63,6 +63,7 @@ namespace CYNOVIA.FenviRex
                     TextMessage,
                     TimeActivity,
                     Rate,
+                    Roles,
                     Setting,
                     Unit,
                     User

@@ -274,6 +274,7 @@ namespace CYNOVIA.FenviRex
                         TextMessage,
                         TimeActivity,
                         Rate,
+                        Roles,
                         Setting,
                         Unit,
                         User,
