@@ -1,5 +1,6 @@
 // The text of these tables is not in this repository: the column names, values and query text of the
-// Winvantage readers, and the labels and ids of its agents. Each member gives its own name.
+// Winvantage readers, and the labels and ids of its agents. Each member gives its own name, or the
+// column alias under which the reader's query in this repository selects it.
 namespace UniversalMigrator.Extract.Winvantage.Legacy
 {
 
@@ -57,13 +58,13 @@ namespace UniversalMigrator.Extract.Winvantage.Legacy
 	internal static class MigrationProperty
 	{
 		public const string Box = nameof(Box);
-		public const string ClaimNumber = nameof(ClaimNumber);
+		public const string ClaimNumber = "claim_number";
 		public const string Comment = nameof(Comment);
-		public const string CreatedAt = nameof(CreatedAt);
-		public const string Description = nameof(Description);
-		public const string FileNumber = nameof(FileNumber);
+		public const string CreatedAt = "created_at";
+		public const string Description = "rate_class_description";
+		public const string FileNumber = "file_number";
 		public const string Id = nameof(Id);
-		public const string IsActive = nameof(IsActive);
+		public const string IsActive = "is_active";
 		public const string Location = nameof(Location);
 		public const string MatterSubject = nameof(MatterSubject);
 		public const string PracticeArea = nameof(PracticeArea);

@@ -95,7 +95,7 @@ internal record Contact
 	private static Contact Parser(DataReaderParserContext Context) => new()
 	{
 		Id = Context.TryParseLong(@"id"),
-		IsActive = !Context.TryParseBool(@"Active_nm"),
+		IsActive = Context.TryParseBool(@"Active_nm"),
 		ReferenceCode = Context.TryParseString(@"ReferenceCode", true),
 		FullName_1 = Context.TryParseString(@"FullName_1", true),
 		FullName_2 = Context.TryParseString(@"FullName_2", true),
@@ -104,10 +104,10 @@ internal record Contact
 		LastName = Context.TryParseString(@"LastName", true),
 		Salutation = Context.TryParseString(@"Salutation", true),
 		Title = Context.TryParseString(@"Title", true),
-		Prefix = Context.TryParseString("nm", true),
+		Prefix = Context.TryParseString(@"Prefix", true),
 		SortName = Context.TryParseString(@"SortName", true),
 		Attention = Context.TryParseString(@"Attention", true),
-		Suffix = Context.TryParseString("nm", true),
+		Suffix = Context.TryParseString(@"Suffix", true),
 		AddressBlock_Bill = Context.TryParseString(@"AddressBlock_Bill", true),
 		AddressBlock_Mail = Context.TryParseString(@"AddressBlock_Mail", true),
 		Address_1 = new()
@@ -151,14 +151,14 @@ internal record Contact
 		SpouseName = Context.TryParseString(@"SpouseName", true),
 		SpouseSSN = Context.TryParseString(@"SpouseSSN", true),
 		SpouseDOB = Context.TryParseDateOnly(@"SpouseDOB").OldIsNull(default(DateOnly?)),
-		DOB = Context.TryParseDateOnly("nm").OldIsNull(default(DateOnly?)),
-		SSN_nm = Context.TryParseString("nm", true),
+		DOB = Context.TryParseDateOnly(@"DOB").OldIsNull(default(DateOnly?)),
+		SSN_nm = Context.TryParseString(@"SSN_nm", true),
 		ReferalSource = Context.TryParseString(@"ReferalSource", true),
 		NickName = Context.TryParseString(@"NickName", true),
 		LegalName = Context.TryParseString(@"LegalName", true),
 		MaritalStatus = Context.TryParseString(@"MaritalStatus", true),
 		Gender = Context.TryParseString(@"Gender", true),
-		SSN = Context.TryParseString("nm", true),
+		SSN = Context.TryParseString(@"SSN", true),
 		DriversLicense = Context.TryParseString(@"DriversLicense", true),
 		Note = Context.TryParseString(@"Memo", true)
 	};

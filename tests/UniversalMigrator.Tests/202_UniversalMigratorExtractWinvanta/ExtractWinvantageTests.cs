@@ -1,8 +1,5 @@
-using Autofac;
+using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.Winvantage.Legacy;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
@@ -13,64 +10,157 @@ using Matter = UniversalMigrator.Extract.Winvantage.Legacy.Matter;
 namespace UniversalMigrator.Tests.Extract.Winvantage;
 
 /// <summary>
-/// The Winvantage extractor. Its queries name the SQL Server database through a three-part table
-/// name, which no local database reads, so the rows are put in place of those queries and run
-/// through the module's own agents.
+/// The Winvantage extractor over a SQLite database the test builds with the tables its queries
+/// name. The user, staff and matter queries are in a text table that is not in this repository,
+/// and the contact category, contact id, bank account, ledger category and invoice queries name
+/// the SQL Server database through a three-part table name that no local database reads, so their
+/// rows are handed to the database in place of those queries.
 /// </summary>
 public sealed class ExtractWinvantageTests : IDisposable
 {
 	private readonly TestStore Store = new();
+	private readonly string Source = Path.Combine(Path.GetTempPath(), $"winvantage-{Guid.NewGuid():N}.sqlite");
 
-	public void Dispose() => Store.Dispose();
+	public ExtractWinvantageTests()
+	{
+		using var Connection = new SqliteConnection($"Data Source={Source}");
+		Connection.Open();
+		using var Command = Connection.CreateCommand();
+		Command.CommandText = """
+			CREATE TABLE ActivityTime (ActivityTimeID, MatterID, ClientID, StaffID, UserID, InvoiceNumber, Date, Description, ActivityType, WIPType, WIPSubType, Duration, HourlyRate, Total_Override, CheckNumber, Date_Entered);
+			INSERT INTO ActivityTime VALUES (1, 'M-100', 'C1', 'ann', 'ann', 100, '2024-02-01', 'Drafting', 'T', 'LIT', 'DRAFT', 1.5, 200, 300, 0, '2024-02-02'),
+				(2, '', 'C2', 'KIM', 'KIM', 0, '2024-02-03', 'Call', 'T', 'EST', '', 0.5, 100, 50, 0, '2024-02-03');
+			CREATE TABLE WV_CALENDARCAT (CALENDAR_CATEGORY_ID, REF_CODE, SUBJECT);
+			INSERT INTO WV_CALENDARCAT VALUES (5, 'CRT', 'Court'), (6, 'MTG', 'Meeting');
+			CREATE TABLE WV_CALENDARENT (CALENDAR_ENT_ID, DATE_DATEFROM, TIME_DATEFROM, TIME_DATEFROM2, MATTER_ID, CLIENT_ID, CALENDAR_CATEGORY, DATE_COMPLETED, SUBJECT, DESCRIPTION, IMPORTANCE, LOCATION,
+				RELATED_USER_01, RELATED_USER_02, RELATED_USER_03, RELATED_USER_04, RELATED_USER_05, RELATED_USER_06, RELATED_USER_07, RELATED_USER_08, RELATED_USER_09, RELATED_USER_10, RELATED_USER_11, RELATED_USER_12, RELATED_USER_13, CREATE_DATETIME);
+			INSERT INTO WV_CALENDARENT VALUES (40, '2024-03-01', '09:00', 2, 'M-100', 'C1', 'CRT', NULL, 'Hearing', 'Motion', 1, 'Room 4', 'ann', 'KIM', 'ann', '', '', '', '', '', '', '', '', '', '', '2024-02-20'),
+				(41, '2024-03-02', '14:00', 1, '', 'C2', 'MTG', NULL, 'Intake', '', 0, '', 'bob', '', '', '', '', '', '', '', '', '', '', '', '', '2024-02-21');
+			CREATE TABLE tblName_nm (Name_Add_nm, LastChange_nm, Active_Inactive, OK_Contact_nm, ReferenceCode, Category, Category_Sub, FirstName, LastName, MiddleInit, AddressBlock_Bill, AddressBlock_Mail,
+				ContactStreet_1, ContactStreet_2, ContactStreet_3, ContactStreet_4, ContactCity, ContactState, ContactZip, MailStreet_1, MailStreet_2, MailStreet_3, MailStreet_4, MailCity, MailState, MailZip,
+				LegalNameDetails_nm, SortName, Attention, EMail, URL, Phone_Fax, Phone_Cell, Phone_Home, Phone, Phone_nm, Phone_3, Phone_4, Phone_5, Phone_6, Country, JobContact, Salutation, Company, Title,
+				h_AddressBlock_Bill, h_AddressBlock_Mail, SpouseName, SpouseSSN, SpouseDOB, Designation_nm, FullName_1, FullName_2, Prefix, DOB, SSN_nm, ReferalSource, NickName, LegalName, MaritalStatus,
+				Gender, SSN, Suffix, Notes, DriversLicense, Memo);
+			INSERT INTO tblName_nm VALUES (11, NULL, 'Active', 1, 'C1', 'CLIENT', '', 'Cy', 'Dow', 'J', '', '', '1 Main St', '', '', '', 'Austin', 'TX', '78701', '', '', '', '', '', '', '', '', 'Dow', '', 'cy@dow.test',
+				'https://dow.test', '555-0102', '', '', '555-0101', '', '', '', '', '', 'US', '', 'Mr', 'Dow Inc', 'CEO', '', '', 'Di Dow', '', '1980-05-06', '', 'Cy Dow', '', '', '', '', 'Website', 'Cyd', '',
+				'Married', 'M', '', '', '', 'D-1', 'Likes mornings'),
+				(12, NULL, 'Inactive', 1, 'C2', 'VENDOR', '', '', '', '', 'PO Box 9', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '555-0201', '', '', '', '', '', '', '', '', '', '',
+				'', '', '', '', '', '', 'Poe Couriers', 'Couriers', '', '', '', '', '', '', '', '', '', '', '', '', '');
+			CREATE TABLE Matter_ClaimNumbers (Id, Matter_Id, ClaimNumber);
+			INSERT INTO Matter_ClaimNumbers VALUES ('CL1', 'M-100', 'CLM-1'), ('CL2', 'M-101', 'CLM-2');
+			CREATE TABLE Matters (Stage);
+			INSERT INTO Matters VALUES ('Open'), ('Closed'), ('Open'), ('');
+			CREATE TABLE Matter_File_Numbers (Id, Matter_Id, FileNumber, Location, Box, Comment);
+			INSERT INTO Matter_File_Numbers VALUES ('F1', 'M-100', 'F-12', 'Basement', '7', 'Fragile'), ('F2', 'M-101', 'F-13', 'Attic', '', '');
+			CREATE TABLE Practice_Areas (Name);
+			INSERT INTO Practice_Areas VALUES ('Litigation'), ('Estates'), ('LITIGATION');
+			CREATE TABLE Matter_Rate_Classes (Id, Matter_Id, User_Id, IsActive, Rate, RateClassDescription, CreateTimestamp);
+			INSERT INTO Matter_Rate_Classes VALUES (1, 'M-100', 'ann', 1, 250, 'Partner', '2024-01-01'), (2, 'M-101', 'KIM', 0, 150, 'Associate', '2024-01-02');
+			""";
+		Command.ExecuteNonQuery();
+	}
+
+	public void Dispose()
+	{
+		Store.Dispose();
+		SqliteConnection.ClearAllPools();
+		File.Delete(Source);
+	}
 
 	private sealed class Database : Module.LegacyDatabase
 	{
 		private static IAsyncEnumerable<T> Rows<T>(params T[] Values) => Values.ToAsyncEnumerable();
 
-		protected override LegacyDatabaseInvokers GetSources() => new()
+		protected override LegacyDatabaseInvokers GetSources()
 		{
-			{ (_, _, _) => Rows(new User { Id = 1, UserName = "ann", ReferenceCode = "ANN", ComputerName = "", IsActive = true }, new User { Id = 2, UserName = "bob", ReferenceCode = "BOB", ComputerName = "", IsActive = false }) },
-			{ (_, _, _) => Rows(new GLCategory { Id = 7, ReferenceCode = "FEE", Subject = "Fees", IsActive = false, Display_Order = 7 }) },
-			{ (_, _, _) => Rows(new Invoice { Id = ("M-1", "100"), Matter_Id = "M-1", InvoiceNumber = "100", InvoiceDate = new DateTime(2024, 3, 1), InvoiceAmount = 250m, OutstandingBalance = 50m }) },
-			{ (_, _, _) => Rows<Matter>() },
-			{ (_, _, _) => Rows<Staff>() },
-			{ (_, _, _) => Rows<ContactIdLookUp>() },
+			var Sources = new LegacyDatabaseInvokers
+			{
+				{ (_, _, _) => Rows(new User { Id = 1, UserName = "ann", ReferenceCode = "ANN", ComputerName = "", IsActive = true }, new User { Id = 2, UserName = "bob", ReferenceCode = "BOB", ComputerName = "", IsActive = false }) },
+				// Staff carry the type 4 under which the agents link a staff member found by name
+				// among the STAFF names (its names are upper case, as that reader gives them).
+				{ (_, _, _) => Rows(new Staff { Id = 3, Enabled = true, ReferenceCode = "KIM", NameType = "4", FullName = "Kim Lo", UserName = "KIM", Email = "kim@firm.test", Phone = "555-0300" },
+					new Staff { Id = 4, Enabled = false, ReferenceCode = "LEO", NameType = "4", FullName = "Leo Ng", UserName = "LEO", Email = "", Phone = "" }) },
+				{ (_, _, _) => Rows(new ContactIdLookUp { Id = 3, NameId = "KIM", NameType = "STAFF" }, new ContactIdLookUp { Id = 11, NameId = "C1", NameType = "CLIENT" }, new ContactIdLookUp { Id = 12, NameId = "C2", NameType = "CLIENT" }) },
+				{ (_, _, _) => Rows(new ContactCategory { Id = "CLIENT", Subject = "CLIENT" }, new ContactCategory { Id = "VENDOR", Subject = "VENDOR" }) },
+				{ (_, _, _) => Rows(new GlBankAccount { Id = 1, ReferenceCode = "OP", AccountType = "Operating", Subject = "Main Street" }, new GlBankAccount { Id = 2, ReferenceCode = "TR", AccountType = "Trust", Subject = "First Trust" }) },
+				{ (_, _, _) => Rows(new GLCategory { Id = 7, ReferenceCode = "FEE", Subject = "Fees", IsActive = false, Display_Order = 7 }, new GLCategory { Id = 8, ReferenceCode = "CST", Subject = "Costs", IsActive = true, Display_Order = 8 }) },
+				{ (_, _, _) => Rows(new Invoice { Id = ("M-100", "100"), Matter_Id = "M-100", InvoiceNumber = "100", InvoiceDate = new DateTime(2024, 3, 1), InvoiceAmount = 250m, OutstandingBalance = 50m },
+					new Invoice { Id = ("M-101", "101"), Matter_Id = "M-101", InvoiceNumber = "101", InvoiceDate = new DateTime(2024, 3, 2), InvoiceAmount = 80m, OutstandingBalance = 0m }) },
+				{ (_, _, _) => Rows(Matter(100, "M-100", "C1", "Open", "litigation", true, "ann", "KIM", "Bill monthly", ""), Matter(101, "M-101", "C2", "Closed", "estates", false, "KIM", "", "", "Will kept")) },
+			};
+			Sources.AddRange(base.GetSources());
+			return Sources;
+		}
+
+		private static Matter Matter(long Id, string Code, string Client, string Stage, string Area, bool IsActive, string Responsible, string Originating, string MemoBill, string MemoMatter) => new()
+		{
+			Id = Id, ReferenceCode = Code, Client_Id = Client, MatterStage = Stage, PracticeArea = Area, IsActive = IsActive, Subject = $"Matter {Code}", Description = "",
+			DateOpen = new(2024, 1, 2), DateClosed = null, Responsible_Attorney_1 = Responsible, Responsible_Attorney_2 = "", Responsible_Attorney_3 = "", Responsible_Attorney_4 = "",
+			Responsible_Attorney_5 = "", Responsible_Attorney_2a = "", Originating_Attorney_1 = Originating, Originating_Attorney_2 = "", Originating_Attorney_3 = "", Memo_Bill = MemoBill,
+			Memo_Matter = MemoMatter, CustomField_FeeType = "Hourly", CustomField_DateLastBilled = null, CustomField_DateDue = null, CustomField_DateLastPaid = null, CustomField_DateBillStart = null,
+			CustomField_DateBillStop = null, CustomField_CurrentInvoiceNumber = "", CustomField_CurrentInvoiceNumber_2 = "", CustomField_NextInvoiceNumber = "", CustomField_BillFrequency = "",
+			CustomField_BillStyle = "", Updated_At = null, Updated_By = "ann",
 		};
 	}
 
 	[Fact]
-	public async Task Extract_UsersLedgerCategoriesAndInvoices()
+	public async Task Extract_UsersContactsMattersAndActivities()
 	{
-		var Options = new Module.MigrationEngineOptions
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
-			Target_Database = new() { ConnectionString = "unused", ConnectionType = DatabaseConnectionType.SqlServer },
-			Include_User = new() { Include = true },
-			Include_GlCategory = new() { Include = true },
-			Include_ArInvoice = new() { Include = true },
-			Include_ArInvoiceRelatedMatter = new() { Include = true },
-		};
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
-			Builder => Builder.RegisterInstance(new Database { Connection = Options.Target_Database }).As<Module.LegacyDatabase>(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(
-				IMigrationEngineActions.InvokeAgent<Module.Agents.UserAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.GLCategoryAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.InvoiceAgent>()));
+			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
+		});
+
+		await EngineRun.RunAsync(Options, Store, new RunLog(), new Database { Connection = Options.Target_Database });
 
 		using var Context = Store.Connect();
-		// A user who is not logged in is kept, archived.
-		Assert.Equal([("1", "ann", PacketStatus.Active), ("2", "bob", PacketStatus.Archived)],
-			(await Context.DbSet<UserPacket>().ToListAsync()).Select(x => (x.Id, x.Final.UserName, x.Final.Status)).Order());
-		var Category = Assert.Single(await Context.DbSet<GlCategoryPacket>().ToListAsync());
-		Assert.Equal(("7", "FEE", "Fees", PacketStatus.Archived, 7L), (Category.Id, Category.Final.ReferenceCode, Category.Final.Subject, Category.Final.Status, Category.Final.DisplayOrder));
-		// The invoice is keyed by its matter and number; a matter reference that no matter holds
-		// stays the matter's id.
-		var InvoiceId = Frame.AggregateId("M-1", "100");
-		var Invoice = Assert.Single(await Context.DbSet<ArInvoicePacket>().ToListAsync());
-		Assert.Equal((InvoiceId, "100", 250m, 50m), (Invoice.Id, Invoice.Final.ReferenceCode, Invoice.Final.Total.Override, Invoice.Final.Outstanding.Override));
-		var Related = Assert.Single(await Context.DbSet<ArInvoiceRelatedEntityPacket>().ToListAsync());
-		Assert.Equal((InvoiceId, "M-1"), (Related.Final.ArInvoice.Id, Related.Final.RelatedTo.Id));
+		async Task<List<Frame<T>>> Rows<T>() where T : Packet, new() => [.. (await Context.DbSet<T>().ToListAsync()).OrderBy(x => x.Id, StringComparer.Ordinal)];
+		// Users are kept, a logged-out one archived; staff are users keyed by their id and type.
+		Assert.Equal([("1", "ann", PacketStatus.Active), ("2", "bob", PacketStatus.Archived), ("3,4", "KIM", PacketStatus.Active), ("4,4", "LEO", PacketStatus.Active)],
+			(await Rows<UserPacket>()).Select(x => (x.Id, x.Final.UserName, x.Final.Status)));
+		Assert.Equal([("7", "FEE", PacketStatus.Archived), ("8", "CST", PacketStatus.Active)], (await Rows<GlCategoryPacket>()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Status)));
+		Assert.Equal([("1", "OP", "Operating"), ("2", "TR", "Trust")], (await Rows<GlBankAccountPacket>()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Kind)));
+
+		// An active contact is active; one with no first or last name is a company named by its full name.
+		Assert.Equal([("11", ContactPacketKind.Person, "Dow", PacketStatus.Active), ("12", ContactPacketKind.Company, "Poe Couriers", PacketStatus.Archived)],
+			(await Rows<ContactPacket>()).Select(x => (x.Id, x.Final.Kind, x.Final.Kind == ContactPacketKind.Person ? x.Final.LastName : x.Final.FullName, x.Final.Status)));
+		Assert.Equal(["CLIENT", "VENDOR"], (await Rows<ContactCategoryPacket>()).Select(x => x.Id));
+		Assert.Equal([("CLIENT", "11"), ("VENDOR", "12")], (await Rows<ContactCategoryParticipatingEntityPacket>()).Select(x => (x.Final.ContactCategory.Id, x.Final.Participant.Id)));
+		Assert.Equal([("11", "555-0101"), ("11", "555-0102"), ("12", "555-0201")], (await Rows<PhoneAddressPacket>()).Select(x => (x.Final.Parent.Id, x.Final.PhoneNumber)).Order());
+		Assert.Equal([("11", "1 Main St"), ("12", "PO Box 9")], (await Rows<PostalAddressPacket>()).Select(x => (x.Final.Parent.Id, x.Final.Street1)));
+		Assert.Equal([("11", "cy@dow.test", "https://dow.test")], (await Rows<EmailAddressPacket>()).Zip(await Rows<WebAddressPacket>(), (x, y) => (x.Final.Parent.Id, x.Final.Value, y.Final.Value)));
+
+		// Matters link their client contact, stage, practice area and attorneys; a rate class of their own is assigned to each.
+		Assert.Equal([("100", "11", "Open", "litigation", PacketStatus.Active), ("101", "12", "Closed", "estates", PacketStatus.Archived)],
+			(await Rows<MatterPacket>()).Select(x => (x.Id, x.Final.ClientContact.Id, x.Final.MatterStage.Id, x.Final.PracticeArea.Id, x.Final.Status)));
+		Assert.Equal(["Closed", "Open"], (await Rows<MatterStagePacket>()).Select(x => x.Id));
+		Assert.Equal(["estates", "litigation"], (await Rows<PracticeAreaPacket>()).Select(x => x.Id));
+		Assert.Equal([("100", "1", CustomFieldDefinitionPacketNames.ResponsibleAttorney), ("100", "3,4", CustomFieldDefinitionPacketNames.OriginatingAttorney), ("101", "3,4", CustomFieldDefinitionPacketNames.ResponsibleAttorney)],
+			(await Rows<MatterParticipatingEntityPacket>()).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role)).Order());
+		Assert.Equal([("100", "Bill monthly"), ("101", "Will kept"), ("11", "Likes mornings")], (await Rows<NotePacket>()).Select(x => (x.Final.Parent.Id, x.Final.Description.Text)));
+		Assert.Equal([("100", "100", "M-100"), ("101", "101", "M-101")], (await Rows<RateClassPacket>()).Zip(await Rows<RateClassAssignedToEntityPacket>(), (x, y) => (x.Id, y.Final.AssignedTo.Id, x.Final.Subject)));
+		// An inactive rate is kept as deleted.
+		Assert.Equal([("100", "1", 250m, PacketStatus.Active), ("101", "3,4", 150m, PacketStatus.Deleted)],
+			(await Rows<RateClassParticipatingEntityPacket>()).Select(x => (x.Final.RateClass.Id, x.Final.Participant.Id, x.Final.HourlyRate, x.Final.Status)));
+		Assert.Equal([("11,Gender", "11", "M"), ("CL1", "100", "CLM-1"), ("CL2", "101", "CLM-2")],
+			(await Rows<CustomFieldValuePacket>()).Where(x => x.Id.StartsWith("CL") || x.Id.EndsWith("Gender")).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Value)));
+		Assert.Equal(["Hourly", "Hourly"], (await Rows<CustomFieldValuePacket>()).Where(x => x.Final.CustomFieldDefinition.Id.EndsWith("FeeType")).Select(x => x.Final.Value));
+		Assert.Equal(26, (await Rows<CustomFieldDefinitionPacket>()).Count);
+		Assert.Equal([("F1", "100", "File Number: F-12\nLocation: Basement\nBox: 7"), ("F2", "101", "File Number: F-13\nLocation: Attic\nBox_PackingString")],
+			(await Rows<PhysicalDocumentPacket>()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Description)));
+
+		// A time entry without a matter (the mistake) stands under its client; staff are found by their name.
+		Assert.Equal([("1", "100", "1", "LIT,DRAFT", "100"), ("2", "12", "3,4", "EST, .", "")],
+			(await Rows<TimeActivityPacket>()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.User.Id, x.Final.TimeActivityTemplate.Id, x.Final.ArInvoice.Id ?? "")));
+		Assert.Equal([("EST, .", "EST"), ("LIT,DRAFT", "DRAFT")], (await Rows<TimeActivityTemplatePacket>()).Select(x => (x.Id, x.Final.ReferenceCode)));
+		Assert.Equal([("M-100,100", "100", 50m), ("M-101,101", "101", 0m)],
+			(await Rows<ArInvoicePacket>()).Zip(await Rows<ArInvoiceRelatedEntityPacket>(), (x, y) => (x.Id, y.Final.RelatedTo.Id, x.Final.Outstanding.Override)));
+
+		// Calendar entries end the listed hours after they start; one without a matter has no matter link.
+		Assert.Equal([("40", new DateTime(2024, 3, 1, 11, 0, 0)), ("41", new DateTime(2024, 3, 2, 15, 0, 0))], (await Rows<CalendarEntryPacket>()).Select(x => (x.Id, x.Final.Date.Till!.Value.DateTime)));
+		Assert.Equal([("5", "CRT"), ("6", "MTG")], (await Rows<CalendarEntryCategoryPacket>()).Select(x => (x.Id, x.Final.ReferenceCode)));
+		Assert.Equal([("40", "5"), ("41", "6")], (await Rows<CalendarEntryCategoryParticipatingEntityPacket>()).Select(x => (x.Final.Participant.Id, x.Final.CalendarEntryCategory.Id)));
+		Assert.Equal([("40", "1"), ("40", "11"), ("40", "3,4"), ("41", "12"), ("41", "2")], (await Rows<CalendarEntryParticipatingEntityPacket>()).Select(x => (x.Final.CalendarEntry.Id, x.Final.Participant.Id)).Order());
+		Assert.Equal([("40", "100")], (await Rows<CalendarEntryRelatedEntityPacket>()).Select(x => (x.Final.CalendarEntry.Id, x.Final.RelatedTo.Id)));
 	}
 }
