@@ -74,7 +74,7 @@ internal class MatterParticipatingContactAgent
 
 			// A related party whose contact belongs to a user becomes a user participant; the
 			// first match wins if several users share the contact.
-			var user = this.Users.ByIds[x.Id].FirstOrDefault();
+			var user = this.Users.ByIds[x.ContactId].FirstOrDefault();
 
 			if (user is not null)
 			{

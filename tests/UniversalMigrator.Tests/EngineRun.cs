@@ -35,7 +35,7 @@ internal static class EngineRun
 	{
 		Store.Connect().Dispose();
 		Options = Options with { Project_Database = Store.Connection };
-		var Engine = Options.GetType().Assembly.GetTypes().Concat(AppDomain.CurrentDomain.GetAssemblies().SelectMany(LoadableTypes))
+		var Engine = LoadableTypes(Options.GetType().Assembly).Concat(AppDomain.CurrentDomain.GetAssemblies().SelectMany(LoadableTypes))
 			.First(x => x.IsAbstract == false && x.AllBaseTypes().Any(y => y.IsGenericType && y.GetGenericTypeDefinition() == typeof(MigrationEngineBase<,>) && y.GetGenericArguments()[0] == Options.GetType()));
 		var Base = Engine.AllBaseTypes().First(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(MigrationEngineBase<,>));
 		var Run = typeof(EngineRun).GetMethod(nameof(RunEngineAsync), BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(Base.GetGenericArguments());
