@@ -1,4 +1,5 @@
 using UniversalMigrator.Common.SalesForceBase.Caching;
+using UniversalMigrator.Connectivity.Advologix;
 using UniversalMigrator.Connectivity.SalesForceBase;
 using UniversalMigrator.Storage;
 
@@ -30,11 +31,11 @@ public class TableNameResolver : TableNameResolverBase<KeyPrefixApiCache>
 			{
 				keyPart = MigrationDbContextTables.CalendarEntryPacket;
 			}
-			else if ("ExpenseActivity".AsText().Equals(tableName))
+			else if (EndpointTables.ExpenseActivity.AsText().Equals(tableName))
 			{
 				keyPart = MigrationDbContextTables.ExpenseActivityPacket;
 			}
-			else if ("Matter".AsText().Equals(tableName))
+			else if (EndpointTables.Matter.AsText().Equals(tableName))
 			{
 				keyPart = MigrationDbContextTables.MatterPacket;
 			}

@@ -79,7 +79,7 @@ internal class TimeActivityAgent : Agent<TimeActivityJson, Include_Any>
 				{
 					Original =
 					{
-						Id = Frame.AggregateId([id, code2]),
+						Id = Frame.AggregateId([id, code2, testId ?? empty]),
 						ActivityTag = { Id = testId ?? empty },
 						RelatedTo = PolymorphicIds.From(id, code),
 					}
