@@ -63,8 +63,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
             );
         }
         
-        // The employer side is resolved from ContactCategory_Id through GetContactId, so the
-        // parent id comes from the category column, not from a separate employer column.
+        // The employer side is the contact's company, resolved through GetContactId.
         if (FlagOptions.IsEnabled(Include_ContactRelatedContact, false))
         {
             yield return FrameExtensions.Create(
@@ -77,7 +76,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
                         Parent =
                         {
                             Type = type,
-                            Id = GetContactId(Input.ContactCategory_Id),
+                            Id = GetContactId(Input.ContactCompany_Id),
                             Role = ContactRelatedEntityPacketKind.Employer,
                         },
                         

@@ -17,11 +17,10 @@ internal class TaskEntryCategoryAgent
     protected override async IAsyncEnumerable<object> ConvertItemAsync(CategoryPreset Input, QueryExtractorInputContext InputContext)
     {
         var o_Id = GetCategoryPresetId(Input.Id);
-        // Runs before the include check, so the category type is registered even when the category
-        // record itself is switched off.
-        IncludeCategoryPresetType_ByCategoryIdAndPresetType(Input.CategoryType_Id, Types, CategoryPresetType.Task);
+        // Only presets whose category type is a task type are task categories.
+        var IncludeType = IncludeCategoryPresetType_ByCategoryIdAndPresetType(Input.CategoryType_Id, Types, CategoryPresetType.Task);
 
-        if (Include_TaskEntryCategory.IsEnabled())
+        if (Include_TaskEntryCategory.IsEnabled() && IncludeType)
         {
             var o = new Frame<TaskEntryCategoryPacket>
             {
