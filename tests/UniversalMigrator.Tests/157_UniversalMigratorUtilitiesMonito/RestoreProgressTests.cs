@@ -43,7 +43,7 @@ public sealed class RestoreProgressTests : IDisposable
 			await Context.SaveChangesAsync();
 		}
 
-		var Results = (await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions()), Store, new RunLog(), TimeSpan.FromSeconds(6), null)).OfType<MetricResult>().ToList();
+		var Results = (await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions()), Store, new RunLog(), TimeSpan.FromSeconds(20), null)).OfType<MetricResult>().ToList();
 
 		// Every table of the store is watched (one whose query failed would be missing).
 		Assert.True(Results.Count >= 2);

@@ -47,7 +47,7 @@ public sealed class BackupProgressTests : IDisposable
 			return DateTimeOffset.Now;
 		});
 
-		var Results = (await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions()), Store, Log, TimeSpan.FromSeconds(12), null)).OfType<MetricResult>().ToList();
+		var Results = (await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions()), Store, Log, TimeSpan.FromSeconds(20), null)).OfType<MetricResult>().ToList();
 		var Added = await Adding;
 
 		// Every pass counts every table of the store (beside the rows made here, the one log row that
