@@ -12,6 +12,8 @@ namespace UniversalMigrator.Extract.InsZoom
 		{
 			LegacyDatabaseInvokers x = new LegacyDatabaseInvokers();
 
+			x.Add(Communication.ListAsync);
+			x.Add(CommunicationAccounting.ListAsync);
 			x.Add(Company.ListAsync);
 			x.Add(Contact.ListAsync);
 			x.Add(ContactCustomValue.ListAsync);

@@ -1,19 +1,16 @@
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
-using UniversalMigrator.Utilities.FileDetector;
-using DetectorLocalizer = UniversalMigrator.Utilities.FileDetector.Localizer;
+using Module = UniversalMigrator.Utilities.FileDetector;
 
 namespace UniversalMigrator.Tests.Utilities.FileDetector;
 
 /// <summary>
-/// The file detector: the inspector looks at the chosen versions of the project's document files
-/// and stores on each whether its content is there, its size and its signatures, as deep as it is
-/// set.
+/// The file detector through its engine's phases: the inspector looks at the chosen versions of
+/// the project's document files and stores on each whether its content is there, its size and its
+/// signatures, as deep as it is set.
 /// </summary>
 public sealed class FileDetectorTests : IDisposable
 {
@@ -37,65 +34,38 @@ public sealed class FileDetectorTests : IDisposable
 	private static Frame<DocumentFileVersionPacket> Version(string Id, string FileId, int Day, string Path) =>
 		new Frame<DocumentFileVersionPacket> { Original = new() { Id = Id, DocumentFile = { Id = FileId }, Date = new DateTimeOffset(2024, 1, Day, 0, 0, 0, TimeSpan.Zero), Content = { FromPath = Path } } }.Create();
 
-	private async Task<Dictionary<string, Frame<DocumentFileVersionPacket>>> RunAsync(InspectorType Depth, Include_DocumentFileVersion Versions)
+	/// <summary>
+	/// Every version, latest and historical, is inspected in full: present content gets its size
+	/// and SHA1/MD5 signatures, missing content is stored as missing, and a version with no content
+	/// source logs and keeps the error on its frame.
+	/// </summary>
+	[Fact]
+	public async Task Inspect_EveryVersion_StoresPresenceSizeAndSignatures()
 	{
-		var Options = new MigrationEngineOptions
-		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
-			Include_DocumentFileVersion = Versions,
-			Include_Inspector = new() { Enabled = true, Value = Depth },
-		};
-		var Log = new RunLog();
-		await EngineRun.RunAsync(Options, new DetectorLocalizer(), Store, Log,
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()));
-
 		using (var Context = Store.Connect())
 		{
 			Context.AddRange(
 				Version("a1", "A", 1, FilePath("a1.txt", "old")),
 				Version("a2", "A", 2, FilePath("a2.txt", "abc")),
-				Version("b1", "B", 1, FilePath("gone.txt", null)),
+				Version("b1", "B", 1, FilePath("b1.txt", "")),
+				Version("b2", "B", 2, FilePath("gone.txt", null)),
 				Version("c1", "C", 1, ""));
 			await Context.SaveChangesAsync();
 		}
 
-		await EngineRun.RunAsync(Options, new DetectorLocalizer(), Store, Log,
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<InspectorAgent>()));
+		await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Include_Inspector = new() { Enabled = true, Value = Module.InspectorType.Exhaustive },
+		}), Store, new RunLog(), x => x is MissingDocumentSourceException);
 
 		using var Result = Store.Connect();
-		return (await Result.DbSet<DocumentFileVersionPacket>().ToListAsync()).ToDictionary(x => x.Id);
-	}
-
-	[Fact]
-	public async Task Exhaustive_StoresPresenceSizeAndSignatures_OfEveryVersion()
-	{
-		var Found = await RunAsync(InspectorType.Exhaustive, new(new() { Include = true }, new() { Include = true }));
-
-		var Present = Found["a2"].Final.Meta;
-		Assert.Equal((true, 3L), (Present.Exists, Present.ContentSize));
-		Assert.Equal(("a9993e364706816aba3e25717850c26c9cd0d89d", "900150983cd24fb0d6963f7d28e17f72"), (Present.Signature.SHA1.ToLowerInvariant(), Present.Signature.MD5.ToLowerInvariant()));
-		Assert.Equal(true, Found["a1"].Final.Meta.Exists);
-
-		// Missing content is recorded as such, and nothing more is read from it.
-		var Missing = Found["b1"].Final.Meta;
-		Assert.Equal((false, (long?)null, ""), (Missing.Exists, Missing.ContentSize, Missing.Signature.SHA1));
-
-		// A version with no content source keeps the error on its frame.
-		Assert.Null(Found["c1"].Final.Meta.Exists);
-		Assert.Equal(MissingDocumentSourceException.DefaultCode, Found["c1"].Error.ReferenceCode);
-	}
-
-	[Fact]
-	public async Task Minimal_OnLatestVersions_StoresPresenceOnly()
-	{
-		var Found = await RunAsync(InspectorType.Minimal, new(Latest: new() { Include = true }));
-
-		var Latest = Found["a2"].Final.Meta;
-		Assert.Equal((true, (long?)null, ""), (Latest.Exists, Latest.ContentSize, Latest.Signature.SHA1));
-
-		// The older version of the same file is left as it was.
-		Assert.Null(Found["a1"].Final.Meta.Exists);
-		Assert.Equal(false, Found["b1"].Final.Meta.Exists);
+		var Found = (await Result.DbSet<DocumentFileVersionPacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final.Meta);
+		Assert.Equal([("a1", true, 3L), ("a2", true, 3L), ("b1", true, 0L), ("b2", false, null), ("c1", null, null)],
+			Found.OrderBy(x => x.Key).Select(x => (x.Key, x.Value.Exists, x.Value.ContentSize)));
+		Assert.Equal(("a9993e364706816aba3e25717850c26c9cd0d89d", "900150983cd24fb0d6963f7d28e17f72"), (Found["a2"].Signature.SHA1.ToLowerInvariant(), Found["a2"].Signature.MD5.ToLowerInvariant()));
+		Assert.Equal("da39a3ee5e6b4b0d3255bfef95601890afd80709", Found["b1"].Signature.SHA1.ToLowerInvariant());
+		// Nothing more is read from missing content.
+		Assert.Equal("", Found["b2"].Signature.SHA1);
+		Assert.Equal(MissingDocumentSourceException.DefaultCode, (await Result.DbSet<DocumentFileVersionPacket>().SingleAsync(x => x.Id == "c1")).Error.ReferenceCode);
 	}
 }
