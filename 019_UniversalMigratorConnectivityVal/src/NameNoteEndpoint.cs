@@ -18,7 +18,7 @@ public class NameNoteEndpoint
 	{
 		// A null response yields no items instead of throwing.
 		PayloadResponseJson<NameNoteJson>? Payload=await GetPageAsync(0L,0L,Token).DefaultAwait();
-		foreach (NameNoteJson Item in (Payload?.Payload).EmptyIfNull()) yield return Item;
+		foreach (NameNoteJson Item in (Payload?.Payload).EmptyIfNull()) yield return Customize(Item);
 	}
 
 	/// <summary>
