@@ -36,6 +36,7 @@ internal class LegacyDatabase : LegacyDatabaseBase
 		x.Add(MatterNote.ListAsync);
 		x.Add(MatterParticipatingUser.ListAsync);
 		x.Add(MatterParticipatingMatter.ListAsync);
+		x.Add(MatterParticipatingMatterRole.ListAsync);
 		x.Add(MatterParticipatingRelatedPartyContact.ListAsync);
 		x.Add(Office.ListAsync);
 		x.Add(PracticeArea.ListAsync);

@@ -8,7 +8,7 @@ internal record ActivityTagActivityCode : ActivityTagBase, IEquatable<ActivityTa
 	private static ActivityTagActivityCode Parser(DataReaderParserContext Context)
 	{
 		var Result = Context.TryParseString("account_no");
-		return new ActivityTagActivityCode { Id = Result, ReferenceCode = Result, Subject = Context.Description() };
+		return new ActivityTagActivityCode { Id = Result, ReferenceCode = Result, Subject = Context.Description("description") };
 	}
 
 	public static IAsyncEnumerable<ActivityTagActivityCode> ListAsync(String ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)

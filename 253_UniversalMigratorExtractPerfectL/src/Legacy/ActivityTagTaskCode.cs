@@ -5,7 +5,7 @@ internal record ActivityTagTaskCode : ActivityTagBase, IEquatable<ActivityTagTas
 	private static ActivityTagTaskCode Parser(DataReaderParserContext Context)
 	{
 		var Result = Context.TryParseString("Code");
-		return new ActivityTagTaskCode { Id = Result, ReferenceCode = Result, Subject = Context.Description() };
+		return new ActivityTagTaskCode { Id = Result, ReferenceCode = Result, Subject = Context.Description("Description") };
 	}
 
 	public static IAsyncEnumerable<ActivityTagTaskCode> ListAsync(String ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)

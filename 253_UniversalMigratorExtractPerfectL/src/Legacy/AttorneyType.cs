@@ -13,7 +13,7 @@ internal record AttorneyType : LegacyRecord<Int64>
 	private static AttorneyType Parser(DataReaderParserContext Context) => new()
 	{
 		Id = Context.TryParseLong("atty_typeid"),
-		Subject = Context.Description(),
+		Subject = Context.Description("description"),
 	};
 
 	public static IAsyncEnumerable<AttorneyType> ListAsync(String ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)

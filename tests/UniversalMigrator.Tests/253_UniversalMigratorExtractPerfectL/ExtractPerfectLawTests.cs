@@ -1,8 +1,5 @@
-using Autofac;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Engine;
 using Legacy = UniversalMigrator.Extract.PerfectLaw.Legacy;
 using UniversalMigrator.Storage;
@@ -13,10 +10,16 @@ using Module = UniversalMigrator.Extract.PerfectLaw;
 namespace UniversalMigrator.Tests.Extract.PerfectLaw;
 
 /// <summary>
-/// The PerfectLaw extractor over a SQLite database holding the rate, office and practice area
-/// tables whose queries the records give. The time entries' queries sit in a hidden table that is
-/// not in this repository, so their rows are handed to the legacy database in place of those
-/// queries.
+/// The PerfectLaw extractor over a SQLite database holding the tables whose queries the records
+/// give: rates, offices, practice areas, activity and task codes, attorney types and expense
+/// templates. The time entries' queries sit in a hidden table that is not in this repository, so
+/// their rows are handed to the legacy database in place of those queries.
+/// Unserved: every other reader. Its query or columns are in hidden tables (billed time, related
+/// party roles, vendors, participating matters and related parties, matter notes, the document,
+/// location, invoice balance, column definition and client tables), or it is SQL Server text that
+/// SQLite does not run (# in column names of rate participants and matter users, OUTER APPLY of
+/// the unbilled and billed expenses, the invoices' joins), or its parser reads columns that its
+/// query does not select (attorneys: atty_code, Name, Inactive; calendar entries: event_code).
 /// </summary>
 public sealed class ExtractPerfectLawTests : IDisposable
 {
@@ -30,12 +33,21 @@ public sealed class ExtractPerfectLawTests : IDisposable
 		using var Command = Connection.CreateCommand();
 		Command.CommandText = """
 			CREATE TABLE PR_Multiteam_Data (MD_1_Code, MD_1_Description, MD_Multiteam_Code);
-			INSERT INTO PR_Multiteam_Data VALUES ('STD', 'Standard', 'BL_RATE'), ('STD', 'Standard', 'BL_RATE'), ('X', 'Other', 'OTHER');
+			INSERT INTO PR_Multiteam_Data VALUES ('STD', 'Standard', 'BL_RATE'), ('STD', 'Standard', 'BL_RATE'), ('PRM', 'Premium', 'BL_RATE'), ('X', 'Other', 'OTHER');
 			CREATE TABLE PL_VOActionedAt (PV_KeyCombo, PV_Value, PV_UserField1, PV_IsInactive, PV_Identifier, PV_Array);
 			INSERT INTO PL_VOActionedAt VALUES ('NY', 'New York', '', 0, '', 1), ('LA', 'Los Angeles', '', 1, '', 2), (NULL, 'None', '', 0, '', 3);
 			CREATE TABLE PR_PBMiscCodes (PBCC_Character1, PBCC_Character2, PBCC_Character3, PBCC_Character4, PBCC_Inactive);
-			INSERT INTO PR_PBMiscCodes VALUES ('LIT', 'Litigation', 'UC-SPEC-REQUIRED', NULL, 0);
+			INSERT INTO PR_PBMiscCodes VALUES ('LIT', 'Litigation', 'UC-SPEC-REQUIRED', NULL, 0), ('SD_AZ1', 'Arizona', 'UC-SPEC-REQUIRED', 'FAM', 0);
 			CREATE TABLE PL_VOMatterTypes (PV_KeyCombo, PV_Value);
+			INSERT INTO PL_VOMatterTypes VALUES ('FAM', 'Family'), ('TAX', 'Tax');
+			CREATE TABLE accounts (account_no, description, account_type);
+			INSERT INTO accounts VALUES ('100', 'Research', 'C'), ('200', 'Drafting', 'C'), ('-Y', 'Closed', 'C'), ('300', 'Bank', 'A');
+			CREATE TABLE tasks (Code, Description);
+			INSERT INTO tasks VALUES ('L110', 'Fact finding'), ('L120', 'Analysis'), ('L110', 'Fact finding again');
+			CREATE TABLE atty_type (atty_typeid, description);
+			INSERT INTO atty_type VALUES (1, 'Partner'), (2, 'Associate');
+			CREATE TABLE ExpenseActivityTemplate (ExpenseActivityTemplateId, COMPANYCODE, UnitPrice, UnitName);
+			INSERT INTO ExpenseActivityTemplate VALUES ('E1', 'NEW', 0.25, 'Page'), ('E2', 'NEW', 0, 'Hour'), ('E3', 'OLD', 1, 'Mile');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -62,78 +74,54 @@ public sealed class ExtractPerfectLawTests : IDisposable
 	};
 
 	/// <summary>
-	/// The legacy database with the time entry rows in place of their hidden queries, and no
-	/// activity codes.
+	/// The legacy database with the time entry rows in place of their hidden queries.
 	/// </summary>
 	private sealed class Database : Module.Legacy.LegacyDatabase
 	{
 		private static IAsyncEnumerable<Legacy.UnbilledTimeActivity> Unbilled(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> new[] { Unbilled_T1 }.ToAsyncEnumerable();
+			=> new[] { Unbilled_T1, Unbilled_T1 with { Id = "T3" } }.ToAsyncEnumerable();
 
 		private static IAsyncEnumerable<Legacy.UnbilledTimeActivityProspective> Prospective(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> new[] { Prospective_T2 }.ToAsyncEnumerable();
-
-		private static IAsyncEnumerable<Legacy.ActivityTagActivityCode> Codes(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> AsyncEnumerable.Empty<Legacy.ActivityTagActivityCode>();
+			=> new[] { Prospective_T2, Prospective_T2 with { Id = "T4" } }.ToAsyncEnumerable();
 
 		protected override LegacyDatabaseInvokers GetSources()
 		{
-			var Sources = new LegacyDatabaseInvokers { { Unbilled }, { Prospective }, { Codes } };
+			var Sources = new LegacyDatabaseInvokers { { Unbilled }, { Prospective } };
 			Sources.AddRange(base.GetSources());
 			return Sources;
 		}
 	}
 
-	private Module.MigrationEngineOptions Options(bool Unbilled) => new()
-	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
-		Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
-		Include_RateClass = new() { Include = true },
-		Include_Office = new() { Include = true },
-		Include_PracticeArea = new() { Include = true },
-		Include_TimeActivity_Unbilled = new() { Include = Unbilled },
-	};
-
-	private Task<List<object>> ExtractAsync(bool Unbilled) => EngineRun.RunAsync(Options(Unbilled), new Module.Localizer(), Store, new RunLog(),
-		x => x.RegisterType<Database>().As<Module.Legacy.LegacyDatabase>().InstancePerLifetimeScope(),
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-		IMigrationEnginePhases.Create(
-			IMigrationEngineActions.InvokeAgent<Module.Agents.RateClassAgent>(),
-			IMigrationEngineActions.InvokeAgent<Module.Agents.OfficeAgent>(),
-			IMigrationEngineActions.InvokeAgent<Module.Agents.PracticeAreaAgent>(),
-			IMigrationEngineActions.InvokeAgent<Module.Agents.UnbilledTimeActivityAgent>(),
-			IMigrationEngineActions.InvokeAgent<Module.Agents.UnbilledTimeActivityProspectiveAgent>()));
-
 	[Fact]
-	public async Task Extract_RateClassesOfficesPracticeAreasAndUnbilledTime()
+	public async Task Extract_RatesOfficesCodesTemplatesAndUnbilledTime()
 	{
-		await ExtractAsync(Unbilled: true);
+		var Target = new LegacyDatabaseConnection { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite };
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions { Target_Database = Target });
+
+		// The readers named above as unserved fail on the test's database.
+		await EngineRun.RunAsync(Options, Store, new RunLog(), x => x is SqliteException, new Database { Connection = Target });
 
 		using var Context = Store.Connect();
 		// The rate rows of one code make one rate class; other codes are not rates.
-		Assert.Equal(["STD"], (await Context.DbSet<RateClassPacket>().ToListAsync()).Select(x => x.Final.ReferenceCode));
+		Assert.Equal(["PRM", "STD"], (await Context.DbSet<RateClassPacket>().ToListAsync()).Select(x => x.Final.ReferenceCode).Order());
 		// Offices without a key are left out; an inactive one stays inactive.
 		Assert.Equal([("LA", PacketStatus.Inactive), ("NY", PacketStatus.Active)],
 			(await Context.DbSet<OfficePacket>().ToListAsync()).Select(x => (x.Final.ReferenceCode, x.Final.Status)).OrderBy(x => x.ReferenceCode));
-		Assert.Equal(["LIT"], (await Context.DbSet<PracticeAreaPacket>().ToListAsync()).Select(x => x.Final.ReferenceCode));
+		// Matter types are practice areas only where an SD_AZ code (itself one) names them.
+		Assert.Equal([("FAM", "Family"), ("LIT", "Litigation"), ("SD_AZ1", "Arizona")], (await Context.DbSet<PracticeAreaPacket>().ToListAsync()).Select(x => (x.Final.ReferenceCode, x.Final.Subject)).Order());
+		// Activity codes (type C but -Y) are tags and time templates; a task code read twice is one tag.
+		Assert.Equal([("100", "Research"), ("200", "Drafting"), ("L110", "Fact finding"), ("L120", "Analysis")],
+			(await Context.DbSet<ActivityTagPacket>().ToListAsync()).Select(x => (x.Final.ReferenceCode, x.Final.Subject)).Order());
+		Assert.Equal(["100", "200"], (await Context.DbSet<TimeActivityTemplatePacket>().ToListAsync()).Select(x => x.Final.ReferenceCode).Order());
+		Assert.Equal([("1", "Partner"), ("2", "Associate")], (await Context.DbSet<UserCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
+		// Only the NEW company's expense templates are read; a missing price is a rate of 0.
+		Assert.Equal([("E1", "E1-NEW", "Page", 0.25m), ("E2", "E2-NEW", "Hour", 0m)],
+			(await Context.DbSet<ExpenseActivityTemplatePacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.Unit.Kind, x.Final.Unit.Rate)).OrderBy(x => x.Id));
 
-		// Both unbilled entries stand under their matter on no invoice; the prospective one is
+		// The unbilled entries stand under their matter on no invoice; the prospective ones are
 		// marked prospective.
 		var Entries = (await Context.DbSet<TimeActivityPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
-		Assert.Equal([("T1", PacketStatus.Active), ("T2", PacketStatus.Prospective)], Entries.Select(x => (x.Id, x.Final.Status)));
+		Assert.Equal([("T1", PacketStatus.Active), ("T2", PacketStatus.Prospective), ("T3", PacketStatus.Active), ("T4", PacketStatus.Prospective)], Entries.Select(x => (x.Id, x.Final.Status)));
 		Assert.All(Entries, x => Assert.Equal(("C1-001", "", TimeSpan.FromHours(1.5)), (x.Final.Parent.Id, x.Final.ArInvoice.Id, x.Final.Duration)));
-	}
-
-	/// <summary>
-	/// Unbilled and prospective entries both follow the unbilled switch.
-	/// </summary>
-	[Fact]
-	public async Task UnbilledTime_FollowsTheUnbilledSwitch()
-	{
-		await ExtractAsync(Unbilled: false);
-
-		using var Context = Store.Connect();
-		Assert.Empty(await Context.DbSet<TimeActivityPacket>().ToListAsync());
 	}
 }

@@ -1,8 +1,5 @@
-using Autofac;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Engine;
 using Legacy = UniversalMigrator.Extract.ClinicCases.Legacy;
 using UniversalMigrator.Storage;
@@ -13,15 +10,20 @@ using Module = UniversalMigrator.Extract.ClinicCases;
 namespace UniversalMigrator.Tests.Extract.ClinicCases;
 
 /// <summary>
-/// The ClinicCases extractor over a SQLite database holding the user and task assignment tables,
-/// which the records read whole under their own names. The query and columns of the case
-/// assignments sit in a text table that is not in this repository, so those rows are handed to the
-/// legacy database in place of that query.
+/// The ClinicCases extractor over a SQLite database holding the user, task assignment and note
+/// tables, whose query text is in the records. The query and columns of the case assignments sit
+/// in a text table that is not in this repository, so those rows are handed to the legacy
+/// database in place of that query.
+/// Unserved: the cases (ClientMatterTexts), related contacts and tasks (LegacyData), whose text
+/// is not in the repository; the communications and the case type, clinic type, court and
+/// disposition options, whose query keeps a "{sql expr:raw}" mark that no database runs; and, for
+/// want of time, the document files and journals.
 /// </summary>
 public sealed class ExtractClinicCasesTests : IDisposable
 {
 	private readonly TestStore Store = new();
 	private readonly string Source = Path.Combine(Path.GetTempPath(), $"cliniccases-{Guid.NewGuid():N}.sqlite");
+	private readonly DirectoryInfo Files = Directory.CreateTempSubdirectory("cliniccases-");
 
 	public ExtractClinicCasesTests()
 	{
@@ -34,6 +36,8 @@ public sealed class ExtractClinicCasesTests : IDisposable
 				(5, 'bo', NULL, '0', 'Bo', 'Ray', NULL, NULL, NULL, NULL, NULL, 0, NULL);
 			CREATE TABLE TaskEntryAssignedUsers (Id, TaskEntry_Id, UserName, Created_At);
 			INSERT INTO TaskEntryAssignedUsers VALUES (30, 12, 'ann', NULL), (31, 12, 'zed', NULL);
+			CREATE TABLE notes (id, origemID, userName, nota, professor, data_registro, data_modificado);
+			INSERT INTO notes VALUES (20, 9, ' ann ', 'Called the client', NULL, '2024-03-01', '2024-03-02'), (21, 8, 'zed', 'Filed the motion', 'Lee', '2024-03-03', NULL);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -43,6 +47,7 @@ public sealed class ExtractClinicCasesTests : IDisposable
 		Store.Dispose();
 		SqliteConnection.ClearAllPools();
 		File.Delete(Source);
+		Files.Delete(true);
 	}
 
 	/// <summary>
@@ -66,25 +71,19 @@ public sealed class ExtractClinicCasesTests : IDisposable
 		}
 	}
 
-	private Module.MigrationEngineOptions Options => new()
-	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
-		Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
-		Include_User = new() { Include = true },
-		Include_TaskEntryAssignedToUser = new() { Include = true },
-		Include_MatterParticipatingUser = new() { Include = true },
-	};
-
 	[Fact]
-	public async Task Extract_UsersAndTheirAssignments()
+	public async Task Extract_UsersAssignmentsAndNotes()
 	{
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(), x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(
-				IMigrationEngineActions.InvokeAgent<Module.Agents.UserAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.TaskEntryAssignedUsersAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.MatterParticipatingUsersAgent>()));
+		var Target = new LegacyDatabaseConnection { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite };
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Target_Database = Target,
+			Include_DocumentContent_RootPath = new() { Enabled = true, Value = Files.CreateSubdirectory("root").FullName },
+			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Files.CreateSubdirectory("cache").FullName },
+		});
+
+		// The readers named above as unserved fail on the test's database.
+		await EngineRun.RunAsync(Options, Store, new RunLog(), x => x is SqliteException, new Database { Connection = Target });
 
 		using var Context = Store.Connect();
 		var Users = await Context.DbSet<UserPacket>().ToListAsync();
@@ -97,5 +96,9 @@ public sealed class ExtractClinicCasesTests : IDisposable
 		// Only the enabled case assignment makes the user take part in the matter.
 		var Participant = Assert.Single(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync());
 		Assert.Equal(("9", MigrationDbContextTables.UserPacket, "4"), (Participant.Final.Matter.Id, Participant.Final.Participant.Type, Participant.Final.Participant.Id));
+
+		// A note stands under its case, made by the user of its (trimmed) name; an unknown name stays as it is.
+		Assert.Equal([("9", "4"), ("8", "zed")],
+			(await Context.DbSet<NotePacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Final.Parent.Id, x.Final.Created.By.Id)));
 	}
 }

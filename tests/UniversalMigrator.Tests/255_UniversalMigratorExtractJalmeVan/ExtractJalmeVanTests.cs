@@ -1,8 +1,5 @@
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
@@ -12,8 +9,9 @@ namespace UniversalMigrator.Tests.Extract.JalmeVan;
 
 /// <summary>
 /// The JalmeVan extractor over a SQLite database holding the matter note table whose query the
-/// record gives. Most other queries and columns sit in text tables that are not in this
-/// repository.
+/// record gives, and a test table named in the options, read whole as custom objects.
+/// Unserved: every other reader; its query or columns sit in text tables that are not in this
+/// repository (Objects.Resources, a.cf, Strings, the matter-contact column constants).
 /// </summary>
 public sealed class ExtractJalmeVanTests : IDisposable
 {
@@ -32,6 +30,8 @@ public sealed class ExtractJalmeVanTests : IDisposable
 				(5, 81513, '7', 0, 3, 0, 0, 'Call', 'Called the client.', 0, 0, 81513, 0),
 				(6, 0, '7', 0, 3, 1, 0, 'Void', 'Entered twice.', 0, 0, 0, 0),
 				(0, 81513, '7', 0, 3, 0, 0, 'Orphan', 'No id.', 0, 0, 0, 0);
+			CREATE TABLE tblBloodTests (Id, Result);
+			INSERT INTO tblBloodTests VALUES (1, 'Negative'), (2, 'Positive');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -43,22 +43,18 @@ public sealed class ExtractJalmeVanTests : IDisposable
 		File.Delete(Source);
 	}
 
-	private Module.MigrationEngineOptions Options => new()
-	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
-		Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
-		Target_TimeZone = new() { Enabled = true, Value = "UTC" },
-		Include_MatterNote = new() { Include = true },
-		Include_NoteCategoryParticipatingMatterNote = new() { Include = true },
-	};
-
 	[Fact]
 	public async Task Extract_MatterNotes()
 	{
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<Module.Agents.MatterNoteAgent>()));
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
+			Target_TimeZone = new() { Enabled = true, Value = "UTC" },
+			Include_CustomObjectDefinition_Name = new() { Enabled = true, Value = new() { Text = ["tblBloodTests", " ", "tblBloodTests"] } },
+		});
+
+		// The readers named above as unserved fail on the test's database.
+		await EngineRun.RunAsync(Options, Store, new RunLog(), x => x is SqliteException);
 
 		using var Context = Store.Connect();
 		var Matter = Frame.PrefixId(Module.Agents.MatterPacketNames.Table, "7");
@@ -70,5 +66,10 @@ public sealed class ExtractJalmeVanTests : IDisposable
 
 		// Each note stands in its category.
 		Assert.All(await Context.DbSet<NoteCategoryParticipatingEntityPacket>().ToListAsync(), x => Assert.Equal(Frame.PrefixId(Module.Agents.NoteCategoryPacketNames.Table, 3), x.Final.NoteCategory.Id));
+
+		// The rows of each named test table (blank and repeated names dropped) are custom object instances.
+		var Tests = (await Context.DbSet<CustomObjectInstancePacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
+		Assert.Equal([(Frame.PrefixId("tblBloodTests", "1"), "tblBloodTests"), (Frame.PrefixId("tblBloodTests", "2"), "tblBloodTests")], Tests.Select(x => (x.Id, x.Final.CustomObjectDefinition.Id)));
+		Assert.Contains("Positive", Tests[1].Source.Content);
 	}
 }
