@@ -290,7 +290,7 @@ internal class ClientAgent
 
                 // The definition is found by the contact table and the column name. That means
                 // each name in the list must match a defined custom field column.
-                var customFieldDefinitionId = GetCustomFieldDefinitionId(table_ContactPacket, columnName);
+                var customFieldDefinitionId = GetStaticCustomFieldDefinitionId(table_ContactPacket, columnName);
 
                 yield return new Frame<CustomFieldValuePacket>()
                 {

@@ -177,58 +177,56 @@ namespace UniversalMigrator.Extract.Galvinor.Legacy
 
 
 		/// <summary>
-		/// Maps one reader row to an entry. Every field is read by its qualified column name, so
+		/// Maps one reader row to an entry. Every field is read by the name its column has in the result, so
 		/// each name here must match a column in the select list of ListAsync. Renaming or removing
 		/// a column in one place without the other leaves that field unparsed. The Id is read first
 		/// because the filter in ListAsync relies on it.
 		/// </summary>
 		private static ActivityEntry Parser(DataReaderParserContext Context)
 		{
-			var Id = Context.TryParseString("ActivityEntries.Id");
+			var Id = Context.TryParseString("Id");
 			// The raw Type text is converted to an ActivityType here, before the record is built,
 			// so the record only ever holds the parsed value and never the source string.
-			var activityType = ActivityTypes.Parse(Context.TryParseString("ActivityEntries.[Type]"));
+			var activityType = ActivityTypes.Parse(Context.TryParseString("Type"));
 			return new ActivityEntry
 			{
 				Id = Id,
-				Date = Context.ParseDateInt("ActivityEntries.[Date]", "ActivityEntries_Date_Date").OldIsNull(),
+				Date = Context.ParseDateInt("Date").OldIsNull(),
 				ActivityType = activityType,
-				Description = Context.TryParseString("ActivityEntries.Description"),
-				Duration = Context.TryParseTimeSpan("ActivityEntries.Duration"),
-				HourtlyRate = Context.TryParseDecimal("ActivityEntries.HourlyRate"),
-				Total_Override = Context.TryParseDecimal("ActivityEntries.Total_Override"),
-				ClientRefernceCode = Context.TryParseString("ActivityEntries.ClientRefernenceCode"),
-				MatterReferenceCode = Context.TryParseString("ActivityEntries.MatterReferenceCode"),
-				ActivityCode_Id = Context.TryParseString("ActivityEntries.ActivityCode_ID"),
-				TaskCode_Id = Context.TryParseString("ActivityEntries.TaskCode_ID"),
-				ArInvoiceId = Context.TryParseString("ActivityEntries.ArInvoice_ID"),
-				BilledStatus = ActivityBilledStatuses.Parse(Context.TryParseString("ActivityEntries.BilledStatus")),
-				InvoiceDisplayOrder = Context.TryParseString("ActivityEntries.InvoiceDisplayOrder"),
-				IsBilled = Context.TryParseBool("ActivityEntries.Billed"),
-				Charge_1 = Context.TryParseDecimal("ActivityEntries.[$Charge#1]"),
-				Charge_2 = Context.TryParseDecimal("ActivityEntries.[$Charge#2]"),
-				Fee = Context.TryParseDecimal("ActivityEntries.Fee"),
-				IsSplit = Context.TryParseBool("ActivityEntries.IsSplit"),
-				Mode = Context.TryParseString("ActivityEntries.Mode"),
-				Code = Context.TryParseString("ActivityEntries.Code"),
-				Order = Context.TryParseString("ActivityEntries.[Order]"),
-				Fear = Context.TryParseString("ActivityEntries.Fear"),
-				IsCk = Context.TryParseBool("ActivityEntries.IsCK"),
-				Batch = Context.TryParseString("ActivityEntries.Batch"),
-				GLRef = Context.TryParseString("ActivityEntries.GLRef"),
-				CheckNumber = Context.TryParseString("ActivityEntries.CheckNumber"),
-				TimeKeeperId = Context.TryParseString("ActivityEntries.TimeKeeper_ID"),
-				Interest = Context.TryParseDecimal("ActivityEntries.Interest"),
-				Retainer = Context.TryParseDecimal("ActivityEntries.Retainer"),
+				Description = Context.TryParseString("Description"),
+				Duration = Context.TryParseTimeSpan("Duration"),
+				HourtlyRate = Context.TryParseDecimal("HourlyRate"),
+				Total_Override = Context.TryParseDecimal("Total_Override"),
+				ClientRefernceCode = Context.TryParseString("ClientRefernenceCode"),
+				MatterReferenceCode = Context.TryParseString("MatterReferenceCode"),
+				ActivityCode_Id = Context.TryParseString("ActivityCode_ID"),
+				TaskCode_Id = Context.TryParseString("TaskCode_ID"),
+				ArInvoiceId = Context.TryParseString("ArInvoice_ID"),
+				BilledStatus = ActivityBilledStatuses.Parse(Context.TryParseString("BilledStatus")),
+				InvoiceDisplayOrder = Context.TryParseString("InvoiceDisplayOrder"),
+				IsBilled = Context.TryParseBool("Billed"),
+				Charge_1 = Context.TryParseDecimal("$Charge#1"),
+				Charge_2 = Context.TryParseDecimal("$Charge#2"),
+				Fee = Context.TryParseDecimal("Fee"),
+				IsSplit = Context.TryParseBool("IsSplit"),
+				Mode = Context.TryParseString("Mode"),
+				Code = Context.TryParseString("Code"),
+				Order = Context.TryParseString("Order"),
+				Fear = Context.TryParseString("Fear"),
+				IsCk = Context.TryParseBool("IsCK"),
+				Batch = Context.TryParseString("Batch"),
+				GLRef = Context.TryParseString("GLRef"),
+				CheckNumber = Context.TryParseString("CheckNumber"),
+				TimeKeeperId = Context.TryParseString("TimeKeeper_ID"),
+				Interest = Context.TryParseDecimal("Interest"),
+				Retainer = Context.TryParseDecimal("Retainer"),
 			};
 		}
 
 		public static IAsyncEnumerable<ActivityEntry> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
 		{
 			// The order of the select list does not matter to the parser, because fields are
-			// looked up by name and not by position. Bracketed names such as [Type], [Date],
-			// [Order] and [$Charge#1] must keep their brackets, because the parser looks them up
-			// with the brackets included.
+			// looked up by the name each column has in the result.
 			var Sql = """
 			select
 				ActivityEntries.ArInvoice_ID,

@@ -181,12 +181,12 @@ internal record RateClassCategory : AuditRecord<long>
     public required string? Description { get;init; }
 
     /// <summary>
-    /// The id comes from the rate category id column, so category rows can be joined to
+    /// The id comes from the id column that ListAsync selects, so category rows can be joined to
     /// RateClass.RateCategoryId.
     /// </summary>
     private static RateClassCategory Parser(DataReaderParserContext Context) => new()
     {
-        Id = Context.TryParseLong(FieldNames.RateCategoryID),
+        Id = Context.TryParseLong(FieldNames.Id),
         ReferenceCode = Context.TryParseString(FieldNames.ReferenceCode),
         Description = Context.Description(FieldNames.Description),
         Created_At = Context.Created_At(FieldNames.Created_At),
@@ -205,8 +205,6 @@ internal record RateClassCategory : AuditRecord<long>
     /// <returns>Returns an async enumerable containing zero or more records.</returns>
     public static IAsyncEnumerable<RateClassCategory> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
-        // The select must return the rate category id column, because Parser reads the id from
-        // that field and not from FieldNames.Id.
         var SqlStatement = $"SELECT {FieldNames.Id},`{FieldNames.ReferenceCode}`,`{FieldNames.Description}`,`{FieldNames.Created_At}`,`{FieldNames.Created_By}`,`{FieldNames.Updated_At}`,`{FieldNames.Updated_By}` FROM {FieldNames.TableName}";
         return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, SqlStatement, Token);
     }
