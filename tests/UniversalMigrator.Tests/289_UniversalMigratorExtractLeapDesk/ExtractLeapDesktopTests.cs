@@ -4,12 +4,8 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Connectivity.LeapDesktop;
-using UniversalMigrator.Engine;
-using UniversalMigrator.Extract.LeapDesktop.Agents;
 using UniversalMigrator.Storage;
-using LeapDesktopLocalizer = UniversalMigrator.Extract.LeapDesktop.Localizer;
 using LeapDesktopOptions = UniversalMigrator.Extract.LeapDesktop.MigrationEngineOptions;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
 using TestStore = UniversalMigrator.Tests.Agents.TestStore;
@@ -19,7 +15,12 @@ namespace UniversalMigrator.Tests.Extract.LeapDesktop;
 /// <summary>
 /// The desktop service's extractor against a local site that answers like its REST services: the
 /// client's shard names the site's hosts, the signed-in user is read from it, and the invoices come
-/// from its transaction search and invoice details.
+/// from its transaction search and invoice details. The engine's whole phase list runs with every
+/// include on; the other kinds stay unserved, as their texts are not in this repository: the SOAP
+/// services (users/staff, contacts, matters, documents, calendar, tasks, custom fields, rate classes,
+/// which wait on the staff list) and the conflict report's token swap; the site answers 404 to the
+/// accounting routes it is not given (document registers, trust ledger offices, rate classes, cost
+/// recovery templates).
 /// </summary>
 public sealed class ExtractLeapDesktopTests : IDisposable
 {
@@ -46,16 +47,21 @@ public sealed class ExtractLeapDesktopTests : IDisposable
 	private static string Base64(string Text) => Convert.ToBase64String(Encoding.UTF8.GetBytes(Text));
 
 	/// <summary>
-	/// Two invoices of today: the first one's timesheet charges 100 and expenses 20 and 50 is
-	/// received; the second is a reversal.
+	/// Three invoices of today: the first one's timesheet charges 100 and expenses 20 and 50 is
+	/// received; the second is a reversal; the third charges 40 and an expense that is no number
+	/// (left out).
 	/// </summary>
 	private static string Answer(string Path) => Path switch
 	{
 		"/login/UserInfo" => """{"UserId":"u1","FirmId":"f1","FirstName":"Ann","LastName":"Lee","Email":"ann@firm.test","UserType":"1"}""",
-		"/accounting/EBS/Accounting/Transaction/Search" => $$$"""{"Office":{"Invoices":[{"TransactionGuid":"i1","Date":"{{{DateTime.Today:yyyy-MM-dd}}}"},{"TransactionGuid":"i2","Date":"{{{DateTime.Today:yyyy-MM-dd}}}"}]}}""",
+		"/accounting/EBS/Accounting/Transaction/Search" => $$$"""{"Office":{"Invoices":[{"TransactionGuid":"i1","Date":"{{{DateTime.Today:yyyy-MM-dd}}}"},{"TransactionGuid":"i2","Date":"{{{DateTime.Today:yyyy-MM-dd}}}"},{"TransactionGuid":"i3","Date":"{{{DateTime.Today:yyyy-MM-dd}}}"}]}}""",
 		"/accounting/accounting/invoice/i1" => $$$"""
 			{"TransactionNumber":"INV-1","Memo":"Lease","MatterGUID":"m1","DateDue":"2030-01-31","ReversedOrReversal":0,
 			 "Receipts":[{"Amount":50}],"InvoiceXMLItems":{"TSHEET":"{{{Base64("<TSHEETS><TS><BILLCH>100</BILLCH><BILLEXP>20</BILLEXP></TS></TSHEETS>")}}}"}}
+			""",
+		"/accounting/accounting/invoice/i3" => $$$"""
+			{"TransactionNumber":"INV-3","Memo":"Advice","MatterGUID":"m2","ReversedOrReversal":0,
+			 "InvoiceXMLItems":{"TSHEET":"{{{Base64("<TSHEETS><TS><BILLCH>40</BILLCH><BILLEXP>n/a</BILLEXP></TS></TSHEETS>")}}}"}}
 			""",
 		"/accounting/accounting/invoice/i2" => """{"TransactionNumber":"INV-2","MatterGUID":"m1","ReversedOrReversal":1}""",
 		_ => throw new InvalidOperationException(Path),
@@ -108,29 +114,37 @@ public sealed class ExtractLeapDesktopTests : IDisposable
 	}
 
 	[Fact]
-	public async Task Extract_TheInvoices_TotalsTheTimesheet_AndLeavesOutReversals()
+	public async Task Extract_EveryInclude_TotalsTheTimesheet_AndLeavesOutReversals()
 	{
-		var Options = new LeapDesktopOptions
+		var Cache = Path.Combine(Path.GetTempPath(), $"leap-{Guid.NewGuid():N}");
+		var Range = new DateRange { From = DateTimeOffset.Now.AddYears(-1), Till = DateTimeOffset.Now.AddDays(1) };
+		var Options = EngineRun.EveryInclude(new LeapDesktopOptions
 		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
 			Authorization_ApiClients = new() { Enabled = true, Value = [Connect()] },
-			Include_ArInvoice = new() { Include = true },
-			Include_ArInvoiceRelatedMatter = new() { Include = true },
-		};
+			Include_Activities_DateRange = new() { Enabled = true, Value = Range },
+			Include_ArInvoice_DateRange = new() { Enabled = true, Value = Range },
+			Include_DocumentContent = new() { Enabled = true, Value = Cache },
+			Include_DiagnosticContent_CachePath = new() { Enabled = true, Value = Cache },
+		});
 
 		var Log = new RunLog();
-		await EngineRun.RunAsync(Options, new LeapDesktopLocalizer(), Store, Log,
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<InvoiceAgent>()));
+		try
+		{
+			// The SOAP services, the token swap (conflict report) and routes the site does not answer
+			// stay unserved: their texts are not in this repository.
+			await EngineRun.RunAsync(Options, Store, Log, x => x is HttpRequestException or System.ServiceModel.CommunicationException
+				|| x is InvalidOperationException && x.StackTrace?.Contains("ConflictReportEndpoint.GetPageAsync") == true);
+		}
+		finally
+		{
+			if (Directory.Exists(Cache))
+				Directory.Delete(Cache, true);
+		}
 
-		Assert.Empty(Log.Entries.Where(x => x.Level >= global::Framework.LogLevel.Warning).Select(x => $"{x.Template} {x.Error}"));
 		using var Context = Store.Connect();
-		var Invoice = Assert.Single(await Context.DbSet<ArInvoicePacket>().ToListAsync());
-		Assert.Equal(("INV-1", "Lease", 120m, 70m), (Invoice.Final.ReferenceCode, Invoice.Final.Description, Invoice.Final.Total.Override, Invoice.Final.Outstanding.Override));
-		var Related = Assert.Single(await Context.DbSet<ArInvoiceRelatedEntityPacket>().ToListAsync());
-		Assert.Equal((Invoice.Id, "m1"), (Related.Final.ArInvoice.Id, Related.Final.RelatedTo.Id));
+		var Invoices = (await Context.DbSet<ArInvoicePacket>().ToListAsync()).OrderBy(x => x.Final.ReferenceCode).ToList();
+		Assert.Equal([("INV-1", "Lease", 120m, 70m), ("INV-3", "Advice", 40m, 40m)], Invoices.Select(x => (x.Final.ReferenceCode, x.Final.Description, x.Final.Total.Override, x.Final.Outstanding.Override)));
+		var Related = (await Context.DbSet<ArInvoiceRelatedEntityPacket>().ToListAsync()).OrderBy(x => x.Final.RelatedTo.Id).ToList();
+		Assert.Equal([(Invoices[0].Id, "m1"), (Invoices[1].Id, "m2")], Related.Select(x => (x.Final.ArInvoice.Id, x.Final.RelatedTo.Id)));
 	}
 }
