@@ -26,7 +26,8 @@ namespace UniversalMigrator.Tests.Extract.Tallerel;
 /// repository, so the test puts them in place of that query. The paths of the contact
 /// configuration, the custom project types, the calendar, deadlines and deadline chains, invoices,
 /// fee and expense entries are such texts too (`UriPaths`, `Paths` in 054); their stand-ins make
-/// no address, so those readers fail with a UriFormatException and make nothing.
+/// no address (or the bare host name, which reads as a scheme of its own), so those readers fail
+/// with a UriFormatException or NotSupportedException and make nothing.
 /// </summary>
 public sealed class ExtractTallerelTests : IDisposable
 {
@@ -148,7 +149,7 @@ public sealed class ExtractTallerelTests : IDisposable
 			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
 		});
 
-		await EngineRun.RunAsync(Options, Store, new RunLog(), x => x is UriFormatException, new Projects { Filter = null!, Orgs = null!, ApiClients = null! });
+		await EngineRun.RunAsync(Options, Store, new RunLog(), x => x is UriFormatException or NotSupportedException, new Projects { Filter = null!, Orgs = null!, ApiClients = null! });
 
 		using var Context = Store.Connect();
 		async Task<List<string>> Rows<T>(Func<Frame<T>, string> Of) where T : Packet, new() => [.. (await Context.DbSet<T>().ToListAsync()).Select(Of).Order(StringComparer.Ordinal)];
@@ -191,7 +192,8 @@ internal sealed class PlainHttp() : DelegatingHandler(new SocketsHttpHandler())
 {
 	protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage Request, CancellationToken Token)
 	{
-		Request.RequestUri = new UriBuilder(Request.RequestUri!) { Scheme = Uri.UriSchemeHttp }.Uri;
+		if (Request.RequestUri!.Scheme == Uri.UriSchemeHttps)
+			Request.RequestUri = new UriBuilder(Request.RequestUri) { Scheme = Uri.UriSchemeHttp }.Uri;
 		return base.SendAsync(Request, Token);
 	}
 }
