@@ -25,7 +25,7 @@ internal record MatterNote : LegacyRecord<long>
 	{
 		Id = Context.TryParseLong(nameof(Id)),
 		
-		Matter_RpKey = Context.TryParseString(nameof(Matter.ReferenceCode), true),
+		Matter_RpKey = Context.TryParseString(nameof(Matter_RpKey), true),
 		Description = Context.TryParseString(nameof(Description), true)
 	};
 	

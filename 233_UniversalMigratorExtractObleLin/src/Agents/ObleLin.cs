@@ -67,7 +67,7 @@ namespace UniversalMigrator.Extract.ObleLin.Agents
                         Id = id,
                         ReferenceCode = Input.ReferenceCode,
                         Description = Input.Description,
-                        ActivityTagCategory = { Id = GetActivityTagCategoryId(Input.CategoryId) },
+                        ActivityTagCategory = { Id = $"{Input.CategoryId}" },
                         Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone.Value) },
                     },
                 };

@@ -76,10 +76,10 @@ namespace UniversalMigrator.Extract.ObleLin.Agents
                             Rate = Input.BillRate ?? 0,
                             Count = Input.BillQuantity ?? 0,
                         },
-                        Parent = { Type = parent_type, Id = $"{Input.KeyFieldId}" },
+                        Parent = { Type = parent_type, Id = GetKeyFieldId(Input.KeyFieldId) },
                         ArInvoice = { Id = invoice_id },
                         ExpenseActivityTemplate = { Id = GetTypeOfWorkTemplateId(Input.TemplateId) },
-                        User = { Id = $"{Input.TimeKeeper}" }
+                        User = { Id = GetUserId(Input.TimeKeeper) }
                     }
                 }.WithMeta(Input, UserLoginCache_ByUsername, TargetTimeZone).Create();
                 yield return expense_activity_packet;

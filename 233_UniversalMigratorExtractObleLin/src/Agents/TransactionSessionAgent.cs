@@ -53,7 +53,7 @@ internal class TransactionSessionAgent : Agent<TransactionSession, Include_Any>
 				Total = { Override = Input.BillAmount ?? 0m },
                 Parent = PolymorphicIds.From(GetKeyFieldId(Input.KeyFieldId), ProjectOrPhaseType),
                 TimeActivityTemplate = { Id = GetTypeOfWorkTemplateId(Input.TemplateId) },
-                User = { Id = $"{Input.TimeKeeper}" },
+                User = { Id = GetUserId(Input.TimeKeeper) },
             }.WithMeta(Input, UserLoginCache_ByUsername, TargetTimeZone).Create();
 
             yield return _TimeActivity;
