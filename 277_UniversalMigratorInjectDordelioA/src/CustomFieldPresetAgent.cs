@@ -9,7 +9,7 @@ namespace UniversalMigrator.Inject.Dordelio.Agents;
 internal class CustomFieldPresetAgent : Agent<CustomFieldPresetPacket, Include_CustomFieldPreset>
 {
     /// <summary>Gets or sets the map for custom fields.</summary>
-    public required Map_Id_To_Result<CustomFieldDefinitionPacket,string> CustomFields { protected get; init; }
+    public required Map_Id_To_Result<CustomFieldDefinitionPacket,CustomFieldDefinitionResult> CustomFields { protected get; init; }
 
     /// <summary>Injects the custom field preset held by the frame.</summary>
     /// <param name="Input">Specifies the frame to inject.</param>
@@ -30,7 +30,7 @@ internal class CustomFieldPresetAgent : Agent<CustomFieldPresetPacket, Include_C
 
             // The command goes to the collection keyed by the definition id, and whatever the
             // service returns is passed back as the result.
-            var Added = await ApiClients.DefaultClient.ContactWebAddresses(DefinitionId).InsertAsync(Command).DefaultAwait();
+            var Added = await ApiClients.DefaultClient.CustomFieldPresets(DefinitionId.CustomField_Id).InsertAsync(Command).DefaultAwait();
 
             return Added;
         }

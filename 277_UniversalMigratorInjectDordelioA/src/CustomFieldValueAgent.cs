@@ -16,7 +16,7 @@ internal class CustomFieldValueAgent : Agent<CustomFieldValuePacket, Include_Any
     public required Include_ContactCustomFieldValue Include_ContactCustomFieldValue { protected get; init; }
     public required Include_MatterCustomFieldValue Include_MatterCustomFieldValue { protected get; init; }
     public required Map_Id_To_Result<CustomFieldDefinitionPacket, CustomFieldDefinitionResult> CustomFieldDefinitions { protected get; init; }
-    public required Map_Id_To_Result<CustomFieldPresetPacket, CustomFieldDefinitionResult> CustomFieldOptions { protected get; init; }
+    public required Map_Id_To_Result<CustomFieldPresetPacket, string> CustomFieldOptions { protected get; init; }
     public required Map_Id_To_Result<ContactPacket, string> Contacts { protected get; init; }
     public required Map_Id_To_Result<MatterPacket, string> Matters { protected get; init; }
     public required Map_Id_To_CustomFieldDefinitionFieldType CustomFieldDefinitionTypes { protected get; init; }

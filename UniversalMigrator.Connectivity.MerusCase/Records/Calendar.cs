@@ -5,9 +5,11 @@ public record CalendarEntryListJson : JsonRecord<long>;
 /// <summary>
 /// One calendar event with its contacts and assignees.
 /// </summary>
-public record CalendarEntryItemJson : JsonRecord
+public record CalendarEntryItemJson : JsonRecord, IHasId<long>
 {
 	public CalendarEntryItemJsonData? Event { get; init; }
+
+	public long Id => Event?.Id ?? default;
 }
 
 public record CalendarEntryItemJsonData : JsonRecord<long>

@@ -17,7 +17,7 @@ public class Map_TaskId_To_MatterId : MapCache<string, string>
 
       // Only matter links are kept, so tasks related to anything else get no entry.
       QueryFilter = x => x
-        .Where(x => x.Final.RelatedTo.Type == nameof(MatterPacket)),
+        .Where(x => x.Final.RelatedTo.Type == MigrationDbContextTables.MatterPacket),
     };
 
     return helper.GetValuesAsync();

@@ -1,4 +1,12 @@
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using System.Text.Json;
+using System.Text.RegularExpressions;
 using Microsoft.EntityFrameworkCore;
+using NetCoreForce.Client;
+using UniversalMigrator.Connectivity.SalesForceBase;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Connectivity.Seltalio;
@@ -9,10 +17,10 @@ namespace UniversalMigrator.Tests.Extract.Seltalio;
 
 /// <summary>
 /// The Seltalio extractor (a package on Salesforce) through its engine with every include on,
-/// against an in-memory service. Not served yet: content versions and their links, DocRio file
-/// versions (downloaded from the DocRio service), the content of questionnaire outputs (its route
-/// is hidden text), the deprecated templates, bills and activities, and the note topic,
-/// transaction account and document category picklists. Users have no agent in the engine.
+/// against an in-memory service, which the test's host stands before for the content version
+/// downloads and the content document link queries. Not served: the content of DocRio files and
+/// their versions (the DocRio service's host and routes and the Aura action names are hidden text)
+/// and of questionnaire outputs (its route is hidden text). Users have no agent in the engine.
 /// </summary>
 public sealed class ExtractSeltalioTests : IDisposable
 {
@@ -23,6 +31,32 @@ public sealed class ExtractSeltalioTests : IDisposable
 	{
 		Store.Dispose();
 		Directory.Delete(Cache, true);
+	}
+
+	/// <summary>
+	/// Answers a content version's data and the links of the content documents a query names;
+	/// the service answers the rest.
+	/// </summary>
+	private sealed class Host(SeltalioService Service) : DelegatingHandler(Service)
+	{
+		public static string[] Links { get; } = [
+			"""{"Id":"06A000000000001AAA","ContentDocumentId":"069000000000001AAA","LinkedEntityId":"a0M000000000001AAA"}""",
+			"""{"Id":"06A000000000002AAA","ContentDocumentId":"069000000000001AAA","LinkedEntityId":"001000000000001AAA"}""",
+			"""{"Id":"06A000000000003AAA","ContentDocumentId":"069000000000002AAA","LinkedEntityId":"a0M000000000002AAA"}"""];
+
+		protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage Request, CancellationToken Token)
+		{
+			var Path = Request.RequestUri!.AbsolutePath;
+			var Soql = System.Web.HttpUtility.ParseQueryString(Request.RequestUri.Query)["q"] ?? "";
+			if (Regex.Match(Path, "/sobjects/ContentVersion/(\\w+)/VersionData$") is { Success: true } Data)
+				return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Data.Groups[1].Value == "068000000000002AAA" ? "<p>Called the <b>client</b></p>" : $"data of {Data.Groups[1].Value}") });
+			if (Soql.Contains(" FROM ContentDocumentLink "))
+			{
+				var Found = Links.Where(x => Soql.Contains($"'{JsonDocument.Parse(x).RootElement.GetProperty("ContentDocumentId").GetString()}'"));
+				return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent($$"""{"totalSize":{{Found.Count()}},"done":true,"records":[{{string.Join(",", Found)}}]}""", Encoding.UTF8, "application/json") });
+			}
+			return base.SendAsync(Request, Token);
+		}
 	}
 
 	[Fact]
@@ -37,6 +71,10 @@ public sealed class ExtractSeltalioTests : IDisposable
 				["seltalio_pm__Matter_Stage__c"] = "a0S", ["seltalio_pm__Matter_Team_Role__c"] = "a0R", ["seltalio_pm__Matter_Team_Member__c"] = "a0T", ["seltalio_pm__Damage__c"] = "a0D",
 				["seltalio_pm__Note__c"] = "a0N", ["seltalio_pm__Time_Activity__c"] = "a0A", ["seltalio_pm__Expense_Activity__c"] = "a0E", ["seltalio_docs__File__c"] = "a1F",
 				["seltalio_docs__Document_Folder_Assignment__c"] = "a1A", ["seltalio_pm__Questionnaire__c"] = "a0Q", ["seltalio_pm__Questionnaire_Output__c"] = "a0O",
+				["ContentVersion"] = "068", ["ContentDocumentLink"] = "06A", ["seltalio_docs__File_Version__c"] = "a1V", ["seltalio_pm__Task_Type__c"] = "a0K", ["seltalio_pm__Expense_Type__c"] = "a0J",
+				["Deprecated_Bill"] = "a2B", ["Deprecated_Time_Activity"] = "a2T", ["Deprecated_Expense_Activity"] = "a2E",
+				// The tables whose picklists give the note topics, transaction accounts and document categories.
+				["seltalio_pm__lit_Note__c"] = "a3N", ["seltalio_fin__lit_Transaction__c"] = "a3X", ["DocumentFile"] = "a3F",
 			},
 			Records =
 			{
@@ -98,16 +136,47 @@ public sealed class ExtractSeltalioTests : IDisposable
 				["seltalio_docs__File__c"] = [
 					"""{"Id":"a1F000000000001AAA","Name":"Retainer","seltalio_docs__File_Type__c":"application/pdf","seltalio_docs__Latest_Version_Formula__c":2}""",
 					"""{"Id":"a1F000000000002AAA","Name":"Lease","seltalio_docs__File_Type__c":"application/msword","seltalio_docs__Latest_Version_Formula__c":1}"""],
+				// The third content version's document has no links; the second is a note.
+				["ContentVersion"] = [
+					"""{"Id":"068000000000001AAA","ContentDocumentId":"069000000000001AAA","Title":"Engagement letter","FileExtension":"pdf","VersionNumber":"1","IsLatest":true,"ContentSize":26}""",
+					"""{"Id":"068000000000002AAA","ContentDocumentId":"069000000000002AAA","Title":"Call memo","FileExtension":".note","VersionNumber":"2","IsLatest":true,"ContentSize":31,"TextPreview":"Called"}""",
+					"""{"Id":"068000000000003AAA","ContentDocumentId":"069000000000003AAA","Title":"Orphan","FileExtension":"txt","VersionNumber":"1","IsLatest":false,"ContentSize":26}"""],
+				["ContentDocumentLink"] = [.. Host.Links],
+				// The second version has no DocRio version id.
+				["seltalio_docs__File_Version__c"] = [
+					"""{"Id":"a1V000000000001AAA","Name":"v1","seltalio_docs__File_Info__c":"a1F000000000001AAA","seltalio_docs__File_Type__c":"application/pdf","seltalio_docs__Version_Number__c":1,"seltalio_docs__Version_Id__c":"ver-1"}""",
+					"""{"Id":"a1V000000000002AAA","Name":"v2","seltalio_docs__File_Info__c":"a1F000000000001AAA","seltalio_docs__File_Type__c":"application/pdf","seltalio_docs__Version_Number__c":2}"""],
+				["seltalio_pm__Task_Type__c"] = [
+					"""{"Id":"a0K000000000001AAA","Name":"Drafting","seltalio_pm__Description__c":"Drafting documents"}""",
+					"""{"Id":"a0K000000000002AAA","Name":"Research","seltalio_pm__Description__c":"Legal research"}"""],
+				// The second expense type has no name.
+				["seltalio_pm__Expense_Type__c"] = ["""{"Id":"a0J000000000001AAA","Name":"Courier"}""", """{"Id":"a0J000000000002AAA"}"""],
+				["Deprecated_Bill"] = [
+					"""{"Id":"a2B000000000001AAA","seltalio_pm__Matter__c":"a0M000000000001AAA","seltalio_pm__Amount__c":300}""",
+					"""{"Id":"a2B000000000002AAA","seltalio_pm__Matter__c":"a0M000000000002AAA","seltalio_pm__Amount__c":20,"IsDeleted":true}"""],
+				["Deprecated_Time_Activity"] = [
+					"""{"Id":"a2T000000000001AAA","Name":"TE-1","seltalio_pm__Bill__c":"a2B000000000001AAA","seltalio_pm__Billable__c":true,"seltalio_pm__Date__c":"2024-01-05T00:00:00Z","seltalio_pm__Duration__c":1.5,"seltalio_pm__Matter__c":"a0M000000000001AAA","seltalio_pm__Rate__c":200,"seltalio_pm__Amount__c":300,"seltalio_pm__Task_Type__c":"a0K000000000001AAA","seltalio_pm__Team_Member__c":"005000000000001AAA","seltalio_pm__Time_Entry_Description__c":"Drafted complaint"}""",
+					"""{"Id":"a2T000000000002AAA","Name":"TE-2","seltalio_pm__Billable__c":false,"seltalio_pm__Duration__c":0.25,"seltalio_pm__Matter__c":"a0M000000000002AAA","seltalio_pm__Amount__c":0,"seltalio_pm__Note__c":"Quick call"}"""],
+				["Deprecated_Expense_Activity"] = [
+					"""{"Id":"a2E000000000001AAA","Name":"EX-1","seltalio_pm__Bill__c":"a2B000000000001AAA","seltalio_pm__Amount__c":45,"seltalio_pm__Expense_Description__c":"Courier","seltalio_pm__ExpenseType2__c":"a0J000000000001AAA","seltalio_pm__Matter__c":"a0M000000000001AAA"}""",
+					"""{"Id":"a2E000000000002AAA","Name":"EX-2","seltalio_pm__Amount__c":12,"seltalio_pm__Note__c":"Parking","seltalio_pm__TaskType__c":"a0K000000000002AAA","seltalio_pm__Matter__c":"a0M000000000002AAA"}"""],
 			},
 			Picklists =
 			{
+				[("seltalio_pm__lit_Note__c", "seltalio_pm__Topic__c")] = ["Phone", "Court"],
+				[("seltalio_fin__lit_Transaction__c", "lit_pi__Account__c")] = ["Trust", "Operating"],
+				[("DocumentFile", "seltalio_docs__Document_Category__c")] = ["Pleading", "Correspondence"],
 				[("seltalio_pm__Matter__c", "seltalio_pm__Status__c")] = ["Open", "Closed"],
 				[("seltalio_pm__Intake__c", "seltalio_pm__Status__c")] = ["Open", "Turned Down"],
 			},
 		};
+		var Client = Service.Connect();
+		var Through = new HttpClient(new Host(Service));
+		typeof(ApiClientBase).GetField("<Sender>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(Client, Through.SendUsingHttpClient());
+		typeof(ApiClientBase).GetProperty("GetClientAsync_Cache", BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(Client, new ForceClient(SeltalioService.Instance, "v60.0", "token-1", Through));
 		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Authorization_ApiClients = new() { Enabled = true, Value = [Service.Connect()] },
+			Authorization_ApiClients = new() { Enabled = true, Value = [Client] },
 			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
 		});
 		var Log = new RunLog();
@@ -141,14 +210,30 @@ public sealed class ExtractSeltalioTests : IDisposable
 		Assert.Equal(["MAT-1", "MAT-2"], (await All<RateClassPacket>()).Select(x => x.Final.Subject));
 		Assert.Equal([("Hospital", "Medical", 1200.5m, "a0M000000000001AAA"), ("Car", "Property", 300m, "a0M000000000001AAA")],
 			(await All<DamagePacket>()).Select(x => (x.Final.Subject, x.Final.Kind, x.Final.Total.Override, x.Final.Parent.Id)));
-		Assert.Equal([("Called", "001000000000001AAA"), ("Hearing set", "a0M000000000002AAA")], (await All<NotePacket>()).Select(x => (x.Final.Subject, x.Final.Parent.Id)));
+		// A content version that is a note gives a note of its downloaded text, under no record.
+		Assert.Equal([("Call memo", "", "Called the client"), ("Called", "001000000000001AAA", "Left a message"), ("Hearing set", "a0M000000000002AAA", "May 2")],
+			(await All<NotePacket>()).Select(x => (x.Final.Subject, x.Final.Parent.Id, x.Final.Description.Text.Trim())));
+		// The picklists come from the tables that their caches name, which are not the tables that
+		// the notes, transactions and DocRio files come from.
+		Assert.Equal(["Court", "Phone"], (await All<NoteCategoryPacket>()).Select(x => x.Id));
+		Assert.Equal([("Operating", "Operating"), ("Trust", "Trust")], (await All<GlBankAccountPacket>()).Select(x => (x.Id, x.Final.Subject)));
+		Assert.Equal([("Correspondence", "Correspondence"), ("Pleading", "Pleading")], (await All<DocumentCategoryPacket>()).Select(x => (x.Id, x.Final.Subject)));
+		// A task type is both a time and an expense template; an expense type without a name is "BLANK".
+		Assert.Equal([("a0K000000000001AAA", "Drafting", "Drafting documents"), ("a0K000000000002AAA", "Research", "Legal research")], (await All<TimeActivityTemplatePacket>()).Select(x => (x.Id, x.Final.Subject, x.Final.Description)));
+		Assert.Equal(["Courier", "BLANK", "Drafting", "Research"], (await All<ExpenseActivityTemplatePacket>()).Select(x => x.Final.Subject));
 		Assert.Equal(["Phone", "Court"], (await All<NoteCategoryParticipatingEntityPacket>()).Select(x => x.Final.NoteCategory.Id));
-		Assert.Equal([("T-1", TimeSpan.FromHours(1), true, "a0M000000000001AAA", "005000000000001AAA"), ("T-2", TimeSpan.FromMinutes(30), false, "a0M000000000002AAA", "005000000000002AAA")],
+		// A deprecated time entry without a team member names the user "BLANK".
+		Assert.Equal([("T-1", TimeSpan.FromHours(1), true, "a0M000000000001AAA", "005000000000001AAA"), ("T-2", TimeSpan.FromMinutes(30), false, "a0M000000000002AAA", "005000000000002AAA"),
+				("TE-1", TimeSpan.FromHours(1.5), true, "a0M000000000001AAA", "005000000000001AAA"), ("TE-2", TimeSpan.FromMinutes(15), false, "a0M000000000002AAA", "BLANK")],
 			(await All<TimeActivityPacket>()).Select(x => (x.Final.ReferenceCode, x.Final.Duration, x.Final.IsBillable, x.Final.Parent.Id, x.Final.User.Id)));
-		Assert.Equal([("E-1", "Filing fee", "a0M000000000001AAA"), ("E-2", "Copies", "a0M000000000002AAA")],
-			(await All<ExpenseActivityPacket>()).Select(x => (x.Final.ReferenceCode, x.Final.Description, x.Final.Parent.Id)));
-		// A paid bill owes nothing; a bill without a matter id field links to its matter once.
-		Assert.Equal([("INV-1", 500m, 400m), ("INV-2", 80m, 0m)], (await All<ArInvoicePacket>()).Select(x => (x.Final.ReferenceCode, x.Final.Total.Override, x.Final.Outstanding.Override)));
+		// A deprecated expense's template is its expense type, else its task type.
+		Assert.Equal([("E-1", "Filing fee", "a0M000000000001AAA", ""), ("E-2", "Copies", "a0M000000000002AAA", ""), ("EX-1", "Courier", "a0M000000000001AAA", "a0J000000000001AAA"), ("EX-2", "Parking", "a0M000000000002AAA", "a0K000000000002AAA")],
+			(await All<ExpenseActivityPacket>()).Select(x => (x.Final.ReferenceCode, x.Final.Description, x.Final.Parent.Id, x.Final.ExpenseActivityTemplate.Id)));
+		// A deprecated entry bills on its deprecated bill, which is an invoice of no number.
+		Assert.Equal(["a2B000000000001AAA", "", "a2B000000000001AAA", ""], (await All<TimeActivityPacket>()).Where(x => x.Id.StartsWith("a2T")).Select(x => x.Final.ArInvoice.Id)
+			.Concat((await All<ExpenseActivityPacket>()).Where(x => x.Id.StartsWith("a2E")).Select(x => x.Final.ArInvoice.Id)));
+		Assert.Equal([("INV-1", 500m, 400m), ("INV-2", 80m, 0m)], (await All<ArInvoicePacket>()).Take(2).Select(x => (x.Final.ReferenceCode, x.Final.Total.Override, x.Final.Outstanding.Override)));
+		Assert.Equal([("a2B000000000001AAA", "", PacketStatus.Active), ("a2B000000000002AAA", "", PacketStatus.Deleted)], (await All<ArInvoicePacket>()).Skip(2).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Status)));
 		Assert.Equal([("a0B000000000001AAA", "001000000000001AAA"), ("a0B000000000001AAA", "a0M000000000001AAA"), ("a0B000000000002AAA", "001000000000002AAA"), ("a0B000000000002AAA", "a0M000000000002AAA")],
 			(await All<ArInvoiceRelatedEntityPacket>()).Select(x => (x.Final.ArInvoice.Id, x.Final.RelatedTo.Id)));
 		// Only a payment keeps its sign.
@@ -159,11 +244,20 @@ public sealed class ExtractSeltalioTests : IDisposable
 		Assert.Equal([("/Leases/", "a0M000000000002AAA"), ("/Pleadings/", "a0M000000000001AAA"), ("/Pleadings/Drafts/", "a0M000000000001AAA")],
 			(await All<DocumentFolderPacket>()).Select(x => (x.Final.Folder.RelativePath, x.Final.Parent.Id)).Order());
 		// The download route of a questionnaire output is hidden text: each version of one has errors.
-		Assert.Equal(["a0M000000000002AAA", "a0O000000000001AAA,a0M000000000001AAA", "a0O000000000002AAA,a0M000000000002AAA"], (await All<ErrorPacket>()).Select(x => x.Final.Parent.Id).Distinct().Order(StringComparer.Ordinal));
+		Assert.Equal(["a0M000000000002AAA", "a0O000000000001AAA,a0M000000000001AAA", "a0O000000000002AAA,a0M000000000002AAA", "a1F000000000001AAA,1,a1V000000000001AAA", "a1F000000000001AAA,2,a1V000000000002AAA"], (await All<ErrorPacket>()).Select(x => x.Final.Parent.Id).Distinct().Order(StringComparer.Ordinal));
 		// A DocRio document is a file and its latest version, both under the document's id; a
 		// questionnaire output is a file under each matter it belongs to, named by its questionnaire,
 		// with the extension ".json" (its version has none).
 		Assert.Equal([("a0O000000000001AAA,a0M000000000001AAA", "Intake form", ".json"), ("a0O000000000002AAA,a0M000000000002AAA", "Questionnaire", ".json"), ("a1F000000000001AAA", "Retainer", "pdf"), ("a1F000000000002AAA", "Lease", "doc")], (await All<DocumentFilePacket>()).Select(x => (x.Id, x.Final.File.Name, x.Final.File.Extension)));
-		Assert.Equal([("a0O000000000001AAA,a0M000000000001AAA", ""), ("a0O000000000002AAA,a0M000000000002AAA", ""), ("a1F000000000001AAA", "pdf"), ("a1F000000000002AAA", "doc")], (await All<DocumentFileVersionPacket>()).Select(x => (x.Final.DocumentFile.Id, x.Final.File.Extension)));
+		// A DocRio version is a version of its file, whose content comes from the DocRio service (hidden
+		// text): it has errors. A content version is a version of its document under each record it is
+		// linked to; one linked to none, of its document under no record.
+		var Versions = await All<DocumentFileVersionPacket>();
+		Assert.Equal([("069000000000001AAA,001000000000001AAA", "pdf"), ("069000000000001AAA,a0M000000000001AAA", "pdf"), (Frame.AggregateId("069000000000003AAA", ""), "txt"),
+				("a0O000000000001AAA,a0M000000000001AAA", ""), ("a0O000000000002AAA,a0M000000000002AAA", ""), ("a1F000000000001AAA", "pdf"), ("a1F000000000001AAA", "pdf"), ("a1F000000000001AAA", "pdf"), ("a1F000000000002AAA", "doc")],
+			Versions.Select(x => (x.Final.DocumentFile.Id, x.Final.File.Extension)));
+		Assert.Equal(["data of 068000000000001AAA", "data of 068000000000001AAA", "data of 068000000000003AAA"], Versions.Take(3).Select(x => File.ReadAllText(x.Final.Content.FromPath)));
+		// A DocRio version without a version id is deleted.
+		Assert.Equal([(100L, PacketStatus.Active), (200L, PacketStatus.Deleted)], Versions.Where(x => x.Id.StartsWith("a1F000000000001AAA,")).Select(x => (x.Final.DisplayOrder ?? 0, x.Final.Status)));
 	}
 }
