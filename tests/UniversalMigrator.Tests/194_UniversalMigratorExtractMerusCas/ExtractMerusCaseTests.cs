@@ -118,12 +118,7 @@ public sealed class ExtractMerusCaseTests : IDisposable
 		{
 			Authorization_ApiClients = new() { Enabled = true, Value = [Client] },
 			Include_DocumentContent = new() { Enabled = true, Value = Cache },
-		}) with
-		{
-			// The contact search walks every letter and digit at one call per 1.1 s (its own rate
-			// limit), 40 s for nothing found: it stays off, and the contacts come through the matters.
-			Include_Contact_Via_Search = new(),
-		};
+		});
 
 		await EngineRun.RunAsync(Options, Store, new RunLog());
 
