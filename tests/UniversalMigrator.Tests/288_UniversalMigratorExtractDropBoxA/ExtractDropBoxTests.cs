@@ -4,24 +4,19 @@ using System.Reflection;
 using System.Text;
 using System.Text.Json;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Common.DropBox;
-using UniversalMigrator.Common.DropBox.Agents;
 using UniversalMigrator.Connectivity.DropBox;
-using UniversalMigrator.Engine;
-using UniversalMigrator.Extract.DropBox.Agents;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
-using DropBoxLocalizer = UniversalMigrator.Extract.DropBox.Localizer;
 using DropBoxOptions = UniversalMigrator.Extract.DropBox.MigrationEngineOptions;
 
 namespace UniversalMigrator.Tests.Extract.DropBox;
 
 /// <summary>
-/// The DropBox extractor: the account's folders and files listed page by page, every revision of a
-/// file downloaded into the store's cache, and a team's members and groups, against an in-memory
-/// service that answers like the DropBox API.
+/// The DropBox extractor through its engine's phases: a team's members and groups, the folders and
+/// files listed page by page, every revision of a file downloaded into the store's cache, against
+/// an in-memory service that answers like the DropBox API (nothing leaves the process).
 /// </summary>
 public sealed class ExtractDropBoxTests : IDisposable
 {
@@ -66,9 +61,7 @@ public sealed class ExtractDropBoxTests : IDisposable
 					return Json("""{"groups":[{"group_id":"g1","group_name":"Partners"},{"group_id":"g2","group_name":"Staff"}],"cursor":"g","has_more":false}""");
 				case "/2/files/list_folder":
 					lock (Listings) Listings.Add(Request);
-					return Admin
-						? Json("""{"entries":[],"cursor":"","has_more":false}""")
-						: Json("""{"entries":[{".tag":"folder","id":"id:F1","name":"Contracts","path_lower":"/contracts","path_display":"/Contracts"},{".tag":"file","id":"id:A","name":"Lease.pdf","path_lower":"/contracts/lease.pdf","path_display":"/Contracts/Lease.pdf","rev":"r2","size":2}],"cursor":"c1","has_more":true}""");
+					return Json("""{"entries":[{".tag":"folder","id":"id:F1","name":"Contracts","path_lower":"/contracts","path_display":"/Contracts"},{".tag":"file","id":"id:A","name":"Lease.pdf","path_lower":"/contracts/lease.pdf","path_display":"/Contracts/Lease.pdf","rev":"r2","size":2}],"cursor":"c1","has_more":true}""");
 				case "/2/files/list_folder/continue":
 					return Json("""{"entries":[{".tag":"file","id":"id:B","name":"Notes.txt","path_lower":"/notes.txt","path_display":"/Notes.txt","rev":"n1","size":5}],"cursor":"c2","has_more":false}""");
 				case "/2/files/list_revisions":
@@ -108,44 +101,58 @@ public sealed class ExtractDropBoxTests : IDisposable
 		return (ApiClient)typeof(ApiClient).GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance).Single().Invoke([App.Shard, App, Token, null, Sender, Sender]);
 	}
 
-	private DropBoxOptions Options(ApiClient Client, bool Historical = true) => new()
+	private DropBoxOptions Options(ApiClient Client, bool Historical = true) => EngineRun.EveryInclude(new DropBoxOptions
 	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
 		Authorization_ApiClients = new() { Enabled = true, Value = [Client] },
-		Include_User = new() { Include = true },
-		Include_UserCategory = new() { Include = true },
-		Include_UserCategoryParticipatingUser = new() { Include = true },
-		Include_DocumentFolder = new() { Include = true },
-		Include_DocumentFile = new() { Include = true },
-		Include_DocumentFileVersion = new() { Latest = new() { Include = true }, Historical = new() { Include = Historical } },
 		Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
+	}) with
+	{
+		Include_DocumentFileVersion = new() { Latest = new() { Include = true }, Historical = new() { Include = Historical } },
 	};
 
-	private Task<List<object>> ExtractAsync(DropBoxOptions Options) => EngineRun.RunAsync(Options, new DropBoxLocalizer(), Store, new RunLog(),
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientAuthenticationAgent>()),
-		IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ApiClientInfoAgent>()),
-		IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<UserGroupAgent>(), IMigrationEngineActions.InvokeAgent<UserAgent>(), IMigrationEngineActions.InvokeAgent<DocumentFileAgent>()));
+	private Task<List<object>> ExtractAsync(DropBoxOptions Options) => EngineRun.RunAsync(Options, Store, new RunLog());
 
 	[Fact]
-	public async Task Extract_AnAccount_MakesItsFoldersDocumentsAndRevisionsWithContent()
+	public async Task Extract_ATeamAdmin_MakesTheMembersGroupsMembershipsFoldersDocumentsAndRevisionsWithContent()
 	{
-		var Service = new Service { Revisions = { ("/contracts/lease.pdf", "r1", "2024-03-01T10:00:00Z", "v1"), ("/contracts/lease.pdf", "r2", "2024-03-02T10:00:00Z", "v2"), ("/notes.txt", "n1", "2024-03-03T10:00:00Z", null) } };
+		// The mistake: the notes' only revision cannot be downloaded.
+		var Service = new Service { Admin = true, Revisions = { ("/contracts/lease.pdf", "r1", "2024-03-01T10:00:00Z", "v1"), ("/contracts/lease.pdf", "r2", "2024-03-02T10:00:00Z", "v2"), ("/notes.txt", "n1", "2024-03-03T10:00:00Z", null) } };
 
 		await ExtractAsync(Options(Connect(Service)));
 
 		using var Context = Store.Connect();
+		// A disabled member is archived even when its email is unverified as well.
+		Assert.Equal([("dbid:ADMIN", PacketStatus.Active, "Ann Lee", "ann@firm.test"), ("dbid:CAL", PacketStatus.Archived, "Cal Fox", "cal@firm.test")],
+			(await Context.DbSet<UserPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Status, x.Final.FullName, x.Final.Email)));
+		Assert.Equal([("g1", "Partners"), ("g2", "Staff")], (await Context.DbSet<UserCategoryPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Subject)));
+		// A group repeated in a member's list gives one membership.
+		Assert.Equal([("dbid:ADMIN", "g1"), ("dbid:CAL", "g1"), ("dbid:CAL", "g2")], (await Context.DbSet<UserCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.UserCategory.Id)).OrderBy(x => x));
+		// The files are listed as the admin, from the admin's root folder, page by page.
+		var Listing = Assert.Single(Service.Listings);
+		Assert.Equal("dbmid:1", Listing.Headers.GetValues("Dropbox-API-Select-User").Single());
+		Assert.Contains("\"root\":\"100\"", Listing.Headers.GetValues("Dropbox-API-Path-Root").Single());
 		Assert.Equal([("id:F1", "/Contracts/")], (await Context.DbSet<DocumentFolderPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Folder.RelativePath)));
 		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
 		Assert.Equal([("id:A", "/Contracts/", "Lease", "pdf"), ("id:B", "/", "Notes", "txt")], Files.Select(x => (x.Id, x.Final.Folder.RelativePath, x.Final.File.Name, x.Final.File.Extension)));
 		// The revisions are numbered oldest first, each downloaded at its own rev; the one that
 		// failed to download keeps its version, without content.
 		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Final.DocumentFile.Id).ThenBy(x => x.Final.DisplayOrder).ToList();
-		Assert.Equal([("id:A", "r1", 0L), ("id:A", "r2", 1L), ("id:B", "n1", 0L)], Versions.Select(x => (x.Final.DocumentFile.Id, x.Final.ReferenceCode, x.Final.DisplayOrder ?? -1)));
+		Assert.Equal([("id:A,r1", "id:A", "r1", 0L), ("id:A,r2", "id:A", "r2", 1L), ("id:B,n1", "id:B", "n1", 0L)], Versions.Select(x => (x.Id, x.Final.DocumentFile.Id, x.Final.ReferenceCode, x.Final.DisplayOrder ?? -1)));
 		Assert.Equal(["v1", "v2"], Versions.Take(2).Select(x => File.ReadAllText(x.Final.Content.FromPath)));
 		Assert.Equal("", Versions[2].Final.Content.FromPath);
+	}
+
+	/// <summary>
+	/// A signed-in user who is no team admin is the only user made.
+	/// </summary>
+	[Fact]
+	public async Task Extract_AnAccountOfItsOwn_MakesOnlyItsUser()
+	{
+		await ExtractAsync(Options(Connect(new Service())));
+
+		using var Context = Store.Connect();
 		Assert.Equal([("dbid:USER", "Bob Ray", "bob@home.test")], (await Context.DbSet<UserPacket>().ToListAsync()).Select(x => (x.Id, x.Final.FullName, x.Final.Email)));
+		Assert.Empty(await Context.DbSet<UserCategoryPacket>().ToListAsync());
 	}
 
 	[Fact]
@@ -158,24 +165,5 @@ public sealed class ExtractDropBoxTests : IDisposable
 		Assert.Equal([("/contracts/lease.pdf", "r2"), ("/notes.txt", "n1")], Service.Downloads.Select(x => (x.Path, x.Rev)).OrderBy(x => x.Path));
 		using var Context = Store.Connect();
 		Assert.Equal(["r2", "n1"], (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Final.DocumentFile.Id).Select(x => x.Final.ReferenceCode));
-	}
-
-	[Fact]
-	public async Task Extract_ATeamAdmin_MakesTheMembersGroupsAndMembershipsAndListsTheAdminsOwnFiles()
-	{
-		var Service = new Service { Admin = true };
-
-		await ExtractAsync(Options(Connect(Service)));
-
-		using var Context = Store.Connect();
-		// A disabled member is archived even when its email is unverified as well.
-		Assert.Equal([("dbid:ADMIN", PacketStatus.Active), ("dbid:CAL", PacketStatus.Archived)], (await Context.DbSet<UserPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Status)));
-		Assert.Equal([("g1", "Partners"), ("g2", "Staff")], (await Context.DbSet<UserCategoryPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Subject)));
-		// A group repeated in a member's list gives one membership.
-		Assert.Equal([("dbid:ADMIN", "g1"), ("dbid:CAL", "g1"), ("dbid:CAL", "g2")], (await Context.DbSet<UserCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.UserCategory.Id)).OrderBy(x => x));
-		// The files are listed as the admin, from the admin's root folder.
-		var Listing = Assert.Single(Service.Listings);
-		Assert.Equal("dbmid:1", Listing.Headers.GetValues("Dropbox-API-Select-User").Single());
-		Assert.Contains("\"root\":\"100\"", Listing.Headers.GetValues("Dropbox-API-Path-Root").Single());
 	}
 }
