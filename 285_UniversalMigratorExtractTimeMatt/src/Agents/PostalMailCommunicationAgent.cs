@@ -93,12 +93,12 @@ class PostalMailCommunicationAgent : Agent<PostalMailCommunication, Include_Any>
                 (
                     Type: Data.ContactPhoneNumberType.NewId(),
                     Location: Data.ContactPhoneNumberLocation.NewId(),
-                    Number: Input.From_Phone1
+                    Number: Input.To_Phone1
                 ),
                 (
                     Type: Data.ContactPhoneNumberType.NewId(),
                     Location: Data.ContactPhoneNumberLocation.NewId(),
-                    Number: Input.From_Phone2
+                    Number: Input.To_Phone2
                 ),
             };
             foreach (var phone in phones)
