@@ -11,7 +11,7 @@ internal static class Account
 	{
 		/// <summary>
 		/// The text of this accessor is not in this repository: it gives string.Empty, which the
-		/// aggregate id leaves out.
+		/// aggregate id keeps as an empty first part (the link id keeps the ids apart).
 		/// </summary>
 		public static string AccountId() => string.Empty;
 	}

@@ -49,7 +49,7 @@ internal class ReminderAgent : Agent<ReminderJson, Unit>
             foreach (var item in Input.Relationships?.DirectedTo?.Data ?? [])
             {
                 var participantId = GetCaseWorkerId(item.Id);
-                var participantType = MigrationDbContextTables.ContactPacket;
+                var participantType = MigrationDbContextTables.UserPacket;
 
                 yield return FrameExtensions.CreateIfValid(new Frame<ReminderParticipatingEntityPacket>
                 {
