@@ -52,8 +52,8 @@ internal class MatterOpportunityAgent
 
     protected override async IAsyncEnumerable<object> ConvertItemAsync(Input Input, InputContext InputContext)
     {
-        // All four packets share this id, so the participant and office links point at the matter
-        // emitted from the same record.
+        // The four packets take this id (the owner's link adds the owner's id to it), so the
+        // participant and office links point at the matter emitted from the same record.
         string targetId = GetMatterOpportunityId(Input.Id);
 
         if (FlagOptions.IsEnabled(Include_Matter))
@@ -104,7 +104,7 @@ internal class MatterOpportunityAgent
         if (FlagOptions.IsEnabled(Include_MatterParticipatingUser))
         {
             Frame<MatterParticipatingEntityPacket> other = new();
-            other.Original.Id = targetId;
+            other.Original.Id = Frame.AggregateId(targetId, GetUserId(Input.OpportunityOwner_Id));
             other.Original.Matter!.Id = targetId;
             other.Original.Participant!.Type = MigrationDbContextTables.UserPacket;
             other.Original.Participant!.Id = GetUserId(Input.OpportunityOwner_Id);

@@ -51,7 +51,7 @@ namespace UniversalMigrator.Extract.Dalriro.Agents
                             },
                             Participant =
                             {
-                                Type = MigrationDbContextTables.MatterPacket,
+                                Type = MigrationDbContextTables.ContactPacket,
                                 Id = GetPartyId(Input.Party_Id),
                                 Role = role ?? UnknownRole.Initialize(),
                             },

@@ -3,7 +3,6 @@ using Autofac;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.Abacus.Legacy;
 using UniversalMigrator.Storage;
@@ -11,15 +10,18 @@ using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using AbacusAgents = UniversalMigrator.Extract.Abacus.Agents;
 using Module = UniversalMigrator.Extract.Abacus;
+using Legacy = UniversalMigrator.Extract.Abacus.Legacy;
 using Matter = UniversalMigrator.Extract.Abacus.Legacy.Matter;
 
 namespace UniversalMigrator.Tests.Extract.Abacus;
 
 /// <summary>
-/// The Abacus extractor. The users, their groups and the custom field setup are read by the
-/// module's own queries from a SQLite database the test builds (its schema is "main"); the
-/// contacts, law codes, matters, relationships and events are read by queries whose table and
-/// column names are not in this repository, so their rows are put in place of them.
+/// The Abacus extractor with every include on. The users, their groups and the custom field setup
+/// are read by the module's own queries from a SQLite database the test builds (the schema
+/// detector asks SQL Server only, so the schema "main" is handed in); the other readers' column
+/// names or query heads are not in this repository (`TextTables.cs`: the contact columns, the
+/// matter, note and relationship columns, the head of the law code, event, document and e-mail
+/// queries), so their rows are put in place of them.
 /// </summary>
 public sealed class ExtractAbacusTests : IDisposable
 {
@@ -34,11 +36,12 @@ public sealed class ExtractAbacusTests : IDisposable
 		// Group XL1 holds XL2, and XL2 holds XL1 again and the user CD.
 		Command.CommandText = """
 			CREATE TABLE operators (operator, Entry, e_mail, first_name, middle_name, last_name, bar_number, active);
-			INSERT INTO operators VALUES ('AB', '2020-01-02', 'ann@example.com', 'Ann', '', 'Bell', '', 1), ('CD', '2020-01-03', '', 'Carl', '', 'Dunn', '', 0);
+			INSERT INTO operators VALUES ('AB', '2020-01-02', 'ann@example.com', 'Ann', '', 'Bell', '', 1), ('CD', '2020-01-03', '', 'Carl', 'J', 'Dunn', '', 0);
 			CREATE TABLE user_gr (U_ID, PK, operator, Entry, Firm);
 			INSERT INTO user_gr VALUES ('XL2', 1, 'AB', '2020-01-02', 'XL1'), ('XL1', 2, 'AB', '2020-01-02', 'XL2'), ('CD', 3, 'AB', '2020-01-02', 'XL2');
 			CREATE TABLE CUSTFLDSTRUCTURE (CCCODE, COLTYPE, STDFILE, FIELDNAME, PICKLIST, SPELLING, DESCRIPTIO, CUSTOMVAL);
-			INSERT INTO CUSTFLDSTRUCTURE VALUES (1, 'c', 'dtContacts', 'FAVORITE_COLOR', NULL, 'Favorite color', 'Color', NULL);
+			INSERT INTO CUSTFLDSTRUCTURE VALUES (1, 'c', 'dtContacts', 'FAVORITE_COLOR', NULL, 'Favorite color', 'Color', NULL), (2, 'n', 'dtContacts', 'SHOE_SIZE', NULL, 'Shoe size', NULL, NULL),
+				(3, 'c', 'dtMatters', 'JUDGE', NULL, 'Judge', NULL, NULL), (4, 'd', 'dtMatters', 'FILED', NULL, 'Filed', NULL, NULL);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -50,6 +53,9 @@ public sealed class ExtractAbacusTests : IDisposable
 		File.Delete(Source);
 	}
 
+	/// <summary>
+	/// The popular schema detector asks SQL Server only; SQLite's schema is "main".
+	/// </summary>
 	private sealed class MainSchema : SchemaDetector
 	{
 		protected override Task<string?> GetValueAsync() => Task.FromResult<string?>("main");
@@ -69,139 +75,180 @@ public sealed class ExtractAbacusTests : IDisposable
 	private static PolymorphicDatabaseInvoker Rows<T>(params T[] Items)
 		=> new FuncPolymorphicDatabaseInvoker<T> { Delegate = (_, _, _) => Items.ToAsyncEnumerable() };
 
-	private static Contact Contact(string Id, string FirstName, string LastName, string Employer = "", ImmutableDictionary<string, string>? CustomValues = null) => new()
+	private static Contact Contact(string Id, string FirstName, string LastName, string Employer = "", string Class1 = "", string Title = "", ImmutableDictionary<string, string>? CustomValues = null) => new()
 	{
-		Id = Id, SafeId = Id, SpouseContact = null!, ReferenceCode = Id, Class1 = "", Class2 = "", Class3 = "",
-		FirstName = FirstName, LastName = LastName, Job_Employer = Employer, Job_Title1 = "", Job_Title2 = "", Job_Role = "",
-		EmailAddresses = [], PhoneNumbers = [], WebAddresses = [], Address_Line1 = "", Address_Line2 = "", Address_Line3 = "",
-		Address_Line4 = "", Address_City = "", Address_Region = "", Address_PostalCode = "", Created_By = "AB",
-		Created_At = new DateTime(2020, 1, 2), CustomValues = CustomValues ?? ImmutableDictionary<string, string>.Empty,
+		Id = Id, SafeId = Id, SpouseContact = null!, ReferenceCode = $"R-{Id}", Class1 = Class1, Class2 = "", Class3 = "",
+		FirstName = FirstName, LastName = LastName, Job_Employer = Employer, Job_Title1 = Title, Job_Title2 = "", Job_Role = "",
+		EmailAddresses = [new() { Column = "E_MAIL", Value = $"{Id.ToLowerInvariant()}@example.com", Note = "Home" }],
+		PhoneNumbers = [new() { Column = "PHONE", Value = $"555-01{Id[1..]}", Note = "Mobile" }], WebAddresses = [new() { Column = "WEB", Value = $"{Id.ToLowerInvariant()}.example.com" }],
+		Address_Line1 = $"{Id[1..]} Main St", Address_Line2 = "", Address_Line3 = "", Address_Line4 = "", Address_City = "Austin", Address_Region = "TX", Address_PostalCode = "78701",
+		Created_By = "AB", Created_At = new DateTime(2020, 1, 2), CustomValues = CustomValues ?? ImmutableDictionary<string, string>.Empty,
 	};
 
 	private static LawCode Code(string Type, string ReferenceCode, string Subject)
 		=> new() { Id = $"{Type}-{ReferenceCode}", SafeId = $"{Type}-{ReferenceCode}", Type = Type, ReferenceCode = ReferenceCode, Subject = Subject };
 
-	private static EventEntry Event(string Id, EventEntryType Type, params string[] Who) => new()
+	private static Matter Matter(string Id, string Number, string Attorney, string Associate, string Area, DateTime? Closed, ImmutableDictionary<string, string> CustomValues) => new()
 	{
-		Id = Id, SafeId = Id, RecordType = Type, Priority = EventEntryPriority.Urgent, Who = [.. Who.Select(x => new WhoId { Id = x })],
-		What = "MTG", Where = "", Status = "", Date_From = new DateTime(2021, 5, 6, 9, 0, 0), Date_Till = new DateTime(2021, 5, 6, 10, 0, 0),
-		TimeStamp = null, Note = "", Created_By = "AB", Created_At = new DateTime(2021, 5, 1), ContactId = "C1", MatterId = "M1",
+		Id = Id, SafeId = Id, Description = $"Case {Number}", Display_Number = Number, Attorney = [new() { Id = Attorney }], Associate = Associate == "" ? [] : [new() { Id = Associate }],
+		Practice_Area = Area, Court = "", Opened_At = new DateTime(2021, 1, 4), Closed_At = Closed, Created_At = new DateTime(2021, 1, 4), Created_By = "AB", CustomValues = CustomValues,
 	};
 
-	private async Task RunAsync(Module.MigrationEngineOptions Options, PolymorphicDatabaseInvoker[] Rows, params IMigrationEngineAction[] Agents)
+	private static EventEntry Event(string Id, EventEntryType Type, string Who, string What, string ContactId, string MatterId) => new()
 	{
-		Options = Options with
-		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
-			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
-		};
-		var Database = new Database(Rows) { Connection = Options.Target_Database, SchemaDetector = new MainSchema { Connection = Options.Target_Database } };
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
-			Builder => Builder.RegisterInstance(Database).As<LegacyDatabase>(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(Agents));
-	}
+		Id = Id, SafeId = Id, RecordType = Type, Priority = EventEntryPriority.Urgent, Who = [new() { Id = Who }],
+		What = What, Where = "OFF", Status = "", Date_From = new DateTime(2021, 5, 6, 9, 0, 0), Date_Till = new DateTime(2021, 5, 6, 10, 0, 0),
+		TimeStamp = null, Note = $"Note {Id}", Created_By = "AB", Created_At = new DateTime(2021, 5, 1), ContactId = ContactId, MatterId = MatterId,
+	};
+
+	private static Communication Mail(string Id, string To, string MatterId) => new()
+	{
+		Id = Id, SafeId = Id, From = ["ann@example.com"], To = [To], To_Extra = [], CC = ["fox@example.com"], BCC = [],
+		Subject = $"Mail {Id}", Body = "", ContactId = "", MatterId = MatterId, Start_At = new DateTime(2021, 3, 1),
+	};
+
+	private static Document Document(string Id, string MatterId) => new()
+	{
+		Id = Id, SafeId = Id, DocName = $"{Id}.docx", ContentPath = $@"ActivePapersData\{Id}.docx", Type = "LTR", ContactId = "", MatterId = MatterId,
+		Received_At = null, Status = "FIN", Notes = "", Created_By = "AB",
+	};
 
 	[Fact]
-	public async Task Extract_UsersContactsMattersAndEvents()
+	public async Task Extract_EveryInclude_FromTheDatabaseAndTheRowsHandedIn()
 	{
-		await RunAsync(new()
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Include_User = new() { Include = true },
-			Include_Contact = new() { Include = true },
-			Include_ContactRelatedContact = new() { Include = true },
-			Include_ContactCustomFieldDefinition = new() { Include = true },
-			Include_ContactCustomFieldValue = new() { Include = true },
-			Include_Matter = new() { Include = true },
-			Include_MatterNote = new() { Include = true },
-			Include_MatterParticipatingUser = new() { Include = true },
-			Include_MatterParticipatingContact = new() { Include = true },
-			Include_CalendarEntry = new() { Include = true },
-			Include_CalendarEntryParticipatingUser = new() { Include = true },
-			Include_TaskEntry = new() { Include = true },
-			Include_CommunicationParticipatingEmailAddress = new() { Include = true },
+			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
+			Include_DocumentContent_RootPath = new() { Enabled = true, Value = "/docs" },
 			Detect_MatterClient_When_OnlyOneContactIsLinked = new() { Enabled = true },
-		},
-		[
-			Rows(Contact("C1", "Dora", "Eck", Employer: "ACME", CustomValues: ImmutableDictionary<string, string>.Empty.Add("Favorite_Color", "Blue")), Contact("C2", "", "Acme")),
-			Rows(Code("dtRelations", "PI", "Personal injury"), Code("dtLinked", "CL", "Client"), Code("dtWhat", "MTG", "Meeting")),
-			Rows(new Matter
-			{
-				Id = "M1", SafeId = "M1", Description = "Eck v. Fox", Display_Number = "2021-1", Attorney = [new() { Id = "AB" }], Associate = [new() { Id = "XL1" }],
-				Practice_Area = "PI", Court = "", Opened_At = new DateTime(2021, 1, 4), Closed_At = null, Created_At = null, Created_By = "AB",
-				CustomValues = ImmutableDictionary<string, string>.Empty,
-			}),
-			Rows(new Relationship { Id = "R1", SafeId = "R1", ContactId = "C1", MatterId = "M1", RelationshipTypeId = "CL" }),
-			Rows(new Note { Id = "N1", SafeId = "N1", PrimaryKey = 7, Description = "Called", ContactId = "C1", MatterId = "M1", When = new DateTime(2021, 2, 1), Author = "AB" }),
-			Rows(Event("E1", EventEntryType.Appointment, "XL1")),
-			Rows(new Communication
-			{
-				Id = "K1", SafeId = "K1", From = ["ann@example.com"], To = ["dora@example.com"], To_Extra = [], CC = ["fox@example.com"], BCC = [],
-				Subject = "Hello", Body = "", ContactId = "C1", MatterId = "M1", Start_At = new DateTime(2021, 3, 1),
-			}),
-		],
-		IMigrationEngineActions.InvokeAgent<AbacusAgents.UserAgent>(),
-		IMigrationEngineActions.InvokeAgent<AbacusAgents.ContactAgent>(),
-		IMigrationEngineActions.InvokeAgent<AbacusAgents.ContactEmployerAgent>(),
-		IMigrationEngineActions.InvokeAgent<AbacusAgents.ContactCustomFieldDefinitionAgent>(),
-		IMigrationEngineActions.InvokeAgent<AbacusAgents.ContactCustomFieldValueAgent>(),
-		IMigrationEngineActions.InvokeAgent<AbacusAgents.MatterAgent>(),
-		IMigrationEngineActions.InvokeAgent<AbacusAgents.MatterParticipatingContactAgent>(),
-		IMigrationEngineActions.InvokeAgent<AbacusAgents.NoteAgent>(),
-		IMigrationEngineActions.InvokeAgent<AbacusAgents.EventEntryAgent>(),
-		IMigrationEngineActions.InvokeAgent<AbacusAgents.CommunicationAgent>());
+		});
+		var Class1 = Module.Xml.ClassConstants.Class1;
+		var Database = new Database(
+			Rows(Contact("C1", "Dora", "Eck", Employer: "ACME", Class1: "VIP", CustomValues: ImmutableDictionary<string, string>.Empty.Add("Favorite_Color", "Blue")),
+				Contact("C2", "", "Acme"),
+				Contact("C3", "Finn", "Fox", Employer: "Globex", Class1: "REG", Title: "Engineer", CustomValues: ImmutableDictionary<string, string>.Empty.Add("SHOE_SIZE", "42"))),
+			Rows(Code(Class1, "VIP", "Very important"), Code(Class1, "REG", "Regular"), Code("dtRelations", "PI", "Personal injury"), Code("dtRelations", "FAM", "Family"),
+				Code("dtLinked", "CL", "Client"), Code("dtLinked", "OP", "Opposing party"), Code("dtWhat", "MTG", "Meeting"), Code("dtWhat", "CALL", "Call"),
+				Code("dtWhere", "OFF", "Office"), Code("dtDocumentType", "LTR", "Letter"), Code("dtDocumentType", "MEMO", "Memo"), Code("dtDocumentStatus", "FIN", "Final")),
+			// The second matter's practice area is no law code: its code is kept as it is.
+			Rows(Matter("MA00001", "2021-1", "AB", "XL1", "PI", null, ImmutableDictionary<string, string>.Empty.Add("JUDGE", "Hon. Roe")),
+				Matter("MA00002", "2021-2", "CD", "", "XX", new DateTime(2022, 2, 1), ImmutableDictionary<string, string>.Empty.Add("FILED", "2021-02-03"))),
+			Rows(new Relationship { Id = "R1", SafeId = "R1", ContactId = "C1", MatterId = "MA00001", RelationshipTypeId = "CL" },
+				new Relationship { Id = "R2", SafeId = "R2", ContactId = "C2", MatterId = "MA00002", RelationshipTypeId = "OP" },
+				new Relationship { Id = "R3", SafeId = "R3", ContactId = "C3", MatterId = "MA00002", RelationshipTypeId = "CL" }),
+			// The third note's matter is unknown: it falls back to its contact.
+			Rows(new Note { Id = "N1", SafeId = "N1", PrimaryKey = 7, Description = "Called", ContactId = "C1", MatterId = "MA00001", When = new DateTime(2021, 2, 1), Author = "AB" },
+				new Note { Id = "N2", SafeId = "N2", PrimaryKey = 8, Description = "Wrote", ContactId = "C2", MatterId = "", When = new DateTime(2021, 2, 2), Author = "CD" },
+				new Note { Id = "N3", SafeId = "N3", PrimaryKey = 9, Description = "Met", ContactId = "C3", MatterId = "MA00009", When = new DateTime(2021, 2, 3), Author = "AB" }),
+			Rows(Event("E1", EventEntryType.Appointment, "XL1", "MTG", "C1", "MA00001"), Event("E2", EventEntryType.Event, "AB", "CALL", "C3", "MA00002")),
+			Rows(Mail("K1", "c1@example.com", "MA00001"), Mail("K2", "c2@example.com", "MA00002")),
+			Rows(Document("D1", "MA00001"), Document("D2", "MA00002")))
+		{
+			Connection = Options.Target_Database,
+			SchemaDetector = new MainSchema { Connection = Options.Target_Database },
+		};
+
+		await EngineRun.RunAsync(Options, Store, new RunLog(), Database);
 
 		using var Context = Store.Connect();
-		Assert.Equal([("AB", "Ann Bell", PacketStatus.Active), ("CD", "Carl Dunn", PacketStatus.Locked)],
-			(await Context.DbSet<UserPacket>().ToListAsync()).Select(x => (x.Id, x.Final.FullName, x.Final.Status)).OrderBy(x => x.Id));
-		// A contact without a first name is a company; the employer's name finds it ignoring case.
-		Assert.Equal([(Frame.AggregateId("C1"), ContactPacketKind.Person), (Frame.AggregateId("C2"), ContactPacketKind.Company)],
-			(await Context.DbSet<ContactPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Kind)).OrderBy(x => x.Id));
-		var Employer = Assert.Single(await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync());
-		Assert.Equal((Frame.AggregateId("C2"), "C1"), (Employer.Final.Parent.Id, Employer.Final.Child.Id));
-		// The column set up in upper case and the contact's value in mixed case meet at one definition.
-		var Definition = Assert.Single(await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync());
-		Assert.Equal((CustomFieldDefinitionPacketKind.TextLine, "Favorite color"), (Definition.Final.Kind, Definition.Final.Subject));
-		var Value = Assert.Single(await Context.DbSet<CustomFieldValuePacket>().ToListAsync());
-		Assert.Equal((Definition.Id, "Blue"), (Value.Final.CustomFieldDefinition.Id, Value.Final.Value));
+		async Task<List<string>> Stored<T>(Func<Frame<T>, string> Of) where T : Packet, new() => [.. (await Context.DbSet<T>().ToListAsync()).Select(Of).Order(StringComparer.Ordinal)];
 
-		// The only linked contact is the client; the attorney also originates, and the associate
-		// group resolves through the nested groups to its one user.
-		var Matter = Assert.Single(await Context.DbSet<MatterPacket>().ToListAsync());
-		Assert.Equal(("C1", "2021-1", "dtRelations-PI"), (Matter.Final.ClientContact.Id, Matter.Final.ReferenceCode, Matter.Final.PracticeArea.Id));
-		Assert.Equal([("AB", CustomFieldDefinitionPacketNames.OriginatingAttorney), ("AB", CustomFieldDefinitionPacketNames.ResponsibleAttorney), ("C1", "Client"), ("CD", CustomFieldDefinitionPacketNames.AssistingAttorney)],
-			(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.Participant.Role)).OrderBy(x => x.Id).ThenBy(x => x.Role));
-		var Note = Assert.Single(await Context.DbSet<NotePacket>().ToListAsync());
-		Assert.Equal(("7", Matter.Id), (Note.Id, Note.Final.Parent.Id));
+		// Users by the operators table; the inactive one is locked.
+		Assert.Equal([$"AB Ann Bell {PacketStatus.Active}", $"CD Carl J Dunn {PacketStatus.Locked}"], await Stored<UserPacket>(x => $"{x.Id} {x.Final.FullName} {x.Final.Status}"));
 
-		// The appointment is a calendar entry only, with the group's user taking part.
+		// A contact without a first name is a company; the employer ACME finds it ignoring case, and
+		// Globex, no contact, becomes a new company. Each contact keeps its addresses.
+		var Joiner = Legacy.Constants.Joiner;
+		Assert.Equal([$"C1 {ContactPacketKind.Person} Dora{Joiner}Eck", $"C2 {ContactPacketKind.Company} Acme", $"C3 {ContactPacketKind.Person} Finn{Joiner}Fox", $"{AbacusAgents.ContactType.Contact},GLOBEX {ContactPacketKind.Company} Globex"],
+			await Stored<ContactPacket>(x => $"{x.Id} {x.Final.Kind} {x.Final.FullName}"));
+		Assert.Equal(["C2 C1 Employee", $"{AbacusAgents.ContactType.Contact},GLOBEX C3 Engineer"], await Stored<ContactRelatedEntityPacket>(x => $"{x.Final.Parent.Id} {x.Final.Child.Id} {x.Final.Child.Kind}"));
+		Assert.Equal(["C1 c1@example.com", "C2 c2@example.com", "C3 c3@example.com"], await Stored<EmailAddressPacket>(x => $"{x.Final.Parent.Id} {x.Final.Value}"));
+		Assert.Equal(["C1 555-011", "C2 555-012", "C3 555-013"], await Stored<PhoneAddressPacket>(x => $"{x.Final.Parent.Id} {x.Final.PhoneNumber}"));
+		Assert.Equal(["C1 c1.example.com", "C2 c2.example.com", "C3 c3.example.com"], await Stored<WebAddressPacket>(x => $"{x.Final.Parent.Id} {x.Final.Value}"));
+		Assert.Equal(["C1 1 Main St Austin", "C2 2 Main St Austin", "C3 3 Main St Austin"], await Stored<PostalAddressPacket>(x => $"{x.Final.Parent.Id} {x.Final.Street1} {x.Final.City}"));
+
+		// Class 1 law codes are the contact categories. A contact's link names its category under
+		// another category name (Contact.Properties.Class1, where the categories use _.abf): with
+		// this repository's stand-in texts the two differ.
+		Assert.Equal([$"{AbacusAgents._.abf},REG Regular", $"{AbacusAgents._.abf},VIP Very important"], await Stored<ContactCategoryPacket>(x => $"{x.Id} {x.Final.Subject}"));
+		Assert.Equal([$"C1 {Legacy.Contact.Properties.Class1},VIP", $"C3 {Legacy.Contact.Properties.Class1},REG"], await Stored<ContactCategoryParticipatingEntityPacket>(x => $"{x.Final.Participant.Id} {x.Final.ContactCategory.Id}"));
+
+		// The custom field setup makes the definitions, the records' other columns the values; the
+		// column set up in upper case and the value's mixed case meet at one definition.
+		Assert.Equal([$"mm_cnt_Contact,FAVORITE_COLOR {CustomFieldDefinitionPacketKind.TextLine} Favorite color", $"mm_cnt_Contact,SHOE_SIZE {CustomFieldDefinitionPacketKind.Number} Shoe size",
+			$"mm_mat_Matter,FILED {CustomFieldDefinitionPacketKind.Date} Filed", $"mm_mat_Matter,JUDGE {CustomFieldDefinitionPacketKind.TextLine} Judge"],
+			await Stored<CustomFieldDefinitionPacket>(x => $"{x.Id} {x.Final.Kind} {x.Final.Subject}"));
+		Assert.Equal(["C1 mm_cnt_Contact,FAVORITE_COLOR Blue", "C3 mm_cnt_Contact,SHOE_SIZE 42", "MA00001 mm_mat_Matter,JUDGE Hon. Roe", "MA00002 mm_mat_Matter,FILED 2021-02-03"],
+			await Stored<CustomFieldValuePacket>(x => $"{x.Final.Parent.Id} {x.Final.CustomFieldDefinition.Id} {x.Final.Value}"));
+
+		// Matters: the only linked contact is the client (two linked contacts give the fallback
+		// client id); an unknown practice area code is kept. The attorney also originates, and the
+		// associate group resolves through the nested groups to its one user.
+		Assert.Equal(["dtRelations-FAM Family", "dtRelations-PI Personal injury"], await Stored<PracticeAreaPacket>(x => $"{x.Id} {x.Final.Subject}"));
+		Assert.Equal([$"MA00001 2021-1 C1 dtRelations-PI {PacketStatus.Unknown}", $"MA00002 2021-2 {AbacusAgents.ClientAgent.MultipleClientsDepricatedId} XX {PacketStatus.Closed}"],
+			await Stored<MatterPacket>(x => $"{x.Id} {x.Final.ReferenceCode} {x.Final.ClientContact.Id} {x.Final.PracticeArea.Id} {x.Final.Status}"));
+		Assert.Equal([$"MA00001 AB {CustomFieldDefinitionPacketNames.OriginatingAttorney}", $"MA00001 AB {CustomFieldDefinitionPacketNames.ResponsibleAttorney}", $"MA00001 C1 Client", $"MA00001 CD {CustomFieldDefinitionPacketNames.AssistingAttorney}",
+			$"MA00002 C2 Opposing party", $"MA00002 C3 Client", $"MA00002 CD {CustomFieldDefinitionPacketNames.OriginatingAttorney}", $"MA00002 CD {CustomFieldDefinitionPacketNames.ResponsibleAttorney}"],
+			await Stored<MatterParticipatingEntityPacket>(x => $"{x.Final.Matter.Id} {x.Final.Participant.Id} {x.Final.Participant.Role}"));
+		// The note on an unknown matter falls back to its contact.
+		Assert.Equal(["7 MA00001 Called", "8 C2 Wrote", "9 C3 Met"], await Stored<NotePacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.Description.Text}"));
+
+		// The appointment is a calendar entry with the group's user, the event a task for its user;
+		// the what and where codes give subject and location.
+		Assert.Equal(["CALL Call", "MTG Meeting"], await Stored<CalendarEntryCategoryPacket>(x => $"{x.Id} {x.Final.Subject}"));
 		var Entry = Assert.Single(await Context.DbSet<CalendarEntryPacket>().ToListAsync());
-		Assert.Empty(await Context.DbSet<TaskEntryPacket>().ToListAsync());
-		Assert.Equal("CD", Assert.Single(await Context.DbSet<CalendarEntryParticipatingEntityPacket>().ToListAsync()).Final.Participant.Id);
-		Assert.Equal([(CommunicationParticipatingPacketRole.From, "ann@example.com"), (CommunicationParticipatingPacketRole.To, "dora@example.com"), (CommunicationParticipatingPacketRole.Cc, "fox@example.com")],
-			(await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Role, x.Final.Participant.Email)).OrderBy(x => x.Role));
+		Assert.Equal(("Meeting", "Office"), (Entry.Final.Subject, Entry.Final.Location));
+		Assert.Equal([$"{Entry.Id} CD"], await Stored<CalendarEntryParticipatingEntityPacket>(x => $"{x.Final.CalendarEntry.Id} {x.Final.Participant.Id}"));
+		Assert.Equal([$"{Entry.Id} C1", $"{Entry.Id} C1", $"{Entry.Id} MA00001"], await Stored<CalendarEntryRelatedEntityPacket>(x => $"{x.Final.CalendarEntry.Id} {x.Final.RelatedTo.Id}"));
+		Assert.Equal([$"{Entry.Id} MTG"], await Stored<CalendarEntryCategoryParticipatingEntityPacket>(x => $"{x.Final.Participant.Id} {x.Final.CalendarEntryCategory.Id}"));
+		// Urgent has no task priority of its own and becomes High.
+		var TaskEntry = Assert.Single(await Context.DbSet<TaskEntryPacket>().ToListAsync());
+		Assert.Equal(("Call", TaskEntryPacketPriority.High), (TaskEntry.Final.Subject, TaskEntry.Final.Priority));
+		Assert.Equal([$"{TaskEntry.Id} AB"], await Stored<TaskEntryAssignedToEntityPacket>(x => $"{x.Final.TaskEntry.Id} {x.Final.AssignedTo.Id}"));
+		Assert.Equal([$"{TaskEntry.Id} C3", $"{TaskEntry.Id} MA00002"], await Stored<TaskEntryRelatedEntityPacket>(x => $"{x.Final.TaskEntry.Id} {x.Final.RelatedTo.Id}"));
+
+		// The e-mails, each with its matter, addresses and the message file under the root path.
+		Assert.Equal(["K1 Mail K1", "K2 Mail K2"], await Stored<CommunicationPacket>(x => $"{x.Id} {x.Final.Subject}"));
+		Assert.Equal(["K1 MA00001", "K2 MA00002"], await Stored<CommunicationRelatedEntityPacket>(x => $"{x.Final.Communication.Id} {x.Final.RelatedTo.Id}"));
+		Assert.Equal([$"K1 {CommunicationParticipatingPacketRole.Cc} fox@example.com", $"K1 {CommunicationParticipatingPacketRole.From} ann@example.com", $"K1 {CommunicationParticipatingPacketRole.To} c1@example.com",
+			$"K2 {CommunicationParticipatingPacketRole.Cc} fox@example.com", $"K2 {CommunicationParticipatingPacketRole.From} ann@example.com", $"K2 {CommunicationParticipatingPacketRole.To} c2@example.com"],
+			await Stored<CommunicationParticipatingEmailAddressPacket>(x => $"{x.Final.Communication.Id} {x.Final.Role} {x.Final.Participant.Email}"));
+		Assert.Equal(["E-Mail,K1 MA00001 2021-03-01 Mail K1.msg", "E-Mail,K2 MA00002 2021-03-01 Mail K2.msg"], await Stored<DocumentFilePacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.File.Name}{x.Final.File.Extension}"));
+		var Lead = Settings.MatterRefLeadingZeroPlusNextCharacter;
+		Assert.Equal([$@"E-Mail,K1 /docs\{Lead}MA00001{1L.ToString(Settings.MatterRefNumberFormat)}/2021-03-01K1{Settings.EmailFileExtension}", $@"E-Mail,K2 /docs\{Lead}MA00002{2L.ToString(Settings.MatterRefNumberFormat)}/2021-03-01K2{Settings.EmailFileExtension}"],
+			await Stored<DocumentFileVersionPacket>(x => $"{x.Final.DocumentFile.Id} {x.Final.Content.FromPath}"));
+		Assert.Equal(["K1 E-Mail,K1", "K2 E-Mail,K2"], await Stored<CommunicationRelatedDocumentFilePacket>(x => $"{x.Final.Communication.Id} {x.Final.DocumentFile.Id}"));
+
+		// The document types are document categories; the document agent turns no document into a
+		// record (the only files are the e-mails' above).
+		Assert.Equal(["dtDocumentType-LTR Letter", "dtDocumentType-MEMO Memo"], await Stored<DocumentCategoryPacket>(x => $"{x.Id} {x.Final.Subject}"));
 	}
 
 	[Fact]
 	public async Task Events_BecomeEntriesByClassificationOrAlways()
 	{
 		// Calendar entries follow each event's own classification; every event becomes a task.
-		await RunAsync(new()
+		var Options = new Module.MigrationEngineOptions
 		{
+			Project_Database = Store.Connection,
+			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
 			Include_CalendarEntry = new() { Include = true },
 			Include_TaskEntry = new() { Include = true },
 			Convert_Event_To_TaskEntry = new() { Enabled = true, Value = RecordTypeConversion.Always },
-		},
-		[Rows(Event("E1", EventEntryType.Appointment), Event("E2", EventEntryType.Event)), Rows<LawCode>()],
-		IMigrationEngineActions.InvokeAgent<AbacusAgents.EventEntryAgent>());
+		};
+		var Database = new Database(Rows(Event("E1", EventEntryType.Appointment, "AB", "MTG", "", ""), Event("E2", EventEntryType.Event, "AB", "MTG", "", "")), Rows<LawCode>())
+		{
+			Connection = Options.Target_Database,
+			SchemaDetector = new MainSchema { Connection = Options.Target_Database },
+		};
+		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
+			Builder => Builder.RegisterInstance(Database).As<LegacyDatabase>(),
+			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<AbacusAgents.EventEntryAgent>()));
 
 		using var Context = Store.Connect();
 		var Calendar = Assert.Single(await Context.DbSet<CalendarEntryPacket>().ToListAsync());
 		var Tasks = await Context.DbSet<TaskEntryPacket>().ToListAsync();
 		Assert.Equal(2, Tasks.Count);
 		Assert.Contains(Calendar.Id, Tasks.Select(x => x.Id));
-		// Urgent has no task priority of its own and becomes High.
-		Assert.All(Tasks, x => Assert.Equal(TaskEntryPacketPriority.High, x.Final.Priority));
 	}
 }
