@@ -67,7 +67,7 @@ namespace UniversalMigrator.Transform.Email
                 Original =
                     {
                         Id = Communication_Id,
-                        Subject = Message.Headers.Subject,
+                        Subject = Message.Headers.Subject.Coalesce(),
                         Date = { From = Message.Headers.DateSent, },
                         Kind = CommunicationPacketKind.Email,
                         ConversationItemId=Message.Headers.MessageId,

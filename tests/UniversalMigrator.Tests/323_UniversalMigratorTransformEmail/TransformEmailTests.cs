@@ -1,65 +1,125 @@
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
-using UniversalMigrator.Transform.Email;
 using RunLog = UniversalMigrator.Tests.Folder.RunLog;
-using EmailLocalizer = UniversalMigrator.Transform.Email.Localizer;
-using EmailOptions = UniversalMigrator.Transform.Email.MigrationEngineOptions;
+using Module = UniversalMigrator.Transform.Email;
 
 namespace UniversalMigrator.Tests.Transform.Email;
 
 /// <summary>
-/// The e-mail transform: document files already in the store read as messages and turned into
-/// communications, each linked to the file's matter and to the file.
+/// The e-mail transform through its engine's phases, every switch on: document files already in
+/// the store (their contents in a temporary folder) read as messages and turned into
+/// communications with their participants, each linked to the file's matter and to the file.
 /// </summary>
 public sealed class TransformEmailTests : IDisposable
 {
 	private readonly TestStore Store = new();
+	private readonly string Folder = Directory.CreateTempSubdirectory("transform-email-").FullName;
 
-	public void Dispose() => Store.Dispose();
+	public void Dispose()
+	{
+		Store.Dispose();
+		Directory.Delete(Folder, true);
+	}
 
-	private const string Message = """
-		From: Ann Lee <ann@firm.test>
-		To: Bob Ray <bob@client.test>
-		Subject: Offer
-		Date: Mon, 04 Mar 2024 10:00:00 +0000
-		Message-ID: <offer@firm.test>
+	private static string Eml(string From, string To, string Subject, string Date, string Id, string Body) => $"""
+		From: {From}
+		To: {To}
+		Subject: {Subject}
+		Date: {Date}
+		Message-ID: <{Id}>
 		Content-Type: text/plain; charset=utf-8
 
-		The offer stands.
-		""";
+		{Body}
+		""".ReplaceLineEndings("\r\n");
 
+	private static byte[] Msg(string FromName, string From, string ToName, string To, string Subject, DateTime SentOn, string Body, string? Attachment = null)
+	{
+		using var Message = new MsgKit.Email(new MsgKit.Sender(From, FromName), Subject) { BodyText = Body, SentOn = SentOn, InternetMessageId = $"<{Subject}@firm.test>" };
+		Message.Recipients.AddTo(To, ToName);
+		if (Attachment is not null)
+			Message.Attachments.Add(new MemoryStream(System.Text.Encoding.UTF8.GetBytes("signed")), Attachment);
+		using var Output = new MemoryStream();
+		Message.Save(Output);
+		return Output.ToArray();
+	}
+
+	private Frame[] File(string Id, string Matter, string Name, string Extension, byte[]? Content)
+	{
+		var Document = new Frame<DocumentFilePacket> { Original = new() { Id = Id, Parent = { Id = Matter, Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Mail/" }, File = { Name = Name, Extension = Extension } } }.Create();
+		if (Content is null)
+			return [Document];
+		var Path = System.IO.Path.Combine(Folder, $"{Id}.{Extension}");
+		System.IO.File.WriteAllBytes(Path, Content);
+		return [Document, new Frame<DocumentFileVersionPacket> { Original = new() { Id = $"v{Id}", DocumentFile = { Id = Id }, Content = { FromPath = Path } } }.Create()];
+	}
+
+	/// <summary>
+	/// Two .eml and two .msg files each become one communication (subject, date, message id, body),
+	/// linked to the file's matter and to the file; a file without a version is passed over. The
+	/// store's extensions carry no dot, so the code's ".eml"/".msg" tests never match: every file
+	/// counts as "other" and goes through the aggregate extractor (MSG, then EML). Not stored,
+	/// though read: the participants (the agent keeps only the communications) and attachments (both
+	/// extractors return the communication frames only).
+	/// </summary>
 	[Fact]
-	public async Task Convert_TheStoredMessages_MakesACommunicationLinkedToTheMatterAndTheFile()
+	public async Task Run_EveryInclude_TurnsEachStoredMessageIntoACommunicationLinkedToItsMatterAndFile()
 	{
 		using (var Context = Store.Connect())
 		{
-			await Context.EnsureCreatedAsync();
-			Context.AddRange(
-				new Frame<DocumentFilePacket> { Original = new() { Id = "d1", Parent = { Id = "m1", Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Mail/" }, File = { Name = "offer", Extension = "eml" } } }.Create(),
-				new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v1", DocumentFile = { Id = "d1" }, Content = { FromText = Message.ReplaceLineEndings("\r\n") } } }.Create());
+			Context.AddRange([
+				.. File("d1", "m1", "offer", "eml", System.Text.Encoding.UTF8.GetBytes(Eml("Ann Lee <ann@firm.test>", "Bob Ray <bob@client.test>", "Offer", "Mon, 04 Mar 2024 10:00:00 +0000", "offer@firm.test", "The offer stands."))),
+				.. File("d2", "m2", "hearing", "eml", System.Text.Encoding.UTF8.GetBytes(Eml("Cy Dow <cy@court.test>", "Ann Lee <ann@firm.test>", "Hearing", "Tue, 05 Mar 2024 09:30:00 +0000", "hearing@court.test", "The hearing moved."))),
+				.. File("d3", "m1", "memo", "msg", Msg("Ann Lee", "ann@firm.test", "Dan Fox", "dan@client.test", "Memo", new DateTime(2024, 3, 6, 8, 0, 0, DateTimeKind.Utc), "Read the memo.")),
+				.. File("d4", "m2", "reply", "msg", Msg("Dan Fox", "dan@client.test", "Ann Lee", "ann@firm.test", "Reply", new DateTime(2024, 3, 7, 8, 0, 0, DateTimeKind.Utc), "Agreed.", "terms.txt")),
+				// Not a message at all.
+				.. File("d5", "m1", "scan", "msg", [0xD0, 0xCF, 0x11, 0xE0]),
+				// No version stored.
+				.. File("d6", "m2", "lost", "eml", null)]);
 			await Context.SaveChangesAsync();
 		}
-		var Options = new EmailOptions
+
+		await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Project_Database = Store.Connection,
+			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Folder },
+			Communications_ConvertTo_DocumentFiles = true,
+			Communications_ConvertTo_DocumentFiles_Output_Format_Eml = true,
+			Communications_ConvertTo_DocumentFiles_Output_Format_Msg = true,
 			DocumentFiles_ConvertTo_Communications = true,
 			DocumentFiles_ConvertTo_Communications_Format_Eml = true,
+			DocumentFiles_ConvertTo_Communications_Format_Msg = true,
 			DocumentFiles_ConvertTo_Communications_Format_Other = true,
-		};
-
-		await EngineRun.RunAsync(Options, new EmailLocalizer(), Store, new RunLog(),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<DocumentFiles_ConvertTo_Communications>()));
+			DocumentFiles_ConvertTo_Communications_Format_None = true,
+			DocumentFiles_ConvertTo_Communications_Include_Attachments = true,
+		}), Store, new RunLog());
 
 		using var Result = Store.Connect();
-		var Communication = Assert.Single(await Result.DbSet<CommunicationPacket>().ToListAsync());
-		Assert.Equal(Frame.AggregateId("d1", "0"), Communication.Id);
-		Assert.Equal(("Offer", CommunicationPacketKind.Email, DateTimeOffset.Parse("2024-03-04T10:00:00Z"), "offer@firm.test"), (Communication.Final.Subject, Communication.Final.Kind, Communication.Final.Date.From!.Value, Communication.Final.ConversationItemId));
-		Assert.Contains("The offer stands.", Communication.Final.Body.Text);
-		var Matter = Assert.Single(await Result.DbSet<CommunicationRelatedEntityPacket>().ToListAsync());
-		Assert.Equal((Communication.Id, "m1", MigrationDbContextTables.MatterPacket), (Matter.Final.Communication.Id, Matter.Final.RelatedTo.Id, Matter.Final.RelatedTo.Type));
-		var File = Assert.Single(await Result.DbSet<CommunicationRelatedDocumentFilePacket>().ToListAsync());
-		Assert.Equal((Communication.Id, "d1"), (File.Final.Communication.Id, File.Final.DocumentFile.Id));
+		static string Id(string File) => Frame.AggregateId(File, "0");
+		var Communications = (await Result.DbSet<CommunicationPacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final);
+		// Any bytes read as an e-mail without headers: the file that is no message becomes an empty
+		// e-mail dated 0001-01-01, so the "No Extractor" placeholder is never reached.
+		Assert.Equal([
+			(Id("d1"), "Offer", DateTimeOffset.Parse("2024-03-04T10:00:00Z")),
+			(Id("d2"), "Hearing", DateTimeOffset.Parse("2024-03-05T09:30:00Z")),
+			(Id("d3"), "Memo", DateTimeOffset.Parse("2024-03-06T08:00:00Z")),
+			(Id("d4"), "Reply", DateTimeOffset.Parse("2024-03-07T08:00:00Z")),
+			(Id("d5"), "", DateTimeOffset.MinValue)],
+			Communications.OrderBy(x => x.Key, StringComparer.Ordinal).Select(x => (x.Key, x.Value.Subject, x.Value.Date.From)));
+		Assert.Equal(["offer@firm.test", "hearing@court.test", "<Memo@firm.test>", "<Reply@firm.test>"], new[] { "d1", "d2", "d3", "d4" }.Select(x => Communications[Id(x)].ConversationItemId));
+		Assert.All(Communications.Values, x => Assert.Equal(CommunicationPacketKind.Email, x.Kind));
+		Assert.Contains("The offer stands.", Communications[Id("d1")].Body.Text);
+		Assert.Contains("Read the memo.", Communications[Id("d3")].Body.Text);
+
+		// The extractors read the senders and recipients, but the agent stores the communications
+		// only.
+		Assert.Empty(await Result.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync());
+
+		var Matters = await Result.DbSet<CommunicationRelatedEntityPacket>().ToListAsync();
+		Assert.Equal([(Id("d1"), "m1"), (Id("d2"), "m2"), (Id("d3"), "m1"), (Id("d4"), "m2"), (Id("d5"), "m1")],
+			Matters.Select(x => (x.Final.Communication.Id, x.Final.RelatedTo.Id)).Order());
+		Assert.All(Matters, x => Assert.Equal((MigrationDbContextTables.MatterPacket, Frame.AggregateId(x.Final.RelatedTo.Id, x.Final.Communication.Id)), (x.Final.RelatedTo.Type, x.Id)));
+		Assert.Equal([(Id("d1"), "d1"), (Id("d2"), "d2"), (Id("d3"), "d3"), (Id("d4"), "d4"), (Id("d5"), "d5")],
+			(await Result.DbSet<CommunicationRelatedDocumentFilePacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.DocumentFile.Id)).Order());
+		Assert.Equal(["d1", "d2", "d3", "d4", "d5", "d6"], (await Result.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => x.Id).Order());
 	}
 }
