@@ -16,11 +16,11 @@ namespace UniversalMigrator.Connectivity.LinkedIn
 			DynamicJson? Results = null;
 
 			// The raw document is kept so it can be read twice, first generically and then as the
-			// specific type.
+			// specific type. The generic read goes without this converter, which would call itself.
 			JsonDocument? Document
 				= JsonSerializer.Deserialize<JsonDocument>(ref reader);
 
-			Results = ConfiguredJsonSerializers.Default
+			Results = ConfiguredJsonSerializers.AuthorizationState
 				.Deserialize<DynamicJson>(Document);
 
 			// Unknown or missing type names fall back to the generic result instead of failing.

@@ -13,11 +13,17 @@ using Legacy = UniversalMigrator.Extract.AderantExpert.Legacy;
 namespace UniversalMigrator.Tests.Extract.AderantExpert;
 
 /// <summary>
-/// The practice database extractor. A matter's participating contacts, their relationships and the
-/// participant types are read by the records' own queries from a SQLite database the test builds;
-/// the agent runs through the engine's phases into the store. A real run stops at the readers whose
-/// query and column texts are in tables that are not in this repository (matters, time and expense
-/// entries, invoices, calendar, documents, users, vendors, pick lists).
+/// The practice database extractor, as its engine joins its agents with every include on. A SQLite
+/// database the test builds answers the queries whose texts are here and that SQLite can run: a
+/// matter's participating contacts, their relationships and participant types, and the expense
+/// activity templates. Document files, versions and streams are handed as rows in place of the
+/// queries whose texts are not in this repository. The rest stays unserved and logs its SQLite
+/// error: readers whose query and column texts are in tables not in this repository (matters, time
+/// and expense entries, invoices, calendar, users, vendors, pick lists, rate classes), those naming
+/// schema-qualified tables (contacts in dbo, activity tags in TimeSetup, invoice transactions in
+/// ExpertFin), the invoice readers whose query is the bare word "bills", and the tables this test
+/// gives no rows (address types, task entries and their users, matter stages, contact and expense
+/// notes).
 /// </summary>
 public sealed class ExtractAderantExpertTests : IDisposable
 {
@@ -37,6 +43,8 @@ public sealed class ExtractAderantExpertTests : IDisposable
 				(10, 1, 'CLI', '', '2024-01-02'), (11, 2, 'OPP', '', '2024-01-02'), (12, 9, 'CLI', '', '2024-01-02'), (0, 1, 'CLI', '', '2024-01-02');
 			CREATE TABLE ParticipantType (ParticipantType_ID, Description, Last_Modified);
 			INSERT INTO ParticipantType VALUES ('CLI', 'Client', '2024-01-01'), ('OPP', '', '2024-01-01');
+			CREATE TABLE ACT_TEMPL (Long_Code, Description, Code, Allow_Hard, Allow_Soft, Last_Modified);
+			INSERT INTO ACT_TEMPL VALUES ('T1', 'Copies', 'Page', 'Y', 'N', '2024-02-01'), ('T2', 'Travel', 'Mile', 'N', 'Y', '2024-02-02'), ('T3', 'Mixed', 'Each', 'Y', 'Y', NULL);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -48,22 +56,15 @@ public sealed class ExtractAderantExpertTests : IDisposable
 		File.Delete(Source);
 	}
 
-	private Module.MigrationEngineOptions Options => new()
-	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
-		Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
-		Include_MatterParticipatingContact = new() { Include = true },
-	};
-
 	[Fact]
-	public async Task Extract_MatterParticipatingContacts()
+	public async Task Extract_EveryInclude()
 	{
-		var Options = this.Options;
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(),
-			Builder => Builder.RegisterInstance(new Module.LegacyDatabase { Connection = Options.Target_Database }).As<Module.LegacyDatabase>(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<Module.Agents.MatterParticipatingContactAgent>()));
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
+			Target_TimeZone = new() { Enabled = true, Value = "UTC" },
+		});
+		await EngineRun.RunAsync(Options, Store, new RunLog(), x => x is SqliteException, new Documents { Connection = Options.Target_Database });
 
 		using var Context = Store.Connect();
 		// Each relationship makes its contact a participant of the matter, in the role its type
@@ -73,14 +74,25 @@ public sealed class ExtractAderantExpertTests : IDisposable
 			[("70", MigrationDbContextTables.ContactPacket, "500", "Client"), ("70", MigrationDbContextTables.ContactPacket, "501", "OPP")],
 			(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).OrderBy(x => x.Final.Participant.Id)
 				.Select(x => (x.Final.Matter.Id, x.Final.Participant.Type, x.Final.Participant.Id, x.Final.Participant.Role)));
-	}
 
-	/// <summary>
-	/// The module's own engine, opened only to hand its phases to the run.
-	/// </summary>
-	private sealed class Engine : Module.MigrationEngine
-	{
-		public IMigrationEnginePhase[] Phases => [.. GetCustomMigrationEnginePhases()];
+		// A template allowing hard or soft cost alone is of that kind; one allowing both is of none.
+		Assert.Equal([("T1", "Copies", "Page", ExpenseActivityPacketKind.HardCost), ("T2", "Travel", "Mile", ExpenseActivityPacketKind.SoftCost), ("T3", "Mixed", "Each", (ExpenseActivityPacketKind?)null)],
+			(await Context.DbSet<ExpenseActivityTemplatePacket>().ToListAsync()).Select(x => (x.Id, x.Final.Description, x.Final.Unit.Kind, x.Final.Kind)).Order());
+
+		// The file takes its name from the last segment of its path, its type and the document it
+		// belongs to; each version points at the file, the first with its stream's content.
+		var File = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
+		Assert.Equal(("Brief.docx", "docx", 5L), (File.Final.File.Name, File.Final.File.Extension, File.Final.DisplayOrder));
+		Assert.Equal(Frame.PrefixId(Module.PacketNames.Document, 900L), File.Final.ReferenceCode);
+		Assert.Contains("Brief.docx", File.Source.Content);
+		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Final.DisplayOrder).ToList();
+		Assert.Equal([(File.Id, "store/S1.bin", 2048L), (File.Id, "", 0L)], Versions.Select(x => (x.Final.DocumentFile.Id, x.Final.Content.FromPath, x.Final.Meta.ContentSize)));
+
+		// The file's note is its first version's note, on the file; the version without a note
+		// gives none.
+		var Notes = await Context.DbSet<NotePacket>().ToListAsync();
+		Assert.Equal([("First draft", File.Id, MigrationDbContextTables.DocumentFilePacket), ("First draft", Versions[0].Id, MigrationDbContextTables.DocumentFileVersionPacket)],
+			Notes.Select(x => (x.Final.Description.GetText(), x.Final.Parent.Id, x.Final.Parent.Type)).OrderBy(x => x.Item3 == MigrationDbContextTables.DocumentFileVersionPacket));
 	}
 
 	/// <summary>
@@ -96,7 +108,7 @@ public sealed class ExtractAderantExpertTests : IDisposable
 			Created_At = new(2024, 3, (int)Number, 9, 0, 0), Created_By = 7, Updated_At = null, Updated_By = null,
 		};
 
-		protected override LegacyDatabaseInvokers GetSources() => new()
+		protected override LegacyDatabaseInvokers GetSources() => [.. new LegacyDatabaseInvokers
 		{
 			{ (Connection, Type, Token) => new[] { new Legacy.DocumentFile
 			{
@@ -109,37 +121,6 @@ public sealed class ExtractAderantExpertTests : IDisposable
 			{
 				Id = "S1", ContentPath = "store/S1.bin", ContentBytes = 2048, Created_At = new(2024, 3, 1, 9, 0, 0, TimeSpan.Zero), Updated_At = null, Accessed_At = null,
 			} }.ToAsyncEnumerable() },
-		};
-	}
-
-	[Fact]
-	public async Task Extract_DocumentFilesWithTheirVersionsAndNotes()
-	{
-		await EngineRun.RunAsync(Options with
-		{
-			Include_MatterParticipatingContact = new(),
-			Target_TimeZone = new() { Enabled = true, Value = "UTC" },
-			Include_DocumentFile = new() { Include = true },
-			Include_DocumentFileNote = new() { Include = true },
-			Include_DocumentFileVersion = new(Latest: new() { Include = true }, Historical: new() { Include = true }),
-			Include_DocumentFileVersionNote = new() { Include = true },
-		}, new Module.Localizer(), Store, new RunLog(), x => x.RegisterType<Documents>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
-			[IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()), .. new Engine().Phases]);
-
-		using var Context = Store.Connect();
-		// The file takes its name from the last segment of its path, its type and the document it
-		// belongs to; each version points at the file, the first with its stream's content.
-		var File = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
-		Assert.Equal(("Brief.docx", "docx", 5L), (File.Final.File.Name, File.Final.File.Extension, File.Final.DisplayOrder));
-		Assert.Equal(Frame.PrefixId(Module.PacketNames.Document, 900L), File.Final.ReferenceCode);
-		Assert.Contains("Brief.docx", File.Source.Content);
-		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Final.DisplayOrder).ToList();
-		Assert.Equal([(File.Id, "store/S1.bin", 2048L), (File.Id, "", 0L)], Versions.Select(x => (x.Final.DocumentFile.Id, x.Final.Content.FromPath, x.Final.Meta.ContentSize)));
-
-		// The file's note is its first version's note, on the file; the version without a note
-		// gives none.
-		var Notes = await Context.DbSet<NotePacket>().ToListAsync();
-		Assert.Equal([("First draft", File.Id, MigrationDbContextTables.DocumentFilePacket), ("First draft", Versions[0].Id, MigrationDbContextTables.DocumentFileVersionPacket)],
-			Notes.Select(x => (x.Final.Description.GetText(), x.Final.Parent.Id, x.Final.Parent.Type)).OrderBy(x => x.Item3 == MigrationDbContextTables.DocumentFileVersionPacket));
+		}, .. base.GetSources()];
 	}
 }

@@ -1,22 +1,20 @@
-using Autofac;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Common.LinkedIn.Caching;
 using UniversalMigrator.Connectivity.LinkedIn;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
-using LinkedInContactAgent = UniversalMigrator.Extract.LinkedIn.Agents.ContactAgent;
-using LinkedInLocalizer = UniversalMigrator.Extract.LinkedIn.Localizer;
 using LinkedInOptions = UniversalMigrator.Extract.LinkedIn.MigrationEngineOptions;
 
 namespace UniversalMigrator.Tests.Extract.LinkedIn;
 
 /// <summary>
-/// The LinkedIn extractor. Its client cannot read here (it sends a placeholder Accept header that no
-/// HTTP request takes, and its converter for typed entries calls itself), so the contacts are put in
-/// place of its contact query; the contact agent runs through the engine's phases into the store.
+/// The LinkedIn extractor, as its engine joins its agents with every include on. Its client cannot
+/// read here (it sends a placeholder Accept header that no HTTP request takes, and its converter for
+/// typed entries calls itself), so the run signs in no client and the contacts are handed in place
+/// of its contact query: the sign-in and client-info phases run with nothing to sign in, and the
+/// contact agent writes contacts with their e-mail, phone, web and social addresses. The contact
+/// search and profile routes stay unserved.
 /// </summary>
 public sealed class ExtractLinkedInTests : IDisposable
 {
@@ -25,8 +23,8 @@ public sealed class ExtractLinkedInTests : IDisposable
     public void Dispose() => Store.Dispose();
 
     /// <summary>
-    /// Ann has an e-mail address, two phone entries (one without a number) and a website; Bob has
-    /// none of them.
+    /// Ann has an e-mail address, two phone entries (one without a number), a website and a
+    /// messenger; Bob has a messenger and none of the others.
     /// </summary>
     private sealed class ServedContacts : ContactDetailApiQuery
     {
@@ -38,28 +36,16 @@ public sealed class ExtractLinkedInTests : IDisposable
                 EmailAddress = new() { Type = "Work", EmailAddress = "ann@example.org" },
                 PhoneNumbers = [new() { PhoneNumber = new() { Number = "555-0100" } }, new()],
                 Websites = [new() { Label = "Blog", Url = "https://ann.example.org" }],
+                InstantMessengers = [new() { Provider = "Skype", Id = "ann.lee" }],
             },
-            new() { DynamicJsonId = "urn:li:fs_profile:BOB", PublicIdentifier = "bob", FirstName = "Bob", LastName = "Ray" },
+            new() { DynamicJsonId = "urn:li:fs_profile:BOB", PublicIdentifier = "bob", FirstName = "Bob", LastName = "Ray", InstantMessengers = [new() { Provider = "Skype", Id = "bob.ray" }] },
         }.ToAsyncEnumerable();
     }
-
-    private LinkedInOptions Options() => new()
-    {
-        Project_Database = Store.Connection,
-        Project_Create = new() { Include = true },
-        Include_Contact = new() { Include = true },
-        Include_ContactEmailAddress = new() { Include = true },
-        Include_ContactPhoneNumber = new() { Include = true },
-        Include_ContactWebAddress = new() { Include = true },
-    };
 
     [Fact]
     public async Task Extract_TheContacts_WithTheirAddresses()
     {
-        await EngineRun.RunAsync(Options(), new LinkedInLocalizer(), Store, new RunLog(),
-            x => x.RegisterInstance(new ServedContacts { ApiClients = new() }).As<ContactDetailApiQuery>(),
-            IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-            IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<LinkedInContactAgent>()));
+        await EngineRun.RunAsync(EngineRun.EveryInclude(new LinkedInOptions()), Store, new RunLog(), new ServedContacts { ApiClients = new() });
 
         using var Context = Store.Connect();
         Assert.Equal([("urn:li:fs_profile:ANN", "Lee"), ("urn:li:fs_profile:BOB", "Ray")], (await Context.DbSet<ContactPacket>().ToListAsync()).Select(x => (x.Id, x.Final.LastName)).Order());
@@ -68,5 +54,6 @@ public sealed class ExtractLinkedInTests : IDisposable
         Assert.Equal([("ann@example.org", "Work", "urn:li:fs_profile:ANN")], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Value, x.Final.Subject, x.Final.Parent.Id)));
         Assert.Equal(["555-0100"], (await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => x.Final.PhoneNumber));
         Assert.Equal([("https://ann.example.org", "Blog", "urn:li:fs_profile:ANN")], (await Context.DbSet<WebAddressPacket>().ToListAsync()).Select(x => (x.Final.Value, x.Final.Subject, x.Final.Parent.Id)));
+        Assert.Equal([("Skype", "ann.lee", "urn:li:fs_profile:ANN"), ("Skype", "bob.ray", "urn:li:fs_profile:BOB")], (await Context.DbSet<SocialAddressPacket>().ToListAsync()).Select(x => (x.Final.Subject, x.Final.Alias, x.Final.Parent.Id)).Order());
     }
 }

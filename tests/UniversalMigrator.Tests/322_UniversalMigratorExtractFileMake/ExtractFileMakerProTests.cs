@@ -15,10 +15,13 @@ using Legacy = UniversalMigrator.Extract.FileMakerPro.Legacy;
 namespace UniversalMigrator.Tests.Extract.FileMakerPro;
 
 /// <summary>
-/// The FileMaker Pro agents over a SQLite database the test builds with the employee table that its
-/// query names (read by position), run through the module's own engine phases and options; the account,
-/// contact, person, e-mail and activity tables are named in text tables that are not in this
-/// repository, so their rows are handed to the database in place of those queries.
+/// The FileMaker Pro extractor, as its engine joins its agents with every include on, over a SQLite
+/// database the test builds with the employee table that its query names (read by position). The
+/// account, contact, person, company, e-mail, phone, fax, postal, social, country and activity
+/// readers are named in text tables that are not in this repository, so their rows are handed in
+/// place of those queries; the other readers of such tables (web addresses, regions, categories,
+/// claims, relationships, and the activity kinds' own event item, letter, message, phone call and
+/// task tables) stay unserved and log their SQLite error.
 /// </summary>
 public sealed class ExtractFileMakerProTests : IDisposable
 {
@@ -33,7 +36,10 @@ public sealed class ExtractFileMakerProTests : IDisposable
 		var Columns = string.Join(", ", Enumerable.Range(0, 42).Select(x => $"c{x}"));
 		var Values = Enumerable.Repeat("NULL", 42).ToArray();
 		(Values[3], Values[4], Values[9], Values[11], Values[27]) = ("'E1'", "'2024-03-01 10:00:00'", "'ann'", "0", "'C1'");
-		Command.CommandText = $"CREATE TABLE Employees ({Columns}); INSERT INTO Employees VALUES ({string.Join(", ", Values)});";
+		var Second = Enumerable.Repeat("NULL", 42).ToArray();
+		// The second employee names a contact and a creating user name that nothing else has.
+		(Second[3], Second[4], Second[9], Second[11], Second[27]) = ("'E2'", "'2024-03-02 10:00:00'", "'zed'", "1", "'C9'");
+		Command.CommandText = $"CREATE TABLE Employees ({Columns}); INSERT INTO Employees VALUES ({string.Join(", ", Values)}), ({string.Join(", ", Second)});";
 		Command.ExecuteNonQuery();
 	}
 
@@ -42,14 +48,6 @@ public sealed class ExtractFileMakerProTests : IDisposable
 		Store.Dispose();
 		SqliteConnection.ClearAllPools();
 		File.Delete(Source);
-	}
-
-	/// <summary>
-	/// The module's own engine, opened only to hand its phases to the run.
-	/// </summary>
-	private sealed class Engine : Module.MigrationEngine
-	{
-		public IMigrationEnginePhase[] Phases => [.. GetCustomMigrationEnginePhases()];
 	}
 
 	private sealed class Database : Module.LegacyDatabase
@@ -117,31 +115,27 @@ public sealed class ExtractFileMakerProTests : IDisposable
 	}
 
 	[Fact]
-	public async Task Extract_EmployeesAndActivities()
+	public async Task Extract_EveryInclude()
 	{
-		await EngineRun.RunAsync(new Module.MigrationEngineOptions
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
 			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
 			Target_TimeZone = new() { Enabled = true, Value = "America/New_York" },
-			Include_User = new() { Include = true },
-			Include_Communication = new() { Include = true },
-			Include_CommunicationParticipatingContact = new() { Include = true },
-			Include_CommunicationParticipatingUser = new() { Include = true },
-			Include_TaskEntry = new() { Include = true },
-		}, new Module.Localizer(), Store, new RunLog(), x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
-			[IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()), .. new Engine().Phases]);
+		});
+		await EngineRun.RunAsync(Options, Store, new RunLog(), x => x is SqliteException, new Database { Connection = Options.Target_Database });
 
 		using var Context = Store.Connect();
 		// The employee takes its names and e-mail from the person behind its contact; its creator
 		// is the account whose user name the row names. The account is a user of its own, named
 		// and mailed through the same contact.
 		var Users = (await Context.DbSet<UserPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
-		Assert.Equal(["A1", "E1"], Users.Select(x => x.Id));
+		Assert.Equal(["A1", "E1", "E2"], Users.Select(x => x.Id));
 		Assert.Equal(("Ann", "Lee", "ann@lee.test", PacketStatus.Active, "ann"), (Users[0].Final.FirstName, Users[0].Final.LastName, Users[0].Final.Email, Users[0].Final.Status, Users[0].Final.UserName));
 		var User = Users[1];
 		Assert.Equal(("Ann Lee", "ann@lee.test", PacketStatus.Deactivated, "A1"), (User.Final.FullName, User.Final.Email, User.Final.Status, User.Final.Created.By.Id));
+		// An employee whose contact is unknown has no name or e-mail; an unknown creating user name
+		// stands as the creator's id.
+		Assert.Equal(("", "", PacketStatus.Active, "zed"), (Users[2].Final.FullName, Users[2].Final.Email, Users[2].Final.Status, Users[2].Final.Created.By.Id));
 
 		// The activity's kind comes from the start of its extending id: a phone call, a finished
 		// task, and an unknown kind that gives nothing.
@@ -151,24 +145,7 @@ public sealed class ExtractFileMakerProTests : IDisposable
 			(await Context.DbSet<CommunicationParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.Role)).OrderByDescending(x => x.Item1).ThenBy(x => x.Item2));
 		var Task = Assert.Single(await Context.DbSet<TaskEntryPacket>().ToListAsync());
 		Assert.Equal(("10", TaskEntryPacketStage.Completed), (Task.Id, Task.Final.Stage));
-	}
 
-	[Fact]
-	public async Task Extract_ContactPhonePostalAndSocialAddresses()
-	{
-		await EngineRun.RunAsync(new Module.MigrationEngineOptions
-		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
-			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
-			Target_TimeZone = new() { Enabled = true, Value = "America/New_York" },
-			Include_ContactPhoneNumber = new() { Include = true },
-			Include_ContactPostalAddress = new() { Include = true },
-			Include_ContactSocialAddress = new() { Include = true },
-		}, new Module.Localizer(), Store, new RunLog(), x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
-			[IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()), .. new Engine().Phases]);
-
-		using var Context = Store.Connect();
 		// Every phone number is a mobile under the person behind its contact; its country code is the
 		// prefix of its country, and an unknown country gives none.
 		var Phones = (await Context.DbSet<PhoneAddressPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
