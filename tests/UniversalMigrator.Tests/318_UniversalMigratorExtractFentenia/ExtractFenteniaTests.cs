@@ -1,25 +1,27 @@
-using Autofac;
+using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
-using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using Legacy = UniversalMigrator.Extract.Fentenia.Legacy;
 using Module = UniversalMigrator.Extract.Fentenia;
+using RunLog = UniversalMigrator.Tests.Folder.RunLog;
 
 namespace UniversalMigrator.Tests.Extract.Fentenia;
 
 /// <summary>
-/// The Fentenia extractor's matter and invoice agents through the engine's phase invoker. The
-/// matter and invoice queries and columns sit in tables whose text is not in this repository, so
-/// their rows are handed to the legacy database in place of those queries.
+/// The Fentenia extractor, as its engine joins its agents with every include on. Of the readers
+/// whose query text is in the repository, the test serves people (contacts, their notes and
+/// employers), phones (with their label and type lexicons) and media (the attachments' bytes) from a
+/// SQLite database; the matter, invoice, document, matter document, document group assignment and
+/// firm queries sit in text tables that are not in this repository, so their rows are handed to the
+/// legacy database in their place. The other readers (activities, billing codes, calendar,
+/// communications, custom fields, lexicons, postal and web addresses, practice areas, users, UTBMS
+/// codes, relations) stay unserved: their queries fail on the source (no such table, or a hidden
+/// text), as a real run's would.
 /// </summary>
 public sealed class ExtractFenteniaTests : IDisposable
 {
 	private readonly TestStore Store = new();
-
-	public void Dispose() => Store.Dispose();
 
 	private static Legacy.Matter Matter(long Id, bool IsActive, string Memo, string Other, string StatusReport) => new()
 	{
@@ -89,32 +91,75 @@ public sealed class ExtractFenteniaTests : IDisposable
 		}
 	}
 
-	private Module.MigrationEngineOptions Options => new()
-	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
-		Target_Database = new() { ConnectionString = "Data Source=unused.sqlite", ConnectionType = DatabaseConnectionType.Sqlite },
-		Include_Matter = new() { Include = true },
-		Include_MatterParticipatingUser = new() { Include = true },
-		Include_MatterNote = new() { Include = true },
-		Include_ArInvoice = new() { Include = true },
-		Include_ArInvoiceRelatedMatter = new() { Include = true },
-		Include_DocumentFile = new() { Include = true },
-		Include_DocumentFolder = new() { Include = true },
-		Include_DocumentFileVersion_Latest = new() { Include = true },
-	};
+	private readonly string Source = Path.Combine(Path.GetTempPath(), $"fentenia-{Guid.NewGuid():N}.sqlite");
+	private readonly string Cache = Directory.CreateTempSubdirectory("fentenia-cache-").FullName;
 
-	[Fact]
-	public async Task Extract_MattersWithTheirAttorneyAndNotes_AndInvoices()
+	/// <summary>
+	/// Person 3 names no company (0): they are related to none; phone 42 has no number.
+	/// </summary>
+	private void CreateSource()
 	{
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new ListLogger(),
-			x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(
-				IMigrationEngineActions.InvokeAgent<Module.Agents.MatterAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.InvoiceAgent>()));
+		using var Connection = new SqliteConnection($"Data Source={Source}");
+		Connection.Open();
+		using var Command = Connection.CreateCommand();
+		Command.CommandText = """
+			CREATE TABLE People (ID, Person_Type, Pointer_to_Owner, Company_Name, sTitle, Name, First_Name, Middle_Initial, Last_Name, Pre_Title, Suffix, ATTN, Memo, CreatedDate, LastUpdatedDate);
+			INSERT INTO People VALUES
+				(1, 2, 0, 'Lee & Co', '', 'Lee & Co', '', '', '', '', '', '', '', '2024-01-01 00:00:00', NULL),
+				(2, 1, 1, 'Lee & Co', 'Partner', 'Ms Ann Lee', 'Ann', 'J', 'Lee', 'Ms', '', 'Dear Ann', 'Prefers mail', '2024-01-02 00:00:00', NULL),
+				(3, 1, 0, '', '', 'Bo Ray', 'Bo', '', 'Ray', '', 'Jr', '', '', NULL, NULL);
+			CREATE TABLE hd_contacts_extra_phone_rec (ROW_ID, CONTACT_REC_ID, IS_PRIMARY, PHONE_LABEL, PHONE_TYPE, COUNTRY_CODE, AREA_CODE, PHONE, EXTENSION_3);
+			INSERT INTO hd_contacts_extra_phone_rec VALUES (40, 2, 1, 1, 1, '1', '512 ', '555-0101', '7'), (41, 3, 0, 2, 2, '', '', '555-0199', ''), (42, 3, 0, 1, 1, '', ' ', '', '');
+			CREATE TABLE hd_contacts_extra_phonelabels (ROW_ID, POSITION, LEXICON_REC_ID, PHONE_LABEL, LABEL);
+			INSERT INTO hd_contacts_extra_phonelabels VALUES (1, 1, 1, 1, 'Work'), (2, 2, 1, 2, 'Home');
+			CREATE TABLE hd_contacts_extra_phonetypes (ROW_ID, POSITION, LEXICON_REC_ID, PHONE_TYPE, LABEL);
+			INSERT INTO hd_contacts_extra_phonetypes VALUES (1, 1, 1, 1, 'Phone'), (2, 2, 1, 2, 'Fax');
+			CREATE TABLE Media (ID, Title, Type, MediaType, IsODBCLink, ParentID, ParentType, ContentIS);
+			INSERT INTO Media VALUES (1, 'a.txt', 0, 0, 0, 1, 0, X'6869'), (2, 'b.txt', 0, 0, 0, 2, 0, X'686f');
+			""";
+		Command.ExecuteNonQuery();
+	}
+
+	public void Dispose()
+	{
+		Store.Dispose();
+		SqliteConnection.ClearAllPools();
+		File.Delete(Source);
+		Directory.Delete(Cache, true);
+	}
+
+	/// <summary>
+	/// A file gives its document under its matter, in the folder above it, with its group as its
+	/// category, and its version under the firm's indexing path; a folder gives no document.
+	/// </summary>
+	[Fact]
+	public async Task Extract_ContactsMattersInvoicesAndDocuments()
+	{
+		CreateSource();
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
+			Target_BlobDatabase = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
+			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
+		});
+		await EngineRun.RunAsync(Options, Store, new RunLog(), x => x is SqliteException, new Database { Connection = Options.Target_Database });
 
 		using var Context = Store.Connect();
+		// A company is an organization that employs its people; a person of no company (0) is
+		// related to none. Each contact's memo is its note, an empty one too.
+		Assert.Equal([("1", ContactPacketKind.Organization, "Lee & Co"), ("2", ContactPacketKind.Person, "Ms Ann Lee"), ("3", ContactPacketKind.Person, "Bo Ray")],
+			(await Context.DbSet<ContactPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Kind, x.Final.FullName)));
+		Assert.Equal([("1", "2", "Partner")], (await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Child.Id, x.Final.Child.Role)));
+		var Notes = (await Context.DbSet<NotePacket>().ToListAsync()).Select(x => x.Final).ToList();
+		Assert.Equal([("1", ""), ("2", "Prefers mail"), ("3", "")],
+			Notes.Where(x => x.Parent.Type == MigrationDbContextTables.ContactPacket).Select(x => (x.Parent.Id, x.Description.Text ?? "")).Order());
+		// A phone joins its area code and number, names its label and type by their lexicon rows and
+		// names its contact; one with neither gives no packet.
+		Assert.Equal([("40", "2", "512 555-0101", "Work,Phone", true), ("41", "3", "555-0199", "Home,Fax", false)],
+			(await Context.DbSet<PhoneAddressPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Parent.Id, x.Final.PhoneNumber, x.Final.Subject, x.Final.IsPrimary)));
+		// The media bytes go to the content cache (test code is on).
+		Assert.Equal(["hi", "ho"], Directory.GetFiles(Cache, "index", SearchOption.AllDirectories).Select(x => File.ReadAllText(x)).Order());
+
 		// An inactive matter is closed; the matter number is its reference.
 		Assert.Equal([("1", "M-1", PacketStatus.Active), ("2", "M-2", PacketStatus.Closed)],
 			(await Context.DbSet<MatterPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Status)));
@@ -123,31 +168,16 @@ public sealed class ExtractFenteniaTests : IDisposable
 			(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).OrderBy(x => x.Final.Matter.Id).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id)));
 		// Blank memo, extra info and status report texts give no note.
 		Assert.Equal([("Matter memo", "Call the court"), ("Matter Status Report", "Waiting")],
-			(await Context.DbSet<NotePacket>().ToListAsync()).OrderBy(x => x.Final.Subject).Select(x => (x.Final.Subject, x.Final.Description.Text)));
+			Notes.Where(x => x.Parent.Type == MigrationDbContextTables.MatterPacket).OrderBy(x => x.Subject).Select(x => (x.Subject, x.Description.Text)));
 
 		var Invoice = Assert.Single(await Context.DbSet<ArInvoicePacket>().ToListAsync());
 		Assert.Equal(("70", "INV-70", 120m, 70m), (Invoice.Id, Invoice.Final.ReferenceCode, Invoice.Final.Total.Override, Invoice.Final.Outstanding.Override));
 		var Related = Assert.Single(await Context.DbSet<ArInvoiceRelatedEntityPacket>().ToListAsync());
 		Assert.Equal(("70", "1"), (Related.Final.ArInvoice.Id, Related.Final.RelatedTo.Id));
-	}
 
-	/// <summary>
-	/// A file gives its document under its matter, in the folder above it, with its group as its
-	/// category, and its version under the firm's indexing path; a folder gives no document.
-	/// </summary>
-	[Fact]
-	public async Task Extract_DocumentFiles_InTheirFoldersUnderTheFirmIndexingPath()
-	{
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new ListLogger(),
-			x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<Module.Agents.DocumentFileAgent>()));
-
-		using var Context = Store.Connect();
-		var File = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
+		var DocumentFile = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
 		Assert.Equal(("11", "1", FolderNames.JoinFolderName(["Pleadings"]), "Motion", "docx", "7"),
-			(File.Id, File.Final.Parent.Id, File.Final.Folder.RelativePath, File.Final.File.Name, File.Final.File.Extension, File.Final.DocumentCategory.Id));
-		Assert.Contains("Pleadings", File.Final.Folder.RelativePath);
+			(DocumentFile.Id, DocumentFile.Final.Parent.Id, DocumentFile.Final.Folder.RelativePath, DocumentFile.Final.File.Name, DocumentFile.Final.File.Extension, DocumentFile.Final.DocumentCategory.Id));
 		var Version = Assert.Single(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync());
 		Assert.Equal(("11", new[] { "/idx", "2024", "abc.bin" }.JoinPath()), (Version.Final.DocumentFile.Id, Version.Final.Content.FromPath));
 	}
