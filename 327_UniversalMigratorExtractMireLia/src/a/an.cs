@@ -1,5 +1,6 @@
 // Stand-in for the obfuscated string table a.an, which is not in this repository: each accessor
-// gives empty text.
+// gives empty text, but the names of four matter custom fields (rk to rn), which give their own
+// names so that their definitions keep distinct ids.
 
 namespace a;
 
@@ -47,13 +48,13 @@ internal static class an
 
 	public static string rj() => string.Empty;
 
-	public static string rk() => string.Empty;
+	public static string rk() => nameof(rk);
 
-	public static string rl() => string.Empty;
+	public static string rl() => nameof(rl);
 
-	public static string rm() => string.Empty;
+	public static string rm() => nameof(rm);
 
-	public static string rn() => string.Empty;
+	public static string rn() => nameof(rn);
 
 	public static string ro() => string.Empty;
 

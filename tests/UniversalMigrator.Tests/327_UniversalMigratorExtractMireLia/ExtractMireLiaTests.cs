@@ -1,4 +1,3 @@
-using Autofac;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
@@ -13,10 +12,13 @@ using Legacy = UniversalMigrator.Extract.MireLia.Legacy;
 namespace UniversalMigrator.Tests.Extract.MireLia;
 
 /// <summary>
-/// The MireLia extractor over a SQLite database the test builds with the user, user type and
-/// matter communication tables that its queries name, and a memo table under the name that the
-/// text table gives; the rate class table is named in a text table that is not in this repository,
-/// so no rate classes are handed to the database in its place.
+/// The MireLia extractor through its engine's phases with every include on, over a SQLite database
+/// the test builds with the user, user type and matter communication tables that its queries name,
+/// and a memo table under the name that the text table gives. Unserved: the kinds whose table,
+/// column and query names are in text tables that are not in this repository (matters, calendar,
+/// codes, documents, activity times, rate classes and their matters, notes, matter staff): their
+/// reading fails on the test's database; the rate classes are handed as no rows. Contacts, whose
+/// query is in the code, are not yet served here.
 /// </summary>
 public sealed class ExtractMireLiaTests : IDisposable
 {
@@ -66,24 +68,14 @@ public sealed class ExtractMireLiaTests : IDisposable
 	[Fact]
 	public async Task Extract_UsersAndCommunications()
 	{
-		await EngineRun.RunAsync(new Module.MigrationEngineOptions
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
 			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
 			Target_TimeZone = new() { Enabled = true, Value = "America/New_York" },
-			Include_User = new() { Include = true },
-			Include_Communication = new() { Include = true },
-			Include_CommunicationParticipatingUser = new() { Include = true },
-			Include_CommunicationRelatedMatter = new() { Include = true },
-			Include_CommunicationRelatedDocumentFile = new() { Include = true },
-			Include_DocumentFile = new() { Include = true },
-			Include_DocumentFileVersion = new(Latest: new() { Include = true }),
-		}, new Module.Localizer(), Store, new RunLog(), x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(
-				IMigrationEngineActions.InvokeAgent<Module.Agents.UserAgent>(),
-				IMigrationEngineActions.InvokeAgent<Module.Agents.CommunicationAgent>()));
+		});
+		// The queries of the other kinds name tables and columns in text tables that are not in this
+		// repository, so their reading fails on the test's database.
+		await EngineRun.RunAsync(Options, Store, new RunLog(), x => x is SqliteException, new Database { Connection = Options.Target_Database });
 
 		using var Context = Store.Connect();
 		// A user without a title takes its user type's description.
@@ -97,12 +89,11 @@ public sealed class ExtractMireLiaTests : IDisposable
 			Mails.Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Subject, x.Final.Kind)));
 		Assert.StartsWith("Terms agreed.", Mails[0].Final.Body.Text);
 
-		// With the e-mail address switch off, only the To and CC addresses (once each) are the
-		// mail's addressees, not the blind copy; the sender, entered by the user of code "al" (in
-		// another case) whose one address it is, takes part as that user.
-		Assert.Equal(["bo@x.test", "cy@x.test"], (await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).Select(x => x.Final.Participant.Email).Order());
-		var Sender = Assert.Single(await Context.DbSet<CommunicationParticipatingEntityPacket>().ToListAsync());
-		Assert.Equal(("30", "4", CommunicationParticipatingPacketRole.From, "ann@lee.test"), (Sender.Final.Communication.Id, Sender.Final.Participant.Id, Sender.Final.Role, Sender.Final.Participant.Kind));
+		// With the e-mail address switch on, the addresses of every role (To, CC and the blind copy,
+		// once each) are the mail's addressees, and the sender's role, which goes into the
+		// description with them, makes no participating user.
+		Assert.Equal(["bo@x.test", "cy@x.test", "dee@x.test"], (await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).Select(x => x.Final.Participant.Email).Order());
+		Assert.Empty(await Context.DbSet<CommunicationParticipatingEntityPacket>().ToListAsync());
 		Assert.Equal(["12"], (await Context.DbSet<CommunicationRelatedEntityPacket>().ToListAsync()).Select(x => x.Final.RelatedTo.Id));
 
 		// The attachment is a document file of the mail with one current version read from its path.
