@@ -6,6 +6,6 @@ namespace UniversalMigrator.Extract.Worldox.Agents;
 internal class MissingCustomFieldDefinition1PicklistOptionAgent(
 	CustomFieldDefinitionPicklist1CsvDictionaryCache ValidValues,
 	DocumentFileCsvTreeCache_ByCustom1 UsedValues)
-	: MissingCustomFieldDefinitionPicklistOptionBaseAgent(1, ValidValues, UsedValues)
+	: MissingCustomFieldDefinitionPicklistOptionBaseAgent<MissingCustomFieldDefinition1PicklistOptionAgentOptions>(1, ValidValues, UsedValues)
 {
 }

@@ -6,6 +6,6 @@ namespace UniversalMigrator.Extract.Worldox.Agents;
 internal class MissingCustomFieldDefinition2PicklistOptionAgent(
 	CustomFieldDefinitionPicklist2CsvDictionaryCache ValidValues,
 	DocumentFileCsvTreeCache_ByCustom2 UsedValues)
-	: MissingCustomFieldDefinitionPicklistOptionBaseAgent(2, ValidValues, UsedValues)
+	: MissingCustomFieldDefinitionPicklistOptionBaseAgent<MissingCustomFieldDefinition2PicklistOptionAgentOptions>(2, ValidValues, UsedValues)
 {
 }

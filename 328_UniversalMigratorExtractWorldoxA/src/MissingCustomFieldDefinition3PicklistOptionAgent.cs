@@ -6,6 +6,6 @@ namespace UniversalMigrator.Extract.Worldox.Agents;
 internal class MissingCustomFieldDefinition3PicklistOptionAgent(
 	CustomFieldDefinitionPicklist3CsvDictionaryCache ValidValues,
 	DocumentFileCsvTreeCache_ByCustom3 UsedValues)
-	: MissingCustomFieldDefinitionPicklistOptionBaseAgent(3, ValidValues, UsedValues)
+	: MissingCustomFieldDefinitionPicklistOptionBaseAgent<MissingCustomFieldDefinition3PicklistOptionAgentOptions>(3, ValidValues, UsedValues)
 {
 }

@@ -6,6 +6,6 @@ namespace UniversalMigrator.Extract.Worldox.Agents;
 internal class MissingCustomFieldDefinition4PicklistOptionAgent(
 	CustomFieldDefinitionPicklist4CsvDictionaryCache ValidValues,
 	DocumentFileCsvTreeCache_ByCustom4 UsedValues)
-	: MissingCustomFieldDefinitionPicklistOptionBaseAgent(4, ValidValues, UsedValues)
+	: MissingCustomFieldDefinitionPicklistOptionBaseAgent<MissingCustomFieldDefinition4PicklistOptionAgentOptions>(4, ValidValues, UsedValues)
 {
 }

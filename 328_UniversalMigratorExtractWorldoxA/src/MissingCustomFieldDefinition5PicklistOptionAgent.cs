@@ -6,6 +6,6 @@ namespace UniversalMigrator.Extract.Worldox.Agents;
 internal class MissingCustomFieldDefinition5PicklistOptionAgent(
 	CustomFieldDefinitionPicklist5CsvDictionaryCache ValidValues,
 	DocumentFileCsvTreeCache_ByCustom5 UsedValues)
-	: MissingCustomFieldDefinitionPicklistOptionBaseAgent(5, ValidValues, UsedValues)
+	: MissingCustomFieldDefinitionPicklistOptionBaseAgent<MissingCustomFieldDefinition5PicklistOptionAgentOptions>(5, ValidValues, UsedValues)
 {
 }

@@ -6,6 +6,6 @@ namespace UniversalMigrator.Extract.Worldox.Agents;
 internal class MissingCustomFieldDefinition6PicklistOptionAgent(
 	CustomFieldDefinitionPicklist6CsvDictionaryCache ValidValues,
 	DocumentFileCsvTreeCache_ByCustom6 UsedValues)
-	: MissingCustomFieldDefinitionPicklistOptionBaseAgent(6, ValidValues, UsedValues)
+	: MissingCustomFieldDefinitionPicklistOptionBaseAgent<MissingCustomFieldDefinition6PicklistOptionAgentOptions>(6, ValidValues, UsedValues)
 {
 }

@@ -6,6 +6,6 @@ namespace UniversalMigrator.Extract.Worldox.Agents;
 internal class MissingCustomFieldDefinition7PicklistOptionAgent(
 	CustomFieldDefinitionPicklist7CsvDictionaryCache ValidValues,
 	DocumentFileCsvTreeCache_ByCustom7 UsedValues)
-	: MissingCustomFieldDefinitionPicklistOptionBaseAgent(7, ValidValues, UsedValues)
+	: MissingCustomFieldDefinitionPicklistOptionBaseAgent<MissingCustomFieldDefinition7PicklistOptionAgentOptions>(7, ValidValues, UsedValues)
 {
 }

@@ -8,11 +8,11 @@ namespace UniversalMigrator.Extract.Worldox.Agents;
 /// Synthesizes picklist options that documents use in one custom field but that the field's
 /// exported picklist lacks.
 /// </summary>
-internal class MissingCustomFieldDefinitionPicklistOptionBaseAgent(
+internal class MissingCustomFieldDefinitionPicklistOptionBaseAgent<TOptions>(
 	int FieldIndex,
 	CustomFieldDefinitionPicklistCsvDictionaryCache ValidValues,
 	DocumentFileCsvTreeCache_By UsedValues)
-	: Agent<string, MissingCustomFieldDefinitionPicklistOptionBaseAgentOptions>
+	: Agent<string, TOptions> where TOptions : MissingCustomFieldDefinitionPicklistOptionBaseAgentOptions
 {
 	protected int FieldIndex { get; } = FieldIndex;
 	protected CustomFieldDefinitionPicklistCsvDictionaryCache ValidValues { get; } = ValidValues;

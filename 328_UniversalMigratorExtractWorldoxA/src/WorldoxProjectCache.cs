@@ -9,6 +9,11 @@ namespace UniversalMigrator.Extract.Worldox.Agents
     {
         public required RawDocumentFileCsvTreeCache Cache { protected get; init; }
 
+        // Each project is kept under its document tree, with the file list parsed from it.
+        protected override DocumentFileCsvTree GetId((DocumentFileCsvTree, WorldoxProject) Input) => Input.Item1;
+
+        protected override WorldoxProject GetValue((DocumentFileCsvTree, WorldoxProject) Input) => Input.Item2;
+
         protected override async IAsyncEnumerable<(DocumentFileCsvTree, WorldoxProject)> GetValuesAsync()
         {
             foreach (var v in Cache.SafeValues)

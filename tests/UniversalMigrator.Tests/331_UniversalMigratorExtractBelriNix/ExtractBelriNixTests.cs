@@ -14,10 +14,10 @@ using Legacy = UniversalMigrator.Extract.BelriNix.Legacy;
 namespace UniversalMigrator.Tests.Extract.BelriNix;
 
 /// <summary>
-/// The BelriNix agents over a SQLite database the test builds with the matter and note tables that
-/// their queries name, run through the module's own engine phases and options; the office and billing
-/// queries are in text tables that are not in this repository, so their rows are handed to the
-/// database in place of them.
+/// The BelriNix engine with every include on, over a SQLite database the test builds with the
+/// matter and note tables that their queries name; the office and billing queries are in text
+/// tables that are not in this repository, so their rows are handed to the database in place of
+/// them. The other readers' queries are in those tables too and stay unserved.
 /// </summary>
 public sealed class ExtractBelriNixTests : IDisposable
 {
@@ -33,8 +33,10 @@ public sealed class ExtractBelriNixTests : IDisposable
 			CREATE TABLE matter (matter_id, status, subject, matterreferencecode, clientreferencecode, closedreferencecode, LocationID, practicearea1id, practicearea2id, practicearea3id,
 				filerelidmgr1, filerelidmgr2, filerelidmgr3, costcenterid, reasonclosedid, defensecode, referredby_ContactId, officereferencecode, date_opened, date_closed, timestamp, timestmp, updated_by);
 			INSERT INTO matter VALUES ('M7', 'x', 'Smith v. Jones', '2024-07', 'C-1', '', 0, 'PI', 0, 0, 0, 0, 0, 0, 0, '', 'K9', 'NY', '2024-01-02', NULL, NULL, NULL, 'U1');
+			INSERT INTO matter VALUES ('M8', 'x', 'Doe Estate', '2024-08', 'C-2', '', 0, 'WILLS', 0, 0, 0, 0, 0, 0, 0, '', 'K8', 'ZZ', '2024-02-03', NULL, NULL, NULL, 'U1');
 			CREATE TABLE notes (notes_id, "date", "[date]", category, subject, "desc", userid, parent_table, parent_id, container_table, container_id, timestamp, timestmp, updated_by);
 			INSERT INTO notes VALUES ('N1', NULL, NULL, '', '', 'Drafted the reply', 'U1', 0, 0, 0, 0, NULL, NULL, 'U1');
+			INSERT INTO notes VALUES ('N2', NULL, NULL, '', '', 'Filed the will', 'U1', 0, 0, 0, 0, NULL, NULL, 'U1');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -44,14 +46,6 @@ public sealed class ExtractBelriNixTests : IDisposable
 		Store.Dispose();
 		SqliteConnection.ClearAllPools();
 		File.Delete(Source);
-	}
-
-	/// <summary>
-	/// The module's own engine, opened only to hand its phases to the run.
-	/// </summary>
-	private sealed class Engine : Module.MigrationEngine
-	{
-		public IMigrationEnginePhase[] Phases => [.. GetCustomMigrationEnginePhases()];
 	}
 
 	private sealed class Database : Module.LegacyDatabase
@@ -67,12 +61,13 @@ public sealed class ExtractBelriNixTests : IDisposable
 		{
 			var Sources = new LegacyDatabaseInvokers
 			{
-				{ (Connection, Type, Token) => new[] { new Legacy.Office { Id = "O1", ReferenceCode = "NY", Subject = "New York", InstallPath = "" } }.ToAsyncEnumerable() },
+				{ (Connection, Type, Token) => new[] { new Legacy.Office { Id = "O1", ReferenceCode = "NY", Subject = "New York", InstallPath = "" }, new Legacy.Office { Id = "O2", ReferenceCode = "LA", Subject = "Los Angeles", InstallPath = "" } }.ToAsyncEnumerable() },
 				{ (Connection, Type, Token) => new[]
 				{
 					Activity("A1", Legacy.ActivityType.Time, Legacy.ActivityRateType.Hourly),
 					Activity("A2", Legacy.ActivityType.Expense, Legacy.ActivityRateType.Unknown),
 					Activity("A3", Legacy.ActivityType.Time, Legacy.ActivityRateType.Unknown),
+					Activity("A4", Legacy.ActivityType.Time, Legacy.ActivityRateType.Hourly) with { Parent = Legacy.PolymorphicReference.Create("M8", Legacy.ObjectType.Matter), DescriptionNoteId = "N2" },
 				}.ToAsyncEnumerable() },
 			};
 			Sources.AddRange(base.GetSources());
@@ -81,34 +76,32 @@ public sealed class ExtractBelriNixTests : IDisposable
 	}
 
 	[Fact]
-	public async Task Extract_MattersAndActivities()
+	public async Task Extract_EveryInclude_MakesMattersAndActivities()
 	{
-		await EngineRun.RunAsync(new Module.MigrationEngineOptions
+		var Connection = new LegacyDatabaseConnection { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite };
+		// The readers whose query texts are in text tables not in this repository fail on the
+		// test's database (no such table); their agents stop there.
+		await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Project_Database = Store.Connection,
-			Project_Create = new() { Include = true },
-			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
+			Target_Database = new() { ConnectionString = Connection.ConnectionString, ConnectionType = DatabaseConnectionType.Sqlite },
 			Target_TimeZone = new() { Enabled = true, Value = "America/New_York" },
-			Include_Matter = new() { Include = true },
-			Include_MatterCustomFieldValue = new() { Include = true },
-			Include_OfficeParticipatingMatter = new() { Include = true },
-			Include_TimeActivity = new(Billed: new() { Include = true }, Unbilled: new() { Include = true }),
-			Include_ExpenseActivity = new(Billed: new() { Include = true }, Unbilled: new() { Include = true }),
-		}, new Module.Localizer(), Store, new RunLog(), x => x.RegisterType<Database>().As<Module.LegacyDatabase>().InstancePerLifetimeScope(),
-			[IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()), .. new Engine().Phases]);
+		}), Store, new RunLog(), x => x is SqliteException, new Database { Connection = Connection });
 
 		using var Context = Store.Connect();
-		// The matter, its referrer as a custom field value, and its office found by reference code.
-		var Matter = Assert.Single(await Context.DbSet<MatterPacket>().ToListAsync());
-		Assert.Equal(("M7", "2024-07", "Smith v. Jones", "PI"), (Matter.Id, Matter.Final.ReferenceCode, Matter.Final.Subject, Matter.Final.PracticeArea.Id));
-		Assert.Equal(["K9"], (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => x.Final.Value));
-		Assert.Equal([Frame.PrefixId(Module.Agents.CollisionCategory.Office, "O1")], (await Context.DbSet<OfficeParticipatingEntityPacket>().ToListAsync()).Select(x => x.Final.Office.Id));
+		// The matters, M7's referrer as a custom field value, and M7's office found by reference
+		// code; M8 names an office code that no office has, so it gets no office link.
+		var Matters = (await Context.DbSet<MatterPacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final);
+		Assert.Equal([("M7", "2024-07", "Smith v. Jones", "PI"), ("M8", "2024-08", "Doe Estate", "WILLS")], Matters.Select(x => (x.Key, x.Value.ReferenceCode, x.Value.Subject, x.Value.PracticeArea.Id)).Order());
+		Assert.Equal(["K8", "K9"], (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => x.Final.Value).Order());
+		Assert.Equal([(Frame.PrefixId(Module.Agents.CollisionCategory.Office, "O1"), "M7")], (await Context.DbSet<OfficeParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Office.Id, x.Final.Participant.Id)));
 
 		// An hourly time entry becomes a time activity with its note's text; an expense is one unit
 		// at its billed total; a time entry with no rate type gives nothing.
-		var Time = Assert.Single(await Context.DbSet<TimeActivityPacket>().ToListAsync());
-		Assert.Equal(("A1", TimeSpan.FromHours(1.5), 250m, "M7"), (Time.Id, Time.Final.Duration, Time.Final.Total.Override, Time.Final.Parent.Id));
-		Assert.Contains("Drafted the reply", Time.Final.Description);
+		var Times = (await Context.DbSet<TimeActivityPacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final);
+		Assert.Equal([("A1", "M7"), ("A4", "M8")], Times.Select(x => (x.Key, x.Value.Parent.Id)).Order());
+		Assert.Equal((TimeSpan.FromHours(1.5), 250m), (Times["A1"].Duration, Times["A1"].Total.Override));
+		Assert.Contains("Drafted the reply", Times["A1"].Description);
+		Assert.Contains("Filed the will", Times["A4"].Description);
 		var Expense = Assert.Single(await Context.DbSet<ExpenseActivityPacket>().ToListAsync());
 		Assert.Equal(("A2", 250m, 1m), (Expense.Id, Expense.Final.Unit.Rate, Expense.Final.Unit.Count));
 	}
