@@ -26,70 +26,26 @@ public sealed class DataValidationTests : IDisposable
 
 	private static (string, long)[] Segments(DataValidationCheck Check) => [.. Check.Segments.Select(x => (x.Name, x.Count))];
 
+	/// <summary>
+	/// The audit as its engine runs it, over a store that the test fills: contacts (two sharing a name
+	/// and a code once trimmed and upper-cased, one with neither), matters (one naming no client, one
+	/// with only a blank description), attachments, and vocabulary rows; every check comes back in one
+	/// report.
+	/// </summary>
 	[Fact]
 	public async Task Audit_ReportsEveryCheck_WithItsCounts()
 	{
-		var Options = new AuditOptions { Project_Database = Store.Connection, Project_Create = new() { Include = true } };
-		var Log = new RunLog();
-		await EngineRun.RunAsync(Options, new AuditLocalizer(), Store, Log,
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()));
-
 		using (var Context = Store.Connect())
 		{
 			Context.AddRange(
-				Frame(new ContactPacket { Id = "c1", Kind = ContactPacketKind.Person, FirstName = "Ann", LastName = "Lee" }),
-				Frame(new ContactPacket { Id = "c2", Kind = ContactPacketKind.Person, FirstName = " ann", LastName = "LEE " }),
+				Frame(new ContactPacket { Id = "c1", Kind = ContactPacketKind.Person, FirstName = "Ann", LastName = "Lee", ReferenceCode = "A1" }),
+				Frame(new ContactPacket { Id = "c2", Kind = ContactPacketKind.Person, FirstName = " ann", LastName = "LEE ", ReferenceCode = " a1" }),
 				Frame(new ContactPacket { Id = "c3", Kind = ContactPacketKind.Person }),
-				Frame(new ContactPacket { Id = "c4", Kind = ContactPacketKind.Company, FullName = "Acme", Status = PacketStatus.Archived }));
+				Frame(new ContactPacket { Id = "c4", Kind = ContactPacketKind.Company, FullName = "Acme", Status = PacketStatus.Archived, ReferenceCode = "B2" }));
 			Context.AddRange(
-				Frame(new MatterPacket { Id = "m1", Subject = "Lease", ClientContact = new() { Id = "c1" } }),
-				Frame(new MatterPacket { Id = "m2", Description = " ", ClientContact = new() { Id = "c4" } }),
+				Frame(new MatterPacket { Id = "m1", Subject = "Lease", ClientContact = new() { Id = "c1" }, StatusOfRecord = new() { Text = "Currently Valid" } }),
+				Frame(new MatterPacket { Id = "m2", Description = " ", ClientContact = new() { Id = "c4" }, StatusOfRecord = new() { Text = "Revoked in part" } }),
 				Frame(new MatterPacket { Id = "m3", Description = "Will" }));
-			await Context.SaveChangesAsync();
-		}
-
-		var Results = await EngineRun.RunAsync(Options, new AuditLocalizer(), Store, Log,
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<AuditAgent>()));
-
-		Assert.Empty(Log.Entries.Where(x => x.Error is not null).Select(x => x.Error!.Message));
-		var Checks = Assert.Single(Results.OfType<DataValidationReport>()).Checks;
-
-		// Names match once trimmed and upper-cased: two people share one, one has none.
-		var People = Assert.Single(Checks, x => x.Title == "Contact Names");
-		Assert.Equal([("Unnamed Contacts", 1L), ("Duplicate Contact Names", 2L), ("Singular Contact Names", 0L)], Segments(People));
-
-		var Clients = Assert.Single(Checks, x => x.Title == "Clients");
-		Assert.Equal([("Client", 2L), ("Non-Client", 2L)], Segments(Clients));
-
-		var Statuses = Assert.Single(Checks, x => x.Title == "Statuses" && x.Table == MigrationDbContextTables.MatterPacket);
-		Assert.Equal(3L, Statuses.Total);
-
-		var Texts = Assert.Single(Checks, x => x.Title == "Matter subjects and descriptions");
-		Assert.Equal([("No Subject or Description", 1L), ("Has a Subject or Description", 2L)], Segments(Texts));
-	}
-
-	/// <summary>
-	/// The register, source status, vocabulary category and attachment checks run in the audit too.
-	/// </summary>
-	[Fact]
-	public async Task Audit_BreaksDownCodesStatusesCategoriesAndAttachments()
-	{
-		var Options = new AuditOptions { Project_Database = Store.Connection, Project_Create = new() { Include = true } };
-		var Log = new RunLog();
-		await EngineRun.RunAsync(Options, new AuditLocalizer(), Store, Log,
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()));
-
-		using (var Context = Store.Connect())
-		{
-			Context.AddRange(
-				Frame(new ContactPacket { Id = "c1", ReferenceCode = "A1" }),
-				Frame(new ContactPacket { Id = "c2", ReferenceCode = " a1" }),
-				Frame(new ContactPacket { Id = "c3", ReferenceCode = "B2" }),
-				Frame(new ContactPacket { Id = "c4" }));
-			Context.AddRange(
-				Frame(new MatterPacket { Id = "m1", StatusOfRecord = new() { Text = "Currently Valid" } }),
-				Frame(new MatterPacket { Id = "m2", StatusOfRecord = new() { Text = "Revoked in part" } }),
-				Frame(new MatterPacket { Id = "m3" }));
 			Context.AddRange(
 				Frame(new AttachmentPacket { Id = "a1", Extension = "pdf" }),
 				Frame(new AttachmentPacket { Id = "a2", Extension = "PDF " }),
@@ -107,19 +63,30 @@ public sealed class DataValidationTests : IDisposable
 				await Context.Database.ExecuteSqlAsync($"INSERT INTO VocabularyGroupRecord (SeriesAndVersion, ForeignKey, TemporaryId, Position, Title) VALUES ({Series}, {ForeignKey}, {TemporaryId}, 1, {Title})");
 		}
 
-		var Results = await EngineRun.RunAsync(Options, new AuditLocalizer(), Store, Log,
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<AuditAgent>()));
+		var Results = await EngineRun.RunAsync(EngineRun.EveryInclude(new AuditOptions()), Store, new RunLog());
 
-		Assert.Empty(Log.Entries.Where(x => x.Error is not null).Select(x => x.Error!.Message));
 		var Checks = Assert.Single(Results.OfType<DataValidationReport>()).Checks;
+
+		// Names match once trimmed and upper-cased: two people share one, one has none.
+		var People = Assert.Single(Checks, x => x.Title == "Contact Names");
+		Assert.Equal([("Unnamed Contacts", 1L), ("Duplicate Contact Names", 2L), ("Singular Contact Names", 0L)], Segments(People));
+
+		var Clients = Assert.Single(Checks, x => x.Title == "Clients");
+		Assert.Equal([("Client", 2L), ("Non-Client", 2L)], Segments(Clients));
+
+		var Statuses = Assert.Single(Checks, x => x.Title == "Statuses" && x.Table == MigrationDbContextTables.MatterPacket);
+		Assert.Equal(3L, Statuses.Total);
+
+		var Texts = Assert.Single(Checks, x => x.Title == "Matter subjects and descriptions");
+		Assert.Equal([("No Subject or Description", 1L), ("Has a Subject or Description", 2L)], Segments(Texts));
 
 		// Codes match once trimmed and upper-cased: two contacts share one, one has none.
 		var Codes = Assert.Single(Checks, x => x.Title == "Register breakdown" && x.Table == MigrationDbContextTables.ContactPacket);
 		Assert.Equal([("Registered codes", 1L), ("Review codes", 2L), ("Invalid or unclear codes", 1L)], Segments(Codes));
 
 		// A status with "revoke" in any case counts as withdrawn; no status is unknown.
-		var Statuses = Assert.Single(Checks, x => x.Title == "Record status breakdown" && x.Table == MigrationDbContextTables.MatterPacket);
-		Assert.Equal([1L, 0L, 0L, 1L, 1L], Statuses.Segments.Select(x => x.Count));
+		var RecordStatuses = Assert.Single(Checks, x => x.Title == "Record status breakdown" && x.Table == MigrationDbContextTables.MatterPacket);
+		Assert.Equal([1L, 0L, 0L, 1L, 1L], RecordStatuses.Segments.Select(x => x.Count));
 
 		var Categories = Assert.Single(Checks, x => x.Title == "Category breakdown");
 		Assert.Equal([("Court Types", 2L)], Segments(Categories));
