@@ -65,10 +65,10 @@ public sealed class ExtractNetDocumentsTests : IDisposable
 			""";
 		// The lookups' values: clients, document types and a custom lookup (a page each, then an empty
 		// one), the clients' matters and the types' sub types.
-		foreach (var (Id, Values) in new[] { ("101", """[{"Key":"1001","Description":"Lee, Ann"},{"Key":"1002","Description":"Ray Holdings"}]"""),
+		foreach (var (Id, Listed) in new[] { ("101", """[{"Key":"1001","Description":"Lee, Ann"},{"Key":"1002","Description":"Ray Holdings"}]"""),
 			("103", """[{"Key":"COR","Description":"Correspondence"},{"Key":"PLD","Description":"Pleadings"}]"""), ("107", """[{"Key":"LIT","Description":"Litigation"},{"Key":"RE","Description":"Real estate"}]""") })
 		{
-			Site.Answers[$"GET /v2/repositories/CA-REPO1/profile/attributes/{Id}?$skip=0&"] = $$"""{"Rows":{{Values}}}""";
+			Site.Answers[$"GET /v2/repositories/CA-REPO1/profile/attributes/{Id}?$skip=0&"] = $$"""{"Rows":{{Listed}}}""";
 			Site.Answers[$"GET /v2/repositories/CA-REPO1/profile/attributes/{Id}?$skip=500&"] = """{"Rows":[]}""";
 		}
 		Site.Answers["GET /v2/repositories/CA-REPO1/profile/attributes/102/children"] = """
