@@ -15,6 +15,8 @@ internal class LegacyDatabase : LegacyDatabaseBase
 		{ ArTransaction_InvoicePayment.ListAsync },
 		{ Contact.ListAsync },
 		{ ContactRole.ListAsync },
+		{ EdiData.ListAsync },
+		{ EdiStyle.ListAsync },
 		{ ExpenseActivity_V4.ListAsync },
 		{ ExpenseActivity_V5.ListAsync },
 		{ Invoice.ListAsync },

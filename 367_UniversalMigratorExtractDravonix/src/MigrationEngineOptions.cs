@@ -15,6 +15,8 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_ArInvoice Include_ArInvoice { get; init; } = new();
 	public Include_ArInvoiceRelatedContact Include_ArInvoiceRelatedContact { get; init; } = new();
 	public Include_ArInvoiceRelatedMatter Include_ArInvoiceRelatedMatter { get; init; } = new();
+	public Include_ArPayment Include_ArPayment { get; init; } = new();
+	public Include_ArPaymentAllocation Include_ArPaymentAllocation { get; init; } = new();
 	public Include_Contact Include_Contact { get; init; } = new();
 	public Include_ContactEmailAddress Include_ContactEmailAddress { get; init; } = new();
 	public Include_ContactNote Include_ContactNote { get; init; } = new();
@@ -35,6 +37,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_TimeActivity Include_TimeActivity { get; init; } = new();
 	public Include_User Include_User { get; init; } = new();
 	public Include_UserCategory Include_UserCategory { get; init; } = new();
+	public Include_UserCategoryParticipatingUser Include_UserCategoryParticipatingUser { get; init; } = new();
 
 	/// <summary>
 	/// Each call starts a fresh engine over these options.

@@ -14,15 +14,12 @@ internal record ContactRelatedContactRole : LegacyRecord<long>
         return base.GetDebuggerDisplayBuilder(Builder)
             .Data.Add(Subject);
     }
-    /// <summary>
-    /// Subject is read through Description, while the SELECT renames that column to Subject.
-    /// </summary>
     private static ContactRelatedContactRole Parser(DataReaderParserContext Context)
     {
         return new()
         {
             Id = Context.RecordId(IdColumn),
-            Subject = Context.Description(),
+            Subject = Context.Description(nameof(Subject)),
         };
     }
     public static IAsyncEnumerable<ContactRelatedContactRole> ListAsync(string ConnectionString

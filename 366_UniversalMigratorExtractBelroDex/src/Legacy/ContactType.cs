@@ -24,7 +24,7 @@ internal record ContactType : LegacyRecord<long>
         return new()
         {
             Id = Context.RecordId(IdColumn),
-            Subject = Context.Description(),
+            Subject = Context.Description(nameof(Subject)),
             ContactCategoryId = Context.TryParseLong(nameof(ContactCategoryId)),
         };
     }

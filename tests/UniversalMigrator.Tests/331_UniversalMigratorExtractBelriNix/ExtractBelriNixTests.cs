@@ -15,9 +15,9 @@ namespace UniversalMigrator.Tests.Extract.BelriNix;
 
 /// <summary>
 /// The BelriNix engine with every include on, over a SQLite database the test builds with the
-/// matter and note tables that their queries name; the office and billing queries are in text
-/// tables that are not in this repository, so their rows are handed to the database in place of
-/// them. The other readers' queries are in those tables too and stay unserved.
+/// matter, participant and note tables that their queries name; the office, picklist and billing
+/// queries are in text tables that are not in this repository, so their rows are handed to the
+/// database in place of them. The other readers' queries are in those tables too and stay unserved.
 /// </summary>
 public sealed class ExtractBelriNixTests : IDisposable
 {
@@ -37,6 +37,8 @@ public sealed class ExtractBelriNixTests : IDisposable
 			CREATE TABLE notes (notes_id, "date", "[date]", category, subject, "desc", userid, parent_table, parent_id, container_table, container_id, timestamp, timestmp, updated_by);
 			INSERT INTO notes VALUES ('N1', NULL, NULL, '', '', 'Drafted the reply', 'U1', 0, 0, 0, 0, NULL, NULL, 'U1');
 			INSERT INTO notes VALUES ('N2', NULL, NULL, '', '', 'Filed the will', 'U1', 0, 0, 0, 0, NULL, NULL, 'U1');
+			CREATE TABLE matter_participants (participantid, matter_id, contact_id, userid, roleid);
+			INSERT INTO matter_participants VALUES ('P1', 'M7', 'K9', '0', 'R1'), ('P2', 'M8', '0', 'U1', 'R2'), ('P3', 'M8', 'K8', '0', 'R9');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -57,10 +59,18 @@ public sealed class ExtractBelriNixTests : IDisposable
 			Rate = 200, Units_Billed = 1.5m, Total_Billed = 250, UserId = "U1", Description = "Call", DescriptionNoteId = "N1",
 		};
 
+		private static Legacy.PicklistItem Picklist(string Id, string CategoryId, string Subject) => new() { Id = Id, PicklistItemCategoryId = CategoryId, Subject = Subject, Status = true };
+
 		protected override LegacyDatabaseInvokers GetSources()
 		{
 			var Sources = new LegacyDatabaseInvokers
 			{
+				{ (Connection, Type, Token) => new[]
+				{
+					Picklist("R1", Legacy.PicklistItemCategoryIds.Null, "Client"), Picklist("R2", Legacy.PicklistItemCategoryIds.Null, "Attorney"),
+					Picklist("C1", Legacy.PicklistItemCategoryIds.CalendarEntryCategory, "Hearing"), Picklist("C2", Legacy.PicklistItemCategoryIds.CalendarEntryCategory, "Deposition"),
+					Picklist("T1", Legacy.PicklistItemCategoryIds.TaskCategory, "Follow-up") with { Status = false },
+				}.ToAsyncEnumerable() },
 				{ (Connection, Type, Token) => new[] { new Legacy.Office { Id = "O1", ReferenceCode = "NY", Subject = "New York", InstallPath = "" }, new Legacy.Office { Id = "O2", ReferenceCode = "LA", Subject = "Los Angeles", InstallPath = "" } }.ToAsyncEnumerable() },
 				{ (Connection, Type, Token) => new[]
 				{
@@ -76,7 +86,7 @@ public sealed class ExtractBelriNixTests : IDisposable
 	}
 
 	[Fact]
-	public async Task Extract_EveryInclude_MakesMattersAndActivities()
+	public async Task Extract_EveryInclude_MakesMattersParticipantsAndActivities()
 	{
 		var Connection = new LegacyDatabaseConnection { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite };
 		// The readers whose query texts are in text tables not in this repository fail on the
@@ -94,6 +104,19 @@ public sealed class ExtractBelriNixTests : IDisposable
 		Assert.Equal([("M7", "2024-07", "Smith v. Jones", "PI"), ("M8", "2024-08", "Doe Estate", "WILLS")], Matters.Select(x => (x.Key, x.Value.ReferenceCode, x.Value.Subject, x.Value.PracticeArea.Id)).Order());
 		Assert.Equal(["K8", "K9"], (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => x.Final.Value).Order());
 		Assert.Equal([(Frame.PrefixId(Module.Agents.CollisionCategory.Office, "O1"), "M7")], (await Context.DbSet<OfficeParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Office.Id, x.Final.Participant.Id)));
+
+		// Each participant row links its matter to its contact or its user in the role that the
+		// picklist names; a side without an id gives no link, and a role id that the picklist
+		// lacks gives the undefined role.
+		Assert.Equal([
+			(Frame.AggregateId("P1", MigrationDbContextTables.ContactPacket), "M7", MigrationDbContextTables.ContactPacket, "K9", "Client"),
+			(Frame.AggregateId("P2", MigrationDbContextTables.UserPacket), "M8", MigrationDbContextTables.UserPacket, "U1", "Attorney"),
+			(Frame.AggregateId("P3", MigrationDbContextTables.ContactPacket), "M8", MigrationDbContextTables.ContactPacket, "K8", Module.Agents.Undefined.String)],
+			(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Matter.Id, x.Final.Participant.Type, x.Final.Participant.Id, x.Final.Participant.Role)).Order());
+
+		// The picklist's calendar and task categories, with their statuses.
+		Assert.Equal([("C1", "Hearing"), ("C2", "Deposition")], (await Context.DbSet<CalendarEntryCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
+		Assert.Equal(("T1", "Follow-up", PacketStatus.Deleted), Assert.Single(await Context.DbSet<TaskEntryCategoryPacket>().ToListAsync()) is var TaskCategory ? (TaskCategory.Id, TaskCategory.Final.Subject, TaskCategory.Final.Status) : default);
 
 		// An hourly time entry becomes a time activity with its note's text; an expense is one unit
 		// at its billed total; a time entry with no rate type gives nothing.
