@@ -87,7 +87,7 @@ namespace UniversalMigrator.Extract.Needles.Legacy
                 Key = key,
                 Location = location,
                 PicklistId = (picklistKey, picklistLocation),
-                Subject = Context.TryParseString("Text", true)!,
+                Subject = Context.TryParseString(nameof(Subject), true)!,
             };
         }
 

@@ -1,6 +1,6 @@
 // The text of these tables (the legacy database's queries, column names and stored values, the
 // agents' default texts and role, and the custom field and preset names) is not in this repository;
-// each constant or property gives its own name, and each accessor of the string table gives empty text.
+// each constant, property and accessor of the string table gives its own name.
 
 namespace UniversalMigrator.Extract.Needles.Legacy.NV.MatterValuePayment
 {
@@ -241,10 +241,10 @@ namespace Resources
 	/// </summary>
 	internal static class StringTable
 	{
-		public static string GetString8() => string.Empty;
+		public static string GetString8() => nameof(GetString8);
 
-		public static string GetString9() => string.Empty;
+		public static string GetString9() => nameof(GetString9);
 
-		public static string GetString10() => string.Empty;
+		public static string GetString10() => nameof(GetString10);
 	}
 }

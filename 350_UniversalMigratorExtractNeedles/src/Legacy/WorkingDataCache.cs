@@ -22,6 +22,9 @@ internal class MatterCustomColumnUsage : LegacyDatabaseDictionary<LegacyDatabase
     protected override System.Collections.Generic.IEqualityComparer<string> GetIdsComparer() =>
         System.StringComparer.InvariantCultureIgnoreCase;
 
+    // Each value is a column name, which is its own key.
+    protected override string GetId(string Input) => Input;
+
     protected override async System.Collections.Generic.IAsyncEnumerable<string> GetValuesAsync()
     {
         // The same column can appear in several tables; the case-insensitive set yields each name
