@@ -172,9 +172,9 @@ internal partial class LeadDetailAgent
 		public string? MatterId { get; init; }
 		public string? ContactId { get; init; }
 		public string? Description { get; init; }
-		public DateTimeOffset TaskDate { get; init; }
+		public DateTimeOffset? TaskDate { get; init; }
 		public bool IsCompleted { get; init; }
-		public DateTimeOffset CompletedDate { get; init; }
+		public DateTimeOffset? CompletedDate { get; init; }
 		public string? AssignedUserId { get; init; }
 
 		public IEnumerable<Frame> ToFrames()
@@ -262,7 +262,7 @@ internal partial class LeadDetailAgent
 		public string? Subject { get; init; }
 		public string? Note { get; init; }
 		public MatterNoteType NoteType { get; init; }
-		public DateTimeOffset CreatedDate { get; init; }
+		public DateTimeOffset? CreatedDate { get; init; }
 
 		public IEnumerable<Frame> ToFrames()
 			=> new Frame<NotePacket>
@@ -393,9 +393,11 @@ internal partial class LeadDetailAgent
 	protected static bool HasContent(long? Value) => Value.HasValue;
 
 	/// <summary>
-	/// The first of the dates that has a value.
+	/// The first of the dates that has a value, as its Value (null where none has).
 	/// </summary>
-	protected static DateTimeOffset? CoalesceNullable(params DateTimeOffset?[] Values) => Values.FirstOrDefault(x => x.HasValue);
+	protected static CoalescedDate CoalesceNullable(params DateTimeOffset?[] Values) => new(Values.FirstOrDefault(x => x.HasValue));
+
+	protected readonly record struct CoalescedDate(DateTimeOffset? Value);
 
 	/// <summary>
 	/// A date given as text; blank or unreadable text gives null. A date without an offset is taken as UTC.
