@@ -55,7 +55,7 @@ internal class InvoiceAgent : Agent<InvoiceJson, Include_Any>
 
         if (Include_ArInvoiceRelatedContact.IsEnabled())
         {
-            var Client = $"{Input.ClientId}";
+            var Client = ClientContactId(Input.ClientId);
             var Packet                     = new Frame<ArInvoiceRelatedEntityPacket>();
             Packet.Original.Id            = Id;
             Packet.Original.ArInvoice.Id  = Id;

@@ -45,7 +45,7 @@ class TaskEntryAgent : Agent<TaskEntry, Include_Any> {
                 Original = {
                     Id = Input.Id,
                     TaskEntry = { Id = Input.Id },
-                    RelatedTo = PolymorphicIds.From(Input.Id, MigrationDbContextTables.MatterPacket),
+                    RelatedTo = PolymorphicIds.From(Input.MatterId, MigrationDbContextTables.MatterPacket),
                 },
             }.CreateIfValid();
         }

@@ -11,7 +11,7 @@ internal record Branch:__ReferenceBase
 	private static Branch Parser(DataReaderParserContext Context)
 		=> new()
 		{
-			Id=Context.IdLong(),
+			Id=Context.CodeLong(),
 			Description=Context.Description(),
 		};
 

@@ -27,7 +27,7 @@ internal record CaseItem:LegacyRecord<long>
 			Id=Context.TryParseLong(nameof(Id)),
 			ParentId=Context.TryParseLong(nameof(ParentId)),
 			DisplayOrder=Context.TryParseLong(nameof(DisplayOrder)),
-			Subject=Context.CodeString(),
+			Subject=Context.CodeString(nameof(Subject)),
 			Created_At=Context.TryParseDateTime(nameof(Created_At)).OldIsNull(),
 			Completed_At=Context.TryParseDateTime(nameof(Completed_At)).OldIsNull(),
 		};
