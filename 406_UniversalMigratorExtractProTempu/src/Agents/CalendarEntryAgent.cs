@@ -137,7 +137,7 @@ internal class CalendarEntryAgent : Agent<CalendarEntry, Include_Any>
                         Id = Frame.AggregateId(aggregateId,customFieldDefinitionId, MigrationDbContextTables.CalendarEntryPacket),
                         Value                 = value,
                         Parent                = PolymorphicIds.From(aggregateId, parentTable),
-                        CustomFieldDefinition = { Id = customFieldDefinitionId },
+                        CustomFieldDefinition = { Id = Frame.AggregateId(parentTable, customFieldDefinitionId) },
                     }
                 }.CreateIfValid();
 
@@ -167,7 +167,7 @@ internal class CalendarEntryAgent : Agent<CalendarEntry, Include_Any>
                     Parent            = PolymorphicIds.From(matterId, MigrationDbContextTables.MatterPacket),
                     ArInvoice         = { Id = $"{Input.TimeEntry_InvoiceNumber}" },
 
-                    User              = { Id = Input.AssignedTo_UserName },
+                    User              = { Id = GetUserIdByUserName(Input.AssignedTo_UserName, this.UserCache_ByUserName) },
 
                     Created           = { At = Input.Created_At, By = PolymorphicIds.FromUser(createdByUserId) },
 

@@ -247,6 +247,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
                     {
                         Id = Frame.AggregateId(source_id, source_path),
                         Description = data,
+                        Parent = PolymorphicIds.From(source_id, parent_type),
                         Created = {  At = created, },
                         Updated = {  At = updated, },
                     }

@@ -70,7 +70,7 @@ internal class ContactEmailAgent : Agent<ContactEmail, Include_Any>
 					Value = Input.DataVal,
 					Parent = Storage.PolymorphicIds.FromContact(Input.Contact_Id),
 					CustomFieldDefinition = {
-						Id = CustomFieldDefinitionId
+						Id = Storage.Frame.AggregateId(Storage.MigrationDbContextTables.ContactPacket, CustomFieldDefinitionId)
 					}
 				}
 			}.CreateIfValid();

@@ -98,8 +98,8 @@ namespace UniversalMigrator.Extract.ProTempus.Legacy
                          , Name_Middle = Context.TryParseString("P_V_Middlename")
                          , Name_Last = Context.TryParseString("P_V_Lastname")
                          , CompanyId = Context.TryParseString("P_V_Corporate_Key")
-                         , Address_Home = addressWork
-                         , Address_Work = addressHome
+                         , Address_Home = addressHome
+                         , Address_Work = addressWork
                          , Phone_Home = Context.TryParseString("P_V_Phone_Home")
                          , Phone_Pager = Context.TryParseString("P_V_Phone_Pager")
                          , Phone_Work = Context.TryParseString("P_V_Phone_Direct")

@@ -24,7 +24,7 @@ internal record Invoice : LegacyRecord<long>
 		return new Invoice
 		{
 			Id = Context.TryParseLong(0),
-			ReferenceCode = Context.TryParseLong(0),
+			ReferenceCode = Context.TryParseLong(1),
 			Contact_Id = Context.TryParseString(2, true),
 			InvoiceDate = Context.TryParseDateTime(3).OldIsNull(default(DateTime?)),
 			InvoiceAmount = Context.TryParseDecimal(4),
