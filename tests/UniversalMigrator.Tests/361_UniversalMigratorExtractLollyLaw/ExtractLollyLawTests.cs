@@ -77,18 +77,18 @@ public sealed class ExtractLollyLawTests : IDisposable
 	/// </summary>
 	private static IAsyncEnumerable<T> Rows<T>(string Json) => ApiClientSerializer.Instance.Deserialize<ImmutableArray<T>>(Json).ToAsyncEnumerable();
 
-	private sealed class Groups : Common.LollyLaw.GroupApiQuery
+	private sealed class Groups : global::UniversalMigrator.Common.LollyLaw.GroupApiQuery
 	{
 		// A group without a name is kept as "(missing)".
 		protected override IAsyncEnumerable<GroupJson> GetValuesAsync(CancellationToken Token) => Rows<GroupJson>("""[{"Id":3,"Name":"Lawyers"},{"Id":4}]""");
 	}
 
-	private sealed class CaseTypes : Common.LollyLaw.CaseTypeApiQuery
+	private sealed class CaseTypes : global::UniversalMigrator.Common.LollyLaw.CaseTypeApiQuery
 	{
 		protected override IAsyncEnumerable<CaseTypeJson> GetValuesAsync(CancellationToken Token) => Rows<CaseTypeJson>("""[{"Id":5,"Name":"Visa","Description":"Work visas"},{"Id":6,"Name":"Asylum"}]""");
 	}
 
-	private sealed class Tasks : Common.LollyLaw.TaskEntryApiQuery
+	private sealed class Tasks : global::UniversalMigrator.Common.LollyLaw.TaskEntryApiQuery
 	{
 		protected override IAsyncEnumerable<TaskEntryJson> GetValuesAsync(CancellationToken Token) => Rows<TaskEntryJson>("""
 			[{"Id":40,"Name":"Send forms","Status":"Done","Matter":{"Id":20},"AssignedToUser":{"Id":1}},
@@ -96,7 +96,7 @@ public sealed class ExtractLollyLawTests : IDisposable
 			""");
 	}
 
-	private sealed class Invoices : Common.LollyLaw.InvoiceApiQuery
+	private sealed class Invoices : global::UniversalMigrator.Common.LollyLaw.InvoiceApiQuery
 	{
 		protected override IAsyncEnumerable<InvoiceJson> GetValuesAsync(CancellationToken Token) => Rows<InvoiceJson>("""
 			[{"Id":60,"InvoiceNo":1001,"Status":"awaiting_payment","BillTotal":150,"AmountDue":150,"Contact":{"Id":10},"Details":[{"Matter":{"Id":20}}]},
