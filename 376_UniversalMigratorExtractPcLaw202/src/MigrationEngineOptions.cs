@@ -32,6 +32,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_ContactPostalAddress Include_ContactPostalAddress { get; init; } = new();
 	public Include_ContactWebAddress Include_ContactWebAddress { get; init; } = new();
 	public Include_CustomFieldDefinition_RootPath Include_CustomFieldDefinition_RootPath { get; init; } = new();
+	public Include_DocumentCategory Include_DocumentCategory { get; init; } = new();
 	public Include_ExpenseActivity Include_ExpenseActivity { get; init; } = new();
 	public Include_ExpenseActivityTemplate Include_ExpenseActivityTemplate { get; init; } = new();
 	public Include_Matter Include_Matter { get; init; } = new();
@@ -42,6 +43,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_MatterNote Include_MatterNote { get; init; } = new();
 	public Include_MatterParticipatingContact Include_MatterParticipatingContact { get; init; } = new();
 	public Include_MatterParticipatingUser Include_MatterParticipatingUser { get; init; } = new();
+	public Include_MatterTrustAccountBalance Include_MatterTrustAccountBalance { get; init; } = new();
 	public Include_PracticeArea Include_PracticeArea { get; init; } = new();
 	public Include_TaskEntry Include_TaskEntry { get; init; } = new();
 	public Include_TaskEntryAssignedToUser Include_TaskEntryAssignedToUser { get; init; } = new();

@@ -278,12 +278,13 @@ namespace UniversalMigrator.Extract.PcLaw2021
 	}
 
 	/// <summary>
-	/// The note types of a matter's notes.
+	/// The note types of a matter's notes (each gives its own name, as the two types are parts of
+	/// the notes' ids) and the trust balance's description.
 	/// </summary>
 	internal static class SourceText
 	{
-		public static string asc() => string.Empty;
-		public static string asd() => string.Empty;
+		public static string asc() => nameof(asc);
+		public static string asd() => nameof(asd);
 		public static string ase() => string.Empty;
 	}
 }

@@ -77,7 +77,7 @@ internal class CalendarEntryAgent : Agent<CalendarEntryJson, Include_Any>
                 {
                     OfficeAddress?.City,
                     new[] { OfficeAddress?.State, OfficeAddress?.Zip_Code }.WhereIsNotBlank().JoinSpace()
-                }.WhereIsNotBlank().Join(),
+                }.WhereIsNotBlank().Join(", "),
                 OfficeAddress?.Country
             }.WhereIsNotBlank().JoinLine();
 

@@ -189,7 +189,7 @@ internal class MatterAgent : Agent<MatterJson, Include_Any>
         {
             // A matter with no office passes a null id. The resulting record relies on
             // CreateIfValid to be filtered.
-            string office_id = GetOfficeId(Input.Office?.Id);
+            string office_id = GetLocationId(Input.Office?.Id);
 
             var item = new Frame<OfficeParticipatingEntityPacket>
             {

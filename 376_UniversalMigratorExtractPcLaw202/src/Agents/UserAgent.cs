@@ -14,7 +14,7 @@ namespace UniversalMigrator.Extract.PcLaw2021.Agents
     internal class UserAgent : Agent<User, Include_User>
     {
         [AgentOption]
-        public required UserLoginCache Logins { protected get; init; }
+        public required UserLoginCache_ByUserId Logins { protected get; init; }
 
         protected override async IAsyncEnumerable<object> ConvertItemAsync(User Input, QueryExtractorInputContext InputContext)
         {
