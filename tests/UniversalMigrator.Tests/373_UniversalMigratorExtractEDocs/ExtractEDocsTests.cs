@@ -1,9 +1,6 @@
-using Autofac;
-using Microsoft.Data.Sqlite;
+using System.Collections.Immutable;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
-using UniversalMigrator.Common.Agents;
-using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
@@ -13,57 +10,89 @@ using Records = UniversalMigrator.Extract.EDocs.Legacy;
 namespace UniversalMigrator.Tests.Extract.EDocs;
 
 /// <summary>
-/// The EDocs extractor's group memberships. The ordering its queries append is in a text that is
-/// not in this repository, so the rows are handed to the database in place of the query; the
-/// agent's conversion and the store run as the engine joins them.
+/// The EDocs extractor with every include on. No reader of the kinds its agents read can run here:
+/// the documents' and file versions' queries are in a table that is not in this repository
+/// (`src/TextTables.cs`), the group memberships' query ends with `LegacyParser.ORDER_BY_LAST_UPDATE`,
+/// and the folder marks, folder items, file types and version paths, whose queries are here, read
+/// their columns through that same table; so the rows of each kind are handed in place of the
+/// readers, and the agents' conversion and the store run as the engine joins them.
 /// </summary>
 public sealed class ExtractEDocsTests : IDisposable
 {
 	private readonly TestStore Store = new();
-	private readonly string Source = Path.Combine(Path.GetTempPath(), $"edocs-{Guid.NewGuid():N}.sqlite");
 
-	public void Dispose()
-	{
-		Store.Dispose();
-		SqliteConnection.ClearAllPools();
-		File.Delete(Source);
-	}
+	public void Dispose() => Store.Dispose();
 
 	private sealed class Database : Module.Legacy.LegacyDatabase
 	{
-		protected override LegacyDatabaseInvokers GetSources()
+		private static IAsyncEnumerable<T> Rows<T>(params T[] Items) => Items.ToAsyncEnumerable();
+
+		private static Records.DocumentContent Document(long Id, long DocNumber, string Name, long Status, long FileType, long Matter) => new()
 		{
-			var Sources = new LegacyDatabaseInvokers
-			{
-				{ (Connection, Type, Token) => new[]
-				{
-					new Records.UserCategoryParticipatingUser { UserCategoryId = 7, UserId = 3, Updated_At_Local = null },
-					new Records.UserCategoryParticipatingUser { UserCategoryId = 8, UserId = 3, Updated_At_Local = null },
-				}.ToAsyncEnumerable() },
-			};
-			Sources.AddRange(base.GetSources());
-			return Sources;
-		}
+			Id = Id, DocNumber = DocNumber, Name = Name, Status = Records.DocumentContentStatuses.Parse(Status), AuthorId = 3, EditorId = 4, TypistId = null, DocumentCategoryId = 9,
+			FileTypeId = FileType, Comment = $"About {Name}", Created_At_Local = new(2024, 1, 2), Updated_At_Local = new(2024, 1, 3), PathPart1 = @"\\files\", PathPart2 = $@"{Matter}\", MatterId = Matter,
+		};
+
+		private static Records.DocumentFileVersion Version(long Id, long DocNumber, long Version, string Comment) => new()
+		{
+			Id = Id, DocNumber = DocNumber, Version = Version, SubVersion = "", ReferenceCode = $"V{Version}", Comment = Comment, Status = Records.DocumentContentStatus.Available,
+			AuthorId = 3, TypistId = 4, Updated_At_Local = new(2024, 2, Version is 0 ? 1 : (int)Version),
+		};
+
+		private static Records.DocumentFileVersionPath Path(long DocNumber, long VersionId, string FileName) => new() { Id = (DocNumber, VersionId), DocNumber = DocNumber, VersionId = VersionId, Size = 10, FileName = FileName };
+
+		private static Records.DocumentFolderItem Item(long Id, long Parent, long Child) => new() { Id = Id, ParentDocumentNumber = Parent, ChildDocumentNumber = Child, DisplayName = "" };
+
+		protected override LegacyDatabaseInvokers GetSources() => new()
+		{
+			// Two folders, one inside the other, and two files: the complaint in the inner folder, the
+			// deleted letter under no folder.
+			{ (_, _, _) => Rows(Document(1, 100, "Pleadings", 0, 0, 50), Document(2, 101, "Drafts", 0, 0, 50), Document(3, 200, "Complaint", 0, 1, 50), Document(4, 201, "Letter", 18, 2, 51)) },
+			{ (_, _, _) => Rows(new Records.DocumentContentIsFolder { Id = 1, DocNumber = 100 }, new Records.DocumentContentIsFolder { Id = 2, DocNumber = 101 }) },
+			// The mistake: the letter is listed in folder 999, which is no document.
+			{ (_, _, _) => Rows(Item(1, 100, 101), Item(2, 101, 200), Item(3, 999, 201)) },
+			{ (_, _, _) => Rows(new Records.FileType { Id = 1, ReferenceCode = "WORD", Description = "Word", DefaultExtension = "docx", SecondaryExtensions = ["doc"], AllExtensions = ["docx", "doc"] },
+				new Records.FileType { Id = 2, ReferenceCode = "PDF", Description = "PDF", DefaultExtension = "pdf", SecondaryExtensions = [], AllExtensions = ["pdf"] }) },
+			{ (_, _, _) => Rows(Version(10, 200, 1, "First draft"), Version(11, 200, 2, ""), Version(12, 201, 1, "Scan")) },
+			// The letter's one version has no file name: it is kept, deleted.
+			{ (_, _, _) => Rows(Path(200, 10, "complaint.rtf"), Path(200, 11, "complaint.docx"), Path(201, 12, "")) },
+			{ (_, _, _) => Rows(new Records.UserCategoryParticipatingUser { UserCategoryId = 7, UserId = 3, Updated_At_Local = null },
+				new Records.UserCategoryParticipatingUser { UserCategoryId = 8, UserId = 3, Updated_At_Local = null }, new Records.UserCategoryParticipatingUser { UserCategoryId = 8, UserId = 4, Updated_At_Local = new(2024, 3, 1) }) },
+		};
 	}
 
-	private Module.MigrationEngineOptions Options => new()
-	{
-		Project_Database = Store.Connection,
-		Project_Create = new() { Include = true },
-		Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
-		Include_UserCategoryParticipatingUser = new() { Include = true },
-	};
-
 	[Fact]
-	public async Task Extract_UserGroupMemberships()
+	public async Task Extract_EveryKind_FromTheRowsHandedIn()
 	{
-		await EngineRun.RunAsync(Options, new Module.Localizer(), Store, new RunLog(), x => x.RegisterType<Database>().As<Module.Legacy.LegacyDatabase>().InstancePerLifetimeScope(),
-			IMigrationEnginePhases.CreateLocked(IMigrationEngineActions.InvokeAgent<ProjectCreateAgent>()),
-			IMigrationEnginePhases.Create(IMigrationEngineActions.InvokeAgent<Module.Agents.UserCategoryParticipatingUserAgent>()));
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Target_Database = new() { ConnectionString = "Data Source=:memory:", ConnectionType = DatabaseConnectionType.Sqlite },
+		});
+		await EngineRun.RunAsync(Options, Store, new RunLog(), new Database { Connection = Options.Target_Database });
 
 		using var Context = Store.Connect();
-		// One user in two groups takes part in each of them, as a user.
-		Assert.Equal([("7", "3", MigrationDbContextTables.UserPacket), ("8", "3", MigrationDbContextTables.UserPacket)],
-			(await Context.DbSet<UserCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.UserCategory.Id, x.Final.Participant.Id, x.Final.Participant.Type)).Order());
+		async Task<List<string>> Rows<T>(Func<Frame<T>, string> Of) where T : Packet, new() => [.. (await Context.DbSet<T>().ToListAsync()).Select(Of).Order(StringComparer.Ordinal)];
+
+		// Each user of a group takes part in it, as a user.
+		Assert.Equal(["7 3 mm_usr_User", "8 3 mm_usr_User", "8 4 mm_usr_User"], await Rows<UserCategoryParticipatingEntityPacket>(x => $"{x.Final.UserCategory.Id} {x.Final.Participant.Id} {x.Final.Participant.Type}"));
+
+		// Folders by the path from their root, under the matter of that root (an id for each path:
+		// the document's and its folders'), files under the path of their folder, and the notes of
+		// each. The letter, in a folder that is no document, is under no folder and keeps its
+		// deleted status.
+		Assert.Equal([$"1,1 /Pleadings/ 50 {PacketStatus.Active} 100", $"2,1,2 /Pleadings/Drafts/ 50 {PacketStatus.Active} 101"],
+			await Rows<DocumentFolderPacket>(x => $"{x.Id} {x.Final.Folder.RelativePath} {x.Final.Parent.Id} {x.Final.Status} {x.Final.ReferenceCode}"));
+		// The letter takes the text of its versions' missing extension (a text of the table not in
+		// this repository) before its file type's.
+		Assert.Equal([$"3,1,2 Complaint.docx /Pleadings/Drafts/ 50 {PacketStatus.Active} 200", $"4 Letter.NoFileExtension / 51 {PacketStatus.Deleted} 201"],
+			await Rows<DocumentFilePacket>(x => $"{x.Id} {x.Final.File.Name}.{x.Final.File.Extension} {x.Final.Folder.RelativePath} {x.Final.Parent.Id} {x.Final.Status} {x.Final.ReferenceCode}"));
+		// Versions of each file, oldest first, from the path of their file name; the letter's
+		// version without a file name is kept, deleted and without content.
+		Assert.Equal([$@"3,1,2,10 3,1,2 0 \\files\50\complaint.rtf rtf {PacketStatus.Active}", $@"3,1,2,11 3,1,2 1 \\files\50\complaint.docx docx {PacketStatus.Active}", $"4,12 4 0 NoFolder NoFileExtension {PacketStatus.Deleted}"],
+			await Rows<DocumentFileVersionPacket>(x => $"{x.Id} {x.Final.DocumentFile.Id} {x.Final.DisplayOrder} {x.Final.Content.FromPath} {x.Final.File.Extension} {x.Final.Status}"));
+		// A version's blank comment makes no note.
+		Assert.Equal(["1,1 mm_doc_Folder About Pleadings", "2,1,2 mm_doc_Folder About Drafts", "3,1,2 mm_doc_File About Complaint", "3,1,2,10 mm_doc_FileVersion First draft",
+			"4 mm_doc_File About Letter", "4,12 mm_doc_FileVersion Scan"],
+			await Rows<NotePacket>(x => $"{x.Id} {x.Final.Parent.Type} {x.Final.Description.Text}"));
 	}
 }
