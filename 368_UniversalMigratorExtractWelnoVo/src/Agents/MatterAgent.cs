@@ -144,9 +144,8 @@ internal class MatterAgent
 
         if (FlagOptions.IsEnabled(Include_MatterCustomFieldValue))
         {
-            // ClientContactId here already holds the referral contact, and it is passed as the
-            // referral id for a second lookup.
-            string ReferralContactId = GetContactId_ByContactReferralId(Referrals, Id: ClientContactId);
+            // ClientContactId here already holds the referral contact, as in the bankruptcy cases.
+            string ReferralContactId = ClientContactId;
 
             // Each field becomes one value record; dates are shifted into the target time zone
             // before being turned into strings.

@@ -29,9 +29,9 @@ record ContactReferral : UniversalMigrator.Storage.Legacy.LegacyRecord<string>
     {
         var Return = new ContactReferral()
         {
-            Id = Context.TryParseString("Contact_Refr.Contact_Referral_ID", true),
-            ReferenceCode = Context.TryParseString("Contact_Refr.Contact_Referral_Cd", true),
-            ContactId = Context.TryParseString("Contact_Refr.Borrower_ID", true),
+            Id = Context.TryParseString("Contact_Referral_ID", true),
+            ReferenceCode = Context.TryParseString("Contact_Referral_Cd", true),
+            ContactId = Context.TryParseString("Borrower_ID", true),
         };
         return Return;
     }

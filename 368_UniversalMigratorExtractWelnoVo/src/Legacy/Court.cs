@@ -39,12 +39,12 @@ record Court : UniversalMigrator.Storage.Legacy.LegacyRecord<string>
     {
         var Return = new Court()
         {
-            Id = Context.TryParseString("Court.Court_ID", true),
-            ContactId = Context.TryParseString("Court.Borrower_ID", true),
-            Custom_Contact_Court_Code = Context.TryParseString("Court.Court_Cd", true),
-            Custom_Contact_Court_Department = Context.TryParseString("Court.Department_Txt", true),
-            Custom_Contact_Clerk_Name = Context.TryParseString("Court.Custom_Contact_Clerk_Name", true),
-            Note = Context.TryParseString("Court.Note_Txt", true),
+            Id = Context.TryParseString("Court_ID", true),
+            ContactId = Context.TryParseString("Borrower_ID", true),
+            Custom_Contact_Court_Code = Context.TryParseString("Court_Cd", true),
+            Custom_Contact_Court_Department = Context.TryParseString("Department_Txt", true),
+            Custom_Contact_Clerk_Name = Context.TryParseString("Custom_Contact_Clerk_Name", true),
+            Note = Context.TryParseString("Note_Txt", true),
         };
         return Return;
     }

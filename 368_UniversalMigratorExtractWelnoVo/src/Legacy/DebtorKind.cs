@@ -32,10 +32,10 @@ record DebtorKind : UniversalMigrator.Storage.Legacy.LegacyRecord<string>
     {
         var Return = new DebtorKind()
         {
-            Id = Context.TryParseString("Bor_Kind.Borrower_Kind_ID", true),
-            ReferenceCode = Context.TryParseString("Bor_Kind.Borrower_Kind_Cd", true),
-            Subject = Context.TryParseString("Bor_Kind.Subject", true),
-            IsDeleted = Context.TryParseBool("Bor_Kind.Delete_Fl"),
+            Id = Context.TryParseString("Borrower_Kind_ID", true),
+            ReferenceCode = Context.TryParseString("Borrower_Kind_Cd", true),
+            Subject = Context.TryParseString("Subject", true),
+            IsDeleted = Context.TryParseBool("Delete_Fl"),
         };
         return Return;
     }

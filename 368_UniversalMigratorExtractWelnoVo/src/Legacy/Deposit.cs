@@ -37,12 +37,12 @@ record Deposit : UniversalMigrator.Storage.Legacy.LegacyRecord<string>
     {
         var Return = new Deposit()
         {
-            Id = Context.TryParseString("Dep_Rec.Deposit_Rec_ID", true),
-            ReferenceCode = Context.TryParseString("Dep_Rec.Deposit_Rec_Cd", true),
-            Subject = Context.TryParseString("Dep_Rec.Subject", true),
-            BankAccountId = Context.TryParseString("Dep_Rec.Bank_Account_ID", true),
-            Amount = Context.TryParseDecimal("Dep_Rec.Deposit_Rec_Amt"),
-            Date = Context.TryParseDateOnly("Dep_Rec.Deposit_Rec_Dt").OldIsNull(null),
+            Id = Context.TryParseString("Deposit_Rec_ID", true),
+            ReferenceCode = Context.TryParseString("Deposit_Rec_Cd", true),
+            Subject = Context.TryParseString("Subject", true),
+            BankAccountId = Context.TryParseString("Bank_Account_ID", true),
+            Amount = Context.TryParseDecimal("Deposit_Rec_Amt"),
+            Date = Context.TryParseDateOnly("Deposit_Rec_Dt").OldIsNull(null),
         };
         return Return;
     }

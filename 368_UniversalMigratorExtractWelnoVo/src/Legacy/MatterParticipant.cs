@@ -42,11 +42,11 @@ internal record MatterParticipant : LegacyRecord<string>
         // must be changed together.
         return new MatterParticipant
         {
-            Id = Context.TryParseString(nameof(Id), true),
+            Id = Context.TryParseString("MatterParticipantId", true),
             DisplayOrder = Context.TryParseLong(nameof(DisplayOrder)),
             AccountId = Context.TryParseString(nameof(AccountId), true),
             ParticipantId = Context.TryParseString(nameof(ParticipantId), true),
-            RoleReferenceCode = Context.TryParseString(nameof(RoleReferenceCode), true),
+            RoleReferenceCode = Context.TryParseString("RoleRefCode", true),
         };
     }
 

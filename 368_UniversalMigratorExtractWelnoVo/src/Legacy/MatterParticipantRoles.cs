@@ -36,7 +36,7 @@ internal record MatterParticipantRoles : LegacyRecord<string>
         // property name. Any change to the query's column names has to be matched here.
         return new MatterParticipantRoles
         {
-            Id = Context.TryParseString(nameof(Id), true),
+            Id = Context.TryParseString("ParticipantRoleId", true),
             ReferenceCode = Context.TryParseString(nameof(ReferenceCode), true),
             Subject = Context.TryParseString(nameof(Subject), true),
             Description = Context.TryParseString(nameof(Description), true),

@@ -32,7 +32,7 @@ internal record MatterStage : LegacyRecord<string>
         // this initializer as well.
         return new MatterStage
         {
-            Id = Context.TryParseString(nameof(Id), true),
+            Id = Context.TryParseString("StageId", true),
             ReferenceCode = Context.TryParseString(nameof(ReferenceCode), true),
             Subject = Context.TryParseString(nameof(Subject), true),
         };

@@ -32,7 +32,7 @@ internal record RateClass : LegacyRecord<string>
         // step.
         return new RateClass
         {
-            Id = Context.TryParseString(nameof(Id), true),
+            Id = Context.TryParseString("RateClassId", true),
             ReferenceCode = Context.TryParseString(nameof(ReferenceCode), true),
             Subject = Context.TryParseString(nameof(Subject), true)
         };
