@@ -28,14 +28,14 @@ internal record NoteCategory : LegacyBase
     }
     private static NoteCategory Parser(System.Data.DataReaderParserContext Context) => new NoteCategory
     {
-        Id = (Int64)Context.TryParseLong(7),
-        ReferenceCode=(String)Context.TryParseString(8,true),
-        Subject=(String)Context.TryParseString(9,true),
-        DisplayOrder=(Int64?)Context.TryParseLong(10).DefaultIsNull(0),
-        Created_ById=(Int64?)Context.TryParseLong(11),
-        Created_At=(DateTime?)Context.TryParseDateTime(12).OldIsNull(),
-        Updated_ById=(Int64?)Context.TryParseLong(13),
-        Updated_At=(DateTime?)Context.TryParseDateTime(14).OldIsNull(),
+        Id = (Int64)Context.TryParseLong(0),
+        ReferenceCode=(String)Context.TryParseString(1,true),
+        Subject=(String)Context.TryParseString(2,true),
+        DisplayOrder=(Int64?)Context.TryParseLong(3).DefaultIsNull(0),
+        Created_ById=(Int64?)Context.TryParseLong(4),
+        Created_At=(DateTime?)Context.TryParseDateTime(5).OldIsNull(),
+        Updated_ById=(Int64?)Context.TryParseLong(6),
+        Updated_At=(DateTime?)Context.TryParseDateTime(7).OldIsNull(),
     };
     /// <summary>
     /// Reads every note category with no filter or ORDER BY, so rows arrive in whatever order the

@@ -31,16 +31,16 @@ internal record Office : LegacyBase
     }
     private static Office Parser(System.Data.DataReaderParserContext Context) => new Office
     {
-        Id = (Int64)Context.TryParseLong(2),
-        ReferenceCode=(String)Context.TryParseString(4,true),
-        Subject=(String)Context.TryParseString(5,true),
-        IsActive=(Boolean)Context.TryParseBool(6),
-        IsDefault=(Boolean)Context.TryParseBool(7),
-        PhoneNumber=(String)Context.TryParseString(8,true),
-        Created_ById=(Int64?)Context.TryParseLong(9),
-        Created_At=(DateTime?)Context.TryParseDateTime(10).OldIsNull(),
-        Updated_ById=(Int64?)Context.TryParseLong(11),
-        Updated_At=(DateTime?)Context.TryParseDateTime(12).OldIsNull(),
+        Id = (Int64)Context.TryParseLong(0),
+        ReferenceCode=(String)Context.TryParseString(3,true),
+        Subject=(String)Context.TryParseString(4,true),
+        IsActive=(Boolean)Context.TryParseBool(1),
+        IsDefault=(Boolean)Context.TryParseBool(2),
+        PhoneNumber=(String)Context.TryParseString(5,true),
+        Created_ById=(Int64?)Context.TryParseLong(6),
+        Created_At=(DateTime?)Context.TryParseDateTime(7).OldIsNull(),
+        Updated_ById=(Int64?)Context.TryParseLong(8),
+        Updated_At=(DateTime?)Context.TryParseDateTime(9).OldIsNull(),
     };
     /// <summary>
     /// Reads every office with no filter. The column list here must stay in step with the ordinals

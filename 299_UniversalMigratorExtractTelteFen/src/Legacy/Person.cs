@@ -37,18 +37,18 @@ internal record Person : LegacyBase
     /// </summary>
     private static Person Parser(System.Data.DataReaderParserContext Context) => new Person
     {
-        Id = (Int64)Context.TryParseLong(8),
-        Category_Id=(Int64?)Context.TryParseLong(9).ZeroOrLessIsNull(),
-        Prefix=(String)Context.TryParseString(10,true),
-        FirstName=(String)Context.TryParseString(11,true),
-        MiddleName=(String)Context.TryParseString(12,true),
-        LastName=(String)Context.TryParseString(13,true),
-        Suffix=(String)Context.TryParseString(14,true),
-        NickName=(String)Context.TryParseString(15,true),
-        Created_ById=(Int64?)Context.TryParseLong(16),
-        Created_At=(DateTime?)Context.TryParseDateTime(17).OldIsNull(),
-        Updated_ById=(Int64?)Context.TryParseLong(18),
-        Updated_At=(DateTime?)Context.TryParseDateTime(19).OldIsNull(),
+        Id = (Int64)Context.TryParseLong(1),
+        Category_Id=(Int64?)Context.TryParseLong(2).ZeroOrLessIsNull(),
+        Prefix=(String)Context.TryParseString(3,true),
+        FirstName=(String)Context.TryParseString(4,true),
+        MiddleName=(String)Context.TryParseString(5,true),
+        LastName=(String)Context.TryParseString(6,true),
+        Suffix=(String)Context.TryParseString(7,true),
+        NickName=(String)Context.TryParseString(8,true),
+        Created_ById=(Int64?)Context.TryParseLong(9),
+        Created_At=(DateTime?)Context.TryParseDateTime(10).OldIsNull(),
+        Updated_ById=(Int64?)Context.TryParseLong(11),
+        Updated_At=(DateTime?)Context.TryParseDateTime(12).OldIsNull(),
     };
     /// <summary>
     /// The query selects kSAPersonTypeID ahead of kPersonID. The column list must stay in step with

@@ -44,7 +44,7 @@ internal record PracticeArea2 : PracticeAreaBase
          ReferenceCode = Context.TryParseString("reference_code", true),
          Subject = Context.TryParseString("subject", true),
          ExpectedResolutionDays = Context.TryParseLong("expected_resolution_days"),
-         ParentId = Context.TryParseLong("parent_id"),
+         ParentId = Context.TryParseLong("parent_id").ZeroIsNull(),
 
          Created_ById = Context.TryParseLong("created_by_id"),
          Created_At = Context.TryParseDateTime("created_at").OldIsNull(),

@@ -29,7 +29,7 @@ internal record PracticeArea3 : PracticeAreaBase
       => new()
       {
          Id = Context.TryParseLong("id"),
-         ParentId = Context.TryParseLong("parent_id"),
+         ParentId = Context.TryParseLong("parent_id").ZeroIsNull(),
          ReferenceCode = Context.TryParseString("reference_code", true),
          Subject = Context.TryParseString("subject", true),
 

@@ -11,13 +11,16 @@ namespace UniversalMigrator.Tests.Extract.Fentenia;
 /// <summary>
 /// The Fentenia extractor, as its engine joins its agents with every include on. Of the readers
 /// whose query text is in the repository, the test serves people (contacts, their notes and
-/// employers), phones (with their label and type lexicons) and media (the attachments' bytes) from a
-/// SQLite database; the matter, invoice, document, matter document, document group assignment and
-/// firm queries sit in text tables that are not in this repository, so their rows are handed to the
-/// legacy database in their place. The other readers (activities, billing codes, calendar,
-/// communications, custom fields, lexicons, postal and web addresses, practice areas, users, UTBMS
-/// codes, relations) stay unserved: their queries fail on the source (no such table, or a hidden
-/// text), as a real run's would.
+/// employers), their assistants and colleagues, communications (with their type lexicon, members,
+/// documents and matters), phones (with their label and type lexicons) and media (the attachments'
+/// bytes) from a SQLite database; the matter, invoice, document, matter document, document group
+/// assignment and firm queries sit in text tables that are not in this repository, so their rows
+/// are handed to the legacy database in their place. The harmless mistakes: a phone with no number,
+/// a person of no company (0), a colleague row naming no colleague, a communication recipient id
+/// that does not parse. The other readers (activities, billing codes, calendar, custom fields,
+/// lexicons, postal and web addresses, practice areas, users, UTBMS codes, matter relations and
+/// participants) stay unserved: their queries fail on the source (no such table, T-SQL alias
+/// syntax, or a hidden text), as a real run's would.
 /// </summary>
 public sealed class ExtractFenteniaTests : IDisposable
 {
@@ -54,6 +57,12 @@ public sealed class ExtractFenteniaTests : IDisposable
 					Billed_Fee = 100, Billed_Expense = 20, Billed_Tax1 = 0, Billed_Tax2 = 0, Billed_Interest = 0, Billed = 120, Payments = 50, Adjustments = 0,
 					Outstanding = 70, InvoiceDate_Local = new(2024, 2, 1), Created_At_Utc = new(2024, 2, 1), Updated_At_Utc = null,
 				},
+				new Legacy.Invoice
+				{
+					Id = 71, ClientId = 9, MatterId = 2, Display_Number = "INV-71", Description = "February", Created_By = 3,
+					Billed_Fee = 40, Billed_Expense = 0, Billed_Tax1 = 0, Billed_Tax2 = 0, Billed_Interest = 0, Billed = 40, Payments = 40, Adjustments = 0,
+					Outstanding = 0, InvoiceDate_Local = new(2024, 3, 1), Created_At_Utc = new(2024, 3, 1), Updated_At_Utc = null,
+				},
 			}.ToAsyncEnumerable();
 
 		private static Legacy.Document Document(long Id, Legacy.DocumentKind Kind, string Title, string Name, string Folder, string File) => new()
@@ -67,6 +76,7 @@ public sealed class ExtractFenteniaTests : IDisposable
 			{
 				Document(10, Legacy.DocumentKind.Folder, "Pleadings", "", "", ""),
 				Document(11, Legacy.DocumentKind.File, "Motion", "motion.docx", "2024", "abc.bin"),
+				Document(12, Legacy.DocumentKind.File, "Order", "order.pdf", "2024", "def.bin"),
 			}.ToAsyncEnumerable();
 
 		private static IAsyncEnumerable<Legacy.MatterDocument> MatterDocuments(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
@@ -74,10 +84,11 @@ public sealed class ExtractFenteniaTests : IDisposable
 			{
 				new Legacy.MatterDocument { Id = 20, DocumentId = 10, MatterId = 1, ParentDocumentId = null },
 				new Legacy.MatterDocument { Id = 21, DocumentId = 11, MatterId = 1, ParentDocumentId = 10 },
+				new Legacy.MatterDocument { Id = 22, DocumentId = 12, MatterId = 2, ParentDocumentId = null },
 			}.ToAsyncEnumerable();
 
 		private static IAsyncEnumerable<Legacy.DocumentGroupAssignment> Assignments(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> new[] { new Legacy.DocumentGroupAssignment { Id = 30, DocumentGroupId = 7, DocumentId = 11 } }.ToAsyncEnumerable();
+			=> new[] { new Legacy.DocumentGroupAssignment { Id = 30, DocumentGroupId = 7, DocumentId = 11 }, new Legacy.DocumentGroupAssignment { Id = 31, DocumentGroupId = 8, DocumentId = 12 } }.ToAsyncEnumerable();
 
 		private static IAsyncEnumerable<Legacy.Firm> Firms(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
 			=> new[] { new Legacy.Firm { Id = 5, Name = "Lee & Co", TimezoneId = 0, IndexingPath = "/idx", DocEncryption_Enabled = false,
@@ -116,6 +127,25 @@ public sealed class ExtractFenteniaTests : IDisposable
 			INSERT INTO hd_contacts_extra_phonetypes VALUES (1, 1, 1, 1, 'Phone'), (2, 2, 1, 2, 'Fax');
 			CREATE TABLE Media (ID, Title, Type, MediaType, IsODBCLink, ParentID, ParentType, ContentIS);
 			INSERT INTO Media VALUES (1, 'a.txt', 0, 0, 0, 1, 0, X'6869'), (2, 'b.txt', 0, 0, 0, 2, 0, X'686f');
+			CREATE TABLE utpplAssistants (Id, Ass_People_ID, MP_People_ID, CreatedDate, LastUpdatedDate);
+			INSERT INTO utpplAssistants VALUES (1, 3, 2, NULL, NULL), (2, 2, 3, NULL, NULL);
+			CREATE TABLE utpplColleagues (Id, Col_People_ID, MP_People_ID, CreatedDate, LastUpdatedDate);
+			INSERT INTO utpplColleagues VALUES (1, 3, 2, NULL, NULL), (2, 2, 3, NULL, NULL), (3, NULL, 2, NULL, NULL);
+			CREATE TABLE communication (communicationseq, psidseq, callnoseq, fromuseridseq, fromuserdesc, fromuserphone, touseridseq, touserdesc, touserphone,
+				cc1useridseq, cc1userdesc, cc1userphone, cc2useridseq, cc2userdesc, cc2userphone, subject, description, indate, callduration, telupd);
+			INSERT INTO communication VALUES
+				(50, 3, 1, '2', 'Ann Lee', 'ann@lee.test', '3', 'Bo Ray', 'bo@ray.test', '', '', '', '', '', '', 'Hearing date', 'The hearing is set.', '2024-04-01 10:00:00', 15, NULL),
+				(51, 3, 1, '3', 'Bo Ray', 'bo@ray.test', '2,x', 'Ann Lee', 'ann@lee.test', '1', 'Lee & Co', 'office@lee.test', '', '', '', 'Reply', 'Noted.', '2024-04-02 11:00:00', 5, NULL);
+			CREATE TABLE utPPLType (id);
+			INSERT INTO utPPLType VALUES (1), (2);
+			CREATE TABLE utPPLRelations (id, pptype_id);
+			INSERT INTO utPPLRelations VALUES (1, 1);
+			CREATE TABLE communicationmembers (communicationmembersseq, membertype, psidseq, communicationseq);
+			INSERT INTO communicationmembers VALUES (60, 1, 2, 50), (61, 2, 3, 51);
+			CREATE TABLE communicationdocuments (communicationdocumentsseq, communicationseq, documentseq);
+			INSERT INTO communicationdocuments VALUES (70, 50, 11), (71, 51, 12);
+			CREATE TABLE utPPLRelatedFile (id, file_id, peoplerelations_id);
+			INSERT INTO utPPLRelatedFile VALUES (80, 1, 50), (81, 2, 51), (82, 2, NULL);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -149,7 +179,12 @@ public sealed class ExtractFenteniaTests : IDisposable
 		// related to none. Each contact's memo is its note, an empty one too.
 		Assert.Equal([("1", ContactPacketKind.Organization, "Lee & Co"), ("2", ContactPacketKind.Person, "Ms Ann Lee"), ("3", ContactPacketKind.Person, "Bo Ray")],
 			(await Context.DbSet<ContactPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Kind, x.Final.FullName)));
-		Assert.Equal([("1", "2", "Partner")], (await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Child.Id, x.Final.Child.Role)));
+		var Related = (await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync()).Select(x => x.Final).ToList();
+		Assert.Equal([("1", "2", "Partner")], Related.Where(x => x.Parent.Kind == ContactRelatedEntityPacketKind.Employer).Select(x => (x.Parent.Id, x.Child.Id, x.Child.Role)));
+		// Assistants and colleagues of a contact, each under its own prefix; a colleague row without
+		// a colleague is left out by its query.
+		Assert.Equal([("ID_PREFIX,1", "2", "3"), ("ID_PREFIX,2", "3", "2"), ("PREFIX,1", "2", "3"), ("PREFIX,2", "3", "2")],
+			(await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync()).Where(x => x.Final.Parent.Kind != ContactRelatedEntityPacketKind.Employer).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Child.Id)).Order());
 		var Notes = (await Context.DbSet<NotePacket>().ToListAsync()).Select(x => x.Final).ToList();
 		Assert.Equal([("1", ""), ("2", "Prefers mail"), ("3", "")],
 			Notes.Where(x => x.Parent.Type == MigrationDbContextTables.ContactPacket).Select(x => (x.Parent.Id, x.Description.Text ?? "")).Order());
@@ -170,15 +205,25 @@ public sealed class ExtractFenteniaTests : IDisposable
 		Assert.Equal([("Matter memo", "Call the court"), ("Matter Status Report", "Waiting")],
 			Notes.Where(x => x.Parent.Type == MigrationDbContextTables.MatterPacket).OrderBy(x => x.Subject).Select(x => (x.Subject, x.Description.Text)));
 
-		var Invoice = Assert.Single(await Context.DbSet<ArInvoicePacket>().ToListAsync());
-		Assert.Equal(("70", "INV-70", 120m, 70m), (Invoice.Id, Invoice.Final.ReferenceCode, Invoice.Final.Total.Override, Invoice.Final.Outstanding.Override));
-		var Related = Assert.Single(await Context.DbSet<ArInvoiceRelatedEntityPacket>().ToListAsync());
-		Assert.Equal(("70", "1"), (Related.Final.ArInvoice.Id, Related.Final.RelatedTo.Id));
+		// Communications with their senders and recipients (as contacts and as addresses; an id that
+		// does not parse is dropped), their members, attached documents and matters.
+		Assert.Equal([("50", "Hearing date"), ("51", "Reply")], (await Context.DbSet<CommunicationPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
+		Assert.Equal([("50", "2"), ("50", "3"), ("51", "1"), ("51", "2"), ("51", "3")],
+			(await Context.DbSet<CommunicationParticipatingEntityPacket>().ToListAsync()).Where(x => x.Id.Contains(',')).Select(x => (x.Final.Communication.Id, x.Final.Participant.Id)).Order());
+		Assert.Equal([("60", "50", "2"), ("61", "51", "3")],
+			(await Context.DbSet<CommunicationParticipatingEntityPacket>().ToListAsync()).Where(x => !x.Id.Contains(',')).Select(x => (x.Id, x.Final.Communication.Id, x.Final.Participant.Id)).Order());
+		Assert.Equal([("50", "ann@lee.test"), ("50", "bo@ray.test"), ("51", "ann@lee.test"), ("51", "bo@ray.test"), ("51", "office@lee.test")],
+			(await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.Participant.Email)).Order());
+		Assert.Equal([("50", "11"), ("51", "12")], (await Context.DbSet<CommunicationRelatedDocumentFilePacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.DocumentFile.Id)).Order());
+		Assert.Equal([("50", "1"), ("51", "2")], (await Context.DbSet<CommunicationRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.RelatedTo.Id)).Order());
 
-		var DocumentFile = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
-		Assert.Equal(("11", "1", FolderNames.JoinFolderName(["Pleadings"]), "Motion", "docx", "7"),
-			(DocumentFile.Id, DocumentFile.Final.Parent.Id, DocumentFile.Final.Folder.RelativePath, DocumentFile.Final.File.Name, DocumentFile.Final.File.Extension, DocumentFile.Final.DocumentCategory.Id));
-		var Version = Assert.Single(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync());
-		Assert.Equal(("11", new[] { "/idx", "2024", "abc.bin" }.JoinPath()), (Version.Final.DocumentFile.Id, Version.Final.Content.FromPath));
+		Assert.Equal([("70", "INV-70", 120m, 70m), ("71", "INV-71", 40m, 0m)],
+			(await Context.DbSet<ArInvoicePacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Total.Override, x.Final.Outstanding.Override)).Order());
+		Assert.Equal([("70", "1"), ("71", "2")], (await Context.DbSet<ArInvoiceRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.ArInvoice.Id, x.Final.RelatedTo.Id)).Order());
+
+		Assert.Equal([("11", "1", FolderNames.JoinFolderName(["Pleadings"]), "Motion", "docx", "7"), ("12", "2", FolderNames.JoinFolderName([]), "Order", "pdf", "8")],
+			(await Context.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Folder.RelativePath, x.Final.File.Name, x.Final.File.Extension, x.Final.DocumentCategory.Id)).Order());
+		Assert.Equal([("11", new[] { "/idx", "2024", "abc.bin" }.JoinPath()), ("12", new[] { "/idx", "2024", "def.bin" }.JoinPath())],
+			(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).Select(x => (x.Final.DocumentFile.Id, x.Final.Content.FromPath)).Order());
 	}
 }
