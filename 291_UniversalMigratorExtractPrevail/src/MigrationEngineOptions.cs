@@ -27,6 +27,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_ContactPhoneNumber Include_ContactPhoneNumber { get; init; } = new();
 	public Include_ContactPostalAddress Include_ContactPostalAddress { get; init; } = new();
 	public Include_ContactWebAddress Include_ContactWebAddress { get; init; } = new();
+	public Include_Damage Include_Damage { get; init; } = new();
 	public Include_DocumentCategory Include_DocumentCategory { get; init; } = new();
 	public Include_DocumentContent_RootPath Include_DocumentContent_RootPath { get; init; } = new();
 	public Include_DocumentFile Include_DocumentFile { get; init; } = new();

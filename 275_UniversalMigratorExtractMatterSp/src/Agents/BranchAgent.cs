@@ -38,8 +38,7 @@ internal class BranchAgent
 			yield return packet;
 		}
 
-		// The manager is the user whose id is derived from the branch's own id, not from a
-		// separate field.
+		// The manager is the branch's manager user.
 		if (Include_OfficeParticipatingUser.IsEnabled())
 		{
 			var packet = new Frame<OfficeParticipatingEntityPacket>
@@ -56,7 +55,7 @@ internal class BranchAgent
 					Participant =
 					{
 						Type = MigrationDbContextTables.UserPacket,
-						Id = Input.Id.GetUserId(),
+						Id = Input.ManagerUserId.GetUserId(),
 						Role = CustomFieldDefinitionPacketNames.Manager,
 					},
 				},

@@ -62,7 +62,7 @@ namespace UniversalMigrator.Extract.MatterSphere.Agents
 						Participant =
 						{
 							Type = UniversalMigrator.Storage.MigrationDbContextTables.UserPacket,
-							Id = AgentExtensions.GetUserId(Input.Id),
+							Id = AgentExtensions.GetUserId(Input.LeaderUserId),
 							Role = UniversalMigrator.Storage.CustomFieldDefinitionPacketNames.Manager
 						},
 					}

@@ -11,7 +11,7 @@ namespace UniversalMigrator.Extract.MatterSphere.Agents;
 
 /// <summary>
 /// Turns one team membership into a single user-category participation record linking the member's
-/// user to the category keyed by the membership's own id.
+/// user to the team's category.
 /// </summary>
 internal class TeamMembershipAgent : Agent<TeamMembership, Include_Any>
 {
@@ -19,7 +19,7 @@ internal class TeamMembershipAgent : Agent<TeamMembership, Include_Any>
 
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(TeamMembership Input, QueryExtractorInputContext InputContext)
 	{
-		// The membership id serves both as the record id and as the referenced user-category id.
+		// The membership id is the record id; the referenced user category is the team's.
 		string UserCategoryParticipatingEntityPacketId = AgentExtensions.GetTeamMembershipId(Input.Id);
 
 		if (Include_UserCategoryParticipatingUser.IsEnabled())
@@ -29,7 +29,7 @@ internal class TeamMembershipAgent : Agent<TeamMembership, Include_Any>
 				{
 					Id = UserCategoryParticipatingEntityPacketId,
 
-					UserCategory = new() { Id = UserCategoryParticipatingEntityPacketId },
+					UserCategory = new() { Id = AgentExtensions.GetTeamId(Input.TeamId) },
 
 					Participant = new()
 					{

@@ -37,7 +37,7 @@ internal record ContactExtraAddress : LegacyRecord<string>
         .Data.Add(Value);
     private static ContactExtraAddress Parser(DataReaderParserContext Context) => new()
     {
-        Id = Context.TryParseId(),
+        Id = Context.TryParseId("Id"),
         ContactId = Context.TryParseString("ContactID",
                                            ValidateConnectionType: true)!,
         Type = Context.TryParseEnum<ContactExtraAddressType>("ContactType"),

@@ -7,4 +7,7 @@ namespace UniversalMigrator.Extract.Prevail.Legacy;
 /// </summary>
 internal class
 	MatterProcessEntryStepCache_ByMatterProcessEntryId: AsyncLookup<string, MatterProcessEntryStep,
-		MatterProcessEntryStep>.FromQuery<MatterProcessEntryStepCache>;
+		MatterProcessEntryStep>.FromQuery<MatterProcessEntryStepCache>
+{
+	protected override string GetId(MatterProcessEntryStep Input) => Input.MatterProcessEntryId;
+}

@@ -228,6 +228,8 @@ class ClientAgent : Agent<
 
                     Value = Value,
 
+                    Parent = PolymorphicIds.From(Id, ContactEntityName),
+
                     CustomFieldDefinition =
                     {
                         Id = Frame.AggregateId(ContactEntityName, DefinitionPacketId),

@@ -70,6 +70,7 @@ internal class ContactAgent : Agent<Contact, Include_Any>
 					{
 						Id = new[] { id, name }.AggregateId(),
 						Value = value,
+						Parent = PolymorphicIds.From(id, table),
 						CustomFieldDefinition =
 						{
 							Id = new[] { table, name }.AggregateId()

@@ -26,7 +26,7 @@ internal class UserCategoryParticipantAgent: Agent<UserCategoryParticipant, Incl
 					Participant =
 					{
 						Type = MigrationDbContextTables.UserPacket,
-						Id = Input.UserId,
+						Id = GetUserId(Input.UserId),
 					},
 				},
 			}.Create();

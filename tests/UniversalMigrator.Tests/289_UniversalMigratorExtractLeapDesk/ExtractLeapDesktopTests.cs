@@ -14,13 +14,15 @@ namespace UniversalMigrator.Tests.Extract.LeapDesktop;
 
 /// <summary>
 /// The desktop service's extractor against a local site that answers like its REST services: the
-/// client's shard names the site's hosts, the signed-in user is read from it, and the invoices come
-/// from its transaction search and invoice details. The engine's whole phase list runs with every
-/// include on; the other kinds stay unserved, as their texts are not in this repository: the SOAP
-/// services (users/staff, contacts, matters, documents, calendar, tasks, custom fields, rate classes,
-/// which wait on the staff list) and the conflict report's token swap; the site answers 404 to the
-/// accounting routes it is not given (document registers, trust ledger offices, rate classes, cost
-/// recovery templates).
+/// client's shard names the site's hosts, the signed-in user is read from it, the invoices come
+/// from its transaction search and invoice details, the bank accounts from its trust ledger offices
+/// and the expense templates from its cost recovery templates. The engine's whole phase list runs
+/// with every include on; the other kinds stay unserved, as their texts are not in this repository:
+/// the SOAP services (users/staff, contacts, matters, documents, calendar, tasks, custom fields, rate
+/// classes, which wait on the staff list), the conflict report's token swap, and the routes held in
+/// the hidden table `a.ne` (activities, activity templates, anticipated disbursements); the matters'
+/// ledgers wait on the conflict report's matter list. The site answers 404 to the routes it is not
+/// given (document registers and packets, rate classes).
 /// </summary>
 public sealed class ExtractLeapDesktopTests : IDisposable
 {
@@ -64,6 +66,15 @@ public sealed class ExtractLeapDesktopTests : IDisposable
 			 "InvoiceXMLItems":{"TSHEET":"{{{Base64("<TSHEETS><TS><BILLCH>40</BILLCH><BILLEXP>n/a</BILLEXP></TS></TSHEETS>")}}}"}}
 			""",
 		"/accounting/accounting/invoice/i2" => """{"TransactionNumber":"INV-2","MatterGUID":"m1","ReversedOrReversal":1}""",
+		// Each of the four flag pairs gets the same office: its accounts are taken once each.
+		"/accounting/EBS/Accounting/TrustLedgerOffice" => """
+			{"BankAccounts":[{"BankAccountGuid":"b1","AccountName":"Office account","AccountNumber":"111","NameFileAs":"Office","AccountUsage":0},
+				{"BankAccountGuid":"b2","Deleted":true,"AccountName":"Trust account","AccountNumber":"222","NameFileAs":"Trust","AccountUsage":1}],"PaymentTypeList":[]}
+			""",
+		"/options/Cost_Recovery_Templ" => """
+			[{"TaskCodeGUID":"t1","NameFileAs":"PHOTO","BillingDescription":"Photocopying","AmountEach":0.25},
+			 {"TaskCodeGUID":"t2","NameFileAs":"POST","BillingDescription":"Postage","AmountEach":1.5,"Deleted":true}]
+			""",
 		_ => throw new InvalidOperationException(Path),
 	};
 
@@ -146,5 +157,13 @@ public sealed class ExtractLeapDesktopTests : IDisposable
 		Assert.Equal([("INV-1", "Lease", 120m, 70m), ("INV-3", "Advice", 40m, 40m)], Invoices.Select(x => (x.Final.ReferenceCode, x.Final.Description, x.Final.Total.Override, x.Final.Outstanding.Override)));
 		var Related = (await Context.DbSet<ArInvoiceRelatedEntityPacket>().ToListAsync()).OrderBy(x => x.Final.RelatedTo.Id).ToList();
 		Assert.Equal([(Invoices[0].Id, "m1"), (Invoices[1].Id, "m2")], Related.Select(x => (x.Final.ArInvoice.Id, x.Final.RelatedTo.Id)));
+
+		// The bank accounts, of the kind their usage gives (a deleted one deleted), and the expense
+		// templates with their rates.
+		const string Balance = UniversalMigrator.Extract.LeapDesktop.Providers.CategoryFileInfoProvider.BalanceAccountType, Trust = UniversalMigrator.Extract.LeapDesktop.Providers.CategoryFileInfoProvider.TrustAccountType;
+		Assert.Equal([$"b1 {Balance} 111 Office account Office {PacketStatus.Reference}", $"b2 {Trust} 222 Trust account Trust {PacketStatus.Deleted}"],
+			(await Context.DbSet<GlBankAccountPacket>().ToListAsync()).Select(x => $"{x.Id} {x.Final.Kind} {x.Final.ReferenceCode} {x.Final.Subject} {x.Final.Description} {x.Final.Status}").Order());
+		Assert.Equal([$"t1 PHOTO Photocopying 0.25 {PacketStatus.Active}", $"t2 POST Postage 1.5 {PacketStatus.Deleted}"],
+			(await Context.DbSet<ExpenseActivityTemplatePacket>().ToListAsync()).Select(x => $"{x.Id} {x.Final.ReferenceCode} {x.Final.Subject} {x.Final.Unit.Rate} {x.Final.Status}").Order());
 	}
 }
