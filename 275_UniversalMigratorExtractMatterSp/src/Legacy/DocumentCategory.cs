@@ -24,7 +24,7 @@ internal record DocumentCategory : LegacyRecord<string>
 		return new DocumentCategory
 		{
 			Id = Context.TryParseString(nameof(Id)),
-			ReferenceCode = Context.TryParseString(nameof(Id))
+			ReferenceCode = Context.TryParseString("Code")
 		};
 	}
 
