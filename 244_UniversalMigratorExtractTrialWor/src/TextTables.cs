@@ -370,6 +370,7 @@ namespace UniversalMigrator.Extract.TrialWorks.Agents
 		public const string Id_Contact_EmailPrimaryIndex_Suffix = nameof(Id_Contact_EmailPrimaryIndex_Suffix);
 		public const string Id_Contact_Notes_Suffix = nameof(Id_Contact_Notes_Suffix);
 		public const string Id_MatterParticipatingContact_AdverseParty_Role_Suffix = nameof(Id_MatterParticipatingContact_AdverseParty_Role_Suffix);
+		public const string Id_MatterParticipatingContact_AdverseParty_Type_Role_Suffix = nameof(Id_MatterParticipatingContact_AdverseParty_Type_Role_Suffix);
 		public const string Id_MatterParticipatingContact_Plaintiff_Role_Suffix = nameof(Id_MatterParticipatingContact_Plaintiff_Role_Suffix);
 		public const string Id_MatterParticipatingContact_Defendant_Role_Suffix = nameof(Id_MatterParticipatingContact_Defendant_Role_Suffix);
 		public const string Id_Unknown = nameof(Id_Unknown);

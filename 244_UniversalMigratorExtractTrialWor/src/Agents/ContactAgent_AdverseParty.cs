@@ -212,7 +212,7 @@ internal class ContactAgent_AdverseParty : Agent<Contact_AdverseParty, Include_A
 		{
 			// The case type is emitted as a role under this suffix, alongside the fixed
 			// opposing-party role.
-			var MatterParticipantingContactRole = Id_MatterParticipatingContact_AdverseParty_Role_Suffix;
+			var MatterParticipantingContactRole = Id_MatterParticipatingContact_AdverseParty_Type_Role_Suffix;
 
 			var RoleCustomFields =
 				new[]

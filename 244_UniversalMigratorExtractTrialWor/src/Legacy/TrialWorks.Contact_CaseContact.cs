@@ -110,8 +110,8 @@ internal record MatterParticipatingContact_CaseContact
         {
             Id = Context.TryParseLong("Id"),
             ContactId = Context.TryParseLong("ContactId"),
-            MatterId_CaseTable = Context.TryParseLong("MatterId_CaseTable"),
-            MatterId_Intake = Context.TryParseLong("MatterId_Intake"),
+            MatterId_CaseTable = Context.TryParseLong("MatterId_CaseTable").ZeroIsNull(),
+            MatterId_Intake = Context.TryParseLong("MatterId_Intake").ZeroIsNull(),
             Role = Context.TryParseString("Role", true),
             Party = Context.TryParseString("Party", true),
             Account = Context.TryParseString("Account", true),

@@ -178,7 +178,7 @@ internal abstract class ContactBaseAgent<TLegacy> : Agent<TLegacy, Include_Any>
 				(Custom_Contact_Alt_Citizenship, Input.Custom_Contact_Alt_Citizenship),
 				(CustomFieldDefinitionPacketNames.ClaimNumber, Input.Custom_Contact_ClaimNumber),
 				(Custom_Contact_Criminal_Involvement, Input.Custom_Contact_Criminal_Involvement),
-				(Custom_Contact_Elis_Acc_Number, Input.Custom_Contact_DriversLicense_Number),
+				(Custom_Contact_Elis_Acc_Number, Input.Custom_Contact_Elis_Acc_Number),
 				(CustomFieldDefinitionPacketNames.File_Number, Input.Custom_Contact_File_Number),
 				(Custom_Contact_Alt_CountryOfBirth, Input.Custom_Contact_Alt_CountryOfBirth),
 				(Custom_Contact_NationalId, Input.Custom_Contact_NationalId),

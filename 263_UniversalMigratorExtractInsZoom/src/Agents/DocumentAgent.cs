@@ -53,7 +53,7 @@ internal class DocumentAgent : Agent<Document, Include_Any>
         {
             // The root path and the legacy relative path are joined, so content is read from under
             // the configured root.
-            var customPath = Include_DocumentContent_RootPath.JoinPath(new[] { Include_DocumentContent_RootPath.Value, Input.FilePath });
+            var customPath = Include_DocumentContent_RootPath.JoinPath(new[] { Input.FilePath });
             var frame2 = new Frame<DocumentFileVersionPacket>();
             var obj2 = frame2.Original;
             obj2.Id = id;

@@ -60,7 +60,6 @@ internal class DocumentImageAgent : Agent<DocumentImage, Include_Any>
             // The record's relative path is resolved under the configured root; content is read
             // from that location later, not here.
             string path = Include_DocumentContent_RootPath.JoinPath([
-                Include_DocumentContent_RootPath.Value,
                 Input.FilePath,
                 ]);
             var documentFileVersion = new Frame<DocumentFileVersionPacket>()
