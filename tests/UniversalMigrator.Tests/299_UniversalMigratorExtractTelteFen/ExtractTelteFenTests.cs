@@ -18,13 +18,13 @@ namespace UniversalMigrator.Tests.Extract.TelteFen;
 /// harmless mistakes: a defendant of an unknown role, a user of office 0, a deleted document. Handed
 /// in as rows in place of their hidden query texts: matters, matter notes, companies, contact
 /// categories, contact e-mail and web addresses, activity and expense templates, expenses, calendar
-/// entries, e-mails and SMS. Unserved here: incidents, the related case staff, court, co-counsel,
-/// contact, deceased defendant, plaintiff, witness and other participants (hidden texts, whose
-/// readers log a syntax error); the readers whose SQL Server text names a dbo schema or a table hint
-/// (matter users, police reports, related attorneys, other case contacts, time, standard and
-/// critical tasks and their categories, vehicle models, statutes of limitation), and the postal
-/// addresses, whose query gives a contact kind as text ('Client', 'Person') that the parser reads
-/// as a number; their readers log the SQLite error.
+/// entries, e-mails and SMS; and, because SQLite cannot run their SQL Server text (a dbo schema or a
+/// table hint), matter users, police reports, related attorneys, other case contacts, time, standard
+/// and critical tasks and their categories, vehicle models and statutes of limitation; and the
+/// postal addresses, whose query gives a contact kind as text ('Client', 'Person') that the parser
+/// reads as a number. Unserved here: incidents, the related case staff, court, co-counsel, contact,
+/// deceased defendant, plaintiff, witness and other participants (hidden texts, whose readers log a
+/// syntax error).
 /// </summary>
 public sealed class ExtractTelteFenTests : IDisposable
 {
@@ -90,7 +90,7 @@ public sealed class ExtractTelteFenTests : IDisposable
 			CREATE TABLE vehicle (id, MatterID, PlaintiffIsOwner, OwnerIsPerson, OwnerContactID, RegistrantIsPerson, RegistrantContactID, OperatorIsPerson, OperatorContactID, License, LicenseState, LicenseExpires,
 				MakeID, ModelYear, ModelID, BodyTypeID, Color, RegNbr, Comment, CreatedBy, CreatedDate, LastChangedBy, LastChangedDate);
 			INSERT INTO vehicle VALUES
-				(60, 70, 1, 1, 11, 1, 11, 1, 11, 'ABC123', 1, '2026-05-01', 1, '2019', 0, 1, 'Red', 'VIN1', 'Rear bumper', 1, '2024-01-02', 1, '2024-01-03'),
+				(60, 70, 1, 1, 11, 1, 11, 1, 11, 'ABC123', 1, '2026-05-01', 1, '2019', 1, 1, 'Red', 'VIN1', 'Rear bumper', 1, '2024-01-02', 1, '2024-01-03'),
 				(61, 70, 0, 2, 12, 2, 12, 1, 13, 'XYZ789', 2, NULL, 2, '2021', 0, 2, 'Blue', 'VIN2', '', 1, '2024-01-02', 1, '2024-01-03');
 			""";
 		Command.ExecuteNonQuery();
@@ -162,6 +162,42 @@ public sealed class ExtractTelteFenTests : IDisposable
 				{ (Connection, Type, Token) => Rows(
 					new Legacy.CommunicationSms { Id = 110, MatterId = 70, PhoneNumber = "555-0100", Description = "On my way", Date = Day, ConversationId = "C1" },
 					new Legacy.CommunicationSms { Id = 111, MatterId = 70, PhoneNumber = "555-0100", Description = "Here", Date = Day.AddMinutes(5), ConversationId = "C1" }) },
+				// The SQL Server-only readers (dbo schema, table hints) and the postal addresses, whose
+				// query gives the contact kind as text that the parser reads as a number.
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.MatterParticipatingUser { Id = 70, MatterId = 70, OriginatingId = 11, ParalegalId = 13, CaseManagerId = null, Role1_Id = null, Role2_Id = null, Role3_Id = null, Role4_Id = null, Role5_Id = null, Role6_Id = null, Role7_Id = null, Role8_Id = null, Role9_Id = null, Role10_Id = null },
+					new Legacy.MatterParticipatingUser { Id = 71, MatterId = 71, OriginatingId = null, ParalegalId = null, CaseManagerId = 13, Role1_Id = 11, Role2_Id = null, Role3_Id = null, Role4_Id = null, Role5_Id = null, Role6_Id = null, Role7_Id = null, Role8_Id = null, Role9_Id = null, Role10_Id = null }) },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.MatterPoliceReport { Id = 120, MatterId = 70, Subject = "Crash", Description = "Rear-ended at light", Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
+					new Legacy.MatterPoliceReport { Id = 121, MatterId = 71, Subject = "Theft", Description = "Car stolen", Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.MatterRelatedAttorney { Id = 130, MatterId = 70, UserId = 11, UserRoleId = 3, Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
+					new Legacy.MatterRelatedAttorney { Id = 131, MatterId = 71, UserId = 13, UserRoleId = null, Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.MatterRelatedCaseContactOther { Id = 140, MatterId = 70, ContactKind = Legacy.ContactKind.Person, ContactId = 13, ContactRoleId = null, IsPrimary = false, DateFrom = null, DateTill = null, Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
+					new Legacy.MatterRelatedCaseContactOther { Id = 141, MatterId = 71, ContactKind = Legacy.ContactKind.Company, ContactId = 14, ContactRoleId = null, IsPrimary = false, DateFrom = null, DateTill = null, Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.TimeActivity { Id = 150, IsActive = true, Matter_Id = 70, Contact_Id = null, User_Id = 1, InvoiceDate = null, Date_From = Day, Date_Till = Day.AddHours(2), Duration = TimeSpan.FromHours(2), Hourly_Rate = 100m, Total = 200m, Invoice_Id = "", Description = "Drafting", Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
+					new Legacy.TimeActivity { Id = 151, IsActive = false, Matter_Id = 71, Contact_Id = null, User_Id = 2, InvoiceDate = null, Date_From = Day.AddDays(1), Date_Till = null, Duration = TimeSpan.FromMinutes(30), Hourly_Rate = null, Total = null, Invoice_Id = "", Description = "Call", Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.TaskEntryStandard { Id = 160, MatterId = 70, CategoryId = 170, Due_At = Day.AddDays(7), Start_At = Day, Completed_At = null, IsCompleted = false, Assigned_By_Id = 2, Assigned_To_Id = 1, DescriptionHTML = "<p>Call adjuster</p>", Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
+					new Legacy.TaskEntryStandard { Id = 161, MatterId = 71, CategoryId = 171, Due_At = Day.AddDays(3), Start_At = Day, Completed_At = Day.AddDays(2), IsCompleted = true, Assigned_By_Id = 1, Assigned_To_Id = 2, DescriptionHTML = "<p>File probate</p>", Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.TaskEntryCritical { Id = 180, MatterId = 70, CategoryId = 190, DisplayOrder = 1, DateDue = Day.AddDays(30), DateCompleted = null, Description = "Statute check", Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
+					new Legacy.TaskEntryCritical { Id = 181, MatterId = 71, CategoryId = 191, DisplayOrder = 2, DateDue = Day.AddDays(10), DateCompleted = Day.AddDays(9), Description = "Notice of claim", Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(new Legacy.TaskEntryStandardCategory { Id = 170, Subject = "Calls" }, new Legacy.TaskEntryStandardCategory { Id = 171, Subject = "Filings" }) },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.TaskEntryCriticalCategory { Id = 190, IsActive = true, DislplayOrder = 1, ReferenceCode = "SOL", Description = "Statutes", Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
+					new Legacy.TaskEntryCriticalCategory { Id = 191, IsActive = false, DislplayOrder = 2, ReferenceCode = "NOC", Description = "Notices", Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.PresetVehicleModel { Id = 1, MakeId = 1, ReferenceCode = "F150", Subject = "F-150", Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
+					new Legacy.PresetVehicleModel { Id = 2, MakeId = 2, ReferenceCode = "CAM", Subject = "Camry", Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.StatuteOfLimitation { Id = 200, MatterId = 70, SOLDate = new DateOnly(2026, 2, 1), Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
+					new Legacy.StatuteOfLimitation { Id = 201, MatterId = 71, SOLDate = new DateOnly(2027, 5, 1), Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Rows(
+					new Legacy.ContactPostal { Id = 210, ContactKind = Legacy.ContactKind.Person, ContactId = 11, PostalKind = "Home", IsResidence = true, IsMailing = true, IsPrimary = true, Date_From = null, Date_Till = null, Address_1 = "1 Main St", Address_2 = null, Address_3 = null, City = "Austin", Region = "TX", Zip = "78701", County = null, Country = "US", Note = null, Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
+					new Legacy.ContactPostal { Id = 211, ContactKind = Legacy.ContactKind.Company, ContactId = 12, PostalKind = "Work", IsResidence = false, IsMailing = false, IsPrimary = false, Date_From = null, Date_Till = null, Address_1 = "9 Oak Ave", Address_2 = "Suite 4", Address_3 = null, City = "Tulsa", Region = "OK", Zip = "74103", County = "Tulsa", Country = "US", Note = null, Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
 			};
 			Sources.AddRange(base.GetSources());
 			return Sources;
@@ -204,6 +240,7 @@ public sealed class ExtractTelteFenTests : IDisposable
 		Assert.Equal(
 			[
 				(MigrationDbContextTables.ExpenseEntryPacket.PrefixId(46L), "70", Company(14)), (MigrationDbContextTables.ExpenseEntryPacket.PrefixId(47L), "71", Person(11)),
+				(MigrationDbContextTables.MatterParticipatingEntityPacket_MatterRelatedCaseContactOther.PrefixId(140L), "70", Person(13)), (MigrationDbContextTables.MatterParticipatingEntityPacket_MatterRelatedCaseContactOther.PrefixId(141L), "71", Company(14)),
 				(MigrationDbContextTables.MatterParticipatingEntityPacket_MatterRelatedDistributee.PrefixId(40L), "70", Person(11)), (MigrationDbContextTables.MatterParticipatingEntityPacket_MatterRelatedDistributee.PrefixId(41L), "71", Company(12)),
 				(MigrationDbContextTables.MatterParticipatingEntityPacket_MatterRelatedDoctor.PrefixId(50L), "70", Person(11)), (MigrationDbContextTables.MatterParticipatingEntityPacket_MatterRelatedDoctor.PrefixId(51L), "71", Person(13)),
 				(MigrationDbContextTables.MatterParticipatingEntityPacket_MatterRelatedExpertContact.PrefixId(52L), "70", Person(13)), (MigrationDbContextTables.MatterParticipatingEntityPacket_MatterRelatedExpertContact.PrefixId(53L), "71", Person(11)),
@@ -211,7 +248,17 @@ public sealed class ExtractTelteFenTests : IDisposable
 				(MigrationDbContextTables.MatterParticipatingEntityPacket_MatterRelatedInsuranceCompany.PrefixId(54L), "70", Company(12)), (MigrationDbContextTables.MatterParticipatingEntityPacket_MatterRelatedInsuranceCompany.PrefixId(55L), "71", Company(14)),
 				(MigrationDbContextTables.MatterParticipatingEntityPacket_MatterRelatedLienor.PrefixId(44L), "70", Company(12)), (MigrationDbContextTables.MatterParticipatingEntityPacket_MatterRelatedLienor.PrefixId(45L), "71", Person(13)),
 			],
-			Participants.Where(x => !x.Id.StartsWith(Prefix)).Select(x => (x.Id, x.Final.Matter.Id, x.Final.Participant.Id)).Order());
+			Participants.Where(x => !x.Id.StartsWith(Prefix) && x.Final.Participant.Type != MigrationDbContextTables.UserPacket).Select(x => (x.Id, x.Final.Matter.Id, x.Final.Participant.Id)).Order());
+		// The handed case staff: each filled slot of a case a user participant found through the
+		// user's contact, named by its slot (a numbered slot by its literal text name); the related
+		// attorneys under the user table, named by their cached role or else as co-counsel.
+		Assert.Equal(
+			[
+				("MatterParticipatingUserPacket,70,1", "70", "1", "OriginatingAttorney"), ("MatterParticipatingUserPacket,70,3", "70", "2", "Paralegal"),
+				("MatterParticipatingUserPacket,71,2", "71", "2", "ResponsibleAttorney"), ("MatterParticipatingUserPacket,71,4", "71", "1", "Participant1TypeName"),
+				("mm_usr_User,130,70", "70", "1", "Driver"), ("mm_usr_User,131,71", "71", "2", "CoCounsel"),
+			],
+			Participants.Where(x => x.Final.Participant.Type == MigrationDbContextTables.UserPacket).Select(x => (x.Id, x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role)).Order());
 
 		// People with their nickname and category; users from the people they name (the user of a
 		// company contact is left out by its query), with their office (none for office 0);
@@ -248,7 +295,10 @@ public sealed class ExtractTelteFenTests : IDisposable
 				(Frame.AggregateId(MigrationDbContextTables.ContactPacket, "30"), Person(11), "Intake", "Met client"), (Frame.AggregateId(MigrationDbContextTables.ContactPacket, "31"), Company(12), "Follow-up", "Sent letter"),
 				(Frame.AggregateId(MigrationDbContextTables.MatterPacket, "30"), "70", "Intake", "Met client"), (Frame.AggregateId(MigrationDbContextTables.MatterPacket, "31"), "71", "Follow-up", "Sent letter"),
 			],
-			(await Context.DbSet<NotePacket>().ToListAsync()).Where(x => x.Id.StartsWith(MigrationDbContextTables.ContactPacket) || x.Id.StartsWith(MigrationDbContextTables.MatterPacket)).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Subject, x.Final.Description.Text)).Order());
+			(await Context.DbSet<NotePacket>().ToListAsync()).Where(x => (x.Id.StartsWith(MigrationDbContextTables.ContactPacket) || x.Id.StartsWith(MigrationDbContextTables.MatterPacket)) && !x.Final.Subject.StartsWith("PoliceReport")).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Subject, x.Final.Description.Text)).Order());
+		// The handed police reports: notes of their case, subject and id under the report's prefix.
+		Assert.Equal([("mm_mat_Matter,mm_mat_Matter,PoliceReport,120", "70", "PoliceReport,Crash", "Rear-ended at light"), ("mm_mat_Matter,mm_mat_Matter,PoliceReport,121", "71", "PoliceReport,Theft", "Car stolen")],
+			(await Context.DbSet<NotePacket>().ToListAsync()).Where(x => x.Final.Subject.StartsWith("PoliceReport")).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Subject, x.Final.Description.Text)).Order());
 
 		// Document categories; each undeleted document a file of its matter in its folder, with its
 		// category, and its version's content from its path.
@@ -272,6 +322,14 @@ public sealed class ExtractTelteFenTests : IDisposable
 			Vehicles.Where(x => x.Final.CustomFieldDefinition.Id.EndsWith("Custom_Matter_Vehicle_Owner")).Select(x => (x.Final.Parent.Id, x.Final.Value)).Order());
 		Assert.Equal(["CustomObject_Matter_Vehicle,Custom_Matter_Vehicle_Make,1", "CustomObject_Matter_Vehicle,Custom_Matter_Vehicle_Make,2"],
 			Vehicles.Where(x => x.Final.CustomFieldDefinition.Id.EndsWith("Custom_Matter_Vehicle_Make")).Select(x => x.Final.Value).Order());
+		// The handed vehicle models: presets of the model field, the first vehicle's model pointing at one.
+		Assert.Equal([("CustomObject_Matter_Vehicle,Custom_Matter_Vehicle_Model,1", "F150", "F-150"), ("CustomObject_Matter_Vehicle,Custom_Matter_Vehicle_Model,2", "CAM", "Camry")],
+			(await Context.DbSet<CustomFieldPresetPacket>().ToListAsync()).Where(x => x.Final.CustomFieldDefinition.Id.EndsWith("Custom_Matter_Vehicle_Model")).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Subject)));
+		Assert.Equal([("CustomObject_Matter_Vehicle,60", "CustomObject_Matter_Vehicle,Custom_Matter_Vehicle_Model,1")],
+			Vehicles.Where(x => x.Final.CustomFieldDefinition.Id.EndsWith("Custom_Matter_Vehicle_Model") && x.Final.Parent.Id.EndsWith(",60")).Select(x => (x.Final.Parent.Id, x.Final.Value)));
+		// The handed statutes of limitation: each a statute date value of its case.
+		Assert.Equal([(MigrationDbContextTables.MatterStatuteOfLimitationsPacket.PrefixId(200L), "70", new DateTime(2026, 2, 1)), (MigrationDbContextTables.MatterStatuteOfLimitationsPacket.PrefixId(201L), "71", new DateTime(2027, 5, 1))],
+			(await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Where(x => x.Final.CustomFieldDefinition.Id == Frame.AggregateId(MigrationDbContextTables.MatterPacket, CustomFieldDefinitionPacketNames.Statute_Date)).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Parent.Id, DateTimeOffset.Parse(x.Final.Value!).DateTime)));
 			// The handed rows: each case with its stage, its fixed custom fields and its office; the
 		// notes under their case (an inactive one deleted); companies with their note and category;
 		// addresses by kind under their person or company.
@@ -304,6 +362,14 @@ public sealed class ExtractTelteFenTests : IDisposable
 			(await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Value, x.Final.Parent.Id)).Order());
 		Assert.Equal([("42", "https://acme.test", MigrationDbContextTables.CompanyContactPacket.PrefixId(12L)), ("43", "https://bolt.test", MigrationDbContextTables.CompanyContactPacket.PrefixId(14L))],
 			(await Context.DbSet<WebAddressPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Value, x.Final.Parent.Id)).Order());
+		// The handed postal addresses under their person or company; a residence is a home address,
+		// any other takes its kind's text ("Work" is not matched: the shared parser is case-sensitive).
+		Assert.Equal(
+			[
+				(Frame.AggregateId(Company(12), "211"), Company(12), "9 Oak Ave", "Tulsa", AddressPacketLocation.Other, false),
+				(Frame.AggregateId(Person(11), "210"), Person(11), "1 Main St", "Austin", AddressPacketLocation.Home, true),
+			],
+			(await Context.DbSet<PostalAddressPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Street1, x.Final.City, x.Final.Location, x.Final.IsPrimary)));
 
 		// The templates; the expenses under their case and template, dated by the check date first.
 		Assert.Equal([("50", "Research"), ("51", "Court time")], (await Context.DbSet<TimeActivityTemplatePacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
@@ -315,6 +381,25 @@ public sealed class ExtractTelteFenTests : IDisposable
 				(MigrationDbContextTables.ExpenseEntryPacket.PrefixId(81L), $"Filing fee{Environment.NewLine}Paid by check", 300m, "71", MigrationDbContextTables.ExpenseActivityTemplatePacket.PrefixId(61L), Day.AddDays(1)),
 			],
 			(await Context.DbSet<ExpenseActivityPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Description, x.Final.Total.Override, x.Final.Parent.Id, x.Final.ExpenseActivityTemplate.Id, x.Final.Date!.Value.DateTime)));
+
+		// The handed time entries under their case (an inactive one locked); the standard tasks with
+		// their user, case and category, and the critical ones under their own prefixes.
+		Assert.Equal([(MigrationDbContextTables.TimeEntryPacket.PrefixId(150L), "Drafting", 200m, "70", PacketStatus.Active), (MigrationDbContextTables.TimeEntryPacket.PrefixId(151L), "Call", 0m, "71", PacketStatus.Locked)],
+			(await Context.DbSet<TimeActivityPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Description, x.Final.Total.Override, x.Final.Parent.Id, x.Final.Status)));
+		string Critical(long Id) => MigrationDbContextTables.TaskEntryCriticalPacket.PrefixId(Id);
+		string CriticalCategory(long Id) => MigrationDbContextTables.TaskEntryCategoryCriticalPacket.PrefixId(Id);
+		Assert.Equal(
+			[
+				("160", "<p>Call adjuster</p>", TaskEntryPacketStage.Open), ("161", "<p>File probate</p>", TaskEntryPacketStage.Completed),
+				(Critical(180), "Statute check", TaskEntryPacketStage.InProgress), (Critical(181), "Notice of claim", TaskEntryPacketStage.Completed),
+			],
+			(await Context.DbSet<TaskEntryPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Description.Html is { Length: > 0 } Html ? Html : x.Final.Description.Text, x.Final.Stage)));
+		Assert.Equal([("160", "1"), ("161", "2")], (await Context.DbSet<TaskEntryAssignedToEntityPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Final.TaskEntry.Id, x.Final.AssignedTo.Id)));
+		Assert.Equal([("160", "70"), ("161", "71"), (Critical(180), "70"), (Critical(181), "71")], (await Context.DbSet<TaskEntryRelatedEntityPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Final.TaskEntry.Id, x.Final.RelatedTo.Id)));
+		Assert.Equal([("170", "Calls", PacketStatus.Active), ("171", "Filings", PacketStatus.Active), (CriticalCategory(190), "Statutes", PacketStatus.Active), (CriticalCategory(191), "Notices", PacketStatus.Archived)],
+			(await Context.DbSet<TaskEntryCategoryPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Subject, x.Final.Status)));
+		Assert.Equal([("160", "170"), ("161", "171"), (Critical(180), CriticalCategory(190)), (Critical(181), CriticalCategory(191))],
+			(await Context.DbSet<TaskEntryCategoryParticipatingEntityPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Final.Participant.Id, x.Final.TaskEntryCategory.Id)));
 
 		// Calendar entries with their case and invited addresses; e-mails and SMS with their parties and case.
 		Assert.Equal([(MigrationDbContextTables.CalendarEntryPacket.PrefixId(90L), "Deposition", "Room 2", false), (MigrationDbContextTables.CalendarEntryPacket.PrefixId(91L), "Office closed", "", true)],
