@@ -78,7 +78,7 @@ internal abstract class DocumentFileAgent__Base<TDocument>
 				{
 					SourcePath_Note = null,
 					SourcePath = SourcePath,
-                    IdPrefix = Frame.AggregateId(Id_This, ParentType, Path),
+                    IdPrefix = Frame.AggregateId(Id_This, ParentId, Path),
                     Status = PacketStatus.Default,
                     Include_DocumentFolder = Include_DocumentFolder,
                     Include_DocumentFile = Include_DocumentFile,

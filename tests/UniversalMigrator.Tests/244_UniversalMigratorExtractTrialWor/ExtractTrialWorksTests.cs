@@ -17,10 +17,9 @@ namespace UniversalMigrator.Tests.Extract.TrialWorks;
 /// types, the docket, and eleven document tables, whose files lie in a temporary folder. Rows are
 /// handed in place of the readers whose query text is not in this repository (notes, clients,
 /// contacts, cases, adverse parties, other attorneys, style fields, contact and adverse party
-/// types, contact addresses, document categories and the other ten document tables), is a bare
-/// table name (the docket's assignees), is not SQL (the user names) or names a SQL Server schema
-/// (the user logins). Unserved: the mail documents and their addresses, whose text is not in the
-/// repository.
+/// types, contact addresses, document categories, mail and the other ten document tables), is a
+/// bare table name (the docket's assignees), is not SQL (the user names) or names a SQL Server
+/// schema (the user logins, the mail addresses).
 /// </summary>
 public sealed class ExtractTrialWorksTests : IDisposable
 {
@@ -225,12 +224,28 @@ public sealed class ExtractTrialWorksTests : IDisposable
 				return Row;
 			}).ToAsyncEnumerable();
 
+		// Mail 1 stands on case 7 and intake 8, mail 2 on case 6; each links its own file and has a
+		// sender and a recipient (mail 2 a copy too).
+		private IAsyncEnumerable<Legacy.Documents_Mail> Mails(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
+			=> new[] {
+				Blank<Legacy.Documents_Mail>() with { Id = 1, Parent_MatterId_CaseTable = 7, Parent_MatterId_Intake = 8, Subject = "Offer", Body = "We offer 10k.", Sent = new DateTime(2024, 4, 1, 9, 0, 0), Link_Primary = DocumentPath("Documents_Mail-1.txt") },
+				Blank<Legacy.Documents_Mail>() with { Id = 2, Parent_MatterId_CaseTable = 6, Subject = "Claim", Body = "Claim filed.", Sent = new DateTime(2024, 4, 2), Link_Primary = DocumentPath("Documents_Mail-2.txt") },
+			}.ToAsyncEnumerable();
+
+		private static IAsyncEnumerable<Legacy.CommunicationParticipatingEmail_MailAddress> MailAddresses(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
+			=> new Legacy.CommunicationParticipatingEmail_MailAddress[] {
+				new() { CommunicationId_Documents_Mail = 1, DisplayOrder = 1, Role = CommunicationParticipatingPacketRole.From, Email = "ann@firm.test" },
+				new() { CommunicationId_Documents_Mail = 1, DisplayOrder = 2, Role = CommunicationParticipatingPacketRole.To, Email = "bob@roe.test" },
+				new() { CommunicationId_Documents_Mail = 2, DisplayOrder = 1, Role = CommunicationParticipatingPacketRole.To, Email = "safe@co.test" },
+				new() { CommunicationId_Documents_Mail = 2, DisplayOrder = 2, Role = CommunicationParticipatingPacketRole.Cc, Email = "ann@firm.test" },
+			}.ToAsyncEnumerable();
+
 		protected override LegacyDatabaseInvokers GetSources()
 		{
 			var Sources = new LegacyDatabaseInvokers { { Notes }, { Clients }, { Contacts }, { Cases }, { Assignees }, { Users }, { Logins }, { ContactTypes }, { AdverseTypes }, { Addresses }, { AdverseParties },
 				{ OtherAttorneys }, { Styles }, { DocumentCategories }, { Documents<Legacy.Documents_Ancillary> }, { Documents<Legacy.Documents_Appeals> }, { Documents<Legacy.Documents_ContactDocuments> },
 				{ Documents<Legacy.Documents_Medical> }, { Documents<Legacy.Documents_Memo> }, { Documents<Legacy.Documents_Pleadings> }, { Documents<Legacy.Documents_Research> },
-				{ Documents<Legacy.Documents_Subpoena> }, { Documents<Legacy.Documents_TrialMaterial> }, { Documents<Legacy.Documents_WitnessInterview> } };
+				{ Documents<Legacy.Documents_Subpoena> }, { Documents<Legacy.Documents_TrialMaterial> }, { Documents<Legacy.Documents_WitnessInterview> }, { Mails }, { MailAddresses } };
 			Sources.AddRange(base.GetSources());
 			return Sources;
 		}
@@ -333,16 +348,29 @@ public sealed class ExtractTrialWorksTests : IDisposable
 		Assert.Equal(["ad", "bo"], (await All<TaskEntryAssignedToEntityPacket>()).Select(x => x.AssignedTo.Id).Order());
 
 		// Each document table's rows make a file for each linked file on its case (intake, contact),
-		// with a version reading that file; a blank link makes none.
+		// a mail on each of its case and intake, with a version reading that file; a blank link makes none.
 		string[] Hidden = [nameof(Legacy.Documents_Ancillary), nameof(Legacy.Documents_Appeals), nameof(Legacy.Documents_ContactDocuments), nameof(Legacy.Documents_Medical), nameof(Legacy.Documents_Memo),
 			nameof(Legacy.Documents_Pleadings), nameof(Legacy.Documents_Research), nameof(Legacy.Documents_Subpoena), nameof(Legacy.Documents_TrialMaterial), nameof(Legacy.Documents_WitnessInterview)];
 		var Files = await All<DocumentFilePacket>();
 		Assert.Equal(DocumentTables.Select(x => x.Table).Concat(Hidden)
 			.SelectMany(x => x switch { "Documents_Intake" => [(x, Intake8), (x, Intake9)], "Documents_ContactDocuments" => [(x, Contact5), (x, Contact4)], _ => new[] { (x, Case7), (x, Case6) } })
-			.Select((x, i) => ($"{x.Item1}-{i % 2 + 1}", x.Item2)).Append(("DocCorres-1o", Case7)).Order(),
+			.Select((x, i) => ($"{x.Item1}-{i % 2 + 1}", x.Item2)).Append(("DocCorres-1o", Case7)).Concat([("Documents_Mail-1", Case7), ("Documents_Mail-1", Intake8), ("Documents_Mail-2", Case6)]).Order(),
 			Files.Select(x => (x.File.Name, x.Parent.Id)).Order());
 		var Versions = await All<DocumentFileVersionPacket>();
 		Assert.Equal(Files.Select(x => x.Id).Order(), Versions.Select(x => x.DocumentFile.Id).Order());
 		Assert.All(Versions, x => Assert.Equal(Path.GetFileName(x.Content.FromPath), File.ReadAllText(x.Content.FromPath)));
+
+		// A mail is an e-mail on its case and intake, with its addresses under their roles. Its link
+		// to a document file names the mail's own id, which no file takes: the files that its
+		// document agent stores are named by the mail, its parent and its file.
+		var (Mail1, Mail2) = (Agent.Id_Documents_Mail(1), Agent.Id_Documents_Mail(2));
+		Assert.Equal([(Mail1, CommunicationPacketKind.Email, "Offer", "We offer 10k.", new DateTimeOffset(2024, 4, 1, 9, 0, 0, TimeSpan.Zero)), (Mail2, CommunicationPacketKind.Email, "Claim", "Claim filed.", new DateTimeOffset(2024, 4, 2, 0, 0, 0, TimeSpan.Zero))],
+			(await All<CommunicationPacket>()).Select(x => (x.Id, x.Kind, x.Subject, x.Body.Text, x.Date.From!.Value)).Order());
+		Assert.Equal([(Mail1, Case7), (Mail1, Intake8), (Mail2, Case6)], (await All<CommunicationRelatedEntityPacket>()).Select(x => (x.Communication.Id, x.RelatedTo.Id)).Order());
+		Assert.Equal([(Mail1, CommunicationParticipatingPacketRole.From, "ann@firm.test"), (Mail1, CommunicationParticipatingPacketRole.To, "bob@roe.test"), (Mail2, CommunicationParticipatingPacketRole.To, "safe@co.test"), (Mail2, CommunicationParticipatingPacketRole.Cc, "ann@firm.test")],
+			(await All<CommunicationParticipatingEmailAddressPacket>()).OrderBy(x => x.Id).Select(x => (x.Communication.Id, x.Role, x.Participant.Email)));
+		Assert.Equal([(Mail1, Mail1), (Mail2, Mail2)], (await All<CommunicationRelatedDocumentFilePacket>()).Select(x => (x.Communication.Id, x.DocumentFile.Id)).Order());
+		Assert.DoesNotContain(Files, x => x.Id == Mail1 || x.Id == Mail2);
+		Assert.All(Files.Where(x => x.File.Name.StartsWith("Documents_Mail")), x => Assert.StartsWith($"{Agent.Id_Documents_Mail(x.File.Name[^1] - '0')},{x.Parent.Id},", x.Id));
 	}
 }
