@@ -34,6 +34,8 @@ internal class CustomFieldDefinitionTableCache
     /// the repeats that arise when one definition reaches the same table through more than one
     /// group. The result is built into a list before it is handed on, so the join runs once.
     /// </summary>
+    protected override (Table Table, CustomFieldDefinition Definition) GetId((Table Table, CustomFieldDefinition Definition) Input) => Input;
+
     protected override IAsyncEnumerable<(Table Table, CustomFieldDefinition Definition)> GetValuesAsync() =>
         (
             from x in GroupTables.Values

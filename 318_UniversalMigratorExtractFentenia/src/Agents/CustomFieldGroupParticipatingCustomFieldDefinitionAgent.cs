@@ -60,9 +60,8 @@ internal class CustomFieldGroupParticipatingCustomFieldDefinitionAgent : Agent<
             if (table is null || group is null || !GroupTables.ById.ContainsKey((table, group)))
                 continue;
 
-            // Category id is built from the link's own id rather than its group id; it must match
-            // the id the category record carries for the participant to resolve.
-            string customFieldGroupId = GetCustomFieldGroupId(Input.Id, category);
+            // Category id is built from the link's group id, as the category record carries it.
+            string customFieldGroupId = GetCustomFieldGroupId(Input.CustomFieldGroupId, category);
             string customFieldDefinitionId = GetCustomFieldDefinitionId(Input.CustomFieldDefinitionId, category);
 
             // Combining category and definition ids gives one record id per pair, differing by

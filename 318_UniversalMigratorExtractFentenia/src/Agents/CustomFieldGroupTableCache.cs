@@ -29,6 +29,8 @@ namespace UniversalMigrator.Extract.Fentenia.Agents
 			init;
 		}
 
+		protected override (Table Table, CustomFieldGroup Group) GetId((Table Table, CustomFieldGroup Group) Input) => Input;
+
 		protected override IAsyncEnumerable<(Table Table, CustomFieldGroup Group)> GetValuesAsync()
 		{
 			// A row is dropped when its table or group id has no match in the caches. Distinct

@@ -3,7 +3,7 @@ using UniversalMigrator.Extract.Fentenia.Legacy;
 namespace UniversalMigrator.Extract.Fentenia.Agents
 {
 	/// <summary>
-	/// Groups rows that link a note to another record by ParentId, so all links of one parent are
+	/// Groups rows that link a note to another record by NoteId, so all links of one note are
 	/// found in one lookup.
 	/// </summary>
 	internal abstract class NoteRelatedCache_ByParentId<TItem> : LegacyDatabaseLookup<LegacyDatabase,long, TItem>
@@ -11,7 +11,7 @@ namespace UniversalMigrator.Extract.Fentenia.Agents
 	{
 		protected override long GetId(TItem Input)
 		{
-			return Input.ParentId;
+			return Input.NoteId;
 		}
 	}
 }

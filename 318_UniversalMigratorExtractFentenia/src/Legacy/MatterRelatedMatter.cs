@@ -34,8 +34,8 @@ internal record MatterRelatedMatter
             Id = new(matter_id_parent, matter_id_child),
             MatterIdParent = matter_id_parent,
             MatterIdChild = matter_id_child,
-            Created_At = Context.Created_At_Utc(),
-            Updated_At = Context.Updated_At_Utc(),
+            Created_At = Context.Created_At_Utc("created_at"),
+            Updated_At = Context.Updated_At_Utc("updated_at"),
         };
     }
 
