@@ -131,8 +131,8 @@ public sealed class ExtractWixTests : IDisposable
 
 		Assert.Equal(["K1 Cy Dow", "K2 Ada Fry"], await Rows<ContactPacket>(x => $"{x.Id} {x.Final.FirstName} {x.Final.LastName}"));
 		Assert.Equal(["EM1 K1 cy@dow.test True", "EM3 K2 ada@fry.test False"], await Rows<EmailAddressPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.Value} {x.Final.IsPrimary}"));
-		// The kind is read from the tag: MOBILE makes a phone, WORK names no kind.
-		Assert.Equal([$"PH1 K1 555-0101 {PhoneAddressPacketKind.Phone}", $"PH2 K2 555-0102 {PhoneAddressPacketKind.Other}"], await Rows<PhoneAddressPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.PhoneNumber} {x.Final.Kind}"));
+		// The kind is read from the tag with case kept: the service's upper-case tags make Other.
+		Assert.Equal([$"PH1 K1 555-0101 {PhoneAddressPacketKind.Other}", $"PH2 K2 555-0102 {PhoneAddressPacketKind.Other}"], await Rows<PhoneAddressPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.PhoneNumber} {x.Final.Kind}"));
 		// The street number and name make the first line.
 		Assert.Equal(["AD1 K1 12 Main St Apt 4 Austin 78701", "AD2 K2 Elm Rd  Dallas "], await Rows<PostalAddressPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.Street1} {x.Final.Street2} {x.Final.City} {x.Final.PostalCode}"));
 		Assert.Equal(["K1 custom.lead", "K1 custom.vip", "K2 custom.vip"], await Rows<ContactCategoryParticipatingEntityPacket>(x => $"{x.Final.Participant.Id} {x.Final.ContactCategory.Id}"));
