@@ -2,7 +2,7 @@ namespace System;
 
 /// <summary>
 /// A string set up for comparison against other texts, by the rules of the current culture and
-/// ignoring case (e.g. "Paid" equals "PAID", and "Home" contains "home"). Each test takes several candidates
+/// with case kept (e.g. "Paid" equals "Paid" but not "PAID"). Each test takes several candidates
 /// and is true when any of them matches; null candidates match only a null text.
 /// </summary>
 public sealed class RegionalizedString
@@ -14,7 +14,7 @@ public sealed class RegionalizedString
 
 	public string? Value { get; }
 
-	private static StringComparison Comparison => StringComparison.CurrentCultureIgnoreCase;
+	private static StringComparison Comparison => StringComparison.CurrentCulture;
 
 	public bool Equals(params IEnumerable<string?> values) => values.Any(x => string.Equals(Value, x, Comparison));
 
