@@ -29,13 +29,13 @@ internal class CustomFieldDefinitionTableCache
         init;
     }
 
+    protected override (Table Table, CustomFieldDefinition Definition) GetId((Table Table, CustomFieldDefinition Definition) Input) => Input;
+
     /// <summary>
     /// Link rows whose definition id is not in the definitions cache are dropped. Distinct removes
     /// the repeats that arise when one definition reaches the same table through more than one
     /// group. The result is built into a list before it is handed on, so the join runs once.
     /// </summary>
-    protected override (Table Table, CustomFieldDefinition Definition) GetId((Table Table, CustomFieldDefinition Definition) Input) => Input;
-
     protected override IAsyncEnumerable<(Table Table, CustomFieldDefinition Definition)> GetValuesAsync() =>
         (
             from x in GroupTables.Values
