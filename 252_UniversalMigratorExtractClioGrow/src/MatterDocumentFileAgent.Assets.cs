@@ -229,12 +229,13 @@ namespace UniversalMigrator.Extract.ClioGrow.Agents
 		extension(TemporaryFile File)
 		{
 			/// <summary>
-			/// The downloaded file's bytes, read at once (the file is deleted when its download is done).
+			/// The downloaded file's bytes, read at once (the file is deleted when its download is done);
+			/// a download that gave no file (a failed status, no address) is missing content.
 			/// </summary>
 			public byte[] ToFlowByture(CancellationToken Canceller)
 			{
 				Canceller.ThrowIfCancellationRequested();
-				return System.IO.File.ReadAllBytes(File.FullPath);
+				return System.IO.File.ReadAllBytes(File?.FullPath ?? throw FrameExceptions.MissingDocumentContent());
 			}
 		}
 	}

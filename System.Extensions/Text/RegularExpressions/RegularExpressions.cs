@@ -15,7 +15,10 @@ public static class RegularExpressions
 	/// </summary>
 	public static Regex None { get; } = new("(?!)");
 
-	public static Regex Create(string Pattern) => new(Pattern);
+	/// <summary>
+	/// Matches what the pattern matches, ignoring case.
+	/// </summary>
+	public static Regex Create(string Pattern) => new(Pattern, RegexOptions.IgnoreCase);
 
 	/// <summary>
 	/// The pattern that matches the text itself, e.g. "a.b" gives "a\.b".
@@ -23,9 +26,10 @@ public static class RegularExpressions
 	public static string Escape(string Text) => Regex.Escape(Text);
 
 	/// <summary>
-	/// Matches only a whole text that the pattern matches, e.g. Full("ab") matches "ab" but not "abc".
+	/// Matches only a whole text that the pattern matches, ignoring case, e.g. Full("ab") matches "ab"
+	/// and "AB" but not "abc".
 	/// </summary>
-	public static Regex Full(string Pattern) => new(FullPattern(Pattern));
+	public static Regex Full(string Pattern) => new(FullPattern(Pattern), RegexOptions.IgnoreCase);
 
 	/// <summary>
 	/// The pattern that matches only a whole text that Pattern matches, e.g. FullPattern("ab") gives

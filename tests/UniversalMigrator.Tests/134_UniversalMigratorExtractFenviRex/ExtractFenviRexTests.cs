@@ -90,6 +90,7 @@ public sealed class ExtractFenviRexTests : IDisposable
 			Authorization_ApiClients = new() { Enabled = true, Value = [Client!] },
 			Include_DocumentContent = new() { Enabled = true, Value = Cache },
 			Detect_MatterClient_When_OnlyOneContactIsLinked = new() { Enabled = true },
+			Detect_MatterClient_When_ContactHasRole = new() { Enabled = true },
 		});
 	}
 
@@ -112,7 +113,7 @@ public sealed class ExtractFenviRexTests : IDisposable
 		Server.Listings["rest/actiontypes"] = """{"actiontypes":[{"id":"180","name":"Family","allowCloseWithOpenInvoice":false,"allowInlineCustomizing":false,"canCreate":true},{"id":"181","name":"Estate","allowCloseWithOpenInvoice":false,"allowInlineCustomizing":false,"canCreate":true}]}""";
 		Server.Listings["rest/steps"] = """{"steps":[{"id":"S1","stepName":"Intake","links":{"actionType":"180"}},{"id":"S2","stepName":"Trial","links":{"actionType":"180"}}]}""";
 		Server.Listings["rest/actions"] = """{"actions":[{"id":"20","name":"Lee v. Ray","reference":"M-20","status":"active","isDeleted":"F","links":{"step":"S1","actionType":"180"}},{"id":"21","name":"Old","reference":"M-21","status":"closed","isDeleted":"F"}]}""";
-		Server.Listings["rest/actionparticipants"] = """{"actionparticipants":[{"id":"R1","links":{"action":"20","participant":"10","participantType":"150"}},{"id":"R2","links":{"action":"20","participant":"50","participantType":"151"}}]}""";
+		Server.Listings["rest/actionparticipants"] = """{"actionparticipants":[{"id":"R1","links":{"action":"20","participant":"10","participantType":"150"}},{"id":"R2","links":{"action":"20","participant":"50","participantType":"151"}},{"id":"R3","links":{"action":"21","participant":"10","participantType":"151"}},{"id":"R4","links":{"action":"21","participant":"11","participantType":"150"}}]}""";
 		Server.Listings["rest/filenotes"] = """{"filenotes":[{"id":"72","text":"Filed","links":{"action":"20"}},{"id":"73","text":"Closed file","links":{"action":"21"}}]}""";
 		Server.Listings["rest/rates"] = """{"rates":[{"id":"240","name":"Partner","amount":300,"decimalPlacesDisplayed":2,"links":{"unit":"1"}},{"id":"241","name":"Junior","amount":100,"decimalPlacesDisplayed":2,"links":{"unit":"1"}}]}""";
 		Server.Listings["rest/timeentries"] = """{"timeentries":[{"id":"30","description":"Call","billableHours":1,"billableAmount":200,"billingBehavior":"No charge","isBillable":"T","links":{"action":"20"}},{"id":"31","description":"Draft","billableHours":2,"billableAmount":400,"billingBehavior":"bill","isBillable":"T","links":{"action":"20"}}]}""";
@@ -153,9 +154,10 @@ public sealed class ExtractFenviRexTests : IDisposable
 		// contacts relate to contacts.
 		Assert.Equal([("150", "Client"), ("151", "Lawyer")], (await Rows<CustomFieldCategoryPacket>()).OrderBy(x => x.Id).Select(x => (x.Id, x.Subject)));
 		Assert.Equal([("CR1", "10", "11", "Spouse"), ("CR2", "11", "10", "Employer")], (await Rows<ContactRelatedEntityPacket>()).OrderBy(x => x.Id).Select(x => (x.Id, x.Parent.Id, x.Child.Id, x.Child.Role)));
-		Assert.Equal([("R1", "20", Contacts, "10", "Client"), ("R2", "20", Users, "50", "Lawyer")], (await Rows<MatterParticipatingEntityPacket>()).OrderBy(x => x.Id).Select(x => (x.Id, x.Matter.Id, x.Participant.Type, x.Participant.Id, x.Participant.Role)));
-		// A closed matter is archived; the only contact (not user) linked to a matter is its client.
-		Assert.Equal([("20", PacketStatus.Active, "10", "S1", "180"), ("21", PacketStatus.Archived, "", "", "")], (await Rows<MatterPacket>()).OrderBy(x => x.Id).Select(x => (x.Id, x.Status, x.ClientContact.Id ?? "", x.MatterStage.Id ?? "", x.PracticeArea.Id ?? "")));
+		Assert.Equal([("R1", "20", Contacts, "10", "Client"), ("R2", "20", Users, "50", "Lawyer"), ("R3", "21", Contacts, "10", "Lawyer"), ("R4", "21", Contacts, "11", "Client")], (await Rows<MatterParticipatingEntityPacket>()).OrderBy(x => x.Id).Select(x => (x.Id, x.Matter.Id, x.Participant.Type, x.Participant.Id, x.Participant.Role)));
+		// A closed matter is archived; the only contact (not user) linked to a matter is its client,
+		// and of two contacts the one whose role is "Client" by the default role rules, which ignore case.
+		Assert.Equal([("20", PacketStatus.Active, "10", "S1", "180"), ("21", PacketStatus.Archived, "11", "", "")], (await Rows<MatterPacket>()).OrderBy(x => x.Id).Select(x => (x.Id, x.Status, x.ClientContact.Id ?? "", x.MatterStage.Id ?? "", x.PracticeArea.Id ?? "")));
 		Assert.Equal([("180", "Family"), ("181", "Estate")], (await Rows<PracticeAreaPacket>()).OrderBy(x => x.Id).Select(x => (x.Id, x.Subject)));
 		Assert.Equal([("S1", "Intake", "180"), ("S2", "Trial", "180")], (await Rows<MatterStagePacket>()).OrderBy(x => x.Id).Select(x => (x.Id, x.Subject, x.ParentPracticeArea.Id)));
 		Assert.Equal([(Contacts, "10", "Met Ann"), (Contacts, "11", "Met Bob"), (Matters, "20", "Filed"), (Matters, "21", "Closed file")], (await Rows<NotePacket>()).Select(x => (x.Parent.Type, x.Parent.Id, x.Description.Text)).Order());

@@ -79,7 +79,8 @@ public sealed class ExtractClioGrowTests : IDisposable
 				  {"Id":3,"Display_Type":"Task","Obj":{"Id":600,"Description":"Send letter","Completed_On":{"Iso":"2024-03-07T10:00:00Z"},"Assigned_User_reminders":["1"],"Linked_contacts":[{"Id":"11"}]}}]}
 				""",
 			["/c-11"] = $$$"""{"Contact":{"Id":11,"Slug":"c-11","Type":"Company",{{{Contact.Replace("Cy Dow", "Dow LLC")}}},"Status_Id":null,"Source_Id":null,"Phone_Numbers":[],"Email_Addresses":[],"Tags":[],"Companies":[],"Custom_Values":[],"Addresses":[{"Id":121,"Name":"Work","Street":"2 Elm St","City":"Dallas"}]}}""",
-			// The matter with its files and its timeline: a note of the matter, a note that names no
+			// The matter with its files (one whose download answers 404, one without an address) and its
+			// timeline: a note of the matter, a note that names no
 			// record it belongs to, a calendar entry (one attendee without an id of its own), a text
 			// message, an e-mail, a voicemail the client does not name, a task of the matter and a
 			// task of a team.
@@ -88,7 +89,8 @@ public sealed class ExtractClioGrowTests : IDisposable
 				  "Contacts":[{"Id":10},{"Id":11}],"Assigned_Users":[{"Id":1}],
 				  "Custom_Values":[{"Id":140,"Lex_Custom":{"Id":60,"Name":"Case value","Field_Type":"Money","Kind":"Matter",{{{{Field}}}}},"Value":5000}],
 				  "File_Assets":[{"Id":40,"WebId":40,"File_Name":"lease.pdf","File_Url":"https://grow.test/files/40","Created_At":{"Iso":"2024-03-01T10:00:00"}},
-				                 {"Id":41,"WebId":41,"File_Name":"old.txt","File_Url":"https://grow.test/files/41","Destroyed_At":{"Iso":"2024-03-03T10:00:00"}}],
+				                 {"Id":41,"WebId":41,"File_Name":"old.txt","File_Url":"https://grow.test/files/41","Destroyed_At":{"Iso":"2024-03-03T10:00:00"}},
+				                 {"Id":43,"WebId":43,"File_Name":"gone.pdf","File_Url":"https://grow.test/files/43"},{"Id":44,"WebId":44,"File_Name":"blank.pdf"}],
 				  "Intake_Form_Files":[{"WebId":42,"File_Name":"intake.docx","File_Url":"https://grow.test/files/42","Created_At":"2024-03-04T10:00:00"}]},
 				 "Past_Timeline":[
 				  {"Id":1,"Display_Type":"Note","Obj":{"Id":510,"Subject":"Lease","Body":"Sent the lease","Noteable_Id":20,"Noteable_Type":"Matter","Updated_At":{"Iso":"2024-03-05T10:00:00Z"}}},
@@ -112,7 +114,10 @@ public sealed class ExtractClioGrowTests : IDisposable
 
 		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage Request, CancellationToken Token)
 		{
-			var Body = Pages.GetValueOrDefault(Request.RequestUri!.AbsolutePath, "{}");
+			var Path = Request.RequestUri!.AbsolutePath;
+			if (Pages.ContainsKey(Path) == false && Path.StartsWith("/files/"))
+				return new HttpResponseMessage(HttpStatusCode.NotFound);
+			var Body = Pages.GetValueOrDefault(Path, "{}");
 			return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Body, Encoding.UTF8, "application/json") };
 		}
 	}
@@ -204,17 +209,23 @@ public sealed class ExtractClioGrowTests : IDisposable
 
 		// The documents under their matters: a matter's files (one destroyed, so archived) and
 		// intake-form file, the intake forms and the letters (a signed one in its sent and completed
-		// versions), each version with its downloaded content.
+		// versions), each version with its downloaded content; a matter file whose download answers
+		// 404 or that has no address keeps its version without content, with the missing content as
+		// its error.
 		string Intake(string Id) => Frame.AggregateId(nameof(IntakeDocumentFileJson), Id);
 		string Letter(string Id) => Frame.AggregateId("in-flight-sod-legacy", Id);
 		var Files = (await Rows<DocumentFilePacket>()).Select(x => (x.Id, x.Final.File.Name, x.Final.Parent.Id, x.Final.Status));
 		Assert.Equal([
 			("40", "lease", "20", PacketStatus.Active), ("41", "old", "20", PacketStatus.Archived), ("42", "intake", "20", PacketStatus.Active),
+			("43", "gone", "20", PacketStatus.Active), ("44", "blank", "20", PacketStatus.Active),
 			(Intake("801"), "Intake A", "20", PacketStatus.Active), (Intake("802"), "Intake B", "21", PacketStatus.Active),
 			(Letter("811"), "Retainer", "20", PacketStatus.Active), (Letter("812"), "Engagement", "21", PacketStatus.Active)], Files);
-		var Versions = (await Rows<DocumentFileVersionPacket>()).Select(x => (x.Final.DocumentFile.Id, File.ReadAllText(x.Final.Content.FromPath)));
+		var Versions = (await Rows<DocumentFileVersionPacket>()).Select(x => (x.Final.DocumentFile.Id, x.Final.Content.FromPath.IsBlank() ? null : File.ReadAllText(x.Final.Content.FromPath)));
 		Assert.Equal([
-			("40", "lease text"), ("41", "old text"), ("42", "intake text"), (Intake("801"), "intake A"), (Intake("802"), "intake B"),
+			("40", "lease text"), ("41", "old text"), ("42", "intake text"), ("43", null), ("44", null), (Intake("801"), "intake A"), (Intake("802"), "intake B"),
 			(Letter("811"), "retainer"), (Letter("812"), "engagement"), (Letter("812"), "engagement")], Versions);
+		var Errors = (await Rows<ErrorPacket>()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.DocumentFileVersionPacket).Select(x => (x.Final.Parent.Id, x.Final.ReferenceCode, x.Final.Subject)).Order();
+		var (Code, Message) = (MissingDocumentContentException.DefaultCode, MissingDocumentContentException.DefaultLog);
+		Assert.Equal([("43", Code, Message), ("44", Code, Message)], Errors);
 	}
 }
