@@ -31,7 +31,7 @@ internal record Branch : LegacyRecord<long>
         ReferenceCode = Context.TryParseString(SQL.Text.brfileno1(), true!),
         Subject = Context.TryParseString(SQL.Text.brname2(), true!),
         Description = Context.TryParseString(SQL.Text.brdescr3(), true!),
-        ManagerUserId = Context.TryParseLong(SQL.Text.brmanagerid4()),
+        ManagerUserId = Context.TryParseLong(SQL.Text.brmanagerid4()).DefaultIsNull(0L),
     };
 
     public static IAsyncEnumerable<Branch> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)

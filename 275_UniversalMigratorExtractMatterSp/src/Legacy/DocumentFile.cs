@@ -78,8 +78,9 @@ internal record DocumentFile : LegacyRecord<long>, ICreated_At, ICreated_By, IUp
 			Extension = Context.TryParseString("fileExtension"),
 			Authored_At = Context.TryParseDateTime("fileDateCreated").OldIsNull(),
 			Authored_By = Context.TryParseLong("fileCreateBy").DefaultIsNull(0L),
-			ParentDocumentFileId = Context.TryParseLong("fileParentId").DefaultIsNull(0L),
-			FolderGuid = Context.TryParseGuid("fileParentDocumentGuid").DefaultIsNull(),
+			// The query selects no fileParentId or fileParentDocumentGuid column, so each is read only where the result has one.
+			ParentDocumentFileId = Context.ColumnNames.Contains("fileParentId") ? Context.TryParseLong("fileParentId").DefaultIsNull(0L) : null,
+			FolderGuid = Context.ColumnNames.Contains("fileParentDocumentGuid") ? Context.TryParseGuid("fileParentDocumentGuid").DefaultIsNull() : null,
 			IsDeleted = Context.TryParseBool("fileIsDeleted"),
 			IsArchived = Context.TryParseBool("fileArchived"),
 			CurrentVersionId = Context.TryParseGuid("fileVersionId").DefaultIsNull(),

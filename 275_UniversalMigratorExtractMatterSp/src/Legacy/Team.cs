@@ -21,10 +21,9 @@ internal record Team : LegacyRecord<long>, ICreated_At, ICreated_By, IUpdated_At
     public required string Specialization { get; init; }
 
     /// <summary>
-    /// Not nullable, so the leader column is always parsed to a number and no zero-to-null mapping
-    /// happens.
+    /// Zero or NULL in the source becomes null, so a team without a leader has no leader link.
     /// </summary>
-    public required long LeaderUserId { get; init; }
+    public required long? LeaderUserId { get; init; }
 
     public required DateTime? Created_At { get; init; } // Created_At
 
@@ -48,7 +47,7 @@ internal record Team : LegacyRecord<long>, ICreated_At, ICreated_By, IUpdated_At
             Id = Context.TryParseLong(a.bo.ajg()),
             ReferenceCode = Context.TryParseString(a.bo.arm(), true),
             BranchId = Context.TryParseLong(a.bo.abu()).DefaultIsNull(0L),
-            LeaderUserId = Context.TryParseLong(a.bo.arn()),
+            LeaderUserId = Context.TryParseLong(a.bo.arn()).DefaultIsNull(0L),
             Specialization = Context.TryParseString(a.bo.aro(), true),
             Created_At = Context.Created(a.bo.akp()),
             Updated_At = Context.Updated(a.bo.akq()),

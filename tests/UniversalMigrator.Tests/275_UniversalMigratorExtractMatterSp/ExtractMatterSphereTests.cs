@@ -1,6 +1,9 @@
+using System.Data;
+using System.Reflection;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Legacy = UniversalMigrator.Extract.MatterSphere.Legacy;
@@ -11,15 +14,18 @@ namespace UniversalMigrator.Tests.Extract.MatterSphere;
 /// <summary>
 /// The MatterSphere extractor through the engine's own phases with every include on, over a SQLite
 /// database holding the tables whose queries are in the repository and that SQLite can run: the
-/// contact links, phone numbers and postal addresses. Rows are handed in place of the other readers:
+/// contact links, phone numbers and postal addresses, and the document files by their query's own
+/// select list (its NOLOCK hint left off). Rows are handed in place of the other readers:
 /// branches, clients, matters, matter statuses and types, matters' contacts, folder trees, teams and
 /// memberships, system directories, postal addresses and picklists read queries and columns from
 /// text tables that are not in this repository (`SQL.Text`, `SQLStatements`, `Resource_MatterSphere`,
-/// `a.bo`); those of client and contact types, contacts (with their person and company details),
-/// e-mail addresses, countries, departments, document categories, document files, users and user
-/// types are SQL Server's (NOLOCK, CONVERT, dbo.), which SQLite does not run. A document's versions
-/// are read by a query that is only its WHERE and ORDER BY clauses, which no database runs (its
-/// error expected), so no version, version note or content is stored. The client status, document
+/// `a.bo`; there every column name is empty text, so two more branches and teams are rows of one
+/// column of that name over SQLite, read by their own parsers); those of client and contact types,
+/// contacts (with their person and company details), e-mail addresses, countries, departments,
+/// document categories, users and user types are SQL Server's (NOLOCK, CONVERT, dbo.), which SQLite
+/// does not run. A document's versions are read by a query that is only its WHERE and ORDER BY
+/// clauses, which no database runs (its error expected), so no version, version note or content is
+/// stored. The client status, document
 /// folder and full version readers are listed but read by no agent.
 /// </summary>
 public sealed class ExtractMatterSphereTests : IDisposable
@@ -40,6 +46,13 @@ public sealed class ExtractMatterSphereTests : IDisposable
 			INSERT INTO CONTACTPHONE VALUES (12, 'FAX', '555-0101', 'HOME', 1, 1), (34, 'ZZZ', '555-0202', 'WORK', 2, 0);
 			CREATE TABLE CONTACTPOSTAL (ContactId, PostalAddressId, InfoAddressType, DisplayOrder, Active);
 			INSERT INTO CONTACTPOSTAL VALUES (12, 700, 'HOME', 1, 1), (34, 701, 'WORK', 1, 0);
+			CREATE TABLE Files (fileId, clientId, fileMatterId, fileAssocId, fileBranchId, fwDocumentCategoryLookupId, fileDescription, fileRelativePath, fileLibraryFolderId, fileIsDeleted,
+				fileArchived, fileExtension, fileVersionId, fileCreateBy, fileModifyBy, fileDateCreated, fileDateModified);
+			INSERT INTO Files VALUES (800, 500, 900, 0, 1, 'C1', 'Lease', '800\Lease.docx', 1, 0, 0, 'docx', NULL, 101, 100, NULL, NULL),
+				(801, 500, 901, 0, 1, 'c2', 'Claim form', '801\Claim form.pdf', 2, 0, 1, 'pdf', NULL, 101, 0, NULL, NULL);
+			-- A branch without a manager and a team without a leader: NULL in the row (the ids read the same column, so theirs are 0).
+			CREATE TABLE BRANCH (""); INSERT INTO BRANCH VALUES (100), (NULL);
+			CREATE TABLE TEAM (""); INSERT INTO TEAM VALUES (101), (NULL);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -72,9 +85,9 @@ public sealed class ExtractMatterSphereTests : IDisposable
 				Rows(new Legacy.PostalAddress { Id = 700, Street1 = "1 Main St", Street2 = "", Street3 = "", City = "Springfield", Region = "IL", PostalCode = "62701", CountryId = 9, CountryName = "", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null },
 					new Legacy.PostalAddress { Id = 701, Street1 = "9 Mill Rd", Street2 = "Unit 4", Street3 = "", City = "Salem", Region = "OR", PostalCode = "97301", CountryId = null, CountryName = "USA", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null }),
 				Rows(new Legacy.Country { Id = 9, ReferenceCode = "US" }, new Legacy.Country { Id = 10, ReferenceCode = "GB" }),
-				Rows(new Legacy.Branch { Id = 1, ReferenceCode = "LDN", Subject = "London", Description = "Head office", ManagerUserId = 100 },
+				Parsed("SELECT * FROM BRANCH", new Legacy.Branch { Id = 1, ReferenceCode = "LDN", Subject = "London", Description = "Head office", ManagerUserId = 100 },
 					new Legacy.Branch { Id = 2, ReferenceCode = "MAN", Subject = "Manchester", Description = "", ManagerUserId = null }),
-				Rows(new Legacy.Team { Id = 10, ReferenceCode = "LIT", BranchId = 1, Specialization = "", LeaderUserId = 100, Created_At = null, Updated_At = null, Created_By = null, Updated_By = null },
+				Parsed("SELECT * FROM TEAM", new Legacy.Team { Id = 10, ReferenceCode = "LIT", BranchId = 1, Specialization = "", LeaderUserId = 100, Created_At = null, Updated_At = null, Created_By = null, Updated_By = null },
 					new Legacy.Team { Id = 11, ReferenceCode = "PROP", BranchId = 2, Specialization = "", LeaderUserId = 101, Created_At = null, Updated_At = null, Created_By = null, Updated_By = null }),
 				Rows(new Legacy.TeamMembership { Id = (10, 101), TeamId = 10, UserId = 101 }, new Legacy.TeamMembership { Id = (11, 100), TeamId = 11, UserId = 100 }),
 				Rows(User(100, "Ann Lee", "FEE", 1), User(101, "Bob Ray", "SEC", 2)),
@@ -95,7 +108,7 @@ public sealed class ExtractMatterSphereTests : IDisposable
 				Rows(new Legacy.MatterDocumentFolderTree { Id = 900, MatterId = 900, TreeXml = $"""<TreeView><node><node FolderCode="LEASE" FolderGUID="{Leases}"><node FolderCode="SIGNED" FolderGUID="{Signed}" /></node></node></TreeView>""" },
 					new Legacy.MatterDocumentFolderTree { Id = 901, MatterId = 901, TreeXml = $"""<TreeView><node><node FolderCode="CLAIMS" FolderGUID="{Claims}" /></node></TreeView>""" }),
 				Rows(new Legacy.SystemDirectory { Id = 1, BranchId = 1, ReferenceCode = "DOCS", FullPath = @"C:\Docs" }, new Legacy.SystemDirectory { Id = 2, BranchId = 2, ReferenceCode = "ARCH", FullPath = @"C:\Archive" }),
-				Rows(Document(800, 900, "c1", "Lease", "docx", Signed, false), Document(801, 901, "c2", "Claim form", "pdf", null, true)),
+				Parsed<Legacy.DocumentFile>("SELECT [fileId], [clientId], [fileMatterId], [fileAssocId], [fileBranchId], LOWER([fwDocumentCategoryLookupId]) AS [DocumentCategoryId], [fileDescription], [fileRelativePath], [fileLibraryFolderId], [fileIsDeleted], [fileArchived], [fileExtension], [fileVersionId], [fileCreateBy], [fileModifyBy], [fileDateCreated], [fileDateModified] FROM [Files]"),
 				]);
 			Sources.AddRange(base.GetSources());
 			return Sources;
@@ -103,6 +116,15 @@ public sealed class ExtractMatterSphereTests : IDisposable
 	}
 
 	private static PolymorphicDatabaseInvoker Rows<T>(params T[] Items) => new FuncPolymorphicDatabaseInvoker<T> { Delegate = (_, _, _) => Items.ToAsyncEnumerable() };
+
+	/// <summary>
+	/// The records handed in, then the rows of a query over the test's database read by the record's own parser.
+	/// </summary>
+	private static PolymorphicDatabaseInvoker Parsed<T>(string Query, params T[] Items) => new FuncPolymorphicDatabaseInvoker<T>
+	{
+		Delegate = (Connection, Type, Token) => Items.ToAsyncEnumerable().Concat(LegacyParser.ListAsync(Connection, Type,
+			typeof(T).GetMethod("Parser", BindingFlags.NonPublic | BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token)),
+	};
 
 	private static Legacy.PicklistItem Item(long Id, string Type, string Code, string Subject) => new() { Id = Id, Type = Type, Code = Code, Culture = Legacy.Cultures.Default, Subject = Subject, HelpText = "", Description = "" };
 
@@ -161,13 +183,6 @@ public sealed class ExtractMatterSphereTests : IDisposable
 		Id = Id, MatterId = Matter, ContactId = Contact, MatterParticipatingContactTypeId = Type, Created_At = null, Created_By = null, Updated_At = null, Updated_By = null,
 	};
 
-	private static Legacy.DocumentFile Document(long Id, long Matter, string Category, string Description, string Extension, Guid? Folder, bool IsArchived) => new()
-	{
-		Id = Id, ClientId = 500, MatterId = Matter, AssocId = 0, BranchId = 1, DocumentCategoryId = Category, Description = Description, RelativePath = $@"{Id}\{Description}.{Extension}",
-		SystemDirectoryId = Matter == 900 ? 1 : 2, IsArchived = IsArchived, Extension = Extension, Authored_At = null, Authored_By = 101, CurrentVersionId = null, FolderGuid = Folder,
-		ParentDocumentFileId = null, IsDeleted = false, Created_At = null, Updated_At = null, Created_By = 100, Updated_By = null,
-	};
-
 	[Fact]
 	public async Task Extract_EveryKind_FromTheDatabaseAndTheRowsHandedIn()
 	{
@@ -181,19 +196,20 @@ public sealed class ExtractMatterSphereTests : IDisposable
 		using var Context = Store.Connect();
 		async Task<List<string>> Rows<T>(Func<Frame<T>, string> Of) where T : Packet, new() => [.. (await Context.DbSet<T>().ToListAsync()).Select(Of).Order(StringComparer.Ordinal)];
 
-		// The branches are offices, with their manager users (a branch without one has no link); the
-		// users, clients and matters are in the office of their branch.
-		Assert.Equal(["Branch,1 LDN London", "Branch,2 MAN Manchester"], await Rows<OfficePacket>(x => $"{x.Id} {x.Final.ReferenceCode} {x.Final.Subject}"));
+		// The branches are offices, with their manager users (a branch without one, handed or NULL in
+		// the row, has no link; that row's texts are NULL too, so only its id is asserted); the users,
+		// clients and matters are in the office of their branch.
+		Assert.Equal(["Branch,0", "Branch,1 LDN London", "Branch,100 100 100", "Branch,2 MAN Manchester"], await Rows<OfficePacket>(x => x.Id is "Branch,0" ? x.Id : $"{x.Id} {x.Final.ReferenceCode} {x.Final.Subject}"));
 		Assert.Equal(["Branch,1 Branch,1 User,100", "Branch,1 Client,500 Client,500", "Branch,1 Client,501 Client,501", "Branch,1 Matter,900 Matter,900", "Branch,1 User,100 User,100",
-			"Branch,2 Matter,901 Matter,901", "Branch,2 User,101 User,101"], await Rows<OfficeParticipatingEntityPacket>(x => $"{x.Final.Office.Id} {x.Id} {x.Final.Participant.Id}"));
+			"Branch,100 Branch,100 User,100", "Branch,2 Matter,901 Matter,901", "Branch,2 User,101 User,101"], await Rows<OfficeParticipatingEntityPacket>(x => $"{x.Final.Office.Id} {x.Id} {x.Final.Participant.Id}"));
 		Assert.Equal([$"User,100 Ann Lee 100@firm.test {PacketStatus.Enabled}", $"User,101 Bob Ray 101@firm.test {PacketStatus.Disabled}"], await Rows<UserPacket>(x => $"{x.Id} {x.Final.FullName} {x.Final.Email} {x.Final.Status}"));
 
 		// The teams, departments and user types are user categories (a team or department named by
-		// the department picklist, an inactive type disabled); each team's leader and members, and
-		// each user's department and type, take part in them.
-		Assert.Equal(["Department,lit LIT Litigation", "Department,prop PROP ", "Team,10 LIT Litigation", "Team,11 PROP ", $"UserType,FEE FEE {PacketStatus.Enabled}", $"UserType,SEC SEC {PacketStatus.Disabled}"],
-			await Rows<UserCategoryPacket>(x => $"{x.Id} {x.Final.ReferenceCode} {(x.Id.StartsWith("UserType") ? x.Final.Status : x.Final.Subject)}"));
-		Assert.Equal(["Department,lit User,100 ", "Department,prop User,101 ", "Team,10 User,100 Manager", "Team,10 User,101 ", "Team,11 User,100 ", "Team,11 User,101 Manager",
+		// the department picklist, an inactive type disabled); each team's leader (a team whose leader
+		// is NULL in the row has none) and members, and each user's department and type, take part in them.
+		Assert.Equal(["Department,lit LIT Litigation", "Department,prop PROP ", "Team,0", "Team,10 LIT Litigation", "Team,101 101 ", "Team,11 PROP ", $"UserType,FEE FEE {PacketStatus.Enabled}", $"UserType,SEC SEC {PacketStatus.Disabled}"],
+			await Rows<UserCategoryPacket>(x => x.Id is "Team,0" ? x.Id : $"{x.Id} {x.Final.ReferenceCode} {(x.Id.StartsWith("UserType") ? x.Final.Status : x.Final.Subject)}"));
+		Assert.Equal(["Department,lit User,100 ", "Department,prop User,101 ", "Team,10 User,100 Manager", "Team,10 User,101 ", "Team,101 User,101 Manager", "Team,11 User,100 ", "Team,11 User,101 Manager",
 			"UserType,FEE User,100 ", "UserType,SEC User,101 "], await Rows<UserCategoryParticipatingEntityPacket>(x => $"{x.Final.UserCategory.Id} {x.Final.Participant.Id} {x.Final.Participant.Role}"));
 
 		// Clients and contacts are contacts (a person with its name parts, a company by its full
@@ -249,10 +265,11 @@ public sealed class ExtractMatterSphereTests : IDisposable
 			await Rows<MatterParticipatingEntityPacket>(x => $"{x.Final.Matter.Id} {x.Final.Participant.Id} {x.Final.Participant.Role}"));
 
 		// Document categories (named by the picklist by their id), each matter's folder tree (a
-		// folder named by the picklist, else by its code) and its document files in their folders.
+		// folder named by the picklist, else by its code) and its document files, at the root: their
+		// query selects no folder.
 		Assert.Equal(["DocumentCategory,c1 LETTER Letters", "DocumentCategory,c2 FORM "], await Rows<DocumentCategoryPacket>(x => $"{x.Id} {x.Final.ReferenceCode} {x.Final.Subject}"));
 		Assert.Equal(["Matter,900 /Leases/", "Matter,900 /Leases/SIGNED/", "Matter,901 /CLAIMS/"], await Rows<DocumentFolderPacket>(x => $"{x.Final.Parent.Id} {x.Final.Folder.RelativePath}"));
-		Assert.Equal([$"DocumentFile,800 Matter,900 /Leases/SIGNED/ Lease docx DocumentCategory,c1 {PacketStatus.Active} User,101", $"DocumentFile,801 Matter,901 / Claim form pdf DocumentCategory,c2 {PacketStatus.Archived} User,101"],
+		Assert.Equal([$"DocumentFile,800 Matter,900 / Lease docx DocumentCategory,c1 {PacketStatus.Active} User,101", $"DocumentFile,801 Matter,901 / Claim form pdf DocumentCategory,c2 {PacketStatus.Archived} User,101"],
 			await Rows<DocumentFilePacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.Folder.RelativePath} {x.Final.File.Name} {x.Final.File.Extension} {x.Final.DocumentCategory.Id} {x.Final.Status} {x.Final.Created.OnBehalfOf.Id}"));
 		Assert.Empty(await Rows<DocumentFileVersionPacket>(x => x.Id));
 	}
