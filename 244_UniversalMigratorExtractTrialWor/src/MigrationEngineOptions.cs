@@ -40,6 +40,7 @@ public record MigrationEngineOptions : TargetMigrationEngineOptionsBase
 	public Include_CommunicationRelatedDocumentFile? Include_CommunicationRelatedDocumentFile { get; init; }
 	public Include_CommunicationRelatedMatter? Include_CommunicationRelatedMatter { get; init; }
 	public Include_CommunicationParticipatingEmailAddress? Include_CommunicationParticipatingEmailAddress { get; init; }
+	public Include_DocumentCategory? Include_DocumentCategory { get; init; }
 	public Include_DocumentFolder? Include_DocumentFolder { get; init; }
 	public Include_DocumentFile? Include_DocumentFile { get; init; }
 	public Include_DocumentFileVersion_Latest? Include_DocumentFileVersion_Latest { get; init; }

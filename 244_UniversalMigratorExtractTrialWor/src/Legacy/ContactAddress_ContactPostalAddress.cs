@@ -46,7 +46,7 @@ internal record ContactAddress_ContactPostalAddress : LegacyRecord<Int64>, IEqua
         {
             Id = Context.TryParseLong("ContactPostalId"),
             ContactId = Context.TryParseLong("ContactId"),
-            Label = Context.TryParseString("ContactPostalId_Name", true),
+            Label = Context.TryParseString("Name", true),
             Address_Lines = Context.TryParseString("Street", true),
             Address_City = Context.TryParseString("City", true),
             Address_Region = Context.TryParseString("State", true),

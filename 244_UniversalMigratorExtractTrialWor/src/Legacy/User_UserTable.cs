@@ -19,17 +19,17 @@ internal record User_UserTable : LegacyRecord<string>
         .Data.Add(FullName);
 
     /// <summary>
-    /// Each column is looked up by its property name. Assignment order does not matter, because the
-    /// lookups are by name and not by position.
+    /// Each value is read from the column that the query selects for it, in the query's order:
+    /// naaudef, nainits, nadesig, naworke, daratepr.
     /// </summary>
     static User_UserTable Parser(DataReaderParserContext Context)
         => new User_UserTable
         {
-            Id = Context.TryParseString(nameof(Id)),
-            Initials = Context.TryParseString(nameof(Initials)),
-            Email = Context.TryParseString(nameof(Email)),
-            FullName = Context.TryParseString(nameof(FullName)),
-            Rate = Context.TryParseDecimal(nameof(Rate)),
+            Id = Context.TryParseString("naaudef"),
+            Initials = Context.TryParseString("nainits"),
+            Email = Context.TryParseString("nadesig"),
+            FullName = Context.TryParseString("naworke"),
+            Rate = Context.TryParseDecimal("daratepr"),
         };
 
     public static IAsyncEnumerable<User_UserTable> ListAsync(

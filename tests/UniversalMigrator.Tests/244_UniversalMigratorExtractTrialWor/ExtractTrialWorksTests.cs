@@ -1,8 +1,10 @@
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Engine;
 using Legacy = UniversalMigrator.Extract.TrialWorks.Legacy;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.TrialWorks;
@@ -14,12 +16,13 @@ namespace UniversalMigrator.Tests.Extract.TrialWorks;
 /// The TrialWorks extractor with every include on, over a SQLite database holding the tables whose
 /// queries are in the repository: the intake log (intakes and offices), case types, case stages,
 /// statute and marketing fields, time and expense entries, case contacts, typed contacts and their
-/// types, the docket, and eleven document tables, whose files lie in a temporary folder. Rows are
-/// handed in place of the readers whose query text is not in this repository (notes, clients,
-/// contacts, cases, adverse parties, other attorneys, style fields, contact and adverse party
-/// types, contact addresses, document categories, mail and the other ten document tables), is a
-/// bare table name (the docket's assignees), is not SQL (the user names) or names a SQL Server
-/// schema (the user logins, the mail addresses).
+/// types, the docket, the user logins and eleven document tables, whose files lie in a temporary
+/// folder. The readers whose query names SQL Server's dbo schema (contact and adverse party types,
+/// contact addresses, mail addresses) or is not SQL (the user names) run their own parsers over
+/// those tables through the query's own select list. Rows are handed in place of the readers whose
+/// query text is not in this repository (notes, clients, contacts, cases, adverse parties, other
+/// attorneys, style fields, document categories, mail and the other ten document tables) or is a
+/// bare table name (the docket's assignees).
 /// </summary>
 public sealed class ExtractTrialWorksTests : IDisposable
 {
@@ -89,6 +92,22 @@ public sealed class ExtractTrialWorksTests : IDisposable
 			INSERT INTO Activity_Time VALUES (30, 7, 'ad', '2024-03-01', 200, '1.500', 0, 'Drafting', NULL, NULL, 1, 1, 0, '2024-04-01', '2024-03-01'), (31, 7, 'ad', '2024-03-02', 200, '0.250', 0, 'Call', NULL, NULL, 1, 0, 0, NULL, '2024-03-02');
 			CREATE TABLE Activity_Expense (Fx_Act_Id, Fx_Mt_Id, F_Dt, Fx_Task_Id, F_Descrip, F_Payee, F_Dol_Cost, F_tx_Link, F_Account, F_Chkno, F_Bl_Id, F_Typist, F_Dol_Reduction, F_Bl_Firm, Ft_Manual_Bill_Amount, Ft_Last_Updated, Fx_User_Id_Last_Updated);
 			INSERT INTO Activity_Expense VALUES (40, 7, '2024-03-01', NULL, 'Filing fee', 'Court', 50, NULL, NULL, NULL, 1, NULL, 0, 0, 0, '2024-03-01', 'ad'), (41, 6, '2024-03-03', NULL, 'Copies', NULL, 12.5, NULL, NULL, NULL, 0, NULL, 0, 0, 0, '2024-03-03', 'ad');
+			CREATE TABLE User_Table (naaudef, nainits, nadesig, naworke, daratepr);
+			INSERT INTO User_Table VALUES ('ann', 'ad', 'ann@firm.test', 'Ann Dee', 200), ('bob', 'bo', '', 'Bob Oh', 0);
+			CREATE TABLE UserNameTable (ID, IsDeleted, LoginName, Password);
+			INSERT INTO UserNameTable VALUES (1, 0, 'ann', ''), (2, 1, 'bob', '');
+			CREATE TABLE Contacts (ContactType);
+			INSERT INTO Contacts VALUES ('Client'), ('Client'), ('Expert');
+			CREATE TABLE AdverseParty (AdversePartyType);
+			INSERT INTO AdverseParty VALUES ('Defendant'), ('Insurer');
+			CREATE TABLE ContactPostal (ContactPostalId, ContactId, Name, Street, City, State, ZipCode);
+			INSERT INTO ContactPostal VALUES (1, 4, 'Office', '9 Elm St', 'Dallas', 'TX', '75201'), (2, 5, 'Home', '3 Ash St', 'Waco', 'TX', '76701');
+			CREATE TABLE Document (DocumentId, DisplayOrder, Recipient, RecipientType);
+			CREATE TABLE DocumentClause_Documents (DocumentId_Documents, DocumentId_DocumentChange_Documents);
+			CREATE TABLE DocumentChange_Documents (DocumentId_DocumentChange_Documents, CommunicationId_Documents_Mail);
+			INSERT INTO Document VALUES (1, 1, 'ann@firm.test', 3), (2, 2, 'bob@roe.test', 0), (3, 1, 'safe@co.test', 0), (4, 2, 'ann@firm.test', 1);
+			INSERT INTO DocumentClause_Documents VALUES (1, 10), (2, 10), (3, 20), (4, 20);
+			INSERT INTO DocumentChange_Documents VALUES (10, 1), (20, 2);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -165,23 +184,12 @@ public sealed class ExtractTrialWorksTests : IDisposable
 		private static IAsyncEnumerable<Legacy.EventEntryAssignedToUser_DocketAssignedTo> Assignees(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
 			=> new Legacy.EventEntryAssignedToUser_DocketAssignedTo[] { new() { Id = 1, DocketId = 20, AssignedTo = "bo" }, new() { Id = 2, DocketId = 21, AssignedTo = "bo" } }.ToAsyncEnumerable();
 
-		private static IAsyncEnumerable<Legacy.User_UserNameTable> Users(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> new Legacy.User_UserNameTable[] { new() { Id = 1, UserLoginId = "ann", Password = "", IsDeleted = false }, new() { Id = 2, UserLoginId = "bob", Password = "", IsDeleted = true } }.ToAsyncEnumerable();
-
-		private static IAsyncEnumerable<Legacy.User_UserTable> Logins(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> new Legacy.User_UserTable[] { new() { Id = "ann", Initials = "ad", FullName = "Ann Dee", Email = "ann@firm.test", Rate = 200 }, new() { Id = "bob", Initials = "bo", FullName = "Bob Oh", Email = "", Rate = 0 } }.ToAsyncEnumerable();
-
-		private static IAsyncEnumerable<Legacy.ContactCategory_Contacts> ContactTypes(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> new Legacy.ContactCategory_Contacts[] { new() { Id = "Client", Subject = "Client" }, new() { Id = "Expert", Subject = "Expert" } }.ToAsyncEnumerable();
-
-		private static IAsyncEnumerable<Legacy.ContactCategory_AdverseParty> AdverseTypes(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> new Legacy.ContactCategory_AdverseParty[] { new() { Id = "Defendant", Subject = "Defendant" }, new() { Id = "Insurer", Subject = "Insurer" } }.ToAsyncEnumerable();
-
-		private static IAsyncEnumerable<Legacy.ContactAddress_ContactPostalAddress> Addresses(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> new Legacy.ContactAddress_ContactPostalAddress[] {
-				new() { Id = 1, ContactId = 4, Label = "Office", Address_Lines = "9 Elm St", Address_City = "Dallas", Address_Region = "TX", Address_PostalCode = "75201" },
-				new() { Id = 2, ContactId = 5, Label = "Home", Address_Lines = "3 Ash St", Address_City = "Waco", Address_Region = "TX", Address_PostalCode = "76701" },
-			}.ToAsyncEnumerable();
+		/// <summary>
+		/// A reader whose query SQLite cannot run (it names the dbo schema, or is not SQL): its own
+		/// parser over the test's tables, through the query's own select list.
+		/// </summary>
+		private static PolymorphicDatabaseInvokerFunc<T> Select<T>(string Query) => (ConnectionString, ConnectionType, Token) => LegacyParser.ListAsync(ConnectionString, ConnectionType,
+			typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
 
 		private static IAsyncEnumerable<Legacy.Contact_AdverseParty> AdverseParties(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
 			=> new[] {
@@ -232,20 +240,16 @@ public sealed class ExtractTrialWorksTests : IDisposable
 				Blank<Legacy.Documents_Mail>() with { Id = 2, Parent_MatterId_CaseTable = 6, Subject = "Claim", Body = "Claim filed.", Sent = new DateTime(2024, 4, 2), Link_Primary = DocumentPath("Documents_Mail-2.txt") },
 			}.ToAsyncEnumerable();
 
-		private static IAsyncEnumerable<Legacy.CommunicationParticipatingEmail_MailAddress> MailAddresses(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> new Legacy.CommunicationParticipatingEmail_MailAddress[] {
-				new() { CommunicationId_Documents_Mail = 1, DisplayOrder = 1, Role = CommunicationParticipatingPacketRole.From, Email = "ann@firm.test" },
-				new() { CommunicationId_Documents_Mail = 1, DisplayOrder = 2, Role = CommunicationParticipatingPacketRole.To, Email = "bob@roe.test" },
-				new() { CommunicationId_Documents_Mail = 2, DisplayOrder = 1, Role = CommunicationParticipatingPacketRole.To, Email = "safe@co.test" },
-				new() { CommunicationId_Documents_Mail = 2, DisplayOrder = 2, Role = CommunicationParticipatingPacketRole.Cc, Email = "ann@firm.test" },
-			}.ToAsyncEnumerable();
-
 		protected override LegacyDatabaseInvokers GetSources()
 		{
-			var Sources = new LegacyDatabaseInvokers { { Notes }, { Clients }, { Contacts }, { Cases }, { Assignees }, { Users }, { Logins }, { ContactTypes }, { AdverseTypes }, { Addresses }, { AdverseParties },
+			var Sources = new LegacyDatabaseInvokers { { Notes }, { Clients }, { Contacts }, { Cases }, { Assignees }, { AdverseParties },
+				{ Select<Legacy.User_UserNameTable>("SELECT IsDeleted, LoginName, Password FROM UserNameTable ORDER BY UserNameTable.ID") },
+				{ Select<Legacy.ContactCategory_Contacts>("SELECT DISTINCT ContactType FROM Contacts") }, { Select<Legacy.ContactCategory_AdverseParty>("SELECT DISTINCT AdversePartyType FROM AdverseParty") },
+				{ Select<Legacy.ContactAddress_ContactPostalAddress>("SELECT ContactPostalId, ContactId, Name, Street, City, State, ZipCode FROM ContactPostal ORDER BY ContactPostalId ASC") },
+				{ Select<Legacy.CommunicationParticipatingEmail_MailAddress>("SELECT dcm.CommunicationId_Documents_Mail, d.DisplayOrder, d.Recipient, d.RecipientType FROM Document AS d INNER JOIN DocumentClause_Documents AS DocumentClause_Documents ON d.DocumentId = DocumentClause_Documents.DocumentId_Documents INNER JOIN DocumentChange_Documents AS dcm ON DocumentClause_Documents.DocumentId_DocumentChange_Documents = dcm.DocumentId_DocumentChange_Documents ORDER BY CommunicationId_Documents_Mail ASC, DisplayOrder ASC") },
 				{ OtherAttorneys }, { Styles }, { DocumentCategories }, { Documents<Legacy.Documents_Ancillary> }, { Documents<Legacy.Documents_Appeals> }, { Documents<Legacy.Documents_ContactDocuments> },
 				{ Documents<Legacy.Documents_Medical> }, { Documents<Legacy.Documents_Memo> }, { Documents<Legacy.Documents_Pleadings> }, { Documents<Legacy.Documents_Research> },
-				{ Documents<Legacy.Documents_Subpoena> }, { Documents<Legacy.Documents_TrialMaterial> }, { Documents<Legacy.Documents_WitnessInterview> }, { Mails }, { MailAddresses } };
+				{ Documents<Legacy.Documents_Subpoena> }, { Documents<Legacy.Documents_TrialMaterial> }, { Documents<Legacy.Documents_WitnessInterview> }, { Mails } };
 			Sources.AddRange(base.GetSources());
 			return Sources;
 		}
@@ -359,6 +363,10 @@ public sealed class ExtractTrialWorksTests : IDisposable
 		var Versions = await All<DocumentFileVersionPacket>();
 		Assert.Equal(Files.Select(x => x.Id).Order(), Versions.Select(x => x.DocumentFile.Id).Order());
 		Assert.All(Versions, x => Assert.Equal(Path.GetFileName(x.Content.FromPath), File.ReadAllText(x.Content.FromPath)));
+		// The document categories stand as listed; every file names the harness's migration-failures
+		// category instead, which no agent stores.
+		Assert.Equal([("1", "Letters"), ("2", "Pleadings")], (await All<DocumentCategoryPacket>()).Select(x => (x.Id, x.Subject)).Order());
+		Assert.Equal([Module.Agents.HarnessMatterCategory._99___MIGRATION_FAILURES], Files.Select(x => x.DocumentCategory.Id).Distinct());
 
 		// A mail is an e-mail on its case and intake, with its addresses under their roles. Its link
 		// to a document file names the mail's own id, which no file takes: the files that its
