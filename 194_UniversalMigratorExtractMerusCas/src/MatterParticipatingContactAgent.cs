@@ -56,7 +56,7 @@ internal class MatterParticipatingContactAgent : Agent<MatterParticipatingContac
             var notes = new[]
             {
                 (MigrationDbContextTables.NotePacket, Input.Notes.Coalesce([])),
-                (MigrationDbContextTables.NotePacket, Input.Testimony.Coalesce([]))
+                (nameof(Input.Testimony), Input.Testimony.Coalesce([]))
             }.Where(x => x.Item2.IsNotBlank()).ToArray();
             foreach (var (prefix, content) in notes)
             {
@@ -68,7 +68,7 @@ internal class MatterParticipatingContactAgent : Agent<MatterParticipatingContac
                     {
                         Id =
                             Frame.AggregateId(matterParticipatingId, prefix),
-                        Subject = prefix,
+                        Subject = MigrationDbContextTables.NotePacket,
                         Description = content.FromText(),
                         Parent = PolymorphicIds.FromContact(contactId)
                     }

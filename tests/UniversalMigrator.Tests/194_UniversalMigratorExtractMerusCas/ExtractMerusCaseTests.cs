@@ -60,7 +60,7 @@ public sealed class ExtractMerusCaseTests : IDisposable
 		["/MatterItem/7"] = """{"Id":7,"CaseFile":{"Id":7,"File_Number":"M-7","Name":"Ray estate","Case_Status_Id":1,"Case_Type_Id":4,"BillTo_Contact_Id":11}}""",
 		["/ContactItem/10"] = """{"Contact":{"Id":10,"First_Name":"Ann","Last_Name":"Lee"}}""",
 		["/ContactItem/11"] = """{"Contact":{"Id":11,"Name":"Bill Co"}}""",
-		["/MatterParticipatingContactList/5"] = """[{"Id":50,"ContactId":10,"MatterParticipatingContactRoleId":20,"Notes":"Saw it"}]""",
+		["/MatterParticipatingContactList/5"] = """[{"Id":50,"ContactId":10,"MatterParticipatingContactRoleId":20,"Notes":"Saw it","Testimony":"Heard it"}]""",
 		["/MatterParticipatingContactList/7"] = """[{"Id":51,"ContactId":11,"MatterParticipatingContactRoleId":21,"People_Type_Detail":"Actuary"}]""",
 		["/MatterCustomFieldValueList/5"] = """[{"Id":60,"Case_File_Id":5,"Field_Id":40,"Data_VarChar":"Judge Roy"},{"Id":61,"Case_File_Id":5,"Field_Id":41,"Data_Boolean":true}]""",
 		["/LedgerEntryList/5"] = """[{"Id":70,"Ledger_Type_Id":"TimeActivities","Case_File_Id":5,"User_Id":7,"Hours":"1.5","Hourly_Rate":"200","Amount":300,"Description":"Call"}]""",
@@ -141,15 +141,18 @@ public sealed class ExtractMerusCaseTests : IDisposable
 		var Contacts = (await Context.DbSet<ContactPacket>().ToListAsync()).Select(x => x.Original).OrderBy(x => x.Id).ToList();
 		Assert.Equal([("10", ContactPacketKind.Person, "Ann Lee"), ("11", ContactPacketKind.Company, "Bill Co")],
 			Contacts.Where(x => x.Kind != ContactPacketKind.IdentifiedParty).Select(x => (x.Id, x.Kind, x.FullName)));
-		// Each matter's contacts with their role (its people type and detail) and notes; the
-		// responsible attorney is a user of the matter.
+		// Each matter's contacts with their role (its people type and detail), and a contact's notes
+		// and testimony as two notes of the contact, each with its own id; the responsible attorney
+		// is a user of the matter.
 		var Participants = (await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).Select(x => x.Final).ToList();
 		Assert.Equal([("5", "10", "Witness"), ("7", "11", Frame.AggregateId("Expert", "Actuary"))],
 			Participants.Where(x => x.Participant.Type == MigrationDbContextTables.ContactPacket).Select(x => (x.Matter.Id, x.Participant.Id, x.Participant.Role)).Order());
 		Assert.Equal([("5", "7", CustomFieldDefinitionPacketNames.ResponsibleAttorney)],
 			Participants.Where(x => x.Participant.Type == MigrationDbContextTables.UserPacket && x.Participant.Id != "").Select(x => (x.Matter.Id, x.Participant.Id, x.Participant.Role)));
 		var Notes = (await Context.DbSet<NotePacket>().ToListAsync()).Select(x => x.Final).OrderBy(x => x.Id).ToList();
-		Assert.Equal([("Saw it", "10")], Notes.Where(x => x.Parent.Type == MigrationDbContextTables.ContactPacket).Select(x => (x.Description.Text, x.Parent.Id)));
+		var Participation = Frame.AggregateId(MigrationDbContextTables.MatterParticipatingContactPacket, "50");
+		Assert.Equal([(Frame.AggregateId(Participation, MigrationDbContextTables.NotePacket), "Saw it", "10"), (Frame.AggregateId(Participation, "Testimony"), "Heard it", "10")],
+			Notes.Where(x => x.Parent.Type == MigrationDbContextTables.ContactPacket).Select(x => (x.Id, x.Description.Text, x.Parent.Id)).Order());
 
 		// The matter custom fields and their values.
 		var Definitions = (await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync()).Select(x => x.Final).ToList();

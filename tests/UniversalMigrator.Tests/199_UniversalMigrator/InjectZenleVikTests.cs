@@ -28,7 +28,7 @@ public sealed class InjectZenleVikTests : IDisposable
 	private static string Sent((HttpMethod Method, string Path, JsonNode? Body) Write)
 	{
 		var Ids = Write.Path.Split('/').Where(x => x.Length > 0 && x.All(char.IsAsciiDigit));
-		var Texts = new[] { "name", "first_name", "subject", "email", "work_phone_number", "main_phone_number" }.Select(x => (string?)Write.Body?[x]);
+		var Texts = new[] { "name", "first_name", "subject", "email", "work_phone_number", "main_phone_number", "path", "description" }.Select(x => (string?)Write.Body?[x]);
 		var Links = new[] { "practice_area_reference", "billing_contact", "client", "company", "case" }.Select(x => Write.Body?[x]?["id"] is { } Id ? $"{x}={Id}" : null);
 		var Values = Write.Body?["custom_field_values"]?.AsArray().Select(x => $"{x!["id"]}={x["value"]}") ?? [];
 		return string.Join(" ", Ids.Prepend($"{Write.Method}").Concat(Texts).Concat(Links).Concat(Values).Where(x => x is { Length: > 0 }));
@@ -38,7 +38,7 @@ public sealed class InjectZenleVikTests : IDisposable
 	/// Practice areas "Family Law" (which the service lists as 4) and "Tax"; Ann Lee and Acme, each
 	/// with a work e-mail and phone; matters m1 (Ann, Family Law) and m2 (Acme, Tax); a note on each
 	/// contact and matter and one on a matter the store does not hold; two matter fields and a value
-	/// of each.
+	/// of each; a document folder in each matter.
 	/// </summary>
 	[Fact]
 	public async Task Inject_SendsEachRecord_WithTheIdsTheServiceReturned()
@@ -68,7 +68,9 @@ public sealed class InjectZenleVikTests : IDisposable
 				New(new CustomFieldDefinitionPacket { Id = "d1", Subject = "Court", Kind = CustomFieldDefinitionPacketKind.TextLine, Parent = { Type = MigrationDbContextTables.MatterPacket } }),
 				New(new CustomFieldDefinitionPacket { Id = "d2", Subject = "Judge", Kind = CustomFieldDefinitionPacketKind.TextLine, Parent = { Type = MigrationDbContextTables.MatterPacket } }),
 				New(new CustomFieldValuePacket { Id = "v1", Parent = Lease, CustomFieldDefinition = { Id = "d1" }, Value = "County" }),
-				New(new CustomFieldValuePacket { Id = "v2", Parent = Sale, CustomFieldDefinition = { Id = "d2" }, Value = "Ray" }));
+				New(new CustomFieldValuePacket { Id = "v2", Parent = Sale, CustomFieldDefinition = { Id = "d2" }, Value = "Ray" }),
+				New(new DocumentFolderPacket { Id = "f1", ReferenceCode = "F-1", Parent = Lease, Folder = { RelativePath = "/Lease/Pleadings/" } }),
+				New(new DocumentFolderPacket { Id = "f2", ReferenceCode = "F-2", Parent = Sale, Folder = { RelativePath = "/Sale/Deeds/Signed/" } }));
 			await Context.SaveChangesAsync();
 		}
 		var Service = new ZenleVikService { List = """[{"id":4,"name":"Family Law"}]""" };
@@ -82,7 +84,8 @@ public sealed class InjectZenleVikTests : IDisposable
 		}), Store, new RunLog());
 
 		// A matter is sent once per name that the agent makes for it, most specific first, each
-		// later one to the id the first gave.
+		// later one to the id the first gave. A folder is sent to its matter's id with its path
+		// below the top folder.
 		Assert.Equal(
 		[
 			"POST Tax",
@@ -96,6 +99,7 @@ public sealed class InjectZenleVikTests : IDisposable
 			"PUT 509 Sale-Acme practice_area_reference=501 billing_contact=505", "PUT 509 Sale practice_area_reference=501 billing_contact=505",
 			"POST 508 Lease signed case=508", "POST 509 Deed filed case=509",
 			"PUT 508 502=County", "PUT 509 503=Ray",
+			"POST 508 Pleadings F-1", "POST 509 Deeds/Signed F-2",
 		], Service.Writes.Select(Sent));
 
 		using var Check = Store.Connect();
@@ -109,6 +113,7 @@ public sealed class InjectZenleVikTests : IDisposable
 		Assert.Equal(["n1:506", "n2:507", "n3:510", "n4:511", "n5:"], await Results<NotePacket>());
 		// A value is stored under its matter's id, as the agent sends it by updating the matter.
 		Assert.Equal(["v1:508", "v2:509"], await Results<CustomFieldValuePacket>());
+		Assert.Equal(["f1:512", "f2:513"], await Results<DocumentFolderPacket>());
 		var Fields = await Check.DbSet<CustomFieldDefinitionPacket>().OrderBy(x => x.Id).Select(x => x.Result.Id).ToListAsync();
 		Assert.Equal([502L, 503L], Fields.Select(x => UniversalMigrator.Common.ZenleVik.Agents.CustomFieldDefinitionResult.Parse(x, null).Matter!.CustomFieldId));
 		var Stray = await Check.DbSet<NotePacket>().SingleAsync(x => x.Id == "n5");

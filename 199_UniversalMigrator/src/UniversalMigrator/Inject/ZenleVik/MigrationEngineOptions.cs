@@ -64,6 +64,8 @@ public record MigrationEngineOptions : InjectorEngineOptionsBase
 
 	public Include_DocumentFile Include_DocumentFile { get; init; }
 
+	public Include_DocumentFolder Include_DocumentFolder { get; init; }
+
 	public Include_ExpenseActivityCustomFieldDefinition Include_ExpenseActivityCustomFieldDefinition { get; init; }
 
 	public Include_ExpenseActivityCustomFieldPreset Include_ExpenseActivityCustomFieldPreset { get; init; }
