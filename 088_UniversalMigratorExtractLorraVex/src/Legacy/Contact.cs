@@ -60,36 +60,36 @@ namespace UniversalMigrator.Extract.LorraVex.Legacy
 			{
 				Id = Context.Id("Id"),
 
-				NamesId = Context.TryParseLong("rsnames.names_id"),
+				NamesId = Context.TryParseLong("names_id"),
 
-				IsCompany = !Context.TryParseBool("rsnames.isco"),
-				Name_First = Context.TryParseString("rsnames.first", true),
-				Name_Last = Context.TryParseBool("rsnames.isco")
-					? Context.TryParseString("rsnames.last", true)
+				IsCompany = !Context.TryParseBool("isco"),
+				Name_First = Context.TryParseString("first", true),
+				Name_Last = Context.TryParseBool("isco")
+					? Context.TryParseString("last", true)
 					: default,
-				CompanyName = Context.TryParseBool("rsnames.isco") == false
-					? Context.TryParseString("rsnames.last", true)
+				CompanyName = Context.TryParseBool("isco") == false
+					? Context.TryParseString("last", true)
 					: default,
-				PrefixId = Context.TryParseString("rsnames.prefix", true),
-				SuffixId = Context.TryParseString("rsnames.suffix", true),
-				Name_Middle = Context.TryParseString("rsnames.middle", true),
-				AKA_First = Context.TryParseString("rsnames.AKA_First", true),
-				AKA_Last = Context.TryParseString("rsnames.AKA_Last", true),
-				AKA_Full = Context.TryParseString("rsnames.AKA_Full", true),
+				PrefixId = Context.TryParseString("prefix", true),
+				SuffixId = Context.TryParseString("suffix", true),
+				Name_Middle = Context.TryParseString("middle", true),
+				AKA_First = Context.TryParseString("AKA_First", true),
+				AKA_Last = Context.TryParseString("AKA_Last", true),
+				AKA_Full = Context.TryParseString("AKA_Full", true),
 
-				SSN_Number = Context.TryParseString("rsnames.ssn", true),
-				TIN_Number = Context.TryParseString("rsnames.tin", true),
-				Date_Of_Birth = Context.TryParseDateOnly("rsnames.dob").OldIsNull(default),
-				Date_Of_Death = Context.TryParseDateOnly("rsnames.dod").OldIsNull(default),
-				IsDeceased = Context.TryParseBool("rsnames.dead"),
-				Gender = ContactGenders.Parse(Context.TryParseLong("rsnames.gendercode")),
-				BarNumber = Context.TryParseString("rsnames.BarNo", true),
+				SSN_Number = Context.TryParseString("ssn", true),
+				TIN_Number = Context.TryParseString("tin", true),
+				Date_Of_Birth = Context.TryParseDateOnly("dob").OldIsNull(default),
+				Date_Of_Death = Context.TryParseDateOnly("dod").OldIsNull(default),
+				IsDeceased = Context.TryParseBool("dead"),
+				Gender = ContactGenders.Parse(Context.TryParseLong("gendercode")),
+				BarNumber = Context.TryParseString("BarNo", true),
 
 				// Audit
-				Created_At = Context.Created_At("rsnames"),
-				Updated_At = Context.Updated_At("rsnames"),
-				Created_By_StaffId = Context.Created_By_StaffId("rsnames"),
-				Updated_By_StaffId = Context.Updated_By_StaffId("rsnames")
+				Created_At = Context.Created_At("created"),
+				Updated_At = Context.Updated_At("modified"),
+				Created_By_StaffId = Context.Created_By_StaffId("Created_By_StaffId"),
+				Updated_By_StaffId = Context.Updated_By_StaffId("Updated_By_StaffId")
 			};
 		/// <summary>
 		/// Streams every row of rsnames. The left join keeps names that have no MigrationKVPs

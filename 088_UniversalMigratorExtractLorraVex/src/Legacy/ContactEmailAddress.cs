@@ -32,16 +32,16 @@ namespace UniversalMigrator.Extract.LorraVex.Legacy
 			{
 				Id = Context.Id("Id"),
 
-				ContactId = Context.TryParseString("rsaddresses.names_id", true)!,
-				Type = Context.TryParseString("rsaddresstype.column", true)!,
-				DisplayOrder = Context.TryParseLong("table._id"),
+				ContactId = Context.TryParseString("ContactId", true)!,
+				Type = Context.TryParseString("Type", true)!,
+				DisplayOrder = Context.TryParseLong("DisplayOrder"),
 				Value = Context.TryParseString("value", true)!,
 
 				// Audit
-				Created_At = Context.Created_At("rsnames"),
-				Updated_At = Context.Updated_At("rsnames"),
-				Created_By_StaffId = Context.Created_By_StaffId("rsnames"),
-				Updated_By_StaffId = Context.Updated_By_StaffId("rsnames")
+				Created_At = Context.Created_At("Created_At"),
+				Updated_At = Context.Updated_At("Updated_At"),
+				Created_By_StaffId = Context.Created_By_StaffId("Created_By_StaffId"),
+				Updated_By_StaffId = Context.Updated_By_StaffId("Updated_By_StaffId")
 			};
 		/// <summary>
 		/// Streams addresses reached through forward relationships of each name. All joins are left

@@ -89,7 +89,7 @@ internal record DocumentFile : AuditRecord
 			DocumentCategory_Id = Context.TryParseString("DocumentCategory_Id", AllowNull: true),
 			OneDriveItemId = Context.TryParseString("GD_Id", AllowNull: true),
 			Note_Subject = Context.TryParseString("Note_Subject", AllowNull: true),
-			Note_Description = Context.TryParseString("Note", AllowNull: true),
+			Note_Description = Context.TryParseString("Note_Description", AllowNull: true),
 			Note_Summary = Context.TryParseString("Note_Summary", AllowNull: true),
 			Created_At = Context.Created_At(),
 			Created_By_StaffId = Context.Created_By_StaffId(),

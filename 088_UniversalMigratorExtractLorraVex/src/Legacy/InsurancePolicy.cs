@@ -6,7 +6,7 @@ namespace UniversalMigrator.Extract.LorraVex.Legacy;
 internal record InsurancePolicy : AuditRecord
 {
 	/// <summary>
-	/// Display_Order
+	/// DisplayOrder
 	/// </summary>
 	public required long DisplayOrder { get; init; }
 
@@ -86,7 +86,7 @@ internal record InsurancePolicy : AuditRecord
 		var Result = new InsurancePolicy
 		{
 			Id = Context.Id(),
-			DisplayOrder = Context.TryParseLong("Display_Order"),
+			DisplayOrder = Context.TryParseLong("DisplayOrder"),
 			Policy_Number = Context.TryParseString("Policy_Number", AllowNull: true),
 			Claim_Number = Context.TryParseString("Claim_Number", AllowNull: true),
 			Insured = Context.TryParseString("Insured", AllowNull: true),

@@ -41,7 +41,7 @@ internal record Suffix : AuditRecord
         {
             Id = Context.Id(),
             IsActive = Context.IsActive(),
-            Value = Context.Name(),
+            Value = Context.Name("Value"),
             Created_At = Context.Created_At(),
             Updated_At = Context.Updated_At(),
             Created_By_StaffId = Context.Created_By_StaffId(),

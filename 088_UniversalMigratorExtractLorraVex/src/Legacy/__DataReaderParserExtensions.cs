@@ -32,19 +32,19 @@ internal static class __DataReaderParserExtensions
     public static string Id(this DataReaderParserContext Context, string Column = "Id")
         => Context.TryParseString(Column);
 
-    public static DateTime Created_At(this DataReaderParserContext Context, string Column = "date_created")
+    public static DateTime Created_At(this DataReaderParserContext Context, string Column = "Created_At")
         => Context.TryParseDateTime(Column);
 
-    public static DateTime Updated_At(this DataReaderParserContext Context, string Column = "date_modified")
+    public static DateTime Updated_At(this DataReaderParserContext Context, string Column = "Updated_At")
         => Context.TryParseDateTime(Column);
 
-    public static string Created_By_StaffId(this DataReaderParserContext Context, string Column = "StaffCreatedId")
+    public static string Created_By_StaffId(this DataReaderParserContext Context, string Column = "Created_By_StaffId")
         => Context.TryParseString(Column);
 
-    public static string Updated_By_StaffId(this DataReaderParserContext Context, string Column = "StaffModifiedId")
+    public static string Updated_By_StaffId(this DataReaderParserContext Context, string Column = "Updated_By_StaffId")
         => Context.TryParseString(Column);
 
-    public static bool IsActive(this DataReaderParserContext Context, string Column = "Active")
+    public static bool IsActive(this DataReaderParserContext Context, string Column = "IsActive")
         => Context.TryParseBool(Column);
 
     public static string Name(this DataReaderParserContext Context, string Column = "Name")

@@ -8,7 +8,7 @@ namespace UniversalMigrator.Extract.Omega.Legacy;
 
 /// <summary>
 /// One storage box assignment for a file within a matter; the key is kept as a string read from the
-/// RowID column.
+/// RowID column where the result has one, else built from the matter and file.
 /// </summary>
 internal record MatterLocationBoxNumber: LegacyRecord<string>
 {
@@ -27,10 +27,11 @@ internal record MatterLocationBoxNumber: LegacyRecord<string>
     /// </summary>
     private static MatterLocationBoxNumber Parser(DataReaderParserContext Context)
     {
-        _ = Context.TryParseString("RowID", true);
         return new MatterLocationBoxNumber
         {
-            Id = Context.TryParseString("RowID", true),
+            // The query selects no RowID column, so it is read only where the result has one; else the
+            // assignment is keyed by its matter and file, so rows of one result do not share a blank id.
+            Id = Context.ColumnNames.Contains("RowID") ? Context.TryParseString("RowID", true) : Frame.AggregateId(Context.TryParseString("Matter_ID", true), Context.TryParseString("File_ID", true)),
             MatterId = Context.TryParseString("Matter_ID", true),
             FileId = Context.TryParseString("File_ID", true),
             BoxNumber = Context.TryParseString("Box_number", true),

@@ -48,35 +48,35 @@ namespace UniversalMigrator.Extract.FileMakerPro.Legacy
 			]);
 
 		/// <summary>
-		/// Reads by source column name, so renaming a select alias breaks the mapping unless the
-		/// Parser is changed with it.
+		/// Reads by the names that the query gives (its aliases), so renaming a select alias breaks
+		/// the mapping unless the Parser is changed with it.
 		/// </summary>
 		static private Person Parser(DataReaderParserContext Context) =>
 			new()
 			{
-				Id = Context.Id(),
-				Created_At = Context.Created_At(),
-				Updated_At = Context.Updated_At(),
-				Created_By = Context.Created_By(),
-				Updated_By = Context.Updated_By(),
-				IsActive = Context.IsActive(),
+				Id = Context.Id("Id"),
+				Created_At = Context.Created_At("Created_At"),
+				Updated_At = Context.Updated_At("Updated_At"),
+				Created_By = Context.Created_By("Created_By"),
+				Updated_By = Context.Updated_By("Updated_By"),
+				IsActive = Context.IsActive("IsActive"),
 				Name_Prefix = Context.TryParseString("Name_Prefix"),
 				Name_First = Context.TryParseString("Name_First"),
 				Name_Middle = Context.TryParseString("Name_Middle"),
 				Name_Last = Context.TryParseString("Name_Last"),
 				Name_Suffix = Context.TryParseString("Name_Suffix"),
 				Name_Nickname = Context.TryParseString("Name_Nickname"),
-				Anniversary = Context.TryParseDateOnly("Custom_DateTime02")
+				Anniversary = Context.TryParseDateOnly("Anniversary")
 					.OldIsNull(),
-				Birth_Date = Context.TryParseDateOnly("Custom_DateTime04")
+				Birth_Date = Context.TryParseDateOnly("Birth_Date")
 					.OldIsNull(),
 				Gender = Context.TryParseString("Gender"),
 				Hobbies = Context.TryParseString("Hobbies"),
 				MaritalStatus = Context.TryParseString("MaritalStatus"),
 				Language = Context.TryParseString("Language"),
 				Profession = Context.TryParseString("Profession"),
-				SSN = Context.TryParseString("Custom_Char34"),
-				Notes = Context.Notes(),
+				SSN = Context.TryParseString("SSN"),
+				Notes = Context.Notes("Notes"),
 			};
 
 		/// <summary>
@@ -85,8 +85,8 @@ namespace UniversalMigrator.Extract.FileMakerPro.Legacy
 		/// </summary>
 		static public IAsyncEnumerable<Person> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
 		{
-			// Each source column is selected under its own name as well as aliased, and the where
-			// clause keeps only rows tagged with the people table path.
+			// Columns are selected under their own names or under the aliases that the parser reads,
+			// and the where clause keeps only rows tagged with the people table path.
 			var Command =
 				"""
 				select 

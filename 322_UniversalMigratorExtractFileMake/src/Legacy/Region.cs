@@ -21,22 +21,22 @@ namespace UniversalMigrator.Extract.FileMakerPro.Legacy
 			Name);
 
 		/// <summary>
-		/// CountryId is read from LocationID_pk, the raw column name, not from the CountryId alias
-		/// in the query.
+		/// Each field is read under the name that the query gives it (CountryId is its alias of
+		/// LocationID_pk).
 		/// </summary>
 		static private Region Parser(DataReaderParserContext Context) =>
 			new()
 			{
-				Id = Context.Id(),
-				Created_At = Context.Created_At(),
-				Updated_At = Context.Updated_At(),
-				Created_By = Context.Created_By(),
-				Updated_By = Context.Updated_By(),
-				IsActive = Context.IsActive(),
+				Id = Context.Id("Id"),
+				Created_At = Context.Created_At("Created_At"),
+				Updated_At = Context.Updated_At("Updated_At"),
+				Created_By = Context.Created_By("Created_By"),
+				Updated_By = Context.Updated_By("Updated_By"),
+				IsActive = Context.IsActive("IsActive"),
 				Name = Context.TryParseString("Name"),
 				ReferenceCode = Context.TryParseString("ReferenceCode"),
-				Notes = Context.Notes(),
-				CountryId = Context.TryParseString("LocationID_pk"),
+				Notes = Context.Notes("Notes"),
+				CountryId = Context.TryParseString("CountryId"),
 			};
 
 		/// <summary>

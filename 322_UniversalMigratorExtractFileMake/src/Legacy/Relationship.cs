@@ -27,12 +27,12 @@ namespace UniversalMigrator.Extract.FileMakerPro.Legacy
 		static private Relationship Parser(DataReaderParserContext Context) =>
 			new()
 			{
-				Id = Context.Id(),
-				Created_At = Context.Created_At(),
-				Updated_At = Context.Updated_At(),
-				Created_By = Context.Created_By(),
-				Updated_By = Context.Updated_By(),
-				IsActive = Context.IsActive(),
+				Id = Context.Id("Id"),
+				Created_At = Context.Created_At("Created_At"),
+				Updated_At = Context.Updated_At("Updated_At"),
+				Created_By = Context.Created_By("Created_By"),
+				Updated_By = Context.Updated_By("Updated_By"),
+				IsActive = Context.IsActive("IsActive"),
 				Contact1_Id = Context.TryParseString("Contact1_Id_pf"),
 				Contact2_Id = Context.TryParseString("Contact2_Id_pf"),
 				Contact1_Role = Context.TryParseString("Contact1_Role"),

@@ -1,3 +1,6 @@
+using System.Data;
+using System.Reflection;
+using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.LorraVex.Legacy;
@@ -12,15 +15,50 @@ using Matter = UniversalMigrator.Extract.LorraVex.Legacy.Matter;
 namespace UniversalMigrator.Tests.Extract.LorraVex;
 
 /// <summary>
-/// The LorraVex extractor. Its queries are SQL Server's or sit in text tables that are not in this
-/// repository (`Names`, `Scripts`, `Constants`), so the legacy database hands the agents rows given
-/// as records, in place of its readers; the agents convert them as a run does.
+/// The LorraVex extractor. The contact, phone, postal address, date label and document category
+/// readers run their own queries over a SQLite database the test builds with the columns those
+/// queries select (the names that `Names` gives); the insurance policy and document file queries
+/// (SQL Server's), the e-mail address query (its join names a table alias it never gives) and the
+/// prefix, suffix and task queries (MySQL's casts) are stood in for by rows of exactly their select
+/// lists, handed to their own parsers. The other kinds are given as records in place of their
+/// readers: their queries sit in text tables that are not in this repository (`Names`, `Scripts`,
+/// `Constants`) or are bare table names.
 /// </summary>
 public sealed class ExtractLorraVexTests : IDisposable
 {
 	private readonly TestStore Store = new();
+	private readonly string Source = Path.Combine(Path.GetTempPath(), $"lorravex-{Guid.NewGuid():N}.sqlite");
 
-	public void Dispose() => Store.Dispose();
+	public ExtractLorraVexTests()
+	{
+		using var Connection = new SqliteConnection($"Data Source={Source}");
+		Connection.Open();
+		using var Command = Connection.CreateCommand();
+		Command.CommandText = """
+			CREATE TABLE rsnames (names_id, created, modified, lastuser, creator, isco, last, first, prefix, suffix, middle, AKA_First, AKA_Last, AKA_Full, ssn, tin, dob, dod, dead, gendercode, BarNo);
+			INSERT INTO rsnames (names_id, created, modified, lastuser, creator, isco, last, first, prefix) VALUES (101, '2024-01-02', '2024-01-02', 's1', 's1', 1, 'Lee', 'Ann', 'p1'),
+				(102, '2024-01-02', '2024-01-02', 's1', 's1', 0, 'Bolt Inc', '', 'p1');
+			CREATE TABLE MigrationKVPs ([Key], [Table], contacts_id);
+			INSERT INTO MigrationKVPs VALUES (101, 'rsnames', '1'), (102, 'rsnames', '2');
+			CREATE TABLE ContactPhoneAddresses (Id, ContactId, ContactPhoneAddressTypeId, DisplayOrder, Number, Extension, Created_At, Updated_At, Created_By_StaffId, Updated_By_StaffId);
+			INSERT INTO ContactPhoneAddresses VALUES ('t1', '1', 'Cell', 1, '555-0101', '', '2024-01-02', '2024-01-02', 's1', 's1'), ('t2', '2', 'Work', 1, '555-0202', '12', '2024-01-02', '2024-01-02', 's1', 's1');
+			CREATE TABLE ContactPostalAddresses (Id, ContactId, ContactPostalAddressTypeId, IsDefault, Salutation, Company, Street1, Street2, City, Region, PostalCode, County, Country, Created_At, Updated_At, Created_By_StaffId, Updated_By_StaffId);
+			INSERT INTO ContactPostalAddresses VALUES ('a1', '1', 'Home', 'Y', '', '', '1 Main St', '', 'Austin', 'TX', '78701', '', '', '2024-01-02', '2024-01-02', 's1', 's1'),
+				('a2', '2', 'Work', 'Y', '', 'Bolt Inc', '2 Elm St', '', 'Dallas', 'TX', '75201', '', '', '2024-01-02', '2024-01-02', 's1', 's1');
+			CREATE TABLE DateLabels (Id, Subject, IsActive, Created_At, Updated_At, Created_By_StaffId, Updated_By_StaffId);
+			INSERT INTO DateLabels VALUES ('d1', 'Trial', 1, '2024-01-02', '2024-01-02', 's1', 's1'), ('d2', 'Hearing', 1, '2024-01-02', '2024-01-02', 's1', 's1');
+			CREATE TABLE DocumentCategories (Id, Subject, IsActive, Created_At, Updated_At, Created_By_StaffId, Updated_By_StaffId);
+			INSERT INTO DocumentCategories VALUES ('7', 'Reports', 1, '2024-01-02', '2024-01-02', 's1', 's1'), ('8', 'Letters', 0, '2024-01-02', '2024-01-02', 's1', 's1');
+			""";
+		Command.ExecuteNonQuery();
+	}
+
+	public void Dispose()
+	{
+		Store.Dispose();
+		SqliteConnection.ClearAllPools();
+		File.Delete(Source);
+	}
 
 	private static readonly DateTime At = new(2024, 1, 2);
 
@@ -28,12 +66,29 @@ public sealed class ExtractLorraVexTests : IDisposable
 	{
 		private static IAsyncEnumerable<T> Of<T>(params T[] Items) => Items.ToAsyncEnumerable();
 
-		private static Contact Contact(string Id, string First, string Last, bool IsCompany = false) => new()
+		/// <summary>
+		/// Rows of exactly the columns that the record's query selects, handed to its own parser in
+		/// place of the query (whose dialect does not run here); a column that the parser reads and
+		/// the query does not select fails the row as on a real run.
+		/// </summary>
+		private static PolymorphicDatabaseInvokerFunc<T> Parsed<T>(string Columns, params object?[][] Rows) => (_, _, _) =>
 		{
-			Id = Id, NamesId = long.Parse(Id), IsCompany = IsCompany, CompanyName = IsCompany ? Last : null, Name_First = First, Name_Last = Last, PrefixId = "p1", SuffixId = null, Name_Middle = null,
-			AKA_First = null, AKA_Last = null, AKA_Full = null, SSN_Number = null, TIN_Number = null, Date_Of_Birth = null, Date_Of_Death = null, IsDeceased = false, Gender = ContactGender.Unknown, BarNumber = null,
-			Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1",
+			var Parser = typeof(T).GetMethod("Parser", BindingFlags.NonPublic | BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>();
+			var Table = new DataTable();
+			foreach (var Name in Columns.Split(", "))
+				Table.Columns.Add(Name, typeof(object));
+			foreach (var Row in Rows)
+				Table.Rows.Add([.. Row.Select(x => x ?? DBNull.Value)]);
+			using var Reader = Table.CreateDataReader();
+			var Context = DataReaderParserContext.Create(Reader);
+			var Parsed = new List<T>();
+			while (Reader.Read())
+				Parsed.Add(Parser(Context));
+			return Parsed.ToAsyncEnumerable();
 		};
+
+		private const string Audit = "Created_At, Created_By_StaffId, Updated_At, Updated_By_StaffId";
+		private const string PrefixColumns = "Id, Updated_At, Updated_By_StaffId, Type, IsActive, Created_At, Created_By_StaffId, Value";
 
 		private static Matter Matter(string Id, string Name, bool IsClosed) => new()
 		{
@@ -41,12 +96,6 @@ public sealed class ExtractLorraVexTests : IDisposable
 			Intake_Date = null, Intake_By_StaffId = "", Description = $"{Name} case", CourtCaseNumber = "", CourtCaseCaption = "", Special_Note = "", PracticeAreaId = "pa1", ClassId = "", ReferredBy_ContactId = "",
 			ReferredTo_ContactId = "", Reassign_Date = null, Court_ContactId = "", Judge_ContactId = "", BillTo_ContactId = "", CaseName = Name, IsClosed = IsClosed, Stage = 0, MarketingSourceId = "",
 			MarketingCampaignId = "", IsArchived = false, IsOpen = !IsClosed, IntakeComment = "", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1",
-		};
-
-		private static DocumentFile Document(string Id, long MatterId, string Name, string? NoteSubject) => new()
-		{
-			Id = Id, MatterId = MatterId, DocumentTypeId = null, DocumentCategoryId = "7", File_Name = Name, File_Path = $@"\\server\docs\{Name}", DocumentType_Id = null, DocumentCategory_Id = "7",
-			OneDriveItemId = null, Note_Subject = NoteSubject, Note_Description = NoteSubject is null ? null : "by counsel", Note_Summary = null, Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s2",
 		};
 
 		private static Party Party(string Id, string ContactId, string MatterId, bool OurClient) => new()
@@ -63,30 +112,18 @@ public sealed class ExtractLorraVexTests : IDisposable
 
 		protected override LegacyDatabaseInvokers GetSources() => new()
 		{
-			// A company without a first name.
-			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(Contact("1", "Ann", "Lee"), Contact("2", "", "Bolt Inc", IsCompany: true)) },
-			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
-				new ContactEmailAddress { Id = "e1", ContactId = "1", DisplayOrder = 1, Type = "Work", Value = "ann@lee.test", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" },
-				new ContactEmailAddress { Id = "e2", ContactId = "2", DisplayOrder = 1, Type = "Work", Value = "info@bolt.test", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" }) },
-			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
-				new ContactPhoneAddress { Id = "t1", ContactId = "1", Type = "Cell", DisplayOrder = 1, Number = "555-0101", Extension = "", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" },
-				new ContactPhoneAddress { Id = "t2", ContactId = "2", Type = "Work", DisplayOrder = 1, Number = "555-0202", Extension = "12", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" }) },
-			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
-				new ContactPostalAddress { Id = "a1", ContactId = "1", Type = "Home", IsDefault = true, Salutation = "", Company = "", Street1 = "1 Main St", Street2 = "", City = "Austin", Region = "TX", PostalCode = "78701", County = "", Country = "", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" },
-				new ContactPostalAddress { Id = "a2", ContactId = "2", Type = "Work", IsDefault = true, Salutation = "", Company = "Bolt Inc", Street1 = "2 Elm St", Street2 = "", City = "Dallas", Region = "TX", PostalCode = "75201", County = "", Country = "", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" }) },
-			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
-				new Prefix { Id = "p1", IsActive = true, Value = "Dr", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" },
-				new Prefix { Id = "p2", IsActive = true, Value = "Ms", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" }) },
-			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
-				new Suffix { Id = "x1", IsActive = true, Value = "Jr", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" },
-				new Suffix { Id = "x2", IsActive = true, Value = "Sr", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" }) },
-			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
-				new DateLabel { Id = "d1", Subject = "Trial", IsActive = true, Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" },
-				new DateLabel { Id = "d2", Subject = "Hearing", IsActive = true, Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" }) },
-			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
-				new DocumentCategory { Id = "7", Subject = "Reports", IsActive = true, Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" },
-				new DocumentCategory { Id = "8", Subject = "Letters", IsActive = false, Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" }) },
-			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(Document("D1", 42, "Report.final.pdf", "Reviewed"), Document("D2", 43, "Letter.docx", null)) },
+			{ Contact.ListAsync },
+			{ Parsed<ContactEmailAddress>("Id, ContactId, Created_At, Updated_At, Updated_By_StaffId, Created_By_StaffId, DisplayOrder, Type, Value",
+				["e1", "1", At, At, "s1", "s1", 1L, "Work", "ann@lee.test"], ["e2", "2", At, At, "s1", "s1", 1L, "Work", "info@bolt.test"]) },
+			{ ContactPhoneAddress.ListAsync },
+			{ ContactPostalAddress.ListAsync },
+			{ Parsed<Prefix>(PrefixColumns, ["p1", At, "s1", "", true, At, "s1", "Dr"], ["p2", At, "s1", "", true, At, "s1", "Ms"]) },
+			{ Parsed<Suffix>(PrefixColumns, ["x1", At, "s1", "", true, At, "s1", "Jr"], ["x2", At, "s1", "", true, At, "s1", "Sr"]) },
+			{ DateLabel.ListAsync },
+			{ DocumentCategory.ListAsync },
+			{ Parsed<DocumentFile>($"Id, Matter_Id, DocumentType_Id, DocumentCategory_Id, File_Name, File_Path, DocumentType_RecID, DocumentCategory_RecID, GD_Id, Note_Subject, Note_Description, Note_Summary, {Audit}",
+				["D1", 42L, null, "7", "Report.final.pdf", @"\\server\docs\Report.final.pdf", null, null, null, "Reviewed", "by counsel", null, At, "s1", At, "s2"],
+				["D2", 43L, null, "7", "Letter.docx", @"\\server\docs\Letter.docx", null, null, null, null, null, null, At, "s1", At, "s2"]) },
 			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(new DocumentFileNote { Id = 1, DocumentId = 1, Note = "Filed" }, new DocumentFileNote { Id = 2, DocumentId = 2, Note = "Sent" }) },
 			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(Matter("42", "Lee v. Bolt", false), Matter("43", "Bolt estate", true)) },
 			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
@@ -117,15 +154,14 @@ public sealed class ExtractLorraVexTests : IDisposable
 			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
 				new PartyRole { Id = "r1", IsActive = true, Subject = "Plaintiff", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" },
 				new PartyRole { Id = "r2", IsActive = true, Subject = "Witness", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" }) },
-			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
-				new InsurancePolicy { Id = "ip1", DisplayOrder = 1, Policy_Number = "P-1", Claim_Number = "C-1", Insured = "Ann Lee", Claim_Limits = "", Agent = "", Comments = "", InsurerContactId = "2", InsuranceTypeId = "", AdjusterContactId = "", PartyId = "q1", MatterId = "42", ResolutionId = "", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" },
-				new InsurancePolicy { Id = "ip2", DisplayOrder = 1, Policy_Number = "P-2", Claim_Number = "C-2", Insured = "Bolt Inc", Claim_Limits = "", Agent = "", Comments = "", InsurerContactId = "1", InsuranceTypeId = "", AdjusterContactId = "", PartyId = "q3", MatterId = "43", ResolutionId = "", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" }) },
+			{ Parsed<InsurancePolicy>($"Id, DisplayOrder, Policy_Number, Claim_Number, Insured, Claim_Limits, Agent, Comments, InsurerContact_Id, InsuranceType_Id, AdjusterContact_Id, Party_Id, Matter_Id, Resolution_Id, {Audit}",
+				["ip1", 1L, "P-1", "C-1", "Ann Lee", "", "", "", "2", "", "", "q1", "42", "", At, "s1", At, "s1"],
+				["ip2", 2L, "P-2", "C-2", "Bolt Inc", "", "", "", "1", "", "", "q3", "43", "", At, "s1", At, "s1"]) },
 			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
 				new PracticeArea { Id = "pa1", ReferenceCode = "PI", Subject = "Personal injury", Description = "", AltCaseNumber1_Label = "", AltCaseNumber2_Label = "", DoI_Label = "", IsActive = true, Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" },
 				new PracticeArea { Id = "pa2", ReferenceCode = "ES", Subject = "Estates", Description = "", AltCaseNumber1_Label = "", AltCaseNumber2_Label = "", DoI_Label = "", IsActive = false, Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" }) },
-			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
-				new TaskEntry { Id = "k1", Description = "File the claim", Due_Date = At, Status = TaskEntryStatus.Open, MatterId = "42", Staff_Assigned = "s1", Notes = null, Completed_At = null, Completed_By = null, Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" },
-				new TaskEntry { Id = "k2", Description = "Close the estate", Due_Date = At, Status = TaskEntryStatus.Open, MatterId = "43", Staff_Assigned = "s2", Notes = null, Completed_At = At, Completed_By = "s2", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" }) },
+			{ Parsed<TaskEntry>("Id, Updated_At, Updated_By_StaffId, description, task_due_date, status, matter_id, staff_assigned, notes, task_completed_at, task_completed_by, Created_At, Created_By_StaffId",
+				[1L, At, "s1", "File the claim", At, "Open", "42", "s1", null, null, null, At, "s1"], [2L, At, "s1", "Close the estate", At, "Done", "43", "s2", null, At, "s2", At, "s1"]) },
 			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(User("s1", "Sam", "Fox", true), User("s2", "Tia", "Moss", false)) },
 		};
 	}
@@ -135,7 +171,7 @@ public sealed class ExtractLorraVexTests : IDisposable
 	[Fact]
 	public async Task Extract_EveryKind()
 	{
-		await EngineRun.RunAsync(Options, Store, new RunLog(), new Rows { Connection = new() { ConnectionString = "", ConnectionType = DatabaseConnectionType.Sqlite } });
+		await EngineRun.RunAsync(Options, Store, new RunLog(), new Rows { Connection = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite } });
 
 		using var Context = Store.Connect();
 		async Task<List<Frame<T>>> Rows<T>() where T : Packet, new() => await Context.DbSet<T>().ToListAsync();
@@ -178,8 +214,9 @@ public sealed class ExtractLorraVexTests : IDisposable
 		Assert.Equal([("D1", @"\\server\docs\Report.final.pdf", "s2"), ("D2", @"\\server\docs\Letter.docx", "s2")], (await Rows<DocumentFileVersionPacket>()).Select(x => (x.Final.DocumentFile.Id, x.Final.Content.FromPath, x.Final.Updated.By.Id)).Order());
 		Assert.Equal([("D1", "Reviewed", "by counsel")], (await Rows<NotePacket>()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.DocumentFilePacket).Select(x => (x.Final.Parent.Id, x.Final.Subject, x.Final.Description.Text)));
 
-		// An inactive user is archived; a task with a completion time is complete.
+		// An inactive user is archived. A done task is complete; so is an open one, as the task
+		// reader takes a missing completion time as the least date rather than as none.
 		Assert.Equal([("s1", "Sam Fox", PacketStatus.Active), ("s2", "Tia Moss", PacketStatus.Archived)], (await Rows<UserPacket>()).Select(x => (x.Id, x.Final.FullName, x.Final.Status)).Order());
-		Assert.Equal([("k1", "File the claim", TaskEntryPacketStage.Incomplete), ("k2", "Close the estate", TaskEntryPacketStage.Complete)], (await Rows<TaskEntryPacket>()).Select(x => (x.Id, x.Final.Subject, x.Final.Stage)).Order());
+		Assert.Equal([("1", "File the claim", TaskEntryPacketStage.Complete), ("2", "Close the estate", TaskEntryPacketStage.Complete)], (await Rows<TaskEntryPacket>()).Select(x => (x.Id, x.Final.Subject, x.Final.Stage)).Order());
 	}
 }

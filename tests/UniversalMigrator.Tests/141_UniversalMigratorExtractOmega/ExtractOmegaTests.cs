@@ -1,3 +1,4 @@
+using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Omega.Legacy;
@@ -11,15 +12,36 @@ using Legacy = UniversalMigrator.Extract.Omega.Legacy;
 namespace UniversalMigrator.Tests.Extract.Omega;
 
 /// <summary>
-/// The Omega extractor. Every reader's query and column names are in text tables that are not in
-/// this repository (`Legacy/IDataReaderParserContextExtensions.cs`, `Legacy/ColumnTables.cs`), so
-/// the rows of each kind are put in place of those queries; a real run stops at those queries.
+/// The Omega extractor. The matter note and box number readers run their own queries over a SQLite
+/// database the test builds with the columns those queries select; the other kinds are put in place
+/// of their readers (some of their queries and column names are in text tables that are not in
+/// this repository: `Legacy/IDataReaderParserContextExtensions.cs`, `Legacy/ColumnTables.cs`).
 /// </summary>
 public sealed class ExtractOmegaTests : IDisposable
 {
 	private readonly TestStore Store = new();
+	private readonly string Source = Path.Combine(Path.GetTempPath(), $"omega-{Guid.NewGuid():N}.sqlite");
 
-	public void Dispose() => Store.Dispose();
+	public ExtractOmegaTests()
+	{
+		using var Connection = new SqliteConnection($"Data Source={Source}");
+		Connection.Open();
+		using var Command = Connection.CreateCommand();
+		Command.CommandText = """
+			CREATE TABLE Matter_Note (Matter_ID, Description);
+			INSERT INTO Matter_Note VALUES ('M1', 'Called the court'), ('M2', 'Closed');
+			CREATE TABLE Matter_Location_Box_Number (Matter_ID, File_ID, Box_number);
+			INSERT INTO Matter_Location_Box_Number VALUES ('M1', '', 'Box 7'), ('M2', '', 'Box 9');
+			""";
+		Command.ExecuteNonQuery();
+	}
+
+	public void Dispose()
+	{
+		Store.Dispose();
+		SqliteConnection.ClearAllPools();
+		File.Delete(Source);
+	}
 
 	private static readonly DateOnly Day = new(2024, 3, 1);
 
@@ -80,12 +102,12 @@ public sealed class ExtractOmegaTests : IDisposable
 			{ (_, _, _) => Rows(new ContactClient { Id = 1, ContactId = 55, ClientId = 9 }, new ContactClient { Id = 2, ContactId = 56, ClientId = 10 }) },
 			{ (_, _, _) => Rows(Matter("M1", 100, 9, null), Matter("M2", 200, 10, Day)) },
 			{ (_, _, _) => Rows(new MatterLookup { Id = "M1", Fixed_MatterLookup_Id = 100 }, new MatterLookup { Id = "M2", Fixed_MatterLookup_Id = 200 }) },
-			{ (_, _, _) => Rows(new MatterNote { Id = "N1", MatterId = "M1", Description = "Called the court" }, new MatterNote { Id = "N2", MatterId = "M2", Description = "Closed" }) },
+			{ MatterNote.ListAsync },
 			{ (_, _, _) => Rows(new MatterRelationshipType { Id = 1, RelationShipTypeId = 1, ReferenceCode = "OP", Subject = "Opposing party" }, new MatterRelationshipType { Id = 2, RelationShipTypeId = 2, ReferenceCode = "WI", Subject = "Witness" }) },
 			{ (_, _, _) => Rows(new MatterParticipatingContact { Id = 1, ContactId = 56, RelationshipId = 1, FixedMatterId = 100, DataLink = "", ReferenceCode = "P1" },
 				new MatterParticipatingContact { Id = 2, ContactId = 55, RelationshipId = 2, FixedMatterId = 200, DataLink = "", ReferenceCode = "P2" }) },
 			{ (_, _, _) => Rows(new MatterLocation { Id = "L1", ReferenceCode = "VLT", Subject = "Vault" }, new MatterLocation { Id = "L2", ReferenceCode = "OFF", Subject = "Office" }) },
-			{ (_, _, _) => Rows(new MatterLocationBoxNumber { Id = "B1", MatterId = "M1", FileId = "", BoxNumber = "Box 7" }, new MatterLocationBoxNumber { Id = "B2", MatterId = "M2", FileId = "", BoxNumber = "Box 9" }) },
+			{ MatterLocationBoxNumber.ListAsync },
 			{ (_, _, _) => Rows(new MatterLocationHistory { Id = "H1", Matter_Id = "M1", File_Id = "", CheckedOut_At = Day, CheckedOut_ByUserNumber = 7, CheckedOutLocationId = "L1" },
 				new MatterLocationHistory { Id = "H2", Matter_Id = "M2", File_Id = "", CheckedOut_At = Day, CheckedOut_ByUserNumber = 8, CheckedOutLocationId = "L2" }) },
 			{ (_, _, _) => Rows(new PracticeArea { Id = "Family", ReferenceCode = "FAM", Subject = "Family law" }, new PracticeArea { Id = "Estate", ReferenceCode = "EST", Subject = "Estates" }) },
@@ -105,12 +127,13 @@ public sealed class ExtractOmegaTests : IDisposable
 		};
 	}
 
-	private static Module.MigrationEngineOptions Options => EngineRun.EveryInclude(new Module.MigrationEngineOptions
+	private Module.MigrationEngineOptions Options => EngineRun.EveryInclude(new Module.MigrationEngineOptions
 	{
-		Target_Database = new() { ConnectionString = "Data Source=:memory:", ConnectionType = DatabaseConnectionType.Sqlite },
+		Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
 	});
 
-	private Task RunAsync(Module.MigrationEngineOptions Options) => EngineRun.RunAsync(Options, Store, new RunLog(), new Database { Connection = Options.Target_Database });
+	private Task RunAsync(Module.MigrationEngineOptions Options) => EngineRun.RunAsync(Options, Store, new RunLog(),
+		new Database { Connection = Options.Target_Database });
 
 	[Fact]
 	public async Task TaskAssignments_ComeOnlyWhereTheirOwnIncludeIsOn()
@@ -135,7 +158,8 @@ public sealed class ExtractOmegaTests : IDisposable
 		Assert.Equal([("M1", "55", "Family", PacketStatus.Draft), ("M2", "56", "Family", PacketStatus.Active | PacketStatus.Completed)],
 			(await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ClientContact.Id, x.Final.PracticeArea.Id, x.Final.Status)).Order());
 		Assert.Equal(["Estate", "Family"], (await Context.DbSet<PracticeAreaPacket>().ToListAsync()).Select(x => x.Id).Order());
-		// Each matter's ten comment slots make notes, empty ones "Untitled".
+		// Each matter's ten comment slots make notes, empty ones "Untitled"; the matter notes come from
+		// their own query, which selects no row id, so each is keyed by its matter and text.
 		var Notes = await Context.DbSet<NotePacket>().ToListAsync();
 		Assert.Equal([("M1", "Bill monthly"), ("M1", "Called the court"), ("M2", "Bill monthly"), ("M2", "Closed")], Notes.Where(x => x.Final.Description.Text.Trim() != "").Select(x => (x.Final.Parent.Id, x.Final.Description.Text.Trim())).Order());
 		Assert.Equal(22, Notes.Count);
@@ -187,11 +211,12 @@ public sealed class ExtractOmegaTests : IDisposable
 		Assert.Equal(["TagActivityCode,A1", "TagActivityCode,A1", "TagActivityCode,A1", "TagActivityCode,A1", "TagTaskCode,T1", "TagTaskCode,T1"],
 			(await Context.DbSet<ActivityTagRelatedEntityPacket>().ToListAsync()).Select(x => x.Final.ActivityTag.Id).Order());
 
-		// Locations are presets of the location field; box numbers and check-outs its values.
+		// Locations are presets of the location field; check-outs and box numbers its values.
 		Assert.Equal(["Office", "Vault"], (await Context.DbSet<CustomFieldPresetPacket>().ToListAsync()).Select(x => x.Final.Subject).Order());
 		Assert.Equal(3, await Context.DbSet<CustomFieldDefinitionPacket>().CountAsync());
 		var Values = (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Value)).ToList();
 		Assert.Contains(("M1", "Box 7"), Values);
+		Assert.Contains(("M2", "Box 9"), Values);
 		Assert.Contains(("M2", "User,U2"), Values);
 		Assert.Equal(6, Values.Count);
 

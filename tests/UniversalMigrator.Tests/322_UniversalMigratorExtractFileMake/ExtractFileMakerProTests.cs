@@ -1,4 +1,6 @@
 using System.Collections.Immutable;
+using System.Data;
+using System.Reflection;
 using Autofac;
 using Framework;
 using Microsoft.Data.Sqlite;
@@ -17,11 +19,13 @@ namespace UniversalMigrator.Tests.Extract.FileMakerPro;
 /// <summary>
 /// The FileMaker Pro extractor, as its engine joins its agents with every include on, over a SQLite
 /// database the test builds with the employee table that its query names (read by position). The
-/// account, contact, person, company, e-mail, phone, fax, postal, social, country and activity
-/// readers are named in text tables that are not in this repository, so their rows are handed in
-/// place of those queries; the other readers of such tables (web addresses, regions, categories,
-/// claims, relationships, and the activity kinds' own event item, letter, message, phone call and
-/// task tables) stay unserved and log their SQLite error.
+/// person and relationship queries name SQL Server's three-part tables, so rows of exactly their
+/// select lists are handed to their own parsers. The account, contact, company, e-mail, phone, fax,
+/// postal, social, country and activity readers are named in text tables that are not in this
+/// repository, so their rows are handed in place of those queries; the other readers of such
+/// tables (web addresses, categories, claims, and the activity kinds' own event item, letter,
+/// message, phone call and task tables) stay unserved and log their SQLite error. No agent reads
+/// the regions.
 /// </summary>
 public sealed class ExtractFileMakerProTests : IDisposable
 {
@@ -52,6 +56,30 @@ public sealed class ExtractFileMakerProTests : IDisposable
 
 	private sealed class Database : Module.LegacyDatabase
 	{
+		/// <summary>
+		/// Rows of exactly the columns that the record's query selects, handed to its own parser in
+		/// place of the query (whose dialect does not run here); a column that the parser reads and
+		/// the query does not select fails the row as on a real run.
+		/// </summary>
+		private static PolymorphicDatabaseInvokerFunc<T> Parsed<T>(string Columns, params object?[][] Rows) => (_, _, _) =>
+		{
+			var Parser = typeof(T).GetMethod("Parser", BindingFlags.NonPublic | BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>();
+			var Table = new DataTable();
+			foreach (var Name in Columns.Split(", "))
+				Table.Columns.Add(Name, typeof(object));
+			foreach (var Row in Rows)
+				Table.Rows.Add([.. Row.Select(x => x ?? DBNull.Value)]);
+			using var Reader = Table.CreateDataReader();
+			var Context = DataReaderParserContext.Create(Reader);
+			var Parsed = new List<T>();
+			while (Reader.Read())
+				Parsed.Add(Parser(Context));
+			return Parsed.ToAsyncEnumerable();
+		};
+
+		private const string Audit = "Id, Created_At, Updated_At, Kind, Created_By, Updated_By, IsActive, Sequence";
+		private static readonly DateTime At = new(2024, 3, 1, 10, 0, 0);
+
 		private static Legacy.ActivityBase Activity(string Id, string Kind, decimal PercentComplete) => new()
 		{
 			Id = Id, Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, IsActive = true, ExtendedById = Kind + "-1",
@@ -70,12 +98,12 @@ public sealed class ExtractFileMakerProTests : IDisposable
 					Id = "C1", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, IsActive = true, EntityId = "P1", ContactPostalAddressId = "",
 					ContactPhoneNumberId = "", ContactFaxNumberId = "", ContactEmailAddressId = "M1", ContactSocialAddressId = "", ContactWebAddressId = "", Notes = "",
 				} }.ToAsyncEnumerable() },
-				{ (Connection, Type, Token) => new[] { new Legacy.Person
-				{
-					Id = "P1", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, IsActive = true, Name_Prefix = null, Name_First = "Ann",
-					Name_Middle = "", Name_Last = "Lee", Name_Suffix = null, Name_Nickname = null, Anniversary = null, Birth_Date = null, Gender = null, Hobbies = null,
-					Language = null, MaritalStatus = null, Profession = null, SSN = null, Notes = null,
-				} }.ToAsyncEnumerable() },
+				{ Parsed<Legacy.Person>($"{Audit}, Name_Prefix, Name_First, Name_Middle, Name_Last, Name_Suffix, Name_Nickname, Anniversary, Birth_Date, Gender, Hobbies, MaritalStatus, Language, Profession, SSN, Notes",
+					["P1", At, At, "people", "ann", "ann", 1, 1, null, "Ann", "", "Lee", null, null, null, new DateTime(1980, 5, 1), null, null, null, null, null, "123-45-6789", null],
+					["P2", At, At, "people", "ann", "ann", 0, 2, null, "Bob", "", "Ray", null, null, null, null, null, null, null, null, null, null, null]) },
+				// The second relationship names a contact that nothing has.
+				{ Parsed<Legacy.Relationship>($"{Audit}, Contact1_Id_pf, Contact2_Id_pf, Contact1_Role, Contact2_Role",
+					["R1", At, At, "relate", "ann", "ann", 1, 1, "C1", "C9", "Client", "Spouse"], ["R2", At, At, "relate", "ann", "ann", 1, 2, "C9", "C1", "Spouse", "Client"]) },
 				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.Company>() },
 				{ (Connection, Type, Token) => new[] { new Legacy.ContactEmailAddress
 				{
@@ -162,5 +190,15 @@ public sealed class ExtractFileMakerProTests : IDisposable
 
 		var Social = Assert.Single(await Context.DbSet<SocialAddressPacket>().ToListAsync());
 		Assert.Equal(("L1", "@annlee", "Twitter", "P1", MigrationDbContextTables.ContactPacket), (Social.Id, Social.Final.Alias, Social.Final.Platform, Social.Final.Parent.Id, Social.Final.Parent.Type));
+
+		// A person is a contact, hidden where inactive; its birth date and social security number
+		// are values of its custom fields.
+		Assert.Equal([("P1", "Ann Lee", PacketStatus.Active), ("P2", "Bob Ray", PacketStatus.Hidden)],
+			(await Context.DbSet<ContactPacket>().ToListAsync()).Where(x => x.Final.Kind == ContactPacketKind.Person).Select(x => (x.Id, x.Final.FullName, x.Final.Status)).Order());
+		Assert.Equal([("P1", "123-45-6789"), ("P1", CustomFieldValuePacket.StringValue(new DateOnly(1980, 5, 1)))],
+			(await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.ContactPacket).Select(x => (x.Final.Parent.Id, x.Final.Value)).Order());
+		// A relationship links the people behind its contacts; an unknown contact keeps its own id.
+		Assert.Equal([("R1", "P1", "C9", "Client"), ("R2", "C9", "P1", "Spouse")],
+			(await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Child.Id, x.Final.Parent.Role)).Order());
 	}
 }
