@@ -241,16 +241,16 @@ record Entity : Extensions.LegacyBase
             Phone = Context.TryParseString("Phone", trim: true),
             Alt_Phone = Context.TryParseString("AltPhone", trim: true),
             Fax = Context.TryParseString("Fax", trim: true),
-            AdditionalAddressLabel = Context.TryParseString("AdditionalNotes1_AdditionalNotes", trim: true),
-            AdditionalAddressValue = Context.TryParseString("AdditionalNotes2_AdditionalNotes", trim: true),
+            AdditionalAddressLabel = Context.TryParseString("AdditionalAddressLabel", trim: true),
+            AdditionalAddressValue = Context.TryParseString("AdditionalAddressValue", trim: true),
             Email = Context.TryParseString("Email", trim: true),
-            Email_Cc = Context.TryParseString("EmailCc_AdditionalNotes", trim: true),
+            Email_Cc = Context.TryParseString("Email_Cc", trim: true),
             EntityType = EntityTypes.Parse(Context.TryParseString("PrintAs", trim: true)),
             ContactCategoryId = Context.TryParseString("ContactCategoryId_ContactCategoriesSys_ContactManagement", trim: true),
             IsActive = Context.TryParseBool("IsActive"),
             SubLevel = Context.TryParseLong("Sublevel").DefaultIsNull(),
-            Custom_Contact_CreditCardExpirationMonth = Context.TryParseLong("UserDefinedField_02_AdditionalNotes").DefaultIsNull(),
-            Custom_Contact_CreditCardExpirationYear = Context.TryParseLong("UserDefinedField_03_AdditionalNotes").DefaultIsNull(),
+            Custom_Contact_CreditCardExpirationMonth = Context.TryParseLong("Custom_Contact_CreditCardExpirationMonth").DefaultIsNull(),
+            Custom_Contact_CreditCardExpirationYear = Context.TryParseLong("Custom_Contact_CreditCardExpirationYear").DefaultIsNull(),
             ParentEntityId = Context.TryParseString("Parent_ListID", trim: true),
             Notes = Context.TryParseString("Notes", trim: true),
             // Only For JobInfo
@@ -292,19 +292,19 @@ record Entity : Extensions.LegacyBase
             ShipAddressBlock_Line_4 = Context.TryParseString("ShipAddressBlock_Addr4", trim: true),
             ShipAddressBlock_Line_5 = Context.TryParseString("ShipAddressBlock_Addr5", trim: true),
 
-            Custom_Contact_PointOfContact = Context.TryParseString("UserDefinedField_00_AdditionalNotes", trim: true),
-            Custom_Contact_PointOfContact_Alt = Context.TryParseString("UserDefinedField_01_AdditionalNotes", trim: true),
-            Custom_Contact_PaymentTerms = Context.TryParseString("TermsRef_ListID", trim: true),
-            Custom_Contact_SalesRep = Context.TryParseString("SalesRepRef_ListID", trim: true),
-            Custom_Contact_SalesTaxCode = Context.TryParseString("SalesTaxCodeRef_ListID", trim: true),
-            Custom_Contact_ItemSalesTax = Context.TryParseString("ItemSalesTaxRef_ListID", trim: true),
-            Custom_Contact_PreferredPaymentMethod = Context.TryParseString("PaymentMethodRef_ListID", trim: true),
-            Custom_Contact_PriceLevel = Context.TryParseString("PriceLevelRef_ListID", trim: true),
-            Custom_Contact_Currency = Context.TryParseString("CurrencyRef_ListID", trim: true),
-            Custom_Contact_ResaleNumber = Context.TryParseString("ResaleNumber", trim: true),
-            Custom_Contact_AccountNumber = Context.TryParseString("AccountNumber", trim: true),
-            Custom_Contact_PreferredDeliveryMethod = Context.TryParseString("UserDefinedField_06_AdditionalNotes", trim: true),
-            Custom_Contact_ExternalGuid = Context.TryParseString("ExternalGUID", trim: true),
+            Custom_Contact_PointOfContact = Context.TryParseString("Custom_Contact_PointOfContact", trim: true),
+            Custom_Contact_PointOfContact_Alt = Context.TryParseString("Custom_Contact_PointOfContact_Alt", trim: true),
+            Custom_Contact_PaymentTerms = Context.TryParseString("Custom_Contact_PaymentTerms", trim: true),
+            Custom_Contact_SalesRep = Context.TryParseString("Custom_Contact_SalesRep", trim: true),
+            Custom_Contact_SalesTaxCode = Context.TryParseString("Custom_Contact_SalesTaxCode", trim: true),
+            Custom_Contact_ItemSalesTax = Context.TryParseString("Custom_Contact_ItemSalesTax", trim: true),
+            Custom_Contact_PreferredPaymentMethod = Context.TryParseString("Custom_Contact_PreferredPaymentMethod", trim: true),
+            Custom_Contact_PriceLevel = Context.TryParseString("Custom_Contact_PriceLevel", trim: true),
+            Custom_Contact_Currency = Context.TryParseString("Custom_Contact_Currency", trim: true),
+            Custom_Contact_ResaleNumber = Context.TryParseString("Custom_Contact_ResaleNumber", trim: true),
+            Custom_Contact_AccountNumber = Context.TryParseString("Custom_Contact_AccountNumber", trim: true),
+            Custom_Contact_PreferredDeliveryMethod = Context.TryParseString("Custom_Contact_PreferredDeliveryMethod", trim: true),
+            Custom_Contact_ExternalGuid = Context.TryParseString("Custom_Contact_ExternalGuid", trim: true),
             // Record Level Fields
             Created_At = Context.Created_At( "TimeCreated"),
             Updated_At = Context.Updated_At("TimeModified"),
@@ -317,8 +317,8 @@ record Entity : Extensions.LegacyBase
     /// </summary>
     public static IAsyncEnumerable<Entity> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
-        // Parser reads every column by name, so renaming a column or alias here needs the matching
-        // name changed in Parser, or that field comes back unset. Rows come back oldest
+        // Parser reads every column by its alias here, so renaming a column or alias here needs the
+        // matching name changed in Parser, or every row fails. Rows come back oldest
         // TimeCreated first.
         const string SelectQuery = @$"Select [ListID], [Name], [FullName], [CompanyName], [Salutation], [FirstName], [MiddleName], [LastName]
 , [JobTitle], [Phone], [AltPhone], [Fax], [AdditionalNotes1_AdditionalNotes] AdditionalAddressLabel, [AdditionalNotes2_AdditionalNotes] AdditionalAddressValue, [Email], [EmailCc_AdditionalNotes] Email_Cc

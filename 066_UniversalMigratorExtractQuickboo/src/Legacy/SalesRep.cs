@@ -37,8 +37,9 @@ namespace UniversalMigrator.Extract.QuickbooksDb.Legacy
             Initials = Context.TryParseString(nameof(Initials), required: true),
             FullName = Context.TryParseString(nameof(FullName), required: true),
 
-            Created_At = Context.Created_At(),
-            Updated_At = Context.Updated_At(),
+            // The query selects no timecreated or timemodified column, so they are read only where the result has one.
+            Created_At = Context.ColumnNames.Contains("timecreated") ? Context.Created_At() : null,
+            Updated_At = Context.ColumnNames.Contains("timemodified") ? Context.Updated_At() : null,
         };
 
         /// <summary>

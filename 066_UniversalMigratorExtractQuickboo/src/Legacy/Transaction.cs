@@ -55,8 +55,9 @@ namespace UniversalMigrator.Extract.QuickbooksDb.Legacy
             Notes = Context.TryParseString(nameof(Notes), required: true),
             Amount = Context.TryParseDecimal(nameof(Amount)),
 
-            Created_At = Context.Created_At(),
-            Updated_At = Context.Updated_At(),
+            // The query selects no timecreated or timemodified column, so they are read only where the result has one.
+            Created_At = Context.ColumnNames.Contains("timecreated") ? Context.Created_At() : null,
+            Updated_At = Context.ColumnNames.Contains("timemodified") ? Context.Updated_At() : null,
         };
 
         /// <summary>
@@ -69,10 +70,9 @@ namespace UniversalMigrator.Extract.QuickbooksDb.Legacy
         {
             // Id is aliased from TransactionLine_Id, so each record is keyed by its line, not its
             // transaction; several records share one Transaction_Id. Every alias must match a
-            // property name exactly, because the parser looks columns up by nameof. No Created_At
-            // or Updated_At column is selected, so those stamps come from whatever
-            // Context.Created_At and Context.Updated_At yield without one. NOLOCK reads can see
-            // uncommitted rows.
+            // property name exactly, because the parser looks columns up by nameof. No time stamp
+            // column is selected, so the record's Created_At and Updated_At stay null. NOLOCK reads
+            // can see uncommitted rows.
             const string _sql = """
                 SELECT l.TransactionLine_Id               AS `Id`,
                        l.TransactionType                  AS `TransactionType`,

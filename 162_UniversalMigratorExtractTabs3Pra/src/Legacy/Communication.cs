@@ -14,15 +14,16 @@ internal record Communication : LegacyRecord<Int64>
 {
     /// <summary>
     /// Each alias read here must equal an alias produced by the ListAsync query. Date_Local is read
-    /// through two column names, the plain alias and the one suffixed with DateTime, so any change
-    /// to its query column must keep both names resolvable.
+    /// from the plain alias; its time of day comes from the one suffixed with DateTime only where the
+    /// result has that column, which the query does not select.
     /// </summary>
     private static Communication Parser(DataReaderParserContext Context)
         => new()
         {
             Id                       = Context.TryParseLong($"{nameof(Communication)}_Safe_{nameof(Id)}"),
             Type                     = CommunicationTypes.Parse(Context.TryParseString($"{nameof(Communication)}_Safe_{nameof(Type)}", true)),
-            Date_Local               = Context.TryParseDateTime($"{nameof(Communication)}_Safe_{nameof(Date_Local)}",
+            // The query selects no Communication_Safe_Date_Local_DateTime column, so it is read only where the result has one.
+            Date_Local               = !Context.ColumnNames.Contains($"{nameof(Communication)}_Safe_{nameof(Date_Local)}_{nameof(DateTime)}") ? Context.TryParseDateTime($"{nameof(Communication)}_Safe_{nameof(Date_Local)}") : Context.TryParseDateTime($"{nameof(Communication)}_Safe_{nameof(Date_Local)}",
                                                                 $"{nameof(Communication)}_Safe_{nameof(Date_Local)}_{nameof(DateTime)}"),
             Duration                 = Context.TryParseTimeSpan($"{nameof(Communication)}_Safe_{nameof(Duration)}"),
             Matter_ReferenceCode     = Context.TryParseString($"{nameof(Communication)}_Safe_{nameof(Matter_ReferenceCode)}", true),

@@ -258,7 +258,8 @@ namespace UniversalMigrator.Extract.Tabs3Billing.Legacy
                 Phone_Home_2 = Context.TryParseString("aPersonalPhoneHome2", PerformTrim: true),
                 Phone_Home_Fax = Context.TryParseString("aPersonalPhoneHomeFax", PerformTrim: true),
                 Phone_ISDN = Context.TryParseString("aPersonalPhoneISDN", PerformTrim: true),
-                Phone_Mobile = Context.TryParseString("aPersonalPhoneMobile", PerformTrim: true),
+                // The query selects no aPersonalPhoneMobile column, so it is read only where the result has one.
+                Phone_Mobile = Context.ColumnNames.Contains("aPersonalPhoneMobile") ? Context.TryParseString("aPersonalPhoneMobile", PerformTrim: true) : null,
                 Phone_Other = Context.TryParseString("aPersonalPhoneOther", PerformTrim: true),
                 Phone_Other_Fax = Context.TryParseString("aPersonalPhoneOtherFax", PerformTrim: true),
                 Phone_Pager = Context.TryParseString("aPersonalPhonePager", PerformTrim: true),

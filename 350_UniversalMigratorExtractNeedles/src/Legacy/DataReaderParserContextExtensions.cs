@@ -23,14 +23,16 @@ internal static class DataReaderParserContextExtensions
 		Context.TryParseLong(ColumnOf(Member));
 
 	/// <summary>
-	/// The member's group and id, from the column that bears the member's name and the one that adds
-	/// the group to it; null where the id is zero or missing.
+	/// The member's group and id, from the column that the query names by the member less its Id
+	/// suffix (Tab for TabId) and the one that adds the group to it; null where the id is zero or
+	/// missing.
 	/// </summary>
 	public static (long GroupId, long Id)? TryParseIdLocation<T>(this DataReaderParserContext Context, Expression<Func<T, object?>> Member)
 	{
-		var Column = ColumnOf(Member);
+		var Column = ColumnOf(Member)[..^2];
 
-		return Context.TryParseIdLocation(Column, Column + "_Group") is { } Value ? (Value.Location, Value.Id) : null;
+		// The query selects no group column, so the group is read only where the result has one.
+		return Context.TryParseLong(Column).ZeroIsNull() is { } Id ? (Context.ColumnNames.Contains(Column + "_Group") ? Context.TryParseLong(Column + "_Group") : 0, Id) : null;
 	}
 
 	/// <summary>

@@ -57,8 +57,8 @@ internal record Note : BaseRecord
         => base.GetDebuggerDisplayBuilder(Builder);
 
     /// <summary>
-    /// ContactId is read through ContactProxyIdentifier, not ContactId, and its ParserKey is the
-    /// property name, not the column alias in the query.
+    /// ContactId is read through ContactProxyIdentifier, not ContactId; each link is read under its
+    /// column alias in the query.
     /// </summary>
     private static Note Parser(
         DataReaderParserContext Context)
@@ -82,11 +82,11 @@ internal record Note : BaseRecord
             Updated_By = Context.Updated_By(
                 ParserKey: Resources.Updated_By),
             ContactId = Context.ContactProxyIdentifier(
-                ParserKey: nameof(Note.ContactId)),
+                ParserKey: "Contact_ProxyIdentifier"),
             MatterId = Context.MatterId(
-                ParserKey: nameof(Note.MatterId)),
+                ParserKey: "Matter_ProxyIdentifier"),
             RelatedObjectId = Context.RelatedObjectId(
-                ParserKey: nameof(Note.RelatedObjectId)),
+                ParserKey: "Object_ProxyIdentifier"),
             RelatedObjectType = Context.RelatedObjectType(
                 ParserKey: nameof(Note.RelatedObjectType))
         };

@@ -1,10 +1,13 @@
 using System.Collections.Immutable;
+using System.Data;
+using System.Reflection;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Legacy = UniversalMigrator.Extract.QuickbooksDb.Legacy;
@@ -15,12 +18,15 @@ namespace UniversalMigrator.Tests.Extract.QuickbooksDb;
 /// <summary>
 /// The QuickBooks database extractor over a SQLite database holding the tables whose plain queries
 /// the records give (accounts, classes, contact subjects, the preset and tax code tables, vendors,
-/// sales orders, and employees named as the employee column table names them). The customer, job,
-/// sales rep, transaction, contact type, vendor category and customer address queries are T-SQL
-/// (schemas, table hints, SET NOCOUNT), and the queries of the currency, payment method, item tax
-/// code, billing rate, payment terms, delivery method, price level and sales tax code presets, the
-/// ship-to addresses and the invoices are in text tables that are not in this repository, so those
-/// rows are handed to the legacy database in place of their queries.
+/// sales orders, and employees named as the employee column table names them). The customer and
+/// job, sales rep and transaction queries are T-SQL (schemas, table hints), so their parsers read
+/// SQLite tables under the columns those queries give (the vendor entries are handed as records:
+/// the print-as text that marks a vendor is not in this repository). The contact type, vendor
+/// category and customer address queries are T-SQL too (SET NOCOUNT), and the queries of the
+/// currency, payment method, item tax code, billing rate, payment terms, delivery method, price
+/// level and sales tax code presets, the ship-to addresses and the invoices are in text tables that
+/// are not in this repository, so those rows are handed to the legacy database in place of their
+/// queries.
 /// </summary>
 public sealed class ExtractQuickbooksDbTests : IDisposable
 {
@@ -32,7 +38,29 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 		using var Connection = new SqliteConnection($"Data Source={Source}");
 		Connection.Open();
 		using var Command = Connection.CreateCommand();
-		Command.CommandText = """
+		// The customer and job query's own column names, the category one given once.
+		var JobInfo = string.Join(", ", """
+			ListID Name FullName CompanyName Salutation FirstName MiddleName LastName JobTitle Phone AltPhone Fax AdditionalAddressLabel AdditionalAddressValue Email Email_Cc PrintAs
+			ContactCategoryId_ContactCategoriesSys_ContactManagement IsActive Sublevel ClassRef_ListID Custom_Contact_CreditCardExpirationMonth Custom_Contact_CreditCardExpirationYear Parent_ListID
+			Notes_Job_Job JobStatus_Job_Job JobDesc_Job_Job JobTypeRef_Job_Job DateJobStarted_Job_Job DateJobEndProjection_Job_Job DateJobEnd_Job_Job
+			BillAddress_ADDR1 BillAddress_Addr2 BillAddress_Addr3 BillAddress_Addr4 BillAddress_Addr5 BillAddress_City BillAddress_State BillAddress_PostalCode BillAddress_Country BillAddress_Note
+			BillAddressBlock_Addr1 BillAddressBlock_Addr2 BillAddressBlock_Addr3 BillAddressBlock_Addr4 BillAddressBlock_Addr5
+			ShipAddress_Addr1 ShipAddress_Addr2 ShipAddress_Addr3 ShipAddress_Addr4 ShipAddress_Addr5 ShipAddress_City ShipAddress_State ShipAddress_PostalCode ShipAddress_Country ShipAddress_Note
+			ShipAddressBlock_Addr1 ShipAddressBlock_Addr2 ShipAddressBlock_Addr3 ShipAddressBlock_Addr4 ShipAddressBlock_Addr5
+			Custom_Contact_PointOfContact Custom_Contact_PointOfContact_Alt Custom_Contact_PaymentTerms Custom_Contact_SalesRep Custom_Contact_SalesTaxCode Custom_Contact_ItemSalesTax
+			Custom_Contact_PreferredPaymentMethod Custom_Contact_PriceLevel Custom_Contact_Currency Custom_Contact_ResaleNumber Custom_Contact_AccountNumber Custom_Contact_PreferredDeliveryMethod
+			Custom_Contact_ExternalGuid TimeCreated TimeModified Notes
+			""".Split((char[])[' ', '\t', '\r', '\n'], StringSplitOptions.RemoveEmptyEntries).Select(x => $"{x} DEFAULT ''"));
+		Command.CommandText = $$"""
+			CREATE TABLE JobInfo ({{JobInfo}});
+			INSERT INTO JobInfo (ListID, Name, FullName, Sublevel, IsActive, Email, Email_Cc, AdditionalAddressLabel, AdditionalAddressValue, Custom_Contact_AccountNumber) VALUES
+				('C1', 'Acme', 'Acme', 0, 1, '', 'cc@acme.test', 'Desk', '555-0199', 'AC-7');
+			INSERT INTO JobInfo (ListID, Name, FullName, Parent_ListID, Sublevel, IsActive, DateJobStarted_Job_Job) VALUES ('J1', 'Audit 2024', 'C1:Audit 2024', 'C1', 1, 1, '2024-02-01');
+			INSERT INTO JobInfo (ListID, Name, FullName, Sublevel, IsActive, ClassRef_ListID) VALUES ('C2', 'Bolt', 'Bolt', 0, 1, 'K1');
+			CREATE TABLE SalesRep (Id, EntityId, IsActive, EntityType, Initials, FullName);
+			INSERT INTO SalesRep VALUES ('R1', 'C2', 1, 8, 'RS', 'Rae Sun'), ('R2', 'C1', 1, 8, 'AC', 'Al Cho');
+			CREATE TABLE Line (Id, TransactionType, Transaction_Id, TransactionLine_Id, Entity_Id, Account_Id, Currency_Id, TransactionDate, ReferenceCode, Notes, Amount);
+			INSERT INTO Line VALUES ('H1', 'Deposit', 'X1', '', 'C1', 'A2', '', '2024-03-01', 'D-1', '', 100), ('L1', 'Deposit', 'X1', 'L1', 'J1', 'A1', '', '2024-03-01', 'D-1', '', 250);
 			CREATE TABLE Account (listid, level, isactive, istaxaccount, parentlistid, accounttype, specialaccounttype, acctnum, banknumber, name, fullname, description, desc2, timecreated, timemodified);
 			INSERT INTO Account VALUES
 				('A1', 0, 1, 0, NULL, 'Income', NULL, '4000', NULL, 'Sales', 'Sales', '', '', NULL, NULL),
@@ -66,7 +94,7 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 	}
 
 	/// <summary>
-	/// A customer entry; one with a parent is a job under that customer.
+	/// An entry handed as a record: the vendors, whose print-as text is not in this repository.
 	/// </summary>
 	private static Legacy.Entity Entity(string Id, string Name, string Parent, Legacy.EntityType Type = Legacy.EntityType.Customer) => new()
 	{
@@ -146,12 +174,6 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 		Custom_Contact_Currency = "",
 	};
 
-	private static Legacy.Transaction Line(string Id, string Transaction, string Line, string Entity, string Account, decimal Amount) => new()
-	{
-		Id = Id, TransactionType = "Deposit", Transaction_Id = Transaction, TransactionLine_Id = Line, Entity_Id = Entity, Account_Id = Account,
-		Currency_Id = "", ReferenceCode = "D-1", Notes = "", TransactionDate = new DateOnly(2024, 3, 1), Amount = Amount,
-	};
-
 	/// <summary>
 	/// A row of a hidden query: its text members empty and its lists and address blocks blank, for
 	/// the test to fill what the agents read.
@@ -183,16 +205,19 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 	{
 		private static IAsyncEnumerable<T> Rows<T>(params T[] Items) => Items.ToAsyncEnumerable();
 
+		private static PolymorphicDatabaseInvokerFunc<T> Parsed<T>(string Query) => (ConnectionString, ConnectionType, Token) => LegacyParser.ListAsync(ConnectionString, ConnectionType,
+			typeof(T).GetMethod("Parser", BindingFlags.NonPublic | BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
+
 		protected override LegacyDatabaseInvokers GetSources()
 		{
 			var Sources = new LegacyDatabaseInvokers
 			{
-				{ (Connection, Type, Token) => Rows(Entity("C1", "Acme", ""), Entity("J1", "Audit 2024", "C1"), Entity("C2", "Bolt", "") with { Class_Id = "K1" },
-					Entity("V1", "Paper Co", "", Legacy.EntityType.Vendor), Entity("V2", "Ink Ltd", "", Legacy.EntityType.Vendor)) },
-				{ (Connection, Type, Token) => Rows(Blank<Legacy.SalesRep>() with { Id = "R1", EntityId = "C2", IsActive = true, FullName = "Rae Sun" }, Blank<Legacy.SalesRep>() with { Id = "R2", EntityId = "C1", IsActive = true, FullName = "Al Cho" }) },
+				{ (Connection, Type, Token) => Parsed<Legacy.Entity>("SELECT * FROM JobInfo")(Connection, Type, Token)
+					.Concat(Rows(Entity("V1", "Paper Co", "", Legacy.EntityType.Vendor), Entity("V2", "Ink Ltd", "", Legacy.EntityType.Vendor))) },
+				{ Parsed<Legacy.SalesRep>("SELECT * FROM SalesRep") },
 				// A header row on the bank account for the customer, and a line on the income
 				// account for the job.
-				{ (Connection, Type, Token) => Rows(Line("H1", "X1", "", "C1", "A2", 100), Line("L1", "X1", "L1", "J1", "A1", 250)) },
+				{ Parsed<Legacy.Transaction>("SELECT * FROM Line") },
 				{ (Connection, Type, Token) => Rows(Blank<Legacy.ContactType>() with { Id = "Customer", Subject = "Customer" }, Blank<Legacy.ContactType>() with { Id = "Supplier", Subject = "Supplier" }) },
 				{ (Connection, Type, Token) => Rows(Blank<Legacy.ContactCategoryVendor>() with { Id = "CV1", Subject = "Paper", IsActive = true }, Blank<Legacy.ContactCategoryVendor>() with { Id = "CV2", Subject = "Ink", ParentId = "CV1", SubLevel = 1 }) },
 				{ (Connection, Type, Token) => Rows(Blank<Legacy.Customer>() with { Id = "C1", EntityId = "C1", Custom_Contact_SalesTaxCountry = "US", CustomAddresses = Addresses(("Email", "acme@acme.test")) },
@@ -251,12 +276,13 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 		Assert.Equal(("contact,C1", "contact,J1"), Assert.Single((await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Child.Id))));
 
 		// The vendor rows give the vendors' addresses; the ship-to rows the customers' phones and
-		// e-mail addresses; the custom address fields (their labels sorted by terms that are not in
-		// this repository) social addresses.
+		// e-mail addresses, a customer's own row its copy address and its additional number; the
+		// custom address fields (their labels sorted by terms that are not in this repository)
+		// social addresses.
 		Assert.Equal([("contact,V1", "2 Mill Rd", "Salem"), ("contact,V2", "3 Dock St", "Lynn"), ("salesorder,O1", "1 Main St", "Boston")],
 			(await Context.DbSet<PostalAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Street1, x.Final.City)).Order());
-		Assert.Equal([("contact,C1", "555-0101"), ("contact,C2", "555-0202")], (await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.PhoneNumber)).Order());
-		Assert.Equal([("contact,C1", "ship@acme.test"), ("contact,C2", "ship@bolt.test")], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Value)).Order());
+		Assert.Equal([("contact,C1", "555-0101"), ("contact,C1", "555-0199"), ("contact,C2", "555-0202")], (await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.PhoneNumber)).Order());
+		Assert.Equal([("contact,C1", "cc@acme.test"), ("contact,C1", "ship@acme.test"), ("contact,C2", "ship@bolt.test")], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Value)).Order());
 		Assert.Equal([("contact,C1", "acme@acme.test"), ("contact,C2", "https://bolt.test"), ("contact,V1", "paper@co.test"), ("contact,V2", "555-0300")],
 			(await Context.DbSet<SocialAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Alias)).Order());
 
@@ -268,7 +294,8 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 		Assert.Contains(("employee,E2", MigrationDbContextTables.UserPacket, "mm_usr_User,Gender", "Male"), Values);
 		Assert.Contains(("contact,C2", MigrationDbContextTables.ContactPacket, "mm_cnt_Contact,Sales Tax Country", "CA"), Values);
 		Assert.Contains(("contact,V1", MigrationDbContextTables.ContactPacket, "mm_cnt_Contact,Name on check", "Paper Co"), Values);
-		Assert.Equal(16, Values.Count);
+		Assert.Contains(("contact,C1", MigrationDbContextTables.ContactPacket, "mm_cnt_Contact,Account_Number", "AC-7"), Values);
+		Assert.Equal(17, Values.Count);
 
 		// Each of the fifteen preset lists gives its two choices under its field's definition (the
 		// tax codes and sales tax codes share one); the military status list reads the marital

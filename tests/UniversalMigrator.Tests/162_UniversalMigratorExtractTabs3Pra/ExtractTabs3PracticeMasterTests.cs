@@ -1,8 +1,11 @@
+using System.Data;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.Tabs3PracticeMaster;
@@ -13,10 +16,11 @@ namespace UniversalMigrator.Tests.Extract.Tabs3PracticeMaster;
 /// <summary>
 /// The Tabs3 PracticeMaster extractor through its engine's own phase list with every include on.
 /// The activity-template, calendar-category, document-category and document queries run against a
-/// SQLite database that the test builds. The user, contact, location and event queries name SQL
-/// Server tables, the communication query SQL Server functions, and the matter, practice-area,
-/// time and bill-to-address queries text tables not in this repository (`ORM_SQL_LIST`,
-/// `LeCa.Name`), so their rows are handed to the legacy database in place of them.
+/// SQLite database that the test builds. The communication query uses SQL Server functions, so its
+/// parser reads a SQLite table under that query's own column names. The user, contact, location
+/// and event queries name SQL Server tables, and the matter, practice-area, time and
+/// bill-to-address queries text tables not in this repository (`ORM_SQL_LIST`, `LeCa.Name`), so
+/// their rows are handed to the legacy database in place of them.
 /// </summary>
 public sealed class ExtractTabs3PracticeMasterTests : IDisposable
 {
@@ -41,6 +45,11 @@ public sealed class ExtractTabs3PracticeMasterTests : IDisposable
 			INSERT INTO docs_location_tracking VALUES (5, 'M-1', '', 'jdoe', 'COR', 'C:\Docs\', 'letter.final.pdf', '2024-02-01', '2024-02-02 09:00:00', '2024-02-03 10:00:00', '', 'Sent');
 			INSERT INTO docs_location_tracking VALUES (6, 'M-2', '', 'JD', 'PLD', 'C:\Docs\', 'scan.tif', '2024-02-01', NULL, NULL, 'Lease', '');
 			INSERT INTO docs_location_tracking VALUES (7, 'M-1', '', 'JD', 'COR', '', '', '2024-02-01', NULL, NULL, '', '');
+			CREATE TABLE communication_rows (Communication_Safe_Id, Communication_Safe_Type, Communication_Safe_Date_Local, Communication_Safe_Duration, Communication_Safe_Matter_ReferenceCode,
+				Communication_Safe_RelatedParty, Communication_Safe_UserId, Communication_Safe_Direction, Communication_Safe_Subject, Communication_Safe_Description, Communication_Safe_Email_Body,
+				Communication_Safe_Email_To, Communication_Safe_Email_From, Communication_Safe_Email_CC, Communication_Safe_Email_BCC, Communication_Safe_Phone_No);
+			INSERT INTO communication_rows VALUES (30, 'E', '2024-03-01 09:30:00', '00:00:00', 'M-1', '', 'JD', '', 'Mail 30', '', '<p>Offer</p>', 'Ann <ann@a.test>, bob@b.test', 'jane@firm.test', 'not an address <', '', ''),
+				(31, 'E', '2024-03-02 14:15:00', '00:00:00', 'M-2', '', 'JD', '', 'Mail 31', '', '<p>Offer</p>', 'cy@c.test', 'jane@firm.test', '', '', '');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -68,12 +77,8 @@ public sealed class ExtractTabs3PracticeMasterTests : IDisposable
 	{
 		private static IAsyncEnumerable<T> Rows<T>(params T[] Values) => Values.ToAsyncEnumerable();
 
-		private static Legacy.Communication Mail(long Id, string Matter, string To, string Cc) => new()
-		{
-			Id = Id, Type = Legacy.CommunicationType.UnknownE, Date_Local = new(2024, 3, 1, 9, 0, 0), Duration = TimeSpan.Zero,
-			Matter_ReferenceCode = Matter, RelatedParty = "", UserId = "JD", Direction = "", Subject = $"Mail {Id}", Description = "",
-			Email_Body = "<p>Offer</p>", Email_To = To, Email_From = "jane@firm.test", Email_CC = Cc, Email_BCC = "", Phone_No = "",
-		};
+		private static PolymorphicDatabaseInvokerFunc<T> Parsed<T>(string Query) => (ConnectionString, ConnectionType, Token) => LegacyParser.ListAsync(ConnectionString, ConnectionType,
+			typeof(T).GetMethod("Parser", BindingFlags.NonPublic | BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
 
 		protected override LegacyDatabaseInvokers GetSources()
 		{
@@ -99,7 +104,7 @@ public sealed class ExtractTabs3PracticeMasterTests : IDisposable
 				{ (Connection, Type, Token) => Rows(
 					Blank<Legacy.EventEntry>() with { Id = 81, MatterId = "M-1", User_ReferenceCode = "JD", ParticipatingUsers_ReferenceCode = ["jdoe", "MR"], CalendarCategory_ReferenceCode = "CRT", Date_From = new(2024, 4, 1, 9, 0, 0), Date_Till = new(2024, 4, 1, 10, 0, 0), Type = Legacy.EventEntryType.CalendarEntry, Description = "Hearing" },
 					Blank<Legacy.EventEntry>() with { Id = 82, MatterId = "M-2", User_ReferenceCode = "MR", ParticipatingUsers_ReferenceCode = ["MR"], CalendarCategory_ReferenceCode = "MTG", Date_From = new(2024, 4, 2, 9, 0, 0), Type = Legacy.EventEntryType.TaskEntry, Description = "Signing" }) },
-				{ (Connection, Type, Token) => Rows(Mail(30, "M-1", "Ann <ann@a.test>, bob@b.test", "not an address <"), Mail(31, "M-2", "cy@c.test", "")) },
+				{ Parsed<Legacy.Communication>("SELECT * FROM communication_rows") },
 			};
 			Sources.AddRange(base.GetSources());
 			return Sources;
@@ -146,6 +151,9 @@ public sealed class ExtractTabs3PracticeMasterTests : IDisposable
 		Assert.Equal([("5", "letter.final", "pdf", "9"), ("6", "Lease", "tif", "9")],
 			(await Context.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => (x.Id, x.Final.File.Name, x.Final.File.Extension, x.Final.Created.By.Id)).Order());
 		Assert.Equal(2, await Context.DbSet<DocumentFileVersionPacket>().CountAsync());
+		// A communication's date and time come from its one date column, Chicago time kept in UTC.
+		Assert.Equal([("30", "Mail 30", new DateTime(2024, 3, 1, 15, 30, 0)), ("31", "Mail 31", new DateTime(2024, 3, 2, 20, 15, 0))],
+			(await Context.DbSet<CommunicationPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.Date.From!.Value.UtcDateTime)).Order());
 		Assert.Equal([("30", "21"), ("31", "22")], (await Context.DbSet<CommunicationRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.RelatedTo.Id)).Order());
 		// Each parsable address gets a participant in its role, numbered within the role; the
 		// unparsable copy line gives none.

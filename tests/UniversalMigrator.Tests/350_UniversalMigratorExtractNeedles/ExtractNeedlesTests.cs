@@ -72,10 +72,12 @@ public sealed class ExtractNeedlesTests : IDisposable
 			INSERT INTO [dbo.MatterCustomFieldData] VALUES (70, 0, 0, '2024-03-01', 'Calls back fast', 'Travis County'), (71, 0, 0, '2024-03-01', '', 'Dallas County');
 			CREATE TABLE ITEMCONTACTS (CLIENT_ID, PARTY_ID);
 			INSERT INTO ITEMCONTACTS VALUES (11, 400), (12, 401);
+			INSERT INTO MatterCFData VALUES (1, 70, 5, 1, 300), (2, 71, 5, 2, 0);
 			""";
-		// The ten custom data tables that the matter value reader reads, each named with its schema.
-		Command.CommandText = string.Concat(Enumerable.Range(1, 10).Select(x => $"CREATE TABLE [dbo.MatterCustomFieldData{(x == 1 ? "" : $"{x}")}] (MatterId, Tab_Matter_Id, TabId, Updated_At, Custom_Field_1, Custom_Field_2);"))
-			+ Command.CommandText;
+		// The ten custom data tables that the matter value reader reads, each named with its schema,
+		// and the ten contact custom data tables under the columns that their query selects.
+		Command.CommandText = string.Concat(Enumerable.Range(1, 10).Select(x => $"CREATE TABLE [dbo.MatterCustomFieldData{(x == 1 ? "" : $"{x}")}] (MatterId, Tab_Matter_Id, TabId, Updated_At, Custom_Field_1, Custom_Field_2);"
+			+ $"CREATE TABLE MatterCFData{(x == 1 ? "" : $"{x}")} (ID, MatterID, Tab, Field, Contact);")) + Command.CommandText;
 		Command.ExecuteNonQuery();
 	}
 
@@ -134,11 +136,10 @@ public sealed class ExtractNeedlesTests : IDisposable
 	[Fact]
 	public async Task Extract_EveryInclude()
 	{
-		// Not served here: the contact query is in a text table (`Get.ItemsHistory.Sql`), the
-		// calendar query is SQL Server's (`isnull`, `MatterId = ...`) and the matter contact custom
-		// field tables (`MatterCFData`...) are not made; their readers log their errors.
+		// Not served here: the contact query is in a text table (`Get.ItemsHistory.Sql`) and the
+		// calendar query is SQL Server's (`isnull`, `MatterId = ...`); their readers log their errors.
 		await EngineRun.RunAsync(Options, Store, new RunLog(),
-			x => x is SqliteException Error && (Error.Message.Contains("near \"Sql\"") || Error.Message.Contains("near \"isnull\"") || Error.Message.Contains("no such table: MatterCFData")),
+			x => x is SqliteException Error && (Error.Message.Contains("near \"Sql\"") || Error.Message.Contains("near \"isnull\"")),
 			new Database { Connection = Options.Target_Database });
 
 		using var Context = Store.Connect();
@@ -170,6 +171,9 @@ public sealed class ExtractNeedlesTests : IDisposable
 		var Values = (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Where(x => Definitions.Any(y => y.Id == x.Final.CustomFieldDefinition.Id)).ToList();
 		Assert.Equal([("70", "Calls back fast"), ("70", Presets.Single(x => x.Final.Subject == "Travis County").Id), ("71", Presets.Single(x => x.Final.Subject == "Dallas County").Id)],
 			Values.Select(x => (x.Final.Parent.Id, x.Final.Value)).Order());
+		// The matter contact custom data rows are read, but their query gives no field group, so no
+		// field definition (keyed by its id and location) is found and they make no value.
+		Assert.DoesNotContain(await Context.DbSet<CustomFieldValuePacket>().ToListAsync(), x => x.Final.CustomFieldDefinition.Id.EndsWith($",{MigrationDbContextTables.ContactPacket}"));
 		// The providers' specialties become contact custom field values.
 		Assert.Equal(["ORT", "Orthopedics", "RAD", "Radiology"], (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.ContactPacket && x.Final.Value is not ("True" or "False")).Select(x => x.Final.Value).Order());
 

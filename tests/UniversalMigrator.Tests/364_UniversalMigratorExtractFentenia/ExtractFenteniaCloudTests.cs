@@ -1,7 +1,10 @@
+using System.Data;
+using System.Reflection;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Legacy = UniversalMigrator.Extract.FenteniaCloud.Legacy;
@@ -11,9 +14,10 @@ namespace UniversalMigrator.Tests.Extract.FenteniaCloud;
 
 /// <summary>
 /// The Fentenia cloud extractor, as its engine joins its agents with every include on, over a SQLite
-/// database holding the matter, invoice and ledger tables that its records read. Rows are handed in
-/// place of the readers that cannot run here: stages, participants and their roles, offices and
-/// notes have SQL Server queries; time activities and their templates name SQL Server's three-part
+/// database holding the matter, invoice and ledger tables that its records read. The note query is
+/// SQL Server's, so its parser reads a SQLite table under that query's own column names. Rows are
+/// handed in place of the readers that cannot run here: stages, participants and their roles and
+/// offices have SQL Server queries; time activities and their templates name SQL Server's three-part
 /// table names; contacts, document categories, practice areas, tasks, phone calls and their
 /// contacts, expenses and their templates read view, column or query texts from tables not in this
 /// repository (`TextTables.cs`, `Resources.cs`). The exported note and phone CSV files have their file names
@@ -52,6 +56,10 @@ public sealed class ExtractFenteniaCloudTests : IDisposable
 			INSERT INTO LEDGER VALUES
 				('{G(1201)}', '2023-03-05', '2023-03-05 00:00:00', NULL, '{I1}', '{M1}', 10.5, 140),
 				('{G(1202)}', '2023-03-06', '2023-03-06 00:00:00', NULL, '{I2}', '{M2}', 0, 80);
+			CREATE TABLE card_note (Id, DisplayName, DisplayText, DisplayDate, Created_At_Utc, Updated_At_Utc, Created_By, Updated_By, Contact_ProxyIdentifier, Matter_ProxyIdentifier, Object_ProxyIdentifier, RelatedObjectType);
+			INSERT INTO card_note VALUES
+				('{G(1501)}', 'Called Ann', '', '2023-01-05 09:00:00', NULL, NULL, NULL, NULL, '{C1}', NULL, NULL, ''),
+				('{G(1502)}', 'Lease signed', '', '2023-01-05 09:00:00', NULL, NULL, NULL, NULL, NULL, '{M2}', NULL, '');
 			""";
 		Command.ExecuteNonQuery();
 		// The exported note of the first note and the exported text of the first call.
@@ -89,6 +97,9 @@ public sealed class ExtractFenteniaCloudTests : IDisposable
 
 	private static PolymorphicDatabaseInvokerFunc<T> Rows<T>(params T[] Items) => (ConnectionString, ConnectionType, Token) => Items.ToAsyncEnumerable();
 
+	private static PolymorphicDatabaseInvokerFunc<T> Parsed<T>(string Query) => (ConnectionString, ConnectionType, Token) => LegacyParser.ListAsync(ConnectionString, ConnectionType,
+		typeof(T).GetMethod("Parser", BindingFlags.NonPublic | BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
+
 	/// <summary>
 	/// The legacy database with rows in place of the readers that cannot run on SQLite.
 	/// </summary>
@@ -123,9 +134,7 @@ public sealed class ExtractFenteniaCloudTests : IDisposable
 				Rows(
 					new Legacy.DocumentCategory { Id = G(1401), DisplayName = "Letters", DisplayText = "Letters", IsSeparator = false, DisplayOrder = 1, Created_At_Utc = At, Updated_At_Utc = At, Created_By = null, Updated_By = null },
 					new Legacy.DocumentCategory { Id = G(1402), DisplayName = "Forms", DisplayText = "Forms", IsSeparator = false, DisplayOrder = 2, Created_At_Utc = At, Updated_At_Utc = At, Created_By = null, Updated_By = null }),
-				Rows(
-					new Legacy.Note { Id = G(1501), DisplayName = "Called Ann", DisplayText = "", DisplayDate = At, MatterId = null, ContactId = C1, RelatedObjectId = null, RelatedObjectType = "", Created_At_Utc = At, Updated_At_Utc = At, Created_By = null, Updated_By = null },
-					new Legacy.Note { Id = G(1502), DisplayName = "Lease signed", DisplayText = "", DisplayDate = At, MatterId = M2, ContactId = null, RelatedObjectId = null, RelatedObjectType = "", Created_At_Utc = At, Updated_At_Utc = At, Created_By = null, Updated_By = null }),
+				Parsed<Legacy.Note>("SELECT * FROM card_note"),
 				Rows(
 					new Legacy.TaskEntry { Id = G(1601), DisplayName = "File papers", DisplayText = "", MatterId = M1, Priority = Legacy.TaskEntryPriority.High, Due_At = At.AddDays(7), Created_At_Utc = At, Updated_At_Utc = At, Created_By = U1, Updated_By = U1 },
 					new Legacy.TaskEntry { Id = G(1602), DisplayName = "Send lease", DisplayText = "", MatterId = M2, Completed = true, Completed_At = At.AddDays(1), Created_At_Utc = At, Updated_At_Utc = At, Created_By = U2, Updated_By = U2 }),
