@@ -35,7 +35,14 @@ public static class DbContextExtensions_GetColumnName
 		if (Body is not ParameterExpression || Members.Count == 0)
 			throw new ArgumentException($"{Member} does not read a member of {typeof(TEntity).Name}.", nameof(Member));
 
-		IReadOnlyEntityType Root = Context.Model.FindEntityType(typeof(TEntity))
+		// The first read of Model configures the context instance, which EF refuses while another
+		// thread is doing the same (items of one agent share one StorageAccess context); the model
+		// itself is shared by every context of the type and safe to read from several threads.
+		IModel Model;
+		lock (Context)
+			Model = Context.Model;
+
+		IReadOnlyEntityType Root = Model.FindEntityType(typeof(TEntity))
 			?? throw new ArgumentException($"{typeof(TEntity).Name} is not an entity type of the model.", nameof(Member));
 
 		var EntityType = Root;

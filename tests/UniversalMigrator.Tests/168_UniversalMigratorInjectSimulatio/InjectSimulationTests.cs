@@ -16,6 +16,14 @@ public sealed class InjectSimulationTests : IDisposable
 	private readonly TestStore Store = new();
 	private readonly List<object> Frames = [];
 	private readonly List<Func<MigrationDbContext, Task<List<(string Id, string Result)>>>> Kinds = [];
+	private readonly List<Func<MigrationDbContext, Task<List<(string Id, string Result, string Error)>>>> OrphanKinds = [];
+
+	/// <summary>
+	/// How many records of a kind point at a record that is not in the store: enough that several
+	/// records fail at once on the store access that the agents of a phase share, whose first
+	/// column-name lookup once raced and stored EF's "context ... being configured" instead.
+	/// </summary>
+	private const int Orphan_Count = 20;
 
 	public void Dispose() => Store.Dispose();
 
@@ -29,8 +37,19 @@ public sealed class InjectSimulationTests : IDisposable
 		Kinds.Add(async x => (await x.DbSet<T>().ToListAsync()).Where(y => y.Id.StartsWith(Prefix)).Select(y => (y.Id, y.Result.Id)).ToList());
 	}
 
+	/// <summary>
+	/// Orphan_Count frames of the kind, ids xPrefix1..., each pointing by Set at a record that is
+	/// not in the store (goPrefix1...).
+	/// </summary>
+	private void Orphans<T>(string Prefix, Action<T, string> Set) where T : Packet, new()
+	{
+		foreach (var i in Enumerable.Range(1, Orphan_Count))
+			Frames.Add(Frame.Create<T>(x => { x.Id = $"x{Prefix}{i}"; Set(x, $"go{Prefix}{i}"); }));
+		OrphanKinds.Add(async x => (await x.DbSet<T>().ToListAsync()).Where(y => y.Id.StartsWith($"x{Prefix}")).Select(y => (y.Id, y.Result.Id, y.Error.Subject)).ToList());
+	}
+
 	[Fact]
-	public async Task Inject_AcceptsEveryKind_AndFailsTheMatterWhoseClientIsMissing()
+	public async Task Inject_AcceptsEveryKind_AndFailsEachRecordWhoseReferenceIsMissing()
 	{
 		var Day = new DateTimeOffset(2024, 5, 1, 9, 0, 0, TimeSpan.Zero);
 		Two<UserPacket>("u", (x, i) => (x.FirstName, x.LastName, x.Email) = ($"Ann{i}", "Lee", $"ann{i}@firm.test"));
@@ -54,8 +73,32 @@ public sealed class InjectSimulationTests : IDisposable
 		Two<ContactRelatedEntityPacket>("cr", (x, i) => (x.Parent.Id, x.Parent.Type, x.Parent.Kind, x.Child.Id, x.Child.Type) = ($"c{3 - i}", Tables.ContactPacket, ContactRelatedEntityPacketKind.Employer, $"c{i}", Tables.ContactPacket));
 		Two<CustomFieldCategoryParticipatingEntityPacket>("gd", (x, i) => (x.CustomFieldCategory.Id, x.Participant.Id, x.Participant.Type) = ($"g{i}", $"d{i}", Tables.CustomFieldDefinitionPacket));
 		Two<MatterPacket>("m", (x, i) => (x.Subject, x.Status, x.ClientContact.Id, x.PracticeArea.Id) = ($"Matter {i}", PacketStatus.Active, $"c{i}", $"pa{i}"));
-		// The harmless mistake: a matter whose client is not in the store.
-		Frames.Add(Frame.Create<MatterPacket>(x => (x.Id, x.Subject, x.Status, x.ClientContact.Id) = ("orphan", "Will", PacketStatus.Active, "c9")));
+		// The harmless mistake: records whose matter, contact, user, task, invoice, communication,
+		// event or parent is not in the store, for most agents of nine phases.
+		Orphans<TagRelatedEntityPacket>("rc", (x, Gone) => (x.Tag.Id, x.RelatedTo.Id, x.RelatedTo.Type) = ("t1", Gone, Tables.ContactPacket));
+		Orphans<MatterPacket>("m", (x, Gone) => (x.Subject, x.Status, x.ClientContact.Id) = ("Will", PacketStatus.Active, Gone));
+		Orphans<NotePacket>("cn", (x, Gone) => (x.Subject, x.Parent.Id, x.Parent.Type) = ("Lost", Gone, Tables.ContactPacket));
+		Orphans<NotePacket>("mn", (x, Gone) => (x.Subject, x.Parent.Id, x.Parent.Type) = ("Lost", Gone, Tables.MatterPacket));
+		Orphans<TagRelatedEntityPacket>("rm", (x, Gone) => (x.Tag.Id, x.RelatedTo.Id, x.RelatedTo.Type) = ("t1", Gone, Tables.MatterPacket));
+		Orphans<TimeActivityPacket>("ta", (x, Gone) => (x.Parent.Id, x.Parent.Type, x.User.Id, x.TimeActivityTemplate.Id) = (Gone, Tables.MatterPacket, "u1", "tt1"));
+		Orphans<ExpenseActivityPacket>("ea", (x, Gone) => (x.Parent.Id, x.Parent.Type, x.User.Id, x.ExpenseActivityTemplate.Id) = (Gone, Tables.MatterPacket, "u1", "et1"));
+		Orphans<FeeActivityPacket>("fa", (x, Gone) => (x.Parent.Id, x.Parent.Type, x.User.Id, x.FeeActivityTemplate.Id) = (Gone, Tables.MatterPacket, "u1", "ft1"));
+		Orphans<DamagePacket>("da", (x, Gone) => (x.Kind, x.Parent.Id, x.Parent.Type) = ("Operating", Gone, Tables.MatterPacket));
+		Orphans<TextSnippetAssignedToEntityPacket>("su", (x, Gone) => (x.TextSnippet.Id, x.AssignedTo.Id, x.AssignedTo.Type) = ("s1", Gone, Tables.UserPacket));
+		Orphans<MatterParticipatingEntityPacket>("mu", (x, Gone) => (x.Matter.Id, x.Participant.Id, x.Participant.Type) = (Gone, "u1", Tables.UserPacket));
+		Orphans<TaskEntryAssignedToEntityPacket>("tac", (x, Gone) => (x.TaskEntry.Id, x.AssignedTo.Id, x.AssignedTo.Type) = (Gone, "c1", Tables.ContactPacket));
+		Orphans<TaskEntryRelatedEntityPacket>("tr", (x, Gone) => (x.TaskEntry.Id, x.RelatedTo.Id, x.RelatedTo.Type) = (Gone, "m1", Tables.MatterPacket));
+		Orphans<ArInvoiceRelatedEntityPacket>("ir", (x, Gone) => (x.ArInvoice.Id, x.RelatedTo.Id, x.RelatedTo.Type) = (Gone, "m1", Tables.MatterPacket));
+		Orphans<CommunicationRelatedEntityPacket>("cm", (x, Gone) => (x.Communication.Id, x.RelatedTo.Id, x.RelatedTo.Type) = (Gone, "m1", Tables.MatterPacket));
+		Orphans<CalendarEntryRelatedEntityPacket>("cem", (x, Gone) => (x.CalendarEntry.Id, x.RelatedTo.Id, x.RelatedTo.Type) = (Gone, "m1", Tables.MatterPacket));
+		Orphans<CalendarEntryParticipatingEntityPacket>("cpx", (x, Gone) => (x.CalendarEntry.Id, x.Participant.Id, x.Participant.Type) = (Gone, "c1", Tables.ContactPacket));
+		Orphans<CustomFieldValuePacket>("vc", (x, Gone) => (x.CustomFieldDefinition.Id, x.Value, x.Parent.Id, x.Parent.Type) = ("d1", "Lost", Gone, Tables.ContactPacket));
+		Orphans<CustomFieldValuePacket>("vm", (x, Gone) => (x.CustomFieldDefinition.Id, x.Value, x.Parent.Id, x.Parent.Type) = ("d1", "Lost", Gone, Tables.MatterPacket));
+		Orphans<NotePacket>("fn", (x, Gone) => (x.Subject, x.Parent.Id, x.Parent.Type) = ("Lost", Gone, Tables.DocumentFilePacket));
+		Orphans<EmailAddressPacket>("e", (x, Gone) => (x.Value, x.Parent.Id, x.Parent.Type) = ("lost@dow.test", Gone, Tables.ContactPacket));
+		Orphans<PhoneAddressPacket>("ph", (x, Gone) => (x.PhoneNumber, x.Parent.Id, x.Parent.Type) = ("555-0199", Gone, Tables.ContactPacket));
+		Orphans<WebAddressPacket>("w", (x, Gone) => (x.Value, x.Parent.Id, x.Parent.Type) = ("https://lost.test", Gone, Tables.ContactPacket));
+		Orphans<MatterParticipatingEntityPacket>("mc", (x, Gone) => (x.Matter.Id, x.Participant.Id, x.Participant.Type) = (Gone, "c1", Tables.ContactPacket));
 		Two<NotePacket>("cn", (x, i) => (x.Subject, x.Parent.Id, x.Parent.Type) = ($"Contact note {i}", $"c{i}", Tables.ContactPacket));
 		Two<NotePacket>("mn", (x, i) => (x.Description.Text, x.Parent.Id, x.Parent.Type) = ($"Matter note {i}", $"m{i}", Tables.MatterPacket));
 		Two<CalendarEntryPacket>("ce", (x, i) => (x.Subject, x.Date.From, x.Created.By.Id) = ($"Hearing {i}", Day, $"u{i}"));
@@ -113,9 +156,14 @@ public sealed class InjectSimulationTests : IDisposable
 			Assert.Equal(2, Results.Count);
 			Assert.All(Results, x => Assert.Equal(x.Id, x.Result));
 		}
-		// The matter whose client has no result keeps no result and an error naming the reference.
-		var Missing = await Check.DbSet<MatterPacket>().SingleAsync(x => x.Id == "orphan");
-		Assert.True(Missing.Result.Id.IsBlank());
-		Assert.False(Missing.Error.Subject.IsBlank());
+		// Each record whose reference has no result keeps no result and its own missing reference
+		// as its error.
+		foreach (var Kind in OrphanKinds)
+		{
+			var Results = await Kind(Check);
+			Assert.Equal(Orphan_Count, Results.Count);
+			Assert.All(Results, x => Assert.True(x.Result.IsBlank()));
+			Assert.All(Results, x => Assert.StartsWith($"No final go{x.Id[1..]} has been assigned to column ", x.Error));
+		}
 	}
 }
