@@ -107,7 +107,7 @@ internal record ActivityExpense : LegacyRecord<(long AXP, long ATM, string INV, 
     /// </summary>
     private static ActivityExpense Parser(DataReaderParserContext Context)
     {
-        var MatterIDs = Context.ParseMatterId("CLI", "MAT", "SUB");
+        var MatterIDs = Context.ParseMatterId("CLI", "MTR", "SUB");
 
         return new ActivityExpense
         {

@@ -120,7 +120,7 @@ internal record ExpenseEntry : LegacyBase<long>
 	{
 		return new()
 		{
-			Id = Context.TryParseLong("ExpenseEntryID"),
+			Id = Context.TryParseLong("Id"),
 			ContactId = Context.TryParseLong("ContactID").DefaultIsNull(0),
 			Custom_ExpenseEntry_VendorId = Context.TryParseLong("Custom_ExpenseEntry_VendorID").DefaultIsNull(0),
 			TemplateId = Context.TryParseLong("TemplateId").DefaultIsNull(0),
@@ -131,8 +131,10 @@ internal record ExpenseEntry : LegacyBase<long>
 			IsDeleted = Context.TryParseBool("IsDeleted"),
 			ReferenceCode = Context.TryParseString("ReferenceCode", optimizeForStorage: true),
 			Subject = Context.TryParseString("Subject", optimizeForStorage: true),
-			Date_Paid = Context.TryParseCustomDate("Date_Paid"),
-			Date_Authorized = Context.TryParseCustomDate("Date_Authorized"),
+			// The query names both dates IsShortFormatDate, so each is read by its position: the
+			// first is Date_Paid, the last Date_Authorized.
+			Date_Paid = Context.TryParseCustomDate(Context.ColumnPositions.IndexOf("IsShortFormatDate")),
+			Date_Authorized = Context.TryParseCustomDate(Context.ColumnPositions.LastIndexOf("IsShortFormatDate")),
 			Total_Override = Context.TryParseDecimal("Total_Override"),
 			Quantity = Context.TryParseDecimal("Quantity").DefaultIsNull(0m),
 			UnitPrice = Context.TryParseDecimal("UnitPrice").DefaultIsNull(0m),

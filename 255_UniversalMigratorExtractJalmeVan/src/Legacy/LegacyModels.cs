@@ -46,7 +46,7 @@ internal record ExpenseEntryTemplate : LegacyBase<long>
 	/// </summary>
 	private static ExpenseEntryTemplate Parser(DataReaderParserContext Context) => new()
 	{
-		Id = Context.TryParseLong("PK"), // This will always be not null because of the custom SQL passed in
+		Id = Context.TryParseLong("id"), // This will always be not null because of the custom SQL passed in
 		ReferenceCode = Context.TryParseString("referencecode"),
 		Subject = Context.TryParseString("subject"),
 		DefaultAmount = Context.TryParseDecimal("defaultamount").DefaultIsNull(0),
@@ -122,7 +122,7 @@ internal record Gender : LegacyBase<long>
 	/// </summary>
 	private static Gender Parser(DataReaderParserContext Context) => new()
 	{
-		Id = Context.TryParseLong("PK"), // This will always be not null because of the custom SQL passed in
+		Id = Context.TryParseLong("id"), // This will always be not null because of the custom SQL passed in
 		ReferenceCode = Context.TryParseString("referencecode"),
 		Subject = Context.TryParseString("subject"),
 		Raw_Content = Context.TryParseAllValues()
@@ -278,7 +278,7 @@ internal record Judge : LegacyBase<long>
 	/// </summary>
 	private static Judge Parser(DataReaderParserContext Context) => new()
 	{
-		Id = Context.TryParseLong("PK"), // This will always be not null because of the custom SQL passed in
+		Id = Context.TryParseLong("id"), // This will always be not null because of the custom SQL passed in
 		ContactKind = ContactKinds.Parse(Context.TryParseString("concernentityunit")),
 		FirstName = Context.TryParseString("firstname"),
 		LastName = Context.TryParseString("lastname"),

@@ -33,6 +33,12 @@ internal static class __DataReaderExtensions
         return Entry;
     }
 
+    /// <summary>
+    /// The day count at a column position, for a result that gives two columns one name.
+    /// </summary>
+    public static DateOnly? TryParseCustomDate(this DataReaderParserContext This, Int32 Ordinal)
+        => This.TryParseLong(Ordinal) is var Day and > 0 ? ClarionEpoch.AddDays((int)Day) : null;
+
     public static DateTime? TryParseCustomDateTime(this DataReaderParserContext This, String DateColumn, String TimeColumn)
     {
         DateTime? Entry = default;

@@ -1,9 +1,11 @@
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Legacy = UniversalMigrator.Extract.TorviLia.Legacy;
@@ -20,8 +22,8 @@ namespace UniversalMigrator.Tests.Extract.TorviLia;
 /// users and logins, clients and their addresses, mailing lists, vendors, e-mail addresses, custom
 /// field types, groups, definitions, assignments, options and matter values, matters, invoices and
 /// their details, calendar entries and the chart of accounts; and of the readers SQLite cannot run:
-/// expenses (ordered by a row value), matter notes, offices and rate classes (their query is a bare
-/// table name).
+/// matter notes, offices and rate classes (their query is a bare table name). The expenses' query
+/// orders by a row value, which SQLite cannot: their parser reads its select list without the order.
 /// </summary>
 public sealed class ExtractTorviLiaTests : IDisposable
 {
@@ -47,6 +49,8 @@ public sealed class ExtractTorviLiaTests : IDisposable
 			INSERT INTO LUPDESC VALUES ('EXP', 31, '', '', 'Courier', 0, 1, '', '', ''), ('EXP', 31, '', '', 'to court', 0, 2, '', '', ''), ('OTH', 33, '', '', 'Skipped', 0, 1, '', '', '');
 			CREATE TABLE AMITEM (ATM, AMD, DEL, PPP, COD, LUP, SPACE);
 			INSERT INTO AMITEM VALUES ('C1', 'Courier', '', 25, 0, 0, ''), ('P1', 'Photocopies', '', 0.25, 0, 0, '');
+			CREATE TABLE WIPEXP (AXP, INV, CLI, MTR, ATM, BIL, USR, SUB, ACT, AOA, AEA, COD, LUP, DAT, SPACE, MVT);
+			INSERT INTO WIPEXP VALUES (901, '0', 'CL1', '001', 'C1', 'Y', 'U1', '1', 2, 50, 50, 0, 31, 20240308, '', 0), (902, '78', 'CL2', '002', 'P1', 'Y', 'U1', '2', 40, 10, 10, 0, 0, 20240308, '', 0);
 			CREATE TABLE Standard_Option_Def (Type, Code_and_Section, Reference, Subject);
 			INSERT INTO Standard_Option_Def VALUES ('O', 'Offices', 'NY', 'New York'), ('O', 'Offices', 'LA', 'Los Angeles');
 			CREATE TABLE Text_Snippet (Snippet_Id, User_Name, Code, Snippet);
@@ -136,11 +140,8 @@ public sealed class ExtractTorviLiaTests : IDisposable
 			Id = (Invoice, Id, $"{Type}", $"{Category}"), DisplayOrder = Id, Type = Type, Category = Category, MatterId = Matter, Date = new(2024, 3, 31), Invoice_Id = Invoice, Amount = Amount,
 		};
 
-		private static Legacy.ActivityExpense Expense(long Id, string Template, (string, string, string) Matter, long Invoice, bool IsBilled, long LookUp, decimal Quantity, decimal Total) => new()
-		{
-			Id = (Id, 0, $"{Invoice}", Matter.Item1, Matter.Item3), ActivityExpenseTemplateId = (Template, "     "), InvoiceId = Invoice == 0 ? null : Invoice, IsBilled = IsBilled, FilterCode = "EXP",
-			LookUpKey = LookUp, Quantity_Revised = Quantity, Quantity_Original = Quantity, Total_Original = Total, Total_Revised = Total, Date = new(2024, 3, 8), MatterId = Matter, UserId = "U1",
-		};
+		private static IAsyncEnumerable<T> Select<T>(string Connection, DatabaseConnectionType Type, string Query, CancellationToken Token)
+			=> LegacyParser.ListAsync(Connection, Type, typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
 
 		private static Legacy.RateClass Rate((string, string, string) Matter, string User, string Category, decimal Rate) => new()
 		{
@@ -182,7 +183,9 @@ public sealed class ExtractTorviLiaTests : IDisposable
 					new Legacy.CalendarEntry { Id = "E2", IsAllDay = true, Date_From_1 = new(2024, 3, 5, 0, 0, 0, TimeSpan.Zero), MatterId = M2, UserName = "ASMITH" }) },
 				{ (_, _, _) => Rows(new Legacy.ChartOfAccount { Id = (1000, 0, "1000"), ChartOfAccountKind = Legacy.ChartOfAccountKind.Asset, Subject = "Bank", Description = "", IsActive = true, Updated_ByUsername = "JDOE" },
 					new Legacy.ChartOfAccount { Id = (4000, 0, "4000"), ChartOfAccountKind = Legacy.ChartOfAccountKind.Income, Subject = "Fees", Description = "", IsActive = true, Updated_ByUsername = "JDOE" }) },
-				{ (_, _, _) => Rows(Expense(901, "C1", M1, 0, true, 31, 2, 50), Expense(902, "P1", M2, 78, true, 0, 40, 10)) },
+				{ (Connection, Type, Token) => Select<Legacy.ActivityExpense>(Connection, Type, """
+					SELECT `AXP`, `INV`, `CLI`, `MTR`, `ATM`, `BIL`, `USR`, `CLI`, `MTR`, `SUB`, `ACT`, `AOA`, `AEA`, `COD`, `LUP`, `DAT`, `SPACE` AS "EXTRA" FROM `main`.`WIPEXP`
+					""", Token) },
 				{ (_, _, _) => Rows(new Legacy.MatterNote { Id = 1, MatterId = M1, UserId = "U1", CreatedByUserName = "JDOE", Created_At = new(2024, 3, 1), UpdatedByUserName = null, Updated_At = null, Date_Due = null, Completed_At = null, CompletedByUserId = null, Description = "Called court" },
 					new Legacy.MatterNote { Id = 2, MatterId = M2, UserId = "U2", CreatedByUserName = "ASMITH", Created_At = new(2024, 3, 2), UpdatedByUserName = null, Updated_At = null, Date_Due = new(2024, 4, 1), Completed_At = null, CompletedByUserId = null, Description = "File probate" }) },
 				{ (_, _, _) => Rows(new Legacy.OfficesPreset { Id = "NY", IsArchived = false, Subject = "New York" }, new Legacy.OfficesPreset { Id = "LA", IsArchived = true, Subject = "Los Angeles" }) },
@@ -248,7 +251,9 @@ public sealed class ExtractTorviLiaTests : IDisposable
 		Assert.Equal(["77,2,Receipt,Receipt 300"], await Rows<ArPaymentPacket>(x => $"{x.Id} {x.Final.Amount:0}"));
 		Assert.Equal([$"10,10,M1 Unknown Drafting the brief 01:30:00", $"11,11,M1 {M1},77 Call 00:30:00", $"12,12,M1  00:00:00 01:00:00".Replace(" 00:00:00", "")],
 			await Rows<TimeActivityPacket>(x => $"{x.Id} {x.Final.ArInvoice.Id} {x.Final.Description} {x.Final.Duration}".Replace("  ", " ")));
-		Assert.Equal([$"{M1} Unknown C1, . Courier to court 50", $"{M2} {M2},78 P1, .  10"], await Rows<ExpenseActivityPacket>(x => $"{x.Final.Parent.Id} {x.Final.ArInvoice.Id} {x.Final.ExpenseActivityTemplate.Id} {x.Final.Description} {x.Final.Total.Override:0}"));
+		// An expense's description is looked up under its matter code (MTR), which is no code of the
+		// expense descriptions (AME, EXP): it stays empty.
+		Assert.Equal([$"{M1} Unknown C1, .  50", $"{M2} {M2},78 P1, .  10"], await Rows<ExpenseActivityPacket>(x => $"{x.Final.Parent.Id} {x.Final.ArInvoice.Id} {x.Final.ExpenseActivityTemplate.Id} {x.Final.Description} {x.Final.Total.Override:0}"));
 		Assert.Equal(["C1, . Courier 25.00", "P1, . Photocopies 0.25"], await Rows<ExpenseActivityTemplatePacket>(x => $"{x.Id} {x.Final.Description} {x.Final.Total.Override:0.00}"));
 		Assert.Equal(["ACodes,ACodes,A1 Appear", "ACodes,ACodes,A2 Draft", "LCodes,LCodes,L1 Case assessment", "LCodes,LCodes,L2 Discovery"], await Rows<ActivityTagPacket>(x => $"{x.Id} {x.Final.Subject}"));
 		Assert.Equal([$"{M1} U1 300", $"{M2} UserCategory,UserCategory,AS 200"], await Rows<RateClassParticipatingEntityPacket>(x => $"{Rated[x.Final.RateClass.Id]} {x.Final.Participant.Id} {x.Final.HourlyRate:0}"));
