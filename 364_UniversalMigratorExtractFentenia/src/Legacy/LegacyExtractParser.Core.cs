@@ -40,21 +40,22 @@ internal record CalendarEntryOutlookItem : BaseRecord
 	/// </summary>
 	private static CalendarEntryOutlookItem Parser(DataReaderParserContext Context) => new()
 	{
-		Id                    = Context.Id(),
+		Id                    = Context.Id("id"),
 		SharedItemId          = Context.TryParseGuid("shared_item_id"),
 		ParticipatingUsers    = [.. Context.TryParseString("participating_users", true).SplitPipe(StringSplitOptions.RemoveEmptyEntries)],
-		MatterId              = Context.MatterId(),
+		MatterId              = Context.MatterId("matter_id"),
 		Location              = Context.TryParseString("location", true),
 		Description           = Context.TryParseString("description", true),
 		AllDay                = Context.TryParseBool("all_day"),
 		Date_From_Local       = Context.TryParseDateTime("date_from_local").OldIsNull(null),
 		Date_Till_Local       = Context.TryParseDateTime("date_till_local").OldIsNull(null),
-		DisplayName           = Context.DisplayName(),
-		DisplayText           = Context.DisplayText(),
-		Created_At_Utc        = Context.Created_At(),
-		Updated_At_Utc        = Context.Updated_At(),
-		Created_By            = Context.Created_By(),
-		Updated_By            = Context.Updated_By()
+		// The query selects no display name, so it is read only where the result has one.
+		DisplayName           = Context.ColumnNames.Contains("DisplayName") ? Context.DisplayName() : null,
+		DisplayText           = Context.DisplayText("display_text"),
+		Created_At_Utc        = Context.Created_At("created_at_utc"),
+		Updated_At_Utc        = Context.Updated_At("updated_at_utc"),
+		Created_By            = Context.Created_By("created_by"),
+		Updated_By            = Context.Updated_By("updated_by")
 	};
 	public static IAsyncEnumerable<CalendarEntryOutlookItem> ListAsync(String ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
 	{

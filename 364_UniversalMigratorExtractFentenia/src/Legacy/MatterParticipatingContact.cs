@@ -39,36 +39,37 @@ internal record MatterParticipatingContact : BaseRecord
         => base.GetDebuggerDisplayBuilder(Builder);
 
     /// <summary>
-    /// Maps one reader row to a record; the ParserKey for each role-specific field is the property
-    /// name, so renaming a property changes the key that is looked up.
+    /// Maps one reader row to a record; each role-specific field is read under its column alias in
+    /// the query, the matter under its alias as spelled there (with a Cyrillic letter).
     /// </summary>
     private static MatterParticipatingContact Parser(
         DataReaderParserContext Context)
 
         => new()
         {
-            Id = Context.Id(
-                ParserKey: Resources.Id),
-            DisplayName = Context.DisplayName(
-                ParserKey: Resources.DisplayName),
-            DisplayText = Context.DisplayText(
-                ParserKey: Resources.DisplayText),
-            Created_At_Utc = Context.Created_At(
-                ParserKey: Resources.Created_At_Utc),
-            Updated_At_Utc = Context.Updated_At(
-                ParserKey: Resources.Updated_At_Utc),
-            Created_By = Context.Created_By(
-                ParserKey: Resources.Created_By),
-            Updated_By = Context.Updated_By(
-                ParserKey: Resources.Updated_By),
+            // The query selects no id, names or audit columns, so they are read only where the result has them.
+            Id = Context.ColumnNames.Contains(Resources.Id) ? Context.Id(
+                ParserKey: Resources.Id) : default,
+            DisplayName = Context.ColumnNames.Contains(Resources.DisplayName) ? Context.DisplayName(
+                ParserKey: Resources.DisplayName) : null,
+            DisplayText = Context.ColumnNames.Contains(Resources.DisplayText) ? Context.DisplayText(
+                ParserKey: Resources.DisplayText) : null,
+            Created_At_Utc = Context.ColumnNames.Contains(Resources.Created_At_Utc) ? Context.Created_At(
+                ParserKey: Resources.Created_At_Utc) : default,
+            Updated_At_Utc = Context.ColumnNames.Contains(Resources.Updated_At_Utc) ? Context.Updated_At(
+                ParserKey: Resources.Updated_At_Utc) : default,
+            Created_By = Context.ColumnNames.Contains(Resources.Created_By) ? Context.Created_By(
+                ParserKey: Resources.Created_By) : null,
+            Updated_By = Context.ColumnNames.Contains(Resources.Updated_By) ? Context.Updated_By(
+                ParserKey: Resources.Updated_By) : null,
             ContactId = Context.ContactId(
-                ParserKey: nameof(MatterParticipatingContact.ContactId)),
+                ParserKey: "Contact_ProxyId"),
             MatterId = Context.MatterId(
-                ParserKey: nameof(MatterParticipatingContact.MatterId)),
+                ParserKey: "\u0412 Matter_ProxyIdentifier"),
             RoleId = Context.MatterParticipantRoleId(
-                ParserKey: nameof(MatterParticipatingContact.RoleId)),
+                ParserKey: "ParticipantRole_CustomType"),
             IsPrimaryClient = Context.TryParseBool(
-                FieldName: nameof(MatterParticipatingContact.IsPrimaryClient))
+                FieldName: "PrimaryClient")
         };
 
     /// <summary>

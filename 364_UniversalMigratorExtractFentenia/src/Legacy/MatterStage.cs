@@ -42,19 +42,20 @@ internal record MatterStage : BaseRecord, IIsSeparator
             IsSeparator = Context.IsSeparator(
                 ParserKey: nameof(MatterStage.IsSeparator)),
             DisplayOrder = Context.Position(
-                ParserKey: nameof(MatterStage.DisplayOrder)),
+                ParserKey: "Ordinal"),
             DisplayName = Context.DisplayName(
                 ParserKey: Resources.DisplayName),
             DisplayText = Context.DisplayText(
                 ParserKey: Resources.DisplayText),
-            Created_At_Utc = Context.Created_At(
-                ParserKey: Resources.Created_At_Utc),
-            Updated_At_Utc = Context.Updated_At(
-                ParserKey: Resources.Updated_At_Utc),
-            Created_By = Context.Created_By(
-                ParserKey: Resources.Created_By),
-            Updated_By = Context.Updated_By(
-                ParserKey: Resources.Updated_By),
+            // The query selects no audit columns, so they are read only where the result has them.
+            Created_At_Utc = Context.ColumnNames.Contains(Resources.Created_At_Utc) ? Context.Created_At(
+                ParserKey: Resources.Created_At_Utc) : default,
+            Updated_At_Utc = Context.ColumnNames.Contains(Resources.Updated_At_Utc) ? Context.Updated_At(
+                ParserKey: Resources.Updated_At_Utc) : default,
+            Created_By = Context.ColumnNames.Contains(Resources.Created_By) ? Context.Created_By(
+                ParserKey: Resources.Created_By) : null,
+            Updated_By = Context.ColumnNames.Contains(Resources.Updated_By) ? Context.Updated_By(
+                ParserKey: Resources.Updated_By) : null,
         };
 
     /// <summary>

@@ -33,7 +33,7 @@ internal record Office : BaseRecord
         => new()
         {
             Id = Context.Id(
-                ParserKey: Resources.Id),
+                ParserKey: "OfficeIdentifier"),
             Description = Context.TryParseString(
                 FieldName: nameof(Office.Description),
                 AllowEmptyString: true),
@@ -41,14 +41,15 @@ internal record Office : BaseRecord
                 ParserKey: Resources.DisplayName),
             DisplayText = Context.DisplayText(
                 ParserKey: Resources.DisplayText),
-            Created_At_Utc = Context.Created_At(
-                ParserKey: Resources.Created_At_Utc),
-            Updated_At_Utc = Context.Updated_At(
-                ParserKey: Resources.Updated_At_Utc),
-            Created_By = Context.Created_By(
-                ParserKey: Resources.Created_By),
-            Updated_By = Context.Updated_By(
-                ParserKey: Resources.Updated_By),
+            // The query selects no audit columns, so they are read only where the result has them.
+            Created_At_Utc = Context.ColumnNames.Contains(Resources.Created_At_Utc) ? Context.Created_At(
+                ParserKey: Resources.Created_At_Utc) : default,
+            Updated_At_Utc = Context.ColumnNames.Contains(Resources.Updated_At_Utc) ? Context.Updated_At(
+                ParserKey: Resources.Updated_At_Utc) : default,
+            Created_By = Context.ColumnNames.Contains(Resources.Created_By) ? Context.Created_By(
+                ParserKey: Resources.Created_By) : null,
+            Updated_By = Context.ColumnNames.Contains(Resources.Updated_By) ? Context.Updated_By(
+                ParserKey: Resources.Updated_By) : null,
         };
 
     /// <summary>
@@ -59,8 +60,8 @@ internal record Office : BaseRecord
         DatabaseConnectionType ConnectionType,
         CancellationToken Token = default)
     {
-        // offShortName fills both DisplayName and DisplayText. The query selects no Id column;
-        // DisplayOrder, IsDisplayValue and ActiveStatus are the same fixed values on every row.
+        // offShortName fills both DisplayName and DisplayText; the id is OfficeIdentifier (a number
+        // as text). DisplayOrder, IsDisplayValue and ActiveStatus are the same on every row.
         const string OFFICE = "select cast (1 as tinyint) as DisplayOrder, cast (1 as bit) as IsDisplayValue, 0 as ActiveStatus, a.offAutoNumber as Code, a.offShortName as DisplayName, a.offShortName as DisplayText, a.offName as Description, convert(varchar(25),a.offAutoNumber) as OfficeIdentifier from dbo.card_offices a";
 
         // Rows come in the order the database returns them, since the query has no ORDER BY.

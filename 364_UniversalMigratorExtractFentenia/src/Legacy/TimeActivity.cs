@@ -103,13 +103,14 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy
 		private static TimeActivity Parser(DataReaderParserContext Context)
 			=> new()
 			{
-				Id = Context.Id(),
-				DisplayName = Context.DisplayName(),
-				DisplayText = Context.DisplayText(),
+				// The query selects no id or names, so they are read only where the result has them.
+				Id = Context.ColumnNames.Contains("Identifier") ? Context.Id() : default,
+				DisplayName = Context.ColumnNames.Contains("DisplayName") ? Context.DisplayName() : null,
+				DisplayText = Context.ColumnNames.Contains("DisplayText") ? Context.DisplayText() : null,
 				Created_At_Utc = Context.Created_At(),
 				Updated_At_Utc = Context.Updated_At(),
-				Created_By = Context.Created_By(),
-				Updated_By = Context.Updated_By(),
+				Created_By = Context.Created_By("CreatedByOutLawUserIdentifier"),
+				Updated_By = Context.Updated_By("LastModifiedByOutLawUserIdentifier"),
 				// activity fields
 				MatterId = Context.MatterId(),
 				InvoiceId = Context.InvoiceId(),
