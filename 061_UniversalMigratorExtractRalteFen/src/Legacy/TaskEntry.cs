@@ -90,7 +90,7 @@ internal record TaskEntry : LegacyBase
     /// Gets the date when this task entry was marked as completed.
     /// </summary>
     /// <remarks>
-    /// Legacy column: <c>Date_Completed</c> (DATETIME) mapped to <see cref="DateOnly"/>.
+    /// Legacy column: <c>TaskCompletedDate</c> (DATETIME) mapped to <see cref="DateOnly"/>.
     /// </remarks>
     public required DateOnly? Date_Completed { get; init; }
 
@@ -98,7 +98,7 @@ internal record TaskEntry : LegacyBase
     /// Gets the reminder date for this task entry.
     /// </summary>
     /// <remarks>
-    /// Legacy column: <c>Task_ReminderDate</c> (DATETIME) mapped to <see cref="DateOnly"/>.
+    /// Legacy column: <c>ReminderDate</c> (DATETIME) mapped to <see cref="DateOnly"/>.
     /// </remarks>
     public required DateOnly? Date_Reminder { get; init; }
 
@@ -174,8 +174,8 @@ internal record TaskEntry : LegacyBase
             TaskEntryStatus = TaskEntryStatuses.Parse(Context.TryParseString("StatusName", true)),
             Date_Due = Context.TryParseDateOnly("Task_DueDate").OldIsNull(),
             Date_Started = Context.TryParseDateOnly("Date_Started").OldIsNull(),
-            Date_Completed = Context.TryParseDateOnly("Date_Completed").OldIsNull(),
-            Date_Reminder = Context.TryParseDateOnly("Task_ReminderDate").OldIsNull(),
+            Date_Completed = Context.TryParseDateOnly("Task_CompletedDate").OldIsNull(),
+            Date_Reminder = Context.TryParseDateOnly("Date_Reminder").OldIsNull(),
             Subject = Context.TryParseString("TaskName", true),
             Description = Context.TryParseString("Description", true),
             TaskEntryPriority = TaskEntryPriorities.Parse(Context.TryParseString("PriorityName", true)),

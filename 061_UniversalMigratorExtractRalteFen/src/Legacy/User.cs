@@ -70,8 +70,8 @@ internal record User : LegacyBase
     }
 
     /// <summary>
-    /// Maps one row of the active user query to a User. "Role_ListOption_id" is read as a long, and
-    /// ChangedBy comes in through UpdatedByUserName with its default column name "changedby".
+    /// Maps one row of the active user query to a User, by the query's aliases: "Role_Id" is read as
+    /// a long, and ChangedBy comes in through UpdatedByUserName as "ChangedBy_Username".
     /// </summary>
     private static User Parser(DataReaderParserContext Context)
     {
@@ -81,10 +81,10 @@ internal record User : LegacyBase
             Email = Context.TryParseString("Email", true),
             UserName = Context.TryParseString("UserName", true),
             Password = Context.TryParseString("UserPassword", true),
-            Role_Id = Context.TryParseLong("Role_ListOption_id"),
+            Role_Id = Context.TryParseLong("Role_Id"),
             Contact_Id = Context.TryParseString("Contact_id", true),
-            UpdatedBy_Username = Context.UpdatedByUserName(),
-            Updated_At = Context.UpdatedAt()
+            UpdatedBy_Username = Context.UpdatedByUserName("ChangedBy_Username"),
+            Updated_At = Context.UpdatedAt("DateChanged")
         };
     }
 

@@ -54,7 +54,8 @@ internal record CalendarEntry: EditableRecord
 			Room = Context.TryParseString(Ids.C_Room),
 			Type = Context.TryParseString(Ids.C_TypeString),
 			ParticipatingUsers = Context.TryParseUsers(Ids.Ex_Part_Users),
-			ParticipatingContacts = Context.TryParseContacts(Ids.Ex_Part_Contact),
+			// The query selects no Ex_Part_Contact column, so it is read only where the result has one.
+			ParticipatingContacts = Context.ColumnNames.Contains(Ids.Ex_Part_Contact) ? Context.TryParseContacts(Ids.Ex_Part_Contact) : [],
 			TimeZone = Context.TryParseString(Ids.C_TimeZone),
 			Date_From_Local = Context.TryParseDateTime(Ids.C_StartDate, Ids.C_StartTime),
 			Date_Till_Local = Context.TryParseDateTime(Ids.C_EndDate, Ids.C_EndTime),

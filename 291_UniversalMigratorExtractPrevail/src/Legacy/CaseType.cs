@@ -29,7 +29,7 @@ internal record CaseType : LegacyRecord<string>
             Id = Id,
             Name = Id,
             PracticeAreaId = Context.TryParseString(
-                                         "CaseCategory",
+                                         "CaseCategoryCode",
                                          ValidateConnectionType: true)!,
         };
     }

@@ -45,7 +45,7 @@ internal record Contact : EditableRecord
     /// </summary>
     private static Contact Parser(DataReaderParserContext Context) => new ()
     {
-        Id = Context.TryParseId(),
+        Id = Context.TryParseId("Id"),
         Type = Context.TryParseString("AttorneyContactFlag",
                                       ValidateConnectionType: true)!,
         FirstName = Context.TryParseString("First_name",
@@ -71,8 +71,9 @@ internal record Contact : EditableRecord
             {
                 // Only the first address keeps the legacy Attention value; the other three get the
                 // fixed label "Main Address".
-                AttentionTo = Context.TryParseString("Attention",
-                                                     ValidateConnectionType: true)!,
+                // The query selects no Attention column, so it is read only where the result has one.
+                AttentionTo = Context.ColumnNames.Contains("Attention") ? Context.TryParseString("Attention",
+                                                     ValidateConnectionType: true)! : null!,
                 Street1 = Context.TryParseString("Add1",
                                                  ValidateConnectionType: true)!,
                 Street2 = Context.TryParseString("Add2",
@@ -119,8 +120,9 @@ internal record Contact : EditableRecord
                                               ValidateConnectionType: true)!,
                 Region = Context.TryParseString("Home_state",
                                                 ValidateConnectionType: true)!,
-                PostalCode = Context.TryParseString("Home_zip",
-                                                    ValidateConnectionType: true)!,
+                // The union takes its names from the attorney branch, which selects no Home_zip.
+                PostalCode = Context.ColumnNames.Contains("Home_zip") ? Context.TryParseString("Home_zip",
+                                                    ValidateConnectionType: true)! : null!,
                 Country = Context.TryParseString("Home_country",
                                                  ValidateConnectionType: true)!,
             },
@@ -143,10 +145,10 @@ internal record Contact : EditableRecord
                                                  ValidateConnectionType: true)!,
             }
         ],
-        Created_At = Context.TryParseCreatedAt(),
-        Created_By = Context.TryParseCreatedBy(),
-        Updated_At = Context.TryParseUpdatedAt(),
-        Updated_By = Context.TryParseUpdatedBy()
+        Created_At = Context.TryParseCreatedAt("Created_At"),
+        Created_By = Context.TryParseCreatedBy("Created_By"),
+        Updated_At = Context.TryParseUpdatedAt("Updated_At"),
+        Updated_By = Context.TryParseUpdatedBy("Updated_By")
     };
     /// <summary>
     /// Streams contacts lazily through LegacyParser; the query runs when enumeration starts and

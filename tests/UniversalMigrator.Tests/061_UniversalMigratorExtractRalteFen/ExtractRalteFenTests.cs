@@ -1,3 +1,4 @@
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Storage;
@@ -13,10 +14,12 @@ namespace UniversalMigrator.Tests.Extract.RalteFen;
 /// The RalteFen extractor over a SQLite database the test builds with the tables its queries name
 /// (offices, postal addresses, look-up codes and their types, the documents' folders and tags, the
 /// document versions, the task categories' links). The contact and document-file queries are in a
-/// text table that is not in this repository, the user query names a schema table that is not in
-/// it, the task query's audit columns are a placeholder that is not filled in, and the address and
-/// calendar queries name the server's schema, which SQLite cannot hold: their rows are handed to the
-/// database in place of those queries.
+/// text table that is not in this repository: their records are handed in place of those queries.
+/// The address and calendar queries name the server's schema, which SQLite cannot hold, the user
+/// query names a schema table that is not in it, and the task query's audit columns are a
+/// placeholder that is not filled in: their own parsers read tables of exactly their queries'
+/// columns (the task rows add the "changeddate" column that the parser expects from the audit
+/// columns).
 /// </summary>
 public sealed class ExtractRalteFenTests : IDisposable
 {
@@ -65,6 +68,24 @@ public sealed class ExtractRalteFenTests : IDisposable
 			INSERT INTO TODOTaskEntry VALUES ('K1', 'CT1'), ('K2', 'CT2');
 			CREATE TABLE TODOTaskEntryCategory (ID);
 			INSERT INTO TODOTaskEntryCategory VALUES ('CT1'), ('CT2');
+			CREATE TABLE AddressRows (Id, Contact_Id, AddressType, Value, Updated_By, Updated_At);
+			INSERT INTO AddressRows VALUES ('A1', 'C1', 'Mobile', '555-0100', 'bob', '2024-03-01'), ('A2', 'C2', 'Fax', '555-0199', 'bob', '2024-03-01'),
+				('A3', 'C1', 'Email', 'ann@lee.test', 'bob', '2024-03-01'), ('A4', 'C2', 'Email2', 'cy@dow.test', 'bob', '2024-03-01'),
+				('A5', 'C1', 'WebAddress', 'lee.test', 'bob', '2024-03-01'), ('A6', 'C2', 'WebAddress', 'dow.test', 'bob', '2024-03-01'),
+				('A7', 'C1', 'X', '@annlee', 'bob', '2024-03-01'), ('A8', 'C2', 'IMAddress', 'cydow', 'bob', '2024-03-01');
+			CREATE TABLE CalendarRows (CalendarEntryId, CalendarEntryCategoryID, ProjectId, EntryFolderId, Subject, Description, EntryLocation, IsAllDay, Date_From, Date_Till,
+				Created_By, Updated_By, Updated_At);
+			INSERT INTO CalendarRows VALUES ('E1', 'Hearing', '', '', 'Trial', '', 'Court', 'N', '2024-03-01 00:00:00', '2024-03-01 01:00:00', 'u1', 'u1', '2024-03-01'),
+				('E2', 'Meeting', '', '', 'Kickoff', '', 'Court', 'N', '2024-03-01 00:00:00', '2024-03-01 01:00:00', 'u1', 'u1', '2024-03-01');
+			CREATE TABLE CalendarContactRows (CalendarEntryId, ContactId, Updated_ByIdUserName, Updated_At);
+			INSERT INTO CalendarContactRows VALUES ('E1', 'C1', 'ann', '2024-03-01'), ('E2', 'C2', 'bob', '2024-03-01');
+			CREATE TABLE UserRows (Id, Email, UserName, UserPassword, Role_Id, Contact_Id, ChangedBy_Username, DateChanged);
+			INSERT INTO UserRows VALUES ('u1', 'ann@firm.test', 'ann', '', 0, 'C1', NULL, '2024-03-01'), ('u2', 'bob@firm.test', 'bob', '', 0, '', 'ann', '2024-03-01');
+			CREATE TABLE TaskRows (Id, TaskEntryContext_ID, Project_ID, Folder_ID, Private, StatusName, Task_DueDate, Date_Started, Task_CompletedDate, Date_Reminder, TaskName,
+				Description, PriorityName, CreatedByID, CreatedDate, ChangedByID, changeddate);
+			INSERT INTO TaskRows VALUES
+				('K1', 'Calls', '', NULL, 'N', 'Active', '2024-04-01', NULL, '2024-03-15', '2024-03-30', 'Call back', '', 'High', 'u1', '2024-03-01', 'u1', '2024-03-01'),
+				('K2', 'Filings', '', NULL, 'N', 'Active', '2024-04-01', NULL, NULL, NULL, 'File brief', '', 'High', 'u1', '2024-03-01', 'u1', '2024-03-01');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -82,29 +103,14 @@ public sealed class ExtractRalteFenTests : IDisposable
 	{
 		private static IAsyncEnumerable<T> Rows<T>(params T[] Values) => Values.ToAsyncEnumerable();
 
+		private static IAsyncEnumerable<T> Table<T>(string Connection, DatabaseConnectionType Type, string Name, CancellationToken Token)
+			=> LegacyParser.ListAsync(Connection, Type, typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), $"SELECT * FROM {Name}", Token);
+
 		private static Legacy.Contact Contact(string Id, string First, string Last, string Category) => new()
 		{
 			Id = Id, IsActive = true, FullName = $"{First} {Last}", Prefix = "", Title = "", FirstName = First, MiddleName = "", LastName = Last, Suffix = "",
 			Notes = $"<p>{First}'s notes</p>", ContactCategory_Subject = Category, Custom_Contact_Company = "Acme", Custom_Contact_IsPrivate = false,
 			Created_ById = "u1", UpdatedBy_Username = "ann", Updated_At = Day,
-		};
-
-		private static Legacy.Address Address(string Id, string Contact, Legacy.AddressType Type, string Value) => new()
-		{
-			Id = Id, ContactId = Contact, AddressType = Type, Value = Value, UpdatedByUserName = "bob", Updated_At = Day,
-		};
-
-		private static Legacy.CalendarEntry Entry(string Id, string Category, string Subject) => new()
-		{
-			Id = Id, CalendarEntryCategoryID = Category, ProjectId = "", FolderId = "", Subject = Subject, Description = "", Location = "Court",
-			Date_From = Day, Date_Till = Day.AddHours(1), IsAllDay = false, Created_ById = "u1", Updated_ById = "u1", Updated_At = Day,
-		};
-
-		private static Legacy.TaskEntry Task(string Id, string Context, string Subject, Legacy.TaskEntryStatus Status, DateOnly? Reminder) => new()
-		{
-			Id = Id, Project_Id = "", Folder_Id = null, TaskEntryContexts_Id = Context, IsPrivate = false, TaskEntryStatus = Status, TaskEntryPriority = Legacy.TaskEntryPriority.High,
-			Date_Due = new DateOnly(2024, 4, 1), Date_Started = null, Date_Completed = null, Date_Reminder = Reminder, Subject = Subject, Description = "",
-			Created_ById = "u1", Created_At = Day, Updated_ById = "u1", Updated_At = Day,
 		};
 
 		private static Legacy.DocumentFile File(string Id) => new()
@@ -118,19 +124,12 @@ public sealed class ExtractRalteFenTests : IDisposable
 		{
 			var Sources = new LegacyDatabaseInvokers
 			{
-				{ (Connection, Type, Token) => Rows(
-					new Legacy.User { Id = "u1", Contact_Id = "C1", Role_Id = 0, Email = "ann@firm.test", UserName = "ann", Password = "", UpdatedBy_Username = null, Updated_At = Day },
-					new Legacy.User { Id = "u2", Contact_Id = "", Role_Id = 0, Email = "bob@firm.test", UserName = "bob", Password = "", UpdatedBy_Username = "ann", Updated_At = Day }) },
+				{ (Connection, Type, Token) => Table<Legacy.User>(Connection, Type, "UserRows", Token) },
 				{ (Connection, Type, Token) => Rows(Contact("C1", "Ann", "Lee", "Client"), Contact("C2", "Cy", "Dow", "Vendor")) },
-				{ (Connection, Type, Token) => Rows(Address("A1", "C1", Legacy.AddressType.Mobile, "555-0100"), Address("A2", "C2", Legacy.AddressType.Fax, "555-0199"),
-					Address("A3", "C1", Legacy.AddressType.Email, "ann@lee.test"), Address("A4", "C2", Legacy.AddressType.Email2, "cy@dow.test"),
-					Address("A5", "C1", Legacy.AddressType.WebAddress, "lee.test"), Address("A6", "C2", Legacy.AddressType.WebAddress, "dow.test"),
-					Address("A7", "C1", Legacy.AddressType.X, "@annlee"), Address("A8", "C2", Legacy.AddressType.IMAddress, "cydow")) },
-				{ (Connection, Type, Token) => Rows(Entry("E1", "Hearing", "Trial"), Entry("E2", "Meeting", "Kickoff")) },
-				{ (Connection, Type, Token) => Rows(
-					new Legacy.CalendarEntryParticipatingContact { Id = ("E1", "C1"), CalendarEntryId = "E1", ContactId = "C1", Updated_ByIdUserName = "ann", Updated_At = Day },
-					new Legacy.CalendarEntryParticipatingContact { Id = ("E2", "C2"), CalendarEntryId = "E2", ContactId = "C2", Updated_ByIdUserName = "bob", Updated_At = Day }) },
-				{ (Connection, Type, Token) => Rows(Task("K1", "Calls", "Call back", Legacy.TaskEntryStatus.Active, new DateOnly(2024, 3, 30)), Task("K2", "Filings", "File brief", Legacy.TaskEntryStatus.Completed, null)) },
+				{ (Connection, Type, Token) => Table<Legacy.Address>(Connection, Type, "AddressRows", Token) },
+				{ (Connection, Type, Token) => Table<Legacy.CalendarEntry>(Connection, Type, "CalendarRows", Token) },
+				{ (Connection, Type, Token) => Table<Legacy.CalendarEntryParticipatingContact>(Connection, Type, "CalendarContactRows", Token) },
+				{ (Connection, Type, Token) => Table<Legacy.TaskEntry>(Connection, Type, "TaskRows", Token) },
 				{ (Connection, Type, Token) => Rows(File("D1"), File("D2")) },
 			};
 			Sources.AddRange(base.GetSources());
@@ -149,8 +148,8 @@ public sealed class ExtractRalteFenTests : IDisposable
 
 		using var Context = Store.Connect();
 		async Task<List<T>> All<T>() where T : Packet, new() => (await Context.DbSet<T>().ToListAsync()).Select(x => x.Final).ToList();
-		// A user without a contact has no names.
-		Assert.Equal([("User,u1", "Ann", "Lee", "ann"), ("User,u2", "", "", "bob")], (await All<UserPacket>()).Select(x => (x.Id, x.FirstName, x.LastName, x.UserName)).Order());
+		// A user without a contact has no names; the editor is the user of the query's ChangedBy_Username.
+		Assert.Equal([("User,u1", "Ann", "Lee", "ann", ""), ("User,u2", "", "", "bob", "User,u1")], (await All<UserPacket>()).Select(x => (x.Id, x.FirstName, x.LastName, x.UserName, x.Updated.By.Id ?? "")).Order());
 		Assert.Equal([("Contact,C1", "Ann Lee", "User,u1"), ("Contact,C2", "Cy Dow", "User,u1")], (await All<ContactPacket>()).Select(x => (x.Id, x.FullName, x.Updated.By.Id)).Order());
 		Assert.Equal([("Contact,C1", "LookUpCode,CC1"), ("Contact,C2", "LookUpCode,CC2")], (await All<ContactCategoryParticipatingEntityPacket>()).Select(x => (x.Participant.Id, x.ContactCategory.Id)).Order());
 		Assert.Equal([("Contact,C1", "Ann's notes"), ("Contact,C2", "Cy's notes"), ("DocumentFolder,F1", "Big case")], (await All<NotePacket>()).Select(x => (x.Parent.Id, x.Description.Text)).Order());
@@ -169,8 +168,9 @@ public sealed class ExtractRalteFenTests : IDisposable
 		Assert.Equal([("CalendarEntry,E1", "Contact,C1"), ("CalendarEntry,E2", "Contact,C2")], (await All<CalendarEntryParticipatingEntityPacket>()).Select(x => (x.CalendarEntry.Id, x.Participant.Id)).Order());
 
 		// The tasks with their categories (by the task and by the categories' links) and the one
-		// reminder.
-		Assert.Equal([("TaskEntry,K1", "Call back"), ("TaskEntry,K2", "File brief")], (await All<TaskEntryPacket>()).Select(x => (x.Id, x.Subject)).Order());
+		// reminder; the active task with a completion date is done.
+		Assert.Equal([("TaskEntry,K1", "Call back", TaskEntryPacketStage.Done, "2024-03-15"), ("TaskEntry,K2", "File brief", TaskEntryPacketStage.Project, "")],
+			(await All<TaskEntryPacket>()).Select(x => (x.Id, x.Subject, x.Stage, $"{x.Completed.At:yyyy-MM-dd}")).Order());
 		Assert.Equal([("LookUpCode,CT1", "Calls"), ("LookUpCode,CT2", "Filings")], (await All<TaskEntryCategoryPacket>()).Select(x => (x.Id, x.Subject)).Order());
 		Assert.Equal([("TaskEntry,K1", "LookUpCode,CT1"), ("TaskEntry,K1", "LookUpCode,CT1"), ("TaskEntry,K2", "LookUpCode,CT2"), ("TaskEntry,K2", "LookUpCode,CT2")], (await All<TaskEntryCategoryParticipatingEntityPacket>()).Select(x => (x.Participant.Id, x.TaskEntryCategory.Id)).Order());
 		Assert.Equal([("TaskEntry,K1", new DateTime(2024, 3, 30))], (await All<ReminderPacket>()).Select(x => (x.Id, x.Remind_At!.Value.DateTime)));

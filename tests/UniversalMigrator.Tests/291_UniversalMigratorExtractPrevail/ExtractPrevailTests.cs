@@ -1,7 +1,9 @@
 using System.Collections.Immutable;
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Legacy = UniversalMigrator.Extract.Prevail.Legacy;
@@ -11,13 +13,14 @@ namespace UniversalMigrator.Tests.Extract.Prevail;
 
 /// <summary>
 /// The case database extractor, run with every include through the engine's own phase list. The
-/// matters, contact e-mail/phone/web addresses, text messages, tasks and ledger-matter links are
-/// read by their own queries from a SQLite database the test builds; every other kind is handed in
-/// place of its reader, whose query or column text is in Legacy/Properties/TextTables.cs (not in
-/// this repository), is a bare table name (custom field definitions, damages) or is SQL Server only
-/// (contacts, calendar entries). The documents are files under the content root.
+/// matters, contact e-mail/phone/web addresses, text messages, tasks, ledger-matter links and case
+/// types are read by their own queries from a SQLite database the test builds; the contacts and
+/// calendar entries, whose queries are SQL Server only, by their own parsers from tables of exactly
+/// their queries' columns; every other kind is handed in place of its reader, whose query or column
+/// text is in Legacy/Properties/TextTables.cs (not in this repository) or is a bare table name
+/// (custom field definitions, damages). The documents are files under the content root.
 /// Unserved: document template records and case types, which no agent of the engine reads
-/// (DocumentTemplateAgent is abstract and not listed).
+/// (DocumentTemplateAgent is abstract and not listed); the case types are listed after the run.
 /// </summary>
 public sealed class ExtractPrevailTests : IDisposable
 {
@@ -65,6 +68,22 @@ public sealed class ExtractPrevailTests : IDisposable
 				('X3', 'K7', 'Web', 'Work', 'dow.test', '', 'N', 1), ('X4', 'K7', 'Email', 'Home', 'old@dow.test', '', 'N', 2);
 			CREATE TABLE LedgerRelatedMatter (ident, matter_id, invoice_id, user_id);
 			INSERT INTO LedgerRelatedMatter VALUES ('L1', 'M1', 'I1', 'U1'), ('L2', 'M2', '', 'U2');
+			CREATE TABLE CaseTypes (CaseType, CaseCategoryCode, ExchangeProfileID);
+			INSERT INTO CaseTypes VALUES ('T1', 'PI', 1), ('T2', 'WC', 1), ('T9', 'PI', 2);
+			-- The columns of the contact query (its attorney branch names the union's columns).
+			CREATE TABLE ContactRows (AttorneyContactFlag, Id, Code, DOB, DOD, SSN, CompanyName, Bill_Attorney, Last_name, First_name, Middle_name, Contact_name, Title, Litigation_title,
+				Add1, Add2, Add3, Add4, City, Country, Zip, State, Phone, Fax_no, Cell, Poll_in, Prefix, Extension_No, Home_address, Home_address_2, Home_address_3, Home_address_4,
+				Home_state, Home_country, Home_city, WorkAdd1, WorkAdd2, WorkAdd3, WorkAdd4, WorkCity, WorkState, WorkCountry, WorkZip, Alt_loc_name, Alt_loc_address,
+				Alt_loc_address_2, Alt_loc_address_3, Alt_loc_address_4, Alt_loc_city, Alt_loc_state, Alt_loc_zip, Alt_loc_country, Notes, Created_At, Created_By, Updated_At, Updated_By);
+			INSERT INTO ContactRows (AttorneyContactFlag, Id, Code, DOB, SSN, CompanyName, Last_name, First_name, Middle_name, Add1, City, State, WorkAdd1, WorkCity, WorkState, Notes, Created_At, Created_By, Updated_By) VALUES
+				('Client', 'K7', 'K7', '1980-05-01', '123-45-6789', 'Dow Corp', 'Dow', 'Cy', '', '1 Main St', 'Austin', 'TX', '9 Work Rd', 'Dallas', 'TX', 'Likes mail', '2024-01-05 00:00:00', 'U1', 'U1'),
+				('Opposing', 'K9', 'K9', NULL, NULL, 'Acme Ltd', '', '', '', '5 Mill Ln', 'Waco', 'TX', NULL, NULL, NULL, '', '2024-01-05 00:00:00', 'U1', 'U1');
+			-- The columns of the calendar query.
+			CREATE TABLE CalendarRows (P_Id, M_CreatedAt, M_CreatedBy, C_ChangedAt, C_ChangedBy, C_Matter, C_TypeString, C_StartDate, C_StartTime, C_EndDate, C_EndTime, C_Subject,
+				C_Location, C_Room, C_Private, C_TimeZone, Ex_Part_Users);
+			INSERT INTO CalendarRows VALUES
+				('C1', '2024-01-05 00:00:00', 'U1', NULL, 'U1', 'M1', 'Court', '2024-05-01', '09:00:00', '2024-05-01', '10:00:00', 'Hearing', 'Court 4', '', 0, '', 'U1;U2'),
+				('C2', '2024-01-05 00:00:00', 'U2', NULL, 'U2', 'M2', 'Call', '2024-05-02', '09:00:00', '2024-05-02', '09:30:00', 'Call', '', '', 1, '', 'U2');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -97,25 +116,15 @@ public sealed class ExtractPrevailTests : IDisposable
 		Id = Id, ParentId = ParentId, IsMatter = IsMatter, Description = Description, Created_At = At, Created_By = "U1", Updated_At = null, Updated_By = "U1",
 	};
 
-	private static Legacy.ContactPostalAddress Address(string Street, string City) => new()
-	{
-		AttentionTo = "Main Address", Street1 = Street, Street2 = "", Street3 = "", City = City, Region = City == "" ? "" : "TX", PostalCode = "", Country = "",
-	};
-
-	private static Legacy.Contact Contact(string Id, string Type, string First, string Last, string Company, ImmutableArray<Legacy.ContactPostalAddress> Addresses, string Notes) => new()
-	{
-		Id = Id, Type = Type, CompanyName = Company, FirstName = First, MiddleName = "", LastName = Last, Prefix = "", Suffix = "", SSN = First == "" ? "" : "123-45-6789",
-		DOB = First == "" ? null : new(1980, 5, 1), DOD = null, Notes = Notes, Addresses = Addresses,
-		CustomFieldValues = First == "" ? ImmutableDictionary<string, object>.Empty : ImmutableDictionary<string, object>.Empty.Add("Text1", "Cy"),
-		Created_At = At, Created_By = "U1", Updated_At = null, Updated_By = "U1",
-	};
-
 	/// <summary>
-	/// The matters, text messages, tasks and ledger-matter links come from the module's own
-	/// readers; every other kind from the test.
+	/// The matters, text messages, tasks, ledger-matter links and case types come from the module's
+	/// own readers, the contacts and calendar entries from its parsers; every other kind from the test.
 	/// </summary>
 	private sealed class Database : Module.LegacyDatabase
 	{
+		private static IAsyncEnumerable<T> Table<T>(string Connection, DatabaseConnectionType Type, string Name, CancellationToken Token)
+			=> LegacyParser.ListAsync(Connection, Type, typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), $"SELECT * FROM {Name}", Token);
+
 		protected override LegacyDatabaseInvokers GetSources() => new()
 		{
 			{ Legacy.Matter.ListAsync },
@@ -123,6 +132,9 @@ public sealed class ExtractPrevailTests : IDisposable
 			{ Legacy.TaskEntry.ListAsync },
 			{ Legacy.Ledger_Related_Matter.ListAsync },
 			{ Legacy.ContactExtraAddress.ListAsync },
+			{ Legacy.CaseType.ListAsync },
+			{ (Connection, Type, Token) => Table<Legacy.Contact>(Connection, Type, "ContactRows", Token) },
+			{ (Connection, Type, Token) => Table<Legacy.CalendarEntry>(Connection, Type, "CalendarRows", Token) },
 			{ (_, _, _) => Rows(Participant("P2", "M1", "K9", false), Participant("P3", "M1", "K7", true), Participant("P4", "M2", "K9", true)) },
 			{ (_, _, _) => Rows(User("U1", "Ann", "Lee", true), User("U2", "Bob", "Ray", false)) },
 			{ (_, _, _) => Rows(
@@ -131,18 +143,9 @@ public sealed class ExtractPrevailTests : IDisposable
 			{ (_, _, _) => Rows(new Legacy.PracticeArea { Id = "PI", ReferenceCode = "PI", Name = "Personal Injury" }, new Legacy.PracticeArea { Id = "WC", ReferenceCode = "WC", Name = "Workers Comp" }) },
 			// A note with a blank description (a harmless mistake) is still a note.
 			{ (_, _, _) => Rows(Note("N1", "M1", true, "Called client"), Note("N2", "K7", false, "Prefers email"), Note("N3", "M2", true, "")) },
-			// A person, and an organization (no names) whose addresses repeat and are blank.
-			{ (_, _, _) => Rows(
-				Contact("K7", "Client", "Cy", "Dow", "Dow Corp", [Address("1 Main St", "Austin"), Address("9 Work Rd", "Dallas")], "Likes mail"),
-				Contact("K9", "Opposing", "", "", "Acme Ltd", [Address("5 Mill Ln", "Waco"), Address("5 Mill Ln", "Waco"), Address("", "")], "")) },
 			{ (_, _, _) => Rows(
 				new Legacy.CustomFieldDefinition { Id = "F1", ParentType = Legacy.CustomFieldDefinitionParentType.Contact, ParentCategory = "Client", Subject = "Nickname", Description = "", Field = "Text1", IsRequired = false },
 				new Legacy.CustomFieldDefinition { Id = "F2", ParentType = Legacy.CustomFieldDefinitionParentType.Matter, ParentCategory = "PI", Subject = "Accident", Description = "How", Field = "Text1", IsRequired = true }) },
-			{ (_, _, _) => Rows(
-				new Legacy.CalendarEntry { Id = "C1", MatterId = "M1", TimeZone = "", Date_From_Local = new(2024, 5, 1, 9, 0, 0), Date_Till_Local = new(2024, 5, 1, 10, 0, 0), IsPrivate = false, Subject = "Hearing",
-					Location = "Court 4", Room = "", Type = "Court", ParticipatingUsers = ["U1", "U2"], ParticipatingContacts = ["K7"], Created_At = At, Created_By = "U1", Updated_At = null, Updated_By = "U1" },
-				new Legacy.CalendarEntry { Id = "C2", MatterId = "M2", TimeZone = "", Date_From_Local = new(2024, 5, 2, 9, 0, 0), Date_Till_Local = new(2024, 5, 2, 9, 30, 0), IsPrivate = true, Subject = "Call",
-					Location = "", Room = "", Type = "Call", ParticipatingUsers = ["U2"], ParticipatingContacts = [], Created_At = At, Created_By = "U2", Updated_At = null, Updated_By = "U2" }) },
 			// The second history entry lists a file that is not there (a harmless mistake): an error record.
 			{ (_, _, _) => Rows(
 				new Legacy.History { Id = "H1", MatterId = "M1", Type = "Letter", Date = new(2024, 6, 1, 10, 0, 0), Duration = TimeSpan.FromMinutes(30), Subject = "Sent letter", Description = "Demand",
@@ -219,7 +222,8 @@ public sealed class ExtractPrevailTests : IDisposable
 			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
 			Include_DocumentContent_RootPath = new() { Enabled = true, Value = Root },
 		});
-		await EngineRun.RunAsync(Options, Store, new RunLog(), new Database { Connection = Options.Target_Database });
+		var Db = new Database { Connection = Options.Target_Database };
+		await EngineRun.RunAsync(Options, Store, new RunLog(), Db);
 
 		using var Context = Store.Connect();
 		async Task<List<string>> Rows<T>(Func<Frame<T>, string> Of) where T : Packet, new() => [.. (await Context.DbSet<T>().ToListAsync()).Select(Of).Order(StringComparer.Ordinal)];
@@ -232,8 +236,8 @@ public sealed class ExtractPrevailTests : IDisposable
 		Assert.Equal([$"M1 {C} K7 Client", $"M1 {C} K9 Opposing", $"M1 {U} U1 ResponsibleAttorney", $"M2 {C} K9 Client", $"M2 {U} U1 CaseManager", $"M2 {U} U2 ResponsibleAttorney"],
 			await Rows<MatterParticipatingEntityPacket>(x => $"{x.Final.Matter.Id} {x.Final.Participant.Type} {x.Final.Participant.Id} {x.Final.Participant.Role}"));
 
-		// A contact without names is an organization under its company name; a repeated or blank
-		// address gives none; the extra addresses by their type.
+		// A contact without names is an organization under its company name; a blank address gives
+		// none; the extra addresses by their type.
 		Assert.Equal(["K7 Person Cy Dow", "K9 Corporation Acme Ltd", "Templates Person Templates"],
 			await Rows<ContactPacket>(x => $"{x.Id} {x.Final.Kind} {(x.Final.FirstName.IsBlank() ? x.Final.FullName : $"{x.Final.FirstName} {x.Final.LastName}")}"));
 		Assert.Equal(["K7,0 K7 1 Main St Austin", "K7,1 K7 9 Work Rd Dallas", "K9,0 K9 5 Mill Ln Waco"], await Rows<PostalAddressPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.Street1} {x.Final.City}"));
@@ -251,7 +255,7 @@ public sealed class ExtractPrevailTests : IDisposable
 			$"{C},SocialSecurityNumber {C} SocialSecurityNumber", $"{M},CustomFieldSolDateName {M} CustomFieldSolDateName", $"{M},Incident_Date {M} Incident_Date",
 			$"{M},Intake_Date {M} Intake_Date", $"{M},Location {M} Location", $"{M},Statute_Date {M} Statute_Date"],
 			await Rows<CustomFieldDefinitionPacket>(x => $"{x.Id} {x.Final.Parent.Type} {x.Final.Subject}"));
-		Assert.Equal(["K7 F1 Cy", $"K7 {C},Birth_Date 1980-05-01", $"K7 {C},Employer_Name Dow Corp", $"K7 {C},SocialSecurityNumber 123-45-6789", $"K9 {C},Employer_Name Acme Ltd",
+		Assert.Equal([$"K7 {C},Birth_Date 1980-05-01", $"K7 {C},Employer_Name Dow Corp", $"K7 {C},SocialSecurityNumber 123-45-6789", $"K9 {C},Employer_Name Acme Ltd",
 			"M1 F2 Rear-ended", $"M1 {M},Incident_Date 2023-12-01", $"M1 {M},Intake_Date 2024-01-05", $"M1 {M},Location Main St", $"M1 {M},Statute_Date 2025-12-01"],
 			await Rows<CustomFieldValuePacket>(x => $"{x.Final.Parent.Id} {x.Final.CustomFieldDefinition.Id} {x.Final.Value}"));
 
@@ -268,9 +272,9 @@ public sealed class ExtractPrevailTests : IDisposable
 		Assert.Equal(["Copies"], await Rows<ExpenseActivityTemplatePacket>(x => x.Id));
 		Assert.Equal(["Flat"], await Rows<FeeActivityTemplatePacket>(x => x.Id));
 
-		// Calendar entries with their users, contacts and matters.
+		// Calendar entries with their users and matters (the query selects no contacts).
 		Assert.Equal(["C1 Hearing 2024-05-01 09:00 False", "C2 Call 2024-05-02 09:00 True"], await Rows<CalendarEntryPacket>(x => $"{x.Id} {x.Final.Subject} {x.Final.Date.From:yyyy-MM-dd HH:mm} {x.Final.IsPrivate}"));
-		Assert.Equal([$"C1 {C} K7", $"C1 {U} U1", $"C1 {U} U2", $"C2 {U} U2"], await Rows<CalendarEntryParticipatingEntityPacket>(x => $"{x.Final.CalendarEntry.Id} {x.Final.Participant.Type} {x.Final.Participant.Id}"));
+		Assert.Equal([$"C1 {U} U1", $"C1 {U} U2", $"C2 {U} U2"], await Rows<CalendarEntryParticipatingEntityPacket>(x => $"{x.Final.CalendarEntry.Id} {x.Final.Participant.Type} {x.Final.Participant.Id}"));
 		Assert.Equal(["C1 M1", "C2 M2"], await Rows<CalendarEntryRelatedEntityPacket>(x => $"{x.Final.CalendarEntry.Id} {x.Final.RelatedTo.Id}"));
 
 		// Employment, evidence, history, ledger, medical, message and text records are
@@ -334,5 +338,8 @@ public sealed class ExtractPrevailTests : IDisposable
 			await Rows<TaskEntryCategoryPacket>(x => $"{x.Id} {x.Final.Subject} {x.Final.ParentTaskEntryCategory.Id} {x.Final.Status == PacketStatus.Inactive}"));
 		Assert.Equal(["ProcessEntry,PE1 MatterProcessEntry,MPE1", "ProcessEntry,PE2 MatterProcessEntry,MPE2", "ProcessEntryStep,PS1 MatterProcessEntryStep,MPS1", "ProcessEntryStep,PS2 MatterProcessEntryStep,MPS2"],
 			await Rows<TaskEntryCategoryParticipatingEntityPacket>(x => $"{x.Final.TaskEntryCategory.Id} {x.Final.Participant.Id}"));
+
+		// The case types of exchange profile 1, each under its category code.
+		Assert.Equal(["T1 PI", "T2 WC"], [.. (await Db.ListAsync<Legacy.CaseType>().ToListAsync()).Select(x => $"{x.Id} {x.PracticeAreaId}")]);
 	}
 }
