@@ -7,10 +7,14 @@ public static class DataReaderParserContextExtensions_DateAndTime
 	/// <summary>
 	/// The day of one column at the time of day of another, e.g. 2024-03-01 and "10:30" give
 	/// 2024-03-01 10:30. A time that is null or does not parse counts as midnight; a missing day
-	/// gives the default, as TryParseDateTime does.
+	/// gives the default, as TryParseDateTime does. A second text that is itself a date (a default
+	/// date text such as "1000-01-01 00:00:00.000") names no column: the first column is read whole.
 	/// </summary>
 	public static DateTime TryParseDateTime(this DataReaderParserContext This, string DateFieldName, string TimeFieldName)
 	{
+		if (DateTime.TryParse(TimeFieldName, CultureInfo.InvariantCulture, DateTimeStyles.None, out _))
+			return This.TryParseDateTime(DateFieldName);
+
 		var Date = This.TryParseDateTime(DateFieldName).Date;
 		var Text = This.TryParseString(TimeFieldName, true);
 

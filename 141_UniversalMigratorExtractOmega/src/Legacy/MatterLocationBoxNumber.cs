@@ -30,8 +30,9 @@ internal record MatterLocationBoxNumber: LegacyRecord<string>
         return new MatterLocationBoxNumber
         {
             // The query selects no RowID column, so it is read only where the result has one; else the
-            // assignment is keyed by its matter and file, so rows of one result do not share a blank id.
-            Id = Context.ColumnNames.Contains("RowID") ? Context.TryParseString("RowID", true) : Frame.AggregateId(Context.TryParseString("Matter_ID", true), Context.TryParseString("File_ID", true)),
+            // assignment is keyed by its matter and file, and a repeated pair by its count too, so rows of
+            // one result do not share an id.
+            Id = Context.ColumnNames.Contains("RowID") ? Context.TryParseString("RowID", true) : Context.Unique(Frame.AggregateId(Context.TryParseString("Matter_ID", true), Context.TryParseString("File_ID", true))),
             MatterId = Context.TryParseString("Matter_ID", true),
             FileId = Context.TryParseString("File_ID", true),
             BoxNumber = Context.TryParseString("Box_number", true),

@@ -28,8 +28,9 @@ internal record MatterNote: LegacyRecord<string>
         return new MatterNote
         {
             // The query selects no RowID column, so it is read only where the result has one; else the
-            // note is keyed by its matter and text, so notes of one result do not share a blank id.
-            Id = Context.ColumnNames.Contains("RowID") ? Context.TryParseString("RowID", true) : Frame.AggregateId(Context.TryParseString("Matter_ID", true), Context.TryParseString("Description", true)),
+            // note is keyed by its matter and text, and a repeated note by its count too, so notes of one
+            // result do not share an id.
+            Id = Context.ColumnNames.Contains("RowID") ? Context.TryParseString("RowID", true) : Context.Unique(Frame.AggregateId(Context.TryParseString("Matter_ID", true), Context.TryParseString("Description", true))),
             MatterId = Context.TryParseString("Matter_ID", true),
             Description = Context.TryParseString("Description", true)
         };

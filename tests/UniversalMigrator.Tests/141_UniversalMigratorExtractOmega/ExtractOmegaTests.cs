@@ -1,8 +1,10 @@
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Omega.Legacy;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.Omega;
@@ -13,9 +15,12 @@ namespace UniversalMigrator.Tests.Extract.Omega;
 
 /// <summary>
 /// The Omega extractor. The matter note and box number readers run their own queries over a SQLite
-/// database the test builds with the columns those queries select; the other kinds are put in place
-/// of their readers (some of their queries and column names are in text tables that are not in
-/// this repository: `Legacy/IDataReaderParserContextExtensions.cs`, `Legacy/ColumnTables.cs`).
+/// database the test builds with the columns those queries select; the contacts, their e-mails and
+/// phones and the phone types run their own select lists through their own parsers over it (their
+/// queries name SQL Server's dbo schema, which SQLite has not). The other kinds are put in place of
+/// their readers (some of their queries and column names are in text tables that are not in this
+/// repository: `Legacy/IDataReaderParserContextExtensions.cs`, `Legacy/ColumnTables.cs`). No agent
+/// stores the contacts themselves: they are the parents of their e-mails and phones.
 /// </summary>
 public sealed class ExtractOmegaTests : IDisposable
 {
@@ -29,9 +34,17 @@ public sealed class ExtractOmegaTests : IDisposable
 		using var Command = Connection.CreateCommand();
 		Command.CommandText = """
 			CREATE TABLE Matter_Note (Matter_ID, Description);
-			INSERT INTO Matter_Note VALUES ('M1', 'Called the court'), ('M2', 'Closed');
+			INSERT INTO Matter_Note VALUES ('M1', 'Called the court'), ('M1', 'Called the court'), ('M1', 'Filed'), ('M2', 'Closed');
 			CREATE TABLE Matter_Location_Box_Number (Matter_ID, File_ID, Box_number);
-			INSERT INTO Matter_Location_Box_Number VALUES ('M1', '', 'Box 7'), ('M2', '', 'Box 9');
+			INSERT INTO Matter_Location_Box_Number VALUES ('M1', '', 'Box 7'), ('M1', '', 'Box 7'), ('M2', '', 'Box 9');
+			CREATE TABLE tbl_Address (AddressID, DisplayName, Personal, CreatedBy, CreatedOn);
+			INSERT INTO tbl_Address VALUES (55, 'Eve Poe', 0, 'U1', '2024-03-01 10:30:00'), (56, 'Gil Roe', 1, 'U2', NULL);
+			CREATE TABLE Contact_Address_Email (ID, Address_ID, Email_Address, Subject);
+			INSERT INTO Contact_Address_Email VALUES (1, 55, 'eve@poe.test', 'Work'), (2, 56, 'gil@roe.test', 'Home');
+			CREATE TABLE Contact_Address_Phone_Type (Phone_Type_ID, Subject);
+			INSERT INTO Contact_Address_Phone_Type VALUES (1, 'fax'), (2, 'mobile');
+			CREATE TABLE Contact_Address_Phone (ID, Address_ID, Phone_Type_ID, Phone_Number, Subject);
+			INSERT INTO Contact_Address_Phone VALUES (1, 55, 1, '555-0100', ''), (2, 999, 2, '555-0200', ''), (3, 56, 2, '555-0300', '');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -48,6 +61,10 @@ public sealed class ExtractOmegaTests : IDisposable
 	private sealed class Database : Module.LegacyDatabase
 	{
 		private static IAsyncEnumerable<T> Rows<T>(params T[] Rows) => Rows.ToAsyncEnumerable();
+
+		// The reader's own select list and parser, from the table without the dbo schema.
+		private static IAsyncEnumerable<T> Select<T>(string Connection, DatabaseConnectionType Type, string Query, CancellationToken Token)
+			=> LegacyParser.ListAsync(Connection, Type, typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
 
 		private static Matter Matter(string Id, long Fixed, long ClientId, DateOnly? Closed) => new()
 		{
@@ -93,12 +110,11 @@ public sealed class ExtractOmegaTests : IDisposable
 				new GLChartOfAccount { Id = "G2", ReferenceCode = "2000", Subject = "Fees", AccountType = default, IsActive = false, IsCheckingAccount = false }) },
 			{ (_, _, _) => Rows(new CalendarEntryCategory { Id = "K1", Description = "Court" }, new CalendarEntryCategory { Id = "K2", Description = "Meeting" }) },
 			{ (_, _, _) => Rows(Entry("E1", 100, null), Entry("E2", 200, Day)) },
-			{ (_, _, _) => Rows(new Contact { Id = 55, AddressId = 500, FullName = "Eve Poe", Custom_IsPersonalContact = false, Created_ById = "", Created_At = null },
-				new Contact { Id = 56, AddressId = 501, FullName = "Gil Roe", Custom_IsPersonalContact = false, Created_ById = "", Created_At = null }) },
-			{ (_, _, _) => Rows(new ContactAddressEmail { Id = 1, AddressId = 500, EmailAddress = "eve@poe.test", Subject = "Work" }, new ContactAddressEmail { Id = 2, AddressId = 501, EmailAddress = "gil@roe.test", Subject = "Home" }) },
-			{ (_, _, _) => Rows(new ContactAddressPhoneType { Id = 1, Subject = "fax" }, new ContactAddressPhoneType { Id = 2, Subject = "mobile" }) },
+			{ (c, t, k) => Select<Contact>(c, t, "SELECT [AddressID], [DisplayName], [Personal], [CreatedBy], [CreatedOn] FROM [tbl_Address]", k) },
+			{ (c, t, k) => Select<ContactAddressEmail>(c, t, "SELECT [ID], [Address_ID], [Email_Address], [Subject] FROM [Contact_Address_Email]", k) },
+			{ (c, t, k) => Select<ContactAddressPhoneType>(c, t, "SELECT [Phone_Type_ID], [Subject] FROM [Contact_Address_Phone_Type]", k) },
 			// The second phone's address belongs to no contact.
-			{ (_, _, _) => Rows(new ContactAddressPhone { Id = 1, AddressId = 500, PhoneTypeId = 1, PhoneNumber = "555-0100", Subject = "" }, new ContactAddressPhone { Id = 2, AddressId = 999, PhoneTypeId = 2, PhoneNumber = "555-0200", Subject = "" }) },
+			{ (c, t, k) => Select<ContactAddressPhone>(c, t, "SELECT [ID], [Address_ID], [Phone_Type_ID], [Phone_Number], [Subject] FROM [Contact_Address_Phone]", k) },
 			{ (_, _, _) => Rows(new ContactClient { Id = 1, ContactId = 55, ClientId = 9 }, new ContactClient { Id = 2, ContactId = 56, ClientId = 10 }) },
 			{ (_, _, _) => Rows(Matter("M1", 100, 9, null), Matter("M2", 200, 10, Day)) },
 			{ (_, _, _) => Rows(new MatterLookup { Id = "M1", Fixed_MatterLookup_Id = 100 }, new MatterLookup { Id = "M2", Fixed_MatterLookup_Id = 200 }) },
@@ -159,10 +175,13 @@ public sealed class ExtractOmegaTests : IDisposable
 			(await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ClientContact.Id, x.Final.PracticeArea.Id, x.Final.Status)).Order());
 		Assert.Equal(["Estate", "Family"], (await Context.DbSet<PracticeAreaPacket>().ToListAsync()).Select(x => x.Id).Order());
 		// Each matter's ten comment slots make notes, empty ones "Untitled"; the matter notes come from
-		// their own query, which selects no row id, so each is keyed by its matter and text.
+		// their own query, which selects no row id, so each is keyed by its matter and text, and a
+		// repeated note by its count too.
 		var Notes = await Context.DbSet<NotePacket>().ToListAsync();
-		Assert.Equal([("M1", "Bill monthly"), ("M1", "Called the court"), ("M2", "Bill monthly"), ("M2", "Closed")], Notes.Where(x => x.Final.Description.Text.Trim() != "").Select(x => (x.Final.Parent.Id, x.Final.Description.Text.Trim())).Order());
-		Assert.Equal(22, Notes.Count);
+		Assert.Equal([("M1", "Bill monthly"), ("M1", "Called the court"), ("M1", "Called the court"), ("M1", "Filed"), ("M2", "Bill monthly"), ("M2", "Closed")], Notes.Where(x => x.Final.Description.Text.Trim() != "").Select(x => (x.Final.Parent.Id, x.Final.Description.Text.Trim())).Order());
+		Assert.Equal(24, Notes.Count);
+		var Key = Frame.AggregateId("M1", "Called the court");
+		Assert.Equal([Frame.PrefixId("MatterNote", Key), Frame.PrefixId("MatterNote", Frame.AggregateId(Key, "2"))], Notes.Select(x => x.Id).Where(x => x.Contains("Called the court")).Order());
 
 		// The user parties are the attorneys that a matter names; the contact parties take their
 		// relationship's name as their role.
@@ -171,10 +190,11 @@ public sealed class ExtractOmegaTests : IDisposable
 		Assert.Contains(("M2", "55", "Witness"), Parties);
 		Assert.Contains(("M1", "Attorney,1", CustomFieldDefinitionPacketNames.ResponsibleAttorney), Parties);
 
-		// A phone whose address belongs to no contact hangs under the contact "0".
-		Assert.Equal([("555-0100", "55", PhoneAddressPacketKind.Fax), ("555-0200", "0", PhoneAddressPacketKind.Phone)],
-			(await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Final.PhoneNumber, x.Final.Parent.Id, x.Final.Kind)).Order());
-		Assert.Equal([("eve@poe.test", "55"), ("gil@roe.test", "56")], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Value, x.Final.Parent.Id)).Order());
+		// E-mails and phones hang under the contact of their address; a phone whose address belongs
+		// to no contact hangs under the contact "0".
+		Assert.Equal([("1", "555-0100", "55", PhoneAddressPacketKind.Fax), ("2", "555-0200", "0", PhoneAddressPacketKind.Phone), ("3", "555-0300", "56", PhoneAddressPacketKind.Phone)],
+			(await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Id, x.Final.PhoneNumber, x.Final.Parent.Id, x.Final.Kind)).Order());
+		Assert.Equal([("1", "eve@poe.test", "55"), ("2", "gil@roe.test", "56")], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Value, x.Final.Parent.Id)).Order());
 
 		// Calendar entries with their attorneys, matter, category and reminder.
 		Assert.Equal([("CalendarEntry,E1", CalendarEntryPacketKind.Normal), ("CalendarEntry,E2", CalendarEntryPacketKind.AllDay)], (await Context.DbSet<CalendarEntryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Kind)).Order());
@@ -215,10 +235,10 @@ public sealed class ExtractOmegaTests : IDisposable
 		Assert.Equal(["Office", "Vault"], (await Context.DbSet<CustomFieldPresetPacket>().ToListAsync()).Select(x => x.Final.Subject).Order());
 		Assert.Equal(3, await Context.DbSet<CustomFieldDefinitionPacket>().CountAsync());
 		var Values = (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Value)).ToList();
-		Assert.Contains(("M1", "Box 7"), Values);
+		Assert.Equal(2, Values.Count(x => x == ("M1", "Box 7")));
 		Assert.Contains(("M2", "Box 9"), Values);
 		Assert.Contains(("M2", "User,U2"), Values);
-		Assert.Equal(6, Values.Count);
+		Assert.Equal(7, Values.Count);
 
 		Assert.Equal(["OPER", "TRUST"], (await Context.DbSet<GlBankAccountPacket>().ToListAsync()).Select(x => x.Final.ReferenceCode).Order());
 		Assert.Equal([("G1", PacketStatus.Draft), ("G2", PacketStatus.WrittenOff)], (await Context.DbSet<GlCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Status)).Order());

@@ -9,7 +9,8 @@ namespace UniversalMigrator.Tests.Undo.IManageWork;
 
 /// <summary>
 /// The iManage Work undo through the engine's own phases with every include on: the documents and
-/// folders that an earlier run put into the library (those with a result id) are deleted there,
+/// folders that an earlier run put into the library (those with a result id) and that are marked
+/// deleted are deleted there,
 /// signed in with a session token.
 /// </summary>
 public sealed class UndoIManageWorkTests : IDisposable
@@ -40,6 +41,8 @@ public sealed class UndoIManageWorkTests : IDisposable
 				Injected(new DocumentFilePacket { Id = "d1", Status = PacketStatus.Deleted, File = { Name = "lease", Extension = "pdf" } }, "LIB!101.1"),
 				Injected(new DocumentFilePacket { Id = "d2", Status = PacketStatus.Deleted, File = { Name = "draft", Extension = "docx" } }, ""),
 				Injected(new DocumentFilePacket { Id = "d3", Status = PacketStatus.Deleted, File = { Name = "memo", Extension = "txt" } }, "LIB!102.1"),
+				// Put into the library but not marked deleted: left there.
+				Injected(new DocumentFilePacket { Id = "d4", Status = PacketStatus.Active, File = { Name = "brief", Extension = "pdf" } }, "LIB!103.1"),
 				Injected(new DocumentFolderPacket { Id = "f1", Status = PacketStatus.Deleted, Folder = { RelativePath = "/Cases/" } }, "LIB!55"),
 				Injected(new DocumentFolderPacket { Id = "f2", Status = PacketStatus.Deleted, Folder = { RelativePath = "/Cases/Old/" } }, "LIB!56"));
 			await Context.SaveChangesAsync();
@@ -67,6 +70,6 @@ public sealed class UndoIManageWorkTests : IDisposable
 		using var Check = Store.Connect();
 		var Acted = (await Check.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => (x.Id, x.Result.Id, x.Result.Started.At is not null))
 			.Concat((await Check.DbSet<DocumentFolderPacket>().ToListAsync()).Select(x => (x.Id, x.Result.Id, x.Result.Started.At is not null)));
-		Assert.Equal([("d1", "LIB!101.1", true), ("d2", "", false), ("d3", "LIB!102.1", true), ("f1", "LIB!55", true), ("f2", "LIB!56", true)], Acted.Order());
+		Assert.Equal([("d1", "LIB!101.1", true), ("d2", "", false), ("d3", "LIB!102.1", true), ("d4", "LIB!103.1", false), ("f1", "LIB!55", true), ("f2", "LIB!56", true)], Acted.Order());
 	}
 }

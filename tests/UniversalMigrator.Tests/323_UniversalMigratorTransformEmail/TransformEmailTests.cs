@@ -56,9 +56,10 @@ public sealed class TransformEmailTests : IDisposable
 
 	/// <summary>
 	/// Two .eml and two .msg files each become one communication (subject, date, message id, body),
-	/// linked to the file's matter and to the file; a file without a version is passed over. The
-	/// store's extensions carry no dot, so the code's ".eml"/".msg" tests never match: every file
-	/// counts as "other" and goes through the aggregate extractor (MSG, then EML). Not stored,
+	/// linked to the file's matter and to the file; a file without a version is passed over. Their
+	/// extensions carry no dot, so the code's ".eml"/".msg" tests never match: each counts as "other"
+	/// and goes through the aggregate extractor (MSG, then EML); a non-message stored as ".msg" is
+	/// read as MSG alone and gets the "No Extractor" placeholder. Not stored,
 	/// though read: the participants (the agent keeps only the communications) and attachments (both
 	/// extractors return the communication frames only).
 	/// </summary>
@@ -74,6 +75,8 @@ public sealed class TransformEmailTests : IDisposable
 				.. File("d4", "m2", "reply", "msg", Msg("Dan Fox", "dan@client.test", "Ann Lee", "ann@firm.test", "Reply", new DateTime(2024, 3, 7, 8, 0, 0, DateTimeKind.Utc), "Agreed.", "terms.txt")),
 				// Not a message at all.
 				.. File("d5", "m1", "scan", "msg", [0xD0, 0xCF, 0x11, 0xE0]),
+				// Stored with a dotted extension: read as MSG alone, and not one, so it gets the placeholder.
+				.. File("d7", "m2", "scan", ".msg", [0xD0, 0xCF, 0x11, 0xE0]),
 				// No version stored.
 				.. File("d6", "m2", "lost", "eml", null)]);
 			await Context.SaveChangesAsync();
@@ -96,30 +99,32 @@ public sealed class TransformEmailTests : IDisposable
 		using var Result = Store.Connect();
 		static string Id(string File) => Frame.AggregateId(File, "0");
 		var Communications = (await Result.DbSet<CommunicationPacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final);
-		// Any bytes read as an e-mail without headers: the file that is no message becomes an empty
-		// e-mail dated 0001-01-01, so the "No Extractor" placeholder is never reached.
+		// Any bytes read as an e-mail without headers: the file of a bare extension that is no message
+		// becomes an empty e-mail dated 0001-01-01.
 		Assert.Equal([
 			(Id("d1"), "Offer", DateTimeOffset.Parse("2024-03-04T10:00:00Z")),
 			(Id("d2"), "Hearing", DateTimeOffset.Parse("2024-03-05T09:30:00Z")),
 			(Id("d3"), "Memo", DateTimeOffset.Parse("2024-03-06T08:00:00Z")),
 			(Id("d4"), "Reply", DateTimeOffset.Parse("2024-03-07T08:00:00Z")),
-			(Id("d5"), "", DateTimeOffset.MinValue)],
+			(Id("d5"), "", DateTimeOffset.MinValue),
+			(Id("d7"), "scan..msg", null)],
 			Communications.OrderBy(x => x.Key, StringComparer.Ordinal).Select(x => (x.Key, x.Value.Subject, x.Value.Date.From)));
 		Assert.Equal(["offer@firm.test", "hearing@court.test", "<Memo@firm.test>", "<Reply@firm.test>"], new[] { "d1", "d2", "d3", "d4" }.Select(x => Communications[Id(x)].ConversationItemId));
 		Assert.All(Communications.Values, x => Assert.Equal(CommunicationPacketKind.Email, x.Kind));
 		Assert.Contains("The offer stands.", Communications[Id("d1")].Body.Text);
 		Assert.Contains("Read the memo.", Communications[Id("d3")].Body.Text);
+		Assert.Contains($"By: {System.IO.Path.Combine(Folder, "d7..msg")}", Communications[Id("d7")].Body.Text);
 
 		// The extractors read the senders and recipients, but the agent stores the communications
 		// only.
 		Assert.Empty(await Result.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync());
 
 		var Matters = await Result.DbSet<CommunicationRelatedEntityPacket>().ToListAsync();
-		Assert.Equal([(Id("d1"), "m1"), (Id("d2"), "m2"), (Id("d3"), "m1"), (Id("d4"), "m2"), (Id("d5"), "m1")],
+		Assert.Equal([(Id("d1"), "m1"), (Id("d2"), "m2"), (Id("d3"), "m1"), (Id("d4"), "m2"), (Id("d5"), "m1"), (Id("d7"), "m2")],
 			Matters.Select(x => (x.Final.Communication.Id, x.Final.RelatedTo.Id)).Order());
 		Assert.All(Matters, x => Assert.Equal((MigrationDbContextTables.MatterPacket, Frame.AggregateId(x.Final.RelatedTo.Id, x.Final.Communication.Id)), (x.Final.RelatedTo.Type, x.Id)));
-		Assert.Equal([(Id("d1"), "d1"), (Id("d2"), "d2"), (Id("d3"), "d3"), (Id("d4"), "d4"), (Id("d5"), "d5")],
+		Assert.Equal([(Id("d1"), "d1"), (Id("d2"), "d2"), (Id("d3"), "d3"), (Id("d4"), "d4"), (Id("d5"), "d5"), (Id("d7"), "d7")],
 			(await Result.DbSet<CommunicationRelatedDocumentFilePacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.DocumentFile.Id)).Order());
-		Assert.Equal(["d1", "d2", "d3", "d4", "d5", "d6"], (await Result.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => x.Id).Order());
+		Assert.Equal(["d1", "d2", "d3", "d4", "d5", "d6", "d7"], (await Result.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => x.Id).Order());
 	}
 }
