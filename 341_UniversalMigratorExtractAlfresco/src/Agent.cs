@@ -81,13 +81,14 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 	internal static string GetFolderId(string Id) => GetNodeId(Id);
 
 	/// <summary>
-	/// A version's comment as a note on its file or folder; a blank comment makes none.
+	/// A version's comment as a note on its file or folder, keyed by the version too, so two
+	/// versions of one comment make two notes; a blank comment makes none.
 	/// </summary>
-	protected static IEnumerable<object> DocumentContentNotes(string Id, string Type, string? Comment) {
+	protected static IEnumerable<object> DocumentContentNotes(string Id, string Type, string? Comment, string Version) {
 		if (Comment is not null && Comment.IsNotBlank()) {
 			yield return new Frame<NotePacket> {
 				Original = {
-					Id = Frame.AggregateId(Id, Frame.GetHash(Comment)),
+					Id = Frame.AggregateId(Id, Version, Frame.GetHash(Comment)),
 					Description = TextMember.FromText(Comment),
 					Parent = PolymorphicIds.From(Id, Type),
 				},

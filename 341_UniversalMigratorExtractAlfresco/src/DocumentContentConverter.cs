@@ -29,9 +29,9 @@ internal static class SpecialVersions
 }
 
 /// <summary>
-/// The document content step of the tree walk, on the cache path: a version's node becomes its
-/// folder, or its file (with the listing's first version, the latest) and the version, whose
-/// downloaded content is moved into the cache path.
+/// The document content step of the tree walk, on the cache path: a folder's node becomes its
+/// folder; a version's node its file (with the listing's first version, the latest) and the
+/// version, whose downloaded content is moved into the cache path.
 /// </summary>
 internal static class DocumentContentConverter
 {
@@ -95,7 +95,7 @@ internal static class DocumentContentConverter
 					{
 						Id = VersionId,
 						ReferenceCode = Version?.Id ?? string.Empty,
-						DisplayOrder = Context.Version_DisplayOrder,
+						DisplayOrder = Context.Version_DisplayOrder == 0 ? SpecialVersions.Latest : Context.Version_DisplayOrder,
 						DocumentFile = { Id = FileId },
 						File = { Name = Name, Extension = Extension },
 						Content = { FromPath = FullPath },

@@ -82,7 +82,8 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 				Parent_Type = Context.DocumentContent_Parent_Type;
 			}
 			// The first context updates the owner for this node; the later ones repeat the node
-			// with the inherited owner and exist only when folders or files are included.
+			// with the inherited owner and exist only when folders or files are included. A
+			// folder's goes to the content step, which makes the folder record.
 			yield return Context with
 			{
 				Content = Input,
@@ -96,13 +97,14 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 				(Include_DocumentFolder.IsEnabled(false) ||
 				Include_DocumentFile.IsEnabled(false)))
 			{
-				yield return Context with
+				await foreach (var __ in Include_DocumentContent.ConvertItemAsync(Context with
 				{
 					Content = Input,
 					Parent = Context.Content,
 					ObjectPath = Context.ObjectPath.Add(Input),
 					DocumentContent_Item = Input
-				};
+				}, []))
+					yield return __;
 			}
 			if (Input.IsFile &&
 				Include_DocumentFile.IsEnabled(false))
@@ -186,8 +188,8 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 			var Content = Serialize(Input);
 			var View_Url = GetViewUrl(Input);
 
-			if (Include_TagRelatedDocumentFile.Includes_Parent(Context.Tag_Parent_Type) ||
-				Include_TagRelatedDocumentFolder.Includes_Parent(Context.Tag_Parent_Type))
+			if (Include_TagRelatedDocumentFile.Includes_Child(Context.Tag_Parent_Type) ||
+				Include_TagRelatedDocumentFolder.Includes_Child(Context.Tag_Parent_Type))
 			{
 				yield return new Frame<TagRelatedEntityPacket>()
 				{
@@ -259,7 +261,8 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 					var Type = Parent.IsFile ?
 						MigrationDbContextTables.DocumentFilePacket :
 						MigrationDbContextTables.DocumentFolderPacket;
-					foreach (var __ in Include_DocumentFileCustomFieldValue.Includes_Parent(Type) ?
+					// The values are the node's, alike for every version: they come with the latest alone.
+					foreach (var __ in Latest && Include_DocumentFileCustomFieldValue.Includes_Parent(Type) ?
 						GetCustomFieldValues(Id, Type, Parent.Properties ?? [], PropertyCache) : [])
 						yield return __;
 				}
@@ -271,7 +274,7 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 						MigrationDbContextTables.DocumentFilePacket :
 						MigrationDbContextTables.DocumentFolderPacket;
 					foreach (var __ in Include_DocumentFileNote.Includes_Parent(Type) ?
-						DocumentContentNotes(Id, Type, Input.VersionComment) : [])
+						DocumentContentNotes(Id, Type, Input.VersionComment, Input.Id) : [])
 						yield return __;
 				}
 			}
@@ -463,9 +466,10 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 					});
 				}
 				// Indexes are assigned before the include filter runs, so a kept version keeps its
-				// position in the full history.
+				// position in the full history. The listing is newest first and the filter keeps the
+				// last as current, so it is handed the listing oldest first.
 				Items = [.. VersionItems.WithIndexes()];
-				Items = [.. Include_DocumentFileVersion.Filter(Items)];
+				Items = [.. Include_DocumentFileVersion.Filter(Items.AsEnumerable().Reverse())];
 			}
 			catch (Exception __Exception4)
 			{

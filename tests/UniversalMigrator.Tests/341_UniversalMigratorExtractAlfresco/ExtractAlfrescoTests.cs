@@ -16,8 +16,8 @@ namespace UniversalMigrator.Tests.Extract.Alfresco;
 /// The repository extractor with every include on, signing in with a user name and password against
 /// a local listener that answers the repository's REST routes from the test's data: people, groups
 /// and their members, sites with their people and containers, tags, the content dictionary's types
-/// and aspects, the person search that maps home folders to people, and the document tree (folders,
-/// files, their versions and downloaded content, comments and tags).
+/// and aspects, the person search that maps home folders to people, and the document tree (folders
+/// with their owners and paths, files, their versions and downloaded content, comments and tags).
 /// </summary>
 public sealed class ExtractAlfrescoTests : IDisposable
 {
@@ -81,21 +81,26 @@ public sealed class ExtractAlfrescoTests : IDisposable
 			"/resources/content-management/dictionary/versions/1/types" => List("""{"id":"cm:content","title":"Content","properties":[{"id":"cm:title","title":"Title","dataType":"d:text"},{"id":"cm:size","title":"Size","dataType":"d:long","isMultiValued":true}]}"""),
 			"/resources/content-management/dictionary/versions/1/aspects" => List("""{"id":"cm:titled","title":"Titled","properties":[{"id":"cm:description","title":"Description","dataType":"d:text"}]}"""),
 			"/nodes/-root-" => "{\"entry\":" + Node("root", "Company Home", true) + "}",
-			"/nodes/root/children" => List(Node("home1", "John Home", true), Node("lib1", "documentLibrary", true), Node("f1", "Lease.pdf", false)),
+			"/nodes/root/children" => List(Node("home1", "John Home", true), Node("lib1", "documentLibrary", true), Node("m1", "Matters", true), Node("f1", "Lease.pdf", false, """{"cm:title":"The lease"}""")),
+			"/nodes/m1/children" => List(Node("m2", "Closed", true)),
+			"/nodes/m2/children" => List(),
 			"/nodes/home1/children" => List(Node("f2", "cv.docx", false)),
 			"/nodes/lib1/children" => List(Node("f3", "Will.pdf", false, """{"cm:title":"Last will"}""")),
-			"/nodes/f1/versions" => List("""{"id":"2.0","name":"Lease.pdf","isFile":true,"versionComment":"Signed"}""", """{"id":"1.0","name":"Lease.pdf","isFile":true}"""),
+			"/nodes/f1/versions" => List("""{"id":"3.0","name":"Lease.pdf","isFile":true,"versionComment":"Signed"}""", """{"id":"2.0","name":"Lease.pdf","isFile":true,"versionComment":"Signed"}""", """{"id":"1.0","name":"Lease.pdf","isFile":true}"""),
 			"/nodes/f3/versions" => List("""{"id":"1.0","name":"Will.pdf","isFile":true}"""),
 			var x when x.StartsWith("/nodes/") && x.EndsWith("/versions") => List(),
+			"/nodes/f1/versions/3.0/content" => "lease v3",
 			"/nodes/f1/versions/2.0/content" => "lease v2",
 			"/nodes/f1/versions/1.0/content" => "lease v1",
 			"/nodes/f2/versions/f2/content" => "cv",
 			"/nodes/f3/versions/1.0/content" => "will",
 			"/resources/historical/alfresco-access/-default-/public/verity/versions/1/nodes/f1/comments" =>
 				List("""{"id":"c1","title":"Review","content":"<p>Check the rent</p>","createdBy":{"id":"jsmith"}}""", """{"id":"c2","title":"Done","content":"<p>Rent agreed</p>","createdBy":{"id":"admin"}}"""),
+			"/resources/historical/alfresco-access/-default-/public/verity/versions/1/nodes/m1/comments" => List("""{"id":"c3","title":"Index","content":"<p>Old matters</p>"}"""),
 			var x when x.EndsWith("/comments") => List(),
 			"/nodes/f1/tags" => List("""{"id":"t1"}""", """{"id":"t2"}"""),
 			"/nodes/root/tags" => List("""{"id":"t2"}"""),
+			"/nodes/m1/tags" => List("""{"id":"t1"}"""),
 			var x when x.EndsWith("/tags") => List(),
 			_ => throw new InvalidOperationException(Path),
 		};
@@ -143,16 +148,34 @@ public sealed class ExtractAlfrescoTests : IDisposable
 		}
 	}
 
+	private AlfrescoOptions Options(bool Historical = true) => EngineRun.EveryInclude(new AlfrescoOptions
+	{
+		Authorization_Users = new() { Enabled = true, Value = [new() { UserName = "admin", Password = "secret" }] },
+		Authorization_Shard = new() { Enabled = true, Value = new Shard { Name = "local", ApiHost = ShardHosts.Create("http", $"{HostName}/api") } },
+		Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
+	}) with
+	{
+		Include_DocumentFileVersion = new() { Latest = new() { Include = true }, Historical = new() { Include = Historical } },
+	};
+
+	/// <summary>
+	/// With older versions left out, each file keeps its newest version (the listing's first) and
+	/// the file record that comes with it.
+	/// </summary>
+	[Fact]
+	public async Task Extract_CurrentVersionsOnly_KeepsEachFilesNewest()
+	{
+		await EngineRun.RunAsync(Options(Historical: false), Store, new RunLog());
+		using var Context = Store.Connect();
+		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final.File.Name);
+		Assert.Equal([$"Lease 3.0 {long.MaxValue}", $"Will 1.0 {long.MaxValue}", $"cv f2 {long.MaxValue}"],
+			(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).Select(x => $"{Files[x.Final.DocumentFile.Id]} {x.Final.ReferenceCode} {x.Final.DisplayOrder}").Order(StringComparer.Ordinal));
+	}
+
 	[Fact]
 	public async Task Extract_EveryKind_FromTheRepository()
 	{
-		var Options = EngineRun.EveryInclude(new AlfrescoOptions
-		{
-			Authorization_Users = new() { Enabled = true, Value = [new() { UserName = "admin", Password = "secret" }] },
-			Authorization_Shard = new() { Enabled = true, Value = new Shard { Name = "local", ApiHost = ShardHosts.Create("http", $"{HostName}/api") } },
-			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
-		});
-		await EngineRun.RunAsync(Options, Store, new RunLog());
+		await EngineRun.RunAsync(Options(), Store, new RunLog());
 		Assert.Empty(Unknown);
 
 		using var Context = Store.Connect();
@@ -188,30 +211,44 @@ public sealed class ExtractAlfrescoTests : IDisposable
 		var Tags = (await Context.DbSet<TagPacket>().ToListAsync()).ToDictionary(x => x.Final.Subject, x => x.Id);
 		Assert.Equal(["closed", "urgent"], Tags.Keys.Order());
 
-		// Each file with its versions, newest first, and their downloaded bytes (a file without a
-		// version history downloads once, under its node id); a file in a home
-		// folder belongs to its person, one in a site's container to the site's matter.
+		// Each listed folder with its owner and path: a home folder belongs to its person and starts
+		// the path anew, a site's container to the site's matter under the container's folder id.
+		var Folders = (await Context.DbSet<DocumentFolderPacket>().ToListAsync()).ToDictionary(x => x.Final.Folder.RelativePath, x => x.Final);
+		Assert.Equal([$"/ {Smith} {MigrationDbContextTables.ContactPacket}", "/Company Home/  ", "/Company Home/Matters/  ", "/Company Home/Matters/Closed/  ", $"/documentLibrary/ {Matters["Smith Estate"]} {MigrationDbContextTables.MatterPacket}"],
+			Folders.Values.Select(x => $"{x.Folder.RelativePath} {x.Parent.Id} {x.Parent.Type}").Order(StringComparer.Ordinal));
+
+		// Each file and its downloaded versions; a file without a version history downloads once,
+		// under its node id. A file in a home folder belongs to its person, one in a site's container
+		// to the site's matter.
 		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).ToDictionary(x => x.Final.File.Name, x => x.Final);
 		Assert.Equal(["Lease", "Will", "cv"], Files.Keys.Order(StringComparer.Ordinal));
 		Assert.Equal((Smith, MigrationDbContextTables.ContactPacket), (Files["cv"].Parent.Id, Files["cv"].Parent.Type));
 		Assert.Equal((Matters["Smith Estate"], MigrationDbContextTables.MatterPacket), (Files["Will"].Parent.Id, Files["Will"].Parent.Type));
 		Assert.Equal("/Company Home/", Files["Lease"].Folder.RelativePath);
-		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).Select(x => x.Final).OrderBy(x => x.DocumentFile.Id).ThenBy(x => x.DisplayOrder).ToList();
-		Assert.Equal([(Files["Lease"].Id, "2.0", "lease v2"), (Files["Lease"].Id, "1.0", "lease v1"), (Files["cv"].Id, "f2", "cv"), (Files["Will"].Id, "1.0", "will")],
-			Versions.Select(x => (x.DocumentFile.Id, x.ReferenceCode, File.ReadAllText(x.Content.FromPath))).OrderBy(x => x.Item1 == Files["Lease"].Id ? 0 : x.Item1 == Files["cv"].Id ? 1 : 2));
+		// The listing's first version (the newest) is stored as the latest, which sorts after every
+		// other, so an inject that takes the last by display order takes it as current; the others
+		// keep their listing index.
+		var FileNames = Files.ToDictionary(x => x.Value.Id, x => x.Key);
+		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).Select(x => x.Final).ToList();
+		Assert.Equal(["Lease 1.0 2 lease v1", "Lease 2.0 1 lease v2", $"Lease 3.0 {long.MaxValue} lease v3", $"Will 1.0 {long.MaxValue} will", $"cv f2 {long.MaxValue} cv"],
+			Versions.Select(x => $"{FileNames[x.DocumentFile.Id]} {x.ReferenceCode} {x.DisplayOrder} {File.ReadAllText(x.Content.FromPath)}").Order(StringComparer.Ordinal));
+		Assert.Equal("3.0", Versions.Where(x => x.DocumentFile.Id == Files["Lease"].Id).OrderBy(x => x.DisplayOrder).Last().ReferenceCode);
 
-		// Comments are notes on their file, as is the latest version's comment. The node tags are
-		// listed but make no tag link in this run (not yet looked into).
-		Assert.Equal([$"{Files["Lease"].Id} Check the rent", $"{Files["Lease"].Id} Rent agreed", $"{Files["Lease"].Id} Signed"], await Rows<NotePacket>(x => $"{x.Final.Parent.Id} {x.Final.Description.Text}"));
-		Assert.Empty(await Rows<TagRelatedEntityPacket>(x => $"{x.Final.RelatedTo.Id} {x.Final.Tag.Id}"));
+		// Comments are notes on their file or folder, as is each version's comment (3.0 and 2.0 give
+		// the same one); node tags link their tag to the tagged file or folder.
+		var MattersFolder = Folders["/Company Home/Matters/"].Id;
+		Assert.Equal(new[] { $"{Files["Lease"].Id} Check the rent", $"{Files["Lease"].Id} Rent agreed", $"{Files["Lease"].Id} Signed", $"{Files["Lease"].Id} Signed", $"{MattersFolder} Old matters" }.Order(StringComparer.Ordinal),
+			await Rows<NotePacket>(x => $"{x.Final.Parent.Id} {x.Final.Description.Text}"));
+		Assert.Equal(new[] { $"{Files["Lease"].Id} {MigrationDbContextTables.DocumentFilePacket} {Tags["urgent"]}", $"{Files["Lease"].Id} {MigrationDbContextTables.DocumentFilePacket} {Tags["closed"]}",
+				$"{Folders["/Company Home/"].Id} {MigrationDbContextTables.DocumentFolderPacket} {Tags["closed"]}", $"{MattersFolder} {MigrationDbContextTables.DocumentFolderPacket} {Tags["urgent"]}" }.Order(StringComparer.Ordinal),
+			await Rows<TagRelatedEntityPacket>(x => $"{x.Final.RelatedTo.Id} {x.Final.RelatedTo.Type} {x.Final.Tag.Id}"));
 
 		// The dictionary's properties are field definitions for folders, files and versions; a
 		// file's property values point at them.
 		Assert.Equal(6, (await Context.DbSet<CustomFieldCategoryPacket>().ToListAsync()).Count);
 		Assert.Equal(9, Fields.Values.Count(x => x.Parent.Type != MigrationDbContextTables.ContactPacket));
-		// (A file's values come once per downloaded version, under the same ids: a file of two
-		// versions with values would repeat them, which the store refuses; this one has one.)
-		Assert.Equal([$"{Files["Will"].Id} Title Last will"],
-			(await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.DocumentFilePacket).Select(x => $"{x.Final.Parent.Id} {Fields[x.Final.CustomFieldDefinition.Id].Subject} {x.Final.Value}"));
+		// A file's values come once, with its latest version, though the lease has three.
+		Assert.Equal([$"{Files["Lease"].Id} Title The lease", $"{Files["Will"].Id} Title Last will"],
+			(await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.DocumentFilePacket).Select(x => $"{x.Final.Parent.Id} {Fields[x.Final.CustomFieldDefinition.Id].Subject} {x.Final.Value}").Order(StringComparer.Ordinal));
 	}
 }
