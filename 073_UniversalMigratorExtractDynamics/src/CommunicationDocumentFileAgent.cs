@@ -51,9 +51,8 @@ internal class CommunicationDocumentFileAgent
 				: "attachment";
 		}
 
-		// The file id comes from the name alone, so attachments sharing a name share a document
-		// id.
-		var fileId = fileName.GeneratePathKey();
+		// The file id is the attachment's own id, so attachments sharing a name stay apart.
+		var fileId = id;
 		var fileVersion = 1;
 
 		var fileVersionType = CommunicationRelatedDocumentFilePacketKind.Attachment;

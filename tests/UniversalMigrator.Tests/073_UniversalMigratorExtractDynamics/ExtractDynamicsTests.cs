@@ -35,7 +35,7 @@ public sealed class ExtractDynamicsTests : IDisposable
 
 	/// <summary>
 	/// Answers a table's rows by its name (one page); the signed-in user's id and row, and the
-	/// attachment's row with its content ("hello", in base 64), by their addresses; every other
+	/// attachments' rows with their content (in base 64), by their addresses; every other
 	/// request (metadata) with no rows.
 	/// </summary>
 	private sealed class Service : HttpMessageHandler
@@ -77,9 +77,11 @@ public sealed class ExtractDynamicsTests : IDisposable
 				 {"activitypartyid":"P10","_activityid_value":"E2","_partyid_value":"Q1","_partyid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"queue","addressused":"desk@firm.test","participationtypemask":3},
 				 {"activitypartyid":"P11","_activityid_value":"AP1","_partyid_value":"Q1","_partyid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"queue","addressused":"desk@firm.test","participationtypemask":5}]}
 				""",
-			["/Data/Tables/activitymimeattachment"] = """{"value":[{"activitymimeattachmentid":"A1","_objectid_value":"E1","filename":"Report.PDF","mimetype":"application/pdf","filesize":5},{"activitymimeattachmentid":"A2","_objectid_value":"E2","filename":"Will.txt","mimetype":"text/plain","filesize":4}]}""",
+			["/Data/Tables/activitymimeattachment"] = """{"value":[{"activitymimeattachmentid":"A1","_objectid_value":"E1","filename":"Report.PDF","mimetype":"application/pdf","filesize":5},{"activitymimeattachmentid":"A2","_objectid_value":"E2","filename":"Will.txt","mimetype":"text/plain","filesize":4},{"activitymimeattachmentid":"A3","_objectid_value":"E1","filename":"image001.png","mimetype":"image/png","filesize":3},{"activitymimeattachmentid":"A4","_objectid_value":"E2","filename":"image001.png","mimetype":"image/png","filesize":3}]}""",
 			["/Data/Tables/activitymimeattachment('A1')"] = """{"activitymimeattachmentid":"A1","body":"aGVsbG8="}""",
 			["/Data/Tables/activitymimeattachment('A2')"] = """{"activitymimeattachmentid":"A2","body":"d2lsbA=="}""",
+			["/Data/Tables/activitymimeattachment('A3')"] = """{"activitymimeattachmentid":"A3","body":"b25l"}""",
+			["/Data/Tables/activitymimeattachment('A4')"] = """{"activitymimeattachmentid":"A4","body":"dHdv"}""",
 		};
 
 		private static string Label(string Text) => $$$"""{"LocalizedLabels":[],"UserLocalizedLabel":{"Label":"{{{Text}}}","LanguageCode":1033,"MetadataId":"L{{{Text}}}"}}""";
@@ -159,14 +161,16 @@ public sealed class ExtractDynamicsTests : IDisposable
 		Assert.Equal([("TK1", "U1"), ("TK2", "U2")], (await Context.DbSet<TaskEntryAssignedToEntityPacket>().ToListAsync()).Select(x => (x.Final.TaskEntry.Id, x.Final.AssignedTo.Id)).Order());
 		Assert.Equal([("TK1", "C1"), ("TK2", "C2")], (await Context.DbSet<TaskEntryRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.TaskEntry.Id, x.Final.RelatedTo.Id)).Order());
 
-		// Each attachment is a file of its e-mail, linked to it; its one version keeps the
-		// lower-case format and the downloaded content.
-		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Final.File.Name).ToList();
-		Assert.Equal([("Report", "PDF", "E1", MigrationDbContextTables.CommunicationPacket), ("Will", "txt", "E2", MigrationDbContextTables.CommunicationPacket)],
-			Files.Select(x => (x.Final.File.Name, x.Final.File.Extension, x.Final.Parent.Id, x.Final.Parent.Type)));
-		Assert.Equal([("E1", Files[0].Id, CommunicationRelatedDocumentFilePacketKind.Attachment), ("E2", Files[1].Id, CommunicationRelatedDocumentFilePacketKind.Attachment)],
-			(await Context.DbSet<CommunicationRelatedDocumentFilePacket>().ToListAsync()).OrderBy(x => x.Final.Communication.Id).Select(x => (x.Final.Communication.Id, x.Final.DocumentFile.Id, x.Final.DocumentFile.Kind)));
+		// Each attachment is a file of its e-mail under the attachment's id, linked to it; its one
+		// version keeps the lower-case format and the downloaded content. Two e-mails' attachments
+		// of one name (image001.png) stay two files.
+		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
+		Assert.Equal([("A1", "Report", "PDF", "E1", MigrationDbContextTables.CommunicationPacket), ("A2", "Will", "txt", "E2", MigrationDbContextTables.CommunicationPacket),
+			("A3", "image001", "png", "E1", MigrationDbContextTables.CommunicationPacket), ("A4", "image001", "png", "E2", MigrationDbContextTables.CommunicationPacket)],
+			Files.Select(x => (x.Id, x.Final.File.Name, x.Final.File.Extension, x.Final.Parent.Id, x.Final.Parent.Type)));
+		Assert.Equal([("E1", "A1", CommunicationRelatedDocumentFilePacketKind.Attachment), ("E1", "A3", CommunicationRelatedDocumentFilePacketKind.Attachment), ("E2", "A2", CommunicationRelatedDocumentFilePacketKind.Attachment), ("E2", "A4", CommunicationRelatedDocumentFilePacketKind.Attachment)],
+			(await Context.DbSet<CommunicationRelatedDocumentFilePacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.DocumentFile.Id, x.Final.DocumentFile.Kind)).Order());
 		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).ToDictionary(x => x.Final.DocumentFile.Id);
-		Assert.Equal([("pdf", "hello"), ("txt", "will")], Files.Select(x => (Versions[x.Id].Final.File.Extension, File.ReadAllText(Versions[x.Id].Final.Content.FromPath))));
+		Assert.Equal([("pdf", "hello"), ("txt", "will"), ("png", "one"), ("png", "two")], Files.Select(x => (Versions[x.Id].Final.File.Extension, File.ReadAllText(Versions[x.Id].Final.Content.FromPath))));
 	}
 }
