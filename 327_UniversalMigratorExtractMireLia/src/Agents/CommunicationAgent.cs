@@ -19,6 +19,7 @@ internal class CommunicationAgent : Agent<Communication, Include_Any>
     public required Include_DocumentFileVersion Include_DocumentFileVersion { protected get; init; }
     public required UserCache_ByReferenceCode UserCache { protected get; init; }
     public required MemoCache_ByTableAndNameAndParent_Id Memos { protected get; init; }
+    private readonly System.Collections.Concurrent.ConcurrentDictionary<string, byte> DocumentsWritten = new();
 
     protected override async IAsyncEnumerable<object> ConvertItemAsync( Communication Input, QueryExtractorInputContext InputContext )
     {
@@ -288,10 +289,11 @@ internal class CommunicationAgent : Agent<Communication, Include_Any>
             }
         }
 
-        // The same document reached from several communications is written again each time with
-        // the same id.
+        // A document that several communications list is written once, by the first; each keeps
+        // its own link above.
         foreach( var document in Input.Document_Refs )
         {
+            if( !DocumentsWritten.TryAdd( $"{document}", 0 ) ) continue;
             if( Include_DocumentFile.IsEnabled() )
             {
                 var completion =

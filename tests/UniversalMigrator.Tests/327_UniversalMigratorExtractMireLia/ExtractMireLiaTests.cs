@@ -38,7 +38,7 @@ public sealed class ExtractMireLiaTests : IDisposable
 			INSERT INTO UserTypes VALUES (1, 'ATT', 'Attorney');
 			CREATE TABLE [Matter Comms] (id, matter_id, Subject, DateFrom, Sender, CommTo, CommCC, CommCCO, CommAttachments, CreatedAt, CreatedBy, UpdatedAt, UpdatedBy);
 			INSERT INTO [Matter Comms] VALUES (30, 12, 'Offer', '2024-03-01 09:00:00', 'ann@lee.test', 'bo@x.test;cy@x.test;bo@x.test', 'cy@x.test', 'dee@x.test', '/mail/offer.pdf', NULL, 'al', NULL, NULL),
-				(31, 13, 'Reply', '2024-03-02 09:00:00', 'bo@kay.test', 'eve@x.test', '', '', '', NULL, 'bk', NULL, NULL);
+				(31, 13, 'Reply', '2024-03-02 09:00:00', 'bo@kay.test', 'eve@x.test', '', '', '/mail/offer.pdf,/mail/terms.txt', NULL, 'bk', NULL, NULL);
 			CREATE TABLE CONTACT (IDX, CREF, CTGY, PRFX, CSAL, TTL, NAM, FNM, MNM, LNM, SUFX, COMP, ADD_1, ADD_2, ADD_CTY, ADD_ST, ADD_ZIP,
 				BIRTH_ADD_1, BIRTH_ADD_2, BIRTH_ADD_CTY, BIRTH_ADD_ST, BIRTH_ADD_ZIP, MAIL_ADD_1, MAIL_ADD_CTY, MAIL_ADD_ST, MAIL_ADD_ZIP,
 				EADD, PH1, PH2, CEL, FAX, NTE, SSN, BIRTH_DT, DATHDT, BAR_NO, TAXID, RACE, SEX, HAIR, HGT, WGT, EYES, OFF_RT, CDTE, CUSR, RDTE, RUSR);
@@ -132,11 +132,13 @@ public sealed class ExtractMireLiaTests : IDisposable
 		Assert.Empty(await Context.DbSet<CommunicationParticipatingEntityPacket>().ToListAsync());
 		Assert.Equal([("30", "12"), ("31", "13")], (await Context.DbSet<CommunicationRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.RelatedTo.Id)).Order());
 
-		// The attachment is a document file of the mail with one current version read from its path.
-		var File = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
-		Assert.Equal(("/mail/offer.pdf-DocumentFile", "offer", "pdf"), (File.Id, File.Final.File.Name, File.Final.File.Extension));
-		var Version = Assert.Single(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync());
-		Assert.Equal((File.Id, "/mail/offer.pdf", PacketStatus.Current), (Version.Final.DocumentFile.Id, Version.Final.Content.FromPath, Version.Final.Status));
-		Assert.Equal([(File.Id, "30")], (await Context.DbSet<CommunicationRelatedDocumentFilePacket>().ToListAsync()).Select(x => (x.Final.DocumentFile.Id, x.Final.Communication.Id)));
+		// Each attachment is a document file with one current version read from its path; the file
+		// that both mails list is stored once and linked to each.
+		Assert.Equal([("/mail/offer.pdf-DocumentFile", "offer", "pdf"), ("/mail/terms.txt-DocumentFile", "terms", "txt")],
+			(await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.File.Name, x.Final.File.Extension)));
+		Assert.Equal([("/mail/offer.pdf-DocumentFile", "/mail/offer.pdf", PacketStatus.Current), ("/mail/terms.txt-DocumentFile", "/mail/terms.txt", PacketStatus.Current)],
+			(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).Select(x => (x.Final.DocumentFile.Id, x.Final.Content.FromPath, x.Final.Status)).Order());
+		Assert.Equal([("/mail/offer.pdf-DocumentFile", "30"), ("/mail/offer.pdf-DocumentFile", "31"), ("/mail/terms.txt-DocumentFile", "31")],
+			(await Context.DbSet<CommunicationRelatedDocumentFilePacket>().ToListAsync()).Select(x => (x.Final.DocumentFile.Id, x.Final.Communication.Id)).Order());
 	}
 }
