@@ -128,14 +128,16 @@ public sealed class ExtractCasePeerTests : IDisposable
 		HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(Handler)), false,
 		new CaseWorkerJson { Id = "w1", Attributes = new() { FirstName = "Ann", LastName = "Lee" } }, new FirmJson { Id = "1", Attributes = new() { Name = "Firm" } });
 
+	private CasePeerOptions Options() => EngineRun.EveryInclude(new CasePeerOptions
+	{
+		Authorization_ApiClients = new() { Enabled = true, Value = [new Client(new Service())] },
+		Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
+	});
+
 	[Fact]
 	public async Task Extract_TheFirm_MakesEveryKindTheOptionsOffer()
 	{
-		await EngineRun.RunAsync(EngineRun.EveryInclude(new CasePeerOptions
-		{
-			Authorization_ApiClients = new() { Enabled = true, Value = [new Client(new Service())] },
-			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
-		}), Store, new RunLog());
+		await EngineRun.RunAsync(Options(), Store, new RunLog());
 
 		using var Context = Store.Connect();
 		async Task<List<T>> All<T>() where T : Packet, new() => (await Context.DbSet<T>().ToListAsync()).Select(x => x.Final).OrderBy(x => x.Id, StringComparer.Ordinal).ToList();
@@ -205,5 +207,19 @@ public sealed class ExtractCasePeerTests : IDisposable
 		// The lists kept whole as custom objects (a health lien under the health insurance prefix).
 		Assert.Equal(["ClientInsurance,ci1", "ClientInsurance,ci2", "Cost,co1", "Cost,co2", "DefendantInsurance,di1", "DefendantInsurance,di2", "HealthInsurance,hl1", "HealthInsurance,hl2", "Incident,i1", "Incident,i2", "Injury,j1", "Injury,j2", "TreatmentCategory,tc1", "TreatmentCategory,tc2", "YesNoMaybe,y1", "YesNoMaybe,y2"],
 			(await All<CustomObjectInstancePacket>()).Select(x => x.Id));
+	}
+
+	[Fact]
+	public async Task Extract_WithFoldersOff_StillMakesTheDocumentsInsideFolders()
+	{
+		// No folder rows are asked for, but the walk still goes down the folders to doc1 in /Pleadings/Drafts/.
+		await EngineRun.RunAsync(Options() with { Include_DocumentFolder = new() { Include = false } }, Store, new RunLog());
+
+		using var Context = Store.Connect();
+		Assert.Empty(await Context.DbSet<DocumentFolderPacket>().ToListAsync());
+		Assert.Equal([("CaseDocumentFile,doc1", "/Pleadings/Drafts/"), ("CaseDocumentFile,doc2", "/")],
+			(await Context.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => (x.Final.Id, x.Final.Folder.RelativePath)).Where(x => x.Id.StartsWith("CaseDocumentFile")).Order());
+		Assert.Equal([("CaseDocumentFile,doc1", "complaint"), ("CaseDocumentFile,doc1", "draft"), ("CaseDocumentFile,doc2", "intake")],
+			(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).Select(x => (x.Final.DocumentFile.Id, File.ReadAllText(x.Final.Content.FromPath))).Where(x => x.Id.StartsWith("CaseDocumentFile")).Order());
 	}
 }

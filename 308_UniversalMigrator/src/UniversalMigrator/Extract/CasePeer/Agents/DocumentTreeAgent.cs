@@ -177,10 +177,10 @@ internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_An
                 {
                     case CaseJson ContentAsCaseJson:
                     {
-                        // Folders are listed only when folder output is on, and documents only
-                        // when file output is on; a matter with both off adds no children.
+                        // Folders are walked when folder or file output is on (documents inside them
+                        // are reached either way), documents listed only when file output is on.
                         bool Include_Children = Include_DocumentFile.IsEnabled() || Include_DocumentFolder.IsEnabled();
-                        if (Include_Children && Include_DocumentFolder.IsEnabled())
+                        if (Include_Children)
                         {
                             Enumerables.Add(ExtractFolderItemsAsync(Item, ContentAsCaseJson, Token));
                         }
@@ -195,7 +195,7 @@ internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_An
                     case CaseDocumentFolderJson ContentAsCaseDocumentFolderJson:
                     {
                         bool Include_Children = Include_DocumentFile.IsEnabled() || Include_DocumentFolder.IsEnabled();
-                        if (Include_Children && Include_DocumentFolder.IsEnabled())
+                        if (Include_Children)
                         {
                             Enumerables.Add(ExtractFolderItemsAsync(Item, ContentAsCaseDocumentFolderJson, Token));
                         }
