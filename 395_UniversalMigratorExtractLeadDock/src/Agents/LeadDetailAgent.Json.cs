@@ -20,8 +20,9 @@ internal partial class LeadDetailAgent
 		var Matter_Type = MigrationDbContextTables.MatterPacket;
 
 		/* OFFICE */
-		// The office is named, not numbered; an unknown or empty name gives no record.
-		if (IsEnabled(Include_OfficeParticipatingMatter) && Group.Office.IsNotBlank() && Offices_ByName.ByIds[Group.Office].FirstOrDefault() is { } Office)
+		// The office is named, not numbered; an unknown or empty name, or the office that the custom
+		// office name already links, gives no record.
+		if (IsEnabled(Include_OfficeParticipatingMatter) && Group.Office.IsNotBlank() && Offices_ByName.ByIds[Group.Office].FirstOrDefault() is { } Office && Office.Id != Offices_ByName.Query(Group.Custom_Office_Name)?.Id)
 		{
 			yield return new Frame<OfficeParticipatingEntityPacket>
 			{

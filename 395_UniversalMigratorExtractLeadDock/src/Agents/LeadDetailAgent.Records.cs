@@ -291,10 +291,11 @@ internal partial class LeadDetailAgent
 		public string? Note { get; init; }
 		public string? Subject { get; init; }
 		public string? MatterId { get; init; }
+		public DateTimeOffset? Date { get; init; }
 
 		public IEnumerable<Frame> ToFrames()
 		{
-			var Communication_Id = Frame.PrefixId("Communication", Frame.HashId(MatterId ?? "", $"{Type}", Subject ?? "", Note ?? ""));
+			var Communication_Id = Frame.PrefixId("Communication", Frame.HashId(MatterId ?? "", $"{Type}", $"{Date:O}", Subject ?? "", Note ?? ""));
 			yield return new Frame<CommunicationPacket>
 			{
 				Original =

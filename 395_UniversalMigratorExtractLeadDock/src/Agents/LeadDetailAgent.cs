@@ -476,6 +476,7 @@ internal partial class LeadDetailAgent : Agent<LeadDetailJson, Include_Any>
                         Subject       = Html(Communication.Summary)?.PlainText ?? Html(Communication.Body)?.PlainText,
 
                         MatterId = matter_id,
+                        Date     = CoalesceNullable(GetDate(Communication.Date), Communication.Created)!.Value,
                     };
                 });
 

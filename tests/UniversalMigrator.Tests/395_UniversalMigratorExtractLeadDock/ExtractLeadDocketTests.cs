@@ -126,17 +126,19 @@ public sealed class ExtractLeadDocketTests : IDisposable
 	}
 
 	/// <summary>
-	/// The second lead's office is unknown: it makes no office link.
+	/// The second lead's office is unknown: it makes no office link. The first names its office both
+	/// ways, and has two e-mail notes of one text on two dates.
 	/// </summary>
 	private sealed class LeadDetails : LeadDetailApiQuery
 	{
 		protected override IAsyncEnumerable<LeadDetailJson> GetValuesAsync(CancellationToken Token) => Json<LeadDetailJson>("""
 			[{"id":10,"matter_Description":"Car crash intake","matter_Status":"Active","name":"Intake","file_Type":"application/pdf","file_Size":8,"added":"2024-01-02T00:00:00+00:00",
-			  "custom_Office_Name":"Downtown","custom_Primary_Attorney":"Ann Lee","marketingSource":"Billboard","contactSource":"Web","medicare_Eligible_Date":"2024-05-01T00:00:00",
+			  "custom_Office_Name":"Downtown","office":"Downtown","custom_Primary_Attorney":"Ann Lee","marketingSource":"Billboard","contactSource":"Web","medicare_Eligible_Date":"2024-05-01T00:00:00",
 			  "matterParticipants":[{"email":"bo@firm.example","role":"Paralegal"}],"relatedContact":[{"contactId":21,"role":"Witness"}],
 			  "relatedTask":[{"description":"Get police report","due":"2024-01-10","is_Completed":true,"completed_On":"2024-01-09","assigned_To":"7"}],
 			  "relatedMessage":[{"summary":"Welcome","body":"Hello Cy","date":"2024-01-05"}],
-			  "relatedNote":[{"type":"General Note","summary":"Called","body":"Left a message","date":"2024-01-03"},{"type":"Correspondence","summary":"Letter","body":"Sent a letter","date":"2024-01-06"},{"type":"Other","summary":"Skipped"}],
+			  "relatedNote":[{"type":"General Note","summary":"Called","body":"Left a message","date":"2024-01-03"},{"type":"Correspondence","summary":"Letter","body":"Sent a letter","date":"2024-01-06"},{"type":"Other","summary":"Skipped"},
+			                 {"type":"Email","summary":"Update","body":"Case update","date":"2024-01-07"},{"type":"Email","summary":"Update","body":"Case update","date":"2024-01-08"}],
 			  "files":[{"id":30,"fileName":"police report.pdf","uploadOn":"2024-01-04T00:00:00+00:00"}]},
 			 {"id":11,"matter_Description":"Fall at store","matter_Status":"Active","name":"Fall intake","added":"2024-02-02T00:00:00+00:00",
 			  "custom_Office_Name":"Nowhere","custom_Primary_Attorney":"Bo Kim","office":"Uptown","attorney":{"id":7},"incidentDate":"2024-01-20T00:00:00+00:00",
@@ -223,7 +225,8 @@ public sealed class ExtractLeadDocketTests : IDisposable
 
 		// The lead detail, read twice over: by its case-file lists (the office by its custom name, the
 		// second lead's being unknown, users by full name and email, related contacts, tasks, notes,
-		// correspondence and messages as notes) and by its own lists (the office, the attorney and
+		// correspondence and messages as notes, e-mail notes as communications, one per date) and by
+		// its own lists (the office unless the custom name links it already, the attorney and
 		// related contacts, tasks, notes, messages as communications); the lead's own document and its
 		// files with their downloaded content, and the expenses.
 		Assert.Equal(["5 Lead,10", "6 Lead,11"], await Rows<OfficeParticipatingEntityPacket>(x => $"{x.Final.Office.Id} {x.Final.Participant.Id}"));
@@ -234,7 +237,7 @@ public sealed class ExtractLeadDocketTests : IDisposable
 		Assert.Equal(["Call store 8 Lead,11 open", "Get police report 7 Lead,10 done", "Order records 7 Lead,11 open"], await Rows<TaskEntryPacket>(x => $"{x.Final.Subject} {Context.DbSet<TaskEntryAssignedToEntityPacket>().ToList().Single(y => y.Final.TaskEntry.Id == x.Id).Final.AssignedTo.Id} {Context.DbSet<TaskEntryRelatedEntityPacket>().ToList().Single(y => y.Final.TaskEntry.Id == x.Id).Final.RelatedTo.Id} {(x.Final.Completed.At is null ? "open" : "done")}"));
 		Assert.Equal(["Lead,10 Called  Left a message", "Lead,10 Letter  Sent a letter", "Lead,10 Welcome  Hello Cy", "Lead,11 Intake call 7", "Lead,11 Visited  Took photos"],
 			await Rows<NotePacket>(x => $"{x.Final.Parent.Id} {x.Final.Subject} {x.Final.Created.By.Id} {(x.Id.StartsWith("Note,96") ? "" : x.Final.Description.Text.Trim())}".TrimEnd()));
-		Assert.Equal(["Letter,97 Forms Lead,11"], await Rows<CommunicationPacket>(x => $"{x.Id} {x.Final.Subject} {Context.DbSet<CommunicationRelatedEntityPacket>().ToList().Single(y => y.Final.Communication.Id == x.Id).Final.RelatedTo.Id}"));
+		Assert.Equal(["Communication Update Lead,10", "Communication Update Lead,10", "Letter,97 Forms Lead,11"], await Rows<CommunicationPacket>(x => $"{(x.Id.StartsWith("Letter") ? x.Id : x.Id.Split(',')[0])} {x.Final.Subject} {Context.DbSet<CommunicationRelatedEntityPacket>().ToList().Single(y => y.Final.Communication.Id == x.Id).Final.RelatedTo.Id}"));
 		Assert.Equal([$"ann@firm.example {CommunicationParticipatingPacketRole.From}", $"eve@fox.example {CommunicationParticipatingPacketRole.To}"], await Rows<CommunicationParticipatingEmailAddressPacket>(x => $"{x.Final.Participant.Email} {x.Final.Role}"));
 		Assert.Equal(["Expense,51 mm_mat_Matter,Marketing_Source,43 120.5", "Expense,52 mm_mat_Matter,Marketing_Source,44 80.0"], await Rows<GlActivityPacket>(x => $"{x.Id} {x.Final.GlCategory.Id} {x.Final.Amount}"));
 		Assert.Equal(["mm_mat_Matter,Marketing_Source,43 Billboard", "mm_mat_Matter,Marketing_Source,44 TV"], await Rows<GlCategoryPacket>(x => $"{x.Id} {x.Final.Subject}"));
