@@ -211,7 +211,7 @@ internal class DocumentFileAgent
                 // A failed download comes back as an exception value instead of being thrown, so
                 // the remaining versions are still processed.
                 var Exception = await DocumentFileComparer
-                    .AcquireAsync(() => InputContext.ApiClient.DocumentFile.DownloadAsync(Input.DocumentId))
+                    .AcquireAsync(() => InputContext.ApiClient.DocumentFile.DownloadAsync(DocumentFileJson.DocumentId))
                     .DefaultAwait();
 
                 // Error frames are yielded before the version packet. The packet is still emitted,

@@ -17,11 +17,11 @@ namespace UniversalMigrator.Tests.Extract.ZolaSuite;
 /// posted form) makes its own client, so the test hands the engine a client of its own, as the
 /// desktop sign-in does. Served: users, matters with their options, users and contacts, notes,
 /// referral sources, tasks, unbilled time, expenses and flat fees, documents in folders with their
-/// bytes. Unserved, their routes or names being text not in this repository: contacts and contact
-/// categories (the contact search), contact and matter custom screens, custom form templates (and so
-/// form instances), calendar entries and categories, checks, and the export archive's entries that
-/// link billed activities to invoices (the archive answers empty, so invoices and billed activities
-/// stay unserved).
+/// versions and each version's bytes. Unserved, their routes or names being text not in this
+/// repository: contacts and contact categories (the contact search), contact and matter custom
+/// screens, custom form templates (and so form instances), calendar entries and categories, checks,
+/// and the export archive's entries that link billed activities to invoices (the archive answers
+/// empty, so invoices and billed activities stay unserved).
 /// </summary>
 public sealed class ExtractZolaSuiteTests : IDisposable
 {
@@ -45,6 +45,8 @@ public sealed class ExtractZolaSuiteTests : IDisposable
 
 	private static string Document(long Id, long Group, long Matter, string Name) =>
 		$$"""{"documentId":{{Id}},"documentGuid":"g{{Id}}","isDocumentInS3":true,"documentName":"{{Name}}","version":"1","size":"1 KB","sizeInByte":"5","lastUpdateDate":"2024-02-01T00:00:00Z","lastUpdatedBy":"Ann Lee","lastUpdatedById":7,"createdTime":"2024-02-01T00:00:00Z","matterId":{{Matter}},"link":null,"extension":"txt","rowNumber":1,"folderId":null,"isLocked":false,"documentGroupId":{{Group}},"hasComment":false,"isCurrent":true,"documentIconID":1,"isStarred":false,"isShared":false,"isIndexed":false}""";
+
+	private static string Lease(long Id, string Version) => Document(Id, 610, 21, "Lease").Replace("\"version\":\"1\"", $"\"version\":\"{Version}\"");
 
 	private static string Note(long Id, long Matter, string Subject, string By) =>
 		$$"""{"MatterNoteId":{{Id}},"MatterId":{{Matter}},"MatterNoteSubject":"{{Subject}}","MatterNoteDescription":"{{Subject}} notes","MatterNoteDate":1706745600000,"LastEditedDate":1706745600000,"CreatedByName":"{{By}}","LastEditedByName":"{{By}}"}""";
@@ -90,12 +92,16 @@ public sealed class ExtractZolaSuiteTests : IDisposable
 				("api/CrmSource/listDropDownValues", _) => """{"CrmSources":[{"CrmSourceId":91,"CrmSourceName":"Website","IsDefault":true},{"CrmSourceId":92,"CrmSourceName":null,"IsDefault":false}]}""",
 				("api/expenses", _) => FirstPage ? """{"Expenses":[{"Id":81,"MatterId":21,"UserId":7,"CostType":"Filing","Date":1709251200000,"Description":"Court fee","Amount":25,"Billable":"true"},{"Id":82,"MatterId":22,"UserId":8,"CostType":"Copies","Date":1709337600000,"Description":"Copies","Amount":4}]}""" : "{}",
 				("Admin/Reports/OutstandingActivities", _) => FirstPage ? """{"FlatFees":[{"FlatFeeEntryId":83,"MatterId":21,"UserId":7,"ServiceName":"Filing","Quantity":1,"Rate":500,"Total":500,"CreatedOn":1709251200000,"Description":"Flat filing"},{"FlatFeeEntryId":84,"MatterId":22,"UserId":8,"ServiceName":"Will","Quantity":2,"Rate":300,"Total":600,"CreatedOn":1709337600000,"Description":"Will drafting"}]}""" : "{}",
-				("api/v1/files/filter", "21") => FirstPage ? $$"""{"documentList":[{{Document(61, 610, 21, "Lease")}}]}""" : "{}",
+				// The lease is at version 2: its group lists the current record and version 1 (64), each with its own bytes.
+				// The versions' route names page 1 whatever page the walker asks, so every page answers alike.
+				("api/v1/files/filter", _) when Query["group_id"] == "610" => $$"""{"documentList":[{{Lease(61, "2")}},{{Lease(64, "1")}}]}""",
+				("api/v1/files/filter", "21") => FirstPage ? $$"""{"documentList":[{{Lease(61, "2")}}]}""" : "{}",
 				("api/v1/files/filter", "22") => FirstPage ? $$"""{"documentList":[{{Document(62, 620, 22, "Will")}}]}""" : "{}",
 				("api/v1/files/61/stream", _) => """{"filename":"Lease.txt","contentType":"text/plain","presignedUrl":"https://files.zola.test/61"}""",
 				("api/v1/files/62/stream", _) => """{"filename":"Will.txt","contentType":"text/plain","presignedUrl":"https://files.zola.test/62"}""",
 				("api/v1/files/63/stream", _) => """{"filename":"Motion.txt","contentType":"text/plain","presignedUrl":"https://files.zola.test/63"}""",
-				("61" or "62" or "63", _) => $"bytes{Path}",
+				("api/v1/files/64/stream", _) => """{"filename":"Lease.txt","contentType":"text/plain","presignedUrl":"https://files.zola.test/64"}""",
+				("61" or "62" or "63" or "64", _) => $"bytes{Path}",
 				_ => null,
 			};
 			// The export answers an archive with no entries: its entries' names are not in this repository.
@@ -160,7 +166,9 @@ public sealed class ExtractZolaSuiteTests : IDisposable
 		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => x.Final).OrderBy(x => x.File.Name).ToList();
 		// A file in a subfolder keeps its folder path.
 		Assert.Equal([("Lease", "21", "/"), ("Motion", "21", "/Pleadings/Drafts/"), ("Will", "22", "/")], Files.Select(x => (x.File.Name, x.Parent.Id, x.Folder.RelativePath)));
-		var Contents = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).Select(x => File.ReadAllText(x.Final.Content.FromPath)).Order();
-		Assert.Equal(["bytes61", "bytes62", "bytes63"], Contents);
+		// Each version holds its own bytes, under the file of its group.
+		string VersionId(long Group, long Id) => Frame.AggregateId(Frame.AggregateId(MigrationDbContextTables.DocumentFilePacket, $"{Group}"), $"{Id}");
+		Assert.Equal([(VersionId(610, 61), 2L, "bytes61"), (VersionId(610, 64), 1L, "bytes64"), (VersionId(620, 62), 1L, "bytes62"), (VersionId(630, 63), 1L, "bytes63")],
+			(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).Select(x => (x.Id, x.Final.DisplayOrder, File.ReadAllText(x.Final.Content.FromPath))).Order());
 	}
 }

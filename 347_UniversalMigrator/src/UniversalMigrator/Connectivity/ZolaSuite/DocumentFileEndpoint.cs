@@ -64,6 +64,8 @@ namespace UniversalMigrator.Connectivity.ZolaSuite
 					StartPage = 1,
 					LookAhead = 0,
 					PageSize = 10_000,
+					// A short page is the last; the version listing, which asks for page 1 each time, ends there.
+					SearchNextPageWhen = System.Net.Http.SearchNextPageWhen.PageSizeReached,
 					GetPageAsync = async (Request) =>
 					{
 						ImmutableArray<DocumentFileJson>? Values = null;
