@@ -119,10 +119,9 @@ internal class LibraryDocumentAgent : Agent<DocumentRegisterGetJson, Include_Any
                 else if (Input.FileStoredType == 1)
                 {
                     var Documents = await ApiClient.DocumentVersion.ListAsync(Input.FileDocumentId).DefaultAwait();
-                    // Reversing the indexed list keeps each version's original position as its
-                    // display order while adding them in reverse order, so with three versions the
-                    // order numbers run 2, 1, 0.
-                    foreach (var (Index, Version) in (Documents?.DocumentVersions?.DocumentVersion).EmptyIfNull().WithIndexes().Reverse().ToList())
+                    // Versions are added in listing order, each with its position as its display
+                    // order, so the filter keeps the last listed as the current one.
+                    foreach (var (Index, Version) in (Documents?.DocumentVersions?.DocumentVersion).EmptyIfNull().WithIndexes().ToList())
                         Versions.Add(new()
                         {
                             Type = LibraryDocumentVersionType.Document,

@@ -346,9 +346,9 @@ internal class DocumentTreeAgent : Agent<DocumentTreeContext, Include_Any>
 		{
 			var documentFileVersions = await Context.ApiClient.Document.ListVersionsAsync(Input.MatterId!, Input.Id!, Token).DefaultAwait();
 			
-			// Versions are sorted newest first before filtering, so the filter sees the highest
-			// version number first. A null response or null list becomes empty.
-			var documentFileVersionsAll = (documentFileVersions?.Versions).EmptyIfNull().OrderByDescending(x => x.VersionNumber).ToList();
+			// Versions are sorted oldest first before filtering, as the filter keeps the last as the
+			// current one. A null response or null list becomes empty.
+			var documentFileVersionsAll = (documentFileVersions?.Versions).EmptyIfNull().OrderBy(x => x.VersionNumber).ToList();
 			versions = [.. Include_DocumentFileVersion.Filter(documentFileVersionsAll)];
 		}
 		catch(Exception ex)

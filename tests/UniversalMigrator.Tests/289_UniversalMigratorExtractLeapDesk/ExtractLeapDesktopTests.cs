@@ -44,6 +44,8 @@ public sealed class ExtractLeapDesktopTests : IDisposable
 	{
 		Listener.Close();
 		Store.Dispose();
+		if (Directory.Exists(Cache))
+			Directory.Delete(Cache, true);
 	}
 
 	private static string Base64(string Text) => Convert.ToBase64String(Encoding.UTF8.GetBytes(Text));
@@ -78,6 +80,34 @@ public sealed class ExtractLeapDesktopTests : IDisposable
 		_ => throw new InvalidOperationException(Path),
 	};
 
+	/// <summary>
+	/// The document register, answered only for the test of one version: one entry whose file is a
+	/// document of three versions.
+	/// </summary>
+	private readonly Dictionary<string, string> Registers = [];
+
+	private const string DocumentId = "0a0b0c0d-0000-0000-0000-000000000001";
+
+	/// <summary>
+	/// The client's SOAP services, whose texts are not in this repository: the query service
+	/// answers the document's versions (listed oldest first), the file service each version's
+	/// bytes; every other call goes to the service as made.
+	/// </summary>
+	public class Soap : DispatchProxy
+	{
+		public object Base = null!;
+
+		protected override object? Invoke(MethodInfo? Method, object?[]? Args) => Method!.Name switch
+		{
+			"QueryData" when $"{Args![2]}" == DocumentId => Task.FromResult<SyncData>(new XmlSyncData { SyncXml = """
+				<Sync Type="Document"><Document><DocumentVersions><DocumentVersion><DocumentVersionId>dv1</DocumentVersionId><Type>docx</Type></DocumentVersion>
+				<DocumentVersion><DocumentVersionId>dv2</DocumentVersionId><Type>docx</Type></DocumentVersion><DocumentVersion><DocumentVersionId>dv3</DocumentVersionId><Type>docx</Type></DocumentVersion></DocumentVersions></Document></Sync>
+				""" }),
+			"GetDocument" => Task.FromResult(new RemoteFileInfo { FileStream = new MemoryStream(Encoding.UTF8.GetBytes($"bytes of {((FileRequest)Args![0]!).RelativePath}")) }),
+			_ => Method.Invoke(Base, Args),
+		};
+	}
+
 	private async Task AnswerAsync()
 	{
 		while (Listener.IsListening)
@@ -85,7 +115,7 @@ public sealed class ExtractLeapDesktopTests : IDisposable
 			var Context = await Listener.GetContextAsync();
 			try
 			{
-				await Context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(Answer(Context.Request.Url!.AbsolutePath)));
+				await Context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(Registers.GetValueOrDefault(Context.Request.Url!.AbsolutePath) ?? Answer(Context.Request.Url!.AbsolutePath)));
 			}
 			catch (InvalidOperationException)
 			{
@@ -121,36 +151,49 @@ public sealed class ExtractLeapDesktopTests : IDisposable
 			}),
 		};
 		var Constructor = typeof(ApiClient).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, [typeof(Application), typeof(ApiClientToken), typeof(AuthResponseJson)])!;
-		return (ApiClient)Constructor.Invoke([new Application { Key = "desktop", Shard = Shard }, new ApiClientToken { Token = "token-1" }, new AuthResponseJson { Access_Token = "token-1" }]);
+		var Client = (ApiClient)Constructor.Invoke([new Application { Key = "desktop", Shard = Shard }, new ApiClientToken { Token = "token-1" }, new AuthResponseJson { Access_Token = "token-1" }]);
+		if (Registers.Count > 0)
+		{
+			StandIn<IQueryServiceAsync>(Client, "<QueryService>k__BackingField");
+			StandIn<IFileServiceAsync>(Client, "<FileService>k__BackingField");
+		}
+		return Client;
 	}
 
-	[Fact]
-	public async Task Extract_EveryInclude_TotalsTheTimesheet_AndLeavesOutReversals()
+	private static void StandIn<T>(ApiClient Client, string Field)
 	{
-		var Cache = Path.Combine(Path.GetTempPath(), $"leap-{Guid.NewGuid():N}");
+		var Service = typeof(ApiClient).GetField(Field, BindingFlags.Instance | BindingFlags.NonPublic)!;
+		var Proxy = DispatchProxy.Create<T, Soap>();
+		((Soap)(object)Proxy!).Base = Service.GetValue(Client)!;
+		Service.SetValue(Client, Proxy);
+	}
+
+	private readonly string Cache = Path.Combine(Path.GetTempPath(), $"leap-{Guid.NewGuid():N}");
+
+	private LeapDesktopOptions Options(bool Historical = true)
+	{
 		var Range = new DateRange { From = DateTimeOffset.Now.AddYears(-1), Till = DateTimeOffset.Now.AddDays(1) };
-		var Options = EngineRun.EveryInclude(new LeapDesktopOptions
+		return EngineRun.EveryInclude(new LeapDesktopOptions
 		{
 			Authorization_ApiClients = new() { Enabled = true, Value = [Connect()] },
 			Include_Activities_DateRange = new() { Enabled = true, Value = Range },
 			Include_ArInvoice_DateRange = new() { Enabled = true, Value = Range },
 			Include_DocumentContent = new() { Enabled = true, Value = Cache },
 			Include_DiagnosticContent_CachePath = new() { Enabled = true, Value = Cache },
-		});
+		}) with { Include_DocumentFileVersion = new() { Latest = new() { Include = true }, Historical = new() { Include = Historical } } };
+	}
 
-		var Log = new RunLog();
-		try
-		{
-			// The SOAP services, the token swap (conflict report) and routes the site does not answer
-			// stay unserved: their texts are not in this repository.
-			await EngineRun.RunAsync(Options, Store, Log, x => x is HttpRequestException or System.ServiceModel.CommunicationException
-				|| x is InvalidOperationException && x.StackTrace?.Contains("ConflictReportEndpoint.GetPageAsync") == true);
-		}
-		finally
-		{
-			if (Directory.Exists(Cache))
-				Directory.Delete(Cache, true);
-		}
+	/// <summary>
+	/// The SOAP services, the token swap (conflict report) and routes the site does not answer stay
+	/// unserved: their texts are not in this repository.
+	/// </summary>
+	private Task ExtractAsync(LeapDesktopOptions Options) => EngineRun.RunAsync(Options, Store, new RunLog(), x => x is HttpRequestException or System.ServiceModel.CommunicationException
+		|| x is InvalidOperationException && x.StackTrace?.Contains("ConflictReportEndpoint.GetPageAsync") == true);
+
+	[Fact]
+	public async Task Extract_EveryInclude_TotalsTheTimesheet_AndLeavesOutReversals()
+	{
+		await ExtractAsync(Options());
 
 		using var Context = Store.Connect();
 		var Invoices = (await Context.DbSet<ArInvoicePacket>().ToListAsync()).OrderBy(x => x.Final.ReferenceCode).ToList();
@@ -165,5 +208,23 @@ public sealed class ExtractLeapDesktopTests : IDisposable
 			(await Context.DbSet<GlBankAccountPacket>().ToListAsync()).Select(x => $"{x.Id} {x.Final.Kind} {x.Final.ReferenceCode} {x.Final.Subject} {x.Final.Description} {x.Final.Status}").Order());
 		Assert.Equal([$"t1 PHOTO Photocopying 0.25 {PacketStatus.Active}", $"t2 POST Postage 1.5 {PacketStatus.Deleted}"],
 			(await Context.DbSet<ExpenseActivityTemplatePacket>().ToListAsync()).Select(x => $"{x.Id} {x.Final.ReferenceCode} {x.Final.Subject} {x.Final.Unit.Rate} {x.Final.Status}").Order());
+	}
+
+	[Fact]
+	public async Task Extract_LatestVersionOnly_KeepsTheNewest()
+	{
+		Registers["/accounting/DocsRegisters"] = """{"DocumentRegisters":[{"DocumentRegisterGUID":"r1"}]}""";
+		Registers["/accounting/DocsRegisters('r1')"] = $$$"""
+			{"DocumentRegister":{"DocumentRegisterId":"r1","FileDocumentId":"{{{DocumentId}}}","FileStoredType":1,"FileDocumentName":"Lease","FileExtension":"docx","Deleted":0}}
+			""";
+
+		await ExtractAsync(Options(Historical: false));
+
+		// The file, and of its versions only the newest (the last listed), with its bytes.
+		using var Context = Store.Connect();
+		var DocumentFile = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync());
+		Assert.Equal(("Lease", "docx"), (DocumentFile.Final.File.Name, DocumentFile.Final.File.Extension));
+		var Version = Assert.Single(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync());
+		Assert.Equal((DocumentFile.Id, 2L, "bytes of dv3.docx"), (Version.Final.DocumentFile.Id, Version.Final.DisplayOrder, File.ReadAllText(Version.Final.Content.FromPath)));
 	}
 }

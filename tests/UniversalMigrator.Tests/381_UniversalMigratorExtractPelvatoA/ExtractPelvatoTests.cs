@@ -105,6 +105,14 @@ public sealed class ExtractPelvatoTests : IDisposable
 		["/invoices/statementF1/i2"] = """{"presignedUrl":"http://HOST/files/i2.pdf"}""",
 	};
 
+	/// <summary>
+	/// The documents, answered only for the test of one version: their list, versions (GraphQL) and
+	/// download paths are texts not in this repository (371's `Strings`, `GraphqlUris`), so they are
+	/// answered at the names that stand in for them. Matter m1 holds one file of three versions,
+	/// listed out of order.
+	/// </summary>
+	private readonly Dictionary<string, string> Documents = [];
+
 	private async Task AnswerAsync()
 	{
 		while (Listener.IsListening)
@@ -121,8 +129,10 @@ public sealed class ExtractPelvatoTests : IDisposable
 	private async Task AnswerAsync(HttpListenerContext Context)
 	{
 		var Url = Context.Request.Url!;
+		var Query = await new StreamReader(Context.Request.InputStream).ReadToEndAsync();
 		var Body = Url.AbsolutePath.StartsWith("/files/") ? $"%PDF {Url.Segments[^1]}" : Url.AbsolutePath == "/UsersF1/all" ? Staff
-			: Lists.GetValueOrDefault(Url.PathAndQuery)?.Replace("HOST", HostName) ?? (Context.Request.HttpMethod == "GET" ? "[]" : "{}");
+			: (Lists.GetValueOrDefault(Url.PathAndQuery) ?? Documents.GetValueOrDefault(Query.Contains("\"DocumentVersionsOperation\"") ? $"{Url.AbsolutePath} DocumentVersionsOperation" : Url.PathAndQuery))?.Replace("HOST", HostName)
+			?? (Context.Request.HttpMethod == "GET" ? "[]" : "{}");
 		Context.Response.ContentType = Url.AbsolutePath.StartsWith("/files/") ? "application/pdf" : "application/json";
 		await Context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(Body));
 		Context.Response.Close();
@@ -185,5 +195,33 @@ public sealed class ExtractPelvatoTests : IDisposable
 			await Rows<DocumentFilePacket>(x => $"{x.Id} {x.Final.File.Name} {x.Final.File.Extension} {x.Final.Parent.Id}"));
 		Assert.Equal(["FormerObject,i1 %PDF i1.pdf", "FormerObject,i2 %PDF i2.pdf", "Invoice,i1 %PDF v1.pdf"],
 			await Rows<DocumentFileVersionPacket>(x => $"{x.Final.DocumentFile.Id} {File.ReadAllText(x.Final.Content.FromPath)}"));
+	}
+
+	[Fact]
+	public async Task Extract_LatestVersionOnly_KeepsTheNewest()
+	{
+		Documents["/DocumentsAreaF1PathSeparatorm1PathSeparator"] = """{"files":[{"id":"d1","name":"Lease","fileExtension":".docx","ownerId":"u1"}]}""";
+		Documents["/DocumentsAreaF1PathSeparatorm2PathSeparator"] = "{}";
+		Documents["/GraphqlUri DocumentVersionsOperation"] = """
+			{"data":{"data":{"versions":[{"documentVersionId":"v2","versionNumber":2,"isUploaded":true},{"documentVersionId":"v3","versionNumber":3,"isUploaded":true},{"documentVersionId":"v1","versionNumber":1,"isUploaded":true}]}}}
+			""";
+		foreach (var Version in new[] { "v1", "v2", "v3" })
+			Documents[$"/DocumentFilesAreaF1PathSeparatorm1PathSeparatord1DocumentVersionSegment{Version}"] = $$"""{"downloadUrl":"http://HOST/files/d1-{{Version}}"}""";
+		var Client = await ApiClient.FromSessionTokenAsync(new Shard { WebHost = ShardHosts.Create("http", HostName) },
+			new ApiClientToken { AccessToken = "t1", UserId = "u1", FirmId = "F1", DeviceId = "", RefreshToken = "", Expires_At = null });
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Authorization_ApiClients = new() { Enabled = true, Value = [Client!] },
+			Include_DocumentContent = new() { Enabled = true, Value = Cache },
+		}) with { Include_DocumentFileVersion = new() { Latest = new() { Include = true }, Historical = new() { Include = false } } };
+
+		await EngineRun.RunAsync(Options, Store, new RunLog());
+
+		// The file, and of its versions only the newest, with its bytes.
+		using var Context = Store.Connect();
+		var DocumentFile = Assert.Single(await Context.DbSet<DocumentFilePacket>().ToListAsync(), x => x.Final.File.Name == "Lease");
+		Assert.Equal(("docx", "m1"), (DocumentFile.Final.File.Extension, DocumentFile.Final.Parent.Id));
+		Assert.Equal([(3L, "%PDF d1-v3")], (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).Where(x => x.Final.DocumentFile.Id == DocumentFile.Id)
+			.Select(x => (x.Final.DisplayOrder, File.ReadAllText(x.Final.Content.FromPath))));
 	}
 }
