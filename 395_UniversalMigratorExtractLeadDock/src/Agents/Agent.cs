@@ -256,12 +256,18 @@ namespace UniversalMigrator.Extract.LeadDocket.Agents
 		/// </summary>
 		protected virtual IEnumerable<object> ConvertOutput(object Item) => [Item];
 
+		/// <summary>
+		/// An item's frames, each id of a kind once: an item that names one record twice (a contact in
+		/// two lists, a user by name and by e-mail) writes it once, as it first came.
+		/// </summary>
 		private async IAsyncEnumerable<object> ConvertOutputAsync(IAsyncEnumerable<object> Items)
 		{
+			var Written = new HashSet<(Type, string)>();
 			await foreach (var Item in Items.DefaultAwait())
 			{
 				foreach (var Output in ConvertOutput(Item))
-					yield return Output;
+					if (Output is not Frame Frame || Written.Add((Frame.GetType(), Frame.Id)))
+						yield return Output;
 			}
 		}
 

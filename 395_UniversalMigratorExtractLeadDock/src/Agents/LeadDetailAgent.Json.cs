@@ -264,7 +264,8 @@ internal partial class LeadDetailAgent
 	/// </summary>
 	private async IAsyncEnumerable<object> ConvertFileAsync(LeadDetailJsonFile File, string Matter_Id, AgentContext AgentContext, [System.Runtime.CompilerServices.EnumeratorCancellation] CancellationToken Token)
 	{
-		var FileId = GetFileId(File.Id);
+		// Not GetFileId: the lead's own document takes that of the lead's id, and a file's id can be the same number.
+		var FileId = Frame.PrefixId("LeadFile", File.Id);
 		var (Name, Extension) = FileNames.DeduplicateExtension(Path.GetFileNameWithoutExtension(File.FileName.EmptyIfNull()), Path.GetExtension(File.FileName.EmptyIfNull()).TrimStart('.'));
 
 		yield return new Frame<DocumentFilePacket>

@@ -126,29 +126,34 @@ public sealed class ExtractLeadDocketTests : IDisposable
 	}
 
 	/// <summary>
-	/// The second lead's office is unknown: it makes no office link. The first names its office both
-	/// ways, and has two e-mail notes of one text on two dates.
+	/// The second lead's office is unknown: it makes no office link, and its secondary attorney and
+	/// case manager are no users: they make no participation. The first names its office both ways,
+	/// has two e-mail notes of one text on two dates, names Ann Lee as primary both by name and by
+	/// e-mail, and its contact twice in one list and once in the other: each gives one participation.
+	/// The second lead has a file of the first lead's id (the lead's document and a file are read
+	/// from one route by their ids).
 	/// </summary>
 	private sealed class LeadDetails : LeadDetailApiQuery
 	{
 		protected override IAsyncEnumerable<LeadDetailJson> GetValuesAsync(CancellationToken Token) => Json<LeadDetailJson>("""
 			[{"id":10,"matter_Description":"Car crash intake","matter_Status":"Active","name":"Intake","file_Type":"application/pdf","file_Size":8,"added":"2024-01-02T00:00:00+00:00",
 			  "custom_Office_Name":"Downtown","office":"Downtown","custom_Primary_Attorney":"Ann Lee","marketingSource":"Billboard","contactSource":"Web","medicare_Eligible_Date":"2024-05-01T00:00:00",
-			  "matterParticipants":[{"email":"bo@firm.example","role":"Paralegal"}],"relatedContact":[{"contactId":21,"role":"Witness"}],
+			  "matterParticipants":[{"email":"bo@firm.example","role":"Paralegal"},{"email":"ann@firm.example","role":"Primary"}],"relatedContact":[{"contactId":21,"role":"Witness"},{"contactId":21,"role":"Witness"}],
+			  "relatedContacts":[{"relationship":"Friend","contact":{"id":21}}],
 			  "relatedTask":[{"description":"Get police report","due":"2024-01-10","is_Completed":true,"completed_On":"2024-01-09","assigned_To":"7"}],
 			  "relatedMessage":[{"summary":"Welcome","body":"Hello Cy","date":"2024-01-05"}],
 			  "relatedNote":[{"type":"General Note","summary":"Called","body":"Left a message","date":"2024-01-03"},{"type":"Correspondence","summary":"Letter","body":"Sent a letter","date":"2024-01-06"},{"type":"Other","summary":"Skipped"},
 			                 {"type":"Email","summary":"Update","body":"Case update","date":"2024-01-07"},{"type":"Email","summary":"Update","body":"Case update","date":"2024-01-08"}],
 			  "files":[{"id":30,"fileName":"police report.pdf","uploadOn":"2024-01-04T00:00:00+00:00"}]},
 			 {"id":11,"matter_Description":"Fall at store","matter_Status":"Active","name":"Fall intake","added":"2024-02-02T00:00:00+00:00",
-			  "custom_Office_Name":"Nowhere","custom_Primary_Attorney":"Bo Kim","office":"Uptown","attorney":{"id":7},"incidentDate":"2024-01-20T00:00:00+00:00",
+			  "custom_Office_Name":"Nowhere","custom_Primary_Attorney":"Bo Kim","custom_Secondary_Attorney":"Nobody One","custom_Case_Manager":"Nobody Two","office":"Uptown","attorney":{"id":7},"incidentDate":"2024-01-20T00:00:00+00:00",
 			  "relatedContacts":[{"relationship":"Spouse","contact":{"id":20}}],"customFields":[{"customFieldId":83,"value":"Wrist"},{"customFieldId":84,"value":"None"}],
 			  "tasks":[{"id":95,"summary":"Order records","details":"From the clinic","taskStartDate":"2024-02-12T00:00:00+00:00","userAssigned":7}],
 			  "notes":[{"id":96,"summary":"Intake call","note":"<p>Spoke with Eve</p>","createdOn":"2024-02-05T00:00:00+00:00","createdBy":"Ann Lee"}],
 			  "messages":[{"id":97,"subject":"Forms","body":"Please sign","createdOn":"2024-02-06T00:00:00+00:00","sendFrom":"ann@firm.example","sendTo":"eve@fox.example"}],
 			  "relatedTask":[{"description":"Call store","due":"2024-02-10","is_Completed":false,"assigned_To":"8"}],
 			  "relatedNote":[{"type":"General Note","summary":"Visited","body":"Took photos","date":"2024-02-03"}],
-			  "files":[{"id":31,"fileName":"photos.zip","uploadOn":"2024-02-04T00:00:00+00:00"}]}]
+			  "files":[{"id":31,"fileName":"photos.zip","uploadOn":"2024-02-04T00:00:00+00:00"},{"id":10,"fileName":"scan.pdf","uploadOn":"2024-02-05T00:00:00+00:00"}]}]
 			""");
 	}
 
@@ -232,8 +237,8 @@ public sealed class ExtractLeadDocketTests : IDisposable
 		Assert.Equal(["5 Lead,10", "6 Lead,11"], await Rows<OfficeParticipatingEntityPacket>(x => $"{x.Final.Office.Id} {x.Final.Participant.Id}"));
 		Assert.Equal(["Lead,10 7 Primary", "Lead,10 8 Other", "Lead,10 Contact,21 Witness", "Lead,11 7 Attorney", "Lead,11 8 Primary", "Lead,11 Contact,20 Spouse"],
 			await Rows<MatterParticipatingEntityPacket>(x => $"{x.Final.Matter.Id} {x.Final.Participant.Id} {x.Final.Participant.Role}"));
-		Assert.Equal(["File,10 Car crash intake Lead,10", "File,11 Fall at store Lead,11", "File,30 police report Lead,10", "File,31 photos Lead,11"], await Rows<DocumentFilePacket>(x => $"{x.Id} {x.Final.File.Name} {x.Final.Parent.Id}"));
-		Assert.Equal(["File,10 lead ten", "File,11 lead eleven", "File,30 file thirty", "File,31 file thirty-one"], await Rows<DocumentFileVersionPacket>(x => $"{x.Final.DocumentFile.Id} {File.ReadAllText(x.Final.Content.FromPath)}"));
+		Assert.Equal(["File,10 Car crash intake Lead,10", "File,11 Fall at store Lead,11", "LeadFile,10 scan Lead,11", "LeadFile,30 police report Lead,10", "LeadFile,31 photos Lead,11"], await Rows<DocumentFilePacket>(x => $"{x.Id} {x.Final.File.Name} {x.Final.Parent.Id}"));
+		Assert.Equal(["File,10 lead ten", "File,11 lead eleven", "LeadFile,10 lead ten", "LeadFile,30 file thirty", "LeadFile,31 file thirty-one"], await Rows<DocumentFileVersionPacket>(x => $"{x.Final.DocumentFile.Id} {File.ReadAllText(x.Final.Content.FromPath)}"));
 		Assert.Equal(["Call store 8 Lead,11 open", "Get police report 7 Lead,10 done", "Order records 7 Lead,11 open"], await Rows<TaskEntryPacket>(x => $"{x.Final.Subject} {Context.DbSet<TaskEntryAssignedToEntityPacket>().ToList().Single(y => y.Final.TaskEntry.Id == x.Id).Final.AssignedTo.Id} {Context.DbSet<TaskEntryRelatedEntityPacket>().ToList().Single(y => y.Final.TaskEntry.Id == x.Id).Final.RelatedTo.Id} {(x.Final.Completed.At is null ? "open" : "done")}"));
 		Assert.Equal(["Lead,10 Called  Left a message", "Lead,10 Letter  Sent a letter", "Lead,10 Welcome  Hello Cy", "Lead,11 Intake call 7", "Lead,11 Visited  Took photos"],
 			await Rows<NotePacket>(x => $"{x.Final.Parent.Id} {x.Final.Subject} {x.Final.Created.By.Id} {(x.Id.StartsWith("Note,96") ? "" : x.Final.Description.Text.Trim())}".TrimEnd()));

@@ -15,9 +15,9 @@ public class TaskEntryEndpoint : PageEndpoint<long, TaskEntryJson>
     /// </summary>
     public override async Task<ImmutableArray<TaskEntryJson>?> GetPageAsync(long Page, bool? ThrowOnException, CancellationToken Token)
     {
-        // The result count is scaled by Page while the skip stays one page size, so with PageSize
-        // 10 and Page 3 the request asks for 30 entries after skipping 10.
-        var content = new { Input = new { SearchText = (string?)null, TaskType = (string?)null, MaximumResultCount = SearchRequests.PageSize * Page, SkipCount = SearchRequests.PageSize } };
+        // The skip is the page index times the page size, so with PageSize 10 and Page 3 the
+        // request asks for 10 entries after skipping 30.
+        var content = new { Input = new { SearchText = (string?)null, TaskType = (string?)null, MaximumResultCount = SearchRequests.PageSize, SkipCount = SearchRequests.PageSize * Page } };
         var uri = @"GetAllFilteredTaskEntries";
         var response = await ApiClient.SendResponseAsync<TaskEntryListResponseJson>(HttpMethod.Post, uri, content, ThrowOnException, Token).DefaultAwait();
         return response?.Data;

@@ -30,10 +30,10 @@ public class TrustAccountEndpoint : PageEndpoint<long, TrustAccountJson>
     }
     public override async Task<ImmutableArray<TrustAccountJson>?> GetPageAsync(long Page, bool? ThrowOnException, CancellationToken Token)
     {
-        // Same count scaling as other page endpoints: Page 2 with PageSize 100 requests 200 after
-        // skipping 100. Deleted accounts are excluded and the account type filter reuses the name
+        // Same paging as other page endpoints: Page 2 with PageSize 100 requests 100 after
+        // skipping 200. Deleted accounts are excluded and the account type filter reuses the name
         // token.
-        var content = new { Input = new { TrustAccountStatus = 1, TrustAccountType = 2, SortColumn = Tokens.Name, MaximumResultCount = SearchRequests.PageSize * Page, SkipCount = SearchRequests.PageSize, IsDeleted = false, AccountTypes = new[] { Tokens.Name } } };
+        var content = new { Input = new { TrustAccountStatus = 1, TrustAccountType = 2, SortColumn = Tokens.Name, MaximumResultCount = SearchRequests.PageSize, SkipCount = SearchRequests.PageSize * Page, IsDeleted = false, AccountTypes = new[] { Tokens.Name } } };
         var response = await GetResponseAsync(content, ThrowOnException, Token).DefaultAwait();
         // Null when no response arrived, so callers must tell this apart from an empty page.
         return response?.TrustAccounts;
