@@ -110,10 +110,10 @@ internal partial class LeadDetailAgent : Agent<LeadDetailJson, Include_Any>
             foreach (var user_by_email_tuple in user_by_email)
             {
                 var (user_by_memo, role) = user_by_email_tuple;
-                // The email lookup value is asserted non-null here, unlike the full-name path
-                // above.
-                var user = user_by_memo.Value!;
-                var user_id = GetUserId(user.Name);
+                // An e-mail that is no user's gives an empty id, as a name does on the full-name
+                // path above, and so no participation.
+                var user = user_by_memo.Value;
+                var user_id = GetUserId(user?.Name);
 
                 yield return add_user(user_id, role);
             }

@@ -129,7 +129,8 @@ public sealed class ExtractLeadDocketTests : IDisposable
 	/// The second lead's office is unknown: it makes no office link, and its secondary attorney and
 	/// case manager are no users: they make no participation. The first names its office both ways,
 	/// has two e-mail notes of one text on two dates, names Ann Lee as primary both by name and by
-	/// e-mail, and its contact twice in one list and once in the other: each gives one participation.
+	/// e-mail, and its contact twice in one list and once in the other: each gives one participation;
+	/// its participant of an e-mail that is no user's gives none.
 	/// The second lead has a file of the first lead's id (the lead's document and a file are read
 	/// from one route by their ids).
 	/// </summary>
@@ -138,7 +139,7 @@ public sealed class ExtractLeadDocketTests : IDisposable
 		protected override IAsyncEnumerable<LeadDetailJson> GetValuesAsync(CancellationToken Token) => Json<LeadDetailJson>("""
 			[{"id":10,"matter_Description":"Car crash intake","matter_Status":"Active","name":"Intake","file_Type":"application/pdf","file_Size":8,"added":"2024-01-02T00:00:00+00:00",
 			  "custom_Office_Name":"Downtown","office":"Downtown","custom_Primary_Attorney":"Ann Lee","marketingSource":"Billboard","contactSource":"Web","medicare_Eligible_Date":"2024-05-01T00:00:00",
-			  "matterParticipants":[{"email":"bo@firm.example","role":"Paralegal"},{"email":"ann@firm.example","role":"Primary"}],"relatedContact":[{"contactId":21,"role":"Witness"},{"contactId":21,"role":"Witness"}],
+			  "matterParticipants":[{"email":"bo@firm.example","role":"Paralegal"},{"email":"ann@firm.example","role":"Primary"},{"email":"co@counsel.example","role":"Paralegal"}],"relatedContact":[{"contactId":21,"role":"Witness"},{"contactId":21,"role":"Witness"}],
 			  "relatedContacts":[{"relationship":"Friend","contact":{"id":21}}],
 			  "relatedTask":[{"description":"Get police report","due":"2024-01-10","is_Completed":true,"completed_On":"2024-01-09","assigned_To":"7"}],
 			  "relatedMessage":[{"summary":"Welcome","body":"Hello Cy","date":"2024-01-05"}],
