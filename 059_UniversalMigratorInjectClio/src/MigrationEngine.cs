@@ -53,7 +53,6 @@ internal class MigrationEngine
 			]),
 			CreatePhase([
 				InvokeAgent<TagRelatedContactAgent>(),
-				InvokeAgent<TagRelatedMatterAgent>(),
 				InvokeAgent<ContactRelatedContactAgent>(),
 				InvokeAgent<CustomFieldGroupParticipatingCustomFieldDefinitionAgent>()
 			]),
@@ -62,6 +61,7 @@ internal class MigrationEngine
 				InvokeAgent<ContactNoteAgent>()
 			]),
 			CreatePhase([
+				InvokeAgent<TagRelatedMatterAgent>(),
 				InvokeAgent<CalendarEntryAgent>(),
 				InvokeAgent<CommunicationAgent>(),
 				InvokeAgent<MatterNoteAgent>(),

@@ -13,10 +13,11 @@ namespace UniversalMigrator.Tests.Inject.Clio;
 
 /// <summary>
 /// The Clio loader through the engine's phases, every include on, against an in-memory service
-/// that answers like the Clio API. Not served: tags and their links to contacts and matters (the
-/// tag agent writes only through the web application's session, which an API client has not),
-/// invoices, ledger activities and users invited through the web application (their agents run
-/// only with the unofficial agents switched on, through that session).
+/// that answers like the Clio API. Not served: new tags (the tag agent writes only through the
+/// web application's session, which an API client has not; the test's tags carry the site's ids
+/// from an earlier run, and their links to contacts and matters are written), invoices, ledger
+/// activities and users invited through the web application (their agents run only with the
+/// unofficial agents switched on, through that session).
 /// </summary>
 public sealed class InjectClioTests : IDisposable
 {
@@ -156,6 +157,12 @@ public sealed class InjectClioTests : IDisposable
 				Row(new MatterParticipatingEntityPacket { Id = "mu2", Matter = { Id = "m2" }, Participant = { Id = "u2", Type = MigrationDbContextTables.UserPacket, Role = CustomFieldDefinitionPacketNames.OriginatingAttorney } }),
 				Row(new DamagePacket { Id = "d1", Kind = "General", Subject = "Pain", Total = { Override = 1000m }, Parent = Matter("m1") }),
 				Row(new DamagePacket { Id = "d2", Kind = "Special", Subject = "Wages", Total = { Override = 250m }, Parent = Matter("m2") }),
+				Row(new TagPacket { Id = "tg1", Subject = "Urgent" }).With(x => x.Result.Id = "501"),
+				Row(new TagPacket { Id = "tg2", Subject = "Pro bono" }).With(x => x.Result.Id = "502"),
+				Row(new TagRelatedEntityPacket { Id = "tm1", Tag = { Id = "tg1" }, RelatedTo = Matter("m1") }),
+				Row(new TagRelatedEntityPacket { Id = "tm2", Tag = { Id = "tg2" }, RelatedTo = Matter("m2") }),
+				Row(new TagRelatedEntityPacket { Id = "tn1", Tag = { Id = "tg2" }, RelatedTo = Contact("c1") }),
+				Row(new TagRelatedEntityPacket { Id = "tn2", Tag = { Id = "tg1" }, RelatedTo = Contact("c2") }),
 				Row(new NotePacket { Id = "n1", Subject = "Called", Description = "Left a message".FromText(), Date = Day, Parent = Contact("c1") }),
 				Row(new NotePacket { Id = "n2", Subject = "Met", Description = "<p>Signed</p>".FromHtml(), Date = Day, Parent = Contact("c2") }),
 				Row(new NotePacket { Id = "n3", Subject = "Filed", Description = "Lodged".FromText(), Date = Day, Parent = Matter("m1") }),
@@ -240,7 +247,7 @@ public sealed class InjectClioTests : IDisposable
 			.. await Read<CalendarEntryPacket>(Check), .. await Read<CommunicationPacket>(Check), .. await Read<TimeActivityPacket>(Check),
 			.. await Read<ExpenseActivityPacket>(Check), .. await Read<FeeActivityPacket>(Check), .. await Read<DamagePacket>(Check),
 			.. await Read<DocumentFolderPacket>(Check), .. await Read<DocumentFilePacket>(Check), .. await Read<DocumentFileVersionPacket>(Check),
-			.. await Read<TextSnippetAssignedToEntityPacket>(Check),
+			.. await Read<TextSnippetAssignedToEntityPacket>(Check), .. await Read<TagPacket>(Check),
 			.. (await Read<MatterParticipatingEntityPacket>(Check)).Where(x => x.Id.StartsWith("mc")),
 			.. (await Read<CustomFieldValuePacket>(Check)).Where(x => x.Id is not ("v5" or "v6"))];
 		var Names = this.Names(Records);
@@ -267,12 +274,14 @@ public sealed class InjectClioTests : IDisposable
 			"""PATCH /api/v4/contacts c1 {"email_addresses":[{"name":"Home","address":"cy@dow.test","default_email":true}]} => c1 email_addresses:e1""",
 			"""PATCH /api/v4/contacts c1 {"instant_messengers":[{"name":"Skype","address":"cydow"}]} => c1 instant_messengers:s1""",
 			"""PATCH /api/v4/contacts c1 {"phone_numbers":[{"name":"Mobile","number":"555-0101","default_number":false}]} => c1 phone_numbers:t1""",
+			"""PATCH /api/v4/contacts c1 {"tags":[{"id":"tg2"}]} => c1 tags:tg2""",
 			"""PATCH /api/v4/contacts c1 {"web_sites":[{"name":"Work","address":"cy.test","default_web_site":false}]} => c1 web_sites:w1""",
 			"""PATCH /api/v4/contacts c2 {"addresses":[{"name":"Work","street":"9 High St","city":"Perth","province":"","postal_code":"6001","country":"","primary":false}]} => c2 addresses:a2""",
 			"""PATCH /api/v4/contacts c2 {"custom_field_values":[{"custom_field":{"id":"f1"},"value":"Ad"}]} => c2 custom_field_values:v2""",
 			"""PATCH /api/v4/contacts c2 {"email_addresses":[{"name":"Work","address":"info@dow.test","default_email":false}]} => c2 email_addresses:e2""",
 			"""PATCH /api/v4/contacts c2 {"instant_messengers":[{"name":"Skype","address":"dowltd"}]} => c2 instant_messengers:s2""",
 			"""PATCH /api/v4/contacts c2 {"phone_numbers":[{"name":"Work","number":"555-0102","default_number":false}]} => c2 phone_numbers:t2""",
+			"""PATCH /api/v4/contacts c2 {"tags":[{"id":"tg1"}]} => c2 tags:tg1""",
 			"""PATCH /api/v4/contacts c2 {"web_sites":[{"name":"Work","address":"dow.test","default_web_site":false}]} => c2 web_sites:w2""",
 			"""PATCH /api/v4/contacts c3 {"company":{"id":"c2"},"title":"Clerk"} => c3""",
 			"""PATCH /api/v4/custom_field_sets g1 {"custom_field_ids":[{"id":"f1"}]} => g1 custom_field_ids:f1""",
@@ -288,8 +297,10 @@ public sealed class InjectClioTests : IDisposable
 			"""PATCH /api/v4/folders fo1 {"document_category":{"id":"dc1"}} => fo1""",
 			"""PATCH /api/v4/matters m1 {"custom_field_values":[{"custom_field":{"id":"f2"},"value":"Perth"}]} => m1 custom_field_values:v3""",
 			"""PATCH /api/v4/matters m1 {"responsible_attorney":{"id":"u1"}} => m1""",
+			"""PATCH /api/v4/matters m1 {"tags":[{"id":"tg1"}]} => m1 tags:tg1""",
 			"""PATCH /api/v4/matters m2 {"custom_field_values":[{"custom_field":{"id":"f2"},"value":"Fremantle"}]} => m2 custom_field_values:v4""",
 			"""PATCH /api/v4/matters m2 {"originating_attorney":{"id":"u2"}} => m2""",
+			"""PATCH /api/v4/matters m2 {"tags":[{"id":"tg2"}]} => m2 tags:tg2""",
 			"""PATCH /api/v4/tasks k1 {"assignee":{"id":"c1","type":"Contact"}} => k1""",
 			"""PATCH /api/v4/tasks k1 {"assignees":[{"id":"u1"}]} => k1 assignees:u1""",
 			"""PATCH /api/v4/tasks k1 {"matter":{"id":"m1"}} => k1""",
@@ -361,13 +372,13 @@ public sealed class InjectClioTests : IDisposable
 			.. await Read<TaskEntryRelatedEntityPacket>(Check), .. await Read<TaskEntryCategoryParticipatingEntityPacket>(Check), .. await Read<TaskEntryAssignedToEntityPacket>(Check),
 			.. await Read<CalendarEntryRelatedEntityPacket>(Check), .. await Read<CalendarEntryCategoryParticipatingEntityPacket>(Check), .. await Read<CalendarEntryParticipatingEntityPacket>(Check),
 			.. await Read<CommunicationRelatedEntityPacket>(Check), .. await Read<CommunicationParticipatingEntityPacket>(Check), .. await Read<CommunicationRelatedDocumentFilePacket>(Check),
-			.. (await Read<CustomFieldValuePacket>(Check)).Where(x => x.Id is "v5" or "v6")];
+			.. (await Read<CustomFieldValuePacket>(Check)).Where(x => x.Id is "v5" or "v6"), .. await Read<TagRelatedEntityPacket>(Check)];
 		// Each link stored the record it was written into.
 		Assert.Equal([
 			("r1", "c1"), ("r2", "c3"), ("gf1", "g1"), ("gf2", "g2"), ("mu1", "m1"), ("mu2", "m2"), ("km1", "k1"), ("km2", "k2"), ("kc1", "k1"), ("kc2", "k2"),
 			("kn1", "c1"), ("kn2", "c3"), ("ku1", "u1"), ("ku2", "u2"), ("cm1", "ce1"), ("cm2", "ce2"), ("ck1", "ce1"), ("ck2", "ce2"), ("cp1", "ce1"), ("cp2", "ce2"),
 			("cu1", "ce1"), ("cu2", "ce2"), ("om1", "co1"), ("om2", "co2"), ("op1", "co1"), ("op2", "co2"), ("ou1", "co1"), ("ou2", "co2"), ("od1", "df1"), ("od2", "df2"),
-			("v5", "df1"), ("v6", "df2")], Links.Select(x => (x.Id, Names.GetValueOrDefault(x.Result.Id))));
+			("v5", "df1"), ("v6", "df2"), ("tm1", "tg1"), ("tm2", "tg2"), ("tn1", "tg2"), ("tn2", "tg1")], Links.Select(x => (x.Id, Names.GetValueOrDefault(x.Result.Id))));
 		// The activity tags are the site's activity description and expense category of their names.
 		Assert.Equal([("at1", "[61]", null), ("at2", null, "[62]")], (await Read<ActivityTagPacket>(Check)).Select(x => JsonNode.Parse(x.Result.Id)!)
 			.Select((x, i) => ($"at{i + 1}", x["ActivityDescriptions"]?["Values"]?.ToJsonString(), x["ExpenseCategories"]?["Values"]?.ToJsonString())));
