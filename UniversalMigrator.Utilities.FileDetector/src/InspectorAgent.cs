@@ -26,13 +26,11 @@ internal class InspectorAgent : AgentBase<Include_Inspector, NoAgentArgs>
 
 		var Versions = await Context.DbSet<DocumentFileVersionPacket>().ToListAsync(Token);
 
-		// The versions of one file, oldest first (by date, then created, updated and row), so that
-		// the version option keeps the latest, the historical ones or both.
+		// The versions of one file in the order an inject takes them (display order, then updated and
+		// created), so that the version option keeps the latest (the one an inject makes current), the
+		// historical ones or both.
 		var Chosen = Versions.GroupBy(x => x.Final.DocumentFile.Id)
-							 .SelectMany(x => Include_DocumentFileVersion.Filter(x.OrderBy(y => y.Final.Date)
-																			   .ThenBy(y => y.Final.Created.At)
-																			   .ThenBy(y => y.Final.Updated.At)
-																			   .ThenBy(y => y.Row)))
+							 .SelectMany(x => Include_DocumentFileVersion.Filter(x.OrderByVersionAscending()))
 							 .ToList();
 
 		InspectorType Depth = Options.Value;

@@ -35,6 +35,29 @@ public sealed class FileDetectorTests : IDisposable
 		new Frame<DocumentFileVersionPacket> { Original = new() { Id = Id, DocumentFile = { Id = FileId }, Date = new DateTimeOffset(2024, 1, Day, 0, 0, 0, TimeSpan.Zero), Content = { FromPath = Path } } }.Create();
 
 	/// <summary>
+	/// With historical versions off, only the version an inject makes current is inspected: the
+	/// highest display order, though the rows come in id order (10 before 9) and carry no dates.
+	/// </summary>
+	[Fact]
+	public async Task Inspect_LatestOnly_TakesTheHighestDisplayOrder()
+	{
+		using (var Context = Store.Connect())
+		{
+			foreach (var (Id, Order) in new[] { ("x10", 10L), ("x9", 9L) })
+				Context.Add(new Frame<DocumentFileVersionPacket> { Original = new() { Id = Id, DisplayOrder = Order, DocumentFile = { Id = "X" }, Content = { FromPath = FilePath($"{Id}.txt", Id) } } }.Create());
+			await Context.SaveChangesAsync();
+		}
+
+		await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Include_Inspector = new() { Enabled = true, Value = Module.InspectorType.Exhaustive },
+		}) with { Include_DocumentFileVersion = new() { Latest = new() { Include = true }, Historical = new() { Include = false } } }, Store, new RunLog());
+
+		using var Result = Store.Connect();
+		Assert.Equal([("x9", null), ("x10", true)], (await Result.DbSet<DocumentFileVersionPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Meta.Exists)).OrderBy(x => x.Id.Length));
+	}
+
+	/// <summary>
 	/// Every version, latest and historical, is inspected in full: present content gets its size
 	/// and SHA1/MD5 signatures, missing content is stored as missing, and a version with no content
 	/// source logs and keeps the error on its frame.
