@@ -67,15 +67,15 @@ class DocumentFiles_ConvertTo_Communications : Agent<Frame<DocumentFilePacket>, 
 
           yield return Item.Item;
 
-          // Associate with matter
+          // Associate with the file's matter (or contact)
           {
             Frame<CommunicationRelatedEntityPacket> RelatedEntity = new();
-            // The matter link id combines matter and communication ids, so one communication links
-            // to one matter at most once.
+            // The link id combines parent and communication ids, so one communication links to one
+            // parent at most once.
             RelatedEntity.Original.Id = Frame.AggregateId(Input.Final.Parent.Id, CommunicationId);
             RelatedEntity.Original.Communication.Id = CommunicationId;
             RelatedEntity.Original.RelatedTo.Id = Input.Final.Parent.Id;
-            RelatedEntity.Original.RelatedTo.Type = MigrationDbContextTables.MatterPacket;
+            RelatedEntity.Original.RelatedTo.Type = Input.Final.Parent.Type;
             RelatedEntity.Create();
             yield return RelatedEntity;
           }

@@ -44,9 +44,9 @@ public sealed class TransformEmailTests : IDisposable
 		return Output.ToArray();
 	}
 
-	private Frame[] File(string Id, string Matter, string Name, string Extension, byte[]? Content)
+	private Frame[] File(string Id, string Matter, string Name, string Extension, byte[]? Content, string? ParentType = null)
 	{
-		var Document = new Frame<DocumentFilePacket> { Original = new() { Id = Id, Parent = { Id = Matter, Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Mail/" }, File = { Name = Name, Extension = Extension } } }.Create();
+		var Document = new Frame<DocumentFilePacket> { Original = new() { Id = Id, Parent = { Id = Matter, Type = ParentType ?? MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Mail/" }, File = { Name = Name, Extension = Extension } } }.Create();
 		if (Content is null)
 			return [Document];
 		var Path = System.IO.Path.Combine(Folder, $"{Id}.{Extension}");
@@ -56,12 +56,12 @@ public sealed class TransformEmailTests : IDisposable
 
 	/// <summary>
 	/// Two .eml and two .msg files each become one communication (subject, date, message id, body),
-	/// linked to the file's matter and to the file; a file without a version is passed over. Their
-	/// extensions carry no dot, so the code's ".eml"/".msg" tests never match: each counts as "other"
-	/// and goes through the aggregate extractor (MSG, then EML); a non-message stored as ".msg" is
-	/// read as MSG alone and gets the "No Extractor" placeholder. Not stored,
-	/// though read: the participants (the agent keeps only the communications) and attachments (both
-	/// extractors return the communication frames only).
+	/// linked to the file's matter (or contact) and to the file; a file without a version is passed
+	/// over. Their extensions carry no dot, so the code's ".eml"/".msg" tests never match: each counts
+	/// as "other" and goes through the aggregate extractor (MSG, then EML); a non-message stored as
+	/// ".msg" is read as MSG alone and gets the "No Extractor" placeholder. Not stored, though read:
+	/// the participants (the agent keeps only the communications) and attachments (both extractors
+	/// return the communication frames only).
 	/// </summary>
 	[Fact]
 	public async Task Run_EveryInclude_TurnsEachStoredMessageIntoACommunicationLinkedToItsMatterAndFile()
@@ -75,8 +75,9 @@ public sealed class TransformEmailTests : IDisposable
 				.. File("d4", "m2", "reply", "msg", Msg("Dan Fox", "dan@client.test", "Ann Lee", "ann@firm.test", "Reply", new DateTime(2024, 3, 7, 8, 0, 0, DateTimeKind.Utc), "Agreed.", "terms.txt")),
 				// Not a message at all.
 				.. File("d5", "m1", "scan", "msg", [0xD0, 0xCF, 0x11, 0xE0]),
-				// Stored with a dotted extension: read as MSG alone, and not one, so it gets the placeholder.
-				.. File("d7", "m2", "scan", ".msg", [0xD0, 0xCF, 0x11, 0xE0]),
+				// Stored with a dotted extension: read as MSG alone, and not one, so it gets the placeholder;
+				// it is a contact's file.
+				.. File("d7", "c1", "scan", ".msg", [0xD0, 0xCF, 0x11, 0xE0], MigrationDbContextTables.ContactPacket),
 				// No version stored.
 				.. File("d6", "m2", "lost", "eml", null)]);
 			await Context.SaveChangesAsync();
@@ -120,9 +121,9 @@ public sealed class TransformEmailTests : IDisposable
 		Assert.Empty(await Result.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync());
 
 		var Matters = await Result.DbSet<CommunicationRelatedEntityPacket>().ToListAsync();
-		Assert.Equal([(Id("d1"), "m1"), (Id("d2"), "m2"), (Id("d3"), "m1"), (Id("d4"), "m2"), (Id("d5"), "m1"), (Id("d7"), "m2")],
+		Assert.Equal([(Id("d1"), "m1"), (Id("d2"), "m2"), (Id("d3"), "m1"), (Id("d4"), "m2"), (Id("d5"), "m1"), (Id("d7"), "c1")],
 			Matters.Select(x => (x.Final.Communication.Id, x.Final.RelatedTo.Id)).Order());
-		Assert.All(Matters, x => Assert.Equal((MigrationDbContextTables.MatterPacket, Frame.AggregateId(x.Final.RelatedTo.Id, x.Final.Communication.Id)), (x.Final.RelatedTo.Type, x.Id)));
+		Assert.All(Matters, x => Assert.Equal((x.Final.RelatedTo.Id == "c1" ? MigrationDbContextTables.ContactPacket : MigrationDbContextTables.MatterPacket, Frame.AggregateId(x.Final.RelatedTo.Id, x.Final.Communication.Id)), (x.Final.RelatedTo.Type, x.Id)));
 		Assert.Equal([(Id("d1"), "d1"), (Id("d2"), "d2"), (Id("d3"), "d3"), (Id("d4"), "d4"), (Id("d5"), "d5"), (Id("d7"), "d7")],
 			(await Result.DbSet<CommunicationRelatedDocumentFilePacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.DocumentFile.Id)).Order());
 		Assert.Equal(["d1", "d2", "d3", "d4", "d5", "d6", "d7"], (await Result.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => x.Id).Order());
