@@ -33,7 +33,8 @@ internal class CreateFolderCache : DisplayClass
 	private async Task<DriveItem> CreateFolderAsync(string DriveId, DriveItem Root, string FolderName)
 	{
 		// Keyed by drive, parent id and name, so the same level in two paths shares one cached
-		// folder.
+		// folder. The lock makes items that need one new folder at once wait for its one creation.
+		using var Lock = await FindOrCreateLockPool.LockAsync($"{DriveId}::{Root.Id}::{FolderName}");
 		var DriveItemId = await FindOrCreateCache.GetOrCreateAsync(
 			key: (DriveId, Root.Id, FolderName),
 			factory: async x =>

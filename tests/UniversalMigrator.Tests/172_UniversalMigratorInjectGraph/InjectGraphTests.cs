@@ -2,6 +2,7 @@ using System.Net;
 using System.Net.Http;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Graph;
 using Microsoft.Kiota.Abstractions.Authentication;
@@ -28,8 +29,9 @@ public sealed class InjectGraphTests : IDisposable
 	public void Dispose() => Store.Dispose();
 
 	/// <summary>
-	/// Answers a call by "METHOD path" (an upload by the folder it goes into); anything else is not
-	/// found, with Graph's error body. It keeps the calls made and their bodies.
+	/// Answers a call by "METHOD path" (an upload by the folder it goes into and its extension);
+	/// anything else is not found, with Graph's error body. It keeps the calls made and their bodies,
+	/// and holds its answer to a folder's creation briefly, as a real service takes its time.
 	/// </summary>
 	private sealed class Service : HttpMessageHandler
 	{
@@ -49,11 +51,14 @@ public sealed class InjectGraphTests : IDisposable
 			lock (Calls)
 				Calls.Add((Call, Body));
 
-			var Key = Call.Contains(":/Chunk-") ? Call[..Call.IndexOf(":/Chunk-")] + ":/Chunk" : Call;
-			return Answers.TryGetValue(Key, out var Answer)
+			if (Call.EndsWith("/children"))
+				await Task.Delay(200, Token);
+			return Answers.TryGetValue(Key(Call), out var Answer)
 				? Json(Answer, HttpStatusCode.OK)
 				: Json("""{"error":{"code":"itemNotFound","message":"The resource could not be found."}}""", HttpStatusCode.NotFound);
 		}
+
+		public static string Key(string Call) => Regex.Replace(Call, @":/Chunk-.*(\.[a-z]+)(:/content)?$", ":/Chunk$1");
 
 		private static HttpResponseMessage Json(string Body, HttpStatusCode Status) => new(Status) { Content = new StringContent(Body, Encoding.UTF8, "application/json") };
 	}
@@ -70,8 +75,9 @@ public sealed class InjectGraphTests : IDisposable
 
 	/// <summary>
 	/// Matters m1 (reference "lease-2024") and m2 (subject "Other"), each with a folder and a
-	/// document in it; users Ann (new), Bob (already in the tenant) and one without an address (the
-	/// harmless mistake: the agent passes over it).
+	/// document in it, and m3 (subject "Lease", so in m1's site) with a document in m1's folder
+	/// path; users Ann (new), Bob (already in the tenant) and one without an address (the harmless
+	/// mistake: the agent passes over it).
 	/// </summary>
 	private async Task FillStoreAsync()
 	{
@@ -83,12 +89,15 @@ public sealed class InjectGraphTests : IDisposable
 			new Frame<UserPacket> { Original = new() { Id = "u3", FirstName = "Cy" } }.Create(),
 			new Frame<MatterPacket> { Original = new() { Id = "m1", ReferenceCode = "lease-2024", Subject = "Lease" } }.Create(),
 			new Frame<MatterPacket> { Original = new() { Id = "m2", Subject = "Other" } }.Create(),
+			new Frame<MatterPacket> { Original = new() { Id = "m3", Subject = "Lease" } }.Create(),
 			new Frame<DocumentFolderPacket> { Original = new() { Id = "f1", Parent = { Id = "m1", Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Documents/Cases/" } } }.Create(),
 			new Frame<DocumentFolderPacket> { Original = new() { Id = "f2", Parent = { Id = "m2", Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Documents/Letters/" } } }.Create(),
 			new Frame<DocumentFilePacket> { Original = new() { Id = "d1", Parent = { Id = "m1", Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Documents/Cases/" }, File = { Name = "lease", Extension = "pdf" } } }.Create(),
 			new Frame<DocumentFilePacket> { Original = new() { Id = "d2", Parent = { Id = "m2", Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Documents/Letters/" }, File = { Name = "note", Extension = "txt" } } }.Create(),
+			new Frame<DocumentFilePacket> { Original = new() { Id = "d3", Parent = { Id = "m3", Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Documents/Cases/" }, File = { Name = "deed", Extension = "docx" } } }.Create(),
 			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v1", DocumentFile = { Id = "d1" }, Content = { FromText = "lease v1" } } }.Create(),
-			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v2", DocumentFile = { Id = "d2" }, Content = { FromText = "note v1" } } }.Create());
+			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v2", DocumentFile = { Id = "d2" }, Content = { FromText = "note v1" } } }.Create(),
+			new Frame<DocumentFileVersionPacket> { Original = new() { Id = "v3", DocumentFile = { Id = "d3" }, Content = { FromText = "deed v1" } } }.Create());
 		await Context.SaveChangesAsync();
 	}
 
@@ -115,12 +124,15 @@ public sealed class InjectGraphTests : IDisposable
 				["GET /v1.0/drives/drv2/root"] = """{"id":"root2","name":"root","parentReference":{"driveId":"drv2"}}""",
 				["POST /v1.0/drives/drv1/items/root1/children"] = """{"id":"fo1","name":"Cases","folder":{},"parentReference":{"driveId":"drv1"}}""",
 				["POST /v1.0/drives/drv2/items/root2/children"] = """{"id":"fo2","name":"Letters","folder":{},"parentReference":{"driveId":"drv2"}}""",
-				["PUT /v1.0/drives/drv1/items/fo1:/Chunk"] = """{"id":"i1","name":"Chunk.pdf","parentReference":{"driveId":"drv1","siteId":"site1"}}""",
-				["PUT /v1.0/drives/drv2/items/fo2:/Chunk"] = """{"id":"i2","name":"Chunk.txt","parentReference":{"driveId":"drv2","siteId":"site2"}}""",
+				["PUT /v1.0/drives/drv1/items/fo1:/Chunk.pdf"] = """{"id":"i1","name":"Chunk.pdf","parentReference":{"driveId":"drv1","siteId":"site1"}}""",
+				["PUT /v1.0/drives/drv1/items/fo1:/Chunk.docx"] = """{"id":"i3","name":"Chunk.docx","parentReference":{"driveId":"drv1","siteId":"site1"}}""",
+				["PUT /v1.0/drives/drv2/items/fo2:/Chunk.txt"] = """{"id":"i2","name":"Chunk.txt","parentReference":{"driveId":"drv2","siteId":"site2"}}""",
 				["GET /v1.0/drives/drv1/items/i1/versions"] = """{"value":[{"id":"1.0"}]}""",
 				["GET /v1.0/drives/drv2/items/i2/versions"] = """{"value":[{"id":"2.0"}]}""",
+				["GET /v1.0/drives/drv1/items/i3/versions"] = """{"value":[{"id":"3.0"}]}""",
 				["PATCH /v1.0/drives/drv1/items/i1"] = """{"id":"i1","name":"lease.pdf","parentReference":{"driveId":"drv1","siteId":"site1"}}""",
 				["PATCH /v1.0/drives/drv2/items/i2"] = """{"id":"i2","name":"note.txt","parentReference":{"driveId":"drv2","siteId":"site2"}}""",
+				["PATCH /v1.0/drives/drv1/items/i3"] = """{"id":"i3","name":"deed.docx","parentReference":{"driveId":"drv1","siteId":"site1"}}""",
 			},
 		};
 
@@ -128,23 +140,25 @@ public sealed class InjectGraphTests : IDisposable
 
 		using var Context = Store.Connect();
 		// A matter is the site whose name is its reference, else whose display name is its subject.
-		Assert.Equal([("m1", "site1"), ("m2", "site2")], (await Context.DbSet<MatterPacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, x.Result.Id)));
+		Assert.Equal([("m1", "site1"), ("m2", "site2"), ("m3", "site1")], (await Context.DbSet<MatterPacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, x.Result.Id)));
 		// Ann is created, Bob found by his address; the user without one is passed over.
 		Assert.Equal([("u1", "U1"), ("u2", "U2"), ("u3", "")], (await Context.DbSet<UserPacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, $"{x.Result.Id}")));
 		Assert.Contains("\"mail\":\"ann@firm.test\"", Assert.Single(Service.Calls, x => x.Call == "POST /v1.0/users").Body);
-		// A folder's first segment picks its site's library, the rest is made in its root.
+		// A folder's first segment picks its site's library, the rest is made in its root, once
+		// though a folder and two documents of two matters in concurrent groups need it at once.
 		Assert.Equal([("f1", "fo1"), ("f2", "fo2")], (await Context.DbSet<DocumentFolderPacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, DriveItemResult.Parse(x.Result.Id, null).Id)));
-		Assert.Contains(Service.Calls, x => x.Call == "POST /v1.0/drives/drv2/items/root2/children" && x.Body.Contains("\"name\":\"Letters\""));
+		Assert.Contains("\"name\":\"Cases\"", Assert.Single(Service.Calls, x => x.Call == "POST /v1.0/drives/drv1/items/root1/children").Body);
+		Assert.Contains("\"name\":\"Letters\"", Assert.Single(Service.Calls, x => x.Call == "POST /v1.0/drives/drv2/items/root2/children").Body);
 		// Each version goes up under a temporary name in its folder, then its version is read and
 		// the file takes its name, in that order.
-		foreach (var (Drive, Folder, Item, Name, Text) in new[] { ("drv1", "fo1", "i1", "lease.pdf", "lease v1"), ("drv2", "fo2", "i2", "note.txt", "note v1") })
+		foreach (var (Drive, Upload, Item, Name, Text) in new[] { ("drv1", "fo1:/Chunk.pdf", "i1", "lease.pdf", "lease v1"), ("drv2", "fo2:/Chunk.txt", "i2", "note.txt", "note v1"), ("drv1", "fo1:/Chunk.docx", "i3", "deed.docx", "deed v1") })
 		{
-			var Calls = Service.Calls.Where(x => x.Call.StartsWith($"PUT /v1.0/drives/{Drive}/") || x.Call.Contains($"/items/{Item}")).ToList();
-			Assert.Equal([$"PUT /v1.0/drives/{Drive}/items/{Folder}:/Chunk", $"GET /v1.0/drives/{Drive}/items/{Item}/versions", $"PATCH /v1.0/drives/{Drive}/items/{Item}"], Calls.Select(x => x.Call.Contains(":/Chunk-") ? x.Call[..x.Call.IndexOf(":/Chunk-")] + ":/Chunk" : x.Call));
+			var Calls = Service.Calls.Where(x => Service.Key(x.Call) == $"PUT /v1.0/drives/{Drive}/items/{Upload}" || x.Call.Contains($"/items/{Item}")).ToList();
+			Assert.Equal([$"PUT /v1.0/drives/{Drive}/items/{Upload}", $"GET /v1.0/drives/{Drive}/items/{Item}/versions", $"PATCH /v1.0/drives/{Drive}/items/{Item}"], Calls.Select(x => Service.Key(x.Call)));
 			Assert.Equal(Text, Calls[0].Body);
 			Assert.Contains($"\"name\":\"{Name}\"", Calls[2].Body);
 		}
-		Assert.Equal([("d1", "i1", "drv1"), ("d2", "i2", "drv2")], (await Context.DbSet<DocumentFilePacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, DriveItemResult.Parse(x.Result.Id, null).Id, DriveItemResult.Parse(x.Result.Id, null).DriveId)));
-		Assert.Equal([("v1", "1.0"), ("v2", "2.0")], (await Context.DbSet<DocumentFileVersionPacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, DriveItemResult.Parse(x.Result.Id, null).VersionId)));
+		Assert.Equal([("d1", "i1", "drv1"), ("d2", "i2", "drv2"), ("d3", "i3", "drv1")], (await Context.DbSet<DocumentFilePacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, DriveItemResult.Parse(x.Result.Id, null).Id, DriveItemResult.Parse(x.Result.Id, null).DriveId)));
+		Assert.Equal([("v1", "1.0"), ("v2", "2.0"), ("v3", "3.0")], (await Context.DbSet<DocumentFileVersionPacket>().OrderBy(x => x.Id).ToListAsync()).Select(x => (x.Id, DriveItemResult.Parse(x.Result.Id, null).VersionId)));
 	}
 }
