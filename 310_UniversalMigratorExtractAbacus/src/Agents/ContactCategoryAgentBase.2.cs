@@ -31,6 +31,6 @@ internal class ContactCategoryAgentBase<TLawCodeCache>(string Category) : Agent<
 	{
 		// Blank codes are dropped. When several entries share a code, the one with the longest
 		// Subject wins, so the category gets the fullest description.
-		return LawCodes.Values.Where(x => x.ReferenceCode.IsNotBlank()).GroupBy(x => x.ReferenceCode).Select(x => x.OrderByDescending(y => y.Subject.Length).First()).ToAsyncEnumerable();
+		return LawCodes.Values.Where(x => x.ReferenceCode.IsNotBlank()).GroupBy(x => x.ReferenceCode).Select(x => x.OrderByDescending(y => y.Subject?.Length ?? 0).First()).ToAsyncEnumerable();
 	}
 }

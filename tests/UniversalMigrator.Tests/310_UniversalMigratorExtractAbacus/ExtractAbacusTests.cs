@@ -127,7 +127,8 @@ public sealed class ExtractAbacusTests : IDisposable
 			Rows(Contact("C1", "Dora", "Eck", Employer: "ACME", Class1: "VIP", CustomValues: ImmutableDictionary<string, string>.Empty.Add("Favorite_Color", "Blue")),
 				Contact("C2", "", "Acme"),
 				Contact("C3", "Finn", "Fox", Employer: "Globex", Class1: "REG", Title: "Engineer", CustomValues: ImmutableDictionary<string, string>.Empty.Add("SHOE_SIZE", "42"))),
-			Rows(Code(Class1, "VIP", "Very important"), Code(Class1, "REG", "Regular"), Code("dtRelations", "PI", "Personal injury"), Code("dtRelations", "FAM", "Family"),
+			// The first class 1 code's subject column is NULL: its category gets an empty subject.
+			Rows(Code(Class1, "NEW", null!), Code(Class1, "VIP", "Very important"), Code(Class1, "REG", "Regular"), Code("dtRelations", "PI", "Personal injury"), Code("dtRelations", "FAM", "Family"),
 				Code("dtLinked", "CL", "Client"), Code("dtLinked", "OP", "Opposing party"), Code("dtWhat", "MTG", "Meeting"), Code("dtWhat", "CALL", "Call"),
 				Code("dtWhere", "OFF", "Office"), Code("dtDocumentType", "LTR", "Letter"), Code("dtDocumentType", "MEMO", "Memo"), Code("dtDocumentStatus", "FIN", "Final")),
 			// The second matter's practice area is no law code: its code is kept as it is.
@@ -170,7 +171,7 @@ public sealed class ExtractAbacusTests : IDisposable
 		// Class 1 law codes are the contact categories. A contact's link names its category under
 		// another category name (Contact.Properties.Class1, where the categories use _.abf): with
 		// this repository's stand-in texts the two differ.
-		Assert.Equal([$"{AbacusAgents._.abf},REG Regular", $"{AbacusAgents._.abf},VIP Very important"], await Stored<ContactCategoryPacket>(x => $"{x.Id} {x.Final.Subject}"));
+		Assert.Equal([$"{AbacusAgents._.abf},NEW ", $"{AbacusAgents._.abf},REG Regular", $"{AbacusAgents._.abf},VIP Very important"], await Stored<ContactCategoryPacket>(x => $"{x.Id} {x.Final.Subject}"));
 		Assert.Equal([$"C1 {Legacy.Contact.Properties.Class1},VIP", $"C3 {Legacy.Contact.Properties.Class1},REG"], await Stored<ContactCategoryParticipatingEntityPacket>(x => $"{x.Final.Participant.Id} {x.Final.ContactCategory.Id}"));
 
 		// The custom field setup makes the definitions, the records' other columns the values; the
