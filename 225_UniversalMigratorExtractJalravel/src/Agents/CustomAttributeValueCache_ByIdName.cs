@@ -9,7 +9,7 @@ namespace UniversalMigrator.Extract.Jalravel.Agents
     {
         protected override (long, string) GetId(CustomAttributeValue Input)
         {
-            return (Input.ObjectId, Input.Name.ToUpperInvariant());
+            return (Input.ObjectId, Input.Name?.ToUpperInvariant() ?? T.String);
         }
     }
 }

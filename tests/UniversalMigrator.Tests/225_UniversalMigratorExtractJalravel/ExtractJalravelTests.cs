@@ -91,6 +91,10 @@ public sealed class ExtractJalravelTests : IDisposable
 				Id = 3, Reference = "C-3", ClientName = "Smith", DisplayName = "Smith", EntityGroupId = 40, IntroducerUserId = 7, BillingEntityGroupId = null,
 				Referral = "", IsActive = true, IsDeleted = false, Created_At = null, Updated_At = null,
 			}),
+			// Custom attribute values of matter 5, the third without name or role (NULL columns): the
+			// search caches load them all, but none is stored, as the agent stops at the matter column.
+			Rows(new CustomAttributeValue { ObjectId = 5, Name = "Executor", Role = "Probate", Value = "Jane Smith" }, new CustomAttributeValue { ObjectId = 5, Name = "Estate", Role = "Probate", Value = "120000" },
+				new CustomAttributeValue { ObjectId = 5, Name = null, Role = null, Value = "unnamed" }),
 			// The client's group links two entities and a party; the lower entity id is its contact.
 			Rows(Link(40, 91, "ENTITY"), Link(40, 90, "ENTITY"), Link(40, 80, "PARTY")),
 			Rows(new Matter
