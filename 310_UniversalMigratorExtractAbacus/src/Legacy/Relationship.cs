@@ -21,10 +21,6 @@ internal record Relationship : AbacusObject
 				)
 			;
 
-	/// <summary>
-	/// RelationshipTypeId is read under the original column name, while the query renames that
-	/// column to RelationshipType, so this read depends on how TryParseString finds its column.
-	/// </summary>
 	static Relationship Parser
 		(DataReaderParserContext Context
 		) =>
@@ -33,10 +29,10 @@ internal record Relationship : AbacusObject
 				Id = Context.Id(Constants.ID),
 				PrimaryKey = Context.PrimaryKey(Constants.Id),
 				SafeId = Context.SafeId(),
-				ContactId = Context.ContactId(Constants.OF_CONTACT),
-				MatterId = Context.MatterId(Constants.ON_MATTER),
+				ContactId = Context.ContactId(Constants.ContactId),
+				MatterId = Context.MatterId(Constants.MatterId),
 				RelationshipTypeId = Context.TryParseString
-					(Constants.RELATIONSHIP_RECORD),
+					("RelationshipType"),
 				};
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Immutable;
+using System.Data;
 using Autofac;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
@@ -6,6 +7,7 @@ using UniversalMigrator.Agents;
 using UniversalMigrator.Engine;
 using UniversalMigrator.Extract.Abacus.Legacy;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using AbacusAgents = UniversalMigrator.Extract.Abacus.Agents;
@@ -21,7 +23,8 @@ namespace UniversalMigrator.Tests.Extract.Abacus;
 /// detector asks SQL Server only, so the schema "main" is handed in); the other readers' column
 /// names or query heads are not in this repository (`TextTables.cs`: the contact columns, the
 /// matter, note and relationship columns, the head of the law code, event, document and e-mail
-/// queries), so their rows are put in place of them.
+/// queries), so their rows are put in place of them; the relationship rows go through the
+/// record's own parser under the column names its query gives them.
 /// </summary>
 public sealed class ExtractAbacusTests : IDisposable
 {
@@ -74,6 +77,12 @@ public sealed class ExtractAbacusTests : IDisposable
 
 	private static PolymorphicDatabaseInvoker Rows<T>(params T[] Items)
 		=> new FuncPolymorphicDatabaseInvoker<T> { Delegate = (_, _, _) => Items.ToAsyncEnumerable() };
+
+	private static PolymorphicDatabaseInvoker Parsed<T>(string Query) => new FuncPolymorphicDatabaseInvoker<T>
+	{
+		Delegate = (Connection, Type, Token) => LegacyParser.ListAsync(Connection, Type,
+			typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token),
+	};
 
 	private static Contact Contact(string Id, string FirstName, string LastName, string Employer = "", string Class1 = "", string Title = "", ImmutableDictionary<string, string>? CustomValues = null) => new()
 	{
@@ -134,9 +143,13 @@ public sealed class ExtractAbacusTests : IDisposable
 			// The second matter's practice area is no law code: its code is kept as it is.
 			Rows(Matter("MA00001", "2021-1", "AB", "XL1", "PI", null, ImmutableDictionary<string, string>.Empty.Add("JUDGE", "Hon. Roe")),
 				Matter("MA00002", "2021-2", "CD", "", "XX", new DateTime(2022, 2, 1), ImmutableDictionary<string, string>.Empty.Add("FILED", "2021-02-03"))),
-			Rows(new Relationship { Id = "R1", SafeId = "R1", ContactId = "C1", MatterId = "MA00001", RelationshipTypeId = "CL" },
-				new Relationship { Id = "R2", SafeId = "R2", ContactId = "C2", MatterId = "MA00002", RelationshipTypeId = "OP" },
-				new Relationship { Id = "R3", SafeId = "R3", ContactId = "C3", MatterId = "MA00002", RelationshipTypeId = "CL" }),
+			// The relationships go through their own parser under the names their query gives the
+			// columns; U_ID and PK are added for SafeId, which reads them where the stand-in texts
+			// of ID and Id differ from them.
+			Parsed<Relationship>("""
+				SELECT 'R1' AS ID, 1 AS Id, 'main' AS [$schema], 'C1' AS ContactId, 'MA00001' AS MatterId, 'CL' AS RelationshipType, 'R1' AS U_ID, 1 AS PK
+				UNION ALL SELECT 'R2', 2, 'main', 'C2', 'MA00002', 'OP', 'R2', 2 UNION ALL SELECT 'R3', 3, 'main', 'C3', 'MA00002', 'CL', 'R3', 3
+				"""),
 			// The third note's matter is unknown: it falls back to its contact.
 			Rows(new Note { Id = "N1", SafeId = "N1", PrimaryKey = 7, Description = "Called", ContactId = "C1", MatterId = "MA00001", When = new DateTime(2021, 2, 1), Author = "AB" },
 				new Note { Id = "N2", SafeId = "N2", PrimaryKey = 8, Description = "Wrote", ContactId = "C2", MatterId = "", When = new DateTime(2021, 2, 2), Author = "CD" },
