@@ -64,8 +64,8 @@ namespace UniversalMigrator.Extract.Winvantage.Legacy
 			new()
 			{
 				Id = Context.TryParseLong("ID"),
-				NameId = Context.TryParseString("Name_Id", throw_on_failure: true).ToUpperInvariant(),
-				NameType = Context.TryParseString("Name_Type", throw_on_failure: true).ToUpperInvariant()
+				NameId = Context.TryParseString("ID", throw_on_failure: true).ToUpperInvariant(),
+				NameType = Context.TryParseString("NameType", throw_on_failure: true).ToUpperInvariant()
 			};
 
 		public override string ToString() {

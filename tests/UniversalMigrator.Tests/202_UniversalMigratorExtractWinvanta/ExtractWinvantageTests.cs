@@ -1,7 +1,9 @@
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Extract.Winvantage.Legacy;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.Winvantage;
@@ -12,9 +14,9 @@ namespace UniversalMigrator.Tests.Extract.Winvantage;
 /// <summary>
 /// The Winvantage extractor over a SQLite database the test builds with the tables its queries
 /// name. The user, staff and matter queries are in a text table that is not in this repository,
-/// and the contact category, contact id, bank account, ledger category and invoice queries name
-/// the SQL Server database through a three-part table name that no local database reads, so their
-/// rows are handed to the database in place of those queries.
+/// so their records are handed in. The contact category, contact id, bank account, ledger category
+/// and invoice queries name the SQL Server database through a three-part table name that no local
+/// database reads, so their own select lists run over SQLite through the records' own parsers.
 /// </summary>
 public sealed class ExtractWinvantageTests : IDisposable
 {
@@ -28,14 +30,14 @@ public sealed class ExtractWinvantageTests : IDisposable
 		using var Command = Connection.CreateCommand();
 		Command.CommandText = """
 			CREATE TABLE ActivityTime (ActivityTimeID, MatterID, ClientID, StaffID, UserID, InvoiceNumber, Date, Description, ActivityType, WIPType, WIPSubType, Duration, HourlyRate, Total_Override, CheckNumber, Date_Entered);
-			INSERT INTO ActivityTime VALUES (1, 'M-100', 'C1', 'ann', 'ann', 100, '2024-02-01', 'Drafting', 'T', 'LIT', 'DRAFT', 1.5, 200, 300, 0, '2024-02-02'),
-				(2, '', 'C2', 'KIM', 'KIM', 0, '2024-02-03', 'Call', 'T', 'EST', '', 0.5, 100, 50, 0, '2024-02-03');
+			INSERT INTO ActivityTime VALUES (1, 'M-100', '11', 'ann', 'ann', 100, '2024-02-01', 'Drafting', 'T', 'LIT', 'DRAFT', 1.5, 200, 300, 0, '2024-02-02'),
+				(2, '', '12', '3', '3', 0, '2024-02-03', 'Call', 'T', 'EST', '', 0.5, 100, 50, 0, '2024-02-03');
 			CREATE TABLE WV_CALENDARCAT (CALENDAR_CATEGORY_ID, REF_CODE, SUBJECT);
 			INSERT INTO WV_CALENDARCAT VALUES (5, 'CRT', 'Court'), (6, 'MTG', 'Meeting');
 			CREATE TABLE WV_CALENDARENT (CALENDAR_ENT_ID, DATE_DATEFROM, TIME_DATEFROM, TIME_DATEFROM2, MATTER_ID, CLIENT_ID, CALENDAR_CATEGORY, DATE_COMPLETED, SUBJECT, DESCRIPTION, IMPORTANCE, LOCATION,
 				RELATED_USER_01, RELATED_USER_02, RELATED_USER_03, RELATED_USER_04, RELATED_USER_05, RELATED_USER_06, RELATED_USER_07, RELATED_USER_08, RELATED_USER_09, RELATED_USER_10, RELATED_USER_11, RELATED_USER_12, RELATED_USER_13, CREATE_DATETIME);
-			INSERT INTO WV_CALENDARENT VALUES (40, '2024-03-01', '09:00', 2, 'M-100', 'C1', 'CRT', NULL, 'Hearing', 'Motion', 1, 'Room 4', 'ann', 'KIM', 'ann', '', '', '', '', '', '', '', '', '', '', '2024-02-20'),
-				(41, '2024-03-02', '14:00', 1, '', 'C2', 'MTG', NULL, 'Intake', '', 0, '', 'bob', '', '', '', '', '', '', '', '', '', '', '', '', '2024-02-21');
+			INSERT INTO WV_CALENDARENT VALUES (40, '2024-03-01', '09:00', 2, 'M-100', '11', 'CRT', NULL, 'Hearing', 'Motion', 1, 'Room 4', 'ann', '3', 'ann', '', '', '', '', '', '', '', '', '', '', '2024-02-20'),
+				(41, '2024-03-02', '14:00', 1, '', '12', 'MTG', NULL, 'Intake', '', 0, '', 'bob', '', '', '', '', '', '', '', '', '', '', '', '', '2024-02-21');
 			CREATE TABLE tblName_nm (Name_Add_nm, LastChange_nm, Active_Inactive, OK_Contact_nm, ReferenceCode, Category, Category_Sub, FirstName, LastName, MiddleInit, AddressBlock_Bill, AddressBlock_Mail,
 				ContactStreet_1, ContactStreet_2, ContactStreet_3, ContactStreet_4, ContactCity, ContactState, ContactZip, MailStreet_1, MailStreet_2, MailStreet_3, MailStreet_4, MailCity, MailState, MailZip,
 				LegalNameDetails_nm, SortName, Attention, EMail, URL, Phone_Fax, Phone_Cell, Phone_Home, Phone, Phone_nm, Phone_3, Phone_4, Phone_5, Phone_6, Country, JobContact, Salutation, Company, Title,
@@ -55,7 +57,17 @@ public sealed class ExtractWinvantageTests : IDisposable
 			CREATE TABLE Practice_Areas (Name);
 			INSERT INTO Practice_Areas VALUES ('Litigation'), ('Estates'), ('LITIGATION');
 			CREATE TABLE Matter_Rate_Classes (Id, Matter_Id, User_Id, IsActive, Rate, RateClassDescription, CreateTimestamp);
-			INSERT INTO Matter_Rate_Classes VALUES (1, 'M-100', 'ann', 1, 250, 'Partner', '2024-01-01'), (2, 'M-101', 'KIM', 0, 150, 'Associate', '2024-01-02');
+			INSERT INTO Matter_Rate_Classes VALUES (1, 'M-100', 'ann', 1, 250, 'Partner', '2024-01-01'), (2, 'M-101', '3', 0, 150, 'Associate', '2024-01-02');
+			CREATE TABLE TBLName (Name_Id, Name_Type);
+			INSERT INTO TBLName VALUES ('3', 'STAFF'), ('11', 'Client'), ('12', 'CLIENT'), ('9', 'SPHERE');
+			CREATE TABLE TBLMPILog (Complaint_Name_Id);
+			INSERT INTO TBLMPILog VALUES ('VENDOR'), ('CLIENT'), ('CLIENT');
+			CREATE TABLE TBLBank_Fund (Bank_Id, Bank_Fund_Id, Credit_Type, Bank_Fund_Desc);
+			INSERT INTO TBLBank_Fund VALUES (1, 'OP', 'Operating', 'Main Street'), (2, 'TR', 'Trust', 'First Trust');
+			CREATE TABLE TBLREC_CATEGORY (RCat_Id, Blocked, FinCategory_Id, Description);
+			INSERT INTO TBLREC_CATEGORY VALUES (7, 1, 'FEE', 'Fees'), (8, 0, 'CST', 'Costs');
+			CREATE TABLE TBLInvoice (Matref, InvoiceNumber, InvoiceDate, OutstandingBalance, InvoiceAmount);
+			INSERT INTO TBLInvoice VALUES ('M-100', '100', '2024-03-01', 50, 250), ('M-101', '101', '2024-03-02', 0, 80);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -71,22 +83,26 @@ public sealed class ExtractWinvantageTests : IDisposable
 	{
 		private static IAsyncEnumerable<T> Rows<T>(params T[] Values) => Values.ToAsyncEnumerable();
 
+		// The record's own parser over the select list of its query, without the three-part table name.
+		private static IAsyncEnumerable<T> Select<T>(string Connection, DatabaseConnectionType Type, string Query, CancellationToken Token)
+			=> LegacyParser.ListAsync(Connection, Type, typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
+
 		protected override LegacyDatabaseInvokers GetSources()
 		{
 			var Sources = new LegacyDatabaseInvokers
 			{
 				{ (_, _, _) => Rows(new User { Id = 1, UserName = "ann", ReferenceCode = "ANN", ComputerName = "", IsActive = true }, new User { Id = 2, UserName = "bob", ReferenceCode = "BOB", ComputerName = "", IsActive = false }) },
-				// Staff carry the type 4 under which the agents link a staff member found by name
-				// among the STAFF names (its names are upper case, as that reader gives them).
+				// Staff carry the type 4 under which the agents link a staff member found by its name
+				// id among the STAFF rows of the contact id lookup.
 				{ (_, _, _) => Rows(new Staff { Id = 3, Enabled = true, ReferenceCode = "KIM", NameType = "4", FullName = "Kim Lo", UserName = "KIM", Email = "kim@firm.test", Phone = "555-0300" },
 					new Staff { Id = 4, Enabled = false, ReferenceCode = "LEO", NameType = "4", FullName = "Leo Ng", UserName = "LEO", Email = "", Phone = "" }) },
-				{ (_, _, _) => Rows(new ContactIdLookUp { Id = 3, NameId = "KIM", NameType = "STAFF" }, new ContactIdLookUp { Id = 11, NameId = "C1", NameType = "CLIENT" }, new ContactIdLookUp { Id = 12, NameId = "C2", NameType = "CLIENT" }) },
-				{ (_, _, _) => Rows(new ContactCategory { Id = "CLIENT", Subject = "CLIENT" }, new ContactCategory { Id = "VENDOR", Subject = "VENDOR" }) },
-				{ (_, _, _) => Rows(new GlBankAccount { Id = 1, ReferenceCode = "OP", AccountType = "Operating", Subject = "Main Street" }, new GlBankAccount { Id = 2, ReferenceCode = "TR", AccountType = "Trust", Subject = "First Trust" }) },
-				{ (_, _, _) => Rows(new GLCategory { Id = 7, ReferenceCode = "FEE", Subject = "Fees", IsActive = false, Display_Order = 7 }, new GLCategory { Id = 8, ReferenceCode = "CST", Subject = "Costs", IsActive = true, Display_Order = 8 }) },
-				{ (_, _, _) => Rows(new Invoice { Id = ("M-100", "100"), Matter_Id = "M-100", InvoiceNumber = "100", InvoiceDate = new DateTime(2024, 3, 1), InvoiceAmount = 250m, OutstandingBalance = 50m },
-					new Invoice { Id = ("M-101", "101"), Matter_Id = "M-101", InvoiceNumber = "101", InvoiceDate = new DateTime(2024, 3, 2), InvoiceAmount = 80m, OutstandingBalance = 0m }) },
-				{ (_, _, _) => Rows(Matter(100, "M-100", "C1", "Open", "litigation", true, "ann", "KIM", "Bill monthly", ""), Matter(101, "M-101", "C2", "Closed", "estates", false, "KIM", "", "", "Will kept")) },
+				// A contact's name id is its lookup key and, read as a number, the contact it finds.
+				{ (c, t, k) => Select<ContactIdLookUp>(c, t, "SELECT DISTINCT Name_Id AS ID, Name_Type AS NameType FROM TBLName WHERE Name_Type<>'SPHERE'", k) },
+				{ (c, t, k) => Select<ContactCategory>(c, t, "SELECT DISTINCT Complaint_Name_Id AS Cat_Code FROM TBLMPILog ORDER BY Cat_Code", k) },
+				{ (c, t, k) => Select<GlBankAccount>(c, t, "SELECT Bank_Id AS Id, Bank_Fund_Id AS BankAccount_Id, Credit_Type AS Credit_Type, Bank_Fund_Desc AS Description FROM TBLBank_Fund", k) },
+				{ (c, t, k) => Select<GLCategory>(c, t, "SELECT RCat_Id AS Id, Blocked AS Blocked, FinCategory_Id AS FinCategory_Id, Description AS Description FROM TBLREC_CATEGORY", k) },
+				{ (c, t, k) => Select<Invoice>(c, t, "SELECT Matref, InvoiceNumber, InvoiceDate, OutstandingBalance, InvoiceAmount FROM TBLInvoice", k) },
+				{ (_, _, _) => Rows(Matter(100, "M-100", "11", "Open", "litigation", true, "ann", "3", "Bill monthly", ""), Matter(101, "M-101", "12", "Closed", "estates", false, "3", "", "", "Will kept")) },
 			};
 			Sources.AddRange(base.GetSources());
 			return Sources;
@@ -149,7 +165,7 @@ public sealed class ExtractWinvantageTests : IDisposable
 		Assert.Equal([("F1", "100", "File Number: F-12\nLocation: Basement\nBox: 7"), ("F2", "101", "File Number: F-13\nLocation: Attic\nBox_PackingString")],
 			(await Rows<PhysicalDocumentPacket>()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Description)));
 
-		// A time entry without a matter (the mistake) stands under its client; staff are found by their name.
+		// A time entry without a matter (the mistake) stands under its client; staff are found by their name id.
 		Assert.Equal([("1", "100", "1", "LIT,DRAFT", "100"), ("2", "12", "3,4", "EST, .", "")],
 			(await Rows<TimeActivityPacket>()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.User.Id, x.Final.TimeActivityTemplate.Id, x.Final.ArInvoice.Id ?? "")));
 		Assert.Equal([("EST, .", "EST"), ("LIT,DRAFT", "DRAFT")], (await Rows<TimeActivityTemplatePacket>()).Select(x => (x.Id, x.Final.ReferenceCode)));
