@@ -38,14 +38,14 @@ internal record Note : LegacyRecord<String>
             Staff = Staff,
             Created_By = Created_By,
 
-            Id = Context.TmId(),
-            ContactId = Context.TmContactId(),
-            MatterId = Context.TmMatterId(),
+            Id = Context.TmId("rowId"),
+            ContactId = Context.TmContactId("contactID"),
+            MatterId = Context.TmMatterId("matterID"),
             Subject = Context.TmDescription(TimeMattersLegacyStringLengths.NoteSubjectLength),
-            Body = Context.TmMemo(),
-            Date = Context.TmDateTime(),
-            Created_At_Local = Context.TmCreatedAt(),
-            Updated_At_Local = Context.TmUpdatedAt(),
+            Body = Context.TmMemo("memoOrBody"),
+            Date = Context.TmDateTime("noteDate", "noteTime"),
+            Created_At_Local = Context.TmCreatedAt("dategmtCreated", "timeGmtCreated"),
+            Updated_At_Local = Context.TmUpdatedAt("dateGmtUpdated", "timeGmtUpdated"),
         };
     }
 

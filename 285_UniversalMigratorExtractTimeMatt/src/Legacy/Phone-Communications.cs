@@ -56,11 +56,12 @@ internal record PhoneCommunication : LegacyRecord<String>
     {
         return new()
         {
-            Id = Context.TmId(),
-            ContactId = Context.TmContactId(),
-            MatterId = Context.TmMatterId(),
-            DateFrom_Local = Context.TmDateTime().OldIsNull(),
-            DateTill_Local = Context.TmDateTill().OldIsNull(),
+            Id = Context.TmId("rowId"),
+            ContactId = Context.TmContactId("contactID"),
+            MatterId = Context.TmMatterId("matterID"),
+            DateFrom_Local = Context.TmDateTime("callDate", "callTime").OldIsNull(),
+            // The query returns no end time; it is read only where the result has one.
+            DateTill_Local = Context.ColumnNames.Contains("endtime") ? Context.TmDateTill("callDate").OldIsNull() : null,
             From_Person = Context.TryParseString("fromPerson", TrimResult: true),
             From_Company = Context.TryParseString("fromCompany", TrimResult: true),
             To_Person = Context.TryParseString("toPerson", TrimResult: true),
@@ -69,11 +70,11 @@ internal record PhoneCommunication : LegacyRecord<String>
             Phone2 = Context.TryParseString("phone number two", TrimResult: true),
             Phone3 = Context.TryParseString("phone number three", TrimResult: true),
             Primary_Staff_Initials = Context.Primary_Staff_Initials(StaffInitialsLength),
-            Assisting_Staff_Initials = Context.Assisting_Staff_Initials(),
+            Assisting_Staff_Initials = Context.Assisting_Staff_Initials("assistingstaffinitials"),
             Subject = Context.TryParseString(PhoneConversationSubjectLength, TrimResult: true),
-            Body_Text = Context.TmMemo(),
-            Created_At_Local = Context.TmCreatedAt().OldIsNull(),
-            Updated_At_Local = Context.TmUpdatedAt().OldIsNull()
+            Body_Text = Context.TmMemo("memoBody"),
+            Created_At_Local = Context.TmCreatedAt("dateGmtCreated", "timeGmtCreated").OldIsNull(),
+            Updated_At_Local = Context.TmUpdatedAt("dateGmtUpdated", "timeGmtUpdated").OldIsNull()
         };
     }
 

@@ -1,7 +1,9 @@
 using System.Collections.Immutable;
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Legacy = UniversalMigrator.Extract.TimeMatters.Legacy;
@@ -14,8 +16,9 @@ namespace UniversalMigrator.Tests.Extract.TimeMatters;
 /// database that the test builds with the tables whose queries are in the repository (users and
 /// documents, staff, activity categories, billing configurations, e-mails with their attachments and
 /// matter links, the property table; the related-entity tables, whose automatic query cannot run).
-/// The other readers' queries or columns are in tables that are not in this repository, so their
-/// rows are handed to the legacy database in their place.
+/// The notes and the phone calls are read by their own parsers from rows of the names that their
+/// queries return. The other readers' queries or columns are in tables that are not in this
+/// repository, so their rows are handed to the legacy database in their place.
 /// </summary>
 public sealed class ExtractTimeMattersTests : IDisposable
 {
@@ -73,6 +76,19 @@ public sealed class ExtractTimeMattersTests : IDisposable
 			INSERT INTO "PROPERT.DBF" VALUES
 				('C', 11, 'vip', 'Hobby', '', 'Hobby', 'What they like', 0, 1, 'None', 'U1', 'alice', 3600001, 3600001),
 				('M', 14, 'lease', 'Court', '', 'Court', 'Where it is heard', 0, 1, 'None', 'U1', 'alice', 3600001, 3600001);
+			-- Rows of the names that the note and phone queries return; their staff, creator and subject
+			-- columns go by the stand-in names that the readers read.
+			CREATE TABLE Notes (rowId, StaffInitialsLength, StaffTeamsUserLength, noteDate, noteTime, contactID, matterID, NoteSubjectLength, memoOrBody,
+				dategmtCreated, timeGmtCreated, dateGmtUpdated, timeGmtUpdated);
+			INSERT INTO Notes VALUES
+				('N1', 'AL', 'alice', 81513, 3600001, 'C1', 'M1', '(Automatic)', 'Called about lease', 81513, 3600001, 81514, 3600001),
+				('N2', 'BR', '', 81513, 3600001, 'C2', '', 'Visit', 'Visited office', 81513, 3600001, 81514, 3600001);
+			CREATE TABLE Calls (rowId, StaffInitialsLength, assistingstaffinitials, "phone number one", "phone number two", "phone number three", fromPerson, toPerson, fromCompany, toCompany,
+				parentPhoneRecord, direction, PhoneConversationSubjectLength, memoBody, callDate, callTime, duration, contactID, matterID, callerPerson_CachedOnly, callerCompany_CachedOnly,
+				calledPerson_CachedOnly, calledCompany_CachedOnly, dateGmtCreated, timeGmtCreated, dateGmtUpdated, timeGmtUpdated);
+			INSERT INTO Calls VALUES
+				('H1', 'AL', '', '555-0200', '', '', 'Cy Dow', 'Ann Lee', '', 'Firm', '1', '', 'Lease question', 'Asked about keys', 81513, 3600001, 60001, 'C1', 'M1', '', '', '', '', 81513, 3600001, 81514, 3600001),
+				('H2', 'BR', '', '555-0300', '', '', 'Bob Ray', 'Eve Poe', 'Firm', '', '2', '', 'Hearing date', '', 81513, 3600001, 30001, 'C2', 'M2', '', '', '', '', 81513, 3600001, 81514, 3600001);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -100,13 +116,18 @@ public sealed class ExtractTimeMattersTests : IDisposable
 	/// <summary>
 	/// The legacy database with rows in place of the queries whose text is in tables that are not in
 	/// this repository (preferences, codes, users, contacts, calendar entries, matters and their
-	/// stages, invoices, tasks, postal mail), of the readers whose columns are (the activities'
-	/// custom field columns; the notes' staff, creator and subject), and of the phone query, which
-	/// names aliases that it never defines.
+	/// stages, invoices, tasks, postal mail) and of the readers whose columns are (the activities'
+	/// custom field columns); the notes (whose staff, creator and subject columns are hidden) and the
+	/// phone calls (whose query names aliases that it never defines) are read by their own parsers from
+	/// rows of the names that their queries return.
 	/// </summary>
 	private sealed class Database : Module.LegacyDatabase
 	{
 		private static IAsyncEnumerable<T> Rows<T>(params T[] Values) => Values.ToAsyncEnumerable();
+
+		// The reader's own parser over rows that the test selects.
+		private static IAsyncEnumerable<T> Select<T>(string Connection, DatabaseConnectionType Type, string Query, CancellationToken Token)
+			=> LegacyParser.ListAsync(Connection, Type, typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
 
 		private static readonly ImmutableDictionary<string, string?> NoFields = ImmutableDictionary<string, string?>.Empty;
 
@@ -152,12 +173,8 @@ public sealed class ExtractTimeMattersTests : IDisposable
 					new() { Id = "A2", ContactId = "C2", MatterId = "M2", InvoiceId = "I2", ActivityCategoryReferenceCode = "CPY", Bill_Date_Local = null, Date_Local = Day.AddDays(1), Duration_Default = TimeSpan.FromHours(10), Duration_NoCharge = TimeSpan.Zero, Duration_NonBillable = TimeSpan.Zero,
 						Quantity = 10, Rate = 0.25m, Total = 2.5m, Description = "Copies", Primary_Staff_Initials = List("BR"), BillingType = Legacy.ActivityBillingType.Billable_Free, Type = Legacy.ActivityType.ExpenseActivity, Archived = false,
 						PcLaw_Id = "P2", PcLaw_Contact_Id = "PC2", PcLaw_Contact_ReferenceCode = "PR2", PcLaw_Matter_Id = "PM2", PcLaw_Matter_ReferenceCode = "PMR2", Codes = [], CustomValuesByColumn = NoFields, Created_At_Local = Day, Updated_At_Local = Day }) },
-				{ (Connection, Type, Token) => Rows<Legacy.Note>(
-					new() { Id = "N1", ContactId = "C1", MatterId = "M1", Date = Day, Staff = List("AL"), Created_By = "alice", Subject = "(Automatic)", Body = "Called about lease", Created_At_Local = Day, Updated_At_Local = Day },
-					new() { Id = "N2", ContactId = "C2", MatterId = "", Date = Day, Staff = List("BR"), Created_By = "", Subject = "Visit", Body = "Visited office", Created_At_Local = Day, Updated_At_Local = Day }) },
-				{ (Connection, Type, Token) => Rows<Legacy.PhoneCommunication>(
-					new() { Id = "H1", ContactId = "C1", MatterId = "M1", DateFrom_Local = Day, DateTill_Local = Day.AddMinutes(10), From_Person = "Cy Dow", From_Company = "", To_Person = "Ann Lee", To_Company = "Firm", Phone1 = "555-0200", Phone2 = "", Phone3 = "", Primary_Staff_Initials = List("AL"), Assisting_Staff_Initials = [], Subject = "Lease question", Body_Text = "Asked about keys", Created_At_Local = Day, Updated_At_Local = Day },
-					new() { Id = "H2", ContactId = "C2", MatterId = "M2", DateFrom_Local = Day, DateTill_Local = Day.AddMinutes(5), From_Person = "Bob Ray", From_Company = "Firm", To_Person = "Eve Poe", To_Company = "", Phone1 = "555-0300", Phone2 = "", Phone3 = "", Primary_Staff_Initials = List("BR"), Assisting_Staff_Initials = [], Subject = "Hearing date", Body_Text = "", Created_At_Local = Day, Updated_At_Local = Day }) },
+				{ (Connection, Type, Token) => Select<Legacy.Note>(Connection, Type, "SELECT * FROM Notes", Token) },
+				{ (Connection, Type, Token) => Select<Legacy.PhoneCommunication>(Connection, Type, "SELECT * FROM Calls", Token) },
 			};
 			Sources.AddRange(base.GetSources());
 			return Sources;
@@ -217,7 +234,8 @@ public sealed class ExtractTimeMattersTests : IDisposable
 		// A note under a matter goes to the matter, otherwise to its contact; the automatic subject
 		// is renamed. The contact's and the matter's memos and the billing notes are notes too.
 		var Notes = (await All<NotePacket>()).ToList();
-		Assert.Equal([("N1", "Automatic", "M1", "S1"), ("N2", "Visit", "C2", "S2")], Notes.Where(x => x.Id.StartsWith('N')).Select(x => (x.Id, x.Final.Subject, x.Final.Parent.Id, x.Final.Created.By.Id)).Order());
+		Assert.Equal([("N1", "Automatic", "Called about lease", "M1", "S1", Day.AddDays(1)), ("N2", "Visit", "Visited office", "C2", "S2", Day.AddDays(1))],
+			Notes.Where(x => x.Id.StartsWith('N')).Select(x => (x.Id, x.Final.Subject, x.Final.Description.Text, x.Final.Parent.Id, x.Final.Created.By.Id, x.Final.Updated.At!.Value.DateTime)).Order());
 		Assert.Equal(["Billing notes", "Keys held", "Prefers mail"], Notes.Where(x => x.Id.StartsWith('N') == false).Select(x => x.Final.Description.Text).Order());
 
 		// Activities under their matter, invoice, category and user; one billed free costs nothing.
@@ -245,6 +263,9 @@ public sealed class ExtractTimeMattersTests : IDisposable
 		Assert.Equal([("E1", CommunicationPacketKind.Email, "M1"), ("E2", CommunicationPacketKind.Email, "M2"), ("H1", CommunicationPacketKind.PhoneCall, "M1"), ("H2", CommunicationPacketKind.PhoneCall, "M2"),
 			("L1", CommunicationPacketKind.PostalMail, "M1"), ("L2", CommunicationPacketKind.PostalMail, "M2")],
 			(await Task.WhenAll((await All<CommunicationPacket>()).Select(async x => (x.Id, x.Final.Kind, (await All<CommunicationRelatedEntityPacket>()).Single(y => y.Final.Communication.Id == x.Id).Final.RelatedTo.Id)))).Order());
+		// A phone call's subject, text, time and the user of its staff initials.
+		Assert.Equal([("H1", "Lease question", "Asked about keys", Day, "S1"), ("H2", "Hearing date", "", Day, "S2")], (await All<CommunicationPacket>()).Where(x => x.Final.Kind == CommunicationPacketKind.PhoneCall)
+			.Select(x => (x.Id, x.Final.Subject, x.Final.Body.Text, x.Final.Date.From!.Value.DateTime, x.Final.Created.By.Id)).Order());
 		Assert.Equal([("E1", "ann@firm.test"), ("E1", "cy@client.test"), ("E1", "dee@client.test"), ("E2", "bob@firm.test"), ("E2", "eve@client.test")],
 			(await All<CommunicationParticipatingEmailAddressPacket>()).Select(x => (x.Final.Communication.Id, x.Final.Participant.Email)).Order());
 		Assert.Equal(["555-0200", "555-0300"], (await All<CommunicationParticipatingPhoneNumberPacket>()).Select(x => x.Final.Participant.PhoneNumber).Where(x => x?.StartsWith("555") == true).Order());
