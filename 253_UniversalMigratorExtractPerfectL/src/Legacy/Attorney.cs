@@ -20,13 +20,14 @@ internal record Attorney : LegacyRecord<String>
 	/// </summary>
 	private static Attorney Parser(DataReaderParserContext Context) => new()
 	{
-		Id = Context.UserCode(),
+		Id = Context.UserCode("initials"),
 		AttorneyTypeId = Context.TryParseLong("atty_typeID"),
 		OfficeId = Context.TryParseString("officeID", true),
-		FullName = Context.Name(),
+		FullName = Context.Name("Name_Last"),
 		Email1 = Context.TryParseString("Email", true),
 		Email2 = Context.TryParseString("Email1", true),
-		IsActive = Context.NotInactive(),
+		// The query selects active (not Inactive), which already means what IsActive means.
+		IsActive = Context.TryParseBool("active"),
 	};
 
 	public static IAsyncEnumerable<Attorney> ListAsync(String ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)

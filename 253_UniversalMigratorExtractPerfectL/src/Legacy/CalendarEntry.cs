@@ -20,7 +20,7 @@ internal record CalendarEntry : LegacyRecord<String>, IHasMatter, IHasClient
 	/// </summary>
 	private static CalendarEntry Parser(DataReaderParserContext Context)
 	{
-		var Id = Context.EventId();
+		var Id = Context.EventId("appid");
 		var Date = Context.PerfectLawDateTime("Date", "BeginTime");
 		var EndTime = Context.PerfectLawDateTime("Date", "EndTime");
 		var IsTask = false;
@@ -34,8 +34,8 @@ internal record CalendarEntry : LegacyRecord<String>, IHasMatter, IHasClient
 		{
 			Id = Id,
 			IsTask = IsTask,
-			ClientCode = Context.ClientCode(),
-			MatterCode = Context.MatterCode(),
+			ClientCode = Context.ClientCode("ClientCode"),
+			MatterCode = Context.MatterCode("MatterSeq"),
 			Description = Context.TryParseString("AppDesc", true),
 			Date_From = Date,
 			Due_At = Date,
