@@ -246,13 +246,12 @@ internal record RateClassCategory : AuditRecord<long>
 internal record State : CustomPresetBase
 {
     /// <summary>
-    /// The reference code and description use the context's default column names, which the select
-    /// below must keep.
+    /// The reference code and description are read under the column names the select below returns.
     /// </summary>
     private static State Parser(DataReaderParserContext Context) => new()
     {
         Id = Context.TryParseLong(FieldNames.StateID),
-        ReferenceCode = Context.ReferenceCode(),
+        ReferenceCode = Context.ReferenceCode("Reference_code"),
         Description = Context.Description(),
     };
 

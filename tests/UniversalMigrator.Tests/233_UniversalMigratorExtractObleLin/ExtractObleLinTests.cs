@@ -162,8 +162,8 @@ public sealed class ExtractObleLinTests : IDisposable
 					new { Id = 6, EmployeeTypeId = 151, OfficeId = 2, Initials = "BR", FirstName = "Bob", LastName = "Ray", FullName = "Bob Ray", Active = false }) },
 				{ Rows<Legacy.UserCategory>(new { Id = 150, Reference_Code = "PARTNER", Name = "Partner", Created = "2024-01-01" }, new { Id = 151, Reference_Code = "ASSOC", Name = "Associate" }) },
 				{ Rows<Legacy.Vendor>(new { Id = 90, IsActive = true, FullName = "Paper Co", ReferenceCode = "PAPER", Street_1 = "9 Mill Rd", City = "Austin", StateId = 160, Phone = "555-0900", Custom_VendorTypeId = 1, EmployeeId = 5, KeyFieldId = 1, Custom_CurrencyId = 110 },
-					new { Id = 91, IsActive = false, FullName = "Ink Ltd", ReferenceCode = "INK", Fax = "555-0901", Custom_TaxReturnTypeId = 2, Custom_W9 = true }) },
-				{ Rows<Legacy.State>(new { StateID = 160, CodeID = "TX", Description = "Texas" }, new { StateID = 161, CodeID = "CA", Description = "California" }) },
+					new { Id = 91, IsActive = false, FullName = "Ink Ltd", ReferenceCode = "INK", Street_1 = "3 Oak Av", StateId = 161, Fax = "555-0901", Custom_TaxReturnTypeId = 2, Custom_W9 = true }) },
+				{ Rows<Legacy.State>(new { StateID = 160, Reference_code = "TX", Description = "Texas" }, new { StateID = 161, Reference_code = "CA", Description = "California" }) },
 			};
 			Sources.AddRange(base.GetSources());
 			return Sources;
@@ -195,7 +195,7 @@ public sealed class ExtractObleLinTests : IDisposable
 		Assert.Equal(("KeyFieldContact,95", "amy@dow.test"), (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Value)).Single());
 		// An address of an unknown key field (the mistake) goes under the matter kind; a vendor's
 		// region is its state's code.
-		Assert.Equal([("KeyField,2", MigrationDbContextTables.ContactPacket, "1 Main St", "TX"), ("KeyField,9", MigrationDbContextTables.MatterPacket, "2 Elm St", ""), ("Vendor,90", MigrationDbContextTables.ContactPacket, "9 Mill Rd", "TX")],
+		Assert.Equal([("KeyField,2", MigrationDbContextTables.ContactPacket, "1 Main St", "TX"), ("KeyField,9", MigrationDbContextTables.MatterPacket, "2 Elm St", ""), ("Vendor,90", MigrationDbContextTables.ContactPacket, "9 Mill Rd", "TX"), ("Vendor,91", MigrationDbContextTables.ContactPacket, "3 Oak Av", "CA")],
 			(await Context.DbSet<PostalAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Parent.Type, x.Final.Street1, x.Final.Region ?? "")).Order());
 
 		// One table stands here for both the rate classes' and their categories' hidden tables, so
