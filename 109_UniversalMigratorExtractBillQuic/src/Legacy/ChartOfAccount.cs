@@ -26,7 +26,7 @@ internal record ChartOfAccount : GroupBase
 			Subject = Context.TryParseString(Columns.Name),
 			Description = Context.TryParseString(Columns.Coa_Description),
 			IsInactive = Context.IsInactive(ColumnNames.Coa_IsInactive),
-			Updated_At = Context.Updated_At()
+			Updated_At = Context.Updated_At("last_modified_date")
 		};
 	}
 

@@ -14,7 +14,7 @@ internal record ChartOfAccountCategory : GroupBase
 			Id = Context.TryParseString(Columns.Coa_Type),
 			Subject = Context.TryParseString(Columns.Coa_Description),
 			IsInactive = Context.IsInactive(ColumnNames.Coa_Type_Inactive),
-			Updated_At = Context.Updated_At()
+			Updated_At = Context.Updated_At("last_modified_date")
 		};
 	}
 

@@ -1,7 +1,9 @@
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Extract.BillQuick.Legacy;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.BillQuick;
@@ -14,7 +16,9 @@ namespace UniversalMigrator.Tests.Extract.BillQuick;
 /// the invoices and payments are read through their own queries (whose column and table names sit
 /// in text tables that are not in this repository and give their own names here). The other
 /// queries or their column names are in such text tables too (the client query is SQL Server's
-/// own), so the database hands those rows in place of their readers.
+/// own), so the database hands those rows in place of their readers. The accounts and their types
+/// are read through their own parsers from their queries' select lists, where a name whose text
+/// is hidden (the id, the inactive flag) gives its own.
 /// </summary>
 public sealed class ExtractBillQuickTests : IDisposable
 {
@@ -36,6 +40,10 @@ public sealed class ExtractBillQuickTests : IDisposable
 			INSERT INTO INVOICE VALUES ('INV1', '', 'M1', 'C1', '2024-03-01', 500, 0, '1001', '{\rtf1 Thanks}', '{\rtf1 Thanks}', 'Rush', '', '', '', '', NULL),
 				('INV2', '', 'M2', 'C2', '2024-03-02', 200, 0, '1002', '', '', '', '', '', '', '', NULL),
 				('PAY1', 'R1', 'M1', 'C1', '2024-03-05', 0, 300, '1001', '', '', '', '', '', '', '', NULL);
+			CREATE TABLE coa (Id, name, coa_type, coa_parent, coa_description, Coa_IsInactive, last_modified_date);
+			INSERT INTO coa VALUES ('1', 'Cash', 'AT1', NULL, 'Till', 0, '2024-05-01'), ('2', 'Petty cash', 'AT1', '1', '', 1, NULL);
+			CREATE TABLE coa_type (coa_type, coa_description, Coa_Type_Inactive, last_modified_date);
+			INSERT INTO coa_type VALUES ('AT1', 'Assets', 0, '2024-05-02'), ('AT2', 'Liabilities', 1, NULL);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -87,8 +95,11 @@ public sealed class ExtractBillQuickTests : IDisposable
 			Add(Row<MatterCategory>("MC1") with { Subject = "Litigation" }, Row<MatterCategory>("MC2") with { Subject = "Corporate" });
 			Add(Row<MatterCategoryDetail>("1") with { GroupId = "MC1", MemberId = "M1" }, Row<MatterCategoryDetail>("2") with { GroupId = "MC2", MemberId = "M2", IsInactive = true });
 			Add(Row<Office>("O1") with { Description = "Main office", Phone = "555-0199", Custom_Ofice_Other1 = "HQ" }, Row<Office>("O2") with { Description = "Branch", Street_1 = "2 Oak St", City = "Dallas" });
-			Add(Row<ChartOfAccount>("A1") with { Subject = "Cash", TypeId = "AT1" }, Row<ChartOfAccount>("A2") with { Subject = "Petty cash", ParentId = "A1", IsInactive = true });
-			Add(Row<ChartOfAccountCategory>("AT1") with { Subject = "Assets" }, Row<ChartOfAccountCategory>("AT2") with { Subject = "Liabilities", IsInactive = true });
+			// The queries' own select lists through the records' own parsers.
+			void Select<T>(string Query) => Sources.Add<T>((Connection, Type, Token) => LegacyParser.ListAsync(Connection, Type,
+				typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token));
+			Select<ChartOfAccount>("SELECT [Id],[name],[coa_type],cast([coa_parent] AS int) coa_parent,[coa_description],[Coa_IsInactive],[last_modified_date] FROM coa");
+			Select<ChartOfAccountCategory>("SELECT [coa_type],[coa_description],[Coa_Type_Inactive],[last_modified_date] FROM coa_type");
 			Add(Row<TimeEntryTemplate>("TT1") with { Subject = "Drafting", ReferenceCode = "D", ReferenceCodeSub = "01" }, Row<TimeEntryTemplate>("TT2") with { Subject = "Review", ReferenceCode = "R" });
 			Add(Row<ExpenseEntryTemplate>("XT1") with { Subject = "Courier", ReferenceCode = "C", Amount = 12.5m }, Row<ExpenseEntryTemplate>("XT2") with { Subject = "Copies", ReferenceCode = "P", IsInactive = true });
 			// A time entry without a matter (the harmless mistake) stands under none.
@@ -165,8 +176,9 @@ public sealed class ExtractBillQuickTests : IDisposable
 			Values[$"Project,Other1,{Matter("M1")}"], Values[$"mm_mat_Matter,ProjectInfo.Pro_BillingTypeID,{Matter("M1")}"], Values[$"mm_mat_Matter,ContactInfo.Cli_PaymentTermID,{Matter("M1")}"]]);
 
 		// Accounts and their types; offices.
-		Assert.Equal([$"ChartOfAccounts.Account,A1 Cash ChartOfAccounts.Category,AT1", "ChartOfAccounts.Account,A2 Petty cash ChartOfAccounts.Account,A1", "ChartOfAccounts.Category,AT1 Assets ", "ChartOfAccounts.Category,AT2 Liabilities "],
-			await Rows<GlCategoryPacket>(x => $"{x.Id} {x.Final.Subject} {x.Final.ParentGlCategory.Id}"));
+		Assert.Equal([$"ChartOfAccounts.Account,1 Cash {PacketStatus.None} ChartOfAccounts.Category,AT1 2024-05-01", $"ChartOfAccounts.Account,2 Petty cash {PacketStatus.Deleted} ChartOfAccounts.Account,1 ",
+			$"ChartOfAccounts.Category,AT1 Assets {PacketStatus.Active}  2024-05-02", $"ChartOfAccounts.Category,AT2 Liabilities {PacketStatus.Inactive}  "],
+			await Rows<GlCategoryPacket>(x => $"{x.Id} {x.Final.Subject} {x.Final.Status} {x.Final.ParentGlCategory.Id} {x.Final.Updated.At:yyyy-MM-dd}"));
 		Assert.Equal(["Branch", "Main office"], await Rows<OfficePacket>(x => x.Final.Description));
 
 		// Time and expenses under their matters (a time entry without one, the harmless mistake,
