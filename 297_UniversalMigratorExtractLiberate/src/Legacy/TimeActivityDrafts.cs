@@ -45,7 +45,7 @@ internal record TimeActivityDraft : LegacyRecord<long>
 			Total = Context.TryParseDecimal("uchargeval"),
 			FeeEarnerId = Context.TryParseLong("feeearnerid"),
 			ActivityCodeId = Context.TryParseLong("activityid"),
-			Description = Context.TryParseString("memo"),
+			Description = Context.TryParseString("description"),
 		};
 	}
 	/// <summary>

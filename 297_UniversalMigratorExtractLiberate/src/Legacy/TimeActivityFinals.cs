@@ -4,8 +4,8 @@ using UniversalMigrator.Storage.Legacy;
 namespace UniversalMigrator.Extract.Liberate.Legacy;
 
 /// <summary>
-/// A completed time entry. Unlike a draft, its Id and ClientMatterAccountingId both come from the
-/// docid column, while TransactionId comes from transactid.
+/// A completed time entry, read by the same query as a draft; its Id and TransactionId both come
+/// from transactid.
 /// </summary>
 internal record TimeActivityFinal : LegacyRecord<long>
 {
@@ -31,18 +31,18 @@ internal record TimeActivityFinal : LegacyRecord<long>
 	{
 		return new()
 		{
-			Id = Context.TryParseLong("docid"),
+			Id = Context.TryParseLong("transactid"),
 			TransactionId = Context.TryParseLong("transactid"),
 			ClientCode = Context.TryParseString("clientcode"),
-			ClientMatterAccountingId = Context.TryParseLong("docid"),
+			ClientMatterAccountingId = Context.TryParseLong("clientmatteracctid"),
 			Kind = TimeActivityFinalKinds.Parse(Context.TryParseLong("transtype")),
 			Date = Context.TryParseDateTime("transdate"),
 			Duration = Context.TryParseTimeSpan("unitsprtime", TimeSpanFormat.Minutes),
 			Rate = Context.TryParseDecimal("uchargeout"),
 			Total = Context.TryParseDecimal("uchargeval"),
 			FeeEarnerId = Context.TryParseLong("feeearnerid"),
-			ActivityCodeId = Context.TryParseLong("feeid"),
-			Description = Context.TryParseString("memo"),
+			ActivityCodeId = Context.TryParseLong("activityid"),
+			Description = Context.TryParseString("description"),
 		};
 	}
 	/// <summary>

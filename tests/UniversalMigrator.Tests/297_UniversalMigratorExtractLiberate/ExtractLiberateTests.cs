@@ -1,9 +1,11 @@
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Extract.Liberate.Agents;
 using UniversalMigrator.Extract.Liberate.Legacy;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.Liberate;
@@ -13,14 +15,15 @@ namespace UniversalMigrator.Tests.Extract.Liberate;
 /// <summary>
 /// The Liberate extractor, every include on, through its engine's phase list, over a SQLite database
 /// holding the tables of the practice area, stage, address, contact category membership, contact
-/// item address and matter custom field value queries; the rows of the generated tables (contact
-/// address links, counties, countries) and of the item address types are put in place of their
-/// caches, and every other kind in place of its reader: users, user categories and their members,
-/// clients (queries naming the [dbo] schema, which SQLite has not), contacts and contact categories
+/// item address and matter custom field value queries, and of the time entry query (one select list
+/// that both the draft and the final reader run, here without its table hint); the rows of the
+/// generated tables (contact address links, counties, countries) and of the item address types are
+/// put in place of their caches, and every other kind in place of its reader: users, user
+/// categories and their members, clients (queries naming the [dbo] schema, which SQLite has not), contacts and contact categories
 /// (queries calling functions that SQLite has not), matters and their custom field definitions (a
 /// stored procedure), fee earners, documents, their versions and categories (column names not in
-/// this repository, or generated queries), time entries and their stages (a table hint that SQLite
-/// has not). Unserved: client sources, which no agent reads.
+/// this repository, or generated queries), the time entries' stages (a table hint that SQLite has
+/// not). Unserved: client sources, which no agent reads.
 /// </summary>
 public sealed class ExtractLiberateTests : IDisposable
 {
@@ -33,7 +36,11 @@ public sealed class ExtractLiberateTests : IDisposable
 		using var Connection = new SqliteConnection($"Data Source={Source}");
 		Connection.Open();
 		using var Command = Connection.CreateCommand();
-		Command.CommandText = """
+		Command.CommandText = $"""
+			CREATE TABLE trncomplete ({Trn.Replace("memo as description", "memo")});
+			INSERT INTO trncomplete (transactid, transtype, clientcode, matcode, feeearnerid, memo, clientmatteracctid, transdate, activityid, uchargeout, unitsprtime, uchargeval)
+				VALUES (300, 36, 'C1', 'M1', 1, 'Call', 11, '2024-03-01', 5, 200, 30, 100), (301, 35, 'C9', NULL, 2, 'Lost', 99, '2024-03-01', NULL, 200, 60, 200),
+				(302, 35, 'C1', 'M2', 1, 'Letter', 11, '2024-03-01', NULL, 200, 120, 400);
 			CREATE TABLE dmtype (TypCode, TypName);
 			INSERT INTO dmtype VALUES ('CONV ', 'Conveyancing'), ('FAM', 'Family');
 			CREATE TABLE dmstage2 (StaID, CseCode, StaName);
@@ -93,6 +100,11 @@ public sealed class ExtractLiberateTests : IDisposable
 
 	private static readonly DateTime Day = new(2024, 3, 1);
 
+	// The select list of the draft and final time entry queries (the same text in both).
+	private const string Trn = "transactid, transtype, clientcode, matcode, loggedby, feeearnerid, fileref, aecode1, aecode2, aecode3, aecode1description, aecode2description, "
+		+ "aecode3description, memo as description, [comment], clientmatteracctid, total, transdate, status, holdtype, activityid, paymentday, revisedivunits, billed, billid, "
+		+ "uchargeout, chargeableunits, currencycode, notchargeable, unitsprtime, uchargeval, preborrowed, codetext124";
+
 	/// <summary>
 	/// Rows in place of the queries that this repository cannot run: the matters and their custom
 	/// field definitions (stored procedures), the fee earners, document versions and entries (column
@@ -101,6 +113,10 @@ public sealed class ExtractLiberateTests : IDisposable
 	private sealed class Database : Module.LegacyDatabase
 	{
 		private static IAsyncEnumerable<T> Rows<T>(params T[] Values) => Values.ToAsyncEnumerable();
+
+		// The reader's own select list and parser, over SQLite.
+		private static IAsyncEnumerable<T> Select<T>(string Connection, DatabaseConnectionType Type, string Query, CancellationToken Token)
+			=> LegacyParser.ListAsync(Connection, Type, typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
 
 		private static Module.Legacy.Matter Matter(string Id, string Area, string Client, string Subject, DateTime? Closed, string? Alternative) => new()
 		{
@@ -126,12 +142,6 @@ public sealed class ExtractLiberateTests : IDisposable
 			Address_Line5 = "", Address_Line6 = "", Address_PostalCode = Street == "" ? "" : "LS1 1AA", Prefix = "", Title = First == "" ? "Acme Ltd" : "", QuickNotes = [.. Notes], ClientType = "", Phone_Home = Phone,
 			Phone_Work = "", Phone_Fax = "", Type = Type, Email = Email, Phone_Mobile = "", Custom_DateOfBirth = Born, Custom_NationalInsuranceNumber = "", WebAddress = Web, Address_Dx = "", Phone_Direct = "",
 			Custom_PassportNumber = "", Custom_DriversLicenseNumber = "",
-		};
-
-		private static TimeActivityDraft Draft(long Id, string? Matter, decimal Hours) => new()
-		{
-			Id = Id, TransactionId = Id, ClientCode = "C1", MatterCode = Matter, ClientMatterAccountingId = 11, Date = Day, Duration = TimeSpan.FromHours((double)Hours), Rate = 200, Total = 200 * Hours,
-			FeeEarnerId = 1, ActivityCodeId = null, Description = $"Draft {Id}", Kind = Id == 300 ? TimeActivityDraftKind.NonChargeable : TimeActivityDraftKind.Chargeable,
 		};
 
 		protected override LegacyDatabaseInvokers GetSources()
@@ -168,15 +178,13 @@ public sealed class ExtractLiberateTests : IDisposable
 					new Contact { Id = 71, Type = ContactType.Unknown, LastName = "Fox", FirstName = "Al", Prefix = "", Initials = "AF", MiddleName = "J", Custom_DateOfBirth = null,
 						Custom_NationalInsuranceNumber = "", Gender = "", Job_Title = "", Job_Description = "", Employer_Name = "", Notes = "", Custom_Nickname = "Foxy", Custom_SpouseName = "" }) },
 				{ (Connection, Type, Token) => Rows(new ContactCategory { Id = "VIP", ReferenceCode = "VIP", Subject = "Important", IsActive = true }, new ContactCategory { Id = "PRESS", ReferenceCode = "PRESS", Subject = "Press", IsActive = false }) },
-				// The third draft was posted: it gives nothing; the second was deleted.
-				{ (Connection, Type, Token) => Rows(Draft(300, "M1", 0.5m), Draft(301, null, 1m), Draft(302, "M2", 2m)) },
+				// Every completed row is read as a draft and as a final entry; the third draft was posted: it gives nothing; the second was deleted.
+				{ (Connection, Type, Token) => Select<TimeActivityDraft>(Connection, Type, $"select {Trn} from trncomplete", Token) },
 				{ (Connection, Type, Token) => Rows(
 					new TimeActivityDraftStage { TimeActivityDraftId = 301, TransactionId = 1, Date = Day, Status = TimeActivityDraftStatus.Holding },
 					new TimeActivityDraftStage { TimeActivityDraftId = 301, TransactionId = 2, Date = Day.AddDays(1), Status = TimeActivityDraftStatus.Deleted },
 					new TimeActivityDraftStage { TimeActivityDraftId = 302, TransactionId = 3, Date = Day, Status = TimeActivityDraftStatus.Posted }) },
-				{ (Connection, Type, Token) => Rows(
-					new TimeActivityFinal { Id = 400, TransactionId = 9, ClientCode = "C1", ClientMatterAccountingId = 11, Date = Day, Duration = TimeSpan.FromHours(1), Rate = 150, Total = 150, FeeEarnerId = 1, ActivityCodeId = null, Description = "Call" },
-					new TimeActivityFinal { Id = 401, TransactionId = 10, ClientCode = "C9", ClientMatterAccountingId = 99, Date = Day, Duration = TimeSpan.FromHours(2), Rate = 100, Total = 200, FeeEarnerId = 2, ActivityCodeId = null, Description = "Lost" }) },
+				{ (Connection, Type, Token) => Select<TimeActivityFinal>(Connection, Type, $"select {Trn} from trncomplete", Token) },
 			};
 			Sources.AddRange(base.GetSources());
 			return Sources;
@@ -263,9 +271,10 @@ public sealed class ExtractLiberateTests : IDisposable
 		// deleted; a non-chargeable one is not billable) under their matter code, the finals under
 		// the matter found by client and accounting id; a blank matter code, or a final whose
 		// matter is not found, leaves the matter id's blank part.
-		Assert.Equal(["FinalTimeActivity,400 False mm_mat_Matter,M1 FeeEarner,1 True 150", "FinalTimeActivity,401 False mm_mat_Matter, . FeeEarner,2 True 200",
-			"TimeActivityDraft,300 False mm_mat_Matter,M1 FeeEarner,1 False 100", "TimeActivityDraft,301 True mm_mat_Matter, . FeeEarner,1 True 200"],
-			await Rows<TimeActivityPacket>(x => $"{x.Id} {x.Final.Status == PacketStatus.Deleted} {x.Final.Parent.Id} {x.Final.User.Id} {x.Final.IsBillable} {x.Final.Total.Override:0.##}"));
+		Assert.Equal(["FinalTimeActivity,300 False mm_mat_Matter,M1 FeeEarner,1 True 100 Call 00:30:00", "FinalTimeActivity,301 False mm_mat_Matter, . FeeEarner,2 True 200 Lost 01:00:00",
+			"FinalTimeActivity,302 False mm_mat_Matter,M1 FeeEarner,1 True 400 Letter 02:00:00",
+			"TimeActivityDraft,300 False mm_mat_Matter,M1 FeeEarner,1 False 100 Call 00:30:00", "TimeActivityDraft,301 True mm_mat_Matter, . FeeEarner,2 True 200 Lost 01:00:00"],
+			await Rows<TimeActivityPacket>(x => $"{x.Id} {x.Final.Status == PacketStatus.Deleted} {x.Final.Parent.Id} {x.Final.User.Id} {x.Final.IsBillable} {x.Final.Total.Override:0.##} {x.Final.Description} {x.Final.Duration}"));
 
 		// The standard document categories; a document with two revisions gives one file and two
 		// versions, filed under its category's path, its content in the cache by its file id; one
