@@ -156,10 +156,10 @@ internal record TaskEntry : AuditRecord<long>
         Due_At = Context.TryParseDateTime("Due_DtTm").OldIsNull(),
         Reminder_At = Context.TryParseDateTime("Reminder_DtTm").OldIsNull(),
         Completed_At = Context.TryParseDateTime("Completed_DtTm").OldIsNull(),
-        Created_By_UserId = Context.Created_By(),
-        Updated_By_UserId = Context.Updated_By(),
-        Created_At_Local = Context.Created_At(),
-        Updated_At_Local = Context.Updated_At()
+        Created_By_UserId = Context.Created_By("Created_By"),
+        Updated_By_UserId = Context.Updated_By("Updated_By"),
+        Created_At_Local = Context.Created_At("Created_At"),
+        Updated_At_Local = Context.Updated_At("Updated_At")
     };
 
     /// <summary>
