@@ -15,14 +15,14 @@ internal record ChartOfAccount : Category
     static protected ChartOfAccount Parser(DataReaderParserContext Context) => new()
     {
         Id = Context.Id(),
-        ChartOfAccountCategoryId = Context.TypeId(),
-        IsActive = Context.IsActive(),
-        ReferenceCode = Context.ReferenceCode(),
+        ChartOfAccountCategoryId = Context.TypeId("chart_of_account_category_id"),
+        IsActive = Context.IsActive("is_active"),
+        ReferenceCode = Context.ReferenceCode("ref_code"),
         Description = Context.Description(),
-        Created_At = Context.Created_At(),
-        Updated_At = Context.Updated_At(),
-        Created_By = Context.Created_By(),
-        Updated_By = Context.Updated_By(),
+        Created_At = Context.Created_At("date_created"),
+        Updated_At = Context.Updated_At("date_modified"),
+        Created_By = Context.Created_By("creator_user_id"),
+        Updated_By = Context.Updated_By("modified_user_id"),
     };
 
     public static IAsyncEnumerable<ChartOfAccount> ListAsync(String ConnectionString,

@@ -14,12 +14,12 @@ internal record ChartOfAccountCategory : Category
     static protected ChartOfAccountCategory Parser(DataReaderParserContext Context) => new()
     {
         Id = Context.Id(),
-        ReferenceCode = Context.ReferenceCode(),
+        ReferenceCode = Context.ReferenceCode("ref_code"),
         Description = Context.Description(),
-        Created_At = Context.Created_At(),
-        Updated_At = Context.Updated_At(),
-        Created_By = Context.Created_By(),
-        Updated_By = Context.Updated_By(),
+        Created_At = Context.Created_At("date_created"),
+        Updated_At = Context.Updated_At("date_modified"),
+        Created_By = Context.Created_By("creator_user_id"),
+        Updated_By = Context.Updated_By("modified_user_id"),
     };
 
     public static IAsyncEnumerable<ChartOfAccountCategory> ListAsync(String ConnectionString,

@@ -25,21 +25,20 @@ internal record ContactRole : Entity<Int64>
     static ContactRole Parser(DataReaderParserContext Context) => new()
     {
         Id = Context.Id(),
-        IsActive = Context.IsActive(),
-        ReferenceCode = Context.ReferenceCode(),
-        Subject = Context.Description(),
-        Created_By = Context.Created_By(),
-        Updated_By = Context.Updated_By(),
-        Created_At = Context.Created_At(),
-        Updated_At = Context.Updated_At(),
+        IsActive = Context.IsActive("is_active"),
+        ReferenceCode = Context.ReferenceCode("referenceCode"),
+        Subject = Context.Description("subject"),
+        Created_By = Context.Created_By("creator_user_id"),
+        Updated_By = Context.Updated_By("modified_user_id"),
+        Created_At = Context.Created_At("date_created"),
+        Updated_At = Context.Updated_At("date_modified"),
     };
 
     public static IAsyncEnumerable<ContactRole> ListAsync(String ConnectionString,
                                                DatabaseConnectionType ConnectionType,
                                                CancellationToken Token = default)
     {
-        // Column aliases here have to match what the context helpers look up, or those fields come
-        // back empty.
+        // The parser reads the columns under the aliases given here.
         var SQL = """
                   SELECT [id]
                        , [is_active]

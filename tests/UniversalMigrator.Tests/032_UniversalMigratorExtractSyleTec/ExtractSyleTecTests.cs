@@ -1,6 +1,8 @@
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.SyleTec;
@@ -14,8 +16,9 @@ namespace UniversalMigrator.Tests.Extract.SyleTec;
 /// their categories and departments, rate classes, customer roles, invoices). The rest are handed
 /// in place of their queries: the name tables' queries (`column.QUERY_*`) and the custom field,
 /// document category and gender queries (`Sql.Fields.*`) are in text tables that are not in this
-/// repository; the chart of accounts and contact role queries call the product's server functions;
-/// the matter query names a column its subquery does not select (and a `RowNo` of two subqueries),
+/// repository; the chart of accounts, account category and contact role queries call the product's
+/// server functions, so their select lists run over SQLite with those calls read as columns of
+/// their aliases, through the records' own parsers; the matter query names a column its subquery does not select (and a `RowNo` of two subqueries),
 /// and the activity status query selects one column where its parser reads two, so neither runs
 /// on any database.
 /// </summary>
@@ -64,6 +67,12 @@ public sealed class ExtractSyleTecTests : IDisposable
 			INSERT INTO UserDepartment VALUES (1, 1, 'LIT', 'Litigation', '2024-01-01', '2024-01-01', 7, 7), (2, 0, 'TAX', 'Tax', '2024-01-01', '2024-01-01', 7, 7);
 			CREATE TABLE identities_customer_role (id, is_active, ref_code, description, date_created, date_modified);
 			INSERT INTO identities_customer_role VALUES (1, 1, 'ATT', 'Attorney', '2024-01-01', '2024-01-01'), (2, 0, 'PAR', 'Paralegal', '2024-01-01', '2024-01-01');
+			CREATE TABLE identities_contact_role (id, is_active, ref_code, description, creator_user_id, modified_user_id, date_created, date_modified);
+			INSERT INTO identities_contact_role VALUES (1, 1, 'HEIR', 'Heir', 7, 7, '2024-01-01', '2024-01-01'), (2, 0, 'WIT', 'Witness', 7, 9, '2024-01-01', '2024-01-01');
+			CREATE TABLE chart_of_account (id, chart_of_account_category_id, is_active, ref_code, description, date_created, date_modified, creator_user_id, modified_user_id);
+			INSERT INTO chart_of_account VALUES (1, 1, 1, '1000', 'Cash', '2024-01-01', '2024-01-01', 7, 7), (2, 2, 0, '4000', 'Fees', '2024-01-01', '2024-01-01', 7, 9);
+			CREATE TABLE chart_of_account_category (id, ref_code, description, date_created, date_modified, creator_user_id, modified_user_id);
+			INSERT INTO chart_of_account_category VALUES (1, 'A', 'Assets', '2024-01-01', '2024-01-01', 7, 7), (2, 'I', 'Income', '2024-01-01', '2024-01-01', 7, 9);
 			CREATE TABLE ca_invoice (entry_Invoice_ID, entry_Invoice_Activity_Type, entry_Invoice_Adjusted, entry_Invoice_Amount, entry_Invoice_Date_Entered, entry_Invoice_Date_Issued,
 				entry_Invoice_DocumentNumber, entry_Invoice_Entity_ID, entry_Invoice_Notes, entry_Invoice_Status, createdAt, updatedAt, createdById, updatedById);
 			INSERT INTO ca_invoice VALUES (20, 1, 0, 150.5, '2024-03-01', '2024-03-02', 'INV-20', 3, 'March', 9, '2024-03-01', '2024-03-01', 7, 7),
@@ -91,6 +100,10 @@ public sealed class ExtractSyleTecTests : IDisposable
 	{
 		private static IAsyncEnumerable<T> Rows<T>(params T[] Values) => Values.ToAsyncEnumerable();
 
+		// The rows of a query's own select list, read by the record's own parser.
+		private static IAsyncEnumerable<T> Select<T>(string Connection, DatabaseConnectionType Type, string Query, CancellationToken Token)
+			=> LegacyParser.ListAsync(Connection, Type, typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
+
 		protected override LegacyDatabaseInvokers GetSources()
 		{
 			var Sources = new LegacyDatabaseInvokers
@@ -102,16 +115,13 @@ public sealed class ExtractSyleTecTests : IDisposable
 				{ (Connection, Type, Token) => Rows(new Legacy.Matter { Id = 3, PracticeAreaId = 4 }, new Legacy.Matter { Id = 8, PracticeAreaId = 14 }) },
 				{ (Connection, Type, Token) => Rows(new Legacy.NameRelatedName { Id = (3, 1), ParentNameId = 3, ChildNameId = 1, ContactRoleId = 1, Role = "Executor" },
 					new Legacy.NameRelatedName { Id = (8, 6), ParentNameId = 8, ChildNameId = 6, ContactRoleId = null, Role = "Landlord" }) },
-				{ (Connection, Type, Token) => Rows(new Legacy.ContactRole { Id = 1, IsActive = true, ReferenceCode = "HEIR", Subject = "Heir", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day },
-					new Legacy.ContactRole { Id = 2, IsActive = false, ReferenceCode = "WIT", Subject = "Witness", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Select<Legacy.ContactRole>(Connection, Type, "SELECT [id], [is_active], [ref_code] AS [referenceCode], [description] AS [subject], creator_user_id, modified_user_id, [date_created], [date_modified] FROM [identities_contact_role]", Token) },
 				{ (Connection, Type, Token) => Rows(new Legacy.NameRelatedUser { Id = (3, 7), ParentNameId = 3, ChildUserId = 7, CustomerRoleId = 1 }, new Legacy.NameRelatedUser { Id = (8, 9), ParentNameId = 8, ChildUserId = 9, CustomerRoleId = 2 }) },
 				{ (Connection, Type, Token) => Rows(new Legacy.NameOriginatingName { Id = 1, DetailId = 1, ParentNameId = 3, ChildNameId = 7, Percent = 0.5m }, new Legacy.NameOriginatingName { Id = 2, DetailId = 2, ParentNameId = 8, ChildNameId = 9, Percent = 1m }) },
 				{ (Connection, Type, Token) => Rows(new Legacy.NameResponsibleName { Id = 1, DetailId = 1, ParentNameId = 3, ChildNameId = 9, Percent = 1m }, new Legacy.NameResponsibleName { Id = 2, DetailId = 2, ParentNameId = 8, ChildNameId = 7, Percent = 1m }) },
 				{ (Connection, Type, Token) => Rows(new Legacy.ActivityStatus { Id = 9, ReferenceCode = "PAID", ActivityStatusCode = Legacy.ActivityStatusCode.Paid }, new Legacy.ActivityStatus { Id = 13, ReferenceCode = "VOID", ActivityStatusCode = Legacy.ActivityStatusCode.Void }) },
-				{ (Connection, Type, Token) => Rows(new Legacy.ChartOfAccount { Id = 1, ChartOfAccountCategoryId = 1, IsActive = true, ReferenceCode = "1000", Description = "Cash", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day },
-					new Legacy.ChartOfAccount { Id = 2, ChartOfAccountCategoryId = 2, IsActive = false, ReferenceCode = "4000", Description = "Fees", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day }) },
-				{ (Connection, Type, Token) => Rows(new Legacy.ChartOfAccountCategory { Id = 1, ReferenceCode = "A", Description = "Assets", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day },
-					new Legacy.ChartOfAccountCategory { Id = 2, ReferenceCode = "I", Description = "Income", Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day }) },
+				{ (Connection, Type, Token) => Select<Legacy.ChartOfAccount>(Connection, Type, "SELECT [id], [chart_of_account_category_id], [is_active], [ref_code], [description], [date_created], [date_modified], creator_user_id, modified_user_id FROM [chart_of_account]", Token) },
+				{ (Connection, Type, Token) => Select<Legacy.ChartOfAccountCategory>(Connection, Type, "SELECT [id], [ref_code], [description], [date_created], [date_modified], creator_user_id, modified_user_id FROM [chart_of_account_category]", Token) },
 				{ (Connection, Type, Token) => Rows(new Legacy.CustomFieldDataType { Id = 5, Subject = "String", Datatype = Legacy.CustomField_DataType.String }, new Legacy.CustomFieldDataType { Id = 6, Subject = "Lookup", Datatype = Legacy.CustomField_DataType.Lookup }) },
 				{ (Connection, Type, Token) => Rows(
 					new Legacy.CustomFieldDefinition { Id = 30, DatatypeId = 5, NameType = Legacy.NameType.Contact, DisplayOrder = 1, ReferenceCode = "HOBBY", Description = "Hobby", PresetOptions = null!, Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day },
@@ -184,7 +194,7 @@ public sealed class ExtractSyleTecTests : IDisposable
 		// Invoices take their status from the activity status and link to their matter or contact.
 		Assert.Equal([("20", "INV-20", PacketStatus.Active, 150.5m), ("21", "INV-21", PacketStatus.Archived, 80m)], (await Context.DbSet<ArInvoicePacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Status, x.Final.Total.Override)).Order());
 		Assert.Equal([("20", "3", MigrationDbContextTables.MatterPacket), ("21", "1", MigrationDbContextTables.ContactPacket)], (await Context.DbSet<ArInvoiceRelatedEntityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.RelatedTo.Id, x.Final.RelatedTo.Type)).Order());
-		Assert.Equal([("1", "Cash", "Assets", PacketStatus.Active), ("2", "Fees", "Income", PacketStatus.Archived)], (await Context.DbSet<GlCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.Kind, x.Final.Status)).Order());
+		Assert.Equal([("1", "1000", "Cash", "Assets", PacketStatus.Active), ("2", "4000", "Fees", "Income", PacketStatus.Archived)], (await Context.DbSet<GlCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Subject, x.Final.Kind, x.Final.Status)).Order());
 		Assert.Equal([("1", "Pleadings"), ("2", "Letters")], (await Context.DbSet<DocumentCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
 
 		// Users with their categories and offices; rate classes.
