@@ -34,7 +34,7 @@ internal record PostalAddress : LegacyRecord<long>
     private static PostalAddress Parser(DataReaderParserContext Context) => new()
     {
         Id = Context.TryParseLong("Id"),
-        IsActive = Context.IsActive(),
+        IsActive = Context.IsActive("XA_Status"),
 
         ContactId = Context.TryParseString("Contact_Id", true)!,
         Subject = Context.TryParseString("Name", true)!,

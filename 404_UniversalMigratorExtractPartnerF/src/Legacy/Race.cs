@@ -29,7 +29,7 @@ internal record Race : LegacyRecord<string>
     {
         Id = Context.TryParseString("Id", true)!,
         Description = Context.Description("Description"),
-        IsActive = Context.IsActive(),
+        IsActive = Context.IsActive("XA_Status"),
     };
 
     public static IAsyncEnumerable<Race> ListAsync(

@@ -1,6 +1,8 @@
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.PartnerForWindows;
@@ -15,8 +17,9 @@ namespace UniversalMigrator.Tests.Extract.PartnerForWindows;
 /// readers: e-mails, their parties, lookups, departments, disability statuses, contact categories and
 /// their contacts, contact relations, country codes, custom field definitions and values, grades and
 /// document templates read through query and column tables not in this repository (`Queries`, `Sql`,
-/// `Storage`, the records' `_Query`); contacts, time entries and templates, practice areas, races and
-/// postal addresses name SQL Server's schemas (`dbo.`, `Custom.`, `WITH (NOLOCK)`). The test hands no
+/// `Storage`, the records' `_Query`); contacts, time entries and templates and practice areas name SQL
+/// Server's schemas (`dbo.`, `Custom.`, `WITH (NOLOCK)`). Races and postal addresses name them too:
+/// their own select lists run through their own parsers over the SQLite tables. The test hands no
 /// lookups, country codes, custom field values or document templates: those readers answer empty.
 /// </summary>
 public sealed class ExtractPartnerForWindowsTests : IDisposable
@@ -47,6 +50,10 @@ public sealed class ExtractPartnerForWindowsTests : IDisposable
 			INSERT INTO CaseItem VALUES (10, 0, 0, 'Item 10', NULL, NULL), (101, 10, 0, 'Item 101', NULL, NULL), (20, 0, 0, 'Item 20', NULL, NULL), (103, 20, 0, 'Item 103', NULL, NULL);
 			CREATE TABLE CaseStep (Id, TemplateId, IsDeleted, ContentPath, Author_UserId, Created_ByUserId, Sent_At, Started_At);
 			INSERT INTO CaseStep VALUES (101, 1, 0, 'docs/101.msg', 'ANN', 'ANN', NULL, NULL), (103, 1, 0, 'docs/103.msg', 'BOB', 'BOB', NULL, NULL);
+			CREATE TABLE Race (Code, XA_Status, Name);
+			INSERT INTO Race VALUES ('R1', 1, 'White'), ('R2', 0, 'Asian');
+			CREATE TABLE PostalAddress (ID, XA_Status, MasterKey, Subject, Street1, Street2, City, County, PostalCode, DX, Country);
+			INSERT INTO PostalAddress VALUES (1, 1, 'C7', 'Home', '1 Mill Lane', NULL, 'Leeds', NULL, 'LS1 1AA', NULL, NULL), (2, 0, 'C9', 'Office', '2 Dock Rd', NULL, 'Hull', NULL, 'HU1 1AA', NULL, NULL);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -101,6 +108,10 @@ public sealed class ExtractPartnerForWindowsTests : IDisposable
 	{
 		private static PolymorphicDatabaseInvokerFunc<T> Rows<T>(params T[] Items) => (_, _, _) => Items.ToAsyncEnumerable();
 
+		// The reader's own select list and parser, from the table without the dbo schema and NOLOCK.
+		private static PolymorphicDatabaseInvokerFunc<T> Select<T>(string Query) => (Connection, Type, Token)
+			=> LegacyParser.ListAsync(Connection, Type, typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
+
 		protected override LegacyDatabaseInvokers GetSources()
 		{
 			var Sources = new LegacyDatabaseInvokers
@@ -123,9 +134,10 @@ public sealed class ExtractPartnerForWindowsTests : IDisposable
 				{ Rows(new Legacy.Grade { Id = 2, Description = "Partner" }, new Legacy.Grade { Id = 3, Description = "Trainee" }) },
 				{ Rows(Active("C7", 3, "Lease", "ANN", 5), Active("C7", 4, "Sale", "BOB", 6)) },
 				{ Rows(Archived("C9", 1, "Old will", "Probate", "Leeds"), Archived("C9", 2, "Old lease", "Probate", "Leeds")) },
-				{ Rows(Row<Legacy.PostalAddress>(("Id", 1L), ("IsActive", true), ("ContactId", "C7"), ("Subject", "Home"), ("Street1", "1 Mill Lane"), ("City", "Leeds")), Row<Legacy.PostalAddress>(("Id", 2L), ("IsActive", true), ("ContactId", "C9"), ("Subject", "Office"), ("Street1", "2 Dock Rd"), ("City", "Hull"))) },
+				{ Select<Legacy.PostalAddress>("SELECT PostalAddress.ID AS Id, PostalAddress.XA_Status AS XA_Status, PostalAddress.MasterKey AS Contact_Id, PostalAddress.Subject AS Name, PostalAddress.Street1, PostalAddress.Street2, " +
+					"PostalAddress.City, PostalAddress.County, PostalAddress.PostalCode AS Post_code, PostalAddress.DX, PostalAddress.Country FROM PostalAddress") },
 				{ Rows(new Legacy.PracticeArea { Id = 5, Description = "Conveyancing", ReferenceCode = "CONV" }, new Legacy.PracticeArea { Id = 6, Description = "Family", ReferenceCode = "FAM" }) },
-				{ Rows(new Legacy.Race { Id = "R1", IsActive = true, Description = "White" }, new Legacy.Race { Id = "R2", IsActive = true, Description = "Asian" }) },
+				{ Select<Legacy.Race>("SELECT Race.Code AS Id, Race.XA_Status AS XA_Status, Race.Name AS Description FROM Race") },
 				{ Rows(Time(1, "C7", 3, "ANN", 11, "Drafting"), Time(2, "C9", 1, "BOB", null, "Review")) },
 				{ Rows(new Legacy.TimeEntryTemplate { Id = 11, Description = "Attendance", ReferenceCode = "ATT", IsInactive = false, TimeEntryCategoryType = Legacy.TimeEntryCategoryType.Unknown, Rate = 200m },
 					new Legacy.TimeEntryTemplate { Id = 12, Description = "Travel", ReferenceCode = "TRV", IsInactive = true, TimeEntryCategoryType = Legacy.TimeEntryCategoryType.Unknown, Rate = 100m }) },
@@ -161,8 +173,8 @@ public sealed class ExtractPartnerForWindowsTests : IDisposable
 		// their addresses, categories and relations.
 		Assert.Equal([$"Contact,C7 {ContactPacketKind.Person} Ann Roe", $"Contact,C9 {ContactPacketKind.Company} Bolt Ltd"], await Rows<ContactPacket>(x => $"{x.Id} {x.Original.Kind} {x.Original.FullName}"));
 		Assert.Equal(["Contact,C7 ann@roe.test"], await Rows<EmailAddressPacket>(x => $"{x.Original.Parent.Id} {x.Original.Value}"));
-		Assert.Equal(["Contact,C7 1 Mill Lane Leeds", "Contact,C7 C7 High St London", "Contact,C9 2 Dock Rd Hull", "Contact,C9 C9 High St London"],
-			await Rows<PostalAddressPacket>(x => $"{x.Original.Parent.Id} {x.Original.Street1} {x.Original.City}"));
+		Assert.Equal([$"Contact,C7 1 Mill Lane Leeds {PacketStatus.Active}", $"Contact,C7 C7 High St London {PacketStatus.Active}", $"Contact,C9 2 Dock Rd Hull {PacketStatus.Archived}", $"Contact,C9 C9 High St London {PacketStatus.Active}"],
+			await Rows<PostalAddressPacket>(x => $"{x.Original.Parent.Id} {x.Original.Street1} {x.Original.City} {x.Original.Status}"));
 		Assert.Equal(["ContactCategory,1 Contact,C7", "ContactCategory,2 Contact,C9"], await Rows<ContactCategoryParticipatingEntityPacket>(x => $"{x.Original.ContactCategory.Id} {x.Original.Participant.Id}"));
 		Assert.Equal(["Contact,C7 Contact,C9", "Contact,C9 Contact,C7"], await Rows<ContactRelatedEntityPacket>(x => $"{x.Original.Parent.Id} {x.Original.Child.Id}"));
 
@@ -174,6 +186,7 @@ public sealed class ExtractPartnerForWindowsTests : IDisposable
 		Assert.Equal(["MatterActive,C7,3 User,ANN", "MatterActive,C7,4 User,BOB"], await Rows<MatterParticipatingEntityPacket>(x => $"{x.Original.Matter.Id} {x.Original.Participant.Id}"));
 		Assert.Equal(["PracticeArea,5", "PracticeArea,6", "PracticeAreaFromArchivedMatter,Probate"], await Rows<PracticeAreaPacket>(x => x.Id));
 		Assert.Equal(["CustomStatusFromArchivedMatter,Closed", "DisabilityStatus,1", "DisabilityStatus,2", "Race,R1", "Race,R2"], await Rows<CustomFieldPresetPacket>(x => x.Id));
+		Assert.Equal([$"Race,R1 White {PacketStatus.Active}", $"Race,R2 Asian {PacketStatus.Deleted}"], [.. (await Rows<CustomFieldPresetPacket>(x => $"{x.Id} {x.Original.Description} {x.Original.Status}")).Where(x => x.StartsWith("Race,"))]);
 		Assert.Equal(["CustomFieldDefinition,mm_mat_Matter,UserNum,2 Number", "CustomFieldDefinition,mm_mat_Matter,UserText,1 TextLine"], await Rows<CustomFieldDefinitionPacket>(x => $"{x.Id} {x.Original.Kind}"));
 
 		// Time entry templates (a disabled one is inactive) and entries on their matters and users.
