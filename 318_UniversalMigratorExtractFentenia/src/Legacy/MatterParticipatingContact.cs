@@ -22,14 +22,14 @@ internal record MatterParticipatingContact : LegacyRecord<long>
     private static MatterParticipatingContact Parser(DataReaderParserContext Context) =>
         new()
         {
-            Id = Context.Id(),
-            MatterId = Context.FileId(),
-            ContactId = Context.PeopleId(),
+            Id = Context.Id("mpdx_id"),
+            MatterId = Context.FileId("file_no"),
+            ContactId = Context.PeopleId("people_id"),
             MatterParticipatingContactRoleId = Context.TryParseLong("people_roleid")!.Value,
             RepresentingPeopleId = Context.TryParseLong("represent_id").ZeroIsNull(),
             RepresentingPeopleString = Context.TryParseString("represent_str", true),
-            Created_At_Utc = Context.Created_At_Utc(),
-            Updated_At_Utc = Context.Updated_At_Utc(),
+            Created_At_Utc = Context.Created_At_Utc("created_at"),
+            Updated_At_Utc = Context.Updated_At_Utc("updated_at"),
         };
 
     public static IAsyncEnumerable<MatterParticipatingContact> ListAsync(

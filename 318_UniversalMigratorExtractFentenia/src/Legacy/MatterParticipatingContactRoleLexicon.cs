@@ -23,9 +23,9 @@ internal record MatterParticipatingContactRoleLexicon : LegacyRecord<long>, IHas
         new()
         {
             Id = Context.Id(),
-            LexiconId = Context.LexiconId(),
+            LexiconId = Context.ColumnNames.Contains("LexiconId") ? Context.LexiconId() : 0, // the query returns no lexicon id, only the lexicon's name
             ForItemId = Context.TryParseLong("key_value")!.Value,
-            Subject = Context.Label(),
+            Subject = Context.Label("lexicon_char"),
         };
 
     public static IAsyncEnumerable<MatterParticipatingContactRoleLexicon> ListAsync(

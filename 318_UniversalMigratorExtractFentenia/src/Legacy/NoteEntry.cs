@@ -25,11 +25,11 @@ internal record NoteEntry : LegacyRecord<long>
         new()
         {
             Id = Context.Id(),
-            AuthorId = Context.AuthorId(),
+            AuthorId = Context.ColumnNames.Contains("AuthorId") ? Context.AuthorId() : 0, // the query returns no author
             Description = Context.TryParseString("comment", true),
             Date_Local = Context.TryParseDateTime("date")!.Value,
-            Created_At_Utc = Context.Created_At_Utc(),
-            Updated_At_Utc = Context.Updated_At_Utc(),
+            Created_At_Utc = Context.Created_At_Utc("created_at"),
+            Updated_At_Utc = Context.Updated_At_Utc("updated_at"),
         };
 
     public static IAsyncEnumerable<NoteEntry> ListAsync(

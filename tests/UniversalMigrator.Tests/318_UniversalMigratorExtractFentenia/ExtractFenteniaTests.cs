@@ -1,6 +1,8 @@
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using Legacy = UniversalMigrator.Extract.Fentenia.Legacy;
 using Module = UniversalMigrator.Extract.Fentenia;
@@ -15,10 +17,11 @@ namespace UniversalMigrator.Tests.Extract.Fentenia;
 /// lexicon, members, documents and matters), phones (with their label and type lexicons), media
 /// (the attachments' bytes), note links to contacts, matters and documents, matter connections,
 /// billing codes with their lexicon, and custom field groups, their tables, definitions, group
-/// members and values from a SQLite database. The other readers' queries sit in text tables that
-/// are not in this repository, use T-SQL alias syntax (notes, matter participants and their role
-/// lexicon), bind a parameter the code never gives (custom field definition lexicon) or are not
-/// SQL (custom field pick items), so their rows are handed to the legacy database in their place:
+/// members and values from a SQLite database. Notes, matter participants and their role lexicon
+/// (T-SQL `x = y` aliases) are read by their own parsers from SQLite with their queries' own
+/// column names. The other readers' queries sit in text tables that are not in this repository,
+/// bind a parameter the code never gives (custom field definition lexicon) or are not SQL (custom
+/// field pick items), so their rows are handed to the legacy database in their place:
 /// matters, invoices, documents, matter documents, document groups and their assignments and
 /// lexicon, firms, users, web and postal addresses with their label lexicons, practice areas,
 /// UTBMS activities, calendar entries with their people, matters, categories and time zones, time
@@ -100,23 +103,25 @@ public sealed class ExtractFenteniaTests : IDisposable
 			=> new[] { new Legacy.Firm { Id = 5, Name = "Lee & Co", TimezoneId = 0, IndexingPath = "/idx", DocEncryption_Enabled = false,
 				DocEncryption_Password_Encryption1 = null, Created_At_Utc = null, Updated_At_Utc = null } }.ToAsyncEnumerable();
 
+		/// <summary>
+		/// Rows of a query's own column names over SQLite, through the record's own parser.
+		/// </summary>
+		private static IAsyncEnumerable<T> Select<T>(string ConnectionString, DatabaseConnectionType ConnectionType, string Query, CancellationToken Token)
+			=> LegacyParser.ListAsync(ConnectionString, ConnectionType, typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
+
+		// The note, matter participant and role queries with their T-SQL `x = y` aliases as `y AS x`.
 		private static IAsyncEnumerable<Legacy.NoteEntry> Notes(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> new[]
-			{
-				new Legacy.NoteEntry { Id = 90, AuthorId = 3, Description = "Filed the motion", Date_Local = new(2024, 5, 1), Created_At_Utc = null, Updated_At_Utc = null },
-				new Legacy.NoteEntry { Id = 91, AuthorId = 3, Description = "Called Ann", Date_Local = new(2024, 5, 2), Created_At_Utc = null, Updated_At_Utc = null },
-				new Legacy.NoteEntry { Id = 92, AuthorId = 3, Description = "Order came", Date_Local = new(2024, 5, 3), Created_At_Utc = null, Updated_At_Utc = null },
-			}.ToAsyncEnumerable();
+			=> Select<Legacy.NoteEntry>(ConnectionString, ConnectionType, "SELECT id, people_id, matter_id, comment, date, NULL AS created_at, NULL AS updated_at FROM Chronology ORDER BY file_no", Token);
 
 		private static IAsyncEnumerable<Legacy.MatterParticipatingContact> Participants(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> new[]
-			{
-				new Legacy.MatterParticipatingContact { Id = 100, MatterId = 1, ContactId = 2, RepresentingPeopleId = null, RepresentingPeopleString = "", MatterParticipatingContactRoleId = 1, Created_At_Utc = null, Updated_At_Utc = null },
-				new Legacy.MatterParticipatingContact { Id = 101, MatterId = 2, ContactId = 3, RepresentingPeopleId = 2, RepresentingPeopleString = "Ann Lee", MatterParticipatingContactRoleId = 2, Created_At_Utc = null, Updated_At_Utc = null },
-			}.ToAsyncEnumerable();
+			=> Select<Legacy.MatterParticipatingContact>(ConnectionString, ConnectionType, """
+				SELECT ChronologyID AS mpdx_id, file_no, people_id, people_roleid, representedpeopleID AS represent_id, represented AS represent_str, NULL AS created_at, NULL AS updated_at
+				FROM Chronology WHERE Chronology.people_id IS NOT NULL ORDER BY file_no
+				""", Token);
 
 		private static IAsyncEnumerable<Legacy.MatterParticipatingContactRoleLexicon> Roles(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
-			=> new[] { new Legacy.MatterParticipatingContactRoleLexicon { Id = 1, ForItemId = 1, LexiconId = 1, Subject = "Client" }, new Legacy.MatterParticipatingContactRoleLexicon { Id = 2, ForItemId = 2, LexiconId = 1, Subject = "Witness" } }.ToAsyncEnumerable();
+			=> Select<Legacy.MatterParticipatingContactRoleLexicon>(ConnectionString, ConnectionType,
+				"SELECT id, lexicon, key_value, lexicon_char, NULL AS created_at, NULL AS updated_at FROM Lexicon WHERE lexicon = 'Lex_MatterParticipatingContactRole' ORDER BY lexicon, key_value", Token);
 
 		private static IAsyncEnumerable<Legacy.User> Users(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token)
 			=> new[]
@@ -315,6 +320,11 @@ public sealed class ExtractFenteniaTests : IDisposable
 			INSERT INTO hd_doc_note_rec VALUES (160, 12, 92, NULL, NULL), (161, 11, 90, NULL, NULL);
 			CREATE TABLE matterconnections (masterid, cousinid, dt_created, dt_updated);
 			INSERT INTO matterconnections VALUES (1, 2, NULL, NULL), (2, 1, NULL, NULL);
+			CREATE TABLE Chronology (id, ChronologyID, file_no, people_id, matter_id, comment, date, people_roleid, representedpeopleID, represented);
+			INSERT INTO Chronology VALUES (90, 90, 1, NULL, 1, 'Filed the motion', '2024-05-01 00:00:00', NULL, NULL, NULL), (91, 91, 2, NULL, 2, 'Called Ann', '2024-05-02 00:00:00', NULL, NULL, NULL),
+				(92, 92, 2, NULL, 2, 'Order came', '2024-05-03 00:00:00', NULL, NULL, NULL), (100, 100, 1, 2, 1, '', '2024-05-04 00:00:00', 1, 0, ''), (101, 101, 2, 3, 2, '', '2024-05-05 00:00:00', 2, 2, 'Ann Lee');
+			CREATE TABLE Lexicon (id, lexicon, key_value, lexicon_char);
+			INSERT INTO Lexicon VALUES (1, 'Lex_MatterParticipatingContactRole', 1, 'Client'), (2, 'Lex_MatterParticipatingContactRole', 2, 'Witness'), (3, 'Lex_Other', 1, 'Other');
 			CREATE TABLE BILLINGCATEGORY (BillingCategoryId, ParentBillingCategoryId, CategoryType, GroupFlag, SeparatorFlag, Billable, DisplayOrder, InsertTime, ModifyTime, ReferenceCode, Description, Rate);
 			INSERT INTO BILLINGCATEGORY VALUES (310, 0, 2, 0, 0, 1, 1, NULL, NULL, 'L110', 'Research', 150), (311, 0, 3, 0, 0, 1, 2, NULL, NULL, 'E101', 'Copies', 0.1),
 				(312, 0, 1, 0, 0, 1, 3, NULL, NULL, 'L100', 'Case work', 0), (313, 0, 2, 1, 0, 1, 4, NULL, NULL, 'G1', 'Group', 0);
@@ -414,9 +424,10 @@ public sealed class ExtractFenteniaTests : IDisposable
 			(await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).Select(x => (x.Final.DocumentFile.Id, x.Final.Content.FromPath)).Order());
 
 		// Notes, each under the parent its relation rows name: a document before a matter before a
-		// contact (note 91 is related to a matter and to two contacts).
+		// contact (note 91 is related to a matter and to two contacts). Their query names no author:
+		// each is by user 0.
 		Assert.Equal([("Called Ann", MigrationDbContextTables.MatterPacket, "2"), ("Filed the motion", MigrationDbContextTables.DocumentFilePacket, "11"), ("Order came", MigrationDbContextTables.DocumentFilePacket, "12")],
-			Notes.Where(x => x.Created.By.Id == "3").Select(x => (x.Description.Text, x.Parent.Type, x.Parent.Id)).Order());
+			Notes.Where(x => x.Created.By.Id == "0").Select(x => (x.Description.Text, x.Parent.Type, x.Parent.Id)).Order());
 		// A matter connection makes the parent matter a category with itself and the child as participants.
 		Assert.Equal([("MatterCategory,1", "1", "Parent"), ("MatterCategory,1", "2", "Child"), ("MatterCategory,2", "1", "Child"), ("MatterCategory,2", "2", "Parent")],
 			(await Context.DbSet<MatterCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.MatterCategory.Id, x.Final.Participant.Id, x.Final.Participant.Kind)).Order());
