@@ -60,9 +60,9 @@ internal class CalendarEntryAgent : Agent<CalendarEntry, Include_Any>
         if (Include_CalendarEntryParticipatingUser.IsEnabled())
         {
             var frame = new Frame<CalendarEntryParticipatingEntityPacket>();
-            // The link id is aggregated from the user table and the user id rather than reusing
-            // the entry id.
-            frame.Original.Id = Frame.AggregateId(MigrationDbContextTables.UserPacket, Input.UserId);
+            // The link id is aggregated from the user table, the user id and the entry id, so each
+            // entry of a user keeps its own link.
+            frame.Original.Id = Frame.AggregateId(MigrationDbContextTables.UserPacket, Input.UserId, id);
             frame.Original.CalendarEntry.Id = id;
             frame.Original.Participant.Type = MigrationDbContextTables.UserPacket;
             frame.Original.Participant.Id = Input.UserId;
@@ -74,7 +74,7 @@ internal class CalendarEntryAgent : Agent<CalendarEntry, Include_Any>
             // The matter reference is built as a polymorphic id tagged with the matter table.
             var relation = PolymorphicIds.From(Input.MatterId, MigrationDbContextTables.MatterPacket);
             var frame = new Frame<CalendarEntryRelatedEntityPacket>();
-            frame.Original.Id = Frame.AggregateId(MigrationDbContextTables.MatterPacket, Input.MatterId);
+            frame.Original.Id = Frame.AggregateId(MigrationDbContextTables.MatterPacket, Input.MatterId, id);
             frame.Original.CalendarEntry.Id = id;
             frame.Original.RelatedTo = relation;
             yield return frame.CreateIfValid();

@@ -34,19 +34,19 @@ internal record CalendarEntry : LegacyRecord<Int64>
     /// </summary>
     private static CalendarEntry Parser(DataReaderParserContext Context)
     {
-        DateTime tmp1 = Context.TryParseDateTime(nameof(Date_From));
+        DateTime tmp1 = Context.TryParseDateTime("from");
         // OldIsNull maps the reader's placeholder value to null, so a missing date is stored as
         // null rather than as a sentinel DateTime.
         DateTime? dateFrom = tmp1.OldIsNull(null);
-        DateTime tmp2 = Context.TryParseDateTime(nameof(Date_Till));
+        DateTime tmp2 = Context.TryParseDateTime("Till");
         DateTime? dateTill = tmp2.OldIsNull(null);
         return new CalendarEntry
         {
             Id = Context.TryParseLong(nameof(Id))
             ,
-            CalendarEntryCategoryId = Context.TryParseString(nameof(CalendarEntryCategoryId), true)!
+            CalendarEntryCategoryId = Context.TryParseString("CalendarEntryCategory", true)!
             ,
-            MatterId = Context.TryParseString(nameof(MatterId), true)
+            MatterId = Context.TryParseString("MartterID", true)
             ,
             UserId = Context.TryParseString(nameof(UserId), true)
             ,

@@ -9,10 +9,11 @@ using Legacy = UniversalMigrator.Extract.FilePro.Legacy;
 namespace UniversalMigrator.Tests.Extract.FilePro;
 
 /// <summary>
-/// The FilePro extractor over a SQLite database holding the tables its matter-type, practice-area
-/// and matter-note queries name. The document file, version and folder queries are SQL Server's
-/// own (`dbo.… WITH (NOLOCK)`), so their rows are handed in place of them; the other readers'
-/// queries and columns sit in text tables that are not in this repository.
+/// The FilePro extractor over a SQLite database holding the tables its matter-type, practice-area,
+/// matter-note, calendar category and calendar entry queries name. The document file, version and
+/// folder queries are SQL Server's own (`dbo.… WITH (NOLOCK)`), so their rows are handed in place
+/// of them; the other readers' queries and columns sit in text tables that are not in this
+/// repository.
 /// </summary>
 public sealed class ExtractFileProTests : IDisposable
 {
@@ -31,6 +32,11 @@ public sealed class ExtractFileProTests : IDisposable
 			INSERT INTO Attorney VALUES ('PI', 'LIT', 'Personal injury', '', 0), ('DIV', 'FAM', 'Divorce', '', 0);
 			CREATE TABLE Matt_Notes (REF_CODE, "NOTE 1", "NOTE 2");
 			INSERT INTO Matt_Notes VALUES ('M-1', 'Called the court', ''), ('M-2', 'Sent the bill', 'Paid');
+			CREATE TABLE CalendarEntryCategory (Id);
+			INSERT INTO CalendarEntryCategory VALUES ('Hearing'), ('Meeting');
+			CREATE TABLE CalendarEntry (Id, CalendarEntryCategory, MartterID, UserID, Subject, Dscription, "from", Till);
+			INSERT INTO CalendarEntry VALUES (1, 'Hearing', 'M-1', 'U1', 'Court hearing', 'Bring files', '2024-03-04 09:00:00', '2024-03-04 10:00:00'),
+				(2, 'Meeting', 'M-2', 'U2', 'Client meeting', '', '2024-03-05', '2024-03-05'), (3, 'Hearing', 'M-1', 'U1', 'Second hearing', '', '2024-03-06 09:00:00', '2024-03-06 10:00:00');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -90,11 +96,10 @@ public sealed class ExtractFileProTests : IDisposable
 	});
 
 	[Fact]
-	public async Task Extract_PracticeAreasMatterNotesAndDocumentFiles()
+	public async Task Extract_PracticeAreasMatterNotesCalendarEntriesAndDocumentFiles()
 	{
-		// The user, contact, matter, calendar, task, time, expense, invoice and account queries are
-		// in text tables that are not in this repository (`Strings`), so they fail on the test's
-		// database.
+		// The user, contact, matter, task, time, expense, invoice and account queries are in text
+		// tables that are not in this repository (`Strings`), so they fail on the test's database.
 		await EngineRun.RunAsync(Options, Store, new RunLog(), x => x is SqliteException, new Database { Connection = Options.Target_Database });
 
 		using var Context = Store.Connect();
@@ -107,6 +112,16 @@ public sealed class ExtractFileProTests : IDisposable
 		// the empty one the plain note subject.
 		var Notes = (await Context.DbSet<NotePacket>().ToListAsync()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.MatterPacket).Select(x => (x.Final.Parent.Id, x.Final.Subject, x.Final.Description.Text)).Order();
 		Assert.Equal([("M-1", "LegacyNote1", "Called the court"), ("M-1", "Note", ""), ("M-2", "LegacyNote1", "Sent the bill"), ("M-2", "LegacyNote2", "Paid")], Notes);
+		// Calendar entries under their category, user and matter (two share a user and a matter); one
+		// whose dates are equal is all day.
+		Assert.Equal(["Hearing", "Meeting"], (await Context.DbSet<CalendarEntryCategoryPacket>().ToListAsync()).Select(x => x.Id).Order());
+		var Entries = (await Context.DbSet<CalendarEntryPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
+		Assert.Equal([("1", "Court hearing", "Bring files", CalendarEntryPacketKind.Normal, new DateTime(2024, 3, 4, 9, 0, 0), new DateTime(2024, 3, 4, 10, 0, 0)), ("2", "Client meeting", "", CalendarEntryPacketKind.AllDay, new DateTime(2024, 3, 5), new DateTime(2024, 3, 5)),
+			("3", "Second hearing", "", CalendarEntryPacketKind.Normal, new DateTime(2024, 3, 6, 9, 0, 0), new DateTime(2024, 3, 6, 10, 0, 0))],
+			Entries.Select(x => (x.Id, x.Final.Subject, x.Final.Description.Text, x.Final.Kind, x.Final.Date.From, x.Final.Date.Till)));
+		Assert.Equal([("Hearing", "1"), ("Hearing", "3"), ("Meeting", "2")], (await Context.DbSet<CalendarEntryCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.CalendarEntryCategory.Id, x.Final.Participant.Id)).Order());
+		Assert.Equal([("1", "U1"), ("2", "U2"), ("3", "U1")], (await Context.DbSet<CalendarEntryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.CalendarEntry.Id, x.Final.Participant.Id)).Order());
+		Assert.Equal([("1", "M-1"), ("2", "M-2"), ("3", "M-1")], (await Context.DbSet<CalendarEntryRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.CalendarEntry.Id, x.Final.RelatedTo.Id)).Order());
 		// The file takes its name from the last step of its content path; one in a folder has that
 		// folder as its parent, one in none has no parent.
 		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
