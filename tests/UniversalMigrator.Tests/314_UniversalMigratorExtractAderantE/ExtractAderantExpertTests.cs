@@ -1,10 +1,12 @@
 using Autofac;
+using System.Data;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Agents;
 using UniversalMigrator.Common.Agents;
 using UniversalMigrator.Engine;
 using UniversalMigrator.Storage;
+using UniversalMigrator.Storage.Legacy;
 using UniversalMigrator.Tests.Agents;
 using UniversalMigrator.Tests.Folder;
 using Module = UniversalMigrator.Extract.AderantExpert;
@@ -15,19 +17,22 @@ namespace UniversalMigrator.Tests.Extract.AderantExpert;
 /// <summary>
 /// The practice database extractor, as its engine joins its agents with every include on. A SQLite
 /// database the test builds answers the queries whose texts are here and that SQLite can run: a
-/// matter's participating contacts, their relationships and participant types, and the expense
-/// activity templates. Document files, versions and streams are handed as rows in place of the
-/// queries whose texts are not in this repository. The rest stays unserved and logs its SQLite
-/// error: readers whose query and column texts are in tables not in this repository (matters, time
-/// and expense entries, invoices, calendar, users, vendors, pick lists, rate classes), those naming
-/// schema-qualified tables (contacts in dbo, activity tags in TimeSetup, invoice transactions in
-/// ExpertFin), the invoice readers whose query is the bare word "bills", and the tables this test
-/// gives no rows (address types, task entries and their users, matter stages, contact and expense
-/// notes).
+/// matter's participating contacts, their relationships and participant types, clients, person
+/// details, contact notes and the expense activity templates. Contacts are read by their own parser from a table of
+/// exactly their query's select list (the query names dbo.[contact], which SQLite has not).
+/// Document files, versions and streams are handed as rows in place of the queries whose texts are
+/// not in this repository. The rest stays unserved and logs its SQLite error: readers whose query
+/// and column texts are in tables not in this repository (matters, time and expense entries,
+/// invoices, calendar, users, vendors, pick lists, rate classes), those naming schema-qualified
+/// tables (activity tags in TimeSetup, invoice transactions in ExpertFin), the invoice readers whose
+/// query is the bare word "bills", and the tables this test gives no rows (address types, task
+/// entries and their users, matter stages, expense notes).
 /// </summary>
 public sealed class ExtractAderantExpertTests : IDisposable
 {
 	private readonly TestStore Store = new();
+	// The contact query's select list.
+	private const string ContactColumns = "contact_id,contact_type,Note_ID,internet_addr,last_name,first_name,middle_name,full_name,status,is_client,is_employee,is_vendor,is_payee,is_payor,is_bank,is_judge,is_acct_firm,is_insurance,is_law_firm,is_mailing,is_party,is_rolodex,is_affiliation,is_competition,is_acquisition,is_client_cont,is_clnt_refer,is_matt_refer,is_witness,is_expert,is_policy,is_name_link,is_vendor_cont,internet_addr_org,internet_addr_other,internet_addr_person,email_org,email_other,pref_comm_method,n_suffix,n_prefix,NAME_TYPE_CATEGORY,entity_cd,office_cd,print_job_salutation_flg,salutation,opts_to_receive_prtnshp_mtg,rarslt_addt,rarslt_aradrid,rarslt_cccode,rarslt_cmpname,rarslt_duplicate_ind,rarslt_effdt,rarslt_endt,tr_comply_dt,updated_at,UpdateCounter,referral_source,last_update_date,user_defined0,user_defined1,user_defined2,user_defined3,user_defined4,user_defined5,contact_cmpname";
 	private readonly string Source = Path.Combine(Path.GetTempPath(), $"aderant-{Guid.NewGuid():N}.sqlite");
 
 	public ExtractAderantExpertTests()
@@ -35,7 +40,16 @@ public sealed class ExtractAderantExpertTests : IDisposable
 		using var Connection = new SqliteConnection($"Data Source={Source}");
 		Connection.Open();
 		using var Command = Connection.CreateCommand();
-		Command.CommandText = """
+		Command.CommandText = $"""
+			CREATE TABLE contact ({ContactColumns});
+			INSERT INTO contact (contact_id, Note_ID, internet_addr, email_org, last_name, first_name, full_name, status, is_client, is_judge, updated_at) VALUES
+				(500, 1, 'ann@example.com', NULL, 'Lee', 'Ann', 'Ann Lee', 'N', 'Y', 'N', '2024-01-05'), (501, 2, NULL, 'office@acme.example', 'Legal', 'Acme', '', 'Y', 'N', 'Y', NULL);
+			CREATE TABLE aderant_client (recordid, client_alias, client_note, displaynumber, displayname, displaylongname, displaywithname, datelastmod);
+			INSERT INTO aderant_client VALUES (1, 500, NULL, 'C-500', 'Lee', NULL, NULL, NULL), (2, 501, NULL, 'C-501', 'Acme', NULL, NULL, NULL);
+			CREATE TABLE PersonContactDetails (Id, FamilyNote_Id, MiscNote_Id, Gender, Title, Occupation, Prefix, Suffix, SSN, DoB, DoD, Phone_Car, Phone_Cell, Phone_Home, ChildCount, DriversLicense, Height, Weight, Marital_Status, Race__Ethnicity, Last_Modified);
+			INSERT INTO PersonContactDetails (Id, Phone_Cell) VALUES (500, '555-0100'), (501, '555-0101');
+			CREATE TABLE ContactMatterNote (ActivityNote_ID, ActivityNoteColumn_ID, Comments, PrivateComments, Precedent, Goals, ClosingSummary, Description, Last_Modified);
+			INSERT INTO ContactMatterNote VALUES (1, 1, 'Prefers mail', NULL, NULL, NULL, NULL, NULL, '2024-01-06'), (2, 1, 'Met at conference', NULL, NULL, NULL, NULL, NULL, NULL);
 			CREATE TABLE MatterParticipatingContact (MatterParticipatingContact_ID, Contact_ID, Matter_ID);
 			INSERT INTO MatterParticipatingContact VALUES (1, 500, 70), (2, 501, 70);
 			CREATE TABLE MatterParticipatingContactRelationship (MatterParticipatingContactRelationship_ID, MatterParticipatingContact_ID, ParticipantRelationshipType_ID, ParticipantDispositionType_ID, Date_Added);
@@ -75,6 +89,22 @@ public sealed class ExtractAderantExpertTests : IDisposable
 			(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).OrderBy(x => x.Final.Participant.Id)
 				.Select(x => (x.Final.Matter.Id, x.Final.Participant.Type, x.Final.Participant.Id, x.Final.Participant.Role)));
 
+		// Each contact with its name (an organization's blank full name made of its parts), status,
+		// e-mails, flagged categories and its note; the query selects no is_person, so both are
+		// organizations. The reference code is the contact's client's number.
+		Assert.Equal([("500", ContactPacketKind.Organization, "Ann Lee", PacketStatus.Active, "C-500"), ("501", ContactPacketKind.Organization, "Acme Legal", PacketStatus.Inactive, "C-501")],
+			(await Context.DbSet<ContactPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Kind, x.Final.FullName, x.Final.Status, x.Final.ReferenceCode)).Order());
+		// Each contact's cell phone from its person details; the absent car phone stays as not available.
+		Assert.Equal([("555-0100", "500"), ("555-0101", "501"), ("NotAvailable", "500"), ("NotAvailable", "501")],
+			(await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Final.PhoneNumber, x.Final.Parent.Id)).Order());
+		Assert.Equal([("ann@example.com", "500"), ("office@acme.example", "501")],
+			(await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Value, x.Final.Parent.Id)).Order());
+		Assert.Equal([("500", ContactCategoryPacketNames.Client), ("501", ContactCategoryPacketNames.Judge)],
+			(await Context.DbSet<ContactCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.ContactCategory.Id)).Order());
+		// A note joins its six text columns, blank ones included.
+		Assert.Equal([("500", "Prefers mail -  -  -  -  - "), ("501", "Met at conference -  -  -  -  - ")],
+			(await Context.DbSet<NotePacket>().ToListAsync()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.ContactPacket).Select(x => (x.Final.Parent.Id, x.Final.Description.GetText())).Order());
+
 		// A template allowing hard or soft cost alone is of that kind; one allowing both is of none.
 		Assert.Equal([("T1", "Copies", "Page", ExpenseActivityPacketKind.HardCost), ("T2", "Travel", "Mile", ExpenseActivityPacketKind.SoftCost), ("T3", "Mixed", "Each", (ExpenseActivityPacketKind?)null)],
 			(await Context.DbSet<ExpenseActivityTemplatePacket>().ToListAsync()).Select(x => (x.Id, x.Final.Description, x.Final.Unit.Kind, x.Final.Kind)).Order());
@@ -90,14 +120,14 @@ public sealed class ExtractAderantExpertTests : IDisposable
 
 		// The file's note is its first version's note, on the file; the version without a note
 		// gives none.
-		var Notes = await Context.DbSet<NotePacket>().ToListAsync();
+		var Notes = (await Context.DbSet<NotePacket>().ToListAsync()).Where(x => x.Final.Parent.Type != MigrationDbContextTables.ContactPacket);
 		Assert.Equal([("First draft", File.Id, MigrationDbContextTables.DocumentFilePacket), ("First draft", Versions[0].Id, MigrationDbContextTables.DocumentFileVersionPacket)],
 			Notes.Select(x => (x.Final.Description.GetText(), x.Final.Parent.Id, x.Final.Parent.Type)).OrderBy(x => x.Item3 == MigrationDbContextTables.DocumentFileVersionPacket));
 	}
 
 	/// <summary>
 	/// The document files, their versions and streams, handed in place of the queries whose texts
-	/// are not in this repository.
+	/// are not in this repository, and the contacts read by their own parser.
 	/// </summary>
 	private sealed class Documents : Module.LegacyDatabase
 	{
@@ -121,6 +151,8 @@ public sealed class ExtractAderantExpertTests : IDisposable
 			{
 				Id = "S1", ContentPath = "store/S1.bin", ContentBytes = 2048, Created_At = new(2024, 3, 1, 9, 0, 0, TimeSpan.Zero), Updated_At = null, Accessed_At = null,
 			} }.ToAsyncEnumerable() },
+			{ (Connection, Type, Token) => LegacyParser.ListAsync(Connection, Type, typeof(Legacy.Contact).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!
+				.CreateDelegate<DataReaderParserFactory<Legacy.Contact, DataReaderParserContext>>(), $"SELECT {ContactColumns} FROM contact", Token) },
 		}, .. base.GetSources()];
 	}
 }
