@@ -221,7 +221,7 @@ namespace UniversalMigrator.Extract.InsZoom.Agents
                     ),
                     (
                         GetCustomFieldDefinitionId(matterType, Custom_Matter_Company_SponsorId),
-                        GetContactId(Input.Custom_Matter_Sponsor_CompanyId)
+                        GetCompanyId(Input.Custom_Matter_Sponsor_CompanyId)
                     ),
                     (
                         GetCustomFieldDefinitionId(matterType, Custom_Matter_PetitionType),

@@ -148,7 +148,7 @@ public sealed class ExtractInsZoomTests : IDisposable
 			// The third custom value row has no id: it makes no values.
 			Rows(Blank<Legacy.ContactCustomValue>() with { Id = "CV1", Contact_Id = "K1", Custom_Contact_Visa_Number = "V-1" }, Blank<Legacy.ContactCustomValue>() with { Id = "CV2", Contact_Id = "K2", Custom_Contact_Visa_Number = "V-2" },
 				Blank<Legacy.ContactCustomValue>() with { Id = "", Contact_Id = "K2", Custom_Contact_Visa_Number = "V-3" }),
-			Rows(Blank<Legacy.Matter>() with { Id = "X1", Contact_Id = "K1", MatterStageId = "S1", Office = "NY", ReferenceCode = "M-1", Description = "Visa case", IsActive = true, Responsible_Attorney_Id = "U1", Originating_Attorney_Id = "U2", Note_1 = "Note A", Custom_Matter_PetitionType = "H1B", Custom_Matter_Receipt_Status = 1 },
+			Rows(Blank<Legacy.Matter>() with { Id = "X1", Contact_Id = "K1", MatterStageId = "S1", Office = "NY", ReferenceCode = "M-1", Description = "Visa case", IsActive = true, Responsible_Attorney_Id = "U1", Originating_Attorney_Id = "U2", Note_1 = "Note A", Custom_Matter_PetitionType = "H1B", Custom_Matter_Receipt_Status = 1, Custom_Matter_Sponsor_CompanyId = "A" },
 				Blank<Legacy.Matter>() with { Id = "X2", Contact_Id = "K2", MatterStageId = "S2", Office = "LA", ReferenceCode = "M-2", Description = "Work permit", IsActive = false, Responsible_Attorney_Id = "U2", Note_2 = "Note B", Custom_Matter_File_Number = "FN-2" }),
 			Rows(Blank<Legacy.MatterTaskEntry>() with { Id = ("P", "X1", 1, 1), MatterId = "X1", Description = "Prepare", Description_Long = "Prepare", Description_Comment = "Soon", MatterTaskEntryStatus = Legacy.MatterTaskEntryStatus.Completed, Date_Completed = new(2024, 2, 1) },
 				Blank<Legacy.MatterTaskEntry>() with { Id = ("P", "X2", 1, 2), MatterId = "X2", Description = "Review", MatterTaskEntryStatus = Legacy.MatterTaskEntryStatus.Incomplete, Date_Due = new(2024, 3, 1) }),
@@ -222,10 +222,11 @@ public sealed class ExtractInsZoomTests : IDisposable
 			(await Context.DbSet<OfficeParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.Office.Id)).Order());
 
 		// A matter: its client, stage and status, its attorneys, its two notes, and its custom
-		// values (its petition type and receipt status pointing at their presets).
+		// values (its petition type and receipt status pointing at their presets, its sponsor
+		// company at the stored company).
 		Assert.Equal([("Matter_Prefix,X1", "M-1", "Contact_Prefix,K1", "MatterStage_Prefix,S1", PacketStatus.Active), ("Matter_Prefix,X2", "M-2", "Contact_Prefix,K2", "MatterStage_Prefix,S2", PacketStatus.Inactive)],
 			(await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.ClientContact.Id, x.Final.MatterStage.Id, x.Final.Status)).Order());
-		Assert.Equal([("Matter_Prefix,X1", "mm_mat_Matter,Custom_Matter_PetitionType", "PetitionTypePreset_Prefix,H1B"), ("Matter_Prefix,X1", "mm_mat_Matter,Custom_Matter_Receipt_Status", "ReceiptStatusPreset_Prefix,1"),
+		Assert.Equal([("Matter_Prefix,X1", "mm_mat_Matter,Custom_Matter_Company_SponsorId", "Company_Prefix,A"), ("Matter_Prefix,X1", "mm_mat_Matter,Custom_Matter_PetitionType", "PetitionTypePreset_Prefix,H1B"), ("Matter_Prefix,X1", "mm_mat_Matter,Custom_Matter_Receipt_Status", "ReceiptStatusPreset_Prefix,1"),
 			("Matter_Prefix,X2", "mm_mat_Matter,File_Number", "FN-2")],
 			Values.Where(x => x.Parent.Type == MigrationDbContextTables.MatterPacket).Select(x => (x.Parent.Id, x.CustomFieldDefinition.Id, x.Value)).Order());
 
