@@ -28,7 +28,7 @@ internal class RiskAssessmentLevelAgent : Agent<RiskAssessmentLevel, Include_Any
                 {
                     Id = id,
                     Subject = Input.Subject,
-                    CustomFieldDefinition = { Id = CustomField_RiskAssessmentLevel }
+                    CustomFieldDefinition = { Id = Frame.AggregateId(MigrationDbContextTables.MatterPacket, CustomField_RiskAssessmentLevel) }
                 }
             }.Create();
             

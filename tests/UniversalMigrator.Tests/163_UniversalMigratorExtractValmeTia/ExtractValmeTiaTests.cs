@@ -161,7 +161,9 @@ public sealed class ExtractValmeTiaTests : IDisposable
 		Assert.Equal([("1 Main St", "C1"), ("2 Elm St", "CO1")], (await Context.DbSet<PostalAddressPacket>().ToListAsync()).Select(x => (x.Final.Street1, x.Final.Parent.Id)).Order());
 		Assert.Equal([("C1", "Birth_Date"), ("C1", "Ethnicity"), ("C1", "Gender"), ("C1", "NationalInsuranceNumber"), ("M1", "Location"), ("M1", "Risk Assessment Level"), ("M2", "Location"), ("M2", "Risk Assessment Level")],
 			(await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.CustomFieldDefinition.Id.Split(',')[1])).Order());
-		Assert.Equal(["K1", "K2"], (await Context.DbSet<CustomFieldPresetPacket>().ToListAsync()).Select(x => x.Id).Order());
+		// The risk assessment choices belong to the stored matter field.
+		var Definitions = (await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync()).Select(x => x.Id).ToHashSet();
+		Assert.Equal([("K1", true), ("K2", true)], (await Context.DbSet<CustomFieldPresetPacket>().ToListAsync()).Select(x => (x.Id, Definitions.Contains(x.Final.CustomFieldDefinition.Id))).Order());
 		Assert.Equal(["TT1", "TT2"], (await Context.DbSet<TimeActivityTemplatePacket>().ToListAsync()).Select(x => x.Id).Order());
 		Assert.Equal([("A8", 90m, "M2", "TT2"), ("A9", 150m, "M1", "TT1")],
 			(await Context.DbSet<TimeActivityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.HourlyRate, x.Final.Parent.Id, x.Final.TimeActivityTemplate.Id)).Order());
