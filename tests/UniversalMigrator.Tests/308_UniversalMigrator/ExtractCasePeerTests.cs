@@ -175,10 +175,11 @@ public sealed class ExtractCasePeerTests : IDisposable
 		Assert.Equal(["NoteCategory,NoteCategory1", "NoteCategory,NoteCategory2"], (await All<NoteCategoryPacket>()).Select(x => x.Id));
 		Assert.Equal([("NoteCategory,NoteCategory1", "CaseNote,n1"), ("NoteCategory,NoteCategory2", "CaseNote,n1")], (await All<NoteCategoryParticipatingEntityPacket>()).Select(x => (x.NoteCategory.Id, x.Participant.Id)));
 
-		// The case's workers take part as users, its primary contact as a contact. A defendant takes
-		// part under the defendant's own id, which no contact row carries.
-		Assert.Equal([("Case,c1", "CaseManager", "CaseWorker,w2"), ("Case,c1", "Defendant", "Defendant,d1"), ("Case,c1", "PrimaryPointOfContact", "Contact,ct1"), ("Case,c1", "ResponsibleAttorney", "CaseWorker,w1"), ("Case,c2", "Defendant", "Defendant,d2"), ("Case,c2", "ResponsibleAttorney", "CaseWorker,w2")],
+		// The case's workers take part as users, its primary contact and its defendants' stored contacts as contacts.
+		Assert.Equal([("Case,c1", "CaseManager", "CaseWorker,w2"), ("Case,c1", "Defendant", "Contact,ct2"), ("Case,c1", "PrimaryPointOfContact", "Contact,ct1"), ("Case,c1", "ResponsibleAttorney", "CaseWorker,w1"), ("Case,c2", "Defendant", "Contact,ct1"), ("Case,c2", "ResponsibleAttorney", "CaseWorker,w2")],
 			(await All<MatterParticipatingEntityPacket>()).Select(x => (x.Matter.Id, x.Participant.Role, x.Participant.Id)));
+		var ContactIds = (await All<ContactPacket>()).Select(x => x.Id).ToHashSet();
+		Assert.All((await All<MatterParticipatingEntityPacket>()).Where(x => x.Participant.Type == MigrationDbContextTables.ContactPacket), x => Assert.Contains(x.Participant.Id, ContactIds));
 
 		// Document categories are categories and tags; a document is tagged with its categories.
 		Assert.Equal(["DocumentCategory one", "DocumentCategory two"], (await All<DocumentCategoryPacket>()).Select(x => x.Subject));

@@ -18,6 +18,7 @@ internal class CaseAgent : Agent<CaseJson, Include_Any>
 	public required Include_MatterParticipatingUser Include_MatterParticipatingUser { protected get; init; }
 	public required Include_MatterCustomFieldValue Include_MatterCustomFieldValue { protected get; init; }
 	public required CaseApiCache Cache { protected get; init; }
+	public required AsyncDictionary<string, DefendantJson, DefendantJson>.FromQuery<DefendantApiQuery> Defendants { protected get; init; }
 
 	protected override async IAsyncEnumerable<object> ConvertItemAsync(CaseJson Input, QueryExtractorInputContext InputContext, AgentContext AgentContext)
 	{
@@ -75,7 +76,7 @@ internal class CaseAgent : Agent<CaseJson, Include_Any>
 				new
 				{
 					Assignee = ImmutableCollectionsMarshal.AsImmutableArray((Input.Relationships?.Case_Defendants?.Data ?? []).Select(x => x.Id).ToArray()),
-					Transform = (Func<string,string>)GetDefendantId,
+					Transform = (Func<string,string>)(x => GetContactId(Defendants.ById.GetValueOrDefault(x)?.Relationships?.Contact?.Data?.Id)),
 					Type = CustomFieldDefinitionPacketNames.Defendant
 				},
 			}
