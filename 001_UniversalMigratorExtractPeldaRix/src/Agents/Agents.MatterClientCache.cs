@@ -75,8 +75,8 @@ internal class MatterClientCache : System.Threading.Tasks.AsyncLookup<long, U.Ma
 		{
 		}
 
-		// Only participants flagged IsClient whose type is LegalEntity are returned, so each is
+		// At most one detected LegalEntity client per matter is returned, so each is
 		// keyed by its MatterId.
-		return Cache.SafeValues.Where(x => x.IsClient && x.ParticipantType is U.MatterParticipantType.LegalEntity).ToAsyncEnumerable();
+		return Values.OfType<U.MatterParticipant>().ToAsyncEnumerable();
 	}
 }
