@@ -69,10 +69,10 @@ internal static class DataWindowElementParser
             TagValues = TagValues,
 
             X1 = X,
-            X2 = X + Height,
+            X2 = X + Width,
 
             Y1 = Y,
-            Y2 = Y + Width
+            Y2 = Y + Height
         };
 
         return Result;
