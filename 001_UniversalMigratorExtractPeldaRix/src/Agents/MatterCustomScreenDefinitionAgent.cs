@@ -91,7 +91,7 @@ namespace UniversalMigrator.Extract.PeldaRix.Agents
                     .Select(x => (x, Scripts: new[] { x.DataWindowScript1, x.DataWindowScript2 }.WhereIsNotBlank().ToArray()))
                     .SelectMany(x => x.Scripts, (x, y) => (Abstraction: x, Script: y))
                     .SelectMany(x => DataWindowElementParser.Parse(x.Script), (x, y) => y)
-                    .ToList();
+                    .ToList() ?? new List<DataWindowElement>();
             }
             catch (Exception e)
             {
