@@ -93,7 +93,7 @@ class SpeicalDamagesObjectAgent : Agent<Legacy::SpeicalDamagesObject, Include_An
                 (CustomObject_SpeicalDamages, CustomObject_SpeicalDamages_Special_Type_Id, GetPicklistItem1Id(Input.Special_Type_Id)),
                 (CustomObject_SpeicalDamages, CustomObject_SpeicalDamages_IsIndividual, Storage::CustomFieldValuePacket.StringValue(Input.IsIndividual)),
                 (CustomObject_SpeicalDamages, CustomObject_SpeicalDamages_IsBill, Storage::CustomFieldValuePacket.StringValue(Input.IsBill)),
-                (CustomObject_SpeicalDamages, CustomObject_SpeicalDamages_IsAppliedToDeductable, Storage::CustomFieldValuePacket.StringValue(Input.IsIndividual)),
+                (CustomObject_SpeicalDamages, CustomObject_SpeicalDamages_IsAppliedToDeductable, Storage::CustomFieldValuePacket.StringValue(Input.IsAppliedToDeductable)),
                 (CustomObject_SpeicalDamages, CustomObject_SpeicalDamages_Comments, Input.Comments),
                 (CustomObject_SpeicalDamages, Storage::CustomFieldDefinitionPacketNames.Accounting_Number, Input.Account_Number),
             ];
