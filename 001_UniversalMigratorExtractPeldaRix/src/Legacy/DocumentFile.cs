@@ -98,9 +98,9 @@ internal partial record DocumentFile : AuditRecord<long>
 SELECT
 {Fields.Select((FieldName, Index) => $"{TableE_CTE.File(Index)}.[{FieldName}] AS [{FieldName}]").JoinLines(",")}{TableE_AUDIT_CTE.File_CTE(3, TableE_AUDIT_CTE.MappingMode.AuditUserAndDateFromParent)}
 FROM [{DocumentProfiles_UpgradeTables.Documents_CompressedTable}] AS {TableE_CTE.Name} WITH (NOLOCK)
-INNER JOIN [{DocumentStore.PrimaryKeyFields.Tables.Documents_CompressedTable}] AS {TableE_AUDIT_CTE.Name} WITH (NOLOCK) ON {TableE_AUDIT_CTE.Name}.[{PrimaryKeyFields.PrimaryKey}] = {TableE_CTE.Name}.[{DocumentStore.PrimaryKeyFields.PrimaryKey}]
-INNER JOIN [{DocumentType1.PrimaryKeyFields.Tables.Documents_CompressedTable}] AS TableA1 WITH (NOLOCK) ON TableA1.[{PrimaryKeyFields.PrimaryKey}] = {TableE_CTE.Name}.[{DocumentType1.PrimaryKeyFields.PrimaryKey}]
-INNER JOIN [{DocumentType2.PrimaryKeyFields.Tables.Documents_CompressedTable}] AS TableA2 WITH (NOLOCK) ON TableA2.[{PrimaryKeyFields.PrimaryKey}] = {TableE_CTE.Name}.[{DocumentType2.PrimaryKeyFields.PrimaryKey}]
+LEFT JOIN [{DocumentStore.PrimaryKeyFields.Tables.Documents_CompressedTable}] AS {TableE_AUDIT_CTE.Name} WITH (NOLOCK) ON {TableE_AUDIT_CTE.Name}.[{PrimaryKeyFields.PrimaryKey}] = {TableE_CTE.Name}.[{DocumentStore.PrimaryKeyFields.PrimaryKey}]
+LEFT JOIN [{DocumentType1.PrimaryKeyFields.Tables.Documents_CompressedTable}] AS TableA1 WITH (NOLOCK) ON TableA1.[{PrimaryKeyFields.PrimaryKey}] = {TableE_CTE.Name}.[{DocumentType1.PrimaryKeyFields.PrimaryKey}]
+LEFT JOIN [{DocumentType2.PrimaryKeyFields.Tables.Documents_CompressedTable}] AS TableA2 WITH (NOLOCK) ON TableA2.[{PrimaryKeyFields.PrimaryKey}] = {TableE_CTE.Name}.[{DocumentType2.PrimaryKeyFields.PrimaryKey}]
 WHERE {TableMatter}.[{PrimaryKeyFields.PrimaryKey}] = {TableE_CTE.Name}.[{RelationshipFields_Bridges.Upgrades.Matter_Documents}]
 ");
 
