@@ -177,7 +177,7 @@ internal record TaskEntry : AuditRecord<long>
 
             ,  (
             SELECT TOP(1)
-            ,  Display_Value
+               Display_Value
             FROM Dropdown_Detail
             WHERE Dropdown_Detail_Sk = ToDo_Type_Sk
             )  'Display_Value'
@@ -187,7 +187,7 @@ internal record TaskEntry : AuditRecord<long>
 
             ,  (
             SELECT TOP(1)
-            ,  Display_Value
+               Display_Value
             FROM Dropdown_Detail
             WHERE Dropdown_Detail_Sk = To_Do_Status_Sk
             )  'Display_Value'
