@@ -49,7 +49,7 @@ internal class MissingContactAgent : Agent<string, Include_Any>
 		// Takes a snapshot of the missing keys before enumeration begins, so later changes to
 		// either cache leave this run's items unchanged.
 		return Cache.ByIds
-			.Where(x => !Existing.ByIds.Contains(x.Key))
+			.Where(x => !string.IsNullOrWhiteSpace(x.Key) && !Existing.ByIds.Contains(x.Key))
 			.Select(x => x.Key)
 			.ToList()
 			.ToAsyncEnumerable();
