@@ -6,10 +6,10 @@ namespace UniversalMigrator.Extract.GoldMine.Legacy {
 		/// case-insensitive.
 		/// </summary>
 		public static CustomFieldDefinitionType Parse(string Input) => Input?.ToUpperInvariant() switch {
-			"NUMBER"	=> CustomFieldDefinitionType.TextLine,
-			"T"			=> CustomFieldDefinitionType.Date,
+			"NUMBER"	=> CustomFieldDefinitionType.Number,
+			"T"			=> CustomFieldDefinitionType.TextLine,
 			"M"			=> CustomFieldDefinitionType.TextArea,
-			"D"			=> CustomFieldDefinitionType.Number,
+			"D"			=> CustomFieldDefinitionType.Date,
 			_			=> CustomFieldDefinitionType.Unknown
 		};
 	}
