@@ -111,9 +111,9 @@ public partial class ApiClient : DisplayClass
     /// </summary>
     public async Task<ImmutableArray<T>> GetPageAsync<T>(long Skip, long Take, CancellationToken Token = default) where T : IntuitEntity
     {
-        // Skip and Take go straight into the query, so the type name must be a queryable entity
-        // name; for example page 2 of size 100 gives startposition 200 maxresults 100.
-        string Query = $"select * from {typeof(T).Name} startposition {Skip} maxresults {Take}";
+        // Skip becomes a one-based start position and Take goes straight into the query, so the type name must be a queryable entity
+        // name; for example page 2 of size 100 gives startposition 201 maxresults 100.
+        string Query = $"select * from {typeof(T).Name} startposition {Skip + 1} maxresults {Take}";
 
         return await GetQueryResultsAsync<T>(Query, Token);
     }
