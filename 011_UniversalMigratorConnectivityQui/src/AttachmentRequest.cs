@@ -22,18 +22,17 @@ public record AttachmentRequest
     public Optional<string>            Tag                     { get; init; } = default;
 
     /// <summary>
-    /// Property names come from nameof, so each field is added under its local name, like
-    /// File_Name, not the service name.
+    /// Each field is added under its service name, like FileName for File_Name.
     /// </summary>
     protected override object? GetNextContent()
         => new ExpandoObject()
         .AddProperty(SyncToken,            nameof(SyncToken))
         .AddProperty(Note,                 nameof(Note))
-        .AddProperty(Type,                 nameof(Type))
-        .AddProperty(File_Name,            nameof(File_Name))
-        .AddProperty(File_MimeType,        nameof(File_MimeType))
-        .AddProperty(Location,             nameof(Location))
-        .AddProperty(Location_Latitude,    nameof(Location_Latitude))
-        .AddProperty(Location_Longitude,   nameof(Location_Longitude))
+        .AddProperty(Type,                 "Category")
+        .AddProperty(File_Name,            "FileName")
+        .AddProperty(File_MimeType,        "ContentType")
+        .AddProperty(Location,             "PlaceName")
+        .AddProperty(Location_Latitude,    "Lat")
+        .AddProperty(Location_Longitude,   "Long")
         .AddProperty(Tag,                  nameof(Tag));
 }
