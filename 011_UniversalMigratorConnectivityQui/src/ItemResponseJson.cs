@@ -17,11 +17,10 @@ public record ItemResponseJson : ResponseJson
     [JsonPropertyName(DataResponseSchema.Customer)]
     public CustomerJson? Customer { get; init; }
     /// <summary>
-    /// This node deserializes into CustomerJson, while the schema maps the node name to
-    /// CustomerTypeJson.
+    /// This node deserializes into CustomerTypeJson, matching the schema's mapping of the node name.
     /// </summary>
     [JsonPropertyName(DataResponseSchema.CustomerType)]
-    public CustomerJson? CustomerType { get; init; }
+    public CustomerTypeJson? CustomerType { get; init; }
     [JsonPropertyName(DataResponseSchema.Department)]
     public DepartmentJson? Department { get; init; }
     [JsonPropertyName(DataResponseSchema.Employee)]
