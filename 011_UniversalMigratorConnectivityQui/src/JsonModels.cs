@@ -36,7 +36,7 @@ public record ErrorJson : JsonRecord
 
 public static class ExpandoObjectExtensions
 {
-    public static ExpandoObject AddRef<T>(this ExpandoObject This, Optional<T> Value, string PropertyPath) => This.AddValueProperty(Value, PropertyPath, "id");
+    public static ExpandoObject AddRef<T>(this ExpandoObject This, Optional<T> Value, string PropertyPath) => This.AddValueProperty(Value, PropertyPath, "value");
 
     public static ExpandoObject AddRef<T>(this ExpandoObject This, string PropertyPath, Optional<T> Value) => This.AddRef(Value, PropertyPath);
 
@@ -48,7 +48,7 @@ public static class ExpandoObjectExtensions
 
     /// <summary>
     /// When the value is non-null the path gains the inner property, so a reference becomes
-    /// "Path.id" and a phone "Path.FreeFormNumber"; a present null is written at the bare path
+    /// "Path.value" and a phone "Path.FreeFormNumber"; a present null is written at the bare path
     /// instead. An absent Optional adds nothing.
     /// </summary>
     private static ExpandoObject AddValueProperty<T>(this ExpandoObject This, Optional<T> Value, string PropertyPath, string PropertyPath2)
