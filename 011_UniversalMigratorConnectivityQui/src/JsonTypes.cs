@@ -98,15 +98,15 @@ public record DepartmentRequest : RequestBase, IRequest<DepartmentJson>
 
     /// <summary>
     /// Each field is written only when its Optional is set, so an unset field is left out of the
-    /// request body rather than sent as null or default. Property names come from nameof, so
-    /// renaming a property changes the JSON key sent.
+    /// request body rather than sent as null or default. Most keys come from nameof, so renaming
+    /// such a property changes the JSON key sent.
     /// </summary>
     protected override object GetNextContent() =>
         new ExpandoObject()
             .AddProperty(SyncToken, $"{nameof(SyncToken)}")
-            .AddRef(ParentDepartmentId, $"{nameof(ParentDepartmentId)}")
+            .AddRef(ParentDepartmentId, "ParentRef")
             .AddProperty(Name, $"{nameof(Name)}")
-            .AddProperty(IsActive, $"{nameof(IsActive)}");
+            .AddProperty(IsActive, "Active");
 
     public DepartmentRequest() : base()
     {
