@@ -53,12 +53,11 @@ internal record ActivityTag1
             """
             SELECT
                 [ENAClientMatter],
-                [Description]
+                MAX([Description]) AS [Description]
             FROM
                 [ae]
             GROUP BY
-                [ENAClientMatter],
-                [Description]
+                [ENAClientMatter]
             """;
 
         return LegacyParser.ListAsync<ActivityTag1>(
