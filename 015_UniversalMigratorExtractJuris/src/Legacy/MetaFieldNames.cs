@@ -8,7 +8,7 @@ namespace UniversalMigrator.Extract.Juris.Legacy
         /// "fldmatterudf#12" and "x_FldMatterUDF#3_y" both match, while "FldMatterUDF#" with no
         /// digits does not.
         /// </summary>
-        [GeneratedRegex(@"FldMatterUDF#\d+", RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace)]
+        [GeneratedRegex(@"FldMatterUDF#\d+", RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture | RegexOptions.Compiled)]
         private static partial Regex MatterCustomColumnDefinitionRegex { get; }
         /// <summary>
         /// True when ColumnName names a custom matter column; no null check is made before the
