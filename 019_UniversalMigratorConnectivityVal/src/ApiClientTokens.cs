@@ -8,7 +8,7 @@ namespace UniversalMigrator.Connectivity.Valravik;
 public static class ApiClientTokens
 {
     /// <summary>
-    /// Matches keys exactly and case-sensitively, although the Headers set compares names ignoring
+    /// Matches keys ignoring case, as the Headers set compares names ignoring
     /// case. The result is already normalized by AsSafeToken; a blank value gives null.
     /// </summary>
     public static ApiClientToken? FromDictionary(IEnumerable<KeyValuePair<string, string>> Values)
@@ -17,7 +17,7 @@ public static class ApiClientTokens
 
         var authorizationValue = Values
             .EmptyIfNull()
-            .Where(x => x.Key.AsText().Equals(ApiClientTokenNames.Authorization))
+            .Where(x => string.Equals(x.Key, ApiClientTokenNames.Authorization, StringComparison.OrdinalIgnoreCase))
             .Select(x => x.Value)
             .Coalesce();
         if (authorizationValue.IsNotBlank())
