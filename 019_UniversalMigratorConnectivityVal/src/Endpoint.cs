@@ -1,5 +1,6 @@
 using System.Collections.Immutable;
 using System.Data;
+using System.Net;
 using System.Net.Http;
 using System.Text.Json;
 using IHttpRequestMessageSender = System.Net.Http.IHttpRequestMessageSender<System.Net.Http.IHttpRequestMessageBuilder, System.Net.Http.HttpResponseMessage>;
@@ -110,9 +111,11 @@ public abstract class Endpoint : DisplayClass
         // by overriding GetDefaultSender.
         Sender ??= GetDefaultSender();
         var Response = await Sender.SendAsync(Message, Token).DefaultAwait();
+        // A missing resource gives default, as a blank Id does, so a lookup of a removed item can
+        // fall back; the body is read and parsed only for a success status code, other statuses throw.
+        if (Response.StatusCode == HttpStatusCode.NotFound) return default!;
+        Response.EnsureSuccessStatusCode();
 
-        // The body is read and parsed regardless of status code, so an error payload is
-        // deserialized as T and may fail or produce a partly empty object.
         var ResponseString = await Response.Content.ReadAsStringAsync(Token).DefaultAwait();
         // The null-forgiving operator hides that a "null" body yields default(T).
         return ConfiguredJsonSerializers.Default.Deserialize<T>(ResponseString)!;
