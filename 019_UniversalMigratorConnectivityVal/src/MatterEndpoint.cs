@@ -44,12 +44,12 @@ public class MatterEndpoint()
         return Output;
     }
     /// <summary>
-    /// Page and PageSize go into the iDisplayStart and iDisplayLength query parameters as they
-    /// stand, e.g. page 2 with size 50 gives iDisplayStart=2&amp;iDisplayLength=50.
+    /// Page (numbered from 1) and PageSize give the iDisplayStart record offset and the iDisplayLength
+    /// query parameter, e.g. page 2 with size 50 gives iDisplayStart=50&amp;iDisplayLength=50.
     /// </summary>
     public Task<PayloadResponseJson<MatterListJson>> GetPageAsync(Int64 Page, Int64 PageSize, CancellationToken Token=default)
     {
-        String Uri = AbsoluteUri("/Matter/List?iDisplayStart=" + Page + "&iDisplayLength=" + PageSize);
+        String Uri = AbsoluteUri("/Matter/List?iDisplayStart=" + ((Page - 1) * PageSize) + "&iDisplayLength=" + PageSize);
 
         // Posts an empty JSON object, since all paging is carried in the query string.
         IHttpRequestMessageBuilder Builder = ApiClient.AuthenticatedBuilder.HttpPost().Uri(Uri).JsonContent(new Object());
