@@ -28,7 +28,7 @@ public class TaskEntryEndpoint : Endpoint<TaskEntryGetJson,TaskEntryListJson>
 	/// </summary>
 	public Task<PayloadResponseJson<TaskEntryListJson>> GetPageAsync(long Page, long PageSize, CancellationToken Token = default)
 	{
-		string Url=AbsoluteUri($"Names/List?Page={Page}&PageSize={PageSize}");
+		string Url=AbsoluteUri($"Tasks/List?Page={Page}&PageSize={PageSize}");
 		IHttpRequestMessageBuilder Request =
 			ApiClient!.AuthenticatedBuilder.HttpPost().Uri(Url)
 			.JsonContent(new object());
