@@ -63,7 +63,7 @@ namespace UniversalMigrator.Connectivity.Valravik
             Shard? shard = null;
             foreach (var input in new[] { Input, "https://" + Input })
             {
-                if (Uri.TryCreate(input, UriKind.Absolute, out var uri))
+                if (Uri.TryCreate(input, UriKind.Absolute, out var uri) && !string.IsNullOrEmpty(uri.Host))
                 {
                     // Only the API host comes from the input; the web host always stays the
                     // default, and the name is the parsed host.
@@ -71,7 +71,7 @@ namespace UniversalMigrator.Connectivity.Valravik
                     break;
                 }
             }
-            // Null when neither form parses as an absolute URI.
+            // Null when neither form parses as an absolute URI with a host.
             return shard;
         }
     }
