@@ -241,9 +241,10 @@ public partial class MainWindow : RadRibbonWindow, IDataModelGet<MainWindowModel
             BackgroundPredictToken?.Cancel();
             BackgroundPredictToken = Token;
 
-            // The background prediction runs off the UI thread and its result is discarded. Its
-            // work is kept to the folders that follow the current one.
-            _ = Task.Run(() => BackgroundPredictAsync(Items, DataModel.ActionBuilder.Source_Path, Token.Token));
+            // The background prediction is started from the UI thread, so the data model is read
+            // here, and its result is discarded. Its work is kept to the folders that follow the
+            // current one.
+            _ = BackgroundPredictAsync(Items, DataModel.ActionBuilder.Source_Path, Token.Token);
         }
 
         if (DataModel.ActionBuilder.Auto_Predict)
