@@ -14,7 +14,7 @@ namespace UniversalMigrator.Inject.IxroNo.Wpf
   public class MainWindowModel : MainWindowModelBase
   {
     /// <summary>
-    /// Never assigned here, so ActionBuilder stays null unless something else sets this field.
+    /// Assigned in CreateActionBuilder, so ActionBuilder stays null until the builder is created.
     /// </summary>
     private ActionBuilderView? ActionBuilder_p;
 
@@ -23,7 +23,7 @@ namespace UniversalMigrator.Inject.IxroNo.Wpf
 
     protected override ActionBuilderBase CreateActionBuilder()
     {
-      return new ActionBuilderView(this);
+      return this.ActionBuilder_p = new ActionBuilderView(this);
     }
     private IMigrationHandler? MigrationHandler_p;
 
