@@ -38,7 +38,7 @@ internal class DocumentFileAgent : Agent<long, Include_Any>
             Boolean HasAnyActiveVersions = Legacy.Where(x => !x.IsDeleted).Any();
             // Walks versions in descending order and keeps the first non-blank category, so the
             // latest version that names a category wins over an earlier one.
-            String? ActiveReferenceCode_DocumentCategory = Legacy.OrderDescending().Select(x => x.ReferenceCode_DocumentCategory).WhereIsNotBlank().Coalesce();
+            String? ActiveReferenceCode_DocumentCategory = Legacy.OrderByDescending(x => x.Version).Select(x => x.ReferenceCode_DocumentCategory).WhereIsNotBlank().Coalesce();
             String? DocumentCategoryId = GetDocumentCategoryId(DocumentCategories.ByIds.TryGetValue(ActiveReferenceCode_DocumentCategory).FirstOrDefault()?.Id);
             // Both stay null when neither a matter nor a client matches.
             String? ParentId = null;
