@@ -31,7 +31,7 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
             // null or false both yield a person.
             var kindValue = Input.ClientAsEntity == true ? ContactPacketKind.Organization : ContactPacketKind.Person;
             var candidates = new List<string> { Input.DisplayName, Input.Name, Input.EntityName };
-            candidates.Add(Input.Parties.Select(x => x.Name));
+            candidates.Add(Input.Parties.Select(x => x?.Name));
             // The first non-blank name wins in order: display name, name, entity name, then each
             // party's name. If every candidate is blank, the result falls back to an empty value.
             var fullName = candidates
