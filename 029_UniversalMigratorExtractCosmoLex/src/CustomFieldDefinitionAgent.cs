@@ -38,7 +38,7 @@ if (
 	var Kind = CustomFieldDefinitionRenderers.Parse(Input.Renderer) switch
 	{
 		CustomFieldDefinitionRenderer.DropdownContactCategory =>
-			CustomFieldDefinitionPacketKind.TextLine,
+			MigrationDbContextTables.ContactCategoryPacket,
 
 		CustomFieldDefinitionRenderer.TextArea =>
 			CustomFieldDefinitionPacketKind.TextArea,
