@@ -107,7 +107,7 @@ namespace UniversalMigrator.Extract.Egnyte.Agents
                             Kind = customFieldDefinitionPacketKind,
                             DisplayOrder = customFieldDefinition.Priority,
                             Subject = customFieldDefinition.DisplayName ?? throw new Exception(),
-                            Description = customFieldDefinition.HelpText ?? throw new Exception(),
+                            Description = customFieldDefinition.HelpText,
                             Parent =
                             {
                                 Type = documentFilePacketType,
