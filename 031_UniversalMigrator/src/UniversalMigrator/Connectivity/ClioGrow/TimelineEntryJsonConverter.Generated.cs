@@ -150,7 +150,7 @@ namespace UniversalMigrator.Connectivity.ClioGrow
 		}
 
 		/// <summary>
-		/// Serializes with the runtime value as declared here; the converter only decides the shape
+		/// Serializes the value as its runtime type; the converter only decides the shape
 		/// on read.
 		/// </summary>
 		public override void Write(System.Text.Json.Utf8JsonWriter writer,
@@ -159,6 +159,7 @@ namespace UniversalMigrator.Connectivity.ClioGrow
 			=> System.Text.Json.JsonSerializer.Serialize(
 				writer,
 				value,
+				value?.GetType() ?? typeof(TimelineEntryJson),
 				options
 			);
 	} //end TimelineEntryJsonConverter
