@@ -35,7 +35,7 @@ internal record ActivityStatus : LegacyRecord<long>
 	public static IAsyncEnumerable<ActivityStatus> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default(CancellationToken))
 	{
 		string text = @"SELECT
-
+  Id,
   ReferenceCode
 FROM
   ActivityStatus";
