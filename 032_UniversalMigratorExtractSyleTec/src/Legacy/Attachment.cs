@@ -69,7 +69,7 @@ internal record Attachment : Entity<long>
   FileExtension,
   Created AS Created_At,
   Modified AS Updated_At,
-  OwnerUserId AS Created_By,
+  OwnerUserId AS Created_By
   -- NULL AS Updated_By,
 FROM
   Attachment";
