@@ -41,10 +41,10 @@ internal record AttachmentFolder : LegacyRecord<long>
 		return new AttachmentFolder
 		{
 			Id = Context.Id(0),
-			ItemTypeId = new long?(Context.TryParseLong(3)),
-			ParentId = new long?(Context.TryParseLong(4)),
-			Subject = Context.TryParseString(5, FallbackToEmpty: true),
-			Description = Context.TryParseString(6, FallbackToEmpty: true)
+			ItemTypeId = new long?(Context.TryParseLong(1)),
+			ParentId = new long?(Context.TryParseLong(2)),
+			Subject = Context.TryParseString(3, FallbackToEmpty: true),
+			Description = Context.TryParseString(4, FallbackToEmpty: true)
 		};
 	}
 
