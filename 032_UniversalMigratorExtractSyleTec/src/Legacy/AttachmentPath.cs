@@ -10,8 +10,8 @@ internal record AttachmentPath : LookupTable
 	{
 		return new AttachmentPath
 		{
-			Id = Context.Id(3),
-			Subject = Context.TryParseString(14, FallbackToEmpty: true)
+			Id = Context.Id(0),
+			Subject = Context.TryParseString(1, FallbackToEmpty: true)
 		};
 	}
 
