@@ -48,14 +48,15 @@ internal record Matter : LegacyRecord<long>
                                             ROW_NUMBER() OVER (PARTITION BY "a"."relationship_Matter"
                                                                ORDER BY "cat_Matter_Practice_Area_ID" DESC) AS "RowNo"
                                      FROM "ca_matter_practice_area" AS "a") AS "mpa"
-                                    ON "mpa"."relationship_Matter" = "entry_Matter_ID" AND "RowNo" = 1
+                                    ON "mpa"."relationship_Matter" = "entry_Matter_ID" AND "mpa"."RowNo" = 1
                                JOIN "ca_matter_status" ON "mpa"."relationship_Matter" = "ca_matter_status"."relationship_Matter"
                                JOIN (SELECT
                                          "a"."relationship_Matter",
+                                         "a"."cat_Matter_status",
                                          ROW_NUMBER() OVER (PARTITION BY "a"."relationship_Matter" ORDER BY "catd_Matter_Status_Date" DESC) AS "RowNo"
                                      FROM
                                          "ca_matter_status" AS "a") AS "ms"
-                                    ON "ms"."relationship_Matter" = "entry_Matter_ID" AND "RowNo" = 1
+                                    ON "ms"."relationship_Matter" = "entry_Matter_ID" AND "ms"."RowNo" = 1
                                JOIN "cat_matter_status" ON "cat_matter_status"."cat_Matter_Status_ID" = "ms"."cat_Matter_status"
                                JOIN "cat_practice_area" ON "cat_matter_status"."relationship_Practice_Area" = "cat_practice_area"."cat_Practice_Area_ID"
                                JOIN "cat_matter_funding" ON "cat_matter_status"."cat_Matter_Funding" = "cat_matter_funding"."cat_Matter_Funding_ID"
