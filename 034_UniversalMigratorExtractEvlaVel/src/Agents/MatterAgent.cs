@@ -48,12 +48,12 @@ internal class MatterAgent : Agent<Matter, Include_Any>
         {
             (string key, string? userId, string role, decimal percentage)[] claims =
             [
-                (Agent.FE_code(), Input.FECodeUserId, Agent.CreateId(), 0),
-                (Agent.Partner(), Input.PartnerUserId, Agent.CreateId(), 0),
-                (Agent.Secretary(), Input.SecretaryUserId, Agent.CreateId(), 0),
+                (Agent.FE_code(), Input.FECodeUserId, Agent.FE_code(), 0),
+                (Agent.Partner(), Input.PartnerUserId, Agent.Partner(), 0),
+                (Agent.Secretary(), Input.SecretaryUserId, Agent.Secretary(), 0),
             ];
 
-            // Every claim carries a percentage of 0 and a freshly generated role value.
+            // Every claim carries a percentage of 0 and its role name as the role value.
             for (int i = 0; i < claims.Length; i++)
             {
                 (string key, string? userId, string role, decimal percentage) item = claims[i];
