@@ -100,13 +100,13 @@ internal class MatterParticipatingContactAgent : Agent<MatterParticipatingContac
                 // taken from either address when the same text appears twice.
                 var locationKindName = groupedValue.Select(x => x.LocationKindName).Coalesce();
 
-                // The id is derived only from the contact and the location kind, so if the postal
-                // and legal addresses differ, both records get the same id.
+                // The id is derived from the contact, the location kind and the address text, so
+                // differing postal and legal addresses get distinct ids.
                 var value2 = new Frame<PostalAddressPacket>
                 {
                     Original =
                     {
-                        Id = Frame.AggregateId(contactId, locationKindName),
+                        Id = Frame.AggregateId(contactId, locationKindName, address),
                         Location = AddressPacketLocation.Physical,
                         Parent = PolymorphicIds.From(contactId, contactPacketTable),
                     }
