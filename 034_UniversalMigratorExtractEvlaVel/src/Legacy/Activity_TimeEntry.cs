@@ -37,7 +37,7 @@ internal record Activity_TimeEntry : Activity
 
     public static IAsyncEnumerable<Activity_TimeEntry> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
-        var query = $"SELECT * FROM {nameof(Activity_TimeDayBook)};";
+        var query = $"SELECT * FROM {nameof(Activity_TimeEntry)};";
 
         return LegacyParser.ListAsync<Activity_TimeEntry>(ConnectionString, ConnectionType, Parser, query, Token);
     }
