@@ -68,8 +68,8 @@ internal class MatterNoteAgent
 		// Despite its name, this holds the loaded matter id; a note whose matter has no mapping
 		// throws.
 		String Input_Document_Owner_Id = StorageAccess.GetOrThrow(Input, Matters, x => x.Final.Parent.Id);
-		String? Input_Document_UpdatedBy_Id = Input.Final.Updated.By.Id.NullIfBlank() ?? StorageAccess.GetIfPresentOrThrow(Input, Users, x => x.Final.Updated.By.Id).NullIfBlank();
-		String? Input_Document_CreatedBy_Id = Input.Final.Created.By.Id.NullIfBlank() ?? StorageAccess.GetIfPresentOrThrow(Input, Users, x => x.Final.Created.By.Id).NullIfBlank();
+		String? Input_Document_UpdatedBy_Id = StorageAccess.GetIfPresentOrThrow(Input, Users, x => x.Final.Updated.By.Id).NullIfBlank();
+		String? Input_Document_CreatedBy_Id = StorageAccess.GetIfPresentOrThrow(Input, Users, x => x.Final.Created.By.Id).NullIfBlank();
 		// The updating user takes precedence over the creator. If both are blank, OwnerId is sent
 		// as null.
 		String? Input_Document_OwnerId = Input_Document_UpdatedBy_Id ?? Input_Document_CreatedBy_Id;
