@@ -165,6 +165,6 @@ public record OAuthLoginRequest : DisplayRecord
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
     {
         return base.GetDebuggerDisplayBuilder(Builder)
-            .Data.Add(this.UserName + " /// " + this.Password);
+            .Data.Add(this.UserName);
     }
 }
