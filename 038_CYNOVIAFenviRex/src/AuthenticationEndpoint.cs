@@ -87,6 +87,11 @@ namespace CYNOVIA.FenviRex
             //Response
             var HttpResponse = await Sender.SendAsync(HttpRequest, Token).DefaultAwait();
 
+            if (!HttpResponse.IsSuccessStatusCode)
+            {
+                return null;
+            }
+
             //Deserialize
             var Tx = await HttpResponse.Content.ReadAsStringAsync(Token).DefaultAwait();
 
