@@ -44,6 +44,7 @@ namespace CYNOVIA.FenviRex
 			                          .AddProperty(DeliveredTo, "deliveredTo")
 			                          .AddProperty(ReplyTo, "replyTo")
 			                          .AddProperty(ReadConfirmationTo, "readConfirmationTo")
+			                          .AddProperty(DeliveryConfirmationTo, "deliveryConfirmationTo")
 			                          .AddProperty(Size, "size");
 		}
 		
