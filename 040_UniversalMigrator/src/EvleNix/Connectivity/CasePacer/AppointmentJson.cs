@@ -43,7 +43,7 @@ public record AppointmentJson :
     public long? AppointmentTypeCustomId { get; init; }
 
     /// <summary></summary>
-    [JsonPropertyName("GlobalAppointmentId")]
+    [JsonPropertyName("AppointmentEventTypeId")]
     public long? AppointmentEventType1Id { get; init; }
 
     /// <summary></summary>
