@@ -92,8 +92,8 @@ internal class CalendarEntryAgent : Agent<CalendarEntry, Include_Any>
 
 		if (Include_CalendarEntryRelatedMatter.IsEnabled())
 		{
-			// Formatted without a null check, so a missing matter id still yields a related-matter
-			// record.
+			// A missing matter id gives a blank related id, which CreateIfValid drops, so no
+			// related-matter record is written.
 			var MatterId = $"{Input.MatterId}";
 			var RelatedTypeName = MigrationDbContextTables.MatterPacket;
 
