@@ -272,7 +272,7 @@ internal class ClientAgent : Agent<Client, Include_Any>
 				,   ( CustomContact_BankAccount_Foreign_Label,           Input.CustomContact_BankAccount_Foreign_Label)
 				,   ( Custom_Contact_Unknown_BCE,                        Input.CustomContact_Unknown_BCE)
 				,   ( Custom_Contact_Unknown_RCB,                        Input.CustomContact_Unknown_RCB)
-				,   ( Custom_Contact_Unknown_TVA,                        Input.CustomContact_Unknown_RCB)
+				,   ( Custom_Contact_Unknown_TVA,                        Input.CustomContact_Unknown_TVA)
 				,   ( Custom_Contact_Unknown_RCSCity,                    Input.CustomContact_Unknown_RCSCity)
 				,   ( CustomContact_Type, Frame.AggregateId(relatedType, CustomContact_Type, $"{Input.Type}"))
            ];
