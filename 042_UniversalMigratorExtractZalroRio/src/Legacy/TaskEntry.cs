@@ -79,7 +79,7 @@ namespace UniversalMigrator.Extract.ZalroRio.Legacy
 				Status = Context.TryParseLong(nameof(Status)),
 				IsPrivate = Context.TryParseBool(nameof(IsPrivate)),
 				Duration = Context.TryParseTimeSpan(nameof(Duration), TimeSpanFormat.HoursMinutsYSeconds).DefaultIsNull(),
-				DurationEstimated = Context.TryParseTimeSpan(nameof(Duration), TimeSpanFormat.HoursMinutsYSeconds).DefaultIsNull()
+				DurationEstimated = Context.TryParseTimeSpan(nameof(DurationEstimated), TimeSpanFormat.HoursMinutsYSeconds).DefaultIsNull()
 			};
 		}
 
