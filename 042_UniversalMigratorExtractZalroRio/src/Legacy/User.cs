@@ -32,7 +32,7 @@ internal record User : LegacyRecord<long>
 			Id = Context!.TryParseLong(nameof(Id)),
 			ContactId = Context!.TryParseLong(nameof(ContactId)).DefaultIsNull(0),
 			UserCategoryId = Context!.TryParseLong(nameof(UserCategoryId)),
-			IsActive = !Context!.TryParseBool(nameof(IsActive)),
+			IsActive = Context!.TryParseBool(nameof(IsActive)),
 			IsUser = Context!.TryParseBool(nameof(IsUser)),
 			FullName = Context!.TryParseString(nameof(FullName)),
 			ReferenceCode = Context!.TryParseString(nameof(ReferenceCode))
