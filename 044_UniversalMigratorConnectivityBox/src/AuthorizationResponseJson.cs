@@ -35,7 +35,7 @@ public record AuthorizationResponseJson : DisplayRecord
     }
 
     /// <summary>
-    /// Writes both tokens in full after any base members, with a comma between the two groups.
+    /// Writes both tokens masked after any base members, with a comma between the two groups.
     /// </summary>
     protected override bool PrintMembers(StringBuilder builder)
     {
@@ -45,9 +45,9 @@ public record AuthorizationResponseJson : DisplayRecord
         }
 
         builder.Append(Constants.Resources.RefreshToken);
-        builder.Append(this.Refresh_Token);
+        builder.Append(this.Refresh_Token.Length == 0 ? string.Empty : "****");
         builder.Append(Constants.Resources.AccessToken);
-        builder.Append(this.Access_Token);
+        builder.Append(this.Access_Token.Length == 0 ? string.Empty : "****");
         builder.Append(Constants.Resources.TokenType);
         builder.Append(this.Token_Type);
         return true;
