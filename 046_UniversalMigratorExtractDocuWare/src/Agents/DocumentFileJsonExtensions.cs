@@ -29,10 +29,10 @@ internal static class DocumentFileJsonExtensions
     public static DateTimeOffset? GetContentModDate(this ImmutableDictionary<string, DocumentFileJsonField> This) => This.TryGetDateTimeOffset(DocumentFileJsonFieldDbFieldName.ContentModDate);
 
     /// <summary>
-    /// Never returns null: a missing key or non-string field yields the fixed placeholder text
+    /// Never returns null: a missing key or non-string field yields an empty string
     /// instead.
     /// </summary>
-    public static string GetString(this ImmutableDictionary<string, DocumentFileJsonField> This, string Key) => This.TryGetString(Key) ?? "No DocuWare cabinet was found in the DocuWare cabinet location";
+    public static string GetString(this ImmutableDictionary<string, DocumentFileJsonField> This, string Key) => This.TryGetString(Key) ?? string.Empty;
 
     /// <summary>
     /// Returns null when the dictionary is null, the key is absent, or the stored field is not a
