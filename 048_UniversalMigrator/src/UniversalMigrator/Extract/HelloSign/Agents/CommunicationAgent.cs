@@ -51,10 +51,10 @@ internal class CommunicationAgent : Agent<SignatureRequestJson, Include_Any>
         var updatedBy = createdBy;
         // This picks the signer whose activity produced Updated_At. On ties it takes the first in
         // signature order, and it gives null when Updated_At is null or no signer matched.
-        var recipientEmail = Input.Signatures.EmptyIfNull().Where(x =>
+        var recipientEmail = Input.Signatures.EmptyIfNull().Where(x => Updated_At is not null && (
             x.Signed_At == Updated_At ||
             x.Last_Viewed_At == Updated_At ||
-            x.Last_Reminded_At == Updated_At).Select(x => x.Signer_Email_Address).FirstOrDefault();
+            x.Last_Reminded_At == Updated_At)).Select(x => x.Signer_Email_Address).FirstOrDefault();
 
         // Falls back to the requester when no signer matched or the signer's address is blank.
         updatedBy = new[] { recipientEmail, updatedBy }.WhereIsNotBlank().Coalesce();
