@@ -54,5 +54,5 @@ internal record ArTransaction : LegacyRecord<long>
 	/// Holds 11 columns, one for each property set in Parser.
 	/// </summary>
 	public static IAsyncEnumerable<ArTransaction> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default) =>
-		LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, "SELECT \"ANZeitpunktZeile\", \"ANAuszug\", \"ANAkte\", \"ANRechnung\", \"ANAntragClass\", \"ANSpecClass\", \"ANDatum\", \"ANBetrag\", \"ANBeschreibung\", \"ANMandantNr\", \"ANMandantAuszug\" FROM \"ANTRAG\"", Token);
+		LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, "SELECT \"ANZeitpunktZeile\" AS \"Id\", \"ANAuszug\" AS \"TransactionId\", \"ANAkte\" AS \"MatterId\", \"ANRechnung\" AS \"RawInvoiceNumber\", \"ANAntragClass\" AS \"Type\", \"ANSpecClass\" AS \"Classification\", \"ANDatum\" AS \"Date\", \"ANBetrag\" AS \"Value\", \"ANBeschreibung\" AS \"Description\", \"ANMandantNr\" AS \"LinkedInvoiceId\", \"ANMandantAuszug\" AS \"LinkedTransactionId\" FROM \"ANTRAG\"", Token);
 }
