@@ -53,11 +53,15 @@ internal record CustomFieldValues
         var Id = Context.TryParseLong(IdColumn);
         var ValuesList = new List<string>();
         var ValuesDictionary = new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase);
-        // Starts at 1 because column 0 is taken as the id column, so values line up with the
-        // remaining columns regardless of which column GetIdColumn chose.
-        for (var I = 1; I < Context.ColumnPositions.Length; I++)
+        // Skips the column chosen by GetIdColumn, so values line up with the remaining columns
+        // regardless of its position.
+        for (var I = 0; I < Context.ColumnPositions.Length; I++)
         {
             var Name = Context.ColumnPositions[I];
+            if (Name == IdColumn)
+            {
+                continue;
+            }
             // Each cell is read as trimmed text, so leading or trailing spaces never reach Values
             // or ValuesByName.
             var Value = Context.DataReader[I].Parse().AsString().GetValue().TrimSafe();
