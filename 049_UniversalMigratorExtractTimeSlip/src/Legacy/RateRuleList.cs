@@ -60,9 +60,8 @@ namespace UniversalMigrator.Extract.TimeSlips.Legacy
 
 				var rulebytes = bytes[start..end];
 
-				// The name id is a 16-bit value at block bytes 1–2, widened to long, so ids above
-				// 32767 read as negative.
-				var nameId = (long)BinaryPrimitives.ReadInt16LittleEndian(rulebytes[INDEXSTART..INDEXEND]);
+				// The name id is an unsigned 16-bit value at block bytes 1–2, widened to long.
+				var nameId = (long)BinaryPrimitives.ReadUInt16LittleEndian(rulebytes[INDEXSTART..INDEXEND]);
 				var ratesource = (RateSource)rulebytes[ratesourceoffset];
 				var ratelevel = (int)rulebytes[ratelevelOffset];
 
