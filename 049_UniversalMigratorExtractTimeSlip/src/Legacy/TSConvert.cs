@@ -51,17 +51,17 @@ internal static class TSConvert
 			{
 				var Array = Encoding.GetBytes(RawString);
 				var Array0 = Array[Start..];
-				// FirstOrDefault gives 0 when there is no NUL byte, so the whole remainder is
+				// FirstOrDefault gives null when there is no NUL byte, so the whole remainder is
 				// kept.
 				var Index = Array0
 					.WithIndexes()
 					.Where(x => x.Item == default(byte))
-					.Select(x => x.Index)
+					.Select(x => (int?)x.Index)
 					.FirstOrDefault();
-				// A NUL at position 0 also gives 0, so it cannot be told apart from having no NUL.
-				if (Index > 0)
+				// A NUL at position 0 gives 0, which yields an empty text.
+				if (Index.HasValue)
 				{
-					Array0 = Array0[..Index];
+					Array0 = Array0[..Index.Value];
 				}
 				var TrueString = Encoding.GetString(Array0);
 				Value = TrueString;
