@@ -347,6 +347,8 @@ internal class CommunicationAgent : Agent<CommunicationJson, Include_Any>
 
 			foreach (var role in new[]
 			{
+				CommunicationParticipatingPacketRole.Recipient_To,
+				CommunicationParticipatingPacketRole.Recipient_CC,
 				CommunicationParticipatingPacketRole.Recipient_BC,
 			})
 			{
