@@ -55,10 +55,10 @@ internal class ContactAgent : Agent<ContactDetailJson, Include_Any>
 
             var contactPacketKind = ContactPacketKind.Person;
 
-            // A record with both a middle and a last name filled in is treated as an organization
+            // A record with neither a middle nor a last name filled in is treated as an organization
             // whose name sits in First_Name. The person name parts are cleared so the organization
             // packet carries only FullName.
-            if (middleName.IsNotBlank() && lastName.IsNotBlank())
+            if (middleName.IsBlank() && lastName.IsBlank())
             {
                 fullName = firstName;
                 contactPacketKind = ContactPacketKind.Organization;
