@@ -55,7 +55,7 @@ internal class DocumentFileAgent : Agent<DocumentFileJson, Include_Any>
 			}
 			// A download happens only when the file's category resolves in the category cache.
 			// Otherwise the packet carries no content or extension.
-			var DownloadedFile = this.Categories[DocumentCategoryId] is DocumentCategoryJson DocumentCategory
+			var DownloadedFile = Input.Document_Category_Id is string RawCategoryId && this.Categories[RawCategoryId] is DocumentCategoryJson DocumentCategory
 				? await ApiClient.Blob.DownloadDocumentAsync(Input.Id)
 				: default(TemporaryFile);
 			if (this.Include_DocumentContent_CachePath.IsEnabled())
