@@ -17,9 +17,9 @@ public class DeadlineChainEndpoint : Endpoint
 {
 	public async Task<ImmutableArray<DeadlineChainTemplateJson>?> ListTemplatesAsync(long OrgId, CancellationToken Token)
 	{
-		// OrgId is appended directly after "open" with no separator, e.g. 12 gives
-		// "deadlineChain/open12".
-		var q = $"deadlineChain/open{OrgId}";
+		// OrgId is appended as its own segment after "open", e.g. 12 gives
+		// "deadlineChain/open/12".
+		var q = $"deadlineChain/open/{OrgId}";
 		var Result = await GetDataListAsync<DeadlineChainTemplateJson>(q,Token).DefaultAwait();
 		return Result;
 	}
