@@ -11,10 +11,10 @@ public class MatterRelationshipEndpoint : Endpoint
 	/// </summary>
 	public async Task<MatterRelationshipJson> GetAsync(long ProjectId, CancellationToken Token = default)
 	{
-		string uri = AbsoluteUri($"/core/projects/{ProjectId}/Relationships{ProjectId}");
+		string uri = AbsoluteUri($"/core/projects/{ProjectId}/Relationships/{ProjectId}");
 
 		IHttpRequestMessageBuilder request = ApiClient.Builder
-			.HttpPut()
+			.HttpGet()
 			.Uri(uri);
 
 		return await GetDataItemAsync<MatterRelationshipJson>(request, Token).DefaultAwait();
