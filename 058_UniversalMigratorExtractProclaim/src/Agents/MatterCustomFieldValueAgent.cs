@@ -26,11 +26,13 @@ internal class MatterCustomFieldValueAgent : Agent<MatterCustomFieldValue, Inclu
                 if (value.Length == 8)
                 {
                     // All three parts must parse as integers; if any fails the raw text is kept.
-                    // Parsed parts outside valid ranges, such as month 13, make the DateTime
-                    // constructor throw.
+                    // Parsed parts outside valid ranges, such as month 13, also keep the raw
+                    // text.
                     if (value.Substring(0, 4).Parse().AsInt().TryGetValue() is { } year
                         && value.Substring(4, 2).Parse().AsInt().TryGetValue() is { } month
-                        && value.Substring(6, 2).Parse().AsInt().TryGetValue() is { } day)
+                        && value.Substring(6, 2).Parse().AsInt().TryGetValue() is { } day
+                        && year >= 1 && month is >= 1 and <= 12
+                        && day >= 1 && day <= DateTime.DaysInMonth(year, month))
                         value = new DateTime(year, month, day).Format().AsIso8601();
                 }
             }
