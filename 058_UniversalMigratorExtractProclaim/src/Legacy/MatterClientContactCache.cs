@@ -33,8 +33,8 @@ internal class MatterClientContactCache
                 new
                 {
                     Value = x,
-                    RoleName = Roles.ById.TryGetValue(x.ParticipantRoleId)
-                        ?.Subject
+                    RoleName = (Roles.ById.TryGetValue(x.ParticipantRoleId)
+                        ?.Subject)
                         .Coalesce()!
                 })
             .Select(x =>
