@@ -249,6 +249,8 @@ namespace UniversalMigrator.Inject.Clio.Agents
                 catch (Exception Exception)
                 {
                     Exception.Ignore();
+
+                    Context.Logger.Error(Exception);
                 }
 
                 try
