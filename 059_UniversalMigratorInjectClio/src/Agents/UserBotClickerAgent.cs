@@ -116,13 +116,13 @@ internal class UserBotClickerAgent : Agent<
     protected async Task<ImmutableDictionary<string, UserJson>> FindUsersAsync(ImmutableArray<Frame<UserPacket>> Group, CachedApiClient ApiClient, CancellationToken Token)
     {
         Dictionary<string, UserJson> ret = [];
-        // Every call lists all users and matches in memory. The match is an exact, case-sensitive
+        // Every call lists all users and matches in memory. The match is a case-insensitive
         // comparison of the email text.
         List<UserJson> All = await ApiClient.Users.AdaptiveSearch.AsPages().EnumerateItemsAsync(Token).ToListAsync(Token);
         foreach (Frame<UserPacket> Input in Group)
         {
             // When several users share the email, the first one returned by the listing is used.
-            UserJson? Found = All.Where(x => x.Email.AsText().Equals(Input.Final.Email)).FirstOrDefault();
+            UserJson? Found = All.Where(x => string.Equals(x.Email, Input.Final.Email, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
             if (Found != null)
             {
                 ret[Input.Id] = Found;
