@@ -243,7 +243,7 @@ internal class DocumentTreeAgent : Agent<DocumentTreeContext, Include_Any>
                         Parent = PolymorphicIds.From(GetDocumentVersionId(Item.Id), MigrationDbContextTables.DocumentFileVersionPacket),
                         Updated = { At = Item.Updated_At, By = GetUserId(Item.Updated_By).FromUser() },
                     }
-                }.Create();
+                }.CreateIfValid();
 
                 yield return Packet;
             }
