@@ -218,7 +218,7 @@ internal record TaskEntry : LegacyBase
                 Task.CreatedByUser_id AS CreatedByID,
                 Task.CreatedDate AS CreatedDate,
                 Task.ChangedByUser_id AS ChangedByID,
-                {AuditColumns.Timestamps("Task")}
+                Task.ChangedDate AS changeddate
             FROM
                 Task LEFT JOIN TaskEntryContext
                     ON Task.TaskEntryContext_id = TaskEntryContext.id
@@ -228,8 +228,8 @@ internal record TaskEntry : LegacyBase
                     ON Task.Priority_ListOption_id = ListOptions2.ID
             """;
 
-        // The interpolated AuditColumns.Timestamps("Task") supplies the audit columns for the Task
-        // table. Rows are streamed lazily and are read only when the result is enumerated.
+        // The Task table's change date is read under the "changeddate" alias that UpdatedAt reads.
+        // Rows are streamed lazily and are read only when the result is enumerated.
         return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Schema, Token);
     }
 }
