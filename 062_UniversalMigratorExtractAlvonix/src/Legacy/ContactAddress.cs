@@ -70,8 +70,8 @@ namespace UniversalMigrator.Extract.Alvonix.Legacy
         {
             // The CTE gives each contact a group_id: zahola when set, otherwise its own id, plus
             // any extra groupings from the flat map. A contact in several groups joins several
-            // times, and DISTINCT keeps one row per group, so the same address can still come back
-            // once per group.
+            // times; the address takes the lowest of its groups, so DISTINCT keeps one row per
+            // address.
             var sql = """
                 WITH fr AS (
                     SELECT
@@ -89,7 +89,7 @@ namespace UniversalMigrator.Extract.Alvonix.Legacy
                         client_contact_flat_group_map tf
                 )
                 select DISTINCT
-                    fr.group_id AS contact_group_id,
+                    (SELECT MIN(g.group_id) FROM fr g WHERE g.id = T0.client_kontakt_id) AS contact_group_id,
                     T0.zah_adr_id AS `Id`,
                     T0.zah_adr_id AS id_2,
                     T0.zah_adr_artid AS id_1,
