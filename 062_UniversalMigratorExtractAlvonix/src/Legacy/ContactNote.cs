@@ -41,8 +41,8 @@ namespace UniversalMigrator.Extract.Alvonix.Legacy
 
         public static IAsyncEnumerable<ContactNote> ListAsync(String ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
         {
-            // The same grouping CTE as for addresses, but without DISTINCT. A contact that belongs
-            // to several groups therefore yields its memo once per group.
+            // The same grouping CTE as for addresses. Rows are grouped per memo, so a contact that
+            // belongs to several groups still yields its memo once.
             var sql = """
                 WITH fr AS (
                     SELECT
@@ -60,7 +60,7 @@ namespace UniversalMigrator.Extract.Alvonix.Legacy
                         client_contact_flat_group_map tf
                 )
                 select
-                	fr.group_id AS contact_group_id,
+                	MIN(fr.group_id) AS contact_group_id,
                 	T0.id,
                 	T0.memoname as `Bez`,
                 	T0.memotext,
@@ -72,6 +72,13 @@ namespace UniversalMigrator.Extract.Alvonix.Legacy
                 INNER JOIN fr ON fr.id = T0.client_kontakt_id
                 WHERE
                 	T0.memocat_nr = 4
+                GROUP BY
+                	T0.id,
+                	T0.memoname,
+                	T0.memotext,
+                	T0.mitarbeiter,
+                	T0.datum,
+                	T0.client_kontakt_id
                 """;
 
             return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, sql, Token);
