@@ -36,8 +36,8 @@ namespace UniversalMigrator.Extract.Alvonix.Legacy
         public static IAsyncEnumerable<ContactRelationship> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
         {
             // Both ends must resolve through the grouping CTE, so a link is dropped when either
-            // contact is missing from it. There is no DISTINCT, so a contact with several group
-            // memberships multiplies the rows. For example, 2 groups on each side give 4 rows.
+            // contact is missing from it. The checks use EXISTS, so a contact with several group
+            // memberships still yields one row per link.
             var sql = """
                 WITH fr AS (
                     SELECT
@@ -60,8 +60,8 @@ namespace UniversalMigrator.Extract.Alvonix.Legacy
                     L.art AS ParentContactRelationshipTypeId
                 FROM
                     relationships L
-                INNER JOIN fr frL ON frL.id = L.client_kontakt_id
-                INNER JOIN fr frR ON frR.id = L.zielkontakt_id
+                WHERE EXISTS (SELECT 1 FROM fr frL WHERE frL.id = L.client_kontakt_id)
+                  AND EXISTS (SELECT 1 FROM fr frR WHERE frR.id = L.zielkontakt_id)
                 """;
 
             return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, sql, Token);
