@@ -68,7 +68,7 @@ internal record DocumentFile_ForMatterUscisReceipts : DocumentFile
 			FileStorageLocationId = Context.FileStorageLocationId(),
 			DocumentSenderId = null,
 			MimeType = Context.FileType(),
-			CustomName = AcColumn.Filename,
+			CustomName = Context.TryParseString(AcColumn.Filename, ignoreWhiteSpaces: true),
 			FileName = Context.FileName(),
 			FileContent = Context.FileContent(),
 			Created_At = Context.FileUploadDate(),
