@@ -34,7 +34,7 @@ internal record DocumentFile_ForOrganizationDocument : DocumentFile
 			FileStorageLocationId = Context.FileStorageLocationId(),
 			DocumentSenderId = null,
 			MimeType = Context.FileType(),
-			CustomName = AdColumn.Filename,
+			CustomName = Context.FileName(AdColumn.Filename),
 			FileName = Context.FileName(),
 			FileContent = Context.FileContent(),
 			Created_At = Context.FileUploadDate(),
