@@ -16,7 +16,7 @@ public static partial class GraphServiceClientExtensions
         var driveCollectionResponse = await InvokeAsync<DriveCollectionResponse>(t => This.GetAsync(cancellationToken: t),
             Token).DefaultAwait();
 
-        foreach (var drive in driveCollectionResponse?.Value.EmptyIfNull())
+        foreach (var drive in (driveCollectionResponse?.Value).EmptyIfNull())
             yield return drive;
 
         var Next = driveCollectionResponse?.OdataNextLink;
@@ -30,7 +30,7 @@ public static partial class GraphServiceClientExtensions
             driveCollectionResponse = await InvokeAsync<DriveCollectionResponse>(t => This.WithUrl(Next)
                 .GetAsync(cancellationToken: t), Token).DefaultAwait();
 
-            foreach (var drive in driveCollectionResponse?.Value.EmptyIfNull())
+            foreach (var drive in (driveCollectionResponse?.Value).EmptyIfNull())
                 yield return drive;
 
             // The loop ends when a page carries no continuation link.
@@ -47,7 +47,7 @@ public static partial class GraphServiceClientExtensions
         var driveCollectionResponse = await InvokeAsync<DriveCollectionResponse>(t => This.GetAsync(cancellationToken: t),
             Token).DefaultAwait();
 
-        foreach (var drive in driveCollectionResponse?.Value.EmptyIfNull())
+        foreach (var drive in (driveCollectionResponse?.Value).EmptyIfNull())
             yield return drive;
 
         var Next = driveCollectionResponse?.OdataNextLink;
@@ -57,7 +57,7 @@ public static partial class GraphServiceClientExtensions
             driveCollectionResponse = await InvokeAsync<DriveCollectionResponse>(t => This.WithUrl(Next)
                 .GetAsync(cancellationToken: t), Token).DefaultAwait();
 
-            foreach (var drive in driveCollectionResponse?.Value.EmptyIfNull())
+            foreach (var drive in (driveCollectionResponse?.Value).EmptyIfNull())
                 yield return drive;
 
             Next = driveCollectionResponse?.OdataNextLink;
@@ -73,7 +73,7 @@ public static partial class GraphServiceClientExtensions
         var driveCollectionResponse = await InvokeAsync<DriveCollectionResponse>(t => This.GetAsync(cancellationToken: t),
             Token).DefaultAwait();
 
-        foreach (var drive in driveCollectionResponse?.Value.EmptyIfNull())
+        foreach (var drive in (driveCollectionResponse?.Value).EmptyIfNull())
             yield return drive;
 
         var Next = driveCollectionResponse?.OdataNextLink;
@@ -83,7 +83,7 @@ public static partial class GraphServiceClientExtensions
             driveCollectionResponse = await InvokeAsync<DriveCollectionResponse>(t => This.WithUrl(Next)
                 .GetAsync(cancellationToken: t), Token).DefaultAwait();
 
-            foreach (var drive in driveCollectionResponse?.Value.EmptyIfNull())
+            foreach (var drive in (driveCollectionResponse?.Value).EmptyIfNull())
                 yield return drive;
 
             Next = driveCollectionResponse?.OdataNextLink;
