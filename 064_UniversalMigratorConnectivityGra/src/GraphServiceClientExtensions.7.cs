@@ -15,7 +15,7 @@ namespace UniversalMigrator.Connectivity.Graph;
 /// callers can stop early without fetching the remaining pages. There is one overload per request
 /// builder because each endpoint has its own generated builder type.
 /// </summary>
-public static class GraphServiceClientExtensions
+public static partial class GraphServiceClientExtensions
 {
     /// <summary>
     /// Pages through list items until the response has no next link.
@@ -44,7 +44,8 @@ public static class GraphServiceClientExtensions
 
             // The next link is an absolute URL that already holds the paging state. Reusing the
             // same request adapter keeps authentication and handlers unchanged for later pages.
-            This = new ListItemsRequestBuilder(Response.OdataNextLink, This.RequestAdapter);
+            if (Response!.OdataNextLink.NotBlank())
+                This = new ListItemsRequestBuilder(Response.OdataNextLink, This.RequestAdapter);
         } while (Response!.OdataNextLink.NotBlank());
     }
 
@@ -69,7 +70,8 @@ public static class GraphServiceClientExtensions
 
             // Replacing the builder makes the next iteration request Children under the next-link
             // URL.
-            This = new DriveItemRequestBuilder(Response.OdataNextLink, This.RequestAdapter);
+            if (Response!.OdataNextLink.NotBlank())
+                This = new DriveItemRequestBuilder(Response.OdataNextLink, This.RequestAdapter);
         } while (Response!.OdataNextLink.NotBlank());
     }
 
@@ -92,8 +94,9 @@ public static class GraphServiceClientExtensions
             foreach (var Item in Response.AsEnumerable() ?? [])
                 yield return Item;
 
-            This = new Microsoft.Graph.Sites.Item.Drives.DrivesRequestBuilder(Response.OdataNextLink,
-                This.RequestAdapter);
+            if (Response!.OdataNextLink.NotBlank())
+                This = new Microsoft.Graph.Sites.Item.Drives.DrivesRequestBuilder(Response.OdataNextLink,
+                    This.RequestAdapter);
         } while (Response!.OdataNextLink.NotBlank());
     }
 
@@ -116,8 +119,9 @@ public static class GraphServiceClientExtensions
             foreach (var Item in Response.AsEnumerable() ?? [])
                 yield return Item;
 
-            This = new Microsoft.Graph.Groups.Item.Drives.DrivesRequestBuilder(Response.OdataNextLink,
-                This.RequestAdapter);
+            if (Response!.OdataNextLink.NotBlank())
+                This = new Microsoft.Graph.Groups.Item.Drives.DrivesRequestBuilder(Response.OdataNextLink,
+                    This.RequestAdapter);
         } while (Response!.OdataNextLink.NotBlank());
     }
 
@@ -148,13 +152,12 @@ public static class GraphServiceClientExtensions
 
             // A blank next link means this was the last page.
             if (Response.OdataNextLink.NotBlank())
-                Response = await This.Children.GetAsync(
-                    new DriveItemRequestBuilder(Response.OdataNextLink, This.RequestAdapter).Children.ToGetRequestInformation(
+                Response = await This.Children.WithUrl(Response.OdataNextLink!).GetAsync(
                         static Configuration =>
                         {
                             Configuration.QueryParameters.Top = 500;
                             Configuration.Options.Add(new RetryOperationRequestOption());
-                        }), cancellationToken: Token);
+                        }, cancellationToken: Token);
             else
                 break;
         }
@@ -179,8 +182,9 @@ public static class GraphServiceClientExtensions
             foreach (var Item in Response.AsEnumerable() ?? [])
                 yield return Item;
 
-            This = new Microsoft.Graph.Users.Item.Drives.DrivesRequestBuilder(Response.OdataNextLink,
-                This.RequestAdapter);
+            if (Response!.OdataNextLink.NotBlank())
+                This = new Microsoft.Graph.Users.Item.Drives.DrivesRequestBuilder(Response.OdataNextLink,
+                    This.RequestAdapter);
         } while (Response!.OdataNextLink.NotBlank());
     }
 
