@@ -35,11 +35,10 @@ public static partial class GraphServiceClientExtensions
         // Paging stops when the next link is null, empty or blank.
         while (Result?.OdataNextLink is string Next && Next.IsNotBlank())
         {
-            // Each follow-up page request sets MaxRetry to int.MaxValue.
+            // Each follow-up page request sets MaxRetry to int.MaxValue, written past the setter's
+            // cap of 10 (the setter throws above it).
             Result = await InvokeAsync(Cancel => This.WithUrl(Next).GetAsync(C => C.Options = [new RetryHandlerOption()
-            {
-                MaxRetry = int.MaxValue
-            }], Cancel), Token).DefaultAwait();
+                .SetMaxRetry(int.MaxValue)], Cancel), Token).DefaultAwait();
             foreach (Site Site in Result?.Value.EmptyIfNull() ?? [])
             {
                 yield return Site;
