@@ -551,6 +551,7 @@ class EntityAgent : Agent<Entity, Include_Any>
                     },
                 }
             }
+            .WithMeta(Input, TargetTimeZone)
             .CreateIfValid();
         }
 
