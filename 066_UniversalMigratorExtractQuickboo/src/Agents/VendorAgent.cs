@@ -97,7 +97,7 @@ class VendorAgent : Agent<Vendor, Include_Any>
                     {
                         Id = Frame.PrefixId(vendorId, displayOrder)
                       , DisplayOrder = displayOrder
-                      , Location = AddressPacketLocation.Main
+                      , Location = displayOrder == 1 ? AddressPacketLocation.Main : AddressPacketLocation.Shipping
                       , City = city
                       , Region = _region
                       , PostalCode = zip
