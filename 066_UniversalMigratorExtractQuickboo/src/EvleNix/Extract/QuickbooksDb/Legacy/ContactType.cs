@@ -30,7 +30,7 @@ internal record ContactType : PresetOptions
 		                          SET NOCOUNT ON
 		                          SELECT DISTINCT
 		                          	TypeFirstName.Field0 'Name'
-		                          FROM (VALUES([Country]), ([Customer]), ([Employee]), ([Other]), ([Payee_Party]), ([Payroll_Supplier]), ([Prospect]), ([Supplier]), ([Tenancy])) TypeFirstName(Field0)
+		                          FROM (VALUES('Country'), ('Customer'), ('Employee'), ('Other'), ('Payee_Party'), ('Payroll_Supplier'), ('Prospect'), ('Supplier'), ('Tenancy')) TypeFirstName(Field0)
 		                          WHERE
 		                          	TypeFirstName.Field0 IS NOT NULL
 		                          SET NOCOUNT OFF;
