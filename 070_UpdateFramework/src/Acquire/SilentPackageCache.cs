@@ -65,6 +65,8 @@ public class SilentPackageCache : PackageCache
 	public override List<SilentVersionCache> ListVersionCaches()
 	{
 		var ret = new List<SilentVersionCache>();
+		if (!Directory.Exists(this.Root))
+			return ret;
 		foreach (var VersionPathRoot in Directory.GetDirectories(this.Root))
 		{
 			var version = ParseVersionPath(VersionPathRoot);
