@@ -34,7 +34,8 @@ public record DefaultPackageFilter : PackageFilter
 
             // A null set accepts any architecture; a package listing Any fits every filter.
             if (Architectures is null
-                || Architectures?.Intersect(Package.Architectures, StringComparer.InvariantCultureIgnoreCase).Any() is true
+                || (Package.Architectures is not null
+                    && Architectures?.Intersect(Package.Architectures, StringComparer.InvariantCultureIgnoreCase).Any() is true)
                 || Package.Architectures?.Contains(Architecture.Any, StringComparer.InvariantCultureIgnoreCase) is true)
             {
                 return true;
