@@ -127,11 +127,11 @@ internal class CalendarEntryAgent
 
 		foreach (var party in participants)
 		{
-			// Id, address and party id are required on every party; a party missing any of them
-			// aborts the whole appointment, even one that would end up as a plain email attendee.
+			// Id and address are required on every party; a party missing either of them aborts
+			// the whole appointment. The party id is only required for contact and user attendees.
 			var participantId		= party.Id						?? throw Call.Context();
 			var participantAddress	= party.Party_Address			?? throw Call.Context();
-			var participantOfficialId = party.Party_Id				?? throw Call.Context();
+			var participantOfficialId = party.Party_Id;
 			var participantType		= GetTableType (party.Party_Type);
 
 			// A party whose type maps to no table but that has an address falls back to the email
@@ -160,7 +160,7 @@ internal class CalendarEntryAgent
 						Participant		=
 						{
 							Type	= participantType,
-							Id		= participantOfficialId,
+							Id		= participantOfficialId ?? throw Call.Context(),
 						},
 					},
 					Source =
