@@ -49,8 +49,9 @@ internal class CommunicationAgent
 			yield return value;
 		}
 
-		// Participants are looked up by activity id; every participant must carry an id, an
-		// address and a party id, or the whole e-mail fails.
+		// Participants are looked up by activity id; every participant must carry an id and an
+		// address, or the whole e-mail fails. The party id is only required for contact and user
+		// participants.
 		var communicationParticipants = Parties.ByIds[activityId];
 		foreach (var item in communicationParticipants)
 		{
@@ -60,8 +61,7 @@ internal class CommunicationAgent
 			var participantEmail = item.Party_Address
 					?? throw new Community.Exceptions.ValueNotPreparedException($"{nameof(item)}.{nameof(item.Party_Address)}");
 
-			var participantContactId = item.Party_Id
-					?? throw new Community.Exceptions.ValueNotPreparedException($"{nameof(item)}.{nameof(item.Party_Id)}");
+			var participantContactId = item.Party_Id;
 
 			var participantContactType = GetTableType(item.Party_Type);
 			// A party whose type maps to no known table but has an address is treated as a plain
@@ -99,7 +99,8 @@ internal class CommunicationAgent
 					Participant = new()
 					{
 						Type = participantContactType,
-						Id = participantContactId,
+						Id = participantContactId
+							?? throw new Community.Exceptions.ValueNotPreparedException($"{nameof(item)}.{nameof(item.Party_Id)}"),
 					},
 					},
 					Source = { Content = valueSource },
@@ -126,6 +127,12 @@ internal class CommunicationAgent
 
 				yield return value;
 			}
+		}
+
+		// Without a regarding record there is no related link to yield.
+		if (Input.Regarding_Id is null)
+		{
+			yield break;
 		}
 
 		// The single tuple uses a fixed lead-based id as the second part of the aggregate id, so
