@@ -17,9 +17,9 @@ public class FeedEndpoint : JsonEndpoint<FeedListJson>
     protected override IDictionary<string, string> PageAsyncArgs(long Page = 1, long PageSize = 99999)
     {
         var args = base.PageAsyncArgs(Page,PageSize);
-        // The creation filter is set to a single fixed day at both ends.
+        // The creation filter spans from a fixed early day up to the present.
         args["filterOpts[CreatedFrom]"] = "2000-01-01";
-        args["filterOpts[CreatedTo]"] = "2000-01-01";
+        args["filterOpts[CreatedTo]"] = DateTime.UtcNow.AddDays(1).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
         return args;
     }
 }
