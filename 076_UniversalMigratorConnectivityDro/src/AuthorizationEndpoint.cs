@@ -4,7 +4,7 @@ public static class AuthorizationEndpoint
 {
     /// <summary>
     /// Returns null when App is null, when there is no refresh token, or when the token call fails
-    /// to parse.
+    /// or does not parse.
     /// </summary>
     public static async Task<ApiClientToken?> RefreshTokenAsync(Application App, ApiClientToken? ApiClientToken, CancellationToken Token = default)
     {
@@ -88,7 +88,9 @@ public static class AuthorizationEndpoint
         // late. For example, a send at 12:00:00 with Expires_In 14400 gives 16:00:00.
         var Now = DateTimeOffset.Now;
         var response = await Sender.SendAsync(Message, Token).DefaultAwait();
-        // The body is parsed whatever the HTTP status. A body that does not parse as a token gives
+        if (!response.IsSuccessStatusCode)
+            return null;
+        // The body is parsed only for a success status. A body that does not parse as a token gives
         // null or a token with empty fields.
         var json = await response.Content.ReadAsStringAsync(Token).DefaultAwait();
         var ret = ConfiguredJsonSerializers.Default.Deserialize<ApiClientToken>(json);
