@@ -160,7 +160,8 @@ namespace UniversalMigrator.Extract.Docketwise
 				Value = "";
 			}
 			if (Value.IsNotBlank() // Filter empty Strings.
-				&& System.DateOnly.TryParse(Value, out var dateOnly))
+				&& (Format.IsNotBlank() && System.DateOnly.TryParseExact(Value, Format, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var dateOnly)
+					|| System.DateOnly.TryParse(Value, out dateOnly)))
 			{
 				Value = CustomFieldValuePacket.StringValue(dateOnly);
 			}
