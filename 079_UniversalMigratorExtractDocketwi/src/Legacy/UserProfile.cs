@@ -32,22 +32,22 @@ internal record UserProfile : LegacyRecord<long>
         => base.GetDebuggerDisplayBuilder(Builder)
             .Data.Add([FirstName, MiddleName, LastName]);
     /// <summary>
-    /// Several properties read columns whose names differ from the property, and each must match an
-    /// alias or column name produced by the select in ListAsync.
+    /// Each property reads the alias or column name that the select in ListAsync gives it, which is
+    /// the property's own name.
     /// </summary>
     private static UserProfile? Parser(DataReaderParserContext Context)
     {
         return new UserProfile
         {
-            Id = Context.TryParseLong($"User_Id"),
+            Id = Context.TryParseLong($"{nameof(Id)}"),
             Title = Context.Title($"{nameof(Title)}"),
             FirstName = Context.FirstName($"{nameof(FirstName)}"),
             MiddleName = Context.MiddleName($"{nameof(MiddleName)}"),
             LastName = Context.LastName($"{nameof(LastName)}"),
             Email_Secondary = Context.TryParseString($"{nameof(Email_Secondary)}"),
-            AddressId = Context.TryParseLong($"Mailing_Address_Id"),
-            Phone_Main = Context.TryParseString($"Phone_Office_Landline"),
-            Phone_Cell = Context.TryParseString($"Phone_Office_Mobile"),
+            AddressId = Context.TryParseLong($"{nameof(AddressId)}"),
+            Phone_Main = Context.TryParseString($"{nameof(Phone_Main)}"),
+            Phone_Cell = Context.TryParseString($"{nameof(Phone_Cell)}"),
             Phone_Fax = Context.TryParseString($"Phone_Fax"),
             Created_At = Context.Created_At($"{nameof(Created_At)}"),
             Updated_At = Context.Updated_At($"{nameof(Updated_At)}"),
