@@ -171,7 +171,7 @@ public static class PropertyDefinitionIds
 	public const long NameOrTitle = 0;
 
 	/// <summary>Workflow assignment</summary>
-	public const long WorkflowAssignment = 7;
+	public const long WorkflowAssignment = 79;
 
 	/// <summary>Accessed by me</summary>
 	public const long AccessedByMe = 81;
