@@ -49,7 +49,7 @@ internal record CustomPicklistItem : LegacyRecord<long>
             WHERE
                 (a.Retired = 0)
             ORDER BY
-                a.CUSTOM_PicklistID_FK,
+                a.CustomPicklistID,
                 a.CustomPicklistItemID
             """;
         return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, sql, Token);
