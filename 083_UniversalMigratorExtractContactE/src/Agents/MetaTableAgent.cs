@@ -23,18 +23,17 @@ internal class MetaTableAgent
 
     protected override async IAsyncEnumerable<object> ConvertItemAsync(MetaTable Input, QueryExtractorInputContext InputContext)
     {
-        // The three task entry category groups map to the custom field definition table, not to a
-        // task category table, so with this mapping they pass whichever include check accepts that
-        // table.
+        // The three task entry category groups map to the task entry category table, so they pass
+        // whichever include check accepts that table.
         var
             oId = GetMetaTableId(Input.Id);
             var oKind = Input.MetaType switch
             {
                 MetaGroup.ContactCategory => MigrationDbContextTables.ContactCategoryPacket,
                 MetaGroup.CustomField => MigrationDbContextTables.CustomFieldDefinitionPacket,
-                MetaGroup.TaskEntryCategory_1 => MigrationDbContextTables.CustomFieldDefinitionPacket,
-                MetaGroup.TaskEntryCategory_2 => MigrationDbContextTables.CustomFieldDefinitionPacket,
-                MetaGroup.TaskEntryCategory_3 => MigrationDbContextTables.CustomFieldDefinitionPacket,
+                MetaGroup.TaskEntryCategory_1 => MigrationDbContextTables.TaskEntryCategoryPacket,
+                MetaGroup.TaskEntryCategory_2 => MigrationDbContextTables.TaskEntryCategoryPacket,
+                MetaGroup.TaskEntryCategory_3 => MigrationDbContextTables.TaskEntryCategoryPacket,
                 _ => ""
             };
 
