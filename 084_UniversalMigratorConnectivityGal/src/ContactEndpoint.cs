@@ -62,6 +62,7 @@ public class ContactEndpoint : Endpoint<ContactJson>
 		var request = new ContactSearchRequest()
 		{
 			Search = Input.ContactNumber,
+			Count = 10,
 		};
 
 		var found = (await SearchAsync(request, Token).DefaultAwait()).Where(x => x.ContactNumber == Input.ContactNumber).FirstOrDefault();
