@@ -81,9 +81,9 @@ public partial class Endpoint
 
       if (Modified.IsNotBlank())
       {
-        // Modified goes into the query unencoded, and a RelativeUri that already has a query would
+        // Modified is escaped for the query, but a RelativeUri that already has a query would
         // end up with a second question mark.
-        uriString  = $"{RelativeUri}?modifiedAfter={Modified}";
+        uriString  = $"{RelativeUri}?modifiedAfter={Uri.EscapeDataString(Modified!)}";
       }
 
       var     uri      = AbsoluteUri(uriString);
