@@ -46,9 +46,9 @@ public class UserEndpoint : Endpoint<UserJson>
 		}
 		else
 		{
-			var InviteResult = await InviteAsync(Data with { Id = UserId, Password = "Hello_World", Groups = ImmutableList<string>.Empty }, Token);
+			var InviteResult = await InviteAsync(Data with { Id = UserId, Groups = ImmutableList<string>.Empty }, Token);
 
-			var Result = await AddNewAsync(Data with { Id = UserId, Password = "Hello_World" }, Token);
+			var Result = await AddNewAsync(Data with { Id = UserId }, Token);
 
 			return Result;
 		}
