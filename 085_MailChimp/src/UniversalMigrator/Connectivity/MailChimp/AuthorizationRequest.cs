@@ -25,7 +25,7 @@ public record AuthorizationRequest : DisplayRecord
 
         if (Application_Secret.IsNotBlank())
         {
-            ret["application_secret"] = Application_Secret.Coalesce();
+            ret["client_secret"] = Application_Secret.Coalesce();
         }
 
         if (Application_RedirectUri.IsNotBlank())
