@@ -28,14 +28,14 @@ public class BillRequest : RequestBase
   public Optional<string?> Discount_Note { get; set; } = new();
 
   /// <summary>
-  /// Builds the body from the fields that were set. Bill theme and currency go through
+  /// Builds the body from the fields that were set. Bill theme goes through
   /// AddIdProperty, while the others are written as plain values.
   /// </summary>
   protected override object GetNextContent() 
   {
     return new ExpandoObject()
       .AddIdProperty( Bill_Theme_Id, "bill_theme" )
-      .AddIdProperty( Currency_Id, "currency_id" )
+      .AddProperty( Currency_Id, "currency_id" )
       .AddProperty( Due_At, "due_at" )
       .AddProperty( Issued_At, "issued_at" )
       .AddProperty( Memo, "memo" )
