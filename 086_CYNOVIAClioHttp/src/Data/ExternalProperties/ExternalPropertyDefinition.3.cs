@@ -111,16 +111,19 @@ namespace CYNOVIA.Clio.Http.Data.ExternalProperties
 
                     break;
 
-                // An item with no Id exists only locally. It is replaced by a fresh add, even when
-                // Remove is true.
+                // An item with no Id exists only locally. It is replaced by a fresh add, or just
+                // removed when Remove is true.
                 case ExternalPropertyStateItem Item:
                     State.Remove(Item);
 
-                    State.Add(new AddExternalPropertyRequest()
+                    if (!Remove)
                     {
-                        Name = Name,
-                        Value = StringValue,
-                    });
+                        State.Add(new AddExternalPropertyRequest()
+                        {
+                            Name = Name,
+                            Value = StringValue,
+                        });
+                    }
 
                     break;
 
