@@ -55,6 +55,7 @@ namespace CYNOVIA.Clio.Http.Data {
 				   .AddProperty(Name, "name")
 				   .AddProperty(Notify_Completion, "notify_completion")
 				   .AddProperty(Permission, "permission")
+				   .AddProperty(Priority, "priority")
 				   .AddProperty(Status, "status")
 				   .AddProperty(Time_Estimated, "time_estimated", DuationInSeconds);
 			// Assignees is only emitted when it was set, so an unset list leaves "assignees" out
