@@ -22,6 +22,9 @@ public class RespectRateLimitsMessageSender3 : DelegatingHttpMessageSender<IHttp
   private readonly object ReservationLock = new();
   private Boolean Append_Diagnostic_Headers = true;
 
+  // The reserve never takes the whole limit, so at least one slot stays grantable per window.
+  private int Effective_Min => Math.Max(0, Math.Min(Requests_Min, Requests_Max - 1));
+
   public RespectRateLimitsMessageSender3(RespectRateLimitsMessageSender3Args? Args) : base(Args)
   {
     Requests_Min = Args?.Requests_Min ?? Requests_Min;
@@ -46,7 +49,7 @@ public class RespectRateLimitsMessageSender3 : DelegatingHttpMessageSender<IHttp
 
         // Waits in one-second steps while the budget left after in-flight requests and the reserve
         // is used up and the window has not reset.
-        if (Requests_Remaining - Requests_InFlight - Requests_Min <= 0 && reset_At > DateTimeOffsets.Now)
+        if (Requests_Remaining - Requests_InFlight - Effective_Min <= 0 && reset_At > DateTimeOffsets.Now)
         {
           await SafeDelay.DelayAsync(TimeSpans.OneSecond, Token);
         }
@@ -63,7 +66,7 @@ public class RespectRateLimitsMessageSender3 : DelegatingHttpMessageSender<IHttp
 
             // Rechecked under the lock because another caller may have taken the last slot since
             // the unlocked test.
-            if (Requests_Remaining - Requests_InFlight - Requests_Min > 0)
+            if (Requests_Remaining - Requests_InFlight - Effective_Min > 0)
             {
               ret = Interlocked.Increment(ref Requests_InFlight);
               break;
