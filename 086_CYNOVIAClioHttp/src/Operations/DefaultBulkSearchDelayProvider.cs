@@ -62,13 +62,15 @@ public class DefaultBulkSearchDelayProvider : BulkSearchDelayProviderBase
 
 			if (Current.Status == BulkActionStatus.Initializing)
 			{
-				yield break;
+				yield return TimeSpan.FromSeconds(BrandNewDelay);
+				continue;
 			}
 
-			// Any other unknown status loops again without yielding, so it keeps re-checking the
-			// same Current until that status changes.
+			// Any other unknown status waits the maximum delay and then re-checks Current until
+			// that status changes.
 			if (Current.Status != BulkActionStatus.Running)
 			{
+				yield return TimeSpan.FromSeconds(MaxDelay);
 				continue;
 			}
 
