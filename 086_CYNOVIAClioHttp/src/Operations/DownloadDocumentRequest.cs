@@ -104,7 +104,12 @@ namespace CYNOVIA.Clio.Http.Operations
                 }
 
                 var result = await Client.UnauthenticatedSender.SendAsync(downloadRequest, Token).DefaultAwait();
-                // The stream is returned whatever the status of this second request.
+                // An error status of this second request throws when ThrowOnException is true;
+                // otherwise the stream is returned whatever the status.
+                if (ThrowOnException)
+                {
+                    result.EnsureSuccessStatusCode();
+                }
                 ret = await result.Content.ReadAsStreamAsync(Token).DefaultAwait();
             }
 
@@ -164,7 +169,7 @@ namespace CYNOVIA.Clio.Http.Operations
                     var rangeEnd = startAt + rangeInfo.End;
                     // Each partition is a separate ranged download pinned to the same version, so
                     // all parts come from one file even if a newer version is uploaded meanwhile.
-                    yield return await Client.Documents.DownloadItem.WithId(DocumentId, versionId, rangeStart, rangeEnd).AsBytesAsync().DefaultAwait();
+                    yield return await Client.Documents.DownloadItem.WithId(DocumentId, versionId, rangeStart, rangeEnd).AsBytesAsync(ThrowOnException, Token).DefaultAwait();
                 }
             }
         }
