@@ -45,6 +45,12 @@ namespace CYNOVIA.Clio.Http.Operations
 		public virtual async Task<Uri?> AsUriAsync(bool ThrowOnException = true, CancellationToken Token = default)
 		{
 			var data	= await InvokeAsync(Token).DefaultAwait();
+
+			if (ThrowOnException && (int)data.Message.StatusCode >= 400)
+			{
+				data.Message.EnsureSuccessStatusCode();
+			}
+
 			// The error file's address comes from the Location header; null when the response
 			// carries none.
 			var uri		= data.Message.Headers.Location;
@@ -68,6 +74,11 @@ namespace CYNOVIA.Clio.Http.Operations
 							.Uri(uri);
 
 				var message = await this.Client.UnauthenticatedSender.SendAsync(request, Token).DefaultAwait();
+
+				if (ThrowOnException)
+				{
+					message.EnsureSuccessStatusCode();
+				}
 
 				ret			= await message.Content.ReadAsStreamAsync(Token).DefaultAwait();
 			}
