@@ -30,8 +30,8 @@ namespace CYNOVIA.Clio.Http.Operations
 		public async IAsyncEnumerable<PageListResponseJson<TJson>> EnumeratePagesAsync(Boolean ThrowOnException = true, [EnumeratorCancellation] CancellationToken Token = default)
 		{
 			// The first batch size is the largest recommended page size not above the ID count.
-			// With no IDs, or fewer IDs than the smallest recommended size, First throws.
-			IEnumerable<TKey[]> Batches = Ids.Chunk(Configuration.Api.PageSize.Recommended.Where(x => x <= Ids.Count).OrderByDescending(x => x).First());
+			// With no IDs, or fewer IDs than the smallest recommended size, all IDs form one batch.
+			IEnumerable<TKey[]> Batches = Ids.Chunk(Configuration.Api.PageSize.Recommended.Where(x => x <= Ids.Count).OrderByDescending(x => x).DefaultIfEmpty(Math.Max(Ids.Count, 1)).First());
 
 			while (Batches.Any())
 			{
