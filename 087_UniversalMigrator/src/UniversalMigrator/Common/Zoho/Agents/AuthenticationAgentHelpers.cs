@@ -17,16 +17,25 @@ public static class AuthenticationAgentHelpers
 
 			AuthenticationQueue Service = new(Logger, App.Applications);
 			await Service.TryStartHostAsync();
-			await Service.RequestLoginAsync(UserApplication, UrlInvoker);
+			Task<Connectivity.Zoho.ApiClient?> CompleteTask;
+			try
+			{
+				await Service.RequestLoginAsync(UserApplication, UrlInvoker);
 
-			Task Expiration = Delay.DelayAsync(Token);
-			// Runs without the caller's token so stopping the host, not cancellation, ends the
-			// wait for a callback.
-			Task<Connectivity.Zoho.ApiClient?> CompleteTask = Task.Run(() => Service.AcceptOneAsync(true), CancellationToken.None);
+				Task Expiration = Delay.DelayAsync(Token);
+				// Runs without the caller's token so stopping the host, not cancellation, ends the
+				// wait for a callback.
+				CompleteTask = Task.Run(() => Service.AcceptOneAsync(true), CancellationToken.None);
 
-			// Whichever finishes first, the sign-in or the delay, ends the wait; the host is then
-			// stopped before the result is read.
-			await new Task[] { Expiration, CompleteTask }.WhenAnyAsync(Token);
+				// Whichever finishes first, the sign-in or the delay, ends the wait; the host is then
+				// stopped before the result is read.
+				await new Task[] { Expiration, CompleteTask }.WhenAnyAsync(Token);
+			}
+			catch
+			{
+				await Service.StopHostAsync();
+				throw;
+			}
 			await Service.StopHostAsync();
 
 			return await CompleteTask;
