@@ -84,8 +84,8 @@ internal class MatterAgent : Agent<Matter, Include_Any>
 
             foreach (var property in properties)
             {
-                // Both the value Id and the definition Id are derived from the matter Id plus the
-                // field name, so each field gets one value per matter.
+                // The value Id is derived from the matter Id plus the field name, so each field gets
+                // one value per matter; the definition Id is the shared field name.
                 var frame = new Frame<CustomFieldValuePacket>()
                 {
                     Original =
@@ -93,7 +93,7 @@ internal class MatterAgent : Agent<Matter, Include_Any>
                         Id = Frame.AggregateId(originalId, property.Item1),
                         Value = property.Item2,
                         Parent = PolymorphicIds.From(originalId, parentType),
-                        CustomFieldDefinition = { Id = Frame.AggregateId(originalId, property.Item1) }
+                        CustomFieldDefinition = { Id = property.Item1 }
                     }
                 }
                 .CreateIfValid();
