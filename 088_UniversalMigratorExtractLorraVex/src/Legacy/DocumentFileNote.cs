@@ -11,7 +11,7 @@ internal record DocumentFileNote : LegacyRecord<long>
 	public required long DocumentId { get; init; }
 	
 	/// <summary>
-	/// HD_Line1
+	/// HD_Line1, or HD_Line2 when HD_Line1 is NULL
 	/// </summary>
 	public required string? Note { get; init; }
 
@@ -40,10 +40,9 @@ internal record DocumentFileNote : LegacyRecord<long>
 	/// </summary>
 	public static IAsyncEnumerable<DocumentFileNote> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
 	{
-		// Keeps a row when either line is non-NULL, but only HD_Line1 is returned, so Note can
-		// still be null.
+		// Keeps a row when either line is non-NULL; Note falls back to HD_Line2 when HD_Line1 is NULL.
 		var Query = """
-		SELECT [Id] = [HD_Document_Record_ID], [Note] = [HD_Line1]
+		SELECT [Id] = [HD_Document_Record_ID], [Note] = COALESCE([HD_Line1], [HD_Line2])
 		FROM [dbo].[Table_5980]
 		WHERE [HD_Line1] IS NOT NULL
 		OR [HD_Line2] IS NOT NULL;
