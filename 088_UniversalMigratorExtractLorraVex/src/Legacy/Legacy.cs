@@ -165,9 +165,9 @@ internal record Picklist : AuditRecord
 
 	public static IAsyncEnumerable<Picklist> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default(CancellationToken))
 	{
-		// This view name also carries a database qualifier, unlike the others, so it names that
-		// database explicitly instead of relying on the connection's default.
-		string sql = "\"lorravex_apollo_qa_db_snapshot_2025_08_03\".\"dbo\".\"uvw_bs_picklists\"";
+		// Like the others, this view name carries only the schema, so it is read from the
+		// connection's default database.
+		string sql = "\"dbo\".\"uvw_bs_picklists\"";
 		return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, sql, Token);
 	}
 }
