@@ -60,16 +60,16 @@ internal record Suffix : AuditRecord
         var query = """
                     
                     SELECT
-                          lsCRM_Prefix.ID                              AS Id
-                          , lsCRM_Prefix.LastUpdate                    AS Updated_At
-                          , lsCRM_Prefix.LastUpdateUser                AS Updated_By_StaffId
-                          , lsCRM_Prefix.`Type`                        AS Type
-                          , CAST(lsCRM_Prefix.Active AS BOOLEAN)       AS IsActive
-                          , CAST(lsCRM_Prefix.CreateDate AS TIMESTAMP) AS Created_At
-                          , lsCRM_Prefix.CreateUser                    AS Created_By_StaffId
-                          , lsCRM_Prefix.Value1                        AS Value
+                          lsCRM_Suffix.ID                              AS Id
+                          , lsCRM_Suffix.LastUpdate                    AS Updated_At
+                          , lsCRM_Suffix.LastUpdateUser                AS Updated_By_StaffId
+                          , lsCRM_Suffix.`Type`                        AS Type
+                          , CAST(lsCRM_Suffix.Active AS BOOLEAN)       AS IsActive
+                          , CAST(lsCRM_Suffix.CreateDate AS TIMESTAMP) AS Created_At
+                          , lsCRM_Suffix.CreateUser                    AS Created_By_StaffId
+                          , lsCRM_Suffix.Value1                        AS Value
                     FROM
-                          lsCRM_Prefix;
+                          lsCRM_Suffix;
                     
                     """;
         return LegacyParser.ListAsync<Suffix>(ConnectionString, ConnectionType, Parser, query, Token);
