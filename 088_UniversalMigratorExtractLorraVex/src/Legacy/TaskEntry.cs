@@ -69,8 +69,8 @@ internal record TaskEntry : AuditRecord
     /// </summary>
     private static TaskEntry Parser(DataReaderParserContext Context)
     {
-        // Only Due_Date goes through OldIsNull, which turns the legacy null marker into a null
-        // DateTime. Completed_At is taken as read. Status arrives as text and is mapped by
+        // Due_Date and Completed_At go through OldIsNull, which turns the legacy null marker into a null
+        // DateTime. Status arrives as text and is mapped by
         // TaskEntryStatuses.Parse.
         return new TaskEntry
         {
@@ -81,7 +81,7 @@ internal record TaskEntry : AuditRecord
             MatterId = Context.TryParseString("matter_id", coalesce: true),
             Staff_Assigned = Context.TryParseString("staff_assigned", coalesce: true),
             Notes = Context.TryParseString("notes", coalesce: true),
-            Completed_At = Context.TryParseDateTime("task_completed_at"),
+            Completed_At = Context.TryParseDateTime("task_completed_at").OldIsNull(default(DateTime?)),
             Completed_By = Context.TryParseString("task_completed_by", coalesce: true),
             Created_At = Context.Created_At(),
             Updated_At = Context.Updated_At(),
