@@ -15,7 +15,7 @@ public class AnnotationEndpoint : AnnotationEndpointBase<AnnotationJson, ApiClie
 
 public class AppointmentEndpoint : AppointmentEndpointBase<AppointmentJson, ApiClient>;
 
-public class AttachmentEndpoint : AttachmentEndpointBase<ActivityMimeAttachmentJson, ApiClient>;
+public class AttachmentEndpoint : AttachmentEndpointBase<AttachmentJson, ApiClient>;
 
 public class ContactEndpoint : ContactEndpointBase<ContactJson, ApiClient>;
 
