@@ -45,7 +45,7 @@ internal class DealCompanyAgent : Agent<AssociationValueJson, Include_Any>
                         {
                             Type = MigrationDbContextTables.ContactPacket,
                             Id = ContactId,
-                            Role = Input.AssociationDefinition?.Label ?? throw new NotSupportedException()
+                            Role = Input.AssociationDefinition?.Label ?? string.Empty
                         }
                     }
                 }.CreateIfValid()!;
