@@ -44,7 +44,7 @@ internal class DealPersonAgent : Agent<AssociationValueJson, Include_Any>
                         {
                             Type = MigrationDbContextTables.ContactPacket,
                             Id = ContactId,
-                            Role = Input.AssociationDefinition?.Label ?? throw new NotSupportedException()
+                            Role = Input.AssociationDefinition?.Label ?? string.Empty
                         }
                     }
                 }.CreateIfValid()!;
