@@ -43,9 +43,9 @@ namespace UniversalMigrator.Connectivity.LeapDesktop
 		}
 
 		/// <summary>
-		/// Fetches the cost recoveries created strictly between the two instants, since both bounds
-		/// are exclusive. A record stamped exactly on a boundary therefore falls outside both this
-		/// page and the one next to it.
+		/// Fetches the cost recoveries created from the first instant, inclusive, up to the second
+		/// instant, exclusive. A record stamped exactly on a boundary therefore falls into exactly
+		/// one of two adjacent pages.
 		/// </summary>
 		public async Task<ImmutableArray<GlobalCostRecoveryJson>?> GetPageAsync(DateTimeOffset FromDate,
 			DateTimeOffset TillDate, CancellationToken Token)
@@ -58,7 +58,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop
 			var till = TillDate.UtcDateTime;
 
 			var uri = AccountingUri(
-					$"accounting/costrecovery?filter=(createdDTS%20gt%20'{from:yyyy-MM-ddTHH:mm:ss}Z'%20and%20createdDTS%20lt%20'{till:yyyy-MM-ddTHH:mm:ss}Z')");
+					$"accounting/costrecovery?filter=(createdDTS%20ge%20'{from:yyyy-MM-ddTHH:mm:ss}Z'%20and%20createdDTS%20lt%20'{till:yyyy-MM-ddTHH:mm:ss}Z')");
 
 			var response = await GetJsonAsync<ImmutableArray<GlobalCostRecoveryJson>?>(uri, Token);
 
