@@ -93,7 +93,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop
 
 			if (FullyPaid)
 				uri +=
-					$"&filter=(LastUpdatedDTS%20gt%20'{FromDate?.UtcDateTime:yyyy-MM-ddTHH:mm:ss}Z'%20AND%20LastUpdatedDTS%20lt%20'{TillDate?.UtcDateTime:yyyy-MM-ddTHH:mm:ss}";
+					$"&filter=(LastUpdatedDTS%20ge%20'{FromDate?.UtcDateTime:yyyy-MM-ddTHH:mm:ss}Z'%20AND%20LastUpdatedDTS%20lt%20'{TillDate?.UtcDateTime:yyyy-MM-ddTHH:mm:ss}Z')";
 
 			var responce = await GetJsonAsync<ImmutableArray<InvoiceJson>?>(uri, Token);
 
