@@ -12,7 +12,7 @@ namespace UniversalMigrator.Connectivity.Quickbooks;
 public class QueryEndpoint : Endpoint
 {
 	/// <summary>
-	/// Each page is fetched on demand; page 2 with size 100 sends startposition 200 maxresults 100.
+	/// Each page is fetched on demand; page 2 with size 100 sends startposition 201 maxresults 100.
 	/// </summary>
 	public ConcurrentPageWalker<T> FilterAsync<T>(string? Where = null, ImmutableArray<(string Name, string Value)>? QueryArgs = null)
 	{
@@ -50,7 +50,7 @@ public class QueryEndpoint : Endpoint
 	}
 
 	private string GetPageFragment(long Skip, long Take) =>
-		$"startposition {Skip} maxresults {Take}";
+		$"startposition {Skip + 1} maxresults {Take}";
 
 	/// <summary>
 	/// A blank query sends no request and returns null.
