@@ -61,7 +61,7 @@ namespace UniversalMigrator.Inject.IManageWork.Agents
                     {
                         // E-mail wins over user name; the user name is tried only when no e-mail
                         // match was found.
-                        ret = s.Where(x => x.Email.AsText().Equals(new[] { Input.Final.Email })).FirstOrDefault();
+                        ret = s.Where(x => string.Equals(x.Email, Input.Final.Email, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
                     }
                     if (ret is null && Input.Final.UserName.IsNotBlank())
                     {

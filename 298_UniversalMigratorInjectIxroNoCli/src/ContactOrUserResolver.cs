@@ -62,9 +62,9 @@ public class ContactOrUserResolver
         if ((ret is null) && Email.IsNotBlank())
         {
             var oo = await ApiClient.Users.Cache.WhereJsonAsync();
-            // Unlike the ByEmail dictionary, this compare is ordinal and case-sensitive. When
+            // Like the ByEmail dictionary, this compare ignores case. When
             // several users match, the oldest by Created_At wins.
-            var oc = oo.Values.Where(x => x.Email.AsText().Equals(Email)).OrderBy(x => x.Created_At).ToList().FirstOrDefault();
+            var oc = oo.Values.Where(x => string.Equals(x.Email, Email, StringComparison.OrdinalIgnoreCase)).OrderBy(x => x.Created_At).ToList().FirstOrDefault();
             if (oc is not null)
             {
                 ret = new() { Id = oc.Id, Type = ContactOrUserType.User };

@@ -58,14 +58,14 @@ internal class UserAgent
 			// are also found.
 			var AllUsers = await Users.ToListAsync();
 
-			// Lookup order is e-mail first, then user name; the first exact, case-sensitive match
-			// wins and no new user is created.
+			// Lookup order is e-mail first (ignoring case), then user name (exact, case-sensitive);
+			// the first match wins and no new user is created.
 			if (ret == null)
 			{
 				var Name1 = Input.Final.Email;
 				if (Name1.IsNotBlank())
 					ret = AllUsers
-						.Where(x => x.Email.AsText().Equals(Name1))
+						.Where(x => string.Equals(x.Email, Name1, StringComparison.OrdinalIgnoreCase))
 						.FirstOrDefault();
 			}
 			if (ret == null)

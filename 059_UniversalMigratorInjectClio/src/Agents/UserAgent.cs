@@ -31,7 +31,7 @@ internal class UserAgent : Agent<UserPacket, UserJson, Include_User>
 			{
 				// Enabled accounts sort first, so when several accounts share an e-mail the
 				// enabled one is preferred.
-				ret ??= Cache.Values.Where(x => x.Email.AsText().Equals(Input.Final.Email)).OrderByDescending(x => x.Enabled).FirstOrDefault();
+				ret ??= Cache.Values.Where(x => string.Equals(x.Email, Input.Final.Email, StringComparison.OrdinalIgnoreCase)).OrderByDescending(x => x.Enabled).FirstOrDefault();
 				if (ret is null)
 				{
 					throw FrameExceptions.CannotResolveEmailToUser(Input.Final.Email);

@@ -86,10 +86,10 @@ internal class UserAgentBase
                     RepositoryId = Scope.RepositoryId
                 }).DefaultAwait();
 
-                // The match on e-mail is an exact, case-sensitive text comparison against the
+                // The match on e-mail ignores case, against the
                 // repository's member list.
                 RecipientAppendix = RecipientAppendices.Members()
-                    .Where(x => x.Email.AsText().Equals(Final_Email))
+                    .Where(x => string.Equals(x.Email, Final_Email, StringComparison.OrdinalIgnoreCase))
                     .FirstOrDefault();
 
                 if (RecipientAppendix != null)

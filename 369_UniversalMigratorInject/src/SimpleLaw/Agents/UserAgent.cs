@@ -50,7 +50,7 @@ namespace UniversalMigrator.Inject.SimpleLaw.Agents
                 // Blank e-mail skips the lookup, so each such user is always inserted. With
                 // duplicate addresses, the first attorney in query order is reused and is not
                 // updated with Data.
-                if(Input.Final.Email.IsNotBlank() && ret == null) ret = Matches.Where(x => x.Email.AsText().Equals(Input.Final.Email)).FirstOrDefault();
+                if(Input.Final.Email.IsNotBlank() && ret == null) ret = Matches.Where(x => string.Equals(x.Email, Input.Final.Email, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
                 // Insert when there is no e-mail or no attorney has it.
                 if(ret == null) ret = await ApiClient.Attorney.InsertAsync(Data);
             } 

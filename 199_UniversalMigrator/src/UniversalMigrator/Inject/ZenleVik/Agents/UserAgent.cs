@@ -9,7 +9,7 @@ internal class UserAgent : Agent<UserPacket, Include_User, JsonBase<long>>
     {
         // Users are never created here. Each one must already exist in the service, and the first
         // cached user with the same email wins.
-        var ApiUser = Users.Values.Where(x => x.Email.AsText().Equals(Input.Final.Email)).FirstOrDefault();
+        var ApiUser = Users.Values.Where(x => string.Equals(x.Email, Input.Final.Email, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
         if (ApiUser is null)
             throw FrameExceptions.CannotResolveEmailToUser(Input.Final.Email);
         return ApiUser;
