@@ -25,10 +25,13 @@ namespace UniversalMigrator.Connectivity.CasePacer
         }
 
         /// <summary>
-        /// Does not check the status code, so an error body is deserialized as T as well.
+        /// A missing resource gives default; any other error status throws instead of its body
+        /// being deserialized as T.
         /// </summary>
         protected async System.Threading.Tasks.Task<T?> AcceptJsonAsync<T>(System.Net.Http.HttpResponseMessage Response, System.Threading.CancellationToken Token)
         {
+            if (Response.StatusCode == System.Net.HttpStatusCode.NotFound) return default;
+            Response.EnsureSuccessStatusCode();
             System.String Json = await Response.Content.ReadAsStringAsync(Token).DefaultAwait();
             return ApiClientSerializer.Instance.Deserialize<T>(Json);
         }
