@@ -64,10 +64,10 @@ namespace UniversalMigrator.Extract.Dynamics.Agents
             foreach (ActivityPartyJson Party in Parties.ByIds[CommunicationId])
             {
                 String ParticipantId = Party.Id ?? throw new InvalidOperationException();
-                // A missing party id, address or party reference aborts the whole phone call
-                // rather than skipping that party.
+                // A missing party id or address aborts the whole phone call rather than skipping
+                // that party; the party reference is only required for contact and user parties.
                 String Party_Address = Party.Party_Address ?? throw new InvalidOperationException();
-                String Party_Id = Party.Party_Id ?? throw new InvalidOperationException();
+                String? Party_Id = Party.Party_Id;
 
                 String Party_Type = GetTableType(Party.Party_Type);
 
@@ -114,7 +114,7 @@ namespace UniversalMigrator.Extract.Dynamics.Agents
                             Participant =
                             {
                                 Type = Party_Type,
-                                Id = Party_Id,
+                                Id = Party_Id ?? throw new InvalidOperationException(),
                             },
                         },
                         Source =
