@@ -65,7 +65,12 @@ namespace CYNOVIA.Clio.Http.Operations
                 // The redirect target is requested without credentials.
                 var downloadRequest = Client.UnauthenticatedRequest.HttpGet().Uri(downloadLocation);
                 var result = await Client.UnauthenticatedSender.SendAsync(downloadRequest, Token).DefaultAwait();
-                // The body is returned as is; the status of this second response is not checked.
+                // An error status of this second response throws when ThrowOnException is true;
+                // otherwise the body is returned as is.
+                if (ThrowOnException)
+                {
+                    result.EnsureSuccessStatusCode();
+                }
                 ret = await result.Content.ReadAsStreamAsync(Token).DefaultAwait();
             }
 
