@@ -12,6 +12,14 @@ public abstract class MainWindowModelBase : MigrationDataModel
 	public QueueView Queue { get; }
 	public ActionBuilderBase ActionBuilder { get; }
 	/// <summary>
+	/// The queue and the action builder come from the overridable factories below.
+	/// </summary>
+	protected MainWindowModelBase()
+	{
+		Queue = CreateQueueView();
+		ActionBuilder = CreateActionBuilder();
+	}
+	/// <summary>
 	/// Subclasses may override to supply a derived view; the model passes itself in.
 	/// </summary>
 	protected virtual QueueView CreateQueueView()
@@ -33,8 +41,8 @@ public abstract class MainWindowModelBase : MigrationDataModel
 	/// </summary>
 	public bool Project_CanLoad { get { return !Project_IsLoading; } }
 	public bool Project_IsLoading { get; set; }
-	public ObservableCollection<object> Tab_Project_Items { get; }
-	public ObservableCollection<object> Tab_Instructions_Items { get; }
+	public ObservableCollection<object> Tab_Project_Items { get; } = new();
+	public ObservableCollection<object> Tab_Instructions_Items { get; } = new();
 	/// <summary>
 	/// Lazy concatenation with project items first, then instruction items; each enumeration reads
 	/// the collections' current contents.

@@ -18,11 +18,11 @@ namespace UniversalMigrator.Extract.IxroNo.Wpf
         protected override string AppName => "IxroNo";
 
         /// <summary>
-        /// Excluded from automatic change notification; the property is get-only and not reassigned
-        /// here.
+        /// Excluded from automatic change notification; the builder that CreateActionBuilder made for
+        /// the base model.
         /// </summary>
         [IgnoreAutoChangeNotification]
-        public ActionBuilderView ActionBuilder { get; }
+        public ActionBuilderView ActionBuilder => (ActionBuilderView)base.ActionBuilder;
 
         protected override ActionBuilderBase CreateActionBuilder()
         {
