@@ -91,7 +91,9 @@ public sealed class ExtractLandeTroTests : IDisposable
 					new Legacy.DocumentCategory { Id = 30, ReferenceCode = "LTR", Subject = "Letters", IsEnabled = true },
 					new Legacy.DocumentCategory { Id = 31, ReferenceCode = "PLD", Subject = "Pleadings", IsEnabled = false }) },
 				// The second document's matter code is no matter of its client: it lives under the client.
-				{ (Connection, Type, Token) => Rows(File(40, 500, 1, "Letter draft", true, "C1", "M1"), File(41, 500, 2, "Letter", false, "C1", "M1"), File(42, 501, 1, "Lease", false, "C2", "M9")) },
+				// Its newer version, of a lower row id, names another category.
+				{ (Connection, Type, Token) => Rows(File(40, 500, 1, "Letter draft", true, "C1", "M1"), File(41, 500, 2, "Letter", false, "C1", "M1"), File(42, 501, 1, "Lease", false, "C2", "M9"),
+					File(39, 501, 2, "Lease", false, "C2", "M9") with { ReferenceCode_DocumentCategory = "PLD" }) },
 				{ (Connection, Type, Token) => Rows(Version(41, 500, "Sent", Content1), Version(42, 501, "", Content2)) },
 			};
 			Sources.AddRange(base.GetSources());
@@ -138,9 +140,9 @@ public sealed class ExtractLandeTroTests : IDisposable
 
 		Assert.Equal([(Id("DCC__", 30), "Letters", PacketStatus.Active), (Id("DCC__", 31), "Pleadings", PacketStatus.Inactive)],
 			(await Context.DbSet<DocumentCategoryPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Subject, x.Final.Status)));
-		// A document keeps its newest version's name and lives under its matter (else its client);
-		// it is active while any version is.
-		Assert.Equal([(Id("DOC__", 500), "Letter", PacketStatus.Active, Id("MAT__", 20), Id("DCC__", 30)), (Id("DOC__", 501), "Lease", PacketStatus.Active, Id("CLI__", 11), Id("DCC__", 30))],
+		// A document keeps its newest version's name and category and lives under its matter (else
+		// its client); it is active while any version is.
+		Assert.Equal([(Id("DOC__", 500), "Letter", PacketStatus.Active, Id("MAT__", 20), Id("DCC__", 30)), (Id("DOC__", 501), "Lease", PacketStatus.Active, Id("CLI__", 11), Id("DCC__", 31))],
 			(await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.File.Name, x.Final.Status, x.Final.Parent.Id, x.Final.DocumentCategory.Id)));
 		// Each version's content is copied under the cache path; a version's description is its note.
 		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
