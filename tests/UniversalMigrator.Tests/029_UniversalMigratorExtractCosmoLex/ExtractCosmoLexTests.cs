@@ -62,13 +62,13 @@ public sealed class ExtractCosmoLexTests : IDisposable
 		["/group"] = """[{"id":1,"title":"Personal","description":"About the person","resourceType":"Contact","isDefault":true,"selectionType":"one","customFieldDefinitions":[{"id":11}]},{"id":2,"title":"Court","description":"","resourceType":"Matter","isDefault":false,"selectionType":"one","customFieldDefinitions":[{"id":12}]}]""",
 		["/customfielddefinitions"] = """[{"id":11,"label":"Hobby","field":"hobby","description":"Free time","active":true,"required":false,"resourceType":"Contact","renderer":"STRING_MULTI_LINE"},{"id":12,"label":"Court","field":"court","description":"","active":false,"required":true,"resourceType":"Matter","renderer":"PICKLIST","listItems":[{"id":"P1","label":"District"},{"id":"P2","label":"Supreme"}]}]""",
 		// The second contact's first party has no e-mail address and its field value is blank:
-		// neither makes a record.
+		// neither makes a record. Its null party is skipped.
 		["/contacts"] = """
 			[{"id":"C1","code":"DOW","displayName":"Cy Dow","contactType":"CC1","clientAsEntity":false,"notes":"Prefers mail",
 			  "parties":[{"name":"Cy Dow","emailAddress":"cy@dow.test","address1":"1 Main St","city":"Austin","zip":"78701","countryLongName":"USA","workPhone":"555-0100","fax":"555-0199","partyLabel":"Main"}],
 			  "customFieldPages":[{"id":1,"ordinal":1,"pageTemplateTitle":"Personal","customFieldValues":[{"value":"Chess","customFieldDefinitionId":11,"definitionId":11,"field":"hobby","renderer":"STRING_MULTI_LINE","ordinal":1}]}]},
 			 {"id":"C2","code":"ACME","name":"Acme Inc","contactType":"CC2","clientAsEntity":true,"notes":"Vendor",
-			  "parties":[{"name":"Desk","partyLabel":"Front","cellPhone":"555-0200"},{"name":"Eve Poe","emailAddress":"eve@acme.test","partyLabel":"Billing"}],
+			  "parties":[null,{"name":"Desk","partyLabel":"Front","cellPhone":"555-0200"},{"name":"Eve Poe","emailAddress":"eve@acme.test","partyLabel":"Billing"}],
 			  "customFieldPages":[{"id":2,"ordinal":1,"pageTemplateTitle":"Personal","customFieldValues":[{"value":" ","customFieldDefinitionId":11,"definitionId":11,"field":"hobby","renderer":"STRING_MULTI_LINE","ordinal":1}]}]}]
 			""",
 		["/PD"] = """
