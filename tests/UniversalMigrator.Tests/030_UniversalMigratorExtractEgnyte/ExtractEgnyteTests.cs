@@ -60,12 +60,13 @@ public sealed class ExtractEgnyteTests : IDisposable
 					 {"id":"p2","rootFolderId":"f2","name":"Estate","customerName":"Bo Diaz","location":{"streetAddress1":"2 Oak Ave","city":"Dallas","state":"TX","postalCode":"75201","country":"US"}},
 					 {"id":"p3","name":"Intake"}]
 					"""),
+				// The amount field has no help text.
 				"/pubapi/v2/groups/custom_fields" => Json("""
 					[{"name":"Legal","displayName":"Legal","priority":1,"keys":{
 					  "court":{"type":"Enum","displayName":"Court","helpText":"Where filed","priority":1,"data":["District","Supreme"]},
 					  "filed":{"type":"Date","displayName":"Filed","helpText":"","priority":2}}},
 					 {"name":"Billing","displayName":"Billing","priority":2,"keys":{
-					  "amount":{"type":"Decimal","displayName":"Amount","helpText":"","priority":1}}}]
+					  "amount":{"type":"Decimal","displayName":"Amount","helpText":null,"priority":1}}}]
 					"""),
 				"/api/v2/files/" => Json(Body!.Value.GetProperty("path").GetString() switch
 				{
