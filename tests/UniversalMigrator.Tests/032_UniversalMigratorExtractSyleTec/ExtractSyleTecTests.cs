@@ -13,14 +13,13 @@ namespace UniversalMigrator.Tests.Extract.SyleTec;
 /// <summary>
 /// The SyleTec extractor over a SQLite database the test builds with the tables its own queries
 /// name (contacts and aliases, notes and diary entries, practice areas, offices, addresses, users,
-/// their categories and departments, rate classes, customer roles, invoices). The rest are handed
+/// their categories and departments, rate classes, customer roles, invoices, activity statuses,
+/// matters with their practice area and status tables). The rest are handed
 /// in place of their queries: the name tables' queries (`column.QUERY_*`) and the custom field,
 /// document category and gender queries (`Sql.Fields.*`) are in text tables that are not in this
 /// repository; the chart of accounts, account category and contact role queries call the product's
 /// server functions, so their select lists run over SQLite with those calls read as columns of
-/// their aliases, through the records' own parsers; the matter query names a column its subquery does not select (and a `RowNo` of two subqueries),
-/// and the activity status query selects one column where its parser reads two, so neither runs
-/// on any database.
+/// their aliases, through the records' own parsers.
 /// </summary>
 public sealed class ExtractSyleTecTests : IDisposable
 {
@@ -75,8 +74,26 @@ public sealed class ExtractSyleTecTests : IDisposable
 			INSERT INTO chart_of_account_category VALUES (1, 'A', 'Assets', '2024-01-01', '2024-01-01', 7, 7), (2, 'I', 'Income', '2024-01-01', '2024-01-01', 7, 9);
 			CREATE TABLE ca_invoice (entry_Invoice_ID, entry_Invoice_Activity_Type, entry_Invoice_Adjusted, entry_Invoice_Amount, entry_Invoice_Date_Entered, entry_Invoice_Date_Issued,
 				entry_Invoice_DocumentNumber, entry_Invoice_Entity_ID, entry_Invoice_Notes, entry_Invoice_Status, createdAt, updatedAt, createdById, updatedById);
-			INSERT INTO ca_invoice VALUES (20, 1, 0, 150.5, '2024-03-01', '2024-03-02', 'INV-20', 3, 'March', 9, '2024-03-01', '2024-03-01', 7, 7),
-				(21, 1, 0, 80, '2024-04-01', '2024-04-02', 'INV-21', 1, 'April', 13, '2024-04-01', '2024-04-01', 7, 7);
+			INSERT INTO ca_invoice VALUES (20, 1, 0, 150.5, '2024-03-01', '2024-03-02', 'INV-20', 3, 'March', 6, '2024-03-01', '2024-03-01', 7, 7),
+				(21, 1, 0, 80, '2024-04-01', '2024-04-02', 'INV-21', 1, 'April', 10, '2024-04-01', '2024-04-01', 7, 7);
+			CREATE TABLE ActivityStatus (Id, ReferenceCode);
+			INSERT INTO ActivityStatus VALUES (6, 'PAID'), (10, 'VOID');
+			CREATE TABLE ca_matter (entry_Matter_ID, relationship_TimeKeeper);
+			INSERT INTO ca_matter VALUES (3, 1), (8, 1);
+			CREATE TABLE ca_timekeeper (entry_Timekeeper_ID);
+			INSERT INTO ca_timekeeper VALUES (1);
+			CREATE TABLE ca_matter_practice_area (cat_Matter_Practice_Area_ID, relationship_Matter);
+			INSERT INTO ca_matter_practice_area VALUES (4, 3), (14, 8);
+			CREATE TABLE ca_matter_status (relationship_Matter, cat_Matter_status, catd_Matter_Status_Date);
+			INSERT INTO ca_matter_status VALUES (3, 1, '2024-01-01'), (3, 2, '2024-02-01'), (8, 1, '2024-01-01');
+			CREATE TABLE cat_matter_status (cat_Matter_Status_ID, relationship_Practice_Area, cat_Matter_Funding, relationship_Matter_Closing);
+			INSERT INTO cat_matter_status VALUES (1, 1, 1, 1), (2, 1, 1, 1);
+			CREATE TABLE cat_practice_area (cat_Practice_Area_ID);
+			INSERT INTO cat_practice_area VALUES (1);
+			CREATE TABLE cat_matter_funding (cat_Matter_Funding_ID);
+			INSERT INTO cat_matter_funding VALUES (1);
+			CREATE TABLE cat_matter_closing (cat_Matter_Closing_ID);
+			INSERT INTO cat_matter_closing VALUES (1);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -112,14 +129,12 @@ public sealed class ExtractSyleTecTests : IDisposable
 				{ (Connection, Type, Token) => Rows(Name(1, Legacy.NameType.Contact, "C-1", "Ann Lee", true), Name(2, Legacy.NameType.Client, "C-2", "Bolt Inc", false), Name(6, Legacy.NameType.Vendor, "V-6", "Cy Dow", true),
 					Name(3, Legacy.NameType.Matter, "M-3", "Lee estate", true, 1), Name(8, Legacy.NameType.Matter, "M-8", "Bolt lease", false, 2),
 					Name(7, Legacy.NameType.Employee, "E-7", "Sam Poe", true), Name(9, Legacy.NameType.Employee, "E-9", "Tia Roe", false)) },
-				{ (Connection, Type, Token) => Rows(new Legacy.Matter { Id = 3, PracticeAreaId = 4 }, new Legacy.Matter { Id = 8, PracticeAreaId = 14 }) },
 				{ (Connection, Type, Token) => Rows(new Legacy.NameRelatedName { Id = (3, 1), ParentNameId = 3, ChildNameId = 1, ContactRoleId = 1, Role = "Executor" },
 					new Legacy.NameRelatedName { Id = (8, 6), ParentNameId = 8, ChildNameId = 6, ContactRoleId = null, Role = "Landlord" }) },
 				{ (Connection, Type, Token) => Select<Legacy.ContactRole>(Connection, Type, "SELECT [id], [is_active], [ref_code] AS [referenceCode], [description] AS [subject], creator_user_id, modified_user_id, [date_created], [date_modified] FROM [identities_contact_role]", Token) },
 				{ (Connection, Type, Token) => Rows(new Legacy.NameRelatedUser { Id = (3, 7), ParentNameId = 3, ChildUserId = 7, CustomerRoleId = 1 }, new Legacy.NameRelatedUser { Id = (8, 9), ParentNameId = 8, ChildUserId = 9, CustomerRoleId = 2 }) },
 				{ (Connection, Type, Token) => Rows(new Legacy.NameOriginatingName { Id = 1, DetailId = 1, ParentNameId = 3, ChildNameId = 7, Percent = 0.5m }, new Legacy.NameOriginatingName { Id = 2, DetailId = 2, ParentNameId = 8, ChildNameId = 9, Percent = 1m }) },
 				{ (Connection, Type, Token) => Rows(new Legacy.NameResponsibleName { Id = 1, DetailId = 1, ParentNameId = 3, ChildNameId = 9, Percent = 1m }, new Legacy.NameResponsibleName { Id = 2, DetailId = 2, ParentNameId = 8, ChildNameId = 7, Percent = 1m }) },
-				{ (Connection, Type, Token) => Rows(new Legacy.ActivityStatus { Id = 9, ReferenceCode = "PAID", ActivityStatusCode = Legacy.ActivityStatusCode.Paid }, new Legacy.ActivityStatus { Id = 13, ReferenceCode = "VOID", ActivityStatusCode = Legacy.ActivityStatusCode.Void }) },
 				{ (Connection, Type, Token) => Select<Legacy.ChartOfAccount>(Connection, Type, "SELECT [id], [chart_of_account_category_id], [is_active], [ref_code], [description], [date_created], [date_modified], creator_user_id, modified_user_id FROM [chart_of_account]", Token) },
 				{ (Connection, Type, Token) => Select<Legacy.ChartOfAccountCategory>(Connection, Type, "SELECT [id], [ref_code], [description], [date_created], [date_modified], creator_user_id, modified_user_id FROM [chart_of_account_category]", Token) },
 				{ (Connection, Type, Token) => Rows(new Legacy.CustomFieldDataType { Id = 5, Subject = "String", Datatype = Legacy.CustomField_DataType.String }, new Legacy.CustomFieldDataType { Id = 6, Subject = "Lookup", Datatype = Legacy.CustomField_DataType.Lookup }) },
