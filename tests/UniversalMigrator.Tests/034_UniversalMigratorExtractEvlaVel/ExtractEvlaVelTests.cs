@@ -48,6 +48,9 @@ public sealed class ExtractEvlaVelTests : IDisposable
 			CREATE TABLE Activity_TimeDayBook (Id, ActivityCategoryId, MatterId, UserId, InvoiceId, Type, Billable, Date, Units, Duration, Rate, Charged, Description, Created_At, Updated_At);
 			INSERT INTO Activity_TimeDayBook VALUES (1, 'DRAFT', 'M1', 'AL', 0, 'TIME', 1, '2024-03-05', 1, 90, 200, 300, 'Drafted the claim', '2024-03-05', '2024-03-05'),
 				(2, '', 'M2', 'BR', 0, 'CHARGE', 1, '2024-03-06', 3, 0, 10, 30, 'Copies', '2024-03-06', '2024-03-06');
+			CREATE TABLE Activity_TimeEntry (Id, ActivityCategoryId, MatterId, UserId, InvoiceId, Type, Billable, Date, Units, Duration, Rate, Charged, Description, Created_At, Updated_At);
+			INSERT INTO Activity_TimeEntry VALUES (3, 'COURT', 'M2', 'AL', 0, 'TIME', 1, '2024-03-07', 1, 60, 200, 200, 'Attended court', '2024-03-07', '2024-03-07'),
+				(4, '', 'M1', 'BR', 0, 'CHARGE', 1, '2024-03-08', 2, 0, 5, 10, 'Postage', '2024-03-08', '2024-03-08');
 			""";
 		Command.ExecuteNonQuery();
 		File.WriteAllText(Path.Combine(Files, "claim.docx"), "the claim");
@@ -90,7 +93,7 @@ public sealed class ExtractEvlaVelTests : IDisposable
 					Email = "law@roe.test", WebAddress = "", Phone_Main = "555-0100", Phone_Cell = "", Phone_Home = "", Phone_Fax = "555-0199", Notes = "",
 				}, new Legacy.MatterParticipatingContact
 				{
-					Id = "P2", FullName = "Hal Kim", Prefix = "Dr", FirstName = "Hal", LastName = "Kim", Company = "", PostalAddress = "", LegalAddress = "",
+					Id = "P2", FullName = "Hal Kim", Prefix = "Dr", FirstName = "Hal", LastName = "Kim", Company = "", PostalAddress = "2 Elm St", LegalAddress = "9 Oak Ave",
 					Email = "", WebAddress = "", Phone_Main = "", Phone_Cell = "555-0400", Phone_Home = "", Phone_Fax = "", Notes = "",
 				}) },
 				// A role the table lacks keeps its code.
@@ -142,10 +145,11 @@ public sealed class ExtractEvlaVelTests : IDisposable
 		Assert.Equal(new[] { (Client("C3"), "eve@inc.test"), (Employee("C1"), "di@dow.test"), (Participant("P1"), "law@roe.test"), (Child(10), "ida@kim.test") }.Order(),
 			(await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Value)).Order());
 		// A participant's blank numbers make none; its postal and legal address differ only in case,
-		// so they make one address; its company becomes its employer's name.
+		// so they make one address, while another's differing ones make two; its company becomes
+		// its employer's name.
 		Assert.Equal(new[] { (Client("C3"), "555-0300"), (Employee("C1"), "555-0101"), (Employee("C3"), "555-0301"), (Participant("P1"), "555-0100"), (Participant("P1"), "555-0199"), (Participant("P2"), "555-0400") }.Order(),
 			(await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.PhoneNumber)).Order());
-		Assert.Equal(new[] { (Client("C3"), "3 Bay Rd"), (Employee("C3"), "4 Bay Rd"), (Participant("P1"), "1 Main St") }.Order(),
+		Assert.Equal(new[] { (Client("C3"), "3 Bay Rd"), (Employee("C3"), "4 Bay Rd"), (Participant("P1"), "1 Main St"), (Participant("P2"), "2 Elm St"), (Participant("P2"), "9 Oak Ave") }.Order(),
 			(await Context.DbSet<PostalAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Street1)).Order());
 		Assert.Equal([(Participant("P1"), "Roe Holdings")], (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Value)));
 		Assert.Equal(4, await Context.DbSet<CustomFieldDefinitionPacket>().CountAsync());
@@ -156,6 +160,8 @@ public sealed class ExtractEvlaVelTests : IDisposable
 			(await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.ClientContact.Id, x.Final.PracticeArea.Id, x.Final.Status)).Order());
 		var Participants = await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync();
 		Assert.Equal([("M1", "AL"), ("M1", "BR"), ("M2", "AL"), ("M2", "BR")], Participants.Where(x => x.Final.Participant.Type == MigrationDbContextTables.UserPacket).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id)).Order());
+		// Each user takes part under the name of the role it fills.
+		Assert.Equal([("AL", "FE_code"), ("AL", "FE_code"), ("BR", "Partner"), ("BR", "Partner")], Participants.Where(x => x.Final.Participant.Type == MigrationDbContextTables.UserPacket).Select(x => (x.Final.Participant.Id, x.Final.Participant.Role)).Order());
 		Assert.Equal([("M1", Participant("P1"), "Opponent"), ("M1", Participant("P1"), "XYZ"), ("M2", Participant("P2"), "Witness")],
 			Participants.Where(x => x.Final.Participant.Type == MigrationDbContextTables.ContactPacket).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role)).Order());
 		Assert.Equal([("OPP", PacketStatus.Active), ("WIT", PacketStatus.Deleted)], (await Context.DbSet<PracticeAreaPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Status)).Order());
@@ -173,13 +179,12 @@ public sealed class ExtractEvlaVelTests : IDisposable
 		Assert.Equal([(Diary(43), "M2")], (await Context.DbSet<TaskEntryRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.TaskEntry.Id, x.Final.RelatedTo.Id)));
 		Assert.Equal([(Diary(43), "AL")], (await Context.DbSet<TaskEntryAssignedToEntityPacket>().ToListAsync()).Select(x => (x.Final.TaskEntry.Id, x.Final.AssignedTo.Id)));
 
-		// The time entries' query reads the day book's table too (given SQL), so each day book row
-		// becomes one activity of each kind.
+		// The day book's rows and the time entries' rows each become activities of their kind.
 		string DayBook(long Id) => Frame.PrefixId(Module.Agents.StringResources.TimeDayBookPrefix(), $"{Id}");
 		string TimeEntry(long Id) => Frame.PrefixId(Module.Agents.StringResources.TimeEntryPrefix(), $"{Id}");
-		Assert.Equal(new[] { (DayBook(1), "Drafted the claim", "M1", "DRAFT", TimeSpan.FromMinutes(90)), (TimeEntry(1), "Drafted the claim", "M1", "DRAFT", TimeSpan.FromMinutes(90)) }.Order(),
+		Assert.Equal(new[] { (DayBook(1), "Drafted the claim", "M1", "DRAFT", TimeSpan.FromMinutes(90)), (TimeEntry(3), "Attended court", "M2", "COURT", TimeSpan.FromMinutes(60)) }.Order(),
 			(await Context.DbSet<TimeActivityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Description, x.Final.Parent.Id, x.Final.TimeActivityTemplate.Id, x.Final.Duration)).Order());
-		Assert.Equal([(DayBook(2), "Copies", 30m), (TimeEntry(2), "Copies", 30m)], (await Context.DbSet<ExpenseActivityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Description, x.Final.Total.Override)).Order());
+		Assert.Equal([(DayBook(2), "Copies", 30m), (TimeEntry(4), "Postage", 10m)], (await Context.DbSet<ExpenseActivityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Description, x.Final.Total.Override)).Order());
 		Assert.Equal([("COURT", "Court time"), ("DRAFT", "Drafting")], (await Context.DbSet<TimeActivityTemplatePacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
 
 		// Documents in their categories, each with its file as its latest version.
