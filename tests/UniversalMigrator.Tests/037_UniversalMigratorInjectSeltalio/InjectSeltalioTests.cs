@@ -54,7 +54,8 @@ public sealed class InjectSeltalioTests : IDisposable
 				F(new CustomFieldValuePacket { Id = "v4", CustomFieldDefinition = { Id = "cf2" }, Value = "District", Parent = Matter("m2") }),
 				F(new NotePacket { Id = "n1", Subject = "Called", Parent = Contact("c1") }),
 				F(new NotePacket { Id = "n2", Subject = "Visited", Parent = Contact("c2") }),
-				F(new NotePacket { Id = "n3", Subject = "Hearing set", Parent = Matter("m1") }),
+				// A matter note written by a user is owned by that user as the service knows them.
+				F(new NotePacket { Id = "n3", Subject = "Hearing set", Parent = Matter("m1"), Created = { By = { Id = "u2" } } }),
 				F(new NotePacket { Id = "n4", Subject = "Closing", Parent = Matter("m2") }),
 				// The second matter's witness is a role the service's role list does not have.
 				F(new MatterParticipatingEntityPacket { Id = "p1", Matter = { Id = "m1" }, Participant = { Type = MigrationDbContextTables.ContactPacket, Id = "c2", Role = "Opponent" } }),
@@ -173,6 +174,7 @@ public sealed class InjectSeltalioTests : IDisposable
 			Enumerable.Range(6, 11).Select(x => Update(x, Writes[x].Table == "Account" ? "Referral__c" : "Court__c")).Where(x => x.Item3 != "").Order());
 		Assert.Equal(new[] { (Id(Matters, "m1"), "005000000000001AAA"), (Id(Matters, "m2"), Id(Users, "u2")) }.Order(), Enumerable.Range(6, 11).Select(x => Update(x, "seltalio_pm__Principal_Attorney__c")).Where(x => x.Item3 != "").Select(x => (x.Item2, x.Item3)).Order());
 		Assert.Equal([Id(Contacts, "c1"), Id(Contacts, "c2"), Id(Matters, "m1"), Id(Matters, "m2")], new[] { ("Called", "seltalio_pm__lit_Account__c"), ("Visited", "seltalio_pm__lit_Account__c"), ("Hearing set", "seltalio_pm__lit_Matter__c"), ("Closing", "seltalio_pm__lit_Matter__c") }.Select(x => Link("seltalio_pm__Note__c", x.Item2, x.Item1, "Name")));
+		Assert.Equal(Id(Users, "u2"), Link("seltalio_pm__Note__c", "OwnerId", "Hearing set", "Name"));
 		Assert.Equal((Id(Matters, "m1"), Id(Contacts, "c2"), "Opponent"), (Writes[6..17].Single(x => x.Table == "seltalio_pm__Role__c").Fields["seltalio_pm__Matter__c"], Writes[6..17].Single(x => x.Table == "seltalio_pm__Role__c").Fields["seltalio_pm__Party__c"], Writes[6..17].Single(x => x.Table == "seltalio_pm__Role__c").Fields["seltalio_pm__Role__c"]));
 		var (Events, Tasks, Emails) = (await All<CalendarEntryPacket>(), await All<TaskEntryPacket>(), await All<CommunicationPacket>());
 		Assert.Equal(new[] { (Id(Events, "e1"), "005000000000001AAA"), (Id(Events, "e2"), Id(Users, "u2")) }.Order(), Writes.Where(x => x.Table == "EventAttendee").Select(x => (x.Fields["EventId"], x.Fields["RelationId"])).Order());
