@@ -35,8 +35,8 @@ public sealed class ExtractZalroRioTests : IDisposable
 			INSERT INTO CALENDAR VALUES (50, 3, 0, 'Court', 'Hearing', '', '2024-03-01 09:00:00', '2024-03-01 10:00:00', 0, '2024-03-01 08:00:00', 0, NULL, 7, '2024-02-01'),
 				(51, 4, 0, 'Office', 'Meeting', 'Agenda', '2024-03-02 09:00:00', '2024-03-02 09:30:00', 0, NULL, 0, NULL, 8, '2024-02-01');
 			CREATE TABLE T_Client (Client_id, Client_pid, Name, Type_int, Phone1, Phone2, Remark, Fax1, Fax2, Cell, Email, Email2, Email3, Email_Default, Social_Skype, Website, Address1_Street, Address1_CEDEX, Address1_City, Address1_Region, Address1_Country, Address1_PostalCode, Address2_Street, Address2_CEDEX, Address2_City, Address2_Country, Address2_Region, Address2_PostalCode, SocietyLegalStatus_id, BankAccount1_Account, BankAccount1_Label, BankAccount1_BIC, BankAccount1_IBAN, BankAccount2_Account, BankAccount2_Label, BankAccount2_BIC, BankAccount2_IBAN, BankAccount3_Account, BankAccount3_Label, BankAccount3_BIC, BankAccount3_IBAN, BankAccount_Foreign_Account, BankAccount_Foreign_Label, HiddenCol_1, HiddenCol_2, HiddenCol_3, HiddenCol_4);
-			INSERT INTO T_Client (Client_id, Client_pid, Name, Type_int, Phone1, Email, Address1_Street, Address1_City, Address1_Region, Address1_Country, Address1_PostalCode) VALUES
-				(1, 0, 'Cy Dow', 1, '555-0100', 'cy@dow.test', '1 Main St', 'Paris', '', 'FR', '75001'), (2, 0, 'Acme SA', 2, '', '', '', '', '', '', '');
+			INSERT INTO T_Client (Client_id, Client_pid, Name, Type_int, Phone1, Email, Address1_Street, Address1_City, Address1_Region, Address1_Country, Address1_PostalCode, HiddenCol_2, HiddenCol_4) VALUES
+				(1, 0, 'Cy Dow', 1, '555-0100', 'cy@dow.test', '1 Main St', 'Paris', '', 'FR', '75001', 'RCB-1', 'FR-TVA-1'), (2, 0, 'Acme SA', 2, '', '', '', '', '', '', '', NULL, NULL);
 			CREATE TABLE AdrDir (id, ib_archived, contact_type, name1, name2, name_prefix, prfx_tit, name_suffix, institution, memo, remarks_3, remarks_2, remarks_1, birthday, birth_place, language_id, introduction, salutation,
 				title_1, title_2, title_3, kz1, kz2, kz3, gegenstand1, gegenstand2, gegenstand3, min_auftragswert, max_auftragswert, tarif_auftraggeber, ls_rabatt_prz);
 			INSERT INTO AdrDir (id, ib_archived, contact_type, name1, name2, name_prefix, prfx_tit, name_suffix, memo) VALUES (1, 0, '1', 'Dow', 'Cy', '', '', '', 'Prefers mail'), (2, 1, '2', 'Acme SA', '', '', '', '', '');
@@ -180,7 +180,8 @@ public sealed class ExtractZalroRioTests : IDisposable
 		async Task<List<(string, string)>> Links<T>(Func<Frame<T>, (string, string)> Select) where T : Packet, new() => (await Context.DbSet<T>().ToListAsync()).Select(Select).Order().ToList();
 		static void Same(IEnumerable<(string, string)> Expected, List<(string, string)> Actual) => Assert.Equal(Expected.Order(), Actual);
 
-		Same([("7", "Ann"), ("8", "Bob")], await Links<UserPacket>(x => (x.Id, x.Final.FirstName)));
+		// Ann's row is inactive, Bob's active.
+		Same([("7", $"Ann {PacketStatus.Inactive}"), ("8", $"Bob {PacketStatus.Destination}")], await Links<UserPacket>(x => (x.Id, $"{x.Final.FirstName} {x.Final.Status}")));
 		Same([("1", "Cy Dow"), ("2", "Acme SA")], await Links<ContactPacket>(x => (x.Id, x.Final.FullName)));
 		Same([("1", "Client"), ("2", "Adversary")], await Links<ContactCategoryPacket>(x => (x.Id, x.Final.Subject)));
 		Same([("1", "1"), ("2", "2")], await Links<ContactCategoryParticipatingEntityPacket>(x => (x.Final.ContactCategory.Id, x.Final.Participant.Id)));
@@ -250,5 +251,6 @@ public sealed class ExtractZalroRioTests : IDisposable
 		Assert.All(Values, x => Assert.Contains(x.Final.CustomFieldDefinition.Id, Definitions));
 		Assert.Contains(Values, x => (x.Final.Parent.Id, x.Final.Value) == ("1", "Chess"));
 		Assert.Contains(Values, x => (x.Final.Parent.Id, x.Final.Value) == ("3", "500"));
+		Assert.Contains(Values, x => (x.Final.Parent.Id, x.Final.CustomFieldDefinition.Id, x.Final.Value) == ("1", Frame.AggregateId(MigrationDbContextTables.ContactPacket, "unknown_tva"), "FR-TVA-1"));
 	}
 }
