@@ -57,9 +57,9 @@ public sealed class ExtractDocuWareTests : IDisposable
 		private static string Field(string Name, string Value, bool System = false) =>
 			$$"""{"FieldName":"{{Name}}","ItemElementName":"String","Item":"{{Value}}","SystemField":{{(System ? "true" : "false")}}}""";
 
-		private static string Document(string Cabinet, long Id, string Title, string Client, string Status, string Version, string Comment) =>
-			$$"""{"Id":{{Id}},"Title":"{{Title}}","ContentType":"application/pdf","FileCabinetId":"{{Cabinet}}"{{Status}},"Links":[{"Rel":"AllVersions","Href":"/DocuWare/Platform/FileCabinets/{{Cabinet}}/Documents/{{Id}}/Versions"}],"Fields":[{{string.Join(",",
-				Field("CLIENT", Client), Field("YEAR", "2024"), Field("DWEXTENSION", ".pdf", true), Field("DWSTOREUSER", "ANN", true), Field("DWVERSION", Version, true), Field("DWVERSIONCOMMENT", Comment, true))}}]}""";
+		private static string Document(string Cabinet, long Id, string Title, string Client, string Status, string? Version, string Comment) =>
+			$$"""{"Id":{{Id}},"Title":"{{Title}}","ContentType":"application/pdf","FileCabinetId":"{{Cabinet}}"{{Status}},"Links":[{"Rel":"AllVersions","Href":"/DocuWare/Platform/FileCabinets/{{Cabinet}}/Documents/{{Id}}/Versions"}],"Fields":[{{string.Join(",", new[] {
+				Field("CLIENT", Client), Field("YEAR", "2024"), Field("DWEXTENSION", ".pdf", true), Field("DWSTOREUSER", "ANN", true), Version is null ? null : Field("DWVERSION", Version, true), Field("DWVERSIONCOMMENT", Comment, true) }.OfType<string>())}}]}""";
 
 		private static string Lease(long Id, string Version, string Comment) => Document("FC1", Id, "Lease", "Smith", ",\"VersionStatus\":\"Manual\"", Version, Comment);
 
@@ -84,7 +84,7 @@ public sealed class ExtractDocuWareTests : IDisposable
 			(_, "?dialogType=Search") => $$"""{"Dialog":[{"Id":"d-{{Path.Split('/')[2]}}","Type":"Search","IsDefault":true,"FileCabinetId":"{{Path.Split('/')[2]}}"}]}""",
 			(_, _) when Path.Contains("/Dialogs/d-") => $$"""{"Id":"d-{{Path.Split('/')[2]}}","Type":"Search","IsDefault":true,"FileCabinetId":"{{Path.Split('/')[2]}}","Query":{"Fields":["CLIENT","YEAR"]},"Fields":[{"DbFieldName":"CLIENT","IsHierarchy":true},{"DbFieldName":"YEAR","IsHierarchy":true}]}""",
 			("/FileCabinets/FC1/Documents", "?skip=0&take=100") => $$"""{"Items":[{{Lease(42, "2.0", "Signed")}}]}""",
-			("/FileCabinets/FC2/Documents", "?skip=0&take=100") => $$"""{"Items":[{{Document("FC2", 43, "Memo", "", "", "1.0", "")}}]}""",
+			("/FileCabinets/FC2/Documents", "?skip=0&take=100") => $$"""{"Items":[{{Document("FC2", 43, "Memo", "", "", null, "")}}]}""",
 			("/FileCabinets/FC1/Documents" or "/FileCabinets/FC2/Documents", _) => """{"Items":[]}""",
 			("/FileCabinets/FC1/Documents/42", "") => Lease(42, "2.0", "Signed"),
 			("/DocuWare/Platform/FileCabinets/FC1/Documents/42/Versions", _) => $$"""{"Items":[{{Lease(42, "2.0", "Signed")}},{{Lease(41, "1.0", "Draft")}}]}""",
@@ -166,7 +166,7 @@ public sealed class ExtractDocuWareTests : IDisposable
 		Assert.Equal([(Documents[0].Id, "2024", "Year"), (Documents[0].Id, "Smith", "Client"), (Documents[1].Id, "2024", "Year")],
 			Values.Select(x => (x.Final.Parent.Id, x.Final.Value, Definitions.Single(y => y.Id == x.Final.CustomFieldDefinition.Id).Final.Subject)).Order());
 		// The versions with their downloaded content; a document without a version status is its
-		// own one version.
+		// own one version, and one without a version field is version 1.0.
 		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Final.Content.FromPath).ToList();
 		Assert.Equal([(Documents[0].Id, 10L, "1.0", "v41"), (Documents[0].Id, 20L, "2.0", "v42"), (Documents[1].Id, 10L, "1.0", "v43")],
 			Versions.Select(x => (x.Final.DocumentFile.Id, x.Final.DisplayOrder.GetValueOrDefault(), x.Final.ReferenceCode, File.ReadAllText(x.Final.Content.FromPath))).Order());
