@@ -66,7 +66,7 @@ public sealed class ExtractHelloSignTests : IDisposable
 					 "signatures":[{"signature_id":"sig1","signer_email_address":"carl@client.example","signer_name":"Carl","signer_role":"Tenant","order":0,"last_viewed_at":1714644000}]},
 					 {"signature_request_id":"sr2","title":"Deed","original_title":"Deed","subject":"Deed","message":"","metadata":{},"is_complete":true,"is_declined":false,"has_error":false,"signing_url":null,"signing_redirect_url":null,"details_url":null,
 					 "requester_email_address":"ann@firm.example","created_at":1714557600,"custom_fields":[],"attachments":null,"response_data":null,"template_ids":null,"cc_email_addresses":null,
-					 "signatures":[{"signature_id":"sig2","signer_email_address":"","signer_name":"Dee","signer_role":"Buyer","order":0}]}]}
+					 "signatures":[{"signature_id":"sig3","signer_email_address":"eve@client.example","signer_name":"Eve","signer_role":"Witness","order":1},{"signature_id":"sig2","signer_email_address":"","signer_name":"Dee","signer_role":"Buyer","order":0}]}]}
 					""",
 				"/v3/template/list" when First => """{"templates":[{"template_id":"t1","title":"Lease form","updated_at":1714557600},{"template_id":"t2","title":"Deed form","updated_at":1714557600}]}""",
 				_ when Path.Contains("/files/") => Path,
@@ -92,19 +92,21 @@ public sealed class ExtractHelloSignTests : IDisposable
 
 		using var Context = Store.Connect();
 		// The last activity of the first is its signer's view, a day after the request, so the
-		// signer updated it; the second's signer has no address (the mistake), so its requester did.
+		// signer updated it; the second's signers have no activity (and one no address, the
+		// mistake), so its requester did.
 		var Emails = (await Context.DbSet<CommunicationPacket>().ToListAsync()).OrderBy(x => x.Id);
 		Assert.Equal([("sr1", "Please sign", "Sign by Friday", DateTimeOffset.FromUnixTimeSeconds(1714644000), "carl@client.example"), ("sr2", "Deed", "", (DateTimeOffset?)null, "ann@firm.example")],
 			Emails.Select(x => (x.Id, x.Final.Subject, x.Final.Body.Text, x.Final.Updated.At, x.Final.Updated.By.Id)));
 
 		// The copied address comes once whatever its case; each signer is keyed by its signature.
-		var People = (await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).OrderBy(x => x.Final.Communication.Id).ThenBy(x => x.Final.Role).Select(x => (x.Final.Communication.Id, x.Final.Role, x.Final.Participant.Email));
+		var People = (await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).OrderBy(x => x.Final.Communication.Id).ThenBy(x => x.Final.Role).ThenBy(x => x.Final.Participant.Email, StringComparer.Ordinal).Select(x => (x.Final.Communication.Id, x.Final.Role, x.Final.Participant.Email));
 		Assert.Equal([
 			("sr1", CommunicationParticipatingPacketRole.From, "ann@firm.example"),
 			("sr1", CommunicationParticipatingPacketRole.To, "Bob@firm.example"),
 			("sr1", CommunicationParticipatingPacketRole.Referer, "carl@client.example"),
 			("sr2", CommunicationParticipatingPacketRole.From, "ann@firm.example"),
-			("sr2", CommunicationParticipatingPacketRole.Referer, "")], People);
+			("sr2", CommunicationParticipatingPacketRole.Referer, ""),
+			("sr2", CommunicationParticipatingPacketRole.Referer, "eve@client.example")], People);
 
 		// Each request's and template's PDF and archive come down into the cache; a template's two documents take its title.
 		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).Select(x => File.ReadAllText(x.Final.Content.FromPath)).Order();
