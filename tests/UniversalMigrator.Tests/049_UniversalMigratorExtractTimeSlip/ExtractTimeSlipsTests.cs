@@ -30,7 +30,7 @@ public sealed class ExtractTimeSlipsTests : IDisposable
 		using var Command = Connection.CreateCommand();
 		// A duration is in seconds. A slip's text has a length in its bytes 6 and 7 (one more than
 		// the text) and starts at byte 8; the first slip has none (the mistake), so its activity
-		// code's name describes it.
+		// code's name describes it. The users' field values have their id column last.
 		Command.CommandText = """
 			CREATE TABLE BUCH (BCZahler, BCEvent, BCAutonummer, BCTyp, BCStatus, BCBetrag, BCAkte, BCVon, BCBis, BCStunden, BCMenge, BCPreis, BCErstellt,
 				BCRENr, BCRDatum, BCText, BCInit, BCGruppe, BCKPeriode, BCKSatz, BCKBetrag);
@@ -42,8 +42,8 @@ public sealed class ExtractTimeSlipsTests : IDisposable
 				(2, 0, 6, 8, 'ACME-2', NULL, 45353, 100, 0, 0, 0, 0, 100, 0, 45383);
 			CREATE TABLE Contact_CustomData (Cust_ID, Referral, Tier);
 			INSERT INTO Contact_CustomData VALUES (7, 'Web', 'Gold'), (8, 'Ad', 'Silver');
-			CREATE TABLE User_CustomData (Cust_ID, BarNumber);
-			INSERT INTO User_CustomData VALUES (1, 'B-1'), (2, 'B-2');
+			CREATE TABLE User_CustomData (BarNumber, Cust_ID);
+			INSERT INTO User_CustomData VALUES ('B-1', 1), ('B-2', 2);
 			""";
 		Command.ExecuteNonQuery();
 	}
