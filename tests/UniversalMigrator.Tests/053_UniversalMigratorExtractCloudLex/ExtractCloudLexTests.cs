@@ -90,7 +90,7 @@ public sealed class ExtractCloudLexTests : IDisposable
 				{"Id":11,"Type":"Client","First_Name":"Ann","Last_Name":"Poe","Email_Ids":"ann@poe.test, ann@home.test",
 				 "Phone":[{"Id":"p1","Value":"555-0100","Phone_Type":"home","Is_Primary":1}],"Deleted":0}
 				""",
-			("/v1/contact/12", _) => """{"Id":12,"Type":"Judge","First_Name":"Cy","Last_Name":"Dow","Phone":[{"Id":"p2","Value":"555-0200","Phone_Type":"work","Is_Primary":0}],"Deleted":0}""",
+			("/v1/contact/12", _) => """{"Id":12,"Type":"Judge","First_Name":"Cy","Middle_Name":"Q","Last_Name":"Dow","Phone":[{"Id":"p2","Value":"555-0200","Phone_Type":"work","Is_Primary":0}],"Deleted":0}""",
 			("/generallandinggrid/", "1") => """{"matters":[{"Id":21},{"Id":22}]}""",
 			("/generallandinggrid/", _) => """{"matters":[]}""",
 			("/matteredit/21", _) => """
@@ -155,8 +155,9 @@ public sealed class ExtractCloudLexTests : IDisposable
 		Assert.Equal([("Auto", "Injury"), ("Family", ""), ("Injury", "")], (await Context.DbSet<PracticeAreaPacket>().ToListAsync()).Select(x => (x.Final.Subject, x.Final.ParentPracticeArea.Id)).Select(x => (x.Subject, x.Id == Id(MigrationDbContextTables.AssociationPracticeArea1Packet, 1) ? "Injury" : x.Id ?? "")).Order());
 		Assert.Equal([("Closed", ""), ("Intake", Id(MigrationDbContextTables.AssociationMatterStage1Packet, 1)), ("Open", "")], (await Context.DbSet<MatterStagePacket>().ToListAsync()).Select(x => (x.Final.Subject, x.Final.ParentMatterStage.Id ?? "")).Order());
 
-		// Each contact found by the search is read by its id and type; its type is a category.
-		Assert.Equal([(Poe, "Ann", "Poe"), (Dow, "Cy", "Dow")], (await Context.DbSet<ContactPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.FirstName, x.Final.LastName)));
+		// Each contact found by the search is read by its id and type; its type is a category. A
+		// person with a middle name stays a person.
+		Assert.Equal([(Poe, ContactPacketKind.Person, "Ann", "Poe"), (Dow, ContactPacketKind.Person, "Cy", "Dow")], (await Context.DbSet<ContactPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Kind, x.Final.FirstName, x.Final.LastName)));
 		Assert.Equal(["Client", "Judge"], (await Context.DbSet<ContactCategoryPacket>().ToListAsync()).Select(x => x.Final.Subject).Order());
 		Assert.Equal([("555-0100", true, Poe), ("555-0200", false, Dow)], (await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Final.PhoneNumber, x.Final.IsPrimary, x.Final.Parent.Id)).Order());
 		// The e-mail ids come as one comma-separated text, one address each.
