@@ -34,7 +34,7 @@ public sealed class ExtractProclaimTests : IDisposable
 			CREATE TABLE Matter (Id, MatterIdColumn, PracticeAreaIdColumn, IsDeleted);
 			INSERT INTO Matter VALUES (1, 'M1', 5, 0), (2, 'M9', 5, 1), (3, 'M2', 6, 0);
 			CREATE TABLE MatterParticipatingContact (Id, MatterIdColumn, ParticipantRoleIdColumn, ContactIdColumn, MatterCustomFieldDefinitionId, IsDeleted);
-			INSERT INTO MatterParticipatingContact VALUES (1, 'M1', 'R2', 2, 0, 0), (2, 'M1', 'R1', 1, 0, 0), (3, 'M2', 'R1', 2, 0, 0);
+			INSERT INTO MatterParticipatingContact VALUES (1, 'M1', 'R2', 2, 0, 0), (2, 'M1', 'R1', 1, 0, 0), (3, 'M2', 'R1', 2, 0, 0), (4, 'M2', 'R9', 2, 0, 0);
 			CREATE TABLE MatterCustomFieldGroup (MatterCustomFieldGroupId, GroupSubject, GroupDisplayOrder, IsDeleted);
 			INSERT INTO MatterCustomFieldGroup VALUES (3, 'Personal', 1, 0), (4, 'Court', 2, 0);
 			CREATE TABLE MatterCustomFieldDefinition (MatterCustomFieldDefinitionId, Type, MatterCustomFieldGroupId, ReferenceCode, DisplayOrder, Subject, IsRequired, IsDeleted, Usage);
@@ -42,7 +42,7 @@ public sealed class ExtractProclaimTests : IDisposable
 			CREATE TABLE MatterCustomFieldPreset (PresetId, MatterCustomFieldDefinitionId, PresetReferenceCode, SelectionPreview, IsDeleted);
 			INSERT INTO MatterCustomFieldPreset VALUES (20, 11, 'R', 'Red;Crimson', 0), (21, 11, 'B', 'Blue', 0);
 			CREATE TABLE MatterCustomFieldValue (MatterIdColumn, MatterCustomFieldDefinitionId, Value, IsDeleted);
-			INSERT INTO MatterCustomFieldValue VALUES ('M1', 10, '20251030', 0), ('M1', 11, 'R', 0), ('M2', 11, 'B', 0);
+			INSERT INTO MatterCustomFieldValue VALUES ('M1', 10, '20251030', 0), ('M1', 11, 'R', 0), ('M2', 10, '20251332', 0), ('M2', 11, 'B', 0);
 			CREATE TABLE Actions (MatterID, ActionTypeID, Description, CorrLocation, Date, Time, ParticipantRoleID, Typist,
 				SentDate, RecvdDate, Subject, FromDetails, ToDetails, CCDetails, BCCDetails);
 			INSERT INTO Actions VALUES
@@ -111,17 +111,18 @@ public sealed class ExtractProclaimTests : IDisposable
 		Assert.Equal([("555-0100", "1"), ("555-0101", "1")], (await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Final.PhoneNumber, x.Final.Parent.Id)).Order());
 		Assert.Equal([("cy@dow.test", "1")], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Value, x.Final.Parent.Id)));
 
-		// The deleted matter is left out; the client is the participant whose role names a client.
+		// The deleted matter is left out; the client is the participant whose role names a client,
+		// also beside a participant whose role is unknown.
 		Assert.Equal([("M1", "1", "5"), ("M2", "2", "6")], (await Context.DbSet<MatterPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.ClientContact.Id, x.Final.PracticeArea.Id)));
-		Assert.Equal([("M1", "1", "Client"), ("M1", "2", "Opponent"), ("M2", "2", "Client")], (await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role)).Order());
+		Assert.Equal([("M1", "1", "Client"), ("M1", "2", "Opponent"), ("M2", "2", "Client"), ("M2", "2", "R9")], (await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role)).Order());
 
 		// Each field sits in its group; a date value is read as year, month and day; a picklist
-		// value points at its preset.
+		// value points at its preset. A date that is no day keeps its text.
 		Assert.Equal([("10", "Date of birth", "3"), ("11", "Colour", "4")], (await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync())
 			.Join(await Context.DbSet<CustomFieldCategoryParticipatingEntityPacket>().ToListAsync(), x => x.Id, x => x.Final.Participant.Id, (x, y) => (x.Id, x.Final.Subject, y.Final.CustomFieldCategory.Id)).Order());
 		Assert.Equal(["Court", "Personal"], (await Context.DbSet<CustomFieldCategoryPacket>().ToListAsync()).Select(x => x.Final.Subject).Order());
 		Assert.Equal([("Blue", Frame.AggregateId("11", "21")), ("Red", Frame.AggregateId("11", "20"))], (await Context.DbSet<CustomFieldPresetPacket>().ToListAsync()).Select(x => (x.Final.Subject, x.Id)).Order());
-		Assert.Equal([("M1", "10", "2025-10-30"), ("M1", "11", Frame.AggregateId("11", "20")), ("M2", "11", Frame.AggregateId("11", "21"))],
+		Assert.Equal([("M1", "10", "2025-10-30"), ("M1", "11", Frame.AggregateId("11", "20")), ("M2", "10", "20251332"), ("M2", "11", Frame.AggregateId("11", "21"))],
 			(await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.CustomFieldDefinition.Id, x.Final.Value[..Math.Min(10, x.Final.Value.Length)])).Order());
 
 		// An entry whose file is stored becomes a document in its role's folder, dated by its date
