@@ -103,6 +103,8 @@ public sealed class InjectClioTests : IDisposable
 				Row(new UserPacket { Id = "u1", Email = "ann@firm.test", FirstName = "Ann" }),
 				Row(new UserPacket { Id = "u2", Email = "bo@firm.test", FirstName = "Bo" }),
 				Row(new UserPacket { Id = "u3", Email = "gone@firm.test", FirstName = "Gone" }),
+				// The site keeps this user's e-mail in other letter case.
+				Row(new UserPacket { Id = "u4", Email = "cy@firm.test", FirstName = "Cy" }),
 				Row(new PracticeAreaPacket { Id = "pa1", Subject = "Estates" }),
 				Row(new PracticeAreaPacket { Id = "pa2", Subject = "Leases", ReferenceCode = "LS" }),
 				Row(new TaskEntryCategoryPacket { Id = "tc1", Subject = "Filing" }),
@@ -222,7 +224,7 @@ public sealed class InjectClioTests : IDisposable
 				Row(new TextSnippetAssignedToEntityPacket { Id = "xu2", TextSnippet = { Id = "x2" }, AssignedTo = PolymorphicIds.From("u1", MigrationDbContextTables.UserPacket) }));
 			await Context.SaveChangesAsync();
 		}
-		Service.Listings["/api/v4/users"] = """{"id":1,"name":"Ann Lee","email":"ann@firm.test","enabled":true,"etag":"u1"},{"id":2,"name":"Bo Ray","email":"bo@firm.test","enabled":true,"etag":"u2"}""";
+		Service.Listings["/api/v4/users"] = """{"id":1,"name":"Ann Lee","email":"ann@firm.test","enabled":true,"etag":"u1"},{"id":2,"name":"Bo Ray","email":"bo@firm.test","enabled":true,"etag":"u2"},{"id":3,"name":"Cy Fox","email":"Cy@Firm.test","enabled":true,"etag":"u3"}""";
 		Service.Listings["/api/v4/document_categories"] = """{"id":88,"name":"Pleadings","etag":"d88"}""";
 		Service.Listings["/api/v4/activity_descriptions"] = """{"id":61,"name":"Court appearance","etag":"a61"}""";
 		Service.Listings["/api/v4/expense_categories"] = """{"id":62,"name":"Couriers","etag":"e62"}""";
@@ -382,7 +384,9 @@ public sealed class InjectClioTests : IDisposable
 		// The activity tags are the site's activity description and expense category of their names.
 		Assert.Equal([("at1", "[61]", null), ("at2", null, "[62]")], (await Read<ActivityTagPacket>(Check)).Select(x => JsonNode.Parse(x.Result.Id)!)
 			.Select((x, i) => ($"at{i + 1}", x["ActivityDescriptions"]?["Values"]?.ToJsonString(), x["ExpenseCategories"]?["Values"]?.ToJsonString())));
-		// Only the user whose e-mail the site does not know failed.
+		// The user whose e-mail the site keeps in other letter case is found; only the user whose
+		// e-mail the site does not know failed.
+		Assert.Equal("3", Records.Single(x => x.Id == "u4").Result.Id);
 		Assert.Equal([("u3", "Input.Final.Email Value \"gone@firm.test\" Maybe More Than One Match.")], Records.Concat(Links).Where(x => x.Error.Subject.IsNotBlank()).Select(x => (x.Id, x.Error.Subject)));
 	}
 }
