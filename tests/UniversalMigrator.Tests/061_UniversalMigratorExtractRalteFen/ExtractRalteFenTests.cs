@@ -13,13 +13,12 @@ namespace UniversalMigrator.Tests.Extract.RalteFen;
 /// <summary>
 /// The RalteFen extractor over a SQLite database the test builds with the tables its queries name
 /// (offices, postal addresses, look-up codes and their types, the documents' folders and tags, the
-/// document versions, the task categories' links). The contact and document-file queries are in a
-/// text table that is not in this repository: their records are handed in place of those queries.
-/// The address and calendar queries name the server's schema, which SQLite cannot hold, the user
-/// query names a schema table that is not in it, and the task query's audit columns are a
-/// placeholder that is not filled in: their own parsers read tables of exactly their queries'
-/// columns (the task rows add the "changeddate" column that the parser expects from the audit
-/// columns).
+/// document versions, the tasks, the task categories' links). The contact and document-file
+/// queries are in a text table that is not in this repository: their records are handed in place
+/// of those queries.
+/// The address and calendar queries name the server's schema, which SQLite cannot hold, and the
+/// user query names a schema table that is not in it: their own parsers read tables of exactly
+/// their queries' columns.
 /// </summary>
 public sealed class ExtractRalteFenTests : IDisposable
 {
@@ -81,11 +80,15 @@ public sealed class ExtractRalteFenTests : IDisposable
 			INSERT INTO CalendarContactRows VALUES ('E1', 'C1', 'ann', '2024-03-01'), ('E2', 'C2', 'bob', '2024-03-01');
 			CREATE TABLE UserRows (Id, Email, UserName, UserPassword, Role_Id, Contact_Id, ChangedBy_Username, DateChanged);
 			INSERT INTO UserRows VALUES ('u1', 'ann@firm.test', 'ann', '', 0, 'C1', NULL, '2024-03-01'), ('u2', 'bob@firm.test', 'bob', '', 0, '', 'ann', '2024-03-01');
-			CREATE TABLE TaskRows (Id, TaskEntryContext_ID, Project_ID, Folder_ID, Private, StatusName, Task_DueDate, Date_Started, Task_CompletedDate, Date_Reminder, TaskName,
-				Description, PriorityName, CreatedByID, CreatedDate, ChangedByID, changeddate);
-			INSERT INTO TaskRows VALUES
-				('K1', 'Calls', '', NULL, 'N', 'Active', '2024-04-01', NULL, '2024-03-15', '2024-03-30', 'Call back', '', 'High', 'u1', '2024-03-01', 'u1', '2024-03-01'),
-				('K2', 'Filings', '', NULL, 'N', 'Active', '2024-04-01', NULL, NULL, NULL, 'File brief', '', 'High', 'u1', '2024-03-01', 'u1', '2024-03-01');
+			CREATE TABLE Task (ID, TaskEntryContext_id, Folder_ID, IsPrivate, Status_ListOption_id, TaskDueDate, TaskStartedDate, TaskCompletedDate, ReminderDate, Name,
+				Description, Priority_ListOption_id, CreatedByUser_id, CreatedDate, ChangedByUser_id, ChangedDate);
+			INSERT INTO Task VALUES
+				('K1', 'Calls', NULL, 'N', 'S1', '2024-04-01', NULL, '2024-03-15', '2024-03-30', 'Call back', '', 'P1', 'u1', '2024-03-01', 'u1', '2024-03-01'),
+				('K2', 'Filings', NULL, 'N', 'S1', '2024-04-01', NULL, NULL, NULL, 'File brief', '', 'P1', 'u1', '2024-03-01', 'u1', '2024-03-01');
+			CREATE TABLE TaskEntryContext (id, Project_id);
+			INSERT INTO TaskEntryContext VALUES ('Calls', ''), ('Filings', '');
+			CREATE TABLE ListOptions (ID, Name);
+			INSERT INTO ListOptions VALUES ('S1', 'Active'), ('P1', 'High');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -129,7 +132,6 @@ public sealed class ExtractRalteFenTests : IDisposable
 				{ (Connection, Type, Token) => Table<Legacy.Address>(Connection, Type, "AddressRows", Token) },
 				{ (Connection, Type, Token) => Table<Legacy.CalendarEntry>(Connection, Type, "CalendarRows", Token) },
 				{ (Connection, Type, Token) => Table<Legacy.CalendarEntryParticipatingContact>(Connection, Type, "CalendarContactRows", Token) },
-				{ (Connection, Type, Token) => Table<Legacy.TaskEntry>(Connection, Type, "TaskRows", Token) },
 				{ (Connection, Type, Token) => Rows(File("D1"), File("D2")) },
 			};
 			Sources.AddRange(base.GetSources());
