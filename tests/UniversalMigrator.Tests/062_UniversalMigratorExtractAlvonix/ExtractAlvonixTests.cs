@@ -45,6 +45,8 @@ public sealed class ExtractAlvonixTests : IDisposable
 			CREATE TABLE client_contact (id, zahola);
 			INSERT INTO client_contact VALUES (1, NULL), (2, NULL);
 			CREATE TABLE client_contact_flat_group_map (client_contact_id, contact_group_id);
+			-- Contact 1 is in a second group too: its address, note and relationships still come once.
+			INSERT INTO client_contact_flat_group_map VALUES (1, 2);
 			CREATE TABLE zahlungsadressen (zah_adr_id, zah_adr_artid, adr_sort, adr_explan, adr_strasse, adr_postfach, adr_haus, adr_haustyp, adr_ort, adr_bundesland, adr_plz, adr_land,
 				adr_von, adr_bis, adr_tel, adr_fax, adr_email, client_kontakt_id);
 			INSERT INTO zahlungsadressen VALUES
