@@ -73,6 +73,8 @@ public sealed class PackageCacheTests : IDisposable
 			Directory.CreateDirectory(Cache.GetVersionCache(Package(Version)).RootPath);
 
 		Assert.Equal(["1.10", "1.9", "1.2"], Cache.ListVersionCaches().Select(x => $"{x.Version}"));
+		// A package never cached has no folder yet, and no versions.
+		Assert.Empty(new SilentPackageCacheRoot(Root).GetPackageCache("Other").ListVersionCaches());
 	}
 
 	[Theory]
