@@ -58,11 +58,12 @@ public sealed class ExtractDynamicsTests : IDisposable
 			// The contact table's fields: the gender and marital status choice lists.
 			["/api/data/v9.2/EntityDefinitions(LogicalName='contact')/Attributes"] = """{"value":[{"@odata.type":"#Microsoft.Dynamics.CRM.PicklistAttributeMetadata","MetadataId":"G1","LogicalName":"gendercode"},{"@odata.type":"#Microsoft.Dynamics.CRM.PicklistAttributeMetadata","MetadataId":"F1","LogicalName":"familystatuscode"}]}""",
 			["/api/data/v9.2/EntityDefinitions(LogicalName='contact')/Attributes/Microsoft.Dynamics.CRM.PicklistAttributeMetadata"] = $$"""{"value":[{{Picklist("G1", "contact_gendercode", "Male", "Female")}},{{Picklist("F1", "contact_familystatuscode", "Single", "Married")}}]}""",
-			["/Data/Tables/email"] = """{"value":[{"activityid":"E1","subject":"Hello","description":"<p>Hi Cy</p>","_regardingobjectid_value":"C1","_regardingobjectid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"contact"},{"activityid":"E2","subject":"Will","description":"<p>Hi Eve</p>","_regardingobjectid_value":"C2","_regardingobjectid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"contact"}]}""",
+			["/Data/Tables/email"] = """{"value":[{"activityid":"E1","subject":"Hello","description":"<p>Hi Cy</p>","_regardingobjectid_value":"C1","_regardingobjectid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"contact"},{"activityid":"E2","subject":"Will","description":"<p>Hi Eve</p>","_regardingobjectid_value":"C2","_regardingobjectid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"contact"},{"activityid":"E3","subject":"Fwd","description":"<p>See below</p>"}]}""",
 			["/Data/Tables/appointment"] = """{"value":[{"activityid":"AP1","subject":"Lunch","scheduledstart":"2024-03-01T12:00:00Z","scheduledend":"2024-03-01T13:00:00Z"},{"activityid":"AP2","subject":"Call","scheduledstart":"2024-03-02T09:00:00Z","scheduledend":"2024-03-02T09:30:00Z"}]}""",
 			["/Data/Tables/phonecall"] = """{"value":[{"activityid":"PC1","subject":"Rang Cy","description":"Left a message"},{"activityid":"PC2","subject":"Rang Eve","description":"Spoke"}]}""",
 			["/Data/Tables/task"] = """{"value":[{"activityid":"TK1","subject":"File lease","_owninguser_value":"U1","_regardingobjectid_value":"C1","_regardingobjectid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"contact"},{"activityid":"TK2","subject":"Send will","_owninguser_value":"U2","_regardingobjectid_value":"C2","_regardingobjectid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"contact"}]}""",
-			// A party of an activity that is not there (X9) is no one's participant.
+			// A party of an activity that is not there (X9) is no one's participant; a party given
+			// by its address alone (P12-P14) has no party record.
 			["/Data/Tables/activityparty"] = """
 				{"value":[
 				 {"activitypartyid":"P1","_activityid_value":"E1","_partyid_value":"U1","_partyid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"systemuser","addressused":"ann@lee.test","participationtypemask":1},
@@ -75,7 +76,10 @@ public sealed class ExtractDynamicsTests : IDisposable
 				 {"activitypartyid":"P8","_activityid_value":"PC1","_partyid_value":"C1","_partyid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"contact","addressused":"","participationtypemask":2},
 				 {"activitypartyid":"P9","_activityid_value":"PC2","_partyid_value":"U2","_partyid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"systemuser","addressused":"","participationtypemask":1},
 				 {"activitypartyid":"P10","_activityid_value":"E2","_partyid_value":"Q1","_partyid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"queue","addressused":"desk@firm.test","participationtypemask":3},
-				 {"activitypartyid":"P11","_activityid_value":"AP1","_partyid_value":"Q1","_partyid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"queue","addressused":"desk@firm.test","participationtypemask":5}]}
+				 {"activitypartyid":"P11","_activityid_value":"AP1","_partyid_value":"Q1","_partyid_value@Microsoft.Dynamics.CRM.lookuplogicalname":"queue","addressused":"desk@firm.test","participationtypemask":5},
+				 {"activitypartyid":"P12","_activityid_value":"AP2","addressused":"guest@out.test","participationtypemask":5},
+				 {"activitypartyid":"P13","_activityid_value":"E3","addressused":"guest@out.test","participationtypemask":2},
+				 {"activitypartyid":"P14","_activityid_value":"PC2","addressused":"555-0300","participationtypemask":2}]}
 				""",
 			["/Data/Tables/activitymimeattachment"] = """{"value":[{"activitymimeattachmentid":"A1","_objectid_value":"E1","filename":"Report.PDF","mimetype":"application/pdf","filesize":5},{"activitymimeattachmentid":"A2","_objectid_value":"E2","filename":"Will.txt","mimetype":"text/plain","filesize":4},{"activitymimeattachmentid":"A3","_objectid_value":"E1","filename":"image001.png","mimetype":"image/png","filesize":3},{"activitymimeattachmentid":"A4","_objectid_value":"E2","filename":"image001.png","mimetype":"image/png","filesize":3}]}""",
 			["/Data/Tables/activitymimeattachment('A1')"] = """{"activitymimeattachmentid":"A1","body":"aGVsbG8="}""",
@@ -140,13 +144,13 @@ public sealed class ExtractDynamicsTests : IDisposable
 
 		// E-mails and phone calls are communications; the parties become their senders and
 		// recipients (users, contacts, or the address of a party of another kind); a party of an
-		// activity that is not there is no one's.
-		Assert.Equal([("E1", "Hello"), ("E2", "Will"), ("PC1", "Rang Cy"), ("PC2", "Rang Eve")], (await Context.DbSet<CommunicationPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
+		// activity that is not there is no one's. An e-mail regarding nothing relates to nothing.
+		Assert.Equal([("E1", "Hello"), ("E2", "Will"), ("E3", "Fwd"), ("PC1", "Rang Cy"), ("PC2", "Rang Eve")], (await Context.DbSet<CommunicationPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
 		Assert.Equal([("P1", "E1", CommunicationParticipatingPacketRole.From, MigrationDbContextTables.UserPacket, "U1"), ("P2", "E1", CommunicationParticipatingPacketRole.To, MigrationDbContextTables.ContactPacket, "C1"),
 			("P4", "E2", CommunicationParticipatingPacketRole.From, MigrationDbContextTables.UserPacket, "U2"), ("P5", "E2", CommunicationParticipatingPacketRole.To, MigrationDbContextTables.ContactPacket, "C2"),
 			("P8", "PC1", CommunicationParticipatingPacketRole.To, MigrationDbContextTables.ContactPacket, "C1"), ("P9", "PC2", CommunicationParticipatingPacketRole.From, MigrationDbContextTables.UserPacket, "U2")],
 			(await Context.DbSet<CommunicationParticipatingEntityPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Communication.Id, x.Final.Role, x.Final.Participant.Type, x.Final.Participant.Id)));
-		Assert.Equal(("E2", "desk@firm.test"), Assert.Single((await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.Participant.Email))));
+		Assert.Equal([("E2", "desk@firm.test"), ("E3", "guest@out.test")], (await Context.DbSet<CommunicationParticipatingEmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.Participant.Email)).Order());
 		Assert.Equal([("E1", "C1", MigrationDbContextTables.ContactPacket), ("E2", "C2", MigrationDbContextTables.ContactPacket)],
 			(await Context.DbSet<CommunicationRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.RelatedTo.Id, x.Final.RelatedTo.Type)).Order());
 
@@ -154,7 +158,7 @@ public sealed class ExtractDynamicsTests : IDisposable
 		Assert.Equal([("AP1", "Lunch", new DateTimeOffset(2024, 3, 1, 12, 0, 0, TimeSpan.Zero)), ("AP2", "Call", new DateTimeOffset(2024, 3, 2, 9, 0, 0, TimeSpan.Zero))],
 			(await Context.DbSet<CalendarEntryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.Date.From!.Value)).Order());
 		Assert.Equal([("AP1", "U1"), ("AP2", "C2")], (await Context.DbSet<CalendarEntryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.CalendarEntry.Id, x.Final.Participant.Id)).Order());
-		Assert.Equal(("AP1", "desk@firm.test"), Assert.Single((await Context.DbSet<CalendarEntryParticipatingEmailAddressPacket>().ToListAsync()).Select(x => (x.Final.CalendarEntry.Id, x.Final.Participant.Email))));
+		Assert.Equal([("AP1", "desk@firm.test"), ("AP2", "guest@out.test")], (await Context.DbSet<CalendarEntryParticipatingEmailAddressPacket>().ToListAsync()).Select(x => (x.Final.CalendarEntry.Id, x.Final.Participant.Email)).Order());
 
 		// Tasks are assigned to their owners and related to what they regard.
 		Assert.Equal([("TK1", "File lease"), ("TK2", "Send will")], (await Context.DbSet<TaskEntryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
