@@ -2,6 +2,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.Json;
+using CYNOVIA.Clio.Entities.Json;
 using CYNOVIA.Clio.Http;
 using CYNOVIA.Clio.Http.Exceptions;
 using CYNOVIA.Clio.Http.Operations;
@@ -72,5 +73,17 @@ public class EndpointTests
 		Assert.IsType(Expected, Error);
 		Assert.Equal("No group 7", Error.Message);
 		Assert.StartsWith("https://app.clio.com/api/v4/groups/7", Handler.Requests.Single().Request.RequestUri!.ToString());
+	}
+
+	[Fact]
+	public async Task BulkDelay_WaitsWhileTheJobIsInitializingOrInProgress()
+	{
+		// Each status of a job not yet finished gives a wait before the next poll.
+		foreach (var Status in new[] { BulkActionStatus.Initializing, BulkActionStatus.In_Progress })
+		{
+			var Delays = new DefaultBulkSearchDelayProvider();
+			var Delay = await Task.Run(() => Delays.Next(new BulkActionJson { Status = Status })).WaitAsync(TimeSpan.FromSeconds(10));
+			Assert.True(Delay > TimeSpan.Zero, $"{Status}");
+		}
 	}
 }
