@@ -125,7 +125,7 @@ public sealed class ExtractLorraVexTests : IDisposable
 				["D1", 42L, null, "7", "Report.final.pdf", @"\\server\docs\Report.final.pdf", null, null, null, "Reviewed", "by counsel", null, At, "s1", At, "s2"],
 				["D2", 43L, null, "7", "Letter.docx", @"\\server\docs\Letter.docx", null, null, null, null, null, null, At, "s1", At, "s2"]) },
 			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(new DocumentFileNote { Id = 1, DocumentId = 1, Note = "Filed" }, new DocumentFileNote { Id = 2, DocumentId = 2, Note = "Sent" }) },
-			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(Matter("42", "Lee v. Bolt", false), Matter("43", "Bolt estate", true)) },
+			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(Matter("42", "Lee v. Bolt", false) with { CourtCaseNumber = "CV-42" }, Matter("43", "Bolt estate", true)) },
 			{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => Of(
 				new MatterCategory { Id = "3", Subject = "Injury", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" },
 				new MatterCategory { Id = "4", Subject = "Estate", Created_At = At, Created_By_StaffId = "s1", Updated_At = At, Updated_By_StaffId = "s1" }) },
@@ -192,10 +192,11 @@ public sealed class ExtractLorraVexTests : IDisposable
 		Assert.Equal([("42", "Injury"), ("43", "Estate")], (await Rows<MatterCategoryParticipatingEntityPacket>()).Select(x => (x.Final.Participant.Id, Categories[x.Final.MatterCategory.Id])).Order());
 		Assert.Equal([("42", "Call"), ("43", "Visit")], (await Rows<NotePacket>()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.MatterPacket).Select(x => (x.Final.Parent.Id, x.Final.Subject)).Order());
 
-		// A picklist field's items are its presets (an inactive one deleted), and its value names one.
+		// A picklist field's items are its presets (an inactive one deleted), and its value names one;
+		// a matter's own column value names its field's shared definition.
 		Assert.Equal([("f1", "Venue"), ("f2", "Adjuster")], (await Rows<CustomFieldDefinitionPacket>()).Select(x => (x.Id, x.Final.Subject)).Order());
 		Assert.Equal([("f1", "County court", PacketStatus.Active), ("f1", "District court", PacketStatus.Deleted)], (await Rows<CustomFieldPresetPacket>()).Select(x => (x.Final.CustomFieldDefinition.Id, x.Final.Subject, x.Final.Status)).Order());
-		Assert.Equal([("42", "f1", Frame.AggregateId("f1", "i1")), ("43", "f2", "2")],
+		Assert.Equal([("42", CustomFieldDefinitionPacketNames.CourtCase_Number, "CV-42"), ("42", "f1", Frame.AggregateId("f1", "i1")), ("43", "f2", "2")],
 			(await Rows<CustomFieldValuePacket>()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.MatterPacket).Select(x => (x.Final.Parent.Id, x.Final.CustomFieldDefinition.Id, x.Final.Value)).Order());
 
 		// A matter date is an all-day entry in its label's category. (Its related-matter record
@@ -214,9 +215,9 @@ public sealed class ExtractLorraVexTests : IDisposable
 		Assert.Equal([("D1", @"\\server\docs\Report.final.pdf", "s2"), ("D2", @"\\server\docs\Letter.docx", "s2")], (await Rows<DocumentFileVersionPacket>()).Select(x => (x.Final.DocumentFile.Id, x.Final.Content.FromPath, x.Final.Updated.By.Id)).Order());
 		Assert.Equal([("D1", "Reviewed", "by counsel")], (await Rows<NotePacket>()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.DocumentFilePacket).Select(x => (x.Final.Parent.Id, x.Final.Subject, x.Final.Description.Text)));
 
-		// An inactive user is archived. A done task is complete; so is an open one, as the task
-		// reader takes a missing completion time as the least date rather than as none.
+		// An inactive user is archived. A done task is complete; an open one without a completion
+		// time is not.
 		Assert.Equal([("s1", "Sam Fox", PacketStatus.Active), ("s2", "Tia Moss", PacketStatus.Archived)], (await Rows<UserPacket>()).Select(x => (x.Id, x.Final.FullName, x.Final.Status)).Order());
-		Assert.Equal([("1", "File the claim", TaskEntryPacketStage.Complete), ("2", "Close the estate", TaskEntryPacketStage.Complete)], (await Rows<TaskEntryPacket>()).Select(x => (x.Id, x.Final.Subject, x.Final.Stage)).Order());
+		Assert.Equal([("1", "File the claim", TaskEntryPacketStage.Incomplete), ("2", "Close the estate", TaskEntryPacketStage.Complete)], (await Rows<TaskEntryPacket>()).Select(x => (x.Id, x.Final.Subject, x.Final.Stage)).Order());
 	}
 }
