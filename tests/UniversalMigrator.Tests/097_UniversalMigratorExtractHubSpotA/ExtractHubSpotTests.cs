@@ -50,13 +50,13 @@ public sealed class ExtractHubSpotTests : IDisposable
 
 		/// <summary>
 		/// The links of each pair of record types: a "Primary" link is the system's, others are
-		/// labels of the account's own.
+		/// labels of the account's own; a null label is the unlabelled default link.
 		/// </summary>
-		private static readonly Dictionary<string, (string From, long To, string Label)[]> Links = new()
+		private static readonly Dictionary<string, (string From, long To, string? Label)[]> Links = new()
 		{
 			["persons/companies"] = [("11", 21, "Primary"), ("12", 22, "Advisor")],
-			["deals/companies"] = [("31", 21, "Primary"), ("32", 22, "Partner")],
-			["deals/persons"] = [("31", 11, "Primary"), ("32", 12, "Buyer")],
+			["deals/companies"] = [("31", 21, "Primary"), ("32", 22, "Partner"), ("31", 22, null)],
+			["deals/persons"] = [("31", 11, "Primary"), ("32", 12, "Buyer"), ("31", 12, null)],
 			["notes/companies"] = [("41", 21, "Primary"), ("42", 22, "Primary")],
 			["notes/persons"] = [("41", 11, "Primary"), ("42", 12, "Primary")],
 			["notes/deals"] = [("41", 31, "Primary"), ("42", 32, "Primary")],
@@ -69,7 +69,7 @@ public sealed class ExtractHubSpotTests : IDisposable
 			["tasks/deals"] = [("101", 31, "Primary"), ("102", 32, "Primary")],
 		};
 
-		private static string Type(string Label) => $$"""{"category":"{{(Label == "Primary" ? "System" : "Custom")}}","typeId":{{(Label == "Primary" ? 1 : 2)}},"label":"{{Label}}"}""";
+		private static string Type(string? Label) => $$"""{"category":"{{(Label == "Primary" ? "System" : "Custom")}}","typeId":{{(Label == "Primary" ? 1 : Label is null ? 3 : 2)}},"label":{{(Label is null ? "null" : $"\"{Label}\"")}}}""";
 
 		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage Request, CancellationToken Token)
 		{
@@ -135,7 +135,8 @@ public sealed class ExtractHubSpotTests : IDisposable
 		Assert.Equal([$"{Id("DealStage", "s1")} {PacketStatus.Active}", $"{Id("DealStage", "s2")} {PacketStatus.Archived}"], await Rows<MatterStagePacket>(x => $"{x.Id} {x.Final.Status}"));
 		Assert.Equal([$"{Id("Deal", "31")} {PacketStatus.Closed} Lease {Id("Company", "21")} {Id("DealStage", "s1")} {Id("DealType", "newbusiness")}", $"{Id("Deal", "32")} {PacketStatus.Active} Renewal {Id("Company", "22")} {Id("DealStage", "s2")} {Id("DealType", "existing")}"],
 			await Rows<MatterPacket>(x => $"{x.Id} {x.Final.Status} {x.Final.Subject} {x.Final.ClientContact.Id} {x.Final.MatterStage.Id} {x.Final.PracticeArea.Id}"));
-		Assert.Equal([$"{Id("Deal", "31")} {Id("Company", "21")} Primary", $"{Id("Deal", "31")} {Id("Owner", "7")} {CustomFieldDefinitionPacketNames.ResponsibleAttorney}", $"{Id("Deal", "31")} {Id("Person", "11")} Primary",
+		// An unlabelled default link takes part without a role.
+		Assert.Equal([$"{Id("Deal", "31")} {Id("Company", "21")} Primary", $"{Id("Deal", "31")} {Id("Company", "22")} ", $"{Id("Deal", "31")} {Id("Owner", "7")} {CustomFieldDefinitionPacketNames.ResponsibleAttorney}", $"{Id("Deal", "31")} {Id("Person", "11")} Primary", $"{Id("Deal", "31")} {Id("Person", "12")} ",
 			$"{Id("Deal", "32")} {Id("Company", "22")} Partner", $"{Id("Deal", "32")} {Id("Owner", "8")} {CustomFieldDefinitionPacketNames.ResponsibleAttorney}", $"{Id("Deal", "32")} {Id("Person", "12")} Buyer"],
 			await Rows<MatterParticipatingEntityPacket>(x => $"{x.Final.Matter.Id} {x.Final.Participant.Id} {x.Final.Participant.Role}"));
 
