@@ -78,7 +78,7 @@ public sealed class ExtractQuickbooksTests : IDisposable
 	/// query (further pages, other kinds) gets an empty answer.
 	/// </summary>
 	private static string Answer(string Path, string Query)
-		=> Path.Contains("4620") && Path.EndsWith("query") && Query.Contains("startposition 0 ") && Regex.Match(Query, @"from (\w+)", RegexOptions.IgnoreCase) is { Success: true } From && Pages.TryGetValue(From.Groups[1].Value, out var Page)
+		=> Path.Contains("4620") && Path.EndsWith("query") && Query.Contains("startposition 1 ") && Regex.Match(Query, @"from (\w+)", RegexOptions.IgnoreCase) is { Success: true } From && Pages.TryGetValue(From.Groups[1].Value, out var Page)
 			? $$$"""{"QueryResponse":{"{{{From.Groups[1].Value}}}":{{{Page}}},"startPosition":1,"maxResults":2}}"""
 			: """{"QueryResponse":{}}""";
 
