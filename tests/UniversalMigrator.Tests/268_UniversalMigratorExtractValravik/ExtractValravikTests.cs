@@ -50,7 +50,7 @@ public sealed class ExtractValravikTests : IDisposable
 			["/Names/n2/PostalAddresses/"] = """[{"Id":"pa2","Address1":"9 Mill Rd","City":"Salem","State":"OR","ZipCode":"97301","Type":"Work"}]""",
 			["/Names/n1/SocialAddresses/"] = """[{"Id":"s1","Account":"cydow","AccountType":"Personal","OnlineAccountCategory":{"Title":"LinkedIn"}}]""",
 			["/Names/n2/SocialAddresses/"] = """[{"Id":"s2","Account":"roeinc","AccountType":"Work","OnlineAccountCategory":{"Title":"Twitter"}}]""",
-			["/Matter/List?iDisplayStart=1&iDisplayLength=100"] = """{"Payload":[{"Id":"m1","CaseNumber":1001},{"Id":"m2","CaseNumber":1002}]}""",
+			["/Matter/List?iDisplayStart=0&iDisplayLength=100"] = """{"Payload":[{"Id":"m1","CaseNumber":1001},{"Id":"m2","CaseNumber":1002}]}""",
 			["/Matter/m1"] = """{"IntakeStaffId":"u1","CaseName":"Dow v. Roe","Synopsis":"Lease dispute","Title":"Dow","DateOpened":"2024-03-15T00:00:00","AlternateCaseNumber1":"A-1"}""",
 			["/Matter/m2"] = """{"IntakeStaffId":"u2","CaseName":"Roe estate","Synopsis":"Probate","Title":"Roe","BillingClient":{"Id":"n2"}}""",
 			["/Matter/MatterSummaryData/m1?matterSummaryHistoryLimit=5"] = """
@@ -69,8 +69,7 @@ public sealed class ExtractValravikTests : IDisposable
 			["/CaseType/List"] = """[{"Id":"ct1","Active":true,"Header":"Real Estate","Description":"Leases"},{"Id":"ct2","Active":false,"Header":"Probate"}]""",
 			["/DocumentCategory/"] = """[{"Id":"dc1","Active":true,"Title":"Pleadings"},{"Id":"dc2","Active":false,"Title":"Old"}]""",
 			["/appointment-types"] = """[{"Id":"at1","Active":true,"Title":"Hearing"},{"Id":"at2","Active":false,"Title":"Meeting"}]""",
-			// Tasks are listed through the route that the task endpoint names, the names' list.
-			["/Names/List?Page=0&PageSize=50"] = """{"Payload":[{"Id":"t1"},{"Id":"t2"}]}""",
+			["/Tasks/List?Page=0&PageSize=50"] = """{"Payload":[{"Id":"t1"},{"Id":"t2"}]}""",
 			["/Tasks/t1"] = """{"TaskName":"Draft","Description":"answer","Notes":"<b>Due soon</b>","Case":{"Id":"m1"},"StaffAssigned":{"Id":"u1"},"CompletedDate":"2024-04-01T00:00:00Z"}""",
 			["/Tasks/t2"] = """{"TaskName":"File","Case":{"Id":"m2"},"StaffAssigned":{"Id":"u2"}}""",
 			["/get/event/ev1/organizer/ann@firm.test"] = """{"Id":"ev1","Note":"<p>Bring files</p>","BeginDateUtc":"2024-06-01T09:00:00Z","Case":{"Id":"m1"}}""",
@@ -104,7 +103,7 @@ public sealed class ExtractValravikTests : IDisposable
 		{
 			var Path = System.Text.RegularExpressions.Regex.Replace(Uri.UnescapeDataString(Request.RequestUri!.PathAndQuery), "/{2,}", "/");
 			var Sent = Request.Content is null ? "" : await Request.Content.ReadAsStringAsync(Token);
-			var Body = Answers.GetValueOrDefault(Path) ?? (Path.StartsWith("/Matter/List") || Path.StartsWith("/Names/List") ? """{"Payload":[]}""" : Path.EndsWith("/continuation/") ? "{}" : Path == "/CalendarEntry/ListInPeriod" ? Period(Sent) : "[]");
+			var Body = Answers.GetValueOrDefault(Path) ?? (Path.StartsWith("/Matter/List") || Path.StartsWith("/Tasks/List") ? """{"Payload":[]}""" : Path.EndsWith("/continuation/") ? "{}" : Path == "/CalendarEntry/ListInPeriod" ? Period(Sent) : "[]");
 			return new(HttpStatusCode.OK) { Content = new StringContent(Body, Encoding.UTF8, "application/json") };
 		}
 	}
