@@ -46,7 +46,7 @@ public sealed class ExtractPeltaVikTests : IDisposable
 			Include_DocumentCategoryCsv_FullPath = new() { Enabled = true, Value = Csv("categories.csv", "Catergory1_Id,Catergory1_Description,Doc_Category2,Cat2_Description", "CORR,Correspondence,LET,Letters", "CORR,Correspondence,MEM,Memos") },
 			Include_DocumentCategoryCsv_Config = new() { Enabled = true, Value = new() },
 			// D1 in two versions under C1-M1; D2 of a client, matter and category that the other
-			// exports lack.
+			// exports lack; D3 filed only under a matter.
 			Include_DocumentFileVersionCsv_FullPath = new()
 			{
 				Enabled = true,
@@ -54,7 +54,8 @@ public sealed class ExtractPeltaVikTests : IDisposable
 					"Nev,CurrentGekoppeldeDocFilePathFull,DocumentReferentieCode,DocumentNaam,DocumentExtensieCode,CurrentGekoppeldeDocFileFullVersionNumber,CurrentGekoppeldeDocFileTsc,CurrentGekoppeldeDocFileTsm,ZaakCode,AktieCode,DocumentTypeCode1,DocumentTypeCode2,Auteur,Typist,Opmerking",
 					@"D1,\\srv\d1v2.docx,R1,Lease draft,docx,2,2024-01-03T10:00:00+00:00,2024-01-04T10:00:00+00:00,C1,M1,CORR,LET,U1,U1,second|take",
 					@"D1,\\srv\d1v1.docx,R1,Lease draft,docx,1,2024-01-01T10:00:00+00:00,2024-01-02T10:00:00+00:00,C1,M1,CORR,LET,U1,U1,",
-					@"D2,\\srv\d2.pdf,R2,Deed,pdf,1,2024-02-01T10:00:00+00:00,2024-02-01T10:00:00+00:00,C3,M9,WILL,,U2,U2,"),
+					@"D2,\\srv\d2.pdf,R2,Deed,pdf,1,2024-02-01T10:00:00+00:00,2024-02-01T10:00:00+00:00,C3,M9,WILL,,U2,U2,",
+					@"D3,\\srv\d3.pdf,R3,Memo,pdf,1,2024-02-01T10:00:00+00:00,2024-02-01T10:00:00+00:00,,M9,,,U1,U1,"),
 			},
 			Include_DocumentFileVersionCsv_Config = new() { Enabled = true, Value = new() },
 			// D1 lies in Drafts, below Leases, below the workspace root, which gives no folder.
@@ -74,14 +75,14 @@ public sealed class ExtractPeltaVikTests : IDisposable
 		Assert.Equal((PacketStatus.Active, "John", "Doe"), (Users["U1"].Status, Users["U1"].FirstName, Users["U1"].LastName));
 		Assert.Equal(PacketStatus.Deleted, Users["U2"].Status);
 
-		// One contact per client; C3 is synthesized from the versions.
+		// One contact per client; C3 is synthesized from the versions; D3's blank client makes none.
 		var Contacts = (await Context.DbSet<ContactPacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final.FullName);
 		Assert.Equal(["C1", "C2", "C3"], Contacts.Keys.Order());
 		Assert.Equal("Acme Ltd", Contacts["C1"]);
 
-		// The repeated matter is kept under a new id, with an error naming both; C3-M9 is synthesized.
+		// The repeated matter is kept under a new id, with an error naming both; C3-M9 and M9 are synthesized.
 		var Matters = await Context.DbSet<MatterPacket>().ToListAsync();
-		Assert.Equal(["C1-M1", "C1-M1", "C2-M2", "C3-M9"], Matters.Select(x => x.Final.ReferenceCode).Order());
+		Assert.Equal(["C1-M1", "C1-M1", "C2-M2", "C3-M9", "M9"], Matters.Select(x => x.Final.ReferenceCode).Order());
 		var Error = Assert.Single(await Context.DbSet<ErrorPacket>().ToListAsync());
 		Assert.Equal("C1-M1", Error.Final.Parent.Id);
 		Assert.Equal("Lease again", Matters.Single(x => x.Id == Error.Final.Child.Id).Final.Description);
@@ -89,7 +90,7 @@ public sealed class ExtractPeltaVikTests : IDisposable
 
 		// A matter's type is its practice area.
 		Assert.Equal(["Property"], (await Context.DbSet<PracticeAreaPacket>().ToListAsync()).Select(x => x.Id));
-		Assert.Equal(["Property", "Property", "", ""], Matters.OrderBy(x => x.Final.ReferenceCode).ThenBy(x => x.Id).Select(x => x.Final.PracticeArea.Id));
+		Assert.Equal(["Property", "Property", "", "", ""], Matters.OrderBy(x => x.Final.ReferenceCode).ThenBy(x => x.Id).Select(x => x.Final.PracticeArea.Id));
 
 		// Each pair of category codes is a category; the versions' WILL is synthesized.
 		var Categories = (await Context.DbSet<DocumentCategoryPacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final);
@@ -98,7 +99,7 @@ public sealed class ExtractPeltaVikTests : IDisposable
 
 		// A document takes its first version's creation and its last version's folder and parent.
 		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final);
-		Assert.Equal(["D1", "D2"], Files.Keys.Order());
+		Assert.Equal(["D1", "D2", "D3"], Files.Keys.Order());
 		Assert.Equal(("Lease draft", "docx", "/Leases/Drafts/", "C1-M1", Category.Id), (Files["D1"].File.Name, Files["D1"].File.Extension, Files["D1"].Folder.RelativePath, Files["D1"].Parent.Id, Files["D1"].DocumentCategory.Id));
 		Assert.Equal(new DateTimeOffset(2024, 1, 1, 10, 0, 0, TimeSpan.Zero), Files["D1"].Created.At);
 		Assert.Equal(("C3-M9", FolderNames.EmptyFolderName), (Files["D2"].Parent.Id, Files["D2"].Folder.RelativePath));
