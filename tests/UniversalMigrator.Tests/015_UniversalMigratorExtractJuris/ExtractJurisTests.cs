@@ -52,7 +52,8 @@ public sealed class ExtractJurisTests : IDisposable
 			CREATE TABLE Bank (Id, BankUniqueId, AccountType, Bank);
 			INSERT INTO Bank VALUES (1, 'TR1', 'Trust', 'First Trust'), (2, 'OP1', 'Operating', 'Main Street');
 			CREATE TABLE ae ([ae], [Matter], [ENAClientMatter], [Bill], [Batch#], [Record#], [Description], [Units], [UnitPrice], [Total], [dateae], [User#], [Subject]);
-			INSERT INTO ae VALUES (1, 100, 'CPY', 9, 1, 1, 'Copies', 10, 0.25, 2.5, '2024-02-01', 7, 'Office'), (2, 101, 'MIL', 10, 1, 2, 'Mileage', 20, 0.5, 10, '2024-02-02', 8, 'Travel');
+			INSERT INTO ae VALUES (1, 100, 'CPY', 9, 1, 1, 'Copies', 10, 0.25, 2.5, '2024-02-01', 7, 'Office'), (2, 101, 'MIL', 10, 1, 2, 'Mileage', 20, 0.5, 10, '2024-02-02', 8, 'Travel'),
+				(5, 100, 'CPY', 9, 1, 5, 'Binding', 1, 1, 1, '2024-02-03', 7, 'Office');
 			CREATE TABLE xae ([ae], [Matter], [ENAClientMatter], [Bill], [Batch#], [Record#], [Description], [Units], [UnitPrice], [Total], [dateae], [User#]);
 			INSERT INTO xae VALUES (3, 100, 'CPY', 0, 2, 3, 'More copies', 4, 0.25, 1, '2024-03-01', 7), (4, 101, 'MIL', 0, 2, 4, 'Parking', 1, 5, 5, '2024-03-02', 8);
 			CREATE TABLE TIMEENTRIES (RECORDID, MATTERID, TIMEKEEPERID, BILLRECORDID, ACTIVITYTAG1, ACTIVITYTAG2, BATCHNUM, RECORDNUM, DESCRIPTION, HOURSWORKED, HOURSTOBILL, RATE, TOTAL, WORKDATE, BILLABLE);
@@ -185,9 +186,10 @@ public sealed class ExtractJurisTests : IDisposable
 		Assert.Equal([("100", "7", "100|9", 375m), ("101", "8", "101|10", 200m)], Times.Where(x => x.Final.ArInvoice.Id.Contains('|')).Select(x => (x.Final.Parent.Id, x.Final.User.Id, x.Final.ArInvoice.Id, x.Final.Total.Override)));
 		Assert.Equal([("100", "7", 125m), ("101", "8", 25m)], Times.Where(x => !x.Final.ArInvoice.Id.Contains('|')).Select(x => (x.Final.Parent.Id, x.Final.User.Id, x.Final.Total.Override)));
 		var Expenses = await Rows<ExpenseActivityPacket>();
-		Assert.Equal([("100", "CPY", "100|9", 2.5m), ("101", "MIL", "101|10", 10m)], Expenses.Where(x => x.Final.ArInvoice.Id.Contains('|')).Select(x => (x.Final.Parent.Id, x.Final.ExpenseActivityTemplate.Id, x.Final.ArInvoice.Id, x.Final.Total.Override)));
+		Assert.Equal([("100", "CPY", "100|9", 2.5m), ("100", "CPY", "100|9", 1m), ("101", "MIL", "101|10", 10m)], Expenses.Where(x => x.Final.ArInvoice.Id.Contains('|')).Select(x => (x.Final.Parent.Id, x.Final.ExpenseActivityTemplate.Id, x.Final.ArInvoice.Id, x.Final.Total.Override)));
 		Assert.Equal([("100", "CPY", 1m), ("101", "MIL", 5m)], Expenses.Where(x => !x.Final.ArInvoice.Id.Contains('|')).Select(x => (x.Final.Parent.Id, x.Final.ExpenseActivityTemplate.Id, x.Final.Total.Override)));
 		Assert.Equal([("CPY", "Copies"), ("MIL", "Mileage")], (await Rows<ExpenseActivityTemplatePacket>()).Select(x => (x.Id, x.Final.Subject)));
+		// A code with two expense descriptions gives one tag.
 		Assert.Equal([("ActivityTag1,CPY", "Copies"), ("ActivityTag1,MIL", "Mileage"), ("ActivityTag2,Office", "Office"), ("ActivityTag2,Travel", "Travel")], (await Rows<ActivityTagPacket>()).Select(x => (x.Id, x.Final.Subject)));
 		Assert.Equal(["ActivityTag1,CPY", "ActivityTag1,MIL", "ActivityTag2,Office", "ActivityTag2,Travel"], (await Rows<ActivityTagRelatedEntityPacket>()).Select(x => x.Final.ActivityTag.Id).Order());
 		Assert.Equal([("100|9", "Bill 9", 377.5m, "100"), ("101|10", "Bill 10", 210m, "101")],
