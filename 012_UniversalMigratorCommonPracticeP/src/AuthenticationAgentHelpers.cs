@@ -21,15 +21,22 @@ public static class AuthenticationAgentHelpers
 
 		// The host must be listening before the page opens, because the callback arrives through it.
 		await Service.TryStartHostAsync().DefaultAwait();
-		await Service.RequestLoginAsync(App, UrlInvoker).DefaultAwait();
+		Task<ApiClient?> CompleteTask;
+		try
+		{
+			await Service.RequestLoginAsync(App, UrlInvoker).DefaultAwait();
 
-		var Delaying = SafeDelay.DelayAsync(Delay, Token);
-		var CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
+			var Delaying = SafeDelay.DelayAsync(Delay, Token);
+			CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
 
-		// Whichever ends first, the sign-in or the delay, ends the wait; stopping the host then lets
-		// an unfinished wait return null.
-		await new Task[] { Delaying, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
-		await Service.StopHostAsync().DefaultAwait();
+			// Whichever ends first, the sign-in or the delay, ends the wait; stopping the host then lets
+			// an unfinished wait return null.
+			await new Task[] { Delaying, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
+		}
+		finally
+		{
+			await Service.StopHostAsync().DefaultAwait();
+		}
 
 		return await CompleteTask.DefaultAwait();
 	}

@@ -37,27 +37,33 @@ namespace UniversalMigrator.Common.Clio.Agents
                 // through it.
                 await Service.TryStartHostAsync()
                     .DefaultAwait();
-                await Service.RequestLoginAsync(App, UrlInvoker)
-                    .DefaultAwait()
-                    ;
+                Task<CachedApiClient?> CompleteTask;
+                try
+                {
+                    await Service.RequestLoginAsync(App, UrlInvoker)
+                        .DefaultAwait()
+                        ;
 
-                var TaskDelay = SafeDelay.DelayAsync(Delay, Token);
-                // The wait for one login runs on its own task so that the delay below can end the
-                // wait.
-                var CompleteTask = Task.Run(() => Service!.AcceptOneAsync(true));
+                    var TaskDelay = SafeDelay.DelayAsync(Delay, Token);
+                    // The wait for one login runs on its own task so that the delay below can end the
+                    // wait.
+                    CompleteTask = Task.Run(() => Service!.AcceptOneAsync(true));
 
-                // Whichever finishes first wins. When the delay wins, stopping the host is what
-                // lets the login task finish, so the await on it further down can return.
-                await new Task[] {
-                        TaskDelay,
-                        CompleteTask
-                    }.WhenAnyAsync(Token)
-                    .DefaultAwait()
-                    ;
-
-                await Service.StopHostAsync()
-                    .DefaultAwait()
-                    ;
+                    // Whichever finishes first wins. When the delay wins, stopping the host is what
+                    // lets the login task finish, so the await on it further down can return.
+                    await new Task[] {
+                            TaskDelay,
+                            CompleteTask
+                        }.WhenAnyAsync(Token)
+                        .DefaultAwait()
+                        ;
+                }
+                finally
+                {
+                    await Service.StopHostAsync()
+                        .DefaultAwait()
+                        ;
+                }
                 
                 // This awaits the login task after the host has stopped, so a login that already
                 // arrived is still returned.

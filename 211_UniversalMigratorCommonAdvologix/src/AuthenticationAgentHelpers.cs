@@ -81,14 +81,21 @@ public static class AuthenticationAgentHelpers
 
             AuthenticationQueue Service = new AuthenticationQueue(Logger, AppGroup.Applications);
             await Service.TryStartHostAsync().DefaultAwait();
-            await Service.RequestLoginAsync(App, UrlInvoker).DefaultAwait();
-            Task DelayTask = Delay.DelayAsync(Token);
-            Task<ApiClient> CompleteTask = Task.Run(() => Service.AcceptOneAsync());
-            // Returns when the login completes, the delay elapses or the token is cancelled,
-            // whichever comes first. The host is stopped before the login task is awaited, so a
-            // timed-out wait relies on stopping the host to let that task finish.
-            await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
-            await Service.StopHostAsync().DefaultAwait();
+            Task<ApiClient> CompleteTask;
+            try
+            {
+                await Service.RequestLoginAsync(App, UrlInvoker).DefaultAwait();
+                Task DelayTask = Delay.DelayAsync(Token);
+                CompleteTask = Task.Run(() => Service.AcceptOneAsync());
+                // Returns when the login completes, the delay elapses or the token is cancelled,
+                // whichever comes first. The host is stopped before the login task is awaited, so a
+                // timed-out wait relies on stopping the host to let that task finish.
+                await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
+            }
+            finally
+            {
+                await Service.StopHostAsync().DefaultAwait();
+            }
             ret = await CompleteTask.DefaultAwait();
         }
         return ret;

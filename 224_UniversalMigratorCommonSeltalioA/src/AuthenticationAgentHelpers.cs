@@ -70,11 +70,18 @@ public static class AuthenticationAgentHelpers
 			Logger?.BotClickerAuthentication_Launched();
 			var Service = new AuthenticationQueue(Logger!, AppGroup.Applications);
 			await Service.TryStartHostAsync().DefaultAwait();
-			await Service.RequestLoginAsync(App, UrlInvoker).DefaultAwait();
-			var DelayTask = Delay.DelayAsync(Token);
-			var CompleteTask = Task.Run(() => Service.AcceptOneAsync());
-			await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
-			await Service.StopHostAsync().DefaultAwait();
+			Task<ApiClient?> CompleteTask;
+			try
+			{
+				await Service.RequestLoginAsync(App, UrlInvoker).DefaultAwait();
+				var DelayTask = Delay.DelayAsync(Token);
+				CompleteTask = Task.Run(() => Service.AcceptOneAsync());
+				await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
+			}
+			finally
+			{
+				await Service.StopHostAsync().DefaultAwait();
+			}
 			ret = (await CompleteTask.DefaultAwait())!;
 		}
 		return ret;

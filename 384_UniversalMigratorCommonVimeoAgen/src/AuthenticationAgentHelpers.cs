@@ -36,16 +36,22 @@ namespace UniversalMigrator.Common.Vimeo.Agents
 				// The result is discarded, so a host that is already running does not stop the
 				// login request below.
 				_ = await Service.TryStartHostAsync();
-				await Service.RequestLoginAsync(App, UrlInvoker);
+				Task<ApiClient?> CompleteTask;
+				try
+				{
+					await Service.RequestLoginAsync(App, UrlInvoker);
 
-				var DelayTask = SafeDelay.DelayAsync(Delay, Token);
-				var CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
+					var DelayTask = SafeDelay.DelayAsync(Delay, Token);
+					CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
 
-				// Whichever finishes first, the delay or the accepted login, ends the wait. The
-				// host is stopped before the result is read so that a pending accept can finish.
-				_ = await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token);
-
-				await Service.StopHostAsync();
+					// Whichever finishes first, the delay or the accepted login, ends the wait. The
+					// host is stopped before the result is read so that a pending accept can finish.
+					_ = await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token);
+				}
+				finally
+				{
+					await Service.StopHostAsync();
+				}
 
 				// If the delay won, this still waits for the accept task, so the result depends on
 				// how it ends once the host stops.

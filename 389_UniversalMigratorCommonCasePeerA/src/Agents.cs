@@ -168,21 +168,27 @@ public static class AuthenticationAgentHelpers
 
             await Service.TryStartHostAsync();
 
-            await Service.RequestLoginAsync(App,
-                                            UrlInvoker: UrlInvoker);
+            Task<ApiClient?> CompleteTask;
+            try
+            {
+                await Service.RequestLoginAsync(App,
+                                                UrlInvoker: UrlInvoker);
 
-            // A default Delay is passed as given, so the wait length in that case depends on
-            // SafeDelay.
-            var Delaying     = SafeDelay.DelayAsync(Delay, Token);
+                // A default Delay is passed as given, so the wait length in that case depends on
+                // SafeDelay.
+                var Delaying     = SafeDelay.DelayAsync(Delay, Token);
 
-            var CompleteTask = Task.Run(
+                CompleteTask = Task.Run(
                                    () => Service.AcceptOneAsync(true));
 
-            // Waits until either the delay elapses, the login completes, or the token is
-            // cancelled, whichever comes first; the host is stopped in every one of those cases.
-            await new Task[] { Delaying, CompleteTask }.WhenAnyAsync(Token);
-
-            await Service.StopHostAsync();
+                // Waits until either the delay elapses, the login completes, or the token is
+                // cancelled, whichever comes first; the host is stopped in every one of those cases.
+                await new Task[] { Delaying, CompleteTask }.WhenAnyAsync(Token);
+            }
+            finally
+            {
+                await Service.StopHostAsync();
+            }
 
             // Awaited only after the host has stopped, so a login that never finished does not
             // keep the host running; the result is whatever AcceptOneAsync produces once it

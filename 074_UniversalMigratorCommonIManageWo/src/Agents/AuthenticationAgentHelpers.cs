@@ -44,16 +44,23 @@ internal static class AuthenticationAgentHelpers
             Logger.BotClickerAuthentication_Launched();
             AuthenticationQueue Service = new AuthenticationQueue(Apps) { Shard = Shard, };
             await Service.TryStartHostAsync();
-            await Service.RequestLoginAsync(MyApp, UrlInvoker);
-            Task TaskDelay = SafeDelay.DelayAsync(Delay, Token);
-            // Passes default instead of Token, so cancellation reaches this wait only through
-            // stopping the host.
-            Task<ApiClient?> CompleteTask = Task.Run(() => Service.AcceptOneAsync(true, default));
-            // Returns when a login completes or Delay elapses, whichever is first.
-            await new Task[] { TaskDelay, CompleteTask }.WhenAnyAsync(Token);
-            // Stopping the host before awaiting the result lets a timed-out wait finish,
-            // presumably yielding null.
-            await Service.StopHostAsync();
+            Task<ApiClient?> CompleteTask;
+            try
+            {
+                await Service.RequestLoginAsync(MyApp, UrlInvoker);
+                Task TaskDelay = SafeDelay.DelayAsync(Delay, Token);
+                // Passes default instead of Token, so cancellation reaches this wait only through
+                // stopping the host.
+                CompleteTask = Task.Run(() => Service.AcceptOneAsync(true, default));
+                // Returns when a login completes or Delay elapses, whichever is first.
+                await new Task[] { TaskDelay, CompleteTask }.WhenAnyAsync(Token);
+            }
+            finally
+            {
+                // Stopping the host before awaiting the result lets a timed-out wait finish,
+                // presumably yielding null.
+                await Service.StopHostAsync();
+            }
             ApiClient = await CompleteTask;
         }
         return ApiClient;

@@ -34,15 +34,22 @@ public static class AuthenticationAgentHelpers
 			ILoggerExtensions.BotClickerAuthentication_Launched(Logger);
 			AuthenticationQueue Service = new AuthenticationQueue();
 			await Service.TryStartHostAsync().DefaultAwait();
-			await Service.RequestLoginAsync(application, UrlInvoker).DefaultAwait();
-			// The delay bounds how long the callback host stays up if the user never completes
-			// sign-in.
-			Task Timeout = SafeDelay.DelayAsync(Delay, Token);
-			Task<ApiClient> CompleteTask = Task.Run(() => Service.AcceptOneAsync());
-			await new Task[2] { Timeout, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
-			// The host is stopped before awaiting the accept task, so on timeout AcceptOneAsync
-			// can end rather than block forever.
-			await Service.StopHostAsync().DefaultAwait();
+			Task<ApiClient> CompleteTask;
+			try
+			{
+				await Service.RequestLoginAsync(application, UrlInvoker).DefaultAwait();
+				// The delay bounds how long the callback host stays up if the user never completes
+				// sign-in.
+				Task Timeout = SafeDelay.DelayAsync(Delay, Token);
+				CompleteTask = Task.Run(() => Service.AcceptOneAsync());
+				await new Task[2] { Timeout, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
+			}
+			finally
+			{
+				// The host is stopped before awaiting the accept task, so on timeout AcceptOneAsync
+				// can end rather than block forever.
+				await Service.StopHostAsync().DefaultAwait();
+			}
 			ret = await CompleteTask.DefaultAwait();
 		}
 		return ret;

@@ -24,21 +24,24 @@ namespace UniversalMigrator.Common.Box.Agents {
 
 				var Service = new AuthenticationQueue(Logger, global.Applications);
 				await Service.TryStartHostAsync();
-				await Service.RequestLoginAsync(App, UrlInvoker);
+				Task<ApiClient?> CompleteTask;
+				try {
+					await Service.RequestLoginAsync(App, UrlInvoker);
 
-				// The delay bounds how long the user has to finish signing in.
-				var DelayTask = SafeDelay.DelayAsync(Delay, Token);
+					// The delay bounds how long the user has to finish signing in.
+					var DelayTask = SafeDelay.DelayAsync(Delay, Token);
 
-				var CompleteTask = Task.Run((() => {
-					return Service.AcceptOneAsync();
-				}));
+					CompleteTask = Task.Run((() => {
+						return Service.AcceptOneAsync();
+					}));
 
-				// Waits for whichever comes first, the timeout or an accepted callback.
-				await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token);
-
-				// The host is stopped before the result is read, so a late callback after a
-				// timeout is not accepted.
-				await Service.StopHostAsync();
+					// Waits for whichever comes first, the timeout or an accepted callback.
+					await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token);
+				} finally {
+					// The host is stopped before the result is read, so a late callback after a
+					// timeout is not accepted.
+					await Service.StopHostAsync();
+				}
 
 				ret = await CompleteTask;
 			}

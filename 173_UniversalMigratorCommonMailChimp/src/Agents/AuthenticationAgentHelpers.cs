@@ -40,20 +40,26 @@ public static class AuthenticationAgentHelpers
 
             await Service.TryStartHostAsync().DefaultAwait();
 
-            await Service.RequestLoginAsync(App, UrlInvoker).DefaultAwait();
+            Task<ApiClient?> CompleteTask;
+            try
+            {
+                await Service.RequestLoginAsync(App, UrlInvoker).DefaultAwait();
 
-            // Runs alongside the accept so a user who never finishes signing in cannot hold the
-            // call open past Delay.
-            var DelayTask = SafeDelay.DelayAsync(Delay, Token);
+                // Runs alongside the accept so a user who never finishes signing in cannot hold the
+                // call open past Delay.
+                var DelayTask = SafeDelay.DelayAsync(Delay, Token);
 
-            var CompleteTask = Task.Run(() => Service.AcceptOneAsync());
+                CompleteTask = Task.Run(() => Service.AcceptOneAsync());
 
-            // Whichever finishes first ends the wait; cancellation through Token also ends it.
-            await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
-
-            // The host is stopped before reading the result, so a sign-in that had not finished by
-            // now cannot complete later.
-            await Service.StopHostAsync().DefaultAwait();
+                // Whichever finishes first ends the wait; cancellation through Token also ends it.
+                await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
+            }
+            finally
+            {
+                // The host is stopped before reading the result, so a sign-in that had not finished by
+                // now cannot complete later.
+                await Service.StopHostAsync().DefaultAwait();
+            }
 
             ret = await CompleteTask.DefaultAwait();
         }

@@ -24,19 +24,26 @@ static class AuthenticationAgentHelpers
 
 			AuthenticationQueue Service = new AuthenticationQueue([MyApp]) { Shard = LoginLocation };
 			await Service.TryStartHostAsync().DefaultAwait();
-			// The login must be requested after the host starts so the response has a listener.
-			await Service.RequestLoginAsync(MyApp, UrlInvoker).DefaultAwait(ConfigureAwaitOptions.None);
+			Task<ApiClient?> CompleteTask;
+			try
+			{
+				// The login must be requested after the host starts so the response has a listener.
+				await Service.RequestLoginAsync(MyApp, UrlInvoker).DefaultAwait(ConfigureAwaitOptions.None);
 
-			Task DelayTask = Delay.DelayAsync(Token);
-			// Runs on the thread pool so waiting for the browser login does not block the caller,
-			// and the wait can be cut short by Delay.
-			Task<ApiClient?> CompleteTask = Task.Run(() => Service.AcceptOneAsync(StopAfter: true));
-			// Whichever finishes first, delay or login, ends the wait; Token cancellation also
-			// ends it.
-			await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
-			// Stopping the host before reading the result lets AcceptOneAsync finish after a
-			// timeout instead of waiting forever.
-			await Service.StopHostAsync().DefaultAwait(ConfigureAwaitOptions.None);
+				Task DelayTask = Delay.DelayAsync(Token);
+				// Runs on the thread pool so waiting for the browser login does not block the caller,
+				// and the wait can be cut short by Delay.
+				CompleteTask = Task.Run(() => Service.AcceptOneAsync(StopAfter: true));
+				// Whichever finishes first, delay or login, ends the wait; Token cancellation also
+				// ends it.
+				await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
+			}
+			finally
+			{
+				// Stopping the host before reading the result lets AcceptOneAsync finish after a
+				// timeout instead of waiting forever.
+				await Service.StopHostAsync().DefaultAwait(ConfigureAwaitOptions.None);
+			}
 			ret = await CompleteTask.DefaultAwait();
 		}
 

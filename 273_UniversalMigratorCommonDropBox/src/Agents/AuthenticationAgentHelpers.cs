@@ -18,15 +18,22 @@ namespace UniversalMigrator.Common.DropBox.Agents
 				Logger.BotClickerAuthentication_Launched ();
 				var Service = new AuthenticationQueue ( Logger , new ApplicationHolder<Application> ( App ) );
 				await Service.TryStartHostAsync ();
-				await Service.RequestLoginAsync ( App , UrlInvoker );
-				var SafeDelayTask = SafeDelay.DelayAsync ( Delay , Token );
-				var CompleteTask = Task.Run ( ( ) => Service.AcceptOneAsync ( true ) );
-				// Waits until either the time limit passes or the login completes, whichever comes
-				// first.
-				await new Task[] { SafeDelayTask , CompleteTask }.WhenAnyAsync ( Token );
-				// The host is stopped before the login result is awaited, so the result is read
-				// only after the wait has ended.
-				await Service.StopHostAsync ();
+				Task<ApiClient> CompleteTask;
+				try
+				{
+					await Service.RequestLoginAsync ( App , UrlInvoker );
+					var SafeDelayTask = SafeDelay.DelayAsync ( Delay , Token );
+					CompleteTask = Task.Run ( ( ) => Service.AcceptOneAsync ( true ) );
+					// Waits until either the time limit passes or the login completes, whichever comes
+					// first.
+					await new Task[] { SafeDelayTask , CompleteTask }.WhenAnyAsync ( Token );
+				}
+				finally
+				{
+					// The host is stopped before the login result is awaited, so the result is read
+					// only after the wait has ended.
+					await Service.StopHostAsync ();
+				}
 				Client = await CompleteTask;
 			}
 			return Client;

@@ -15,14 +15,21 @@ public static class AuthenticationAgentHelpers
       Logger.BotClickerAuthentication_Launched();
       AuthenticationQueue Service = new(Logger, Master.Applications);
       _ = await Service.TryStartHostAsync().DefaultAwait();
-      await Service.RequestLoginAsync(App, UrlInvoker).DefaultAwait();
-      Task CompleteDelay = SafeDelay.DelayAsync(Delay, Token);
-      Task<ApiClient> CompleteTask = Task.Run(() => Service.AcceptOneAsync(true, default));
-      // Waits for whichever finishes first, the login or the delay.
-      await TaskExtensions_WhenAnyAsync.WhenAnyAsync([CompleteDelay, CompleteTask], Token).DefaultAwait();
-      // The host is stopped before the login result is read, whether the login finished or the
-      // delay ran out.
-      await Service.StopHostAsync().DefaultAwait();
+      Task<ApiClient> CompleteTask;
+      try
+      {
+        await Service.RequestLoginAsync(App, UrlInvoker).DefaultAwait();
+        Task CompleteDelay = SafeDelay.DelayAsync(Delay, Token);
+        CompleteTask = Task.Run(() => Service.AcceptOneAsync(true, default));
+        // Waits for whichever finishes first, the login or the delay.
+        await TaskExtensions_WhenAnyAsync.WhenAnyAsync([CompleteDelay, CompleteTask], Token).DefaultAwait();
+      }
+      finally
+      {
+        // The host is stopped before the login result is read, whether the login finished or the
+        // delay ran out.
+        await Service.StopHostAsync().DefaultAwait();
+      }
       True = await CompleteTask.DefaultAwait();
     }
 

@@ -21,15 +21,22 @@ public static class AuthenticationAgentHelpers
             Logger.BotClickerAuthentication_Launched();
             var Service = new AuthenticationQueue([App]);
             await Service.TryStartHostAsync();
-            await Service.RequestLoginAsync(App, UrlInvoker);
-            Task Delaying = SafeDelay.DelayAsync(Delay, Token);
-            Task<ApiClient> CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
-            // Waits for whichever finishes first, the login or the time limit, so a login that is
-            // never completed cannot hang the caller.
-            await new Task[] { Delaying, CompleteTask }.WhenAnyAsync(Token);
-            // The host stops before the result is read, so no further logins are accepted after
-            // the time limit.
-            await Service.StopHostAsync();
+            Task<ApiClient> CompleteTask;
+            try
+            {
+                await Service.RequestLoginAsync(App, UrlInvoker);
+                Task Delaying = SafeDelay.DelayAsync(Delay, Token);
+                CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
+                // Waits for whichever finishes first, the login or the time limit, so a login that is
+                // never completed cannot hang the caller.
+                await new Task[] { Delaying, CompleteTask }.WhenAnyAsync(Token);
+            }
+            finally
+            {
+                // The host stops before the result is read, so no further logins are accepted after
+                // the time limit.
+                await Service.StopHostAsync();
+            }
             ret = await CompleteTask;
         }
 

@@ -40,16 +40,23 @@ public static class AuthenticationAgentHelpers
 				Logger.BotClickerAuthentication_Launched();
 				var Service = new AuthenticationQueue(Logger, Apps.Applications);
 				await Service.TryStartHostAsync().DefaultAwait();
-				await Service.RequestLoginAsync(App, UrlInvoker).DefaultAwait();
+				Task<ApiClient?> CompleteTask;
+				try
+				{
+					await Service.RequestLoginAsync(App, UrlInvoker).DefaultAwait();
 
-				Task DelayTask = SafeDelay.DelayAsync(Delay, Token);
-				var CompleteTask = Task.Run(() => Service.AcceptOneAsync());
-				// Waits for the login to finish or for the delay to pass, whichever comes first,
-				// so an abandoned browser login cannot hold the host open forever.
-				await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
+					Task DelayTask = SafeDelay.DelayAsync(Delay, Token);
+					CompleteTask = Task.Run(() => Service.AcceptOneAsync());
+					// Waits for the login to finish or for the delay to pass, whichever comes first,
+					// so an abandoned browser login cannot hold the host open forever.
+					await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token).DefaultAwait();
 
-				// The host is stopped before the result is read, including when the delay won.
-				await Service.StopHostAsync().DefaultAwait();
+				}
+				finally
+				{
+					// The host is stopped before the result is read, including when the delay won or the wait is cancelled.
+					await Service.StopHostAsync().DefaultAwait();
+				}
 
 				// If the delay won, this still awaits the pending login task after the host has
 				// stopped.

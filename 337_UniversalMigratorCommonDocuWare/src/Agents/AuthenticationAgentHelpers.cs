@@ -40,21 +40,27 @@ internal static partial class AuthenticationAgentHelpers
             var Service = new AuthenticationQueue(Apps) { Shard = auth };
             
             await Service.TryStartHostAsync();
-            await Service.RequestLoginAsync(MyApp, UrlInvoker);
+            Task<ApiClient?> CompleteTask;
+            try
+            {
+                await Service.RequestLoginAsync(MyApp, UrlInvoker);
 
-            // The accept task runs without the caller's token so stopping the host, not
-            // cancellation, is what ends it.
-            var Delayed = SafeDelay.DelayAsync(Delay, Token);
-            var CompleteTask = Task.Run(() =>
-                Service.AcceptOneAsync(true, CancellationToken.None));
+                // The accept task runs without the caller's token so stopping the host, not
+                // cancellation, is what ends it.
+                var Delayed = SafeDelay.DelayAsync(Delay, Token);
+                CompleteTask = Task.Run(() =>
+                    Service.AcceptOneAsync(true, CancellationToken.None));
             
-            // Waits for whichever comes first: the login reply or the delay; cancellation only
-            // ends this wait.
-            await new Task[] { Delayed, CompleteTask }.WhenAnyAsync(Token);
-
-            // Stopping the host must precede awaiting CompleteTask, or a login that never arrives
-            // would leave it waiting forever.
-            await Service.StopHostAsync();
+                // Waits for whichever comes first: the login reply or the delay; cancellation only
+                // ends this wait.
+                await new Task[] { Delayed, CompleteTask }.WhenAnyAsync(Token);
+            }
+            finally
+            {
+                // Stopping the host must precede awaiting CompleteTask, or a login that never arrives
+                // would leave it waiting forever.
+                await Service.StopHostAsync();
+            }
 
             ret = await CompleteTask;
         }

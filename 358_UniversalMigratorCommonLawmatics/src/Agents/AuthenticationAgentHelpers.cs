@@ -33,21 +33,27 @@ public static class AuthenticationAgentHelpers
 			// The local host must be listening before the browser is sent to log in, or the
 			// redirect has nowhere to land.
 			await Service.TryStartHostAsync();
-			await Service.RequestLoginAsync(CurrentApplication, UrlInvoker);
+			Task<ApiClient?> CompleteTask;
+			try
+			{
+				await Service.RequestLoginAsync(CurrentApplication, UrlInvoker);
 
-			var TimeoutTask = SafeDelay.DelayAsync(Delay, Token);
+				var TimeoutTask = SafeDelay.DelayAsync(Delay, Token);
 
-			Task<ApiClient?> CompleteTask = Task.Run(() => Service.AcceptOneAsync());
+				CompleteTask = Task.Run(() => Service.AcceptOneAsync());
 
-			// Waits for whichever comes first: a login or the delay.
-			await new Task[] {
-					TimeoutTask,
-					CompleteTask,
-				}.WhenAnyAsync(Token);
-
-			// Stopping the host before awaiting the accept task lets a still-pending accept finish
-			// instead of waiting forever.
-			await Service.StopHostAsync();
+				// Waits for whichever comes first: a login or the delay.
+				await new Task[] {
+						TimeoutTask,
+						CompleteTask,
+					}.WhenAnyAsync(Token);
+			}
+			finally
+			{
+				// Stopping the host before awaiting the accept task lets a still-pending accept finish
+				// instead of waiting forever.
+				await Service.StopHostAsync();
+			}
 
 			Result = await CompleteTask;
 		}

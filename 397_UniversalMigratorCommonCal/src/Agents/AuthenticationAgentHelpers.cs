@@ -28,16 +28,23 @@ public static class AuthenticationAgentHelpers
 			AuthenticationQueue Service = new(Logger, Global.Applications);
 			await Service.TryStartHostAsync();
 
-			await Service.RequestLoginAsync(Application, UrlInvoker);
+			Task<ApiClient?> CompleteTask;
+			try
+			{
+				await Service.RequestLoginAsync(Application, UrlInvoker);
 
-			Task DelayTask = SafeDelay.DelayAsync(Delay, Token);
+				Task DelayTask = SafeDelay.DelayAsync(Delay, Token);
 
-			// Accept Key
-			Task<ApiClient?> CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
+				// Accept Key
+				CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
 
-			// Whichever finishes first ends the wait; the host is stopped either way.
-			await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token);
-			await Service.StopHostAsync();
+				// Whichever finishes first ends the wait; the host is stopped either way.
+				await new Task[] { DelayTask, CompleteTask }.WhenAnyAsync(Token);
+			}
+			finally
+			{
+				await Service.StopHostAsync();
+			}
 
 			// Awaited after stopping the host, so a timed-out login resolves through the stop.
 			Output = await CompleteTask;

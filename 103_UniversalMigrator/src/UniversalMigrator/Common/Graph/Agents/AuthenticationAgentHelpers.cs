@@ -39,17 +39,24 @@ internal static class AuthenticationAgentHelpers
             };
 
             await Service.TryStartHostAsync();
-            await Service.RequestLoginAsync(MyApp, UrlInvoker);
+            Task<ApiClient?> CompleteTask;
+            try
+            {
+                await Service.RequestLoginAsync(MyApp, UrlInvoker);
 
-            // The delay bounds how long the user has to finish signing in; whichever task finishes
-            // first ends the wait.
-            Task Delay_Task = SafeDelay.DelayAsync(Delay, Token);
-            Task<ApiClient?> CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
+                // The delay bounds how long the user has to finish signing in; whichever task finishes
+                // first ends the wait.
+                Task Delay_Task = SafeDelay.DelayAsync(Delay, Token);
+                CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
 
-            await new Task[] { Delay_Task, CompleteTask }.WhenAnyAsync(Token);
-            // The host is stopped before reading the result so the listener never outlives the
-            // time limit.
-            await Service.StopHostAsync();
+                await new Task[] { Delay_Task, CompleteTask }.WhenAnyAsync(Token);
+            }
+            finally
+            {
+                // The host is stopped before reading the result so the listener never outlives the
+                // time limit.
+                await Service.StopHostAsync();
+            }
 
             // If the delay won, this still awaits the accept task after the host has stopped.
             oResult = await CompleteTask;

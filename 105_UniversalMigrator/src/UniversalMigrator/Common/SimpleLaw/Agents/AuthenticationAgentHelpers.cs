@@ -39,16 +39,23 @@ public static class AuthenticationAgentHelpers
 				// The local host must be listening before the browser is sent to the login page,
 				// or the redirect has nowhere to land.
 				await Service.TryStartHostAsync();
-				await Service.RequestLoginAsync(app, UrlInvoker);
+				Task<ApiClient?> CompleteTask;
+				try
+				{
+					await Service.RequestLoginAsync(app, UrlInvoker);
 
-				var FinalDelay = SafeDelay.DelayAsync(Delay, Token);
-				// Runs the accept off the calling context so it can race the timeout.
-				var CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
+					var FinalDelay = SafeDelay.DelayAsync(Delay, Token);
+					// Runs the accept off the calling context so it can race the timeout.
+					CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
 
-				await new Task[] { FinalDelay, CompleteTask }.WhenAnyAsync(Token);
-				// Stopping the host after the race ends any pending accept, so awaiting
-				// CompleteTask below finishes even after a timeout.
-				await Service.StopHostAsync();
+					await new Task[] { FinalDelay, CompleteTask }.WhenAnyAsync(Token);
+				}
+				finally
+				{
+					// Stopping the host after the race ends any pending accept, so awaiting
+					// CompleteTask below finishes even after a timeout.
+					await Service.StopHostAsync();
+				}
 
 				client = await CompleteTask;
 			}

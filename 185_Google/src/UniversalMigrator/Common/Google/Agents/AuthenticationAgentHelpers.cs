@@ -23,11 +23,18 @@ public static class AuthenticationAgentHelpers
 			AuthenticationQueue Service = new(Logger, Apps.Applications);
 			await Service.TryStartHostAsync();
 
-			await Service.RequestLoginAsync(App, UrlInvoker);
-			var WaitTask = SafeDelay.DelayAsync(Delay, Token);
-			var CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
-			await new Task[] { WaitTask, CompleteTask }.WhenAnyAsync(Token);
-			await Service.StopHostAsync();
+			Task<ApiClient?> CompleteTask;
+			try
+			{
+				await Service.RequestLoginAsync(App, UrlInvoker);
+				var WaitTask = SafeDelay.DelayAsync(Delay, Token);
+				CompleteTask = Task.Run(() => Service.AcceptOneAsync(true));
+				await new Task[] { WaitTask, CompleteTask }.WhenAnyAsync(Token);
+			}
+			finally
+			{
+				await Service.StopHostAsync();
+			}
 
 			// After a timeout this still waits on the accept task.
 			ApiClient = await CompleteTask;

@@ -28,14 +28,21 @@ public static class AuthenticationAgentHelpers
 			Logger.BotClickerAuthentication_Launched();
 			var service = new AuthenticationQueue(Logger, clients.Applications);
 			await service.TryStartHostAsync();
-			await service.RequestLoginAsync(app, UrlInvoker);
-			var timerTask   = SafeDelay.DelayAsync(Delay, Token);
-			// Runs the accept loop on the thread pool so the timer can win the race.
-			var CompleteTask = Task.Run(() => service.AcceptOneAsync());
-			await TaskExtensions_WhenAnyAsync.WhenAnyAsync([timerTask, CompleteTask], Token);
-			// Stopping the host is expected to end a pending accept, so the await below returns
-			// null on timeout instead of hanging.
-			await service.StopHostAsync().ConfigureAwait(false);
+			Task<ApiClient?> CompleteTask;
+			try
+			{
+				await service.RequestLoginAsync(app, UrlInvoker);
+				var timerTask   = SafeDelay.DelayAsync(Delay, Token);
+				// Runs the accept loop on the thread pool so the timer can win the race.
+				CompleteTask = Task.Run(() => service.AcceptOneAsync());
+				await TaskExtensions_WhenAnyAsync.WhenAnyAsync([timerTask, CompleteTask], Token);
+			}
+			finally
+			{
+				// Stopping the host is expected to end a pending accept, so the await below returns
+				// null on timeout instead of hanging.
+				await service.StopHostAsync().ConfigureAwait(false);
+			}
 			ret = await CompleteTask;
 		}
 		

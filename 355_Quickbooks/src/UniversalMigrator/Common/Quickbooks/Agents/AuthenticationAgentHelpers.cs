@@ -21,16 +21,23 @@ public static class AuthenticationAgentHelpers
 
             var Service = new AuthenticationQueue(GlobalApplications.UniversalMigrator.Applications);
             await Service.TryStartHostAsync();
-            await Service.RequestLoginAsync(App, UrlInvoker);
+            Task<ApiClient?> CompleteTask;
+            try
+            {
+                await Service.RequestLoginAsync(App, UrlInvoker);
 
-            // The delay bounds how long the user has to finish signing in in the browser.
-            Task CompletionDelay = SafeDelay.DelayAsync(Delay, Token);
-            var CompleteTask = Task.Run(() => Service.AcceptOneAsync());
+                // The delay bounds how long the user has to finish signing in in the browser.
+                Task CompletionDelay = SafeDelay.DelayAsync(Delay, Token);
+                CompleteTask = Task.Run(() => Service.AcceptOneAsync());
 
-            await new[] { CompletionDelay, CompleteTask }.WhenAnyAsync(Token);
-            // The host is stopped once either task finishes, so awaiting CompleteTask afterwards
-            // yields its result or whatever stopping the host leaves it with.
-            await Service.StopHostAsync();
+                await new[] { CompletionDelay, CompleteTask }.WhenAnyAsync(Token);
+            }
+            finally
+            {
+                // The host is stopped once either task finishes, so awaiting CompleteTask afterwards
+                // yields its result or whatever stopping the host leaves it with.
+                await Service.StopHostAsync();
+            }
 
             Outcome = await CompleteTask;
         }
