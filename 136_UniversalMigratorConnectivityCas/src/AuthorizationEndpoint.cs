@@ -53,8 +53,8 @@ public static class AuthorizationEndpoint
 	}
 
 	/// <summary>
-	/// Posts the form and reads the answer whatever its status. The time is taken before sending, so
-	/// Expires_At errs early rather than late.
+	/// Posts the form and reads the answer only for a success status; any other status gives null.
+	/// The time is taken before sending, so Expires_At errs early rather than late.
 	/// </summary>
 	static async Task<AuthorizationResponseJson?> GetTokenAsync(Application Application, AuthorizationRequest Request, CancellationToken Token)
 	{
@@ -66,6 +66,8 @@ public static class AuthorizationEndpoint
 			.FormContent(Request.ToFormContent());
 
 		using var Response = await HttpRequestMessageSenders.SendUsingHttpClient().SendAsync(Message, Token).DefaultAwait();
+		if (!Response.IsSuccessStatusCode)
+			return null;
 		var Json = await Response.Content.ReadAsStringAsync(Token).DefaultAwait();
 		var Output = ApiClientSerializer.Instance.Deserialize<AuthorizationResponseJson>(Json);
 

@@ -95,9 +95,11 @@ public static class AuthorizationEndpoint
 			// https://www.clio.com/developers/api-reference/api-authentication/#authentication
 			var request_build = HttpRequestMessageBuilders.Default.HttpPost().Uri(uri).FormContent(body);
 
-			// The response body is parsed whatever the status code; an error body that
-			// deserializes still yields a result.
+			// The response body is parsed only for a success status code; an error status gives
+			// null.
 			var response = await Sender.SendAsync(request_build, Token).DefaultAwait();
+			if (!response.IsSuccessStatusCode)
+				return null;
 			var content = await response.Content.ReadAsStringAsync(Token).DefaultAwait();
 
 			result = StaticJsonSerializer<ApiClientSerializer>.Instance.Deserialize<AuthResponseJson>(content);

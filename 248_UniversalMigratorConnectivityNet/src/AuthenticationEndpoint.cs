@@ -159,9 +159,12 @@ public static class AuthenticationEndpoint
 				                                                            .BasicAuthorization(credentials)
 				                                                            .FormContent(FormContent);
 
-				// The status code is not checked here; deserializing the body decides the result.
+				// An error status returns null; for a success status, deserializing the body decides
+				// the result.
 				HttpResponseMessage response = await Sender.SendAsync(http, Token)
 				                                           .DefaultAwait();
+				if (!response.IsSuccessStatusCode)
+					return null;
 				string              content = await response.Content.ReadAsStringAsync(Token)
 				                                            .DefaultAwait();
 

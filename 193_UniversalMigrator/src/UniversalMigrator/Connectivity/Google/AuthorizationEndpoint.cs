@@ -81,9 +81,11 @@ public static class AuthorizationEndpoint
                     .Uri(Url)
                     .FormContent(Parameters);
 
-                // The status code is not checked. An error reply is still parsed, and unmatched
+                // An error status returns null; only a success reply is parsed, and unmatched
                 // fields stay null.
                 HttpResponseMessage Response = await Client.SendAsync(Request, Token);
+                if (!Response.IsSuccessStatusCode)
+                    return null;
 
                 //Assign JSON Response.
                 string ApiResponse = await Response.Content.ReadAsStringAsync(Token);

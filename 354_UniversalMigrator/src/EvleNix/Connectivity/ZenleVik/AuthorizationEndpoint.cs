@@ -65,9 +65,11 @@ public static class AuthorizationEndpoint
                     .FormContent(content);
 
                 HttpResponseMessage response = await client.SendAsync(builder, Token).DefaultAwait();
+                if (!response.IsSuccessStatusCode)
+                    return null;
 
-                // The body is read and parsed without checking the status code, so an error reply
-                // becomes whatever fields it shares with a token response.
+                // The body is read and parsed only for a success status code; an error reply
+                // returns null above.
                 String value = await response.Content.ReadAsStringAsync(Token).DefaultAwait();
 
                 result = ConfiguredJsonSerializers.Default.Deserialize<AuthorizationResponseJson>(value);
