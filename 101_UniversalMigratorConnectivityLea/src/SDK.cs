@@ -82,7 +82,7 @@ namespace UniversalMigrator.Connectivity.LeapDesktop
             var fromDate = FromDate.UtcDateTime;
             var tillDate = TillDate.UtcDateTime;
             var requestUri = AccountingUri($"{a.ne.gjj()}{fromDate.ToString(a.ne.gjk())}{a.ne.gjl()}{tillDate.ToString(a.ne.gjk())}{a.ne.gjm()}");
-            var matters = await GetJsonAsync<ImmutableArray<Json.Data.Activities.ActivityJson>>(requestUri, Token);
+            var matters = await GetJsonAsync<ImmutableArray<Json.Data.Activities.ActivityJson>?>(requestUri, Token);
             return matters;
         }
     }
