@@ -26,8 +26,8 @@ public static class StreamExtensions
 				throw new System.IO.InvalidDataException($"Content '{Content.Name}' resolves to a location outside '{RootPath}'.");
 			System.IO.Directory.CreateDirectory(DirectoryPath);
 			using var ContentStream = Content.OpenRead();
-			// OpenWrite does not truncate, so a shorter new file leaves old trailing bytes.
-			using var FileStream = System.IO.File.OpenWrite(FilePath);
+			// Create truncates an existing file, so no old trailing bytes remain.
+			using var FileStream = System.IO.File.Create(FilePath);
 			ContentStream.CopyTo(FileStream);
 		}
 	}
