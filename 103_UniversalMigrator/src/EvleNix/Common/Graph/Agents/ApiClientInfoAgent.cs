@@ -32,8 +32,8 @@ public class ApiClientInfoAgent : global::UniversalMigrator.Agents.ApiClientInfo
 			foreach (var client in ValidApiClients.ApiClients)
 				foreach (var organization in ((await client.Client.Organization.GetAsync().DefaultAwait())?.Value).EmptyIfNull())
 					Organizations[organization.Id!] = Organizations.GetValueOrDefault(organization.Id!) + 1;
-			// Rejects only when the per-organisation counts differ; equal counts pass.
-			if (Organizations.Values.Distinct().ToList().Count > 1)
+			// Rejects when the clients report more than one organisation.
+			if (Organizations.Count > 1)
 			{
 				AgentLogger.AuthenticationError_DifferentOrganizations();
 				yield break;
