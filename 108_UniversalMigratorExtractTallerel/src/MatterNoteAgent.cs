@@ -583,10 +583,10 @@ namespace UniversalMigrator.Extract.Tallerel.Agents
                         // trimmed of commas and spaces.
                         while (remaining_email_string.Parse().AsRegexMatches(GetEmailParticipantRegex).TryGetValue(null) is { } matches && matches.FirstOrDefault() is { } match)
                         {
-                            var display_name = match.Groups["DisplayName"].Value.Coalesce();
+                            var display_name = match.Groups["Name"].Value.Coalesce();
                             display_name = display_name.Trim(',', ' ');
 
-                            var email_address = match.Groups["EmailAddress"].Value.Coalesce();
+                            var email_address = match.Groups["Email"].Value.Coalesce();
 
                             Results.Add((display_name, email_address, match.Value));
                             remaining_email_string = remaining_email_string[match.Length..];
