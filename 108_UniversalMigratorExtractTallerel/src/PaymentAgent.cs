@@ -35,6 +35,7 @@ internal class PaymentAgent : Agent<PaymentJson, Include_Any>
                 {
                     Original =
                     {
+                        Status = Status,
                         Id = sId,
                         Subject = Input.Source ?? R.Untitled,
                         Date = Input.Date,
