@@ -67,11 +67,11 @@ internal class ClientContactAgent : Agent<ClientContact, Include_Any>
 		{
 			(int, string, string, AddressPacketLocation, PhoneAddressPacketKind)[] values = [
 				(1, Input.Phone_Work, Input.Phone_WorkExtension, AddressPacketLocation.Work, PhoneAddressPacketKind.Phone),
-				(2, Input.Phone_Home, Input.Phone_WorkExtension, AddressPacketLocation.Home, PhoneAddressPacketKind.Phone),
-				(3, Input.Phone_Mobile, Input.Phone_WorkExtension, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Phone),
-				(4, Input.Phone_Pager, Input.Phone_WorkExtension, AddressPacketLocation.Other, PhoneAddressPacketKind.Pager),
-				(5, Input.Phone_Fax_Work, Input.Phone_WorkExtension, AddressPacketLocation.Work, PhoneAddressPacketKind.Fax),
-				(6, Input.Phone_Fax_Home, Input.Phone_WorkExtension, AddressPacketLocation.Home, PhoneAddressPacketKind.Fax),
+				(2, Input.Phone_Home, string.Empty, AddressPacketLocation.Home, PhoneAddressPacketKind.Phone),
+				(3, Input.Phone_Mobile, string.Empty, AddressPacketLocation.Mobile, PhoneAddressPacketKind.Phone),
+				(4, Input.Phone_Pager, string.Empty, AddressPacketLocation.Other, PhoneAddressPacketKind.Pager),
+				(5, Input.Phone_Fax_Work, string.Empty, AddressPacketLocation.Work, PhoneAddressPacketKind.Fax),
+				(6, Input.Phone_Fax_Home, string.Empty, AddressPacketLocation.Home, PhoneAddressPacketKind.Fax),
 			];
 			// Each row is emitted through CreateIfValid, so rows that fail validation are not
 			// created.
