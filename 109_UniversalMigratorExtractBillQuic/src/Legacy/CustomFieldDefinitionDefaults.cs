@@ -52,8 +52,8 @@ internal static class CustomFieldDefinitionDefaults
 	};
 
 	/// <summary>
-	/// The Matter fields are declared here but are not listed in All, so anything that enumerates
-	/// All never sees the seven project columns.
+	/// The Matter fields are declared here and listed in All, so anything that enumerates
+	/// All sees the seven project columns.
 	/// </summary>
 	public static CustomFieldDefinitionDefault Custom_Matter_Other1 = new()
 	{
@@ -374,6 +374,14 @@ internal static class CustomFieldDefinitionDefaults
 		Custom_Contact_Other3,
 		Custom_Contact_Other4,
 		Custom_Contact_Other5,
+
+		Custom_Matter_Other1,
+		Custom_Matter_Other2,
+		Custom_Matter_Other3,
+		Custom_Matter_Other4,
+		Custom_Matter_Other5,
+		Custom_Matter_Other6,
+		Custom_Matter_Other7,
 
 		Custom_User_Other1,
 		Custom_User_Other2,
