@@ -36,7 +36,7 @@ public partial class MigrationEngineModel
     {
         get;
         set;
-    } = "{md:[Created at] [d-yyyy-M-dd]}";
+    } = "{md:[Created at] [yyyy-MM-dd]}";
     /// <summary>
     /// Exposes the shared base collection under a name for this target, so bindings to either name
     /// see the same items.
