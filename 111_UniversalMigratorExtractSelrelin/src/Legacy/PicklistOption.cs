@@ -45,19 +45,18 @@ internal record PicklistOption : LegacyRecord<string>, IEquatable<PicklistOption
 		// yields empty literals and the lambda below still receives null.
 		var EscapedId = PicklistId?.Replace("'", "''");
 		// The id must match the full name or its core after stripping a numeric prefix or suffix,
-		// the same forms Picklist produces. The right join keeps values that match no definition,
-		// and the inequality on f.name then drops rows with no flag at all, since a NULL compare
-		// is never true.
+		// the same forms Picklist produces. The inner join keeps only values of that definition,
+		// and the flag join drops values flagged hidden while keeping those with no flag at all.
 		var SQL =
 			/*strlit:start*/ "SELECT pv.value AS value,pv.weight AS weight,f.name AS flags,pv.translated_label AS translated_label"
 			               + " FROM picklist_definition AS pd"
-			               + " RIGHT JOIN picklist_value AS pv ON pd.value=pv.value AND (pd.picklist_name='"
+			               + " JOIN picklist_value AS pv ON pd.value=pv.value AND (pd.picklist_name='"
 			               + EscapedId +
 			               "' OR (pd.picklist_name~'^[0-9]+_(.+)' AND substring(pd.picklist_name from '^[0-9]+_(.+)')='" +
 			               EscapedId + "') OR (pd.picklist_name~'_(.+)_[0-9]+$' AND " +
 			               "substring(pd.picklist_name from '^.+?_(.+?)_[0-9]+$')='" + EscapedId + "'))"
-			               + " LEFT JOIN picklist_flags AS f ON pv.value=f.value"
-			               + " WHERE f.name!='hidden'" /*strlit:end*/;
+			               + " LEFT JOIN picklist_flags AS f ON pv.value=f.value AND f.name='hidden'"
+			               + " WHERE f.name IS NULL" /*strlit:end*/;
 		// The lambda captures PicklistId so every parsed option carries the id it was requested
 		// with.
 		return LegacyParser.ListAsync(ConnectionString, ConnectionType,
