@@ -62,7 +62,7 @@ public class ScopeResolverAgentBase<TOptions>(IEnumerable<AuthenticationAgentRes
         // Reports failure when some requested id was not matched or nothing was chosen; a
         // requested id that no client lists at all makes the counts differ but gets no message of
         // its own.
-        if (FoundCabinets.Count != CabinetIds.Count || FoundCabinets.IsEmpty()) {
+        if ((FoundCabinets.Count != CabinetIds.Count && !CabinetIds.IsEmpty()) || FoundCabinets.IsEmpty()) {
 
             if (CabinetIds.IsEmpty())
                 AgentLogger.Error("No document libraries with associated letterheads found.");
