@@ -21,7 +21,7 @@ public static class AuthorizationUrl
         if (Shard != null && Key.IsNotBlank() && RedirectUri.IsNotBlank())
             Result = Shard.AppHost.AbsoluteUri(nameof(AuthorizationRequest.Grant_Type).AsUriSegment(), new (String Name, String Value)[]
             {
-                (nameof(Shard.AppHost), nameof(AuthorizationRequest.Code)),
+                ("Response_Type", nameof(AuthorizationRequest.Code)),
                 (nameof(AuthorizationRequest.Application_Key), Key ?? String.Empty),
                 (nameof(AuthorizationRequest.Application_RedirectUri), RedirectUri ?? String.Empty),
                 (nameof(State), State ?? String.Empty),
