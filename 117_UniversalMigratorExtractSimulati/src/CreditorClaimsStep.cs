@@ -38,9 +38,9 @@ public class CreditorClaimsStep : ScenarioStep
         {
             var lawyer = matter.RoleAssignments[StaffRoles.Attorney];
             var totalClaims = matter.Field(Fields.Total_Caring_Claims)?.Amount ?? 0m;
-            // With no inventory value, the claims are compared against themselves, which never
-            // exceeds half and so never counts as a conflict.
-            var inventoryValue = matter.Field(Fields.Inventory_Value)?.Amount ?? totalClaims;
+            // With no inventory value, the inventory is taken as zero, which never counts as a
+            // conflict.
+            var inventoryValue = matter.Field(Fields.Inventory_Value)?.Amount ?? 0m;
             // A conflict means the claims exceed half the inventory; for example, 12,000 against
             // 20,000 is a conflict, 8,000 against 20,000 is not. A zero inventory never counts.
             var conflict = inventoryValue > 0m && totalClaims > inventoryValue / 2m;
