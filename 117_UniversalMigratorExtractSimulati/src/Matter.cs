@@ -77,6 +77,7 @@ public class Matter : IMatterFile
             {
                 Note("Withdrew by order of the court.", value);
             }
+            Firm.NoteIdleStep(this);
         }
     }
 
