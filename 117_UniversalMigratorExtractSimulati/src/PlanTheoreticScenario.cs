@@ -39,7 +39,7 @@ public class DepositionStep : ScenarioStep
         // nothing else is scheduled or charged.
         if (!ClientFunds.Cover(matter, booking, 1200, "Stenography deposit for " + Of))
         {
-            matter.Tag(AccountingOutcomes.Favorable, "The attorney must book the record before the client funds it, so the deposition is called off.", booking);
+            matter.Tag(AccountingOutcomes.Held_For_Client_Funding, "The attorney must book the record before the client funds it, so the deposition is called off.", booking);
             return ScenarioStep.At(OnSkipped, booking.TillDate);
         }
 
