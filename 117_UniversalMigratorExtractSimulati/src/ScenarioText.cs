@@ -67,11 +67,11 @@ public static partial class ScenarioText
         // consumed as "{The}" and left with "{Ellipsed}".
         var names = new (string Name, string Became)[]
         {
-            ("{The}",            Short(The(text))),
             ("{The}{Ellipsed}",  Short(text + "\u2026")),
             ("{The}{Printed}",   Short(text)),
             ("{Following}{Ellipsed}", LowerFirst(WithoutEnd(text + "\u2026"))),
             ("{Following}{The}", LowerFirst(The(text))),
+            ("{The}",            Short(The(text))),
             ("{Following}",      LowerFirst(text)),
             ("{Assigned}",       AbbreviateWords(rest)),
             ("{Assigned*}",      rest),
@@ -124,7 +124,7 @@ public static partial class ScenarioText
         => !text.StartsWith("The ", StringComparison.Ordinal)
            && !text.StartsWith("An ", StringComparison.Ordinal)
             ? "The " + LowerFirst(text)
-            : "the " + text;
+            : text;
 
     // One sentence: it ends in a stop and begins with a capital.
     private static string Sentence(string text)
