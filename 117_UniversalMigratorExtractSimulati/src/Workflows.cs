@@ -1801,9 +1801,9 @@ public static class Workflows
         file.OnFiled = waiver;
         file.OnResubmitted = waiver;
         // A waived service continues to discovery, while a waiver that comes with agreement skips
-        // discovery and goes to the decree.
+        // discovery and goes to the settled target.
         waiver.OnWaived = proceed;
-        waiver.OnAgreed = decree;
+        waiver.OnAgreed = settled;
         waiver.OnRefused = service;
         service.OnServed = answer;
         service.OnNotServed = service;
