@@ -33,8 +33,8 @@ public class Endpoint : DisplayClass
     }
 
     /// <summary>
-    /// Reads the body as text whatever the status code, so an error body is also passed to the
-    /// deserializer.
+    /// A missing record gives default, so a fetch by id of a removed record is dropped; other
+    /// non-success status codes throw; otherwise the body is read as text and deserialized.
     /// </summary>
     protected async System.Threading.Tasks.Task<TJson> GetJsonAsync<TJson>(
         System.Net.Http.IHttpRequestMessageBuilder Message,
@@ -42,6 +42,8 @@ public class Endpoint : DisplayClass
     )
     {
         var Response = await ApiClient.Sender.SendAsync(Message, token);
+        if (Response.StatusCode == System.Net.HttpStatusCode.NotFound) return default!;
+        Response.EnsureSuccessStatusCode();
         var Content = await Response.Content.ReadAsStringAsync(token);
         return ConfiguredJsonSerializers.Default.Deserialize<TJson>(Content);
     }
