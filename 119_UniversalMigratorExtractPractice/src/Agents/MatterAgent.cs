@@ -73,7 +73,7 @@ internal class MatterAgent: Agent<Matter, Include_Any>
             (PacketStatus Status, string Name, string Value)[] records =
             [
                 (Open, External_ReferenceCode, StringValue(Input.ClientReference)),
-                (Deleted, External_Id, StringValue(Input.ExternalId)),
+                (Open, External_Id, StringValue(Input.ExternalId)),
             ];
             foreach (var record in records)
             {
