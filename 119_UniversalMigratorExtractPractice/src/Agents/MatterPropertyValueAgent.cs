@@ -12,7 +12,7 @@ namespace UniversalMigrator.Extract.PracticeEvolve.Agents
     /// </summary>
     class MatterPropertyValueAgent : Agent<MatterPropertyValue, Include_Any>
     {
-        public required Include_ContactCustomFieldValue Include_MatterCustomFieldValue { protected get; init; }
+        public required Include_MatterCustomFieldValue Include_MatterCustomFieldValue { protected get; init; }
         public required PropertyCache Properties { protected get; init; }
         public required PropertyValueCache_ByPropertyBySubject Values { protected get; init; }
 
