@@ -31,9 +31,9 @@ internal partial class PstAgent
                 var FolderPath = Context.FolderPath;
                 if (Child is Folder ChildFolder)
                 {
-                    // Fallback folder id is built from the parent folder's Id, not the child's, so
-                    // two unnamed children of one folder get the same path segment.
-                    var FolderPublicId = $"{nameof(PST)}{Id_Separator}{Folder.Id}";
+                    // Fallback folder id is built from the child folder's own Id, so unnamed
+                    // children of one folder get distinct path segments.
+                    var FolderPublicId = $"{nameof(PST)}{Id_Separator}{ChildFolder.Id}";
                     var Paths = new[]
                     {
                         ChildFolder.DisplayName,
