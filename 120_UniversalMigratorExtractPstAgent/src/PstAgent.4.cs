@@ -261,7 +261,7 @@ namespace UniversalMigrator.Extract.Pst.Agents
                 ),
                 (
                     StringTable.Text58(),
-                    Input.RadioPhone,
+                    Input.Telex,
                     AddressPacketLocation.Cellular,
                     PhoneAddressPacketKind.Telex,
                     1
