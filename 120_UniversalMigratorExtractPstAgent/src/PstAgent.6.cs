@@ -67,9 +67,11 @@ internal partial class PstAgent
 		// AcquireAsync hands back a failure as an Exception instead of throwing it, so the frames
 		// below are still produced when the copy fails.
 		exception = await file.AcquireAsync(async () => {
-			var stream = File.OpenWrite(temporaryFilePath);
-			await using var data = Input.GetData();
-			await data.CopyToAsync(stream);
+			await using (var stream = File.OpenWrite(temporaryFilePath))
+			{
+				await using var data = Input.GetData();
+				await data.CopyToAsync(stream);
+			}
 			
 			// The callback copies the item data into the cache file, then returns a read-only
 			// handle to it that allows shared read and write.
@@ -167,9 +169,11 @@ internal partial class PstAgent
 			};
 
 			exception = await file.AcquireAsync(async () => {
-				var stream = File.OpenWrite(temporaryFilePath);
-				await using var data = Input.GetData();
-				await data.CopyToAsync(stream);
+				await using (var stream = File.OpenWrite(temporaryFilePath))
+				{
+					await using var data = Input.GetData();
+					await data.CopyToAsync(stream);
+				}
 				
 				return File.Open(temporaryFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 			})
