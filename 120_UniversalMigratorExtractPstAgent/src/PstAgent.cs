@@ -495,8 +495,10 @@ internal partial class PstAgent : Agent<object, Include_Any>
 		{
 			// Some clients may use intermediate attachment nodes to carry encrypted payloads
 			
+			var FileCounter = 0;
 			foreach (var DocumentTempoaryFile in DocumentTempoaryFiles)
 			{
+				var FileNumber = FileCounter++;
 				using var Stream = await DocumentTempoaryFile.ToMemoryStreamAsync();
 
 				// The stream is disposed when this loop iteration ends, which happens once the
@@ -585,8 +587,8 @@ internal partial class PstAgent : Agent<object, Include_Any>
 					if (Input.ParentFolder is not null && Document.ParentFolder is not null)
 						yield return new DocumentFile(null!)
 						{
-							DocumentFileID						= PstAgent.GetId(Context, Document, $"{Input.Id}", nameof(DocumentFile), $"{Index}"),
-							DocumentID							= PstAgent.GetId(Context, Document, nameof(Document), $"{Index}"),
+							DocumentFileID						= PstAgent.GetId(Context, Document, $"{Input.Id}", nameof(DocumentFile), $"{Index}", $"{FileNumber}"),
+							DocumentID							= PstAgent.GetId(Context, Document, nameof(Document), $"{Index}", $"{FileNumber}"),
 							StreamID							= null,
 						};
 				}
