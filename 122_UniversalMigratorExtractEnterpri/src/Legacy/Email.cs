@@ -31,7 +31,7 @@ namespace UniversalMigrator.Extract.EnterpriseAddressBook.Legacy
 			=> new Email
 			{
 				Id = Context.TryParseLong(Schema.Email.Id),
-				ContactId = Context.TryParseLong(Schema.Email.ContactId),
+				ContactId = Context.TryParseLong(Schema.Email.ContactId).DefaultIsNull(default),
 				EmailAddress = Context.TryParseString(Schema.Email.EmailAddress, isName: true),
 				IsPrimary = Context.TryParseBool(Schema.Email.IsPrimary),
 				Created_By = Context.TryParseLong(Schema.Email.Created_By).DefaultIsNull(default),
