@@ -31,10 +31,11 @@ internal class MatterAgent : Agent<MatterListJson, Include_Any>
 		{
 			var ClientGuid = PersonOrCompanyId(Accounts, Input.AccountGuid);
 
-			// Closed maps to Inactive and Moved to Active; every other status, including
+			// Closed maps to Inactive and Open and Moved to Active; every other status, including
 			// unrecognised ones, becomes Cancelled.
 			var Status = Input.Status switch
 			{
+				MatterStatus.Open => PacketStatus.Active,
 				MatterStatus.Closed => PacketStatus.Inactive,
 				MatterStatus.Moved => PacketStatus.Active,
 				_ => PacketStatus.Cancelled
