@@ -33,9 +33,8 @@ internal class CommunicationAgent : Agent<ActivityListJson, Include_Any>
         // When the activity has no Guid, a fresh id is generated, and the communication and its
         // matter link share it for this call only.
         string id = Input.Guid ?? GeneratorHelper.Id;
-        // A missing project still yields a generated matter id, so the relationship points at an
-        // id that no matter record carries.
-        string? matterId = Input.Project?.Guid ?? GeneratorHelper.Id;
+        // A missing project leaves the matter id null, so no matter relationship is produced for it.
+        string? matterId = Input.Project?.Guid;
 
         if (FlagOptions.IsEnabled(Include_Communication, false))
         {
