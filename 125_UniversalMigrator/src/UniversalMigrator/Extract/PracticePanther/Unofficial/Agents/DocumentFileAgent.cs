@@ -78,7 +78,7 @@ namespace UniversalMigrator.Extract.PracticePanther.Unofficial.Agents
 							new DocumentFileVersionPacket
 							{
 								Number = Input.Version,
-								CachedContentFile = Include_DocumentContent.CachePath().ToTemporaryDirectory(),
+								CachedContentFile = val,
 								Created =
 								{
 									At = Input.CreatedAt,

@@ -166,7 +166,7 @@ internal static class DocumentFileMembers
 		}
 
 		/// <summary>
-		/// The folder that holds the version's cached content.
+		/// The file that holds the version's cached content.
 		/// </summary>
 		public string? CachedContentFile
 		{
