@@ -74,7 +74,7 @@ internal class TaskEntryAgent : Agent<Docket, Include_Any>
 				Subject = Input.Subject,
 				Description = TextMember.FromText(Input.Description),
 				Completed = { At = Input.Date_Done },
-				Due = { At = Input.Date_From ?? Input.Date_Till },
+				Due = { At = dateFrom ?? dateTill },
 				Created = { At = Input.Created_At, By = PolymorphicIds.FromUser(Input.Created_By) },
 			}.Create();
 			yield return task;
