@@ -57,8 +57,8 @@ internal record ContactPostalAddress : LegacyRecord<string>
             .INNER_JOIN($"(SELECT id AS ContactId, pk_id, fk_id, '' AS State FROM {L.Table.PersonContact}" +
                 $" UNION" +
                 $" SELECT id AS ContactId, pk_id, fk_id, isnull(State, '') AS State FROM {L.Table.CompanyContact})" +
-                $" AS {L.Parsers.ContactPostalAddress}" +
-                $" ON {L.Parsers.ContactPostalAddress}.{L.Parsers.ContactPostalAddress.ContactId} = {L.Parsers.ContactPostalAddress}.{L.Table.ContactId.pk_id}")
+                $" AS {L.Table.ContactId}" +
+                $" ON {L.Parsers.ContactPostalAddress}.{L.Parsers.ContactPostalAddress.ContactId} = {L.Table.ContactId}.{L.Table.ContactId.pk_id}")
             .ORDER_BY($"{L.Parsers.ContactPostalAddress}.{L.Parsers.ContactPostalAddress.Id} ASC")
             .ToString();
         // Rows are streamed in ascending address id order, and an address whose contact matches
