@@ -3,13 +3,13 @@ namespace UniversalMigrator.Extract.ProLaw.Legacy;
 internal static class DocketGroupwareTypes
 {
     /// <summary>
-    /// Case-insensitive: "a" and "A" both give Task. Null or any other code gives Unknown.
+    /// Case-insensitive: "a" and "A" both give Appointment. Null or any other code gives Unknown.
     /// </summary>
     public static DocketGoupwareType Parse(string? Input)
         => Input?.ToUpperInvariant() switch {
-            "A" => DocketGoupwareType.Task,
-            "M" => DocketGoupwareType.Appointment,
-            "T" => DocketGoupwareType.Email,
+            "A" => DocketGoupwareType.Appointment,
+            "M" => DocketGoupwareType.Email,
+            "T" => DocketGoupwareType.Task,
             _ => DocketGoupwareType.Unknown,
         };
 }
