@@ -620,8 +620,8 @@ internal record MatterParticipatingContact : LegacyRecord<string>
 			Role = Context.TryParseString("Role", true),
 			Notes = Context.TryParseString("Notes", true),
 			Is_Main = Context.TryParseBoolYN("Is_Main"),
-			Is_Client = Context.TryParseBool("Is_Client"),
-			Is_Bill = Context.TryParseBool("Is_Bill"),
+			Is_Client = Context.TryParseBoolYN("Is_Client"),
+			Is_Bill = Context.TryParseBoolYN("Is_Bill"),
 			Is_Bill_Rate = Context.TryParseDecimal("Is_Bill_Rate").ZeroIsNull()
 		};
 	}
