@@ -35,7 +35,7 @@ internal class RateClassAgent : Agent<RateClass, Include_Any>
         }
 
         // When the class is both matter and client, the matter assignment wins because it is
-        // applied second and overwrites the client id while the table stays the contact table.
+        // applied second and overwrites both the client id and the contact table.
         if (Include_RateClassAssignedToMatter.IsEnabled() && (Input.IsMatter || Input.IsClient))
         {
             string table = MigrationDbContextTables.MatterPacket;
@@ -52,6 +52,7 @@ internal class RateClassAgent : Agent<RateClass, Include_Any>
             if (Input.IsMatter)
             {
                 id = GetMatterId(Input.MatterId);
+                table = MigrationDbContextTables.MatterPacket;
             }
 
             var RateClassAssignedToEntityPacket = new Frame<RateClassAssignedToEntityPacket>()
