@@ -50,7 +50,7 @@ internal record ActivityTime
 				IsBilled = Context.TryParseBoolYN("BILLED"),
 				MatterId = MatterId,
 				UserId = Context.TryParseString("USER_ID"),
-				IsActive = Context.TryParseBoolYN("DELETED"),
+				IsActive = !Context.TryParseBoolYN("DELETED"),
 				FilterCode = Context.TryParseString("MATTER_NO", false),
 				LookUpKey = Context.TryParseLong("CODE_KEY"),
 				ACode = Context.TryParseString("ACODE"),
