@@ -57,8 +57,8 @@ internal record ContactClientPostalMailingList
             .Postfix.AddExpression(ContactPostalId, nameof(ContactPostalId));
 
     /// <summary>
-    /// Builds one record from the current reader row. The key uses the Display_Order column, while
-    /// the DisplayOrder property is filled from Contact_Mailing_List_Id.
+    /// Builds one record from the current reader row. The key and the DisplayOrder property both use
+    /// the Display_Order column.
     /// </summary>
     static ContactClientPostalMailingList
         Parser(DataReaderParserContext Context)
@@ -91,7 +91,7 @@ internal record ContactClientPostalMailingList
             ),
             ClientId = clientID,
             MailingList_Code = Context.TryParseString(nameof(CMLP_Client_And_Client_Id.Mailing_List_Code))!,
-            DisplayOrder = Context.TryParseLong(nameof(CMLP_Client_And_Client_Id.Contact_Mailing_List_Id)),
+            DisplayOrder = Context.TryParseLong(nameof(CMLP_Client_And_Client_Id.Display_Order)),
             Created_ByUserId = Context.TryParseString(nameof(UserRecordBase.Created_By_User_Id), isNullable: true)!,
             Created_At = Context.ParseDateInt(nameof(UserRecordBase.Created_At))
         };
