@@ -138,7 +138,7 @@ internal record MatterCustomFieldTextValue : LegacyRecord<(string, long?, long?)
         EqualityComparer<string>.Default.GetHashCode(Value);
 
     /// <inheritdoc />
-    public virtual bool Equals(MatterCustomFieldTextValue? other) => this == other || (base.Equals(other) && EqualityComparer<string>.Default.Equals(StringCode, other.StringCode) &&
+    public virtual bool Equals(MatterCustomFieldTextValue? other) => ReferenceEquals(this, other) || (base.Equals(other) && EqualityComparer<string>.Default.Equals(StringCode, other.StringCode) &&
         EqualityComparer<long?>.Default.Equals(ValueKey, other.ValueKey) && EqualityComparer<long>.Default.Equals(DisplayOrder, other.DisplayOrder) &&
         EqualityComparer<string>.Default.Equals(Value, other.Value));
 
