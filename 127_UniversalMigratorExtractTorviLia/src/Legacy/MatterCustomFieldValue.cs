@@ -280,7 +280,7 @@ internal record MatterCustomFieldValue : LegacyRecord<(string, long?)>
         EqualityComparer<DateOnly?>.Default.GetHashCode(Updated_At);
 
     /// <inheritdoc />
-    public virtual bool Equals(MatterCustomFieldValue? other) => this == other || (base.Equals(other) && EqualityComparer<string>.Default.Equals(TabName, other.TabName) &&
+    public virtual bool Equals(MatterCustomFieldValue? other) => ReferenceEquals(this, other) || (base.Equals(other) && EqualityComparer<string>.Default.Equals(TabName, other!.TabName) &&
         EqualityComparer<string>.Default.Equals(CustomFieldCode, other.CustomFieldCode) && EqualityComparer<string>.Default.Equals(Subject, other.Subject) &&
         EqualityComparer<long>.Default.Equals(DisplayOrder, other.DisplayOrder) && EqualityComparer<(string, string, string)>.Default.Equals(MatterId, other.MatterId) &&
         EqualityComparer<CustomFieldKind>.Default.Equals(Field_Type, other.Field_Type) && EqualityComparer<DateOnly?>.Default.Equals(ValueDate, other.ValueDate) &&
