@@ -142,7 +142,7 @@ internal record MatterCustomPreset : LegacyRecord<(string, string)>
 		EqualityComparer<bool>.Default.GetHashCode(IsActive);
 
 	/// <inheritdoc />
-	public virtual bool Equals(MatterCustomPreset? other) => this == other || (base.Equals(other) && EqualityComparer<string>.Default.Equals(CustomField, other.CustomField) &&
+	public virtual bool Equals(MatterCustomPreset? other) => ReferenceEquals(this, other) || (base.Equals(other) && EqualityComparer<string>.Default.Equals(CustomField, other.CustomField) &&
 			EqualityComparer<string>.Default.Equals(OptionKey, other.OptionKey) && EqualityComparer<string>.Default.Equals(Subject, other.Subject) &&
 			EqualityComparer<bool>.Default.Equals(IsActive, other.IsActive));
 
