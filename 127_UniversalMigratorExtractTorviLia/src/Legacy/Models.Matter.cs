@@ -62,9 +62,9 @@ internal record Matter : LegacyRecord<(string ClientId, string MatterId, string 
 
         var Result = new Matter()
         {
-            Id = Context.ParseMatterId(SqlConstants.MatterClient_ClientId, SqlConstants.MatterClient_Matter_MatterId, SqlConstants.Matter_Id),
+            Id = Context.ParseMatterId(SqlConstants.MatterClient_ClientId, SqlConstants.MatterClient_MatterId, SqlConstants.MatterClient_Matter_Id),
             Description = Context.TryParseString(SqlConstants.MatterClient_Matter_Description, true),
-            ClientId = (Context.TryParseString(SqlConstants.MatterClient_ClientId, true), Context.TryParseString(SqlConstants.MatterClient_Matter_MatterId, true)),
+            ClientId = (Context.TryParseString(SqlConstants.MatterClient_ClientId, true), Context.TryParseString(SqlConstants.MatterClient_MatterId, true)),
             Date_Opened = Context.ParseDateInt(SqlConstants.MatterClient_Matter_OpenDate),
             Date_Closed = Context.ParseDateInt(SqlConstants.MatterClient_Matter_CloseDate),
 
