@@ -179,6 +179,7 @@ class BilledLineItemAgent : Agent<BillJson, Include_Any>
             {
                 Original =
                 {
+                    Id = IdTransaction,
                     Description = Note,
                     Date = Date,
                     IsBillable = Billable,
