@@ -130,7 +130,7 @@ internal class ClientPortalCommunicationAgent : Agent<ClientPortalJson, Include_
                     {
                         Original =
                         {
-                            Id = Frame.AggregateId(Ιd_of_Message, $"{Role}", x.Id),
+                            Id = Frame.AggregateId(Ιd_of_Message, $"{Role}", x.Type, x.Id),
                             Role = Role,
 
                             Communication =
