@@ -99,11 +99,11 @@ internal class ConnectionAgent
                 {
                     var status = PacketStatus.Default;
 
-                    // The reverse check reads matters2contacts, not users2matters, so a user
-                    // participant's status follows how the record matched as matter-to-contact;
+                    // The reverse check reads users2matters, so a user participant's status
+                    // follows how the record matched as user-to-matter;
                     // when that matched reversed and an inverse connection id is present, the
                     // packet is marked as related to the one produced from the reverse record.
-                    if (matters2contacts.IsReverseMatch)
+                    if (users2matters.IsReverseMatch)
                         if (Input.InverseConnection_Id.IsNotBlank())
                             status = PacketStatus.Deleted;
 
