@@ -40,7 +40,7 @@ public class AuthenticationBrowser : AuthenticationBrowser<ApiClient>
 
             var RefreshToken = await Page.GetLocalStorageAsync(ApiClientTokenNames.RefreshToken).DefaultAwait();
 
-            // The session cookie is looked up by prefix, but the token below is built without it.
+            // The session cookie is looked up by prefix and carried into the token below.
             var Cookie = (await BrowserContext.CookiesAsync().DefaultAwait())
                 .Where(x => x.Name.AsText()
                     .StartsWith(ApiClientTokenNames.SessionCookiePrefix)
@@ -50,8 +50,8 @@ public class AuthenticationBrowser : AuthenticationBrowser<ApiClient>
 
             if (AccessToken.IsNotBlank() && RefreshToken.IsNotBlank())
             {
-                var cookie_name = (string?)null;
-                var cookie_value = (string?)null;
+                var cookie_name = Cookie?.Name;
+                var cookie_value = Cookie?.Value;
 
                 ApiClientToken = new OAuthApiClientToken
                 {
