@@ -66,9 +66,14 @@ public class CsvConnectionStringDesigner : ConnectionStringDesignerBase
     /// </summary>
     private static void ConnectionStringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        CsvHelper.Data.CsvConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
+        try {
+            CsvHelper.Data.CsvConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
 
-        CsvConnectionStringDesigner.UpdateConnectionString(d, Builder);
+            CsvConnectionStringDesigner.UpdateConnectionString(d, Builder);
+        } catch (ArgumentException ex) {
+            // Text that does not parse yet is kept as typed, and the fields stay as they are.
+            ex.Ignore();
+        }
     }
     
     /// <summary>
@@ -196,22 +201,28 @@ public class DbfConnectionStringDesigner : ConnectionStringDesignerBase
     }
 
     /// <summary>
-    /// Re-parses the full string and pushes its Folder back into the field.
+    /// Re-parses the full string and pushes its Folder and Encoding back into the fields.
     /// </summary>
     private static void ConnectionStringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        DbfDataReader.DbfDbConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
+        try {
+            DbfDataReader.DbfDbConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
 
-        DbfConnectionStringDesigner.UpdateConnectionString(d, Builder);
+            DbfConnectionStringDesigner.UpdateConnectionString(d, Builder);
+        } catch (ArgumentException ex) {
+            // Text that does not parse yet is kept as typed, and the fields stay as they are.
+            ex.Ignore();
+        }
     }
 
     /// <summary>
-    /// String first, then Folder. The checks stop each triggered callback from writing again once
-    /// values match. Encoding is not pushed back from the string here.
+    /// String first, then Folder, then Encoding. The checks stop each triggered callback from
+    /// writing again once values match.
     /// </summary>
     private static void UpdateConnectionString(DependencyObject d, DbfDataReader.DbfDbConnectionStringBuilder Builder)
     {
         string Folder = Builder.Folder;
+        string Encoding = Builder.Encoding;
         string ConnectionString = Builder.ConnectionString;
 
         if (ConnectionStringDesignerBase.GetConnectionString(d) != ConnectionString) {
@@ -219,6 +230,9 @@ public class DbfConnectionStringDesigner : ConnectionStringDesignerBase
         }
         if (DbfConnectionStringDesigner.GetConnectionStringFolder(d) != Folder) {
             DbfConnectionStringDesigner.SetConnectionStringFolder(d, Folder);
+        }
+        if (DbfConnectionStringDesigner.GetConnectionStringEncoding(d) != Encoding) {
+            DbfConnectionStringDesigner.SetConnectionStringEncoding(d, Encoding);
         }
     }
 }
@@ -371,14 +385,19 @@ public class FirebirdConnectionStringDesigner : ConnectionStringDesignerBase
         return Builder;
     }
     /// <summary>
-    /// Parses the full string and pushes server, user, password, database and timeout back into the
-    /// fields. Port is not among the fields written back.
+    /// Parses the full string and pushes server, port, user, password, database and timeout back
+    /// into the fields.
     /// </summary>
     private static void ConnectionStringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        FirebirdSql.Data.FirebirdClient.FbConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
+        try {
+            FirebirdSql.Data.FirebirdClient.FbConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
 
-        FirebirdConnectionStringDesigner.UpdateConnectionString(d, Builder);
+            FirebirdConnectionStringDesigner.UpdateConnectionString(d, Builder);
+        } catch (ArgumentException ex) {
+            // Text that does not parse yet is kept as typed, and the fields stay as they are.
+            ex.Ignore();
+        }
     }
     
     /// <summary>
@@ -462,6 +481,7 @@ public class FirebirdConnectionStringDesigner : ConnectionStringDesignerBase
         string Password = Builder.Password;
         string Database = Builder.Database;
         int CmdTimeout = Builder.CommandTimeout;
+        int Port = Builder.Port;
         string ConnectionString = Builder.ConnectionString;
 
         if (ConnectionStringDesignerBase.GetConnectionString(d) != ConnectionString) {
@@ -482,6 +502,9 @@ public class FirebirdConnectionStringDesigner : ConnectionStringDesignerBase
         // The timeout is compared as int, so 120 against 120 does not write again.
         if (FirebirdConnectionStringDesigner.GetConnectionStringCommandTimeout(d) != CmdTimeout) {
             FirebirdConnectionStringDesigner.SetConnectionStringCommandTimeout(d, CmdTimeout);
+        }
+        if (FirebirdConnectionStringDesigner.GetConnectionStringPort(d) != Port) {
+            FirebirdConnectionStringDesigner.SetConnectionStringPort(d, Port);
         }
     }
 }
