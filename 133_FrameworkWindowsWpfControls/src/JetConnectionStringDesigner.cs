@@ -77,8 +77,16 @@ namespace Framework.Windows.Wpf.Controls
         }
         private static void ConnectionStringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var builder = GetConnectionStringBuilder(d);
-            UpdateConnectionString(d, builder);
+            try
+            {
+                var builder = GetConnectionStringBuilder(d);
+                UpdateConnectionString(d, builder);
+            }
+            catch (ArgumentException ex)
+            {
+                // Text that does not parse yet is kept as typed, and the fields stay as they are.
+                ex.Ignore();
+            }
         }
         private static void ConnectionStringServerChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -100,14 +108,13 @@ namespace Framework.Windows.Wpf.Controls
                 {
                     // GetExtension can throw on characters that are illegal in a path. That case
                     // is caught below, and the provider is then left unchanged.
-                    var E = System.IO.Path.GetExtension(builder.DataSource).AsText();
-                    // The comparison is a plain ordinal Equals, so the extension matches only if
-                    // AsText returns it in this exact letter case.
-                    if (E.Equals(".ACCDB"))
+                    var E = System.IO.Path.GetExtension(builder.DataSource);
+                    // The comparison ignores letter case, so the extension matches in any case.
+                    if (E.Equals(".ACCDB", StringComparison.OrdinalIgnoreCase))
                     {
                         P = "Microsoft.ACE.OLEDB.12.0";
                     }
-                    else if (E.Equals(".MDB"))
+                    else if (E.Equals(".MDB", StringComparison.OrdinalIgnoreCase))
                     {
                         P = "Microsoft.Jet.OLEDB.4.0";
                     }
