@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using Pervasive.Data.SqlClient;
@@ -77,8 +78,22 @@ namespace Framework.Windows.Wpf.Controls
 		{
 			var Builder = new PsqlConnectionStringBuilder();
 			// A null ConnectionString leaves the builder empty instead of assigning null to it.
-			if (d.GetValue(ConnectionStringProperty) is string ConnectionString)
-				Builder.ConnectionString = ConnectionString;
+			try
+			{
+				if (d.GetValue(ConnectionStringProperty) is string ConnectionString)
+					Builder.ConnectionString = ConnectionString;
+			}
+			catch (Exception)
+			{
+				// An unparseable string falls back to the separate fields, which hold the last parsed values.
+				Builder = new PsqlConnectionStringBuilder();
+				Builder.Host = GetConnectionStringServer(d);
+				Builder.UserID = GetConnectionStringUser(d);
+				Builder.Password = GetConnectionStringPassword(d);
+				Builder.DatabaseName = GetConnectionStringDatabase(d) ?? "";
+				Builder.ConnectionTimeout = GetConnectionStringConnectTimeout(d);
+				Builder.InitialCommandTimeout = GetConnectionStringCommandTimeout(d);
+			}
 			return Builder;
 		}
 
@@ -95,7 +110,17 @@ namespace Framework.Windows.Wpf.Controls
 		/// </summary>
 		private static void ConnectionStringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
-			var Builder = GetConnectionStringBuilder(d);
+			var Builder = new PsqlConnectionStringBuilder();
+			try
+			{
+				if (e.NewValue is string ConnectionString)
+					Builder.ConnectionString = ConnectionString;
+			}
+			catch (Exception)
+			{
+				// A string that does not parse yet is left as typed and the fields keep their values.
+				return;
+			}
 			UpdateConnectionString(d, Builder);
 		}
 
