@@ -363,6 +363,7 @@ public partial class ApiClient : DisplayClass
             catch (Exception Error)
                 {
                 Error.Ignore();
+                FirmInfo = null;
                 }
 
             // A client with retrying senders and auto refresh is built only when FirmInfo has a
