@@ -36,7 +36,10 @@ public class IdSearchCachedRequest<TKey, TJson, TStorage>(IEnumerable<TKey> Ids,
         // Runs only after every page of the batch is read, so Found holds every ID the API
         // returned; batch IDs the API no longer returns are deleted from the cache. If enumeration
         // stops early, the delete is skipped.
-        await Table.DeleteAsync(Batch.Where(x => !Found.Contains(x)).ToLinkedList()).ConfigureAwait(false);
+        if (!Token.IsCancellationRequested)
+        {
+            await Table.DeleteAsync(Batch.Where(x => !Found.Contains(x)).ToLinkedList()).ConfigureAwait(false);
+        }
         return Response;
     }
 
