@@ -44,6 +44,7 @@ public class ContactEndpoint: Endpoint
                     Value = X.Field_Value,
                     JsonExtensionData = X.JsonExtensionData
                 })
+                .DistinctBy(X => X.Id, StringComparer.InvariantCultureIgnoreCase)
                 .ToList()
                 .ToImmutableDictionary(X => X.Id, StringComparer.InvariantCultureIgnoreCase);
 
