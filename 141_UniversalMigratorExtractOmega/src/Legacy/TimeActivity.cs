@@ -52,7 +52,7 @@ internal record TimeActivity : Storage.Legacy.LegacyRecord<long>
             Total_Override = Context.TryParseDecimal(IE.TOTAL_OVERRIDE),
             ActivityCode = Context.TryParseString(IE.ACTIVITY_CODE, true),
             TaskCode = Context.TryParseString(IE.TASK_CODE, true),
-            Non_Billable = !Context.TryParseBool(IE.NON_BILLABLE),
+            Non_Billable = Context.TryParseBool(IE.NON_BILLABLE),
         };
 
     /// <summary>
