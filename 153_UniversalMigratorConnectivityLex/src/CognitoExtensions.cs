@@ -18,6 +18,7 @@ public static class CognitoExtensions
             {
                 AccessToken = accessToken,
                 IdToken = idToken,
+                RefreshToken = This.RefreshToken,
                 TokenType = tokenType,
                 Expires_In = expiresIn,
                 Expires_At = Now.AddSeconds(expiresIn)

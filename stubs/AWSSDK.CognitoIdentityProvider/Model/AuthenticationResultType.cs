@@ -11,5 +11,7 @@ public class AuthenticationResultType
 
 	public string? IdToken { get; set; }
 
+	public string? RefreshToken { get; set; }
+
 	public string? TokenType { get; set; }
 }
