@@ -18,7 +18,7 @@ public DateTimeOffset? CreatedOn {get;init;}
 
 public string ModifiedBy {get;init;}
 
-public DateTimeOffset? DateTimeOffset {get;init;}
+public DateTimeOffset? ModifiedOn {get;init;}
 
 
 /// <summary>
