@@ -81,7 +81,7 @@ internal class MetricAgent : Agent<Include_Any>
         using var Transaction = await Context.Database.BeginTransactionAsync(IsolationLevel.ReadUncommitted, Token);
 
         var Write = new Dictionary<Type, MetricItem>();
-        var ResultFrom = Till;
+        var ResultFrom = From;
 
         foreach (var Table in MigrationDbContextSchema.Tables)
         {
