@@ -49,10 +49,9 @@ public class ListItemEndpoint : Endpoint<ListItemJson>
   public required string Expand { get; init; }
   protected override IAsyncEnumerable<T> ListInternalAsync<T>(CancellationToken Token)
   {
-    var Uri = AbsoluteUriBuilder($"web/getfolderbyserverrelativeurl('')/files")
+    var Uri = AbsoluteUriBuilder($"web/getfolderbyserverrelativeurl('{Path?.Replace("'", "''")}')/files")
       .WithParameter
       (
-        ("$filter", $"'{Path?.Replace("'", "''")}'"),
         ("$select", $"{Select}"),
         ("$expand", $"{Expand}")
       )
