@@ -106,9 +106,9 @@ internal class EventEntryAgent : Agent<EventEntry, Include_Any>
         {
             foreach (string participatingUser in Input.ParticipatingUsers_ReferenceCode)
             {
-                // Calendar participants are looked up by user name alone, while task assignees
-                // below go through GetUserId with both user caches.
-                string userId = $"{Users_ByUserName.ByIds[participatingUser].FirstOrDefault()?.Id}";
+                // Calendar participants, like task assignees below, go through GetUserId with
+                // both user caches.
+                string userId = GetUserId(participatingUser, Users_ByReferenceCode, Users_ByUserName);
                 yield return new Frame<Storage.CalendarEntryParticipatingEntityPacket>
                 {
                     Original =
