@@ -29,7 +29,7 @@ namespace UniversalMigrator.Extract.ValmeTia.Agents
               Description = Input.Subject,
               Date = Input.ActivityDate.WithTimeZone(TargetTimeZone.Value),
               Duration = Input.Duration,
-              HourlyRate = Input.TotalOverride / ( decimal ) Input.Duration.TotalHours,
+              HourlyRate = Input.Duration.TotalHours == 0 ? default : Input.TotalOverride / ( decimal ) Input.Duration.TotalHours,
               Total = { Override = Input.TotalOverride },
               Parent = PolymorphicIds.From(Input.MatterId, MigrationDbContextTables.MatterPacket),
               ArInvoice = { Id = Uuid.Create() },
