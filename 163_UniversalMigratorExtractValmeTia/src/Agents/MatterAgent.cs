@@ -39,15 +39,15 @@ internal class MatterAgent : Agent<Matter, Include_Any>
       // id.
       var contactId = RelatedContacts.ByIds[Input.Id].FirstOrDefault()?.ContactId ?? default!;
 
-      // Stage names are compared in upper case, so matching ignores case. "LIVE" and "INACTIVE"
-      // both map to Disabled, and any unlisted or missing stage falls to Enabled.
+      // Stage names are compared in upper case, so matching ignores case. "LIVE" maps to Enabled,
+      // "INACTIVE" maps to Disabled, and any unlisted or missing stage falls to Enabled.
       PacketStatus status =
         (MatterStages.ByIds[Input.MatterStatusId].FirstOrDefault()?.Subject ?? default!)?.ToUpperInvariant() switch
         {
           "ADVICE" => PacketStatus.Draft,
           "CLOSED" => PacketStatus.Archived,
           "INACTIVE" => PacketStatus.Disabled,
-          "LIVE" => PacketStatus.Disabled,
+          "LIVE" => PacketStatus.Enabled,
           _ => PacketStatus.Enabled,
         };
 
