@@ -23,7 +23,7 @@ internal record Location : LegacyRecord<string>
         {
             Id = Context.TryParseString(nameof(Id), true),
             Subject = Context.TryParseString(nameof(Subject), true),
-            Enabled = !Context.TryParseBool(nameof(Enabled))
+            Enabled = Context.TryParseBool(nameof(Enabled))
         };
     }
 
