@@ -110,9 +110,12 @@ internal class TaskAndCalendarEntryAgent : Agent<TaskAndCalendarEntry, Include_A
 			{
 				Original = new TaskEntryCategoryParticipatingEntityPacket
 				{
+					Status = status,
 					Id = limitationTaskEntryId,
 					TaskEntryCategory = { Id = TaskCategory_Limitation },
 					Participant = { Type = MigrationDbContextTables.TaskEntryPacket, Id = taskEntryId },
+					Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone.Value), By = PolymorphicIds.FromUser(createdById) },
+					Updated = { At = Input.Updated_At.WithTimeZone(TargetTimeZone.Value) }
 				}
 			}.CreateIfValid();
 			// The same Limitation row can yield two category links: this one under the fixed
