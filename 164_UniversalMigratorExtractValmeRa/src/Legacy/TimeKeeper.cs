@@ -85,7 +85,7 @@ internal record TimeKeeper : LegacyBase
             LastName = Context.TryParseString([ "US_Last_Name", ]),
             Email = Context.TryParseString([ "US_MAIL", ]),
             BillRate = Context.TryParseDecimal([ "BillRate", ]),
-            CostRate = Context.TryParseDecimal([ "CostRate" ]),
+            CostRate = Context.TryParseDecimal([ "Cost_Rate" ]),
             Created_At = Context.ESIParseDate([ "User_DateTime", ]),
         };
 
