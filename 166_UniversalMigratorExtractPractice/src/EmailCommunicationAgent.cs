@@ -89,13 +89,14 @@ internal class EmailCommunicationAgent : Agent<EmailCommunicationJson, Include_A
 					var address = participant.Address ?? Guid.NewGuid().ToString();
 					// The id is built from email id, role, address and position, so the same
 					// address in two roles or twice in one list still gets distinct ids.
-					var id     = Frame.AggregateId(Input.Id, $"{role}", address, $"{i}");
+					var id     = Frame.AggregateId(emailId, $"{role}", address, $"{i}");
 					var result = new Frame<CommunicationParticipatingEmailAddressPacket>()
 					{
 						Original =
 						{
 							Id            = id,
-							Communication = { Id = Input.Id },
+							Communication = { Id = emailId },
+							Role          = role,
 							Participant   = { Email = address },
 						},
 					}
