@@ -144,7 +144,7 @@ internal class MatterAgent<TCache, TPacketStatusProvider> : Agent<MatterJson, In
 				Original =
 				{
 					Status = status,
-					Id = Frame.AggregateId(Guid.NewGuid().ToString(), id),
+					Id = Frame.AggregateId(nameof(NotePacket), id),
 					Description = TextMember.FromText(Input.Notes),
 					Parent = PolymorphicIds.From(id, packetName)
 				}
