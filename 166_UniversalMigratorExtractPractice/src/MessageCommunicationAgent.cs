@@ -97,13 +97,14 @@ namespace UniversalMigrator.Extract.PracticePanther.Agents
             {
                 if(FlagOptions.IsEnabled(Include_CommunicationParticipatingContact))
                 {
-                    // This packet sets no role, unlike the phone call contact packet.
+                    // The contact's role is the sender side computed above.
                     yield return new Frame<Storage.CommunicationParticipatingEntityPacket>
                     {
                         Original =
                         {
                             Id                  = id,
                             Communication       = { Id = id },
+                            Role                = from,
                             Participant         = { Type = MigrationDbContextTables.ContactPacket, Id = contact },
                         },
                     }.CreateIfValid();
