@@ -88,7 +88,7 @@ namespace UniversalMigrator.Extract.PracticePanther.Agents
          Input.Assigned_To_Users.EmptyIfNull().Select(x => x.Id).Distinct().ToList(),
          MigrationDbContextTables.UserPacket),
 
-        (Include_TaskEntryAssignedToContact.IsEnabled(),
+        (false, // contact assignments are emitted by the resolving pass below
          Input.Assigned_To_Contacts.EmptyIfNull().Select(x => x.Id).Distinct().ToList(),
          MigrationDbContextTables.ContactPacket)
       ];
@@ -120,9 +120,8 @@ namespace UniversalMigrator.Extract.PracticePanther.Agents
             }.Create();
       }
 
-      // This second pass also emits contact assignments, resolved through accounts and contacts,
-      // with an id built from task and resolved id only, so each contact may appear in both
-      // passes.
+      // This second pass emits the contact assignments, resolved through accounts and contacts,
+      // with an id built from task and resolved id only.
       if (Include_TaskEntryAssignedToContact.IsEnabled())
         foreach (var Assigned_To_Contact_Ref in Input.Assigned_To_Contacts.EmptyIfNull())
         {
