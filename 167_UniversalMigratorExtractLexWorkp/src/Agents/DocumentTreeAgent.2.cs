@@ -10,7 +10,8 @@ internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_An
 {
     /// <summary>
     /// Expands one document folder into the scope. It yields nothing when matter documents are
-    /// excluded, when the folder fetch fails, or when the fetch returns null.
+    /// excluded, or when the fetch returns null. A failed folder fetch yields its error item; a
+    /// cancelled one is rethrown.
     /// </summary>
     public async IAsyncEnumerable<DocumentTreeContext> GetScopeAsync(ApiClient ApiClient, DocumentFolderJson Input, [EnumeratorCancellation] CancellationToken Token, DocumentTreeContext Context)
     {
@@ -22,17 +23,27 @@ internal partial class DocumentTreeAgent : Agent<DocumentTreeContext, Include_An
         // Skip folder without document.
 
         DocumentFolderDataJson? Documents;
+        Exception? Error = null;
 
-        // Any exception from the folder fetch ends this folder's scope quietly, so one unreadable
-        // folder does not stop the walk over the others.
+        // An exception from the folder fetch other than cancellation is yielded as this folder's
+        // error item, as the other fetches of the walk do, so one unreadable folder does not stop
+        // the walk over the others.
         try
         {
             var Result = await ApiClient.DocumentFolder.GetAsync(Input.Id, Token).DefaultAwait();
 
             Documents = Result;
         }
-        catch (Exception)
+        catch (Exception ex) when (ex is not OperationCanceledException)
         {
+            ex.Ignore();
+            Error = ex;
+            Documents = null;
+        }
+
+        if (Error is not null)
+        {
+            yield return Context.WithError(Error);
             yield break;
         }
 
