@@ -145,7 +145,7 @@ partial class DocumentTreeAgent : Agent<DocumentTreeContext, TInclude>
 		{
 			Id = Family.Id,
 			Kind = Agents.DocumentFolder,
-			Version = Input.CreatedDate ?? ParsableExtensions.Parse<long>(Input.CreatedDateUtc),
+			Version = Input.ModifiedDate ?? ParsableExtensions.Parse<long>(Input.ClientModifiedDateUTC) ?? Input.CreatedDate ?? ParsableExtensions.Parse<long>(Input.CreatedDateUtc),
 			IsDeleted = Input.IsDeleted == true,
 			Subject = Input.Name,
 			Description = Input.TypeCode,
