@@ -114,7 +114,7 @@ namespace UniversalMigrator.Extract.LawBase.Legacy
                 CountySheriff = new ShortContact
                 {
                     IsCompany = false,
-                    Name = Context.TryParseString(nameof(ShortContact.Name), true),
+                    Name = Context.TryParseString(nameof(CountySheriff), true),
                     Title = "Sheriff",
                     Phone = Context.TryParseString(nameof(ShortContact.Phone), true),
                     Fax = Context.TryParseString(nameof(ShortContact.Fax), true),
