@@ -268,7 +268,7 @@ internal record Page8_Contact : LegacyRecord<long>
 	{
 		// The table name in the query must match the table this record maps to. Every row is
 		// returned, with no filter or ordering.
-		const string query = "from a in Page8_Contact select a";
+		const string query = "SELECT * FROM Page8_Contact";
 		// The cast turns the Parser method group into a DataReaderParserFactory so
 		// LegacyParser.ListAsync gets one exact delegate type. Rows are read as the caller
 		// enumerates, and Token is passed on to the reader.
