@@ -15,9 +15,10 @@ internal class UserProfile_UserCache : LegacyDatabaseDictionary<LegacyDatabase, 
     protected override async Task InitializeAsync()
     {
         await base.InitializeAsync().DefaultAwait();
-        // ToImmutableDictionary throws on duplicate keys, so two users whose logins differ only by
-        // case make initialization fail; it runs after the base load fills ById.
-        ByLogin = ById.Values.ToImmutableDictionary(x => x.Login, StringComparer.InvariantCultureIgnoreCase);
+        // Users whose logins differ only by case share one entry, the first one found; users
+        // without a login are not indexed. It runs after the base load fills ById.
+        ByLogin = ById.Values.Where(x => x.Login is not null).GroupBy(x => x.Login, StringComparer.InvariantCultureIgnoreCase)
+            .ToImmutableDictionary(g => g.Key, g => g.First(), StringComparer.InvariantCultureIgnoreCase);
     }
 
 }
