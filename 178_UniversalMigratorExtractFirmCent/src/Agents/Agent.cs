@@ -54,9 +54,9 @@ abstract class Agent<TData, TOptions>
         => (Location, Type) = Input switch
         {
             PhoneType.Business => (AddressPacketLocation.Physical, PhoneAddressPacketKind.Phone),
-            PhoneType.BusinessFax => (AddressPacketLocation.Business, PhoneAddressPacketKind.Phone),
+            PhoneType.BusinessFax => (AddressPacketLocation.Business, PhoneAddressPacketKind.Fax),
             PhoneType.Cell => (AddressPacketLocation.Private, PhoneAddressPacketKind.Phone),
-            PhoneType.Pager => (AddressPacketLocation.Business, PhoneAddressPacketKind.Fax),
+            PhoneType.Pager => (AddressPacketLocation.Business, PhoneAddressPacketKind.Pager),
             _ => (AddressPacketLocation.Unknown, PhoneAddressPacketKind.Phone)
         };
 
