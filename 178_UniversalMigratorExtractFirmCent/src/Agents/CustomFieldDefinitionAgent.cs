@@ -85,7 +85,7 @@ internal class CustomFieldDefinitionAgent
 				Api.MatterCustomFieldDefinitions.ListAsync(Token) };
 			foreach (var ItemRequest in ItemRequests)
 			{
-				foreach (var Item in (await ItemRequest.DefaultAwait()).Value)
+				foreach (var Item in (await ItemRequest.DefaultAwait()) ?? ImmutableArray<CustomFieldDefinitionJson>.Empty)
 				{
 					yield return Item;
 				}
