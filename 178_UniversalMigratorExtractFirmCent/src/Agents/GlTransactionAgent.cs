@@ -60,8 +60,13 @@ internal class GlTransactionAgent : Agent<
 			}.Create();
 		}
 
-		// Transaction activities are yielded whatever the two switches say; a null list yields
+		// Transaction activities are yielded only when activity is included; a null list yields
 		// none.
+		if (!Include_GlActivity.IsEnabled())
+		{
+			yield break;
+		}
+
 		foreach (GeneralLedgerSummaryJsonTransaction Transaction in Group.Transactions.EmptyIfNull())
 		{
 			yield return new Frame<GlActivityPacket>()
@@ -76,7 +81,7 @@ internal class GlTransactionAgent : Agent<
 					Amount = Transaction.CreditAmount - Transaction.DebitAmount,
 					GlCategory =
 					{
-						Id = Transaction.AccountId + "-GlCategory"
+						Id = Transaction.AccountId
 					},
 					GlTransaction =
 					{
