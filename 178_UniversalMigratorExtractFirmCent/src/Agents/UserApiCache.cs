@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.Immutable;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using UniversalMigrator.Connectivity.FirmCentral;
@@ -32,8 +33,11 @@ internal class UserApiCache : ApiCache<ContactToUserJson, string>
         await base.InitializeAsync();
 
         // Built only after base.InitializeAsync has filled Values, so the index sees every user.
-        // ToImmutableDictionary throws if two users share a PrismGuid, or on a null key.
-        ByPrismId = Values.ToImmutableDictionary(x => x.PrismGuid, x => x);
+        // Users without a PrismGuid are not indexed; when users share a PrismGuid, the first one is kept.
+        ByPrismId = Values
+            .Where(x => !string.IsNullOrWhiteSpace(x.PrismGuid))
+            .GroupBy(x => x.PrismGuid)
+            .ToImmutableDictionary(g => g.Key, g => g.First());
     }
 
     protected override async IAsyncEnumerable<ContactToUserJson> GetValuesAsync(ApiClient ApiClient)
