@@ -94,6 +94,8 @@ internal class DocumentFileAgent3 : Agent<DocumentFileAgentContext3, Include_Any
           }
         }
       }
+
+      DocumentItem = null;
     }
     else if (Input.Item.IsFolder is false && Input.Item.Id is { } DocumentId && Input.Item.FolderType is { } FolderType && Input.DirectParentId is { } ParentId)
     {
@@ -147,7 +149,7 @@ internal class DocumentFileAgent3 : Agent<DocumentFileAgentContext3, Include_Any
       yield return new ErrorPacket(DataTypes.NotAFolderAndNotAFile, null, Input) { ValueIdentifier = Input.Item.Id ?? Input.Item.Name ?? Input.Identifier, PacketTypeName = nameof(Document_Item), ValueSource = Input.ApiClient.Documents.Url(Input.Item.Id ?? Input.Item.Name ?? Input.Identifier) };
     }
 
-    // After the folder branch this holds the last version built in the loop. Each include runs
+    // After the folder branch this is null, as each version was handled in the loop. Each include runs
     // ProcessInput on its own.
     if (DocumentItem is not null)
     {
