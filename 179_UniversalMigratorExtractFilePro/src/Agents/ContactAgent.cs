@@ -70,7 +70,7 @@ internal class ContactAgent
             // country, so those slots are null.
             var Addresses = new[]
             {
-                (Index: 0, Subject: Guid.CreateVersion7().ToString(), Location: AddressPacketLocation.Postal,
+                (Index: 0, Subject: "Postal", Location: AddressPacketLocation.Postal,
                     AttentionTo: (string?)Input.Address_Postal_AttentionTo,
                     Street1: Input.Address_Postal_Line1,
                     Street2: Input.Address_Postal_Line2,
@@ -80,7 +80,7 @@ internal class ContactAgent
                     Region: (string?)null,
                     PostalCode: (string?)null,
                     Country: (string?)null),
-                (Index: 1, Subject: Guid.CreateVersion7().ToString(), Location: AddressPacketLocation.Work,
+                (Index: 1, Subject: "Physical", Location: AddressPacketLocation.Work,
                     AttentionTo: (string?)null,
                     Street1: Input.Address_Physical_Line1,
                     Street2: Input.Address_Physical_Line2,
