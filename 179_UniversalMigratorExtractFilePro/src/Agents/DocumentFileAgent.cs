@@ -79,13 +79,15 @@ namespace UniversalMigrator.Extract.FilePro.Agents;
                     }.CreateIfValid();
             }
 
-            // This note carries neither an id nor a parent, unlike the version note above.
+            // This note is attached to the file, as the version note above is to its version.
             if (Include_DocumentFileNote.IsEnabled(false))
                 yield return new Frame<NotePacket>()
                 {
                     Original =
                     {
+                        Id = Frame.AggregateId(MigrationDbContextTables.DocumentFilePacket, $"{Input.DocumentId}"),
                         Description = TextMember.FromText(Input.Note),
+                        Parent = PolymorphicIds.From($"{Input.DocumentId}", MigrationDbContextTables.DocumentFilePacket),
                     }
                 }.CreateIfValid();
         }
