@@ -34,7 +34,7 @@ namespace UniversalMigrator.Extract.FilePro.Agents;
                     {
                         Id = parent,
                         DisplayOrder = Input.DocumentVersion,
-                        Date = Input.Updated_At,
+                        Date = Input.Updated_At.WithTimeZone(TargetTimeZone.Value),
                         Content = { FromPath = Include_DocumentContent_RootPath.JoinPath(Input.ContentPath.SplitPath(StringSplitOptions.RemoveEmptyEntries)) },
                         DocumentFile = { Id = (string)$"{Input.DocumentId}" },
                         Updated =
