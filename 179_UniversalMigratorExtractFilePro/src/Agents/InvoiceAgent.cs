@@ -65,7 +65,7 @@ internal class InvoiceAgent : Agent<Invoice, Include_Any>
                     },
                     Created =
                     {
-                        At = Input.Created_At
+                        At = Input.Created_At.WithTimeZone(TargetTimeZone.Value)
                     }
                 },
                 Source =
