@@ -41,7 +41,7 @@ record PracticeArea : LegacyRecord<string>
             MatterType = Context.TryParseString("Matt_Type", true),
             Subject = Context.TryParseString("Matt_Desc", true),
             UdfName = Context.TryParseString("Matt_Udf", true),
-            IsActive = Context.TryParseBool("Inactive")
+            IsActive = !Context.TryParseBool("Inactive")
         };
 
         return result;
