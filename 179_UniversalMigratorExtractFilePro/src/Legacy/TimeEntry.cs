@@ -41,7 +41,7 @@ internal partial record TimeEntry : LegacyRecord<long>
 		long minutes = Context.TryParseLong(TIME_MIN);
 		long rate = Context.TryParseLong(TIME_PER_HOUR);
 
-		var span = TimeSpan.FromMinutes(minutes * rate);
+		var span = TimeSpan.FromMinutes(minutes);
 
 		decimal cost = Context.TryParseDecimal(TIME_COST);
 		// Gives cost per hour. For example, a cost of 50 over 30 minutes is 50 / 30 * 60 = 100.
