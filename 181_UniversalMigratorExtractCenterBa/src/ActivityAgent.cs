@@ -44,7 +44,7 @@ internal class ActivityAgent : DefinitionAgentBase<Include_Any> {
 			var IsFlatRate = Input.TryGetBool(Fields.IsFlatRate) ?? false;
 			// Billable unless the field is explicitly true; a missing or unreadable value counts
 			// as billable.
-			var IsBillable = Input.TryGetBool(Fields.IsNonBillable) is false;
+			var IsBillable = Input.TryGetBool(Fields.IsNonBillable) is not true;
 			// Missing numbers become 0, so an entry with no rate, units or total is still emitted
 			// with zeros.
 			var HourlyRate = Input.TryGetDecimal(Fields.Rate_Actual) ?? 0;
