@@ -93,7 +93,7 @@ namespace UniversalMigrator.Extract.CenterBase.Agents
                     lKind;
 
                 // Several source types collapse onto one kind: MultiSelect and SingleSelect both
-                // become TextLine, and Number becomes CheckBox here while Decimal becomes Number.
+                // become TextLine, and Number and Decimal both become Number.
                 switch (Input.DataType)
                 {
                     case FieldDefinitionDataType.TextLine:
@@ -104,7 +104,7 @@ namespace UniversalMigrator.Extract.CenterBase.Agents
 
                     case FieldDefinitionDataType.Number:
                         lKind =
-                            CustomFieldDefinitionPacketKind.CheckBox;
+                            CustomFieldDefinitionPacketKind.Number;
 
                         break;
 
