@@ -45,13 +45,13 @@ internal class ContactAgent : Agent<
 
 			var contactKind = ContactPacketKind.Person;
 			// A contact with no first, middle or last name is treated as an organization. Its
-			// company name becomes the full name, overriding the coalesced value even when a
-			// custom name was set.
+			// company name, when not blank, becomes the full name, overriding the coalesced value
+			// even when a custom name was set.
 			if(firstName.IsBlank() && middleName.IsBlank() && lastName.IsBlank()) {
                 contactKind = ContactPacketKind.Organization;
 
                 // Company Name
-                fullName = companyName;
+                fullName = companyName.IsBlank() ? fullName : companyName;
                 // Clearing the company here means an organization gets no Employer_Name custom
                 // field value, because the name already lives in FullName.
                 companyName = "";
