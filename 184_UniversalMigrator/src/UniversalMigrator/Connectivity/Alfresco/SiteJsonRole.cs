@@ -17,7 +17,8 @@ public enum SiteJsonRole
     SiteCollaborator = 2,
     SiteContributor = 3,
     /// <summary>
-    /// Any name-based conversion of these values uses each member name exactly as spelled here.
+    /// Any name-based conversion of these values uses each member name exactly as spelled, or the name given by its attribute.
     /// </summary>
+    [JsonStringEnumMemberName("SiteManager")]
     siteManager = 4,
 }
