@@ -4,7 +4,7 @@ public static class SearchStrings
 {
 	public static string Value(DateTimeOffset Input)
 	{
-		return Input.Format().AsIso8601();
+		return Quote(Input.Format().AsIso8601());
 	}
 
 	public static string Value(bool Input)
