@@ -85,8 +85,8 @@ public record AuthorizationRequest : DisplayRecord
     }
 
     /// <summary>
-    /// Lists every field, including the secret, code and refresh token, so any ToString output
-    /// carries those values as they are.
+    /// Lists every field. The secret, code and refresh token are masked, so ToString output
+    /// does not carry their values.
     /// </summary>
     protected override bool PrintMembers(StringBuilder builder)
     {
@@ -99,7 +99,7 @@ public record AuthorizationRequest : DisplayRecord
         builder.Append(Application_Key);
 
         builder.Append($", {nameof(Application_Secret)} = ");
-        builder.Append(Application_Secret);
+        builder.Append(Application_Secret.IsNotBlank() ? "***" : null);
 
         builder.Append($", {nameof(Application_RedirectUri)} = ");
         builder.Append(Application_RedirectUri);
@@ -108,10 +108,10 @@ public record AuthorizationRequest : DisplayRecord
         builder.Append(Grant_Type);
 
         builder.Append($", {nameof(Code)} = ");
-        builder.Append(Code);
+        builder.Append(Code.IsNotBlank() ? "***" : null);
 
         builder.Append($", {nameof(Refresh_Token)} = ");
-        builder.Append(Refresh_Token);
+        builder.Append(Refresh_Token.IsNotBlank() ? "***" : null);
 
         return true;
     }
