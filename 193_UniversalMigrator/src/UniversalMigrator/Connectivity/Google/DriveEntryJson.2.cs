@@ -23,7 +23,7 @@ public record PermissionJson : JsonRecord<string>
 	 */
 
 
-	[JsonPropertyName("permissionId}")]
+	[JsonPropertyName("permissionId")]
 	public override string Id { get; init; } = default!;
 
 	public string DisplayName { get; init; } = default!;
