@@ -40,9 +40,9 @@ internal class CalendarEntryAgent : Agent<CalendarEntryItemJson, Include_Any>
 				{
 					Original = {
 						Id = id,
-						Subject = Event.Event_Title ?? throw new(),
-						Description = (Event.Notes ?? throw new()).FromText(),
-						Location = Event.Where ?? throw new(),
+						Subject = Event.Event_Title ?? string.Empty,
+						Description = (Event.Notes ?? string.Empty).FromText(),
+						Location = Event.Where ?? string.Empty,
 						Date = {
 							From = Event.Event_Date_Start,
 							Till = Event.Event_Date_End
