@@ -122,7 +122,7 @@ internal class StaticDataAgent : Agent<object, Include_Any>
 							Subject = value,
 							CustomFieldDefinition =
 							{
-								Id = category,
+								Id = Frame.AggregateId(parent, category),
 							},
 						},
 					}.Create();
