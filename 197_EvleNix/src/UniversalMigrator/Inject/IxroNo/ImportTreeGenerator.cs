@@ -71,7 +71,9 @@ public class ImportTreeGenerator
                                  .ToList()
                                  .Where(x => Is_Included(x, Options.Folders_Filter))
                                  .ToList();
-                FolderJobs = CreateFolderJobs(Options, SourceFolderPaths);
+                // Folders consumed as author or category get no destination folder of their own.
+                var FoldersConsumed = CurrentDepth + 1 == Options.Author_PathPosition || CurrentDepth + 1 == Options.Category_PathPosition;
+                FolderJobs = FoldersConsumed ? ImmutableList<Frame<DocumentFolderPacket>>.Empty : CreateFolderJobs(Options, SourceFolderPaths);
                 // Both folder jobs and child trees come from one filtered listing, so every folder
                 // job has a matching subtree.
                 Children = CreateChildFolders(Options, SourceFolderPaths, CurrentDepth, Token);
