@@ -665,7 +665,7 @@ namespace UniversalMigrator.Extract.Tabs3Billing.Legacy
             from clientinfo ci
             inner join IndividualPersonalInfo ip
               on ci.IndividualPersonalInfoID = ip.IndividualPersonalInfoID
-            inner join IndividualPersonalEmail pem
+            left join (select distinct IndividualPersonalInfoID from IndividualPersonalEmail) pem
               on ip.IndividualPersonalInfoID = pem.IndividualPersonalInfoID
             left join IndividualPersonalMailAddress mam
               on ip.IndividualPersonalInfoID = mam.IndividualPersonalInfoID
@@ -722,8 +722,6 @@ namespace UniversalMigrator.Extract.Tabs3Billing.Legacy
               on ci.ClientInfoID = cur.ClientInfoID
               and cur.TypeCode = 'URL'
               and cur.FieldNo = 0
-
-            where IndividualStatus & 32768 <> 0
             """;
             #endregion
 
