@@ -56,8 +56,8 @@ record Employee : LegacyRecord<Int64>
 	/// </summary>
 	private static Employee Parser(DataReaderParserContext Context)
 	{
-		// IsActive is the negation of the Act column, so a row whose Act value is true comes out
-		// inactive, and one whose Act value is false comes out active.
+		// IsActive is read from the Act column, so a row whose Act value is true comes out
+		// active, and one whose Act value is false comes out inactive.
 		return new()
 		{
 			Id = Context.TryParseLong("Empl"),
@@ -65,7 +65,7 @@ record Employee : LegacyRecord<Int64>
 			UserName = Context.TryParseString("UserName", RequiredValue: true),
 			Name = Context.TryParseString("Name", RequiredValue: true),
 			Initials = Context.TryParseString("Initials", RequiredValue: true),
-			IsActive = !Context.TryParseBool("Act"),
+			IsActive = Context.TryParseBool("Act"),
 		};
 	}
 
@@ -91,7 +91,7 @@ record Employee : LegacyRecord<Int64>
 	{
 		// Rows whose UserName starts with '~' are left out of the result. The leading '~' is a
 		// literal character in the LIKE pattern, and '%' matches the rest of the name.
-		String SQL = $"SELECT * FROM tblEmployee WITH (NOLOCK, READCOMMITTEDLOCK) WHERE NOT (UserName LIKE '~%');";
+		String SQL = $"SELECT * FROM tblEmployee WITH (NOLOCK) WHERE NOT (UserName LIKE '~%');";
 		// LegacyParser.ListAsync runs the query and hands each row to Parser, so changes to column
 		// names must be made in Parser and the query together.
 		return LegacyParser.ListAsync<Employee>(
