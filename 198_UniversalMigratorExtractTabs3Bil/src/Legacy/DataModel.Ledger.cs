@@ -230,7 +230,7 @@ record Ledger : LegacyRecord<Int64>
 	{
 		// The query reads the vwLedger view rather than a base table, and returns every row with
 		// no filter.
-		String SQL = $"SELECT * FROM vwLedger WITH (NOLOCK, READCOMMITTEDLOCK);";
+		String SQL = $"SELECT * FROM vwLedger WITH (NOLOCK);";
 		return LegacyParser.ListAsync<Ledger>(
 			ConnectionString, ConnectionType, Parser, SQL, Token);
 	}
