@@ -45,8 +45,7 @@ internal record Office : LegacyRecord<long>
 				offices.id,
 				offices.OfficeCode AS ReferenceCode,
 				offices.officename AS Subject
-			FROM offices
-			LIMIT 1 /* compCursor */;
+			FROM offices /* compCursor */;
 			""";
 		
 		return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, SQL, Token);
