@@ -46,8 +46,7 @@ internal record PracticeArea : LegacyRecord<long>
 				matter_types.TypeCode AS "ReferenceCode",
 				matter_types.TypeName AS "Subject",
 				matter_types."misc$set" AS "Code_set"
-			FROM matter_types
-			LIMIT 1 /* compCursor */;
+			FROM matter_types /* compCursor */;
 			""";
 		
 		return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, SQL, Token);
