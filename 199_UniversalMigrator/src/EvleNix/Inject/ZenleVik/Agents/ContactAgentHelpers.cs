@@ -8,7 +8,7 @@ internal static class ContactAgentHelpers
     public static string Custom_PhoneOrThrow(this PhoneAddressPacket This)
     {
         var Result = Custom_Phone(This);
-        if (Result.Coalesce().WhereIs(CharType.Whitespace).Length < 0)
+        if (string.IsNullOrWhiteSpace(Result))
         {
             throw new FormatException("Parameter cannot be empty or whitespace, and had extra content: " + Result);
         }
