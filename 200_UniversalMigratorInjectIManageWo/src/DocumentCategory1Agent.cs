@@ -50,8 +50,8 @@ internal class DocumentCategory1Agent : Agent<UniversalMigrator.Storage.Document
 	protected override IQueryable<Frame<DocumentCategoryPacket>> ActionPlanBuilder_ApplyFilter(IQueryable<Frame<DocumentCategoryPacket>> DbSet)
 	{
 		var Result = base.ActionPlanBuilder_ApplyFilter(DbSet);
-		// Only categories whose parent is "DocEd" are processed.
-		Result = Result.Where(x => x.Final.ParentDocumentCategory.Id == "DocEd");
+		// Only categories that have no parent are processed.
+		Result = Result.Where(x => string.IsNullOrEmpty(x.Final.ParentDocumentCategory.Id));
 		return Result;
 	}
 
