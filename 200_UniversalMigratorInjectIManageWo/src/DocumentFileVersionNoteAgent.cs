@@ -37,7 +37,7 @@ class DocumentFileVersionNoteAgent
         // Throws when the parent version has no mapped result, so a note is never written before
         // its version exists.
         var uri = StorageAccess.GetOrThrow(Input, Versions, x => x.Final.Parent.Id);
-        _ = Input.Result.Id;
+        ret = Input.Result.Id.IsBlank() ? null : Input.Result.Id;
         if (ret is null)
         {
             var version = (
