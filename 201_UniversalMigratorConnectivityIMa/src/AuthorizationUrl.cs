@@ -64,14 +64,14 @@ public static class AuthenticationEndpoint
     {
         if (Application is not null)
         {
-            This.Add((nameof(Application.Key), Application.Key),
-                     (nameof(Application.Secret), Application.Secret),
-                     (nameof(Application.RedirectUri), Application.RedirectUri));
+            This.Add(("client_id", Application.Key),
+                     ("client_secret", Application.Secret),
+                     ("redirect_uri", Application.RedirectUri));
         }
 
         if ((Application?.Scope).ToAuthenticationString() is { } ScopeAuthString)
         {
-            This.Add((nameof(Application.Scope), ScopeAuthString));
+            This.Add(("scope", ScopeAuthString));
         }
     }
     #endregion
