@@ -57,7 +57,7 @@ namespace UniversalMigrator.Extract.EnterpriseAddressBook.Legacy
             new Phone
             {
                 Id = Context.TryParseLong("CPID"),
-                ContactId = Context.TryParseLong("C_CID"),
+                ContactId = Context.TryParseLong("C_CID").DefaultIsNull<long>(0),
                 Subject = Context.TryParseString("CPSubj", AllowNullValue: true),
                 AreaCode = Context.TryParseString("CPAreacode", AllowNullValue: true),
                 PhoneNumber = Context.TryParseString("CPNumber", AllowNullValue: true),
