@@ -215,9 +215,17 @@ public class OdbcConnectionStringDesigner : ConnectionStringDesignerBase
 
 	private static void ConnectionStringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 	{
-		OdbcConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
+		try
+		{
+			OdbcConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
 
-		UpdateConnectionString(d, Builder);
+			UpdateConnectionString(d, Builder);
+		}
+		catch (ArgumentException ex)
+		{
+			// Text that does not parse yet is kept as typed, and the fields stay as they are.
+			ex.Ignore();
+		}
 	}
 
 	private static void ConnectionStringDatabaseChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -554,9 +562,17 @@ public partial class OracleConnectionStringDesigner : ConnectionStringDesignerBa
 
 	private static void ConnectionStringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 	{
-		OracleConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
+		try
+		{
+			OracleConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
 
-		UpdateConnectionString(d, Builder);
+			UpdateConnectionString(d, Builder);
+		}
+		catch (ArgumentException ex)
+		{
+			// Text that does not parse yet is kept as typed, and the fields stay as they are.
+			ex.Ignore();
+		}
 	}
 
 	/// <summary>

@@ -186,8 +186,16 @@ namespace Framework.Windows.Wpf.Controls
         }
         private static void ConnectionStringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var builder = GetConnectionStringBuilder(d);
-            UpdateConnectionString(d, builder);
+            try
+            {
+                var builder = GetConnectionStringBuilder(d);
+                UpdateConnectionString(d, builder);
+            }
+            catch (ArgumentException ex)
+            {
+                // Text that does not parse yet is kept as typed, and the fields stay as they are.
+                ex.Ignore();
+            }
         }
         private static void ConnectionStringServerChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {

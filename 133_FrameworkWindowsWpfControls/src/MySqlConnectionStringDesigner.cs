@@ -269,8 +269,16 @@ public class MySqlConnectionStringDesigner : ConnectionStringDesignerBase
 
     private static void ConnectionStringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        MySqlConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
-        UpdateConnectionString(d, Builder);
+        try
+        {
+            MySqlConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
+            UpdateConnectionString(d, Builder);
+        }
+        catch (ArgumentException ex)
+        {
+            // Text that does not parse yet is kept as typed, and the fields stay as they are.
+            ex.Ignore();
+        }
     }
 
     private static void ConnectionStringServerChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

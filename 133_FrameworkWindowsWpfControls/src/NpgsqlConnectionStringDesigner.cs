@@ -133,8 +133,13 @@ public class NpgsqlConnectionStringDesigner : ConnectionStringDesignerBase {
     /// fields, keeping them in sync with the text.
     /// </summary>
     private static void ConnectionStringChanged( DependencyObject d , DependencyPropertyChangedEventArgs e ) {
-        var Builder = GetConnectionStringBuilder( d );
-        UpdateConnectionString( d , Builder );
+        try {
+            var Builder = GetConnectionStringBuilder( d );
+            UpdateConnectionString( d , Builder );
+        } catch (ArgumentException ex) {
+            // Text that does not parse yet is kept as typed, and the fields stay as they are.
+            ex.Ignore();
+        }
     }
     private static void ConnectionStringServerChanged( DependencyObject d , DependencyPropertyChangedEventArgs e ) {
         var Builder = GetConnectionStringBuilder( d );

@@ -305,9 +305,17 @@ namespace Framework.Windows.Wpf.Controls
 
 		private static void ConnectionStringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
-			var Builder = GetConnectionStringBuilder(d);
+			try
+			{
+				var Builder = GetConnectionStringBuilder(d);
 
-			UpdateConnectionString(d, Builder);
+				UpdateConnectionString(d, Builder);
+			}
+			catch (ArgumentException ex)
+			{
+				// Text that does not parse yet is kept as typed, and the fields stay as they are.
+				ex.Ignore();
+			}
 		}
 
 		private static void ConnectionStringServerChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

@@ -76,8 +76,16 @@ namespace Framework.Windows.Wpf.Controls
 
 		private static void ConnectionStringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
-			var Builder = GetConnectionStringBuilder(d);
-			UpdateConnectionString(d, Builder);
+			try
+			{
+				var Builder = GetConnectionStringBuilder(d);
+				UpdateConnectionString(d, Builder);
+			}
+			catch (ArgumentException ex)
+			{
+				// Text that does not parse yet is kept as typed, and the fields stay as they are.
+				ex.Ignore();
+			}
 		}
 
 		/// <summary>

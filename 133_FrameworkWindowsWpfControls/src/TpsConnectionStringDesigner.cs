@@ -67,9 +67,17 @@ public class TpsConnectionStringDesigner : ConnectionStringDesignerBase
     /// </summary>
     private static void ConnectionStringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        TpsConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
+        try
+        {
+            TpsConnectionStringBuilder Builder = GetConnectionStringBuilder(d);
 
-        UpdateConnectionString(d, Builder);
+            UpdateConnectionString(d, Builder);
+        }
+        catch (ArgumentException ex)
+        {
+            // Text that does not parse yet is kept as typed, and the fields stay as they are.
+            ex.Ignore();
+        }
     }
 
     /// <summary>
