@@ -83,7 +83,7 @@ internal record TicklerNames_CalendarEntryParticipant : LegacyRecord
 	{
 		// Every participant row in the table is returned. Matching participants to their calendar
 		// entry is left to the caller through CalendarEntryId.
-		const string query = "from a in TicklerNames_CalendarEntryParticipant select a";
+		const string query = "SELECT * FROM TicklerNames_CalendarEntryParticipant";
 		return
 			LegacyParser
 			             .ListAsync(ConnectionString, ConnectionType, (DataReaderParserFactory<TicklerNames_CalendarEntryParticipant, DataReaderParserContext>)Parser, query, Token);

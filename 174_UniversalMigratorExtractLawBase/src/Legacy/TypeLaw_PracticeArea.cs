@@ -50,7 +50,7 @@ internal record TypeLaw_PracticeArea : LegacyRecord<long>
 		DatabaseConnectionType ConnectionType,
 		CancellationToken     Token = default)
 	{
-		const string query = "from a in TypeLaw_PracticeArea select a";
+		const string query = "SELECT * FROM TypeLaw_PracticeArea";
 		// The cast picks the DataReaderParserFactory delegate type for the Parser method group.
 		return LegacyParser.ListAsync(ConnectionString, ConnectionType, (DataReaderParserFactory<TypeLaw_PracticeArea, DataReaderParserContext>)Parser, query, Token);
 	}
