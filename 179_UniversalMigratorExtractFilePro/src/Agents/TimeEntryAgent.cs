@@ -52,7 +52,7 @@ class TimeEntryAgent : Agent<TimeEntry, Include_Any>
 					ArInvoice = { Id = arInvoiceRefCode },
 					TimeActivityTemplate = { Id = Input.TimeEntryTemplateId },
 					User = { Id = Input.UserId },
-					Created = { At = Input.Created_At },
+					Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone.Value) },
 				},
 			}.Create();
 		}

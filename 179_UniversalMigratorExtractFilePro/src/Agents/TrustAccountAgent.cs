@@ -38,7 +38,7 @@ internal class TrustAccountAgent : Agent<TrustAccount, Include_Any>
                     Amount = Input.Amount,
                     Parent = PolymorphicIds.From(Input.MatterId, MigrationDbContextTables.MatterPacket),
                     GlBankAccount = { Id = Input.GlBankId },
-                    Created = { At = Input.Created_At }
+                    Created = { At = Input.Created_At.WithTimeZone(TargetTimeZone.Value) }
                 }
             }.Create();
         }
