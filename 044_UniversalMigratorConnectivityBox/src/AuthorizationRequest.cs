@@ -52,8 +52,8 @@ public record AuthorizationRequest : DisplayRecord
     }
 
     /// <summary>
-    /// Writes every field, the secret and code included, so this text also ends up in any log that
-    /// prints the request.
+    /// Writes every field. The secret and code are masked, so a log that prints the request does
+    /// not carry their values.
     /// </summary>
     protected override bool PrintMembers(StringBuilder builder)
     {
@@ -66,13 +66,13 @@ public record AuthorizationRequest : DisplayRecord
         builder.Append(UniversalMigrator.Connectivity.Box.Constants.Resources.AuthenticationRequest_API_Key);
         builder.Append(this.Application_Key);
         builder.Append(UniversalMigrator.Connectivity.Box.Constants.Resources.AuthenticationRequest_API_Secret);
-        builder.Append(this.Application_Secret);
+        builder.Append(this.Application_Secret.IsNotBlank() ? "***" : null);
         builder.Append(UniversalMigrator.Connectivity.Box.Constants.Resources.AuthenticationRequest_API_RedirectUri);
         builder.Append(this.Application_RedirectUri);
         builder.Append(UniversalMigrator.Connectivity.Box.Constants.Resources.AuthenticationRequest_API_GrantType);
         builder.Append(this.Grant_Type);
         builder.Append(UniversalMigrator.Connectivity.Box.Constants.Resources.AuthenticationRequest_API_Code);
-        builder.Append(this.Code);
+        builder.Append(this.Code.IsNotBlank() ? "***" : null);
         // Always returns true because members are always written, even when they are empty.
         return true;
     }

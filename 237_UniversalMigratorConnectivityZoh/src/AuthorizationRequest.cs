@@ -76,7 +76,7 @@ public record AuthorizationRequest : DisplayRecord
     }
 
     /// <summary>
-    /// Prints Application_Secret and Code as they are, so this text holds credentials.
+    /// Application_Secret and Code are masked, so this text holds no credentials.
     /// </summary>
     protected override bool PrintMembers(StringBuilder builder)
     {
@@ -92,7 +92,7 @@ public record AuthorizationRequest : DisplayRecord
 
         builder.Append(nameof(Application_Secret));
         builder.Append(" = ");
-        builder.Append((object?)Application_Secret);
+        builder.Append(Application_Secret.IsNotBlank() ? "***" : null);
         builder.Append(", ");
 
         builder.Append(nameof(Application_RedirectUri));
@@ -107,7 +107,7 @@ public record AuthorizationRequest : DisplayRecord
 
         builder.Append(nameof(Code));
         builder.Append(" = ");
-        builder.Append((object?)Code);
+        builder.Append(Code.IsNotBlank() ? "***" : null);
 
         return true;
     }

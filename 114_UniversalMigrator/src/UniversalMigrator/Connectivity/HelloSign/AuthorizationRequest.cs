@@ -70,13 +70,13 @@ public record AuthorizationRequest : DisplayRecord
         builder.Append(nameof(Application_Key) + " = ")
             .Append($"{Application_Key}");
         builder.Append(", " + nameof(Application_Secret) + " = ")
-            .Append($"{Application_Secret}");
+            .Append(Application_Secret.IsNotBlank() ? "***" : null);
         builder.Append(", " + nameof(Application_RedirectUri) + " = ")
             .Append($"{Application_RedirectUri}");
         builder.Append(", " + nameof(Grant_Type) + " = ")
             .Append($"{Grant_Type}");
         builder.Append(", " + nameof(Code) + " = ")
-            .Append($"{Code}");
+            .Append(Code.IsNotBlank() ? "***" : null);
 
         return true;
     }

@@ -48,7 +48,7 @@ public record AuthorizationResponseJson : JsonRecord
     }
 
     /// <summary>
-    /// Prints tokens in full, so this text holds live credentials wherever it is written.
+    /// The access and refresh tokens are masked, so this text carries no live credentials.
     /// </summary>
     protected override bool PrintMembers(StringBuilder builder)
     {
@@ -58,10 +58,10 @@ public record AuthorizationResponseJson : JsonRecord
         }
 
         builder.Append($"{nameof(Access_Token)} = ");
-        builder.Append(Access_Token);
+        builder.Append(Access_Token.IsNotBlank() ? "***" : null);
 
         builder.Append($", {nameof(Refresh_Token)} = ");
-        builder.Append(Refresh_Token);
+        builder.Append(Refresh_Token.IsNotBlank() ? "***" : null);
 
         builder.Append($", {nameof(Token_Type)} = ");
         builder.Append(Token_Type);

@@ -77,13 +77,13 @@ public record AuthorizationRequest : DisplayRecord
         builder.Append($"{nameof(Application_Key)} = ");
         builder.Append($"{Application_Key}");
         builder.Append($", {nameof(Application_Secret)} = ");
-        builder.Append($"{Application_Secret}");
+        builder.Append(Application_Secret.IsNotBlank() ? "***" : null);
         builder.Append($", {nameof(Application_RedirectUri)} = ");
         builder.Append($"{Application_RedirectUri}");
         builder.Append($", {nameof(Grant_Type)} = ");
         builder.Append($"{Grant_Type}");
         builder.Append($", {nameof(Code)} = ");
-        builder.Append($"{Code}");
+        builder.Append(Code.IsNotBlank() ? "***" : null);
 
         return true;
     }
