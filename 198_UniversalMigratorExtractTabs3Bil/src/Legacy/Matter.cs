@@ -91,8 +91,7 @@ internal record Matter : LegacyRecord<long>
 				matter.Note2 AS "Note_2",
 				matter.Note3 AS "Note_3",
 				matter."rp_key:matter" AS "Location"
-			FROM matter
-			LIMIT 1 /* compCursor */;
+			FROM matter /* compCursor */;
 			""";
 		
 		return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, SQL, Token);

@@ -45,8 +45,7 @@ internal record MatterNote : LegacyRecord<long>
 				matter_value.MatterID AS "Matter_RpKey",
 				matter_value.Description
 			FROM matter_value
-			WHERE matter_value.MemoryType = 1
-			LIMIT 1 /* compCursor */;
+			WHERE matter_value.MemoryType = 1 /* compCursor */;
 			""";
 		
 		return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, SQL, Token);
