@@ -35,7 +35,7 @@ internal class DocumentCategory2Agent : Agent<DocumentCategoryPacket, DocumentCa
 
         // Only items whose parent category id is set are processed; an item without a parent
         // category is never read by InjectItemAsync.
-        return x.Where(x => x.Final.ParentDocumentCategory.Id != null);
+        return x.Where(x => !string.IsNullOrEmpty(x.Final.ParentDocumentCategory.Id));
 	}
     protected override async Task<DocumentCategoryJson> InjectItemAsync(Frame<DocumentCategoryPacket> Input, AgentContext Context)
 	{
