@@ -151,8 +151,8 @@ public partial class ApiClient
 		string at = Auth2?.Token?.AccessToken;
 		if ((at is not null) && at.IsNotBlank())
 		{
-			string CookieName = null;
-			string CookieValue = null;
+			string CookieName = Auth1?.CookieName;
+			string CookieValue = Auth1?.CookieValue;
 
 			// Expires_At is set to the maximum value, so this token has no real expiry date.
 			AccessToken = new OAuthApiClientToken()
