@@ -39,8 +39,9 @@ public sealed class ExtractGoogleDriveTests : IDisposable
 	{
 		public List<string> Downloads { get; } = [];
 
-		private const string Ann = """{"id":"p1","displayName":"Ann Lee","emailAddress":"ann@firm.test"}""";
-		private const string Bob = """{"id":"p2","displayName":"Bob Ray","emailAddress":"bob@firm.test"}""";
+		// The people come as Drive's user replies do, with a permission id rather than an id.
+		private const string Ann = """{"permissionId":"p1","displayName":"Ann Lee","emailAddress":"ann@firm.test"}""";
+		private const string Bob = """{"permissionId":"p2","displayName":"Bob Ray","emailAddress":"bob@firm.test"}""";
 
 		private static readonly Dictionary<string, string> Children = new()
 		{
