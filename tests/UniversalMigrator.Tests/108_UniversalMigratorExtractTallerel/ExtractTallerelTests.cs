@@ -168,10 +168,10 @@ public sealed class ExtractTallerelTests : IDisposable
 			await Rows<MatterParticipatingEntityPacket>(x => $"{x.Final.Matter.Id} {x.Final.Participant.Id} {x.Final.Participant.Role}"));
 		Assert.Equal(["10 Called client", "11 Sent letter"], await Rows<NotePacket>(x => $"{x.Final.Parent.Id} {x.Final.Description.Text}"));
 
-		// Time, payments (one applied to an invoice) and the organization's tags, which are
-		// contact and document categories where they tag people or documents.
+		// Time, payments (one applied to an invoice, a voided one void) and the organization's
+		// tags, which are contact and document categories where they tag people or documents.
 		Assert.Equal(["30 10 7 01:30:00 200", "31 11 9 00:30:00 100"], await Rows<TimeActivityPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.User.Id} {x.Final.Duration} {x.Final.HourlyRate:0}"));
-		Assert.Equal(["70 100 Check 70", "71 40 Check 71"], await Rows<ArPaymentPacket>(x => $"{x.Id} {x.Final.Amount:0} {x.Final.Subject}"));
+		Assert.Equal([$"70 {PacketStatus.Active} 100 Check 70", $"71 {PacketStatus.Void} 40 Check 71"], await Rows<ArPaymentPacket>(x => $"{x.Id} {x.Final.Status} {x.Final.Amount:0} {x.Final.Subject}"));
 		Assert.Equal(["170 70 90"], await Rows<ArPaymentAllocationPacket>(x => $"{x.Id} {x.Final.ArInvoicePayment.Id} {x.Final.ArInvoice.Id}"));
 		Assert.Equal([$"80 {PacketStatus.Active} vip", $"81 {PacketStatus.Archived} pleading"], await Rows<TagPacket>(x => $"{x.Id} {x.Final.Status} {x.Final.Subject}"));
 		Assert.Equal(["80 vip"], await Rows<ContactCategoryPacket>(x => $"{x.Id} {x.Final.Subject}"));
