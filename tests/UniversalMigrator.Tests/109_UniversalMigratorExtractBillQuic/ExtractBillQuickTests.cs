@@ -83,7 +83,7 @@ public sealed class ExtractBillQuickTests : IDisposable
 			Add(Row<Legacy.Client>("C1") with { Status = ClientStatus.Active, FullName = "Acme Ltd", Phone_Main = "555-0100", Email = "info@acme.test", WebAddress = "acme.test", Street1 = "1 Main St", City = "Austin", Memo = Rtf("Pays late"),
 					FeeScheduleId = "F1", Custom_Contact_PaymentTerm_Id = "T1", Custom_Contact_Currency_Id = "USD", Custom_Contact_Other1 = "Friend" },
 				Row<Legacy.Client>("C2") with { Status = ClientStatus.Inactive, FullName = "Bo Ray", FirstName = "Bo", LastName = "Ray", Memo = Rtf("Moved away") });
-			Add(Row<ClientContact>("K1") with { ClientId = "C1", FirstName = "Cy", LastName = "Dow", Phone_Work = "555-0110", Email = "cy@acme.test", Memo = Rtf("Buyer") },
+			Add(Row<ClientContact>("K1") with { ClientId = "C1", FirstName = "Cy", LastName = "Dow", Phone_Work = "555-0110", Phone_WorkExtension = "12", Phone_Home = "555-0111", Email = "cy@acme.test", Memo = Rtf("Buyer") },
 				Row<ClientContact>("K2") with { ClientId = "C2", FirstName = "Eve", LastName = "Poe", Street1 = "2 Oak St", City = "Dallas", Memo = Rtf("Seller") });
 			Add(Row<ContactCategory>("G1") with { Subject = "VIP" }, Row<ContactCategory>("G2") with { Subject = "Leads" });
 			Add(Row<ContactCategoryDetail>("1") with { GroupId = "G1", MemberId = "C1" }, Row<ContactCategoryDetail>("2") with { GroupId = "G2", MemberId = "C2" });
@@ -142,7 +142,8 @@ public sealed class ExtractBillQuickTests : IDisposable
 		Assert.Equal([$"{Client("C1")} Acme Ltd", $"{Client("C2")} Bo Ray", $"{Contact("K1")} Dow Cy", $"{Contact("K2")} Poe Eve"], await Rows<ContactPacket>(x => $"{x.Id} {x.Final.FullName}"));
 		Assert.Equal([ContactPacketKind.Organization, ContactPacketKind.Individual], (await Context.DbSet<ContactPacket>().ToListAsync()).Where(x => x.Id.StartsWith("ClientInfo.ClientID")).OrderBy(x => x.Id).Select(x => x.Final.Kind));
 		Assert.Equal([$"{Client("C1")} {Contact("K1")}", $"{Client("C2")} {Contact("K2")}"], await Rows<ContactRelatedEntityPacket>(x => $"{x.Final.Parent.Id} {x.Final.Child.Id}"));
-		Assert.Equal([$"{Client("C1")} 555-0100", $"{Contact("K1")} 555-0110", $"{Id("CompanyInfo.CompanyID", "O1")} 555-0199"], await Rows<PhoneAddressPacket>(x => $"{x.Final.Parent.Id} {x.Final.PhoneNumber}"));
+		// The work extension belongs to the work number only.
+		Assert.Equal([$"{Client("C1")} 555-0100 ", $"{Contact("K1")} 555-0110 12", $"{Contact("K1")} 555-0111 ", $"{Id("CompanyInfo.CompanyID", "O1")} 555-0199 "], await Rows<PhoneAddressPacket>(x => $"{x.Final.Parent.Id} {x.Final.PhoneNumber} {x.Final.Extension}"));
 		Assert.Equal([$"{Client("C1")} info@acme.test", $"{Contact("K1")} cy@acme.test"], await Rows<EmailAddressPacket>(x => $"{x.Final.Parent.Id} {x.Final.Value}"));
 		Assert.Equal([$"{Client("C1")} acme.test"], await Rows<WebAddressPacket>(x => $"{x.Final.Parent.Id} {x.Final.Value}"));
 		Assert.Equal([$"{Client("C1")} Austin", $"{Contact("K2")} Dallas", $"{Id("CompanyInfo.CompanyID", "O2")} Dallas", $"{Matter("M1")} Austin"], await Rows<PostalAddressPacket>(x => $"{x.Final.Parent.Id} {x.Final.City}"));
@@ -165,11 +166,11 @@ public sealed class ExtractBillQuickTests : IDisposable
 		Assert.Equal(["Brief", "Detailed", "Dollar", "Dollar", "Euro", "Euro", "Fixed", "Hourly", "Net 10", "Net 10", "Net 30", "Net 30", "Standard", "Summary"], await Rows<CustomFieldPresetPacket>(x => x.Final.Subject));
 
 		// A definition of the custom field table names the subject and kind of its built-in field;
-		// every value but a matter's own and an invoice's or office's stands under a definition.
+		// every value but an invoice's or office's stands under a definition.
 		var Definitions = (await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync()).ToDictionary(x => x.Id);
 		Assert.Equal(("Referral", CustomFieldDefinitionPacketKind.TextLine), (Definitions["Client,Other1"].Final.Subject, Definitions["Client,Other1"].Final.Kind));
 		Assert.Equal(("Birthday", CustomFieldDefinitionPacketKind.Date), (Definitions["Employee,Other1"].Final.Subject, Definitions["Employee,Other1"].Final.Kind));
-		Assert.Equal(["Company", "Invoice", "Project"], (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => x.Final.CustomFieldDefinition.Id).Where(x => !Definitions.ContainsKey(x)).Select(x => x.Split(',')[0]).Distinct().Order());
+		Assert.Equal(["Company", "Invoice"], (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).Select(x => x.Final.CustomFieldDefinition.Id).Where(x => !Definitions.ContainsKey(x)).Select(x => x.Split(',')[0]).Distinct().Order());
 		var Values = (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final.Value);
 		Assert.Equal(["Y", "Fast", "Friend", "Court", "ProjectInfo.Pro_BillingTypeID,Hourly", "Terms,mm_mat_Matter,T1"],
 			[Values[$"TimeEntry,Flag1,{Transaction("TE1")}"], Values[$"ExpenseLog,Other1,{Id("ExpenseLog.ExpenseLogID", "X1")}"], Values[$"Client,Other1,{Client("C1")}"],
