@@ -9,14 +9,14 @@ public class ApiClientTests
 	/// <summary>
 	/// Answers every request with the same reply and keeps the requests.
 	/// </summary>
-	private sealed class Server(string Body) : HttpMessageHandler
+	private sealed class Server(string Body, HttpStatusCode Status = HttpStatusCode.OK) : HttpMessageHandler
 	{
 		public List<HttpRequestMessage> Received { get; } = [];
 
 		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage Request, CancellationToken Token)
 		{
 			Received.Add(Request);
-			return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Body) };
+			return new HttpResponseMessage(Status) { Content = new StringContent(Body) };
 		}
 	}
 
@@ -34,5 +34,8 @@ public class ApiClientTests
 		Assert.Equal(("u1", "Ann Lee", true), (User.Id, User.Display_Name, User.Is_Active));
 		Assert.Equal(["https://api.practicepanther.com/api/v2/users/current-user", "https://api.practicepanther.com/api/v2/documents/d9"], Server.Received.Select(x => x.RequestUri!.AbsoluteUri));
 		Assert.All(Server.Received, x => Assert.Equal("Bearer token-1", x.Headers.Authorization!.ToString()));
+
+		// A failed list call is an error, not an empty list.
+		await Assert.ThrowsAsync<HttpRequestException>(() => new Client(new Server("", HttpStatusCode.ServiceUnavailable)).Account.ListAsync());
 	}
 }
