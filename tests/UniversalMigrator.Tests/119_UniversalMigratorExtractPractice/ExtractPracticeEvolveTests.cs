@@ -278,7 +278,7 @@ public sealed class ExtractPracticeEvolveTests : IDisposable
 			Values.Where(x => x.Final.CustomFieldDefinition.Id == Module.AgentExtensions.GetPropertyId(9)).Select(x => (x.Final.Parent.Id, x.Final.Value)).Order());
 		Assert.Equal([("C-3", PacketStatus.OK), ("C-4", PacketStatus.Deleted)], Values.Where(x => x.Final.Value is "C-3" or "C-4").Select(x => (x.Final.Value, x.Final.Status)).Order());
 		Assert.Contains(Values, x => x.Final.Parent.Id == Entity(41) && x.Final.Value == "062-000");
-		Assert.Equal([(Matter(5), "REF-5"), (Matter(5), "X-5")], Values.Where(x => x.Final.Parent.Type == MigrationDbContextTables.MatterPacket && x.Final.Value is "REF-5" or "X-5").Select(x => (x.Final.Parent.Id, x.Final.Value)).Order());
+		Assert.Equal([(Matter(5), "REF-5", PacketStatus.OK), (Matter(5), "X-5", PacketStatus.OK)], Values.Where(x => x.Final.Parent.Type == MigrationDbContextTables.MatterPacket && x.Final.Value is "REF-5" or "X-5").Select(x => (x.Final.Parent.Id, x.Final.Value, x.Final.Status)).Order());
 		// The client's Jalravel id is a value of the client's contact, the employee's of its user;
 		// the link of an unknown type makes none.
 		Assert.Equal([(Employee(7), JalravelAgents.AgentExtensions.GetUserId(70)), (Entity(40), JalravelAgents.AgentExtensions.GetClientId(30))],
