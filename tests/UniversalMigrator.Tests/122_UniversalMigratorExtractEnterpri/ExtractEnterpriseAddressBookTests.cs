@@ -37,6 +37,7 @@ public sealed class ExtractEnterpriseAddressBookTests : IDisposable
 			INSERT INTO a16_ContactPhone VALUES (5, 21, NULL, '512', '555-0100', 'x2', 3, '2024-01-02', 0, NULL);
 			INSERT INTO a16_ContactPhone VALUES (6, 21, NULL, NULL, '555-0199', '', 0, NULL, 0, NULL);
 			INSERT INTO a16_ContactPhone VALUES (7, 22, NULL, '713', '555-0300', '', 0, NULL, 0, NULL);
+			INSERT INTO a16_ContactPhone VALUES (8, NULL, NULL, NULL, '555-0400', '', 0, NULL, 0, NULL);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -91,8 +92,8 @@ public sealed class ExtractEnterpriseAddressBookTests : IDisposable
 			(await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Value, x.Final.Parent.Id, x.Final.Created.By.Id)).Order());
 
 		// A phone's entity names its label through the member entity; one without an entity is
-		// left unknown. A missing area code leaves the number alone.
-		Assert.Equal([("5", "Mobile", "512-555-0100", "x2", "21"), ("6", nameof(PhoneLabel.Unknown), "555-0199", "", "21"), ("7", "Home Fax", "713-555-0300", "", "22")],
+		// left unknown. A missing area code leaves the number alone; a phone of no contact has no parent.
+		Assert.Equal([("5", "Mobile", "512-555-0100", "x2", "21"), ("6", nameof(PhoneLabel.Unknown), "555-0199", "", "21"), ("7", "Home Fax", "713-555-0300", "", "22"), ("8", nameof(PhoneLabel.Unknown), "555-0400", "", "")],
 			(await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.PhoneNumber, x.Final.Extension, x.Final.Parent.Id)).Order());
 	}
 }
