@@ -184,8 +184,8 @@ public sealed class ExtractPracticePantherUnofficialTests : IDisposable
 	}
 
 	/// <summary>
-	/// Two of each kind of activity: events, tasks, a call and an e-mail, matter notes, and contact
-	/// notes (notes without a matter).
+	/// Two of each kind of activity: events, tasks, a call and an e-mail (and a call of no matter),
+	/// matter notes, and contact notes (notes without a matter).
 	/// </summary>
 	private sealed class Activities : ActivityListApiCache
 	{
@@ -196,6 +196,7 @@ public sealed class ExtractPracticePantherUnofficialTests : IDisposable
 			 {"Guid":"k2","ActivityType":1,"Name":"Call back","Status":0,"Project":{"Guid":"m2"},"AssignedToContacts":[{"Guid":"p2"}],"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}},
 			 {"Guid":"c1","ActivityType":0,"Name":"Call with Cy","Description":"Terms","Project":{"Guid":"m1"},"Date":{{{Day}}},"AssignedToContacts":[{"Guid":"p1"}],"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
 			 {"Guid":"c2","ActivityType":3,"Name":"Mail to Eve","Project":{"Guid":"m2"},"Date":{{{Day}}},"AssignedToUsers":[{"Guid":"u2"}],"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}},
+			 {"Guid":"c3","ActivityType":0,"Name":"Cold call","Date":{{{Day}}},"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
 			 {"Guid":"n1","ActivityType":4,"Name":"Strategy","Description":"Settle","Project":{"Guid":"m1"},"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
 			 {"Guid":"n2","ActivityType":4,"Name":"Estate","Description":"Assets","Project":{"Guid":"m2"},"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}},
 			 {"Guid":"cn1","ActivityType":4,"Name":"Prefers mail","Account":{"Guid":"a1"},"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
@@ -252,9 +253,9 @@ public sealed class ExtractPracticePantherUnofficialTests : IDisposable
 		Assert.Equal([("a1", "cf1", "Gold"), ("m1", "mf1", "5"), ("m2", "mf2", "B"), ("p1", "pf1", "Blue"), ("p2", "pf2", "True")],
 			(await All<CustomFieldValuePacket>()).Select(x => (x.Final.Parent.Id, x.Final.CustomFieldDefinition.Id, x.Final.Value)).Order());
 
-		// A matter's client is its account, or the person of a person's account; only a closed or
-		// moved matter keeps a status of its own, the others are cancelled.
-		Assert.Equal([("m1", "a1", PacketStatus.Cancelled), ("m2", "p2", PacketStatus.Inactive)], (await All<MatterPacket>()).Select(x => (x.Id, x.Final.ClientContact.Id, x.Final.Status)).Order());
+		// A matter's client is its account, or the person of a person's account; an open or moved
+		// matter is active, a closed one inactive, the others are cancelled.
+		Assert.Equal([("m1", "a1", PacketStatus.Active), ("m2", "p2", PacketStatus.Inactive)], (await All<MatterPacket>()).Select(x => (x.Id, x.Final.ClientContact.Id, x.Final.Status)).Order());
 		Assert.Equal([("m1", "p1", "Client"), ("m1", "u1", CustomFieldDefinitionPacketNames.OriginatingAttorney), ("m2", "p2", "Witness"), ("m2", "u2", CustomFieldDefinitionPacketNames.OriginatingAttorney)],
 			(await All<MatterParticipatingEntityPacket>()).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role)).Order());
 		Assert.Equal([("m1", 100m), ("m2", 0m)], (await All<GlActivityPacket>()).Select(x => (x.Final.Parent.Id, x.Final.Amount)).Order());
@@ -268,7 +269,8 @@ public sealed class ExtractPracticePantherUnofficialTests : IDisposable
 		Assert.Equal([("k1", TaskEntryPacketStage.Closed), ("k2", TaskEntryPacketStage.Open)], (await All<TaskEntryPacket>()).Select(x => (x.Id, x.Final.Stage)).Order());
 		Assert.Equal([("k1", "m1"), ("k2", "m2")], (await All<TaskEntryRelatedEntityPacket>()).Select(x => (x.Final.TaskEntry.Id, x.Final.RelatedTo.Id)).Order());
 		Assert.Equal([("k1", "u1"), ("k2", "p2")], (await All<TaskEntryAssignedToEntityPacket>()).Select(x => (x.Final.TaskEntry.Id, x.Final.AssignedTo.Id)).Order());
-		Assert.Equal([("c1", CommunicationPacketKind.PhoneCall), ("c2", CommunicationPacketKind.Email)], (await All<CommunicationPacket>()).Select(x => (x.Id, x.Final.Kind)).Order());
+		Assert.Equal([("c1", CommunicationPacketKind.PhoneCall), ("c2", CommunicationPacketKind.Email), ("c3", CommunicationPacketKind.PhoneCall)], (await All<CommunicationPacket>()).Select(x => (x.Id, x.Final.Kind)).Order());
+		// The call of no matter is related to none.
 		Assert.Equal([("c1", "m1"), ("c2", "m2")], (await All<CommunicationRelatedEntityPacket>()).Select(x => (x.Final.Communication.Id, x.Final.RelatedTo.Id)).Order());
 		Assert.Equal([("c1", "p1"), ("c2", "u2")], (await All<CommunicationParticipatingEntityPacket>()).Select(x => (x.Final.Communication.Id, x.Final.Participant.Id)).Order());
 
