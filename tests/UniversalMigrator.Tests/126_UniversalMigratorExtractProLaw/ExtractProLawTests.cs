@@ -51,10 +51,10 @@ public sealed class ExtractProLawTests : IDisposable
 			INSERT INTO [User] VALUES ('U1', 'Staff', 'Partners', 'Esq', 'Ann', '', 'Lee', 'AL', 'ann@firm.test', 'alee', '555-0100', '', 'Y');
 			INSERT INTO [User] VALUES ('U2', 'Staff', 'Clerks', '', 'Bob', '', 'Ray', 'BR', '', 'bray', '', '', 'N');
 			CREATE TABLE docket ({string.Join(", ", DocketColumns)});
-			{Docket(("dkt_id", "D1"), ("dkt_type", "A&P"), ("dkt_gw_type", "M"), ("dkt_dag_id", "G1"), ("dkt_subject", "Hearing"), ("dkt_location", "Court 4"), ("dkt_date_from", "2024-03-01 09:00:00"), ("dkt_date_to", "2024-03-01 10:00:00"), ("dkt_cd", "2024-02-01 00:00:00"), ("dkt_cd_by", "U1"))}
-			{Docket(("dkt_id", "D2"), ("dkt_type", "A&P"), ("dkt_gw_type", "M"), ("dkt_subject", "Deposition"), ("dkt_date_from", "2024-04-02 00:00:00"), ("dkt_cd", "2024-02-01 00:00:00"), ("dkt_cd_by", "U2"))}
-			{Docket(("dkt_id", "D3"), ("dkt_type", "A&P"), ("dkt_gw_type", "A"), ("dkt_dag_id", "G2"), ("dkt_subject", "File brief"), ("dkt_date_from", "2024-03-05 00:00:00"), ("dkt_date_done", "2024-03-04 00:00:00"), ("dkt_cd", "2024-02-01 00:00:00"), ("dkt_cd_by", "U1"))}
-			{Docket(("dkt_id", "D4"), ("dkt_type", "A&P"), ("dkt_gw_type", "A"), ("dkt_subject", "Call client"), ("dkt_date_from", "2024-03-06 00:00:00"), ("dkt_cd", "2024-02-01 00:00:00"), ("dkt_cd_by", "U2"))}
+			{Docket(("dkt_id", "D1"), ("dkt_type", "A&P"), ("dkt_gw_type", "A"), ("dkt_dag_id", "G1"), ("dkt_subject", "Hearing"), ("dkt_location", "Court 4"), ("dkt_date_from", "2024-03-01 09:00:00"), ("dkt_date_to", "2024-03-01 10:00:00"), ("dkt_cd", "2024-02-01 00:00:00"), ("dkt_cd_by", "U1"))}
+			{Docket(("dkt_id", "D2"), ("dkt_type", "A&P"), ("dkt_gw_type", "A"), ("dkt_subject", "Deposition"), ("dkt_date_from", "2024-04-02 00:00:00"), ("dkt_cd", "2024-02-01 00:00:00"), ("dkt_cd_by", "U2"))}
+			{Docket(("dkt_id", "D3"), ("dkt_type", "A&P"), ("dkt_gw_type", "T"), ("dkt_dag_id", "G2"), ("dkt_subject", "File brief"), ("dkt_date_from", "2024-03-05 00:00:00"), ("dkt_date_done", "2024-03-04 00:00:00"), ("dkt_cd", "2024-02-01 00:00:00"), ("dkt_cd_by", "U1"))}
+			{Docket(("dkt_id", "D4"), ("dkt_type", "A&P"), ("dkt_gw_type", "T"), ("dkt_subject", "Call client"), ("dkt_date_from", "2024-03-06 00:00:00"), ("dkt_date_to", "2024-03-05 12:00:00"), ("dkt_cd", "2024-02-01 00:00:00"), ("dkt_cd_by", "U2"))}
 			{Docket(("dkt_id", "D5"), ("dkt_type", "D"), ("dkt_subject", "Matter note"), ("dkt_description", "Spoke to court"), ("dkt_date_from", "2024-03-07 00:00:00"), ("dkt_cd", "2024-03-07 00:00:00"), ("dkt_cd_by", "U1"))}
 			{Docket(("dkt_id", "D6"), ("dkt_type", "D"), ("dkt_subject", "Contact note"), ("dkt_description", "Left message"), ("dkt_date_from", "2024-03-08 00:00:00"), ("dkt_cd", "2024-03-08 00:00:00"), ("dkt_cd_by", "U2"))}
 			{Docket(("dkt_id", "D7"), ("dkt_type", "N"), ("dkt_subject", "Complaint"), ("dkt_description", "As filed"), ("dkt_file_ref_simple", @"C:\docs\complaint.pdf"), ("dkt_mapi_event_class", "Pleading"), ("dkt_cd", "2024-01-10 00:00:00"), ("dkt_cd_by", "U1"))}
@@ -93,7 +93,7 @@ public sealed class ExtractProLawTests : IDisposable
 			CREATE TABLE MatOriginatingUser (matorigmatid, matoriginatingid, matoriginatinguserid, matoriginatingrole, matoriginatingpct);
 			INSERT INTO MatOriginatingUser VALUES ('M1', 'O1', 'U1', 'Originator', 60), ('M2', 'O2', 'U2', 'Paralegal', 40);
 			CREATE TABLE MatterParticipatingContact (matpartcontid, matpartcontmatid, matpartcontcontid, matpartcontrole, matpartcontdscr, matpartcontclientyn, matpartcontinvocyn, matpartcontbillableyn, matpartcontrate);
-			INSERT INTO MatterParticipatingContact VALUES ('P1', 'M1', 'C1', 'Client', '', 'Y', 1, 1, 0), ('P2', 'M2', 'C3', 'Executor', '', 'N', 0, 0, 0);
+			INSERT INTO MatterParticipatingContact VALUES ('P1', 'M1', 'C1', 'Client', '', 'Y', 'Y', 'Y', 0), ('P2', 'M2', 'C3', 'Executor', '', 'N', 'Y', 'N', 0);
 			CREATE TABLE CategoryMemberAssignment (catmematid, catmematmatid, catmematmatid2, catmematdscr);
 			INSERT INTO CategoryMemberAssignment VALUES ('A1', 'M1', 'M2', 'Related'), ('A2', 'M2', 'M1', 'Related');
 			""";
@@ -206,7 +206,7 @@ public sealed class ExtractProLawTests : IDisposable
 		Assert.Equal(["Estates", "Litigation"], await Rows<PracticeAreaPacket>(x => x.Id));
 		Assert.Equal(["MatterCategory,M1 M1 Parent", "MatterCategory,M1 M2 Child", "MatterCategory,M2 M1 Child", "MatterCategory,M2 M2 Parent"],
 			await Rows<MatterCategoryParticipatingEntityPacket>(x => $"{x.Final.MatterCategory.Id} {x.Final.Participant.Id} {x.Final.Participant.Kind}"));
-		Assert.Equal(["M1 C1 Client", "M1 C1 Dms,IntakeContact", "M1 DmsClient,CL1 Dms,Client", "M1 U1 Originator", "M2 C3 Dms,IntakeContact", "M2 C3 Executor", "M2 DmsClient,CL2 Dms,Client", "M2 U2 Paralegal"],
+		Assert.Equal(["M1 C1 Client", "M1 C1 Dms,IntakeContact", "M1 DmsClient,CL1 Dms,Client", "M1 U1 Originator", "M2 C3 Dms,IntakeContact", "M2 C3 Executor,Client", "M2 DmsClient,CL2 Dms,Client", "M2 U2 Paralegal"],
 			await Rows<MatterParticipatingEntityPacket>(x => $"{x.Final.Matter.Id} {x.Final.Participant.Id} {x.Final.Participant.Role}"));
 		Assert.Equal(["M1 CL1", "M1 Cy Doe", "M2 CL2", "M2 Fox Holdings"], await Rows<CustomFieldValuePacket>(x => $"{x.Final.Parent.Id} {x.Final.Value}"));
 
@@ -218,7 +218,7 @@ public sealed class ExtractProLawTests : IDisposable
 		Assert.Equal(["D1 Hearing 2024-03-01 09:00", "D2 Deposition 2024-04-02 00:00"], await Rows<CalendarEntryPacket>(x => $"{x.Id} {x.Final.Subject} {x.Final.Date.From:yyyy-MM-dd HH:mm}"));
 		Assert.Equal(["D1 M1"], await Rows<CalendarEntryRelatedEntityPacket>(x => $"{x.Final.CalendarEntry.Id} {x.Final.RelatedTo.Id}"));
 		Assert.Equal(["D1 U1", "D1 U2"], await Rows<CalendarEntryParticipatingEntityPacket>(x => $"{x.Final.CalendarEntry.Id} {x.Final.Participant.Id}"));
-		Assert.Equal([$"D3 File brief {TaskEntryPacketStage.Done}", $"D4 Call client {TaskEntryPacketStage.Queue}"], await Rows<TaskEntryPacket>(x => $"{x.Id} {x.Final.Subject} {x.Final.Stage}"));
+		Assert.Equal([$"D3 File brief {TaskEntryPacketStage.Done} 2024-03-05 00:00", $"D4 Call client {TaskEntryPacketStage.Queue} 2024-03-05 12:00"], await Rows<TaskEntryPacket>(x => $"{x.Id} {x.Final.Subject} {x.Final.Stage} {x.Final.Due.At:yyyy-MM-dd HH:mm}"));
 		Assert.Equal(["D3 M2"], await Rows<TaskEntryRelatedEntityPacket>(x => $"{x.Final.TaskEntry.Id} {x.Final.RelatedTo.Id}"));
 		Assert.Equal(["D3 U2"], await Rows<TaskEntryAssignedToEntityPacket>(x => $"{x.Final.TaskEntry.Id} {x.Final.AssignedTo.Id}"));
 
