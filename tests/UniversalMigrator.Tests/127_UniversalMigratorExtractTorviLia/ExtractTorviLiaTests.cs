@@ -40,8 +40,8 @@ public sealed class ExtractTorviLiaTests : IDisposable
 			INSERT INTO TRUSTACC VALUES (1, 'Client trust', '111', '222', 'T1', NULL, 'jdoe', 20240315), (2, 'Old trust', '333', NULL, 'T2', 'X', 'nobody', 0);
 			CREATE TABLE TIMES (TIMEKEY, MATTER_NO, INVOICE, BILLED, USER_ID, DELETED, CODE_KEY, ACODE, LCODE, ADVANCE_DATE, HOURS, BILLABLE_HOURS, TOTAL_HOURS_ORG, Matter_Country, Matter_Firm, Matter_File);
 			INSERT INTO TIMES VALUES
-				(10, 'M1', 0, 'Y', 'U1', 'Y', 5, NULL, NULL, 20240301, 90, 150, 150, 'CL1', '001', '1'),
-				(11, 'M1', 77, 'Y', 'U1', 'Y', 6, NULL, NULL, 20240302, 30, 50, 50, 'CL1', '001', '1'),
+				(10, 'M1', 0, 'Y', 'U1', 'N', 5, NULL, NULL, 20240301, 90, 150, 150, 'CL1', '001', '1'),
+				(11, 'M1', 77, 'Y', 'U1', 'N', 6, NULL, NULL, 20240302, 30, 50, 50, 'CL1', '001', '1'),
 				(12, 'M1', 0, 'N', 'U1', 'Y', 7, NULL, NULL, 20240303, 60, 100, 100, 'CL1', '001', '1');
 			CREATE TABLE CODETIMES (MATTER_NO, CODE_KEY, DISPORDER, DESCR, RelationCode);
 			INSERT INTO CODETIMES VALUES ('M1', 5, 2, 'the brief', 1), ('M1', 5, 1, 'Drafting', 2), ('M1', 6, 1, 'Call', 3);
@@ -189,7 +189,7 @@ public sealed class ExtractTorviLiaTests : IDisposable
 				{ (_, _, _) => Rows(new Legacy.MatterNote { Id = 1, MatterId = M1, UserId = "U1", CreatedByUserName = "JDOE", Created_At = new(2024, 3, 1), UpdatedByUserName = null, Updated_At = null, Date_Due = null, Completed_At = null, CompletedByUserId = null, Description = "Called court" },
 					new Legacy.MatterNote { Id = 2, MatterId = M2, UserId = "U2", CreatedByUserName = "ASMITH", Created_At = new(2024, 3, 2), UpdatedByUserName = null, Updated_At = null, Date_Due = new(2024, 4, 1), Completed_At = null, CompletedByUserId = null, Description = "File probate" }) },
 				{ (_, _, _) => Rows(new Legacy.OfficesPreset { Id = "NY", IsArchived = false, Subject = "New York" }, new Legacy.OfficesPreset { Id = "LA", IsArchived = true, Subject = "Los Angeles" }) },
-				{ (_, _, _) => Rows(Rate(M1, "U1", "", 300), Rate(M2, "", "AS", 200)) },
+				{ (_, _, _) => Rows(Rate(M1, "U1", "", 300), Rate(M2, "", "AS", 200) with { IsClient = true }) },
 			};
 			Sources.AddRange(base.GetSources());
 			return Sources;
@@ -251,11 +251,15 @@ public sealed class ExtractTorviLiaTests : IDisposable
 		Assert.Equal(["77,2,Receipt,Receipt 300"], await Rows<ArPaymentPacket>(x => $"{x.Id} {x.Final.Amount:0}"));
 		Assert.Equal([$"10,10,M1 Unknown Drafting the brief 01:30:00", $"11,11,M1 {M1},77 Call 00:30:00", $"12,12,M1  00:00:00 01:00:00".Replace(" 00:00:00", "")],
 			await Rows<TimeActivityPacket>(x => $"{x.Id} {x.Final.ArInvoice.Id} {x.Final.Description} {x.Final.Duration}".Replace("  ", " ")));
+		// A time entry flagged DELETED is a deleted packet; the others are not.
+		Assert.Equal([$"10,10,M1 {PacketStatus.Unknown}", $"11,11,M1 {PacketStatus.Unknown}", $"12,12,M1 {PacketStatus.Deleted}"], await Rows<TimeActivityPacket>(x => $"{x.Id} {x.Final.Status}"));
 		// An expense's description is looked up under its matter code (MTR), which is no code of the
 		// expense descriptions (AME, EXP): it stays empty.
 		Assert.Equal([$"{M1} Unknown C1, .  50", $"{M2} {M2},78 P1, .  10"], await Rows<ExpenseActivityPacket>(x => $"{x.Final.Parent.Id} {x.Final.ArInvoice.Id} {x.Final.ExpenseActivityTemplate.Id} {x.Final.Description} {x.Final.Total.Override:0}"));
 		Assert.Equal(["C1, . Courier 25.00", "P1, . Photocopies 0.25"], await Rows<ExpenseActivityTemplatePacket>(x => $"{x.Id} {x.Final.Description} {x.Final.Total.Override:0.00}"));
 		Assert.Equal(["ACodes,ACodes,A1 Appear", "ACodes,ACodes,A2 Draft", "LCodes,LCodes,L1 Case assessment", "LCodes,LCodes,L2 Discovery"], await Rows<ActivityTagPacket>(x => $"{x.Id} {x.Final.Subject}"));
+		// A rate class of both a matter and a client is assigned to the matter.
+		Assert.Equal([$"{MigrationDbContextTables.MatterPacket} {M1}", $"{MigrationDbContextTables.MatterPacket} {M2}"], await Rows<RateClassAssignedToEntityPacket>(x => $"{x.Final.AssignedTo.Type} {x.Final.AssignedTo.Id}"));
 		Assert.Equal([$"{M1} U1 300", $"{M2} UserCategory,UserCategory,AS 200"], await Rows<RateClassParticipatingEntityPacket>(x => $"{Rated[x.Final.RateClass.Id]} {x.Final.Participant.Id} {x.Final.HourlyRate:0}"));
 
 		// Accounts (an inactive one, and one changed by an unknown login, which gives no user), the
