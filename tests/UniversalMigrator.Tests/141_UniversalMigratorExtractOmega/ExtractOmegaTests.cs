@@ -17,10 +17,11 @@ namespace UniversalMigrator.Tests.Extract.Omega;
 /// The Omega extractor. The matter note and box number readers run their own queries over a SQLite
 /// database the test builds with the columns those queries select; the contacts, their e-mails and
 /// phones and the phone types run their own select lists through their own parsers over it (their
-/// queries name SQL Server's dbo schema, which SQLite has not). The other kinds are put in place of
-/// their readers (some of their queries and column names are in text tables that are not in this
-/// repository: `Legacy/IDataReaderParserContextExtensions.cs`, `Legacy/ColumnTables.cs`). No agent
-/// stores the contacts themselves: they are the parents of their e-mails and phones.
+/// queries name SQL Server's dbo schema, which SQLite has not), and so do the time entries, over a
+/// table with their parser's column names (their query is in a text table). The other kinds are put
+/// in place of their readers (some of their queries and column names are in text tables that are
+/// not in this repository: `Legacy/IDataReaderParserContextExtensions.cs`, `Legacy/ColumnTables.cs`).
+/// No agent stores the contacts themselves: they are the parents of their e-mails and phones.
 /// </summary>
 public sealed class ExtractOmegaTests : IDisposable
 {
@@ -45,6 +46,8 @@ public sealed class ExtractOmegaTests : IDisposable
 			INSERT INTO Contact_Address_Phone_Type VALUES (1, 'fax'), (2, 'mobile');
 			CREATE TABLE Contact_Address_Phone (ID, Address_ID, Phone_Type_ID, Phone_Number, Subject);
 			INSERT INTO Contact_Address_Phone VALUES (1, 55, 1, '555-0100', ''), (2, 999, 2, '555-0200', ''), (3, 56, 2, '555-0300', '');
+			CREATE TABLE Time_Activity (ID, SUBJECT, ACTIVITY_ENTRY_STATUS, IS_DELETED, TIME_ACTIVITY_TEMPLATE_ID, FIXED_MATTER_ID, ATTORNEY_ID, DATE, DURATION, HOURLY_RATE, TOTAL_OVERRIDE, ACTIVITY_CODE, TASK_CODE, NON_BILLABLE);
+			INSERT INTO Time_Activity VALUES (1, 'Drafting', 5, 0, 5, 100, 1, '2024-03-01', '01:30:00', 200, 300, NULL, 'T1', 0), (2, 'Drafting', 5, 0, 5, 100, 1, '2024-03-01', '01:30:00', 200, 300, NULL, 'T1', 1);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -79,12 +82,6 @@ public sealed class ExtractOmegaTests : IDisposable
 		{
 			Id = Id, ActivityEntryStatus = Status, ExpenseActivityTemplateId = "X1", FixedMatterId = Fixed, Units = 2m, Total_Override = 40m,
 			Date = Day, Subject = "Copies", ActivityCode = "A1", TaskCode = null, IsWrittenOff = false,
-		};
-
-		private static TimeActivity Time(long Id, ActivityStatus Status) => new()
-		{
-			Id = Id, ActivityEntryStatus = Status, TimeActivityTemplateId = 5, FixedMatterId = 100, AttorneyId = 1, Duration = TimeSpan.FromHours(1.5), HourlyRate = 200m,
-			Total_Override = 300m, Date = Day, Subject = "Drafting", ActivityCode = null, TaskCode = "T1", Non_Billable = Id == 2, IsDeleted = false,
 		};
 
 		private static Legacy.Tasks Task(long Id, bool IsActive, long PriorityId, DateOnly? Completed) => new()
@@ -137,7 +134,8 @@ public sealed class ExtractOmegaTests : IDisposable
 			{ (_, _, _) => Rows(Expense(1, ActivityStatus.Invoiced, 100), Expense(2, ActivityStatus.PrintedBill, 200), Expense(3, ActivityStatus.WrittenOff, 300)) },
 			{ (_, _, _) => Rows(new TimeActivityTemplate { Id = 5, Subject = "Drafting" }, new TimeActivityTemplate { Id = 6, Subject = "Court" }) },
 			{ (_, _, _) => Rows(new InvoiceRelatedTimeActivity { Id = (1, 41), InvoiceId = 41, TimeActivityId = 1 }, new InvoiceRelatedTimeActivity { Id = (2, 42), InvoiceId = 42, TimeActivityId = 2 }) },
-			{ (_, _, _) => Rows(Time(1, ActivityStatus.Invoiced), Time(2, ActivityStatus.Invoiced)) },
+			// The second time entry is flagged non-billable.
+			{ (c, t, k) => Select<TimeActivity>(c, t, "SELECT * FROM [Time_Activity]", k) },
 			{ (_, _, _) => Rows(new TrustTransaction { Id = "R1", BankAccount_Id = 1, MatterId = "M1", Date = Day, Amount = 500m, Description = "Retainer" },
 				new TrustTransaction { Id = "R2", BankAccount_Id = 1, MatterId = "M2", Date = Day, Amount = -200m, Description = "Refund" }) },
 		};
