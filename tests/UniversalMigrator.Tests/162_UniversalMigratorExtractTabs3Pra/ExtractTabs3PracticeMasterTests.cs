@@ -137,11 +137,11 @@ public sealed class ExtractTabs3PracticeMasterTests : IDisposable
 		Assert.Equal(["Copies"], (await Context.DbSet<ExpenseActivityTemplatePacket>().ToListAsync()).Select(x => x.Final.Subject));
 		Assert.Equal([("61", "21", "9"), ("62", "22", "8")], (await Context.DbSet<TimeActivityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.User.Id)).Order());
 		Assert.Equal([("1", "Court"), ("2", "Meeting")], (await Context.DbSet<CalendarEntryCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
-		// Event 81 is a calendar entry, 82 a task; a calendar participant is found by user name, so
-		// the reference code MR gives none.
+		// Event 81 is a calendar entry, 82 a task; a calendar participant is found by reference code
+		// or by user name, as a task assignee is.
 		Assert.Equal(["81"], (await Context.DbSet<CalendarEntryPacket>().ToListAsync()).Select(x => x.Id));
 		Assert.Equal([("81", "1")], (await Context.DbSet<CalendarEntryCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.CalendarEntryCategory.Id)));
-		Assert.Equal([("81", "9")], (await Context.DbSet<CalendarEntryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.CalendarEntry.Id, x.Final.Participant.Id)));
+		Assert.Equal([("81", "8"), ("81", "9")], (await Context.DbSet<CalendarEntryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.CalendarEntry.Id, x.Final.Participant.Id)).Order());
 		Assert.Equal([("81", "21")], (await Context.DbSet<CalendarEntryRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.CalendarEntry.Id, x.Final.RelatedTo.Id)));
 		Assert.Equal(["82"], (await Context.DbSet<TaskEntryPacket>().ToListAsync()).Select(x => x.Id));
 		Assert.Equal([("82", "8")], (await Context.DbSet<TaskEntryAssignedToEntityPacket>().ToListAsync()).Select(x => (x.Final.TaskEntry.Id, x.Final.AssignedTo.Id)));
