@@ -33,7 +33,7 @@ public sealed class ExtractValmeTiaTests : IDisposable
 			CREATE TABLE tUser (UserID, delStatus, UserPassword, UserLoginName);
 			INSERT INTO tUser VALUES ('U1', 0, 'pw', ' ann '), ('U2', 1, '', 'bob');
 			CREATE TABLE tblMatterStages (MatterStageID, Description);
-			INSERT INTO tblMatterStages VALUES ('S1', 'Open'), ('S2', 'Closed');
+			INSERT INTO tblMatterStages VALUES ('S1', 'Live'), ('S2', 'Closed');
 			CREATE TABLE tblNotes (NoteId, ParentId, UserId, Note);
 			INSERT INTO tblNotes VALUES ('N1', 'C1', 'U1', 'Called back'), ('N2', 'M1', 'U2', 'Filed');
 			CREATE TABLE tblMatterParticipatingUserRelationshipTypes (RelationshipTypeId, Description);
@@ -112,7 +112,8 @@ public sealed class ExtractValmeTiaTests : IDisposable
 				{ (_, _, _) => Rows(new ActivityTimeTemplate { Id = "TT1", IsActive = true, ReferenceCode = "DRF", Subject = "Drafting" }, new ActivityTimeTemplate { Id = "TT2", IsActive = false, ReferenceCode = "ATT", Subject = "Attendance" }) },
 				{ (_, _, _) => Rows(
 					new ActivityTime { Id = "A9", Subject = "Drafting", ActivityDate = new(2024, 3, 1), Duration = TimeSpan.FromHours(2), TotalOverride = 300m, MatterId = "M1", ActivityTimeTemplateId = "TT1", UserId = "U1" },
-					new ActivityTime { Id = "A8", Subject = "Attendance", ActivityDate = new(2024, 3, 2), Duration = TimeSpan.FromHours(1), TotalOverride = 90m, MatterId = "M2", ActivityTimeTemplateId = "TT2", UserId = "U2" }) },
+					new ActivityTime { Id = "A8", Subject = "Attendance", ActivityDate = new(2024, 3, 2), Duration = TimeSpan.FromHours(1), TotalOverride = 90m, MatterId = "M2", ActivityTimeTemplateId = "TT2", UserId = "U2" },
+					new ActivityTime { Id = "A7", Subject = "Drafting", ActivityDate = new(2024, 3, 3), Duration = TimeSpan.Zero, TotalOverride = 40m, MatterId = "M1", ActivityTimeTemplateId = "TT1", UserId = "U1" }) },
 				{ (_, _, _) => Rows(Blank<Department>() with { Id = "D1", Subject = "Property", Enabled = true }, Blank<Department>() with { Id = "D2", Subject = "Private client", Enabled = true }) },
 				{ (_, _, _) => Rows(Blank<Gender>() with { Id = "G1", Subject = "Female" }, Blank<Gender>() with { Id = "G2", Subject = "Male" }) },
 				{ (_, _, _) => Rows(Blank<Ethnicity>() with { Id = "E1", Subject = "Other" }, Blank<Ethnicity>() with { Id = "E2", Subject = "Not stated" }) },
@@ -142,13 +143,14 @@ public sealed class ExtractValmeTiaTests : IDisposable
 		// A deleted account is kept out of use; the login name is read trimmed.
 		Assert.Equal([("U1", "ann", PacketStatus.Active), ("U2", "bob", PacketStatus.Archived)],
 			(await Context.DbSet<UserPacket>().ToListAsync()).Select(x => (x.Id, x.Final.UserName, x.Final.Status)).Order());
-		Assert.Equal([("S1", "Open"), ("S2", "Closed")], (await Context.DbSet<MatterStagePacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
+		Assert.Equal([("S1", "Live"), ("S2", "Closed")], (await Context.DbSet<MatterStagePacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
 		Assert.Equal([("PA1", "Conveyancing", PacketStatus.Active), ("PA2", "Probate", PacketStatus.Archived)], (await Context.DbSet<PracticeAreaPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.Status)).Order());
 		// People and companies; an enabled entity of the same id makes a contact active.
 		Assert.Equal([("C1", "Ray", PacketStatus.Active), ("C2", "Poe", PacketStatus.Inactive), ("CO1", "", PacketStatus.Active), ("CO2", "", PacketStatus.Void)],
 			(await Context.DbSet<ContactPacket>().ToListAsync()).Select(x => (x.Id, x.Final.LastName, x.Final.Status)).Order());
-		Assert.Equal([("M1", "RAY/1", "C1", "PA1", "S1"), ("M2", "POE/1", "C2", "PA2", "S2")],
-			(await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.ClientContact.Id, x.Final.PracticeArea.Id, x.Final.MatterStage.Id)).Order());
+		// A live matter is enabled, a closed one archived.
+		Assert.Equal([("M1", "RAY/1", "C1", "PA1", "S1", PacketStatus.Enabled), ("M2", "POE/1", "C2", "PA2", "S2", PacketStatus.Archived)],
+			(await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.ClientContact.Id, x.Final.PracticeArea.Id, x.Final.MatterStage.Id, x.Final.Status)).Order());
 		Assert.Equal([("M1", "C2", "Spouse"), ("M1", "CO1", "Employer"), ("M1", "U1", "ResponsibleAttorney"), ("M2", "U2", "Assistant")],
 			(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role)).Order());
 		Assert.Equal([("C1", "C2", "Spouse"), ("C1", "CO1", "Employer")], (await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Child.Id, x.Final.Child.Role)).Order());
@@ -165,7 +167,8 @@ public sealed class ExtractValmeTiaTests : IDisposable
 		var Definitions = (await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync()).Select(x => x.Id).ToHashSet();
 		Assert.Equal([("K1", true), ("K2", true)], (await Context.DbSet<CustomFieldPresetPacket>().ToListAsync()).Select(x => (x.Id, Definitions.Contains(x.Final.CustomFieldDefinition.Id))).Order());
 		Assert.Equal(["TT1", "TT2"], (await Context.DbSet<TimeActivityTemplatePacket>().ToListAsync()).Select(x => x.Id).Order());
-		Assert.Equal([("A8", 90m, "M2", "TT2"), ("A9", 150m, "M1", "TT1")],
+		// An entry of no duration has no hourly rate.
+		Assert.Equal([("A7", 0m, "M1", "TT1"), ("A8", 90m, "M2", "TT2"), ("A9", 150m, "M1", "TT1")],
 			(await Context.DbSet<TimeActivityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.HourlyRate, x.Final.Parent.Id, x.Final.TimeActivityTemplate.Id)).Order());
 		Assert.Equal([("T1", TaskEntryPacketStage.Open), ("T2", TaskEntryPacketStage.Closed)], (await Context.DbSet<TaskEntryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Stage)).Order());
 		Assert.Equal([("T1", "M1"), ("T2", "M2")], (await Context.DbSet<TaskEntryRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.TaskEntry.Id, x.Final.RelatedTo.Id)).Order());
