@@ -144,7 +144,7 @@ public sealed class ExtractValmeRaTests : IDisposable
 			{ (Connection, Type, Token) => new[] { Row<Legacy.PracticeArea>(new { Id = 1L, IsActive = true, ReferenceCode = "RE", Subject = "Real estate" }), Row<Legacy.PracticeArea>(new { Id = 2L, IsActive = true, ReferenceCode = "EST", Subject = "Estates" }) }.ToAsyncEnumerable() },
 			{ (Connection, Type, Token) => new[]
 			{
-				Row<Legacy.TaskAndCalendarEntry>(new { Id = 60L, IsActive = true, TaskEntryStatus = Legacy.TaskEntryStatus.NotStarted, EntryType = Legacy.TaskEntryType.Task, TaskEntryPriority = Legacy.TaskEntryPriority.High,
+				Row<Legacy.TaskAndCalendarEntry>(new { Id = 60L, IsActive = false, TaskEntryStatus = Legacy.TaskEntryStatus.NotStarted, EntryType = Legacy.TaskEntryType.Limitation, TaskEntryPriority = Legacy.TaskEntryPriority.High,
 					AssignedTo_TikeKeeperReferenceCode = "JD", CategoryId = (long?)71, MatterId = (long?)7, Subject = "File claim", Date_Due = (DateTime?)new DateTime(2024, 7, 1), Remind_At = (DateTime?)new DateTime(2024, 6, 30) }),
 				Row<Legacy.TaskAndCalendarEntry>(new { Id = 61L, IsActive = true, TaskEntryStatus = Legacy.TaskEntryStatus.Complete, EntryType = Legacy.TaskEntryType.CalendarEntry, TaskEntryPriority = Legacy.TaskEntryPriority.Normal,
 					CategoryId = (long?)70, AssignedTo_TikeKeeperReferenceCode = "JD", MatterId = (long?)8, Subject = "Hearing", Location = "Court 3", Date_From = (DateTime?)new DateTime(2024, 7, 2, 9, 0, 0), Date_Till = (DateTime?)new DateTime(2024, 7, 2, 10, 0, 0), Remind_At = (DateTime?)new DateTime(2024, 7, 1) }),
@@ -248,7 +248,10 @@ public sealed class ExtractValmeRaTests : IDisposable
 		Assert.Equal([("TaskAndCalendarEntry,61", "Hearing", "Court 3")], (await Context.DbSet<CalendarEntryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.Location)));
 		Assert.Equal(["TaskAndCalendarEntryTemplates,70", "TaskAndCalendarEntryTemplates,71"], (await Context.DbSet<TaskEntryCategoryPacket>().ToListAsync()).Select(x => x.Id).Order());
 		Assert.Equal(["TaskAndCalendarEntryTemplates,70", "TaskAndCalendarEntryTemplates,71"], (await Context.DbSet<CalendarEntryCategoryPacket>().ToListAsync()).Select(x => x.Id).Order());
-		Assert.Equal([("TaskAndCalendarEntry,60", "TaskAndCalendarEntryTemplates,71")], (await Context.DbSet<TaskEntryCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.TaskEntryCategory.Id)));
+		// The task is an inactive limitation: it is filed under its category and the Limitation
+		// category, both links deleted with it.
+		Assert.Equal([("TaskAndCalendarEntry,60", "TaskAndCalendarEntryTemplates,71", PacketStatus.Deleted), ("TaskAndCalendarEntry,60", "TaskCategory_Limitation", PacketStatus.Deleted)],
+			(await Context.DbSet<TaskEntryCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.TaskEntryCategory.Id, x.Final.Status)).Order());
 		Assert.Equal([("TaskAndCalendarEntry,61", "TaskAndCalendarEntryTemplates,70")], (await Context.DbSet<CalendarEntryCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Participant.Id, x.Final.CalendarEntryCategory.Id)));
 		Assert.Equal([("TaskAndCalendarEntry,60", "TimeKeepers,5")], (await Context.DbSet<TaskEntryAssignedToEntityPacket>().ToListAsync()).Select(x => (x.Final.TaskEntry.Id, x.Final.AssignedTo.Id)));
 		Assert.Equal([("TaskAndCalendarEntry,61", "TimeKeepers,5")], (await Context.DbSet<CalendarEntryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.CalendarEntry.Id, x.Final.Participant.Id)));
