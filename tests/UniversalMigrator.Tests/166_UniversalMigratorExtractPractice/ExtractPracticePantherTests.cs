@@ -34,7 +34,7 @@ public sealed class ExtractPracticePantherTests : IDisposable
 		["accounts/a9"] = """{"id":"a9","display_name":"Delta Inc","company_name":"Delta Inc","company_custom_field_values":[]}""",
 		["contacts"] = """[{"id":"c1","account_ref":{"id":"a1"},"display_name":"Ann Lee","first_name":"Ann","last_name":"Lee","email":"ann@client.example","phone_mobile":"555-0101","custom_field_values":[{"custom_field_ref":{"id":"cf1","value_type":"TextBox"},"value_string":"Friend"}]},{"id":"c2","account_ref":{"id":"a2"},"email":"office@beta.example","phone_work":"555-0202"}]""",
 		["contacts/c9"] = """{"id":"c9","display_name":"Dan Old","first_name":"Dan","last_name":"Old"}""",
-		["matters"] = """[{"id":"m1","number":7,"name":"Lee estate","status":"Open","account_ref":{"id":"a1"},"assigned_to_users":[{"id":"u1"}],"custom_field_values":[{"custom_field_ref":{"id":"cf6","value_type":"Currency"},"value_number":1500}]},{"id":"m2","name":"Beta lease","status":"Closed","account_ref":{"id":"a2"}},{"id":"m3","name":"Gamma loan","status":"Open","account_ref":{"id":"a3"}}]""",
+		["matters"] = """[{"id":"m1","number":7,"name":"Lee estate","status":"Open","account_ref":{"id":"a1"},"assigned_to_users":[{"id":"u1"}],"custom_field_values":[{"custom_field_ref":{"id":"cf6","value_type":"Currency"},"value_number":1500}]},{"id":"m2","name":"Beta lease","status":"Closed","account_ref":{"id":"a2"}},{"id":"m3","name":"Gamma loan","status":"Open","account_ref":{"id":"a3"},"notes":"Rate fixed"}]""",
 		["matters/m9"] = """{"id":"m9","name":"Old case","status":"Closed","account_ref":{"id":"a1"}}""",
 		["notes"] = """[{"id":"n1","account_ref":{"id":"a1"},"subject":"Called","note":"Left a message"},{"id":"n2","account_ref":{"id":"a1"},"matter_ref":{"id":"m9"},"subject":"Closed","note":"File archived"}]""",
 		["relationships"] = """[{"id":"r1","contact_ref":{"id":"c1"},"matter_ref":{"id":"m1"},"name":"Client"},{"id":"r2","contact_ref":{"id":"c9"},"matter_ref":{"id":"m2"},"name":"Witness"}]""",
@@ -96,17 +96,22 @@ public sealed class ExtractPracticePantherTests : IDisposable
 			(await Rows<CustomFieldValuePacket>()).Where(x => x.Final.CustomFieldDefinition.Id.StartsWith("cf")).Select(x => (x.Final.Parent.Type == MigrationDbContextTables.MatterPacket ? x.Final.Parent.Id : Name(x.Final.Parent.Id), x.Final.CustomFieldDefinition.Id, x.Final.Value)).Order());
 
 		Assert.Equal([("m1", "Lee estate", "Ann Lee"), ("m2", "Beta lease", "Beta Corp"), ("m3", "Gamma loan", "Gamma LLC"), ("m9", "Old case", "Ann Lee")], (await Rows<MatterPacket>()).Select(x => (x.Id, x.Final.Subject, Name(x.Final.ClientContact.Id))));
-		Assert.Equal([("n1", MigrationDbContextTables.ContactPacket, Contacts["Ann Lee"]), ("n2", MigrationDbContextTables.MatterPacket, "m9")], (await Rows<NotePacket>()).Select(x => (x.Id, x.Final.Parent.Type, x.Final.Parent.Id)));
+		// A matter's own notes are a note under a stable id.
+		Assert.Equal([("n1", MigrationDbContextTables.ContactPacket, Contacts["Ann Lee"]), ("n2", MigrationDbContextTables.MatterPacket, "m9"), ("NotePacket,m3", MigrationDbContextTables.MatterPacket, "m3")], (await Rows<NotePacket>()).Select(x => (x.Id, x.Final.Parent.Type, x.Final.Parent.Id)));
 		Assert.Equal([("m1", "u1", "ResponsibleAttorney"), ("m1", Contacts["Ann Lee"], "Client"), ("m2", Contacts["Dan Old"], "Witness")], (await Rows<MatterParticipatingEntityPacket>()).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role)));
 		Assert.Equal([("e1", "Hearing", "m1"), ("e2", "Signing", "m2")], (await Rows<CalendarEntryPacket>()).Zip(await Rows<CalendarEntryRelatedEntityPacket>(), (x, y) => (x.Id, x.Final.Subject, y.Final.RelatedTo.Id)));
 		Assert.Equal([("t1", TaskEntryPacketStage.Completed, "m1"), ("t2", TaskEntryPacketStage.Incomplete, "m2")], (await Rows<TaskEntryPacket>()).Zip(await Rows<TaskEntryRelatedEntityPacket>(), (x, y) => (x.Id, x.Final.Stage, y.Final.RelatedTo.Id)));
-		Assert.Superset(new HashSet<(string, string)> { ("t1", "u1"), ("t1", Contacts["Ann Lee"]), ("t2", "u2") }, (await Rows<TaskEntryAssignedToEntityPacket>()).Select(x => (x.Final.TaskEntry.Id, x.Final.AssignedTo.Id)).ToHashSet());
+		// An assigned contact is assigned once.
+		Assert.Equal([("t1", Contacts["Ann Lee"]), ("t1", "u1"), ("t2", "u2")], (await Rows<TaskEntryAssignedToEntityPacket>()).Select(x => (x.Final.TaskEntry.Id, x.Final.AssignedTo.Id)).Order());
 
 		var Communications = await Rows<CommunicationPacket>();
 		Assert.Equal([CommunicationPacketKind.Email, CommunicationPacketKind.Email, CommunicationPacketKind.TextMessage, CommunicationPacketKind.TextMessage, CommunicationPacketKind.PhoneCall, CommunicationPacketKind.PhoneCall], Communications.Select(x => x.Final.Kind));
 		Assert.Equal(["m1", "m2", "m1", "m2", "m1", "m2"], (await Rows<CommunicationRelatedEntityPacket>()).Select(x => x.Final.RelatedTo.Id));
-		Assert.Equal([("ms1,1", "Ann Lee"), ("ms2,1", "Beta Corp"), ("ph1,2", "Ann Lee"), ("ph1,2", "u1"), ("ph2,2", "Beta Corp")], (await Rows<CommunicationParticipatingEntityPacket>()).Select(x => (x.Final.Communication.Id, x.Final.Participant.Type == MigrationDbContextTables.UserPacket ? x.Final.Participant.Id : Name(x.Final.Participant.Id))));
-		Assert.Equal(["ann@client.example", "ann@firm.example", "bob@firm.example", "office@beta.example"], (await Rows<CommunicationParticipatingEmailAddressPacket>()).Select(x => x.Final.Participant.Email).Order());
+		// Each participant has its side: a contact that sent the message or called in is the sender.
+		Assert.Equal([("ms1,1", "Ann Lee", CommunicationParticipatingPacketRole.From), ("ms2,1", "Beta Corp", CommunicationParticipatingPacketRole.To), ("ph1,2", "Ann Lee", CommunicationParticipatingPacketRole.From), ("ph1,2", "u1", CommunicationParticipatingPacketRole.To), ("ph2,2", "Beta Corp", CommunicationParticipatingPacketRole.To)],
+			(await Rows<CommunicationParticipatingEntityPacket>()).Select(x => (x.Final.Communication.Id, x.Final.Participant.Type == MigrationDbContextTables.UserPacket ? x.Final.Participant.Id : Name(x.Final.Participant.Id), x.Final.Role)));
+		Assert.Equal([("ann@client.example", CommunicationParticipatingPacketRole.From), ("ann@firm.example", CommunicationParticipatingPacketRole.To), ("bob@firm.example", CommunicationParticipatingPacketRole.From), ("office@beta.example", CommunicationParticipatingPacketRole.To)],
+			(await Rows<CommunicationParticipatingEmailAddressPacket>()).Select(x => (x.Final.Participant.Email, x.Final.Role)).Order());
 
 		// The item and the user that only a time entry names are fetched, and kept as deleted (an
 		// inactive user, an item no list holds).
