@@ -13,12 +13,13 @@ using Module = UniversalMigrator.Extract.LawBase;
 namespace UniversalMigrator.Tests.Extract.LawBase;
 
 /// <summary>
-/// The LawBase extractor. The matters, their profile page and the notes are read by the module's
-/// own queries from a SQLite database the test builds; the user and practice-area queries sit in a
-/// text table that is not in this repository, so their rows are put in place of those queries.
-/// Unserved, their texts not being in this repository (text tables, stored-procedure names or
-/// query texts that are not SQL), so their readers fail on the test's database: the type-of-law
-/// practice areas, the contacts (client, page 0, page 6 and page 8), the case details, the fees and
+/// The LawBase extractor. The matters, their profile page, the page 8 contacts and the notes are read
+/// by the module's own queries from a SQLite database the test builds; the user and practice-area
+/// queries sit in a text table that is not in this repository, so their rows are put in place of
+/// those queries.
+/// Unserved, their texts not being in this repository (text tables or stored-procedure names) or
+/// their tables not in the test's database, so their readers fail on it: the type-of-law
+/// practice areas, the contacts (client, page 0 and page 6), the case details, the fees and
 /// costs, the invoices, and the calendar with its participants.
 /// </summary>
 public sealed class ExtractLawBaseTests : IDisposable
@@ -42,6 +43,8 @@ public sealed class ExtractLawBaseTests : IDisposable
 			CREATE TABLE Notes_MatterNote (ID, Matter_ID, Author, Type, Memo, Attachment, Due, Complete, Deleted_At);
 			INSERT INTO Notes_MatterNote VALUES (70, 5, 'alee', 'Note', '{\rtf1\ansi Called the {\b court}.}', '', '2024-03-01', 0, NULL),
 				(71, 7, 'bking', 'Note', '{\rtf1\ansi Filed the will.}', '', '2024-03-02', 1, NULL);
+			CREATE TABLE Page8_Contact (Id, MatterId, LName1, LName2, LName3, DefName, FullName, Address1_Line1, Address1_Line2, Address1_City, Address1_Region, Address1_PostalCode, Address2_Line1, Address2_Line2, Address2_City, Address2_Region, Address2_PostalCode, Address3_AllLines);
+			INSERT INTO Page8_Contact VALUES (80, 5, '', '', '', '', 'Eve Park', '', '', '', '', '', '', '', '', '', '', '');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -96,8 +99,8 @@ public sealed class ExtractLawBaseTests : IDisposable
 		// Matter 5: the billing attorney's initials on the profile page win over the responsible
 		// attorney's (the harmless mistake: "XX" names nobody), and lead through the login to the
 		// user; the originating attorney is that user too. Matter 7 has no attorney on its page, so
-		// its responsible attorney's initials lead to Ben.
-		Assert.Equal([(M5, Ann, CustomFieldDefinitionPacketNames.OriginatingAttorney), (M5, Ann, CustomFieldDefinitionPacketNames.ResponsibleAttorney), (M7, Ben, CustomFieldDefinitionPacketNames.ResponsibleAttorney)],
+		// its responsible attorney's initials lead to Ben. The page 8 contact takes part in matter 5.
+		Assert.Equal([(M5, Frame.PrefixId("page8", 80), "Contact"), (M5, Ann, CustomFieldDefinitionPacketNames.OriginatingAttorney), (M5, Ann, CustomFieldDefinitionPacketNames.ResponsibleAttorney), (M7, Ben, CustomFieldDefinitionPacketNames.ResponsibleAttorney)],
 			(await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role)).Order());
 		// The civil action's definition (and the claim number's, whose values come from the unserved
 		// case details); each matter's civil action is a value of it.
@@ -107,5 +110,7 @@ public sealed class ExtractLawBaseTests : IDisposable
 		Assert.All(await Context.DbSet<CustomFieldValuePacket>().ToListAsync(), x => Assert.Contains(Definitions, y => y.Id == x.Final.CustomFieldDefinition.Id));
 		// A note's rich text becomes plain text, and its author's login the user who made it.
 		Assert.Equal([("Called the court.", M5, Ann), ("Filed the will.", M7, Ben)], (await Context.DbSet<NotePacket>().ToListAsync()).Select(x => (x.Final.Description.Text.Trim(), x.Final.Parent.Id, x.Final.Created.By.Id)).Order());
+		// The page 8 contact is read by its own query.
+		Assert.Equal([(Frame.PrefixId("page8", 80), "Eve Park")], (await Context.DbSet<ContactPacket>().ToListAsync()).Select(x => (x.Id, x.Final.FullName)));
 	}
 }
