@@ -39,6 +39,17 @@ public sealed class ExtractFirmCentralTests : IDisposable
 				""").EmptyIfNull().ToAsyncEnumerable();
 	}
 
+	/// <summary>
+	/// One ledger account's summary, with one transaction, as the service's summary gives it.
+	/// </summary>
+	private sealed class Ledger : GeneralLedgerSummaryApiQuery
+	{
+		protected override IAsyncEnumerable<GeneralLedgerSummaryJson> GetValuesAsync(ApiClient ApiClient, CancellationToken Token) =>
+			new[] { ConfiguredJsonSerializers.Default.Deserialize<GeneralLedgerSummaryJson>("""
+				{"Id":"acc1","OpeningBalance":10,"Transactions":[{"Id":"t1","AccountId":"acc1","EventType":"Payment","SourceId":"s1","CreditAmount":5,"DebitAmount":0}]}
+				""")! }.ToAsyncEnumerable();
+	}
+
 	[Fact]
 	public async Task Extract_TimeEntries_WithTheirMatterUserAndTotal()
 	{
@@ -51,12 +62,14 @@ public sealed class ExtractFirmCentralTests : IDisposable
 		});
 
 		var Log = new RunLog();
-		await EngineRun.RunAsync(Options, Store, Log, x => x is UriFormatException, Results, new TimeEntries { ApiClients = Results, Cache = null!, Features = null! });
+		await EngineRun.RunAsync(Options, Store, Log, x => x is UriFormatException, Results, new TimeEntries { ApiClients = Results, Cache = null!, Features = null! }, new Ledger { ApiClients = Results, Cache = null! });
 
 		using var Context = Store.Connect();
 		var Times = (await Context.DbSet<TimeActivityPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Parent.Id, x.Final.User.Id, $"{x.Final.Description}", x.Final.Duration, x.Final.Total.Override));
 		// The ids lose their braces and case; a blank narrative (the harmless mistake) falls back to
 		// the activity's description.
 		Assert.Equal([("a1b2", "m-7", "u-3", "Call with client", TimeSpan.FromHours(1.5), 300m), ("a1b3", "m-7", "u-3", "Filing", TimeSpan.FromHours(1), 100m)], Times);
+		// The opening balance and the transaction are activities of the account's ledger category.
+		Assert.Equal([(5m, "acc1"), (10m, "acc1")], (await Context.DbSet<GlActivityPacket>().ToListAsync()).Select(x => (x.Final.Amount, x.Final.GlCategory.Id)).Order());
 	}
 }
