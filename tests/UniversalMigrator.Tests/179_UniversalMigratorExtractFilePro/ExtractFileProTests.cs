@@ -48,11 +48,11 @@ public sealed class ExtractFileProTests : IDisposable
 		File.Delete(Source);
 	}
 
-	private static Legacy.DocumentFile Row(long Key, long Version, long FolderId, string ContentPath, string VersionNote) => new()
+	private static Legacy.DocumentFile Row(long Key, long Version, long FolderId, string ContentPath, string VersionNote, string FileNote = "") => new()
 	{
 		Id = new(Key, Version), MatterId = "M-1", FolderId = FolderId, TemplateId = 0, IsDeleted = false, DocumentVersion = Version,
 		FileName = "ignored", DocumentCategoryId = "", OwnerUserId = "U1", ContentPath = ContentPath, ReferenceCode = $"{Key}",
-		File_Notes = "", VersionNote = VersionNote, DocumentDate = null, Created_At = null, Created_ById = "U1",
+		File_Notes = FileNote, VersionNote = VersionNote, DocumentDate = null, Created_At = null, Created_ById = "U1",
 		Updated_At = new DateTime(2024, 5, 6, 7, 8, 9), Updated_ById = "U2", Deleted_At = null,
 	};
 
@@ -71,7 +71,7 @@ public sealed class ExtractFileProTests : IDisposable
 				{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => new[]
 					{
 						Row(17, 3, 4, @"\\server\docs\M-1\Letter.docx", "Signed copy"),
-						Row(18, 1, 0, "docs/Memo.txt", ""),
+						Row(18, 1, 0, "docs/Memo.txt", "", "Scanned"),
 					}.ToAsyncEnumerable() },
 				{ (string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token) => new[]
 					{
@@ -135,5 +135,7 @@ public sealed class ExtractFileProTests : IDisposable
 		// Only the versions with a note get one, under that version.
 		var VersionNotes = (await Context.DbSet<NotePacket>().ToListAsync()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.DocumentFileVersionPacket).Select(x => (x.Final.Parent.Id, x.Final.Description.Text)).Order();
 		Assert.Equal([(Versions[("17", 1L)].Id, "Draft"), (Versions[("17", 3L)].Id, "Signed copy")], VersionNotes.OrderBy(x => x.Text));
+		// A file's own note goes under the file.
+		Assert.Equal([("18", "Scanned")], (await Context.DbSet<NotePacket>().ToListAsync()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.DocumentFilePacket).Select(x => (x.Final.Parent.Id, x.Final.Description.Text)));
 	}
 }
