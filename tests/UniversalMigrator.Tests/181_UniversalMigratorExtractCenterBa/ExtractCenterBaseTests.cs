@@ -39,8 +39,10 @@ public sealed class ExtractCenterBaseTests : IDisposable
 				[{"FieldId":"f-first","ItemType":1000389,"ObjectType":3,"Label":"First Name","DataType":"Text"},
 				{"FieldId":"f-last","ItemType":1000390,"ObjectType":3,"Label":"Last Name","DataType":"Text"},
 				{"FieldId":"f-name","ItemType":1026,"ObjectType":3,"Label":"Name","DataType":"Text"},
-				{"FieldId":"f-type","ItemType":1001807,"ObjectType":3,"Label":"Category","DataType":"SingleSelect"}]
+				{"FieldId":"f-type","ItemType":1001807,"ObjectType":3,"Label":"Category","DataType":"SingleSelect"},
+				{"FieldId":"f-age","ItemType":5001,"ObjectType":3,"Label":"Age","DataType":"Number"}]
 				""",
+			[32] = """[{"FieldId":"f-class","ItemType":2,"ObjectType":32,"Label":"Name","DataType":"SingleSelect","DropDownValues":[{"Key":"Time","Value":"Time"}]}]""",
 			[16] = """
 				[{"FieldId":"f-subject","ItemType":1633,"ObjectType":16,"Label":"Subject","DataType":"Text"},
 				{"FieldId":"f-from-name","ItemType":1602,"ObjectType":16,"Label":"From Name","DataType":"Text"},
@@ -63,6 +65,8 @@ public sealed class ExtractCenterBaseTests : IDisposable
 				[{"ObjectId":"C1","ObjectType":3,"Name":"Ann Lee","Fields":[{"FieldId":"f-first","DataValue":"Ann"},{"FieldId":"f-last","DataValue":"Lee"},{"FieldId":"f-type","DataValue":"Person"}]},
 				{"ObjectId":"C2","ObjectType":3,"Name":"Acme","Fields":[{"FieldId":"f-name","DataValue":"Acme Ltd"}]}]
 				""",
+			// A time entry without the non-billable field.
+			[32] = """[{"ObjectId":"T1","ObjectType":32,"Fields":[{"FieldId":"f-class","DataValue":"Time"}]}]""",
 			[16] = """
 				[{"ObjectId":"E1","ObjectType":16,"Fields":[{"FieldId":"f-subject","DataValue":"Hello"},{"FieldId":"f-from-name","DataValue":"Ann Lee"},{"FieldId":"f-from","DataValue":"ann@lee.test"},
 				{"FieldId":"f-to","DataValue":"Cy Dow[cy@dow.test]; bo@x.test"},{"FieldId":"f-body","DataValue":"Hi Cy"},{"FieldId":"f-matter","DataValue":"M1"}]},
@@ -104,6 +108,10 @@ public sealed class ExtractCenterBaseTests : IDisposable
 		// The type "Person" makes a person; without a type and with fewer than two name parts the
 		// instance is a company.
 		Assert.Equal([("C1", ContactPacketKind.Person, "Ann", "Lee", ""), ("C2", ContactPacketKind.Company, "", "", "Acme Ltd")], Contacts);
+		// A number field is a number definition; a time entry without the non-billable field is billable.
+		Assert.Equal(CustomFieldDefinitionPacketKind.Number, Assert.Single(await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync(), x => x.Final.Subject == "Age").Final.Kind);
+		var Time = Assert.Single(await Context.DbSet<TimeActivityPacket>().ToListAsync());
+		Assert.Equal(("T1", true), (Time.Id, Time.Final.IsBillable));
 		// Attachments and the file system's files hang under their matter, each with its downloaded
 		// version (an attachment without a path lands in the blank folder); the matter's own folder
 		// is the matter, the folder below it a document folder.
