@@ -70,9 +70,10 @@ public sealed class ExtractLeanLawTests : IDisposable
 		["Users"] = """{"Accounts":[{"Id":"u1","First":"Ann","Last":"Lee","Email":"ann@firm.test","Initials":"AL","Rates":{"Standard":250}},{"Id":"u2","First":"Bob","Last":"Ray","Email":"bob@firm.test","Disabled":true,"Rates":{"Standard":150}}]}""",
 		["PracticeAreas"] = """{"MatterTags":[{"Id":"p1","Label":"Family"},{"Id":"p2","Label":"Estates"}]}""",
 		["v1/contacts?isOrphaned=True"] = """{"Clients":[{"Id":"c2","Name":"Acme"}]}""",
-		["v1/contacts?isOrphaned=False"] = """{"Clients":[{"Id":"c1","Name":"Ann Lee"},{"Id":"c2","Name":"Acme"}]}""",
+		["v1/contacts?isOrphaned=False"] = """{"Clients":[{"Id":"c1","Name":"Ann Lee"},{"Id":"c2","Name":"Acme"},{"Id":"c3","Name":"Zed Corp"}]}""",
 		["v1/contacts/c1"] = """{"Id":"c1","Name":"Ann Lee","Notes":"Met at the fair","Contact":{"First":"Ann","Last":"Lee","CompanyName":"Lee & Co","Title":"Owner","Email":"ann@lee.test","Phone":"555-0101","Address":{"Address":"1 Main St","City":"Springfield","State":"IL","Zip":"62701","Country":"US"}}}""",
 		["v1/contacts/c2"] = """{"Id":"c2","Contact":{"CompanyName":"Acme Ltd","Fax":"555-0199"}}""",
+		["v1/contacts/c3"] = """{"Id":"c3","Name":"Zed Corp"}""",
 		["Matters?Status=True&Page=0"] = """{"Items":[{"Id":"m2","Name":"Old estate"}]}""",
 		["Matters?Status=False&Page=0"] = """{"Items":[{"Id":"m1","Name":"Divorce"}]}""",
 		["Matterm1"] = """{"Id":"m1","Reference":"M-1","Name":"Divorce","Description":"Lee divorce","Active":true,"Client":{"Id":"c1"},"MatterTag":{"Id":"p1"},"Users":[{"Id":"u1","Originating":true},{"Id":"u2","Primary":true}],"Custom":{"ReferralSource":"Web","Instructions":"Monthly","Adverse":"Tom Lee","OpposingCounsel":"Sue Fox","RelatedAdverse":"-","RelatedClients":"-"}}""",
@@ -137,9 +138,9 @@ public sealed class ExtractLeanLawTests : IDisposable
 		Assert.Equal([("u1", 250m), ("u2", 150m)], (await All<RateClassParticipatingEntityPacket>()).Select(x => (x.Final.Participant.Id, x.Final.HourlyRate)).Order());
 		Assert.Equal([("p1", "Family"), ("p2", "Estates")], (await All<PracticeAreaPacket>()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Subject)));
 
-		// Without a first, middle or last name the contact is a company named by its company name;
-		// the contact listed twice comes once.
-		Assert.Equal([("c1", ContactPacketKind.Person, "Lee & Co", "Ann", "Lee"), ("c2", ContactPacketKind.Company, "Acme Ltd", "", "")], (await All<ContactPacket>()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Kind, x.Final.FullName, x.Final.FirstName, x.Final.LastName)));
+		// Without a first, middle or last name the contact is a company named by its company name,
+		// else by its own name; the contact listed twice comes once.
+		Assert.Equal([("c1", ContactPacketKind.Person, "Lee & Co", "Ann", "Lee"), ("c2", ContactPacketKind.Company, "Acme Ltd", "", ""), ("c3", ContactPacketKind.Company, "Zed Corp", "", "")], (await All<ContactPacket>()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Kind, x.Final.FullName, x.Final.FirstName, x.Final.LastName)));
 		Assert.Equal([("ann@lee.test", "c1")], (await All<EmailAddressPacket>()).Select(x => (x.Final.Value, x.Final.Parent.Id)));
 		Assert.Equal([("555-0101", "c1"), ("555-0199", "c2")], (await All<PhoneAddressPacket>()).Select(x => (x.Final.PhoneNumber, x.Final.Parent.Id)).Order());
 		Assert.Equal([("Springfield", "62701", "c1")], (await All<PostalAddressPacket>()).Select(x => (x.Final.City, x.Final.PostalCode, x.Final.Parent.Id)));
