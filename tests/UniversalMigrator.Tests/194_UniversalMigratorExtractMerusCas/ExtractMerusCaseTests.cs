@@ -70,7 +70,7 @@ public sealed class ExtractMerusCaseTests : IDisposable
 		["/CalendarEntryCategoryItem/91"] = """{"EventType":{"Id":91,"Type":"Leave","Deleted":true}}""",
 		["/CalendarEntryList"] = """[{"Id":80},{"Id":81}]""",
 		["/CalendarEntryItem/80"] = """{"Event":{"Id":80,"Event_Title":"Trial","Notes":"Bring file","Where":"Court 3","Event_Date_Start":"2024-03-05T09:00:00+00:00","Event_Date_End":"2024-03-05T10:00:00+00:00","Event_Type_Id":90,"Case_File_Id":5,"Contacts":[{"Contact_Id":10}],"Assignees":{"a":{"User_Id":"7"},"b":{"Contact_Id":11}}}}""",
-		["/CalendarEntryItem/81"] = """{"Event":{"Id":81,"Event_Title":"Away","Notes":"","Where":"","Is_Private":1,"Event_Type_Id":91,"Case_File_Id":7,"Assignees":{"c":{"User_Id":"99","Email":"cy@out.test","First_Name":"Cy","Last_Name":"Dow"}}}}""",
+		["/CalendarEntryItem/81"] = """{"Event":{"Id":81,"Event_Title":"Away","Is_Private":1,"Event_Type_Id":91,"Case_File_Id":7,"Assignees":{"c":{"User_Id":"99","Email":"cy@out.test","First_Name":"Cy","Last_Name":"Dow"}}}}""",
 		["/TaskEntryList"] = """[{"Id":100}]""",
 		["/TaskEntryItem/100"] = """{"Task":{"Id":100,"Priority":"High","Description":"<p>File brief</p>","Date_Due":"2024-03-08T00:00:00+00:00","Created":1709280000,"Created_By":"7","User_Id":7,"Contact_Id":10,"Case_File_Id":5}}""",
 		["/TaskEntryItem/101"] = """{"Task":{"Id":101,"Priority":"Urgent","Complete":true,"Complete_Date":"2024-03-09T00:00:00+00:00","Created":1709280000,"User_Id":8,"Case_File_Id":7}}""",
@@ -173,7 +173,8 @@ public sealed class ExtractMerusCaseTests : IDisposable
 		string Bytes(DocumentFileVersionPacket x) => File.ReadAllText(x.Content.FromPath);
 
 		// The calendar: each event under its category, matter and contacts; an assignee is a known
-		// user, else a contact, else an address, so the unknown user 99 (the mistake) is an address.
+		// user, else a contact, else an address, so the unknown user 99 (the mistake) is an address;
+		// an event without notes or a place gets blank ones.
 		Assert.Equal([("90", "Hearing", PacketStatus.Active), ("91", "Leave", PacketStatus.Deleted)], (await All<CalendarEntryCategoryPacket>()).Select(x => (x.Id, x.Subject, x.Status)));
 		Assert.Equal([("80", "Trial", "Bring file", "Court 3", false), ("81", "Away", "", "", true)], (await All<CalendarEntryPacket>()).Select(x => (x.Id, x.Subject, x.Description.Text, x.Location, x.IsPrivate)));
 		Assert.Equal([("90", "80"), ("91", "81")], (await All<CalendarEntryCategoryParticipatingEntityPacket>()).Select(x => (x.CalendarEntryCategory.Id, x.Participant.Id)));
