@@ -36,7 +36,7 @@ public sealed class InjectZenleVikTests : IDisposable
 
 	/// <summary>
 	/// Practice areas "Family Law" (which the service lists as 4) and "Tax"; Ann Lee and Acme, each
-	/// with a work e-mail and phone; matters m1 (Ann, Family Law) and m2 (Acme, Tax); a note on each
+	/// with a work e-mail and phone, Acme also with a two-digit fax; matters m1 (Ann, Family Law) and m2 (Acme, Tax); a note on each
 	/// contact and matter and one on a matter the store does not hold; two matter fields and a value
 	/// of each; a document folder in each matter.
 	/// </summary>
@@ -58,6 +58,7 @@ public sealed class InjectZenleVikTests : IDisposable
 				New(new EmailAddressPacket { Id = "e2", Parent = Acme, Location = AddressPacketLocation.Work, Value = "desk@acme.test" }),
 				New(new PhoneAddressPacket { Id = "t1", Parent = Ann, Location = AddressPacketLocation.Work, Kind = PhoneAddressPacketKind.Phone, PhoneNumber = "555-0101" }),
 				New(new PhoneAddressPacket { Id = "t2", Parent = Acme, Location = AddressPacketLocation.Work, Kind = PhoneAddressPacketKind.Phone, PhoneNumber = "555-0202" }),
+				New(new PhoneAddressPacket { Id = "t3", Parent = Acme, Location = AddressPacketLocation.Work, Kind = PhoneAddressPacketKind.Fax, PhoneNumber = "12" }),
 				New(new MatterPacket { Id = "m1", Status = PacketStatus.Active, Subject = "Lease", ClientContact = { Id = "c1" }, PracticeArea = { Id = "p1" } }),
 				New(new MatterPacket { Id = "m2", Status = PacketStatus.Active, Subject = "Sale", ClientContact = { Id = "c2" }, PracticeArea = { Id = "p2" } }),
 				New(new NotePacket { Id = "n1", Subject = "Called Ann", Parent = Ann }),
@@ -108,7 +109,8 @@ public sealed class InjectZenleVikTests : IDisposable
 		Assert.Equal(["p1:4", "p2:501"], await Results<PracticeAreaPacket>());
 		Assert.Equal(["c1:504", "c2:505"], await Results<ContactPacket>());
 		Assert.Equal(["e1:c1,Email,Success", "e2:c2,Email,Success"], await Results<EmailAddressPacket>());
-		Assert.Equal(["t1:c1,WorkPhone,Success", "t2:c2,PrimaryPhone,Success"], await Results<PhoneAddressPacket>());
+		// A fax of fewer than four digits is no number: it fails and is not sent.
+		Assert.Equal(["t1:c1,WorkPhone,Success", "t2:c2,PrimaryPhone,Success", "t3:c2,FaxPhone,Failed"], await Results<PhoneAddressPacket>());
 		Assert.Equal(["m1:508", "m2:509"], await Results<MatterPacket>());
 		Assert.Equal(["n1:506", "n2:507", "n3:510", "n4:511", "n5:"], await Results<NotePacket>());
 		// A value is stored under its matter's id, as the agent sends it by updating the matter.
