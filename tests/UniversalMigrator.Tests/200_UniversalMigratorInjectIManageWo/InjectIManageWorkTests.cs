@@ -81,4 +81,36 @@ public sealed class InjectIManageWorkTests : IDisposable
 		Assert.Equal([("PUT", "/WORKcustomers/1/libraries/LIB/groups/PARTNERS/members", """{"Action":"AddValue","DataType":"UsersValue","data":["ALEE"]}"""),
 			("PUT", "/WORKcustomers/1/libraries/LIB/groups/STAFF/members", """{"Action":"AddValue","DataType":"UsersValue","data":["BRAY"]}""")], Writes.Skip(2).OrderBy(x => x.Path));
 	}
+
+	/// <summary>
+	/// A category with no parent is a top-level category: it is added to the library and stored
+	/// under the id the service gives.
+	/// </summary>
+	[Fact]
+	public async Task Inject_TopLevelDocumentCategory()
+	{
+		using (var Context = Store.Connect())
+		{
+			await Context.EnsureCreatedAsync();
+			Context.Add(new Frame<DocumentCategoryPacket> { Original = new() { Id = "k1", ReferenceCode = "LTR", Subject = "Letters" } }.Create());
+			await Context.SaveChangesAsync();
+		}
+		Service
+			.Answer("GET /_api_customers_me", """{"data":{"user":{"customer_id":1,"id":"ADMIN"}}}""")
+			.Answer("GET /WORKcustomers/1/libraries", """{"data":[{"id":"LIB"}]}""")
+			.Answer("GET /WORKcustomers/1/libraries/LIB/document_categories/LTR", """{"data":{"id":"LTR","description":"Letters"}}""");
+
+		await EngineRun.RunAsync(EngineRun.EveryInclude(new InjectOptions
+		{
+			Authorization_Shard = new() { Enabled = true, Value = Service.Shard },
+			Authorization_Scope = new() { Enabled = true, Value = "LIB" },
+			Authorization_SessionTokens = new() { Enabled = true, Value = [IManageWorkService.Token] },
+			Data_Insert = new() { Enabled = true },
+			Create_DocumentCategories = new() { Include = true },
+		}), Store, new RunLog());
+
+		using var Stored = Store.Connect();
+		Assert.Contains("LTR", (await Stored.DbSet<DocumentCategoryPacket>().SingleAsync()).Result.Id);
+		Assert.Single(Service.Requests, x => x.Method == "POST" && x.Path == "/WORKcustomers/1/libraries/LIB/document_categories");
+	}
 }
