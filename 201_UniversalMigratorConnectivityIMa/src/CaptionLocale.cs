@@ -7,7 +7,7 @@ public enum CaptionLocale
 {
     Unknown = 0,
     en_US = 1033,
-    es_ES = 3028,
+    es_ES = 3082,
     pt_BR = 1046,
     de_DE = 1031,
     fr_FR = 1036,
