@@ -24,14 +24,14 @@ public static class WindowQuery {
             ArgRequests.Take(x.PageSize),
             Criteria,
         ]), x.Token);
-        // An empty window does not end the walk: the range from PageEnd onward is probed, and its
-        // results become this page's values.
-        var More = Response is { Data.Length: > 0 } || (Response = await GetPageAsync(ArgRequests.Aggregate([
+        // An empty window does not end the walk: the range from PageEnd onward is probed only to
+        // decide whether more pages follow.
+        var More = Response is { Data.Length: > 0 } || await GetPageAsync(ArgRequests.Aggregate([
             ArgRequests.PageViaOffset,
             ArgRequests.DocumentNumber.From(PageEnd),
             ArgRequests.Take(x.PageSize),
             Criteria,
-        ]), x.Token)) is { Data.Length: > 0 };
+        ]), x.Token) is { Data.Length: > 0 };
         return new GetSearchResponse<TJson>() {
             Values = Response?.Data,
             More = More,
