@@ -14,9 +14,9 @@ internal class PhysicalDocumentAgent : Agent<PhysicalDocument, Include_Any>
     string MatterId = GetMatterIdByReferenceCode(Input.Matter_Id, MatterCacheByReferenceCode);
 
     // Each part carries a label, e.g. FileNumber "F12" becomes "File Number: F12".
-    string PlaceOfStorage = Input.FileNumber.IsNullOrEmpty() ? nameof(PlaceOfStorage) : $"File Number: {Input.FileNumber}";
-    string Location_PackingString = Input.Location.IsNullOrEmpty() ? nameof(Location_PackingString) : $"Location: {Input.Location}";
-    string Box_PackingString = Input.Box.IsNullOrEmpty() ? nameof(Box_PackingString) : $"Box: {Input.Box}";
+    string PlaceOfStorage = Input.FileNumber.IsNullOrEmpty() ? string.Empty : $"File Number: {Input.FileNumber}";
+    string Location_PackingString = Input.Location.IsNullOrEmpty() ? string.Empty : $"Location: {Input.Location}";
+    string Box_PackingString = Input.Box.IsNullOrEmpty() ? string.Empty : $"Box: {Input.Box}";
 
     bool HasPackingInfo = PlaceOfStorage
       .IsNotNullOrEmpty()
