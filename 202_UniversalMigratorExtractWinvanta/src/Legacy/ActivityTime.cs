@@ -60,7 +60,7 @@ namespace UniversalMigrator.Extract.Winvantage.Legacy
                 Duration = Context.TryParseDouble("Duration"),
                 HourlyRate = Context.TryParseDecimal("HourlyRate"),
                 Total_Override = Context.TryParseDecimal("Total_Override"),
-                CheckNumber = Context.TryParseLong("CheckNumber"),
+                CheckNumber = Context.TryParseLong("CheckNumber").ZeroIsNull(),
                 Date_Entered = Context.TryParseDateTime("Date_Entered").OldIsNull(),
             };
         }
