@@ -82,14 +82,14 @@ internal class ContactAgent : Agent<ContactJson, Include_Any>
                 {
                     Id = Id,
                     Location = AddressPacketLocation.Work,
-                    AttentionTo = Input.AddressName ?? "<MISSING>",
+                    AttentionTo = Input.AddressName,
                     Parent = PolymorphicIds.From(Id, TableType),
                 },
             }.WithStreets([
-                Input.Address1 ?? "<MISSING>",
-                Input.Address2 ?? "<MISSING>",
-                Input.Address3 ?? "<MISSING>",
-                Input.Address4 ?? "<MISSING>",
+                Input.Address1,
+                Input.Address2,
+                Input.Address3,
+                Input.Address4,
             ]).CreateIfValid();
 
             yield return Packet;
