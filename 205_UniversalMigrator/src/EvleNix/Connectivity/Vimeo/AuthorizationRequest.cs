@@ -45,15 +45,15 @@ public record AuthorizationRequest : DisplayRecord, IEquatable<AuthorizationRequ
 		// Blank and null values are left out entirely, so the endpoint never receives empty
 		// parameters; an all-null request gives an empty dictionary.
 		Dictionary<string,string> Dictionary = new();
-		// Each key is the C# property name, for example "Grant_Type", so renaming a property
-		// changes the wire name.
-		if (Application_Key.IsNotBlank()) Dictionary[nameof(Application_Key)] = Application_Key.Coalesce();
-		if (Application_Secret.IsNotBlank()) Dictionary[nameof(Application_Secret)] = Application_Secret.Coalesce();
+		// Each key is the OAuth 2.0 wire name, for example "grant_type", independent of the
+		// C# property name.
+		if (Application_Key.IsNotBlank()) Dictionary["client_id"] = Application_Key.Coalesce();
+		if (Application_Secret.IsNotBlank()) Dictionary["client_secret"] = Application_Secret.Coalesce();
 		// The redirect URI is checked only for blankness here and passed through unchanged.
-		if (Application_RedirectUri.IsNotBlank()) Dictionary[nameof(Application_RedirectUri)] = Application_RedirectUri.Coalesce();
-		if (Grant_Type.IsNotBlank()) Dictionary[nameof(Grant_Type)] = Grant_Type.Coalesce();
-		if (Code.IsNotBlank()) Dictionary[nameof(Code)] = Code.Coalesce();
-		if (Refresh_Token.IsNotBlank()) Dictionary[nameof(Refresh_Token)] = Refresh_Token.Coalesce();
+		if (Application_RedirectUri.IsNotBlank()) Dictionary["redirect_uri"] = Application_RedirectUri.Coalesce();
+		if (Grant_Type.IsNotBlank()) Dictionary["grant_type"] = Grant_Type.Coalesce();
+		if (Code.IsNotBlank()) Dictionary["code"] = Code.Coalesce();
+		if (Refresh_Token.IsNotBlank()) Dictionary["refresh_token"] = Refresh_Token.Coalesce();
 		return Dictionary;
 	}
 }
