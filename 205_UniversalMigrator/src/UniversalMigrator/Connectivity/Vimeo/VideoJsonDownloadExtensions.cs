@@ -43,8 +43,7 @@ public static class VideoJsonDownloadExtensions
 						);
 
 					// Takes the last non-empty path segment, then the text after its last dot; for
-					// "/v/clip.mp4" this yields "mp4". A segment with no dot yields the whole
-					// segment.
+					// "/v/clip.mp4" this yields "mp4". A segment with no dot yields null.
 					return
 					uri2.AbsolutePath
 					.	SplitPath
@@ -55,6 +54,7 @@ public static class VideoJsonDownloadExtensions
 					.	SplitDot
 					(	StringSplitOptions.RemoveEmptyEntries
 					)
+					.	Skip(1)
 					.	TakeLast(1)
 					.	FirstOrDefault();
 				}
