@@ -3,20 +3,19 @@ namespace UniversalMigrator.Extract.AbacusAccounting.Legacy;
 internal static class ActivityTypes
 {
     /// <summary>
-    /// Matching is case-insensitive on input but compares against the enum member names as written,
-    /// so a mixed-case name only matches if its upper-cased form equals that name; null and
-    /// anything unmatched give Unknown.
+    /// Matching is case-insensitive on input and compares against the upper-case status codes
+    /// (NC, NB, FREE, BILL); null and anything unmatched give Unknown.
     /// </summary>
     public static ActivityType Parse( string Input ) =>
         Input?.ToUpperInvariant() switch
         {
-            nameof( ActivityType.NoCharge ) =>
+            "NC" =>
                 ActivityType.NoCharge,
-            nameof( ActivityType.NonBillable ) =>
+            "NB" =>
                 ActivityType.NonBillable,
-            nameof( ActivityType.Free ) =>
+            "FREE" =>
                 ActivityType.Free,
-            nameof( ActivityType.Bill ) =>
+            "BILL" =>
                 ActivityType.Bill,
             _ =>
                 ActivityType.Unknown,
