@@ -6,23 +6,23 @@ namespace UniversalMigrator.Extract.AbacusAccounting.Legacy;
 internal static class ExpenseActivityTemplateTypes
 {
     /// <summary>
-    /// Upper-cases the input before comparing with the enum member names as written; null or
+    /// Upper-cases the input before comparing with the upper-cased enum member names; null or
     /// unmatched text gives Unknown.
     /// </summary>
     public static ExpenseActivityTemplateType Parse( string Input ) =>
         Input?.ToUpperInvariant() switch
         {
-            nameof( ExpenseActivityTemplateType.Fees ) =>
+            "FEES" =>
                 ExpenseActivityTemplateType.Fees,
-            nameof( ExpenseActivityTemplateType.HardCosts ) =>
+            "HARDCOSTS" =>
                 ExpenseActivityTemplateType.HardCosts,
-            nameof( ExpenseActivityTemplateType.LateFees ) =>
+            "LATEFEES" =>
                 ExpenseActivityTemplateType.LateFees,
-            nameof( ExpenseActivityTemplateType.SoftCosts ) =>
+            "SOFTCOSTS" =>
                 ExpenseActivityTemplateType.SoftCosts,
-            nameof( ExpenseActivityTemplateType.Taxes ) =>
+            "TAXES" =>
                 ExpenseActivityTemplateType.Taxes,
-            nameof( ExpenseActivityTemplateType.Other ) =>
+            "OTHER" =>
                 ExpenseActivityTemplateType.Other,
             _ =>
                 ExpenseActivityTemplateType.Unknown,
