@@ -54,7 +54,7 @@ internal record RateTableOverride(): LegacyRecord
     sqlCommand.Append(@"SELECT ClientCode,");
     sqlCommand.Append(@" MatterCode,");
     sqlCommand.Append(@" Timekeeper,");
-    sqlCommand.Append(@" RateTableNo,");
+    sqlCommand.Append(@" RateTableNo AS RateTable,");
     sqlCommand.Append(@" Rate");
     sqlCommand.Append(@" FROM Ratetaboverride");
     return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, sqlCommand.ToString(), Token);
