@@ -45,7 +45,7 @@ internal record User : LegacyRecord<String>
 			FirstName = Context.TryParseString(nameof(FirstName), isRequired: true),
 			MiddleName = Context.TryParseString(nameof(MiddleName), isRequired: true),
 			LastName = Context.TryParseString(nameof(LastName), isRequired: true),
-			IsActive = !Context.TryParseBool("Active"),
+			IsActive = Context.TryParseBool("Active"),
 			RateLevels = d.ToImmutableDictionary()
 		};
 	}
