@@ -58,16 +58,16 @@ internal class VendorContactAgent : Agent<Legacy.VendorContact, Include_Any>
             // number is left to CreateIfValid rather than skipped here.
             var phoneNumbers = new[]
             {
-                (ObjectId.Create(), AddressPacketLocation.Home, PhoneAddressPacketKind.Phone, Input.Phone_Main),
-                (ObjectId.Create(), AddressPacketLocation.Home, PhoneAddressPacketKind.Fax, Input.Phone_Fax)
+                (nameof(Input.Phone_Main), AddressPacketLocation.Home, PhoneAddressPacketKind.Phone, Input.Phone_Main),
+                (nameof(Input.Phone_Fax), AddressPacketLocation.Home, PhoneAddressPacketKind.Fax, Input.Phone_Fax)
             };
 
             foreach (var (id, location, kind, phoneNumber) in phoneNumbers)
             {
                 yield return new Frame<PhoneAddressPacket>(x =>
                 {
-                    // The phone id combines the contact id with a freshly created id, so it
-                    // differs on every run even for the same vendor.
+                    // The phone id combines the contact id with the number's field name, so it
+                    // stays the same on every run for the same vendor.
                     x.Id = Frame.AggregateId(contactId, id);
                     x.Kind = kind;
                     x.Location = location;
