@@ -51,7 +51,7 @@ internal record ExpenseActivity
             MatterId = Context.TryParseString(3, @default: true),
             UserId = Context.TryParseString(4, @default: true),
             StatusId = Context.TryParseString(5, @default: true),
-            InvoiceId = Context.TryParseLong(6),
+            InvoiceId = Context.TryParseLong(6) is var InvoiceValue && InvoiceValue != 0 ? InvoiceValue : (long?)null,
             Incurred_Date = Context.TryParseDateTime(7),
             Incurred_Quantity = Context.TryParseDecimal(8),
             Incurred_Rate = Context.TryParseDecimal(9),
