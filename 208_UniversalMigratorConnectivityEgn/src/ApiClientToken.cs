@@ -39,7 +39,7 @@ public record UserApiClientToken : ApiClientToken
 			=> base
 					.GetDebuggerDisplayBuilder(Builder)
 					.Data
-					.AddNameValue(UserName, Password);
+					.AddNameValue(nameof(UserName), UserName);
 }
 
 public record PartialSessionApiClientToken : ApiClientToken
