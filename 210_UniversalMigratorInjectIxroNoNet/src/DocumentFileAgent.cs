@@ -475,6 +475,27 @@ internal class DocumentFileAgent
     {
         var DocId = Version.Id;
 
+        // Write alternate data streams.
+        try
+        {
+            // The alternate data streams hold the document id and the serialized document and
+            // version, written as "path:stream". Failures are ignored, as on file systems without
+            // streams.
+            if (Options.PostMigration_SetFileInfo_AlternateDataStreams)
+            {
+                var ContentJson = ConfiguredJsonSerializers.Default.Serialize(Document);
+                var VersionJson = ConfiguredJsonSerializers.Default.Serialize(Version);
+
+                WriteAlternateDataStream(VersionFileName, StreamNames.DocumentId, DocId);
+                WriteAlternateDataStream(VersionFileName, StreamNames.DocumentJson, ContentJson);
+                WriteAlternateDataStream(VersionFileName, StreamNames.DocumentVersionJson, VersionJson);
+            }
+        }
+        catch (Exception e)
+        {
+            e.Ignore();
+        }
+
         // Set local file attributes.
         try
         {
@@ -508,27 +529,6 @@ internal class DocumentFileAgent
         catch (Exception e)
         {
             AgentLogger.Error(e);
-        }
-
-        // Write alternate data streams.
-        try
-        {
-            // The alternate data streams hold the document id and the serialized document and
-            // version, written as "path:stream". Failures are ignored, as on file systems without
-            // streams.
-            if (Options.PostMigration_SetFileInfo_AlternateDataStreams)
-            {
-                var ContentJson = ConfiguredJsonSerializers.Default.Serialize(Document);
-                var VersionJson = ConfiguredJsonSerializers.Default.Serialize(Version);
-
-                WriteAlternateDataStream(VersionFileName, StreamNames.DocumentId, DocId);
-                WriteAlternateDataStream(VersionFileName, StreamNames.DocumentJson, ContentJson);
-                WriteAlternateDataStream(VersionFileName, StreamNames.DocumentVersionJson, VersionJson);
-            }
-        }
-        catch (Exception e)
-        {
-            e.Ignore();
         }
 
         // Rename local file.
