@@ -287,13 +287,14 @@ public partial class AuthenticationBrowser : AuthenticationBrowser<ApiClient>
         IAPIResponse Response = await ApiRequest.FetchAsync(InstanceUri + "/s/login").DefaultAwait();
         var Content = await Response.TextAsync().DefaultAwait();
         // A Set-Cookie value is read only when the page names a token cookie. Only the first
-        // header that parses is used, and its cookie name is never compared with the name found in
-        // the page.
-        if (StringExtensions.Coalesce(Content.Parse().AsValues(GetCookieNameRegex).GetValue()).IsNotBlank())
+        // header whose cookie name matches the name found in the page is used.
+        string CookieName = StringExtensions.Coalesce(Content.Parse().AsValues(GetCookieNameRegex).GetValue());
+        if (CookieName.IsNotBlank())
         {
             foreach (Header SetCookieHeader in Response.HeadersArray.Where(x => x.Name.AsText().Equals(HttpResponseHeaderNames.SetCookie)).ToList())
             {
-                if (SetCookieHeaderValue.TryParse(SetCookieHeader.Value, out SetCookieHeaderValue Work))
+                if (SetCookieHeaderValue.TryParse(SetCookieHeader.Value, out SetCookieHeaderValue Work) &&
+                    Work.Name.Equals(CookieName))
                 {
                     AuraToken = Work.Value.ToString();
                     break;
