@@ -65,7 +65,7 @@ internal class ContentFolderAgent : Agent<ContentFolderJson, Include_Any>
                 },
                 Source =
                 {
-                    Content = Serialize(Input)
+                    Content = Serialize(ChildItem)
                 }
             }
             .WithMeta(Input).Create();
