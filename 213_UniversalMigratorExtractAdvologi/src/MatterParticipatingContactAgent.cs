@@ -27,9 +27,9 @@ internal class MatterParticipatingContactAgent : Agent<ParticipantJson, Include_
     {
         string id = Input.Id ?? Assert.ShouldNeverHappen<string>();
 
-        // The user switch is checked only inside this block, so participating users are produced
-        // only while the contact switch is on.
-        if (Include_MatterParticipatingContact.IsEnabled())
+        // Either the contact switch or the user switch opens this block; each participant's table
+        // is then checked against the switches below.
+        if (Include_MatterParticipatingContact.IsEnabled() || Include_MatterParticipatingUser.IsEnabled())
         {
             (string? matter_Id, string? matterTable) = TableNames.GetParent(Input.MatterId);
             (string? participant_Id, string? participantTable) = TableNames.GetParent(
