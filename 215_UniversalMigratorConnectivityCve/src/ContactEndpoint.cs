@@ -148,7 +148,7 @@ fragment OnlineAttendeeDetails on Attendee {
             var PageCriteria = (Input.Criteria?.PageCriteria ?? new AttendeeSearchPageCriteriaJson()) with
             {
                 Limit = x.PageSize,
-                Token = x.Page,
+                Token = x.Page ?? Input.Criteria?.PageCriteria?.Token,
             };
 
             // With no criteria given, the default sorts by last name ascending with an empty term;
