@@ -51,9 +51,9 @@ internal record DocumentFolder : LegacyRecord<long>
 
 	public static async Task<DocumentFolder?> GetAsync(string ConnectionString, DatabaseConnectionType ConnectionType, long FolderId, CancellationToken Token = default)
 	{
-		// FolderId is the document number matched against dft.omnidocnum, and only the first
+		// FolderId is the folder id matched against iwov.omnifolderid, and only the first
 		// matching folder row is kept, with no ORDER BY to decide which one.
-		var Query = /*lang=sql*/$"SELECT TOP 1 iwov.omnifolderid [Id], dft.parent [ParentId], dft.omnidocnum [Metadata_DocumentFile_Id], dft.omnidocversion [Metadata_DocumentFile_Version], dft.omnifolderid [Shortcut_DocumentFolder_Id], foc.classid [Type1], foc.classname [Type2], foc.dbowner [Owner], foc.foldername [Name], foc.description [Description] FROM dmsaux.dmsauxDocrels dft, iwov, foc WHERE dft.omnidocnum = {FolderId} AND dft.omnifolderid = iwov.omnifolderid AND iwov.omnidocnum = 0 AND iwov.omnifolderid = foc.omnifolderid";
+		var Query = /*lang=sql*/$"SELECT TOP 1 iwov.omnifolderid [Id], dft.parent [ParentId], dft.omnidocnum [Metadata_DocumentFile_Id], dft.omnidocversion [Metadata_DocumentFile_Version], dft.omnifolderid [Shortcut_DocumentFolder_Id], foc.classid [Type1], foc.classname [Type2], foc.dbowner [Owner], foc.foldername [Name], foc.description [Description] FROM dmsaux.dmsauxDocrels dft, iwov, foc WHERE iwov.omnifolderid = {FolderId} AND dft.omnifolderid = iwov.omnifolderid AND iwov.omnidocnum = 0 AND iwov.omnifolderid = foc.omnifolderid";
 
 		// Yields null when no folder row matches.
 		return await LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, Query, Token).FirstOrDefaultAsync(Token).DefaultAwait();
