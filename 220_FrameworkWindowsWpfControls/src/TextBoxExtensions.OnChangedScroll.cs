@@ -36,12 +36,12 @@ namespace Framework.Windows.Wpf.Controls
                 {
                     // Removing the handler first keeps it from being attached twice when true is
                     // set repeatedly.
-                    This.RemoveHandler(TextBoxBase.TextChangedEvent, V1_TextChanged);
+                    This.RemoveHandler(TextBoxBase.TextChangedEvent, new TextChangedEventHandler(V1_TextChanged));
                     if (e.NewValue is bool newValue && newValue)
                     {
                         // handledEventsToo is true, so scrolling still happens after other
                         // handlers mark the event handled.
-                        This.AddHandler(TextBoxBase.TextChangedEvent, V1_TextChanged, true);
+                        This.AddHandler(TextBoxBase.TextChangedEvent, new TextChangedEventHandler(V1_TextChanged), true);
                     }
                 }
             }
