@@ -49,11 +49,11 @@ namespace Framework.Windows.Wpf.Controls
             {
                 // handledEventsToo is true, so the handler runs even when another handler has
                 // already marked the event handled.
-                sender.AddHandler(TextBoxBase.TextChangedEvent, V1_TextChanged, true);
+                sender.AddHandler(TextBoxBase.TextChangedEvent, new TextChangedEventHandler(V1_TextChanged), true);
             }
             private static void PropertyChanged_Disable(TextBoxBase sender)
             {
-                sender.RemoveHandler(TextBoxBase.TextChangedEvent, V1_TextChanged);
+                sender.RemoveHandler(TextBoxBase.TextChangedEvent, new TextChangedEventHandler(V1_TextChanged));
             }
 
             private static void V1_TextChanged(object sender, TextChangedEventArgs e)
@@ -88,11 +88,12 @@ namespace Framework.Windows.Wpf.Controls
                         }
                         if (sender is TextBox textBox)
                         {
-                            if (textBox.LineCount > totalLines)
+                            var AllLines = textBox.Text.SplitLine();
+                            if (textBox.LineCount > totalLines && AllLines.Length > totalLines)
                             {
                                 // Keeps the last totalLines lines. For example, with 5 lines and a
                                 // limit of 3, lines 3 to 5 remain.
-                                string[] Lines = textBox.Text.SplitLine()[^totalLines..];
+                                string[] Lines = AllLines[^totalLines..];
                                 textBox.Text = Lines.JoinLine(LineBreakDepth:1);
                             }
                         }
