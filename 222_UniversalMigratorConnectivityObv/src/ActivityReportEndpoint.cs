@@ -39,7 +39,7 @@ public class ActivityReportEndpoint : ReportEndpoint
             var today = GetDate(DateTimeOffset.Now.Date.ToDateOnly());
             var uri = AbsoluteUri("rest/report/activity",
             [
-                ("clientId", ""), ("fromDate", from), ("tillDate", till),
+                ("clientId", client_id), ("fromDate", from), ("tillDate", till),
                 ("reportDate", today), ("exportFormat", format), ("reportFileName", client_id),
                 ("reportFileMark", mark),
             ]);
