@@ -31,11 +31,9 @@ namespace UniversalMigrator.Extract.Jalravel.Agents
 
 		protected override IAsyncEnumerable<DataDrivenModel> GetValuesAsync()
 		{
-			// Only the first definition per table, ignoring case, is kept, so each table group
-			// holds at most one model.
+			// Every definition is kept, so each table group holds all models for that table.
 			return Cache
-				.Select((x) => x.ddModel)
-				.DistinctBy((x) => x.SqlTable?.Value, (IEqualityComparer<string>)StringComparer.InvariantCultureIgnoreCase);
+				.Select((x) => x.ddModel);
 		}
 	}
 }
