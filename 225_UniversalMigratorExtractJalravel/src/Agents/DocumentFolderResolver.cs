@@ -115,7 +115,7 @@ namespace UniversalMigrator.Extract.Jalravel.Agents
                         Folder = Input.Folder,
                         RootFolder = Result.RootFolder,
                         RootObjectId = Result.RootObjectId,
-                        BestObjectId = Result.BestObjectId ?? Input.BestObjectId,
+                        BestObjectId = Input.BestObjectId ?? Result.BestObjectId,
                         FolderStack = [Result.RootFolder, .. Input.FolderStack],
                         ObjectIdStack = [Result.RootObjectId, .. Input.ObjectIdStack]
                     };
