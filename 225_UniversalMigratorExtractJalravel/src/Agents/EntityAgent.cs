@@ -226,6 +226,7 @@ class EntityAgent : Agent<Entity, Include_Any>
                     foreach (var entityLinkId in PartyLinks.ByIds.TryGetValue(party.EntityLinkId).ToList())
                     {
                         var childId = entityLinkId.GetEntityId();
+                        var countBefore = items.Count;
                         // The role search uses the party's role link and not the child id, so
                         // every child of this party receives the same set of roles and list
                         // indexes.
@@ -235,10 +236,9 @@ class EntityAgent : Agent<Entity, Include_Any>
                             if (entityContext is not null)
                                 items.Add((childId, entityContext.Role, entityContext.Number));
                         }
-                        // The fallback is tested on the whole list, not per child, so after the
-                        // first child with a context role, later children with no roles get no
-                        // fallback entry.
-                        if (items.IsEmpty())
+                        // The fallback is tested per child, so each child that received no
+                        // context role still gets a fallback entry.
+                        if (items.Count == countBefore)
                            items.Add((childId, What.Thrice.AndAgain(), null));
                     }
                     // Duplicate (child, role, index) tuples collapse to one before emitting, so a
