@@ -157,7 +157,7 @@ internal class MatterCustomFieldDefinitionAgent : Agent<string, Include_Any>
                     // present; otherwise it stays empty.
                     if (ModelSqlTable.IsNotBlank() && ReferenceCode.IsNotBlank())
                     {
-                        ViewReference = $"{VModel.SchemaIndicator}{Attribute.SqlColumn}{VModel.DotSeparator}{ModelSqlTable}";
+                        ViewReference = $"{VModel.SchemaIndicator}{ModelSqlTable}{VModel.DotSeparator}{Attribute.SqlColumn}";
                     }
 
                     var Packet = new Frame<CustomFieldDefinitionPacket>()
