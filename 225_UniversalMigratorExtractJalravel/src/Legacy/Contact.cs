@@ -41,7 +41,7 @@ namespace UniversalMigrator.Extract.Jalravel.Legacy
             {
                 Id = Context.Id(),
                 CategoryName = Context.TryParseString(1, true),
-                ContactCategoryId = Context.TryParseLong(1).ZeroOrLessIsNull(),
+                ContactCategoryId = Context.TryParseLong(2).ZeroOrLessIsNull(),
                 DisplayName = Context.TryParseString(3, true),
                 EntityLinkId = Context.TryParseLong(4),
                 LicenseNumber = Context.TryParseString(5, true),
