@@ -33,7 +33,7 @@ namespace UniversalMigrator.Extract.Jalravel.Legacy
         /// </summary>
         static ContactContext Parser(DataReaderParserContext Context)
         {
-            var _linkOriginal   = Context.TryParseString(6, true);
+            var _linkOriginal   = Context.TryParseString(1, true);
             var _value          = AggregateLinkId.Parse(_linkOriginal);
             return new ContactContext
             {
