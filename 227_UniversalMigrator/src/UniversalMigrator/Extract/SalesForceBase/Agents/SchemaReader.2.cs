@@ -57,7 +57,7 @@ public abstract class SchemaReader<TJson> : SchemaReader
 
 	protected IEnumerable<FieldJson> GetAllowedCustomFieldFields(IEnumerable<FieldJson> AllFields) 
 	{
-		return GetCustomFieldFields(AllFields);
+		return GetCustomFieldFields(AllFields).Where(x => IsFieldAllowed(MappedProperties, x));
 	}
 
 	public override IEnumerable<Frame<CustomFieldDefinitionPacket>> GetCustomFieldDefinition(TableApiCacheBase Tables, TableNameResolverBase TableNames, SchemaJson Schema)
