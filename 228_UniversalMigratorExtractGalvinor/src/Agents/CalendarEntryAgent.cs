@@ -89,7 +89,10 @@ internal class CalendarEntryAgent : Agent<Legacy.CalendarEntry, Include_Any>
 					RelatedTo = PolymorphicIds.From(relatedEntityId, relatedEntityType),
 				},
 			}.CreateIfValid();
-			yield return frame;
+			if (relatedEntityType == MigrationDbContextTables.ContactPacket ? Include_CalendarEntryRelatedContact.IsEnabled() : Include_CalendarEntryRelatedMatter.IsEnabled())
+			{
+				yield return frame;
+			}
 		}
 
 		if (Include_CalendarEntryParticipatingUser.IsEnabled())
@@ -127,8 +130,8 @@ internal class CalendarEntryAgent : Agent<Legacy.CalendarEntry, Include_Any>
 
 		if (Include_CalendarEntryCategoryParticipatingCalendarEntry.IsEnabled())
 		{
-			// The computed category id is not used below; the record keys category and participant
-			// on the entry id.
+			// The record is keyed on the entry id and references the computed category id; the
+			// participant is the entry itself.
 			var calendarEntryCategoryIdAction = GetCalendarCategoryId(Input.CalendarEntryMor, Input.CalendarCategoryId);
 
 			var frame = new Frame<CalendarEntryCategoryParticipatingEntityPacket>
@@ -139,7 +142,7 @@ internal class CalendarEntryAgent : Agent<Legacy.CalendarEntry, Include_Any>
 
 					CalendarEntryCategory =
 					{
-						Id = entryId,
+						Id = calendarEntryCategoryIdAction,
 					},
 					Participant =
 					{
