@@ -40,9 +40,9 @@ internal class MatterAgent : Agent<Matters, Include_Any>
 		if (Include_Matter.IsEnabled())
 		{
 			var clientId = GetClientIdByReferenceCode(Input.ClientReferenceCode!, Clients);
-			// When matter type is not the default, the practice area id is random. It therefore
-			// differs on every run and points to no matter type.
-			var practiceAreaId = isMatterType ? GetPracticeAreaId(Input.Custom_Matter_MatterType!) : nanoid_alphabet.GenerateString();
+			// When matter type is not the default, no practice area is linked. The matter type
+			// is then written as a custom field value below.
+			var practiceAreaId = isMatterType ? GetPracticeAreaId(Input.Custom_Matter_MatterType!) : string.Empty;
 			// Inactive matters become Closed. Active ones keep no explicit status.
 			var status = Input.IsActive ? PacketStatus.None : PacketStatus.Closed;
 			var referenceCode = GetMatterReferenceCode(Input.ClientReferenceCode!, Input.MatterReferenceCode!);
@@ -100,9 +100,9 @@ internal class MatterAgent : Agent<Matters, Include_Any>
 			}
 		}
 
-		// The whole office group also requires isLocation. When location is not the default, no
-		// department office link is produced either, even if isDepartment is true.
-		if (Include_OfficeParticipatingMatter.IsEnabled() && isLocation)
+		// Each office link requires its own flag. Department and location are linked
+		// independently of each other.
+		if (Include_OfficeParticipatingMatter.IsEnabled())
 		{
 			(bool condition, string? targetId)[] maps =
 			[
