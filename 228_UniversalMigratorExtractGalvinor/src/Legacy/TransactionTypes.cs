@@ -197,7 +197,7 @@ namespace UniversalMigrator.Extract.Galvinor.Legacy
 				TransactionType.PaymentFromRetainerTaxOnly => TransactionKind.Credit,
 				TransactionType.ReversedBill            => TransactionKind.Debit,
 				TransactionType.Unknown_Blank           => TransactionKind.Debit,
-				TransactionType.BeginningBalance        => TransactionKind.Credit,
+				TransactionType.BeginningBalance        => TransactionKind.Debit,
 				TransactionType.AccountDebit            => TransactionKind.Debit,
 				TransactionType.Unknown                 => TransactionKind.Unknown,
 				_                                       => TransactionKind.Unknown
