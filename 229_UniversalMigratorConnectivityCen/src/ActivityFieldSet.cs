@@ -63,6 +63,7 @@ public record ActivityFieldSet<TField, TOption> : FieldSet<TField, TOption>
             this.MatterId,
             this.UserId,
             this.ActivityTag1,
+            this.ActivityTag2,
             this.Date,
             this.Description,
             this.Notes,
