@@ -177,6 +177,7 @@ public record EventEntryFieldSet<TField, TOption> : FieldSet<TField, TOption> wh
         list.Add(this.Notes);
         list.Add(this.Date_From);
         list.Add(this.Date_Till);
+        list.Add(this.All_Day_Event);
         list.Add(this.Date_Due);
         list.Add(this.Completion_Status);
         list.Add(this.Completion_Date);
