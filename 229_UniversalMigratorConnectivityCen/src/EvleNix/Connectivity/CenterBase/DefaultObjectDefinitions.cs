@@ -38,14 +38,14 @@ public static class DefaultObjectDefinitions
         // every type that uses it, so one record type cannot hold its own copy of these fields
         // unless it takes one with a `with` expression.
         var activeFlag = new DefaultFieldDefinition { FieldId = 1, Label = "Active" };
-        var activeStatus = new DefaultFieldDefinition { FieldId = 1, Label = "Assignee" };
-        var ownedBy = new DefaultFieldDefinition { FieldId = 5, Label = "Created by" };
-        var createdBy = new DefaultFieldDefinition { FieldId = 6, Label = "Created on" };
-        var createdAt = new DefaultFieldDefinition { FieldId = 3, Label = "Last updated on" };
-        var updatedAt = new DefaultFieldDefinition { FieldId = 4, Label = "Custom Class" };
-        var customClass = new DefaultFieldDefinition { FieldId = 2, Label = "Name" };
-        var name = new DefaultFieldDefinition { FieldId = 1026, Label = "Description" };
-        var description = new DefaultFieldDefinition { FieldId = 1211, Label = "Type" };
+        var activeStatus = new DefaultFieldDefinition { FieldId = 1, Label = "Active Status" };
+        var ownedBy = new DefaultFieldDefinition { FieldId = 5, Label = "Assignee" };
+        var createdBy = new DefaultFieldDefinition { FieldId = 6, Label = "Created by" };
+        var createdAt = new DefaultFieldDefinition { FieldId = 3, Label = "Created on" };
+        var updatedAt = new DefaultFieldDefinition { FieldId = 4, Label = "Last updated on" };
+        var customClass = new DefaultFieldDefinition { FieldId = 2, Label = "Custom Class" };
+        var name = new DefaultFieldDefinition { FieldId = 1026, Label = "Name" };
+        var description = new DefaultFieldDefinition { FieldId = 1211, Label = "Description" };
         
         // Activity records cover both time and expense entries. The Class field tells them apart,
         // using the Class_Time and Class_Expense key/value pairs.
