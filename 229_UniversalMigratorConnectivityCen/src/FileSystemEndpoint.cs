@@ -44,10 +44,10 @@ public class FileSystemEndpoint : Endpoint
 
 		var builder = ApiClient.HttpRequestMessageBuilder.HttpPost().MultiPartContent(x =>
 		{
-			// The first two parts send the key names as their values, and the second uses Path as
-			// its part name.
-			x.Add(new StringContent(DataColumn.MediaType), DataColumn.Upload);
-			x.Add(new StringContent(DataColumn.Id), Path);
+			// The first two parts send the media type and the target folder path under their key
+			// names.
+			x.Add(new StringContent(MediaType.ApplicationJson), DataColumn.MediaType);
+			x.Add(new StringContent(Path ?? string.Empty), DataColumn.Id);
 			x.Add(new StreamContent(GetContent()), DataColumn.Upload, FileName);
 		});
 
