@@ -25,8 +25,8 @@ public static class SearchFilters
                     item:
                     new SearchConditionJson
                     {
-                        Operator = "and",
-                        LogicalOperator = "eq",
+                        Operator = "eq",
+                        LogicalOperator = "and",
                         SearchValue = "1",
                         Field = new()
                         {
