@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -18,11 +19,14 @@ public class UserEndpoint : Endpoint
 {
     public async Task AddAsync(UserAddRequest Input, CancellationToken Token = default)
     {
+        // A missing upload or process response, or one without its id, ends the chain with an
+        // exception rather than a silent return.
         UploadUserCsvResponseJson resp1 = await UploadUserCsvAsync(new[] { Input }, Token);
+        if (resp1 is null || !resp1.FileId.IsNotBlank())
+            throw new InvalidOperationException("User CSV upload returned no file id.");
         ProcessUserCsvResponseJson resp2 = await ProcessUserCsvAsync(resp1?.FileId, Token);
-        // Both earlier results are passed on with ?. so a missing upload or process response turns
-        // into a blank id and the chain stops without an exception; the final status is not
-        // checked here.
+        if (resp2 is null || !resp2.ProcessId.IsNotBlank())
+            throw new InvalidOperationException("User CSV processing returned no process id.");
         GetProcessStatusResponseJson resp3 = await GetFinalProcessStatusAsync(resp2?.ProcessId, Token);
     }
     /// <summary>
