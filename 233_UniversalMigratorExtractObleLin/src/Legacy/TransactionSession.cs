@@ -88,7 +88,7 @@ record TransactionSession : AuditRecord<long>
             Created_At = Context.Created_At("DateCreated"),
             Created_By_Login = Context.Created_By("CreatedBy"),
             Updated_At = Context.Updated_At("ModDate"),
-            Updated_By_Login = Context.Created_By("CreatedBy"),
+            Updated_By_Login = Context.Created_By("ModUser"),
         };
 
     public static IAsyncEnumerable<TransactionSession> ListAsync(
