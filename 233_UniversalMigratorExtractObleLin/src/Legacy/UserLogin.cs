@@ -36,7 +36,7 @@ namespace UniversalMigrator.Extract.ObleLin.Legacy
 
         /// <inheritdoc/>
         public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder)
-             .Data.AddNameValue(value: UserName, valueInParentheses: Password);
+             .Data.AddNameValue(value: UserName, valueInParentheses: "***");
 
         /// <summary>
         /// UserLogin derives from LegacyRecord rather than AuditRecord, so it has no created or
@@ -90,7 +90,7 @@ namespace UniversalMigrator.Extract.ObleLin.Legacy
         protected override Boolean PrintMembers(StringBuilder builder)
         {
             // A comma follows the base output only when the base wrote something. Password is
-            // written as read, the same as in the debugger display.
+            // masked, the same as in the debugger display.
             if (base.PrintMembers(builder))
                 builder.Append(value: ", ");
             builder.Append(value: nameof(UserId));
@@ -103,7 +103,7 @@ namespace UniversalMigrator.Extract.ObleLin.Legacy
             builder.Append(value: ", ");
             builder.Append(value: nameof(Password));
             builder.Append(value: " = ");
-            builder.Append(value: this.Password);
+            builder.Append(value: "***");
             return true;
         }
     }
