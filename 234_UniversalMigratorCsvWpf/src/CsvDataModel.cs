@@ -37,6 +37,7 @@ namespace UniversalMigrator.Csv.Wpf
 				// Requesting a target path expands the panel, and withdrawing the request
 				// collapses it.
 				IsExpanded = Target_Path_Requested;
+				Target_Path_Valid_Compute();
 			}
 		}
 		protected abstract IEnumerable<ColumnDataModel> GetColumns();
@@ -159,7 +160,7 @@ namespace UniversalMigrator.Csv.Wpf
 				{
 					Custom_Text = Headers
 						.Select(x => x.Name)
-						.Where(ColumnName => !ColumnName.AsText().Equals(ColumnDataModel.None))
+						.Where(ColumnName => ColumnName is not null && !ColumnName.AsText().Equals(ColumnDataModel.None))
 						.OrderBy(ColumnName => ColumnName.Length)
 						.Coalesce();
 				}
