@@ -10,10 +10,10 @@ public record LoginRequestJson : DisplayRecord
     public string Password { get; init; } = /*lang=json,strict*/ "";
 
     /// <summary>
-    /// Shows the username and the password value in the debugger display.
+    /// Shows the username in the debugger display, with the password masked.
     /// </summary>
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
         base
         .GetDebuggerDisplayBuilder(Builder)
-        .Data.AddNameValue(Username, Password);
+        .Data.AddNameValue(Username, Password.IsNotBlank() ? "***" : null);
 }
