@@ -97,7 +97,7 @@ public class WorkDriveApiClient_ByFileId : ApiMethodContainer
 
 	public WorkDriveApiClient_ByFileId(ApiClient ApiClient, string FileId) : base(ApiClient) => this.FileId = FileId;
 	public WorkDriveApiClient_ByFileVersionId WithVersion(string? VersionNumber = null) => new WorkDriveApiClient_ByFileVersionId(this.ApiClient, FileId, VersionNumber!);
-	public WorkDriveApiClient_ByFileVersionId WithVersion(double? VersionNumber) => WithVersion($"{VersionNumber}");
+	public WorkDriveApiClient_ByFileVersionId WithVersion(double? VersionNumber) => WithVersion(System.FormattableString.Invariant($"{VersionNumber}"));
 }
 #endregion
 #region WorkDriveApiClient
