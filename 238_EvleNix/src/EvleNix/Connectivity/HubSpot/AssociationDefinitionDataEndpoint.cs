@@ -79,8 +79,8 @@ internal class AssociationDefinitionDeduplicator
     {
         AssociationDefinitionJson? Result = null;
         // Output is null for a null input or a raw without TypeId; when the Id is already cached,
-        // the cached instance fills Result but is still returned here.
-        if (Input?.TypeId is { } Id && !Cache.TryGetValue(Id, out Result))
+        // null is returned so the duplicate is skipped.
+        if (Input?.TypeId is { } Id && !Cache.TryGetValue(Id, out _))
         {
             Result = new AssociationDefinitionJson
             {
@@ -90,8 +90,8 @@ internal class AssociationDefinitionDeduplicator
                 Category = Input.Category,
                 Label = Input.Label,
             };
-            // Caching by TypeId means a later raw with the same TypeId gets this same instance
-            // back, so the first label seen for an Id wins.
+            // Caching by TypeId means a later raw with the same TypeId gets null back, so the
+            // first label seen for an Id wins.
             Cache[Id] = Result;
         }
 
