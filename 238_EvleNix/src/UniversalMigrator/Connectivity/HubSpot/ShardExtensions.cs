@@ -9,7 +9,7 @@ public static class ShardExtensions
   {
     var Instance = default(string);
 
-    if(This is not null) Instance = "https://keys.{This.HostName}/oauth/{This.Name}/v2/authorize";
+    if(This is not null) Instance = $"https://keys.{This.HostName}/oauth/{This.Name}/v2/authorize";
 
     return Instance;
   }
