@@ -48,7 +48,7 @@ namespace UniversalMigrator.Undo.Clio.Agents
 			if (Input.Final.Parent.Type == MigrationDbContextTables.ContactPacket)
 				(await ApiClient.WithoutCaching.Contacts.UpdateItem
 					.WithId(StorageAccess.GetOrThrow(Input, Contacts, x => x.Final.Parent.Id, x => x.Final.Parent.Id))
-					.ByRequest(new ContactRequest
+					.ByData(new ContactRequest
 					{
 						Custom_Field_Values = new List<CustomFieldValueRequest>
 						{
@@ -59,6 +59,7 @@ namespace UniversalMigrator.Undo.Clio.Agents
 						},
 					})
 					.InvokeAsync()
+					.AsJsonOrExceptionAsync()
 					.DefaultAwait())
 					.Ignore();
 			else
