@@ -75,7 +75,7 @@ public record TaskTemplateJson : JsonBase<long, TaskTemplateJson>
     /// <summary>
     /// Required, so a template cannot be read without a link to its list.
     /// </summary>
-    public required IdReferenceJson<long, TaskTemplateJson> Task_Template_List
+    public required IdReferenceJson<long, TaskTemplateListJson> Task_Template_List
     {
         get;
         init;
