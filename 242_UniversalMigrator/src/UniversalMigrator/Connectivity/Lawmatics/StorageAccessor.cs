@@ -38,7 +38,7 @@ public class StorageAccessor<TJson, TStorage> : DisplayClass where TJson : JsonB
             using StorageContext Context = this.Context.Clone();
 
             // The rows are materialized first because one record may yield several rows.
-            List<StorageBase> Rows = [.. StorageParsers.Parse(Items)];
+            List<StorageBase> Rows = [.. StorageParsers.Parse<TJson>(Items)];
 
             await Context.BulkMergeAsync(Rows);
         }
