@@ -19,8 +19,8 @@ public abstract class CsvEndpoint<TJson> : Endpoint
 {
     protected string GetCsvUri()
     {
-        // Appended after every entry, so it is the only query text on entries without a type
-        // parameter. noheaders=0 leaves the header row in the file.
+        // Put after each entry's address, ahead of its type parameter where it has one, so it
+        // opens the query text. noheaders=0 leaves the header row in the file.
         var Query = "?file=&auth=&outtype=csv&noheaders=0";
         // Expense and fee entries share one extractor, told apart only by the type parameter; a
         // TJson missing from this map makes the lookup below throw KeyNotFoundException.
@@ -41,7 +41,7 @@ public abstract class CsvEndpoint<TJson> : Endpoint
             ( typeof(TimeActivityNote), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTTIMENOTE.DLL" ),
             ( typeof(Timekeeper), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTTIMEKEEPER.DLL" ),
             ( typeof(User), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTUSER.DLL" )
-        ], x => x.Item1, x => x.Item2 + Query );
+        ], x => x.Item1, x => x.Item2.IndexOf( '&' ) is var i && i >= 0 ? x.Item2.Insert( i, Query ) : x.Item2 + Query );
 
         return AbsoluteUri( Entities[typeof(TJson)] );
     }
