@@ -50,7 +50,7 @@ namespace UniversalMigrator.Connectivity.Time59.Legacy
             {
                 Id = Context.TryParseLong("68"),
                 PaymentId = Context.TryParseLong("0"),
-                InvoiceId = Context.TryParseLong("40"),
+                InvoiceId = Context.TryParseLong("40").ZeroIsNull(),
                 Action = x,
                 Amount_Applied = Context.TryParseDecimal("69"),
                 Amount_Disbursement = Context.TryParseDecimal("58"),
