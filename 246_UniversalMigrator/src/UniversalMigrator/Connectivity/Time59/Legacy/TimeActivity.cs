@@ -105,7 +105,7 @@ public record TimeActivity : LegacyRecord<long>
             TimekeeperId = Context.TryParseLong(Properties.TimekeeperId).ZeroIsNull(),
             Date = Context.TryParseDateTime(Properties.Date),
             Description = Context.TryParseString(Properties.Description, true),
-            Total_Override = Context.TryParseLong(Properties.Overriden),
+            Total_Override = Context.TryParseDecimal(Properties.Overriden),
             IsTaxable = Context.TryParseBool(Properties.Taxable),
             IsFree = Context.TryParseBool(Properties.Free),
             TimerUserId = Context.TryParseLong(Properties.TimerUserId).ZeroIsNull(),
