@@ -36,7 +36,7 @@ internal class InvoiceAgent
       var file = new Frame<DocumentFilePacket>();
       file.Original.Id                        = ID;
       file.Original.File.Name                 = $"{nameof(DocumentFilePacket)}_{Input.ReferenceCode}";
-      file.Original.File.Extension            = $"{nameof(DocumentFilePacket)}";
+      file.Original.File.Extension            = "pdf";
       file.Original.Parent                    = PolymorphicIds.From(id, TABLE_NAME);
 
       yield return file.WithMeta(Input).Create();
