@@ -22,7 +22,7 @@ namespace UniversalMigrator.Connectivity.NetDocuments
 		{
 			string FromOffset = Offset(From);
 			string TillOffset = Offset(Till);
-			return "dt(" + FromOffset + " TO " + TillOffset;
+			return "dt(" + FromOffset + " TO " + TillOffset + ")";
 		}
 	}
 }
