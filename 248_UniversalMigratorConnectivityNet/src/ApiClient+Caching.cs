@@ -50,6 +50,9 @@ public partial class
 		{
 			await Item.ClearCacheAsync();
 		}
+
+		GetItemByIdCache.Compact(1.0);
+		GetChildByNameCache.Compact(1.0);
 	}
 
 	/// <summary>
