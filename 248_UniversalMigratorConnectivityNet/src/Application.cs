@@ -51,8 +51,8 @@ public record Application : DisplayRecord
 	protected override bool PrintMembers(StringBuilder builder)
 	{
 		if (base.PrintMembers(builder)) { builder.Append(", "); }
-		// Secret is printed here, so ToString output and anything that logs it include the secret.
-		builder.Append($"{nameof(Shard)} = {Shard}, {nameof(Name)} = {Name}, {nameof(Key)} = {Key}, {nameof(Secret)} = {Secret}, {nameof(RedirectUri)} = {RedirectUri}, {nameof(Scopes)} = {Scopes}");
+		// Secret is masked here, so ToString output and anything that logs it omit the secret value.
+		builder.Append($"{nameof(Shard)} = {Shard}, {nameof(Name)} = {Name}, {nameof(Key)} = {Key}, {nameof(Secret)} = ***, {nameof(RedirectUri)} = {RedirectUri}, {nameof(Scopes)} = {Scopes}");
 		return true;
 	}
 
