@@ -13,11 +13,11 @@ public static class AttributeDefinitionJsonExtensions {
     }
 
     /// <summary>
-    /// Any Linked value other than 1000 counts as a child, including 0 and 1001, so an unlinked
-    /// attribute is reported as a child whose parent id is 0.
+    /// Any Linked value other than 1000 and 0 counts as a child, including 1001; an unlinked
+    /// attribute (Linked is 0) is not reported as a child.
     /// </summary>
     public static Boolean IsChildLookup(this AttributeDefinitionJson This) {
-        return (This.Linked != 1000);
+        return (This.Linked != 1000 && This.Linked != 0);
     }
 
     /// <summary>
