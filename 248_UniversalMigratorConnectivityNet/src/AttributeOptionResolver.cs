@@ -448,6 +448,7 @@ public class AttributeOptionResolver : DisplayClass
 							 && y.FirstOrDefault() is { } ParentOption )
 						{
 							MyOptions.Add(ParentOption);
+							MyOption = ParentOption;
 						}
 						MyDefinition = ParentDefinition;
 					}
@@ -526,7 +527,7 @@ public class AttributeOptionResolver : DisplayClass
 			if ( ProvidedStrings.IsEmpty == false )
 			{
 				tret = MyAttributes
-					.Where(x => x.IsLookup())
+					.Where(x => AllAttributes.Contains(x))
 					.Where(x => ProvidedNames.Any(y => y.AsText().Equals(x.Name)))
 					.FirstOrDefault();
 				return tret;
@@ -535,7 +536,7 @@ public class AttributeOptionResolver : DisplayClass
 		if ( tret == null )
 		{
 			tret = DefaultValues()
-				.Where(x => x.IsLookup())
+				.Where(x => AllAttributes.Contains(x))
 				.Where(x => MyAttributes.Contains(x))
 				.FirstOrDefault();
 		}
@@ -543,7 +544,7 @@ public class AttributeOptionResolver : DisplayClass
 		if ( tret == null )
 		{
 			tret = MyAttributes
-				.Where(x => x.IsLookup())
+				.Where(x => AllAttributes.Contains(x))
 				.Where(x => DefaultNames.Any(y => y.AsText().Equals(x.Name)))
 				.FirstOrDefault();
 		}
