@@ -60,7 +60,7 @@ public static class AttributeResolverExtensions
 
     /// <summary>
     /// Core attribute finder. The candidates are the given attributes, or those of the cabinet
-    /// when one is given. If names are provided, the first lookup candidate matching a name or id
+    /// when one is given. If names are provided, the first candidate matching a name or id
     /// is returned. Otherwise, when defaults are allowed: (1) the first default value among the
     /// candidates, then (2) the first candidate with one of the default names.
     /// </summary>
@@ -68,8 +68,8 @@ public static class AttributeResolverExtensions
     {
         AttributeDefinitionJson? R = null;
         var MyAttributes = AllAttributes;
-        // When a cabinet is given, that cabinet's attributes replace AllAttributes entirely rather
-        // than being intersected with it. From then on, only the IsLookup filters narrow the kind.
+        // When a cabinet is given, that cabinet's attributes replace AllAttributes as the candidates.
+        // From then on, only the membership filters against AllAttributes narrow the kind.
         if (CabinetId is not null)
         {
             var Key = CabinetId;
@@ -86,18 +86,18 @@ public static class AttributeResolverExtensions
             // Both sides are trimmed, and each provided string may match either the name or the
             // id's text. For example, " 42 " matches an attribute whose Id is 42, and "Client "
             // matches one named "Client".
-            R = MyAttributes.Where(x => x.IsLookup()).Where(x => ProvidedNames.Any(y => y.Trim().AsText().Equals(x.Name.Trim())) || ProvidedNames.Any(y => y.Trim().AsText().Equals(x.Id.ToString().Trim()))).FirstOrDefault();
+            R = MyAttributes.Where(x => AllAttributes.Contains(x)).Where(x => ProvidedNames.Any(y => y.Trim().AsText().Equals(x.Name.Trim())) || ProvidedNames.Any(y => y.Trim().AsText().Equals(x.Id.ToString().Trim()))).FirstOrDefault();
         }
         else if (OnEmptyUseDefaults is true)
         {
             // The first hit follows the order of DefaultValues, not the order of the candidates.
             // Containment uses AttributeDefinitionJson equality.
-            R = DefaultValues().Where(x => x.IsLookup()).Where(x => MyAttributes.Contains(x)).FirstOrDefault();
+            R = DefaultValues().Where(x => AllAttributes.Contains(x)).Where(x => MyAttributes.Contains(x)).FirstOrDefault();
             if (R is null)
             {
                 // Unlike provided names, neither the default names nor the attribute names are
                 // trimmed here, so surrounding whitespace prevents a match.
-                R = MyAttributes.Where(x => x.IsLookup()).Where(x => DefaultNames.Any(y => y.AsText().Equals(x.Name))).FirstOrDefault();
+                R = MyAttributes.Where(x => AllAttributes.Contains(x)).Where(x => DefaultNames.Any(y => y.AsText().Equals(x.Name))).FirstOrDefault();
             }
         }
         return R;
