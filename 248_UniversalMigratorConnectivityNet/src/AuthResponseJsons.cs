@@ -61,7 +61,7 @@ public static partial class AuthResponseJsons
     /// spacing. Only the first match is used.
     /// </summary>
     [SuppressMessage("Style","IDE1006")]
-    [GeneratedRegex(@"var \s* rat \s* = \s* ""(?<Value>.*)"" \s*;", RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace)]
+    [GeneratedRegex(@"var \s* rat \s* = \s* ""(?<Value>.*?)"" \s*;", RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace)]
     private static partial Regex CodeRegex { get; }
     public static string? ParseAccessToken(string Html)
     {
