@@ -44,20 +44,24 @@ public class CabinetAttributeEndpointCached : EndpointCached
       await Endpoint.AddAsync(CabinetId, AttributeIds, Token);
       // Cleared after the change succeeds; if the service call throws, the old cached list stays.
       await List.ClearCacheAsync();
+      await Ids.ClearCacheAsync();
    }
    public async Task RemoveAsync(string CabinetId, IEnumerable<long> AttributeIds, CancellationToken Token = default)
    {
       await Endpoint.RemoveAsync(CabinetId, AttributeIds, Token);
       await List.ClearCacheAsync();
+      await Ids.ClearCacheAsync();
    }
    public async Task AddAsync(CabinetAttributeAddRequest Request, CancellationToken Token = default)
    {
       await Endpoint.AddAsync(Request, Token);
       await List.ClearCacheAsync();
+      await Ids.ClearCacheAsync();
    }
    public async Task RemoveAsync(CabinetAttributeRemoveRequest Request, CancellationToken Token = default)
    {
       await Endpoint.RemoveAsync(Request, Token);
       await List.ClearCacheAsync();
+      await Ids.ClearCacheAsync();
    }
 }
