@@ -18,7 +18,7 @@ public partial class CabinetEndpoint : Endpoint
       string Uri = ApiClient.Application.Shard.ApiHost.AbsoluteUri(CabinetApi.V4, null);
       IHttpRequestMessageBuilder Builder = ApiClient.AuthenticatedBuilder.HttpGet().Uri(Uri);
       // Ids below 1 or missing become null, so callers only see null or a normalized positive id.
-      return (await ApiClient.AcceptJsonAsync<ImmutableList<CabinetJson>>(ApiClient.DefaultSender, Builder, Token)).Select(x => x with
+      return (await ApiClient.AcceptJsonAsync<ImmutableList<CabinetJson>>(ApiClient.DefaultSender, Builder, Token))?.Select(x => x with
       {
          WsAttrNum = x.WsAttrNum == null || x.WsAttrNum < 1 ? null : AttributeDefinitions.NormalizeIdUpper(x.WsAttrNum.Value),
          WsOrgAttrNum = x.WsOrgAttrNum == null || x.WsOrgAttrNum < 1 ? null : AttributeDefinitions.NormalizeIdUpper(x.WsOrgAttrNum.Value)
