@@ -97,7 +97,7 @@ public class ContainerEndpoint : Endpoint
       query[V1Select.CustomId] = custom;
     }
 
-    string identifier = Request.EnvId;
+    string identifier = EnvIdHelpers.FormatColon(Request.EnvId);
     string select = V2Select();
     string parts = Paths.V1_Container + identifier + Paths.V1_ContainerItem + select;
 
