@@ -39,7 +39,7 @@ public record RelativeDateSearchValue : SearchValue
     {
         string From = Offset(this.From);
         string Till = Offset(this.Till);
-        return Punctuation.DateNow + From + Punctuation.DateDelimiter + Till;
+        return Punctuation.DateNow + From + Punctuation.DateDelimiter + Punctuation.DateNow + Till;
     }
 
     public override string ToString()
