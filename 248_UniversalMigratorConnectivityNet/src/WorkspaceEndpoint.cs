@@ -85,7 +85,7 @@ public class WorkspaceEndpoint(ApiClient Client) : Endpoint(Client)
                     // Keys are normalized before URL encoding so the same client always maps to
                     // the same path segment; encoding keeps characters such as '/' or '&' from
                     // altering the route.
-                    var escapedclient = HttpUtility.UrlEncode(AttributeHelpers.NormalizeKey(client.ClientKey));                  
+                    var escapedclient = Uri.EscapeDataString(AttributeHelpers.NormalizeKey(client.ClientKey));
                     endpoint = this.ApiClient.Application.Shard.ApiHost.AbsoluteUri($"panorama/cabinets/{Request.CabinetId}/clients/{escapedclient}/workspaces");
                     break;
                 }
@@ -95,8 +95,8 @@ public class WorkspaceEndpoint(ApiClient Client) : Endpoint(Client)
                         throw new ArgumentOutOfRangeException(nameof(matter.ClientKey));
                     if (matter.MatterKey.IsBlank())
                         throw new ArgumentOutOfRangeException(nameof(matter.MatterKey));
-                    var escapedclient = HttpUtility.UrlEncode(AttributeHelpers.NormalizeKey(matter.ClientKey));
-                    var escapedmatter = HttpUtility.UrlEncode(AttributeHelpers.NormalizeKey(matter.MatterKey));
+                    var escapedclient = Uri.EscapeDataString(AttributeHelpers.NormalizeKey(matter.ClientKey));
+                    var escapedmatter = Uri.EscapeDataString(AttributeHelpers.NormalizeKey(matter.MatterKey));
                     endpoint = this.ApiClient.Application.Shard.ApiHost.AbsoluteUri($"panorama/cabinets/{Request.CabinetId}/clients/{escapedclient}/matters/{escapedmatter}/workspaces");
                     break;
                 }
