@@ -55,7 +55,7 @@ namespace UniversalMigrator.Inject.Lawmatics.Agents
         r3 = new() { Owned_By_Id = r2 };
       else if (Input.Final.Participant.Role == CustomFieldDefinitionPacketNames.SourcedBy)
         r3 = new() { SalesPerson_Id = r2 };
-      else if (Input.Final.Participant.Role.IsBlank())
+      else if (Input.Final.Participant.Role == CustomFieldDefinitionPacketNames.Assigned)
       {
         // The current staff is read first so the update adds this user to it instead of replacing
         // it.
