@@ -41,9 +41,9 @@ internal record Invoice : LegacyRecord<String>
         // The derived table finds, for each owning invoice, the latest date of an expense activity
         // joined to its entries. The outer WHERE keeps an invoice only when it was created before
         // that date. For example, an invoice created on 1 March with activity up to 5 March is
-        // kept. The join to EXPENSEACTIVITY yields one row per activity, so the same invoice can
-        // appear more than once.
-        var sql = @"  SELECT
+        // kept. The join to EXPENSEACTIVITY yields one row per activity, and DISTINCT folds these
+        // rows back into one per invoice.
+        var sql = @"  SELECT DISTINCT
       iv.INVOICECODE as { InvoiceCode },
       iv.DISPLAYNUMBER as { DisplayNumber },
       ma.CLIENTCODE as { ClientCode },
