@@ -21,7 +21,7 @@ internal record MatterParticipatingUser : LegacyRecord<string>, IHasMatter, IHas
 		{
 		// The record id is the matter id column, so several participants of one matter share the
 		// same Id.
-		var				Id = Context.RecordId("u_MA#cn_MatterId");
+		var				Id = Context.RecordId("cn_MatterId");
 
 		return new()
 			{
