@@ -85,12 +85,12 @@ internal record Journal : LegacyRecord<long>
     private static Journal Parser(DataReaderParserContext Context)
     {
         string etc = Context.TryParseString("etc", Trim: true);
-        // Enabled is true exactly when "etc" holds non-blank text, so an entry that has an
-        // archiving user counts as enabled.
+        // Enabled is true exactly when "etc" is blank, so an entry that has an
+        // archiving user counts as disabled.
         return new()
                 {
                     Id = Context.TryParseLong("id"),
-                    Enabled = !etc.IsBlank(),
+                    Enabled = etc.IsBlank(),
                     Created_By_UserName = Context.TryParseString("userName", Trim: true),
                     Reader_UserName = Context.TryParseString("recpt_userName", Trim: true),
                     Archived_By_UserName = Context.TryParseString("etc", Trim: true),
