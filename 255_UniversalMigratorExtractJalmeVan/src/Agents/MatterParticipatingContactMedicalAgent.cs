@@ -77,13 +77,13 @@ internal class MatterParticipatingContactMedicalAgent : Agent<MatterParticipatin
 
 		if (Include_ContactNote.IsEnabled())
 		{
-			// The patient note attaches to the second patient and the provider note to the second
-			// provider, not to the first of each.
+			// The patient note attaches to the first patient and the provider note to the first
+			// provider.
 			var NotesAndContacts =
 				new[]
 				{
-					(Note: Input.Patient_Note, ContactId: GetContactId(Input.Patient_Id_2), DisplayOrder: 1),
-					(Note: Input.Provider_Note, ContactId: GetContactId(Input.Provider_Id_2), DisplayOrder: 2),
+					(Note: Input.Patient_Note, ContactId: GetContactId(Input.Patient_Id_1), DisplayOrder: 1),
+					(Note: Input.Provider_Note, ContactId: GetContactId(Input.Provider_Id_1), DisplayOrder: 2),
 				};
 
 			foreach (var (Note, ContactId, DisplayOrder) in NotesAndContacts)
