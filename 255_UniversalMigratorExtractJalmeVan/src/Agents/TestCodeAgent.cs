@@ -37,7 +37,7 @@ internal class TestCodeAgent : Agent<CustomObject, Include_Any>
     {
         // Blank and repeated definition names are dropped, so each definition's table is read only
         // once.
-        List<string> names = Include_CustomObjectDefinition_Name.Value?.Text.EmptyIfNull().WhereIsNotBlank().Distinct().ToList();
+        List<string> names = (Include_CustomObjectDefinition_Name.Value?.Text).EmptyIfNull().WhereIsNotBlank().Distinct().ToList();
 
         // Records are streamed one definition at a time, in the order the names were given.
         foreach (string name in names)
