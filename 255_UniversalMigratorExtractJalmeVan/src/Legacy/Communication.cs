@@ -91,7 +91,7 @@ namespace UniversalMigrator.Extract.JalmeVan.Legacy
     Acknowledge As Comm_Failed
 From Communication As C
     Left Outer Join MEmailBody As B On (C.Id = B.Communication_Id)
-    Where B.External = 0;";
+    Where (B.External = 0 Or B.Communication_Id Is Null);";
             return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, sql, Token);
         }
     }
