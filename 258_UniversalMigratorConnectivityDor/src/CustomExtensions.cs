@@ -49,11 +49,11 @@ internal static class __ExpandoObjectExtensions
     public static ExpandoObject AddCustom<T>(this ExpandoObject This, Optional<T> Value, ImmutableHashSet<string> JsonFields, [CallerArgumentExpression(nameof(Value))] string? PropertyPath = default)
     {
         var Result = This;
-        // Enum values are first routed through the overload with an empty value set, so an enum
-        // that is present always throws InvalidValue there.
+        // Enum values are routed through the overload with the enum's member names as the value
+        // set, so they are written by name.
         if (Value.Value?.GetType()?.IsEnum == true)
-            Result = This.AddCustom(Value, JsonFields, [], PropertyPath: PropertyPath);
-        if (Value.IsPresent)
+            Result = This.AddCustom(Value, JsonFields, Enum.GetNames(Value.Value.GetType()).ToImmutableHashSet(), PropertyPath: PropertyPath);
+        else if (Value.IsPresent)
         {
             // PropertyPath defaults to the caller's argument text, so the expression passed as
             // Value must exactly match an entry in JsonFields.
