@@ -317,6 +317,7 @@ public partial class ApiClient : DisplayClass
             FuncEndpoint(CalendarEntryParticipants),
             FuncEndpoint(ContactPostalAddresses),
             FuncEndpoint(ContactEmailAddresses),
+            FuncEndpoint(ContactWebAddresses),
             FuncEndpoint(ContactPhoneNumbers),
             FuncEndpoint(ContactRelatedContacts),
             FuncEndpoint(ExpenseActivities),
