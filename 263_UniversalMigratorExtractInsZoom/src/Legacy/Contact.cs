@@ -71,7 +71,7 @@ internal record Contact : ContactBase
 		Postal_Country = Context.TryParseString(Contact_Postal_Country),
 		Category = Context.TryParseLong(Contact_ContactCategory_ForeignKey),
 		Notes = Context.TryParseString(Contact_Notes),
-		Custom_Contact_Alt_DateOfBirth = Context.TryParseDateOnly(Contact_Custom_Contact_Alt_DateOfBirth),
+		Custom_Contact_Alt_DateOfBirth = Context.TryParseDateOnly(Contact_Custom_Contact_Alt_DateOfBirth).OldIsNull(default),
 		Custom_Contact_Birth_Date = Context.TryParseDateOnly(Contact_Custom_Contact_Birth_Date).OldIsNull(default),
 		Custom_Contact_Consulted_Date = Context.TryParseDateOnly(Contact_Custom_Contact_Consulted_Date).OldIsNull(default),
 		Custom_Contact_LastProcessedDate = Context.TryParseDateOnly(Contact_Custom_Contact_LastProcessedDate).OldIsNull(default),
