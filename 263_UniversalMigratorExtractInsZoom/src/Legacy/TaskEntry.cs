@@ -24,7 +24,7 @@ internal static class TaskEntryTypes
 	/// </summary>
 	public static TaskEntryType Parse(string Input)
 	{
-		return Input.ToUpperInvariant() switch
+		return Input?.ToUpperInvariant() switch
 		{
 			"T" => TaskEntryType.Task,
 			"O" => TaskEntryType.Unknown_O,
