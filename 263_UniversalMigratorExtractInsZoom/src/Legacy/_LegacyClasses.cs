@@ -31,15 +31,15 @@ record ContactPreferredLanguage : LegacyBase<string>
     private static ContactPreferredLanguage Parser(DataReaderParserContext Context) =>
         new()
         {
-            Id = Context.ContactId(),
-            Contact_Id = Context.ContactId(),
-            Language_1 = Context.TryParseString("Language", true),
+            Id = Context.ContactId("Firm_PersonID"),
+            Contact_Id = Context.ContactId("Firm_PersonID"),
+            Language_1 = Context.TryParseString("Language_1", true),
             Language_2 = Context.TryParseString("Language_2", true),
             Language_3 = Context.TryParseString("Language_3", true),
-            Created_At = Context.Created_At(),
-            Created_By = Context.Created_By(),
-            Updated_At = Context.Updated_At(),
-            Updated_By = Context.Updated_By(),
+            Created_At = Context.Created_At("CreatedDate"),
+            Created_By = Context.Created_By("CreatedBy"),
+            Updated_At = Context.Updated_At("LastUpdated"),
+            Updated_By = Context.Updated_By("LastUpdatedBy"),
         };
     
     /// <summary>
@@ -119,10 +119,10 @@ record ContactReferralSourcePreset : LegacyBase<string>
         {
             Id = Context.TryParseString("Subject", true),
             Subject = Context.TryParseString("Subject", true),
-            Created_At = Context.Created_At(),
-            Created_By = Context.Created_By(),
-            Updated_At = Context.Updated_At(),
-            Updated_By = Context.Updated_By(),
+            Created_At = Context.Created_At("CreatedDate"),
+            Created_By = Context.Created_By("CreatedBy"),
+            Updated_At = Context.Updated_At("LastUpdated"),
+            Updated_By = Context.Updated_By("LastUpdatedBy"),
         };
 
     public static IAsyncEnumerable<ContactReferralSourcePreset> ListAsync(
@@ -159,14 +159,14 @@ record ContactRelatedContact : LegacyBase<(string, string)>
         // each pair is expected to be unique.
         return new()
         {
-            Id = (Context.ContactId(), Child),
-            Parent_Id = Context.ContactId(),
+            Id = (Context.ContactId("Parent_PersonID"), Child),
+            Parent_Id = Context.ContactId("Parent_PersonID"),
             Child_Id = Child,
             Parent_Relationsihp = Context.TryParseString("Parent_Relationsihp", true),
-            Created_At = Context.Created_At(),
-            Created_By = Context.Created_By(),
-            Updated_At = Context.Updated_At(),
-            Updated_By = Context.Updated_By(),
+            Created_At = Context.Created_At("CreatedDate"),
+            Created_By = Context.Created_By("CreatedBy"),
+            Updated_At = Context.Updated_At("LastUpdated"),
+            Updated_By = Context.Updated_By("LastUpdatedBy"),
         };
     }
     
@@ -203,7 +203,7 @@ record ContactRelatedHousehold : LegacyBase<(string, string)>
         var Parent = Context.TryParseString("Parent_PersonID", true);
         // Roles are the reverse of ContactRelatedContact. Here the parent comes from its own
         // column and the child from ContactId.
-        var Child = Context.ContactId();
+        var Child = Context.ContactId("Firm_PersonID");
 
         return new()
         {
@@ -211,17 +211,17 @@ record ContactRelatedHousehold : LegacyBase<(string, string)>
             Parent_Id = Parent,
             Child_Id = Child,
             Parent_Relationsihp = Context.TryParseString("Relationship", true),
-            Created_At = Context.Created_At(),
-            Created_By = Context.Created_By(),
-            Updated_At = Context.Updated_At(),
-            Updated_By = Context.Updated_By(),
+            Created_At = Context.Created_At("CreatedDate"),
+            Created_By = Context.Created_By("CreatedBy"),
+            Updated_At = Context.Updated_At("LastUpdated"),
+            Updated_By = Context.Updated_By("LastUpdatedBy"),
         };
     }
     
     public static IAsyncEnumerable<ContactRelatedHousehold> ListAsync(
         string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
     {
-        const string sqlSelect = "SELECT Parent_PersonID, Child_PersonID, Parent_Relationsihp, CreatedDate, CreatedBy, LastUpdated, LastUpdatedBy FROM tContact_Related_Contact";
+        const string sqlSelect = "SELECT Firm_PersonID, Parent_PersonID, Relationship, CreatedDate, CreatedBy, LastUpdated, LastUpdatedBy FROM tContact_Related_Household";
 
         return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, sqlSelect, Token);
     }
@@ -239,7 +239,7 @@ static class Sponsor_Ids
     /// empty string, maps to Sponsor_Id.Unknown rather than failing.
     /// </summary>
     public static Sponsor_Id Parse(string Input) =>
-        Input.ToUpperInvariant() switch
+        Input?.ToUpperInvariant() switch
         {
             "E" => Sponsor_Id.UnknownE,
             "S" => Sponsor_Id.UnknownS,
@@ -267,8 +267,8 @@ record ContactRelatedSponsor : LegacyBase<string>
     private static ContactRelatedSponsor Parser(DataReaderParserContext Context) =>
         new()
         {
-            Id = Context.ContactId(),
-            Person_Id = Context.ContactId(),
+            Id = Context.ContactId("Person_PersonID"),
+            Person_Id = Context.ContactId("Person_PersonID"),
             Company_Id = Context.TryParseString("Company_PersonID", true),
             Sponsor_Ind = Sponsor_Ids.Parse(Context.TryParseString("Sponsor_Ind", true)),
             Created_At = Context.Created_At("CreatedDate"),
