@@ -42,10 +42,10 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
 
 		return Output;
 	}
-	protected static (string PlainText, string MarkupText) GetText(string Input, bool IsPlainText)
+	protected static (string MarkupText, string PlainText) GetText(string Input, bool IsPlainText)
 	{
 		Input = Input.Coalesce();
-		(string PlainText, string MarkupText) Output = (Input, Input);
+		(string MarkupText, string PlainText) Output = (Input, Input);
 
 		if (IsPlainText == false)
 		{
