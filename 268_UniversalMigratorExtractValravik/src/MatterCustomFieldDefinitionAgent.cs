@@ -36,7 +36,7 @@ namespace UniversalMigrator.Extract.Valravik.Agents
         CustomFieldDefinitionJsonTypeControl.vPresetDropDown => MigrationDbContextTables.CustomFieldPresetPacket,
         CustomFieldDefinitionJsonTypeControl.vTextArea => CustomFieldDefinitionPacketKind.TextArea,
         CustomFieldDefinitionJsonTypeControl.vPresetMulti => MigrationDbContextTables.CustomFieldPresetPacket,
-        CustomFieldDefinitionJsonTypeControl.vStatusList => CustomFieldDefinitionPacketKind.Money,
+        CustomFieldDefinitionJsonTypeControl.vStatusList => CustomFieldDefinitionPacketKind.TextLine,
         CustomFieldDefinitionJsonTypeControl.vNumberBox => CustomFieldDefinitionPacketKind.Number,
         CustomFieldDefinitionJsonTypeControl.vWebSite => CustomFieldDefinitionPacketKind.TextLine,
         CustomFieldDefinitionJsonTypeControl.vPhone => CustomFieldDefinitionPacketKind.TextLine,
