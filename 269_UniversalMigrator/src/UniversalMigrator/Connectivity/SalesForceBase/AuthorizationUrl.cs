@@ -41,7 +41,7 @@ public static class AuthorizationUrl
             // Each value is URL-encoded before insertion, so a key, redirect or state containing
             // '&', '=' or spaces cannot break the query string. A null redirect URI or state
             // leaves its parameter present but empty.
-            Result = $"{AuthorizationUri}?response_type=token&client_id={EncodedKey}&sidirectUri={EncodedRedirectUri }&state={EncodedState}";
+            Result = $"{AuthorizationUri}?response_type=token&client_id={EncodedKey}&redirect_uri={EncodedRedirectUri }&state={EncodedState}";
         }
 
         return Result;
