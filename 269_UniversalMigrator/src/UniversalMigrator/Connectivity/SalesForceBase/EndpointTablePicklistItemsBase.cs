@@ -17,14 +17,14 @@ namespace UniversalMigrator.Connectivity.SalesForceBase
 
         /// <summary>
         /// EmailMessage status is held as numeric codes in string form, not as labels. The property
-        /// order here does not follow the code order.
+        /// order here follows the code order.
         /// </summary>
-        public static string EmailMessage_Status_New { get; } = "3";
-        public static string EmailMessage_Status_Read { get; } = "2";
-        public static string EmailMessage_Status_Replied { get; } = "1";
-        public static string EmailMessage_Status_Sent { get; } = "5";
+        public static string EmailMessage_Status_New { get; } = "0";
+        public static string EmailMessage_Status_Read { get; } = "1";
+        public static string EmailMessage_Status_Replied { get; } = "2";
+        public static string EmailMessage_Status_Sent { get; } = "3";
         public static string EmailMessage_Status_Forwarded { get; } = "4";
-        public static string EmailMessage_Status_Draft { get; } = "0";
+        public static string EmailMessage_Status_Draft { get; } = "5";
 
         public static string EmailMessageRelation_Type_ToAddress { get; } = "ToAddress";
         public static string EmailMessageRelation_Type_CcAddress { get; } = "CcAddress";
