@@ -9,8 +9,8 @@ namespace UniversalMigrator.Connectivity.SalesForceBase;
 public class SalesforceValidForConverter : JsonConverter<ImmutableHashSet<int>>
 {
     /// <summary>
-    /// Each set bit i becomes index i. BitArray numbers bits least-significant first within each
-    /// byte, so byte 0x05 gives {0, 2}. Null input returns null.
+    /// Each set bit i becomes index i. Bits are numbered most-significant first within each
+    /// byte, so byte 0x05 gives {5, 7}. Null input returns null.
     /// </summary>
     public static ImmutableHashSet<int> FromBase64String(string Input)
     {
@@ -22,7 +22,7 @@ public class SalesforceValidForConverter : JsonConverter<ImmutableHashSet<int>>
             var BitArray = new BitArray(Convert.FromBase64String(Base64String));
             for (int i = 0; i < BitArray.Length; i++)
             {
-                if (BitArray[i]) { values.Add(i); }
+                if (BitArray[(i & ~7) | (7 - (i & 7))]) { values.Add(i); }
             }
             x = values.ToImmutableHashSet();
         }
@@ -76,7 +76,7 @@ public class SalesforceValidForConverter : JsonConverter<ImmutableHashSet<int>>
             {
                 int byteIndex = i / 8;
                 int bitIndex = i % 8;
-                ret[byteIndex] |= (byte)(1 << bitIndex);
+                ret[byteIndex] |= (byte)(0x80 >> bitIndex);
             }
         }
         return ret;
