@@ -1,4 +1,5 @@
 using System.Text.Json;
+using System.Text.Json.Serialization;
 
 namespace UniversalMigrator.Connectivity.SalesForceBase;
 
@@ -32,6 +33,7 @@ public record SchemaJsonChildRelationship : JsonRecord
         init;
     }
 
+    [JsonPropertyName("restrictedDelete")]
     public bool RestrictedDetete
     {
         get;
