@@ -107,15 +107,12 @@ internal class MatterDocumentFileAgent : Agent<DocumentFile, Include_Any>
 
         if (Include_DocumentFileVersion.IsEnabled())
         {
-            PacketStatus assignCurrent = PacketStatus.None;
-
             foreach (var node in versionTree)
             {
                 string finalPath = GetContentPath(root, node.Version.RelativePath);
-                // A version's status comes from what was seen before it in display order. Versions
-                // listed after the one matching CurrentVersionId are marked Current; that version
-                // and the ones before it are not.
-                PacketStatus packetStatus = assignCurrent;
+                // The version matching CurrentVersionId is marked Current; the other versions are
+                // not.
+                PacketStatus packetStatus = node.Version.VersionId == Input.CurrentVersionId ? PacketStatus.Current : PacketStatus.None;
 
                 if (node.Version.IsDeleted)
                 {
@@ -137,13 +134,6 @@ internal class MatterDocumentFileAgent : Agent<DocumentFile, Include_Any>
                 }
                 .WithMeta(node.Version, TargetTimeZone)
                 .Create();
-
-                // This check runs after the yield, so the matching version keeps the earlier
-                // status and only the versions after it change.
-                if (node.Version.VersionId == Input.CurrentVersionId)
-                {
-                    assignCurrent = PacketStatus.Current;
-                }
             }
         }
 
