@@ -126,8 +126,8 @@ internal class CustomFieldValueAgent : Agent<CustomFieldValuePacket, Include_Any
             }
 
             // Every converted value is sent as text, so a checkbox becomes "True" or "False" and a
-            // number uses the current culture's formatting, for example 12.5 becomes "12.5".
-            var CustomFieldValue = $"{CustomFieldValue1}";
+            // number uses invariant formatting, for example 12.5 becomes "12.5".
+            var CustomFieldValue = FormattableString.Invariant($"{CustomFieldValue1}");
 
             var PostCustomField = new CustomFieldValueCommand()
             {
