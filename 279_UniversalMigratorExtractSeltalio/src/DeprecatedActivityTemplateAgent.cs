@@ -42,7 +42,7 @@ class DeprecatedActivityTemplateAgent : Agent<SeltalioJson.TaskTypeJson, Agents.
 					Id = legacyId,
 					ReferenceCode = Input.Name ?? throw new InvalidOperationException(),
 					Subject = Input.Name ?? throw new InvalidOperationException(),
-					Description = Input.seltalio_pm__Description__c ?? throw new InvalidOperationException()
+					Description = Input.seltalio_pm__Description__c ?? string.Empty
 				},
 				Source =
 				{
@@ -66,7 +66,7 @@ class DeprecatedActivityTemplateAgent : Agent<SeltalioJson.TaskTypeJson, Agents.
 					Id = legacyId,
 					ReferenceCode = Input.Name ?? throw new InvalidOperationException(),
 					Subject = Input.Name ?? throw new InvalidOperationException(),
-					Description = Input.seltalio_pm__Description__c ?? throw new InvalidOperationException()
+					Description = Input.seltalio_pm__Description__c ?? string.Empty
 				},
 				Source =
 				{
