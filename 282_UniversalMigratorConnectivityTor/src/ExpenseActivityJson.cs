@@ -1,4 +1,5 @@
 using System;
+using System.Text.Json;
 using System.Text.Json.Serialization;
 using UniversalMigrator.Connectivity;
 using UniversalMigrator.Connectivity.DynamicsBase;
@@ -90,6 +91,7 @@ public record ExpenseActivityJson : AuditBaseJson
     /// "curo_adjustedamount" reads as zero rather than as absent.
     /// </summary>
     [JsonPropertyName("curo_adjustedamount")]
+    [JsonConverter(typeof(NullAsZeroDecimalConverter))]
     public decimal Amount_Adjusted { get; init; }
 
     [JsonPropertyName("curo_adjustedamount_base")]
@@ -97,4 +99,13 @@ public record ExpenseActivityJson : AuditBaseJson
 
     [JsonPropertyName("curo_usedamount")]
     public decimal? Amount_Used { get; init; }
+
+    private sealed class NullAsZeroDecimalConverter : JsonConverter<decimal>
+    {
+        public override decimal Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+            => reader.TokenType == JsonTokenType.Null ? 0m : reader.GetDecimal();
+
+        public override void Write(Utf8JsonWriter writer, decimal value, JsonSerializerOptions options)
+            => writer.WriteNumberValue(value);
+    }
 }
