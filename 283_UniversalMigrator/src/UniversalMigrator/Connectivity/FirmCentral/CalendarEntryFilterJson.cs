@@ -43,7 +43,7 @@ namespace UniversalMigrator.Connectivity.FirmCentral
 				{
 				string Guid = PrismGuid;
 				// The guid is inserted as given, with no normalising or escaping.
-				Result = $"prism_guid:'{Guid}";
+				Result = $"prism_guid:'{Guid}'";
 				}
 			return Result;
 			}
