@@ -100,7 +100,7 @@ namespace UniversalMigrator.Extract.TimeMatters.Agents
                         Date = Date,
                         IsBillable = Is_Billable,
                         Total = { Override = Total },
-                        Unit = { Rate = Input.Rate, Count = (decimal)Input.Duration_Default.TotalHours },
+                        Unit = { Rate = Input.Rate, Count = (decimal)Duration.TotalHours },
                         Parent = PolymorphicIds.From(Matter_Id, MigrationDbContextTables.MatterPacket),
                         ArInvoice = { Id = Invoice_Id },
                         ExpenseActivityTemplate = { Id = ActivityCategoryId },
