@@ -79,7 +79,7 @@ internal class MatterAgent : Agent<Matter, Include_Any>
         if (FlagOptions.IsEnabled(Include_MatterNote)) {
             yield return new Frame<NotePacket>() {
                 Original = {
-                    Id = Frame.AggregateId(NewGuid(), Input.Id),
+                    Id = Frame.AggregateId(nameof(Input.Memo), Input.Id),
                     Description = TextMember.FromText(Input.Memo),
                     Parent = PolymorphicIds.From(matterId, matterType),
                     Created = {
