@@ -77,13 +77,13 @@ class PhoneCommunicationAgent : Agent<PhoneCommunication, Include_Any>
             // contact-info sources.
             var participants = new (string Id, CommunicationParticipatingPacketRole Role, string? name, string? phoneNumber)[]
             {
-                (Data.NewId(), CommunicationParticipatingPacketRole.Sender, Input.From_Person, Data.NewId()),
-                (Data.NewId(), CommunicationParticipatingPacketRole.Sender, Input.From_Company, Data.NewId()),
-                (Data.NewId(), CommunicationParticipatingPacketRole.Recipient, Input.To_Person, Data.NewId()),
-                (Data.NewId(), CommunicationParticipatingPacketRole.Recipient, Input.To_Company, Data.NewId()),
-                (Data.NewId(), CommunicationParticipatingPacketRole.ContactInfoSource, Data.NewId(), Input.Phone1),
-                (Data.NewId(), CommunicationParticipatingPacketRole.ContactInfoSource, Data.NewId(), Input.Phone2),
-                (Data.NewId(), CommunicationParticipatingPacketRole.ContactInfoSource, Data.NewId(), Input.Phone3),
+                (Data.NewId(), CommunicationParticipatingPacketRole.Sender, Input.From_Person, string.Empty),
+                (Data.NewId(), CommunicationParticipatingPacketRole.Sender, Input.From_Company, string.Empty),
+                (Data.NewId(), CommunicationParticipatingPacketRole.Recipient, Input.To_Person, string.Empty),
+                (Data.NewId(), CommunicationParticipatingPacketRole.Recipient, Input.To_Company, string.Empty),
+                (Data.NewId(), CommunicationParticipatingPacketRole.ContactInfoSource, string.Empty, Input.Phone1),
+                (Data.NewId(), CommunicationParticipatingPacketRole.ContactInfoSource, string.Empty, Input.Phone2),
+                (Data.NewId(), CommunicationParticipatingPacketRole.ContactInfoSource, string.Empty, Input.Phone3),
             };
 
             foreach (var participant in participants)
