@@ -58,7 +58,13 @@ namespace UniversalMigrator.Extract.TimeMatters.Legacy
                     + (IsBidirectional_ ? $$"""
 
                     UNION
-                    SELECT * FROM [{{RelatedRecordType_}}_{{PrimaryRecordType_}}] AS [May]
+                    SELECT
+                        [Metadata].[Id]         AS 'PrimaryId',
+                        [May].[{{RelatedRecordType_}}_UUID] AS 'RelatedId',
+                        [May].[{{RelatedRecordType_}}_ADDRESS_Field] AS 'Field',
+                        NULL AS 'RCode' -- NO_RCODE_FIELD
+                      FROM
+                        [{{Schema_}}].[{{RelatedRecordType_}}_{{PrimaryRecordType_}}] AS [May]
                     """ : string.Empty);
 
                 // Rows are read lazily as the sequence is enumerated; the token is passed through
