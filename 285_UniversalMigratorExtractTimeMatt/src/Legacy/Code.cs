@@ -47,7 +47,7 @@ internal record Code : LegacyRecord<string>
             {UniversalMigrator.Storage.Statements.SchemaNotation.Code.Type.TryParseString_AsSelect()}, -- Cannot be null due to nature of the get list query
             {UniversalMigrator.Storage.Statements.SchemaNotation.Code.DescriptionRaw.TryParseString_AsSelect()},
             {UniversalMigrator.Storage.Statements.SchemaNotation.Code.Subject.TmDescription_AsSelect()},
-            {UniversalMigrator.Storage.Statements.SchemaNotation.Code.Subject.TmDescription_AsSelect()}
+            {UniversalMigrator.Storage.Statements.SchemaNotation.Code.Id.TmCCode_AsSelect()}
         FROM [{Schema}].[{UniversalMigrator.Storage.Statements.SchemaNotation.Code.SchemaName}]
         ORDER BY [{UniversalMigrator.Storage.Statements.SchemaNotation.Code.Id.FullName}]
         """, Token);
