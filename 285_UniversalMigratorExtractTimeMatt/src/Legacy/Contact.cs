@@ -71,7 +71,7 @@ internal record Contact : ExtendableRecord
     private static Contact Parser(DataReaderParserContext Context) => new()
     {
         Id = Context.TmId(UniversalMigrator.Storage.Statements.SchemaNotation.Contact.Id),
-        IsCompany = Context.TryParseText(UniversalMigrator.Storage.Statements.SchemaNotation.Contact.IsCompany, true).Equals(new string[] { UniversalMigrator.Storage.Statements.SchemaNotation.Contact.IsCompany.TmC }),
+        IsCompany = Context.TryParseText(UniversalMigrator.Storage.Statements.SchemaNotation.Contact.IsCompany, true).Equals(UniversalMigrator.Storage.Statements.SchemaNotation.Contact.IsCompany.TmC),
         Memo = Context.TmMemo(UniversalMigrator.Storage.Statements.SchemaNotation.Contact.Memo),
         Display_Number = Context.TryParseString(UniversalMigrator.Storage.Statements.SchemaNotation.Contact.Display_Number, true),
         FullName = Context.TryParseString(UniversalMigrator.Storage.Statements.SchemaNotation.Contact.FullName, true),
