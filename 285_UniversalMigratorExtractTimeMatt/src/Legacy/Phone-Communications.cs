@@ -117,8 +117,8 @@ internal record PhoneCommunication : LegacyRecord<String>
                  pc_crtime as [timeGmtCreated],
                  pc_chdate as [dateGmtUpdated],
                  pc_chtime as [timeGmtUpdated]
-             from [{SafeSchema}].PhoneEvents
-             inner join [{SafeSchema}].PhoneMsg on era.[phonemessagefk] = web. [pf]
+             from [{SafeSchema}].PhoneEvents era
+             inner join [{SafeSchema}].PhoneMsg web on era.[phonemessagefk] = web. [pf]
              where pe_ctck <> '+SYSTEM' and pe_ctck <> '+GROUP' and pe_ctck <> 'NOTICES' and pe_ctck <> 'SOL'
             order by (cast(pe_pfk as varchar)), pe_seq desc, pc_dateofcall desc
             """";
