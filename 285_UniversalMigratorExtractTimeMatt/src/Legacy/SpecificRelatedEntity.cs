@@ -62,7 +62,13 @@ namespace UniversalMigrator.Extract.TimeMatters.Legacy
                     + (IsBidirectional_ ? $$"""
 
                     UNION
-                    SELECT * FROM [{{RelatedRecordType_}}_{{PrimaryRecordType_}}] AS [May]
+                    SELECT
+                        [May].[{{RelatedRecordType_}}_ID]         AS 'PrimaryId',
+                        [May].[{{RelatedRecordType_}}_UUID] AS 'RelatedId',
+                        [May].[{{RelatedRecordType_}}_ADDRESS_Field] AS 'Field',
+                        [May].[{{RelatedRecordType_}}_RCode] AS 'RCode'
+                      FROM
+                        [{{Schema_}}].[{{RelatedRecordType_}}_{{PrimaryRecordType_}}] AS [May]
                     """ : string.Empty)
                 ;
 
