@@ -22,7 +22,7 @@ namespace UniversalMigrator.Connectivity.CenterBase
         }
 
         /// <summary>
-        /// This reproduces the record format, for example "ApiClientToken { ... AspxAuth = value
+        /// This reproduces the record format, for example "ApiClientToken { ... AspxAuth = ***
         /// }". PrintMembers always returns true, so a space always comes before the closing brace.
         /// </summary>
         public override string ToString()
@@ -51,7 +51,7 @@ namespace UniversalMigrator.Connectivity.CenterBase
 
             builder.Append(nameof(AspxAuth));
             builder.Append(" = ");
-            builder.Append(AspxAuth);
+            builder.Append(AspxAuth.IsNotBlank() ? "***" : null);
 
             return true;
         }

@@ -22,5 +22,5 @@ public record System : DisplayRecord
 
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) => base.GetDebuggerDisplayBuilder(Builder)
         .Type.Add(Name)
-        .Data.AddNameValue(Username, Password);
+        .Data.AddNameValue(Username, Password.IsNotBlank() ? "***" : null);
 }

@@ -12,11 +12,11 @@ public record AccessTokenResponseJson : DisplayRecord
     public string Refresh_Token { get; init; } = /*lang=json,strict*/ "";
 
     /// <summary>
-    /// Only the access token appears in the debugger display.
+    /// Only the access token appears in the debugger display, masked.
     /// </summary>
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
         base
         .GetDebuggerDisplayBuilder(Builder)
-        .Data.Add(Access_Token)
+        .Data.Add(Access_Token.IsNotBlank() ? "***" : null)
         ;
 }

@@ -19,5 +19,5 @@ public record TokenResponseJson : JsonBase
     
     /// <inheritdoc/>
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
-        => base.GetDebuggerDisplayBuilder(Builder).Data.Add(Token);
+        => base.GetDebuggerDisplayBuilder(Builder).Data.Add(Token.IsNotBlank() ? "***" : null);
 }
