@@ -287,7 +287,7 @@ namespace UniversalMigrator.Extract.Zoho.WorkDrive.Agents
                         Result = await ApiClient
                             .WorkDrive
                             .WithFileId(Version.Attributes?.Resource_Id ?? string.Empty)
-                            .WithVersion($"{Version.Attributes?.Version_Number}")
+                            .WithVersion(System.FormattableString.Invariant($"{Version.Attributes?.Version_Number}"))
                             .Download()
                             .DownloadAsync(InputContext.Token)
                             .DefaultAwait();
