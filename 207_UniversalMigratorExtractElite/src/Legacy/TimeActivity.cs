@@ -144,7 +144,7 @@ namespace UniversalMigrator.Extract.Elite.Legacy
                 MatterId = Context.TryParseString("Matter_FileNo", ignoreCase: true),
                 UserId = Context.TryParseString("UserID", ignoreCase: true),
                 StatusId = Context.TryParseString("Status", ignoreCase: true),
-                InvoiceId = Context.TryParseLong("InvoiceNum"),
+                InvoiceId = Context.TryParseLong("InvoiceNum").ZeroIsNull(),
                 Worked_Date = Context.TryParseDateTime("Worked_Date"),
                 Worked_Hours = Context.TryParseTimeSpan("Worked_Hours", TimeSpanFormat.Hours),
                 Worked_Rate = Context.TryParseDecimal("Worked_Amount"),
