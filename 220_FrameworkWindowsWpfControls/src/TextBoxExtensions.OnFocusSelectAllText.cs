@@ -29,12 +29,12 @@ namespace Framework.Windows.Wpf.Controls
                 {
                     // Both handlers are always removed first, so false detaches them and repeated
                     // true values never stack.
-                    This.RemoveHandler(UIElement.GotFocusEvent, V1_GotFocus);
-                    This.RemoveHandler(UIElement.PreviewMouseDownEvent, V1_PreviewMouseDown);
+                    This.RemoveHandler(UIElement.GotFocusEvent, new RoutedEventHandler(V1_GotFocus));
+                    This.RemoveHandler(UIElement.PreviewMouseDownEvent, new MouseButtonEventHandler(V1_PreviewMouseDown));
                     if (e.NewValue is bool newValue && newValue)
                     {
-                        This.AddHandler(UIElement.GotFocusEvent, V1_GotFocus, true);
-                        This.AddHandler(UIElement.PreviewMouseDownEvent, V1_PreviewMouseDown, true);
+                        This.AddHandler(UIElement.GotFocusEvent, new RoutedEventHandler(V1_GotFocus), true);
+                        This.AddHandler(UIElement.PreviewMouseDownEvent, new MouseButtonEventHandler(V1_PreviewMouseDown), true);
                     }
                 }
             }
