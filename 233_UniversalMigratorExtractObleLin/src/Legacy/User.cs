@@ -91,7 +91,7 @@ namespace UniversalMigrator.Extract.ObleLin.Legacy
         /// <summary>
         /// The whole table is read into one record per row. Every string column is read through
         /// TryParseString with a second argument of true. The updated-by login is read from the
-        /// CreatedBy column, the same column used for the created-by login.
+        /// LastModifiedBy column, beside DateLastModified.
         /// </summary>
         [SuppressMessage("Style", "IDE0060:Remove unused parameter", Justification = "Required by delegate signature")]
         private static User Parser(DataReaderParserContext Context) => new()
@@ -116,7 +116,7 @@ namespace UniversalMigrator.Extract.ObleLin.Legacy
             Created_At = Context.Created_At(TBLClockUser.DateCreated),
             Created_By_Login = Context.Created_By(TBLClockUser.CreatedBy),        
             Updated_At = Context.Updated_At(TBLClockUser.DateLastModified),
-            Updated_By_Login = Context.Created_By(TBLClockUser.CreatedBy),
+            Updated_By_Login = Context.Created_By(TBLClockUser.LastModifiedBy),
         };
 
         /// <summary>
