@@ -29,11 +29,11 @@ public class AttributePicklistEndpoint(ApiClient  Client) : Endpoint(Client)
 		{
 			// Keys are normalized before URL-encoding so the address matches the normalized key
 			// sent in the body by AddAsync.
-			var parent = HttpUtility.UrlEncode(AttributeHelpers.NormalizeKey(ParentKey));
+			var parent = Uri.EscapeDataString(AttributeHelpers.NormalizeKey(ParentKey));
 			rel += $"/{parent}";
 		}
 
-		var item = HttpUtility.UrlEncode(AttributeHelpers.NormalizeKey(ItemKey));
+		var item = Uri.EscapeDataString(AttributeHelpers.NormalizeKey(ItemKey));
 
 		rel += $"/{item}";
 
