@@ -54,7 +54,7 @@ internal record Intake : ContactBase
         Category = Context.TryParseLong(intake.category_id),
         Notes = Context.TryParseString(intake.additional_info),
 
-        Custom_Contact_Alt_DateOfBirth = Context.TryParseDateOnly(intake.alt_date_of_birth),
+        Custom_Contact_Alt_DateOfBirth = Context.TryParseDateOnly(intake.alt_date_of_birth).OldIsNull(),
         Custom_Contact_Birth_Date = Context.TryParseDateOnly(intake.birth_date).OldIsNull(),
         Custom_Contact_Consulted_Date = Context.TryParseDateOnly(intake.consulted_date).OldIsNull(),
         Custom_Contact_Agreed = Context.TryParseBoolYN(intake.agreed),

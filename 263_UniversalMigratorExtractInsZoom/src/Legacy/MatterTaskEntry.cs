@@ -127,7 +127,7 @@ internal static class MatterTaskEntryStatuses
     /// </summary>
     internal static MatterTaskEntryStatus Parse(
         string Input)
-        => Input.ToUpperInvariant() switch
+        => Input?.ToUpperInvariant() switch
         {
             "C" => MatterTaskEntryStatus.Completed,
             "I" => MatterTaskEntryStatus.Incomplete,
