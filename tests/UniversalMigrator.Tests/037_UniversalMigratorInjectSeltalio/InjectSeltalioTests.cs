@@ -121,6 +121,7 @@ public sealed class InjectSeltalioTests : IDisposable
 				[("seltalio_pm__lit_Note__c", "seltalio_pm__Topic__c")] = ["Call", "Meeting"],
 				[("Event", "seltalio_pm__Event_Type__c")] = ["Hearing", "Deadline"],
 				[("seltalio_pm__Role__c", "seltalio_pm__Role_Category__c")] = ["Client", "Opponent", "Other"],
+				[("EmailMessage", "Status")] = ["0", "1", "2", "3", "4", "5"],
 			},
 		};
 		await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions
@@ -183,6 +184,8 @@ public sealed class InjectSeltalioTests : IDisposable
 			Writes[27..35].Select(x => (x.Id, x.Fields["WhatId"])).Order());
 		// The contact taking part in an e-mail is among its addresses.
 		Assert.Equal("bob@roe.test", Link("EmailMessage", "ToAddress", "Offer", "Subject"));
+		// An e-mail is created as a draft, status code 5 of Salesforce's e-mail status list.
+		Assert.Equal("5", Link("EmailMessage", "Status", "Offer", "Subject"));
 		var Bills = await All<ArInvoicePacket>();
 		Assert.Equal(new[] { (Id(Bills, "i1"), Id(Matters, "m1")), (Id(Bills, "i2"), Id(Matters, "m2")) }.Order(), Writes.Where(x => x.Table == "seltalio_pm__Bill__c").Select(x => (x.Id, x.Fields["seltalio_pm__Matter__c"])).Order());
 		Assert.Equal(new[] { ("Call", Id(Matters, "m2"), ""), ("Copies", Id(Matters, "m1"), Id(Bills, "i1")), ("Courier", Id(Matters, "m2"), ""), ("Drafting", Id(Matters, "m1"), Id(Bills, "i1")) }.Order(),
