@@ -51,7 +51,7 @@ public sealed class ExtractVimeoTests : IDisposable
 			["/users/8/projects"] = """{"data":[{"folder":{"uri":"/users/8/projects/80","name":"Ads"}}]}""",
 			["/users/8/projects/80/items"] = """
 				{"data":[{"video":{"uri":"/videos/800","name":"Spot","description":"","duration":30,
-				 "download":[{"quality":"sd","rendition":"540p","type":"video/mp4","width":960,"height":540,"fps":25,"size":5,"link":"https://files.test/800-sd.mp4","created_time":"2024-03-03T10:00:00Z"}]}}]}
+				 "download":[{"quality":"sd","rendition":"540p","type":"video/mp4","width":960,"height":540,"fps":25,"size":5,"link":"https://files.test/800","created_time":"2024-03-03T10:00:00Z"}]}}]}
 				""",
 		};
 
@@ -96,14 +96,15 @@ public sealed class ExtractVimeoTests : IDisposable
 		Assert.Equal([("7", "Ann Lee", "7"), ("8", "Bob Ray", "8")], (await Context.DbSet<MatterPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Subject, x.Final.ClientContact.Id)));
 		Assert.Equal([("70", "/Clips/", "7"), ("71", "/Raw/", "7"), ("80", "/Ads/", "8")], (await Context.DbSet<DocumentFolderPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Folder.RelativePath, x.Final.Parent.Id)));
 
-		// A video without downloads (the mistake) keeps its document, marked deleted; the others' extension is the largest download's.
+		// A video without downloads (the mistake) keeps its document, marked deleted; the others' extension is the largest download's,
+		// by its type where its link names none.
 		var Files = (await Context.DbSet<DocumentFilePacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Folder.RelativePath, x.Final.File.Name, x.Final.File.Extension, x.Final.Status, x.Final.Parent.Id));
 		Assert.Equal([("700", "/Clips/", "Intro", "mp4", PacketStatus.Active, "7"), ("701", "/Clips/", "Private", "", PacketStatus.Deleted, "7"), ("800", "/Ads/", "Spot", "mp4", PacketStatus.Active, "8")], Files);
 		Assert.Equal([("700", "First cut")], (await Context.DbSet<NotePacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Description.Text)));
 
 		// Every download is a version, smallest first, with its bytes in the cache and its size and rate as field values.
 		var Versions = (await Context.DbSet<DocumentFileVersionPacket>().ToListAsync()).OrderBy(x => x.Final.DocumentFile.Id).ThenBy(x => x.Final.DisplayOrder).ToList();
-		Assert.Equal([("700", 0L, "/700-sd.mp4"), ("700", 1L, "/700-hd.mp4"), ("800", 0L, "/800-sd.mp4")], Versions.Select(x => (x.Final.DocumentFile.Id, x.Final.DisplayOrder ?? -1, File.ReadAllText(x.Final.Content.FromPath))));
+		Assert.Equal([("700", 0L, "/700-sd.mp4"), ("700", 1L, "/700-hd.mp4"), ("800", 0L, "/800")], Versions.Select(x => (x.Final.DocumentFile.Id, x.Final.DisplayOrder ?? -1, File.ReadAllText(x.Final.Content.FromPath))));
 		var Values = await Context.DbSet<CustomFieldValuePacket>().ToListAsync();
 		Assert.Equal(["00:00:05", "00:00:30", "00:01:30"], Values.Where(x => x.Final.Parent.Type == MigrationDbContextTables.DocumentFilePacket).Select(x => x.Final.Value).Order());
 		Assert.Equal(["1080", "360", "540"], Values.Where(x => x.Final.CustomFieldDefinition.Id.EndsWith(CustomFieldDefinitionPacketNames.Height)).Select(x => x.Final.Value).Order());
