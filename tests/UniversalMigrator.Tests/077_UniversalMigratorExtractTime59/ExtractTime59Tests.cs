@@ -43,11 +43,11 @@ public sealed class ExtractTime59Tests : IDisposable
 			CREATE TABLE contact_notes (IDContactsID, ClientID, Description);
 			INSERT INTO contact_notes VALUES (11, 1, 'Pays late'), (12, 2, 'Moved away');
 			CREATE TABLE activity (ActivityId, UserId, ContactId, MatterId, TimekeeperId, Date, Description, Overriden, Taxable, Free, TimerUserId, Timestamp, Duration, Utbms_Activity, Utbms_Task);
-			INSERT INTO activity VALUES (30, 7, 1, 20, 0, '2024-03-01', 'Drafting', 250, 0, 0, 0, 1, 90, '', ''), (31, 8, 2, 21, 0, '2024-03-02', 'Filing', 100, 0, 0, 0, 1, 30, '', '');
+			INSERT INTO activity VALUES (30, 7, 1, 20, 0, '2024-03-01', 'Drafting', 250.75, 0, 0, 0, 1, 90, '', ''), (31, 8, 2, 21, 0, '2024-03-02', 'Filing', 100, 0, 0, 0, 1, 30, '', '');
 			CREATE TABLE ExpenseActivityTemplate (ExpenseActivityTemplateID, UserID, Subject, Description, UnitPrice, Timestamp);
 			INSERT INTO ExpenseActivityTemplate VALUES (60, 7, 'Copies', 'Photocopies', 1, 1), (61, 7, 'Postage', 'Stamps', 2, 1);
 			CREATE TABLE ExpenseActivity (ExpenseActivityID, UserID, ClientID, MatterID, ExpDate, ExpenseActivityTemplateID, Description, Quantity, UnitPrice, Total_Override, IsTaxable, TimerUserID, Timestamp, UTBMS_Expense);
-			INSERT INTO ExpenseActivity VALUES (70, 7, 1, 20, '2024-03-03', 60, 'Copies of lease', 10, 1, 10, 0, 0, 1, ''), (71, 8, 2, 21, '2024-03-04', 61, 'Stamps', 3, 2, 6, 0, 0, 1, '');
+			INSERT INTO ExpenseActivity VALUES (70, 7, 1, 20, '2024-03-03', 60, 'Copies of lease', 10, 1, 10, 0, 0, 1, ''), (71, 8, 2, 21, '2024-03-04', 61, 'Stamps', 2.5, 0.6, 1.5, 0, 0, 1, '');
 			CREATE TABLE FeeActivity (FeeActivityID, InvoiceID, MatterID, MatterDescription, FeeRate, Description, Timestamp);
 			INSERT INTO FeeActivity VALUES (80, 50, 20, 'Lease', 300, 'Flat fee', 1), (81, 51, 21, 'Will', 150, 'Review fee', 1);
 			""";
@@ -209,12 +209,12 @@ public sealed class ExtractTime59Tests : IDisposable
 			(await Context.DbSet<NotePacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Parent.Type, x.Final.Description.Text)).Order());
 
 		// Time entries and expenses on their matters, against the invoice that bills them or none
-		// (an unbilled expense under the literal invoice id "unknown"); fees against their
-		// invoices; the expense templates.
-		Assert.Equal([("20", "50", "Drafting", 250m, TimeSpan.FromMinutes(90)), ("21", "", "Filing", 100m, TimeSpan.FromMinutes(30))],
+		// (an unbilled expense under the literal invoice id "unknown"), their amounts with the
+		// fractions; fees against their invoices; the expense templates.
+		Assert.Equal([("20", "50", "Drafting", 250.75m, TimeSpan.FromMinutes(90)), ("21", "", "Filing", 100m, TimeSpan.FromMinutes(30))],
 			(await Context.DbSet<TimeActivityPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.ArInvoice.Id ?? "", x.Final.Description, x.Final.Total.Override, x.Final.Duration)).Order());
-		Assert.Equal([("20", "50", "Copies of lease", "60"), ("21", "unknown", "Stamps", "61")],
-			(await Context.DbSet<ExpenseActivityPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.ArInvoice.Id, x.Final.Description, x.Final.ExpenseActivityTemplate.Id)).Order());
+		Assert.Equal([("20", "50", "Copies of lease", "60", 10m, 1m, 10m), ("21", "unknown", "Stamps", "61", 2.5m, 0.6m, 1.5m)],
+			(await Context.DbSet<ExpenseActivityPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.ArInvoice.Id, x.Final.Description, x.Final.ExpenseActivityTemplate.Id, x.Final.Unit.Count, x.Final.Unit.Rate, x.Final.Total.Override)).Order());
 		Assert.Equal([("60", "Copies"), ("61", "Postage")], (await Context.DbSet<ExpenseActivityTemplatePacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
 		Assert.Equal([("20", "50", "Flat fee"), ("21", "51", "Review fee")], (await Context.DbSet<FeeActivityPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.ArInvoice.Id, x.Final.Description)).Order());
 
