@@ -162,7 +162,7 @@ public sealed class ExtractWinvantageTests : IDisposable
 			(await Rows<CustomFieldValuePacket>()).Where(x => x.Id.StartsWith("CL") || x.Id.EndsWith("Gender")).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Value)));
 		Assert.Equal(["Hourly", "Hourly"], (await Rows<CustomFieldValuePacket>()).Where(x => x.Final.CustomFieldDefinition.Id.EndsWith("FeeType")).Select(x => x.Final.Value));
 		Assert.Equal(26, (await Rows<CustomFieldDefinitionPacket>()).Count);
-		Assert.Equal([("F1", "100", "File Number: F-12\nLocation: Basement\nBox: 7"), ("F2", "101", "File Number: F-13\nLocation: Attic\nBox_PackingString")],
+		Assert.Equal([("F1", "100", "File Number: F-12\nLocation: Basement\nBox: 7"), ("F2", "101", "File Number: F-13\nLocation: Attic")],
 			(await Rows<PhysicalDocumentPacket>()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Description)));
 
 		// A time entry without a matter (the mistake) stands under its client; staff are found by their name id.
