@@ -65,7 +65,7 @@ public sealed class ExtractObvanoTests : IDisposable
 					? """{"List":[{"StatementId":"s1","ClientId":"c1","sInvoiceNumber":"INV-1","dtStatementDate":"2024-03-01"},{"StatementId":"s2","ClientId":"c2","sInvoiceNumber":"INV-2","dtStatementDate":"2024-03-02"}]}"""
 					: """{"List":[]}""",
 				"/rest/report/getstatementsasdataset" => $"[{Report($"statement {(await Request.Content!.ReadAsStringAsync(Token)).Trim('[', ']', '"')}")}]",
-				"/rest/report/activity" => Report($"activity {Query["reportFileName"]}"),
+				"/rest/report/activity" => Report($"activity {Query["clientId"]}"),
 				_ => "[]",
 			};
 			return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Text, Encoding.UTF8, "application/json") };
@@ -107,8 +107,8 @@ public sealed class ExtractObvanoTests : IDisposable
 		Assert.Equal([("g1", "c1"), ("g2", "c2")], (await Rows<ContactCategoryParticipatingEntityPacket>()).Select(x => (x.Final.ContactCategory.Id, x.Final.Participant.Id)));
 		Assert.Equal([("c1", "ap@acme.test"), ("c1", "info@acme.test"), ("c2", "bills@stone.test"), ("c2", "bob@stone.test")], (await Rows<EmailAddressPacket>()).Select(x => (x.Final.Parent.Id, x.Final.Value)));
 		Assert.Equal([("c1", "555-0100"), ("c2", "555-0200")], (await Rows<PhoneAddressPacket>()).Select(x => (x.Final.Parent.Id, x.Final.PhoneNumber)));
-		// A client with no address of its own still gets one, its lines the code's missing-value text.
-		Assert.Equal([("c1", "1 Main St"), ("c1", "PO Box 1"), ("c2", "2 Elm St"), ("c2", "<MISSING>")],
+		// A client with no address of its own gets none; its billing address stays.
+		Assert.Equal([("c1", "1 Main St"), ("c1", "PO Box 1"), ("c2", "2 Elm St")],
 			(await Rows<PostalAddressPacket>()).Select(x => (x.Final.Parent.Id, x.Final.Street1)).OrderBy(x => x.Id).ThenBy(x => x.Street1, StringComparer.Ordinal));
 		Assert.Equal([("c1", "Key client")], (await Rows<NotePacket>()).Select(x => (x.Final.Parent.Id, x.Final.Description.Text)));
 		Assert.Equal([("m1", "7", "c1"), ("m2", "8", "c2")], (await Rows<MatterPacket>()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.ClientContact.Id)));
