@@ -48,14 +48,15 @@ public sealed class ExtractAbacusAccountingTests : IDisposable
 			CREATE TABLE BillDetail (RecptNo, ClientID, MatterID, Rdate, StmtNo, TotFees, TotHardCost, TotSoftCost, TotTax);
 			INSERT INTO BillDetail VALUES (1, 'C1', 'M1', '2024-02-10', 9, 300, 10, 5, 2), (2, 'C2', 'M2', '2024-02-11', 10, 60, 0, 0, 0);
 			CREATE TABLE ActTemplate (Code, EvenType, Subject);
-			INSERT INTO ActTemplate VALUES ('CPY', 'HardCosts', 'Copies'), ('MIL', 'SoftCosts', 'Mileage');
+			INSERT INTO ActTemplate VALUES ('CPY', 'HardCosts', 'Copies'), ('MIL', 'SoftCosts', 'Mileage'), ('FEE', 'Fees', 'Retainer');
 			CREATE TABLE Clients (MARTagKey, clientstatus);
 			INSERT INTO Clients VALUES ('C1', '0'), ('C2', '0');
 			CREATE TABLE Matters (MARTagKey, MatterTagKey, expenseactivitytemplateid, matterstatus);
-			INSERT INTO Matters VALUES ('C1', 'M1', 'CPY', '1'), ('C2', 'M2', 'MIL', '1');
+			INSERT INTO Matters VALUES ('C1', 'M1', 'CPY', '1'), ('C2', 'M2', 'MIL', '1'), ('C1', 'M3', 'FEE', '1');
 			CREATE TABLE Ledger (id, MatterTagKey, isdebit, date, invoice_DisplayNumber, invoice_Date, amount, text);
 			INSERT INTO Ledger VALUES (1, 'M1', 'True', '2024-02-05', 9, '2024-02-10', 12.5, 'Copies'), (2, 'M2', 'True', '2024-02-06', 10, '2024-02-11', 20, 'Mileage'),
-				(3, 'M1', 'True', '2024-03-05', 0, NULL, 4, 'Postage'), (4, 'M2', 'False', '2024-03-06', 0, NULL, 20, 'Refund');
+				(3, 'M1', 'True', '2024-03-05', 0, NULL, 4, 'Postage'), (4, 'M2', 'False', '2024-03-06', 0, NULL, 20, 'Refund'),
+				(5, 'M3', 'True', '2024-03-07', 0, NULL, 100, 'Retainer');
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -123,8 +124,8 @@ public sealed class ExtractAbacusAccountingTests : IDisposable
 		var Invoices = await Rows<ArInvoicePacket>();
 		Assert.Equal([("9", 317m, 17m), ("10", 60m, 60m)], Invoices.Select(x => (x.Final.ReferenceCode, x.Final.Total.Override, x.Final.Outstanding.Override)));
 		Assert.Equal(["C1,M1", "C2,M2"], (await Rows<ArInvoiceRelatedEntityPacket>()).Select(x => x.Final.RelatedTo.Id));
-		Assert.Equal([("CPY", "Copies"), ("MIL", "Mileage")], (await Rows<ExpenseActivityTemplatePacket>()).Select(x => (x.Id, x.Final.Subject)));
-		// Debits of the ledger are expenses of their matter and bill; one on no bill (the mistake) is unbilled; a credit is passed over.
+		Assert.Equal([("CPY", "Copies"), ("FEE", "Retainer"), ("MIL", "Mileage")], (await Rows<ExpenseActivityTemplatePacket>()).Select(x => (x.Id, x.Final.Subject)));
+		// Debits of the ledger are expenses of their matter and bill; one on no bill (the mistake) is unbilled; a credit and a debit under a fee template are passed over.
 		Assert.Equal([("1", "C1,M1", "CPY", "9"), ("2", "C2,M2", "MIL", "10"), ("3", "C1,M1", "CPY", null)],
 			(await Rows<ExpenseActivityPacket>()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.ExpenseActivityTemplate.Id, Invoices.SingleOrDefault(y => y.Id == x.Final.ArInvoice.Id)?.Final.ReferenceCode)));
 	}
