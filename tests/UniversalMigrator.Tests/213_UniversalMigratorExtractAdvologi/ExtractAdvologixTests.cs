@@ -239,6 +239,11 @@ public sealed class ExtractAdvologixTests : IDisposable
 					"""{"Id":"0Cv000000000001AAA","ContentVersionId":"068000000000001AAA","UserComment":"Signed"}""",
 					"""{"Id":"0Cv000000000002AAA","ContentVersionId":"068000000000002AAA","UserComment":"Draft"}""",
 				],
+				// The child items of a content folder, listed by their parent folder.
+				["/rest/public/v1/contentfolders/list/advanced"] =
+				[
+					"""{"Id":"07H000000000002AAA","Name":"Drafts","ParentContentFolderId":"07H000000000001AAA"}""",
+				],
 				["Lease__c"] =
 				[
 					"""{"Id":"a0L000000000001AAA","Name":"Unit 4","Rent__c":"1200"}""",
@@ -320,6 +325,8 @@ public sealed class ExtractAdvologixTests : IDisposable
 		Assert.Equal([("069000000000001AAA", "1", "bytes of 068000000000001AAA"), ("069000000000002AAA", "2", "bytes of 068000000000002AAA")],
 			(await Rows<DocumentFileVersionPacket>()).OrderBy(x => x.Id).Select(x => (x.Final.DocumentFile.Id, x.Final.ReferenceCode, File.ReadAllText(x.Final.Content.FromPath))));
 		Assert.Equal([(Lease, "069000000000001AAA"), (Estate, "069000000000002AAA")], (await Rows<UnmappedRelationshipPacket>()).OrderBy(x => x.Id).Select(x => (x.Final.Parent.Id, x.Final.Child.Id)));
+		// A folder's child item is kept as an unmapped entity holding the child's own data.
+		Assert.Equal([("07H000000000002AAA", "Drafts")], (await Rows<UnmappedEntityPacket>()).Select(x => (x.Id, JsonDocument.Parse(x.Source.Content).RootElement.GetProperty("Name").GetString())));
 
 		// The named custom object: its definition, rows and their field values; the fixed contact and
 		// matter fields and the described ones are field definitions, the picklists' values presets.
@@ -329,6 +336,8 @@ public sealed class ExtractAdvologixTests : IDisposable
 		var Definitions = await Rows<CustomFieldDefinitionPacket>();
 		Assert.Contains(Definitions, x => x.Id == "mm_mat_Matter,Trial_Date");
 		Assert.Contains(Definitions, x => x.Id == "mm_mat_Matter,a0M,advpm__Stage__c,mm_cst_CustomFieldPreset");
+		// A field the matter record reads itself (its name) is no custom field.
+		Assert.DoesNotContain(Definitions, x => x.Id.StartsWith("mm_mat_Matter,a0M,Name,"));
 		Assert.Equal(["Closed", "Closing", "Intake", "Litigation", "Open", "Probate"], (await Rows<CustomFieldPresetPacket>()).Select(x => x.Final.ReferenceCode).Order());
 	}
 }
