@@ -45,8 +45,8 @@ public sealed class ExtractJalravelTests : IDisposable
 	private static PolymorphicDatabaseInvoker Rows<T>(params T[] Items)
 		=> new FuncPolymorphicDatabaseInvoker<T> { Delegate = (_, _, _) => Items.ToAsyncEnumerable() };
 
-	private static ManyToMany Link(long LinkId, long ChildId, string Model)
-		=> new() { Parent = new() { LinkId = LinkId, AttributeId = "CLIENT", AttributeName = "Client" }, Child = new() { Id = ChildId, SqlClassModel = Model } };
+	private static ManyToMany Link(long LinkId, long ChildId, string Model, string Attribute = "CLIENT")
+		=> new() { Parent = new() { LinkId = LinkId, AttributeId = Attribute, AttributeName = Attribute }, Child = new() { Id = ChildId, SqlClassModel = Model } };
 
 	[Fact]
 	public async Task Extract_EveryKind_ThroughTheEngine()
@@ -96,7 +96,20 @@ public sealed class ExtractJalravelTests : IDisposable
 			Rows(new CustomAttributeValue { ObjectId = 5, Name = "Executor", Role = "Probate", Value = "Jane Smith" }, new CustomAttributeValue { ObjectId = 5, Name = "Estate", Role = "Probate", Value = "120000" },
 				new CustomAttributeValue { ObjectId = 5, Name = null, Role = null, Value = "unnamed" }),
 			// The client's group links two entities and a party; the lower entity id is its contact.
-			Rows(Link(40, 91, "ENTITY"), Link(40, 90, "ENTITY"), Link(40, 80, "PARTY")),
+			// Entity 92's party group holds party 81, whose members are entities 90 and 91.
+			Rows(Link(40, 91, "ENTITY"), Link(40, 90, "ENTITY"), Link(40, 80, "PARTY"), Link(50, 81, "PARTY", "ENTITY_PARTIES"), Link(60, 90, "ENTITY", "PARTY"), Link(60, 91, "ENTITY", "PARTY")),
+			Rows(new Entity
+			{
+				Id = 92, LinkId = null, PhoneAddressGroupId = null, PostalAddressGroupId = null, PartyGroupId = 50, Kind = EntityKind.Group, Name = "Smiths", DisplayName = "Smiths",
+				ActualName = "Smiths", OrgName = null, TradingName = null, BusinessNumber = null, OrgNumber = null, OrgType = null, Title = null, FirstName = null, MiddleName = null,
+				LastName = null, FullName = null, Birth_Date = null, Birth_Place = null, Death_IsDeceased = false, Death_Date = null, Death_Place = null, Prefix = null,
+				Email1 = null, Email2 = null, Website = null, Notes = null, Created_At = null, Updated_At = null,
+			}),
+			Rows(new Party { Id = 81, LinkId = null, EntityLinkId = 60, EntityParticipantRoleLinkId = null }),
+			// Folder 12 inside folder 11; each is filed under its own matter.
+			Rows(new DocumentFolder { Id = 11, Name = "Estate" }, new DocumentFolder { Id = 12, Name = "Drafts" }),
+			Rows(new IdContainingDocumentFolder { ParentId = 5, FolderId = 11 }, new IdContainingDocumentFolder { ParentId = 6, FolderId = 12 }),
+			Rows(new DocumentFolderContainingDocumentFolder { ParentFolderId = 11, ChildFolderId = 12 }),
 			Rows(new Matter
 			{
 				Id = 5, ClientId = 3, CourtId = null, ReferenceCode = "M-5", Subject = "M-5 - Smith estate", Category = "Probate", Instance = "",
@@ -135,6 +148,11 @@ public sealed class ExtractJalravelTests : IDisposable
 		Assert.Equal(("Smith estate", Module.AgentExtensions.GetEntityId(90), "Probate", PacketStatus.Open), (Matters[Module.AgentExtensions.GetMatterId(5)].Final.Subject, Matters[Module.AgentExtensions.GetMatterId(5)].Final.ClientContact.Id, Matters[Module.AgentExtensions.GetMatterId(5)].Final.PracticeArea.Id, Matters[Module.AgentExtensions.GetMatterId(5)].Final.Status));
 		Assert.Equal(("Smith lease", PacketStatus.Closed), (Matters[Module.AgentExtensions.GetMatterId(6)].Final.Subject, Matters[Module.AgentExtensions.GetMatterId(6)].Final.Status));
 		Assert.Equal(["Know-how", "Precedents"], Matters.Where(x => x.Key.StartsWith(Module.AgentExtensions.GetDocumentLibraryId(1)[..^1])).Select(x => x.Value.Final.Subject).Order());
+		// Each member of a party without roles is a group member; a folder's parent is its nearest filed matter.
+		Assert.Equal([Module.AgentExtensions.GetEntityId(90), Module.AgentExtensions.GetEntityId(91)],
+			(await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync()).Where(x => x.Final.Parent.Id == Module.AgentExtensions.GetEntityId(92)).Select(x => x.Final.Child.Id).Order());
+		Assert.Equal([(Module.AgentExtensions.GetDocumentFolderId(11), Module.AgentExtensions.GetMatterId(5)), (Module.AgentExtensions.GetDocumentFolderId(12), Module.AgentExtensions.GetMatterId(6))],
+			(await Context.DbSet<DocumentFolderPacket>().ToListAsync()).Where(x => x.Id.Contains("DocumentFolder")).Select(x => (x.Id, x.Final.Parent.Id)).Order());
 		var Category = Assert.Single(await Context.DbSet<CustomFieldCategoryPacket>().ToListAsync());
 		Assert.Equal((Module.AgentExtensions.GetCustomFieldGroupId(MigrationDbContextTables.MatterPacket, "TBLPROBATE", "Estate"), "Estate", "Estate details"),
 			(Category.Id, Category.Final.Subject, Category.Final.Description));
