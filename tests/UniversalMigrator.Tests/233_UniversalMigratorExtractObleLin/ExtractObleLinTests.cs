@@ -153,12 +153,12 @@ public sealed class ExtractObleLinTests : IDisposable
 				{ (_, _, _) => new[] { GLTransaction(170, 70, 80, 100m, null), GLTransaction(171, null, 81, null, 40m) }.ToAsyncEnumerable() },
 				{ Rows<Legacy.Invoice>(new { Invoice_Id = 60, Invoice_InvoiceStatus = "", Invoice_KeyFieldId = 1, Invoice_InvoiceNumber = 5001, Invoice_Date_Issued = "2024-03-01", Invoice_Total_Outstanding = 100m, Invoice_Total_Override = 250m, Invoice_IsReversed = false },
 					new { Invoice_Id = 61, Invoice_InvoiceStatus = "Final", Invoice_KeyFieldId = 4, Invoice_InvoiceNumber = 5002, Invoice_Date_Reversed = "2024-03-05", Invoice_Total_Outstanding = 0m, Invoice_Total_Override = 30m, Invoice_IsReversed = true }) },
-				{ Rows<Legacy.Transaction>(new { cid = 120, TransTypesCID = 30, TransactionType = Time, Description = "Call", Time_CID = 1, Date = "2024-03-01", TimeKeeperCID = 5, TaskCodeCID = 20, ActivityCodeCID = 10, BillRate = 250m, BillHours = 1.5, BillAmount = 375m, Billable = true, IsActive = true, LinkedItemCID = 60 },
+				{ Rows<Legacy.Transaction>(new { cid = 120, TransTypesCID = 30, TransactionType = Time, Description = "Call", Time_CID = 1, Date = "2024-03-01", TimeKeeperCID = 5, TaskCodeCID = 20, ActivityCodeCID = 10, BillRate = 250m, BillHours = 1.5, BillAmount = 375m, Billable = true, IsActive = true, LinkedItemCID = 60, CreatedBy = "ann", ModUser = "Bob" },
 					new { cid = 121, TransTypesCID = 31, TransactionType = Expense, Description = "Copies", Time_CID = 3, Date = "2024-03-02", TimeKeeperCID = 6, BillRate = 0.5m, BillQuantity = 20m, BillAmount = 10m, Billable = false, IsActive = false }) },
-				{ Rows<Legacy.TransactionSession>(new { TransactionSessionCID = 130, TransTypesCID = 30, TrxStatus = 1, TransactionType = Time, Description = "Draft call", Time_CID = 1, TimeKeeperCID = 5, BillHours = 0.5, Billable = true, IsActive = true },
+				{ Rows<Legacy.TransactionSession>(new { TransactionSessionCID = 130, TransTypesCID = 30, TrxStatus = 1, TransactionType = Time, Description = "Draft call", Time_CID = 1, TimeKeeperCID = 5, BillHours = 0.5, Billable = true, IsActive = true, CreatedBy = "ann", ModUser = "Bob" },
 					new { TransactionSessionCID = 131, TransTypesCID = 31, TrxStatus = 3, TransactionType = Expense, Description = "Draft copies", Time_CID = 3, TimeKeeperCID = 6, BillAmount = 4m, IsActive = true }) },
 				{ Rows<Legacy.TypeOfExpense>(new { __RowId = 140, Code = "MIL", Description = "Mileage", Active = true, MarkupPerc = 10m }, new { __RowId = 141, Code = "PST", Description = "Postage", Active = false }) },
-				{ Rows<Legacy.User>(new { Id = 5, EmployeeTypeId = 150, OfficeId = 1, DepartmentId = 1, Initials = "AL", FirstName = "Ann", LastName = "Lee", FullName = "Ann Lee", Active = true, WorkIdNumber = "123-45-6789" },
+				{ Rows<Legacy.User>(new { Id = 5, EmployeeTypeId = 150, OfficeId = 1, DepartmentId = 1, Initials = "AL", FirstName = "Ann", LastName = "Lee", FullName = "Ann Lee", Active = true, WorkIdNumber = "123-45-6789", CreatedBy = "ann", LastModifiedBy = "Bob" },
 					new { Id = 6, EmployeeTypeId = 151, OfficeId = 2, Initials = "BR", FirstName = "Bob", LastName = "Ray", FullName = "Bob Ray", Active = false }) },
 				{ Rows<Legacy.UserCategory>(new { Id = 150, Reference_Code = "PARTNER", Name = "Partner", Created = "2024-01-01" }, new { Id = 151, Reference_Code = "ASSOC", Name = "Associate" }) },
 				{ Rows<Legacy.Vendor>(new { Id = 90, IsActive = true, FullName = "Paper Co", ReferenceCode = "PAPER", Street_1 = "9 Mill Rd", City = "Austin", StateId = 160, Phone = "555-0900", Custom_VendorTypeId = 1, EmployeeId = 5, KeyFieldId = 1, Custom_CurrencyId = 110 },
@@ -214,6 +214,8 @@ public sealed class ExtractObleLinTests : IDisposable
 		// Users take their sign-ins' names and passwords, their category, office and custom values.
 		Assert.Equal([(Ann, PacketStatus.Active, "ann", "Ann Lee", "secret"), (Bob, PacketStatus.Archived, "Bob", "Bob Ray", "")],
 			(await Context.DbSet<UserPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Status, x.Final.UserName, x.Final.FullName, x.Final.Password)).Order());
+		// A row's updater is its last modifying user, not its creator.
+		Assert.Equal((Ann, Bob), (await Context.DbSet<UserPacket>().ToListAsync()).Where(x => x.Id == Ann).Select(x => (x.Final.Created.By.Id, x.Final.Updated.By.Id)).Single());
 		Assert.Equal([("UserCategory,150", "PARTNER", "Partner"), ("UserCategory,151", "ASSOC", "Associate")], (await Context.DbSet<UserCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Description)).Order());
 		Assert.Equal([("UserCategory,150", Ann), ("UserCategory,151", Bob)], (await Context.DbSet<UserCategoryParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.UserCategory.Id, x.Final.Participant.Id)).Order());
 		Assert.Equal([("Office,1", Ann), ("Office,2", Bob)], (await Context.DbSet<OfficeParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Office.Id, x.Final.Participant.Id)).Order());
@@ -232,6 +234,7 @@ public sealed class ExtractObleLinTests : IDisposable
 		// tagged by their task and activity codes; of the sessions only the unposted one is read.
 		Assert.Equal([("Transaction,120", "KeyField,1", Ann, "Invoice,60", "TypeOfWorkTemplate,30", 375m), ("TransactionSession,130", "KeyField,1", Ann, "", "TypeOfWorkTemplate,30", 0m)],
 			(await Context.DbSet<TimeActivityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.User.Id, x.Final.ArInvoice.Id ?? "", x.Final.TimeActivityTemplate.Id, x.Final.Total.Override)).Order());
+		Assert.Equal([(Ann, Bob), (Ann, Bob)], (await Context.DbSet<TimeActivityPacket>().ToListAsync()).Select(x => (x.Final.Created.By.Id, x.Final.Updated.By.Id)));
 		Assert.Equal(("Transaction,121", "KeyField,3", Bob, "TypeOfWorkTemplate,31", 10m),
 			(await Context.DbSet<ExpenseActivityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.User.Id, x.Final.ExpenseActivityTemplate.Id, x.Final.Total.Override)).Single());
 		Assert.Equal([("ActivityTag_ActivityCode,10", "Transaction,120"), ("ActivityTag_TaskCode,20", "Transaction,120")],
