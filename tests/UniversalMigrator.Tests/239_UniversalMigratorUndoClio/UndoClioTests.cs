@@ -109,4 +109,32 @@ public sealed class UndoClioTests : IDisposable
 		Assert.Equal([("m1", Undone, ""), ("m2", Undone, "")], await Rows<MatterPacket>(Check));
 		Assert.Equal([("n1", Undone, ""), ("n2", Undone, "")], await Rows<NotePacket>(Check));
 	}
+
+	/// <summary>
+	/// A contact's custom field value is taken back by an update of the contact that names the
+	/// value's entry to destroy; the site answers with the contact as it keeps it.
+	/// </summary>
+	[Fact]
+	public async Task Undo_TakesBackContactCustomFieldValue()
+	{
+		using (var Context = Store.Connect())
+		{
+			await Context.EnsureCreatedAsync();
+			Context.AddRange(
+				Injected(new ContactPacket { Id = "c1", Kind = ContactPacketKind.Person, FirstName = "Ann" }, "101", PacketStatus.Active),
+				Injected(new CustomFieldValuePacket { Id = "v1", Value = "Web", Parent = Contact("c1"), CustomFieldDefinition = { Id = "d1" } }, "text_line-7"));
+			await Context.SaveChangesAsync();
+		}
+		Service.Written["/api/v4/contacts"] = """{"id":101,"custom_field_values":[]}""";
+
+		await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Authorization_ApiClients = new() { Enabled = true, Value = [Service.Connect()] },
+			Data_Delete = new() { Enabled = true },
+		}), Store, new RunLog());
+
+		Assert.Equal(["PATCH /api/v4/contacts 101 custom_field_values text_line-7 true"], Service.Writes.Select(Sent));
+		using var Check = Store.Connect();
+		Assert.Equal([("v1", FrameActionDefaults.Number_OnSuccess(Injection), "")], await Rows<CustomFieldValuePacket>(Check));
+	}
 }
