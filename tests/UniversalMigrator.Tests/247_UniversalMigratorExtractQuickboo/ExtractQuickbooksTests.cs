@@ -175,9 +175,9 @@ public sealed class ExtractQuickbooksTests : IDisposable
 			(await All<ArInvoiceRelatedEntityPacket>()).Select(x => (x.Final.ArInvoice.Id, x.Final.RelatedTo.Id, x.Final.RelatedTo.Type)));
 		var Value = Assert.Single(await All<CustomFieldValuePacket>());
 		Assert.Equal(("101", "PO-7"), (Value.Final.Parent.Id, Value.Final.Value));
-		// An invoice's PDF is a file (named and typed by the first-commit literal) and its version. The
+		// An invoice's PDF is a file (named by the first-commit literal, typed pdf) and its version. The
 		// attachment agent converts nothing: the attachments give no file.
-		Assert.Equal([("ArInvoicePacket,101", "DocumentFilePacket_1001", "DocumentFilePacket", "101"), ("ArInvoicePacket,102", "DocumentFilePacket_INV-2", "DocumentFilePacket", "102")],
+		Assert.Equal([("ArInvoicePacket,101", "DocumentFilePacket_1001", "pdf", "101"), ("ArInvoicePacket,102", "DocumentFilePacket_INV-2", "pdf", "102")],
 			(await All<DocumentFilePacket>()).Select(x => (x.Id, x.Final.File.Name, x.Final.File.Extension, x.Final.Parent.Id)));
 		Assert.Equal([("ArInvoicePacket,101", "%PDF-1.4 invoice 101"), ("ArInvoicePacket,102", "%PDF-1.4 invoice 102")],
 			(await All<DocumentFileVersionPacket>()).Select(x => (x.Final.DocumentFile.Id, File.ReadAllText(x.Final.Content.FromPath))));
