@@ -129,10 +129,10 @@ public sealed class ExtractJalmeVanTests : IDisposable
 
 	/// <summary>
 	/// The genders, expense templates, judges and expense entries through their own parsers, from
-	/// rows of exactly their queries' columns; the cities that the judges wait for (none); the rest
-	/// from the module's readers.
+	/// rows of exactly their queries' columns; the cities that the judges wait for (none); the
+	/// test's rows, if any; the rest from the module's readers.
 	/// </summary>
-	private sealed class Database : Module.LegacyDatabase
+	private sealed class Database(params PolymorphicDatabaseInvoker[] Rows) : Module.LegacyDatabase
 	{
 		private static IAsyncEnumerable<T> Select<T>(string Connection, DatabaseConnectionType Type, string Query, CancellationToken Token)
 			=> LegacyParser.ListAsync(Connection, Type, typeof(T).GetMethod("Parser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.CreateDelegate<DataReaderParserFactory<T, DataReaderParserContext>>(), Query, Token);
@@ -152,6 +152,7 @@ public sealed class ExtractJalmeVanTests : IDisposable
 					FROM ExpenseRows
 					""", Token) },
 			};
+			Sources.AddRange(Rows);
 			Sources.AddRange(base.GetSources());
 			return Sources;
 		}
@@ -217,5 +218,32 @@ public sealed class ExtractJalmeVanTests : IDisposable
 		// columns the query names IsShortFormatDate); the second is deleted.
 		Assert.Equal(["31 7 Filing fee 2024-03-01 100 False", "32 8 Copies 2024-03-02 12.5 True"], (await Context.DbSet<ExpenseActivityPacket>().ToListAsync())
 			.Select(x => $"{x.Id.Split(',')[1]} {x.Final.Parent.Id.Split(',')[1]} {x.Final.Subject} {x.Final.Date:yyyy-MM-dd} {x.Final.Total.Override:0.##} {x.Final.Status == PacketStatus.Deleted}").Order());
+	}
+
+	/// <summary>
+	/// With no test table named, none is read; a medical record with only its first patient and
+	/// first provider hangs the patient's and the provider's notes on those two.
+	/// </summary>
+	[Fact]
+	public async Task Extract_NoTestTableNamed_MedicalNotesOnTheFirstPatientAndProvider()
+	{
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		{
+			Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
+			Target_TimeZone = new() { Enabled = true, Value = "UTC" },
+		});
+		var Medical = new Legacy.MatterParticipatingContactMedical
+		{
+			Id = 61, MatterId = "7", Patient_Id_1 = 41, Patient_Id_2 = null, Provider_Id_1 = 42, Provider_Id_2 = null, Doctor_Id = null,
+			Patient_Note = "No allergies", Provider_Note = "Records sent", Raw_Content = System.Collections.Immutable.ImmutableDictionary<string, object>.Empty,
+		};
+
+		await EngineRun.RunAsync(Options, Store, new RunLog(), x => x is SqliteException,
+			new Database(new FuncPolymorphicDatabaseInvoker<Legacy.MatterParticipatingContactMedical> { Delegate = (_, _, _) => new[] { Medical }.ToAsyncEnumerable() }) { Connection = Options.Target_Database });
+
+		using var Context = Store.Connect();
+		Assert.Empty(await Context.DbSet<CustomObjectInstancePacket>().ToListAsync());
+		Assert.Equal([("41", "No allergies"), ("42", "Records sent")], (await Context.DbSet<NotePacket>().ToListAsync()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.ContactPacket)
+			.Select(x => (x.Final.Parent.Id.Split(',')[^1], x.Final.Description.Text)).Order());
 	}
 }
