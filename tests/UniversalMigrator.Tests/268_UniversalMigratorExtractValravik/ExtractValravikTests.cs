@@ -65,7 +65,7 @@ public sealed class ExtractValravikTests : IDisposable
 			["/Matters/m2/Notes/continuation/"] = """{"Results":[{"Id":"mn3","Subject":"Will","Text":"Found the will","IsPlainText":true,"NoteType":"General","Case":{"Id":"m2"},"StaffCreated":{"Id":"u2"},"StaffModified":{"Id":"u1"}}]}""",
 			["/Matters/m1/ParticipatingAttorneys/"] = """[{"StaffAssignmentId":"sa1","StaffId":"u1","StaffAssignment":"Lead Attorney"}]""",
 			["/Matters/m2/ParticipatingAttorneys/"] = """[{"StaffAssignmentId":"sa2","StaffId":"u2","StaffAssignment":"Paralegal"}]""",
-			["/CustomField/{0}/List"] = """{"a":{"Id":"cf1","Title":"Filed On","TypeControl":"vDateBox"},"b":{"Id":"cf2","Title":"Handler","TypeControl":"vUser"}}""",
+			["/CustomField/{0}/List"] = """{"a":{"Id":"cf1","Title":"Filed On","TypeControl":"vDateBox"},"b":{"Id":"cf2","Title":"Handler","TypeControl":"vUser"},"c":{"Id":"cf3","Title":"Stage","TypeControl":"vStatusList"}}""",
 			["/CaseType/List"] = """[{"Id":"ct1","Active":true,"Header":"Real Estate","Description":"Leases"},{"Id":"ct2","Active":false,"Header":"Probate"}]""",
 			["/DocumentCategory/"] = """[{"Id":"dc1","Active":true,"Title":"Pleadings"},{"Id":"dc2","Active":false,"Title":"Old"}]""",
 			["/appointment-types"] = """[{"Id":"at1","Active":true,"Title":"Hearing"},{"Id":"at2","Active":false,"Title":"Meeting"}]""",
@@ -144,9 +144,11 @@ public sealed class ExtractValravikTests : IDisposable
 
 		// Built-in and listed definitions; an unspecified gender is no value.
 		var Definitions = (await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync()).ToDictionary(x => x.Id, x => (x.Final.Kind, x.Final.Parent.Type));
-		Assert.Equal(9, Definitions.Count);
+		Assert.Equal(10, Definitions.Count);
 		Assert.Equal((CustomFieldDefinitionPacketKind.Date, MigrationDbContextTables.MatterPacket), Definitions["cf1"]);
 		Assert.Equal((MigrationDbContextTables.UserPacket, MigrationDbContextTables.MatterPacket), Definitions["cf2"]);
+		// A status list holds text choices, not amounts.
+		Assert.Equal((CustomFieldDefinitionPacketKind.TextLine, MigrationDbContextTables.MatterPacket), Definitions["cf3"]);
 		Assert.Equal((CustomFieldDefinitionPacketKind.Date, MigrationDbContextTables.ContactPacket), Definitions[CustomFieldDefinitionPacketNames.Birth_Date]);
 		var Values = (await Context.DbSet<CustomFieldValuePacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Final.Parent.Id, x.Final.CustomFieldDefinition.Id, x.Final.Value));
 		Assert.Equal([("m1", Frame.AggregateId(MigrationDbContextTables.MatterPacket, "Alternate Case Number 1"), "A-1"), ("n1", CustomFieldDefinitionPacketNames.Birth_Date, "1980-05-01T00:00:00.0000000"),
