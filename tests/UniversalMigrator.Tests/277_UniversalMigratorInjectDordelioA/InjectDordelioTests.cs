@@ -181,6 +181,7 @@ public sealed class InjectDordelioTests : IDisposable
 				Row(new CustomFieldDefinitionPacket { Id = "f1", Subject = "Referral", Kind = CustomFieldDefinitionPacketKind.TextLine, Parent = { Type = MigrationDbContextTables.ContactPacket } }),
 				Row(new CustomFieldDefinitionPacket { Id = "f2", Subject = "Judge", Kind = CustomFieldDefinitionPacketKind.TextLine, Parent = { Type = MigrationDbContextTables.MatterPacket } }),
 				Row(new CustomFieldDefinitionPacket { Id = "f3", Subject = "Source", Kind = MigrationDbContextTables.CustomFieldPresetPacket, Parent = { Type = MigrationDbContextTables.ContactPacket } }),
+				Row(new CustomFieldDefinitionPacket { Id = "f4", Subject = "Fee", Kind = CustomFieldDefinitionPacketKind.Number, Parent = { Type = MigrationDbContextTables.MatterPacket } }),
 				Row(new CustomFieldPresetPacket { Id = "o1", Subject = "Web", CustomFieldDefinition = { Id = "f3" } }),
 				Row(new CustomFieldPresetPacket { Id = "o2", Subject = "Print", CustomFieldDefinition = { Id = "f3" } }),
 				Written(new ContactPacket { Id = "c1", Kind = ContactPacketKind.Person, FirstName = "Cy", LastName = "Dow" }, "site-c1"),
@@ -208,6 +209,7 @@ public sealed class InjectDordelioTests : IDisposable
 				Row(new MatterPacket { Id = "m3", Subject = "Will", Status = PacketStatus.Closed, ClientContact = { Id = "c3" }, PracticeArea = { Id = "pa2" } }),
 				Row(new CustomFieldValuePacket { Id = "v3", Value = "Hale", CustomFieldDefinition = { Id = "f2" }, Parent = Matter("m1") }),
 				Row(new CustomFieldValuePacket { Id = "v4", Value = "Moss", CustomFieldDefinition = { Id = "f2" }, Parent = Matter("m2") }),
+				Row(new CustomFieldValuePacket { Id = "v5", Value = "12.5", CustomFieldDefinition = { Id = "f4" }, Parent = Matter("m1") }),
 				Row(new MatterParticipatingEntityPacket { Id = "mc1", Matter = { Id = "m1" }, Participant = { Id = "c3", Type = MigrationDbContextTables.ContactPacket, Role = "Witness" } }),
 				Row(new MatterParticipatingEntityPacket { Id = "mc2", Matter = { Id = "m2" }, Participant = { Id = "c1", Type = MigrationDbContextTables.ContactPacket, Role = "Executor" } }),
 				Row(new MatterParticipatingEntityPacket { Id = "mu1", Matter = { Id = "m1" }, Participant = { Id = "u1", Type = MigrationDbContextTables.UserPacket, Role = "Attorney" } }),
@@ -249,11 +251,18 @@ public sealed class InjectDordelioTests : IDisposable
 			await Context.SaveChangesAsync();
 		}
 
-		await EngineRun.RunAsync(EngineRun.EveryInclude(new DordelioOptions
+		// On a machine whose culture writes numbers with a decimal comma.
+		var Culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("de-DE");
+		try
 		{
-			Authorization_ApiClients = new() { Enabled = true, Value = [Connect()] },
-			Data_Insert = new() { Enabled = true },
-		}), Store, new RunLog());
+			await EngineRun.RunAsync(EngineRun.EveryInclude(new DordelioOptions
+			{
+				Authorization_ApiClients = new() { Enabled = true, Value = [Connect()] },
+				Data_Insert = new() { Enabled = true },
+			}), Store, new RunLog());
+		}
+		finally { System.Globalization.CultureInfo.CurrentCulture = Culture; }
 
 		using var Check = Store.Connect();
 		List<Frame> Records = [
@@ -304,21 +313,23 @@ public sealed class InjectDordelioTests : IDisposable
 			"""POST /contact/contact/site-c2/web_addresses {"value":"dowltd","label":"WorkAddress"} => s2""",
 			"""POST /field/definition/f3/preset {"CustomFieldPreset":"Print"} => o2""",
 			"""POST /field/definition/f3/preset {"CustomFieldPreset":"Web"} => o1""",
+			"""POST /field/definitions {"subject":"Fee","parentType":"Matter","fieldType":"Number"} => f4""",
 			"""POST /field/definitions {"subject":"Judge","parentType":"Matter","fieldType":"TextLine"} => f2""",
 			"""POST /field/definitions {"subject":"Source","parentType":"Contact","fieldType":"Picklist"} => f3""",
 			"""POST /field/site-c1/value {"CustomFieldValue":"site-referral","value":"Web"} => v1""",
 			"""POST /field/site-c2/value {"CustomFieldValue":"f3","value":"o2"} => v2""",
 			"""POST /field/site-m1/value {"CustomFieldValue":"f2","value":"Hale"} => v3""",
+			"""POST /field/site-m1/value {"CustomFieldValue":"f4","value":"12.5"} => v5""",
 			"""POST /field/site-m2/value {"CustomFieldValue":"f2","value":"Moss"} => v4"""],
 			Sent.Select(x => Named($"{x.Method} {x.Path} {x.Body.ToJsonString(Plain)} => {x.Id}")).Order(StringComparer.Ordinal));
 		// What each record keeps: the id of what the site had, "sent" (the request above), or the
 		// start of its error; the documents keep nothing, their uploads being refused.
 		Assert.Equal([
 			"u1 ann.site", "u2 bo.firm.test", "u3 Key 'Dordelio_Users_Name_Field_Name'", "pa1 site-family", "pa2 sent", "st1 site-intake", "st2 site-trial", "st3 Key 'title'",
-			"cc1 site-court", "cc2 site-meeting", "cc3 Key 'TitlePersistentData'", "f1 site-referral", "f2 sent", "f3 sent", "o1 sent", "o2 sent",
+			"cc1 site-court", "cc2 site-meeting", "cc3 Key 'TitlePersistentData'", "f1 site-referral", "f2 sent", "f3 sent", "f4 sent", "o1 sent", "o2 sent",
 			"c1 site-c1", "c2 site-c2", "c3 site-c3", "c4 Key 'ContactType' was 'Person'",
 			"e1 sent", "e2 sent", "e3 No final c9 has been assigned to column Final_Parent_Id", "t1 sent", "t2 sent", "a1 sent", "a2 sent", "w1 sent", "w2 sent", "s1 sent", "s2 sent",
-			"r1 Key 'PrimaryContactRelationship'", "r2 Key 'PrimaryContactRelationship'", "v1 sent", "v2 sent", "v3 sent", "v4 sent", "m1 site-m1", "m2 site-m2", "m3 Key 'CaseTypeId'",
+			"r1 Key 'PrimaryContactRelationship'", "r2 Key 'PrimaryContactRelationship'", "v1 sent", "v2 sent", "v3 sent", "v4 sent", "v5 sent", "m1 site-m1", "m2 site-m2", "m3 Key 'CaseTypeId'",
 			"mc1 Key 'caseId'", "mc2 Key 'caseId'", "mu1 sent", "mu2 sent", "n1 sent", "n2 sent", "n3 sent", "n4 sent", "n5 sent", "n6 sent",
 			"k1 site-k1", "k2 site-k2", "k3 sent", "ku1 Key 'UserAssigned'", "ku2 Key 'UserAssigned'",
 			"ce1 site-ce1", "ce2 site-ce2", "ce3 Key 'TitlePersistentData'", "ck1 Key 'CategoryIdPersistentData'", "ck2 Key 'CategoryIdPersistentData'",
