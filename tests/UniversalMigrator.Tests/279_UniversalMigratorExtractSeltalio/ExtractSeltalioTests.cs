@@ -148,7 +148,8 @@ public sealed class ExtractSeltalioTests : IDisposable
 					"""{"Id":"a1V000000000002AAA","Name":"v2","seltalio_docs__File_Info__c":"a1F000000000001AAA","seltalio_docs__File_Type__c":"application/pdf","seltalio_docs__Version_Number__c":2}"""],
 				["seltalio_pm__Task_Type__c"] = [
 					"""{"Id":"a0K000000000001AAA","Name":"Drafting","seltalio_pm__Description__c":"Drafting documents"}""",
-					"""{"Id":"a0K000000000002AAA","Name":"Research","seltalio_pm__Description__c":"Legal research"}"""],
+					// The second task type has no description.
+					"""{"Id":"a0K000000000002AAA","Name":"Research"}"""],
 				// The second expense type has no name.
 				["seltalio_pm__Expense_Type__c"] = ["""{"Id":"a0J000000000001AAA","Name":"Courier"}""", """{"Id":"a0J000000000002AAA"}"""],
 				["Deprecated_Bill"] = [
@@ -219,7 +220,7 @@ public sealed class ExtractSeltalioTests : IDisposable
 		Assert.Equal([("Operating", "Operating"), ("Trust", "Trust")], (await All<GlBankAccountPacket>()).Select(x => (x.Id, x.Final.Subject)));
 		Assert.Equal([("Correspondence", "Correspondence"), ("Pleading", "Pleading")], (await All<DocumentCategoryPacket>()).Select(x => (x.Id, x.Final.Subject)));
 		// A task type is both a time and an expense template; an expense type without a name is "BLANK".
-		Assert.Equal([("a0K000000000001AAA", "Drafting", "Drafting documents"), ("a0K000000000002AAA", "Research", "Legal research")], (await All<TimeActivityTemplatePacket>()).Select(x => (x.Id, x.Final.Subject, x.Final.Description)));
+		Assert.Equal([("a0K000000000001AAA", "Drafting", "Drafting documents"), ("a0K000000000002AAA", "Research", "")], (await All<TimeActivityTemplatePacket>()).Select(x => (x.Id, x.Final.Subject, x.Final.Description)));
 		Assert.Equal(["Courier", "BLANK", "Drafting", "Research"], (await All<ExpenseActivityTemplatePacket>()).Select(x => x.Final.Subject));
 		Assert.Equal(["Phone", "Court"], (await All<NoteCategoryParticipatingEntityPacket>()).Select(x => x.Final.NoteCategory.Id));
 		// A deprecated time entry without a team member names the user "BLANK".
