@@ -118,7 +118,7 @@ public sealed class ExtractTimeMattersTests : IDisposable
 	/// this repository (preferences, codes, users, contacts, calendar entries, matters and their
 	/// stages, invoices, tasks, postal mail) and of the readers whose columns are (the activities'
 	/// custom field columns); the notes (whose staff, creator and subject columns are hidden) and the
-	/// phone calls (whose query names aliases that it never defines) are read by their own parsers from
+	/// phone calls (whose tables are not in this database) are read by their own parsers from
 	/// rows of the names that their queries return.
 	/// </summary>
 	private sealed class Database : Module.LegacyDatabase
@@ -169,8 +169,8 @@ public sealed class ExtractTimeMattersTests : IDisposable
 					new() { Id = "A1", ContactId = "C1", MatterId = "M1", InvoiceId = "I1", ActivityCategoryReferenceCode = "RES", Bill_Date_Local = Day, Date_Local = Day, Duration_Default = TimeSpan.FromMinutes(90), Duration_NoCharge = TimeSpan.Zero, Duration_NonBillable = TimeSpan.Zero,
 						Quantity = 1.5m, Rate = 200, Total = 300, Description = "Drafted lease", Primary_Staff_Initials = List("AL"), BillingType = Legacy.ActivityBillingType.Billable, Type = Legacy.ActivityType.TimeActivity, Archived = false,
 						PcLaw_Id = "P1", PcLaw_Contact_Id = "PC1", PcLaw_Contact_ReferenceCode = "PR1", PcLaw_Matter_Id = "PM1", PcLaw_Matter_ReferenceCode = "PMR1", Codes = [], CustomValuesByColumn = NoFields, Created_At_Local = Day, Updated_At_Local = Day },
-					// Billed free of charge: its total is nothing.
-					new() { Id = "A2", ContactId = "C2", MatterId = "M2", InvoiceId = "I2", ActivityCategoryReferenceCode = "CPY", Bill_Date_Local = null, Date_Local = Day.AddDays(1), Duration_Default = TimeSpan.FromHours(10), Duration_NoCharge = TimeSpan.Zero, Duration_NonBillable = TimeSpan.Zero,
+					// Billed free of charge: its total is nothing, its hours are in the no-charge column.
+					new() { Id = "A2", ContactId = "C2", MatterId = "M2", InvoiceId = "I2", ActivityCategoryReferenceCode = "CPY", Bill_Date_Local = null, Date_Local = Day.AddDays(1), Duration_Default = TimeSpan.Zero, Duration_NoCharge = TimeSpan.FromHours(10), Duration_NonBillable = TimeSpan.Zero,
 						Quantity = 10, Rate = 0.25m, Total = 2.5m, Description = "Copies", Primary_Staff_Initials = List("BR"), BillingType = Legacy.ActivityBillingType.Billable_Free, Type = Legacy.ActivityType.ExpenseActivity, Archived = false,
 						PcLaw_Id = "P2", PcLaw_Contact_Id = "PC2", PcLaw_Contact_ReferenceCode = "PR2", PcLaw_Matter_Id = "PM2", PcLaw_Matter_ReferenceCode = "PMR2", Codes = [], CustomValuesByColumn = NoFields, Created_At_Local = Day, Updated_At_Local = Day }) },
 				{ (Connection, Type, Token) => Select<Legacy.Note>(Connection, Type, "SELECT * FROM Notes", Token) },
@@ -237,12 +237,14 @@ public sealed class ExtractTimeMattersTests : IDisposable
 		Assert.Equal([("N1", "Automatic", "Called about lease", "M1", "S1", Day.AddDays(1)), ("N2", "Visit", "Visited office", "C2", "S2", Day.AddDays(1))],
 			Notes.Where(x => x.Id.StartsWith('N')).Select(x => (x.Id, x.Final.Subject, x.Final.Description.Text, x.Final.Parent.Id, x.Final.Created.By.Id, x.Final.Updated.At!.Value.DateTime)).Order());
 		Assert.Equal(["Billing notes", "Keys held", "Prefers mail"], Notes.Where(x => x.Id.StartsWith('N') == false).Select(x => x.Final.Description.Text).Order());
+		// The matter's memo note keeps the same id on every run.
+		Assert.Equal(Frame.AggregateId("Memo", "M1"), Notes.Single(x => x.Final.Description.Text == "Keys held").Id);
 
 		// Activities under their matter, invoice, category and user; one billed free costs nothing.
 		var Time = Assert.Single(await All<TimeActivityPacket>());
 		Assert.Equal(("A1", "M1", "I1", "K1", "S1", 300m), (Time.Id, Time.Final.Parent.Id, Time.Final.ArInvoice.Id, Time.Final.TimeActivityTemplate.Id, Time.Final.User.Id, Time.Final.Total.Override));
 		var Expense = Assert.Single(await All<ExpenseActivityPacket>());
-		Assert.Equal(("A2", "M2", "I2", "K2", "S2", 0m), (Expense.Id, Expense.Final.Parent.Id, Expense.Final.ArInvoice.Id, Expense.Final.ExpenseActivityTemplate.Id, Expense.Final.User.Id, Expense.Final.Total.Override));
+		Assert.Equal(("A2", "M2", "I2", "K2", "S2", 0m, 10m), (Expense.Id, Expense.Final.Parent.Id, Expense.Final.ArInvoice.Id, Expense.Final.ExpenseActivityTemplate.Id, Expense.Final.User.Id, Expense.Final.Total.Override, Expense.Final.Unit.Count));
 		Assert.Equal(("K1", "Research"), (await All<TimeActivityTemplatePacket>()).Select(x => (x.Id, x.Final.Subject)).Single());
 		Assert.Equal(("K2", "Copies"), (await All<ExpenseActivityTemplatePacket>()).Select(x => (x.Id, x.Final.Subject)).Single());
 		// An invoice's total is its balance and what was paid.
@@ -269,6 +271,8 @@ public sealed class ExtractTimeMattersTests : IDisposable
 		Assert.Equal([("E1", "ann@firm.test"), ("E1", "cy@client.test"), ("E1", "dee@client.test"), ("E2", "bob@firm.test"), ("E2", "eve@client.test")],
 			(await All<CommunicationParticipatingEmailAddressPacket>()).Select(x => (x.Final.Communication.Id, x.Final.Participant.Email)).Order());
 		Assert.Equal(["555-0200", "555-0300"], (await All<CommunicationParticipatingPhoneNumberPacket>()).Select(x => x.Final.Participant.PhoneNumber).Where(x => x?.StartsWith("555") == true).Order());
+		// A participant is either a name or a number, never both.
+		Assert.All(await All<CommunicationParticipatingPhoneNumberPacket>(), x => Assert.True(string.IsNullOrEmpty(x.Final.Participant.Name) || string.IsNullOrEmpty(x.Final.Participant.PhoneNumber)));
 		// A letter's phones are its sender's and its recipient's; its addresses, theirs.
 		Assert.Equal([("L1", "555-0101"), ("L1", "555-0200"), ("L2", "555-0101"), ("L2", "555-0200")],
 			(await All<PhoneAddressPacket>()).Select(x => (x.Final.Parent.Id, x.Final.PhoneNumber)).Where(x => x.PhoneNumber != "").Order());
