@@ -39,7 +39,8 @@ public sealed class InjectNetDocumentsTests : IDisposable
 				Frame(new ContactPacket { Id = "k1", ReferenceCode = "1001", Kind = ContactPacketKind.Person, FirstName = "Ann", LastName = "Lee" }),
 				Frame(new ContactPacket { Id = "k2", ReferenceCode = "1002", Kind = ContactPacketKind.Company, FullName = "Ray Holdings" }),
 				Frame(new MatterPacket { Id = "m1", ReferenceCode = "M1", Subject = "Lease", ClientContact = { Id = "k1" } }),
-				Frame(new MatterPacket { Id = "m2", ReferenceCode = "M2", Subject = "Sale", ClientContact = { Id = "k2" } }),
+				// A matter number with a space: its key goes into the request paths as it is.
+				Frame(new MatterPacket { Id = "m2", ReferenceCode = "M 2", Subject = "Sale", ClientContact = { Id = "k2" } }),
 				// The mistake: a matter whose client is not in the store.
 				Frame(new MatterPacket { Id = "m3", ReferenceCode = "M3", Subject = "Loan", ClientContact = { Id = "k9" } }),
 				Frame(new DocumentFolderPacket { Id = "f1", ReferenceCode = "F-1", Parent = { Id = "m1", Type = MigrationDbContextTables.MatterPacket }, Folder = { RelativePath = "/Cases/" } }),
@@ -64,13 +65,13 @@ public sealed class InjectNetDocumentsTests : IDisposable
 		Site.Answers["GET /v1/Repository/CA-REPO1/Info"] = """{"Id":"CA-REPO1","Name":"Firm"}""";
 		Site.Answers["GET /groups/CA-REPO1"] = """[{"Group":{"Guid":"GR-1","Name":"Paralegals","Type":"Internal"}},{"Group":{"Guid":"GR-9","Name":"Partners","Type":"Internal"}}]""";
 		Site.Answers["POST /groups/CA-REPO1"] = """{"Group":{"Guid":"GR-2","Name":"Clients","Type":"External"}}""";
-		foreach (var Path in new[] { "101/1001", "101/1002", "102/1001/M1", "102/1002/M2" })
+		foreach (var Path in new[] { "101/1001", "101/1002", "102/1001/M1", "102/1002/M 2" })
 		{
 			Site.Answers[$"PUT /v2/repositories/CA-REPO1/profile/attributes/{Path}"] = "{}";
 			Site.Answers[$"GET /v2/repositories/CA-REPO1/profile/attributes/{Path}"] = $$"""{"key":"{{Path.Split('/')[^1]}}"}""";
 		}
 		Site.Answers["GET /panorama/cabinets/NG-CAB1/clients/1001/matters/M1/workspaces"] = """{"StandardAttributes":{"EnvId":"WorkspaceNotation1","Id":"4711-1"}}""";
-		Site.Answers["GET /panorama/cabinets/NG-CAB1/clients/1002/matters/M2/workspaces"] = """{"StandardAttributes":{"EnvId":"WorkspaceNotation2","Id":"4711-2"}}""";
+		Site.Answers["GET /panorama/cabinets/NG-CAB1/clients/1002/matters/M 2/workspaces"] = """{"StandardAttributes":{"EnvId":"WorkspaceNotation2","Id":"4711-2"}}""";
 		Site.Answers["GET /V1_ContainerWorkspaceNotation1Attributes"] = """{"EnvId":"WorkspaceNotation1","Attributes":{"Name":"Lease"}}""";
 		Site.Answers["GET /V1_ContainerWorkspaceNotation1Contents"] = """{"Results":[]}""";
 		Site.Answers["POST /V1_ContainerCreate"] = """{"StandardAttributes":{"EnvId":"FolderNotation1"}}""";
