@@ -1,6 +1,5 @@
 using UniversalMigrator.Storage;
 using UniversalMigrator.Tests.Agents;
-using UniversalMigrator.Tests.Folder;
 using UniversalMigrator.Utilities.Monitor.RestoreProgress.Agents;
 using Module = UniversalMigrator.Utilities.Monitor.RestoreProgress;
 
@@ -9,7 +8,9 @@ namespace UniversalMigrator.Tests.Utilities.Monitor.RestoreProgress;
 /// <summary>
 /// The restore progress monitor: each pass over every table of the store sorts the rows an
 /// injection touched into running, long running, succeeded and failed. The job runs until it is
-/// cancelled, so the test stops it after a few passes.
+/// cancelled, so the test stops it after a few passes. The rows are written once the monitor has
+/// started, as a restore writes them beside it, stamped a few seconds back: a slow start then
+/// cannot leave them out of its first window, and they are older than the window of the pass after.
 /// </summary>
 public sealed class RestoreProgressTests : IDisposable
 {
@@ -20,7 +21,7 @@ public sealed class RestoreProgressTests : IDisposable
 	private static Frame<T> Row<T>(string Id, bool IsRunning, TimeSpan Duration, string Error, string Result) where T : Packet, new() => new Frame<T>
 	{
 		Original = new() { Id = Id },
-		Task = new() { IsRunning = IsRunning, Duration = Duration, Updated = new() { At = DateTimeOffset.Now.AddSeconds(-1) } },
+		Task = new() { IsRunning = IsRunning, Duration = Duration, Updated = new() { At = DateTimeOffset.Now.AddSeconds(-3) } },
 		Error = new() { ReferenceCode = Error },
 		Result = new() { Id = Result },
 	}.Create();
@@ -28,6 +29,15 @@ public sealed class RestoreProgressTests : IDisposable
 	[Fact]
 	public async Task Monitor_SortsRecentRows_IntoRunningLongSucceededAndFailed()
 	{
+		var Log = new ListLogger();
+		var Run = EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions()), Store, Log, TimeSpan.FromSeconds(20), null);
+		bool Started()
+		{
+			lock (Log.Entries)
+				return Log.Entries.Any(x => x.Template.EndsWith("Agent Started!") && $"{x.Values[0]}" == "Restore Progress");
+		}
+		while (Started() == false && Run.IsCompleted == false)
+			await Task.Delay(100);
 		using (var Context = Store.Connect())
 		{
 			Context.AddRange(
@@ -43,7 +53,9 @@ public sealed class RestoreProgressTests : IDisposable
 			await Context.SaveChangesAsync();
 		}
 
-		var Results = (await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions()), Store, new RunLog(), TimeSpan.FromSeconds(20), null)).OfType<MetricResult>().ToList();
+		var Results = (await Run).OfType<MetricResult>().ToList();
+		// From the first pass that saw the rows on.
+		Results = Results.SkipWhile(x => x.Metrics.TryGetValue(typeof(ContactPacket), out var Item) == false || Item.All.IsEmpty).ToList();
 
 		// Every table of the store is watched (one whose query failed would be missing).
 		Assert.True(Results.Count >= 2);

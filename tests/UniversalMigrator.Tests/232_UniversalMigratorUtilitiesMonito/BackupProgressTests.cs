@@ -34,7 +34,7 @@ public sealed class BackupProgressTests : IDisposable
 		bool Started()
 		{
 			lock (Log.Entries)
-				return Log.Entries.Any(x => x.Template.EndsWith("Starting {Type}"));
+				return Log.Entries.Any(x => x.Template.EndsWith("Agent Started!"));
 		}
 		var Adding = Task.Run(async () =>
 		{
