@@ -37,7 +37,7 @@ record TaskEntry: ExtendableRecord
     /// Builds one entry from the current row. Each column constant names the field it is read from.
     /// The created and updated times pass through OldIsNull, unlike User, which keeps the raw
     /// result. IsComplete and Archived are read by the names o_completed and
-    /// c_activity_entry__hold_until_date_exists. The query also emits that second column under the
+    /// o_archived. The query emits c_activity_entry__hold_until_date_exists under the
     /// alias o_archived, so the parser and the select list must agree on which name is read.
     /// </summary>
     static TaskEntry Parser(DataReaderParserContext Context) => new TaskEntry {
@@ -49,7 +49,7 @@ record TaskEntry: ExtendableRecord
         AssignedTo_Primary_Staff_Initials = Context.Primary_Staff_Initials(c_activity_entry__assign),
         Date_Due_Local = Context.TmDate(c_activity_entry__activity_date),
         IsComplete = Context.TryParseBoolYN(o_completed),
-        Archived = Context.TmArchived(c_activity_entry__hold_until_date_exists),
+        Archived = Context.TmArchived(o_archived),
         Created_By_User_UserName = Context.TmCreatedBy_User_Login(c_activity_entry__createdbyid),
         Codes = Context.TmCCode(c_ccode_header_ccode_ccode),
         CustomValuesByColumn = Context.CustomFields(EntitySchemas.TaskEntry.CustomFields),
