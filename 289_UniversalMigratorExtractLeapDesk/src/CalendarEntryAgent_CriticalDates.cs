@@ -31,7 +31,7 @@ internal class CalendarEntryAgent_CriticalDates
 
 		// Entries with a blank value are dropped before anything else, so every entry reaching the
 		// date parse has some text; duplicates by critical date id keep only the first seen.
-		foreach (CriticalDate d in Input.Matter?.CriticalDates?.CriticalDate.EmptyIfNull()
+		foreach (CriticalDate d in (Input.Matter?.CriticalDates?.CriticalDate).EmptyIfNull()
 			.Where(x => x.Value.IsNotBlank())
 			.DistinctBy(x => x.CriticalDateId)
 			.ToList())
