@@ -48,14 +48,14 @@ namespace UniversalMigrator.Extract.LeapDesktop.Agents
                 // Every card becomes an Organisation packet here, whatever its card type; the type
                 // is carried separately as the Company_Type custom field.
                 ContactPacketKind packetKind = ContactPacketKind.Organisation;
-                // Each name part and audit field must be present; a null one throws and ends the
-                // enumeration for this card.
-                var prefix = Input.Prefix ?? throw new NullReferenceException();
-                var firstName = Input.FirstName ?? throw new NullReferenceException();
-                var middleName = Input.MiddleName ?? throw new NullReferenceException();
-                var lastName = Input.LastName ?? throw new NullReferenceException();
-                var fullName = Input.FullName ?? throw new NullReferenceException();
-                var referenceCode = Input.CardNumber ?? throw new NullReferenceException();
+                // Name parts and the reference code may be absent; each audit field must be present,
+                // and a null one throws and ends the enumeration for this card.
+                var prefix = Input.Prefix;
+                var firstName = Input.FirstName;
+                var middleName = Input.MiddleName;
+                var lastName = Input.LastName;
+                var fullName = Input.FullName;
+                var referenceCode = Input.CardNumber;
                 var createdByUserId = Input.Version?.UserId ?? throw new NullReferenceException();
                 var updatedByUserId = Input.Version?.ModifiedUserId ?? throw new NullReferenceException();
 
@@ -107,14 +107,14 @@ namespace UniversalMigrator.Extract.LeapDesktop.Agents
 
                 foreach (var (k, v) in values)
                 {
-                    // Any of these values that is null throws, so a card with no bank account
-                    // fails here rather than being skipped.
+                    // Any of these values that is null is left to CreateIfValid, so a card with no
+                    // bank account does not fail here.
                     var customFieldValuePacketFrame = new Frame<CustomFieldValuePacket>()
                     {
                         Original =
                         {
                             Id = Frame.AggregateId(contactId, k),
-                            Value = v ?? throw new NullReferenceException(),
+                            Value = v,
                             Parent = PolymorphicIds.From(contactPacketId, contactPacketTable),
                             CustomFieldDefinition =
                             {
