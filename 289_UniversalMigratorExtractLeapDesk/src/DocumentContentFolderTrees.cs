@@ -19,9 +19,9 @@ internal static class DocumentContentFolderTrees
 
     private static DocumentContentFolderTree Create(IEnumerable<Document>? PotentialDocuments, IEnumerable<Folder>? PotentialFolders)
     {
-        // ToDictionary throws on duplicate RecordIds, and every document without an id shares the
-        // "" key, so a second such document throws.
-        Dictionary<string, Document> documents = PotentialDocuments.EmptyIfNull().ToDictionary(x => x.RecordId ?? "");
+        // Only the first document for each RecordId is kept (as the listing later keeps only one per
+        // RecordId); every document without an id shares the "" key.
+        Dictionary<string, Document> documents = PotentialDocuments.EmptyIfNull().DistinctBy(x => x.RecordId ?? "").ToDictionary(x => x.RecordId ?? "");
         ImmutableList<DocumentContentFolderTree> childFolders = PotentialFolders.EmptyIfNull()
             .ToList()
             .Select(x => documents.Create(x))
