@@ -134,7 +134,7 @@ internal class StaticDataAgent
 					MigrationDbContextTables.MatterPacket
 					, CustomFieldDefinitionPacketNames.Location
 					, CustomFieldDefinitionPacketNames.Location
-					, CustomFieldDefinitionPacketKind.Date
+					, CustomFieldDefinitionPacketKind.TextLine
 				),
 				(
 					MigrationDbContextTables.MatterPacket

@@ -255,6 +255,8 @@ public sealed class ExtractPrevailTests : IDisposable
 			$"{C},SocialSecurityNumber {C} SocialSecurityNumber", $"{M},CustomFieldSolDateName {M} CustomFieldSolDateName", $"{M},Incident_Date {M} Incident_Date",
 			$"{M},Intake_Date {M} Intake_Date", $"{M},Location {M} Location", $"{M},Statute_Date {M} Statute_Date"],
 			await Rows<CustomFieldDefinitionPacket>(x => $"{x.Id} {x.Final.Parent.Type} {x.Final.Subject}"));
+		// The location is text ("Main St"), so its definition is a text line.
+		Assert.Contains($"{M},Location {CustomFieldDefinitionPacketKind.TextLine}", await Rows<CustomFieldDefinitionPacket>(x => $"{x.Id} {x.Final.Kind}"));
 		Assert.Equal([$"K7 {C},Birth_Date 1980-05-01", $"K7 {C},Employer_Name Dow Corp", $"K7 {C},SocialSecurityNumber 123-45-6789", $"K9 {C},Employer_Name Acme Ltd",
 			"M1 F2 Rear-ended", $"M1 {M},Incident_Date 2023-12-01", $"M1 {M},Intake_Date 2024-01-05", $"M1 {M},Location Main St", $"M1 {M},Statute_Date 2025-12-01"],
 			await Rows<CustomFieldValuePacket>(x => $"{x.Final.Parent.Id} {x.Final.CustomFieldDefinition.Id} {x.Final.Value}"));
