@@ -117,7 +117,7 @@ internal record CalendarEntry: EditableRecord
                                                                                                                ELSE                                            ' (' + RTRIM(I2.{Ids.UG_AccessUN}) + '/' + RTRIM(I2.{Ids.UG_Abbrev}) + '/' + RTRIM(I2.{Ids.UG_Initial}) + ')' 
                                                                                                           END ) 
                                                                                           END ) 
-                                                                                  END )
+                                                                                  END ) AS Name
                                            FROM      {Ids.C1} C1 
                                            LEFT JOIN ( {Ids.D} D2 INNER JOIN {Ids.UG} UG2 ON ( D2.{Ids.D_AccessID} = UG2.{Ids.UG_Id} ) ) 
                                                                                         ON ( C1.{Ids.C_Employee} = D2.{Ids.D_AccessID} ) 
