@@ -58,7 +58,7 @@ internal record TaskEntry : EditableRecord
 			Remind_At = Context.TryParseDateTime("Reminder_Time", "Reminder_Date").OldIsNull(),
 			Due_At = Context.TryParseDateOnly("DueDate").OldIsNull(),
 			AssignedTo = Context.TryParseUsers("Assigned_To"),
-			Completed = Context.TryParseBool("MatterProcess_Entry_StepID"),
+			Completed = Context.TryParseDateTime("DateTimeComplete").OldIsNull() is not null,
 			Completed_At = Context.TryParseDateTime("DateTimeComplete").OldIsNull(),
 			Completed_By = Context.TryParseString("UserCompleted", true),
 			IsDeleted = Context.TryParseBool(PrevailCommon.Deleted),
