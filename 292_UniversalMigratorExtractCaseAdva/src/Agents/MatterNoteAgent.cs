@@ -44,7 +44,7 @@ internal class MatterNoteAgent : Agent<MatterNote, Include_Any>
 
         // The link is emitted independently of the note flag, so it can reference a note that was
         // not exported.
-        if (FlagOptions.IsEnabled(Include_NoteCategoryParticipatingMatterNote))
+        if (FlagOptions.IsEnabled(Include_NoteCategoryParticipatingMatterNote) && Input.NoteCategory != null)
         {
             // The link reuses the note id as its own id, giving at most one category link per
             // note.
