@@ -84,6 +84,7 @@ internal record MatterParticipatingContact_Standard : LegacyRecord<long>, IHasMa
 		                     SELECT
 		                     	tbCase.iCaseID AS [Id],
 		                     	tbCase.iCaseID AS [MatterId],
+		                     	tbCase.iCaseID AS [CaseId],
 		                     	tbCase.iClientID AS [ClientId],
 		                     	tbCase.iEmployerID AS [EmployerId],
 		                     	tbCase.iUnionID AS [UnionId],
