@@ -31,7 +31,7 @@ internal record TaskEntry_Subpoena_MedicalProvider : LegacyRecord<long>, IHasMat
 			MedicalProviderId = Context.TryParseLong(Strings.MedicalProviderId),
 			To               = Context.TryParseString(Strings.To, true),
 			ReturnDate       = Context.TryParseDateTime(Strings.ReturnDate).OldIsNull((DateTime?)null),
-			FollowUp         = Context.TryParseDateTime(Strings.FollowUp),
+			FollowUp         = Context.TryParseDateTime(Strings.FollowUp).OldIsNull((DateTime?)null),
 			Notes            = Context.TryParseString(Strings.Description, true),
 			Created_At       = Context.TryParseDateTime(Strings.CreatedOn),
 			Created_By_FullName = Context.TryParseString(Strings.UsersName, true),
