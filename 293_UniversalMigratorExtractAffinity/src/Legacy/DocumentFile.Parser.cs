@@ -47,7 +47,7 @@ namespace UniversalMigrator.Extract.Affinity.Legacy
 
                 Created_By_UserReferenceCode = Context.TryParseString(Database.CreatedByUserReferenceCode, AllowNull: true),
 
-                Updated_At = Context.TryParseDateTime(Database.UpdatedAt),
+                Updated_At = Context.TryParseDateTime(Database.UpdatedAt).OldIsNull(),
             };
         }
 

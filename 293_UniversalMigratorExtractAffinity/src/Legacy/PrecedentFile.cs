@@ -58,7 +58,7 @@ record PrecedentFile : LegacyRecord<Int64>,
             Deleted_At = DeletedAt,
             IsDeleted = IsDeleted,
             Created_At = Context.TryParseDateTime(ColumnNames.Legacy.affinity_matter_precedent_file.Created_At).OldIsNull(),
-            Updated_At = Context.TryParseDateTime(ColumnNames.Legacy.affinity_matter_precedent_file.Updated_At)
+            Updated_At = Context.TryParseDateTime(ColumnNames.Legacy.affinity_matter_precedent_file.Updated_At).OldIsNull()
         };
     }
 
