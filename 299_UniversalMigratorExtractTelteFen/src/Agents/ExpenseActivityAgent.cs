@@ -20,8 +20,8 @@ internal class ExpenseActivityAgent : Agent<Legacy.ExpenseActivity, Include_Any>
 
 		if (Include_ExpenseActivity.Includes_Invoice(Input.Invoice_Id))
 		{
-			// ParentId picks the matter if valid, else the contact, but the packet below always
-			// uses the matter as parent.
+			// ParentId picks the matter if valid, else the contact, and the packet below uses it as
+			// parent.
 			var ParentId = U.PolymorphicIds.FirstValidOrBlank([
 				(Input.Matter_Id.ToString(), U.MigrationDbContextTables.MatterPacket),
 				(Input.Contact_Id.ToString(), U.MigrationDbContextTables.ContactPacket)
@@ -59,8 +59,8 @@ internal class ExpenseActivityAgent : Agent<Legacy.ExpenseActivity, Include_Any>
 
 					Parent =
 					{
-						Type = U.MigrationDbContextTables.MatterPacket,
-						Id = $"{Input.Matter_Id}",
+						Type = ParentId.Type,
+						Id = ParentId.Id,
 					},
 
 					ArInvoice =

@@ -152,7 +152,8 @@ public sealed class ExtractTelteFenTests : IDisposable
 				{ (Connection, Type, Token) => Rows(new Legacy.ExpenseActivityTemplate { Id = 60, ReferenceCode = "COPY", Subject = "Copies" }, new Legacy.ExpenseActivityTemplate { Id = 61, ReferenceCode = "FILE", Subject = "Filing fee" }) },
 				{ (Connection, Type, Token) => Rows(
 					new Legacy.ExpenseActivity { Id = 80, Category_Id = 60, Invoice_Id = "", Amount = 12.5m, Description = "Copies", Comments = "Copies", CheckNumber = "", IsBillable = true, Matter_Id = 70, Contact_Id = null, CheckDate = null, Date = Day, BillDate = null, Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
-					new Legacy.ExpenseActivity { Id = 81, Category_Id = 61, Invoice_Id = "", Amount = 300m, Description = "Filing fee", Comments = "Paid by check", CheckNumber = "1001", IsBillable = false, Matter_Id = 71, Contact_Id = null, CheckDate = Day.AddDays(1), Date = Day, BillDate = null, Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
+					new Legacy.ExpenseActivity { Id = 81, Category_Id = 61, Invoice_Id = "", Amount = 300m, Description = "Filing fee", Comments = "Paid by check", CheckNumber = "1001", IsBillable = false, Matter_Id = 71, Contact_Id = null, CheckDate = Day.AddDays(1), Date = Day, BillDate = null, Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
+					new Legacy.ExpenseActivity { Id = 82, Category_Id = 60, Invoice_Id = "", Amount = 2m, Description = "Postage", Comments = "", CheckNumber = "", IsBillable = true, Matter_Id = null, Contact_Id = 11, CheckDate = null, Date = Day, BillDate = null, Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
 				{ (Connection, Type, Token) => Rows(
 					new Legacy.CalendarEntry { Id = 90, AppointmentType_Id = null, ActivityTypeId = null, Matter_Id = 70, Status_Id = null, Judge_Id = null, Parent_Id = null, IsAllDay = false, Comments = "Bring file", Location = "Room 2", Subject = "Deposition", EmailAddresses = ["cy@dow.test", "info@acme.test"], Date_From = Day.AddHours(9), Date_Till = Day.AddHours(11), Date_Completed = null, Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day },
 					new Legacy.CalendarEntry { Id = 91, AppointmentType_Id = null, ActivityTypeId = null, Matter_Id = null, Status_Id = null, Judge_Id = null, Parent_Id = null, IsAllDay = true, Comments = null, Location = null, Subject = "Office closed", EmailAddresses = [], Date_From = Day.AddDays(3), Date_Till = Day.AddDays(3), Date_Completed = null, Created_ById = 1, Created_At = Day, Updated_ById = 1, Updated_At = Day }) },
@@ -371,7 +372,8 @@ public sealed class ExtractTelteFenTests : IDisposable
 			],
 			(await Context.DbSet<PostalAddressPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Street1, x.Final.City, x.Final.Location, x.Final.IsPrimary)));
 
-		// The templates; the expenses under their case and template, dated by the check date first.
+		// The templates; the expenses under their case (or, without one, their contact) and template,
+		// dated by the check date first.
 		Assert.Equal([("50", "Research"), ("51", "Court time")], (await Context.DbSet<TimeActivityTemplatePacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
 		Assert.Equal([(MigrationDbContextTables.ExpenseActivityTemplatePacket.PrefixId(60L), "COPY", "Copies"), (MigrationDbContextTables.ExpenseActivityTemplatePacket.PrefixId(61L), "FILE", "Filing fee")],
 			(await Context.DbSet<ExpenseActivityTemplatePacket>().ToListAsync()).Select(x => (x.Id, x.Final.ReferenceCode, x.Final.Subject)).Order());
@@ -379,6 +381,7 @@ public sealed class ExtractTelteFenTests : IDisposable
 			[
 				(MigrationDbContextTables.ExpenseEntryPacket.PrefixId(80L), "Copies", 12.5m, "70", MigrationDbContextTables.ExpenseActivityTemplatePacket.PrefixId(60L), Day),
 				(MigrationDbContextTables.ExpenseEntryPacket.PrefixId(81L), $"Filing fee{Environment.NewLine}Paid by check", 300m, "71", MigrationDbContextTables.ExpenseActivityTemplatePacket.PrefixId(61L), Day.AddDays(1)),
+				(MigrationDbContextTables.ExpenseEntryPacket.PrefixId(82L), "Postage", 2m, "11", MigrationDbContextTables.ExpenseActivityTemplatePacket.PrefixId(60L), Day),
 			],
 			(await Context.DbSet<ExpenseActivityPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Description, x.Final.Total.Override, x.Final.Parent.Id, x.Final.ExpenseActivityTemplate.Id, x.Final.Date!.Value.DateTime)));
 
