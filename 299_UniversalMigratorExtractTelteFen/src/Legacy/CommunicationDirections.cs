@@ -17,8 +17,8 @@ internal class CommunicationDirections
 		// interprets Sent and Received.
 		return Input.ToUpperInvariant() switch
 		{
-			"IN" => CommunicationDirection.Sent,
-			"OUT" => CommunicationDirection.Received,
+			"IN" => CommunicationDirection.Received,
+			"OUT" => CommunicationDirection.Sent,
 			_ => CommunicationDirection.Unknown
 		};
 	}
