@@ -98,12 +98,12 @@ internal record Picklist :
         ) =>
         new Picklist
         {
-            Id = Context.PicklistId("picklist_id"),
+            Id = Context.PicklistId("id"),
 
             Subject = Context.TryParseString("subject", true),
             Description =
                 Context.TryParseString("description", true),
-            Created_At = Context.Created_At("created_at"),
+            Created_At = Context.Created_At("created"),
             Updated_At = Context.Updated_At("updated_at"),
             Created_By = Context.Created_By("created_by"),
             Updated_By = Context.Updated_By("updated_by"),
