@@ -187,23 +187,25 @@ internal class EventEntryAgent
 			}
 		}
 
-		// This link uses the calendar entry id itself as its id, unlike the contact link above,
-		// which aggregates the id with the table name; both are produced when the related-contact
-		// flag is set.
-		if (FlagOptions.IsEnabled(Include_CalendarEntryRelatedContact))
+		// The event's contact is added as a participant, keyed like the user participants above.
+		if (FlagOptions.IsEnabled(Include_CalendarEntryParticipatingContact))
 		{
 			var Contact_Id = Input.ContactId ?? "";
 			var Migration_Table = MigrationDbContextTables.ContactPacket;
-			var X = new Frame<CalendarEntryRelatedEntityPacket>
+			var X = new Frame<CalendarEntryParticipatingEntityPacket>
 			{
 				Original =
 				{
-					Id = Original_CalendarEntryId,
+					Id = Frame.AggregateId(Original_CalendarEntryId, Contact_Id),
 					CalendarEntry =
 					{
 						Id = Original_CalendarEntryId
 					},
-					RelatedTo = PolymorphicIds.From(Contact_Id, Migration_Table),
+					Participant =
+					{
+						Type = Migration_Table,
+						Id = Contact_Id,
+					},
 				},
 			}.CreateIfValid();
 			yield return X;
