@@ -92,9 +92,12 @@ namespace UniversalMigrator.Extract.Abacus.Legacy
 				var stamp_second = str[12..14].Parse().AsInt().TryGetValue() ?? 0;
 
 				// Time parts that fail to parse fall back to 0, but a zero year, month or day
-				// drops the stamp entirely. Out-of-range values such as month 13 still reach the
-				// DateTime constructor.
-				if (stamp_year > 0 && stamp_month > 0 && stamp_day > 0)
+				// drops the stamp entirely. Out-of-range values such as month 13 also drop the
+				// stamp.
+				if (stamp_year > 0 && stamp_month is > 0 and <= 12 && stamp_day > 0
+					&& stamp_day <= DateTime.DaysInMonth(stamp_year, stamp_month)
+					&& stamp_hour is >= 0 and < 24 && stamp_minute is >= 0 and < 60
+					&& stamp_second is >= 0 and < 60)
 					timestamp = new DateTime(stamp_year, stamp_month, stamp_day, stamp_hour, stamp_minute, stamp_second);
 			}
 
