@@ -43,7 +43,7 @@ internal record Matter : ExtendableAbacusObject
 		) =>
 			new()
 				{
-				Id = Context.Id(Constants.ID),
+				Id = Context.Id(Constants.Id),
 				PrimaryKey = Context.PrimaryKey(Constants.Id),
 				SafeId = Context.SafeId(),
 				Associate = Context.Who(Fields.Associate),
