@@ -113,6 +113,21 @@ public sealed class InjectFolderTests : IDisposable
 	}
 
 	[Fact]
+	public async Task AllTemplatesTaken_NumbersTheFile_PastTheTakenNumbers()
+	{
+		await FillStoreAsync();
+		Directory.CreateDirectory(Human("Lee, Ann", "M-1,Lease", "Drafts"));
+		File.WriteAllText(Human("Lee, Ann", "M-1,Lease", "Drafts", "lease.pdf"), "older");
+		File.WriteAllText(Human("Lee, Ann", "M-1,Lease", "Drafts", "lease_1.pdf"), "older 1");
+
+		await InjectAsync(Options("{Document_Name}"));
+
+		// The only template's name and its first number are taken, so the next number names the file.
+		Assert.Equal("older 1", File.ReadAllText(Human("Lee, Ann", "M-1,Lease", "Drafts", "lease_1.pdf")));
+		Assert.Equal("the lease", File.ReadAllText(Human("Lee, Ann", "M-1,Lease", "Drafts", "lease_2.pdf")));
+	}
+
+	[Fact]
 	public async Task FolderExtract_ThenInject_GivesEachFileItsOwnName()
 	{
 		var Source = Directory.CreateTempSubdirectory("extract-folder-").FullName;

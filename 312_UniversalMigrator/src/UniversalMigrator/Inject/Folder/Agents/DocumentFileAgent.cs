@@ -158,7 +158,7 @@ namespace UniversalMigrator.Inject.Folder.Agents
 				^
 				.*
 				{RegularExpressions.Escape(File)}
-				(?<number>[0-9]+)
+				_(?<Value>[0-9]+)
 				{RegularExpressions.Escape(Document_Extension)}
 				$
 				""";
