@@ -14,10 +14,11 @@ namespace UniversalMigrator.Inject.Folder
       Map_Id_To_Final<ContactPacket> Contacts)
     {
       var v_ContactId = ContactId;
-      var v_ContactRow = ContactFieldSets.Default.Contact_Row;
-      var v_ContactStatus = ContactFieldSets.Default.Contact_Status;
-      var v_ContactReferenceCode = ContactFieldSets.Default.Contact_ReferenceCode;
-      var v_ContactFullName = ContactFieldSets.Default.Contact_FullName;
+      var v_Defaults = Coalesce(Defaults, ContactFieldSets.Default);
+      var v_ContactRow = v_Defaults.Contact_Row;
+      var v_ContactStatus = v_Defaults.Contact_Status;
+      var v_ContactReferenceCode = v_Defaults.Contact_ReferenceCode;
+      var v_ContactFullName = v_Defaults.Contact_FullName;
         
       // Row and value are looked up in separate maps, so one can be found without the other; each
       // field keeps its default until its own lookup succeeds.

@@ -11,7 +11,7 @@ internal class MatterFieldSetFactory : FieldSetFactory
 {
 	/// <summary>
 	/// Builds the path template fields for one matter, following its client contact, stage and
-	/// practice area; anything not found stays Unknown before Defaults are applied.
+	/// practice area; anything not found takes its Defaults value (Unknown where Defaults has none).
 	/// </summary>
 	public static MatterFieldSet Create(PersonNameFormat PersonNameFormat, string MatterId, MatterFieldSet Defaults,
 		Map_Id_To_Final<UserPacket> Users,
@@ -20,7 +20,8 @@ internal class MatterFieldSetFactory : FieldSetFactory
 		Map_Id_To_Final<MatterStagePacket> MatterStages,
 		Map_Id_To_Final<PracticeAreaPacket> PracticeAreas)
 	{
-		var mattersRow = Unknown;
+		var defaults = Coalesce(Defaults, MatterFieldSets.Default);
+		var mattersRow = defaults.Matter_Row;
 		
 		void LoadMatters()
 		{
@@ -32,17 +33,17 @@ internal class MatterFieldSetFactory : FieldSetFactory
 
 		LoadMatters();
 
-		var matterStatus = Unknown;
-		var matterReferenceCode = Unknown;
-		var matterSubject = Unknown;
-		var matterDescription = Unknown;
+		var matterStatus = defaults.Matter_Status;
+		var matterReferenceCode = defaults.Matter_ReferenceCode;
+		var matterSubject = defaults.Matter_Subject;
+		var matterDescription = defaults.Matter_Description;
 			
-		var contactId = Unknown;
-		var matterStageId = Unknown;
-		var practiceAreaId = Unknown;
+		var contactId = defaults.Contact_Id;
+		var matterStageId = defaults.MatterStage_Id;
+		var practiceAreaId = defaults.PracticeArea_Id;
 			
 		// Must run before the contact, stage and practice area lookups, since it supplies the ids
-		// they search by; if the matter is absent those ids stay Unknown.
+		// they search by; if the matter is absent those ids keep their Defaults.
 		void TryGetMatter()
 		{
 			if (Matters.Id_To_Value.TryGetValue(MatterId, out var matter))
@@ -64,12 +65,12 @@ internal class MatterFieldSetFactory : FieldSetFactory
 			
 		TryGetMatter();
 
-		var contactsRow = Unknown;
+		var contactsRow = defaults.Contact_Row;
 		
 		void LoadContacts()
 		{
 			// The contact is looked up by the id taken from the matter, so a missing matter leaves
-			// all contact fields Unknown.
+			// all contact fields at their Defaults.
 			if (Contacts.Id_To_Row.TryGetValue(contactId, out var contactRow))
 			{
 				contactsRow = GetRow(contactRow);
@@ -78,9 +79,9 @@ internal class MatterFieldSetFactory : FieldSetFactory
 
 		LoadContacts();
 			
-		var contactStatus = Unknown;
-		var contactReferenceCode = Unknown;
-		var contactName = Unknown;
+		var contactStatus = defaults.Contact_Status;
+		var contactReferenceCode = defaults.Contact_ReferenceCode;
+		var contactName = defaults.Contact_FullName;
 
 		void TryGetContact()
 		{
@@ -104,7 +105,7 @@ internal class MatterFieldSetFactory : FieldSetFactory
 
 		TryGetContact();
 
-		var matterStagesRow = Unknown;
+		var matterStagesRow = defaults.MatterStage_Row;
 		
 		void LoadMatterStages()
 		{
@@ -116,10 +117,10 @@ internal class MatterFieldSetFactory : FieldSetFactory
 
 		LoadMatterStages();
 
-		var matterStageStatus = Unknown;
-		var matterStageReferenceCode = Unknown;
-		var matterStageSubject = Unknown;
-		var matterStageDescription = Unknown;
+		var matterStageStatus = defaults.MatterStage_Status;
+		var matterStageReferenceCode = defaults.MatterStage_ReferenceCode;
+		var matterStageSubject = defaults.MatterStage_Subject;
+		var matterStageDescription = defaults.MatterStage_Description;
 		
 		void TryGetMatterStage()
 		{
@@ -137,7 +138,7 @@ internal class MatterFieldSetFactory : FieldSetFactory
 			
 		TryGetMatterStage();
 
-		var practiceAreasRow = Unknown;
+		var practiceAreasRow = defaults.PracticeArea_Row;
 		
 		void LoadPracticeAreas()
 		{
@@ -149,10 +150,10 @@ internal class MatterFieldSetFactory : FieldSetFactory
 
 		LoadPracticeAreas();
 
-		var practiceAreaStatus = Unknown;
-		var practiceAreaReferenceCode = Unknown;
-		var practiceAreaSubject = Unknown;
-		var practiceAreaDescription = Unknown;
+		var practiceAreaStatus = defaults.PracticeArea_Status;
+		var practiceAreaReferenceCode = defaults.PracticeArea_ReferenceCode;
+		var practiceAreaSubject = defaults.PracticeArea_Subject;
+		var practiceAreaDescription = defaults.PracticeArea_Description;
 		
 		void TryGetPracticeArea()
 		{
