@@ -23,12 +23,12 @@ internal class ContactRelatedContactAgent : Agent<ContactRelatedContact, Include
         {
             var status = Input.IsDeleted ? PacketStatus.Deleted : PacketStatus.Active;
 
-            // Both caches are looked up with the same key. A missing cache, missing entry or empty
+            // Each cache is looked up with its own role id. A missing cache, missing entry or empty
             // description drops out, so zero, one or two packets may result.
             var roleNames = new[]
             {
                 Cache_1.ById?.TryGetValue(Input.Role_Id_1, null)?.Description,
-                Cache_2.ById?.TryGetValue(Input.Role_Id_1, null)?.Description
+                Cache_2.ById?.TryGetValue(Input.Role_Id_2, null)?.Description
             }.WhereIsNotNullOrEmpty();
 
             foreach (var roleName in roleNames)
