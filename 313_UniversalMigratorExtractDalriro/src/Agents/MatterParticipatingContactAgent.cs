@@ -30,7 +30,7 @@ namespace UniversalMigrator.Extract.Dalriro.Agents
                 // A missing cache or an unknown role id gives a null description, which the filter
                 // below removes.
                 var role_1 = Cache_1.ById?.TryGetValue(Input.Role_Id_1)?.Description;
-                var role_2 = Cache_2.ById?.TryGetValue(Input.Role_Id_1)?.Description;
+                var role_2 = Cache_2.ById?.TryGetValue(Input.Role_Id_2)?.Description;
                 // When neither role has a description, nothing is yielded for this contact.
                 foreach (var role in new[]
                 {
