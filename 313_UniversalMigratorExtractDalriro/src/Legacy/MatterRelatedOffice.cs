@@ -15,7 +15,7 @@ namespace UniversalMigrator.Extract.Dalriro.Legacy;
 /// This record represents a <see cref="IDataReader">data reader</see> result set from the following query:
 /// <code language="sql">
 /// SELECT
-///     1000 * timekeeper_matter_participating_cont.Matter_Id AS Id,
+///     1000 * timekeeper_matter_participating_cont.Matter_Id + ROW_NUMBER() OVER (PARTITION BY timekeeper_matter_participating_cont.Matter_Id ORDER BY timekeeper_matter_participating_cont.Party_Id) - 1 AS Id,
 ///     timekeeper_matter_participating_cont.Matter_Id,
 ///     timekeeper_matter_participating_cont.Party_Id AS Office_Id
 /// FROM
@@ -70,7 +70,7 @@ record MatterRelatedOffice : LegacyRecord<long>
     /// A record representing a <see cref="IDataReader">data reader</see> result set from the following query:
     /// <code language="sql">
     ///     SELECT
-    ///        1000 * timekeeper_matter_participating_cont.Matter_Id AS Id,
+    ///        1000 * timekeeper_matter_participating_cont.Matter_Id + ROW_NUMBER() OVER (PARTITION BY timekeeper_matter_participating_cont.Matter_Id ORDER BY timekeeper_matter_participating_cont.Party_Id) - 1 AS Id,
     ///        timekeeper_matter_participating_cont.Matter_Id,
     ///        timekeeper_matter_participating_cont.Party_Id AS Office_Id
     ///     FROM
@@ -86,8 +86,8 @@ record MatterRelatedOffice : LegacyRecord<long>
     /// </returns>
 	static MatterRelatedOffice Parser(DataReaderParserContext Context)
     {
-        // Id is not a stored key. It is computed in the query as 1000 times Matter_Id, so it must
-        // not be looked up in any table.
+        // Id is not a stored key. It is computed in the query as 1000 times Matter_Id plus the office's
+        // position within the matter (0 for the first), so it must not be looked up in any table.
         return new()
         {
             Id = Context.Id("Id"),
@@ -116,7 +116,7 @@ record MatterRelatedOffice : LegacyRecord<long>
         // Party_Id is exposed as Office_Id, and only rows with IsDeleted = 0 count.
         var CommandText = """
             SELECT
-                1000 * timekeeper_matter_participating_cont.Matter_Id AS Id,
+                1000 * timekeeper_matter_participating_cont.Matter_Id + ROW_NUMBER() OVER (PARTITION BY timekeeper_matter_participating_cont.Matter_Id ORDER BY timekeeper_matter_participating_cont.Party_Id) - 1 AS Id,
                 timekeeper_matter_participating_cont.Matter_Id,
                 timekeeper_matter_participating_cont.Party_Id AS Office_Id
             FROM
