@@ -79,10 +79,10 @@ internal class InvoiceDocumentFileAgent : Agent<Invoice, Include_Any>
                 {
                     foreach(string FilePath in Directory.GetFiles(Config.SourcePath, Pattern))
                     {
-                        // Everything after the first underscore in the file name is parsed as the
-                        // version. A name with no underscore, or one whose suffix does not parse,
+                        // Everything after the first hyphen in the file name is parsed as the
+                        // version. A name with no hyphen, or one whose suffix does not parse,
                         // gets version 0.
-                        long Id = Path.GetFileNameWithoutExtension(FilePath).Split('_').Skip(1).Coalesce().Parse().AsLong().TryGetValue(null).GetValueOrDefault();
+                        long Id = Path.GetFileNameWithoutExtension(FilePath).Split('-').Skip(1).Coalesce().Parse().AsLong().TryGetValue(null).GetValueOrDefault();
                         // Files that resolve to the same version overwrite each other, so the file
                         // enumerated last wins. Both patterns can match the same file and produce
                         // the same key.
