@@ -28,7 +28,7 @@ internal record ActivityTagTask : ActivityTag<string>
         // No ORDER BY, so row order is whatever the database returns.
         var sql = @"
 SELECT t.TaskCode, t.Description
-     , IsInactive = t.Inactive
+     , Inactive = t.Inactive
      , t.LastAmendmentMade
 FROM TimeTaken.Task AS t";
 
