@@ -33,7 +33,7 @@ namespace UniversalMigrator.Extract.AderantExpert.Legacy
 			Id = Context.TryParseLong(Columns.BillNo)!,
 			IsInvoiced = true,
 			PreBill_ReferenceCode = Context.TryParseLong(Columns.Prebill_Ref).ZeroIsNull(),
-			Final_ReferenceCode = Context.TryParseLong(Columns.Final_Ref),
+			Final_ReferenceCode = Context.TryParseLong(Columns.Final_Ref).ZeroIsNull(),
 			Period = Context.TryParseLong(Columns.Period),
 			Total = Context.TryParseDecimal(Columns.Subtotal),
 			Created_At = Context.TryParseDateTime(Columns.Create_Date),
