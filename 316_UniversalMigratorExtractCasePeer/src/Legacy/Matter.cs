@@ -91,7 +91,7 @@ internal record Matter : LegacyRecord<long>
 				LitigationAssistantUserId = Context.TryParseLong(Matters.LitigationAssistantUserId).ZeroIsNull(),
 				LitigationAttorneyUserId = Context.TryParseLong(Matters.LitigationAttorneyUserId).ZeroIsNull(),
 				SupervisingAttorneyUserId = Context.TryParseLong(Matters.SupervisingAttorneyUserId).ZeroIsNull(),
-				OfficeId = Context.TryParseLong(Matters.OfficeId),
+				OfficeId = Context.TryParseLong(Matters.OfficeId).ZeroIsNull(),
 				Created_At = Context.Created_At(Matters.Created_At),
 				Updated_At = Context.Updated_At(Matters.Updated_At),
 			};
