@@ -4,7 +4,7 @@ namespace UniversalMigrator.Inject.NetDocuments.Agents;
 internal static class ProfileAttributeIds
 {
 	public static long None { get; }
-		= 1000;
+		= 0;
 }
 
 internal static class ProfileAttributeDefinitions
