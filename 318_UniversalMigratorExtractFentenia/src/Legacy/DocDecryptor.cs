@@ -37,7 +37,7 @@ namespace UniversalMigrator.Extract.Fentenia.Legacy
             this.Key = Key;
             this.Salt = Salt;
             AES = CreateAes(Key, Salt);
-            // One decryptor is created per instance and shared by every stream it returns.
+            // One decryptor is created per instance; each returned stream gets its own transform.
             Decryptor = AES.CreateDecryptor(AES.Key, AES.IV);
         }
 
@@ -49,7 +49,7 @@ namespace UniversalMigrator.Extract.Fentenia.Legacy
             // After a match the read position sits just past the IV header, so decryption starts
             // at the ciphertext.
             if (IsStreamEncrypted(Output)) // => file has a valid encrypted header
-                Output = new CryptoStream(Output, Decryptor, CryptoStreamMode.Read);
+                Output = new CryptoStream(Output, AES.CreateDecryptor(AES.Key, AES.IV), CryptoStreamMode.Read);
             else
                 Output.Seek(0, SeekOrigin.Begin);
             return Output;
