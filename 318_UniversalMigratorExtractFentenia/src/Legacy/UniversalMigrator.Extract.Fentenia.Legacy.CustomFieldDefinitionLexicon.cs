@@ -36,7 +36,8 @@ FROM lexicon lx
          LEFT JOIN customfield ci ON ci.id = lx.parentid AND (lx.lexicontype = 2 OR lx.lexicontype = 8)
          LEFT JOIN resourcehash rh
                    ON rh.recordid = lsl.id AND rh.tableid = (SELECT tableid FROM TokenLookup t WHERE t.name = 'LexiconSubjectLabel')
-         LEFT JOIN resourcehash_item rhi ON rhi.resourcehashid = rh.id AND rhi.unlocalizedfield = @LanguageFieldID;";
+         LEFT JOIN resourcehash_item rhi ON rhi.resourcehashid = rh.id AND rhi.unlocalizedfield = @LanguageFieldID
+WHERE lx.lexicontype = 2 OR lx.lexicontype = 8;";
         
         return ConnectionString.ListAsync<CustomFieldDefinitionLexicon>(ConnectionType, Parser, value, Token);
     }
