@@ -36,6 +36,6 @@ public class Endpoint : DisplayClass
     protected async Task<ImmutableList<TJson>> GetListAsync<TJson>(string Fragment, CancellationToken Token = default)
     {
         // A null result becomes an empty list, so callers never see null here.
-        return await GetJsonAsync<ImmutableList<TJson>>(Fragment, Token).DefaultAwait() ?? [];
+        return await GetJsonAsync<ImmutableList<TJson>>(AbsoluteUri(Fragment), Token).DefaultAwait() ?? [];
     }
 }
