@@ -22,7 +22,7 @@ internal class ContactFaxNumberAgent : Agent<ContactFaxNumber, Include_Any>
 
         // Fax numbers have no switch of their own. They follow the phone-number switch, so turning
         // that off drops faxes too. The country prefix is looked up by the row's country code id,
-        // with a generated fallback when it is not cached.
+        // and is left unset when it is not cached.
         if (Include_ContactPhoneNumber.IsEnabled())
             yield return new Frame<PhoneAddressPacket>
             {
@@ -33,7 +33,7 @@ internal class ContactFaxNumberAgent : Agent<ContactFaxNumber, Include_Any>
                     DisplayOrder = Input.DisplayOrder,
                     Subject = Input.Type,
                     Location = AddressPacketLocations.Parse(Input.Type),
-                    CountryCode = CountryCache.ById.TryGetValue(Input.CountryCodeId)?.Phone_Prefix ?? Generator.GenerateGuid(),
+                    CountryCode = CountryCache.ById.TryGetValue(Input.CountryCodeId)?.Phone_Prefix ?? string.Empty,
                     PhoneNumber = Input.Value,
                     Parent = PolymorphicIds.From(ParentId, ParentSourcePacket),
                 },

@@ -114,7 +114,7 @@ public sealed class ExtractFileMakerProTests : IDisposable
 					new Legacy.ContactPhoneNumber { Id = "T1", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, Type = "Home", Value = "555 0101", DisplayOrder = 2, ParentContactId = "C1", Notes = "", CountryCodeId = "US" },
 					new Legacy.ContactPhoneNumber { Id = "T2", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, Type = "Work", Value = "555 0202", DisplayOrder = 3, ParentContactId = "C1", Notes = "", CountryCodeId = "XX" },
 				}.ToAsyncEnumerable() },
-				{ (Connection, Type, Token) => AsyncEnumerable.Empty<Legacy.ContactFaxNumber>() },
+				{ (Connection, Type, Token) => new[] { new Legacy.ContactFaxNumber { Id = "T3", Created_At = null, Updated_At = null, Created_By = null, Updated_By = null, Type = "Work", Value = "555 0303", DisplayOrder = 4, ParentContactId = "C1", Notes = "", CountryCodeId = "XX" } }.ToAsyncEnumerable() },
 				{ (Connection, Type, Token) => new[] { new Legacy.ContactPostalAddress
 				{
 					Id = "S1", Created_At = null, Updated_At = null, Created_By = "ann", Updated_By = null, Type = "Home", DisplayOrder = 1, Street1 = "1 Main St\nUnit 4", Street2 = "Rear",
@@ -174,10 +174,11 @@ public sealed class ExtractFileMakerProTests : IDisposable
 		var Task = Assert.Single(await Context.DbSet<TaskEntryPacket>().ToListAsync());
 		Assert.Equal(("10", TaskEntryPacketStage.Completed), (Task.Id, Task.Final.Stage));
 
-		// Every phone number is a mobile under the person behind its contact; its country code is the
-		// prefix of its country, and an unknown country gives none.
+		// Every phone number is a mobile under the person behind its contact, a fax number a fax; its
+		// country code is the prefix of its country, and an unknown country gives none.
 		var Phones = (await Context.DbSet<PhoneAddressPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
-		Assert.Equal([("T1", PhoneAddressPacketKind.Mobile, "+1", "555 0101", "Home", "P1"), ("T2", PhoneAddressPacketKind.Mobile, "", "555 0202", "Work", "P1")],
+		Assert.Equal([("T1", PhoneAddressPacketKind.Mobile, "+1", "555 0101", "Home", "P1"), ("T2", PhoneAddressPacketKind.Mobile, "", "555 0202", "Work", "P1"),
+			("T3", PhoneAddressPacketKind.Fax, "", "555 0303", "Work", "P1")],
 			Phones.Select(x => (x.Id, x.Final.Kind, x.Final.CountryCode, x.Final.PhoneNumber, x.Final.Subject, x.Final.Parent.Id)));
 		Assert.Equal(3, Phones[1].Final.DisplayOrder);
 
