@@ -97,7 +97,7 @@ namespace UniversalMigrator.Transform.Email
                 communication_Extract.Add(communication);
 
                 var communication_Documents = Extract_Documents(Communication_Id, message);
-                ret.Add(communication_Documents);
+                communication_Extract.Add(communication_Documents);
                 ret = communication_Extract;
             }
             catch (Exception Ex)

@@ -189,7 +189,7 @@ internal class CommunicationExtractor_Msg : CommunicationExtractor
             // open.
             persistents.Add([.. Extract_Communication(Communication_Id, Email)]);
 
-            result.Add([.. Extract_Documents(Communication_Id, Email)]);
+            persistents.Add([.. Extract_Documents(Communication_Id, Email)]);
 
             result = persistents;
         }
