@@ -43,6 +43,7 @@ class DocumentFiles_ConvertTo_Communications : Agent<Frame<DocumentFilePacket>, 
       // An extractor that finds nothing yields an empty list; the template (configured or
       // built-in) then supplies a placeholder so every selected file still produces a
       // communication.
+      bool FromTemplate = Communications.Count == 0;
       if (Communications.Count == 0)
       {
         Func<Frame<DocumentFilePacket>, List<Frame>> DefaultTemplate = Options.Include_Format_None_Template ?? Default_Communication;
@@ -57,9 +58,9 @@ class DocumentFiles_ConvertTo_Communications : Agent<Frame<DocumentFilePacket>, 
           // communications, so a rerun over the same file produces the same ids.
           string CommunicationId = Frame.AggregateId(Input.Id, $"{Item.Index}");
           Item.Item.Original.Id = CommunicationId;
-          // Keeps only the text after the last "|", so the "No Extractor|name" subject of the
-          // default template ends up as just the file name; a subject without "|" is kept whole.
-          Item.Item.Original.Subject = Item.Item.Original.Subject.Split(@"|").LastOrDefault().Coalesce();
+          // For template output, keeps only the text after the last "|", so the "No Extractor|name" subject of the
+          // default template ends up as just the file name; extracted subjects are kept whole.
+          Item.Item.Original.Subject = FromTemplate ? Item.Item.Original.Subject.Split(@"|").LastOrDefault().Coalesce() : Item.Item.Original.Subject;
           // Communications without a date fall back to the document's computed creation date.
           if (Item.Item.Original.Date.From is null) Item.Item.Original.Date.From = Input.Final.Created_At_Computed();
 
