@@ -14,6 +14,12 @@ public class ConsoleCommands : LoopingBackgroundTaskExtension
         // ReadLine blocks this iteration until a line is entered.
         var Command = Console.ReadLine();
 
+        if (Command == null)
+        {
+            // Input has ended; idle until the loop is stopped.
+            return Task.Delay(Timeout.Infinite, Token).ContinueWith(_ => { }, TaskScheduler.Default);
+        }
+
         if (Command == "quit")
         {
             Controller?.Stop();
