@@ -70,13 +70,15 @@ public abstract class QueuedTaskExtensionBase<T> : BackgroundTaskExtension
     }
 
     /// <summary>
-    /// Completing the writer first lets the read loop end once the queued items are drained, before
-    /// the base stop runs.
+    /// Completing the writer first stops new items; any items left unread once the base stop has
+    /// run are cancelled so their completions finish.
     /// </summary>
     protected override async Task StopAsync()
     {
         Writer.TryComplete();
         await base.StopAsync();
+        while (Reader.TryRead(out var Remaining))
+            Remaining.Completion.TrySetCanceled();
     }
 
     public bool IsBusy { get; private set; }
