@@ -421,8 +421,10 @@ internal partial class DocumentFileAgent : AgentBase<DocumentFileAgentOptions, A
 					break;
 			}
 		}
-		catch (Exception)
-		{ }
+		catch (Exception ex)
+		{
+			AgentLogger.Warning("Could not process {Item}: {Error}", Item.Name, ex.Message);
+		}
 	}
 
 	private List<string> CreatePath(NevJson Input)
