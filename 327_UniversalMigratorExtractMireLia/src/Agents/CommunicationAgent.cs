@@ -50,7 +50,7 @@ internal class CommunicationAgent : Agent<Communication, Include_Any>
             var fromUser = from senderUser in UserCache.ByReferenceCode[Input.Sender_RC].ToAsyncEnumerable()
                            from mapped in Mapping.UserMap.TryMapUser( Input, senderUser ).Async()
                            let isOutgoing = Messaging.IsOutgoingCommunicationSender( Mapping.ExtractData.Profile, senderUser, Input )
-                           let role = isOutgoing ? dictionary.SingleOrDefault( _ => _.Role == Messaging.CommunicationDispatchers )?.Users.Single() : null
+                           let role = isOutgoing ? participants.Where( _ => _.emailToken is not null ).GroupBy( _ => _.role ).SingleOrDefault( _ => _.Key == Messaging.CommunicationDispatchers )?.Select( _ => _.userReferenceCode ).Single() : null
                            select new
                            {
                                User = mapped.ExtractValue( senderUser ),
@@ -94,7 +94,7 @@ internal class CommunicationAgent : Agent<Communication, Include_Any>
             }
 
             // Ownership is written only for senders with a role whose status descriptor name is
-            // "READ". Because the role above is never set, no ownership is emitted.
+            // "READ". The role above is set only for outgoing senders with a dispatcher.
             var result =
                 from owner in fromUser
                 where owner.Role is not null
