@@ -38,7 +38,7 @@ namespace UniversalMigrator.Extract.MireLia.Legacy
             // Billed status is read first because it decides whether the entry gets an invoice id.
             var isBilled = Context.TryParseBool(Labels.IsBilled);
             // Unbilled entries get an empty invoice id instead of a value.
-            var invoiceId = isBilled ? Labels.BillId : string.Empty;
+            var invoiceId = isBilled ? Context.TryParseString(Labels.BillId) : string.Empty;
 
             return new ActivityTime
             {
