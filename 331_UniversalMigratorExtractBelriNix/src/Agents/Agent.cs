@@ -71,6 +71,7 @@ internal abstract partial class Agent<TData, TOptions> : QueryExtractorAgent<TDa
             ObjectType.ToDos => MigrationDbContextTables.TaskEntryPacket,
             ObjectType.MailLogM => MigrationDbContextTables.CommunicationPacket,
             ObjectType.PhoneLog => MigrationDbContextTables.CommunicationPacket,
+            ObjectType.EmailM => MigrationDbContextTables.CommunicationPacket,
             _ => "",
         };
     }

@@ -78,6 +78,7 @@ public sealed class ExtractBelriNixTests : IDisposable
 					Activity("A2", Legacy.ActivityType.Expense, Legacy.ActivityRateType.Unknown),
 					Activity("A3", Legacy.ActivityType.Time, Legacy.ActivityRateType.Unknown),
 					Activity("A4", Legacy.ActivityType.Time, Legacy.ActivityRateType.Hourly) with { Parent = Legacy.PolymorphicReference.Create("M8", Legacy.ObjectType.Matter), DescriptionNoteId = "N2" },
+					Activity("A5", Legacy.ActivityType.Time, Legacy.ActivityRateType.Hourly) with { Parent = Legacy.PolymorphicReference.Create("E1", Legacy.ObjectType.EmailM) },
 				}.ToAsyncEnumerable() },
 			};
 			Sources.AddRange(base.GetSources());
@@ -119,9 +120,11 @@ public sealed class ExtractBelriNixTests : IDisposable
 		Assert.Equal(("T1", "Follow-up", PacketStatus.Deleted), Assert.Single(await Context.DbSet<TaskEntryCategoryPacket>().ToListAsync()) is var TaskCategory ? (TaskCategory.Id, TaskCategory.Final.Subject, TaskCategory.Final.Status) : default);
 
 		// An hourly time entry becomes a time activity with its note's text; an expense is one unit
-		// at its billed total; a time entry with no rate type gives nothing.
+		// at its billed total; a time entry with no rate type gives nothing. An entry under an e-mail
+		// hangs off that e-mail's communication.
 		var Times = (await Context.DbSet<TimeActivityPacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final);
-		Assert.Equal([("A1", "M7"), ("A4", "M8")], Times.Select(x => (x.Key, x.Value.Parent.Id)).Order());
+		Assert.Equal([("A1", "M7"), ("A4", "M8"), ("A5", Frame.PrefixId(Module.Agents.CollisionCategory.EmailM, "E1"))], Times.Select(x => (x.Key, x.Value.Parent.Id)).Order());
+		Assert.Equal(MigrationDbContextTables.CommunicationPacket, Times["A5"].Parent.Type);
 		Assert.Equal((TimeSpan.FromHours(1.5), 250m), (Times["A1"].Duration, Times["A1"].Total.Override));
 		Assert.Contains("Drafted the reply", Times["A1"].Description);
 		Assert.Contains("Filed the will", Times["A4"].Description);
