@@ -49,8 +49,9 @@ public record AssignmentJson: UuidBase<long>
 	public DateOnly? Start_Date { get; init; }
 
 	/// <summary>
-	/// Named after the type, not the JSON field, so it binds only to a "dateonly" key.
+	/// Named after the type, not the JSON field, so the JSON name is given explicitly.
 	/// </summary>
+	[JsonPropertyName("end_date")]
 	public DateOnly? DateOnly { get; init; }
 
 	public bool Confirmed { get; init; }
