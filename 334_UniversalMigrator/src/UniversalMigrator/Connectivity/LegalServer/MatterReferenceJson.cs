@@ -76,7 +76,7 @@ public record MatterReferenceJson : UuidBase<long?>
     /// Reference equality is checked first, and base.Equals is checked before any field, so a
     /// comparison with null ends there.
     /// </summary>
-    public virtual bool Equals(MatterReferenceJson other) => this == other || base.Equals(other) && EqualityComparer<string>.Default.Equals(Matter, other.Matter) && EqualityComparer<string>.Default.Equals(Matter_Name, other.Matter_Name) && EqualityComparer<string>.Default.Equals(Matter_Identification_Number, other.Matter_Identification_Number);
+    public virtual bool Equals(MatterReferenceJson other) => ReferenceEquals(this, other) || base.Equals(other) && EqualityComparer<string>.Default.Equals(Matter, other.Matter) && EqualityComparer<string>.Default.Equals(Matter_Name, other.Matter_Name) && EqualityComparer<string>.Default.Equals(Matter_Identification_Number, other.Matter_Identification_Number);
     #endregion
 
     #region Cloning
