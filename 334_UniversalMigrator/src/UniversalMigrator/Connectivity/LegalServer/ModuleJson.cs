@@ -81,7 +81,7 @@ public record ModuleJson : JsonRecord
     /// Strings use the default comparer, which is ordinal and case-sensitive, so uuids that differ
     /// only in letter case are not equal.
     /// </summary>
-    public virtual bool Equals(ModuleJson other) => this == other || base.Equals(other) && EqualityComparer<string>.Default.Equals(Matter_Uuid, other.Matter_Uuid) && EqualityComparer<string>.Default.Equals(Service_Uuid, other.Service_Uuid) && EqualityComparer<string>.Default.Equals(Grant_Uuid, other.Grant_Uuid) && EqualityComparer<string>.Default.Equals(Event_Uuid, other.Event_Uuid) && EqualityComparer<string>.Default.Equals(ToDo_Uuid, other.ToDo_Uuid) && EqualityComparer<string>.Default.Equals(Organization_Uuid, other.Organization_Uuid) && EqualityComparer<string>.Default.Equals(Contact_Uuid, other.Contact_Uuid);
+    public virtual bool Equals(ModuleJson other) => ReferenceEquals(this, other) || base.Equals(other) && EqualityComparer<string>.Default.Equals(Matter_Uuid, other.Matter_Uuid) && EqualityComparer<string>.Default.Equals(Service_Uuid, other.Service_Uuid) && EqualityComparer<string>.Default.Equals(Grant_Uuid, other.Grant_Uuid) && EqualityComparer<string>.Default.Equals(Event_Uuid, other.Event_Uuid) && EqualityComparer<string>.Default.Equals(ToDo_Uuid, other.ToDo_Uuid) && EqualityComparer<string>.Default.Equals(Organization_Uuid, other.Organization_Uuid) && EqualityComparer<string>.Default.Equals(Contact_Uuid, other.Contact_Uuid);
     #endregion
 
     #region Cloning
