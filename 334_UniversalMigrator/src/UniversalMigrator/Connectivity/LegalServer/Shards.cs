@@ -11,7 +11,7 @@ public static class Shards
     {
         foreach (string s in new[] { Input, LegalServerConstants.HttpsScheme + Input, LegalServerConstants.HttpsScheme + Input + "." + LegalServerConstants.OmniCellDomain })
         {
-            if (Uri.TryCreate(s, UriKind.Absolute, out Uri? uri))
+            if (Uri.TryCreate(s, UriKind.Absolute, out Uri? uri) && (s != LegalServerConstants.HttpsScheme + Input || uri.Host.Contains('.')))
             {
                 return new Shard { Name = s, ApiHost = ShardHosts.CreateHttps(uri.Host), };
             }
