@@ -170,7 +170,7 @@ namespace UniversalMigrator.Extract.Dorbevio.Agents
                 var Files = FolderLinks.LinksByFolder[FolderId]
                 .Select(x => new { x, v = Links.ById.TryGetValue(x.ExternalDocumentId) })
                 .Select(x => new { FolderLink = x.x, Link = x.v })
-                .WhereIsNotNull()
+                .Where(x => x.Link != null)
                 .ToList();
 
                 // Ids that do not resolve in the document cache are dropped without being logged.
