@@ -40,7 +40,7 @@ namespace UniversalMigrator.Extract.Dorbevio.DocumentGeneration.v1
             // A version's time is its latest note or redaction update, falling back to the
             // document's own time. Because that time is stamped on the file, any newer change
             // invalidates the cache.
-            var annotatedTime = Annotations.Notes_ByDocument_Last.TryGetValue(docId)?.Updated_At ?? DocumentInfo.Updated_At;
+            var annotatedTime = Annotations.All_ByDocument_Last.TryGetValue(docId)?.Updated_At ?? DocumentInfo.Updated_At;
             var redactedTime = Annotations.Redactions_ByDocument_Last.TryGetValue(docId)?.Updated_At ?? DocumentInfo.Updated_At;
 
             var originalPdfFileName = Include_DocumentContent_CachePath.JoinPath()
