@@ -103,7 +103,7 @@ internal static class ImageContent
             Dictionary<long, Image> PdfImagesByPageId = new Dictionary<long, Image>();
             Dictionary<long, Exception> PdfErrorsByPageId = new Dictionary<long, Exception>();
             HashSet<long> UsedPages = new HashSet<long>();
-            foreach (var Add in Pdf_Pages)
+            foreach (var Add in Pdf_Pages.Where(x => x.DocumentPage.DocumentId == FirstPage.DocumentPage.DocumentId))
             {
                 if (PdfImagesByNumber.TryGetValue(Add.PageNumber, out var IronImage))
                 {
@@ -389,9 +389,6 @@ internal static class ImageSharpExtensions
                 NewV = V * DorbevioSettings.PdfPpi / (Metadata.VerticalResolution * 0.0254);
             }
         }
-
-        NewH = H;
-        NewV = V;
 
         return This.Clone(x =>
         {
