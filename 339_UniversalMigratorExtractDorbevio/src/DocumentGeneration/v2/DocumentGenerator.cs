@@ -89,7 +89,7 @@ internal static class DocumentGenerator
             // reported as it stands, and no PDF is built.
             if (!OverwriteExisting)
             {
-                if (!new Storage.DocumentFileComparer() { FullPath = Final_Path }.ShouldAcquire())
+                if (!comparer.ShouldAcquire())
                 {
                     if (Final_Path.IsNotBlank())
                     {

@@ -118,6 +118,7 @@ namespace UniversalMigrator.Extract.Dorbevio.DocumentGeneration.v3
 				{
 					DocumentFileComparer? documentFileComparer = new DocumentFileComparer
 					{
+						Updated_At = dateTime,
 						FullPath = item
 					};
 					if (!documentFileComparer.ShouldAcquire() && item.IsNotBlank())
