@@ -98,8 +98,6 @@ internal static class ImageSharpExtensions
 				NewV = OriginalVpixels * DorbevioSettings.PdfPpi / (Metadata1.VerticalResolution * 0.0254);
 			}
 		}
-		NewH = OriginalHpixels;
-		NewV = OriginalVpixels;
 
 		// Clone returns a new image and leaves the original unchanged; the caller owns both.
 		SixLabors.ImageSharp.Image Processed = This.Clone(x => { x.Resize((System.Int32)NewH, (System.Int32)NewV); });
