@@ -206,6 +206,7 @@ abstract class Agent<TData, TOptions> :
             {
                 Matter = matter;
                 RelativeProgress = [..Input.Skip(I + 1)];
+                break;
             }
         }
         
@@ -236,7 +237,7 @@ abstract class Agent<TData, TOptions> :
             // Compares folder names from the root, ignoring case. Expected Clients/Active matches
             // Clients/Active/Letters, but a path of only Clients fails because Take yields too few
             // names.
-            Include_DocumentContent = AbsolutePath.Take(ExpectedLength)
+            Include_DocumentContent &= AbsolutePath.Take(ExpectedLength)
                 .Select(x => x.Description)
                 .SequenceEqual(ExpectedPath, StringComparer.InvariantCultureIgnoreCase);
         }
