@@ -225,8 +225,8 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 				? await agentAsync(GetDownloadEndpoint)
 				: await GetDownloadEndpoint().ConfigureAwait(false);
 			List<Exception> Exceptions = [];
-			// Download errors are collected rather than yielded, so content records that succeeded
-			// still pass through and the item's context carries one aggregate error.
+			// Download errors are collected rather than yielded one by one, so content records that
+			// succeeded still pass through and one aggregate error follows them.
 			await foreach (var item in Include_DocumentContent.ConvertItemAsync(Context, [TemporaryFile]))
 			{
 				if (item is Exception Exception)
@@ -245,6 +245,7 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 			if (Exceptions.Count != 0)
 			{
 				Context = Context.WithError(new AggregateException(Exceptions));
+				yield return new AggregateException(Exceptions);
 			}
 			else
 			{
@@ -386,6 +387,8 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 			// Each listing records its error on the context and continues, so one failing branch
 			// does not stop its siblings.
 			Context = Context.WithError(Exception);
+			if (Exception is not null)
+				yield return Context;
 			foreach (var Item in Items)
 			{
 				// Blank names fall back to the node id, so every path segment is non-empty.
@@ -477,8 +480,10 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 				Exception = __Exception4;
 			}
 			Context = Context.WithError(Exception);
-			// Items stays null when listing fails; the empty fallback means only the error context
-			// is lost, not the whole crawl.
+			// Items stays null when listing fails; the error context is yielded and the empty
+			// fallback keeps the crawl going.
+			if (Exception is not null)
+				yield return Context;
 			foreach (var (__Index, Item) in Items.EmptyIfNull())
 			{
 				var Index = (int)__Index;
@@ -505,6 +510,8 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 				Exception = __Exception5;
 			}
 			Context = Context.WithError(Exception);
+			if (Exception is not null)
+				yield return Context;
 			{
 				// Notes and tags are keyed by the node id and typed as folder or file, so the
 				// convert step can check the matching include flag for that parent type.
@@ -539,6 +546,8 @@ namespace UniversalMigrator.Extract.Alfresco.Agents
 				Exception = __Exception6;
 			}
 			Context = Context.WithError(Exception);
+			if (Exception is not null)
+				yield return Context;
 			{
 				var Id = GetNodeId(Input.Id);
 				var Type = Input.IsFolder

@@ -26,6 +26,8 @@ public sealed class ExtractAlfrescoTests : IDisposable
 	private readonly HttpListener Listener = new();
 	private readonly string HostName;
 	private readonly System.Collections.Concurrent.ConcurrentBag<string> Unknown = [];
+	// A route that the service refuses (status 403) in place of its answer.
+	private string? Failing;
 
 	public ExtractAlfrescoTests()
 	{
@@ -128,7 +130,13 @@ public sealed class ExtractAlfrescoTests : IDisposable
 					string Text;
 					try
 					{
-						Text = Answer(Context.Request.Url!.AbsolutePath["/api".Length..], Context.Request.Url.Query, Body);
+						if (Context.Request.Url!.AbsolutePath == Failing)
+						{
+							Context.Response.StatusCode = 403;
+							Text = """{"error":{"statusCode":403,"briefSummary":"listing failed"}}""";
+						}
+						else
+							Text = Answer(Context.Request.Url!.AbsolutePath["/api".Length..], Context.Request.Url.Query, Body);
 					}
 					catch (InvalidOperationException)
 					{
@@ -175,10 +183,13 @@ public sealed class ExtractAlfrescoTests : IDisposable
 	[Fact]
 	public async Task Extract_EveryKind_FromTheRepository()
 	{
-		await EngineRun.RunAsync(Options(), Store, new RunLog());
+		// The listing of an empty folder is refused: the run goes on and keeps the error as a record.
+		Failing = "/api/nodes/m2/children";
+		await EngineRun.RunAsync(Options(), Store, new RunLog(), x => x.Message == "listing failed");
 		Assert.Empty(Unknown);
 
 		using var Context = Store.Connect();
+		Assert.Equal(["listing failed"], (await Context.DbSet<ErrorPacket>().ToListAsync()).Select(x => x.Final.Subject));
 		async Task<List<string>> Rows<T>(Func<Frame<T>, string> Of) where T : Packet, new() => [.. (await Context.DbSet<T>().ToListAsync()).Select(Of).Order(StringComparer.Ordinal)];
 
 		Assert.Equal(["Administrator True", "John Smith True", "Mary Doe False"], await Rows<UserPacket>(x => $"{x.Final.FullName} {x.Final.Status == PacketStatus.Active}"));
