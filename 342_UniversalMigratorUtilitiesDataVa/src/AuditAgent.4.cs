@@ -65,10 +65,10 @@ internal sealed partial class AuditAgent : Agent<Include_Any>
         }).ToListAsync(Token).DefaultAwait();
 
         long Relevant = x.Sum(x => x.Count);
-        // Regroups the rows by FileIdentity and keeps only identities with more than one document,
-        // summing their documents; e.g. counts 2, 1 and 3 give Unique 5 when 1 and 3 share an
+        // Regroups the rows by FileIdentity and counts the distinct identities; e.g. counts 2, 1
+        // and 3 give Unique 2 when 1 and 3 share an
         // identity.
-        long Unique = x.GroupBy(x => FileIdentity(x)).Where(x => x.Sum(x => x.Count) > 1).Sum(x => x.Sum(x => x.Count));
+        long Unique = x.GroupBy(x => FileIdentity(x)).LongCount();
 
         return Bars(MigrationDbContextTables.DocumentFilePacket, $"Document file", StringTable.GetString53(), new ValueTuple<string, long>[]
         {
