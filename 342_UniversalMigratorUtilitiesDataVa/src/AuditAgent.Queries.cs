@@ -145,11 +145,12 @@ internal sealed partial class AuditAgent
             .ToListAsync(Token)
             .DefaultAwait();
 
-        // Each user row counts as many times as its id repeats among UserPacket rows; with three
-        // rows for one assigned id the total rises by three.
+        // Each assigned user id counts once, however often it repeats among UserPacket rows.
         long TotalUsers = Users
-            .Where(x => Assigned.Contains(Normalize(x.Key)))
-            .Sum(x => x.Count);
+            .Select(x => Normalize(x.Key))
+            .Where(x => Assigned.Contains(x))
+            .Distinct(StringComparer.Ordinal)
+            .LongCount();
 
         // ── Shape the bar — total users first, then alphabetical
         //    subjects with their count ───────────
