@@ -55,7 +55,8 @@ internal class TaskEntryAgent : Agent<TaskEntry, Include_Any>
                     
                     Updated =
                     {
-                        At = (DateTimeOffset?)Input.Updated_At
+                        At = Input.Updated_At
+                            .WithTimeZone(TargetTimeZone.Value)
                     }
                 },
                

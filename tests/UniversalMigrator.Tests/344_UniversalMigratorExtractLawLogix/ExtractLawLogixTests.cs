@@ -79,7 +79,7 @@ public sealed class ExtractLawLogixTests : IDisposable
 		{
 			Id = Id, Client_Id = Client, Matter_Id = Matter, Created_By_Id = 3, AssignedToUser_Id = User, EnteredByUser_Id = 3, OtherUser_Id = 0,
 			Stage = Completed is null ? TaskEntryPacketStage.InProgress : TaskEntryPacketStage.Completed, Subject = Subject, Description = Description, Priority = 1, Extra_Content = "",
-			Expires_At = null, Due_At = new(2024, 4, 1), Completed_At = Completed, Created_At = Day, Updated_At = null,
+			Expires_At = null, Due_At = new(2024, 4, 1), Completed_At = Completed, Created_At = Day, Updated_At = Day,
 		};
 
 		protected override LegacyDatabaseInvokers GetSources()
@@ -108,6 +108,7 @@ public sealed class ExtractLawLogixTests : IDisposable
 	{
 		Target_Database = new() { ConnectionString = $"Data Source={Source}", ConnectionType = DatabaseConnectionType.Sqlite },
 		Include_DocumentContent_RootPath = new() { Enabled = true, Value = Documents },
+		Target_TimeZone = new() { Enabled = true, Value = "America/New_York" },
 	});
 
 	[Fact]
@@ -166,6 +167,8 @@ public sealed class ExtractLawLogixTests : IDisposable
 		var Tasks = (await Context.DbSet<TaskEntryPacket>().ToListAsync()).OrderBy(x => x.Id).ToList();
 		Assert.Equal([("40", "File I-130", TaskEntryPacketStage.InProgress), ("41", "Call Leo", TaskEntryPacketStage.Completed)], Tasks.Select(x => (x.Id, x.Final.Subject, x.Final.Stage)));
 		Assert.Contains("<b>forms</b>", Tasks[0].Final.Description.Html);
+		// Its dates are read in the target's time zone, the update as the creation.
+		Assert.All(Tasks, x => Assert.Equal(x.Final.Created.At, x.Final.Updated.At));
 		Assert.Equal([("40", "12", MigrationDbContextTables.ContactPacket), ("40", "21", MigrationDbContextTables.MatterPacket), ("41", "0", MigrationDbContextTables.MatterPacket), ("41", "13", MigrationDbContextTables.ContactPacket)],
 			(await Context.DbSet<TaskEntryRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.TaskEntry.Id, x.Final.RelatedTo.Id, x.Final.RelatedTo.Type)).Order());
 		Assert.Equal([("40", "3"), ("41", "4")], (await Context.DbSet<TaskEntryAssignedToEntityPacket>().ToListAsync()).Select(x => (x.Final.TaskEntry.Id, x.Final.AssignedTo.Id)).Order());
