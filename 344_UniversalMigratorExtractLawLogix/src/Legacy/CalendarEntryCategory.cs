@@ -38,7 +38,7 @@ internal record CalendarEntryCategory : LegacyRecord<string>, IEquatable<Calenda
     {
         var SQL = @"select distinct category_id
 from cal_entries
-WHERE ({0} IS NOT NULL)";
+WHERE (category_id IS NOT NULL)";
 
         // Distinct is applied again after parsing because parsed records are compared as records,
         // not by the raw column.
