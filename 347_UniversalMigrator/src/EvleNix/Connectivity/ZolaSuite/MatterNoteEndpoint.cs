@@ -143,7 +143,7 @@ public class MatterNoteEndpoint : Endpoint
             : AbsoluteUri($"?m=GetNotes&folderId={FolderId}&matterId={MatterId}&pageIndex={PageIndex + 1}&pageSize={PageSize}");
 
         var container = await ApiClient.GetUriAsync<MatterNoteContainerJson?>(uri, Token);
-        var notes = container?.NotesList.EmptyIfNull().Select(x =>
+        var notes = (container?.NotesList).EmptyIfNull().Select(x =>
         {
             return x;
         });
