@@ -19,7 +19,7 @@ public class ContactCustomFieldDefinitionEndpoint
 		var Response = await ApiClient.GetUriAsync<ImmutableArray<ContactCustomScreenJson>?>(Uri, Token)
 			.DefaultAwait();
 
-		foreach (var Screen in Response.Value)
+		foreach (var Screen in Response ?? ImmutableArray<ContactCustomScreenJson>.Empty)
 		{
 			yield return Screen;
 		}
