@@ -137,6 +137,8 @@ namespace UniversalMigrator.Connectivity.ZolaSuite
 						.BinaryContent(content), Token)
 						.DefaultAwait();
 
+					handle.EnsureSuccessStatusCode();
+
 					// The upload is registered with the same link the bytes were posted to.
 					await CompleteContentContainerAsync(MatterId, FolderId, FileName, Updated_At, url, temp.Size, Token)
 						.DefaultAwait();
