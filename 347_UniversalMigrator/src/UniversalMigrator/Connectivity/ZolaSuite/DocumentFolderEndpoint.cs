@@ -9,7 +9,7 @@ namespace UniversalMigrator.Connectivity.ZolaSuite;
 public class DocumentFolderEndpoint : Endpoint
 {
     /// <summary>
-    /// An empty path list never sets the result, so the loop repeats forever.
+    /// An empty path list never sets the result, so null is returned.
     /// </summary>
     public async Task<DocumentFolderJson> FindOrCreate(long MatterId, IEnumerable<string> FolderPathList)
     {
@@ -19,7 +19,7 @@ public class DocumentFolderEndpoint : Endpoint
         // Each pass rereads the whole tree; after creating one missing level it restarts, so a
         // path of three new folders takes four tree reads. The loop never ends if a created folder
         // never appears under its name.
-        while (ret == null)
+        while (ret == null && FolderPaths.Count > 0)
         {
             var tree = await ListTreeAsync(MatterId).DefaultAwait();
 
