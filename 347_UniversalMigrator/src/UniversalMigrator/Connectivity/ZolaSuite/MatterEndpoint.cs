@@ -57,7 +57,7 @@ public class MatterEndpoint : Endpoint, IQueryEndpoint<MatterSummaryJson>
         {
             Output = await ApiClient.GetJsonAsync<bool>(HttpMethod.Delete, AbsoluteUri("AccountingUI/Matters/DeleteMatters"), new
             {
-                MatterIds = MatterId,
+                MatterIds = new[] { MatterId.Value },
             }, null, null, default);
         }
 
