@@ -135,9 +135,8 @@ public class PracticeAreaEndpoint : Endpoint, IListEndpoint<PracticeAreaJson>
         {
             var uri = AbsoluteUri(@"SystemEndpoints/firmPracticeAreas.aspx");
 
-            // Deletion uses PUT with a body carrying only the id, the same method the update call
-            // uses.
-            ret = await ApiClient.GetJsonAsync<bool>(HttpMethod.Put, uri, Request);
+            // Deletion uses DELETE with a body carrying only the id.
+            ret = await ApiClient.GetJsonAsync<bool>(HttpMethod.Delete, uri, Request);
         }
 
         return ret;
