@@ -149,6 +149,9 @@ class MigrationEngineHostContributor : MigrationEngineHostContributorBase
                 }
             }
         }
+        catch (OperationCanceledException) when (Token.IsCancellationRequested)
+        {
+        }
         finally
         {
             // Also released if the stream ends or fails before any group, so ExecuteAsync never
