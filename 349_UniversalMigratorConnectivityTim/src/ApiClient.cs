@@ -322,7 +322,7 @@ namespace UniversalMigrator.Connectivity.TimeSolv
         {
             // A null ThrowOnException counts as true. Nothing is thrown when the status is
             // missing, has no response code, or has no error list.
-            if ((ThrowOnException ?? true) && Input?.ResponseCode is long result && ((HttpStatusCode)result).IsSuccess() && Input.Errors is ImmutableArray<string> errors)
+            if ((ThrowOnException ?? true) && Input?.ResponseCode is long result && !((HttpStatusCode)result).IsSuccess() && Input.Errors is ImmutableArray<string> errors)
             {
                 // Each reported error message becomes its own InvalidOperationException, so
                 // callers can inspect every message through the aggregate's inner exceptions.

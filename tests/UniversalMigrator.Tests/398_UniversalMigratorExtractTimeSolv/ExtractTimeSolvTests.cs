@@ -70,6 +70,8 @@ public sealed class ExtractTimeSolvTests : IDisposable
 			{
 				("User", "?UserId=3") => """{"User":{"Id":3,"FirstName":"Ann"}}""",
 				("Associations", "?ContactId=7") => """{"ContactAssociation":[{"Id":11,"ContactId":7,"ContactType":"Spouse","ClientId":5},{"Id":12,"ContactId":7,"ContactType":"Witness","ClientId":5,"ProjectId":9}]}""",
+				// A reply's status: a success that lists no errors.
+				("Users", _) when Page == 1 => $$"""{"Status":{"ResponseCode":200,"Message":"OK","Errors":[]},"PagedUsers":{{Lists["Users"]}}}""",
 				// The contacts' page node lacks the plural ending of the others.
 				_ when Lists.TryGetValue(Name, out var Items) => $$"""{"Paged{{(Name == "Contacts" ? "Contact" : Name)}}":{{(Page == 1 ? Items : "[]")}}}""",
 				_ => "{}",
