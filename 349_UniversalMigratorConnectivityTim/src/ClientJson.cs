@@ -78,7 +78,7 @@ public record ClientJson : JsonBase<long>
 	[JsonPropertyName("hasdefaultemail")]
 	public bool hasDefaultEmail { get; init; }
 	
-	[JsonPropertyName("hasdefaultprlong")]
+	[JsonPropertyName("hasdefaultprint")]
 	public bool hasDefaultPrlong { get; init; }
 	
 	[JsonPropertyName("hasinterestcalc")]

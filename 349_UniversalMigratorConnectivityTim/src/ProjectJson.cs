@@ -162,7 +162,7 @@ namespace UniversalMigrator.Connectivity.TimeSolv
     /// The JSON name must match the payload exactly, spelling included. The property and field use
     /// the same spelling.
     /// </summary>
-    [JsonPropertyName("hasDefaultPrlong")]
+    [JsonPropertyName("hasDefaultPrint")]
     [JsonInclude]
     private readonly bool _hasDefaultPrlong;
     [JsonIgnore]
