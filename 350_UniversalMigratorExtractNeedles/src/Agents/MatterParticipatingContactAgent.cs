@@ -35,6 +35,8 @@ namespace UniversalMigrator.Extract.Needles.Agents
                     Input.RelationshipType
                 };
 
+                roles.RemoveWhere(role => role == null);
+
                 // A client flag adds the client role on top of any role already set, giving one
                 // more participation packet.
                 if (Input.IsClient)
