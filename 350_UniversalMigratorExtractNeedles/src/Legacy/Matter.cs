@@ -79,7 +79,7 @@ namespace UniversalMigrator.Extract.Needles.Legacy
                 PracticeAreaId = Context.TryParseString("Cat1", true),
                 Group_Id = Context.TryParseLong("CategoryID1"),
                 GroupLocation_Id = Context.TryParseLong("CategoryID2"),
-                Created_At_Local = Context.TryParseDateTime("Date_Opten").OldIsNull(),
+                Created_At_Local = Context.TryParseDateTime("Date_Open").OldIsNull(),
                 Updated_At_Local = Context.TryParseDateTime("Date_Updated").OldIsNull(),
                 Opened_At = Context.TryParseDateTime("Open_Date").OldIsNull(),
                 Closed_At = Context.TryParseDateTime("Date_Closed").OldIsNull(),
