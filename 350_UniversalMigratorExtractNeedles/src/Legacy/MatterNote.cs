@@ -73,16 +73,16 @@ internal record MatterNote : LegacyRecord<(long ItemId, long LocationId)>
         CancellationToken Token = default
     )
     {
-        // Dates and times are stored as numbers, so both are left padded to eight digits before
-        // To_Date; a time of 93000 becomes 00093000 and reads as 09:30:00.
+        // Dates and times are stored as numbers, so dates are left padded to eight digits and times
+        // to six before To_Date; a time of 93000 becomes 093000 and reads as 09:30:00.
         const string SqlQuery = """
             SELECT
                 LocationID,
                 ItemID,
 
                 -- Datetime
-                To_Date(concat(lpad(DateCreated, 8, '0'), lpad(TimeCreated, 8, '0')), 'YYYYMMDD HH24MISS') AS DateCreatedAsDateTime,
-                To_Date(concat(lpad(DateUpdated, 8, '0'), lpad(TimeUpdated, 8, '0')), 'YYYYMMDD HH24MISS') AS DateUpdatedAsDateTime,
+                To_Date(concat(lpad(DateCreated, 8, '0'), lpad(TimeCreated, 6, '0')), 'YYYYMMDD HH24MISS') AS DateCreatedAsDateTime,
+                To_Date(concat(lpad(DateUpdated, 8, '0'), lpad(TimeUpdated, 6, '0')), 'YYYYMMDD HH24MISS') AS DateUpdatedAsDateTime,
 
                 -- FK's
                 ItemFileID,

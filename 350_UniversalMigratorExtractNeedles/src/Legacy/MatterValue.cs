@@ -99,8 +99,8 @@ internal record MatterValue : LegacyRecord<long>
                 Letters,
 
                 -- Datetime
-                To_Date(concat(lpad(DateCreated, 8, '0'), lpad(TimeCreated, 8, '0')), 'YYYYMMDD HH24MISS') AS DateCreatedAsDateTime,
-                To_Date(concat(lpad(DateUpdated, 8, '0'), lpad(TimeUpdated, 8, '0')), 'YYYYMMDD HH24MISS') AS DateUpdatedAsDateTime,
+                To_Date(concat(lpad(DateCreated, 8, '0'), lpad(TimeCreated, 6, '0')), 'YYYYMMDD HH24MISS') AS DateCreatedAsDateTime,
+                To_Date(concat(lpad(DateUpdated, 8, '0'), lpad(TimeUpdated, 6, '0')), 'YYYYMMDD HH24MISS') AS DateUpdatedAsDateTime,
 
                 UserId,
                 UpdatedBy
