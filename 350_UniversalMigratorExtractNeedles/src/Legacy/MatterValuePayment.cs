@@ -59,7 +59,7 @@ internal record MatterValuePayment : LegacyRecord<long>
         Id = Context.TryParseLong(NV.MatterValuePayment.MatterValuePayment.Id)!,
         MatterValue_Id = Context.TryParseLong(NV.MatterValuePayment.MatterValuePayment.MatterValue_Id)!,
         DueToFirm_MatterValue_Id = Context.TryParseLong(NV.MatterValuePayment.MatterValuePayment.DueToFirm_MatterValue_Id)!.ZeroIsNull(),
-        Amount = Context.TryParseLong(NV.MatterValuePayment.MatterValuePayment.Amount)!,
+        Amount = Context.TryParseDecimal(NV.MatterValuePayment.MatterValuePayment.Amount),
         Paid_By = Context.TryParseString(NV.MatterValuePayment.MatterValuePayment.Paid_By, true)!,
         Paid_To = Context.TryParseString(NV.MatterValuePayment.MatterValuePayment.Paid_To, true)!,
         Paid_At = Context.TryParseDateOnly(NV.MatterValuePayment.MatterValuePayment.Paid_At)!.OldIsNull(),
