@@ -32,7 +32,11 @@ public sealed class ProgressiveBatchBlock<T> : DelegatedBatchBlock<T>
 	public override void TriggerBatch()
 	{
 		LastBatch.Value = DateTimeOffset.Now;
-		base.TriggerBatch();
+		lock (IncomingLock)
+		{
+			TotalItems = 0;
+			base.TriggerBatch();
+		}
 	}
 
 	private async Task TimersAsync()
