@@ -152,7 +152,7 @@ namespace UniversalMigrator.Extract.ZolaSuite.Agents
 					CustomFieldDefinitionFieldType.MultiSelect => CustomFieldDefinitionPacketKind.CheckBoxList,
 					CustomFieldDefinitionFieldType.SingleSelect => MigrationDbContextTables.CustomFieldPresetPacket,
 					CustomFieldDefinitionFieldType.Date => CustomFieldDefinitionPacketKind.Date,
-					CustomFieldDefinitionFieldType.DateTime => MigrationDbContextTables.CustomFieldPresetPacket,
+					CustomFieldDefinitionFieldType.DateTime => CustomFieldDefinitionPacketKind.DateTime,
 					CustomFieldDefinitionFieldType.Time => CustomFieldDefinitionPacketKind.Time,
 					CustomFieldDefinitionFieldType.Quantity => CustomFieldDefinitionPacketKind.Integer,
 					CustomFieldDefinitionFieldType.Url => CustomFieldDefinitionPacketKind.WebAddress,
