@@ -35,7 +35,7 @@ internal class ContactCustomFieldValueAgent : Agent<ContactSummaryJson, Include_
                         // non-string value falls through to the else branch and is keyed on the
                         // raw text instead.
                         if (cfValue is string textValue
-                            && textValue.Parse().AsInt().TryGetValue(default) is int optionIndex
+                            && textValue.Parse().AsInt().TryGetValue(-1) is int optionIndex
                             && optionIndex >= 0 && optionIndex < picklistOptions.Count)
                             coercedValue = Frame.AggregateId(cfdId, picklistOptions[optionIndex]);
                         else
