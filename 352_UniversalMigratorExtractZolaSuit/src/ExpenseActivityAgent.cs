@@ -68,7 +68,7 @@ class ExpenseActivityAgent : Agent<ExpenseActivityJson, Include_Any>
         {
           bool isBillable = Input.Billable.AsText().Equals(StringResources.BooleanValues.True);
 
-          // One billed output is produced per check line, so a check with no details produces
+          // One output is produced per check line, so a check with no details produces
           // nothing for this activity.
           foreach (CheckJsonItem checkJsonItem in checkJson.Details.EmptyIfNull())
           {
@@ -96,7 +96,7 @@ class ExpenseActivityAgent : Agent<ExpenseActivityJson, Include_Any>
               Original =
               {
                 Id                  = Frame.AggregateId($"{Input.Id}", $"{checkJsonItem.Id}"),
-                Kind                = ExpenseActivityPacketKind.Billed,
+                Kind                = AgentHelpers.IsBilled(Input) ? ExpenseActivityPacketKind.Billed : ExpenseActivityPacketKind.ExpenseActivity,
                 Description         = checkJsonItem.Description ?? StringResources.Agents.Odbc.None,
                 Date                = Input.Date,
                 IsBillable          = isBillable,
