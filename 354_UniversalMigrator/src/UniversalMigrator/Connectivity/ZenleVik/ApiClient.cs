@@ -424,12 +424,13 @@ public class ApiClient : System.DisplayClass
         
         if (ResponseMessage.Headers.TryGetValues(ZenleVikUtil.HttpHeaders.Link, out var headerLinks))
         {
-            // Each Link value is cut on ", ", "<", ">" and "; ". The first non-blank piece that
-            // starts with "rel=next" becomes Next_Page. With no such piece, Next_Page stays null.
+            // Each Link value is cut on ", " into links, and each link on "<", ">" and "; ". The
+            // first non-blank URL of a link with a piece that starts with "rel=next" becomes
+            // Next_Page. With no such link, Next_Page stays null.
             nextPage = headerLinks
-                .SelectMany(x => x.Split(new[] { ", ", "<", ">", "; " }, StringSplitOptions.RemoveEmptyEntries), (x, y) => new {x, y})
-                .Where(x => x.y.AsText().StartsWith("rel=next"))
-                .Select(x => x.y)
+                .SelectMany(x => x.Split(new[] { ", " }, StringSplitOptions.RemoveEmptyEntries), (x, y) => new {x, y = y.Split(new[] { "<", ">", "; " }, StringSplitOptions.RemoveEmptyEntries)})
+                .Where(x => x.y.Skip(1).Any(z => z.AsText().StartsWith("rel=next")))
+                .Select(x => x.y.FirstOrDefault())
                 .ToList()
                 .WhereIsNotBlank()
                 .FirstOrDefault();
