@@ -59,8 +59,8 @@ namespace System.Text.RegularExpressions.Generated
                 {
                     int pos = base.runtextpos;
 
-                    // Any possible match is at least 19 characters.
-                    if (pos <= inputSpan.Length - 19)
+                    // Any possible match is at least 16 characters.
+                    if (pos <= inputSpan.Length - 16)
                     {
                         int i = inputSpan.Slice(pos).IndexOfAny(RegexConfiguration.s_indexOfString_8C4CA4223955735B9E82F41C7A872911E6B39AADD5842D235089C1176A3D93DB);
                         if (i >= 0)
@@ -90,7 +90,40 @@ namespace System.Text.RegularExpressions.Generated
                     {
                         return Uncapture(0);
                     }
-                    pos = 15;
+                    pos = 6;
+
+                    // Match any Unicode whitespace (\s) at least once, then greedily.
+                    if ((uint)pos >= (uint)slice.Length || !char.IsWhiteSpace(slice[pos]))
+                    {
+                        return Uncapture(0);
+                    }
+                    while ((uint)pos < (uint)slice.Length && char.IsWhiteSpace(slice[pos]))
+                    {
+                        pos++;
+                    }
+                    currentPos += pos;
+                    int lazyPos = currentPos;
+                    goto LazyLoopEnd;
+
+                    // Lazy loop matching any character other than '>' one more time.
+                    LazyLoopBacktrack:
+                    Uncapture(0);
+                    if ((uint)lazyPos >= (uint)inputSpan.Length || inputSpan[lazyPos] == '>')
+                    {
+                        return false;
+                    }
+                    lazyPos++;
+
+                    LazyLoopEnd:
+                    currentPos = lazyPos;
+                    slice = inputSpan.Slice(currentPos);
+
+                    // Match 'type', ignoring case
+                    if (!MemoryExtensions.StartsWith(slice, "type".AsSpan(), StringComparison.OrdinalIgnoreCase))
+                    {
+                        goto LazyLoopBacktrack;
+                    }
+                    pos = 4;
 
                     // Greedy loop matching any Unicode whitespace (\s), zero or more times.
                     while ((uint)pos < (uint)slice.Length && char.IsWhiteSpace(slice[pos]))
@@ -103,7 +136,7 @@ namespace System.Text.RegularExpressions.Generated
                     // Match '='
                     if (slice.IsEmpty || slice[0] != '=')
                     {
-                        return Uncapture(0);
+                        goto LazyLoopBacktrack;
                     }
                     pos = 1;
 
@@ -118,12 +151,12 @@ namespace System.Text.RegularExpressions.Generated
                     // Match '"'
                     if (slice.IsEmpty || slice[0] != '\"')
                     {
-                        return Uncapture(0);
+                        goto LazyLoopBacktrack;
                     }
                     currentPos++;
                     slice = inputSpan.Slice(currentPos);
                     matchStart = currentPos;
-                    pos = slice.IndexOfAnyExcept(RegexConfiguration.s_asciiLettersAndDigitsAndKelvinSign);
+                    pos = slice.IndexOf('\"');
                     if (pos < 0)
                     {
                         pos = slice.Length;
@@ -136,7 +169,22 @@ namespace System.Text.RegularExpressions.Generated
                     // Match '"'
                     if (!MemoryExtensions.StartsWith(slice, "\"".AsSpan()))
                     {
-                        return Uncapture(0);
+                        goto LazyLoopBacktrack;
+                    }
+                    pos = 1;
+
+                    // Greedy loop matching any Unicode whitespace (\s), zero or more times.
+                    while ((uint)pos < (uint)slice.Length && char.IsWhiteSpace(slice[pos]))
+                    {
+                        pos++;
+                    }
+                    slice = slice.Slice(pos);
+                    currentPos += pos;
+
+                    // Match "/>"
+                    if (!MemoryExtensions.StartsWith(slice, "/>".AsSpan()))
+                    {
+                        goto LazyLoopBacktrack;
                     }
                     currentPos += 2;
 
