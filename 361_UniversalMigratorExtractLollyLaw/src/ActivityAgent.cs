@@ -211,8 +211,8 @@ namespace UniversalMigrator.Extract.LollyLaw.Agents
         yield return frame.WithMeta(Input).Create();
       }
 
-      // These related entity records are built for every activity type, not only calendar entries,
-      // and each still points at this activity's packet id.
+      // These related entity records are built only for calendar entries, and each points at this
+      // activity's packet id.
       foreach(var (relatedId, relatedTable) in new (string, string)[] {
         (AgentHelpers.GetContactId(Input.Contact?.Id), MigrationDbContextTables.ContactPacket),
         (AgentHelpers.GetMatterId(Input.Matter?.Id), MigrationDbContextTables.MatterPacket),
@@ -220,7 +220,7 @@ namespace UniversalMigrator.Extract.LollyLaw.Agents
       {
         // Either include switch accepting the table lets the record through, so a contact row can
         // pass on the matter include's test and the reverse.
-        if(Include_CalendarEntryRelatedContact.Includes_Child(relatedTable) || Include_CalendarEntryRelatedMatter.Includes_Child(relatedTable))
+        if(isCalendarEntry && (Include_CalendarEntryRelatedContact.Includes_Child(relatedTable) || Include_CalendarEntryRelatedMatter.Includes_Child(relatedTable)))
         {
           var frame = new Frame<CalendarEntryRelatedEntityPacket>();
 
@@ -244,7 +244,7 @@ namespace UniversalMigrator.Extract.LollyLaw.Agents
         (AgentHelpers.GetUserId(Input.User?.Id), MigrationDbContextTables.UserPacket),
       })
       {
-        if(Include_CalendarEntryParticipatingContact.Includes_Child(userOrContactTable) || Include_CalendarEntryParticipatingUser.Includes_Child(userOrContactTable))
+        if(isCalendarEntry && (Include_CalendarEntryParticipatingContact.Includes_Child(userOrContactTable) || Include_CalendarEntryParticipatingUser.Includes_Child(userOrContactTable)))
         {
           var frame = new Frame<CalendarEntryParticipatingEntityPacket>();
 

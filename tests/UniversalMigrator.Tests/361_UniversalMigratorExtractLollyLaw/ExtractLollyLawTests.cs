@@ -164,6 +164,10 @@ public sealed class ExtractLollyLawTests : IDisposable
 		Assert.Equal([("Filing package", 500m, Matter(20))], (await Context.DbSet<FeeActivityPacket>().ToListAsync()).Select(x => (x.Final.Subject, x.Final.Total.Override, x.Final.Parent.Id)));
 		Assert.Equal([("Courier", 25m, Matter(20)), ("Filing fee", 460m, Matter(21))], (await Context.DbSet<ExpenseActivityPacket>().ToListAsync()).Select(x => (x.Final.Subject, x.Final.Total.Override, x.Final.Parent.Id)).Order());
 		Assert.Equal(["Hearing", "Interview"], (await Context.DbSet<CalendarEntryPacket>().ToListAsync()).Select(x => x.Final.Subject).Order());
+		// Only calendar entries get related and participating records; time, fee and expense activities none.
+		var Entries = (await Context.DbSet<CalendarEntryPacket>().ToListAsync()).Select(x => x.Id).Order().ToList();
+		Assert.Equal(Entries, (await Context.DbSet<CalendarEntryRelatedEntityPacket>().ToListAsync()).Select(x => x.Final.CalendarEntry.Id).Distinct().Order());
+		Assert.All(await Context.DbSet<CalendarEntryParticipatingEntityPacket>().ToListAsync(), x => Assert.Contains(x.Final.CalendarEntry.Id, Entries));
 
 		// The rows handed in place of hidden lists: groups (a nameless one is "(missing)"), case
 		// types, tasks with their assignees and links, invoices with their parties.
