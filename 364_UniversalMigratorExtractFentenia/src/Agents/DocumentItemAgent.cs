@@ -85,7 +85,7 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Agents
                     break;
                 }
                 else
-                    gets.AddLast(item.Name);
+                    gets.AddFirst(item.Name);
             }
             return gets;
         }
@@ -127,7 +127,7 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Agents
                     break;
                 }
                 else
-                    parts.AddLast(item.Name);
+                    parts.AddFirst(item.Name);
             }
             // Content sits under the delta root folder, so that name is always put first, even
             // when no item in the stack carries a recorded path.
