@@ -127,6 +127,8 @@ internal static class CustomCsv
             {
                 output = true;
 
+                Length = Math.Max(Length, 1);
+
                 break;
             }
 
