@@ -56,7 +56,7 @@ internal record Invoice : BaseRecord
 			Updated_By = Context.Updated_By("I_INITIALS"),
 			ContactId = Context.ContactId("I_PRO_UNIQNUM"),
 			MatterId = Context.MatterId("I_MAT_UNIQNUM"),
-			DisplayNumber = Context.TryParseString("I_TYPE", true),
+			DisplayNumber = Context.TryParseString("I_INVOICENO", true),
 			Description1 = Context.TryParseString("I_BYOURREF", true),
 			Description2 = Context.Description("I_DESCRIPTION"),
 			Amount = Context.TryParseDecimal("I_TOTAL"),

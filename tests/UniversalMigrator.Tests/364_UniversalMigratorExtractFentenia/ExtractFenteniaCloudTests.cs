@@ -54,8 +54,8 @@ public sealed class ExtractFenteniaCloudTests : IDisposable
 				('{M2}', 'C-8', 'M-2', '2023-02-02 00:00:00', NULL, 'Acme lease', 'Acme lease', 'Lease', '', NULL, '', 1, '{S2}', '{P2}', '{O2}', '{U2}');
 			CREATE TABLE INVOICE (I_UNIQNUM, I_INVOICENO, I_RECDATE, I_INITIALS, I_PRO_UNIQNUM, I_MAT_UNIQNUM, I_TYPE, I_BYOURREF, I_DESCRIPTION, I_TOTAL, I_DUEDATE, I_DATE, I_ISDRAFT);
 			INSERT INTO INVOICE VALUES
-				('{I1}', 'INV-1', '2023-03-01 00:00:00', NULL, '{C1}', '{M1}', 'INV-1', 'C-7', 'Custody work', 150.5, '2023-04-01 00:00:00', '2023-03-01 00:00:00', 0),
-				('{I2}', 'INV-2', '2023-03-02 00:00:00', NULL, '{C2}', '{M2}', 'INV-2', 'C-8', 'Lease work', 80, NULL, '2023-03-02 00:00:00', 0);
+				('{I1}', 'INV-1', '2023-03-01 00:00:00', NULL, '{C1}', '{M1}', 'F', 'C-7', 'Custody work', 150.5, '2023-04-01 00:00:00', '2023-03-01 00:00:00', 0),
+				('{I2}', 'INV-2', '2023-03-02 00:00:00', NULL, '{C2}', '{M2}', 'F', 'C-8', 'Lease work', 80, NULL, '2023-03-02 00:00:00', 0);
 			CREATE TABLE LEDGER (L_UNIQNUM, L_DATESTR, L_DATE, L_INITIALS, L_INV_UNIQNUM, L_MAT_UNIQNUM, L_AMOUNT, L_FEE);
 			INSERT INTO LEDGER VALUES
 				('{G(1201)}', '2023-03-05', '2023-03-05 00:00:00', NULL, '{I1}', '{M1}', 10.5, 140),
