@@ -64,7 +64,7 @@ internal record Matter : BaseRecord
 			Name_Long = Context.TryParseString("M_NAME", true),
 			Description = Context.TryParseString("M_DESCRIPTION", true),
 			Summary = Context.TryParseString("M_SUMMARY", true),
-			IsActive = Context.TryParseBool("M_CLOSED"),
+			IsActive = Context.TryParseDateTime("M_CLOSED").OldIsNull() == null,
 			ClientReferenceCode = Context.TryParseString("M_BYOURREF", true),
 			MatterReferenceCode = Context.TryParseString("M_THEIRREF", true),
 			Opened_At = Context.TryParseDateTime("M_OPENED"),
