@@ -63,8 +63,8 @@ internal record MatterParticipatingContactRole : BaseRecord, IIsSeparator
     {
         // Codes 0, 1 and 4 all map to 'Client', and any code not listed gives a null DisplayName.
         // Only reference rows of type 165 whose code matches a role in use are kept. Every row
-        // selects IsSeparator as 1.
-        const string MATTER_PARTICIPANT_ROLE = "select distinct CAST(conroll AS VARCHAR(36)) AS Id, conroll as Ordinal, CAST(CASE conroll WHEN 1 THEN 'Client' WHEN 4 THEN 'Client' WHEN 0 THEN 'Client' WHEN 2 THEN 'Opposing Party' WHEN 3 THEN 'Third Party' WHEN 9 THEN 'Other' END AS NVARCHAR (10)) AS DisplayName, this_ref.conRetrieveDescription AS DisplayText, CAST(1 AS BIT) AS IsSeparator FROM (SELECT DISTINCT conroll FROM dbo.card_contact) AS this_ref INNER JOIN dbo.FenteniaReference AS this_ref ON this_ref.conRetrieveCode = this_ref.conroll INNER JOIN  dbo.FenteniaReferenceType AS a_r_type ON this_ref.conRetrieveTypeId = a_r_type.conRetrieveTypeId WHERE (a_r_type.conRetrieveTypeId = 165) ORDER BY this_ref.conRetrieveCode";
+        // selects IsSeparator as 0.
+        const string MATTER_PARTICIPANT_ROLE = "select distinct CAST(roles.conroll AS VARCHAR(36)) AS Id, roles.conroll as Ordinal, CAST(CASE roles.conroll WHEN 1 THEN 'Client' WHEN 4 THEN 'Client' WHEN 0 THEN 'Client' WHEN 2 THEN 'Opposing Party' WHEN 3 THEN 'Third Party' WHEN 9 THEN 'Other' END AS NVARCHAR (20)) AS DisplayName, this_ref.conRetrieveDescription AS DisplayText, CAST(0 AS BIT) AS IsSeparator FROM (SELECT DISTINCT conroll FROM dbo.card_contact) AS roles INNER JOIN dbo.FenteniaReference AS this_ref ON this_ref.conRetrieveCode = roles.conroll INNER JOIN  dbo.FenteniaReferenceType AS a_r_type ON this_ref.conRetrieveTypeId = a_r_type.conRetrieveTypeId WHERE (a_r_type.conRetrieveTypeId = 165) ORDER BY Ordinal";
 
         // WhereIsNotSeparator runs after WhereIsNotDefault, so a row is kept only if it passes
         // both.
