@@ -67,10 +67,10 @@ internal record MatterStage : BaseRecord, IIsSeparator
         DatabaseConnectionType ConnectionType,
         CancellationToken Token = default)
     {
-        // DisplayName is cut to 10 characters by the nvarchar(10) cast and DisplayText is always
+        // DisplayName is cast to nvarchar(max) so it keeps its full length, and DisplayText is always
         // empty. The stage id is selected as both Id and Ordinal, and every row selects
-        // IsSeparator as 1.
-        const string LIST_STAGE = "select distinct cast (casstaid as varchar(40)) as Id, cast (casstaid as varchar(40)) as Ordinal, cast (cassNAME as nvarchar(10)) as DisplayName, cast ('' as nvarchar(1)) as DisplayText, cast (1 as bit) as IsSeparator from dbo.card_ctlstages";
+        // IsSeparator as 0.
+        const string LIST_STAGE = "select distinct cast (casstaid as varchar(40)) as Id, cast (casstaid as varchar(40)) as Ordinal, cast (cassNAME as nvarchar(max)) as DisplayName, cast ('' as nvarchar(1)) as DisplayText, cast (0 as bit) as IsSeparator from dbo.card_ctlstages";
 
         // The query gives no ORDER BY, so the order in which stages arrive is whatever the
         // database returns.
