@@ -99,10 +99,10 @@ internal record Note : BaseRecord
         DatabaseConnectionType ConnectionType,
         CancellationToken Token = default)
     {
-        // The subject and body are cut to 40 characters by the varchar(40) casts. Audit columns
+        // The subject and body are cast to nvarchar(max), so they are read whole. Audit columns
         // are always NULL, and the outer joins keep notes that have no case or contact, leaving
         // those ids null.
-        const string NOTE = "SELECT  cast(noted.note_id as varchar(40)) AS Id, cast (noted.notesubject as varchar(40)) AS DisplayName, cast (noted.note as varchar(40)) AS DisplayText, noted.note_date AS DisplayDate, NULL AS Created_At_Utc, NULL AS Updated_At_Utc, NULL AS Created_By, NULL AS Updated_By, cast (cont.contact_proxy_id as varchar(40)) AS Contact_ProxyIdentifier, cast (MATTER_ASSOCIATED_TABLE_VIEW.Matter_ProxyIdentifier as varchar(40)) AS Matter_ProxyIdentifier, cast (noted.object_id as varchar(40)) AS Object_ProxyIdentifier, cast (noted.object_type_id as varchar(40)) AS RelatedObjectType  FROM dbo.card_note noted LEFT OUTER JOIN dbo.Matter_ProxyIdentifier AS MATTER_ASSOCIATED_TABLE_VIEW ON MATTER_ASSOCIATED_TABLE_VIEW.Matter_Id = noted.matter_id LEFT JOIN dbo.Contact_ContactIdentifier AS cont ON cont.contact_id = noted.contact_id";
+        const string NOTE = "SELECT  cast(noted.note_id as varchar(40)) AS Id, cast (noted.notesubject as nvarchar(max)) AS DisplayName, cast (noted.note as nvarchar(max)) AS DisplayText, noted.note_date AS DisplayDate, NULL AS Created_At_Utc, NULL AS Updated_At_Utc, NULL AS Created_By, NULL AS Updated_By, cast (cont.contact_proxy_id as varchar(40)) AS Contact_ProxyIdentifier, cast (MATTER_ASSOCIATED_TABLE_VIEW.Matter_ProxyIdentifier as varchar(40)) AS Matter_ProxyIdentifier, cast (noted.object_id as varchar(40)) AS Object_ProxyIdentifier, cast (noted.object_type_id as varchar(40)) AS RelatedObjectType  FROM dbo.card_note noted LEFT OUTER JOIN dbo.Matter_ProxyIdentifier AS MATTER_ASSOCIATED_TABLE_VIEW ON MATTER_ASSOCIATED_TABLE_VIEW.Matter_Id = noted.matter_id LEFT JOIN dbo.Contact_ContactIdentifier AS cont ON cont.contact_id = noted.contact_id";
 
         // Notes have no separator flag, so only default rows are filtered.
         return LegacyParser.ListAsync(
