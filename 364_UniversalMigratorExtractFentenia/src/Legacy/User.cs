@@ -85,7 +85,7 @@ namespace UniversalMigrator.Extract.FenteniaCloud.Legacy
 				Created_By = Context.Created_By(),
 				Updated_By = Context.Updated_By(),
 				// user fields
-				UserName = Context.TryParseString("OutLawUserIdentifier"),
+				UserName = Context.TryParseString("Name"),
 				OfficeId = Context.ForeignKey("OfficeOutlookItemProxyIdentifier"),
 				FirstName = Context.TryParseString("FirstName"),
 				MiddleName = Context.TryParseString("MiddleName"),
