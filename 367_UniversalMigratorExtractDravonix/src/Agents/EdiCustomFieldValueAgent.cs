@@ -61,7 +61,7 @@ internal class EdiCustomFieldValueAgent : Agent<EdiData, Include_Any>
 					Original = {
 						Id = Frame.AggregateId(InputId, ParentTable, DefinitionId),
 						Value = Value,
-						Parent = PolymorphicIds.From(InputId, ParentTable),
+						Parent = PolymorphicIds.From($"{Input.MatterId}", ParentTable),
 						CustomFieldDefinition = { Id = Frame.AggregateId(DefinitionId) },
 					},
 				}.CreateIfValid();

@@ -115,8 +115,8 @@ public sealed class ExtractDravonixTests : IDisposable
 				{ (Connection, Type, Token) => new Records.EdiStyle[] { new() { Id = 30, Name = "Court", Style = [] }, new() { Id = 31, Name = "Insurer", Style = [] } }.ToAsyncEnumerable() },
 				{ (Connection, Type, Token) => new Records.EdiData[]
 				{
-					new() { Id = 100, ClientId = 20, MatterId = 100, MoneyValues = [1200m], DateValues = [], StringValues = [null, "CASE-77"] },
-					new() { Id = 101, ClientId = 21, MatterId = 101, MoneyValues = [5m], DateValues = [], StringValues = [] },
+					new() { Id = 1, ClientId = 20, MatterId = 100, MoneyValues = [1200m], DateValues = [], StringValues = [null, "CASE-77"] },
+					new() { Id = 2, ClientId = 21, MatterId = 101, MoneyValues = [5m], DateValues = [], StringValues = [] },
 				}.ToAsyncEnumerable() },
 				{ (Connection, Type, Token) => new Records.MatterTrustAccountBalance[] { new() { Id = 100, MatterId = 100, Balance = 2500 }, new() { Id = 101, MatterId = 101, Balance = 0 } }.ToAsyncEnumerable() },
 			};
@@ -162,7 +162,7 @@ public sealed class ExtractDravonixTests : IDisposable
 
 		// Each EDI style defines its eight money, eight date and twenty-four text fields on matters;
 		// a matter's EDI values go to the fields of its style (a matter with no style gives none).
-		// A value's parent is its EDI row's own id, which the test gives as its matter's id.
+		// A value's parent is its matter, not its EDI row (whose id differs).
 		var Definitions = await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync();
 		Assert.Equal(80, Definitions.Count);
 		Assert.Equal(40, Definitions.Count(x => x.Id.StartsWith(Frame.AggregateId(Module.DatabaseType.Dravonix, "30"))));
