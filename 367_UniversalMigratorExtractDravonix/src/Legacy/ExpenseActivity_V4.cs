@@ -68,7 +68,7 @@ namespace UniversalMigrator.Extract.Dravonix.Legacy
             UserDisplayNumber = Context.TryParseString(Exp_PsNO, true),
             InvoiceId = Context.TryParseLong(Exp_Inv).ZeroIsNull(),
             OffInvoice = Context.TryParseBoolYN(Exp_OffInv),
-            AllocationGroupId = Context.TryParseLong(Exp_AllocGroupID),
+            AllocationGroupId = Context.TryParseLong(Exp_AllocGroupID).ZeroIsNull(),
             AllocationAmount = Context.TryParseDecimal(Exp_Alloc),
             CheckNumber = Context.TryParseString(Exp_Check, true),
             ReceivedFrom = Context.TryParseString(Exp_RecFrom, true),
