@@ -460,12 +460,14 @@ internal abstract class Agent<TData, TOptions> : QueryExtractorAgent<TData, TOpt
                         Id
                     )
                 );
-            // Unlike the other cases, this Id is returned without any table prefix. Callers get
-            // the raw source Id paired with the custom-field table kind.
+            // Like the other cases, this Id is returned with its table prefix. Callers get the
+            // custom-field key paired with the custom-field table kind.
             case var _ when ParentId_Prefix == Agent<TData, TOptions>.Custom_Matter_BankruptcyLocation:
                 return (
                     MigrationDbContextTables.CustomFieldValuePacket,
-                    Id
+                    GetMatterBankruptcyId(
+                        Id
+                    )
                 );
             case var _ when ParentId_Prefix == Agent<TData, TOptions>.Custom_Matter_BankruptcyStatus:
                 return (
