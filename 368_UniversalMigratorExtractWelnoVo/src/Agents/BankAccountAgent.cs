@@ -28,8 +28,8 @@ internal class BankAccountAgent : Agent<BankAccount, Include_Any>
                 {
                     Id = Id,
                     Kind = Kind,
-                    ReferenceCode = Input.Subject,
-                    Subject = Input.ReferenceCode,
+                    ReferenceCode = Input.ReferenceCode,
+                    Subject = Input.Subject,
                     Description = Input.Description,
                     Parent = PolymorphicIds.FromContact(GetContactId(Input.ContactId)),
                 },
