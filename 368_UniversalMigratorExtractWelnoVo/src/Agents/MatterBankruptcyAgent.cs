@@ -151,7 +151,7 @@ internal class MatterBankruptcyAgent : Agent<Legacy.MatterBankruptcy, Include_An
 				),
 				(
 					CustomFieldName: Custom_Matter_BankruptcyHearingDate,
-					Value: CustomFieldValuePacket.StringValue(Input.Custom_Matter_BankruptcyHearingDate)
+					Value: CustomFieldValuePacket.StringValue(Input.Custom_Matter_BankruptcyHearingDate.WithTimeZone(TargetTimeZone.Value))
 				),
 				(
 					CustomFieldName: CustomFieldDefinitionPacketNames.Referral_Source,
