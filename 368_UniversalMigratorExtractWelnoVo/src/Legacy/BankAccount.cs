@@ -20,7 +20,7 @@ namespace UniversalMigrator.Extract.WelnoVo.Legacy
 		/// Trust. Any other value, including an empty string, maps to Unknown rather than throwing.
 		/// </summary>
 		public static BankAccountType Parse(String Id)
-			=> Id.ToUpperInvariant() switch
+			=> Id?.ToUpperInvariant() switch
 			{
 				"OPERATING" => BankAccountType.Operating,
 
