@@ -41,14 +41,15 @@ internal static partial class DataReaderParserContextExtensions
                 var dateColumnStringSpan = dateColumnString.AsSpan();
                 if (dateColumnStringSpan.Length == 14)
                 {
-                    DateTime.TryParseExact(s: dateColumnStringSpan,
+                    // When the exact parse fails, a 14-character value that does not match
+                    // comes back as null.
+                    if (DateTime.TryParseExact(s: dateColumnStringSpan,
                         format: DateTimeFormat,
                         provider: null, style: System.Globalization.DateTimeStyles.None,
-                        result: out var result);
-
-                    // When the exact parse fails, result is DateTime.MinValue, so a 14-character
-                    // value that does not match still comes back as that value rather than null.
-                    Return = result;
+                        result: out var result))
+                    {
+                        Return = result;
+                    }
                 }
             }
 
