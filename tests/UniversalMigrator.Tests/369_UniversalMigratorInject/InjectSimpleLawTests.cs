@@ -165,7 +165,7 @@ public sealed class InjectSimpleLawTests : IDisposable
 				Row<TimeActivityTemplatePacket>(x => { x.Id = "tt2"; x.Subject = "Drafting"; }),
 				Row<ExpenseActivityTemplatePacket>(x => { x.Id = "et1"; x.Subject = "Filing fee"; }),
 				Row<ExpenseActivityTemplatePacket>(x => { x.Id = "et2"; x.Subject = "Postage"; }),
-				Row<TimeActivityPacket>(x => { x.Id = "ta-1"; x.Parent = PolymorphicIds.From("m1", MigrationDbContextTables.MatterPacket); x.User.Id = "u1"; x.TimeActivityTemplate.Id = "tt1"; x.Description = "Case law"; x.HourlyRate = 200; x.Total.Override = 300; }),
+				Row<TimeActivityPacket>(x => { x.Id = "ta-1"; x.Parent = PolymorphicIds.From("m1", MigrationDbContextTables.MatterPacket); x.User.Id = "u1"; x.TimeActivityTemplate.Id = "tt1"; x.Description = "Case law"; x.Duration = TimeSpan.FromHours(26.5); x.HourlyRate = 200; x.Total.Override = 300; }),
 				Row<TimeActivityPacket>(x => { x.Id = "ta-2"; x.Parent = PolymorphicIds.FromContact("c2"); x.User.Id = "u2"; x.TimeActivityTemplate.Id = "tt2"; x.Description = "Letter"; x.HourlyRate = 100; x.Total.Override = 50; }),
 				Row<ExpenseActivityPacket>(x => { x.Id = "ea-1"; x.Parent = PolymorphicIds.From("m1", MigrationDbContextTables.MatterPacket); x.User.Id = "u1"; x.ExpenseActivityTemplate.Id = "et1"; x.Description = "Court fee"; x.Total.Override = 45; }),
 				Row<ExpenseActivityPacket>(x => { x.Id = "ea-2"; x.Parent = PolymorphicIds.FromContact("c2"); x.User.Id = "u2"; x.ExpenseActivityTemplate.Id = "et2"; x.Description = "Stamps"; x.Total.Override = 5; }),
@@ -228,6 +228,8 @@ public sealed class InjectSimpleLawTests : IDisposable
 			[.. Members("ta-1", "parentId", "activityTypeId", "billingPersonId"), .. Members("ea-1", "parentId", "activityTypeId", "billingPersonId")]);
 		Assert.Equal([Given["c2"], Given["tt2"], Given["u2"], Given["c2"], Given["et2"], Given["u2"]],
 			[.. Members("ta-2", "parentId", "activityTypeId", "billingPersonId"), .. Members("ea-2", "parentId", "activityTypeId", "billingPersonId")]);
+		// A time entry of a day or more sends all of its hours.
+		Assert.Equal((26d, 30d), ((double)Created("ta-1")["hours"]!, (double)Created("ta-1")["minutes"]!));
 		// Calendar entries' and tasks' attendees.
 		Assert.Equal(new[] { $"{Given["ce1"]} {Given["c1"]}", $"{Given["ce2"]} {Given["u1"]}", $"{Given["t1"]} {Given["u1"]}", $"{Given["t2"]} {Given["c2"]}" }.Order(StringComparer.Ordinal),
 			Requests.Where(x => x.Path == "/api/v1/eventAttendees/Create").Select(x => $"{x.Body!["Content"]!["ParentId"]} {x.Body!["Content"]!["AttendeeId"]}").Order(StringComparer.Ordinal));

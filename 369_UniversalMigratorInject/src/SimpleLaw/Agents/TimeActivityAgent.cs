@@ -85,7 +85,7 @@ internal class TimeActivityAgent : Agent<TimeActivityPacket
 			
 			Date = Input.Final.Date,
 			Description = Input.Final.Description,
-			Hours = Input.Final.Duration.Hours,
+			Hours = (int)Input.Final.Duration.TotalHours,
 			Minutes = Input.Final.Duration.Minutes,
 			
 			Rate = Input.Final.HourlyRate,
