@@ -104,8 +104,8 @@ internal class DocumentFileAgent : Agent<DocumentContent, Include_Any>
 	{
 		List<ImmutableArray<DocumentContent>> paths = [];
 
-		// Ids already queued are never queued again, so a folder reachable by two routes yields
-		// only the first path found and cycles in the folder data cannot loop forever.
+		// A folder already on a stack is never added to that stack again, so every route to a root
+		// yields its own path and cycles in the folder data cannot loop forever.
 		HashSet<long>						   visited = [];
 		Queue<ImmutableArray<DocumentContent>?> queue	= [];
 
@@ -151,7 +151,7 @@ internal class DocumentFileAgent : Agent<DocumentContent, Include_Any>
 
 			foreach (DocumentContent parent in parents)
 			{
-				if (visited.Add(parent.Id))
+				if (!stack.Any(x => x.Id == parent.Id))
 				{
 					queue.Enqueue([parent, ..stack]);
 				}
