@@ -72,9 +72,9 @@ internal record FileType : LegacyRecord<long>
         ImmutableArray<string> SecondaryExtensions = (from Pair in Context.TryParseString(KnownColumnNames.SecondaryExtensions, throwOnMissing: true).SplitComma(StringSplitOptions.RemoveEmptyEntries)
             let Ext = StringExtensions.Coalesce(Pair.SplitSemicolon(StringSplitOptions.TrimEntries))
             select Ext).ToImmutableArray();
-        // The lookup uses the reference code, not the description, so table keys must match
-        // reference codes.
-        DefaultExtension = FixDefaultExtension(ReferenceCode, DefaultExtension);
+        // The lookup uses the description, not the reference code, so table keys must match
+        // descriptions.
+        DefaultExtension = FixDefaultExtension(Description, DefaultExtension);
         // The default goes first so AllExtensions lists it ahead of the secondary ones. Blanks are
         // dropped afterwards, so an unfixed blank default does not appear.
         List<string> Extensions = new List<string> { DefaultExtension };
