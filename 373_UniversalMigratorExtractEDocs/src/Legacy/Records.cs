@@ -188,14 +188,13 @@ internal static class __DataReaderParserExtensions
 	}
 
 	/// <summary>
-	/// Only "N" or "0", compared case-insensitively after upper-casing, yields false; every other
-	/// value, including an empty string, yields true, so rows default to active unless they hold
-	/// one of those two values.
+	/// "N", "0" or an empty string, compared case-insensitively after upper-casing, yields true;
+	/// every other value yields false, so rows count as active unless they hold a disabled value.
 	/// </summary>
 	public static bool TryParseIsActiveFromDisabled(this DataReaderParserContext This, string Field = "DISABLED") =>
 		This.ParseString(Field, true).ToUpperInvariant() switch
 		{
-			"N" or "0" => false,
-			_ => true
+			"N" or "0" or "" => true,
+			_ => false
 		};
 }
