@@ -153,7 +153,7 @@ namespace UniversalMigrator.Storage
             /// </summary>
             public static EntityFrameworkCore.Jet.Data.JetConnectionStringBuilder FileConnection(string FullPath)
             {
-                var b = new EntityFrameworkCore.Jet.Data.JetConnectionStringBuilder(EntityFrameworkCore.Jet.Data.DataAccessProviderType.Odbc)
+                var b = new EntityFrameworkCore.Jet.Data.JetConnectionStringBuilder(EntityFrameworkCore.Jet.Data.DataAccessProviderType.OleDb)
                 {
                     DataSource = FullPath
                 };

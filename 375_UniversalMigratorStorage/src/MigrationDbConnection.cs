@@ -80,7 +80,7 @@ public static partial class MigrationDbConnection
             ConnectTo(ConnectionStringBuilders.Jet.FileConnection(FullPath));
 
         /// <summary>
-        /// Parses the string with the ODBC provider type, matching FileConnection.
+        /// Parses the string with the ODBC provider type.
         /// </summary>
         public static MigrationDbContext_Jet ConnectTo(string ConnectionString) => ConnectTo(
             new EntityFrameworkCore.Jet.Data.JetConnectionStringBuilder(EntityFrameworkCore.Jet.Data.DataAccessProviderType.Odbc)
