@@ -30,7 +30,7 @@ public static class MigrationDbContextExtensions
 		// When no row matches, the result stays null rather than zero.
 		if (linkedList.Count > 0)
 		{
-			result = linkedList.Max();
+			result = linkedList.Min();
 		}
 		return result;
 	}
