@@ -17,7 +17,7 @@ namespace UniversalMigrator.Storage
 		=> This.OrderByVersionAscending
 		( GetDisplayOrder: x => x.Final.DisplayOrder
 		, GetCreatedAt: x => x.Final.Created.At
-		, GetUpdatedAt: x => x.Final.Created.At
+		, GetUpdatedAt: x => x.Final.Updated.At
 		)
 		;
 
@@ -27,7 +27,7 @@ namespace UniversalMigrator.Storage
 		(
 			GetDisplayOrder: x => x.Final.DisplayOrder
 		, GetCreatedAt: x => x.Final.Created.At
-		, GetUpdatedAt: x => x.Final.Created.At
+		, GetUpdatedAt: x => x.Final.Updated.At
 		)
 		;
 	}
