@@ -19,7 +19,7 @@ public static class PacketStatuses
 		if (Input.Contains("Settled", ComparisonType)) return PacketStatus.Archived;
 		if (Input.Contains("Not Received", ComparisonType)) return PacketStatus.Archived;
 
-		if (Input.Contains("Concluded", ComparisonType)) return PacketStatus.Prospective;
+		if (Input.Contains("Concluded", ComparisonType)) return PacketStatus.Archived;
 		if (Input.Contains("Llistat", ComparisonType)) return PacketStatus.Archived;
 		if (Input.Contains("Open", ComparisonType)) return PacketStatus.Active;
 		// Deleted is returned here but is not listed in Available.
