@@ -17,15 +17,27 @@ namespace UniversalMigrator.Storage
 		public static Signature None { get; } = new
 		();
 		/// <summary>
-		/// Both hashes read the same stream in turn, so the second hash depends on the stream's
-		/// position after the first.
+		/// Both hashes read the same stream in turn, so the stream is returned to its starting
+		/// position before the second hash.
 		/// </summary>
 		public static Signature FromStream(Stream Content)
-		=> new()
-		{ 
-			SHA1 = SHA1.TryHash(Content).Format().AsHexString(),
-			MD5 = MD5.TryHash(Content).Format().AsHexString(),
-		};
+		{
+			if (!Content.CanSeek)
+			{
+				var Buffer = new MemoryStream();
+				Content.CopyTo(Buffer);
+				Buffer.Position = 0;
+				Content = Buffer;
+			}
+			var Start = Content.Position;
+			var Sha1Text = SHA1.TryHash(Content).Format().AsHexString();
+			Content.Position = Start;
+			return new()
+			{ 
+				SHA1 = Sha1Text,
+				MD5 = MD5.TryHash(Content).Format().AsHexString(),
+			};
+		}
 		public static Signature FromPath(string FullPath)
 		=> new()
 		{ 
