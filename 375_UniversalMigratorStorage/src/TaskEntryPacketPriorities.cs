@@ -13,7 +13,9 @@ public static class TaskEntryPacketPriorities
 		{
 			@"HIGH" => TaskEntryPacketPriority.High,
 			@"1" => TaskEntryPacketPriority.High,
+			@"NORMAL" => TaskEntryPacketPriority.Normal,
 			@"2" => TaskEntryPacketPriority.Normal,
+			@"LOW" => TaskEntryPacketPriority.Low,
 			@"3" => TaskEntryPacketPriority.Low,
 			_ => Unknown ?? default,
 		};

@@ -195,9 +195,9 @@ public sealed class ExtractCasePeerTests : IDisposable
 		Assert.Equal([("CaseDocumentFile,doc1", 1L, "draft"), ("CaseDocumentFile,doc1", 2L, "complaint"), ("CaseDocumentFile,doc2", 1L, "intake"), ("CasePhoto,p1", 1L, "scene"), ("CasePhoto,p2", 1L, "photo")],
 			(await All<DocumentFileVersionPacket>()).Select(x => (x.DocumentFile.Id, x.DisplayOrder.GetValueOrDefault(), File.ReadAllText(x.Content.FromPath))));
 
-		// Tasks with their priority (the parser knows "High" but not "Low"), cases and assignees;
+		// Tasks with their priority, cases and assignees;
 		// reminders with their task and the workers they go to.
-		Assert.Equal([("CaseTask,t1", "Send letter", TaskEntryPacketStage.Complete, TaskEntryPacketPriority.High), ("CaseTask,t2", "Call court", TaskEntryPacketStage.Incomplete, TaskEntryPacketPriority.Unknown)],
+		Assert.Equal([("CaseTask,t1", "Send letter", TaskEntryPacketStage.Complete, TaskEntryPacketPriority.High), ("CaseTask,t2", "Call court", TaskEntryPacketStage.Incomplete, TaskEntryPacketPriority.Low)],
 			(await All<TaskEntryPacket>()).Select(x => (x.Id, x.Description.Text, x.Stage, x.Priority)));
 		Assert.Equal([("CaseTask,t1", "Case,c1"), ("CaseTask,t2", "Case,c2")], (await All<TaskEntryRelatedEntityPacket>()).Select(x => (x.TaskEntry.Id, x.RelatedTo.Id)));
 		Assert.Equal([("CaseTask,t1", "CaseWorker,w1"), ("CaseTask,t1", "CaseWorker,w2"), ("CaseTask,t2", "CaseWorker,w2")], (await All<TaskEntryAssignedToEntityPacket>()).Select(x => (x.TaskEntry.Id, x.AssignedTo.Id)));
