@@ -106,7 +106,9 @@ internal class ContactAgent
             if (kind == ContactPacketKind.Company)
             {
                 // at least provide a backup company name
-                fullName = aa.IsLikelyACompany_Name();
+                fullName = (
+                    new[] { Input.DisplayName, aa.IsLikelyACompany_Name(), fullName }
+                ).WhereIsNotBlank().Coalesce();
             }
             else
             {
@@ -163,7 +165,7 @@ internal class ContactAgent
                         AddressPacketNames.HomeNumber,
                         item.Phone_Home,
                         AddressPacketLocation.Home,
-                        PhoneAddressPacketKind.MobileNumber,
+                        PhoneAddressPacketKind.AnyNumber,
                         1
                     ),
                     (

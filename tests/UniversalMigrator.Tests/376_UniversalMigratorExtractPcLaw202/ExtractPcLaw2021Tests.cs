@@ -121,7 +121,8 @@ public sealed class ExtractPcLaw2021Tests : IDisposable
 					new Legacy.ActivityTemplate { Id = 11, Status = Active, Flags = [Legacy.ActivityTemplateFlag.ExpenseActivityTemplate], ReferenceCode = "PH", Subject = "Photocopies" },
 					new Legacy.ActivityTemplate { Id = 12, Status = Active, Flags = [Legacy.ActivityTemplateFlag.TimeActivityTemplate, Legacy.ActivityTemplateFlag.ExpenseActivityTemplate], ReferenceCode = "TR", Subject = "Travel" }) },
 				{ (_, _, _) => Rows(Contact(1, "Ann Client", false, 21), Contact(2, "Bolt Inc", true, 22)) },
-				{ (_, _, _) => Rows(Address(21, "Ann", "Client", "Acme", "ann@client.test", "555-0101", ""), Address(22, "", "", "Bolt Inc", "info@bolt.test", "", "555-0202")) },
+				// The company's address names its contact person; Ann's has a home phone too.
+				{ (_, _, _) => Rows(Address(21, "Ann", "Client", "Acme", "ann@client.test", "555-0101", "") with { Phone_Home = "555-0103" }, Address(22, "Bea", "Bolt", "Bolt Inc", "info@bolt.test", "", "555-0202")) },
 				{ (_, _, _) => Rows(Matter(20, 1, 3, null), Matter(21, 2, 4, 8)) },
 				// Only originators take part: the fee earner makes nothing.
 				{ (_, _, _) => Rows(new Legacy.MatterAssociatedUser { Id = 30, Status = Active, Type = Legacy.MatterAssociatedUserType.Originator, MatterId = 20, UserId = 7, Percent = 60 },
@@ -187,11 +188,13 @@ public sealed class ExtractPcLaw2021Tests : IDisposable
 		Assert.Equal(["1 mm_cnt_Contact,Employer_Name Acme", "2 mm_cnt_Contact,Employer_Name C2", "20 1,1 Superior", "20 mm_mat_Matter,External_ReferenceCode X-20", "21 2,1 20240101",
 			"21 mm_mat_Matter,External_ReferenceCode X-21"], await Rows<CustomFieldValuePacket>(x => $"{x.Final.Parent.Id} {x.Final.CustomFieldDefinition.Id} {x.Final.Value}"));
 
-		// Contacts named from their first address (a company keeps its reference code in the name
-		// parts), with that address's phones, emails, street and web addresses, and their notes.
+		// Contacts named from their first address (a company keeps its display name, and its
+		// reference code in the name parts), with that address's phones (a home phone is a plain
+		// phone), emails, street and web addresses, and their notes.
 		Assert.Equal(["1 Person Ann Client Ann Client  C1 ", "2 Corporation Bolt Inc C2 C2  C2 "],
 			await Rows<ContactPacket>(x => $"{x.Id} {x.Final.Kind} {x.Final.FullName} {x.Final.FirstName} {x.Final.LastName} {x.Final.ReferenceCode}"));
-		Assert.Equal(["1,21,MobileNumber 1 555-0101", "2,22,WorkNumber 2 555-0202"], await Rows<PhoneAddressPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.PhoneNumber}"));
+		Assert.Equal([$"1,21,HomeNumber 1 555-0103 {PhoneAddressPacketKind.Phone}", $"1,21,MobileNumber 1 555-0101 {PhoneAddressPacketKind.Mobile}", $"2,22,WorkNumber 2 555-0202 {PhoneAddressPacketKind.Phone}"],
+			await Rows<PhoneAddressPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.PhoneNumber} {x.Final.Kind}"));
 		Assert.Equal(["1,21,WorkEmail 1 ann@client.test", "2,22,WorkEmail 2 info@bolt.test"], await Rows<EmailAddressPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.Value}"));
 		Assert.Equal(["1,21,MainAddress 1 21 Main St Toronto", "2,22,MainAddress 2 22 Main St Toronto"], await Rows<PostalAddressPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.Street1} {x.Final.City}"));
 		Assert.Equal(["1,21,IndividualOrBusinessWebAddress 1 www.21.test", "2,22,IndividualOrBusinessWebAddress 2 www.22.test"], await Rows<WebAddressPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.Value}"));
