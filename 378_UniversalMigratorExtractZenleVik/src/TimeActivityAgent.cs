@@ -29,9 +29,9 @@ internal class TimeActivityAgent : Agent<TimeActivityJson, Include_Any>
 		string Description = Input.Description.Coalesce();
 		bool   IsBillable  = Input.Billable;
 		string InvoiceId   = GetInvoiceId(Input);
-		// A null Flat_Fee falls into the fee table name here but matches neither branch below, so
-		// no activity is emitted while custom field values may still be.
-		string TableName   = Input.Flat_Fee is false ? MigrationDbContextTables.TimeActivityPacket : MigrationDbContextTables.FeeActivityPacket;
+		// A null Flat_Fee falls into the time table name here, matching the time activity branch
+		// below.
+		string TableName   = Input.Flat_Fee is true ? MigrationDbContextTables.FeeActivityPacket : MigrationDbContextTables.TimeActivityPacket;
 
 		if (Input.Flat_Fee is true)
 		{

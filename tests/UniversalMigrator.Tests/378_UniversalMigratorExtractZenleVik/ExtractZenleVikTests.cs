@@ -211,7 +211,7 @@ public sealed class ExtractZenleVikTests : IDisposable
 			""");
 	}
 
-	// An hourly entry on an invoice and a flat fee.
+	// An hourly entry on an invoice, a flat fee, and an hourly entry without the flat fee flag.
 	private sealed class Times : TimeActivityApiQuery
 	{
 		[SetsRequiredMembers] public Times() { }
@@ -219,7 +219,9 @@ public sealed class ExtractZenleVikTests : IDisposable
 		protected override IAsyncEnumerable<TimeActivityJson> GetValuesAsync(CancellationToken Token) => Read<TimeActivityJson>("""
 			[{"id":120,"activity_name":"Drafting","description":"Drafted lease","rate":"250","hours":1.5,"flat_fee":false,"billable":true,"entry_date":"2024-03-05T00:00:00Z","case":{"id":20},"staff":{"id":1},
 			  "invoices":[{"id":110}],"custom_field_values":[{"custom_field":{"id":61,"field_type":"short_text"},"value":"L100"}]},
-			 {"id":121,"description":"Closing","rate":"300","flat_fee":true,"entry_date":"2024-03-06T00:00:00Z","case":{"id":21},"staff":{"id":2}}]
+			 {"id":121,"description":"Closing","rate":"300","flat_fee":true,"entry_date":"2024-03-06T00:00:00Z","case":{"id":21},"staff":{"id":2}},
+			 {"id":122,"activity_name":"Drafting","description":"Reviewed lease","rate":"200","hours":1,"billable":true,"entry_date":"2024-03-09T00:00:00Z","case":{"id":20},"staff":{"id":1},
+			  "custom_field_values":[{"custom_field":{"id":61,"field_type":"short_text"},"value":"L101"}]}]
 			""");
 	}
 
@@ -285,7 +287,8 @@ public sealed class ExtractZenleVikTests : IDisposable
 			"case,20,Statute_Date case,20 mm_mat_Matter,Statute_Date 2026-01-10T00:00:00.0000000+00:00", "case,22,Referral_Source case,22 mm_mat_Matter,Referral_Source referral_source,40",
 			"case,22,ReferredBy case,22 mm_mat_Matter,ReferredBy person_company,7", "expense,130,61 expense,130 custom_field-definition,61,mm_acc_ExpenseActivity E200",
 			"person_company,11,DriversLicense_Number person_company,11 mm_cnt_Contact,DriversLicense_Number D-1", "person_company,7,62 person_company,7 custom_field-definition,62,mm_cnt_Contact VIP",
-			"person_company,7,Birth_Date person_company,7 mm_cnt_Contact,Birth_Date 1980-02-03", "time_entry,120,61 time_entry,120 custom_field-definition,61,mm_acc_TimeActivity L100"],
+			"person_company,7,Birth_Date person_company,7 mm_cnt_Contact,Birth_Date 1980-02-03", "time_entry,120,61 time_entry,120 custom_field-definition,61,mm_acc_TimeActivity L100",
+			"time_entry,122,61 time_entry,122 custom_field-definition,61,mm_acc_TimeActivity L101"],
 			await Rows<CustomFieldValuePacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.CustomFieldDefinition.Id} {x.Final.Value}"));
 
 		// Matters under their billing contact or first company, practice area and stage by name,
@@ -326,7 +329,7 @@ public sealed class ExtractZenleVikTests : IDisposable
 
 		// Time as hours by rate, a flat fee as a fee at its rate, expenses as units by cost; each on
 		// its matter, user, invoice and activity (or the blank one's template).
-		Assert.Equal(["time_entry,120 case,20 user,1 invoice,110 Drafting Drafted lease 375.0"],
+		Assert.Equal(["time_entry,120 case,20 user,1 invoice,110 Drafting Drafted lease 375.0", "time_entry,122 case,20 user,1  Drafting Reviewed lease 200.0"],
 			await Rows<TimeActivityPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.User.Id} {x.Final.ArInvoice.Id} {x.Final.TimeActivityTemplate.Id} {x.Final.Description} {x.Final.Total.Override}"));
 		Assert.Equal(["time_entry,121 case,21 user,2  Uncategorized Closing 300.0"],
 			await Rows<FeeActivityPacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.User.Id} {x.Final.ArInvoice.Id} {x.Final.FeeActivityTemplate.Id} {x.Final.Description} {x.Final.Total.Override}"));
