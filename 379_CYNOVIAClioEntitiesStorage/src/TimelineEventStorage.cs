@@ -17,6 +17,11 @@ public class TimelineEventStorage : StorageBase<long, TimelineEventJson>
     public override void From ( TimelineEventJson Item )
     {
         base.From ( Item );
+        // The types arrive as text; text naming no member leaves the default or null.
+        Event_Type = Enum.TryParse ( Item.Event_Type, true, out TimelineEventJsonEventType EventType ) ? EventType : default;
+        Actor_Type = Enum.TryParse ( Item.Actor?.Type, true, out PolymorphicObjectType ActorType ) ? ActorType : null;
+        Subject_Type = Enum.TryParse ( Item.Subject?.Type, true, out PolymorphicObjectType SubjectType ) ? SubjectType : null;
+        Secondary_Subject_Type = Enum.TryParse ( Item.Secondary_Subject?.Type, true, out PolymorphicObjectType SecondaryType ) ? SecondaryType : null;
         // Any of these links may be absent; each then leaves a null id.
         Matter_Id = Item.Matter?.Id;
         Actor_Id = Item.Actor?.Id;
