@@ -190,6 +190,8 @@ public class ContactOrUserResolver
         // does not match here, although the dictionary itself ignores case.
         var oldItems = ByEmail.Where(x => x.Key.AsText().Equals(Email)).Select(x => x.Value).ToList();
         Set(oldItems, New, Overwrite);
+        if (Email.IsNotBlank() && !ByEmail.ContainsKey(Email))
+            ByEmail[Email] = New;
     }
 
 
@@ -215,14 +217,14 @@ public class ContactOrUserResolver
 
     static HashSet<string> NameFormats(PersonName Name)
     {
-        // The set ignores case, so identical renderings collapse to one entry. The last two
-        // entries are the same format, so they always collapse.
+        // The set ignores case, so identical renderings collapse to one entry. Each order is
+        // built with and without the middle name.
         return new(StringComparer.InvariantCultureIgnoreCase)
                {
                    Name.Format().AsString(PersonNameFormats.FirstMiddleLast, PersonNameFields.First | PersonNameFields.Last),
                    Name.Format().AsString(PersonNameFormats.LastFirstMiddle, PersonNameFields.First | PersonNameFields.Last),
                    Name.Format().AsString(PersonNameFormats.LastFirstMiddle, PersonNameFields.First | PersonNameFields.Middle | PersonNameFields.Last),
-                   Name.Format().AsString(PersonNameFormats.LastFirstMiddle, PersonNameFields.First | PersonNameFields.Middle | PersonNameFields.Last)
+                   Name.Format().AsString(PersonNameFormats.FirstMiddleLast, PersonNameFields.First | PersonNameFields.Middle | PersonNameFields.Last)
                };
     }
 
@@ -250,6 +252,8 @@ public class ContactOrUserResolver
         // points at those same items.
         var oldItems = ByName.Where(x => x.Key.AsText().Equals(Name)).Select(x => x.Value).ToList();
         Set(oldItems, New, Overwrite);
+        if (Name.IsNotBlank() && !ByName.ContainsKey(Name))
+            ByName[Name] = New;
     }
 
 
