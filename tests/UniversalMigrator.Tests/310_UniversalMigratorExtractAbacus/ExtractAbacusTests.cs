@@ -97,12 +97,6 @@ public sealed class ExtractAbacusTests : IDisposable
 	private static LawCode Code(string Type, string ReferenceCode, string Subject)
 		=> new() { Id = $"{Type}-{ReferenceCode}", SafeId = $"{Type}-{ReferenceCode}", Type = Type, ReferenceCode = ReferenceCode, Subject = Subject };
 
-	private static Matter Matter(string Id, string Number, string Attorney, string Associate, string Area, DateTime? Closed, ImmutableDictionary<string, string> CustomValues) => new()
-	{
-		Id = Id, SafeId = Id, Description = $"Case {Number}", Display_Number = Number, Attorney = [new() { Id = Attorney }], Associate = Associate == "" ? [] : [new() { Id = Associate }],
-		Practice_Area = Area, Court = "", Opened_At = new DateTime(2021, 1, 4), Closed_At = Closed, Created_At = new DateTime(2021, 1, 4), Created_By = "AB", CustomValues = CustomValues,
-	};
-
 	private static EventEntry Event(string Id, EventEntryType Type, string Who, string What, string ContactId, string MatterId) => new()
 	{
 		Id = Id, SafeId = Id, RecordType = Type, Priority = EventEntryPriority.Urgent, Who = [new() { Id = Who }],
@@ -140,9 +134,14 @@ public sealed class ExtractAbacusTests : IDisposable
 			Rows(Code(Class1, "NEW", null!), Code(Class1, "VIP", "Very important"), Code(Class1, "REG", "Regular"), Code("dtRelations", "PI", "Personal injury"), Code("dtRelations", "FAM", "Family"),
 				Code("dtLinked", "CL", "Client"), Code("dtLinked", "OP", "Opposing party"), Code("dtWhat", "MTG", "Meeting"), Code("dtWhat", "CALL", "Call"),
 				Code("dtWhere", "OFF", "Office"), Code("dtDocumentType", "LTR", "Letter"), Code("dtDocumentType", "MEMO", "Memo"), Code("dtDocumentStatus", "FIN", "Final")),
-			// The second matter's practice area is no law code: its code is kept as it is.
-			Rows(Matter("MA00001", "2021-1", "AB", "XL1", "PI", null, ImmutableDictionary<string, string>.Empty.Add("JUDGE", "Hon. Roe")),
-				Matter("MA00002", "2021-2", "CD", "", "XX", new DateTime(2022, 2, 1), ImmutableDictionary<string, string>.Empty.Add("FILED", "2021-02-03"))),
+			// The matters go through their own parser: ID holds the record kind ('Matter') and Id the
+			// matter's key; U_ID is added for SafeId, as above. The second matter's practice area is no
+			// law code: its code is kept as it is.
+			Parsed<Matter>("""
+				SELECT 'Matter' AS ID, 'MA00001' AS Id, 'Case 2021-1' AS Description, '2021-1' AS Display_Number, 'AB' AS Attorney, 'XL1' AS Associate, 'PI' AS Practice_Area, '' AS Court,
+					'2021-01-04' AS Opened_At, NULL AS Closed_At, '2021-01-04' AS Entry_Date, 'AB' AS Opened_By, 'Hon. Roe' AS JUDGE, NULL AS FILED, 'MA00001' AS U_ID, NULL AS PK
+				UNION ALL SELECT 'Matter', 'MA00002', 'Case 2021-2', '2021-2', 'CD', '', 'XX', '', '2021-01-04', '2022-02-01', '2021-01-04', 'AB', NULL, '2021-02-03', 'MA00002', NULL
+				"""),
 			// The relationships go through their own parser under the names their query gives the
 			// columns; U_ID and PK are added for SafeId, which reads them where the stand-in texts
 			// of ID and Id differ from them.
@@ -188,11 +187,13 @@ public sealed class ExtractAbacusTests : IDisposable
 		Assert.Equal([$"C1 {Legacy.Contact.Properties.Class1},VIP", $"C3 {Legacy.Contact.Properties.Class1},REG"], await Stored<ContactCategoryParticipatingEntityPacket>(x => $"{x.Final.Participant.Id} {x.Final.ContactCategory.Id}"));
 
 		// The custom field setup makes the definitions, the records' other columns the values; the
-		// column set up in upper case and the value's mixed case meet at one definition.
+		// column set up in upper case and the value's mixed case meet at one definition. A matter's
+		// U_ID, no standard column under this repository's stand-in texts, is a value as well.
 		Assert.Equal([$"mm_cnt_Contact,FAVORITE_COLOR {CustomFieldDefinitionPacketKind.TextLine} Favorite color", $"mm_cnt_Contact,SHOE_SIZE {CustomFieldDefinitionPacketKind.Number} Shoe size",
 			$"mm_mat_Matter,FILED {CustomFieldDefinitionPacketKind.Date} Filed", $"mm_mat_Matter,JUDGE {CustomFieldDefinitionPacketKind.TextLine} Judge"],
 			await Stored<CustomFieldDefinitionPacket>(x => $"{x.Id} {x.Final.Kind} {x.Final.Subject}"));
-		Assert.Equal(["C1 mm_cnt_Contact,FAVORITE_COLOR Blue", "C3 mm_cnt_Contact,SHOE_SIZE 42", "MA00001 mm_mat_Matter,JUDGE Hon. Roe", "MA00002 mm_mat_Matter,FILED 2021-02-03"],
+		Assert.Equal(["C1 mm_cnt_Contact,FAVORITE_COLOR Blue", "C3 mm_cnt_Contact,SHOE_SIZE 42", "MA00001 mm_mat_Matter,JUDGE Hon. Roe", "MA00001 mm_mat_Matter,U_ID MA00001",
+			"MA00002 mm_mat_Matter,FILED 2021-02-03", "MA00002 mm_mat_Matter,U_ID MA00002"],
 			await Stored<CustomFieldValuePacket>(x => $"{x.Final.Parent.Id} {x.Final.CustomFieldDefinition.Id} {x.Final.Value}"));
 
 		// Matters: the only linked contact is the client (two linked contacts give the fallback
@@ -207,13 +208,14 @@ public sealed class ExtractAbacusTests : IDisposable
 		// The note on an unknown matter falls back to its contact.
 		Assert.Equal(["7 MA00001 Called", "8 C2 Wrote", "9 C3 Met"], await Stored<NotePacket>(x => $"{x.Id} {x.Final.Parent.Id} {x.Final.Description.Text}"));
 
-		// The appointment is a calendar entry with the group's user, the event a task for its user;
-		// the what and where codes give subject and location.
+		// The appointment is a calendar entry with the group's user and its contact, related once to
+		// the contact and the matter; the event a task for its user; the what and where codes give
+		// subject and location.
 		Assert.Equal(["CALL Call", "MTG Meeting"], await Stored<CalendarEntryCategoryPacket>(x => $"{x.Id} {x.Final.Subject}"));
 		var Entry = Assert.Single(await Context.DbSet<CalendarEntryPacket>().ToListAsync());
 		Assert.Equal(("Meeting", "Office"), (Entry.Final.Subject, Entry.Final.Location));
-		Assert.Equal([$"{Entry.Id} CD"], await Stored<CalendarEntryParticipatingEntityPacket>(x => $"{x.Final.CalendarEntry.Id} {x.Final.Participant.Id}"));
-		Assert.Equal([$"{Entry.Id} C1", $"{Entry.Id} C1", $"{Entry.Id} MA00001"], await Stored<CalendarEntryRelatedEntityPacket>(x => $"{x.Final.CalendarEntry.Id} {x.Final.RelatedTo.Id}"));
+		Assert.Equal([$"{Entry.Id} C1", $"{Entry.Id} CD"], await Stored<CalendarEntryParticipatingEntityPacket>(x => $"{x.Final.CalendarEntry.Id} {x.Final.Participant.Id}"));
+		Assert.Equal([$"{Entry.Id} C1", $"{Entry.Id} MA00001"], await Stored<CalendarEntryRelatedEntityPacket>(x => $"{x.Final.CalendarEntry.Id} {x.Final.RelatedTo.Id}"));
 		Assert.Equal([$"{Entry.Id} MTG"], await Stored<CalendarEntryCategoryParticipatingEntityPacket>(x => $"{x.Final.Participant.Id} {x.Final.CalendarEntryCategory.Id}"));
 		// Urgent has no task priority of its own and becomes High.
 		var TaskEntry = Assert.Single(await Context.DbSet<TaskEntryPacket>().ToListAsync());
@@ -241,7 +243,8 @@ public sealed class ExtractAbacusTests : IDisposable
 	[Fact]
 	public async Task Events_BecomeEntriesByClassificationOrAlways()
 	{
-		// Calendar entries follow each event's own classification; every event becomes a task.
+		// Calendar entries follow each event's own classification; every event becomes a task. The
+		// events go through their own parser; the second one's stamp names 31 February and is dropped.
 		var Options = new Module.MigrationEngineOptions
 		{
 			Project_Database = Store.Connection,
@@ -250,7 +253,11 @@ public sealed class ExtractAbacusTests : IDisposable
 			Include_TaskEntry = new() { Include = true },
 			Convert_Event_To_TaskEntry = new() { Enabled = true, Value = RecordTypeConversion.Always },
 		};
-		var Database = new Database(Rows(Event("E1", EventEntryType.Appointment, "AB", "MTG", "", ""), Event("E2", EventEntryType.Event, "AB", "MTG", "", "")), Rows<LawCode>())
+		var Database = new Database(Parsed<EventEntry>("""
+			SELECT 'E1' AS U_ID, 1 AS PK, 'AB' AS who, 'MTG' AS what, '2021-05-06' AS Date_Scheduled, 'OFF' AS where_at, '' AS status, NULL AS f_aehmn, 0 AS f_aehhn, 2 AS f_aehpn,
+				'20210501090000' AS stamp, 'Note E1' AS notes, 'AB' AS step, '2021-05-01' AS started, '' AS contact_id, '' AS matter_id
+			UNION ALL SELECT 'E2', 2, 'AB', 'MTG', '2021-05-06', 'OFF', '', 60, 1, 2, '20210231090000', 'Note E2', 'AB', '2021-05-01', '', ''
+			"""), Rows<LawCode>())
 		{
 			Connection = Options.Target_Database,
 			SchemaDetector = new MainSchema { Connection = Options.Target_Database },
