@@ -38,7 +38,8 @@ public sealed class ExtractDalriroTests : IDisposable
 			INSERT INTO Matter VALUES (100, 6, 30, 0, 51, 41, 2, 4, 'Watch dates', 'M100', 'Acme merger', 'Merger', 'Deal', '', 1, NULL, '2024-01-02', '2024-01-02', '2024-01-02', 0),
 				(101, 7, 31, 301, 52, 42, 3, 5, '', 'M101', 'Eck suit', 'Suit', '', '', 0, '2024-06-01', '2024-01-02', '2024-01-02', '2024-01-02', 0);
 			CREATE TABLE timekeeper_matter_participating_cont (Id, Matter_Id, Party_Id, Role_Id_1, Role_Id_2, IsDeleted, Subject, Description, CustomFieldXML, Created_At, Created_By_Id, Updated_At, Updated_By_Id);
-			INSERT INTO timekeeper_matter_participating_cont VALUES (110, 100, 301, 91, 92, 0, 'Witness', '', '', '2024-01-02', 11, '2024-01-02', 11), (111, 101, 300, 92, NULL, 0, 'Opponent', '', '', '2024-01-02', 12, '2024-01-02', 12);
+			INSERT INTO timekeeper_matter_participating_cont VALUES (110, 100, 301, 91, 92, 0, 'Witness', '', '', '2024-01-02', 11, '2024-01-02', 11), (111, 101, 300, 92, NULL, 0, 'Opponent', '', '', '2024-01-02', 12, '2024-01-02', 12),
+				(112, 100, 300, NULL, NULL, 0, 'Expert', '', '', '2024-01-02', 11, '2024-01-02', 11);
 			CREATE TABLE timekeeper_matter_participating_user (Id, Matter_Id, User_Id, MatterUser_Role_Id, Allocation);
 			INSERT INTO timekeeper_matter_participating_user VALUES (131, 100, 11, 121, 60), (132, 101, 12, 122, NULL);
 			CREATE TABLE timekeeper_matter_participating_user_role (Id, [Reference Code], Description, isactive, [Display Order]);
@@ -141,9 +142,10 @@ public sealed class ExtractDalriroTests : IDisposable
 		Assert.Equal(["user_category,21 user,11", "user_category,22 user,12"], await Stored<UserCategoryParticipatingEntityPacket>(x => $"{x.Final.UserCategory.Id} {x.Final.Participant.Id}"));
 
 		// Offices, linked to the clients' contacts, the matters and the opportunities; the related
-		// office query takes a matter's contact participants' parties as its offices.
+		// office query takes a matter's contact participants' parties as its offices, each under its
+		// own id (matter 100 has two).
 		Assert.Equal(["office,2 NY", "office,3 LA"], await Stored<OfficePacket>(x => $"{x.Id} {x.Final.ReferenceCode}"));
-		Assert.Equal(["office,2 matter,100", "office,2 matter_opportunity,7", "office,2 party,300", "office,3 matter,101", "office,3 matter_opportunity,8", "office,3 party,301", "office,300 matter,101", "office,301 matter,100"],
+		Assert.Equal(["office,2 matter,100", "office,2 matter_opportunity,7", "office,2 party,300", "office,3 matter,101", "office,3 matter_opportunity,8", "office,3 party,301", "office,300 matter,100", "office,300 matter,101", "office,301 matter,100"],
 			await Stored<OfficeParticipatingEntityPacket>(x => $"{x.Final.Office.Id} {x.Final.Participant.Id}"));
 
 		// Accounts and parties are the contacts (a person's name is split; the company party's name is
@@ -154,9 +156,9 @@ public sealed class ExtractDalriroTests : IDisposable
 			await Stored<ContactCategoryPacket>(x => $"{x.Id} {x.Final.Subject}{x.Final.Description}"));
 		Assert.Equal(["contact_category,1 party,301", "contact_category,2 party,300", "contact_category,Vendor party,301", "contact_industry,61 party,300", "contact_industry,62 party,301"],
 			await Stored<ContactCategoryParticipatingEntityPacket>(x => $"{x.Final.ContactCategory.Id} {x.Final.Participant.Id}"));
-		// Each relationship row gives one link per role type table (both looked up by its first role);
+		// Each relationship row gives one link per role type table (each looked up by its own role);
 		// each party is a member of its parent party's group (party 300 names parent 0).
-		Assert.Equal(["party,0 party,300 Group", "party,300 party,301 Employer", "party,300 party,301 Group", "party,300 party,301 Parent company", "party,301 party,300 Employee", "party,301 party,300 Subsidiary"],
+		Assert.Equal(["party,0 party,300 Group", "party,300 party,301 Employer", "party,300 party,301 Group", "party,300 party,301 Subsidiary", "party,301 party,300 Employee", "party,301 party,300 Parent company"],
 			await Stored<ContactRelatedEntityPacket>(x => $"{x.Final.Parent.Id} {x.Final.Child.Id} {x.Final.Parent.Role}"));
 		Assert.Equal(["party,300 acme.test", "party,301 eck.test"], await Stored<WebAddressPacket>(x => $"{x.Final.Parent.Id} {x.Final.Value}"));
 		Assert.Equal(["matter,100 Watch dates", "party,300 Big client", "party,301 Referral"], await Stored<NotePacket>(x => $"{x.Final.Parent.Id} {x.Final.Description.Text}"));
@@ -177,9 +179,10 @@ public sealed class ExtractDalriroTests : IDisposable
 		Assert.Equal(["matter,100 party,300 matter_stage,6 practice_area,4 open", "matter,101 party,301 matter_stage,7 practice_area,5 closed",
 			"matter_opportunity,7 account,3 matter_opportunity_stage,5 practice_area,4 Pending", "matter_opportunity,8 account,4 matter_opportunity_stage,8 practice_area,5 Pending"],
 			await Stored<MatterPacket>(x => $"{x.Id} {x.Final.ClientContact.Id} {x.Final.MatterStage.Id} {x.Final.PracticeArea.Id} {(x.Final.Status == PacketStatus.Pending ? "Pending" : x.Final.Date_Closed is null ? "open" : "closed")}"));
-		// The matter without a contact (0) is linked to party 0 all the same.
-		Assert.Equal([$"matter,100 {MigrationDbContextTables.ContactPacket} party,0 ", $"matter,100 {MigrationDbContextTables.ContactPacket} party,301 Employer", $"matter,100 {MigrationDbContextTables.ContactPacket} party,301 Parent company", $"matter,100 {MigrationDbContextTables.UserPacket} user,11 {CustomFieldDefinitionPacketNames.OriginatingAttorney}",
-			$"matter,101 {MigrationDbContextTables.ContactPacket} party,300 Employee", $"matter,101 {MigrationDbContextTables.ContactPacket} party,300 Subsidiary", $"matter,101 {MigrationDbContextTables.ContactPacket} party,301 ", $"matter,101 {MigrationDbContextTables.UserPacket} user,12 {CustomFieldDefinitionPacketNames.ResponsibleAttorney}",
+		// The matter without a contact (0) is linked to party 0 all the same; a contact link takes a
+		// role by each of its role ids, each from its own type table (the second link has no second).
+		Assert.Equal([$"matter,100 {MigrationDbContextTables.ContactPacket} party,0 ", $"matter,100 {MigrationDbContextTables.ContactPacket} party,301 Employer", $"matter,100 {MigrationDbContextTables.ContactPacket} party,301 Subsidiary", $"matter,100 {MigrationDbContextTables.UserPacket} user,11 {CustomFieldDefinitionPacketNames.OriginatingAttorney}",
+			$"matter,101 {MigrationDbContextTables.ContactPacket} party,300 Employee", $"matter,101 {MigrationDbContextTables.ContactPacket} party,301 ", $"matter,101 {MigrationDbContextTables.UserPacket} user,12 {CustomFieldDefinitionPacketNames.ResponsibleAttorney}",
 			$"matter_opportunity,7 {MigrationDbContextTables.ContactPacket} party,300 ", $"matter_opportunity,7 {MigrationDbContextTables.UserPacket} user,11 Originator",
 			$"matter_opportunity,8 {MigrationDbContextTables.ContactPacket} party,301 ", $"matter_opportunity,8 {MigrationDbContextTables.UserPacket} user,12 Originator"],
 			await Stored<MatterParticipatingEntityPacket>(x => $"{x.Final.Matter.Id} {x.Final.Participant.Type} {x.Final.Participant.Id} {x.Final.Participant.Role}"));
