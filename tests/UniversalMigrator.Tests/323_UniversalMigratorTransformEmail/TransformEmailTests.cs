@@ -33,6 +33,27 @@ public sealed class TransformEmailTests : IDisposable
 		{Body}
 		""".ReplaceLineEndings("\r\n");
 
+	private static string Eml(string From, string To, string Subject, string Date, string Id, string Body, string Attachment) => $"""
+		From: {From}
+		To: {To}
+		Subject: {Subject}
+		Date: {Date}
+		Message-ID: <{Id}>
+		MIME-Version: 1.0
+		Content-Type: multipart/mixed; boundary="part"
+
+		--part
+		Content-Type: text/plain; charset=utf-8
+
+		{Body}
+		--part
+		Content-Type: text/plain; name="{Attachment}"
+		Content-Disposition: attachment; filename="{Attachment}"
+
+		signed
+		--part--
+		""".ReplaceLineEndings("\r\n");
+
 	private static byte[] Msg(string FromName, string From, string ToName, string To, string Subject, DateTime SentOn, string Body, string? Attachment = null)
 	{
 		using var Message = new MsgKit.Email(new MsgKit.Sender(From, FromName), Subject) { BodyText = Body, SentOn = SentOn, InternetMessageId = $"<{Subject}@firm.test>" };
@@ -59,9 +80,9 @@ public sealed class TransformEmailTests : IDisposable
 	/// linked to the file's matter (or contact) and to the file; a file without a version is passed
 	/// over. Their extensions carry no dot, so the code's ".eml"/".msg" tests never match: each counts
 	/// as "other" and goes through the aggregate extractor (MSG, then EML); a non-message stored as
-	/// ".msg" is read as MSG alone and gets the "No Extractor" placeholder. Not stored, though read:
-	/// the participants (the agent keeps only the communications) and attachments (both extractors
-	/// return the communication frames only).
+	/// ".msg" is read as MSG alone and gets the "No Extractor" placeholder. An attachment (of an
+	/// .eml or a .msg) becomes a document of the file's parent. Not stored, though read: the
+	/// participants (the agent keeps only the communications and attachments).
 	/// </summary>
 	[Fact]
 	public async Task Run_EveryInclude_TurnsEachStoredMessageIntoACommunicationLinkedToItsMatterAndFile()
@@ -69,8 +90,8 @@ public sealed class TransformEmailTests : IDisposable
 		using (var Context = Store.Connect())
 		{
 			Context.AddRange([
-				.. File("d1", "m1", "offer", "eml", System.Text.Encoding.UTF8.GetBytes(Eml("Ann Lee <ann@firm.test>", "Bob Ray <bob@client.test>", "Offer", "Mon, 04 Mar 2024 10:00:00 +0000", "offer@firm.test", "The offer stands."))),
-				.. File("d2", "m2", "hearing", "eml", System.Text.Encoding.UTF8.GetBytes(Eml("Cy Dow <cy@court.test>", "Ann Lee <ann@firm.test>", "Hearing", "Tue, 05 Mar 2024 09:30:00 +0000", "hearing@court.test", "The hearing moved."))),
+				.. File("d1", "m1", "offer", "eml", System.Text.Encoding.UTF8.GetBytes(Eml("Ann Lee <ann@firm.test>", "Bob Ray <bob@client.test>", "Offer | Lease", "Mon, 04 Mar 2024 10:00:00 +0000", "offer@firm.test", "The offer stands."))),
+				.. File("d2", "m2", "hearing", "eml", System.Text.Encoding.UTF8.GetBytes(Eml("Cy Dow <cy@court.test>", "Ann Lee <ann@firm.test>", "Hearing", "Tue, 05 Mar 2024 09:30:00 +0000", "hearing@court.test", "The hearing moved.", "order.txt"))),
 				.. File("d3", "m1", "memo", "msg", Msg("Ann Lee", "ann@firm.test", "Dan Fox", "dan@client.test", "Memo", new DateTime(2024, 3, 6, 8, 0, 0, DateTimeKind.Utc), "Read the memo.")),
 				.. File("d4", "m2", "reply", "msg", Msg("Dan Fox", "dan@client.test", "Ann Lee", "ann@firm.test", "Reply", new DateTime(2024, 3, 7, 8, 0, 0, DateTimeKind.Utc), "Agreed.", "terms.txt")),
 				// Not a message at all.
@@ -100,10 +121,10 @@ public sealed class TransformEmailTests : IDisposable
 		using var Result = Store.Connect();
 		static string Id(string File) => Frame.AggregateId(File, "0");
 		var Communications = (await Result.DbSet<CommunicationPacket>().ToListAsync()).ToDictionary(x => x.Id, x => x.Final);
-		// Any bytes read as an e-mail without headers: the file of a bare extension that is no message
-		// becomes an empty e-mail dated 0001-01-01.
+		// A message's subject is kept whole, a bar too. Any bytes read as an e-mail without headers:
+		// the file of a bare extension that is no message becomes an empty e-mail dated 0001-01-01.
 		Assert.Equal([
-			(Id("d1"), "Offer", DateTimeOffset.Parse("2024-03-04T10:00:00Z")),
+			(Id("d1"), "Offer | Lease", DateTimeOffset.Parse("2024-03-04T10:00:00Z")),
 			(Id("d2"), "Hearing", DateTimeOffset.Parse("2024-03-05T09:30:00Z")),
 			(Id("d3"), "Memo", DateTimeOffset.Parse("2024-03-06T08:00:00Z")),
 			(Id("d4"), "Reply", DateTimeOffset.Parse("2024-03-07T08:00:00Z")),
@@ -126,6 +147,6 @@ public sealed class TransformEmailTests : IDisposable
 		Assert.All(Matters, x => Assert.Equal((x.Final.RelatedTo.Id == "c1" ? MigrationDbContextTables.ContactPacket : MigrationDbContextTables.MatterPacket, Frame.AggregateId(x.Final.RelatedTo.Id, x.Final.Communication.Id)), (x.Final.RelatedTo.Type, x.Id)));
 		Assert.Equal([(Id("d1"), "d1"), (Id("d2"), "d2"), (Id("d3"), "d3"), (Id("d4"), "d4"), (Id("d5"), "d5"), (Id("d7"), "d7")],
 			(await Result.DbSet<CommunicationRelatedDocumentFilePacket>().ToListAsync()).Select(x => (x.Final.Communication.Id, x.Final.DocumentFile.Id)).Order());
-		Assert.Equal(["d1", "d2", "d3", "d4", "d5", "d6", "d7"], (await Result.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => x.Id).Order());
+		Assert.Equal(["d1", "d2", "d2,0,0", "d3", "d4", "d4,0,0", "d5", "d6", "d7"], (await Result.DbSet<DocumentFilePacket>().ToListAsync()).Select(x => x.Id).Order());
 	}
 }
