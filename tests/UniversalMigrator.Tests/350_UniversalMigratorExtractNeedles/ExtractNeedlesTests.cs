@@ -41,7 +41,7 @@ public sealed class ExtractNeedlesTests : IDisposable
 			CREATE TABLE Opens (Idno, Cat1, CategoryID1, CategoryID2, Date_Opten, Date_Updated, Open_Date, Date_Closed, Staff_Open, Intake_Date, Date_Open, Date_Limitation,
 				File_No, File_Status, Special_Note, File_Name, File_Short_Title, ReferredBy, ReferredByLocation, Judge, JudgeLocation, ReferredTo, ReferredToLocation,
 				BillTo, BillToLocation, Custom_Field_1, Date_1);
-			INSERT INTO Opens VALUES (70, 'PI', 1, 1, '2024-01-05', '2024-02-01', '2024-01-05', NULL, 'ann', '2024-01-04', NULL, '2026-01-05',
+			INSERT INTO Opens VALUES (70, 'PI', 1, 1, '2024-01-05', '2024-02-01', '2024-01-05', NULL, 'ann', '2024-01-04', '2024-01-03', '2026-01-05',
 				'PI-70', 'OPEN', 'Rush', 'Poe v. Dow', 'Car crash', 300, 1, 0, 0, 0, 0, 0, 0, 'bob', '2024-03-01'),
 				(71, 'WC', 2, 1, '2023-01-05', '2023-02-01', '2023-01-05', '2023-12-31', 'bob', NULL, NULL, NULL,
 				'WC-71', 'CLOSED', '', 'Lee claim', 'Back injury', 0, 0, 0, 0, 0, 0, 0, 0, '', NULL);
@@ -60,7 +60,7 @@ public sealed class ExtractNeedlesTests : IDisposable
 			CREATE TABLE INSURANCE_MATTER (ITEM_ID, LOCN_ID, FILE_ID, POLICY_HOLDER, POLICY_NO, INS_TYPE, POLICY_DEDUCTABLE, POLICY_LIMIT, NOTES, INSURER_CONTACT_ID, ADJUSTER_CONTACT_ID);
 			INSERT INTO INSURANCE_MATTER VALUES (80, 1, 70, 'Eve Poe', 'POL-1', 'Auto', 'CL-9', '100000', 'Primary', 11, 12), (81, 1, 71, 'Lee Inc', 'POL-2', 'WC', '', '', '', 11, 99);
 			CREATE TABLE PMIRelship (EntityLocaltionID, ItemID, FileItemFileID, RelshipCode1, RelshipCode2, ClientFlag);
-			INSERT INTO PMIRelship VALUES (1, 200, 70, 'PLT', 'Client', 'Y'), (1, 201, 71, 'PLT', 'Client', 'Y'), (1, 300, 70, 'DOC', 'Doctor', 'N');
+			INSERT INTO PMIRelship VALUES (1, 200, 70, 'PLT', 'Client', 'Y'), (1, 201, 71, 'PLT', 'Client', 'Y'), (1, 300, 70, 'DOC', 'Doctor', 'N'), (1, 201, 70, NULL, NULL, 'N');
 			CREATE TABLE CUSTOMFIELD_INFORMATION (CUSTOM_FIELD_ID, CUSTOMFIELD_LOCATION, FIELDTYPE, PICKLIST_CUSTOM_FIELD_ID, PICKLIST_CUSTOMFIELD_LOCATION, SUBJECT, MAX_NUM_CHARACTERS, TABLE_COLUMN);
 			INSERT INTO CUSTOMFIELD_INFORMATION VALUES (1, 1, 'TEXT', 0, 0, 'Adjuster note', 50, 'Custom_Field_1'), (2, 1, 'PICKLIST', 9, 1, 'Venue', 0, 'Custom_Field_2');
 			CREATE TABLE US_PICK (KEYNO, LOCATION, [TEXT]);
@@ -155,6 +155,10 @@ public sealed class ExtractNeedlesTests : IDisposable
 		var Participants = await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync();
 		Assert.Contains(Participants, x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Type) == ("70", "bob", MigrationDbContextTables.UserPacket));
 		Assert.Contains(Participants, x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role) == ("70", "300,1", "Doctor"));
+		// A link that names no role takes the default one.
+		Assert.Contains(Participants, x => (x.Final.Matter.Id, x.Final.Participant.Id, x.Final.Participant.Role) == ("70", "201,1", "None"));
+		// A matter is created on its open date.
+		Assert.Equal(new DateTime(2024, 1, 3), Matters[0].Final.Created.At?.Date);
 		Assert.Equal([("70", "Auto"), ("71", "Workplace")], (await Context.DbSet<MatterCategoryParticipatingEntityPacket>().ToListAsync())
 			.Join(await Context.DbSet<MatterCategoryPacket>().ToListAsync(), x => x.Final.MatterCategory.Id, x => x.Id, (x, y) => (x.Final.Participant.Id, y.Final.Subject)).Order());
 
