@@ -126,7 +126,8 @@ public sealed class ExtractWelnoVoTests : IDisposable
 				{ (_, _, _) => Rows(new Records.MatterJmtDate { Id = "CD1", MatterId = "CD1", Custom_Matter_JmtDate = new DateOnly(2024, 9, 1) }, new Records.MatterJmtDate { Id = "CD2", MatterId = "CD2", Custom_Matter_JmtDate = new DateOnly(2024, 9, 2) }) },
 				{ (_, _, _) => Rows(
 					new Records.MatterParticipant { Id = "MP1", DisplayOrder = 1, AccountId = "A1", ParticipantId = "L27", RoleReferenceCode = "DEF" },
-					new Records.MatterParticipant { Id = "MP2", DisplayOrder = 2, AccountId = "A2", ParticipantId = "L1U2", RoleReferenceCode = "ATT" }) },
+					new Records.MatterParticipant { Id = "MP2", DisplayOrder = 2, AccountId = "A2", ParticipantId = "L1U2", RoleReferenceCode = "ATT" },
+					new Records.MatterParticipant { Id = "MP3", DisplayOrder = 3, AccountId = "A1", ParticipantId = "BL5", RoleReferenceCode = "DEF" }) },
 				{ (_, _, _) => Rows(
 					new Records.MatterParticipantRoles { Id = "MR1", ReferenceCode = "DEF", Subject = "Defendant", Description = "Defendant party" },
 					new Records.MatterParticipantRoles { Id = "MR2", ReferenceCode = "ATT", Subject = "Attorney", Description = "Opposing attorney" }) },
@@ -190,7 +191,8 @@ public sealed class ExtractWelnoVoTests : IDisposable
 			$"mm_mat_Matter,CD1 NCD1-ACC1 mm_cnt_Contact,7 mm_mat_MatterStage,S1 IT {PacketStatus.Active}", $"mm_mat_Matter,CD2 NCD2 mm_cnt_Contact,8 mm_mat_MatterStage,S2 IT {PacketStatus.Active}"],
 			await Rows<MatterPacket>(x => $"{x.Id} {x.Final.ReferenceCode} {x.Final.ClientContact.Id} {x.Final.MatterStage.Id} {x.Final.PracticeArea.Id} {x.Final.Status}"));
 		Assert.Equal(["mm_cst_CustomFieldValue,BK1 mm_usr_User,U1 OriginatingAttorney", "mm_cst_CustomFieldValue,BK1 mm_usr_User,U2 ResponsibleAttorney",
-			"mm_mat_Matter,CD1 mm_cnt_Contact,L27 Defendant party", "mm_mat_Matter,CD1 mm_usr_User,U1 OriginatingAttorney", "mm_mat_Matter,CD1 mm_usr_User,U2 ResponsibleAttorney",
+			"mm_mat_Matter,CD1 mm_cnt_Contact,L27 Defendant party", "mm_mat_Matter,CD1 mm_cst_CustomFieldValue,BL5 Defendant party",
+			"mm_mat_Matter,CD1 mm_usr_User,U1 OriginatingAttorney", "mm_mat_Matter,CD1 mm_usr_User,U2 ResponsibleAttorney",
 			"mm_mat_Matter,CD2 mm_usr_User,L1U2 Opposing attorney"], await Rows<MatterParticipatingEntityPacket>(x => $"{x.Final.Matter.Id} {x.Final.Participant.Id} {x.Final.Participant.Role}"));
 		Assert.Equal(["mm_mat_Matter,CD1 mm_acc_ar_RateClass,RC1", "mm_mat_Matter,CD2 mm_acc_ar_RateClass,RC2"], await Rows<RateClassAssignedToEntityPacket>(x => $"{x.Final.AssignedTo.Id} {x.Final.RateClass.Id}"));
 
@@ -230,7 +232,8 @@ public sealed class ExtractWelnoVoTests : IDisposable
 
 		// Ledger: bank accounts by type, account categories, journal transactions, a deposit's line
 		// and each matter's latest trust balance.
-		Assert.Equal(["BankAccountPacket,B1 Trust mm_cnt_Contact,7", "BankAccountPacket,B2 Operating mm_cnt_Contact,8"], await Rows<GlBankAccountPacket>(x => $"{x.Id} {x.Final.Kind} {x.Final.Parent.Id}"));
+		Assert.Equal(["BankAccountPacket,B1 Trust mm_cnt_Contact,7 TR Trust account", "BankAccountPacket,B2 Operating mm_cnt_Contact,8 OP Operating account"],
+			await Rows<GlBankAccountPacket>(x => $"{x.Id} {x.Final.Kind} {x.Final.Parent.Id} {x.Final.ReferenceCode} {x.Final.Subject}"));
 		Assert.Equal(["AccountCategoryPacket,4000", "AccountCategoryPacket,5000"], await Rows<GlCategoryPacket>(x => x.Id));
 		Assert.Equal(["JournalPacket,JN1", "JournalPacket,JN2"], await Rows<GlTransactionPacket>(x => x.Id));
 		Assert.Equal(["JournalPacket,JN1 mm_mat_Matter,CD1 250.50 BankAccountPacket,B1 AccountCategoryPacket,4000 JournalPacket,JN1",
