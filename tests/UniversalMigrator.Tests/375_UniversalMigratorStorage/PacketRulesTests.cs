@@ -12,6 +12,7 @@ public class PacketRulesTests
 	[InlineData("Incomplete", PacketStatus.Prospective)]
 	[InlineData("complete", PacketStatus.Archived)]
 	[InlineData("Matter closed", PacketStatus.Archived)]
+	[InlineData("Concluded", PacketStatus.Archived)]
 	[InlineData(" open ", PacketStatus.Active)]
 	[InlineData("Pending", PacketStatus.Deleted)]
 	[InlineData("whatever", null)]
@@ -30,6 +31,14 @@ public class PacketRulesTests
 		Assert.Equal(["Active", "Archived", "Archived"], new[] { PacketStatus.Normal, PacketStatus.Inactive, PacketStatus.Closed }.Select(Written));
 		Assert.Equal("Phone", Written(PhoneAddressPacketKind.Voice));
 	}
+
+	[Theory]
+	[InlineData("high", TaskEntryPacketPriority.High)]
+	[InlineData("Normal", TaskEntryPacketPriority.Normal)]
+	[InlineData("low", TaskEntryPacketPriority.Low)]
+	[InlineData("3", TaskEntryPacketPriority.Low)]
+	public void TaskPriority_ParsedFromText(string Input, TaskEntryPacketPriority Expected) =>
+		Assert.Equal(Expected, TaskEntryPacketPriorities.Parse(Input));
 
 	[Theory]
 	[InlineData("BCC: boss@example.com", CommunicationParticipatingPacketRole.BCC)]
