@@ -124,7 +124,7 @@ public record EmailBaseJson : ActivityPointerJson
     /// otherwise, false.
     /// </returns>
     public virtual bool Equals(EmailBaseJson? other)
-        => (this == other || (base.Equals(other) && EqualityComparer<long>.Default.Equals(PriorityCode, other.PriorityCode)
+        => ((object)this == other || (base.Equals(other) && EqualityComparer<long>.Default.Equals(PriorityCode, other.PriorityCode)
         && EqualityComparer<string?>.Default.Equals(Regarding_Id, other.Regarding_Id)
             && EqualityComparer<string?>.Default.Equals(Regarding_Type, other.Regarding_Type)
             && EqualityComparer<string?>.Default.Equals(Sender_Id, other.Sender_Id)
