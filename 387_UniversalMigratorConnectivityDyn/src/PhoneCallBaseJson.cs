@@ -131,7 +131,7 @@ public record PhoneCallBaseJson : ActivityPointerJson
     /// otherwise, false.
     /// </returns>
     public virtual bool Equals(PhoneCallBaseJson? other)
-        => (this == other || (base.Equals(other) && EqualityComparer<long>.Default.Equals(PriorityCode, other.PriorityCode)
+        => ((object)this == other || (other is not null && base.Equals(other) && EqualityComparer<long>.Default.Equals(PriorityCode, other.PriorityCode)
             && EqualityComparer<string?>.Default.Equals(Regarding_Id, other.Regarding_Id)
             && EqualityComparer<string?>.Default.Equals(Regarding_Type, other.Regarding_Type)
             && EqualityComparer<string?>.Default.Equals(PhoneNumber, other.PhoneNumber)
