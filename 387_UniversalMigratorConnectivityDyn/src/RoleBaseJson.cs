@@ -69,7 +69,7 @@ public record RoleBaseJson : AuditBaseJson
             );
 
     public virtual bool Equals(RoleBaseJson? other) =>
-        this == other || (base.Equals(other) && EqualityComparer<string?>.Default.Equals(Id_Unique, other.Id_Unique) && EqualityComparer<string?>.Default.Equals(Name, other.Name));
+        (object)this == other || (base.Equals(other) && EqualityComparer<string?>.Default.Equals(Id_Unique, other!.Id_Unique) && EqualityComparer<string?>.Default.Equals(Name, other.Name));
 
     protected RoleBaseJson(RoleBaseJson original) : base(original)
     {
