@@ -76,7 +76,7 @@ public record RoleMemberBaseJson : JsonBase
     /// otherwise, false.
     /// </returns>
     public virtual bool Equals(RoleMemberBaseJson? other)
-        => (this == other || (base.Equals(other) && EqualityComparer<string?>.Default.Equals(this.SystemUserId, other.SystemUserId) && EqualityComparer<string?>.Default.Equals(this.RoleId, other.RoleId)));
+        => ((object)this == other || (base.Equals(other) && EqualityComparer<string?>.Default.Equals(this.SystemUserId, other!.SystemUserId) && EqualityComparer<string?>.Default.Equals(this.RoleId, other.RoleId)));
 
     /// <summary>
     /// Initializes a new instance of the <see cref="RoleMemberBaseJson" /> class that is a copy of the specified instance.
