@@ -193,9 +193,8 @@ public static class TableEndpointExtensions
 
         ConcurrentNodeWalker<T, (long First, long Last), string> Response = new ConcurrentNodeWalker<T, (long First, long Last), string>
         {
-            // The root range covers version numbers 0 through Int32.MaxValue inclusive, so rows
-            // with a larger VersionNumber are not reached from this root.
-            Root = (0, Int32.MaxValue),
+            // The root range covers version numbers 0 through long.MaxValue inclusive.
+            Root = (0, long.MaxValue),
             PageSize = PageSize,
             GetPageAsync = async Request =>
             {
@@ -203,8 +202,8 @@ public static class TableEndpointExtensions
                 List<(long First, long Last)> Children = new List<(long First, long Last)>();
                 List<T> Values = new List<T>();
 
-                // An empty or inverted range (First >= Last) returns no rows and no children.
-                if (First < Last)
+                // An inverted range (First > Last) returns no rows and no children.
+                if (First <= Last)
                 {
                     LinearCursorWalker<T>
                         Walker =
@@ -249,6 +248,7 @@ public static class TableEndpointExtensions
                         // version is drained and the next range starts one above it.
                         if (FirstActual == LastActual)
                         {
+                            Walker =
                             await
                                 This
                                     .GetCursorWalkerAsync<T>(
@@ -271,6 +271,7 @@ public static class TableEndpointExtensions
                                             .ToListAsync(Request.Token)
                                             .DefaultAwait();
 
+                            Values.Clear();
                             Values.AddRange(Rest);
 
                             // Moves the start past the drained version so the children begin at
@@ -302,7 +303,7 @@ public static class TableEndpointExtensions
 
                             Children.Add((ThirdPlusOne, LastPlusOne));
                         }
-                        else if (Difference > 0)
+                        else if (Difference >= 0)
                         {
                             Children.Add((First2, Last2));
                         }
@@ -332,7 +333,7 @@ public static class TableEndpointExtensions
 
         ConcurrentNodeWalker<T, (long First, long Last), string> Response = new ConcurrentNodeWalker<T, (long First, long Last), string>
         {
-            // Same root as the version-range walker: versions 0 through Int32.MaxValue.
+            // Root covers versions 0 through Int32.MaxValue.
             Root = (0, Int32.MaxValue),
             PageSize = PageSize,
             GetPageAsync = async Request =>

@@ -1,6 +1,8 @@
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Microsoft.EntityFrameworkCore;
 using UniversalMigrator.Connectivity.DynamicsBase;
 using UniversalMigrator.Connectivity.Tornedex;
@@ -68,7 +70,7 @@ public sealed class ExtractTornedexTests : IDisposable
 			["teammembership"] = """{"teammembershipid":"TM1","systemuserid":"U1","teamid":"T1"},{"teammembershipid":"TM2","systemuserid":"U2","teamid":"T2"}""",
 			["contact"] = $$"""{"contactid":"C1","firstname":"Cy","lastname":"Dow","emailaddress1":"cy@dow.test","curo_ssn":"123-45-6789","gendercode":1,"familystatuscode":2,"curo_referral":"Web","address1_line1":"1 Main St","address1_city":"Perth","description":"Key client","versionnumber":5},{"contactid":"C2","fullname":"Jo Judge","firstname":"Jo","lastname":"Judge","telephone1":"555-0200","jobtitle":"Judge","websiteurl":"judge.test",{{Lookup("parentcustomerid", "A1", "account")}},"versionnumber":6}""",
 			["account"] = $$"""{"accountid":"A1","name":"Dow Ltd","telephone1":"555-0100","primarytwitterid":"dowltd","curo_tier":1,{{Lookup("primarycontactid", "C1", "contact")}},"versionnumber":7},{"accountid":"A2","name":"Roe Inc","emailaddress1":"info@roe.test","curo_region":"North","versionnumber":8}""",
-			["curo_bankaccount"] = """{"curo_fundaccountid":"B1","curo_name":"Operating","curo_description":"Main account","curo_accountnumber":"1000","curo_fundaccounttype@OData.Community.Display.V1.FormattedValue":"Operating","versionnumber":1},{"curo_fundaccountid":"B2","curo_name":"Client trust","curo_description":"IOLTA","curo_accountnumber":"2000","curo_fundaccounttype@OData.Community.Display.V1.FormattedValue":"Trust","versionnumber":2}""",
+			["curo_bankaccount"] = """{"curo_fundaccountid":"B1","curo_name":"Operating","curo_description":"Main account","curo_accountnumber":"1000","curo_fundaccounttype@OData.Community.Display.V1.FormattedValue":"Operating","versionnumber":1},{"curo_fundaccountid":"B2","curo_name":"Client trust","curo_description":"IOLTA","curo_accountnumber":"2000","curo_fundaccounttype@OData.Community.Display.V1.FormattedValue":"Trust","versionnumber":3000000002}""",
 			["task"] = $$"""{"activityid":"K1","subject":"File brief","description":"Due soon","scheduledend":"2024-04-01T00:00:00Z","percentcomplete":100,"_owninguser_value":"U1",{{Lookup("regardingobjectid", "M1", "curo_matter")}}},{"activityid":"K2","subject":"Call client","_owninguser_value":"U2",{{Lookup("regardingobjectid", "C1", "contact")}}}""",
 			["annotation"] = $$"""{"annotationid":"N1","subject":"Intake","notetext":"Met the client",{{Lookup("objectid", "C1", "contact")}}},{"annotationid":"N2","subject":"Filing","notetext":"Filed the claim",{{Lookup("objectid", "M1", "curo_matter")}}}""",
 			["curo_matter"] = $$"""{"curo_matterid":"M1","curo_matternumber":"2024-001","curo_name":"Dow v. Roe",{{Lookup("curo_clientid", "C1", "contact")}},{{Lookup("curo_judgeid", "C2", "contact")}},{{Lookup("curo_billingrecipient", "A1", "account")}},{{Lookup("curo_responsibleuserid", "U1", "systemuser")}},{{Lookup("curo_originator", "U2", "systemuser")}},"_curo_mattertype_value":"PA1","_curo_ratetypeid_value":"RC1","statuscode":1,"statuscode@OData.Community.Display.V1.FormattedValue":"Active","curo_court":"Supreme","versionnumber":9},{"curo_matterid":"M2","curo_matternumber":"2024-002","curo_name":"Roe estate",{{Lookup("curo_clientid", "A2", "account")}},"_curo_mattertype_value":"PA2","_curo_ratetypeid_value":"RC2","statuscode":2,"statuscode@OData.Community.Display.V1.FormattedValue":"Closed","modifiedon":"2024-05-01T00:00:00Z","curo_hearing":"2024-06-01T09:00:00Z","versionnumber":10}""",
@@ -114,6 +116,9 @@ public sealed class ExtractTornedexTests : IDisposable
 			if (Table == "activityparty")
 				Table += "/" + new[] { "appointment", "email", "phonecall" }.First(x => Query.Contains($"CRM.{x}"));
 			var Body = Items.GetValueOrDefault(Path) ?? $$"""{"value":[{{Lists.GetValueOrDefault(Table)}}]}""";
+			// A list read by a version range gives only the rows in that range, as the service does.
+			if (Regex.Match(Query, @"VersionNumber\W+(\d+)\W+AND\W+VersionNumber\W+(\d+)") is { Success: true } Range)
+				Body = new JsonObject { ["value"] = new JsonArray([.. JsonNode.Parse(Body)!["value"]!.AsArray().Where(x => ((long?)x!["versionnumber"] ?? 0) is var Version && Version >= long.Parse(Range.Groups[1].Value) && Version <= long.Parse(Range.Groups[2].Value)).Select(x => x!.DeepClone())]) }.ToJsonString();
 			return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Body, Encoding.UTF8, "application/json") };
 		}
 	}
@@ -129,6 +134,7 @@ public sealed class ExtractTornedexTests : IDisposable
 	/// file of a note), e-mails as test records (the test-code agent has no reader); matter rates are
 	/// served but their agent writes nothing; credits, credit allocations, transfers and write-offs
 	/// have agents that the engine does not list.
+	/// A row whose version number is past the 32-bit range (the trust bank account) is read too.
 	/// </summary>
 	[Fact]
 	public async Task Extract_EveryTable_StoresEachRecordWithItsLinks()
