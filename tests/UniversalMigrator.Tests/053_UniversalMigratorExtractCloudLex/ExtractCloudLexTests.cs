@@ -47,6 +47,11 @@ public sealed class ExtractCloudLexTests : IDisposable
 		""";
 
 	/// <summary>
+	/// 1001 events in 2010, more than one request of 1000 gives.
+	/// </summary>
+	private static readonly string[] ManyEvents = [.. Enumerable.Range(1000, 1001).Select(x => $$"""{"Event_Id":{{x}},"Event_Name":"Visit","Start":{{1262304000 + x}}}""")];
+
+	/// <summary>
 	/// Answers each request on its own, as the agents ask many at once.
 	/// </summary>
 	private async Task AnswerAsync()
@@ -61,7 +66,7 @@ public sealed class ExtractCloudLexTests : IDisposable
 	/// <summary>
 	/// Answers each route with the test's data on its first page and nothing after; the contact
 	/// search goes under the path and keys that the service's tables give it here. An event range
-	/// answers the events that start in it.
+	/// answers the events that start in it, from the offset asked, at most the limit asked.
 	/// </summary>
 	private static async Task AnswerAsync(HttpListenerContext Context)
 	{
@@ -115,7 +120,8 @@ public sealed class ExtractCloudLexTests : IDisposable
 				 {"task_id":42,"Task_Name":"Call client","Task_SubCategoryId":21,"Percentage_Complete":0,"Document_Name":"Intake form","Matter":{"Id":22},"Assigned_To":[{"Id":7}]}]
 				""",
 			("/task/reports/list", _) => "[]",
-			("/event", _) => $"[{string.Join(",", JsonNode.Parse(Events)!.AsArray().Where(x => (long)x!["Start"]! >= long.Parse(Request.QueryString["filter_start_datetime"]!) && (long)x!["Start"]! < long.Parse(Request.QueryString["filter_end_datetime"]!)).Select(x => x!.ToJsonString()))}]",
+			("/event", _) => $"[{string.Join(",", JsonNode.Parse(Events)!.AsArray().Concat(ManyEvents.Select(x => JsonNode.Parse(x))).Where(x => (long)x!["Start"]! >= long.Parse(Request.QueryString["filter_start_datetime"]!) && (long)x!["Start"]! < long.Parse(Request.QueryString["filter_end_datetime"]!))
+				.Skip(int.Parse(Request.QueryString["offset"]!)).Take(int.Parse(Request.QueryString["limit"]!)).Select(x => x!.ToJsonString()))}]",
 			("/v1/document-category", _) => """
 				[{"Id":1,"Doc_Category_Name":"Medical","Matter_Id":21,"Folders":[{"Id":100,"CategoryId":1,"Folder_Name":"Records","Matter_Id":21,
 				  "Folders":[{"Id":101,"CategoryId":1,"Folder_Name":"2020","Parent_Id":100,"Matter_Id":21}]}]},
@@ -188,10 +194,12 @@ public sealed class ExtractCloudLexTests : IDisposable
 		Assert.Contains("Called the", Notes[0].Source.Content);
 		Assert.Equal((Ann, DateTimeOffset.FromUnixTimeSeconds(1700001000)), (Notes[1].Final.Deleted.By.Id, Notes[1].Final.Deleted.At));
 
-		// Each event range is asked; an event has its label, users, matter and parties.
+		// Each event range is asked, page after page (all 1001 visits come); an event has its label,
+		// users, matter and parties.
+		Assert.Equal(1001, await Context.DbSet<CalendarEntryPacket>().CountAsync(x => x.Final.Subject == "Visit"));
 		Assert.Equal(["Hearing", "Meeting"], (await Context.DbSet<CalendarEntryCategoryPacket>().ToListAsync()).Select(x => x.Final.Subject).Order());
 		Assert.Equal([("Call", PacketStatus.Deleted, Id(MigrationDbContextTables.CalEntryCat, 2)), ("Hearing", PacketStatus.Managed, Id(MigrationDbContextTables.CalEntryCat, 1))],
-			(await Context.DbSet<CalendarEntryPacket>().ToListAsync()).Join(await Context.DbSet<CalendarEntryCategoryParticipatingEntityPacket>().ToListAsync(), x => x.Id, x => x.Final.Participant.Id, (x, y) => (x.Final.Subject, x.Final.Status, y.Final.CalendarEntryCategory.Id)).Order());
+			(await Context.DbSet<CalendarEntryPacket>().ToListAsync()).Where(x => x.Final.Subject != "Visit").Join(await Context.DbSet<CalendarEntryCategoryParticipatingEntityPacket>().ToListAsync(), x => x.Id, x => x.Final.Participant.Id, (x, y) => (x.Final.Subject, x.Final.Status, y.Final.CalendarEntryCategory.Id)).Order());
 		Assert.Equal([Ann], (await Context.DbSet<CalendarEntryParticipatingEntityPacket>().ToListAsync()).Select(x => x.Final.Participant.Id));
 		Assert.Contains(M21, (await Context.DbSet<CalendarEntryRelatedEntityPacket>().ToListAsync()).Select(x => x.Final.RelatedTo.Id));
 		Assert.Contains(Poe, (await Context.DbSet<CalendarEntryRelatedEntityPacket>().ToListAsync()).Select(x => x.Final.RelatedTo.Id));

@@ -92,40 +92,56 @@ public class EventEndpoint : Endpoint<EventJson>
 		var MinString = $"{Min.ToUnixTimeSeconds()}";
 		var MaxString = $"{Max.ToUnixTimeSeconds()}";
 
-		// Each request asks for at most 1000 events from offset 0 and never advances the offset,
-		// so a window holding more than 1000 events returns only the first 1000 by start time.
-		var Url = this.
-			ApiClient.
-			Shard.
-			ApiHost2.
-			AbsoluteUri(
-				"event",
-				[
-					new("expand_attributes", "1"),
-					new("sort_direction", "ASC"),
-					new("sort_field", "Start"),
-					new("filter_field_min_range", MinString),
-					new("filter_start_datetime", MinString),
-					new("filter_end_datetime", MaxString),
-					new("filter_end_datetime_comparison", MaxString),
-					new("filter_is_deleted", "0"),
-					new("include_description", "1"),
-					new("include_assigned_users", "1"),
-					new("include_num_attachments", "0"),
-					new("include_num_associated_parties", "0"),
-					new("offset", "0"),
-					new("as_array", "1"),
-					new("limit", "1000")
-				]
-			);
+		// Each request asks for at most 1000 events; the offset advances until a request
+		// returns fewer than 1000, so every event in the window is fetched.
+		var Output = ImmutableArray.CreateBuilder<EventJson>();
+		var Offset = 0;
 
-		return
-			await this.
-			GetJsonAsync<ImmutableArray<EventJson>?>(
-				this.ApiClient.DefaultSender,
-				Url,
-				Token
-			).DefaultAwait();
+		while (true)
+		{
+			var Url = this.
+				ApiClient.
+				Shard.
+				ApiHost2.
+				AbsoluteUri(
+					"event",
+					[
+						new("expand_attributes", "1"),
+						new("sort_direction", "ASC"),
+						new("sort_field", "Start"),
+						new("filter_field_min_range", MinString),
+						new("filter_start_datetime", MinString),
+						new("filter_end_datetime", MaxString),
+						new("filter_end_datetime_comparison", MaxString),
+						new("filter_is_deleted", "0"),
+						new("include_description", "1"),
+						new("include_assigned_users", "1"),
+						new("include_num_attachments", "0"),
+						new("include_num_associated_parties", "0"),
+						new("offset", $"{Offset}"),
+						new("as_array", "1"),
+						new("limit", "1000")
+					]
+				);
+
+			var Page =
+				await this.
+				GetJsonAsync<ImmutableArray<EventJson>?>(
+					this.ApiClient.DefaultSender,
+					Url,
+					Token
+				).DefaultAwait();
+
+			if (Page is not { } Values)
+				return Offset == 0 ? null : Output.ToImmutable();
+
+			Output.AddRange(Values);
+
+			if (Values.Length < 1000)
+				return Output.ToImmutable();
+
+			Offset += Values.Length;
+		}
 	}
 
 	/// <summary>
