@@ -153,7 +153,7 @@ public class BlobEndpoint : Endpoint
         // The reply body is the download link itself as plain text, not JSON.
         string input = await response.Content.ReadAsStringAsync(Token);
 
-        if (input.IsNotBlank())
+        if (response.IsSuccessStatusCode && input.IsNotBlank())
         {
             // The link comes URL-encoded, so it is decoded before use; a blank body stays null.
             ret = HttpUtility.UrlDecode(input);
