@@ -84,7 +84,7 @@ namespace UniversalMigrator
 		{
 			// Each item is fetched through its own queued call. A stream of n items makes n + 1
 			// queue calls, because the last call returns false.
-			var IE   = This.GetAsyncEnumerator();
+			await using var IE   = This.GetAsyncEnumerator();
 			var More = true;
 			while(More)
 			{
