@@ -88,7 +88,7 @@ namespace UniversalMigrator.Agents.Lookups
             List<string> Ids = [];
             foreach (object Element in Sources)
             {
-                if (Element is IFrame f)
+                if (Element is Frame f)
                 {
                     Ids.AddRange(GetIds(f));
                     continue;
@@ -113,7 +113,7 @@ namespace UniversalMigrator.Agents.Lookups
         }
         public TApiClient BestOrDefault(params IEnumerable<IFrame> SourceIds)
         {
-            List<string> Ids = GetIds(SourceIds);
+            List<string> Ids = FindIds(SourceIds);
             return BestOrDefault(Ids);
         }
         public TApiClient BestOrDefault(params IEnumerable<object> SourceIds)
@@ -123,7 +123,7 @@ namespace UniversalMigrator.Agents.Lookups
         }
         public TApiClient BestOrNone(params IEnumerable<IFrame> SourceIds)
         {
-            List<string> Ids = GetIds(SourceIds);
+            List<string> Ids = FindIds(SourceIds);
             return BestOrNone(Ids);
         }
         public TApiClient BestOrNone(params IEnumerable<object> SourceIds)
@@ -160,7 +160,7 @@ namespace UniversalMigrator.Agents.Lookups
         }
         public TApiClient BestOrThrow(params IEnumerable<IFrame> SourceIds)
         {
-            List<string> Ids = GetIds(SourceIds);
+            List<string> Ids = FindIds(SourceIds);
             return BestOrThrow(Ids);
         }
         public TApiClient BestOrThrow(params IEnumerable<object> SourceIds)
