@@ -27,7 +27,7 @@ public static partial class ApiClientApplications
     /// Matches a quoted protocol-relative url "//host/preview/yapps/id"; Key takes the host part
     /// and Value the id of letters, digits, underscores and hyphens.
     /// </summary>
-    [GeneratedRegex("\"\\/\\/(?<Key>(.*))\\/preview\\/yapps\\/(?<Value>(\\w|-)*)\"", RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture | RegexOptions.IgnorePatternWhitespace)]
+    [GeneratedRegex("\"\\/\\/(?<Key>([^\"]*))\\/preview\\/yapps\\/(?<Value>(\\w|-)*)\"", RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture | RegexOptions.IgnorePatternWhitespace)]
     private static partial Regex GetShardRegex { get; }
 
     /// <summary>
