@@ -41,7 +41,10 @@ namespace UniversalMigrator.Connectivity.LinkedIn
 			JsonSerializerOptions options
 			)
 		{
-			JsonSerializer.Serialize(writer, value, options);
+			// This converter would pick itself again: the value is written as its own type without it.
+			var InnerOptions = new JsonSerializerOptions(options);
+			InnerOptions.Converters.Remove(this);
+			JsonSerializer.Serialize(writer, value, value.GetType(), InnerOptions);
 		}
 	}
 }

@@ -230,9 +230,11 @@ public class DynamicJsonConverter : System.Text.Json.Serialization.JsonConverter
     /// <inheritdoc />
     public override void Write(System.Text.Json.Utf8JsonWriter writer, DynamicJson value,System.Text.Json.JsonSerializerOptions options)
     {
-        // Writing goes through the caller's options with the static type DynamicJson, so the
-        // output depends on how those options handle DynamicJson and its derived records.
-        System.Text.Json.JsonSerializer.Serialize<DynamicJson>(writer, value, options);
+        // Writing goes through a copy of the caller's options without this converter, using the
+        // runtime type, so the output depends on how those options handle the concrete record.
+        var innerOptions = new System.Text.Json.JsonSerializerOptions(options);
+        innerOptions.Converters.Remove(this);
+        System.Text.Json.JsonSerializer.Serialize(writer, value, value.GetType(), innerOptions);
     }
 }
 
