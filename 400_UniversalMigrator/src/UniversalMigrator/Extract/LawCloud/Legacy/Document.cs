@@ -28,14 +28,17 @@ internal static class Document
         var DocumentsDirectory = Settings.FirstOrDefault()?.DocumentDirectory ?? EmptyToken.Value;
 
         // Contacts and activity types are loaded once into dictionaries keyed by Id, so each
-        // matter costs only a lookup. Duplicate Ids make ToDictionaryAsync throw.
+        // matter costs only a lookup. Duplicate contact Ids make ToDictionaryAsync throw; for
+        // activity types the first row per Id is kept.
         var Contacts = await Contact.Contacts(ConnectionString, ConnectionType)
                                     .ToDictionaryAsync(x => x.Id)
                                     .DefaultAwait();
 
-        var ActivityTypes = await ActivityType.ListAsync(ConnectionString, ConnectionType)
-                                              .ToDictionaryAsync(x => x.Id)
-                                              .DefaultAwait();
+        var ActivityTypes = (await ActivityType.ListAsync(ConnectionString, ConnectionType)
+                                               .ToListAsync()
+                                               .DefaultAwait())
+                            .GroupBy(x => x.Id)
+                            .ToDictionary(g => g.Key, g => g.First());
 
         await foreach (var Matter in Matter.ListAsync(ConnectionString, ConnectionType).DefaultAwait())
         {
