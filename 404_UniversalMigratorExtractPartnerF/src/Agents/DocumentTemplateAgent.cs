@@ -36,53 +36,72 @@ internal class DocumentTemplateAgent : Agent<DocumentTemplate, Include_Any>
         // content entry.
         foreach (var (Type, Filename, _) in Lookup.Where(Item => Item.Filename.IsNotBlank()))
         {
-            // Both entries derive their file and version ids from the same SId, so the comments
-            // file reuses the content file's ids; only the parent folder differs by type.
-            var Id = GetDocumentFileId(Input.SId);
+            // The content entry derives its file and version ids from the SId; the comments entry
+            // adds its type, as composite ids do in DocumentAndFolderAgent, so its ids stay distinct.
+            var Id = Type == DocumentTemplate_Comments ? GetDocumentFileId($"{Input.SId}:{Type}") : GetDocumentFileId(Input.SId);
             var IdParentFolder = GetDocumentFolderId($"{Type}"); 
-            var IdVersion = GetDocumentFileVersionId(Input.SId);
+            var IdVersion = Type == DocumentTemplate_Comments ? GetDocumentFileVersionId($"{Input.SId}:{Type}") : GetDocumentFileVersionId(Input.SId);
         
-            yield return new Frame<DocumentFilePacket>
+            if (Include_DocumentFile.IsEnabled())
             {
-                Original =
-                {
-                    Id = Id,
-                    ParentIdFolder = IdParentFolder,
-                    Name = Filename,
-                    Extension = { Path.GetExtension(Filename) },
-                    MetadataDateEvent = Input.DateStart.WithTimeZone(await TargetTimeZone),
-                    MetadataDateModify = Input.DateStart.WithTimeZone(await TargetTimeZone),
-                    MetadataDateSent = Input.DateStart.WithTimeZone(await TargetTimeZone)
-                }
-            }.Create();
-
-            yield return new Frame<DocumentFileVersionPacket>
-            {
-                Original =
-                {
-                    Id = IdVersion,
-                    ParentId = Id,
-                    IsPreferred = true,
-                    Extension = { Path.GetExtension(Filename) },
-                    File = 
-                    {
-                        Batch = { StampRelative = Input.DateStart.WithTimeZone(await TargetTimeZone) - await TargetTimeZone }
-                    }
-                }
-            }.Create();
-
-            // Only notes check an include flag here; file and version packets are always yielded.
-            if (Include_DocumentFileNote.IsEnabled())
-            {
-                yield return new Frame<DocumentFileVersionNotePacket>
+                yield return new Frame<DocumentFilePacket>
                 {
                     Original =
                     {
-                        Content = Input.Description,
-                        Date = Input.DateStart.WithTimeZone(await TargetTimeZone),
-                        ParentId = IdVersion
+                        Id = Id,
+                        ParentIdFolder = IdParentFolder,
+                        Name = Filename,
+                        Extension = { Path.GetExtension(Filename) },
+                        MetadataDateEvent = Input.DateStart.WithTimeZone(await TargetTimeZone),
+                        MetadataDateModify = Input.DateStart.WithTimeZone(await TargetTimeZone),
+                        MetadataDateSent = Input.DateStart.WithTimeZone(await TargetTimeZone)
                     }
                 }.Create();
+            }
+
+            // As in DocumentAndFolderAgent: a version needs its file, and a note needs its version.
+            if (Include_DocumentFileVersion.IsEnabled())
+            {
+                // A bare file packet carries the id so the version still has a parent when full
+                // file packets are excluded.
+                if (Include_DocumentFile.IsEnabled() is false)
+                {
+                    yield return new Frame<DocumentFilePacket>
+                    {
+                        Original =
+                        {
+                            Id = Id
+                        }
+                    }.Create();
+                }
+
+                yield return new Frame<DocumentFileVersionPacket>
+                {
+                    Original =
+                    {
+                        Id = IdVersion,
+                        ParentId = Id,
+                        IsPreferred = true,
+                        Extension = { Path.GetExtension(Filename) },
+                        File = 
+                        {
+                            Batch = { StampRelative = Input.DateStart.WithTimeZone(await TargetTimeZone) - await TargetTimeZone }
+                        }
+                    }
+                }.Create();
+
+                if (Include_DocumentFileNote.IsEnabled())
+                {
+                    yield return new Frame<DocumentFileVersionNotePacket>
+                    {
+                        Original =
+                        {
+                            Content = Input.Description,
+                            Date = Input.DateStart.WithTimeZone(await TargetTimeZone),
+                            ParentId = IdVersion
+                        }
+                    }.Create();
+                }
             }
         }
     }
