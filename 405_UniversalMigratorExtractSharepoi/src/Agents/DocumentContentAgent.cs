@@ -164,7 +164,7 @@ internal class DocumentContentAgent : Agent<StreamItemJson, Include_Any>
         var ListFieldDefinitions = await AccessibleLists.Values.Select(x => ApiClient.ListFieldDefinitions(x.Id).ListAsync(Token).Select(y => new { List = x, Definition = y })).MergeAsync(Proposed_Concurrency: () => AgentConcurrency.WebRequests).ToListAsync(Token).DefaultAwait();
         // Field definitions are de-duplicated by id within each list before their field names are
         // gathered for the item query.
-        var ListFields = ListFieldDefinitions.GroupBy(x => x.List).ToDictionary(x => x.Key, x => x.ToDictionary(y => y.Definition.Id.Coalesce(), y => y.Definition)).ToDictionary(x => x.Key, x => x.Value.Values.SelectMany(v => v.FieldNames()).ToList());
+        var ListFields = ListFieldDefinitions.GroupBy(x => x.List).ToDictionary(x => x.Key, x => x.GroupBy(y => y.Definition.Id.Coalesce()).ToDictionary(g => g.Key, g => g.First().Definition)).ToDictionary(x => x.Key, x => x.Value.Values.SelectMany(v => v.FieldNames()).ToList());
         var SelectedFolders = AccessibleLists.Values.Select(x => new
         {
             ListId = x.Id,
