@@ -32,7 +32,7 @@ internal class UserAgent : Agent<UserJson, Include_Any>
 			string LastName = StringExtensions.Coalesce(StringExtensions_NullAndEmpty.WhereIsNotBlank([Profile?.UserProfileProperties.LastName()]));
 			string FullName = StringExtensions.Coalesce(StringExtensions_NullAndEmpty.WhereIsNotBlank([Profile?.DisplayName, Input.Title]));
 			string Email = StringExtensions.Coalesce(StringExtensions_NullAndEmpty.WhereIsNotBlank([Profile?.Email, Input.Email]));
-			string Phone = StringExtensions.Coalesce(StringExtensions_NullAndEmpty.WhereIsNotBlank([Profile?.UserProfileProperties.WorkPhone(), Input.Email]));
+			string Phone = StringExtensions.Coalesce(StringExtensions_NullAndEmpty.WhereIsNotBlank([Profile?.UserProfileProperties.WorkPhone()]));
 
 			Frame<UserPacket> User = new Frame<UserPacket>()
 			{
