@@ -33,9 +33,10 @@ public sealed class ExtractSharepointTests : IDisposable
 	private const string Site = "/sites/firm/Shared Documents";
 
 	/// <summary>
-	/// A site of two users (Ann, who has a profile, and a claim group, which has none) and two
-	/// libraries; the first holds a folder with a lease, an empty folder and a note with two
-	/// versions; a user's profile that the site refuses. Records which folders were listed.
+	/// A site of three users (Ann, who has a profile, and a claim group and Bob, who have none) and
+	/// two libraries; the first, which gives its one field twice, holds a folder with a lease, an
+	/// empty folder and a note with two versions; a user's profile that the site refuses. Records
+	/// which folders were listed.
 	/// </summary>
 	private sealed class Service : IDisposable
 	{
@@ -93,12 +94,12 @@ public sealed class ExtractSharepointTests : IDisposable
 			return Path switch
 			{
 				"web/currentuser" => Json("""{"Id":1,"LoginName":"i:0#.f|membership|ann@firm.test","Title":"Ann Lee","Email":"ann@firm.test","PrincipalType":1}"""),
-				"web/siteusers" => Json("""{"value":[{"Id":1,"LoginName":"i:0#.f|membership|ann@firm.test","Title":"Ann Lee","Email":"ann@firm.test","PrincipalType":1},{"Id":5,"LoginName":"c:0(.s|true","Title":"c:0(.s|true","PrincipalType":4}]}"""),
+				"web/siteusers" => Json("""{"value":[{"Id":1,"LoginName":"i:0#.f|membership|ann@firm.test","Title":"Ann Lee","Email":"ann@firm.test","PrincipalType":1},{"Id":5,"LoginName":"c:0(.s|true","Title":"c:0(.s|true","PrincipalType":4},{"Id":7,"LoginName":"i:0#.f|membership|bob@firm.test","Title":"Bob Ray","Email":"bob@firm.test","PrincipalType":1}]}"""),
 				"SP.UserProfiles.PeopleManager/GetPropertiesFor(accountName=@v)" when Url.Query.Contains("ann%40firm.test") || Url.Query.Contains("ann@firm.test") =>
 					Json("""{"DisplayName":"Ann M. Lee","Email":"ann@firm.test","UserProfileProperties":[{"Key":"FirstName","Value":"Ann"},{"Key":"LastName","Value":"Lee"},{"Key":"WorkPhone","Value":"555-0100"}]}"""),
 				"SP.UserProfiles.PeopleManager/GetPropertiesFor(accountName=@v)" => new HttpResponseMessage(HttpStatusCode.NotFound) { Content = new StringContent("""{"error":{"message":"User not found"}}""") },
 				"web/lists" => Json($$$"""{"value":[{"Id":"L1","Title":"Documents","RootFolder":{"ServerRelativeUrl":"{{{Site}}}"}},{"Id":"L2","Title":"Private","RootFolder":{"ServerRelativeUrl":"/sites/firm/Private"}}]}"""),
-				"web/lists(guid'L1')/fields" => Json("""{"value":[{"Id":"f1","EntityPropertyName":"Title","FieldTypeKind":2}]}"""),
+				"web/lists(guid'L1')/fields" => Json("""{"value":[{"Id":"f1","EntityPropertyName":"Title","FieldTypeKind":2},{"Id":"f1","EntityPropertyName":"Title","FieldTypeKind":2}]}"""),
 				"contextinfo" => Json("""{"FormDigestValue":"digest","FormDigestTimeoutSeconds":1800}"""),
 				"web/lists(guid'L1')/items(N1)/versions" => Json("""{"value":[{"VersionId":512,"VersionLabel":"1.0","IsCurrentVersion":false,"Author":{"LookupId":1}},{"VersionId":1024,"VersionLabel":"2.0","IsCurrentVersion":true,"Author":{"LookupId":1}}]}"""),
 				"web/lists(guid'L1')/items(L9)/versions" => Json("""{"value":[{"VersionId":512,"VersionLabel":"1.0","IsCurrentVersion":true}]}"""),
@@ -146,8 +147,9 @@ public sealed class ExtractSharepointTests : IDisposable
 		Assert.Equal(["L9 1.0 lease", "N1 1.0 notes v1", "N1 2.0 notes v2"],
 			await Rows<DocumentFileVersionPacket>(x => $"{x.Final.DocumentFile.Id} {x.Final.ReferenceCode} {File.ReadAllText(x.Final.Content.FromPath)}"));
 
-		// Ann takes her names from her profile; the claim group, named by its login and refused a
-		// profile, is kept inactive.
-		Assert.Equal(["1 Ann Lee Ann M. Lee True", "5   c:0(.s|true False"], await Rows<UserPacket>(x => $"{x.Id} {x.Final.FirstName} {x.Final.LastName} {x.Final.FullName} {x.Final.Status != PacketStatus.Inactive}"));
+		// Ann takes her names and phone from her profile; the claim group, named by its login and
+		// refused a profile, is kept inactive; Bob, refused a profile, has no phone (not his e-mail).
+		Assert.Equal(["1 Ann Lee Ann M. Lee True 555-0100", "5   c:0(.s|true False ", "7   Bob Ray True "],
+			await Rows<UserPacket>(x => $"{x.Id} {x.Final.FirstName} {x.Final.LastName} {x.Final.FullName} {x.Final.Status != PacketStatus.Inactive} {x.Final.Phone}"));
 	}
 }
