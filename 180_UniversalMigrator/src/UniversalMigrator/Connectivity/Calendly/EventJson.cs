@@ -1,59 +1,33 @@
+using System;
 using System.Collections.Immutable;
 
 namespace UniversalMigrator.Connectivity.Calendly;
 
 /// <summary>
-/// One custom field of an event type; the debugger summary shows only its name.
+/// A booked event with invitee, location, cancellation and timing details.
 /// </summary>
-public record EventJsonField()
-    : DisplayRecord
+public record EventJson : JsonBase<long>
 {
-    public string Name { get; init; }
-    public long Position { get; init; }
-    /// <summary>
-    /// Nullable so a field with no value list stays distinct from one with an empty list.
-    /// </summary>
-    public ImmutableArray<string>? Values { get; init; }
+	public string Uuid { get; init; }
+	public string Name { get; init; }
+	public bool Cancelled { get; init; }
+	public string Location { get; init; }
+	public EventJsonExternalLocation External_Location { get; init; }
+	public EventJsonType Event_Type { get; init; }
+	public EventJsonInvitee Invitee { get; init; }
+	public ImmutableArray<string>? Event_Guest_Emails { get; init; }
+	public ImmutableArray<EventJsonPageMember>? Page_Members { get; init; }
+	public EventJsonCancellation Cancellation { get; init; }
+	public EventJsonPolicy Policy { get; init; }
+	/// <summary>
+	/// Start and end are nullable, so an absent time stays distinct from a real one.
+	/// </summary>
+	public DateTimeOffset? Start_Time { get; init; }
+	public DateTimeOffset? End_Time { get; init; }
 
-    public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
-        base.GetDebuggerDisplayBuilder(Builder)
-            .Data.Add(Name);
-}
-
-/// <summary>
-/// An event type from the export; the id type comes from JsonBase&lt;long&gt;.
-/// </summary>
-public record EventJsonType()
-    : JsonBase<long>
-{
-    public string Name { get; init; }
-    public string Kind { get; init; }
-    public string Type { get; init; }
-    public string Color { get; init; }
-    public bool Lock_Timezone_Enabled { get; init; }
-    public bool High_Priority { get; init; }
-    public bool Deleted { get; init; }
-    public string Booking_Method { get; init; }
-    public string Booking_Url { get; init; }
-    public string Edit_Path { get; init; }
-    public EventJsonPolicy Policy { get; init; }
-    public bool Is_Collective_Adhoc { get; init; }
-    public bool Has_Sms_Notification { get; init; }
-    /// <summary>
-    /// These arrays are nullable, so an absent key reads as null rather than empty; check before
-    /// enumerating.
-    /// </summary>
-    public ImmutableArray<EventJsonMembership>? Memberships { get; init; }
-    public ImmutableArray<CustomFieldDefinitionJson>? Custom_Fields { get; init; }
-    public ImmutableArray<object>? Access_Grants { get; init; }
-
-    /// <summary>
-    /// The summary puts Kind and Type together as the type, then the name, then flags deleted
-    /// types.
-    /// </summary>
-    public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
-        base.GetDebuggerDisplayBuilder(Builder)
-            .Type.Add([Kind, Type])
-            .Data.Add(Name)
-            .Status.IsDeleted(Deleted);
+	/// <summary>
+	/// Cancelled events show as deleted in the debugger view.
+	/// </summary>
+	public override DisplayBuilder GetDebuggerDisplayBuilder (DisplayBuilder Builder)
+		=> base.GetDebuggerDisplayBuilder(Builder).Data.Add(Name).Status.IsDeleted(Cancelled);
 }
