@@ -11,7 +11,7 @@ namespace UniversalMigrator.Extract.LexWorkplace.Agents;
 /// its content as its one version.
 /// </summary>
 /// <remarks>
-/// Written for the dispatch in DocumentTreeAgent.8.cs: the repeat of this class that held these
+/// Written for the dispatch in DocumentTreeAgent.SettingsAndDispatch.cs: the repeat of this class that held these
 /// conversions (EvleNix/…/DocumentTreeAgent.cs, left out of the build) writes packet members that
 /// exist nowhere; these follow what it writes with the members that do.
 /// </remarks>

@@ -38,7 +38,7 @@ internal partial class DocumentTreeAgent
 			DocumentContent_Version = null
 		};
 
-		// The branches are the walk of DocumentTreeAgent.3.cs … .7.cs (and ExtractNoteItemsAsync). This loop first
+		// The branches are the walk of DocumentTreeAgent.WalkDocumentFolders.cs … .WalkMattersAndNotes.cs (and ExtractNoteItemsAsync). This loop first
 		// called the entry points of the ExtractBy*.cs pieces, which do not fit it: ExtractMattersAsync,
 		// ExtractDocumentItemsAsync, ExtractEmailItemsAsync and ExtractDocumentVersionsAsync yield their own matter
 		// or document again as content, which this loop would expand again without end; ExtractFirmFolderAsync,

@@ -12,7 +12,7 @@ internal partial class DocumentTreeAgent
 {
 	#region Methods
 	// ExtractDocumentFolderItemsAsync, ExtractNoteFolderItemsAsync and ExtractEmailFolderItemsAsync of this piece
-	// repeated, under the same signatures, the fuller ones of DocumentTreeAgent.3.cs, .7.cs and .5.cs (which list the
+	// repeated, under the same signatures, the fuller ones of DocumentTreeAgent.WalkDocumentFolders.cs, .WalkMattersAndNotes.cs and .WalkEmailFolders.cs (which list the
 	// folder's subfolders, its duplicate-path errors and its files, notes or e-mails); those stand there, with this
 	// piece's skip of a record that fails validation.
 	/// <summary>
