@@ -1,7 +1,7 @@
 namespace UniversalMigrator.Wpf;
 
 /// <summary>
-/// The stored values that the wrappers and fallbacks in AuthenticationDataModel.4.cs read and
+/// The stored values that the wrappers and fallbacks in AuthenticationDataModel.Accessors.cs read and
 /// write; the part of the class that declared them is not in this repository, so each is plain
 /// storage here.
 /// </summary>

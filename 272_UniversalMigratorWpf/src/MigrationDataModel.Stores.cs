@@ -1,7 +1,7 @@
 namespace UniversalMigrator.Wpf;
 
 /// <summary>
-/// The stored values that the accessors in MigrationDataModel.18.cs read and write; the woven
+/// The stored values that the accessors in MigrationDataModel.Accessors.cs read and write; the woven
 /// properties that held them are not in this repository, so each is plain storage here.
 /// </summary>
 public partial class MigrationDataModel
