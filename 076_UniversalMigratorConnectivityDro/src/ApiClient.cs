@@ -6,7 +6,7 @@ using System.Net.Http.Headers;
 using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
-using UniveralMigrator.Connectivity.DropBox;
+using UniversalMigrator.Connectivity.DropBox;
 
 namespace UniversalMigrator.Connectivity.DropBox;
 

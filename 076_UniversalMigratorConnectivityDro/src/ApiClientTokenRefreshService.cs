@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using UniversalMigrator.Connectivity;
 using UniversalMigrator.Connectivity.DropBox;
 
-namespace UniveralMigrator.Connectivity.DropBox;
+namespace UniversalMigrator.Connectivity.DropBox;
 
 internal class ApiClientTokenRefreshService : TokenRefreshService<ApiClient, ApiClientToken>
 {
