@@ -372,7 +372,7 @@ namespace UniversalMigrator.Inject.Clio.Agents
                         .AsJsonResponseAsync()
                         .AsJsonAsync();
 
-                    if (QuickBillStatusJson?.Status == QuickBillStatus.Finished)
+                    if (QuickBillStatusJson?.Status is not (QuickBillStatus.Pending or QuickBillStatus.Working))
                     {
                         var BillId = QuickBillStatusJson?.First_Bill_Id;
 
