@@ -17,11 +17,11 @@ internal static class AgentHelpers
 
 	#region Functions
 
-	public static Frame<T> WithMeta<T>(this Frame<T> This, params ILegacyBase?[] Values) where T : Packet, new()
+	public static Frame<T> WithMeta<T>(this Frame<T> This, Target_TimeZone_Resolved TargetTimeZone, params ILegacyBase?[] Values) where T : Packet, new()
 	{
 		var Value = Values.EmptyIfNull().WhereIsNotNull().FirstOrDefault();
 
-		return WithMeta(This, Value);
+		return WithMeta(This, Value, TargetTimeZone);
 	}
 
 	/// <summary>
