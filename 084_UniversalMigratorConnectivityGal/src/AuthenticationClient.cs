@@ -15,8 +15,8 @@ public class AuthenticationClient(Shard Shard)
 
     private static async Task ActionAuthorizationAsync(HttpRequestMessage Message, CancellationToken Token)
     {
-        // Login and organization listing run before any token exists, so no challenge token is
-        // sent.
+        // Login and organization listing run before any token exists, so only the built-in
+        // challenge token is sent.
         Message.Headers.SetChallengeToken(null);
     }
 
