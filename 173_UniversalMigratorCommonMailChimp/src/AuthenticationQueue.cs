@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Data;
@@ -37,11 +38,18 @@ public class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClien
 
     protected ImmutableList<Application> Apps { get; }
 
+    /// <summary>
+    /// The random request id of each login link handed out; a callback is accepted once for each.
+    /// </summary>
+    private ConcurrentDictionary<string, Application> Requests { get; } = new();
+
     public override async Task<string> RequestLoginUriAsync(Application Application, string HostUri)
     {
         // The application key travels in the OAuth state so the callback can find which
-        // application started the sign-in.
-        var State = AuthenticationQueueStateHelpers.ConvertToString(new AuthenticationQueueState { Key = Application.Key });
+        // application started the sign-in, with a random id of this sign-in.
+        var Request = $"{Guid.NewGuid()}";
+        Requests[Request] = Application;
+        var State = AuthenticationQueueStateHelpers.ConvertToString(new AuthenticationQueueState { Key = Application.Key, Request = Request });
 
         var RedirectUri = new UriBuilder(HostUri).WithParameter("state", State).ToString();
 
@@ -54,9 +62,9 @@ public class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClien
 
         var State = AuthenticationQueueStateHelpers.ConvertFromString(arg.State);
 
-        // Yields null when the state does not parse, no code came back, or no known application
-        // has the key.
-        if (State is not null && arg.Code is string Code && Apps.Where(x => x.Key == State.Key).FirstOrDefault() is Application By)
+        // Yields null when the state does not parse or names no sign-in handed out here, no code
+        // came back, or no known application has the key.
+        if (State is not null && arg.Code is string Code && State.Request is string Request && Requests.TryRemove(Request, out _) && Apps.Where(x => x.Key == State.Key).FirstOrDefault() is Application By)
         {
             ret = await By.GetApiClientAsync(Code).DefaultAwait();
         }

@@ -6,11 +6,14 @@ using System.Text.Json.Serialization;
 namespace UniversalMigrator.Common.MailChimp;
 
 /// <summary>
-/// Payload carried through the OAuth state parameter; only the application key is kept.
+/// Payload carried through the OAuth state parameter: the application key and the random id of the
+/// sign-in.
 /// </summary>
 public record AuthenticationQueueState : DisplayRecord
 {
     public string Key { get; init; }
+
+    public string Request { get; init; }
 
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
     {

@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Immutable;
 
 using Framework;
@@ -8,19 +9,27 @@ using UniversalMigrator.Connectivity.SimpleLaw;
 namespace UniversalMigrator.Common.SimpleLaw;
 
 /// <summary>
-/// Runs the browser sign-in handshake: the login URL carries the application key in its state, and
-/// an incoming code is exchanged only when that key matches one of the supplied applications.
+/// Runs the browser sign-in handshake: the login URL carries the application key and a request id in
+/// its state, and an incoming code is exchanged only for a request id handed out here and a key that
+/// matches one of the supplied applications.
 /// </summary>
 public class AuthenticationQueue(ILogger Logger, IEnumerable<Application> Applications) : AuthenticationQueueBase<Application, ApiClient>
 {
 	protected ILogger Logger { get; } = Logger;
 	protected ImmutableList<Application> Apps { get; } = Applications.ToImmutableList();
 
+	/// <summary>
+	/// The random request id of each login URL handed out; a callback is accepted once for each.
+	/// </summary>
+	private ConcurrentDictionary<string, Application> Requests { get; } = new();
+
 	public override async Task<string> RequestLoginUriAsync(Application Application, string HostUri)
 	{
-		// The state holds only the application key, serialized as JSON, so the callback can be
-		// routed back to the application that started the login.
-		string state = AuthenticationQueueStateHelpers.ConvertToString(new() { Key = Application.Key });
+		// The state holds the application key, serialized as JSON, so the callback can be routed
+		// back to the application that started the login, and a random id of this login.
+		var Request = $"{Guid.NewGuid()}";
+		Requests[Request] = Application;
+		string state = AuthenticationQueueStateHelpers.ConvertToString(new() { Key = Application.Key, Request = Request });
 		string url = new UriBuilder(HostUri).WithParameter("state", state).ToString();
 
 		return AuthorizationUrl.ForApplication(Application, url);
@@ -30,11 +39,11 @@ public class AuthenticationQueue(ILogger Logger, IEnumerable<Application> Applic
 	{
 		ApiClient? client = default;
 
-		// A state that does not deserialize, or a missing code, leaves the result null rather than
-		// throwing.
+		// A state that does not deserialize or names no login handed out here, or a missing code,
+		// leaves the result null rather than throwing.
 		var state = AuthenticationQueueStateHelpers.ConvertFromString(arg.State!);
 
-		if (state is not null && arg.Code is { } code)
+		if (state is not null && arg.Code is { } code && state.Request is { } request && Requests.TryRemove(request, out _))
 		{
 			// Duplicate keys resolve to the first matching application in the list.
 			var app = Apps.Where(x => x.Key == state!.Key).FirstOrDefault();

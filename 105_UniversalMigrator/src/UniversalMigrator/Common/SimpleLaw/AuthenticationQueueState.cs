@@ -19,6 +19,11 @@ namespace UniversalMigrator.Common.SimpleLaw {
 		public string? Key { get; init; }
 
 		/// <summary>
+		/// The random id of the login this state was handed out with.
+		/// </summary>
+		public string? Request { get; init; }
+
+		/// <summary>
 		/// Gets the active debugger display builder.
 		/// </summary>
 		public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
