@@ -22,25 +22,26 @@ public abstract class CsvEndpoint<TJson> : Endpoint
         // Put after each entry's address, ahead of its type parameter where it has one, so it
         // opens the query text. noheaders=0 leaves the header row in the file.
         var Query = "?file=&auth=&outtype=csv&noheaders=0";
-        // Expense and fee entries share one extractor, told apart only by the type parameter; a
-        // TJson missing from this map makes the lookup below throw KeyNotFoundException.
+        // Each entry is a path on the shard's host, which the session cookie belongs to. Expense
+        // and fee entries share one extractor, told apart only by the type parameter; a TJson
+        // missing from this map makes the lookup below throw KeyNotFoundException.
         var Entities = ImmutableDictionary.ToImmutableDictionary( [
-            ( typeof(Contact), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTCONTACT.DLL" ),
-            ( typeof(ContactNote), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTCONTACTNOTE.DLL" ),
-            ( typeof(ExpenseActivity), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTFEEEXP.DLL" + "&type=exp" ),
-            ( typeof(ExpenseActivityTemplate), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTFEEEXPSCHED.DLL" + "&type=exp" ),
-            ( typeof(Invoice), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTFEEINV.DLL" ),
-            ( typeof(InvoiceItem), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTFEEINVDETAIL.DLL" ),
-            ( typeof(FeeActivity), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTFEEEXP.DLL" + "&type=fee" ),
-            ( typeof(Payment), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTPAY.DLL" ),
-            ( typeof(PaymentAllocation), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTPAYAPPL.DLL" ),
-            ( typeof(Matter), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTMATTER.DLL" ),
-            ( typeof(MatterNote), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTMATTERNOTE.DLL" ),
-            ( typeof(TextSnippet), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTBOILERPLATE.DLL" ),
-            ( typeof(TimeActivity), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTTIME.DLL" ),
-            ( typeof(TimeActivityNote), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTTIMENOTE.DLL" ),
-            ( typeof(Timekeeper), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTTIMEKEEPER.DLL" ),
-            ( typeof(User), "http://download.landisgyr.us/download/timeslips/pub/EXTRACTUSER.DLL" )
+            ( typeof(Contact), "/download/timeslips/pub/EXTRACTCONTACT.DLL" ),
+            ( typeof(ContactNote), "/download/timeslips/pub/EXTRACTCONTACTNOTE.DLL" ),
+            ( typeof(ExpenseActivity), "/download/timeslips/pub/EXTRACTFEEEXP.DLL" + "&type=exp" ),
+            ( typeof(ExpenseActivityTemplate), "/download/timeslips/pub/EXTRACTFEEEXPSCHED.DLL" + "&type=exp" ),
+            ( typeof(Invoice), "/download/timeslips/pub/EXTRACTFEEINV.DLL" ),
+            ( typeof(InvoiceItem), "/download/timeslips/pub/EXTRACTFEEINVDETAIL.DLL" ),
+            ( typeof(FeeActivity), "/download/timeslips/pub/EXTRACTFEEEXP.DLL" + "&type=fee" ),
+            ( typeof(Payment), "/download/timeslips/pub/EXTRACTPAY.DLL" ),
+            ( typeof(PaymentAllocation), "/download/timeslips/pub/EXTRACTPAYAPPL.DLL" ),
+            ( typeof(Matter), "/download/timeslips/pub/EXTRACTMATTER.DLL" ),
+            ( typeof(MatterNote), "/download/timeslips/pub/EXTRACTMATTERNOTE.DLL" ),
+            ( typeof(TextSnippet), "/download/timeslips/pub/EXTRACTBOILERPLATE.DLL" ),
+            ( typeof(TimeActivity), "/download/timeslips/pub/EXTRACTTIME.DLL" ),
+            ( typeof(TimeActivityNote), "/download/timeslips/pub/EXTRACTTIMENOTE.DLL" ),
+            ( typeof(Timekeeper), "/download/timeslips/pub/EXTRACTTIMEKEEPER.DLL" ),
+            ( typeof(User), "/download/timeslips/pub/EXTRACTUSER.DLL" )
         ], x => x.Item1, x => x.Item2.IndexOf( '&' ) is var i && i >= 0 ? x.Item2.Insert( i, Query ) : x.Item2 + Query );
 
         return AbsoluteUri( Entities[typeof(TJson)] );
