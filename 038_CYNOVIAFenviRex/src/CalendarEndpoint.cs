@@ -6,5 +6,5 @@ namespace CYNOVIA.FenviRex;
 public class CalendarEndpoint
     : Endpoint<CalendarRequest, long, CalendarJson>
 {
-    public override string Fragment => "rest/participants";
+    public override string Fragment => "rest/calendars";
 }

@@ -76,6 +76,16 @@ public class ApiClientTests
 	}
 
 	[Fact]
+	public async Task GetPageAsync_ListsCalendarsFromTheirOwnResource()
+	{
+		using var Server = new Server((HttpStatusCode.OK, CurrentUser), (HttpStatusCode.OK, """{"calendars":[{"id":"3","name":"Main"}]}"""));
+		var Page = await (await ConnectAsync(Server)).Calendars.GetPageAsync([]);
+
+		Assert.Equal([(3L, "Main")], Page.Data.Select(x => (x.Id, x.Name)));
+		Assert.StartsWith($"{Server.Endpoint}rest/calendars?", Server.Received[1].Url);
+	}
+
+	[Fact]
 	public async Task AddAsync_ThrowsTheServiceError_WhenTheReplyCarriesOne()
 	{
 		using var Server = new Server(
