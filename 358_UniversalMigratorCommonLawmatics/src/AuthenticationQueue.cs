@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -28,12 +29,19 @@ public class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClien
 	protected ImmutableList<Application> Apps { get; }
 
 	/// <summary>
+	/// The random request id of each login link handed out; a callback is accepted once for each.
+	/// </summary>
+	private ConcurrentDictionary<string, Application> Requests { get; } = new();
+
+	/// <summary>
 	/// The application key travels as JSON in the state parameter so the callback can find which
-	/// application the code belongs to.
+	/// application the code belongs to, with a random id of this login.
 	/// </summary>
 	public override async Task<string> RequestLoginUriAsync(Application Application, string HostUri)
 	{
-		string EncodedState = AuthenticationQueueStateHelpers.ConvertToString(new() { Key = Application.Key });
+		var Request = $"{Guid.NewGuid()}";
+		Requests[Request] = Application;
+		string EncodedState = AuthenticationQueueStateHelpers.ConvertToString(new() { Key = Application.Key, Request = Request });
 
 		var Uri = new UriBuilder(HostUri)
 			.WithParameter(nameof(AuthenticationQueueState.Key), [EncodedState])
@@ -43,8 +51,8 @@ public class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClien
 	}
 
 	/// <summary>
-	/// Returns null when the state fails to parse, no code came back, or the key matches no known
-	/// application.
+	/// Returns null when the state fails to parse or names no login handed out here, no code came
+	/// back, or the key matches no known application.
 	/// </summary>
 	protected override async Task<ApiClient?> ProcessRequestAsync(AuthAcceptanceEventArgs arg)
 	{
@@ -55,7 +63,7 @@ public class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClien
 		if (State is not null)
 		{
 			string? Code = arg.Code;
-			if (Code is not null)
+			if (Code is not null && State.Request is { } Request && Requests.TryRemove(Request, out _))
 			{
 				// The first application wins if several share a key.
 				Application? app = Apps.Where(x => x.Key == State.Key).FirstOrDefault();

@@ -50,15 +50,23 @@ namespace UniversalMigrator.Common.Cal
         protected ImmutableList<Application> Apps { get; }
 
         /// <summary>
+        /// The random request id of each login link handed out; a callback is accepted once for each.
+        /// </summary>
+        private ConcurrentDictionary<string, Application> Requests { get; } = new();
+
+        /// <summary>
         /// No await occurs in this method, so it completes synchronously.
         /// </summary>
         public override async Task<string> RequestLoginUriAsync(Application Application, string HostUri)
         {
-            // Only the application key is placed in the state, so the secret never leaves the
-            // process through the login link.
+            // Only the application key and a random id of this login are placed in the state, so
+            // the secret never leaves the process through the login link.
+            var Request = $"{Guid.NewGuid()}";
+            Requests[Request] = Application;
             string StateText = AuthenticationQueueStateHelpers.ConvertToString(new AuthenticationQueueState
             {
                 Key = Application.Key,
+                Request = Request,
             });
 
             // The serialized state is carried as a query parameter on the host URI, so it comes
@@ -77,12 +85,13 @@ namespace UniversalMigrator.Common.Cal
             string Code = arg.Code;
 
             // The state comes back from the host as the JSON text built in RequestLoginUriAsync;
-            // if it does not parse to a state, no client is created and null is returned.
+            // if it does not parse to a state, or names no login handed out here, no client is
+            // created and null is returned.
             AuthenticationQueueState? State = AuthenticationQueueStateHelpers.ConvertFromString(arg.State);
 
             if (State != null)
             {
-                if (Code != null)
+                if (Code != null && State.Request is { } Request && Requests.TryRemove(Request, out _))
                 {
                     // Only applications given to the constructor can be matched, so a state whose
                     // Key names any other application is ignored and null is returned.
@@ -109,6 +118,8 @@ namespace UniversalMigrator.Common.Cal
     public record AuthenticationQueueState : DisplayRecord
     {
         public string Key { get; init; }
+
+        public string Request { get; init; }
 
         public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
         {
