@@ -27,7 +27,7 @@ namespace UniversalMigrator.Inject.RocketMatter.Agents
         protected override ImmutableDictionary<string, WorkflowPracticeAreaStorage> CreateSourceIdToObject(MigrationDbContext MigrationContext, RmContext OriginalRmContext)
         {
             // Loaded into memory before iterating so parsing runs client-side.
-            var AllSourceIds = MigrationContext.DbSet<UserPacket>().AsNoTracking().Select(x => new { x.Id, x.Result }).ToLinkedList();
+            var AllSourceIds = MigrationContext.DbSet<PracticeAreaPacket>().AsNoTracking().Select(x => new { x.Id, x.Result }).ToLinkedList();
             var Result = new Dictionary<String, WorkflowPracticeAreaStorage>();
             Guid SourceId = default;
             foreach (var Item in AllSourceIds)

@@ -9,7 +9,8 @@ namespace UniversalMigrator.Tests.Inject.RocketMatter;
 
 /// <summary>
 /// The injector matches the store's records to rows already in the firm's database (the module has
-/// lookups but no injecting agents yet): a user packet whose result names an existing user.
+/// lookups but no injecting agents yet): a user packet whose result names an existing user, a
+/// practice area packet whose result names an existing workflow practice area.
 /// </summary>
 public sealed class RocketMatterLookupTests : IDisposable
 {
@@ -35,10 +36,12 @@ public sealed class RocketMatterLookupTests : IDisposable
 	[Fact]
 	public async Task UserLookup_PairsEachPacketWithTheUserItsResultNames()
 	{
+		var Area = Guid.NewGuid();
 		using (var Context = ConnectTarget())
 		{
 			await Context.Database.EnsureCreatedAsync();
 			Context.Users.AddRange(new UserStorage { Id = 5 }, new UserStorage { Id = 7 });
+			Context.WorkflowPracticeAreas.Add(new WorkflowPracticeAreaStorage { Id = Area });
 			await Context.SaveChangesAsync();
 		}
 		using (var Context = Store.Connect())
@@ -46,6 +49,9 @@ public sealed class RocketMatterLookupTests : IDisposable
 			await Context.EnsureCreatedAsync();
 			// u2 names a user the firm does not have, u3 was never injected.
 			Context.AddRange(User("u1", "5"), User("u2", "9"), User("u3", ""));
+			var PracticeArea = new Frame<PracticeAreaPacket> { Original = new() { Id = "p1", Subject = "Estates" } }.Create();
+			PracticeArea.Result.Id = $"{Area}";
+			Context.Add(PracticeArea);
 			await Context.SaveChangesAsync();
 		}
 
@@ -53,5 +59,6 @@ public sealed class RocketMatterLookupTests : IDisposable
 
 		Assert.Equal([KeyValuePair.Create("u1", 5)], Lookup.SourceIdToId);
 		Assert.Equal([5, 7], Lookup.IdToObject.Keys.Order());
+		Assert.Equal([KeyValuePair.Create("p1", Area)], new WorkflowRmLookup(Store.Connect, ConnectTarget).SourceIdToId);
 	}
 }
