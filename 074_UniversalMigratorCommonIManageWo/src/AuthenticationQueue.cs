@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Text.Json;
 
 using Framework.Authentication.Proxy.Local;
@@ -17,19 +18,27 @@ public class AuthenticationQueue(IEnumerable<ApiClientApplication> Applications)
     public required Shard Shard { get; init; }
     protected ImmutableList<ApiClientApplication> Apps { get; } = Applications.ToImmutableList();
 
+    /// <summary>
+    /// The random request id of each login URL handed out; a callback is accepted once for each.
+    /// </summary>
+    private ConcurrentDictionary<string, ApiClientApplication> Requests { get; } = new();
+
     public override async Task<string> RequestLoginUriAsync(ApiClientApplication Application, string HostUri)
     {
+        var Request = $"{Guid.NewGuid()}";
+        Requests[Request] = Application;
         var StateString = AuthenticationQueueStateHelpers.ConvertToString
         (
             new AuthenticationQueueState()
             {
                 Key = Application.Key,
                 Scope = Application.Scope,
+                Request = Request,
             }
         );
 
         // The app's key and scope ride as JSON in a query parameter, so the returned code can be
-        // matched back to the app that asked for it.
+        // matched back to the app that asked for it, with a random id of this login.
         var RedirectUri = new UriBuilder(HostUri).WithParameter(a.bn.nz(), StateString).ToString();
         return AuthorizationUrl.ForApplication(Application, Shard, RedirectUri);
     }
@@ -37,8 +46,8 @@ public class AuthenticationQueue(IEnumerable<ApiClientApplication> Applications)
     protected override Task ProcessErrorAsync(AuthAcceptanceEventArgs args, Exception ex) => base.ProcessErrorAsync(args, ex);
 
     /// <summary>
-    /// Yields null, and exchanges nothing, when the state is missing or unparsable to an object,
-    /// the code is absent, or no listed app matches.
+    /// Yields null, and exchanges nothing, when the state is missing or unparsable to an object or
+    /// names no login handed out here, the code is absent, or no listed app matches.
     /// </summary>
     protected override async Task<ApiClient?> ProcessRequestAsync
     (
@@ -49,7 +58,7 @@ public class AuthenticationQueue(IEnumerable<ApiClientApplication> Applications)
         var State = AuthenticationQueueStateHelpers.ConvertFromString
             ( arg.State );
 
-        if(State is not null)
+        if(State is not null && State.Request is { } Request && Requests.TryRemove(Request, out _))
         {
             if(arg.Code is not null)
             {
@@ -71,6 +80,7 @@ public record AuthenticationQueueState : DisplayRecord
 {
     public string Key { get; init; }
     public ApiClientApplicationScope? Scope { get; init; }
+    public string Request { get; init; }
 
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
         => base.GetDebuggerDisplayBuilder(Builder)

@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using Framework.Authentication.Proxy.Local;
 using Framework.Authentication.Proxy.Queue;
@@ -17,24 +18,31 @@ public class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClien
 				Apps = Applications.ToImmutableArray();
 		}
 		protected ImmutableArray<Application> Apps { get; }
+		/// <summary>
+		/// The random request id of each sign-in link handed out; a callback is accepted once for each.
+		/// </summary>
+		private ConcurrentDictionary<string, Application> Requests { get; } = new();
 		public override async Task<string> RequestLoginUriAsync(Application Application, string HostUri)
 		{
-				// Only the application Key travels in the state. The callback maps it back to an
-				// application.
-				string State = AuthenticationQueueStateHelpers.ConvertToString(new AuthenticationQueueState{Key = Application.Key});
+				// The application Key and a random id of this sign-in travel in the state. The
+				// callback maps the Key back to an application.
+				string Request = $"{Guid.NewGuid()}";
+				Requests[Request] = Application;
+				string State = AuthenticationQueueStateHelpers.ConvertToString(new AuthenticationQueueState{Key = Application.Key, Request = Request});
 				// The host URI, with the serialized state added as the queue parameter, becomes
 				// the state of the sign-in link.
 				string LoginState = new UriBuilder(HostUri).WithParameter(QueueParameter, State).ToString();
 				return AuthorizationUrl.ForApplication(Application, Application.RedirectUri, LoginState);
 		}
 		/// <summary>
-		/// Returns null when the state is null, the code is missing, or no application has the Key.
+		/// Returns null when the state is null or names no sign-in handed out here, the code is
+		/// missing, or no application has the Key.
 		/// </summary>
 		protected override async Task<ApiClient> ProcessRequestAsync(AuthAcceptanceEventArgs arg)
 		{
 			ApiClient Client = null;
 				AuthenticationQueueState? State = AuthenticationQueueStateHelpers.ConvertFromString(arg.State);
-			if (State is not null)
+			if (State is not null && State.Request is string Request && Requests.TryRemove(Request, out _))
 			{
 				if (arg.Code is string Code)
 				{

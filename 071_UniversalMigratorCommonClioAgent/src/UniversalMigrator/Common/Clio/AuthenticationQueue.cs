@@ -4,6 +4,7 @@ using CYNOVIA.Clio.Http;
 using CYNOVIA.Clio.Http.Uris;
 using Framework.Authentication.Proxy.Local;
 using Framework.Authentication.Proxy.Queue;
+using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using Framework.Authentication.Proxy;
 using System.Text.Json;
@@ -16,7 +17,7 @@ namespace UniversalMigrator.Common.Clio;
 
 /// <summary>
 /// Turns OAuth callbacks into cached API clients, matching each returned state to one of the
-/// applications passed in.
+/// applications passed in and to a login handed out here, once for each.
 /// </summary>
 public class AuthenticationQueue
 (
@@ -26,15 +27,22 @@ public class AuthenticationQueue
 {
     protected ImmutableList<Application> Apps { get; } = [.. Applications];
 
+    /// <summary>
+    /// The random request id of each login URL handed out; a callback is accepted once for each.
+    /// </summary>
+    private ConcurrentDictionary<string, Application> Requests { get; } = new();
+
     public override async Task<string> RequestLoginUriAsync
 	(
 		Application Application,
 		string HostUri
 	)
 	{
-        // The state carries only the application key, so the callback can tell which shard's
-        // client started the login.
-        AuthenticationQueueState State = new() { Key = Application.Key! };
+        // The state carries the application key, so the callback can tell which shard's client
+        // started the login, and a random id of this login.
+        var Request = $"{Guid.NewGuid()}";
+        Requests[Request] = Application;
+        AuthenticationQueueState State = new() { Key = Application.Key!, Request = Request };
 
 		string state = AuthenticationQueueStateHelpers.ConvertToString(State);
 
@@ -60,9 +68,9 @@ public class AuthenticationQueue
 
         AuthenticationQueueState State = AuthenticationQueueStateHelpers.ConvertFromString(arg.State)!;
 
-        // A missing state or code, an unknown key or a blank access token all return null instead
-        // of throwing.
-        if (State != null && arg.Code != null)
+        // A missing state or code, a state naming no login handed out here, an unknown key or a
+        // blank access token all return null instead of throwing.
+        if (State != null && arg.Code != null && State.Request is { } Request && Requests.TryRemove(Request, out _))
         {
             // Keys should be unique across the applications given; if two match, the first wins.
             Application? Application = Apps.Where(x => x.Key == State.Key).FirstOrDefault();

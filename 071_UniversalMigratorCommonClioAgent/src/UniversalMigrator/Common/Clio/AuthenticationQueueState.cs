@@ -7,6 +7,11 @@ public record AuthenticationQueueState : DisplayRecord
 {
     public string? Key { get; init; }
 
+    /// <summary>
+    /// The random id of the login this state was handed out with.
+    /// </summary>
+    public string? Request { get; init; }
+
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
         => base.GetDebuggerDisplayBuilder(Builder)
             .Data.Add(Key);

@@ -1,8 +1,8 @@
 namespace UniversalMigrator.Common.Zoho;
 
 /// <summary>
-/// Completes a browser sign-in by matching the OAuth state back to one of the applications and
-/// exchanging the returned code for an API client.
+/// Completes a browser sign-in by matching the OAuth state back to one of the applications and to a
+/// sign-in handed out here, once for each, and exchanging the returned code for an API client.
 /// </summary>
 public class AuthenticationQueue : Framework.Authentication.Proxy.Queue.AuthenticationQueueBase<Connectivity.Zoho.Application, Connectivity.Zoho.ApiClient>
 {
@@ -17,15 +17,22 @@ public class AuthenticationQueue : Framework.Authentication.Proxy.Queue.Authenti
 
 	protected ImmutableList<Connectivity.Zoho.Application> Apps { get; }
 
+	/// <summary>
+	/// The random request id of each sign-in handed out; a callback is accepted once for each.
+	/// </summary>
+	private System.Collections.Concurrent.ConcurrentDictionary<string, Connectivity.Zoho.Application> Requests { get; } = new();
+
 	public override async Task<string> RequestLoginUriAsync(Connectivity.Zoho.Application Application, string HostUri)
 	{
 		// The state round-trips through the OAuth proxy; Key picks the application when the
-		// callback arrives and Redirect_To holds the host URI.
+		// callback arrives, Redirect_To holds the host URI and Request is a random id of this sign-in.
 		AuthenticationQueueState State = new()
 		{
 			Redirect_To = HostUri,
 			Key = Application.Key,
+			Request = $"{Guid.NewGuid()}",
 		};
+		Requests[State.Request] = Application;
 
 		return Connectivity.Zoho.AuthorizationUrl.ForApplication(Application, State);
 	}
@@ -46,9 +53,9 @@ public class AuthenticationQueue : Framework.Authentication.Proxy.Queue.Authenti
 			}
 
 			AuthenticationQueueState? State = AuthenticationQueueStateHelpers.ConvertFromString(OAuthState);
-			// A state that fails to parse or a callback without a code yields null instead of a
-			// client.
-			return State is not null && arg.Code is not null
+			// A state that fails to parse or names no sign-in handed out here, or a callback without
+			// a code, yields null instead of a client.
+			return State is not null && arg.Code is not null && State.Request is { } Request && Requests.TryRemove(Request, out _)
 				? await FromStateWithCode(State, arg.Code)
 				: default;
 		}

@@ -10,6 +10,8 @@ public record AuthenticationQueueState : DisplayRecord
 
 	public string? Key { get; init; }
 
+	public string? Request { get; init; }
+
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 	{
 		return base.GetDebuggerDisplayBuilder(Builder).Data.Add(Redirect_To).Data.Add(Key);

@@ -1,5 +1,6 @@
 using Framework.Authentication.Proxy.Local;
 using Framework.Authentication.Proxy.Queue;
+using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using System.Text.Json;
 using UniversalMigrator.Connectivity.Graph;
@@ -15,16 +16,24 @@ public class AuthenticationQueue(IEnumerable<ApiClientApplication> Applications)
     required public Shard Shard { get; init; }
 
     protected ImmutableList<ApiClientApplication> Apps { get; } = Applications.ToImmutableList();
+
+    /// <summary>
+    /// The random request id of each login URL handed out; a callback is accepted once for each.
+    /// </summary>
+    private ConcurrentDictionary<string, ApiClientApplication> Requests { get; } = new();
     #region Request
     /// <summary>
     /// The application key is carried through the redirect as serialized state so the callback can
-    /// find which application started the login.
+    /// find which application started the login, with a random id of this login.
     /// </summary>
     override public async Task<string> RequestLoginUriAsync(ApiClientApplication Application, string HostUri)
     {
+        var Request = $"{Guid.NewGuid()}";
+        Requests[Request] = Application;
         var State = AuthenticationQueueStateHelpers.ConvertToString(new()
         {
-            Key = Application.Key
+            Key = Application.Key,
+            Request = Request
         });
 
         var client_redirect_uri = new UriBuilder(HostUri)
@@ -46,10 +55,10 @@ public class AuthenticationQueue(IEnumerable<ApiClientApplication> Applications)
     {
         ApiClient? ApiClient = null;
 
-        // Only state that names a known application and arrives with a code produces a client;
-        // anything else yields null.
+        // Only state that names a known application and a login handed out here, and arrives with
+        // a code, produces a client; anything else yields null.
         var State = AuthenticationQueueStateHelpers.ConvertFromString(arg.State);
-        if (State is not null && arg.Code is not null)
+        if (State is not null && arg.Code is not null && State.Request is { } Request && Requests.TryRemove(Request, out _))
         {
             // Matches on Key alone, so the first registered application with that key wins when
             // several share it.
@@ -67,6 +76,7 @@ public class AuthenticationQueue(IEnumerable<ApiClientApplication> Applications)
 public record AuthenticationQueueState : DisplayRecord
 {
     public string? Key { get; init; }
+    public string? Request { get; init; }
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
     {
         return base.GetDebuggerDisplayBuilder(Builder)
