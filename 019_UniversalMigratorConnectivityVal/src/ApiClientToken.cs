@@ -11,7 +11,7 @@ public record ApiClientToken : DisplayRecord
 
     /// <summary>
     /// Removes the "Authorization:" prefix, turns '+' into '_', then URL-decodes. If any step
-    /// throws, the unchanged token is returned. Example: "Authorization:a%2Bb" becomes "_a+b".
+    /// throws, the unchanged token is returned. Example: "Authorization:a%2Bb" becomes "a+b".
     /// </summary>
     public ApiClientToken AsSafeToken()
     {
@@ -20,7 +20,7 @@ public record ApiClientToken : DisplayRecord
         try
         {
             var newValue = Authorization
-                .Replace(ApiClientTokenNames.Authorization + ':', "_", StringComparison.InvariantCultureIgnoreCase);
+                .Replace(ApiClientTokenNames.Authorization + ':', "", StringComparison.InvariantCultureIgnoreCase);
             newValue = newValue
                 .Replace("+", "_", StringComparison.InvariantCultureIgnoreCase);
             // Decoding runs after the '+' replacement, so a '+' produced by an escape such as %2B
