@@ -137,7 +137,8 @@ public sealed class ExtractSyleTecTests : IDisposable
 				{ (Connection, Type, Token) => Rows(new Legacy.NameResponsibleName { Id = 1, DetailId = 1, ParentNameId = 3, ChildNameId = 9, Percent = 1m }, new Legacy.NameResponsibleName { Id = 2, DetailId = 2, ParentNameId = 8, ChildNameId = 7, Percent = 1m }) },
 				{ (Connection, Type, Token) => Select<Legacy.ChartOfAccount>(Connection, Type, "SELECT [id], [chart_of_account_category_id], [is_active], [ref_code], [description], [date_created], [date_modified], creator_user_id, modified_user_id FROM [chart_of_account]", Token) },
 				{ (Connection, Type, Token) => Select<Legacy.ChartOfAccountCategory>(Connection, Type, "SELECT [id], [ref_code], [description], [date_created], [date_modified], creator_user_id, modified_user_id FROM [chart_of_account_category]", Token) },
-				{ (Connection, Type, Token) => Rows(new Legacy.CustomFieldDataType { Id = 5, Subject = "String", Datatype = Legacy.CustomField_DataType.String }, new Legacy.CustomFieldDataType { Id = 6, Subject = "Lookup", Datatype = Legacy.CustomField_DataType.Lookup }) },
+				// The data type rows' ids are the legacy type codes: 5 is a string, 6 a lookup.
+				{ (Connection, Type, Token) => Select<Legacy.CustomFieldDataType>(Connection, Type, "SELECT 5 AS [Id], 'String' AS [Description] UNION ALL SELECT 6, 'Lookup'", Token) },
 				{ (Connection, Type, Token) => Rows(
 					new Legacy.CustomFieldDefinition { Id = 30, DatatypeId = 5, NameType = Legacy.NameType.Contact, DisplayOrder = 1, ReferenceCode = "HOBBY", Description = "Hobby", PresetOptions = null!, Created_By = 7, Updated_By = 7, Created_At = Day, Updated_At = Day },
 					new Legacy.CustomFieldDefinition { Id = 31, DatatypeId = 6, NameType = Legacy.NameType.Matter, DisplayOrder = 2, ReferenceCode = "COURT", Description = "Court",
