@@ -1,9 +1,14 @@
 namespace UniversalMigrator.Common.HubSpot {
     /// <summary>
-    /// State carried through the OAuth round trip; only the application key is held.
+    /// State carried through the OAuth round trip: the application key and the random id of the
+    /// login.
     /// </summary>
     public record AuthenticationQueueState : global::System.DisplayRecord {
         public string Key { get; init; }
+        /// <summary>
+        /// The random id of the login this state was handed out with.
+        /// </summary>
+        public string Request { get; init; }
         /// <summary>
         /// Adds the key to the debugger display so the pending login can be told apart.
         /// </summary>

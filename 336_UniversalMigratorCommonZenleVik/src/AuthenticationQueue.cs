@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using System.Linq;
 using OAuthProxy;
@@ -17,11 +18,19 @@ public class AuthenticationQueue(
 
 	protected ImmutableList<UniversalMigrator.Connectivity.ZenleVik.Application> Apps { get;} = Applications.ToImmutableList();
 
+    /// <summary>
+    /// The random request id of each login URI handed out; a callback is accepted once for each.
+    /// </summary>
+    private ConcurrentDictionary<string, UniversalMigrator.Connectivity.ZenleVik.Application> Requests { get; } = new();
+
 	public override async Task<string> RequestLoginUriAsync(UniversalMigrator.Connectivity.ZenleVik.Application Application, string HostUri)
     {
         // The application key is carried through the sign-in round trip as serialized state so the
-        // callback can find which registered application started it.
-        var State = AuthenticationQueueStateHelpers.ConvertToString(new AuthenticationQueueState { Key = Application.Key });
+        // callback can find which registered application started it, with a random id of this
+        // sign-in.
+        var Request = $"{Guid.NewGuid()}";
+        Requests[Request] = Application;
+        var State = AuthenticationQueueStateHelpers.ConvertToString(new AuthenticationQueueState { Key = Application.Key, Request = Request });
 
         var builder = new UriBuilder(HostUri).WithParameter("proxyState", State).ToString();
 
@@ -31,14 +40,15 @@ public class AuthenticationQueue(
     }
 
     /// <summary>
-    /// Returns null when the state does not deserialize, no code came back, or no application in
-    /// Apps has the key from the state; the caller gets no client in any of those cases.
+    /// Returns null when the state does not deserialize or names no sign-in handed out here, no code
+    /// came back, or no application in Apps has the key from the state; the caller gets no client in
+    /// any of those cases.
     /// </summary>
     protected override async Task<UniversalMigrator.Connectivity.ZenleVik.ApiClient?> ProcessRequestAsync(AuthAcceptanceEventArgs arg)
     {
 		UniversalMigrator.Connectivity.ZenleVik.ApiClient? ret = null;
 		var State = AuthenticationQueueStateHelpers.ConvertFromString(arg.State);
-        if(State is not null)
+        if(State is not null && State.Request is string Request && Requests.TryRemove(Request, out _))
         {
 			if (arg.Code is not null)
 			{
@@ -59,12 +69,14 @@ public class AuthenticationQueue(
 }
 
 /// <summary>
-/// Only Key travels in the state, so anything else the callback needs must be looked up from Apps
-/// by that key.
+/// Only Key and the random id of the sign-in travel in the state, so anything else the callback
+/// needs must be looked up from Apps by that key.
 /// </summary>
 public record AuthenticationQueueState : DisplayRecord
 {
     public string Key { get; init; } = "";
+
+    public string Request { get; init; } = "";
 
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
     {

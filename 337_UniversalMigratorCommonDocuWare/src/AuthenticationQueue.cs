@@ -1,5 +1,6 @@
 using Framework.Authentication.Proxy.Local;
 using Framework.Authentication.Proxy.Queue;
+using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using UniversalMigrator.Connectivity.DocuWare;
 
@@ -17,16 +18,24 @@ public class AuthenticationQueue : AuthenticationQueueBase<ApiClientApplication,
 	protected ImmutableList<ApiClientApplication> Apps { get; }
 
 	/// <summary>
+	/// The random request id of each sign-in link handed out; a callback is accepted once for each.
+	/// </summary>
+	private ConcurrentDictionary<string, ApiClientApplication> Requests { get; } = new();
+
+	/// <summary>
 	/// The app key travels as JSON in a "token" parameter on the return address, so the callback
-	/// can find which app started the sign-in.
+	/// can find which app started the sign-in, with a random request id of this sign-in.
 	/// </summary>
 	public override async Task<string> RequestLoginUriAsync(ApiClientApplication Application, string HostUri)
 	{
+		string Request = $"{Guid.NewGuid()}";
+		Requests[Request] = Application;
 		string CreatedState = AuthenticationQueueStateHelpers.ConvertToString
 		(
 			new AuthenticationQueueState
 			{
 				Key = Application.Key,
+				Request = Request,
 			}
 		);
 
@@ -46,8 +55,8 @@ public class AuthenticationQueue : AuthenticationQueueBase<ApiClientApplication,
 	}
 
 	/// <summary>
-	/// Returns null when the state cannot be read, no code came back, or no known app has the key;
-	/// first match wins on duplicate keys.
+	/// Returns null when the state cannot be read or names no request handed out here, no code came
+	/// back, or no known app has the key; first match wins on duplicate keys.
 	/// </summary>
 	protected override async Task<ApiClient?> ProcessRequestAsync(AuthAcceptanceEventArgs arg)
 	{
@@ -55,7 +64,7 @@ public class AuthenticationQueue : AuthenticationQueueBase<ApiClientApplication,
 
 		var StateString = arg.State;
 		var State = AuthenticationQueueStateHelpers.ConvertFromString(StateString);
-		if (State is not null && arg.Code is not null)
+		if (State is not null && arg.Code is not null && State.Request is string Request && Requests.TryRemove(Request, out _))
 		{
 			var FoundApp = Apps.Where((x) => x.Key == State.Key).FirstOrDefault();
 			if (FoundApp is not null)

@@ -11,6 +11,11 @@ public record AuthenticationQueueState : DisplayRecord
 {
 	public string Key { get; init; }
 
+	/// <summary>
+	/// The random id of the sign-in this state was handed out with.
+	/// </summary>
+	public string Request { get; init; }
+
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 	{
 		return base.GetDebuggerDisplayBuilder(Builder)

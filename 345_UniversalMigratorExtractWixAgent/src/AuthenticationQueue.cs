@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using Framework;
 using Framework.Authentication.Proxy.Local;
@@ -7,8 +8,9 @@ using UniversalMigrator.Connectivity.Wix;
 namespace UniversalMigrator.Extract.Wix.Agents;
 
 /// <summary>
-/// The browser sign-in of the service: the state carries the application key back to the local
-/// host, whose code is then exchanged for a grant of that application.
+/// The browser sign-in of the service: the state carries the application key and a random request
+/// id back to the local host, whose code is then exchanged for a grant of that application, once for
+/// each request id handed out here.
 /// </summary>
 internal class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClient>
 {
@@ -20,21 +22,35 @@ internal class AuthenticationQueue : AuthenticationQueueBase<Application, ApiCli
 
 	protected ImmutableList<Application> Apps { get; }
 
+	/// <summary>
+	/// The query parameter of the host's address that carries the random request id of a sign-in.
+	/// </summary>
+	private const string RequestParameter = "request";
+
+	/// <summary>
+	/// The random request id of each sign-in address handed out; a callback is accepted once for each.
+	/// </summary>
+	private ConcurrentDictionary<string, Application> Requests { get; } = new();
+
 	public override Task<string> RequestLoginUriAsync(Application Application, string HostUri)
 	{
-		var State = new UriBuilder(HostUri).WithParameter(QueueParameter, Application.Key).ToString();
+		var Request = $"{Guid.NewGuid()}";
+		Requests[Request] = Application;
+		var State = new UriBuilder(HostUri).WithParameter(QueueParameter, Application.Key).WithParameter(RequestParameter, Request).ToString();
 
 		return Task.FromResult(Application.Shard.InstallerUri() + AuthorizationUrl.ForApplication(Application, State: State));
 	}
 
 	/// <summary>
-	/// Null when the callback carries no code, an unknown key, or a code the service does not grant.
+	/// Null when the callback carries no code, no request id handed out here, an unknown key, or a
+	/// code the service does not grant.
 	/// </summary>
 	protected override async Task<ApiClient?> ProcessRequestAsync(AuthAcceptanceEventArgs arg)
 	{
 		ApiClient? Result = null;
 
-		if (arg.Code is { } Code && Apps.FirstOrDefault(x => x.Key == arg.State) is { } App
+		if (arg.Code is { } Code && arg.QueryValues[RequestParameter].FirstOrDefault() is { } Request && Requests.TryRemove(Request, out _)
+			&& Apps.FirstOrDefault(x => x.Key == arg.State) is { } App
 			&& await AuthorizationEndpoint.AuthorizeAsync(App, Code).DefaultAwait() is { } Grant)
 		{
 			Result = await ApiClient.FromGrantAsync(App, Grant).DefaultAwait();

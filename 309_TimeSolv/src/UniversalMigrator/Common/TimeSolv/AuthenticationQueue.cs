@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using System.Text.Json.Extensions;
 using Framework.Authentication.Proxy.Local;
@@ -7,8 +8,9 @@ using UniversalMigrator.Connectivity.TimeSolv;
 namespace UniversalMigrator.Common.TimeSolv;
 
 /// <summary>
-/// Completes a browser sign-in: the state sent out with the login link carries the application key,
-/// and the callback is matched back to one of the known applications by that key.
+/// Completes a browser sign-in: the state sent out with the login link carries the application key
+/// and a random request id, and the callback is matched back to one of the known applications by
+/// that key, once for each request id handed out here.
 /// </summary>
 public class AuthenticationQueue(Framework.ILogger Logger, IEnumerable<Application> Applications)
 	: AuthenticationQueueBase<Application, ApiClient>
@@ -17,11 +19,18 @@ public class AuthenticationQueue(Framework.ILogger Logger, IEnumerable<Applicati
 
 	protected ImmutableList<Application> Apps { get; } = [ ..Applications ];
 
+	/// <summary>
+	/// The random request id of each login link handed out; a callback is accepted once for each.
+	/// </summary>
+	private ConcurrentDictionary<string, Application> Requests { get; } = new();
+
 	public override async Task<string?> RequestLoginUriAsync(Application Application, string HostUri)
 	{
-		// The state holds only the application key, serialized as JSON, so the callback can find
-		// the application again without any server-side session.
-		var state = AuthenticationQueueStateHelpers.ConvertToString(new(){ Key 		 = Application.Key });
+		// The state holds the application key, serialized as JSON, so the callback can find the
+		// application again, and a random id of this login that the callback must bring back.
+		var Request = $"{Guid.NewGuid()}";
+		Requests[Request] = Application;
+		var state = AuthenticationQueueStateHelpers.ConvertToString(new(){ Key 		 = Application.Key, Request = Request });
 	 	var host  = new UriBuilder(HostUri).WithParameter("state", state).ToString();
 		return AuthorizationUrl.ForApplication(Application, host);
 	}
@@ -29,10 +38,12 @@ public class AuthenticationQueue(Framework.ILogger Logger, IEnumerable<Applicati
 	protected override async Task<ApiClient?> ProcessRequestAsync(AuthAcceptanceEventArgs arg)
 	{
 		ApiClient? ret = null;
-		// A client is built only when the state parses, a code came back and the key names a known
-		// application; any other callback yields null rather than throwing.
+		// A client is built only when the state parses and names a login handed out here, a code
+		// came back and the key names a known application; any other callback yields null rather
+		// than throwing.
 		if(ConfiguredJsonSerializers.AuthorizationState.Deserialize<AuthenticationQueueState>(arg.State) is { } State
 		   && arg.Code is { } code
+		   && State.Request is { } request && Requests.TryRemove(request, out _)
 		   && Apps.Where(x => x.Key == State.Key)
 				  .FirstOrDefault() is { } app
 		  )
@@ -47,6 +58,11 @@ public class AuthenticationQueue(Framework.ILogger Logger, IEnumerable<Applicati
 public record AuthenticationQueueState : System.DisplayRecord
 {
 	public string 	Key { get; init; }
+
+	/// <summary>
+	/// The random id of the login this state was handed out with.
+	/// </summary>
+	public string? 	Request { get; init; }
 
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
 		=> base.GetDebuggerDisplayBuilder(Builder)

@@ -1,5 +1,6 @@
 #nullable enable
 
+using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using System.Text.Json;
 using Framework.Authentication.Proxy.Local;
@@ -11,12 +12,18 @@ namespace UniversalMigrator.Common.Quickbooks;
 
 /// <summary>
 /// Serves one browser sign-in per request: builds the provider link, then turns the code that comes
-/// back into an API client for the matching application.
+/// back into an API client for the matching application, once for each random request id handed
+/// out.
 /// </summary>
 public class AuthenticationQueue(IEnumerable<Application> Applications) :
     AuthenticationQueueBase<Application, ApiClient>
 {
     protected ImmutableList<Application> Apps {get;} = Applications.ToImmutableList();
+
+    /// <summary>
+    /// The random request id of each sign-in link handed out; a callback is accepted once for each.
+    /// </summary>
+    private ConcurrentDictionary<string, Application> Requests {get;} = new();
 
     // The query names of the sign-in callback: the state the queue sent, and the company (realm) id
     // that the provider adds.
@@ -31,13 +38,16 @@ public class AuthenticationQueue(IEnumerable<Application> Applications) :
         {
             OidcScopes.Email
         };
+        var Request = $"{Guid.NewGuid()}";
+        Requests[Request] = Application;
         var State = AuthenticationQueueStateHelpers.ConvertToString(new()
         {
             Redirect_To = HostUri,
-            Key = Application.Key
+            Key = Application.Key,
+            Request = Request
         });
         // The state travels as a query parameter on the redirect address, so the callback can
-        // recover which application started the sign-in.
+        // recover which application started the sign-in, and that the sign-in was handed out here.
         var Redirect = new UriBuilder(HostUri).WithParameter(CommonState, State)
             .ToString();
 
@@ -50,9 +60,9 @@ public class AuthenticationQueue(IEnumerable<Application> Applications) :
         ApiClient? Outcome = null;
         var State = AuthenticationQueueStateHelpers.ConvertFromString(arg.State);
 
-        // Any missing piece (unreadable state, no code, no realm id, or no application whose key
-        // matches) leaves the result null instead of throwing.
-        if (State is not null && arg.Code is {} AuthCode)
+        // Any missing piece (unreadable state, no request id handed out here, no code, no realm id,
+        // or no application whose key matches) leaves the result null instead of throwing.
+        if (State is not null && arg.Code is {} AuthCode && State.Request is {} Request && Requests.TryRemove(Request, out _))
             if (arg.QueryValues[CommonRealmId].FirstOrDefault() is {} RealmId)
                 if (Apps.Where(x => x.Key == State.Key).FirstOrDefault() is {} Application)
                 {
@@ -68,6 +78,7 @@ public record AuthenticationQueueState : DisplayRecord
 {
     public string? Redirect_To {get; init;}
     public string? Key {get; init;}
+    public string? Request {get; init;}
 
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
         base.GetDebuggerDisplayBuilder(Builder).Data.Add(Redirect_To).Data.Add(Key);

@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using System.Linq;
 using System.Threading.Tasks;
@@ -10,7 +11,7 @@ namespace UniversalMigrator.Common.Harvest.Agents;
 
 /// <summary>
 /// Serves the browser sign-in: builds the authorization address and turns the returned code into
-/// an API client.
+/// an API client, once for each random request id handed out here.
 /// </summary>
 public class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClient>
 {
@@ -23,8 +24,14 @@ public class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClien
 	protected ImmutableArray<Application> Apps { get; }
 
 	/// <summary>
-	/// The state carries the local address the sign-in is handed back to, and the key of the
-	/// application that asked for it.
+	/// The random request id of each authorization address handed out; a callback is accepted once
+	/// for each.
+	/// </summary>
+	private ConcurrentDictionary<string, Application> Requests { get; } = new();
+
+	/// <summary>
+	/// The state carries the local address the sign-in is handed back to, the key of the
+	/// application that asked for it, and a random request id.
 	/// </summary>
 	public override Task<string> RequestLoginUriAsync(Application Application, string HostUri)
 	{
@@ -32,20 +39,23 @@ public class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClien
 		{
 			Redirect_To = HostUri,
 			Key = Application.Key,
+			Request = $"{Guid.NewGuid()}",
 		};
+		Requests[State.Request] = Application;
 
 		return Task.FromResult(AuthorizationUrl.ForApplication(Application, State: ConfiguredJsonSerializers.Default.Serialize(State)));
 	}
 
 	/// <summary>
-	/// Gives null when the state does not parse, no code came back, no application has the key, or
-	/// the code is not exchanged for an access token.
+	/// Gives null when the state does not parse or names no request handed out here, no code came
+	/// back, no application has the key, or the code is not exchanged for an access token.
 	/// </summary>
 	protected override async Task<ApiClient?> ProcessRequestAsync(AuthAcceptanceEventArgs arg)
 	{
 		ApiClient? ret = null;
 		var State = arg.State is { } Text ? ConfiguredJsonSerializers.Default.Deserialize<AuthenticationQueueState>(Text) : null;
-		if (State is not null && arg.Code is { } Code && Apps.FirstOrDefault(x => x.Key == State.Key) is { } App)
+		if (State is not null && arg.Code is { } Code && State.Request is { } Request && Requests.TryRemove(Request, out _)
+		    && Apps.FirstOrDefault(x => x.Key == State.Key) is { } App)
 		{
 			if (await App.OAuth_Step3Async(Code, App.Key, App.Secret, App.RedirectUri).DefaultAwait() is { } Grant)
 			{
@@ -60,6 +70,7 @@ public record AuthenticationQueueState : DisplayRecord
 {
 	public string Redirect_To { get; init; } = "";
 	public string Key { get; init; } = "";
+	public string Request { get; init; } = "";
 
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
 		base.GetDebuggerDisplayBuilder(Builder).Data.Add(Redirect_To).Data.Add(Key);
