@@ -33,13 +33,13 @@ internal record PracticeArea : AuditRecord<string>
 	}
 
 	/// <summary>
-	/// The audit columns come from picklistItem, but only cdpracticearea is in the FROM clause. The
-	/// updated-by user is fixed at 0 and the update time repeats the creation time.
+	/// Only cdpracticearea is in the FROM clause, so the created-by and updated-by users are fixed
+	/// at 0 and both times are empty.
 	/// </summary>
 	public static IAsyncEnumerable<PracticeArea> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = new CancellationToken()) =>
 		LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser,
 			$"""
-			 SELECT {Text.Practice_Area(Columns.Name)} AS {Text.Practice_Area(Columns.Name)}, {Text.Practice_Area(Columns.Code)} AS {Text.Practice_Area(Columns.Code)}, {Text.Practice_Area(Columns.Text)} AS {Text.Practice_Area(Columns.Text)}, picklistItem.userId AS {Created_By(Columns.UserId)}, 0 AS {Updated_By(Columns.UserId)}, picklistItem.dateTime AS {Created_At(Columns.DateTime)}, picklistItem.dateTime AS {Updated_At(Columns.DateTime)}
+			 SELECT {Text.Practice_Area(Columns.Name)} AS {Text.Practice_Area(Columns.Name)}, {Text.Practice_Area(Columns.Code)} AS {Text.Practice_Area(Columns.Code)}, {Text.Practice_Area(Columns.Text)} AS {Text.Practice_Area(Columns.Text)}, 0 AS {Created_By(Columns.UserId)}, 0 AS {Updated_By(Columns.UserId)}, NULL AS {Created_At(Columns.DateTime)}, NULL AS {Updated_At(Columns.DateTime)}
 			 FROM cdpracticearea
 			""", Token);
 }
