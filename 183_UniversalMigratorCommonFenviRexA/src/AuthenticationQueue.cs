@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Immutable;
 using CYNOVIA.FenviRex;
 using CYNOVIA.FenviRex.Authentication.OAuth;
@@ -22,8 +23,13 @@ public class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClien
 	protected ImmutableArray<Application> Apps { get; }
 
 	/// <summary>
-	/// The state carries the local address the sign-in is handed back to, and the key of the
-	/// application that asked for it.
+	/// The random request id of each sign-in handed out; a callback is accepted once for each.
+	/// </summary>
+	private ConcurrentDictionary<string, Application> Requests { get; } = new();
+
+	/// <summary>
+	/// The state carries the local address the sign-in is handed back to, the key of the
+	/// application that asked for it, and a random id of this sign-in.
 	/// </summary>
 	public override Task<string> RequestLoginUriAsync(Application Application, string HostUri)
 	{
@@ -31,19 +37,22 @@ public class AuthenticationQueue : AuthenticationQueueBase<Application, ApiClien
 		{
 			Redirect_To = HostUri,
 			Key = Application.Key,
+			Request = $"{Guid.NewGuid()}",
 		};
+		Requests[State.Request] = Application;
 
 		return Task.FromResult(AuthorizationUrl.ForApplication(Application, State));
 	}
 
 	/// <summary>
-	/// Gives null when the state does not parse, no code came back, or no application has the key.
+	/// Gives null when the state does not parse or names no sign-in handed out here, no code came
+	/// back, or no application has the key.
 	/// </summary>
 	protected override async Task<ApiClient?> ProcessRequestAsync(AuthAcceptanceEventArgs arg)
 	{
 		ApiClient? ret = null;
 		var State = arg.State is { } Text ? ApiClientSerializer.Instance.Deserialize<AuthenticationQueueState>(Text) : null;
-		if (State is not null && arg.Code is { } Code && Apps.FirstOrDefault(x => x.Key == State.Key) is { } App)
+		if (State is not null && arg.Code is { } Code && State.Request is { } Request && Requests.TryRemove(Request, out _) && Apps.FirstOrDefault(x => x.Key == State.Key) is { } App)
 		{
 			ret = await ApiClient.FromCodeAsync(App, Code).DefaultAwait();
 		}
@@ -55,6 +64,7 @@ public record AuthenticationQueueState : DisplayRecord
 {
 	public string Redirect_To { get; init; } = "";
 	public string Key { get; init; } = "";
+	public string Request { get; init; } = "";
 
 	public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder) =>
 		base.GetDebuggerDisplayBuilder(Builder).Data.Add(Redirect_To).Data.Add(Key);

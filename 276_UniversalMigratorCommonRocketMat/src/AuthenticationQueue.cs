@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
@@ -34,17 +35,24 @@ public class AuthenticationQueue
 
     protected ImmutableList<Connectivity.RocketMatter.Application> Apps { get; }
 
+    /// <summary>
+    /// The random request id of each sign-in handed out; a callback is accepted once for each.
+    /// </summary>
+    private ConcurrentDictionary<string, Connectivity.RocketMatter.Application> Requests { get; } = new();
+
     public override async Task<string> RequestLoginUriAsync(
         Connectivity.RocketMatter.Application Application,
         string HostUri)
     {
         // The state records where to send the user back and which application started the sign-in,
-        // so the callback can be routed to that application.
+        // so the callback can be routed to that application, and a random id of this sign-in.
         var Req = new AuthenticationQueueState
         {
             Redirect_To = HostUri,
             Key = Application.Key,
+            Request = $"{Guid.NewGuid()}",
         };
+        Requests[Req.Request] = Application;
 
         var Auth = AuthorizationUrl.ForApplication(Application, Req, null);
 
@@ -55,17 +63,18 @@ public class AuthenticationQueue
     {
         ApiClient? Value = default;
 
-        // A state that fails to parse gives null and ends processing without a client.
+        // A state that fails to parse or names no sign-in handed out here gives null and ends
+        // processing without a client.
         var State = AuthenticationQueueStateHelpers.ConvertFromString(arg.State);
 
-        if (State != default)
+        if (State != default && State.Request is { } Request && Requests.TryRemove(Request, out _))
         {
             var Code = arg.Code;
 
             if (Code != default)
             {
                 // Only the first "state" query value is passed on; the parsed State is used only
-                // to find the application.
+                // to check the sign-in and find the application.
                 var AuthState = arg.QueryValues["state"].FirstOrDefault();
                 if (AuthState != default)
                 {

@@ -15,6 +15,8 @@ public record AuthenticationQueueState
 
     public string? Key { get; init; }
 
+    public string? Request { get; init; }
+
     public override DisplayBuilder GetDebuggerDisplayBuilder(DisplayBuilder Builder)
         => base.GetDebuggerDisplayBuilder(Builder)
         .Data.Add(Redirect_To)
