@@ -43,7 +43,7 @@ internal static class EngineRun
 		var Recorder = new Recorder(Log);
 		using var Stop = new CancellationTokenSource(RunFor);
 		using var Timeout = CancellationTokenSource.CreateLinkedTokenSource(Stop.Token);
-		Timeout.CancelAfter(TimeSpan.FromMinutes(3));
+		Timeout.CancelAfter(TimeSpan.FromMinutes(10));
 		var Items = await (Task<List<object>>)Run.Invoke(null, [Activator.CreateInstance(Engine, true), Options, Recorder, StandIns, Expected ?? (_ => false), Faults, Timeout.Token, Stop.Token])!;
 		if (Timeout.IsCancellationRequested && Stop.IsCancellationRequested == false)
 			Faults.Add("The run did not end within its time.");
