@@ -62,7 +62,7 @@ internal class SalesOrderAgent : Agent<SalesOrder, Include_Any>
             (Input.Billing_Street_1, Input.Billing_Street_2, Input.Billing_Street_3, Input.Billing_Street_4, Input.Billing_Street_5, Input.Billing_City, Input.Billing_State,
             (Input.Billing_Province, Input.Billing_PostalCode, Input.Billing_Country, Input.Billing_Note, AddressPacketLocation.Billing, 1)),
             (Input.Ship_Street_1, Input.Ship_Street_2, Input.Ship_Street_3, Input.Ship_Street_4, Input.Ship_Street_5, Input.Ship_City, Input.Ship_State,
-            (Input.Ship_Province, Input.Ship_PostalCode, Input.Ship_Country, Input.Ship_Note, AddressPacketLocation.Work, 2))
+            (Input.Ship_Province, Input.Ship_PostalCode, Input.Ship_Country, Input.Ship_Note, AddressPacketLocation.Shipping, 2))
         })
         {
             // Addresses are emitted even when invoice creation is disabled. CreateIfValid decides

@@ -80,8 +80,8 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 			INSERT INTO tblVendor (Id, ContactCategoryVendor_Id, Street_1, City, State, PostalCode, Block_Line_1, Custom_Contact_NameOnCheck, Custom_Contact_AddressField_1, Custom_Contact_AddressField_1_Value) VALUES
 				('V1', 'CV1', '2 Mill Rd', 'Salem', 'MA', '01970', '9 Pier Rd', 'Paper Co', 'Email', 'paper@co.test'), ('V2', 'CV2', '3 Dock St', 'Lynn', 'MA', '01901', NULL, 'Ink Ltd', 'Phone', '555-0300');
 			CREATE TABLE sales_orders (sales_order_id, sales_order_terms_id, is_manually_closed, is_fully_invoiced, is_to_be_printed, is_to_be_emailed, is_tax_included, is_vat_included, invoice_num, reference_num, po_num, customer_id, class_id, template_id, sales_rep_id, currency_id, ship_method, subtotal, total_amount, total_amount_home_currency, date_transaction, date_due, date_shipped, sales_tax_percent, sales_tax_total, exchange_rate, notes, bill_addr_1, bill_addr_2, bill_addr_3, bill_addr_4, bill_addr_5, bill_addr_city, bill_addr_state, bill_addr_province, bill_addr_county, bill_addr_postalcode, bill_addr_country, bill_addr_note, ship_addr_1, ship_addr_2, ship_addr_3, ship_addr_4, ship_addr_5, ship_addr_city, ship_addr_state, ship_addr_province, ship_addr_county, ship_addr_postalcode, ship_addr_country, ship_addr_note, created_at, updated_at);
-			INSERT INTO sales_orders (sales_order_id, is_fully_invoiced, invoice_num, customer_id, class_id, total_amount, notes, bill_addr_1, bill_addr_city) VALUES
-				('O1', 1, 'SO-1', 'C1', 'K1', 80, 'Paper', '1 Main St', 'Boston'), ('O2', 0, 'SO-2', 'J1', 'K2', 40, 'Ink', NULL, NULL);
+			INSERT INTO sales_orders (sales_order_id, is_fully_invoiced, invoice_num, customer_id, class_id, total_amount, notes, bill_addr_1, bill_addr_city, ship_addr_1, ship_addr_city) VALUES
+				('O1', 1, 'SO-1', 'C1', 'K1', 80, 'Paper', '1 Main St', 'Boston', '5 Dock Rd', 'Quincy'), ('O2', 0, 'SO-2', 'J1', 'K2', 40, 'Ink', NULL, NULL, NULL, NULL);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -281,7 +281,7 @@ public sealed class ExtractQuickbooksDbTests : IDisposable
 		// that are not in this repository) social addresses.
 		Assert.Equal([("contact,V1", "2 Mill Rd", "Salem"), ("contact,V2", "3 Dock St", "Lynn"), ("salesorder,O1", "1 Main St", "Boston")],
 			(await Context.DbSet<PostalAddressPacket>().ToListAsync()).Where(x => x.Final.Location != AddressPacketLocation.Shipping).Select(x => (x.Final.Parent.Id, x.Final.Street1, x.Final.City)).Order());
-		Assert.Equal([("contact,V1", "9 Pier Rd")], (await Context.DbSet<PostalAddressPacket>().ToListAsync()).Where(x => x.Final.Location == AddressPacketLocation.Shipping).Select(x => (x.Final.Parent.Id, x.Final.Street1)));
+		Assert.Equal([("contact,V1", "9 Pier Rd"), ("salesorder,O1", "5 Dock Rd")], (await Context.DbSet<PostalAddressPacket>().ToListAsync()).Where(x => x.Final.Location == AddressPacketLocation.Shipping).Select(x => (x.Final.Parent.Id, x.Final.Street1)).Order());
 		Assert.Equal([("contact,C1", "555-0101"), ("contact,C1", "555-0199"), ("contact,C2", "555-0202")], (await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.PhoneNumber)).Order());
 		Assert.Equal([("contact,C1", "cc@acme.test"), ("contact,C1", "ship@acme.test"), ("contact,C2", "ship@bolt.test")], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Value)).Order());
 		Assert.Equal([("contact,C1", "acme@acme.test"), ("contact,C2", "https://bolt.test"), ("contact,V1", "paper@co.test"), ("contact,V2", "555-0300")],
