@@ -265,11 +265,11 @@ namespace UniversalMigrator.Extract.Dynamics.Agents
             {
                 foreach (var (Subject, ParentId, ParentKind, ParentRole, ChildId, ChildKind, ChildRole) in new[]
                 {
-                    (FA.ContactRelatedContacts.ContactPersonnel, Input.PrimaryContact_Id, ContactRelatedEntityPacketKind.Employee, FA.ContactExtensions_EntityKind.Employee, Id, ContactRelatedEntityPacketKind.Employer, FA.ContactExtensions_EntityKind.Employee),
+                    (FA.ContactRelatedContacts.ContactPersonnel, Input.PrimaryContact_Id, ContactRelatedEntityPacketKind.Employee, FA.ContactExtensions_EntityKind.Employee, Id, ContactRelatedEntityPacketKind.Employer, ContactRelatedEntityPacketKind.Employer),
                 })
                 {
                     // The account is the child here, with Kind Employer, and the primary contact
-                    // is the parent, with Kind Employee; both roles use the same entity kind.
+                    // is the parent, with Kind Employee; each side's role is its own kind.
                     // Swapping the two sides reverses the direction of the relationship.
                     yield return new Frame<ContactRelatedEntityPacket>
                     {

@@ -37,14 +37,14 @@ namespace UniversalMigrator.Extract.Dynamics.Agents
             {
                 String Body_Html = Input.Description.Coalesce();
 
-                // The call is stored with the Email kind, and its description becomes the HTML
+                // The call is stored with the PhoneCall kind, and its description becomes the HTML
                 // body, or an empty string when missing.
                 yield return new Frame<CommunicationPacket>()
                 {
                     Original =
                     {
                         Id = CommunicationId,
-                        Kind = CommunicationPacketKind.Email,
+                        Kind = CommunicationPacketKind.PhoneCall,
                         Subject = Input.Subject.Coalesce(),
                         Body =
                         {

@@ -128,7 +128,8 @@ public sealed class ExtractDynamicsTests : IDisposable
 		// employer link the two.
 		Assert.Equal([("A1", ContactPacketKind.Company, "Dow Inc"), ("A2", ContactPacketKind.Company, "Poe LLC"), ("C1", ContactPacketKind.Person, "Cy Dow"), ("C2", ContactPacketKind.Person, "Eve Poe")],
 			(await Context.DbSet<ContactPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Kind, x.Final.FullName)).Order());
-		Assert.Equal([("A1", "C1"), ("C1", "A1")], (await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Child.Id)).Order());
+		// The account's side of its primary contact's link has the employer's role.
+		Assert.Equal([("A1", "C1", "CEO"), ("C1", "A1", ContactRelatedEntityPacketKind.Employer)], (await Context.DbSet<ContactRelatedEntityPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Child.Id, x.Final.Child.Role)).Order());
 		Assert.Equal([("A1", "info@dow.test"), ("C1", "cy@dow.test"), ("C2", "eve@poe.test")], (await Context.DbSet<EmailAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Value)).Order());
 		Assert.Equal([("A2", "555-0200"), ("C1", "555-0101")], (await Context.DbSet<PhoneAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.PhoneNumber)).Order());
 		Assert.Equal(("C1", "1 Main St", "Austin"), Assert.Single((await Context.DbSet<PostalAddressPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Street1, x.Final.City))));
@@ -145,7 +146,8 @@ public sealed class ExtractDynamicsTests : IDisposable
 		// E-mails and phone calls are communications; the parties become their senders and
 		// recipients (users, contacts, or the address of a party of another kind); a party of an
 		// activity that is not there is no one's. An e-mail regarding nothing relates to nothing.
-		Assert.Equal([("E1", "Hello"), ("E2", "Will"), ("E3", "Fwd"), ("PC1", "Rang Cy"), ("PC2", "Rang Eve")], (await Context.DbSet<CommunicationPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject)).Order());
+		Assert.Equal([("E1", "Hello", CommunicationPacketKind.Email), ("E2", "Will", CommunicationPacketKind.Email), ("E3", "Fwd", CommunicationPacketKind.Email), ("PC1", "Rang Cy", CommunicationPacketKind.PhoneCall), ("PC2", "Rang Eve", CommunicationPacketKind.PhoneCall)],
+			(await Context.DbSet<CommunicationPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.Kind)).Order());
 		Assert.Equal([("P1", "E1", CommunicationParticipatingPacketRole.From, MigrationDbContextTables.UserPacket, "U1"), ("P2", "E1", CommunicationParticipatingPacketRole.To, MigrationDbContextTables.ContactPacket, "C1"),
 			("P4", "E2", CommunicationParticipatingPacketRole.From, MigrationDbContextTables.UserPacket, "U2"), ("P5", "E2", CommunicationParticipatingPacketRole.To, MigrationDbContextTables.ContactPacket, "C2"),
 			("P8", "PC1", CommunicationParticipatingPacketRole.To, MigrationDbContextTables.ContactPacket, "C1"), ("P9", "PC2", CommunicationParticipatingPacketRole.From, MigrationDbContextTables.UserPacket, "U2")],
