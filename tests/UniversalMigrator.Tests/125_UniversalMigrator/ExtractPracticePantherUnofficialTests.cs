@@ -15,14 +15,13 @@ namespace UniversalMigrator.Tests.Extract.PracticePanther.Unofficial;
 
 /// <summary>
 /// The PracticePanther extractor that reads the site's own pages, against a local site that answers
-/// like the service: the contact grid and its CSV export (routes in this repository), and the
-/// attachment, download, company field, feed, expense, fee and invoice lists, whose routes the
-/// shard gives (the test's shard names the local site's own). The sign-in form's address and the
-/// user, person, matter, field definition, participant and time entry lists are reached through
-/// the `Weltalor.Endpoints.Json` routes, texts not in this repository, so the client is made as the
-/// sign-in makes it, the client info is handed on in place of the signed-in user's, and those
-/// lists' rows are handed to their caches. The activity list's endpoint names the contact grid's
-/// route, which answers accounts, so the activities are handed in place too.
+/// like the service: the contact grid, its CSV export and the activity list (routes in this
+/// repository), and the attachment, download, company field, feed, expense, fee and invoice lists,
+/// whose routes the shard gives (the test's shard names the local site's own). The sign-in form's
+/// address and the user, person, matter, field definition, participant and time entry lists are
+/// reached through the `Weltalor.Endpoints.Json` routes, texts not in this repository, so the
+/// client is made as the sign-in makes it, the client info is handed on in place of the signed-in
+/// user's, and those lists' rows are handed to their caches.
 /// </summary>
 public sealed class ExtractPracticePantherUnofficialTests : IDisposable
 {
@@ -54,7 +53,9 @@ public sealed class ExtractPracticePantherUnofficialTests : IDisposable
 	/// <summary>
 	/// Two companies and a person's account (one without a name) in the grid, their addresses in the
 	/// export; two company fields; a matter note, a contact note and a blank one in the feed; two
-	/// expenses, fees, invoices and attachments, the second attachment's file missing.
+	/// expenses, fees, invoices and attachments, the second attachment's file missing; two of each
+	/// kind of activity: events, tasks, a call and an e-mail (and a call of no matter), matter notes,
+	/// and contact notes (notes without a matter).
 	/// </summary>
 	private static readonly Dictionary<string, string> Answers = new()
 	{
@@ -99,6 +100,20 @@ public sealed class ExtractPracticePantherUnofficialTests : IDisposable
 			 "Total":2}
 			""",
 		["/attachments/download/f1"] = "lease",
+		["/Services/MainGridService.svc/GetActivityList"] = $$$"""
+			{"Data":[{"Guid":"e1","ActivityType":2,"Name":"Hearing","Project":{"Guid":"m1"},"StartDateTime":{{{Day}}},"EndDateTime":{{{Day + 3600000}}},"AssignedToUsers":[{"Guid":"u1"}],"AssignedToContacts":[{"Guid":"p1"}],"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
+			 {"Guid":"e2","ActivityType":2,"Name":"Meeting","IsAllDayActivity":true,"Project":{"Guid":"m2"},"StartDateTime":{{{Day}}},"AssignedToUsers":[{"Guid":"u2"}],"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}},
+			 {"Guid":"k1","ActivityType":1,"Name":"File brief","Status":2,"Project":{"Guid":"m1"},"DueDate":{{{Day}}},"AssignedToUsers":[{"Guid":"u1"}],"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
+			 {"Guid":"k2","ActivityType":1,"Name":"Call back","Status":0,"Project":{"Guid":"m2"},"AssignedToContacts":[{"Guid":"p2"}],"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}},
+			 {"Guid":"c1","ActivityType":0,"Name":"Call with Cy","Description":"Terms","Project":{"Guid":"m1"},"Date":{{{Day}}},"AssignedToContacts":[{"Guid":"p1"}],"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
+			 {"Guid":"c2","ActivityType":3,"Name":"Mail to Eve","Project":{"Guid":"m2"},"Date":{{{Day}}},"AssignedToUsers":[{"Guid":"u2"}],"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}},
+			 {"Guid":"c3","ActivityType":0,"Name":"Cold call","Date":{{{Day}}},"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
+			 {"Guid":"n1","ActivityType":4,"Name":"Strategy","Description":"Settle","Project":{"Guid":"m1"},"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
+			 {"Guid":"n2","ActivityType":4,"Name":"Estate","Description":"Assets","Project":{"Guid":"m2"},"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}},
+			 {"Guid":"cn1","ActivityType":4,"Name":"Prefers mail","Account":{"Guid":"a1"},"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
+			 {"Guid":"cn2","ActivityType":4,"Name":"Night owl","Account":{"Guid":"a2"},"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}}],
+			 "Total":11}
+			""",
 	};
 
 	private async Task AnswerAsync()
@@ -183,27 +198,6 @@ public sealed class ExtractPracticePantherUnofficialTests : IDisposable
 			""");
 	}
 
-	/// <summary>
-	/// Two of each kind of activity: events, tasks, a call and an e-mail (and a call of no matter),
-	/// matter notes, and contact notes (notes without a matter).
-	/// </summary>
-	private sealed class Activities : ActivityListApiCache
-	{
-		protected override IAsyncEnumerable<ActivityListJson> GetValuesAsync(ApiClient ApiClient) => Rows<ActivityListJson>($$$"""
-			[{"Guid":"e1","ActivityType":2,"Name":"Hearing","Project":{"Guid":"m1"},"StartDateTime":{{{Day}}},"EndDateTime":{{{Day + 3600000}}},"AssignedToUsers":[{"Guid":"u1"}],"AssignedToContacts":[{"Guid":"p1"}],"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
-			 {"Guid":"e2","ActivityType":2,"Name":"Meeting","IsAllDayActivity":true,"Project":{"Guid":"m2"},"StartDateTime":{{{Day}}},"AssignedToUsers":[{"Guid":"u2"}],"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}},
-			 {"Guid":"k1","ActivityType":1,"Name":"File brief","Status":2,"Project":{"Guid":"m1"},"DueDate":{{{Day}}},"AssignedToUsers":[{"Guid":"u1"}],"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
-			 {"Guid":"k2","ActivityType":1,"Name":"Call back","Status":0,"Project":{"Guid":"m2"},"AssignedToContacts":[{"Guid":"p2"}],"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}},
-			 {"Guid":"c1","ActivityType":0,"Name":"Call with Cy","Description":"Terms","Project":{"Guid":"m1"},"Date":{{{Day}}},"AssignedToContacts":[{"Guid":"p1"}],"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
-			 {"Guid":"c2","ActivityType":3,"Name":"Mail to Eve","Project":{"Guid":"m2"},"Date":{{{Day}}},"AssignedToUsers":[{"Guid":"u2"}],"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}},
-			 {"Guid":"c3","ActivityType":0,"Name":"Cold call","Date":{{{Day}}},"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
-			 {"Guid":"n1","ActivityType":4,"Name":"Strategy","Description":"Settle","Project":{"Guid":"m1"},"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
-			 {"Guid":"n2","ActivityType":4,"Name":"Estate","Description":"Assets","Project":{"Guid":"m2"},"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}},
-			 {"Guid":"cn1","ActivityType":4,"Name":"Prefers mail","Account":{"Guid":"a1"},"CreatedBy":{"Guid":"u1"},"CreatedDate":{{{Day}}}},
-			 {"Guid":"cn2","ActivityType":4,"Name":"Night owl","Account":{"Guid":"a2"},"CreatedBy":{"Guid":"u2"},"CreatedDate":{{{Day}}}}]
-			""");
-	}
-
 	[Fact]
 	public async Task Extract_EveryKind()
 	{
@@ -226,7 +220,7 @@ public sealed class ExtractPracticePantherUnofficialTests : IDisposable
 		}), Store, Log, x => x is UriFormatException, Info, Matters,
 			new Users { ApiClients = Info, Logger = Log }, new People { ApiClients = Info, Logger = Log }, new PersonFields { ApiClients = Info, Logger = Log },
 			new MatterFields { ApiClients = Info, Logger = Log }, new Participants { ApiClients = Info, Logger = Log, Matters = Matters },
-			new Times { ApiClients = Info, Logger = Log }, new Activities { ApiClients = Info, Logger = Log });
+			new Times { ApiClients = Info, Logger = Log });
 
 		using var Context = Store.Connect();
 		async Task<List<Frame<T>>> All<T>() where T : Packet, new() => await Context.DbSet<T>().ToListAsync();

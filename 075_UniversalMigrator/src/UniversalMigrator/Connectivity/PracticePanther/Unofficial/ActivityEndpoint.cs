@@ -1,8 +1,8 @@
 namespace UniversalMigrator.Connectivity.PracticePanther.Unofficial
 {
     /// <summary>
-    /// Requests page index 0 with up to 100 rows, ordered by name ascending.
+    /// Requests the task grid's activity list, all rows in one page.
     /// </summary>
     public class ActivityEndpoint(ApiClient ApiClient)
-             : JsonEndpoint<ActivityListJson>(ApiClient, @"/contact/gridList3?count=100&orderby=name%20asc&pageIndex=0&isTrustAccounting=false");
+             : JsonEndpoint<ActivityListJson>(ApiClient, @"/Services/MainGridService.svc/GetActivityList?key=TaskList:TaskGrid&method=GetActivityList&parameters=%7B%22pageSize%22:-1%7D");
 }
