@@ -59,12 +59,12 @@ internal class MatterAgent : Agent<
 				?? "";
 
 			// Deletion wins over archiving, and archiving wins over the stage name. A stage that
-			// is missing or that PacketStatuses.Parse cannot map falls back to Archived, not
-			// Active.
+			// is missing or that PacketStatuses.Parse cannot map falls back to Active, as the
+			// matter is neither deleted nor archived.
 			var packet_status =
 				Input.Deleted_At.HasValue ? PacketStatus.Deleted :
 				Input.IsArchived ? PacketStatus.Archived :
-				PacketStatuses.Parse(status) ?? PacketStatus.Archived;
+				PacketStatuses.Parse(status) ?? PacketStatus.Active;
 
 			var packet = new Frame<MatterPacket> ()
 			{

@@ -33,14 +33,14 @@ namespace UniversalMigrator.Extract.Docketwise.Legacy
         }
 
         /// <summary>
-        /// Table name and row parser are handed to the shared legacy reader, which yields offices
+        /// Query and row parser are handed to the shared legacy reader, which yields offices
         /// lazily as the stream is enumerated.
         /// </summary>
         public static IAsyncEnumerable<Office> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
         {
-            string Table = "offices";
+            string Sql = "SELECT * FROM offices";
 
-            return Storage.Legacy.LegacyParser.ListAsync<Office>(ConnectionString, ConnectionType, Parser, Table, Token);
+            return Storage.Legacy.LegacyParser.ListAsync<Office>(ConnectionString, ConnectionType, Parser, Sql, Token);
         }
     }
 }

@@ -112,9 +112,9 @@ namespace UniversalMigrator.Extract.Docketwise.Legacy
         /// </summary>
         public static IAsyncEnumerable<PhoneAddress> ListAsync(string ConnectionString, DatabaseConnectionType ConnectionType, CancellationToken Token = default)
         {
-            string Table = "phone_addresses";
+            string Sql = "SELECT * FROM phone_addresses";
 
-            return Storage.Legacy.LegacyParser.ListAsync<PhoneAddress>(ConnectionString, ConnectionType, Parser, Table, Token);
+            return Storage.Legacy.LegacyParser.ListAsync<PhoneAddress>(ConnectionString, ConnectionType, Parser, Sql, Token);
         }
     }
 }

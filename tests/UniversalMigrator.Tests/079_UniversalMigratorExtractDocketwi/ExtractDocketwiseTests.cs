@@ -17,12 +17,12 @@ namespace UniversalMigrator.Tests.Extract.Docketwise;
 /// <summary>
 /// The Docketwise extractor over a SQLite database holding the tables whose queries the records
 /// give (countries, postal addresses, calendars and their entries, staff assignments, tasks,
-/// practice areas, folders, documents, time and expense entries, invoices), with a local listener
-/// answering the documents' download addresses. The contact, contact relationship, user and user
-/// profile queries name a schema that SQLite lacks, and the office and phone address readers send a
-/// bare table name, which SQLite does not take, so their rows are handed to the legacy database in
-/// place of their queries, as are the matters, notes, matter stages (their queries are in a text
-/// table that is not in this repository) and communications (their table and columns are in one).
+/// practice areas, folders, documents, time and expense entries, invoices, offices, phone
+/// addresses), with a local listener answering the documents' download addresses. The contact,
+/// contact relationship, user and user profile queries name a schema that SQLite lacks, so their
+/// rows are handed to the legacy database in place of their queries, as are the matters, notes,
+/// matter stages (their queries are in a text table that is not in this repository) and
+/// communications (their table and columns are in one).
 /// </summary>
 public sealed class ExtractDocketwiseTests : IDisposable
 {
@@ -73,6 +73,10 @@ public sealed class ExtractDocketwiseTests : IDisposable
 			INSERT INTO expense_activities VALUES (85, 20, 90, 10, 7, '2024-04-03', 25, 'expense', 'Filing fee', NULL, NULL, NULL), (86, 21, NULL, 11, 8, '2024-04-04', 10, 'flat_fee', 'Postage', NULL, NULL, NULL);
 			CREATE TABLE invoices (id, type, status, user_id, contact_id, quickbooks_id, issue_date, due_date, reference_code, total, outstanding, description, inserted_at, updated_at);
 			INSERT INTO invoices VALUES (90, '', 'paid', 7, 10, '', '2024-04-10', '2024-05-10', 'INV-90', 325, 0, 'April', NULL, NULL), (91, '', 'open', 8, 11, '', '2024-04-11', '2024-05-11', 'INV-91', 60, 60, 'April', NULL, NULL);
+			CREATE TABLE offices (id, name, ein, created_at, updated_at);
+			INSERT INTO offices VALUES (2, 'Austin office', '12-3', NULL, NULL), (3, 'Dallas office', '45-6', NULL, NULL);
+			CREATE TABLE phone_addresses (id, parent_id, parent_type, data, created_at, updated_at);
+			INSERT INTO phone_addresses VALUES (15, 10, 'Contact', '"number"=>"555-0101", "mobile"=>"true", "work"=>"false"', NULL, NULL), (16, 11, 'Contact', '"number"=>"555-0202", "mobile"=>"false", "work"=>"true"', NULL, NULL);
 			""";
 		Command.ExecuteNonQuery();
 	}
@@ -135,12 +139,6 @@ public sealed class ExtractDocketwiseTests : IDisposable
 			Id = Id, Title = "", FirstName = First, MiddleName = "", LastName = Last, AddressId = null, Phone_Main = "", Phone_Cell = "", Phone_Fax = "", Email_Secondary = "", Created_At = null, Updated_At = null,
 		};
 
-		private static Legacy.PhoneAddress Phone(long Id, long ContactId, string Number, bool Mobile) => new()
-		{
-			Id = Id, ParentId = ContactId, ParentType = "Contact", Created_At = null, Updated_At = null,
-			Data = new() { Number = Number, Extension = "", Mobile = Mobile, Work = !Mobile },
-		};
-
 		protected override LegacyDatabaseInvokers GetSources()
 		{
 			var Sources = new LegacyDatabaseInvokers
@@ -150,12 +148,10 @@ public sealed class ExtractDocketwiseTests : IDisposable
 				{ (Connection, Type, Token) => Rows(new Legacy.ContactRelationship { Id = 95, ParentContactId = 10, ChildContactId = 11, Type = "spouse" }, new Legacy.ContactRelationship { Id = 96, ParentContactId = 11, ChildContactId = 12, Type = "child" }) },
 				{ (Connection, Type, Token) => Rows(User(7, "ann@firm.test"), User(8, "bob@firm.test")) },
 				{ (Connection, Type, Token) => Rows(Profile(7, "Ann", "Lee"), Profile(8, "Bob", "Ray")) },
-				{ (Connection, Type, Token) => Rows(Matter(20, 10, "Green card", 25, false), Matter(21, 11, "Asylum claim", 26, true)) },
+				{ (Connection, Type, Token) => Rows(Matter(20, 10, "Green card", 26, false), Matter(21, 11, "Asylum claim", 26, true)) },
 				{ (Connection, Type, Token) => Rows(new Legacy.MatterStage { Id = 25, Name = "Active", Created_At = null, Updated_At = null }, new Legacy.MatterStage { Id = 26, Name = "Filed", Created_At = null, Updated_At = null }) },
 				{ (Connection, Type, Token) => Rows(Note(35, 10, null, "Call", "Called Ana"), Note(36, 11, null, "Visit", "Luis came by"), Note(37, null, 20, "Call", "Case review"), Note(38, null, 21, "Visit", "Filing review")) },
 				{ (Connection, Type, Token) => Rows(Email(45, 10, 20, "Your card"), Email(46, 11, 21, "Your claim")) },
-				{ (Connection, Type, Token) => Rows(new Legacy.Office { Id = 2, Name = "Austin office", EIN = "12-3", Created_At = null, Updated_At = null }, new Legacy.Office { Id = 3, Name = "Dallas office", EIN = "45-6", Created_At = null, Updated_At = null }) },
-				{ (Connection, Type, Token) => Rows(Phone(15, 10, "555-0101", Mobile: true), Phone(16, 11, "555-0202", Mobile: false)) },
 			};
 			Sources.AddRange(base.GetSources());
 			return Sources;
@@ -199,8 +195,8 @@ public sealed class ExtractDocketwiseTests : IDisposable
 		Assert.Equal([("7", "Ann Lee", "ann@firm.test"), ("8", "Bob Ray", "bob@firm.test")], (await Rows<UserPacket>()).Select(x => (x.Id, x.Final.FullName, x.Final.Email)).Order());
 		Assert.Equal([("Office,2", "Austin office"), ("Office,3", "Dallas office")], (await Rows<OfficePacket>()).Select(x => (x.Id, x.Final.Subject)).Order());
 		Assert.Equal([("Office,2", "20"), ("Office,2", "21"), ("Office,2", "7"), ("Office,2", "8")], (await Rows<OfficeParticipatingEntityPacket>()).Select(x => (x.Final.Office.Id, x.Final.Participant.Id)).Order());
-		// An archived matter is archived; another takes its status from its stage's name.
-		Assert.Equal([("20", "Green card", "10", "25", PacketStatus.Active), ("21", "Asylum claim", "11", "26", PacketStatus.Archived)],
+		// An archived matter is archived; a live one whose stage name gives no status is active.
+		Assert.Equal([("20", "Green card", "10", "26", PacketStatus.Active), ("21", "Asylum claim", "11", "26", PacketStatus.Archived)],
 			(await Rows<MatterPacket>()).Select(x => (x.Id, x.Final.Subject, x.Final.ClientContact.Id, x.Final.MatterStage.Id, x.Final.Status)).Order());
 		Assert.Equal([("20", "7"), ("21", "7")], (await Rows<MatterParticipatingEntityPacket>()).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id)).Order());
 		Assert.Equal([("25", "Active"), ("26", "Filed")], (await Rows<MatterStagePacket>()).Select(x => (x.Id, x.Final.Subject)).Order());
