@@ -75,7 +75,7 @@ internal class MatterDateAgent : Agent<MatterDate, Include_Any>
             yield return calendarEntry.WithMeta(Input).Create();
         }
 
-        // Only the id is set here; the related matter is not filled in by this agent.
+        // The link shares the deadline's id and ties the entry produced above to its matter.
         if (Include_CalendarEntryRelatedMatter.IsEnabled())
         {
             var entry = new Frame<CalendarEntryRelatedEntityPacket>
@@ -83,6 +83,8 @@ internal class MatterDateAgent : Agent<MatterDate, Include_Any>
                 Original =
                 {
                     Id = id,
+                    CalendarEntry = { Id = id },
+                    RelatedTo = PolymorphicIds.From(Input.MatterId, MigrationDbContextTables.MatterPacket)
                 }
             };
 

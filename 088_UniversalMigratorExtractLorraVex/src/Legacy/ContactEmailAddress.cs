@@ -63,7 +63,7 @@ namespace UniversalMigrator.Extract.LorraVex.Legacy
 	, [dbo_rsRelationships2].[LocalRelId]
 	FROM [rsnames]
 	LEFT JOIN json_each([rsnames]._ROWID_) ON 1 = 1
-	LEFT JOIN [rsRelationships2]
+	LEFT JOIN [rsRelationships2] AS [dbo_rsRelationships2]
 	ON 1 = [dbo_rsRelationships2].[Forward]
 	AND rsnames.names_id = [dbo_rsRelationships2].[HostId]
 	AND CAST(json_each.value AS INTEGER) = [dbo_rsRelationships2].[ThreadId]

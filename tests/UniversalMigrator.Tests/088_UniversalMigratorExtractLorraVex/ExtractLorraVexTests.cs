@@ -15,13 +15,12 @@ using Matter = UniversalMigrator.Extract.LorraVex.Legacy.Matter;
 namespace UniversalMigrator.Tests.Extract.LorraVex;
 
 /// <summary>
-/// The LorraVex extractor. The contact, phone, postal address, date label and document category
+/// The LorraVex extractor. The contact, e-mail, phone, postal address, date label and document category
 /// readers run their own queries over a SQLite database the test builds with the columns those
 /// queries select (the names that `Names` gives); the insurance policy and document file queries
-/// (SQL Server's), the e-mail address query (its join names a table alias it never gives) and the
-/// prefix, suffix and task queries (MySQL's casts) are stood in for by rows of exactly their select
-/// lists, handed to their own parsers. The other kinds are given as records in place of their
-/// readers: their queries sit in text tables that are not in this repository (`Names`, `Scripts`,
+/// (SQL Server's) and the prefix, suffix and task queries (MySQL's casts) are stood in for by rows
+/// of exactly their select lists, handed to their own parsers. The other kinds are given as records
+/// in place of their readers: their queries sit in text tables that are not in this repository (`Names`, `Scripts`,
 /// `Constants`) or are bare table names.
 /// </summary>
 public sealed class ExtractLorraVexTests : IDisposable
@@ -38,8 +37,14 @@ public sealed class ExtractLorraVexTests : IDisposable
 			CREATE TABLE rsnames (names_id, created, modified, lastuser, creator, isco, last, first, prefix, suffix, middle, AKA_First, AKA_Last, AKA_Full, ssn, tin, dob, dod, dead, gendercode, BarNo);
 			INSERT INTO rsnames (names_id, created, modified, lastuser, creator, isco, last, first, prefix) VALUES (101, '2024-01-02', '2024-01-02', 's1', 's1', 1, 'Lee', 'Ann', 'p1'),
 				(102, '2024-01-02', '2024-01-02', 's1', 's1', 0, 'Bolt Inc', '', 'p1');
-			CREATE TABLE MigrationKVPs ([Key], [Table], contacts_id);
-			INSERT INTO MigrationKVPs VALUES (101, 'rsnames', '1'), (102, 'rsnames', '2');
+			CREATE TABLE MigrationKVPs ([Key], [Table], contacts_id, guid);
+			INSERT INTO MigrationKVPs VALUES (101, 'rsnames', '1', null), (102, 'rsnames', '2', null), (501, 'rsaddresses', null, '1'), (502, 'rsaddresses', null, '2');
+			CREATE TABLE rsRelationships2 (RelatedNameId, LocalRelId, Forward, HostId, ThreadId);
+			INSERT INTO rsRelationships2 VALUES (101, 501, 1, 101, 1), (102, 502, 1, 102, 2);
+			CREATE TABLE rsaddresses (NAMES_ID, linkedtoid, rsAddressType_ID, ADDRESS);
+			INSERT INTO rsaddresses VALUES (101, 501, 1, 'ann@lee.test'), (102, 502, 1, 'info@bolt.test');
+			CREATE TABLE rsAddressType (rsAddressType_ID, [Column]);
+			INSERT INTO rsAddressType VALUES (1, 1);
 			CREATE TABLE ContactPhoneAddresses (Id, ContactId, ContactPhoneAddressTypeId, DisplayOrder, Number, Extension, Created_At, Updated_At, Created_By_StaffId, Updated_By_StaffId);
 			INSERT INTO ContactPhoneAddresses VALUES ('t1', '1', 'Cell', 1, '555-0101', '', '2024-01-02', '2024-01-02', 's1', 's1'), ('t2', '2', 'Work', 1, '555-0202', '12', '2024-01-02', '2024-01-02', 's1', 's1');
 			CREATE TABLE ContactPostalAddresses (Id, ContactId, ContactPostalAddressTypeId, IsDefault, Salutation, Company, Street1, Street2, City, Region, PostalCode, County, Country, Created_At, Updated_At, Created_By_StaffId, Updated_By_StaffId);
@@ -113,8 +118,7 @@ public sealed class ExtractLorraVexTests : IDisposable
 		protected override LegacyDatabaseInvokers GetSources() => new()
 		{
 			{ Contact.ListAsync },
-			{ Parsed<ContactEmailAddress>("Id, ContactId, Created_At, Updated_At, Updated_By_StaffId, Created_By_StaffId, DisplayOrder, Type, Value",
-				["e1", "1", At, At, "s1", "s1", 1L, "Work", "ann@lee.test"], ["e2", "2", At, At, "s1", "s1", 1L, "Work", "info@bolt.test"]) },
+			{ ContactEmailAddress.ListAsync },
 			{ ContactPhoneAddress.ListAsync },
 			{ ContactPostalAddress.ListAsync },
 			{ Parsed<Prefix>(PrefixColumns, ["p1", At, "s1", "", true, At, "s1", "Dr"], ["p2", At, "s1", "", true, At, "s1", "Ms"]) },
@@ -199,11 +203,11 @@ public sealed class ExtractLorraVexTests : IDisposable
 		Assert.Equal([("42", CustomFieldDefinitionPacketNames.CourtCase_Number, "CV-42"), ("42", "f1", Frame.AggregateId("f1", "i1")), ("43", "f2", "2")],
 			(await Rows<CustomFieldValuePacket>()).Where(x => x.Final.Parent.Type == MigrationDbContextTables.MatterPacket).Select(x => (x.Final.Parent.Id, x.Final.CustomFieldDefinition.Id, x.Final.Value)).Order());
 
-		// A matter date is an all-day entry in its label's category. (Its related-matter record
-		// carries its id alone: the agent fills in no matter.)
+		// A matter date is an all-day entry in its label's category, tied to its matter.
 		Assert.Equal([("m1", "Trial", new DateTime(2024, 6, 1)), ("m2", "Hearing", new DateTime(2024, 7, 1))], (await Rows<CalendarEntryPacket>()).Select(x => (x.Id, x.Final.Subject, x.Final.Date.From!.Value.DateTime)).Order());
 		Assert.Equal([("d1", "m1"), ("d2", "m2")], (await Rows<CalendarEntryCategoryParticipatingEntityPacket>()).Select(x => (x.Final.CalendarEntryCategory.Id, x.Final.Participant.Id)).Order());
 		Assert.Equal(["Hearing", "Trial"], (await Rows<CalendarEntryCategoryPacket>()).Select(x => x.Final.Subject).Order());
+		Assert.Equal([("m1", "42"), ("m2", "43")], (await Rows<CalendarEntryRelatedEntityPacket>()).Select(x => (x.Final.CalendarEntry.Id, x.Final.RelatedTo.Id)).Order());
 
 		Assert.Equal([("ip1", "P-1", "42", "2"), ("ip2", "P-2", "43", "1")], (await Rows<InsurancePolicyPacket>()).Join(await Rows<InsurancePolicyRelatedEntityPacket>(), x => x.Id, x => x.Final.InsurancePolicy.Id, (x, y) => (Id: x.Id, x.Final.ReferenceCode, Matter: y.Final.RelatedTo.Id))
 			.Join(await Rows<InsurancePolicyParticipatingEntityPacket>(), x => x.Id, x => x.Final.InsurancePolicy.Id, (x, y) => (x.Id, x.ReferenceCode, x.Matter, y.Final.Participant.Id)).Order());
