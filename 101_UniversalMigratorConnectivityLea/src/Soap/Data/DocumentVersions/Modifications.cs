@@ -1,5 +1,7 @@
 #nullable disable
 
+using System.Collections.Generic;
+
 using System.Xml.Serialization;
 
 namespace UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.DocumentVersions;
@@ -8,8 +10,8 @@ namespace UniversalMigrator.Connectivity.LeapDesktop.Soap.Data.DocumentVersions;
 public record Modifications : System.DisplayRecord
 {
     /// <summary>
-    /// A single member, so only one Modification element is mapped.
+    /// No wrapper element: every Modification element under the root is kept, in order.
     /// </summary>
     [XmlElement(ElementName = "Modification")]
-    public Modification Modification { get; init; }
+    public List<Modification> Modification { get; init; }
 }
