@@ -17,7 +17,7 @@ internal class MatterAgent : Agent<Client, Include_Any>
   required public Include_MatterParticipatingUser Include_MatterParticipatingUser { protected get; init; }
   /// <summary>
   /// An unparseable or missing status falls back to Open, while the participant uses CreateIfValid
-  /// so a client without a work user yields no participant.
+  /// so a client without an attorney user yields no participant.
   /// </summary>
   protected override async IAsyncEnumerable<object> ConvertItemAsync(Client Input, QueryExtractorInputContext InputContext)
   {
@@ -53,7 +53,7 @@ internal class MatterAgent : Agent<Client, Include_Any>
           Participant =
           {
             Type = MigrationDbContextTables.UserPacket,
-            Id = Input.Matter_User_Work,
+            Id = Input.Matter_User_Atty,
             Role = CustomFieldDefinitionPacketNames.ResponsibleAttorney
           }
         }

@@ -18,13 +18,13 @@ public sealed class ExtractLanneLixTests : IDisposable
 
 	public void Dispose() => Store.Dispose();
 
-	private static Legacy.Client Client(long Id, string First, string Last, string HomePhone, string WorkPhone, string Email, string PracticeArea, string WorkUser) => new()
+	private static Legacy.Client Client(long Id, string First, string Last, string HomePhone, string WorkPhone, string Email, string PracticeArea, string WorkUser, string Attorney = "") => new()
 	{
 		Id = Id, Client_Name_First = First, Client_Name_Middle = "", Client_Name_Last = Last, Client_Address_Street1 = Email == "" ? "" : "1 Main St", Client_Address_Street2 = "",
 		Client_Address_City = Email == "" ? "" : "Austin", Client_Address_Region = "", Client_Address_PostalCode = "", Client_Phone_Home_Number = HomePhone, Client_Phone_Home_Extension = "",
 		Client_Phone_Work_Number = WorkPhone, Client_Phone_Work_Extension = "", Client_Phone_Other_Number = "", Client_Phone_Other_Extension = "", Client_Email = Email,
 		Client_SSN = "", Client_DriversLicense = "", Client_Gender = "", Client_Occupation = "", Client_Marital_Status = "", Client_Date_Of_Birth = null,
-		Matter_Status = "", Matter_PracticeArea = PracticeArea, Matter_DisplayNumber = $"M-{Id}", Matter_Description = $"{Last} matter", Matter_User_Work = WorkUser, Matter_User_Atty = WorkUser,
+		Matter_Status = "", Matter_PracticeArea = PracticeArea, Matter_DisplayNumber = $"M-{Id}", Matter_Description = $"{Last} matter", Matter_User_Work = WorkUser, Matter_User_Atty = Attorney,
 		Matter_Document_Path = "", Matter_Opened_At = new DateTime(2024, 1, 2), Matter_Closed_At = null,
 	};
 
@@ -35,7 +35,7 @@ public sealed class ExtractLanneLixTests : IDisposable
 			// A client without a practice area or a work user (the harmless mistake) still makes
 			// its contact and matter. The phone ids' postfixes are in the hidden table too (empty
 			// here), so each client has one number.
-			{ (Connection, Type, Token) => new[] { Client(10, "Bo", "Ray", "555-0111", "", "bo@ray.test", "Family", "AL"), Client(11, "Cy", "Dow", "", "555-0122", "", "", "") }.ToAsyncEnumerable() },
+			{ (Connection, Type, Token) => new[] { Client(10, "Bo", "Ray", "555-0111", "", "bo@ray.test", "Family", "AL", "BR"), Client(11, "Cy", "Dow", "", "555-0122", "", "", "") }.ToAsyncEnumerable() },
 			{ (Connection, Type, Token) => new Legacy.LawyerUser[] { new() { Id = "AL", Name = "Ann Lee", Email = "", IsActive = false }, new() { Id = "BR", Name = "Bob Ray", Email = "bob@firm.test", IsActive = true } }.ToAsyncEnumerable() },
 			{ (Connection, Type, Token) => new Legacy.User[] { new() { Id = "AL", Name = "Ann Marie Lee", Email = "ann@lee.test", IsActive = true }, new() { Id = "CD", Name = "Cy Dee", Email = "", IsActive = false } }.ToAsyncEnumerable() },
 		};
@@ -64,6 +64,7 @@ public sealed class ExtractLanneLixTests : IDisposable
 		// Each client's one matter shares its id; a blank status is open (active).
 		Assert.Equal([("10", PacketStatus.Active, "M-10", "10", "Family"), ("11", PacketStatus.Active, "M-11", "11", "")],
 			(await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Status, x.Final.ReferenceCode, x.Final.ClientContact.Id, x.Final.PracticeArea.Id)).Order());
-		Assert.Equal([("10", "AL")], (await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id)));
+		// The responsible attorney is the client's attorney, not its work user.
+		Assert.Equal([("10", "BR")], (await Context.DbSet<MatterParticipatingEntityPacket>().ToListAsync()).Select(x => (x.Final.Matter.Id, x.Final.Participant.Id)));
 	}
 }
