@@ -25,11 +25,12 @@ class TimeActivityAgent
 			var InvoiceId = Input.Invoice_Id.ZeroIsNull();
 			var UserId = Input.User_Id.ZeroIsNull();
 			var ActivityId = Input.Activity_Id.ZeroIsNull();
-			// Duration comes only from the override hour and minute fields; missing parts count as
-			// zero, so 1 hour and 30 minutes gives 1.5 hours.
+			// Duration comes from the override hour and minute fields when the entry is flagged as
+			// overridden, else from the total ones; missing parts count as zero, so 1 hour and 30
+			// minutes gives 1.5 hours.
 			var TotalDuration = TimeSpans.Zero
-				+ TimeSpan.FromHours(Input.OverrideTotalHour ?? 0)
-				+ TimeSpan.FromMinutes(Input.OverrideTotalMinute ?? 0);
+				+ TimeSpan.FromHours((Input.IsOverrideTotalTime ? Input.OverrideTotalHour : Input.TotalHour) ?? 0)
+				+ TimeSpan.FromMinutes((Input.IsOverrideTotalTime ? Input.OverrideTotalMinute : Input.TotalMinute) ?? 0);
 			// The override rate replaces the standard rate only when the entry is flagged as
 			// overridden.
 			var HourlyRate = Input.IsOverrideRate ? Input.OverrideRate : Input.Rate;

@@ -89,7 +89,7 @@ public sealed class ExtractEBillityTests : IDisposable
 				("09_time_activity.csv", """
 					TimeEntry_Id,Client_Id,Project_Id,Activity_Id,User_Id,TimeEntryDate,WorkerName,ClientName,ProjectName,Activity,InternalDescription,InvoiceDescription,BillableType,FromHour,FromMinute,ToHour,ToMinute,LaborHour,LaborMinute,TravelHour,TravelMinute,TotalHour,TotalMinute,IsOverrideTotalTime,OverrideTotalHour,OverrideTotalMinute,Rate,IsOverrideRate,OverrideRate,FlatFeeAmount,AwardAmount,ContingencyAmount,IsBillable,ExcludeFromInvoice,IsBilled,Invoice_Id,InsertedDate,UpdatedDate
 					70,20,30,1,1,2024-02-05,,,,,,Drafted lease,,,,,,,,,,,,1,1,30,200,0,0,0,0,0,1,0,1,60,2024-02-05,2024-02-05
-					71,21,31,2,2,2024-02-06,,,,,,Reviewed will,,,,,,,,,,,,1,0,45,200,1,100,0,0,0,1,0,0,0,2024-02-06,2024-02-06
+					71,21,31,2,2,2024-02-06,,,,,,Reviewed will,,,,,,,,,,0,45,0,,,200,1,100,0,0,0,1,0,0,0,2024-02-06,2024-02-06
 					"""),
 				("10_user.csv", """
 					User_Id,FirstName,MiddleName,LastName,Email,AddressLine1,AddressLine2,City,State,PostalCode,IsActive,InsertedDate,UpdatedDate
@@ -174,7 +174,7 @@ public sealed class ExtractEBillityTests : IDisposable
 			(await Context.DbSet<MatterPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Subject, x.Final.Status, x.Final.ClientContact.Id)).Order());
 
 		// Time and expenses stand under their matters, with their invoice (none when unbilled), user
-		// and template; an overridden rate and time are the ones billed.
+		// and template; an overridden rate and time are the ones billed, else the entry's own.
 		Assert.Equal([("70", "30", TimeSpan.FromMinutes(90), 200m, 300m, "60", "1", "1"), ("71", "31", TimeSpan.FromMinutes(45), 100m, 75m, "", "2", "2")],
 			(await Context.DbSet<TimeActivityPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Parent.Id, x.Final.Duration, x.Final.HourlyRate, x.Final.Total.Override, x.Final.ArInvoice.Id, x.Final.User.Id, x.Final.TimeActivityTemplate.Id)).Order());
 		Assert.Equal([("50", "30", 20m, "60", "1"), ("51", "31", 35m, "", "2")],
