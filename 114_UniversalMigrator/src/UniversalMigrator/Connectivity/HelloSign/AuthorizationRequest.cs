@@ -4,7 +4,7 @@ using System.Text;
 namespace UniversalMigrator.Connectivity.HelloSign;
 
 /// <summary>
-/// Sign-in grant fields; the member names double as the wire keys written by ToDictionary.
+/// Sign-in grant fields; ToDictionary writes them under the OAuth field names.
 /// </summary>
 public record AuthorizationRequest : DisplayRecord
 {
@@ -25,15 +25,15 @@ public record AuthorizationRequest : DisplayRecord
         // Blank or null members are left out entirely, so an empty request yields an empty
         // dictionary rather than keys with empty values.
         if (Application_Key.IsNotBlank())
-            Result[nameof(Application_Key)] = Application_Key.Coalesce();
+            Result["client_id"] = Application_Key.Coalesce();
         if (Application_Secret.IsNotBlank())
-            Result[nameof(Application_Secret)] = Application_Secret.Coalesce();
+            Result["client_secret"] = Application_Secret.Coalesce();
         if (Application_RedirectUri.IsNotBlank())
-            Result[nameof(Application_RedirectUri)] = Application_RedirectUri.Coalesce();
+            Result["redirect_uri"] = Application_RedirectUri.Coalesce();
         if (Grant_Type.IsNotBlank())
-            Result[nameof(Grant_Type)] = Grant_Type.Coalesce();
+            Result["grant_type"] = Grant_Type.Coalesce();
         if (Code.IsNotBlank())
-            Result[nameof(Code)] = Code.Coalesce();
+            Result["code"] = Code.Coalesce();
 
         return Result;
     }

@@ -19,12 +19,12 @@ public static class AuthorizationUrl
         var Result = String.Empty;
 
         if (Shard != null && Key.IsNotBlank() && RedirectUri.IsNotBlank())
-            Result = Shard.AppHost.AbsoluteUri(nameof(AuthorizationRequest.Grant_Type).AsUriSegment(), new (String Name, String Value)[]
+            Result = Shard.AppHost.AbsoluteUri("oauth/authorize", new (String Name, String Value)[]
             {
-                ("Response_Type", nameof(AuthorizationRequest.Code)),
-                (nameof(AuthorizationRequest.Application_Key), Key ?? String.Empty),
-                (nameof(AuthorizationRequest.Application_RedirectUri), RedirectUri ?? String.Empty),
-                (nameof(State), State ?? String.Empty),
+                ("response_type", "code"),
+                ("client_id", Key ?? String.Empty),
+                ("redirect_uri", RedirectUri ?? String.Empty),
+                ("state", State ?? String.Empty),
             });
 
         return Result;
