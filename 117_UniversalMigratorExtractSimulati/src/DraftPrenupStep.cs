@@ -25,7 +25,7 @@ public class DraftPrenupStep : ScenarioStep
         var build = matter.Schedule(
             "The paralegal drafts the first version ' populates property schedules, support provisions, waivers, and disclosure elections from the firm's template and the matter's terms",
             tenths: 6,
-            required: [attorney],
+            required: [paralegal],
             notBefore: research.TillDate);
 
         // A failed Intelligence check adds a six-day revision and replaces build. Client review
@@ -49,7 +49,7 @@ public class DraftPrenupStep : ScenarioStep
             var inHouse = matter.Schedule(
                 "The paralegal distributes the draft to the prospective spouse's side, documents the comments, and opens the master negotiation log",
                 tenths: 2,
-                required: [attorney],
+                required: [paralegal],
                 notBefore: accepted.TillDate);
 
             return At(OnDrafted, inHouse.TillDate);

@@ -18,8 +18,7 @@ namespace UniversalMigrator.Extract.Simulation.AI
 
             var filing = matter.Schedule(FilePetitionStepResource.file_with_court_subject, 3, [paralegal]);
             matter.Charge(filing, FilePetitionStepResource.filing_fee_description, 1, 250);
-            // Two filing receipts are added with the same title, folder and appointment.
-            matter.AddDocument(Folders.Pleadings, DocumentCategories.Form, FilePetitionStepResource.filing_receipt_title, paralegal, filing);
+            // One filing receipt is added to the pleadings for the filing.
             matter.AddDocument(Folders.Pleadings, DocumentCategories.Form, FilePetitionStepResource.filing_receipt_title, paralegal, filing);
 
             if (matter.Firm.Dice.Check(paralegal.Dexterity, 5))
