@@ -86,7 +86,12 @@ internal partial record InvoiceItem : AuditRecord<long>
                                 WorkItemEntryId,
                                 DisplayOrder,
                                 ReferenceCode,
-                                ReferenceDate
+                                ReferenceDate,
+                                UniqueID,
+                                CreatedOn,
+                                LastUpdatedOn,
+                                CreatedBy,
+                                LastUpdatedBy
                             FROM Storage.InvoiceItem";
         // Streams one InvoiceItem per row. Cancellation flows through Token.
         return LegacyParser.ListAsync(ConnectionString, ConnectionType, Parser, SQL, Token);
