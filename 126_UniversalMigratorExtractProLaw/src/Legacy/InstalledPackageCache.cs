@@ -32,7 +32,7 @@ internal class InvoiceImageFolderSettingCache : AsyncValue<Setting>
     /// <summary>
     /// Yields null when the setting is absent rather than throwing.
     /// </summary>
-    protected override async Task<Setting> GetValueAsync() => Settings.ByIds["Invoice_Image_Folder"].FirstOrDefault();
+    protected override async Task<Setting> GetValueAsync() => Settings.ByIds[new List<string> { string.Empty, "Invoice_Image_Folder" }.JoinDot()].FirstOrDefault();
 }
 
 internal class TabDefinitionCache : LegacyDatabaseDictionary<LegacyDatabase, string, TabDefinition>

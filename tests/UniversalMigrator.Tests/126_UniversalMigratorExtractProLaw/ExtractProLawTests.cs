@@ -226,7 +226,9 @@ public sealed class ExtractProLawTests : IDisposable
 		// contact; invoice documents under their matter.
 		Assert.Equal(["D7 Complaint.pdf /Pleading/ M1", "D8 Letter.docx /Correspondence/Complaint/ C3", "InvoiceDocument,L1,mm_mat_Matter,M1 Invoice-101.pdf /Invoice/ M1", "InvoiceDocument,L2,mm_mat_Matter,M2 Invoice-102.pdf /Invoice/ M2"],
 			await Rows<DocumentFilePacket>(x => $"{x.Id} {x.Final.File.Name}{x.Final.File.Extension} {x.Final.Folder.RelativePath} {x.Final.Parent.Id}"));
-		Assert.Equal([@"D7 C:\docs\complaint.pdf", @"D8 C:\docs\letter.docx"], (await Rows<DocumentFileVersionPacket>(x => $"{x.Final.DocumentFile.Id} {x.Final.Content.FromPath}")).Take(2));
+		// An invoice's file is in the invoice image folder of the settings.
+		Assert.Equal([@"D7 C:\docs\complaint.pdf", @"D8 C:\docs\letter.docx", @"InvoiceDocument,L1,mm_mat_Matter,M1 \\server\invoices\inv101.pdf", @"InvoiceDocument,L2,mm_mat_Matter,M2 \\server\invoices\inv102.pdf"],
+			await Rows<DocumentFileVersionPacket>(x => $"{x.Final.DocumentFile.Id} {x.Final.Content.FromPath}"));
 		Assert.Equal(["Correspondence", "Pleading"], await Rows<DocumentCategoryPacket>(x => x.Id));
 
 		// Custom field definitions (of contacts, of a custom table) with a picklist's presets, and
