@@ -262,40 +262,39 @@ internal class DocumentFileAgent : Agent<DocumentJson, Include_Any>
                     // the output.
                     yield return WithMeta(VOutput, Input).Create();
                 }
+            }
 
-                // Custom field values are exported only when versions are also enabled, since this
-                // check sits inside the version block.
-                if (Include_DocumentFileCustomFieldValue.IsEnabled(defaultValue: false))
+            // Custom field values have their own include, apart from the versions.
+            if (Include_DocumentFileCustomFieldValue.IsEnabled(defaultValue: false))
+            {
+                if (Input.Custom_Field_Values is not null)
                 {
-                    if (Input.Custom_Field_Values is not null)
+                    foreach (CustomFieldValueJson CFValue in Input.Custom_Field_Values)
                     {
-                        foreach (CustomFieldValueJson CFValue in Input.Custom_Field_Values)
-                        {
-                            // The id pairs document id and field id, so a missing field gives an
-                            // id ending in "_".
-                            string? CFValueId = $"{Input.Id}_{CFValue.Custom_Field?.Id}";
+                        // The id pairs document id and field id, so a missing field gives an
+                        // id ending in "_".
+                        string? CFValueId = $"{Input.Id}_{CFValue.Custom_Field?.Id}";
 
-                            Frame<CustomFieldValuePacket> CFVOutput = new();
+                        Frame<CustomFieldValuePacket> CFVOutput = new();
 
-                            CFVOutput.Original.Id = CFValueId;
-                            // Falls back to the field id when the field has no name.
-                            CFVOutput.Original.Field_Name = CFValue.Custom_Field?.Name ?? CFValue.Custom_Field?.Id.ToString();
-                            // The first non-null of text, decimal and date value is used, so a
-                            // field with both text and date exports the text.
-                            CFVOutput.Original.Field_Value = CFValue.Value ?? CFValue.Decimal_Value?.ToString() ?? CFValue.Date_Value?.ToString();
-                            CFVOutput.Original.Field_Type = CFValue.Custom_Field?.Field_Type;
-                            CFVOutput.Original.Subject_Id = $"{Input.Id}";
-                            CFVOutput.Original.Subject_Type = "Document";
+                        CFVOutput.Original.Id = CFValueId;
+                        // Falls back to the field id when the field has no name.
+                        CFVOutput.Original.Field_Name = CFValue.Custom_Field?.Name ?? CFValue.Custom_Field?.Id.ToString();
+                        // The first non-null of text, decimal and date value is used, so a
+                        // field with both text and date exports the text.
+                        CFVOutput.Original.Field_Value = CFValue.Value ?? CFValue.Decimal_Value?.ToString() ?? CFValue.Date_Value?.ToString();
+                        CFVOutput.Original.Field_Type = CFValue.Custom_Field?.Field_Type;
+                        CFVOutput.Original.Subject_Id = $"{Input.Id}";
+                        CFVOutput.Original.Subject_Type = "Document";
 
-                            CFVOutput.Source.Content = Serialize(CFValue);
+                        CFVOutput.Source.Content = Serialize(CFValue);
 
-                            CFVOutput.References.Add(new ParentPacket { Document_Id = ItemId });
+                        CFVOutput.References.Add(new ParentPacket { Document_Id = ItemId });
 
-                            CFVOutput.Tags = Output.Tags;
+                        CFVOutput.Tags = Output.Tags;
 
-                            // The id is passed as a missing field for these packets.
-                            yield return WithMeta(CFVOutput, CFValue, MissingFields.Id).Create();
-                        }
+                        // The id is passed as a missing field for these packets.
+                        yield return WithMeta(CFVOutput, CFValue, MissingFields.Id).Create();
                     }
                 }
             }

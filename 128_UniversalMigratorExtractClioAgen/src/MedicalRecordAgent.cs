@@ -13,11 +13,7 @@ internal class MedicalRecordAgent :
 {
 
     public required Include_CustomObjectInstance Include_CustomObjectInstance { protected get; init; }
-    /// <summary>
-    /// Declared with the matter include type but read as the contact toggle, so it is a separate
-    /// property from the matter one below.
-    /// </summary>
-    public required Include_CustomObjectInstanceRelatedMatter Include_CustomObjectInstanceRelatedContact { protected get; init; }
+    public required Include_CustomObjectInstanceRelatedContact Include_CustomObjectInstanceRelatedContact { protected get; init; }
     public required Include_CustomObjectInstanceRelatedMatter Include_CustomObjectInstanceRelatedMatter { protected get; init; }
     public required Common.Clio.Agents.MedicalRecordApiCache Cache { protected get; init; }
 

@@ -44,10 +44,11 @@ public sealed class ExtractClioTests : IDisposable
 	/// documents with their uploaded versions and comments, templates, invoices with their PDFs,
 	/// payments and allocations, billed and unbilled activities, trust balances, snippets, damages
 	/// and medical records. A blank phone number is left out; an entry on a calendar with no
-	/// creator is kept deleted beside an error that says so.
+	/// creator is kept deleted beside an error that says so. With versions and matter links off,
+	/// documents keep their values and medical records their provider links.
 	/// </summary>
-	[Fact]
-	public async Task Extract_EveryKind_StoresEachRecordWithItsLinks()
+	[Theory, InlineData(false), InlineData(true)]
+	public async Task Extract_EveryKind_StoresEachRecordWithItsLinks(bool SomeOff)
 	{
 		const string At = "\"created_at\":\"2024-03-01T09:00:00+00:00\",\"updated_at\":\"2024-03-02T09:00:00+00:00\"";
 		foreach (var (Path, Records) in new Dictionary<string, string>
@@ -89,7 +90,7 @@ public sealed class ExtractClioTests : IDisposable
 			["client_portals"] = """{"id":431,"matter":{"id":9},"participants":[{"participant":{"id":7,"type":"Contact"}},{"participant":{"id":1,"type":"User"}},{"participant":{"id":1,"type":"Contact"}}]},{"id":432,"matter":{"id":10},"participants":[{"participant":{"id":8,"type":"Contact"}}]}""",
 			["client_portals/431/client_portal_messages"] = $$"""{"id":441,"body":"Uploaded the will","sender":{"id":7,"type":"Contact"},{{At}}},{"id":442,"body":"Thanks","sender":{"id":1,"type":"User"},{{At}}}""",
 			["client_portals/432/client_portal_messages"] = $$"""{"id":443,"body":"Lease attached","sender":{"id":8,"type":"Contact"},{{At}}}""",
-			["medical_records_details"] = """{"id":221,"description":"Hospital","matter":{"id":9}},{"id":222,"description":"Physio","matter":{"id":10}}""",
+			["medical_records_details"] = """{"id":221,"description":"Hospital","matter":{"id":9},"medical_provider":{"id":7}},{"id":222,"description":"Physio","matter":{"id":10}}""",
 		})
 			Service.Listings[$"/api/v4/{Path}"] = Records;
 		Service.Files["/api/v4/document_templates/341/download"] = "Dear";
@@ -97,13 +98,20 @@ public sealed class ExtractClioTests : IDisposable
 		Service.Files["/bills/241.pdf"] = "%PDF bill 1001";
 		Service.Files["/bills/242.pdf"] = "%PDF bill 1002";
 
-		await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions
+		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
 			Authorization_ApiClients = new() { Enabled = true, Value = [Service.Connect()] },
 			Include_DocumentContent = new() { Enabled = true, Value = Cache },
-		}), Store, new RunLog());
+		});
+		await EngineRun.RunAsync(SomeOff ? Options with { Include_DocumentFileVersion = new(), Include_CustomObjectInstanceRelatedMatter = new() } : Options, Store, new RunLog());
 
 		using var Context = Store.Connect();
+		if (SomeOff)
+		{
+			Assert.Equal(["321_5", "322_6"], (await Rows(Context, (Frame<CustomFieldValuePacket> x) => x.Id)).Where(x => x.Contains('_') && x.Contains('-') == false));
+			Assert.Equal([("1223,221", "7")], (await Rows(Context, (Frame<CustomObjectInstanceRelatedEntityPacket> x) => (x.Final.CustomObjectInstance.Id, x.Final.RelatedTo.Id))).Where(x => x.Item1.StartsWith("1223")));
+			return;
+		}
 		const string Contact = "mm_cnt_Contact", Matter = "mm_mat_Matter", User = "mm_usr_User";
 		Assert.Equal([("1", "Ann", "Lee", "ann@firm.test", UserPacketKind.Internal), ("2", "Bo", "Ray", "bo@firm.test", UserPacketKind.Internal), ("501", "Cy", "Dow", "cy@portal.test", UserPacketKind.External), ("502", "", "", "info@portal.test", UserPacketKind.External)],
 			await Rows(Context, (Frame<UserPacket> x) => (x.Id, x.Final.FirstName, x.Final.LastName, x.Final.Email, x.Final.Kind)));
@@ -207,9 +215,10 @@ public sealed class ExtractClioTests : IDisposable
 		Assert.Equal([("10,202", "10", 50m), ("7,202", "7", 500m), ("8,202", "8", 200m), ("9,202", "9", 250m)], await Rows(Context, (Frame<GlActivityPacket> x) => (x.Id, x.Final.Parent.Id, x.Final.Amount)));
 		Assert.Equal([("191", "tyvm", true), ("192", "asap", false)], await Rows(Context, (Frame<TextSnippetPacket> x) => (x.Id, x.Final.ReferenceCode, x.Final.WholeWord)));
 		Assert.Equal([("191", "1"), ("192", "1")], await Rows(Context, (Frame<TextSnippetAssignedToEntityPacket> x) => (x.Final.TextSnippet.Id, x.Final.AssignedTo.Id)));
-		// Damages and medical records are instances of their own custom objects, each under its matter.
+		// Damages and medical records are instances of their own custom objects, each under its matter
+		// (and a medical record with its provider).
 		Assert.Equal([("1223,221", "Hospital"), ("1223,222", "Physio"), ("1234,211", "Pain"), ("1234,212", "Wages")], await Rows(Context, (Frame<CustomObjectInstancePacket> x) => (x.Id, x.Final.Description)));
-		Assert.Equal([("1223,221", "9"), ("1223,222", "10"), ("1234,211", "9"), ("1234,212", "10")], await Rows(Context, (Frame<CustomObjectInstanceRelatedEntityPacket> x) => (x.Final.CustomObjectInstance.Id, x.Final.RelatedTo.Id)));
+		Assert.Equal([("1223,221", "7"), ("1223,221", "9"), ("1223,222", "10"), ("1234,211", "9"), ("1234,212", "10")], await Rows(Context, (Frame<CustomObjectInstanceRelatedEntityPacket> x) => (x.Final.CustomObjectInstance.Id, x.Final.RelatedTo.Id)));
 		Assert.Equal([("1", 0m), ("2", 200m)], await Rows(Context, (Frame<RateClassParticipatingEntityPacket> x) => (x.Final.Participant.Id, x.Final.HourlyRate)));
 	}
 }
