@@ -57,6 +57,7 @@ namespace Framework.Windows.Wpf.Controls
             // The selection is matched by name because the fresh objects are new instances. If the
             // old name is no longer listed, the selection becomes null.
             DatabasesSelected = N.Where(x => x.Name.AsText().Equals(SelectedItem?.Name)).FirstOrDefault();
+            PART_ListDatabases!.SelectedItem = DatabasesSelected;
             foreach (var x in L)
             {
                 Databases.Remove(x);
@@ -71,14 +72,11 @@ namespace Framework.Windows.Wpf.Controls
             var L = new List<DatabaseJson>();
             try
             {
-                // Namespace, user and password are cleared so that the listing uses only the
-                // server part of the edited string, whatever the user has typed in the other
-                // fields.
+                // The namespace is cleared so that the listing does not depend on the namespace
+                // typed in the edited string; the server and the login are kept.
                 var csb = new CacheConnectionStringBuilder(ConnectionString)
                 {
                     Namespace = "",
-                    User = "",
-                    Password = "",
                 };
 
                 var h = new InterSystemsCacheHelper();

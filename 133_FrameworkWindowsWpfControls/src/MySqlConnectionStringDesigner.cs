@@ -209,6 +209,7 @@ public class MySqlConnectionStringDesigner : ConnectionStringDesignerBase
 
         // Restore
         this.DatabasesSelected = Databases_New.Where(x => x.Name.AsText().Equals(SelectedItem?.Name)).FirstOrDefault();
+        this.PART_ListDatabases.SelectedItem = this.DatabasesSelected;
         foreach (var item in Databases_Old)
         {
             this.Databases.Remove(item);

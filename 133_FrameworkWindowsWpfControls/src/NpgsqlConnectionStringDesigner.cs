@@ -262,6 +262,7 @@ public class NpgsqlConnectionStringDesigner : ConnectionStringDesignerBase {
         // The selection is kept by name. If there was no selection, or the name is no longer in
         // the new results, the selection becomes null.
         DatabasesSelected = d.Where( x => x.Name.AsText().Equals( SelectedItem?.Name ) ).FirstOrDefault();
+        PART_ListDatabases!.SelectedItem = DatabasesSelected;
         foreach ( var x in y ) {
             Databases.Remove( x );
         }

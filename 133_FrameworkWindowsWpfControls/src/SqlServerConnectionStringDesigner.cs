@@ -237,6 +237,7 @@ namespace Framework.Windows.Wpf.Controls
             // The listing makes new objects, so the earlier choice is found again by name. If that
             // name is gone, the selection becomes null.
             this.DatabasesSelected = d.Where(x => x.Name.AsText().Equals(SelectedItem?.Name)).FirstOrDefault();
+            this.PART_ListDatabases!.SelectedItem = this.DatabasesSelected;
 			foreach (var x in y)
 			{
 				this.Databases.Remove(x);
