@@ -20,8 +20,9 @@ internal class BankAccountAgent
             QueryExtractorInputContext InputContext
         )
     {
-        // The legacy id is used as text so the packet id matches the source record one to one.
-        var id = $"{Input.Id}";
+        // The id comes from the shared bank account helper, so the references that other agents
+        // build with it find this packet.
+        var id = GetBankAccountId(Input.Id);
 
         if (Include_GlBankAccount.IsEnabled())
         {

@@ -239,6 +239,8 @@ public sealed class ExtractOmegaTests : IDisposable
 		Assert.Equal(7, Values.Count);
 
 		Assert.Equal(["OPER", "TRUST"], (await Context.DbSet<GlBankAccountPacket>().ToListAsync()).Select(x => x.Final.ReferenceCode).Order());
+		// The bank accounts are keyed as the trust activities name them.
+		Assert.Equal(["BankAccount,1", "BankAccount,2"], (await Context.DbSet<GlBankAccountPacket>().ToListAsync()).Select(x => x.Id).Order());
 		Assert.Equal([("G1", PacketStatus.Draft), ("G2", PacketStatus.WrittenOff)], (await Context.DbSet<GlCategoryPacket>().ToListAsync()).Select(x => (x.Id, x.Final.Status)).Order());
 		Assert.Equal(["Refund", "Retainer"], (await Context.DbSet<GlTransactionPacket>().ToListAsync()).Select(x => x.Final.Description).Order());
 		Assert.Equal([("M1", 500m, "BankAccount,1"), ("M2", -200m, "BankAccount,1")], (await Context.DbSet<GlActivityPacket>().ToListAsync()).Select(x => (x.Final.Parent.Id, x.Final.Amount, x.Final.GlBankAccount.Id)).Order());
