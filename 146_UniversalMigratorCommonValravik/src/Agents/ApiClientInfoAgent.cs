@@ -30,7 +30,7 @@ public class ApiClientInfoAgent : ApiClientInfoAgent<UserGetJson, ApiClient, Api
         {
             AgentLogger.AuthenticationError_DifferentShards();
         }
-        else if (ValidApiClients.ByClient.Values.Select(x => x.Id).Distinct().ToList().Count > 1)
+        else if (ValidApiClients.ByClient.Keys.Select(x => x.Shard.Name).Distinct(StringComparer.InvariantCultureIgnoreCase).ToList().Count > 1)
         {
             AgentLogger.AuthenticationError_DifferentOrganizations();
         }

@@ -103,7 +103,8 @@ public sealed class ExtractValravikTests : IDisposable
 		{
 			var Path = System.Text.RegularExpressions.Regex.Replace(Uri.UnescapeDataString(Request.RequestUri!.PathAndQuery), "/{2,}", "/");
 			var Sent = Request.Content is null ? "" : await Request.Content.ReadAsStringAsync(Token);
-			var Body = Answers.GetValueOrDefault(Path) ?? (Path.StartsWith("/Matter/List") || Path.StartsWith("/Tasks/List") ? """{"Payload":[]}""" : Path.EndsWith("/continuation/") ? "{}" : Path == "/CalendarEntry/ListInPeriod" ? Period(Sent) : "[]");
+			// The second sign-in's token is Bob's.
+			var Body = Path == "/ValravikV1/Me" && Request.Headers.Authorization?.Parameter == "token-2" ? """{"Id":"u2"}""" : Answers.GetValueOrDefault(Path) ?? (Path.StartsWith("/Matter/List") || Path.StartsWith("/Tasks/List") ? """{"Payload":[]}""" : Path.EndsWith("/continuation/") ? "{}" : Path == "/CalendarEntry/ListInPeriod" ? Period(Sent) : "[]");
 			return new(HttpStatusCode.OK) { Content = new StringContent(Body, Encoding.UTF8, "application/json") };
 		}
 	}
@@ -111,11 +112,11 @@ public sealed class ExtractValravikTests : IDisposable
 	/// <summary>
 	/// The client as a sign-in makes it, sending through the in-memory service.
 	/// </summary>
-	private static ApiClient Connect(Service Service)
+	private static ApiClient Connect(Service Service, string Token = "token-1")
 	{
 		var Sender = new HttpClient(Service).SendUsingHttpClient();
 		var Constructor = typeof(ApiClient).GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic).Single();
-		return (ApiClient)Constructor.Invoke([new Shard { Name = "Test", ApiHost = "api.valravik.test/", UiHost = "valravik.test" }, new ApiClientToken { Authorization = "token-1" }, Sender, Sender]);
+		return (ApiClient)Constructor.Invoke([new Shard { Name = "Test", ApiHost = "api.valravik.test/", UiHost = "valravik.test" }, new ApiClientToken { Authorization = Token }, Sender, Sender]);
 	}
 
 	[Fact]
@@ -123,7 +124,8 @@ public sealed class ExtractValravikTests : IDisposable
 	{
 		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
-			Authorization_ApiClients = new() { Enabled = true, Value = [Connect(new Service())] },
+			// Two users of the one firm are signed in.
+			Authorization_ApiClients = new() { Enabled = true, Value = [Connect(new Service()), Connect(new Service(), "token-2")] },
 			Include_CalendarEntry_DateRange = new() { Enabled = true, Value = new() { From = new DateTimeOffset(2024, 1, 1, 0, 0, 0, TimeSpan.Zero), Till = new DateTimeOffset(2025, 1, 1, 0, 0, 0, TimeSpan.Zero) } },
 		});
 
