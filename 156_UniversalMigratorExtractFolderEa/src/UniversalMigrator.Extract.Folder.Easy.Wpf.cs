@@ -287,9 +287,9 @@ Src = This.GetValueSource()!;
 ExtractException.Ignore();
 Logger?.Error(ExtractException);
 }
-// The first source in the list is the chosen one. With OnError_Path_Full set, Path_Name is added
+// The first source in the list is the chosen one. With OnError_Path_Full set, Path_Full is added
 // as a second source after it.
-var Srcs = new List<StringValueSource>{Src};if (This.OnError_Path_Full) Srcs.Add(StringValueSources.Path_Name);
+var Srcs = new List<StringValueSource>{Src};if (This.OnError_Path_Full) Srcs.Add(StringValueSources.Path_Full);
 var Setter = ExtractorActions.SetField(Field,[..Srcs]);Builder.Add(Setter);
 }
 }

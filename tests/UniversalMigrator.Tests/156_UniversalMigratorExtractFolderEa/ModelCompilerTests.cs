@@ -27,4 +27,15 @@ public class ModelCompilerTests
 		Assert.Equal(["Letters"], Letters.NewContext.RelativePath);
 		Assert.Equal("/root/Smith/Letters", Folder.Original.Id);
 	}
+
+	[Fact]
+	public void CodeTheParserCannotRead_FallsBackToTheFullPath()
+	{
+		var Form = new PathExtractorModel();
+		Form.Folder1.Type = EntityType.Client;
+		Form.Folder1.Extractor_Code.Option_Is_ClientMatter_Dash_Client = true;
+
+		var Client = Form.Compile().Folders[1].InvokeActions(PathExtractorContexts.Empty.ForChild("/root", "/root/Smith", true), null);
+		Assert.Equal("/root/Smith", Assert.IsType<Frame<ContactPacket>>(Assert.Single(Client.Frames)).Original.ReferenceCode);
+	}
 }
