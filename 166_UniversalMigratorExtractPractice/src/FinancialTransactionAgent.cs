@@ -27,7 +27,7 @@ internal class FinancialTransactionAgent : Agent<PaymentJson, Include_Any>
       var                                                      ACCOUNT_ID    = Input.Bank_Account?.Id ?? nameof(payment_id);
       string                                                   account_ref   = GetAccountOrContactId( Accounts, Contacts, Input.Account_Ref?.Id );
 
-      (string account_id, string account_type) = PolymorphicIds.FirstValidOrBlank( [ ( Input.Id ?? nameof(payment_id), MigrationDbContextTables.MatterPacket ),
+      (string account_id, string account_type) = PolymorphicIds.FirstValidOrBlank( [ ( Input.Matter_Ref?.Id,           MigrationDbContextTables.MatterPacket ),
                                                                                       ( account_ref,                      MigrationDbContextTables.ContactPacket ) ] );
       // The ledger transaction is emitted before its activity lines, so consumers can see the
       // transaction that the lines reference through GlTransaction.

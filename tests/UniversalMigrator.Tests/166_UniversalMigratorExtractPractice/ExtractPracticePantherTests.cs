@@ -50,7 +50,7 @@ public sealed class ExtractPracticePantherTests : IDisposable
 		["expense_activities"] = """[{"id":"ea1","matter_ref":{"id":"m1"},"billed_by_user_ref":{"id":"u1"},"expense_category_ref":{"id":"x1"},"amount":50},{"id":"ea2","matter_ref":{"id":"m2"},"billed_by_user_ref":{"id":"u2"},"expense_category_ref":{"id":"x2"},"amount":30}]""",
 		["flat_fee_activities"] = """[{"id":"fa1","matter_ref":{"id":"m1"},"billed_by_user_ref":{"id":"u1"},"item_ref":{"id":"i2"},"qty":1,"price":500},{"id":"fa2","matter_ref":{"id":"m2"},"billed_by_user_ref":{"id":"u2"},"item_ref":{"id":"i2"},"qty":2,"price":100}]""",
 		["bank_accounts"] = """[{"id":"b1","type":"Operating","name":"Operating"},{"id":"b2","type":"Trust","name":"Client trust"}]""",
-		["payments"] = """[{"id":"p1","account_ref":{"id":"a1"},"bank_account":{"id":"b1"},"payee":"Ann","number":42,"date":"2024-01-05T00:00:00Z","total_amount":100,"unapplied_amount":30,"refundedamount":10},{"id":"p2","account_ref":{"id":"a9"},"bank_account":{"id":"b2"},"number":43,"date":"2024-01-06T00:00:00Z","total_amount":50,"unapplied_amount":50}]""",
+		["payments"] = """[{"id":"p1","account_ref":{"id":"a1"},"matter_ref":{"id":"m1"},"bank_account":{"id":"b1"},"payee":"Ann","number":42,"date":"2024-01-05T00:00:00Z","total_amount":100,"unapplied_amount":30,"refundedamount":10},{"id":"p2","account_ref":{"id":"a9"},"bank_account":{"id":"b2"},"number":43,"date":"2024-01-06T00:00:00Z","total_amount":50,"unapplied_amount":50}]""",
 		["documents"] = """[{"id":"f1","name":"Contracts","is_folder":true},{"id":"d1","name":"Lease.v2.pdf","parent_id":"f1","is_folder":false,"created_at":"2024-01-05T10:00:00Z","description":"Signed lease","is_encrypted":true},{"id":"d2","name":"Notes.txt","parent_id":"f1","file_size":99},{"id":"d3","name":"Missing.docx"}]""",
 		["documents/d1"] = "lease text",
 		["documents/d2"] = "meeting notes",
@@ -128,6 +128,9 @@ public sealed class ExtractPracticePantherTests : IDisposable
 		Assert.Equal(["p1", "p2"], (await Rows<GlTransactionPacket>()).Select(x => x.Id));
 		Assert.Equal([("p1", GlActivityPacketKinds.Funds, -70m, "b1"), ("p1", GlActivityPacketKinds.Payment, 100m, "b1"), ("p1", GlActivityPacketKinds.Reversal, -10m, "b1"), ("p2", GlActivityPacketKinds.Payment, 50m, "b2")],
 			(await Rows<GlActivityPacket>()).Select(x => (x.Final.GlTransaction.Id, x.Final.Kind, x.Final.Amount, x.Final.GlBankAccount.Id)).Order());
+		// The lines are filed under the payment's matter, or, with none, its account's contact.
+		Assert.Equal([("p1", MigrationDbContextTables.MatterPacket, "m1"), ("p2", MigrationDbContextTables.ContactPacket, Contacts["Delta Inc"])],
+			(await Rows<GlActivityPacket>()).Select(x => (x.Final.GlTransaction.Id, x.Final.Parent.Type, x.Final.Parent.Id)).Distinct().Order());
 
 		// The folder entry is neither downloaded nor a document: it is the folder its documents name.
 		Assert.Equal(["documents/d1", "documents/d2", "documents/d3"], Service.Downloads.Order());
