@@ -14,6 +14,14 @@ namespace UniversalMigrator.Inject.Simulation.Agents
         public required Map_Id_To_Result<UserPacket, string> Users { protected get; init; }
         public required Map_Id_To_Result<MatterPacket, string> Matters { protected get; init; }
 
+        protected override IQueryable<Frame<MatterParticipatingEntityPacket>> ActionPlanBuilder_ApplyFilter(IQueryable<Frame<MatterParticipatingEntityPacket>> DbSet)
+        {
+            var Table = MigrationDbContextTables.GetTableNameForPacket<UserPacket>();
+
+            // Only user participants reach this agent; contact participants are MatterParticipatingContactAgent's.
+            return base.ActionPlanBuilder_ApplyFilter(DbSet).Where(x => x.Final.Participant.Type == Table);
+        }
+
         protected override Task<string> InjectItemAsync(Frame<MatterParticipatingEntityPacket> Input, ConcurrentInjectorAgent9Context Context)
         {
             // Results are unused; the lookups exist only to throw when the participant or matter

@@ -156,6 +156,9 @@ public sealed class InjectSimulationTests : IDisposable
 			Assert.Equal(2, Results.Count);
 			Assert.All(Results, x => Assert.Equal(x.Id, x.Result));
 		}
+		// A contact taking part in a matter is checked as a contact only, never looked up (and
+		// failed) among the users.
+		Assert.All(await Check.DbSet<MatterParticipatingEntityPacket>().Where(x => x.Id.StartsWith("mc")).ToListAsync(), x => Assert.DoesNotContain("No final c", x.History.Log));
 		// Each record whose reference has no result keeps no result and its own missing reference
 		// as its error.
 		foreach (var Kind in OrphanKinds)
