@@ -76,7 +76,7 @@ abstract class Agent<TData, TOptions>
     protected static AddressPacketLocation GetLocation(AddressType? Input) => Input switch
     {
         AddressType.Business => AddressPacketLocation.Physical,
-        AddressType.Home => AddressPacketLocation.Business,
+        AddressType.Home => AddressPacketLocation.Home,
         _ => AddressPacketLocation.Unknown
     };
 }

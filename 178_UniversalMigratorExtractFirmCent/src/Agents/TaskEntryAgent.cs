@@ -113,15 +113,22 @@ internal class TaskEntryAgent : Agent<JsonResponses.TaskJson, Include_Any>
         foreach (var matterId in Matters.ById.Keys)
         {
             JsonResponses.TaskResponseJson? response = default;
+            var startIndex = 0;
 
-            // Each matter is fetched once with a fixed first call of 100; tasks beyond that call
-            // are not requested here.
-            response = await apiClient.TaskEntries.ListAsync(matterId, "", "Recent", 0, 100).DefaultAwait();
+            // Each matter is fetched a page of 100 at a time, the next page starting after the
+            // tasks already read, while the service says it has more.
+            do
+            {
+                response = await apiClient.TaskEntries.ListAsync(matterId, "", "Recent", startIndex, 100).DefaultAwait();
 
-            // A null response or a null task list yields nothing for that matter and the loop
-            // moves on.
-            foreach (var result in (response?.Tasks).EmptyIfNull())
-                yield return result;
+                // A null response or a null task list yields nothing for that matter and the loop
+                // moves on.
+                foreach (var result in (response?.Tasks).EmptyIfNull())
+                    yield return result;
+
+                startIndex += response?.Tasks?.Count ?? 0;
+            }
+            while (response?.HasMore == true && response.Tasks?.Count > 0);
         }
     }
 }

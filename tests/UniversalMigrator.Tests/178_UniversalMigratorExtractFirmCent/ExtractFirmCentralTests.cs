@@ -50,6 +50,18 @@ public sealed class ExtractFirmCentralTests : IDisposable
 				""")! }.ToAsyncEnumerable();
 	}
 
+	/// <summary>
+	/// One matter, with a related party that has a home address (AddressType 1), as the service's
+	/// matter gives it.
+	/// </summary>
+	private sealed class Matters : MatterGetApiQuery
+	{
+		protected override IAsyncEnumerable<UniversalMigrator.Connectivity.FirmCentral.Matters.Item.MatterJson> GetValuesAsync(ApiClient ApiClient, CancellationToken Token) =>
+			new[] { ConfiguredJsonSerializers.Default.Deserialize<UniversalMigrator.Connectivity.FirmCentral.Matters.Item.MatterJson>("""
+				{"Id":"m-9","RelatedIdentities":[{"Id":"r1","Name":"Ann Lee","Addresses":[{"Id":"a1","AddressType":1,"City":"Austin"}]}]}
+				""")! }.ToAsyncEnumerable();
+	}
+
 	[Fact]
 	public async Task Extract_TimeEntries_WithTheirMatterUserAndTotal()
 	{
@@ -62,7 +74,7 @@ public sealed class ExtractFirmCentralTests : IDisposable
 		});
 
 		var Log = new RunLog();
-		await EngineRun.RunAsync(Options, Store, Log, x => x is UriFormatException, Results, new TimeEntries { ApiClients = Results, Cache = null!, Features = null! }, new Ledger { ApiClients = Results, Cache = null! });
+		await EngineRun.RunAsync(Options, Store, Log, x => x is UriFormatException, Results, new TimeEntries { ApiClients = Results, Cache = null!, Features = null! }, new Ledger { ApiClients = Results, Cache = null! }, new Matters { ApiClients = Results, Cache = null! });
 
 		using var Context = Store.Connect();
 		var Times = (await Context.DbSet<TimeActivityPacket>().ToListAsync()).OrderBy(x => x.Id).Select(x => (x.Id, x.Final.Parent.Id, x.Final.User.Id, $"{x.Final.Description}", x.Final.Duration, x.Final.Total.Override));
@@ -71,5 +83,7 @@ public sealed class ExtractFirmCentralTests : IDisposable
 		Assert.Equal([("a1b2", "m-7", "u-3", "Call with client", TimeSpan.FromHours(1.5), 300m), ("a1b3", "m-7", "u-3", "Filing", TimeSpan.FromHours(1), 100m)], Times);
 		// The opening balance and the transaction are activities of the account's ledger category.
 		Assert.Equal([(5m, "acc1"), (10m, "acc1")], (await Context.DbSet<GlActivityPacket>().ToListAsync()).Select(x => (x.Final.Amount, x.Final.GlCategory.Id)).Order());
+		// A related party's home address keeps the home location.
+		Assert.Equal([("Austin", AddressPacketLocation.Home)], (await Context.DbSet<PostalAddressPacket>().ToListAsync()).Select(x => (x.Final.City, x.Final.Location)));
 	}
 }
