@@ -210,7 +210,7 @@ class EventEntryAgent : DefinitionAgentBase<Include_Any>
 						{
 							Status = Status,
 							Id = Id,
-							Stage = CompletionStatus.IsNotBlank() ? TaskEntryPacketStage.InProgress : TaskEntryPacketStage.NotStarted,
+							Stage = CompletionStatus.IsNotBlank() ? TaskEntryPacketStage.Completed : TaskEntryPacketStage.NotStarted,
 							Subject = Name,
 							Description = TextMember.FromText(Description),
 							Completed =

@@ -26,8 +26,8 @@ public sealed class ExtractCenterBaseTests : IDisposable
 	private static readonly CenterService Service = new()
 	{
 		// Every definition the extractor resolves by name is listed (a kind without a definition of
-		// its name takes the one with the most matching fields); only contacts, attachments and
-		// communications have instances.
+		// its name takes the one with the most matching fields); only contacts, time entries, task
+		// entries, attachments and communications have instances.
 		Definitions =
 		{
 			[1] = "User", [2] = "EventEntry", [3] = "Contact", [4] = "User Contact", [14] = "Note", [16] = "Communication", [17] = "Attachment",
@@ -43,6 +43,10 @@ public sealed class ExtractCenterBaseTests : IDisposable
 				{"FieldId":"f-age","ItemType":5001,"ObjectType":3,"Label":"Age","DataType":"Number"}]
 				""",
 			[32] = """[{"FieldId":"f-class","ItemType":2,"ObjectType":32,"Label":"Name","DataType":"SingleSelect","DropDownValues":[{"Key":"Time","Value":"Time"}]}]""",
+			[2] = """
+				[{"FieldId":"f-class","ItemType":2,"ObjectType":2,"Label":"Custom Class","DataType":"SingleSelect","DropDownValues":[{"Key":"Tasks","Value":"Task"}]},
+				{"FieldId":"f-done","ItemType":1245,"ObjectType":2,"Label":"Completion Status","DataType":"SingleSelect","DropDownValues":[{"Key":"Complete","Value":"Complete"}]}]
+				""",
 			[16] = """
 				[{"FieldId":"f-subject","ItemType":1633,"ObjectType":16,"Label":"Subject","DataType":"Text"},
 				{"FieldId":"f-from-name","ItemType":1602,"ObjectType":16,"Label":"From Name","DataType":"Text"},
@@ -67,6 +71,8 @@ public sealed class ExtractCenterBaseTests : IDisposable
 				""",
 			// A time entry without the non-billable field.
 			[32] = """[{"ObjectId":"T1","ObjectType":32,"Fields":[{"FieldId":"f-class","DataValue":"Time"}]}]""",
+			// A task with its completion status filled in.
+			[2] = """[{"ObjectId":"K1","ObjectType":2,"Fields":[{"FieldId":"f-class","DataValue":"Tasks"},{"FieldId":"f-done","DataValue":"Complete"}]}]""",
 			[16] = """
 				[{"ObjectId":"E1","ObjectType":16,"Fields":[{"FieldId":"f-subject","DataValue":"Hello"},{"FieldId":"f-from-name","DataValue":"Ann Lee"},{"FieldId":"f-from","DataValue":"ann@lee.test"},
 				{"FieldId":"f-to","DataValue":"Cy Dow[cy@dow.test]; bo@x.test"},{"FieldId":"f-body","DataValue":"Hi Cy"},{"FieldId":"f-matter","DataValue":"M1"}]},
@@ -112,6 +118,9 @@ public sealed class ExtractCenterBaseTests : IDisposable
 		Assert.Equal(CustomFieldDefinitionPacketKind.Number, Assert.Single(await Context.DbSet<CustomFieldDefinitionPacket>().ToListAsync(), x => x.Final.Subject == "Age").Final.Kind);
 		var Time = Assert.Single(await Context.DbSet<TimeActivityPacket>().ToListAsync());
 		Assert.Equal(("T1", true), (Time.Id, Time.Final.IsBillable));
+		// A task with a completion status is complete.
+		var TaskEntry = Assert.Single(await Context.DbSet<TaskEntryPacket>().ToListAsync());
+		Assert.Equal(("K1", TaskEntryPacketStage.Completed), (TaskEntry.Id, TaskEntry.Final.Stage));
 		// Attachments and the file system's files hang under their matter, each with its downloaded
 		// version (an attachment without a path lands in the blank folder); the matter's own folder
 		// is the matter, the folder below it a document folder.

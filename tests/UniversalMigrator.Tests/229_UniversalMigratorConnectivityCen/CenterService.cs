@@ -48,7 +48,7 @@ internal sealed class CenterService : HttpMessageHandler
 			"Object/Document/GetFields.ashx" => Json(Fields.GetValueOrDefault(long.Parse(Query["docdefid"]!), "[]")),
 			"api/v1/objectinstances/queries/executequery" => Json($$"""{"ResultSetId":"rs-{{ObjectType(Body)}}","ResultsCount":{{Count(ObjectType(Body))}}}"""),
 			"api/v1/objectinstances/get" => Json(Value("from") == "0" ? Instances.GetValueOrDefault(long.Parse(Value("objectDefinitionId")), "[]") : "[]"),
-			"api/v1/objectinstances/instance/editinstancedata" => Save(Form),
+			"api/v1/objectinstances/instance/editinstancedata" => Request.Method == HttpMethod.Get ? new(HttpStatusCode.OK) { Content = new StringContent("<html><body></body></html>", Encoding.UTF8, "text/html") } : Save(Form),
 			"api/v1/filesystem/data" => Json(Folders.GetValueOrDefault(Value("path"), """{"Data":[]}""")),
 			_ => Files.TryGetValue(Path, out var File) ? Json(File) : new HttpResponseMessage(HttpStatusCode.NotFound),
 		};
