@@ -142,7 +142,8 @@ namespace UniversalMigrator.Extract.MerusCase.Agents
             {
                 // Phones and faxes share one id space, so all five labels differ. Display order
                 // restarts at 1 for faxes because the kind separates them, which gives phones
-                // orders 1, 2, 3 and faxes orders 1, 2.
+                // orders 1, 2, 3 and faxes orders 1, 2. The court record carries one fax, so the
+                // second fax slot has no value and CreateIfValid drops it.
                 var AddressRecords =
                     new[]
                     {
@@ -150,7 +151,7 @@ namespace UniversalMigrator.Extract.MerusCase.Agents
                         (AddressId: Converter.AlternativeAddressLabel, Location: AddressPacketLocation.Work, Kind: PhoneAddressPacketKind.Phone, Ordinal: Convert.ToInt32(2), Value: Input.Alternate_Phone_Deprecated),
                         (AddressId: Converter.Alternative2AddressLabel, Location: AddressPacketLocation.Work, Kind: PhoneAddressPacketKind.Phone, Ordinal: Convert.ToInt32(3), Value: Input.Alternate_Phone_2_Deprecated),
                         (AddressId: Converter.Tertiary1AddressLabel, Location: AddressPacketLocation.Work, Kind: PhoneAddressPacketKind.Fax, Ordinal: Convert.ToInt32(1), Value: Input.Fax_Deprecated),
-                        (AddressId: Converter.Tertiary2AddressLabel, Location: AddressPacketLocation.Work, Kind: PhoneAddressPacketKind.Fax, Ordinal: Convert.ToInt32(2), Value: Input.Fax_Deprecated),
+                        (AddressId: Converter.Tertiary2AddressLabel, Location: AddressPacketLocation.Work, Kind: PhoneAddressPacketKind.Fax, Ordinal: Convert.ToInt32(2), Value: (string?)null),
                     };
 
                 // Deconstruction order must match the tuple element order above, since names here

@@ -87,7 +87,7 @@ public sealed class ExtractMerusCaseTests : IDisposable
 		["/InvoiceSync"] = """[{"Id":"400","Tracker":"INV-400","BillTo_Ref_Number":"400","Invoice_Due_Date":"2024-04-01","Amount":"300","Amount_Due":"100","Created":"2024-03-01","Case_File_Id":5,"BillTo_Contact_Id":11,"Attn_Contact_Id":10},{"Id":"401","Tracker":"INV-401","BillTo_Ref_Number":"401","Amount":"60","Amount_Due":"0","Case_File_Id":7,"BillTo_Contact_Id":11}]""",
 		["/InvoiceDownload/400"] = "%PDF 400",
 		["/InvoiceDownload/401"] = "%PDF 401",
-		["/Court"] = """[{"Id":1,"Active":true,"Abbreviation":"SC","Dropdown_Label":"Superior Court","Address_Label":"Main","Street_1":"1 Court St","City":"Perth","State":"WA","Zip":"6000","Email_Deprecated":"sc@court.test","Phone_Deprecated":"555-0100","Website_Deprecated":"sc.test"},{"Id":2,"Abbreviation":"DC","Dropdown_Label":"District Court","Phone_Deprecated":"555-0200"}]""",
+		["/Court"] = """[{"Id":1,"Active":true,"Abbreviation":"SC","Dropdown_Label":"Superior Court","Address_Label":"Main","Street_1":"1 Court St","City":"Perth","State":"WA","Zip":"6000","Email_Deprecated":"sc@court.test","Phone_Deprecated":"555-0100","Fax_Deprecated":"555-0199","Website_Deprecated":"sc.test"},{"Id":2,"Abbreviation":"DC","Dropdown_Label":"District Court","Phone_Deprecated":"555-0200"}]""",
 		["/SettlementList/5"] = """[{"Id":500,"Case_File_Id":5}]""",
 		["/SettlementList/7"] = """[{"Id":501,"Case_File_Id":7}]""",
 		["/GeneralIncidentList/5"] = """[{"Id":510,"Case_File_Id":5},{"Id":511,"Case_File_Id":5}]""",
@@ -219,7 +219,7 @@ public sealed class ExtractMerusCaseTests : IDisposable
 		Assert.Equal([("Merus_Court,1", "SC", "Superior Court", PacketStatus.Active), ("Merus_Court,2", "DC", "District Court", PacketStatus.Inactive)],
 			Contacts.Where(x => x.Kind == ContactPacketKind.IdentifiedParty).Select(x => (x.Id, x.ReferenceCode, x.FullName, x.Status)));
 		Assert.Equal([("1 Court St", "Perth", "Merus_Court,1")], (await All<PostalAddressPacket>()).Select(x => (x.Street1, x.City, x.Parent.Id)));
-		Assert.Equal([("555-0100", "Merus_Court,1"), ("555-0200", "Merus_Court,2")], (await All<PhoneAddressPacket>()).Select(x => (x.PhoneNumber, x.Parent.Id)));
+		Assert.Equal([("555-0100", "Merus_Court,1"), ("555-0199", "Merus_Court,1"), ("555-0200", "Merus_Court,2")], (await All<PhoneAddressPacket>()).Select(x => (x.PhoneNumber, x.Parent.Id)));
 		Assert.Equal([("sc@court.test", "Merus_Court,1")], (await All<EmailAddressPacket>()).Select(x => (x.Value, x.Parent.Id)));
 		Assert.Equal([("sc.test", "Merus_Court,1")], (await All<WebAddressPacket>()).Select(x => (x.Value, x.Parent.Id)));
 
