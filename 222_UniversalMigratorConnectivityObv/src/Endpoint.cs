@@ -56,10 +56,10 @@ public abstract class Endpoint : DisplayClass
 
     protected string AbsoluteUri(string Fragment, IEnumerable<(string, string)>? Query = null)
     {
-        // Fragment is joined straight after the host, so it must start with "/", e.g. "/users".
+        // Fragment is joined after the host and a "/", so it has no leading "/", e.g. "users".
         // Pairs with a blank name or value are dropped. A null Query adds no parameters. A
         // repeated name makes ToDictionary throw.
-        var Uri = new UriBuilder($"https://{ApiClient.Shard.HostName}{Fragment}")
+        var Uri = new UriBuilder($"https://{ApiClient.Shard.HostName}/{Fragment}")
             .WithParameter(
                 (from x in Query.EmptyIfNull()
                  where x.Item1.IsNotBlank() && x.Item2.IsNotBlank()

@@ -75,7 +75,7 @@ public sealed class ExtractObvanoTests : IDisposable
 	private static ApiClient Connect(Service Service)
 	{
 		var Sender = HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(Service));
-		return ApiClient.FromSessionToken(Sender, Sender, new Shard { Name = "firm", HostName = "firm.obvano.test/" }, new AuthApiClientToken { AuthToken = "token-1" })!;
+		return ApiClient.FromSessionToken(Sender, Sender, new Shard { Name = "firm", HostName = "firm.obvano.test" }, new AuthApiClientToken { AuthToken = "token-1" })!;
 	}
 
 	[Fact]
