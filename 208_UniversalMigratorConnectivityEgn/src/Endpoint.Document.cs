@@ -10,14 +10,14 @@ namespace UniversalMigrator.Connectivity.Egnyte
         protected static string Endpoint { get; } = "/pubapi/v1/blob/{id}";
 
         /// <summary>
-        /// The id fills the "{id}" placeholder through the query parameters; a null id is coalesced
-        /// first. The whole body goes to a temporary file the caller owns.
+        /// The id fills the "{id}" placeholder of the path; a null id is coalesced first. The whole
+        /// body goes to a temporary file the caller owns.
         /// </summary>
         public async Task<TemporaryFile> DownloadAsync(string Id, CancellationToken Token = default)
         {
             var newBuilder = ApiClient
                 .AuthenticatedBuilder
-                .Uri(AbsoluteUri(Endpoint, [("id", Id.Coalesce())]));
+                .Uri(AbsoluteUri(Endpoint.Replace("{id}", Id.Coalesce())));
             var response = await GetResponseAsync(
                 ApiClient.DefaultSender,
                 newBuilder,

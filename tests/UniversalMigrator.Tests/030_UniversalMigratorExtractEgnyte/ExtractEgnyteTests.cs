@@ -80,7 +80,7 @@ public sealed class ExtractEgnyteTests : IDisposable
 				"/pubapi/v2/documents/d2" => Json(Results("""{"id":"n2","parentId":"d2","author":{"id":8},"timestamp":1704067200000,"message":"Witnessed"}""")),
 				"/pubapi/v2/files/d1/custom_fields" => Json(Results("""{"parentId":"d1","parentType":"File","namespace":"Legal","key":"court","value":"Supreme"},{"parentId":"d1","parentType":"File","namespace":"Legal","key":"filed","value":1704067200000}""")),
 				"/pubapi/v2/files/d2/custom_fields" => Json(Results("""{"parentId":"d2","parentType":"File","namespace":"Billing","key":"amount","value":12.5}""")),
-				_ when Uri.AbsolutePath.StartsWith("/pubapi/v1/blob/") => new HttpResponseMessage(HttpStatusCode.OK) { Content = new ByteArrayContent(Encoding.UTF8.GetBytes($"content of {Query["id"]}")) },
+				_ when Uri.AbsolutePath.StartsWith("/pubapi/v1/blob/") => new HttpResponseMessage(HttpStatusCode.OK) { Content = new ByteArrayContent(Encoding.UTF8.GetBytes($"content of {Uri.Segments[^1]}")) },
 				_ => new HttpResponseMessage(HttpStatusCode.NotFound),
 			};
 		}
