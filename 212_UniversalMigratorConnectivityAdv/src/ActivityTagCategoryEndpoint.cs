@@ -8,7 +8,7 @@ public class ActivityTagCategoryEndpoint : EndpointBase<ActivityTagCategoryJson,
     /// <summary>
     /// Object API name for tag categories. A misspelling is only caught at query time.
     /// </summary>
-    public ActivityTagCategoryEndpoint() : base("advpm__Activity_Tag_Category__c")
+    public ActivityTagCategoryEndpoint() : base(EndpointTables.ActivityTagCategory)
     {
     }
 }

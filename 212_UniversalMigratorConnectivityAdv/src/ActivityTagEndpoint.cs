@@ -8,7 +8,7 @@ public class ActivityTagEndpoint : EndpointBase<ActivityTagJson, ApiClient>
     /// <summary>
     /// The API name must match the managed-package object exactly, including its advpm__ prefix.
     /// </summary>
-    public ActivityTagEndpoint() : base("advpm__Activity_Tag__c")
+    public ActivityTagEndpoint() : base(EndpointTables.ActivityTag)
     {
     }
 }

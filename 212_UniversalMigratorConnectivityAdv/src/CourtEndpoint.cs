@@ -8,7 +8,7 @@ public class CourtEndpoint : EndpointBase<CourtJson, ApiClient>
     /// <summary>
     /// Custom Court object from the advpm managed package.
     /// </summary>
-    public CourtEndpoint() : base("advpm__Court__c")
+    public CourtEndpoint() : base(EndpointTables.Court)
     {
     }
 }

@@ -9,7 +9,7 @@ public class ExpenseActivityEndpoint : EndpointBase<ExpenseActivityJson, ApiClie
     /// Custom expense entry object. The name must stay in sync with ExpenseActivityJson field
     /// prefixes.
     /// </summary>
-    public ExpenseActivityEndpoint() : base("advpm__Expense_Activity__c")
+    public ExpenseActivityEndpoint() : base(EndpointTables.ExpenseActivity)
     {
     }
 }

@@ -6,10 +6,10 @@ namespace UniversalMigrator.Connectivity.Advologix;
 public class IntakeFormElementEndpoint : EndpointBase<IntakeFormElementJson, ApiClient>
 {
     /// <summary>
-    /// Custom object for intake form elements. Its API name differs from the class name only by the
-    /// prefix and underscores.
+    /// Custom object for intake form elements. Its API name is the package's intake element
+    /// object, not one named after this class.
     /// </summary>
-    public IntakeFormElementEndpoint() : base("advpm__Intake_Form_Element__c")
+    public IntakeFormElementEndpoint() : base(EndpointTables.IntakeFormElement)
     {
     }
 }

@@ -8,7 +8,7 @@ public class NoteEndpoint : EndpointBase<NoteJson, ApiClient>
     /// <summary>
     /// The class is singular, but the client exposes this endpoint as the plural Notes property.
     /// </summary>
-    public NoteEndpoint() : base("advpm__Note__c")
+    public NoteEndpoint() : base(EndpointTables.Note)
     {
     }
 }

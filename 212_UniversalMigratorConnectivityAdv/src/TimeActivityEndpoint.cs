@@ -8,7 +8,7 @@ public class TimeActivityEndpoint : EndpointBase<TimeActivityJson, ApiClient>
     /// <summary>
     /// Custom time entry object from the advpm managed package.
     /// </summary>
-    public TimeActivityEndpoint() : base("advpm__Time_Activity__c")
+    public TimeActivityEndpoint() : base(EndpointTables.TimeActivity)
     {
     }
 }

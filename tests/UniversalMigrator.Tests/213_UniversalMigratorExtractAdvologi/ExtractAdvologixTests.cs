@@ -125,8 +125,8 @@ public sealed class ExtractAdvologixTests : IDisposable
 			Tables =
 			{
 				["User"] = "005", ["Account"] = "001", ["Contact"] = "003", ["advpm__Matter__c"] = "a0M", ["advpm__Participant__c"] = "a0P",
-				["advpm__Comment__c"] = "a0K", ["advpm__Note__c"] = "a0C", ["advpm__Activity_Tag_Category__c"] = "a0S", ["advpm__Activity_Tag__c"] = "a0U", ["advpm__Time_Activity__c"] = "a0T",
-				["advpm__Expense_Activity__c"] = "a0E", ["advpm__Rate__c"] = "a0R", ["Event"] = "00U", ["EventAttendee"] = "0RE", ["Task"] = "00T",
+				["advpm__Comment__c"] = "a0C", ["advpm__UTBMS_Code_Set__c"] = "a0S", ["advpm__UTBMS_Code__c"] = "a0U", ["advpm__Time__c"] = "a0T",
+				["advpm__Expense__c"] = "a0E", ["advpm__Rate__c"] = "a0R", ["Event"] = "00U", ["EventAttendee"] = "0RE", ["Task"] = "00T",
 				["EmailMessage"] = "02s", ["EmailMessageRelation"] = "0EM", ["ContentWorkspace"] = "058", ["ContentFolder"] = "07H",
 				["ContentDocument"] = "069", ["ContentDocumentLink"] = "06A", ["ContentVersion"] = "068", ["ContentVersionComment"] = "0Cv",
 				["Lease__c"] = "a0L",
@@ -154,27 +154,27 @@ public sealed class ExtractAdvologixTests : IDisposable
 					$$"""{"Id":"a0P000000000001AAA","advpm__Matter__c":"{{Lease}}","advpm__Account__c":"{{Zed}}","advpm__Role__c":"Opposing party"}""",
 					$$"""{"Id":"a0P000000000002AAA","advpm__Matter__c":"{{Estate}}","advpm__Staff__c":"{{Bob}}","advpm__Role__c":"Attorney"}""",
 				],
-				["advpm__Note__c"] =
+				["advpm__Comment__c"] =
 				[
 					$$"""{"Id":"a0C000000000001AAA","Name":"Call","advpm__Matter__c":"{{Lease}}","advpm__Type__c":"Phone","advpm__Comments__c":"<p>Called</p>","CreatedDate":"2024-03-02T10:00:00.000+0000"}""",
 					$$"""{"Id":"a0C000000000002AAA","Name":"Memo","advpm__Matter__c":"{{Estate}}","advpm__Type__c":"General","advpm__Comments__c":"Filed"}""",
 				],
-				["advpm__Activity_Tag_Category__c"] =
+				["advpm__UTBMS_Code_Set__c"] =
 				[
 					"""{"Id":"a0S000000000001AAA","Name":"Litigation","advpm__Description__c":"UTBMS litigation codes","advpm__Active__c":true}""",
 					"""{"Id":"a0S000000000002AAA","Name":"Old set","advpm__Description__c":"","advpm__Active__c":false}""",
 				],
-				["advpm__Activity_Tag__c"] =
+				["advpm__UTBMS_Code__c"] =
 				[
 					"""{"Id":"a0U000000000001AAA","Name":"L110","advpm__Name__c":"Fact investigation","advpm__UTBMS_Code_Set__c":"a0S000000000001AAA","advpm__Active__c":true}""",
 					"""{"Id":"a0U000000000002AAA","Name":"A101","advpm__Name__c":"Plan and prepare","advpm__UTBMS_Code_Set__c":"a0S000000000001AAA","advpm__Active__c":true}""",
 				],
-				["advpm__Time_Activity__c"] =
+				["advpm__Time__c"] =
 				[
 					$$"""{"Id":"a0T000000000001AAA","Name":"T-1","advpm__Description__c":"Research","advpm__Matter__c":"{{Lease}}","advpm__Timekeeper__c":"{{Ann}}","advpm__Entry_Date__c":"2024-03-04T00:00:00.000+0000","advpm__Time_In_Hours__c":1.5,"advpm__Rate_Amount__c":200,"advpm__Total_Amount__c":300,"advpm__UTBMS_Activity_Code__c":"a0U000000000002AAA","advpm__UTBMS_Task_Code__c":"a0U000000000001AAA","advpm__Billing_Status__c":"Unbilled"}""",
 					$$"""{"Id":"a0T000000000002AAA","Name":"T-2","advpm__Description__c":"Hearing","advpm__Matter__c":"{{Estate}}","advpm__Timekeeper__c":"{{Bob}}","advpm__Entry_Date__c":"2024-03-05T00:00:00.000+0000","advpm__Time_In_Hours__c":2,"advpm__Rate_Amount__c":150,"advpm__Total_Amount__c":300,"advpm__Billing_Status__c":"Billed"}""",
 				],
-				["advpm__Expense_Activity__c"] =
+				["advpm__Expense__c"] =
 				[
 					$$"""{"Id":"a0E000000000001AAA","Name":"E-1","advpm__Description__c":"Copies","advpm__Matter__c":"{{Lease}}","advpm__Incurred_By__c":"{{Ann}}","advpm__Expense_Date__c":"2024-03-06T00:00:00.000+0000","advpm__Quantity__c":2,"advpm__Expense_Amount__c":10,"advpm__Total_Amount__c":20,"advpm__Type__c":"Copies","advpm__UTBMS_Code__c":"a0U000000000002AAA","advpm__Billing_Status__c":"Unbilled"}""",
 					$$"""{"Id":"a0E000000000002AAA","Name":"E-2","advpm__Description__c":"Filing fee","advpm__Matter__c":"{{Estate}}","advpm__Vendor__c":"{{Zed}}","advpm__Expense_Date__c":"2024-03-07T00:00:00.000+0000","advpm__Quantity__c":1,"advpm__Expense_Amount__c":50,"advpm__Total_Amount__c":50,"advpm__Type__c":"Fees","advpm__Billing_Status__c":"Billed","advpm__Invoice_Number__c":"INV-7"}""",
