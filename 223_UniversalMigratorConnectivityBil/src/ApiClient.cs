@@ -18,7 +18,7 @@ public class ApiClient
     internal IHttpRequestMessageBuilder UnauthenticatedBuilder { get; }
 
     /// <summary>
-    /// Spliced straight into every request path by Endpoint.PrefixUri, so it is part of each URL.
+    /// Put into the query of every request by Endpoint.PrefixUri, so it is part of each URL.
     /// </summary>
     public string AccessToken { get; }
 

@@ -17,8 +17,7 @@ public class DocumentFileEndpoint
 
     public async Task<TemporaryFile?> DownloadAsync(string Id, CancellationToken Token = default)
     {
-        // The prefix ends with a slash and the postfix starts with the id, which puts the token
-        // between them in the path.
+        // The prefix ends with a slash and the postfix starts with the id.
         var Uri = PrefixUri("bill4time/download/document/", $"{Id}/file");
 
         var Builder = ApiClient.AuthenticatedBuilder

@@ -16,21 +16,21 @@ public class Endpoint
 
     protected Uri ApiUri(string Fragment)
     {
-        return PrefixUri("api/v2", Fragment);
+        return PrefixUri("api/v2/", Fragment);
     }
 
     protected Uri NodeUri(string Fragment)
     {
-        return PrefixUri("node/rest", Fragment);
+        return PrefixUri("node/rest/", Fragment);
     }
 
     /// <summary>
-    /// Parts are joined with no separators added. Prefix and Postfix must carry the slashes and
-    /// query marker around the token themselves.
+    /// Prefix and Postfix are joined with no separator added, so they must carry the slash between
+    /// them themselves. The token goes in the query as access_token.
     /// </summary>
     protected Uri PrefixUri(string Prefix, string Postfix)
     {
-        var Full = $"https://{ApiClient.Shard.HostName}{Prefix}{ApiClient.AccessToken}{Postfix}";
+        var Full = $"https://{ApiClient.Shard.HostName}/{Prefix}{Postfix}?access_token={ApiClient.AccessToken}";
         var Result = new Uri(Full);
 
         return Result;

@@ -34,9 +34,12 @@ public sealed class ExtractBill4TimeTests : IDisposable
 	/// </summary>
 	private sealed class Host : HttpMessageHandler
 	{
+		public readonly System.Collections.Concurrent.ConcurrentQueue<Uri> Requests = new();
+
 		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage Request, CancellationToken Token)
 		{
 			var Uri = Request.RequestUri!;
+			Requests.Enqueue(Uri);
 			var FirstPage = !System.Text.RegularExpressions.Regex.IsMatch(Uri.UnescapeDataString(Uri.Query), @"\$skip=[1-9]");
 			var Data = !FirstPage ? "[]" : Uri.AbsolutePath switch
 			{
@@ -65,13 +68,16 @@ public sealed class ExtractBill4TimeTests : IDisposable
 	[Fact]
 	public async Task Extract_UsersClientsMattersActivitiesAndInvoices()
 	{
-		var Client = ApiClient.FromAccessToken(new Host().SendUsingHttpClient(), new Shard { Name = "local", HostName = "b4t.test/" }, "t1");
+		var Host = new Host();
+		var Client = ApiClient.FromAccessToken(Host.SendUsingHttpClient(), new Shard { Name = "local", HostName = "b4t.test" }, "t1");
 		await EngineRun.RunAsync(EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
 			Authorization_ApiClients = new() { Enabled = true, Value = [Client!] },
 			Include_DocumentContent_CachePath = new() { Enabled = true, Value = Cache },
 		}), Store, new RunLog());
 
+		// Lists are asked for under the host's api/v2 path, the token in the query.
+		Assert.Contains(Host.Requests, x => x.GetLeftPart(UriPartial.Path) == "https://b4t.test/api/v2/lists/users" && x.Query.StartsWith("?access_token=t1&"));
 		using var Context = Store.Connect();
 		Assert.Equal([("3", "Ann Lee"), ("4", "Cal Fox")], (await Context.DbSet<UserPacket>().ToListAsync()).Select(x => (x.Id, x.Original.FullName)).Order());
 		var Contacts = (await Context.DbSet<ContactPacket>().ToListAsync()).Select(x => x.Original).OrderBy(x => x.ReferenceCode).ToList();
