@@ -257,7 +257,7 @@ internal class ClientAgent
                     (!isCfdClientGroupDefault, GetClientGroupId(Input.Custom_Contact_ClientGroup), CustomizableFields.ClientGroup.Column),
                     (!isCfdDepartmentDefault, GetDepartmentId(table_ContactPacket, Input.Custom_Contact_Department), CustomizableFields.Department.Column),
                     (!isCfdLocationDefault, GetLocationId(table_ContactPacket, Input.Custom_Contact_Location), CustomizableFields.Location.Column),
-                    (!isCfdEmailDefault, Input.Custom_Contact_Email, CustomizableFields.Contact.Column),
+                    (!isCfdEmailDefault, Input.Custom_Contact_Email, CustomizableFields.Email.Column),
 
                     (true, GetReferredById(Input.Custom_Contact_ReferredBy), CustomFieldDefinitionPacketNames.ReferredBy_Name),
                     (true, Input.Custom_Contact_ContactPerson, Custom_Contact_ContactPerson),
@@ -289,8 +289,9 @@ internal class ClientAgent
                 }
 
                 // The definition is found by the contact table and the column name. That means
-                // each name in the list must match a defined custom field column.
-                var customFieldDefinitionId = GetStaticCustomFieldDefinitionId(table_ContactPacket, columnName);
+                // each name in the list must match a defined custom field column: the first six
+                // are renamed labels, defined under the ordinary prefix, the rest static fields.
+                var customFieldDefinitionId = pairs[..6].Any(x => x.Item3 == columnName) ? GetCustomFieldDefinitionId(table_ContactPacket, columnName) : GetStaticCustomFieldDefinitionId(table_ContactPacket, columnName);
 
                 yield return new Frame<CustomFieldValuePacket>()
                 {

@@ -61,10 +61,10 @@ namespace UniversalMigrator.Extract.Galvinor.Agents
 
             if (Config is not null)
             {
-                // Precedence makes this (ClientType and location default) or (ClientGroup and
-                // department default), so each code type is taken only when the setting for its
+                // Precedence makes this (ClientType and client type default) or (ClientGroup and
+                // client group default), so each code type is taken only when the setting for its
                 // own field is the default.
-                Items = Cache.Where(x => x.CodeType == CodeType.ClientType && Config.IsLocationDefault() || x.CodeType == CodeType.ClientGroup && Config.IsDepartmentDefault());
+                Items = Cache.Where(x => x.CodeType == CodeType.ClientType && Config.IsClientTypeDefault() || x.CodeType == CodeType.ClientGroup && Config.IsClientGroupDefault());
             }
 
             return Items;
