@@ -11,8 +11,8 @@ namespace UniversalMigrator.Undo.ZenleVik.Agents;
 internal class CustomFieldDefinitionAgent : Agent<CustomFieldDefinitionPacket, Include_CustomFieldDefinition>
 {
     /// <summary>
-    /// One definition may have produced up to three custom fields, for company contacts, person
-    /// contacts and matters. Each existing id is deleted in turn.
+    /// One definition may have produced up to five custom fields, for company contacts, person
+    /// contacts, matters, time entries and expenses. Each existing id is deleted in turn.
     /// </summary>
     protected override async Task<object> DeleteItemAsync(Frame<CustomFieldDefinitionPacket> Input,
         ConcurrentInjectorAgent9Context Context, ApiClient ApiClient)
@@ -22,7 +22,7 @@ internal class CustomFieldDefinitionAgent : Agent<CustomFieldDefinitionPacket, I
             // Missing targets are dropped, so a definition that only created a matter field issues
             // one delete.
             List<long> gid = new long?[] { result.Contact_Company?.CustomFieldId, result.Contact_Person?.CustomFieldId,
-                result.Matter?.CustomFieldId }.WhereIsNotNull().ToList();
+                result.Matter?.CustomFieldId, result.TimeActivity?.CustomFieldId, result.ExpenseActivity?.CustomFieldId }.WhereIsNotNull().ToList();
 
             foreach (var id in gid)
                 await base.DeleteItemSafeAsync(Input, Context, ApiClient, id).ConfigureAwait(false);

@@ -9,6 +9,8 @@ public record CustomFieldDefinitionResult : DisplayRecord, IHasId<string>, IHasI
     public CustomFieldDefinitionResultItem? Matter { get; init; }
     public CustomFieldDefinitionResultItem? Contact_Person { get; init; }
 	public CustomFieldDefinitionResultItem? Contact_Company { get; init; }
+	public CustomFieldDefinitionResultItem? TimeActivity { get; init; }
+	public CustomFieldDefinitionResultItem? ExpenseActivity { get; init; }
 
     /// <summary>
     /// Dispatches on runtime type: a long becomes a custom field id, a string becomes a core field
@@ -38,7 +40,7 @@ public record CustomFieldDefinitionResult : DisplayRecord, IHasId<string>, IHasI
 
     /// <summary>
     /// Returns a new record with only the slot for Type replaced; the original instance is not
-    /// modified. A parent type other than the three handled throws.
+    /// modified. A parent type other than the five handled throws.
     /// </summary>
     public CustomFieldDefinitionResult SetItem(CustomFieldDefinitionParentType Type, CustomFieldDefinitionResultItem Value)
     {
@@ -54,6 +56,14 @@ public record CustomFieldDefinitionResult : DisplayRecord, IHasId<string>, IHasI
         else if (Type is CustomFieldDefinitionParentType.Company)
         {
             ret = ret with { Contact_Company = Value };
+        }
+        else if (Type is CustomFieldDefinitionParentType.Time)
+        {
+            ret = ret with { TimeActivity = Value };
+        }
+        else if (Type is CustomFieldDefinitionParentType.Expense)
+        {
+            ret = ret with { ExpenseActivity = Value };
         }
         else
         {
@@ -73,6 +83,8 @@ public record CustomFieldDefinitionResult : DisplayRecord, IHasId<string>, IHasI
 			CustomFieldDefinitionParentType.Case => Matter,
 			CustomFieldDefinitionParentType.Client => Contact_Person,
 			CustomFieldDefinitionParentType.Company => Contact_Company,
+			CustomFieldDefinitionParentType.Time => TimeActivity,
+			CustomFieldDefinitionParentType.Expense => ExpenseActivity,
 			_ => throw new NotImplementedException()
 		};
 	}
@@ -124,7 +136,7 @@ public record CustomFieldDefinitionResult : DisplayRecord, IHasId<string>, IHasI
 		return ConfiguredJsonSerializers.Default.Serialize(this);
     }
 	/// <summary>
-	/// Overridden so the record's printed form lists the three slots explicitly after any base
+	/// Overridden so the record's printed form lists the five slots explicitly after any base
 	/// members.
 	/// </summary>
 	protected override bool PrintMembers(StringBuilder builder)
@@ -140,6 +152,10 @@ public record CustomFieldDefinitionResult : DisplayRecord, IHasId<string>, IHasI
 		builder.Append(this.Contact_Person);
 		builder.Append(", Contact_Company = ");
 		builder.Append(this.Contact_Company);
+		builder.Append(", TimeActivity = ");
+		builder.Append(this.TimeActivity);
+		builder.Append(", ExpenseActivity = ");
+		builder.Append(this.ExpenseActivity);
 		return true;
 	}
 }

@@ -63,8 +63,8 @@ public sealed class UndoZenleVikTests : IDisposable
 	}
 
 	/// <summary>
-	/// Two injected records of each kind the undo deletes, the matter m2 gone from the site, and a
-	/// task whose stored result is no id of the site.
+	/// Two injected records of each kind the undo deletes and a time-entry field, the matter m2 gone
+	/// from the site, and a task whose stored result is no id of the site.
 	/// </summary>
 	[Fact]
 	public async Task Undo_DeletesEachRecordByItsId_ClosingMattersFirst()
@@ -73,13 +73,14 @@ public sealed class UndoZenleVikTests : IDisposable
 		var Lease = PolymorphicIds.From("m1", MigrationDbContextTables.MatterPacket);
 		var ContactField = new CustomFieldDefinitionResult().SetItem(CustomFieldDefinitionParentType.Client, 131L).SetItem(CustomFieldDefinitionParentType.Company, 132L);
 		var MatterField = new CustomFieldDefinitionResult().SetItem(CustomFieldDefinitionParentType.Case, 133L);
+		var TimeField = new CustomFieldDefinitionResult().SetItem(CustomFieldDefinitionParentType.Time, 134L);
 		using (var Context = Store.Connect())
 		{
 			Context.AddRange(
 				Injected(new PracticeAreaPacket { Id = "p1" }, 101), Injected(new PracticeAreaPacket { Id = "p2" }, 102),
 				Injected(new MatterStagePacket { Id = "s1" }, 111), Injected(new MatterStagePacket { Id = "s2" }, 112),
 				Injected(new ContactCategoryPacket { Id = "g1" }, 121), Injected(new ContactCategoryPacket { Id = "g2" }, 122),
-				Injected(new CustomFieldDefinitionPacket { Id = "d1" }, ContactField), Injected(new CustomFieldDefinitionPacket { Id = "d2" }, MatterField),
+				Injected(new CustomFieldDefinitionPacket { Id = "d1" }, ContactField), Injected(new CustomFieldDefinitionPacket { Id = "d2" }, MatterField), Injected(new CustomFieldDefinitionPacket { Id = "d3" }, TimeField),
 				Injected(new ContactPacket { Id = "c1", Kind = ContactPacketKind.Person }, 141), Injected(new ContactPacket { Id = "c2", Kind = ContactPacketKind.Company }, 142),
 				Injected(new NotePacket { Id = "n1", Parent = Ann }, 151), Injected(new NotePacket { Id = "n2", Parent = PolymorphicIds.From("c2", MigrationDbContextTables.ContactPacket) }, 152),
 				Injected(new NotePacket { Id = "n3", Parent = Lease }, 153), Injected(new NotePacket { Id = "n4", Parent = PolymorphicIds.From("m2", MigrationDbContextTables.MatterPacket) }, 154),
@@ -107,7 +108,7 @@ public sealed class UndoZenleVikTests : IDisposable
 		var Deletes = Site.Requests.Where(x => x.Method == HttpMethod.Delete).Select(x => (Path: x.Path[..x.Path.LastIndexOf('/')], Id: long.Parse(x.Path.Split('/')[^1]))).ToList();
 		Assert.Equal(
 		[
-			[101, 102], [111, 112], [121, 122], [131, 132, 133], [141], [142], [151, 152, 153, 154], [161, 162],
+			[101, 102], [111, 112], [121, 122], [131, 132, 133, 134], [141], [142], [151, 152, 153, 154], [161, 162],
 			[171, 172], [181, 182, 183, 184, 185, 186], [191, 192], [201, 999], [211, 212], [221, 222],
 		], Deletes.GroupBy(x => x.Path, x => x.Id).Select(x => x.Order().ToList()).OrderBy(x => x[0]));
 		Assert.Equal(Deletes.Count, Deletes.DistinctBy(x => x.Id).Count());
@@ -124,7 +125,7 @@ public sealed class UndoZenleVikTests : IDisposable
 			=> [.. (await Check.DbSet<T>().OrderBy(x => x.Id).ToListAsync()).Select(x => $"{x.Id}:{x.Action.Group}:{x.Error.Subject}")];
 		Assert.Equal([$"p1:{Deleted}:", $"p2:{Deleted}:"], await Outcomes<PracticeAreaPacket>());
 		Assert.Equal([$"c1:{Deleted}:", $"c2:{Deleted}:"], await Outcomes<ContactPacket>());
-		Assert.Equal([$"d1:{Deleted}:", $"d2:{Deleted}:"], await Outcomes<CustomFieldDefinitionPacket>());
+		Assert.Equal([$"d1:{Deleted}:", $"d2:{Deleted}:", $"d3:{Deleted}:"], await Outcomes<CustomFieldDefinitionPacket>());
 		Assert.Equal(new[] { "n1", "n2", "n3", "n4" }.Select(x => $"{x}:{Deleted}:"), await Outcomes<NotePacket>());
 		Assert.Equal([$"k1:{Deleted}:", $"k2:{Deleted}:", $"k3:{Failed}:"], await Outcomes<TaskEntryPacket>());
 		Assert.Equal([$"m1:{Deleted}:", $"m2:{Failed}:One or more errors occurred. (Not found)"], await Outcomes<MatterPacket>());

@@ -38,7 +38,7 @@ public sealed class InjectZenleVikTests : IDisposable
 	/// Practice areas "Family Law" (which the service lists as 4) and "Tax"; Ann Lee and Acme, each
 	/// with a work e-mail and phone, Acme also with a two-digit fax; matters m1 (Ann, Family Law) and m2 (Acme, Tax); a note on each
 	/// contact and matter and one on a matter the store does not hold; two matter fields and a value
-	/// of each; a document folder in each matter.
+	/// of each; a time-entry pick-list field with one option; a document folder in each matter.
 	/// </summary>
 	[Fact]
 	public async Task Inject_SendsEachRecord_WithTheIdsTheServiceReturned()
@@ -68,6 +68,8 @@ public sealed class InjectZenleVikTests : IDisposable
 				New(new NotePacket { Id = "n5", Subject = "Stray", Parent = PolymorphicIds.From("m9", MigrationDbContextTables.MatterPacket) }),
 				New(new CustomFieldDefinitionPacket { Id = "d1", Subject = "Court", Kind = CustomFieldDefinitionPacketKind.TextLine, Parent = { Type = MigrationDbContextTables.MatterPacket } }),
 				New(new CustomFieldDefinitionPacket { Id = "d2", Subject = "Judge", Kind = CustomFieldDefinitionPacketKind.TextLine, Parent = { Type = MigrationDbContextTables.MatterPacket } }),
+				New(new CustomFieldDefinitionPacket { Id = "d3", Subject = "Travel", Kind = MigrationDbContextTables.CustomFieldPresetPacket, Parent = { Type = MigrationDbContextTables.TimeActivityPacket } }),
+				New(new CustomFieldPresetPacket { Id = "o1", Subject = "Train", CustomFieldDefinition = { Id = "d3" } }),
 				New(new CustomFieldValuePacket { Id = "v1", Parent = Lease, CustomFieldDefinition = { Id = "d1" }, Value = "County" }),
 				New(new CustomFieldValuePacket { Id = "v2", Parent = Sale, CustomFieldDefinition = { Id = "d2" }, Value = "Ray" }),
 				New(new DocumentFolderPacket { Id = "f1", ReferenceCode = "F-1", Parent = Lease, Folder = { RelativePath = "/Lease/Pleadings/" } }),
@@ -86,38 +88,40 @@ public sealed class InjectZenleVikTests : IDisposable
 
 		// A matter is sent once per name that the agent makes for it, most specific first, each
 		// later one to the id the first gave. A folder is sent to its matter's id with its path
-		// below the top folder.
+		// below the top folder. A pick-list option is sent to its field's id.
 		Assert.Equal(
 		[
 			"POST Tax",
-			"POST Court", "POST Judge",
-			"POST Ann", "PUT 504", "PUT 504 5550101", "PUT 504 ann@lee.test",
-			"POST Acme", "PUT 505", "PUT 505 5550202", "PUT 505 desk@acme.test",
-			"POST 504 Called Ann client=504", "POST 505 Wrote Acme company=505",
-			"POST Lease-Ann Lee-m1-1 practice_area_reference=4 billing_contact=504", "PUT 508 Lease-Ann Lee-m1 practice_area_reference=4 billing_contact=504",
-			"PUT 508 Lease-Ann Lee practice_area_reference=4 billing_contact=504", "PUT 508 Lease practice_area_reference=4 billing_contact=504",
-			"POST Sale-Acme-m2-2 practice_area_reference=501 billing_contact=505", "PUT 509 Sale-Acme-m2 practice_area_reference=501 billing_contact=505",
-			"PUT 509 Sale-Acme practice_area_reference=501 billing_contact=505", "PUT 509 Sale practice_area_reference=501 billing_contact=505",
-			"POST 508 Lease signed case=508", "POST 509 Deed filed case=509",
-			"PUT 508 502=County", "PUT 509 503=Ray",
-			"POST 508 Pleadings F-1", "POST 509 Deeds/Signed F-2",
+			"POST Court", "POST Judge", "POST Travel", "POST 504",
+			"POST Ann", "PUT 506", "PUT 506 5550101", "PUT 506 ann@lee.test",
+			"POST Acme", "PUT 507", "PUT 507 5550202", "PUT 507 desk@acme.test",
+			"POST 506 Called Ann client=506", "POST 507 Wrote Acme company=507",
+			"POST Lease-Ann Lee-m1-1 practice_area_reference=4 billing_contact=506", "PUT 510 Lease-Ann Lee-m1 practice_area_reference=4 billing_contact=506",
+			"PUT 510 Lease-Ann Lee practice_area_reference=4 billing_contact=506", "PUT 510 Lease practice_area_reference=4 billing_contact=506",
+			"POST Sale-Acme-m2-2 practice_area_reference=501 billing_contact=507", "PUT 511 Sale-Acme-m2 practice_area_reference=501 billing_contact=507",
+			"PUT 511 Sale-Acme practice_area_reference=501 billing_contact=507", "PUT 511 Sale practice_area_reference=501 billing_contact=507",
+			"POST 510 Lease signed case=510", "POST 511 Deed filed case=511",
+			"PUT 510 502=County", "PUT 511 503=Ray",
+			"POST 510 Pleadings F-1", "POST 511 Deeds/Signed F-2",
 		], Service.Writes.Select(Sent));
 
 		using var Check = Store.Connect();
 		async Task<List<string>> Results<T>() where T : Packet, new()
 			=> await Check.DbSet<T>().OrderBy(x => x.Id).Select(x => x.Id + ":" + x.Result.Id).ToListAsync();
 		Assert.Equal(["p1:4", "p2:501"], await Results<PracticeAreaPacket>());
-		Assert.Equal(["c1:504", "c2:505"], await Results<ContactPacket>());
+		Assert.Equal(["c1:506", "c2:507"], await Results<ContactPacket>());
 		Assert.Equal(["e1:c1,Email,Success", "e2:c2,Email,Success"], await Results<EmailAddressPacket>());
 		// A fax of fewer than four digits is no number: it fails and is not sent.
 		Assert.Equal(["t1:c1,WorkPhone,Success", "t2:c2,PrimaryPhone,Success", "t3:c2,FaxPhone,Failed"], await Results<PhoneAddressPacket>());
-		Assert.Equal(["m1:508", "m2:509"], await Results<MatterPacket>());
-		Assert.Equal(["n1:506", "n2:507", "n3:510", "n4:511", "n5:"], await Results<NotePacket>());
+		Assert.Equal(["m1:510", "m2:511"], await Results<MatterPacket>());
+		Assert.Equal(["n1:508", "n2:509", "n3:512", "n4:513", "n5:"], await Results<NotePacket>());
 		// A value is stored under its matter's id, as the agent sends it by updating the matter.
-		Assert.Equal(["v1:508", "v2:509"], await Results<CustomFieldValuePacket>());
-		Assert.Equal(["f1:512", "f2:513"], await Results<DocumentFolderPacket>());
+		Assert.Equal(["v1:510", "v2:511"], await Results<CustomFieldValuePacket>());
+		Assert.Equal(["f1:514", "f2:515"], await Results<DocumentFolderPacket>());
 		var Fields = await Check.DbSet<CustomFieldDefinitionPacket>().OrderBy(x => x.Id).Select(x => x.Result.Id).ToListAsync();
-		Assert.Equal([502L, 503L], Fields.Select(x => UniversalMigrator.Common.ZenleVik.Agents.CustomFieldDefinitionResult.Parse(x, null).Matter!.CustomFieldId));
+		Assert.Equal([502L, 503L, null], Fields.Select(x => UniversalMigrator.Common.ZenleVik.Agents.CustomFieldDefinitionResult.Parse(x, null).Matter?.CustomFieldId));
+		// The option of the time-entry field d3 (504) is kept under that type.
+		Assert.Equal(["""o1:{"Time":"Train"}"""], await Results<CustomFieldPresetPacket>());
 		var Stray = await Check.DbSet<NotePacket>().SingleAsync(x => x.Id == "n5");
 		Assert.Contains(nameof(MissingReferenceException), Stray.Error.Description);
 	}

@@ -37,6 +37,9 @@ internal sealed class ZenleVikService : HttpMessageHandler
 			var Record = Body?.AsObject().DeepClone().AsObject() ?? [];
 			Record["id"] = Id;
 			Text = Record.ToJsonString();
+			// A POST of options alone adds them to a pick-list field, which answers with its options.
+			if (Request.Method == HttpMethod.Post && Body?["name"] is null && Body?["list_options"] is JsonArray Options)
+				Text = new JsonArray([.. Options.Select(x => new JsonObject { ["key"] = $"{Id}", ["option"] = x?["option_value"]?.DeepClone() })]).ToJsonString();
 		}
 		return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Text, Encoding.UTF8, "application/json") };
 	}

@@ -47,6 +47,14 @@ internal class CustomFieldDefinitionPicklistOptionAgent: Agent<CustomFieldPreset
 				(
 					ParentType: CustomFieldDefinitionParentType.Case,
 					CFDIA: CFDAs?.Matter?.CustomFieldId
+				),
+				(
+					ParentType: CustomFieldDefinitionParentType.Time,
+					CFDIA: CFDAs?.TimeActivity?.CustomFieldId
+				),
+				(
+					ParentType: CustomFieldDefinitionParentType.Expense,
+					CFDIA: CFDAs?.ExpenseActivity?.CustomFieldId
 				)
 			})
 			.Where(x => x.CFDIA.HasValue)
