@@ -96,7 +96,7 @@ public sealed class ExtractHubSpotTests : IDisposable
 	public async Task Extract_UsersContactsDealsAndActivities()
 	{
 		var Service = new Service();
-		var Client = ApiClient.FromAccessToken(new Shard { Name = "test", HostName = "localhost/" }, HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(Service)), "token-1");
+		var Client = ApiClient.FromAccessToken(new Shard { Name = "test", HostName = "localhost" }, HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(Service)), "token-1");
 		var Options = EngineRun.EveryInclude(new Module.MigrationEngineOptions
 		{
 			Authorization_ApiClients = new() { Enabled = true, Value = [Client] },

@@ -41,7 +41,7 @@ public sealed class HubSpotCacheTests
 	public async Task PersonCacheLoadsPropertiesThenAllPages()
 	{
 		var Service = new Service();
-		var Client = ApiClient.FromAccessToken(new Shard { Name = "test", HostName = "localhost/" }, HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(Service)), "token-1");
+		var Client = ApiClient.FromAccessToken(new Shard { Name = "test", HostName = "localhost" }, HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(Service)), "token-1");
 		var Clients = new ApiClientInfoResults { DefaultClient = Client };
 		var Persons = new PersonDataCache { ApiClients = Clients, Properties = new PersonPropertyCache { ApiClients = Clients } };
 

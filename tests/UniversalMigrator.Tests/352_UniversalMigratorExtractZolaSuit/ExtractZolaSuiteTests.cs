@@ -126,7 +126,7 @@ public sealed class ExtractZolaSuiteTests : IDisposable
 	public async Task Extract_EveryInclude()
 	{
 		var Client = (ApiClient)Activator.CreateInstance(typeof(ApiClient), BindingFlags.NonPublic | BindingFlags.Instance, null,
-			[HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(new Host())), new Shard { Name = "local", HostName = "zola.test/" }], null)!;
+			[HttpRequestMessageSenders.SendUsingHttpClient(new HttpClient(new Host())), new Shard { Name = "local", HostName = "zola.test" }], null)!;
 		await EngineRun.RunAsync(EngineRun.EveryInclude(new ZolaSuiteOptions
 		{
 			Authorization_ApiClients = new() { Enabled = true, Value = [Client] },

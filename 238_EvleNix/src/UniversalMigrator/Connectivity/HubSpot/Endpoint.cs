@@ -27,10 +27,10 @@ public abstract class Endpoint : DisplayClass
     }
 
     /// <summary>
-    /// The fragment is appended straight after the shard host name, so it must begin with the path
-    /// separator.
+    /// The fragment is joined after the shard host name and a path separator; a leading separator
+    /// on the fragment is dropped, so "crm/v3/owners" and "/crm/v3/owners" give the same address.
     /// </summary>
-    public UriBuilder AbsoluteUri(string Fragment) => new(__.cf() + ApiClient.Shard.HostName + Fragment);
+    public UriBuilder AbsoluteUri(string Fragment) => new(__.cf() + ApiClient.Shard.HostName + "/" + Fragment.TrimStart('/'));
 
     protected async Task<TemporaryFile> GetFileAsync(IHttpRequestMessageSender<IHttpRequestMessageBuilder, HttpResponseMessage> Sender, IHttpRequestMessageBuilder Builder, string Uri, CancellationToken Token)
     {

@@ -105,9 +105,10 @@ public partial class ApiClient
     public OriginatingSourceEndpoint OriginatingSource { get; }
     public ExternalDmsEndpoint ExternalDms { get; }
     /// <summary>
-    /// RelativeUri must begin with a slash, since it is joined directly after the host name.
+    /// RelativeUri is joined after the host name and a slash; a leading slash on it is dropped, so
+    /// "api/expenses" and "/api/expenses" give the same address.
     /// </summary>
-    public string AbsoluteUri(string RelativeUri) => Endpoint.ProtocolSeparator + Shard.HostName + RelativeUri;
+    public string AbsoluteUri(string RelativeUri) => Endpoint.ProtocolSeparator + Shard.HostName + "/" + RelativeUri.TrimStart('/');
 
     public Task<TResponse> GetUriAsync<TResponse>(string Uri, CancellationToken Token = default)
         => GetJsonAsync<TResponse>(HttpMethod.Get, Uri, Token: Token);
